@@ -1,0 +1,24 @@
+namespace DradeZo.SiteFactory.WebSite.Admin.Contents {
+    
+    
+    public partial class StatusGuide {
+        
+        /// <summary>
+        /// EahStatusManage 控件。
+        /// </summary>
+        /// <remarks>
+        /// 自动生成的字段。
+        /// 若要进行修改，请将字段声明从设计器文件移到代码隐藏文件。
+        /// </remarks>
+        protected global::System.Web.UI.HtmlControls.HtmlAnchor EahStatusManage;
+        
+        /// <summary>
+        /// EahStatusAdd 控件。
+        /// </summary>
+        /// <remarks>
+        /// 自动生成的字段。
+        /// 若要进行修改，请将字段声明从设计器文件移到代码隐藏文件。
+        /// </remarks>
+        protected global::System.Web.UI.HtmlControls.HtmlAnchor EahStatusAdd;
+    }
+}

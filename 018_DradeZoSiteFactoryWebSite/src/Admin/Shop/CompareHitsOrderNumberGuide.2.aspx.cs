@@ -1,0 +1,18 @@
+using System;
+using System.Web;
+using System.Web.UI;
+using System.Web.UI.WebControls;
+using System.Web.UI.HtmlControls;
+using DradeZo.SiteFactory.Web.UI;
+
+namespace DradeZo.SiteFactory.WebSite.Admin.Shop
+{
+    public partial class CompareHitsOrderNumberGuide : AdminPage
+    {
+        #region Page_Load
+        protected void Page_Load(object sender, EventArgs e)
+        {
+        } 
+        #endregion
+    }
+}

@@ -1,0 +1,26 @@
+namespace DradeZo.SiteFactory.WebSite.Admin.Shop
+{
+    public partial class ProducerAdd
+    {
+        protected global::DradeZo.Framework.Controls.ExtendedSiteMapPath SmpNavigator;
+        protected global::System.Web.UI.WebControls.TextBox TxtProducerName;
+        protected global::DradeZo.Framework.Controls.RequiredFieldValidator ValrProducerName;
+        protected global::System.Web.UI.WebControls.TextBox TxtProducerShortName;
+        protected global::DradeZo.Framework.Controls.DatePicker DpkBirthDay;
+        protected global::DradeZo.Framework.Controls.RegexValidator VdateBirthDay;
+        protected global::System.Web.UI.WebControls.TextBox TxtAddress;
+        protected global::System.Web.UI.WebControls.TextBox TxtPhone;
+        protected global::System.Web.UI.WebControls.TextBox TxtFax;
+        protected global::System.Web.UI.WebControls.TextBox TxtPostcode;
+        protected global::DradeZo.Framework.Controls.RegexValidator VzipTxtPostcode;
+        protected global::System.Web.UI.WebControls.TextBox TxtHomepage;
+        protected global::System.Web.UI.WebControls.TextBox TxtEmail;
+        protected global::DradeZo.Framework.Controls.RegexValidator VmailEmail;
+        protected global::System.Web.UI.WebControls.RadioButtonList RadlProducerType;
+        protected global::System.Web.UI.WebControls.Image ImgProducerPhoto;
+        protected global::DradeZo.SiteFactory.ExtendedControls.FileUploadControl ExtenFileUpload;
+        protected global::DradeZo.Framework.Controls.Editor.PEeditor EditorProducerIntro;
+        protected global::DradeZo.SiteFactory.ExtendedControls.ExtendedButton BtnSubmit;
+        protected global::System.Web.UI.WebControls.HiddenField HdnUrl;
+    }
+}

@@ -1,0 +1,6 @@
+namespace DradeZo.SiteFactory.WebSite.Admin.Ssms {
+    
+    
+    public partial class PrintScoreGuide {
+    }
+}

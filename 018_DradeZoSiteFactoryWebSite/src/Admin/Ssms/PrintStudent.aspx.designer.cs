@@ -1,0 +1,24 @@
+namespace DradeZo.SiteFactory.WebSite.Admin.Ssms {
+    
+    
+    public partial class PrintStudent {
+        
+        /// <summary>
+        /// lblPrintOrder 控件。
+        /// </summary>
+        /// <remarks>
+        /// 自动生成的字段。
+        /// 若要进行修改，请将字段声明从设计器文件移到代码隐藏文件。
+        /// </remarks>
+        protected global::DradeZo.SiteFactory.ExtendedControls.ExtendedLabel lblPrintOrder;
+        
+        /// <summary>
+        /// BtnPrint 控件。
+        /// </summary>
+        /// <remarks>
+        /// 自动生成的字段。
+        /// 若要进行修改，请将字段声明从设计器文件移到代码隐藏文件。
+        /// </remarks>
+        protected global::DradeZo.SiteFactory.ExtendedControls.ExtendedButton BtnPrint;
+    }
+}

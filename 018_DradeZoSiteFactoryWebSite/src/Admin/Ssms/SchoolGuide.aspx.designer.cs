@@ -1,0 +1,7 @@
+namespace DradeZo.SiteFactory.WebSite.Admin.Ssms
+{
+    public partial class SchoolGuide
+    {
+        protected global::DradeZo.Framework.Controls.XLoadTree XLoadNodeTree;
+    }
+}

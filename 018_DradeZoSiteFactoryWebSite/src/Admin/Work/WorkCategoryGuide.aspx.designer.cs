@@ -1,0 +1,7 @@
+namespace DradeZo.SiteFactory.WebSite.Admin.Work
+{
+    public partial class WorkCategoryGuide
+    {
+        protected global::DradeZo.Framework.Controls.XLoadTree XLoadNodeTree;
+    }
+}

@@ -1,0 +1,6 @@
+using System;using System.Collections.Generic;using System.Data;using System.Configuration;using System.Collections;using System.Web;using System.Web.Security;using System.Web.UI;using System.Web.UI.WebControls;using System.Web.UI.WebControls.WebParts;using System.Web.UI.HtmlControls;using DradeZo.SiteFactory.Web.UI;namespace DradeZo.SiteFactory.WebSite.Admin.Shop{public partial class SalesSelect : AdminPage{protected void Page_Load(object sender,EventArgs e)
+{OdsSelectSales.SelectParameters["maxNumberRows"].DefaultValue=Int32.MaxValue.ToString();OdsSelectSales.SelectParameters["operateCode"].DefaultValue=102003100.ToString();if(!IsPostBack)
+{DpkStarTime.Text=DateTime.Now.Date.AddMonths(-1).Date.ToString();DpkEndTime.Text=DateTime.Now.Date.ToString();EChklSales.DataSourceID="OdsSelectSales";EChklSales.DataBind();ListItem item=new ListItem("admin","1");EChklSales.Items.Insert(0,item);}}protected void BtnSearch_Click(object sender,EventArgs e)
+{DateTime startTime=DpkStarTime.Date;if(startTime.CompareTo(DpkEndTime.Date)>0)
+{this.WriteErrMsg("起始时间大于结束时间",Request.RawUrl);}if(EChklSales.SelectList().Length==0)
+{this.WriteErrMsg("请先选择销售员",Request.RawUrl);}BasePage.ResponseRedirect("SalesSaleroomRanking.aspx?IDList="+EChklSales.SelectList()+"&StarTime="+DpkStarTime.Text+"&EndTime="+DpkEndTime.Date.AddDays(1).ToShortDateString());}}}

@@ -1,0 +1,8 @@
+using DradeZo.SiteFactory.Web.UI;
+
+namespace DradeZo.SiteFactory.WebSite.Shop
+{
+    public partial class PayOnlineStep : DynamicPage
+    {
+    }
+}

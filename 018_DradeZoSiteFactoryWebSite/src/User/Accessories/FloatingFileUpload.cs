@@ -1,0 +1,8 @@
+using System.Web.UI.WebControls;
+
+namespace DradeZo.SiteFactory.WebSite.User.Accessories
+{
+    public class FloatingFileUpload : FileUpload
+    {
+    }
+}

@@ -1,0 +1,19 @@
+using DradeZo.Foundation.Data;
+using DradeZo.Foundation.Web;
+using DradeZo.Modules.ContentManage.Data;
+using DradeZo.Modules.ContentManage.Models;
+
+namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
+{
+    /// <summary>
+    /// Tree-shaped cached logic for CustomerCategory. All behaviour comes from CachedTreeLogic,
+    /// since nothing is overridden.
+    /// </summary>
+    public class CustomerCategoryLogic : CachedTreeLogic<CustomerCategory, GenericCachedTreeRepository<CustomerCategory, ContentManageDbContext>>
+    {
+        public CustomerCategoryLogic(GenericCachedTreeRepository<CustomerCategory, ContentManageDbContext> repository)
+            : base(repository)
+        {
+        }
+    }
+}

@@ -1,0 +1,21 @@
+using DradeZo.Modules.ContentManage.Data;
+using DradeZo.Modules.ContentManage.Models;
+using DradeZo.Foundation.Web;
+using DradeZo.Modules.DataCenter.Services;
+
+namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
+{
+    /// <summary>
+    /// 权限栏目审核流程逻辑
+    /// </summary>
+    public class NodePermissionSetAuditProcessStepLogic : CachedBaseLogic<NodePermissionSetAuditProcessStep, NodePermissionSetAuditProcessStepRepository>
+    {
+        /// <summary>
+        /// Only passes the repository to CachedBaseLogic; audit process steps for permission sets
+        /// add no logic here.
+        /// </summary>
+        public NodePermissionSetAuditProcessStepLogic(NodePermissionSetAuditProcessStepRepository repository) : base(repository)
+        {
+        }
+    }
+}

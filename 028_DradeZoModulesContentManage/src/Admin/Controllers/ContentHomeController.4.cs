@@ -1,0 +1,99 @@
+using System.Linq;
+using Newtonsoft.Json;
+using DradeZo.Modules.ContentManage.Admin.BusinessLogic;
+using DradeZo.Modules.ContentManage.Models;
+using DradeZo.Foundation.Mvc;
+using DradeZo.Foundation.Security;
+using DradeZo.Foundation.Web;
+using Microsoft.AspNetCore.Mvc;
+
+namespace DradeZo.Modules.ContentManage.Admin.Controllers
+{
+    public partial class ContentHomeController : AdminBaseController
+    {
+        /// <summary>
+        ///     修改单页节点
+        /// </summary>
+        [ModifyAction]
+        [HttpPost]
+        [ValidateAntiForgeryToken]
+        public ActionResult ModifySingleNode(Node node)
+        {
+            // Only Description and FeaturedImage are taken from the posted node; every other field
+            // keeps its stored value.
+            var b = nodeLogic.GetEntity(node.NodeId);
+            b.Description = node.Description;
+            b.FeaturedImage = node.FeaturedImage;
+            nodeLogic.Update(b);
+            // The cache is cleared after Update so that the next read reloads the saved values.
+            nodeLogicHelper.DeleteNodeCache(node.NodeId);
+            nodeLogic.DeleteNodeCacheAlsoAddAgain(node.SiteId);
+            return ModifySuccessMessage("单页" + GetModelDisplayName(typeof(Node)), Url.AdminAction("ModifySingleNode", new { id = b.NodeId }));
+        }
+
+        /// <summary>
+        ///     获取站点内容（不包括栏目的数量）
+        /// </summary>
+        [HttpGet]
+        public JsonNetResult GetSiteContentCountList(int moldId, bool isPhone = false)
+        {
+            if (!GetIndexPermission())
+                return null;
+
+            var contentMold = contentMoldLogic.GetEntity(x => x.MoldId == moldId);
+            object obj;
+            switch (contentMold.MoldType)
+            {
+                case MoldType.Content:
+                    obj = GetContentCount<Content>(moldId, isPhone);
+                    break;
+                case MoldType.Photo:
+                    obj = GetContentCount<Photo>(moldId, isPhone);
+                    break;
+                case MoldType.Video:
+                    obj = GetContentCount<Video>(moldId, isPhone);
+                    break;
+                case MoldType.Article:
+                    obj = GetContentCount<Article>(moldId, isPhone);
+                    break;
+                case MoldType.PublicInformation:
+                    obj = GetContentCount<PublicInformation>(moldId, isPhone);
+                    break;
+                case MoldType.Archive:
+                    obj = GetContentCount<Archive>(moldId, isPhone);
+                    break;
+                // Any mold type not listed is counted as Article.
+                default:
+                    obj = GetContentCount<Article>(moldId, isPhone);
+                    break;
+            }
+
+            return JsonNet(obj);
+        }
+
+        [ValidateAntiForgeryToken]
+        [HttpPost]
+        public string GetContentList(string keyValue, string moldIds)
+        {
+            // Empty entries are dropped, so "3,,5," gives 3 and 5. A non-numeric entry throws
+            // FormatException, but only when idList is enumerated, because Select is deferred.
+            var idList = moldIds.Split(new[] { ',' }, System.StringSplitOptions.RemoveEmptyEntries).Select(s => System.Convert.ToInt32(s));
+            var siteId = SiteContext.Current.SiteId;
+            // Only content nodes are kept. In the JSON, key holds TreeParentNodeId and value holds
+            // ParentId.
+            return JsonConvert.SerializeObject(nodeLogic
+                .GetFilterTreeListItems(keyValue, siteId, idList, n => n.NodeType == NodeType.Content)
+                .Select(c =>
+                    new
+                    {
+                        key = c.TreeParentNodeId,
+                        value = c.ParentId,
+                        text = c.Name,
+                        c.Checked,
+                        c.IsLeaf,
+                        url = c.IndexUrl,
+                        c.IconSkin
+                    }));
+        }
+    }
+}

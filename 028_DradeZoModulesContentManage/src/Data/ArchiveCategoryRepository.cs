@@ -1,0 +1,53 @@
+using System.Collections.Generic;
+using System.Linq;
+using DradeZo.Foundation.Web;
+using DradeZo.Foundation.Data;
+using DradeZo.Modules.ContentManage.Models;
+
+namespace DradeZo.Modules.ContentManage.Data
+{
+    /// <summary>
+    /// 文章类型表存储库
+    /// </summary>
+    public class ArchiveCategoryRepository : GenericCachedRepository<ArchiveCategory, ContentManageDbContext>
+    {
+        public ArchiveCategoryRepository(ContentManageDbContext dbContext, IPowerCache powerCache) : base(dbContext, powerCache)
+        {
+            
+        }
+
+
+         
+
+        #region Action
+
+        /// <summary>
+        /// 批量删除实体
+        /// </summary>
+        /// <param name="ids">实体Id</param>
+         
+        public override void BatchDelete(ICollection<int> ids)
+        {
+            foreach (var id in ids)
+            {
+                var entity = new ArchiveCategory() { ArchiveCategoryId = id };
+                Delete(entity);
+                ClearCache();
+            }
+        }
+
+        /// <summary>
+        /// 删除实体
+        /// </summary>
+        /// <param name="entity">删除的实体对象</param>
+         
+        public override void Delete(ArchiveCategory entity)
+        {
+            entity = DbContext.ArchiveCategories.Include(tc => tc.Archives).SingleOrDefault(tc => tc.ArchiveCategoryId == entity.ArchiveCategoryId);
+            base.Delete(entity);
+            ClearCache();
+        }
+
+        #endregion
+    }
+}

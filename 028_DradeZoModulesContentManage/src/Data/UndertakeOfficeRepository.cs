@@ -1,0 +1,44 @@
+using DradeZo.Foundation.Web;
+using DradeZo.Modules.ContentManage.Models;
+using System.Collections.Generic;
+using DradeZo.Foundation.Data;
+using System.Linq;
+
+
+namespace DradeZo.Modules.ContentManage.Data
+{
+    public class UndertakeOfficeRepository : GenericCachedRepository<UndertakeOffice, ContentManageDbContext>
+    {
+        public UndertakeOfficeRepository(ContentManageDbContext dbContext, IPowerCache powerCache) : base(dbContext, powerCache)
+        {
+        }
+
+        /// <inheritdoc />
+        public override void BatchDelete(ICollection<int> ids)
+        {
+            // An empty collection deletes nothing and leaves the cache as it is.
+            foreach (var id in ids)
+            {
+                // Only the key is set, because Delete reloads the row by this id.
+                var entity = new UndertakeOffice { UndertakeOfficeId = id };
+                Delete(entity);
+                ClearCache();
+            }
+        }
+
+        /// <inheritdoc />
+        public override void Delete(UndertakeOffice entity)
+        {
+            // Linked archive records are loaded so the context tracks them along with the removed
+            // office.
+            entity = DbContext.UndertakeOffices
+                .Include(tc => tc.Archives)
+#pragma warning disable IDE0060
+                .SingleOrDefault(tc => tc.UndertakeOfficeId == entity.UndertakeOfficeId);
+#pragma warning restore IDE0060
+            base.Delete(entity);
+
+            ClearCache();
+        }
+    }
+}

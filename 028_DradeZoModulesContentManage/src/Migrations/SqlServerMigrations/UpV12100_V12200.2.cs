@@ -1,0 +1,14 @@
+using Microsoft.EntityFrameworkCore.Infrastructure;
+using Microsoft.EntityFrameworkCore.Migrations;
+using DradeZo.Modules.ContentManage.Data;
+
+#nullable disable
+
+namespace DradeZo.Modules.ContentManage.Migrations.SqlServerMigrations;
+
+/// <inheritdoc />
+[DbContext(typeof(ContentManageDbContext))]
+[Migration("20220714060211_UpV12100_V12200")]
+public partial class UpV12100_V12200 : Migration
+{
+}

@@ -1,0 +1,47 @@
+using System;
+using DradeZo.Modules.Common.Models;
+using DradeZo.Modules.ContentManage.BusinessLogic;
+
+
+namespace DradeZo.Modules.ContentManage.Models
+{
+    /// <summary>
+    /// 审核流程-打回修改意见
+    /// </summary>
+    public interface IContentAuditProcessNotApproveOpinion
+    {
+
+
+        /// <summary>
+        /// 打回意见Id
+        /// </summary>
+        int OpinionId { get; set; }
+
+        /// <summary>
+        /// 信息Id
+        /// </summary>
+        int ContentId { get; set; }
+
+        /// <summary>
+        /// 打回修改意见
+        /// </summary>
+        string NotApproveOpinion { get; set; }
+
+        /// <summary>
+        /// 管理员ID
+        /// </summary>
+        int AdministratorId { get; set; }
+
+
+        /// <summary>
+        /// 管理员对象
+        /// </summary>
+        Administrator Administrator { get; set; }
+
+
+        /// <summary>
+        /// 记录打回时间
+        /// </summary>
+        DateTime NotApproveTime { get; set; }
+    }
+}

@@ -1,0 +1,54 @@
+using System;
+using System.ComponentModel;
+using DradeZo.Foundation.Annotations;
+using DradeZo.Modules.Common.Models;
+using Toolbelt.ComponentModel.DataAnnotations.Schema.V5;
+
+namespace DradeZo.Modules.ContentManage.Models;
+
+/// <summary>
+/// 用户点赞记录
+/// </summary>
+[DisplayName("用户点赞记录")]
+public class UserLikesRecord
+{
+    /// <summary>
+    /// 点赞记录Id
+    /// </summary>
+    [Id]
+    public int Id { get; set; }
+
+    /// <summary>
+    /// 用户Id
+    /// </summary>
+    [IndexColumn]
+    public int UserId { get; set; }
+    /// <summary>
+    /// 用户
+    /// </summary>
+    public virtual User User { get; set; }
+    /// <summary>
+    /// 内容Id
+    /// </summary>
+    [IndexColumn] 
+    public int ContentId { get; set; }
+
+    /// <summary>
+    /// 类别
+    /// </summary>
+    [Enum("所属类别", SelectUIType.Select)]
+    [IndexColumn]
+    public MoldType MoldType { get; set; }
+
+    /// <summary>
+    /// 所属站点
+    /// </summary>
+    [IndexColumn]
+    public int SiteId { get; set; }
+
+    /// <summary>
+    /// 点赞时间
+    /// </summary>
+    [IndexColumn]
+    public DateTime CreateTime { get; set; }
+}
