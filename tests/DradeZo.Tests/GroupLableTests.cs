@@ -1,0 +1,44 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using Xunit;
+
+namespace DradeZo.Tests
+{
+    /// <summary>GroupLable, run as its own program from a folder of label files.</summary>
+    public class GroupLableTests
+    {
+        [Fact]
+        public void LabelFilesAreMovedIntoFoldersNamedByTheirLabelType()
+        {
+            string dir = Path.Combine(Path.GetTempPath(), "grouplable-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(dir);
+            string exe = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "GroupLable.exe");
+            File.Copy(exe, Path.Combine(dir, Path.GetFileName(exe)));
+            File.WriteAllText(Path.Combine(dir, "News.config"), "<root><LabelType>文章</LabelType></root>");
+            File.WriteAllText(Path.Combine(dir, "Plain.config"), "<root><LabelType></LabelType></root>");
+            File.WriteAllText(Path.Combine(dir, "readme.txt"), "not xml");
+
+            var start = new ProcessStartInfo("mono", "\"" + Path.Combine(dir, Path.GetFileName(exe)) + "\"")
+            {
+                UseShellExecute = false,
+                RedirectStandardInput = true,
+                RedirectStandardOutput = true,
+                WorkingDirectory = dir
+            };
+            start.EnvironmentVariables["MONO_IOMAP"] = "all";
+            using (Process process = Process.Start(start))
+            {
+                process.StandardInput.WriteLine();
+                process.StandardOutput.ReadToEnd();
+                Assert.True(process.WaitForExit(60000));
+            }
+
+            Assert.True(File.Exists(Path.Combine(dir, "文章", "News.config")));
+            Assert.True(File.Exists(Path.Combine(dir, "未分类", "Plain.config")));
+            Assert.True(File.Exists(Path.Combine(dir, "readme.txt")));
+            Assert.False(File.Exists(Path.Combine(dir, "News.config")));
+            Directory.Delete(dir, true);
+        }
+    }
+}
