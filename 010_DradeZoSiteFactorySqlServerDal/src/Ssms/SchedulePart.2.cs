@@ -5,6 +5,7 @@ using System.Data.Common;
 using System.Collections;
 using DradeZo.SiteFactory.Enumerations;
 using Microsoft.Practices.EnterpriseLibrary.Data;
+using DradeZo.Framework.Database;
 using DradeZo.SiteFactory.Model.Ssms;
 
 namespace DradeZo.SiteFactory.SqlServerDal.Ssms

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Data;
 using System.Data.Common;
 using Microsoft.Practices.EnterpriseLibrary.Data;
+using DradeZo.Framework.Database;
 using DradeZo.SiteFactory.IDal.Ssms;
 using DradeZo.SiteFactory.Model.Ssms;
 
