@@ -134,6 +134,7 @@ namespace LabelConverterSpirit.WinForm
             _xdoc = new XmlDocument();
             _labels.Clear();
             _fields.Clear();
+            _outputLogPath = string.Empty;
 
             _xdoc.Load(txtProfile.Text);
             InitContentRuleList();
@@ -328,9 +329,8 @@ namespace LabelConverterSpirit.WinForm
         private void TidyParams(int j)
         {
             var sb = new StringBuilder();
-            // Captures name="value" pairs preceded by whitespace; the value may not contain '=' or
-            // '"'.
-            var regExp = new Regex("\\s([^=\"]*)=\"([^=\"]*)\"");
+            // Captures name="value" pairs preceded by whitespace; the value may not contain '"'.
+            var regExp = new Regex("\\s([^=\"]*)=\"([^\"]*)\"");
             var list = new List<string>();
 
             var matches = regExp.Matches(_labels[j].Lhs);
@@ -390,7 +390,7 @@ namespace LabelConverterSpirit.WinForm
                         case "swap":
                             if (info.Lhs.IsMatch(_labels[j].Lhs))
                             {
-                                _labels[j].Lhs.Replace(_labels[j].Lhs, info.Oth.Match(_labels[j].Lhs).Value);
+                                _labels[j].Lhs = info.Lhs.Replace(_labels[j].Lhs, info.Oth.Match(_labels[j].Lhs).Value);
                             }
 
                             // Whether or not lhs matched, lhs is replaced with rhs.
@@ -438,7 +438,7 @@ namespace LabelConverterSpirit.WinForm
                         case "swap":
                             if (name.Lhs.IsMatch(_labels[j].Lhs))
                             {
-                                _labels[j].Lhs.Replace(_labels[j].Lhs, name.Oth.Match(_labels[j].Lhs).Value);
+                                _labels[j].Lhs = name.Lhs.Replace(_labels[j].Lhs, name.Oth.Match(_labels[j].Lhs).Value);
                             }
 
                             _labels[j].Lhs = name.Lhs.Replace(_labels[j].Lhs, name.Rhs);
@@ -670,6 +670,7 @@ namespace LabelConverterSpirit.WinForm
                 return;
 
             _outputLogName = "log_" + DateTime.Now.ToFileTime();
+            _backupPath = string.Empty;
             // Backup runs on the UI thread before the worker starts, so files are copied before
             // any are rewritten.
             if (chkBackup.Checked)
@@ -715,7 +716,8 @@ namespace LabelConverterSpirit.WinForm
 
         private void InitializeControlDeafultValue()
         {
-            if (File.Exists(@"config\config.xml"))
+            // The full path: Mono's MONO_IOMAP maps the backslash only in a full path.
+            if (File.Exists(Path.Combine(Directory.GetCurrentDirectory(), @"config\config.xml")))
             {
                 txtProfile.Text = Path.Combine(Directory.GetCurrentDirectory(), @"config\config.xml");
             }
@@ -780,16 +782,14 @@ namespace LabelConverterSpirit.WinForm
 
         private void btnSelectDirectory_Click(object sender, EventArgs e)
         {
-            fbdTemplate.ShowDialog();
-
-            txtDirectory.Text = fbdTemplate.SelectedPath;
+            if (fbdTemplate.ShowDialog() == DialogResult.OK)
+                txtDirectory.Text = fbdTemplate.SelectedPath;
         }
 
         private void btnSelectProfile_Click(object sender, EventArgs e)
         {
-            ofdProfile.ShowDialog();
-
-            txtProfile.Text = ofdProfile.FileName;
+            if (ofdProfile.ShowDialog() == DialogResult.OK)
+                txtProfile.Text = ofdProfile.FileName;
         }
 
         private void btnExit_Click(object sender, EventArgs e)
@@ -801,12 +801,14 @@ namespace LabelConverterSpirit.WinForm
             if (_finished)
             {
                 Application.Exit();
+                return;
             }
 
             if (MessageBox.Show("还没有完成转换工作，确认退出吗？", "确认退出", MessageBoxButtons.YesNo, MessageBoxIcon.Question,
                                 MessageBoxDefaultButton.Button2) == DialogResult.Yes)
             {
                 Application.Exit();
+                return;
             }
 
             FormClosing += FormMain_FormClosing;
@@ -817,6 +819,7 @@ namespace LabelConverterSpirit.WinForm
             if (_finished)
             {
                 Application.Exit();
+                return;
             }
 
             if (
@@ -829,6 +832,14 @@ namespace LabelConverterSpirit.WinForm
 
         private void BgwDoWorkRunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
+            if (e.Error != null)
+            {
+                statusLbl.Text = "转换失败";
+                ChangeControlState(true);
+                ShowErrMsgBox(e.Error.Message, "转换失败");
+                return;
+            }
+
             _finished = true;
             prgDoWork.Value = 1000;
             statusLbl.Text = "已完成转换工作";

@@ -363,7 +363,7 @@ namespace LabelConverterSpirit.WinForm
             // ofdProfile
             // 
             this.ofdProfile.FileName = "Config.xml";
-            this.ofdProfile.Filter = "转换配置文件|.config";
+            this.ofdProfile.Filter = "转换配置文件|*.xml;*.config";
             // 
             // panel1
             // 
