@@ -816,9 +816,9 @@ namespace LabelConverterSpirit.WinForm
 
         private void FormMain_FormClosing(object sender, FormClosingEventArgs e)
         {
+            // Closing the main form ends the program; Application.Exit here would raise this event again.
             if (_finished)
             {
-                Application.Exit();
                 return;
             }
 

@@ -63,6 +63,24 @@ namespace DradeZo.Tests
             }
         }
 
+        /// <summary>Runs the action while a timer on this thread closes each message box with the caption; tells whether one came.</summary>
+        private static bool ClosingBoxes(string caption, Action action)
+        {
+            var seen = false;
+            var timer = new Timer { Interval = 200 };
+            timer.Tick += (s, e) =>
+            {
+                var box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Text == caption);
+                if (box == null) return;
+                seen = true;
+                box.Close();
+            };
+            timer.Start();
+            action();
+            timer.Stop();
+            return seen;
+        }
+
         /// <summary>A form set to a new folder holding index.html (and a file with no labels), and to the given profile.</summary>
         private static FormMain NewForm(string profile, out string dir)
         {
@@ -81,6 +99,13 @@ namespace DradeZo.Tests
         {
             Call(form, "DoWork", true, true, true, true, isPreview, new BackgroundWorker { WorkerReportsProgress = true });
             return Get<string>(form, "_outputLogPath");
+        }
+
+        private static string TempProfile(string xml)
+        {
+            var profile = Path.Combine(Path.GetTempPath(), "lcs-" + Guid.NewGuid().ToString("N") + ".xml");
+            File.WriteAllText(profile, xml);
+            return profile;
         }
 
         private static string ShippedProfile
@@ -142,8 +167,7 @@ namespace DradeZo.Tests
         public void LabelSwapPutsTheThirdMatchInPlaceOfLhs()
         {
             string dir;
-            var profile = Path.Combine(Path.GetTempPath(), "lcs-" + Guid.NewGuid().ToString("N") + ".xml");
-            File.WriteAllText(profile,
+            var profile = TempProfile(
                 "<config><labels><label lhs='\"SiteNav\"' rhs='\"Nav\"'>" +
                 "<param lhs='\\surl=\"[^\"]*\"\\s+cache=\"\\d\"' third='cache=\"\\d\"' rhs='' action='swap' />" +
                 "</label></labels></config>");
@@ -160,18 +184,13 @@ namespace DradeZo.Tests
         public void WorkerErrorIsReportedAsAFailure()
         {
             string dir;
-            var profile = Path.Combine(Path.GetTempPath(), "lcs-" + Guid.NewGuid().ToString("N") + ".xml");
-            File.WriteAllText(profile, "<config><contents><content lhs='(' rhs='' /></contents></config>");
+            var profile = TempProfile("<config><contents><content lhs='(' rhs='' /></contents></config>");
             var form = NewForm(profile, out dir);
             var error = Record.Exception(() => Run(form, false));
             Assert.IsType<ArgumentException>(error);
 
-            // The completion handler shows the error in a message box; a timer on this thread closes it.
-            var timer = new Timer { Interval = 200 };
-            timer.Tick += (s, e) => Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Text == "转换失败")?.Close();
-            timer.Start();
-            Call(form, "BgwDoWorkRunWorkerCompleted", form, new RunWorkerCompletedEventArgs(null, error, false));
-            timer.Stop();
+            Assert.True(ClosingBoxes("转换失败",
+                () => Call(form, "BgwDoWorkRunWorkerCompleted", form, new RunWorkerCompletedEventArgs(null, error, false))));
 
             Assert.Equal("转换失败", Get<ToolStripStatusLabel>(form, "statusLbl").Text);
             Assert.False(Get<bool>(form, "_finished"));
