@@ -3,8 +3,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Text;
 using System.Xml.Serialization;
-using DradeZo.Common;
-namespace DradeZo.Components
+namespace DradeZo.Framework.Common
 {
     /// <summary>
     /// 实例对象和Xml序列化操作、及List实例对象和Xml序列化操作。
