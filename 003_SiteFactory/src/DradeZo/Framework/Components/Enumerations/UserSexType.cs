@@ -1,0 +1,12 @@
+namespace DradeZo.Framework.Components.Enumerations
+{
+    /// <summary>
+    /// 性别
+    /// </summary>
+    public enum UserSexType
+    {
+        Secrecy = 0,
+        Male = 1,
+        Female = 2
+    }
+}

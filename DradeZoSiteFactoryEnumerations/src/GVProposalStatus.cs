@@ -1,0 +1,9 @@
+namespace DradeZo.SiteFactory.Enumerations
+{
+    /// <summary>
+    /// 建议的处理状态
+    /// </summary>
+    public enum GVProposalStatus
+    {
+    }
+}

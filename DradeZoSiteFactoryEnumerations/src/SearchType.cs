@@ -1,0 +1,11 @@
+namespace DradeZo.SiteFactory.Enumerations
+{
+    /// <summary>
+    /// 商城销售统计的查询类别
+    /// </summary>
+    public enum SearchType
+    {
+        SaleSearch = 0,
+        TendencyOfSale = 1
+    }
+}
