@@ -8,7 +8,7 @@ using System.Web;
 using System.Web.Configuration;
 using System.Web.UI;
 using DradeZo.Framework.Common;
-using DradeZo.Framework.Components.SiteConfig;
+using static DradeZo.Framework.Components.SiteConfig;
 
 namespace DradeZo.SiteFactory.Bll.Upgrade
 {

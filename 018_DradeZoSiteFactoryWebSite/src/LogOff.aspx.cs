@@ -9,7 +9,6 @@ using DradeZo.SiteFactory.Bll.UserManage;
 using DradeZo.SiteFactory.Web.UI;
 using DradeZo.Api;
 using DradeZo.Framework.Components;
-using DradeZo.Framework.Components.SiteConfig;
 
 namespace DradeZo.SiteFactory.WebSite
 {
@@ -44,9 +43,9 @@ namespace DradeZo.SiteFactory.WebSite
                 // An expiry date in the past makes the browser delete the login cookie.
                 FormsCookie.Expires = new DateTime(1999, 10, 12);
                 FormsCookie.Secure = FormsAuthentication.RequireSSL;
-                if (!string.IsNullOrEmpty(SiteOption.MainDomain))
+                if (!string.IsNullOrEmpty(SiteConfig.SiteOption.MainDomain))
                 {
-                    FormsCookie.Domain = SiteOption.MainDomain;
+                    FormsCookie.Domain = SiteConfig.SiteOption.MainDomain;
                 }
                 //清空FormsAuthentication.FormsCookieName的值
                 HttpContext.Current.Response.Cookies.Remove(cookieName);

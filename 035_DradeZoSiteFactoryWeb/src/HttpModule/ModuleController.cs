@@ -4,7 +4,7 @@ using System.IO;
 using System.Web;
 using System.Web.Configuration;
 using DradeZo.SiteFactory.Web.Configuration;
-using DradeZo.Framework.Components.SiteConfig;
+using static DradeZo.Framework.Components.SiteConfig;
 
 #pragma warning disable 1591
 namespace DradeZo.SiteFactory.Web.HttpModule

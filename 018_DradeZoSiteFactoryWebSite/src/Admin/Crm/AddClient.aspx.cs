@@ -2,7 +2,6 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Crm
 {
     using DradeZo.Framework.Common;
     using DradeZo.Framework.Components;
-    using DradeZo.Framework.Components.SiteConfig;
     using DradeZo.Framework.Controls;
     using DradeZo.SiteFactory.Bll;
     using DradeZo.SiteFactory.Bll.Accessories;
@@ -892,14 +891,14 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Crm
             MatchCollection mc = Regex.Matches(str, lable, RegexOptions.IgnoreCase);
             foreach (Match ma in mc)
             {
-                str = str.Replace(ma.Value, SiteInfo.VirtualPath);
+                str = str.Replace(ma.Value, SiteConfig.SiteInfo.VirtualPath);
             }
 
             lable = @"{PE\.SiteConfig\.uploaddir\/}";
             mc = Regex.Matches(str, lable, RegexOptions.IgnoreCase);
             foreach (Match ma in mc)
             {
-                str = str.Replace(ma.Value, SiteOption.UploadDir);
+                str = str.Replace(ma.Value, SiteConfig.SiteOption.UploadDir);
             }
             return str;
         }
@@ -909,12 +908,12 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Crm
         /// </summary>
         private string PathLableReplace(string content)
         {
-            content = content.Replace(SiteOption.UploadDir, "{PE.SiteConfig.uploaddir/}");
+            content = content.Replace(SiteConfig.SiteOption.UploadDir, "{PE.SiteConfig.uploaddir/}");
             // A root virtual path "/" is skipped, because replacing it would turn every slash into
             // a label.
-            if (string.CompareOrdinal(SiteInfo.VirtualPath, "/") != 0)
+            if (string.CompareOrdinal(SiteConfig.SiteInfo.VirtualPath, "/") != 0)
             {
-                content = content.Replace(SiteInfo.VirtualPath, "{PE.SiteConfig.ApplicationPath/}");
+                content = content.Replace(SiteConfig.SiteInfo.VirtualPath, "{PE.SiteConfig.ApplicationPath/}");
             }
             return content;
         }

@@ -9,7 +9,7 @@ using DradeZo.SiteFactory.Bll.Contents;
 using DradeZo.SiteFactory.Model.Contents;
 using DradeZo.SiteFactory.Web.UI;
 
-using DradeZo.Framework.Components.SiteConfig;
+using static DradeZo.Framework.Components.SiteConfig;
 namespace DradeZo.SiteFactory.WebSite.User.Accessories
 {
     public partial class GetUploadPath : BasePage

@@ -19,9 +19,9 @@ namespace DradeZo.Framework.Components
         /// <returns></returns>
         internal static string GetConfigPath(Type type)
         {
-            // Gives <base>/WebSite/Config/<type name>.config, using the name without its
-            // namespace. For example, WaterMarkConfig maps to WaterMarkConfig.config.
-            string strPath = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "WebSite/Config/");
+            // Gives <base>/Config/<type name>.config, using the name without its namespace. For
+            // example, WaterMarkConfig maps to WaterMarkConfig.config.
+            string strPath = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Config/");
             return strPath + type.Name + ".config";
         }
 
@@ -60,10 +60,13 @@ namespace DradeZo.Framework.Components
         internal static object GetInstance(Type type)
         {
             object oInstance = null;
-            // The resource must be embedded under exactly this name. Otherwise
-            // GetManifestResourceStream returns null and deserialization fails.
+            // An assembly without the embedded resource, such as the site, reads the config file.
             using (Stream stream = Assembly.GetExecutingAssembly().GetManifestResourceStream("SiteFactory.UpgradeDatabase.UpgradeConfig." + type.Name + ".config"))
             {
+                if (stream == null)
+                {
+                    return GetInstanceFromConfig(type);
+                }
                 XmlSerializer serializer = new XmlSerializer(type);
                 oInstance = serializer.Deserialize(stream);
             }
@@ -78,8 +81,7 @@ namespace DradeZo.Framework.Components
             {
                 return;
             }
-            // This is the same file GetConfigPath names, because Windows paths ignore case.
-            string strPath = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Website/Config/" + o.GetType().Name  + ".config");
+            string strPath = GetConfigPath(o.GetType());
 
             FileInfo fi = new FileInfo(strPath);
             if (!fi.Directory.Exists)

@@ -159,6 +159,58 @@ namespace DradeZo.Framework.Components
         }
 
         /// <summary>
+        /// 上传文件设置
+        /// </summary>
+        public static UploadFilesConfig UploadFilesConfig
+        {
+            get
+            {
+                UploadFilesConfig config = BaseConfig.GetInstance(typeof(UploadFilesConfig)) as UploadFilesConfig;
+                if (config == null) { config = new UploadFilesConfig(); }
+                return config;
+            }
+        }
+
+        /// <summary>
+        /// 推广设置
+        /// </summary>
+        public static PromotionConfig PromotionConfig
+        {
+            get
+            {
+                PromotionConfig config = BaseConfig.GetInstance(typeof(PromotionConfig)) as PromotionConfig;
+                if (config == null) { config = new PromotionConfig(); }
+                return config;
+            }
+        }
+
+        /// <summary>
+        /// 问答设置
+        /// </summary>
+        public static QAConfig QAConfig
+        {
+            get
+            {
+                QAConfig config = BaseConfig.GetInstance(typeof(QAConfig)) as QAConfig;
+                if (config == null) { config = new QAConfig(); }
+                return config;
+            }
+        }
+
+        /// <summary>
+        /// 政务设置
+        /// </summary>
+        public static GVConfig GVConfig
+        {
+            get
+            {
+                GVConfig config = BaseConfig.GetInstance(typeof(GVConfig)) as GVConfig;
+                if (config == null) { config = new GVConfig(); }
+                return config;
+            }
+        }
+
+        /// <summary>
         /// 后台左侧菜单的配置文件
         /// 注意：是相对于网站根目录
         /// </summary>
@@ -200,6 +252,38 @@ namespace DradeZo.Framework.Components
             {
                 return "User/Common/MainMenu.xml";
             }
+        }
+
+        /// <summary>
+        /// 配置文件的路径
+        /// </summary>
+        public static string GetConfigPath<T>()
+        {
+            return BaseConfig.GetConfigPath(typeof(T));
+        }
+
+        /// <summary>
+        /// 把配置写入它的配置文件
+        /// </summary>
+        public static void UpdateConfig<T>(T config)
+        {
+            BaseConfig.Update(config);
+        }
+
+        /// <summary>
+        /// 站点是否启用了模块
+        /// </summary>
+        public static bool CheckModule(ModuleOptions module)
+        {
+            return (SiteConfig.SiteInfo.ModuleOption & module) == module;
+        }
+
+        /// <summary>
+        /// 站点是否是这一产品类别
+        /// </summary>
+        public static bool CheckProduct(ProductOptions product)
+        {
+            return SiteConfig.SiteInfo.ProductOption == product;
         }
 
         /// <summary>

@@ -3,8 +3,6 @@ using System.Xml.Serialization;
 using System.Web;
 using System.Xml;
 using System.Xml.Schema;
-using DradeZo.Configuration;
-using DradeZo.Common;
 
 namespace DradeZo.Framework.Components
 {
