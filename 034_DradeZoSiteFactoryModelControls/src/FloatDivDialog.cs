@@ -70,6 +70,10 @@ namespace DradeZo.SiteFactory.ModelControls
         /// </summary>
         public string PreExecuteJs { get; set; }
         /// <summary>
+        /// 是否可用，不可用时显示控件不能打开弹出框
+        /// </summary>
+        public bool Enabled { get { return this.m_Enabled; } set { this.m_Enabled = value; } }
+        /// <summary>
         /// 设置站点根目录的虚拟路径，如需要处理其外联资源(如css，js，images等)
         /// </summary>
         public string BasePath { get { return (this.Page.Request == null) ? @"/" : VirtualPathUtility.AppendTrailingSlash(this.Page.Request.ApplicationPath); } }
@@ -79,6 +83,7 @@ namespace DradeZo.SiteFactory.ModelControls
         private string m_BackControlId;
         private string m_BeginString;
         private string m_EndString;
+        private bool m_Enabled = true;
         private int m_Height = 0;
         private bool m_IsGetContainerID = false;
         private string m_JSPrefix;
@@ -119,7 +124,7 @@ namespace DradeZo.SiteFactory.ModelControls
             else
             {
                 //显示的是按钮类型
-                LitStr = @"<input type='button' id='" + this.ClientID + "__LitID'  class='" + m_Skin + @"' value='" + m_Name + @"'/>";
+                LitStr = @"<input type='button' id='" + this.ClientID + "__LitID'  class='" + m_Skin + @"' value='" + m_Name + @"'" + (this.m_Enabled ? "" : " disabled='disabled'") + "/>";
             }
 
             LitStr = this.m_BeginString + LitStr + this.m_EndString;
@@ -171,16 +176,19 @@ namespace DradeZo.SiteFactory.ModelControls
         {
             StringBuilder sb = new StringBuilder();
             sb.Append("<script type=\"text/javascript\">");
-            sb.Append("jQuery(document).ready(function()");
-            sb.Append("{");
-            sb.Append("jQuery(\"#floatingDialog" + this.m_JSPrefix + "\").floatForm({controlTag:\"#" + this.ClientID + "__LitID\"});");
-
-            sb.Append("jQuery('#" + this.ClientID + "__LitID').bind(\"click\",function()");
-            sb.Append("{");
-            // PreExecuteJs is inserted as the call argument, yet BtnClick takes no parameters, so
-            // it is only evaluated for its side effects before the call.
-            sb.Append(this.m_JSPrefix + "BtnClick(" + this.PreExecuteJs + ")");
-            sb.Append("});});");
+            // A disabled control gets neither the dialog nor the click handler.
+            if (this.m_Enabled)
+            {
+                sb.Append("jQuery(document).ready(function()");
+                sb.Append("{");
+                sb.Append("jQuery(\"#floatingDialog" + this.m_JSPrefix + "\").floatForm({controlTag:\"#" + this.ClientID + "__LitID\"});");
+                sb.Append("jQuery('#" + this.ClientID + "__LitID').bind(\"click\",function()");
+                sb.Append("{");
+                // PreExecuteJs is inserted as the call argument, yet BtnClick takes no parameters, so
+                // it is only evaluated for its side effects before the call.
+                sb.Append(this.m_JSPrefix + "BtnClick(" + this.PreExecuteJs + ")");
+                sb.Append("});});");
+            }
 
             sb.Append("function " + this.m_JSPrefix + "BtnClick()");
             sb.Append("{");

@@ -18,7 +18,7 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Shop
         protected global::DradeZo.Framework.Controls.EmailValidator VmailEmail;
         protected global::System.Web.UI.WebControls.RadioButtonList RadlProducerType;
         protected global::System.Web.UI.WebControls.Image ImgProducerPhoto;
-        protected global::DradeZo.SiteFactory.ModelControls.FileUploadControl ExtenFileUpload;
+        protected global::DradeZo.SiteFactory.ExtendedControls.FileUploadControl ExtenFileUpload;
         protected global::DradeZo.Framework.Controls.Editor.PEeditor EditorProducerIntro;
         protected global::System.Web.UI.WebControls.HiddenField HdnProducerId;
         protected global::System.Web.UI.WebControls.HiddenField HdnProducerName;

@@ -100,9 +100,9 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Shop
         protected global::System.Web.UI.HtmlControls.HtmlTableRow trSalePromotion;
         protected global::DradeZo.SiteFactory.WebSite.Controls.Shop.SalePromotion SalePromotion;
         protected global::System.Web.UI.HtmlControls.HtmlTableRow trPresentPoint;
-        protected global::DradeZo.SiteFactory.ModelControls.ShowPointName ShowPointName2;
+        protected global::DradeZo.SiteFactory.ExtendedControls.ShowPointName ShowPointName2;
         protected global::System.Web.UI.WebControls.TextBox TxtPresentPoint;
-        protected global::DradeZo.SiteFactory.ModelControls.ShowPointName ShowPointName1;
+        protected global::DradeZo.SiteFactory.ExtendedControls.ShowPointName ShowPointName1;
         protected global::System.Web.UI.HtmlControls.HtmlTableRow trPresentExp;
         protected global::System.Web.UI.WebControls.TextBox TxtPresentExp;
         protected global::System.Web.UI.HtmlControls.HtmlTableRow trPresentMoney;
@@ -135,7 +135,7 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Shop
         protected global::DradeZo.Framework.Controls.DatePicker PickDate;
         protected global::DradeZo.Framework.Controls.RequiredFieldValidator ReqPickDate;
         protected global::System.Web.UI.HtmlControls.HtmlTableRow trTemplate;
-        protected global::DradeZo.SiteFactory.ModelControls.TemplateSelectControl FscTemplate;
+        protected global::DradeZo.SiteFactory.ExtendedControls.TemplateSelectControl FscTemplate;
         protected global::System.Web.UI.WebControls.Repeater RepModel;
     }
 }

@@ -111,10 +111,10 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Shop
         protected CheckBox ChkSalePromotion;
         protected DradeZo.SiteFactory.WebSite.Controls.Shop.SalePromotion SalePromotion;
         protected CheckBox ChkPresentPoint;
-        protected DradeZo.SiteFactory.ModelControls.ShowPointName ShowPointName1;
+        protected DradeZo.SiteFactory.ExtendedControls.ShowPointName ShowPointName1;
         protected TextBox TxtPresentPoint;
-        protected DradeZo.SiteFactory.ModelControls.ShowPointName ShowPointName2;
-        protected DradeZo.SiteFactory.ModelControls.ShowPointName ShowPointName3;
+        protected DradeZo.SiteFactory.ExtendedControls.ShowPointName ShowPointName2;
+        protected DradeZo.SiteFactory.ExtendedControls.ShowPointName ShowPointName3;
         protected CheckBox ChkPresentExp;
         protected TextBox TxtPresentExp;
         protected CheckBox ChkPresentMoney;
@@ -134,7 +134,7 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Shop
         protected CheckBox ChkUpdateTime;
         protected DradeZo.Framework.Controls.DatePicker PickDate;
         protected CheckBox ChkTemplateFile;
-        protected DradeZo.SiteFactory.ModelControls.TemplateSelectControl FscTemplate;
+        protected DradeZo.SiteFactory.ExtendedControls.TemplateSelectControl FscTemplate;
         protected CheckBox ChkProductPic;
         protected DradeZo.SiteFactory.WebSite.Controls.Shop.ProductPic ProductPic1;
         protected CheckBox ChkProductIntro;

@@ -21,12 +21,12 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Shop
         protected global::System.Web.UI.WebControls.Image ImgItemIcon;
         protected global::System.Web.UI.WebControls.DropDownList DrpItemIcon;
         protected global::System.Web.UI.WebControls.TextBox TxtDescription;
-        protected global::DradeZo.SiteFactory.ModelControls.TemplateSelectControl FileCTemplate;
-        protected global::DradeZo.SiteFactory.ModelControls.TemplateSelectControl TscPrintTemplate;
-        protected global::DradeZo.SiteFactory.ModelControls.TemplateSelectControl TscSearchTemplate;
-        protected global::DradeZo.SiteFactory.ModelControls.TemplateSelectControl TscAdvanceSearchFormTemplate;
-        protected global::DradeZo.SiteFactory.ModelControls.TemplateSelectControl TscAdvanceSearchTemplate;
-        protected global::DradeZo.SiteFactory.ModelControls.TemplateSelectControl TscCommentManageTemplate;
+        protected global::DradeZo.SiteFactory.ExtendedControls.TemplateSelectControl FileCTemplate;
+        protected global::DradeZo.SiteFactory.ExtendedControls.TemplateSelectControl TscPrintTemplate;
+        protected global::DradeZo.SiteFactory.ExtendedControls.TemplateSelectControl TscSearchTemplate;
+        protected global::DradeZo.SiteFactory.ExtendedControls.TemplateSelectControl TscAdvanceSearchFormTemplate;
+        protected global::DradeZo.SiteFactory.ExtendedControls.TemplateSelectControl TscAdvanceSearchTemplate;
+        protected global::DradeZo.SiteFactory.ExtendedControls.TemplateSelectControl TscCommentManageTemplate;
         protected global::System.Web.UI.WebControls.CheckBoxList ChklCharacter;
         protected global::System.Web.UI.WebControls.TextBox TxtAddInfoFilePath;
         protected global::DradeZo.Framework.Controls.RequiredFieldValidator ValrAddInfoFilePath;

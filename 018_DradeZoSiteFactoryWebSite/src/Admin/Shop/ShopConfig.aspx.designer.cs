@@ -181,7 +181,7 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Shop {
         /// 自动生成的字段。
         /// 若要进行修改，请将字段声明从设计器文件移到代码隐藏文件。
         /// </remarks>
-        protected global::DradeZo.SiteFactory.ModelControls.ShowPointName ShowPointName1;
+        protected global::DradeZo.SiteFactory.ExtendedControls.ShowPointName ShowPointName1;
         
         /// <summary>
         /// TxtMoneyPresentPoint control.
@@ -199,7 +199,7 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Shop {
         /// 自动生成的字段。
         /// 若要进行修改，请将字段声明从设计器文件移到代码隐藏文件。
         /// </remarks>
-        protected global::DradeZo.SiteFactory.ModelControls.ShowPointName PointUnit;
+        protected global::DradeZo.SiteFactory.ExtendedControls.ShowPointName PointUnit;
         
         /// <summary>
         /// PointName control.
@@ -208,7 +208,7 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Shop {
         /// 自动生成的字段。
         /// 若要进行修改，请将字段声明从设计器文件移到代码隐藏文件。
         /// </remarks>
-        protected global::DradeZo.SiteFactory.ModelControls.ShowPointName PointName;
+        protected global::DradeZo.SiteFactory.ExtendedControls.ShowPointName PointName;
         
         /// <summary>
         /// RadPayPassword control.

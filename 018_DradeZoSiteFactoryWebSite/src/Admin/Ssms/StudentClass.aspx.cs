@@ -28,7 +28,7 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Ssms
         protected UpdatePanel UpdatePanel3;
         protected TextBox TxtClassCode;
         protected DradeZo.Framework.Controls.RequiredFieldValidator ValrClassCode;
-        protected DradeZo.SiteFactory.ModelControls.CrmSelectControl TeacherSelect;
+        protected DradeZo.SiteFactory.ExtendedControls.CrmSelectControl TeacherSelect;
         protected UpdatePanel UpdatePanel4;
         protected TextBox TxtClassnumberprefix;
         protected DradeZo.Framework.Controls.AlternateButton BtnSubmit;

@@ -163,7 +163,7 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Work {
         /// 自动生成的字段。
         /// 若要进行修改，请将字段声明从设计器文件移到代码隐藏文件。
         /// </remarks>
-        protected global::DradeZo.SiteFactory.ModelControls.TemplateSelectControl FileCTemplate;
+        protected global::DradeZo.SiteFactory.ExtendedControls.TemplateSelectControl FileCTemplate;
         
         /// <summary>
         /// EBtnSubmit 控件。

@@ -6,7 +6,7 @@ namespace DradeZo.SiteFactory.WebSite.Controls.FieldControl
 
         protected global::DradeZo.SiteFactory.ExtendedControls.ExtendedLiteral ELtrAuthor;
 
-        protected global::DradeZo.SiteFactory.ExtendedControls.FloatDivDialog FloatingDialog;
+        protected global::DradeZo.SiteFactory.ModelControls.FloatDivDialog FloatingDialog;
 
         protected global::DradeZo.Framework.Controls.RequiredFieldValidator ReqAuthor;
     }
