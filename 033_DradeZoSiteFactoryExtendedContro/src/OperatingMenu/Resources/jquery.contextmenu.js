@@ -45,7 +45,7 @@
             $(this).css(o.itemHoverStyle || {}).addClass(o.itemHoverCssClass || '');
             var sub = $(this).children('ul.submenu');
             if (sub.length) {
-                sub.css({ left: $(this).outerWidth() - 2, top: $(this).position().top }).show();
+                sub.css({ left: $(this).outerWidth() - 2, top: 0 }).show();
             }
         }, function () {
             $(this).removeClass(o.itemHoverCssClass || '');
