@@ -87,12 +87,6 @@ namespace SqlServerStandIn
             }
         }
 
-        /// <summary>A procedure called by RPC; its statements report as within a procedure.</summary>
-        public int CallRpc(string name, List<Arg> args)
-        {
-            return Call(name, args);
-        }
-
         /// <summary>Runs a statement; true when it was RETURN.</summary>
         bool Run(Stmt stmt, Scope scope)
         {
@@ -179,9 +173,12 @@ namespace SqlServerStandIn
             }
         }
 
-        int Call(string name, List<Arg> args)
+        /// <summary>Calls a procedure (by RPC or EXEC); its statements report as within a procedure. Gives its return status.</summary>
+        public int Call(string name, List<Arg> args)
         {
+            name = name.Substring(name.LastIndexOf('.') + 1).Trim('[', ']');
             m_Depth++;
+            bool noCount = m_NoCount;
             try
             {
                 switch (name.ToLowerInvariant())
@@ -206,24 +203,9 @@ namespace SqlServerStandIn
                 }
                 Procedure proc = s_Procedures.GetOrAdd(text, TSqlParser.ParseProcedure);
                 var scope = new Scope { Procedure = proc.Name };
-                foreach (Arg a in args.Where(a => a.Name != null && !proc.Params.Any(p => p.Name.Equals(a.Name, StringComparison.OrdinalIgnoreCase))))
-                {
-                    throw new TSqlException(8145, a.Name + " is not a parameter for procedure " + proc.Name + ".");
-                }
-                for (int i = 0; i < proc.Params.Count; i++)
-                {
-                    Param p = proc.Params[i];
-                    Arg a = ArgAt(args, i, p.Name);
-                    if (a == null && p.Default == null)
-                    {
-                        throw new TSqlException(201, "Procedure or function '" + proc.Name + "' expects parameter '" + p.Name + "', which was not supplied.");
-                    }
-                    object value = a != null ? a.Value : Eval(p.Default, scope);
-                    scope.Variables[p.Name] = new Variable { Type = p.Type, Value = Values.Coerce(value, p.Type) };
-                    if (a != null) a.Param = p;
-                }
                 try
                 {
+                    Bind(proc, args, scope);
                     Run(proc.Body, scope);
                 }
                 catch (TSqlException e)
@@ -237,6 +219,28 @@ namespace SqlServerStandIn
             finally
             {
                 m_Depth--;
+                m_NoCount = noCount;
+            }
+        }
+
+        /// <summary>The parameters of a procedure as variables: the argument of that name or place, else the default.</summary>
+        void Bind(Procedure proc, List<Arg> args, Scope scope)
+        {
+            foreach (Arg a in args.Where(a => a.Name != null && !proc.Params.Any(p => p.Name.Equals(a.Name, StringComparison.OrdinalIgnoreCase))))
+            {
+                throw new TSqlException(8145, a.Name + " is not a parameter for procedure " + proc.Name + ".");
+            }
+            for (int i = 0; i < proc.Params.Count; i++)
+            {
+                Param p = proc.Params[i];
+                Arg a = ArgAt(args, i, p.Name);
+                if (a == null && p.Default == null)
+                {
+                    throw new TSqlException(201, "Procedure or function '" + proc.Name + "' expects parameter '" + p.Name + "', which was not supplied.");
+                }
+                object value = a != null ? a.Value : Eval(p.Default, scope);
+                scope.Variables[p.Name] = new Variable { Type = p.Type, Value = Values.Coerce(value, p.Type) };
+                if (a != null) a.Param = p;
             }
         }
 

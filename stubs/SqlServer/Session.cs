@@ -164,7 +164,7 @@ namespace SqlServerStandIn
                 TdsType argType = TdsType.Read(r);
                 args.Add(new Arg { Name = argName.Length == 0 ? null : argName, Output = (status & 1) != 0, Type = argType, Value = argType.ReadValue(r), Ordinal = args.Count });
             }
-            int returnStatus = m_Engine.CallRpc(name, args);
+            int returnStatus = m_Engine.Call(name, args);
             w.Byte(Tds.ReturnStatus);
             w.Int32(returnStatus);
             foreach (Arg a in args)

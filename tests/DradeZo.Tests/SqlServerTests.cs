@@ -82,32 +82,57 @@ namespace DradeZo.Tests
             }
         }
 
+        static SqlCommand GetList(SqlConnection connection, string procedure, int startRows, int pageSize, string sortColumn, string filter)
+        {
+            var command = new SqlCommand(procedure, connection) { CommandType = CommandType.StoredProcedure };
+            command.Parameters.AddWithValue("@StartRows", startRows);
+            command.Parameters.AddWithValue("@PageSize", pageSize);
+            command.Parameters.AddWithValue("@SortColumn", sortColumn);
+            command.Parameters.AddWithValue("@StrColumn", "*");
+            command.Parameters.AddWithValue("@Sorts", "DESC");
+            command.Parameters.AddWithValue("@TableName", "PE_Admin");
+            command.Parameters.AddWithValue("@Filter", filter);
+            command.Parameters.Add("@Total", SqlDbType.Int).Direction = ParameterDirection.Output;
+            return command;
+        }
+
+        static List<int> AdminIds(SqlCommand command)
+        {
+            var ids = new List<int>();
+            using (SqlDataReader reader = command.ExecuteReader())
+            {
+                while (reader.Read())
+                {
+                    ids.Add(reader.GetInt32(reader.GetOrdinal("AdminID")));
+                }
+            }
+            return ids;
+        }
+
         [Fact]
         public void CommonGetListGivesAPageAndTheTotalAsOutputParameter()
         {
             using (SqlConnection connection = Open())
             {
                 AddAdmins(connection, 201, 5);
-                var command = new SqlCommand("PR_Common_GetList", connection) { CommandType = CommandType.StoredProcedure };
-                command.Parameters.AddWithValue("@StartRows", 2);
-                command.Parameters.AddWithValue("@PageSize", 2);
-                command.Parameters.AddWithValue("@SortColumn", "AdminID");
-                command.Parameters.AddWithValue("@StrColumn", "*");
-                command.Parameters.AddWithValue("@Sorts", "DESC");
-                command.Parameters.AddWithValue("@TableName", "PE_Admin");
-                command.Parameters.AddWithValue("@Filter", "AdminID BETWEEN 201 AND 205");
-                SqlParameter total = command.Parameters.Add("@Total", SqlDbType.Int);
-                total.Direction = ParameterDirection.Output;
-                var ids = new List<int>();
-                using (SqlDataReader reader = command.ExecuteReader())
-                {
-                    while (reader.Read())
-                    {
-                        ids.Add(reader.GetInt32(reader.GetOrdinal("AdminID")));
-                    }
-                }
-                Assert.Equal(new[] { 203, 202 }, ids);
-                Assert.Equal(5, total.Value);
+                SqlCommand command = GetList(connection, "PR_Common_GetList", 2, 2, "AdminID", "AdminID BETWEEN 201 AND 205");
+                Assert.Equal(new[] { 203, 202 }, AdminIds(command));
+                Assert.Equal(5, command.Parameters["@Total"].Value);
+            }
+        }
+
+        [Fact]
+        public void CommonGetListBySortColumnOrdersEqualValuesByThePrimaryColumn()
+        {
+            using (SqlConnection connection = Open())
+            {
+                AddAdmins(connection, 501, 4);
+                new SqlCommand("UPDATE PE_Admin SET LoginTimes = 2 WHERE AdminID IN (502, 503)", connection).ExecuteNonQuery();
+                SqlCommand command = GetList(connection, "PR_Common_GetListBySortColumn", 1, 2, "LoginTimes", "AdminID BETWEEN 501 AND 504");
+                command.Parameters.AddWithValue("@PrimaryColumn", "AdminID");
+                command.Parameters.AddWithValue("@SortColumnDbType", "int");
+                Assert.Equal(new[] { 502, 504 }, AdminIds(command));
+                Assert.Equal(4, command.Parameters["@Total"].Value);
             }
         }
 
