@@ -3,32 +3,7 @@
 
 -- Paging of one table or join: @PageSize rows from row @StartRows (counted from 0), sorted by @SortColumn
 -- (@Sorts: ASC or DESC), where @Filter holds (when not empty); @Total is the count of all rows where it holds.
-CREATE PROCEDURE [dbo].[PR_Common_GetList]
-    @StartRows int,
-    @PageSize int,
-    @SortColumn nvarchar(100),
-    @StrColumn nvarchar(1000),
-    @Sorts nvarchar(10),
-    @TableName nvarchar(1000),
-    @Filter nvarchar(4000) = '',
-    @Total int OUTPUT
-AS
-DECLARE @Where nvarchar(4000)
-DECLARE @Sql nvarchar(4000)
-SET @Where = ''
-IF ISNULL(@Filter, '') <> ''
-    SET @Where = ' WHERE (' + @Filter + ')'
-SET @Sql = 'SELECT @Total = COUNT(*) FROM ' + @TableName + @Where
-EXEC sp_executesql @Sql, N'@Total int OUTPUT', @Total OUTPUT
-SET @Sql = 'SELECT TOP ' + CAST(@PageSize AS nvarchar(10)) + ' ' + @StrColumn + ' FROM ' + @TableName
-    + CASE WHEN @Where = '' THEN ' WHERE ' ELSE @Where + ' AND ' END
-    + @SortColumn + ' NOT IN (SELECT TOP ' + CAST(@StartRows AS nvarchar(10)) + ' ' + @SortColumn + ' FROM ' + @TableName + @Where
-    + ' ORDER BY ' + @SortColumn + ' ' + @Sorts + ') ORDER BY ' + @SortColumn + ' ' + @Sorts
-EXEC (@Sql)
-GO
-
--- As PR_Common_GetList, for a sort column whose values repeat: rows of equal @SortColumn (of type
--- @SortColumnDbType) follow @PrimaryColumn, the key that tells them apart.
+-- Rows of equal @SortColumn (of type @SortColumnDbType) follow @PrimaryColumn, the key that tells them apart.
 CREATE PROCEDURE [dbo].[PR_Common_GetListBySortColumn]
     @StartRows int,
     @PageSize int,
@@ -47,7 +22,8 @@ DECLARE @Sql nvarchar(4000)
 SET @Where = ''
 IF ISNULL(@Filter, '') <> ''
     SET @Where = ' WHERE (' + @Filter + ')'
-SET @Order = ' ORDER BY ' + @SortColumn + ' ' + @Sorts + ', ' + @PrimaryColumn + ' ' + @Sorts
+SET @Order = ' ORDER BY ' + @SortColumn + ' ' + @Sorts
+    + CASE WHEN @PrimaryColumn = @SortColumn THEN '' ELSE ', ' + @PrimaryColumn + ' ' + @Sorts END
 SET @Sql = 'SELECT @Total = COUNT(*) FROM ' + @TableName + @Where
 EXEC sp_executesql @Sql, N'@Total int OUTPUT', @Total OUTPUT
 SET @Sql = 'SELECT TOP ' + CAST(@PageSize AS nvarchar(10)) + ' ' + @StrColumn + ' FROM ' + @TableName
@@ -55,6 +31,20 @@ SET @Sql = 'SELECT TOP ' + CAST(@PageSize AS nvarchar(10)) + ' ' + @StrColumn + 
     + @PrimaryColumn + ' NOT IN (SELECT TOP ' + CAST(@StartRows AS nvarchar(10)) + ' ' + @PrimaryColumn + ' FROM ' + @TableName + @Where
     + @Order + ')' + @Order
 EXEC (@Sql)
+GO
+
+-- As PR_Common_GetListBySortColumn, for a sort column that is itself the key.
+CREATE PROCEDURE [dbo].[PR_Common_GetList]
+    @StartRows int,
+    @PageSize int,
+    @SortColumn nvarchar(100),
+    @StrColumn nvarchar(1000),
+    @Sorts nvarchar(10),
+    @TableName nvarchar(1000),
+    @Filter nvarchar(4000) = '',
+    @Total int OUTPUT
+AS
+EXEC PR_Common_GetListBySortColumn @StartRows, @PageSize, @SortColumn, @SortColumn, N'', @StrColumn, @Sorts, @TableName, @Filter, @Total OUTPUT
 GO
 
 -- Paging of a whole query (@StrSql, with its ORDER BY): page @CurrentPage (counted from 1) of @PageSize rows.
