@@ -567,7 +567,7 @@ namespace SqlServerStandIn
                 if (message.StartsWith("no such column: ")) throw new TSqlException(207, "Invalid column name '" + message.Substring(16) + "'.");
                 if (message.StartsWith("UNIQUE constraint failed")) throw new TSqlException(2627, "Violation of PRIMARY KEY constraint. Cannot insert duplicate key (" + message.Substring(26) + ").");
                 if (message.StartsWith("NOT NULL constraint failed: ")) throw new TSqlException(515, "Cannot insert the value NULL into column '" + message.Substring(28) + "'; column does not allow nulls.");
-                if (message.StartsWith("near \"")) throw new TSqlException(102, "Incorrect syntax near '" + message.Substring(6, Math.Max(0, message.IndexOf('"', 6) - 6)) + "'.");
+                if (message.StartsWith("near \"")) throw new TSqlException(102, "Incorrect syntax near '" + message.Substring(6, Math.Max(0, message.IndexOf("\": ", 6) - 6)) + "'.");
                 throw new TSqlException(50000, message);
             }
         }

@@ -144,9 +144,11 @@ namespace SqlServerStandIn
                     throw new TSqlException(4002, "The incoming tabular data stream (TDS) protocol stream is incorrect.");
                 }
             }
-            catch (TSqlException e)
+            catch (Exception e)
             {
-                w.Error(e.Number, 1, 16, e.Message, e.Procedure, 1);
+                // What the stand-in can't do comes back as an error of the request, as SQL Server's own do.
+                var error = e as TSqlException ?? new TSqlException(50000, e.Message);
+                w.Error(error.Number, 1, 16, error.Message, error.Procedure, 1);
                 w.Done(rpc ? Tds.DoneProc : Tds.Done, Tds.DoneError, 0, 0);
             }
         }

@@ -338,8 +338,11 @@ namespace SqlServerStandIn
                 column.RemoveAll(n => n.Is("CLUSTERED") || n.Is("NONCLUSTERED"));
                 for (int i = 0; i < column.Count; i++)
                 {
-                    if (column[i].Is("WITH") && i + 1 < column.Count && column[i + 1].IsGroup) column.RemoveRange(i, 2);
-                    else if (column[i].Is("ON") && i + 1 < column.Count && column[i + 1].Token != null && column[i + 1].Token.Text.Equals("PRIMARY", StringComparison.OrdinalIgnoreCase)) column.RemoveRange(i, 2);
+                    if (i + 1 < column.Count && (column[i].Is("WITH") && column[i + 1].IsGroup
+                        || column[i].Is("ON") && column[i + 1].Token != null && column[i + 1].Token.Text.Equals("PRIMARY", StringComparison.OrdinalIgnoreCase)))
+                    {
+                        column.RemoveRange(i--, 2);
+                    }
                 }
                 if (column.Count < 2 || column[0].Is("CONSTRAINT") || column[0].Is("PRIMARY") || column[0].Is("UNIQUE") || column[0].Is("FOREIGN") || column[0].Is("CHECK"))
                 {
@@ -363,9 +366,9 @@ namespace SqlServerStandIn
                 }
             }
             // A table key on the identity column is the column itself now.
-            columns.RemoveAll(c => identity != null && c.Any(n => n.Is("PRIMARY")) && c[0].Is("CONSTRAINT") | c[0].Is("PRIMARY")
-                && c.Last().IsGroup && c.Last().Items.Count(n => n.Token != null && n.Token.Text.Equals(identity, StringComparison.OrdinalIgnoreCase)) == 1
-                && c.Last().Items.Count(n => !n.Is("ASC") && !n.Is("DESC")) == 1);
+            columns.RemoveAll(c => identity != null && (c[0].Is("CONSTRAINT") || c[0].Is("PRIMARY")) && c.Any(n => n.Is("PRIMARY"))
+                && c.Last().IsGroup && c.Last().Items.Count(n => !n.Is("ASC") && !n.Is("DESC")) == 1
+                && c.Last().Items[0].Token.Text.Equals(identity, StringComparison.OrdinalIgnoreCase));
             body.Items = new List<Node>();
             foreach (List<Node> column in columns)
             {
