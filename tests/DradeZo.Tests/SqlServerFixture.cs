@@ -3,6 +3,8 @@ using System.Configuration;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
+using System.Reflection;
+using System.Web;
 using Xunit;
 
 namespace DradeZo.Tests
@@ -27,6 +29,7 @@ namespace DradeZo.Tests
             string server = Directory.GetFiles(Path.Combine(top, "stubs", "SqlServer", "bin"), "SqlServer.dll", SearchOption.AllDirectories)
                 .OrderByDescending(File.GetLastWriteTimeUtc).First();
             string script = Path.Combine(top, "018_DradeZoSiteFactoryWebSite", "src", "App_Data", "SQLServer2005.sql");
+            ConnectionString = KeepConnectionString();
             var builder = new System.Data.SqlClient.SqlConnectionStringBuilder(ConnectionString);
             string port = builder.DataSource.Split(',')[1];
             m_Folder = Path.Combine(Path.GetTempPath(), "dradezo-sql-" + Guid.NewGuid().ToString("N"));
@@ -47,9 +50,28 @@ namespace DradeZo.Tests
             }
         }
 
-        public string ConnectionString
+        public string ConnectionString { get; private set; }
+
+        /// <summary>
+        /// App.config's "Connection String", kept where ConfigurationManager finds it. Mono's System.Web, once used in
+        /// a domain of its own such as xunit's, puts its web configuration in place of App.config, and that holds
+        /// only the machine's web.config; the entry is added there as the site's web.config gives it.
+        /// </summary>
+        static string KeepConnectionString()
         {
-            get { return ConfigurationManager.ConnectionStrings["Connection String"].ConnectionString; }
+            var file = new ExeConfigurationFileMap { ExeConfigFilename = AppDomain.CurrentDomain.SetupInformation.ConfigurationFile };
+            ConnectionStringSettings setting = ConfigurationManager.OpenMappedExeConfiguration(file, ConfigurationUserLevel.None)
+                .ConnectionStrings.ConnectionStrings["Connection String"];
+            GC.KeepAlive(HttpRuntime.AppDomainAppVirtualPath);
+            ConnectionStringSettingsCollection settings = ConfigurationManager.ConnectionStrings;
+            if (settings[setting.Name] == null)
+            {
+                FieldInfo readOnly = typeof(ConfigurationElement).GetField("readOnly", BindingFlags.Instance | BindingFlags.NonPublic);
+                readOnly.SetValue(settings, false);
+                settings.Add(new ConnectionStringSettings(setting.Name, setting.ConnectionString, setting.ProviderName));
+                readOnly.SetValue(settings, true);
+            }
+            return setting.ConnectionString;
         }
 
         public void Dispose()

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Configuration;
 using System.Data;
 using System.Data.SqlClient;
 using System.Linq;
@@ -7,20 +8,17 @@ using Xunit;
 
 namespace DradeZo.Tests
 {
-    /// <summary>The database made from SQLServer2005.sql, through Mono's SqlClient and the SQL Server stand-in.</summary>
+    /// <summary>
+    /// The database made from SQLServer2005.sql, through Mono's SqlClient and the SQL Server stand-in that the
+    /// collection's SqlServerFixture starts.
+    /// </summary>
     [Collection(SqlServerCollection.Name)]
     public class SqlServerTests
     {
-        readonly SqlServerFixture m_Server;
-
-        public SqlServerTests(SqlServerFixture server)
+        static SqlConnection Open()
         {
-            m_Server = server;
-        }
-
-        SqlConnection Open()
-        {
-            var connection = new SqlConnection(m_Server.ConnectionString);
+            // As the site's data access finds it.
+            var connection = new SqlConnection(ConfigurationManager.ConnectionStrings["Connection String"].ConnectionString);
             connection.Open();
             return connection;
         }
