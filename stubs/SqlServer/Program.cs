@@ -73,7 +73,7 @@ namespace SqlServerStandIn
                     Console.WriteLine("Created " + file + " from " + script);
                     return true;
                 }
-                catch (TSqlException e)
+                catch (Exception e)
                 {
                     Console.Error.WriteLine(script + ", batch at line " + start + ": " + e.Message);
                 }

@@ -1,7 +1,7 @@
 // Stand-in for SQL Server: turns one T-SQL statement into SQLite. Bracketed names and N'' strings, TOP,
 // ISNULL, @@IDENTITY/SCOPE_IDENTITY, CONVERT/CAST, the date parts of DATEADD/DATEDIFF/DATEPART, '+' on
 // strings, DELETE t / INSERT t without FROM/INTO, SELECT ... INTO #t, and the column types of CREATE TABLE.
-// The functions it calls (getdate, tsql_add, tsql_convert, ...) are those of Functions.cs.
+// The functions it calls (getdate, tsql_add, tsql_convert, ...) are made by Functions in Values.cs.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -150,10 +150,10 @@ namespace SqlServerStandIn
                 {
                     nodes.Insert(i + 1, Node.Keyword("INTO"));
                 }
-                else if (n.Token != null && n.Token.Kind == Tk.String && DateLiteral.IsMatch(n.Token.Text))
+                else if (n.Token != null && n.Token.Kind == Tk.String && DateLiteral.IsMatch(n.Token.Text) && Values.TryDate(n.Token.Text, out DateTime date))
                 {
-                    DateTime? date = Values.ToDateTime(n.Token.Text);
-                    if (date != null) n.Token = new Token(Tk.String, Values.DateText(date.Value));
+                    // A date written as text compares with the stored ones as SQL Server compares dates.
+                    n.Token = new Token(Tk.String, Values.DateText(date));
                 }
                 if (n.Items != null)
                 {

@@ -40,10 +40,15 @@ namespace SqlServerStandIn
             if (v is string)
             {
                 DateTime d;
-                if (DateTime.TryParseExact(((string)v).Trim(), DateFormats, Invariant, DateTimeStyles.AllowWhiteSpaces, out d)) return d;
+                if (TryDate((string)v, out d)) return d;
                 throw new TSqlException(241, "Conversion failed when converting date and/or time from character string.");
             }
             return Base1900.AddDays(ToDouble(v));
+        }
+
+        public static bool TryDate(string text, out DateTime date)
+        {
+            return DateTime.TryParseExact(text.Trim(), DateFormats, Invariant, DateTimeStyles.AllowWhiteSpaces, out date);
         }
 
         public static string ToText(object v)
