@@ -350,6 +350,8 @@ namespace SqlServerStandIn
                 }
                 string type = column[1].Token.Text;
                 column[1] = Node.Keyword(type);
+                // SQLite takes only numbers as a type's size: (max) goes.
+                if (column.Count > 2 && column[2].IsGroup && column[2].Items.Any(n => n.Is("max"))) column.RemoveAt(2);
                 int idx = column.FindIndex(n => n.Is("IDENTITY"));
                 if (idx >= 0)
                 {

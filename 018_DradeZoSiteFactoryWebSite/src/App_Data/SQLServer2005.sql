@@ -87,3 +87,825 @@ GO
 INSERT INTO [dbo].[PE_Admin] ([AdminID], [AdminName], [AdminPassword], [UserName], [LastModifyPasswordTime])
 VALUES (1, N'admin', N'21232f297a57a5a743894a0e4a801fc3', N'admin', GETDATE())
 GO
+
+-- 学校管理（Admin/Ssms）的表和存储过程，列与参数取自 010 SqlServerDal/Ssms。
+-- 各表的编号由数据访问层取最大值加一后传入，故不用标识列。
+
+CREATE TABLE [PE_SS_School] (
+    [SchoolId] int NOT NULL PRIMARY KEY,
+    [SchoolName] nvarchar(100) NULL,
+    [Description] nvarchar(max) NULL,
+    [SchoolCode] nvarchar(50) NULL,
+    [OrderId] int NULL,
+    [Disabled] bit NULL
+)
+GO
+
+CREATE TABLE [PE_SS_Grade] (
+    [GradeId] int NOT NULL PRIMARY KEY,
+    [SchoolId] int NULL,
+    [GradeName] nvarchar(100) NULL,
+    [GradeCode] nvarchar(50) NULL,
+    [EnrollYear] datetime NULL,
+    [OrderId] int NULL,
+    [Status] int NULL
+)
+GO
+
+CREATE TABLE [PE_SS_StudentClass] (
+    [ClassId] int NOT NULL PRIMARY KEY,
+    [GradeId] int NULL,
+    [ClassName] nvarchar(100) NULL,
+    [ClassCode] nvarchar(50) NULL,
+    [Classnumberprefix] nvarchar(50) NULL,
+    [MasterTeacherId] int NULL,
+    [OrderId] int NULL
+)
+GO
+
+CREATE TABLE [PE_SS_Student] (
+    [StudentId] int NOT NULL PRIMARY KEY,
+    [NodeId] int NULL,
+    [SchoolId] int NULL,
+    [GradeId] int NULL,
+    [ClassId] int NULL,
+    [StudentName] nvarchar(50) NULL,
+    [StudentNumber] nvarchar(50) NULL,
+    [Sex] nvarchar(10) NULL,
+    [Folk] nvarchar(50) NULL,
+    [Place] nvarchar(100) NULL,
+    [Birthday] datetime NULL,
+    [Housemaster] nvarchar(50) NULL,
+    [HouseAddress] nvarchar(255) NULL,
+    [Politics] nvarchar(50) NULL,
+    [TelNum] nvarchar(50) NULL,
+    [Enrollment] datetime NULL,
+    [Remark] nvarchar(max) NULL,
+    [UserName] nvarchar(50) NULL
+)
+GO
+
+CREATE TABLE [PE_SS_Teacher] (
+    [TeacherId] int NOT NULL PRIMARY KEY,
+    [TeacherName] nvarchar(50) NULL,
+    [SchoolId] int NULL,
+    [AdminName] nvarchar(50) NULL
+)
+GO
+
+CREATE TABLE [PE_SS_Subject] (
+    [SubjectId] int NOT NULL PRIMARY KEY,
+    [SubjectName] nvarchar(50) NULL,
+    [Status] int NULL
+)
+GO
+
+CREATE TABLE [PE_SS_TeacherSubject] (
+    [TeacherSubjectId] int NOT NULL PRIMARY KEY,
+    [SchoolId] int NULL,
+    [TeacherId] int NULL,
+    [SubjectId] int NULL
+)
+GO
+
+CREATE TABLE [PE_SS_TeacherClassSubject] (
+    [TeacherClassSubjectId] int NOT NULL PRIMARY KEY,
+    [ClassId] int NULL,
+    [TeacherId] int NULL,
+    [SubjectId] int NULL
+)
+GO
+
+CREATE TABLE [PE_SS_Examination] (
+    [ExaminationId] int NOT NULL PRIMARY KEY,
+    [ExaminationName] nvarchar(100) NULL,
+    [Description] nvarchar(max) NULL,
+    [Locked] bit NULL
+)
+GO
+
+CREATE TABLE [PE_SS_ExaminationSubject] (
+    [ExaminationSubjectId] int NOT NULL PRIMARY KEY,
+    [ExaminationId] int NULL,
+    [SubjectId] int NULL,
+    [FullScore] int NULL,
+    [ExcellenceScore] int NULL,
+    [WellSorce] int NULL,
+    [PassSorce] int NULL
+)
+GO
+
+CREATE TABLE [PE_SS_Score] (
+    [ScoreId] int NOT NULL PRIMARY KEY,
+    [NodeId] int NULL,
+    [SchoolId] int NULL,
+    [GradeId] int NULL,
+    [ClassId] int NULL,
+    [StudentId] int NULL,
+    [TestId] int NULL,
+    [SubjectId] int NULL,
+    [Score] real NULL,
+    [ScoreStatus] int NULL,
+    [TargetScore] int NULL,
+    [TargetScoreStatus] int NULL
+)
+GO
+
+CREATE TABLE [PE_SS_TargetScore] (
+    [TargetScoreId] int NOT NULL PRIMARY KEY,
+    [StudentId] int NULL,
+    [SubjectId] int NULL,
+    [TargetScore] real NULL
+)
+GO
+
+CREATE TABLE [PE_SS_Purview] (
+    [PurviewId] int NOT NULL PRIMARY KEY,
+    [AdminName] nvarchar(50) NULL,
+    [SsmsId] int NULL,
+    [IdType] int NULL
+)
+GO
+
+CREATE TABLE [PE_SS_Terms] (
+    [TermID] int NOT NULL PRIMARY KEY,
+    [TermName] nvarchar(100) NULL,
+    [BeginDate] datetime NULL,
+    [EndDate] datetime NULL,
+    [ActivitiesStatus] bit NULL,
+    [Remark] nvarchar(max) NULL
+)
+GO
+
+CREATE TABLE [PE_SS_PartTime] (
+    [PartID] int NOT NULL PRIMARY KEY,
+    [PartName] nvarchar(50) NULL,
+    [BeginTime] nvarchar(50) NULL,
+    [EndTime] nvarchar(50) NULL
+)
+GO
+
+CREATE TABLE [PE_SS_Schedule] (
+    [ScheduleId] int NOT NULL PRIMARY KEY,
+    [ClassId] int NULL,
+    [Weekday] nvarchar(20) NULL,
+    [PartID] int NULL,
+    [SubjectID] int NULL,
+    [TeacherID] int NULL,
+    [TermId] int NULL,
+    [Remark] nvarchar(max) NULL
+)
+GO
+
+CREATE TABLE [PE_SS_TemporarySchedule] (
+    [TemporaryScheduleID] int NOT NULL PRIMARY KEY,
+    [ClassId] int NULL,
+    [Weekday] nvarchar(20) NULL,
+    [PartID] int NULL,
+    [SubjectID] int NULL,
+    [TeacherID] int NULL,
+    [TermId] int NULL,
+    [Remark] nvarchar(max) NULL,
+    [BeginTime] datetime NULL,
+    [EndTime] datetime NULL
+)
+GO
+
+CREATE TABLE [PE_SS_Course] (
+    [CourseID] int NOT NULL PRIMARY KEY,
+    [CourseName] nvarchar(100) NULL,
+    [BeginTime] datetime NULL,
+    [EndTime] datetime NULL,
+    [Description] nvarchar(max) NULL
+)
+GO
+
+CREATE TABLE [PE_SS_SignUp] (
+    [SignUpID] int NOT NULL PRIMARY KEY,
+    [CourseID] int NULL,
+    [StudentName] nvarchar(50) NULL,
+    [Sex] int NULL,
+    [Birthday] datetime NULL,
+    [Address] nvarchar(255) NULL,
+    [Folk] nvarchar(50) NULL,
+    [Politics] nvarchar(50) NULL,
+    [Telephone] nvarchar(50) NULL,
+    [MobileTelphone] nvarchar(50) NULL,
+    [Email] nvarchar(100) NULL,
+    [SignupTime] datetime NULL,
+    [Remark] nvarchar(max) NULL,
+    [Status] int NULL,
+    [Housemaster] nvarchar(50) NULL
+)
+GO
+
+CREATE TABLE [PE_SS_ScoreSelect] (
+    [SelectID] int NOT NULL PRIMARY KEY,
+    [SelectName] nvarchar(100) NULL,
+    [SelectCondition] nvarchar(max) NULL,
+    [Owner] nvarchar(50) NULL
+)
+GO
+
+CREATE TABLE [PE_NodeOfSchool] (
+    [NodeId] int NOT NULL PRIMARY KEY,
+    [NodeName] nvarchar(100) NULL,
+    [Description] nvarchar(max) NULL,
+    [ParentId] int NULL,
+    [NodeCode] int NULL,
+    [OrderId] int NULL
+)
+GO
+
+-- 学校
+
+CREATE PROCEDURE [PR_Ssms_School_Add]
+    @SchoolId int,
+    @SchoolName nvarchar(100),
+    @Description nvarchar(max),
+    @SchoolCode nvarchar(50),
+    @OrderId int,
+    @Disabled bit
+AS
+INSERT INTO [PE_SS_School] ([SchoolId], [SchoolName], [Description], [SchoolCode], [OrderId], [Disabled])
+VALUES (@SchoolId, @SchoolName, @Description, @SchoolCode, @OrderId, @Disabled)
+GO
+
+CREATE PROCEDURE [PR_Ssms_School_Update]
+    @SchoolId int,
+    @SchoolName nvarchar(100),
+    @Description nvarchar(max),
+    @SchoolCode nvarchar(50),
+    @OrderId int,
+    @Disabled bit
+AS
+UPDATE [PE_SS_School] SET [SchoolName] = @SchoolName, [Description] = @Description, [SchoolCode] = @SchoolCode,
+    [OrderId] = @OrderId, [Disabled] = @Disabled
+WHERE [SchoolId] = @SchoolId
+GO
+
+CREATE PROCEDURE [PR_Ssms_School_SetOrderId]
+    @SchoolId int,
+    @OrderId int
+AS
+UPDATE [PE_SS_School] SET [OrderId] = @OrderId WHERE [SchoolId] = @SchoolId
+GO
+
+-- School.DisableSchool 以此名调用
+CREATE PROCEDURE [PR_Ssms_School_DisablePayPlatform]
+    @SchoolId int,
+    @IsDisabled bit
+AS
+UPDATE [PE_SS_School] SET [Disabled] = @IsDisabled WHERE [SchoolId] = @SchoolId
+GO
+
+-- 年级
+
+CREATE PROCEDURE [PR_Ssms_Grade_Add]
+    @GradeId int,
+    @SchoolId int,
+    @GradeName nvarchar(100),
+    @GradeCode nvarchar(50),
+    @EnrollYear datetime,
+    @OrderId int,
+    @Status int
+AS
+INSERT INTO [PE_SS_Grade] ([GradeId], [SchoolId], [GradeName], [GradeCode], [EnrollYear], [OrderId], [Status])
+VALUES (@GradeId, @SchoolId, @GradeName, @GradeCode, @EnrollYear, @OrderId, @Status)
+GO
+
+CREATE PROCEDURE [PR_Ssms_Grade_Update]
+    @GradeId int,
+    @SchoolId int,
+    @GradeName nvarchar(100),
+    @GradeCode nvarchar(50),
+    @EnrollYear datetime,
+    @OrderId int,
+    @Status int
+AS
+UPDATE [PE_SS_Grade] SET [SchoolId] = @SchoolId, [GradeName] = @GradeName, [GradeCode] = @GradeCode,
+    [EnrollYear] = @EnrollYear, [OrderId] = @OrderId, [Status] = @Status
+WHERE [GradeId] = @GradeId
+GO
+
+CREATE PROCEDURE [PR_Ssms_Grade_SetOrderId]
+    @GradeId int,
+    @OrderId int
+AS
+UPDATE [PE_SS_Grade] SET [OrderId] = @OrderId WHERE [GradeId] = @GradeId
+GO
+
+-- 班级
+
+CREATE PROCEDURE [PR_Ssms_StudentClass_Add]
+    @ClassId int,
+    @GradeId int,
+    @ClassName nvarchar(100),
+    @ClassCode nvarchar(50),
+    @Classnumberprefix nvarchar(50),
+    @MasterTeacherId int,
+    @OrderId int
+AS
+INSERT INTO [PE_SS_StudentClass] ([ClassId], [GradeId], [ClassName], [ClassCode], [Classnumberprefix], [MasterTeacherId], [OrderId])
+VALUES (@ClassId, @GradeId, @ClassName, @ClassCode, @Classnumberprefix, @MasterTeacherId, @OrderId)
+GO
+
+CREATE PROCEDURE [PR_Ssms_StudentClass_Update]
+    @ClassId int,
+    @GradeId int,
+    @ClassName nvarchar(100),
+    @ClassCode nvarchar(50),
+    @Classnumberprefix nvarchar(50),
+    @MasterTeacherId int,
+    @OrderId int
+AS
+UPDATE [PE_SS_StudentClass] SET [GradeId] = @GradeId, [ClassName] = @ClassName, [ClassCode] = @ClassCode,
+    [Classnumberprefix] = @Classnumberprefix, [MasterTeacherId] = @MasterTeacherId, [OrderId] = @OrderId
+WHERE [ClassId] = @ClassId
+GO
+
+-- StudentClass.SetOrderId 以此名调用
+CREATE PROCEDURE [PR_Ssms_Class_SetOrderId]
+    @ClassId int,
+    @OrderId int
+AS
+UPDATE [PE_SS_StudentClass] SET [OrderId] = @OrderId WHERE [ClassId] = @ClassId
+GO
+
+-- 学生
+
+CREATE PROCEDURE [PR_Ssms_Student_Add]
+    @StudentId int,
+    @NodeId int,
+    @SchoolId int,
+    @GradeId int,
+    @ClassId int,
+    @StudentName nvarchar(50),
+    @StudentNumber nvarchar(50),
+    @Sex nvarchar(10),
+    @Folk nvarchar(50),
+    @Place nvarchar(100),
+    @Birthday datetime,
+    @Housemaster nvarchar(50),
+    @HouseAddress nvarchar(255),
+    @Politics nvarchar(50),
+    @TelNum nvarchar(50),
+    @Enrollment datetime,
+    @Remark nvarchar(max),
+    @UserName nvarchar(50)
+AS
+INSERT INTO [PE_SS_Student] ([StudentId], [NodeId], [SchoolId], [GradeId], [ClassId], [StudentName], [StudentNumber], [Sex], [Folk],
+    [Place], [Birthday], [Housemaster], [HouseAddress], [Politics], [TelNum], [Enrollment], [Remark], [UserName])
+VALUES (@StudentId, @NodeId, @SchoolId, @GradeId, @ClassId, @StudentName, @StudentNumber, @Sex, @Folk,
+    @Place, @Birthday, @Housemaster, @HouseAddress, @Politics, @TelNum, @Enrollment, @Remark, @UserName)
+GO
+
+CREATE PROCEDURE [PR_Ssms_Student_Update]
+    @StudentId int,
+    @NodeId int,
+    @SchoolId int,
+    @GradeId int,
+    @ClassId int,
+    @StudentName nvarchar(50),
+    @StudentNumber nvarchar(50),
+    @Sex nvarchar(10),
+    @Folk nvarchar(50),
+    @Place nvarchar(100),
+    @Birthday datetime,
+    @Housemaster nvarchar(50),
+    @HouseAddress nvarchar(255),
+    @Politics nvarchar(50),
+    @TelNum nvarchar(50),
+    @Enrollment datetime,
+    @Remark nvarchar(max),
+    @UserName nvarchar(50)
+AS
+UPDATE [PE_SS_Student] SET [NodeId] = @NodeId, [SchoolId] = @SchoolId, [GradeId] = @GradeId, [ClassId] = @ClassId,
+    [StudentName] = @StudentName, [StudentNumber] = @StudentNumber, [Sex] = @Sex, [Folk] = @Folk, [Place] = @Place,
+    [Birthday] = @Birthday, [Housemaster] = @Housemaster, [HouseAddress] = @HouseAddress, [Politics] = @Politics,
+    [TelNum] = @TelNum, [Enrollment] = @Enrollment, [Remark] = @Remark, [UserName] = @UserName
+WHERE [StudentId] = @StudentId
+GO
+
+-- 教师
+
+CREATE PROCEDURE [PR_Ssms_Teacher_Add]
+    @TeacherId int,
+    @TeacherName nvarchar(50),
+    @SchoolId int,
+    @AdminName nvarchar(50)
+AS
+INSERT INTO [PE_SS_Teacher] ([TeacherId], [TeacherName], [SchoolId], [AdminName])
+VALUES (@TeacherId, @TeacherName, @SchoolId, @AdminName)
+GO
+
+CREATE PROCEDURE [PR_Ssms_Teacher_Update]
+    @TeacherId int,
+    @TeacherName nvarchar(50),
+    @SchoolId int,
+    @AdminName nvarchar(50)
+AS
+UPDATE [PE_SS_Teacher] SET [TeacherName] = @TeacherName, [SchoolId] = @SchoolId, [AdminName] = @AdminName
+WHERE [TeacherId] = @TeacherId
+GO
+
+-- 科目
+
+CREATE PROCEDURE [PR_Ssms_Subject_Add]
+    @SubjectId int,
+    @SubjectName nvarchar(50),
+    @Status int
+AS
+INSERT INTO [PE_SS_Subject] ([SubjectId], [SubjectName], [Status]) VALUES (@SubjectId, @SubjectName, @Status)
+GO
+
+CREATE PROCEDURE [PR_Ssms_Subject_Update]
+    @SubjectId int,
+    @SubjectName nvarchar(50),
+    @Status int
+AS
+UPDATE [PE_SS_Subject] SET [SubjectName] = @SubjectName, [Status] = @Status WHERE [SubjectId] = @SubjectId
+GO
+
+-- Subject.LockedSubject 以此名调用
+CREATE PROCEDURE [PR_Ssms_Subjects_LockedSubjects]
+    @SubjectId int,
+    @Status int
+AS
+UPDATE [PE_SS_Subject] SET [Status] = @Status WHERE [SubjectId] = @SubjectId
+GO
+
+-- 教师-科目
+
+CREATE PROCEDURE [PR_Ssms_TeacherSubject_Add]
+    @TeacherSubjectId int,
+    @SchoolId int,
+    @TeacherId int,
+    @SubjectId int
+AS
+INSERT INTO [PE_SS_TeacherSubject] ([TeacherSubjectId], [SchoolId], [TeacherId], [SubjectId])
+VALUES (@TeacherSubjectId, @SchoolId, @TeacherId, @SubjectId)
+GO
+
+CREATE PROCEDURE [PR_Ssms_TeacherSubject_Update]
+    @TeacherSubjectId int,
+    @SchoolId int,
+    @TeacherId int,
+    @SubjectId int
+AS
+UPDATE [PE_SS_TeacherSubject] SET [SchoolId] = @SchoolId, [TeacherId] = @TeacherId, [SubjectId] = @SubjectId
+WHERE [TeacherSubjectId] = @TeacherSubjectId
+GO
+
+-- 教师带班科目
+
+CREATE PROCEDURE [PR_Ssms_TeacherClassSubject_Add]
+    @TeacherClassSubjectId int,
+    @ClassId int,
+    @TeacherId int,
+    @SubjectId int
+AS
+INSERT INTO [PE_SS_TeacherClassSubject] ([TeacherClassSubjectId], [ClassId], [TeacherId], [SubjectId])
+VALUES (@TeacherClassSubjectId, @ClassId, @TeacherId, @SubjectId)
+GO
+
+CREATE PROCEDURE [PR_Ssms_TeacherClassSubject_Update]
+    @TeacherClassSubjectId int,
+    @ClassId int,
+    @TeacherId int,
+    @SubjectId int
+AS
+UPDATE [PE_SS_TeacherClassSubject] SET [ClassId] = @ClassId, [TeacherId] = @TeacherId, [SubjectId] = @SubjectId
+WHERE [TeacherClassSubjectId] = @TeacherClassSubjectId
+GO
+
+-- 统一考试
+
+CREATE PROCEDURE [PR_Ssms_Examination_Add]
+    @ExaminationId int,
+    @ExaminationName nvarchar(100),
+    @Description nvarchar(max),
+    @Locked bit
+AS
+INSERT INTO [PE_SS_Examination] ([ExaminationId], [ExaminationName], [Description], [Locked])
+VALUES (@ExaminationId, @ExaminationName, @Description, @Locked)
+GO
+
+CREATE PROCEDURE [PR_Ssms_Examination_Update]
+    @ExaminationId int,
+    @ExaminationName nvarchar(100),
+    @Description nvarchar(max),
+    @Locked bit
+AS
+UPDATE [PE_SS_Examination] SET [ExaminationName] = @ExaminationName, [Description] = @Description, [Locked] = @Locked
+WHERE [ExaminationId] = @ExaminationId
+GO
+
+-- Examination.LockedTest 以受影响行数判断成败
+CREATE PROCEDURE [PR_Ssms_Examination_LockedTest]
+    @ExaminationId int,
+    @Locked bit
+AS
+UPDATE [PE_SS_Examination] SET [Locked] = @Locked WHERE [ExaminationId] = @ExaminationId
+GO
+
+-- 统一考试科目
+
+CREATE PROCEDURE [PR_Ssms_ExaminationSubject_Add]
+    @ExaminationSubjectId int,
+    @ExaminationId int,
+    @SubjectId int,
+    @FullScore int,
+    @ExcellenceScore int,
+    @WellSorce int,
+    @PassSorce int
+AS
+INSERT INTO [PE_SS_ExaminationSubject] ([ExaminationSubjectId], [ExaminationId], [SubjectId], [FullScore], [ExcellenceScore], [WellSorce], [PassSorce])
+VALUES (@ExaminationSubjectId, @ExaminationId, @SubjectId, @FullScore, @ExcellenceScore, @WellSorce, @PassSorce)
+GO
+
+CREATE PROCEDURE [PR_Ssms_ExaminationSubject_Update]
+    @ExaminationSubjectId int,
+    @ExaminationId int,
+    @SubjectId int,
+    @FullScore int,
+    @ExcellenceScore int,
+    @WellSorce int,
+    @PassSorce int
+AS
+UPDATE [PE_SS_ExaminationSubject] SET [ExaminationId] = @ExaminationId, [SubjectId] = @SubjectId, [FullScore] = @FullScore,
+    [ExcellenceScore] = @ExcellenceScore, [WellSorce] = @WellSorce, [PassSorce] = @PassSorce
+WHERE [ExaminationSubjectId] = @ExaminationSubjectId
+GO
+
+-- 成绩
+
+CREATE PROCEDURE [PR_Ssms_Score_Add]
+    @ScoreId int,
+    @NodeId int,
+    @SchoolId int,
+    @GradeId int,
+    @ClassId int,
+    @StudentId int,
+    @TestId int,
+    @SubjectId int,
+    @Score real,
+    @ScoreStatus int,
+    @TargetScore int,
+    @TargetScoreStatus int
+AS
+INSERT INTO [PE_SS_Score] ([ScoreId], [NodeId], [SchoolId], [GradeId], [ClassId], [StudentId], [TestId], [SubjectId],
+    [Score], [ScoreStatus], [TargetScore], [TargetScoreStatus])
+VALUES (@ScoreId, @NodeId, @SchoolId, @GradeId, @ClassId, @StudentId, @TestId, @SubjectId,
+    @Score, @ScoreStatus, @TargetScore, @TargetScoreStatus)
+GO
+
+CREATE PROCEDURE [PR_Ssms_Score_Update]
+    @ScoreId int,
+    @NodeId int,
+    @SchoolId int,
+    @GradeId int,
+    @ClassId int,
+    @StudentId int,
+    @TestId int,
+    @SubjectId int,
+    @Score real,
+    @ScoreStatus int,
+    @TargetScore int,
+    @TargetScoreStatus int
+AS
+UPDATE [PE_SS_Score] SET [NodeId] = @NodeId, [SchoolId] = @SchoolId, [GradeId] = @GradeId, [ClassId] = @ClassId,
+    [StudentId] = @StudentId, [TestId] = @TestId, [SubjectId] = @SubjectId, [Score] = @Score, [ScoreStatus] = @ScoreStatus,
+    [TargetScore] = @TargetScore, [TargetScoreStatus] = @TargetScoreStatus
+WHERE [ScoreId] = @ScoreId
+GO
+
+-- 目标分数
+
+CREATE PROCEDURE [PR_Ssms_TargetScore_Add]
+    @TargetScoreId int,
+    @StudentId int,
+    @SubjectId int,
+    @TargetScore real
+AS
+INSERT INTO [PE_SS_TargetScore] ([TargetScoreId], [StudentId], [SubjectId], [TargetScore])
+VALUES (@TargetScoreId, @StudentId, @SubjectId, @TargetScore)
+GO
+
+CREATE PROCEDURE [PR_Ssms_TargetScore_Update]
+    @TargetScoreId int,
+    @StudentId int,
+    @SubjectId int,
+    @TargetScore real
+AS
+UPDATE [PE_SS_TargetScore] SET [StudentId] = @StudentId, [SubjectId] = @SubjectId, [TargetScore] = @TargetScore
+WHERE [TargetScoreId] = @TargetScoreId
+GO
+
+-- 权限
+
+CREATE PROCEDURE [PR_Ssms_Purview_Add]
+    @PurviewId int,
+    @AdminName nvarchar(50),
+    @SsmsId int,
+    @IdType int
+AS
+INSERT INTO [PE_SS_Purview] ([PurviewId], [AdminName], [SsmsId], [IdType]) VALUES (@PurviewId, @AdminName, @SsmsId, @IdType)
+GO
+
+-- 学期
+
+CREATE PROCEDURE [PR_Ssms_Term_Add]
+    @TermID int,
+    @TermName nvarchar(100),
+    @BeginDate datetime,
+    @EndDate datetime,
+    @ActivitiesStatus bit,
+    @Remark nvarchar(max)
+AS
+INSERT INTO [PE_SS_Terms] ([TermID], [TermName], [BeginDate], [EndDate], [ActivitiesStatus], [Remark])
+VALUES (@TermID, @TermName, @BeginDate, @EndDate, @ActivitiesStatus, @Remark)
+GO
+
+CREATE PROCEDURE [PR_Ssms_Term_Update]
+    @TermID int,
+    @TermName nvarchar(100),
+    @BeginDate datetime,
+    @EndDate datetime,
+    @ActivitiesStatus bit,
+    @Remark nvarchar(max)
+AS
+UPDATE [PE_SS_Terms] SET [TermName] = @TermName, [BeginDate] = @BeginDate, [EndDate] = @EndDate,
+    [ActivitiesStatus] = @ActivitiesStatus, [Remark] = @Remark
+WHERE [TermID] = @TermID
+GO
+
+-- 课次
+
+CREATE PROCEDURE [PR_Ssms_SchedulePart_Add]
+    @PartID int,
+    @PartName nvarchar(50),
+    @BeginTime nvarchar(50),
+    @EndTime nvarchar(50)
+AS
+INSERT INTO [PE_SS_PartTime] ([PartID], [PartName], [BeginTime], [EndTime]) VALUES (@PartID, @PartName, @BeginTime, @EndTime)
+GO
+
+CREATE PROCEDURE [PR_Ssms_SchedulePart_Update]
+    @PartID int,
+    @PartName nvarchar(50),
+    @BeginTime nvarchar(50),
+    @EndTime nvarchar(50)
+AS
+UPDATE [PE_SS_PartTime] SET [PartName] = @PartName, [BeginTime] = @BeginTime, [EndTime] = @EndTime WHERE [PartID] = @PartID
+GO
+
+-- 课表
+
+CREATE PROCEDURE [PR_Ssms_Schedule_Add]
+    @ScheduleId int,
+    @ClassId int,
+    @Weekday nvarchar(20),
+    @PartID int,
+    @SubjectID int,
+    @TeacherID int,
+    @TermId int,
+    @Remark nvarchar(max)
+AS
+INSERT INTO [PE_SS_Schedule] ([ScheduleId], [ClassId], [Weekday], [PartID], [SubjectID], [TeacherID], [TermId], [Remark])
+VALUES (@ScheduleId, @ClassId, @Weekday, @PartID, @SubjectID, @TeacherID, @TermId, @Remark)
+GO
+
+CREATE PROCEDURE [PR_Ssms_Schedule_Update]
+    @ScheduleId int,
+    @ClassId int,
+    @Weekday nvarchar(20),
+    @PartID int,
+    @SubjectID int,
+    @TeacherID int,
+    @TermId int,
+    @Remark nvarchar(max)
+AS
+UPDATE [PE_SS_Schedule] SET [ClassId] = @ClassId, [Weekday] = @Weekday, [PartID] = @PartID, [SubjectID] = @SubjectID,
+    [TeacherID] = @TeacherID, [TermId] = @TermId, [Remark] = @Remark
+WHERE [ScheduleId] = @ScheduleId
+GO
+
+-- 培训课程与报名
+
+CREATE PROCEDURE [PR_Ssms_Course_Add]
+    @CourseID int,
+    @CourseName nvarchar(100),
+    @BeginTime datetime,
+    @EndTime datetime,
+    @Description nvarchar(max)
+AS
+INSERT INTO [PE_SS_Course] ([CourseID], [CourseName], [BeginTime], [EndTime], [Description])
+VALUES (@CourseID, @CourseName, @BeginTime, @EndTime, @Description)
+GO
+
+CREATE PROCEDURE [PR_Ssms_Course_Update]
+    @CourseID int,
+    @CourseName nvarchar(100),
+    @BeginTime datetime,
+    @EndTime datetime,
+    @Description nvarchar(max)
+AS
+UPDATE [PE_SS_Course] SET [CourseName] = @CourseName, [BeginTime] = @BeginTime, [EndTime] = @EndTime, [Description] = @Description
+WHERE [CourseID] = @CourseID
+GO
+
+CREATE PROCEDURE [PR_Ssms_SignUp_Add]
+    @SignUpID int,
+    @CourseID int,
+    @StudentName nvarchar(50),
+    @Sex int,
+    @Birthday datetime,
+    @Address nvarchar(255),
+    @Folk nvarchar(50),
+    @Politics nvarchar(50),
+    @Telephone nvarchar(50),
+    @MobileTelphone nvarchar(50),
+    @Email nvarchar(100),
+    @SignupTime datetime,
+    @Remark nvarchar(max),
+    @Status int,
+    @Housemaster nvarchar(50)
+AS
+INSERT INTO [PE_SS_SignUp] ([SignUpID], [CourseID], [StudentName], [Sex], [Birthday], [Address], [Folk], [Politics],
+    [Telephone], [MobileTelphone], [Email], [SignupTime], [Remark], [Status], [Housemaster])
+VALUES (@SignUpID, @CourseID, @StudentName, @Sex, @Birthday, @Address, @Folk, @Politics,
+    @Telephone, @MobileTelphone, @Email, @SignupTime, @Remark, @Status, @Housemaster)
+GO
+
+CREATE PROCEDURE [PR_Ssms_SignUp_Update]
+    @SignUpID int,
+    @CourseID int,
+    @StudentName nvarchar(50),
+    @Sex int,
+    @Birthday datetime,
+    @Address nvarchar(255),
+    @Folk nvarchar(50),
+    @Politics nvarchar(50),
+    @Telephone nvarchar(50),
+    @MobileTelphone nvarchar(50),
+    @Email nvarchar(100),
+    @SignupTime datetime,
+    @Remark nvarchar(max),
+    @Status int,
+    @Housemaster nvarchar(50)
+AS
+UPDATE [PE_SS_SignUp] SET [CourseID] = @CourseID, [StudentName] = @StudentName, [Sex] = @Sex, [Birthday] = @Birthday,
+    [Address] = @Address, [Folk] = @Folk, [Politics] = @Politics, [Telephone] = @Telephone, [MobileTelphone] = @MobileTelphone,
+    [Email] = @Email, [SignupTime] = @SignupTime, [Remark] = @Remark, [Status] = @Status, [Housemaster] = @Housemaster
+WHERE [SignUpID] = @SignUpID
+GO
+
+-- 成绩查询条件
+
+CREATE PROCEDURE [PR_Ssms_ScoreSelect_Add]
+    @SelectID int,
+    @SelectName nvarchar(100),
+    @SelectCondition nvarchar(max),
+    @Owner nvarchar(50)
+AS
+INSERT INTO [PE_SS_ScoreSelect] ([SelectID], [SelectName], [SelectCondition], [Owner])
+VALUES (@SelectID, @SelectName, @SelectCondition, @Owner)
+GO
+
+CREATE PROCEDURE [PR_Ssms_ScoreSelect_Update]
+    @SelectID int,
+    @SelectName nvarchar(100),
+    @SelectCondition nvarchar(max),
+    @Owner nvarchar(50)
+AS
+UPDATE [PE_SS_ScoreSelect] SET [SelectName] = @SelectName, [SelectCondition] = @SelectCondition, [Owner] = @Owner
+WHERE [SelectID] = @SelectID
+GO
+
+-- 学校组织结构：NodeOfSchool.Add/Update 以 PE_ 前缀的名称调用
+
+CREATE PROCEDURE [PE_Ssms_NodeOfSchool_Add]
+    @NodeId int,
+    @NodeName nvarchar(100),
+    @Description nvarchar(max),
+    @ParentId int,
+    @NodeCode int,
+    @OrderId int
+AS
+INSERT INTO [PE_NodeOfSchool] ([NodeId], [NodeName], [Description], [ParentId], [NodeCode], [OrderId])
+VALUES (@NodeId, @NodeName, @Description, @ParentId, @NodeCode, @OrderId)
+GO
+
+CREATE PROCEDURE [PE_Ssms_NodeOfSchool_Update]
+    @NodeId int,
+    @NodeName nvarchar(100),
+    @Description nvarchar(max),
+    @ParentId int,
+    @NodeCode int,
+    @OrderId int
+AS
+UPDATE [PE_NodeOfSchool] SET [NodeName] = @NodeName, [Description] = @Description, [ParentId] = @ParentId,
+    [NodeCode] = @NodeCode, [OrderId] = @OrderId
+WHERE [NodeId] = @NodeId
+GO
