@@ -4,6 +4,7 @@ using System.Configuration;
 using System.Data;
 using System.Data.SqlClient;
 using System.Text.RegularExpressions;
+using DradeZo.Framework.Common;
 
 namespace DradeZo.Framework.Database
 {
@@ -251,15 +252,11 @@ namespace DradeZo.Framework.Database
         }
 
         /// <summary>
-        /// 去掉可结束或注释掉 SQL 语句的字符（; -- &lt; &gt; "），单引号保留
+        /// 去掉不应出现在拼入 SQL 的文本中的字符（同 DataSecurity.FilterBadChar），单引号保留
         /// </summary>
         public static string FilterBadChar(string strChar)
         {
-            if (string.IsNullOrEmpty(strChar))
-            {
-                return strChar;
-            }
-            return Regex.Replace(strChar, "--|[;<>\"]", string.Empty);
+            return DataSecurity.FilterBadChar(strChar);
         }
 
         /// <summary>
@@ -271,18 +268,11 @@ namespace DradeZo.Framework.Database
         }
 
         /// <summary>
-        /// 转换为整数，空值或无法转换时为 0
+        /// 转换为整数，空值或无法转换时为 0（同 DataConverter.CLng）
         /// </summary>
         public static int ObjectToInt32(object value)
         {
-            try
-            {
-                return Convert.ToInt32(value);
-            }
-            catch (Exception e) when (e is InvalidCastException || e is FormatException || e is OverflowException)
-            {
-                return 0;
-            }
+            return DataConverter.CLng(value);
         }
 
         #endregion

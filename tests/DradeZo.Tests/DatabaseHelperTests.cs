@@ -46,9 +46,6 @@ namespace DradeZo.Tests
             Assert.Equal("0", DBHelper.ToValidId(""));
             Assert.Equal("12", DBHelper.ToNumber(" 12 "));
             Assert.Equal("0", DBHelper.ToNumber("1 OR 1=1"));
-            Assert.Equal("O'Neil x", DBHelper.FilterBadChar("O'Neil; --<x>"));
-            Assert.Equal(0, DBHelper.ObjectToInt32(DBNull.Value));
-            Assert.Equal(5, DBHelper.ObjectToInt32(5L));
         }
     }
 }

@@ -13,6 +13,7 @@ namespace DradeZo.Tests
     /// DBHelper and Enterprise Library's Database, called as the data access calls them, through
     /// Mono's SqlClient into the SQL Server stand-in, on a database made from SQLServer2005.sql.
     /// </summary>
+    [Collection(SqlServerCollection.Name)]
     public class DatabaseTests
     {
         private static Parameters AdminName(string name)
@@ -55,7 +56,7 @@ namespace DradeZo.Tests
             database.AddInParameter(dbCommand, "@SortColumn", DbType.String, "AdminID");
             database.AddInParameter(dbCommand, "@StrColumn", DbType.String, "*");
             database.AddInParameter(dbCommand, "@Sorts", DbType.String, "DESC");
-            database.AddInParameter(dbCommand, "Filter", DbType.String, "AdminName='admin'");
+            database.AddInParameter(dbCommand, "@Filter", DbType.String, "AdminName='admin'");
             database.AddInParameter(dbCommand, "@TableName", DbType.String, "PE_Admin");
             database.AddOutParameter(dbCommand, "@Total", DbType.Int32, 10);
 
@@ -77,7 +78,7 @@ namespace DradeZo.Tests
         {
             Database myDB = DatabaseFactory.CreateDatabase();
             DbCommand mycommand = myDB.GetStoredProcCommand("PR_CommonPage");
-            myDB.AddInParameter(mycommand, "@StrSql", DbType.String, "SELECT * FROM PE_Admin ORDER BY AdminID DESC");
+            myDB.AddInParameter(mycommand, "@StrSql", DbType.String, "SELECT * FROM PE_Admin WHERE AdminName='admin' ORDER BY AdminID DESC");
             myDB.AddInParameter(mycommand, "@CurrentPage", DbType.Int32, 1);
             myDB.AddInParameter(mycommand, "@PageSize", DbType.Int32, 20);
             myDB.AddOutParameter(mycommand, "@Total", DbType.Int32, 0);

@@ -43,7 +43,7 @@ namespace Microsoft.Practices.EnterpriseLibrary.Data
 
         public object GetParameterValue(DbCommand command, string name)
         {
-            return command.Parameters[BuildParameterName(name)].Value;
+            return command.Parameters[name].Value;
         }
 
         public IDataReader ExecuteReader(DbCommand command)
@@ -75,15 +75,6 @@ namespace Microsoft.Practices.EnterpriseLibrary.Data
             }
         }
 
-        /// <summary>
-        /// The name a parameter has in the command; the SQL Server database puts '@' before a
-        /// name given without it.
-        /// </summary>
-        protected virtual string BuildParameterName(string name)
-        {
-            return name;
-        }
-
         private DbConnection CreateConnection()
         {
             DbConnection connection = m_Factory.CreateConnection();
@@ -102,7 +93,7 @@ namespace Microsoft.Practices.EnterpriseLibrary.Data
         private void AddParameter(DbCommand command, string name, DbType dbType, int size, ParameterDirection direction, object value)
         {
             DbParameter parameter = command.CreateParameter();
-            parameter.ParameterName = BuildParameterName(name);
+            parameter.ParameterName = name;
             parameter.DbType = dbType;
             parameter.Size = size;
             parameter.Direction = direction;

@@ -13,10 +13,5 @@ namespace Microsoft.Practices.EnterpriseLibrary.Data.Sql
             : base(connectionString, SqlClientFactory.Instance)
         {
         }
-
-        protected override string BuildParameterName(string name)
-        {
-            return name.StartsWith("@") ? name : "@" + name;
-        }
     }
 }
