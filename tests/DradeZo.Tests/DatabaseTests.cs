@@ -90,6 +90,16 @@ namespace DradeZo.Tests
         }
 
         [Fact]
+        public void BusinessClassReachesTheDatabaseThroughTheFactorysDataAccessClass()
+        {
+            var school = new DradeZo.SiteFactory.Model.Ssms.SchoolInfo { SchoolName = "第一中学", SchoolCode = "S01", Description = "" };
+
+            Assert.True(DradeZo.SiteFactory.Bll.Ssms.School.Add(school));
+
+            Assert.Equal("第一中学", DradeZo.SiteFactory.Bll.Ssms.School.GetSchoolNameById(school.SchoolId));
+        }
+
+        [Fact]
         public void ScriptThatFailsIsRolledBackWhole()
         {
             string file = Path.Combine(Path.GetTempPath(), "rollback-" + Guid.NewGuid().ToString("N") + ".sql");
