@@ -1,0 +1,64 @@
+using DradeZo.SiteFactory.IDal.Ssms;
+
+namespace DradeZo.SiteFactory.DalFactory
+{
+    /// <summary>
+    /// 数据访问层工厂：创建 SQL Server 数据访问类的实例
+    /// </summary>
+    public static class DataAccess
+    {
+        #region Ssms
+
+        public static IGrade CreateGrade()
+        {
+            return new SqlServerDal.Ssms.Grade();
+        }
+
+        public static INodeOfSchool CreateNodeOfSchool()
+        {
+            return new SqlServerDal.Ssms.NodeOfSchool();
+        }
+
+        public static IPurview CreatePurview()
+        {
+            return new SqlServerDal.Ssms.Purview();
+        }
+
+        public static ISchedule CreateSchedule()
+        {
+            return new SqlServerDal.Ssms.Schedule();
+        }
+
+        public static ISchedulePart CreateSchedulePart()
+        {
+            return new SqlServerDal.Ssms.SchedulePart();
+        }
+
+        public static ISchool CreateSchool()
+        {
+            return new SqlServerDal.Ssms.School();
+        }
+
+        public static IScore CreateScore()
+        {
+            return new SqlServerDal.Ssms.Score();
+        }
+
+        public static IStudent CreateStudent()
+        {
+            return new SqlServerDal.Ssms.Student();
+        }
+
+        public static ITeacherSubject CreateTeacherSubject()
+        {
+            return new SqlServerDal.Ssms.TeacherSubject();
+        }
+
+        public static ITerm CreateTerm()
+        {
+            return new SqlServerDal.Ssms.Term();
+        }
+
+        #endregion
+    }
+}
