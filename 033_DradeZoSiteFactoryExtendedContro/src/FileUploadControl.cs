@@ -38,7 +38,7 @@ namespace DradeZo.SiteFactory.ExtendedControls
             script.Append("document.getElementById(\"" + ClientID + "\").value=path;");
             script.Append("document.getElementById(\"" + ClientID + "__FileId\").value=id;}");
             script.Append("function " + JSPrefix + "UpdatePathErrMessage(errMessage){alert(errMessage);}");
-            ScriptManager.RegisterStartupScript(this, typeof(FileUploadControl), UniqueID, script.ToString(), true);
+            Page.ClientScript.RegisterStartupScript(typeof(FileUploadControl), UniqueID, script.ToString(), true);
         }
 
         protected override void Render(HtmlTextWriter writer)

@@ -7,11 +7,18 @@ namespace AjaxControlToolkit
     internal static class ClientScript
     {
         /// <summary>
-        /// Registers the script file and a start-up call; through ScriptManager, so both also run
-        /// after a partial postback of an UpdatePanel.
+        /// Registers the script file and a start-up call; through the page's ScriptManager where it
+        /// has one, so both also run after a partial postback of an UpdatePanel.
         /// </summary>
         public static void Register(Control control, string startupCall)
         {
+            if (ScriptManager.GetCurrent(control.Page) == null)
+            {
+                // Mono's ScriptManager registers nothing on a page without a ScriptManager.
+                control.Page.ClientScript.RegisterClientScriptResource(typeof(ClientScript), "AjaxControlToolkit.AjaxControlToolkit.js");
+                control.Page.ClientScript.RegisterStartupScript(typeof(ClientScript), control.UniqueID, startupCall, true);
+                return;
+            }
             ScriptManager.RegisterClientScriptResource(control, typeof(ClientScript), "AjaxControlToolkit.AjaxControlToolkit.js");
             ScriptManager.RegisterStartupScript(control, typeof(ClientScript), control.UniqueID, startupCall, true);
         }

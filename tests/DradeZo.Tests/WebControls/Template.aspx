@@ -1,0 +1,22 @@
+<%@ Page Language="C#" Inherits="System.Web.UI.Page" %>
+<script runat="server">
+    protected void Page_Load(object sender, EventArgs e)
+    {
+        if (!IsPostBack)
+        {
+            Home.Text = "Default/Index.html";
+            ReadOnly.Text = "Default/List.html";
+            ReadOnly.IsCheckRolePermissions = false;
+            ReadOnly.IsShowEdit = false;
+        }
+        else
+        {
+            Result.Text = "[" + Home.Text + "|" + ReadOnly.Text + "]";
+        }
+    }
+</script>
+<html><body><form id="form1" runat="server">
+<pec:TemplateSelectControl ID="Home" runat="server" />
+<pec:TemplateSelectControl ID="ReadOnly" runat="server" />
+<asp:Label ID="Result" runat="server" />
+</form></body></html>
