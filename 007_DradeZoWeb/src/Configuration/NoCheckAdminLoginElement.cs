@@ -2,6 +2,7 @@ namespace DradeZo.Web.Configuration
 {
     using System.Configuration;
     using DradeZo.Web;
+    using DradeZo.SiteFactory.Web.Configuration;
 
     /// <summary>
     /// 免登陆验证页面配置

@@ -1,5 +1,5 @@
+using System;
 using System.Collections;
-using DradeZo.Common;
 using System.Web;
 using System.Web.Security;
 using System.Web.Caching;
@@ -48,6 +48,48 @@ namespace DradeZo.Web.HttpModule
         static RefreshAction()
         {
             DradeZoSecurity.Startup();
+            requestHistory = new Hashtable();
+        }
+
+        /// <summary>
+        /// 本次回发是否为刷新：表单中的票号（CurrentRefreshTicketEntry）不大于同一会话（无会话时同一
+        /// 地址）上次接受的票号时为刷新。结果保存在 Items[PageRefreshEntry]，下一页的票号在
+        /// Items[NextPageTicketEntry]。
+        /// </summary>
+        public static bool IsRefresh(HttpContext context)
+        {
+            object checkedResult = context.Items[PageRefreshEntry];
+            if (checkedResult != null)
+            {
+                return (bool)checkedResult;
+            }
+            string key = LastRefreshTicketEntry + (context.Session != null ? context.Session.SessionID : context.Request.UserHostAddress);
+            int ticket;
+            int.TryParse(context.Request.Form[CurrentRefreshTicketEntry], out ticket);
+            bool isRefresh;
+            lock (requestHistory.SyncRoot)
+            {
+                int lastTicket = requestHistory.ContainsKey(key) ? (int)requestHistory[key] : 0;
+                isRefresh = ticket > 0 && ticket <= lastTicket;
+                if (ticket > lastTicket)
+                {
+                    requestHistory[key] = ticket;
+                    lastTicket = ticket;
+                }
+                context.Items[NextPageTicketEntry] = lastTicket + 1;
+            }
+            context.Items[PageRefreshEntry] = isRefresh;
+            return isRefresh;
+        }
+
+        /// <summary>
+        /// 在页面中放入下一次提交的票号
+        /// </summary>
+        public static void RegisterRefreshTicket(Page page)
+        {
+            HttpContext context = HttpContext.Current;
+            IsRefresh(context);
+            page.ClientScript.RegisterHiddenField(CurrentRefreshTicketEntry, context.Items[NextPageTicketEntry].ToString());
         }
     }
 }
