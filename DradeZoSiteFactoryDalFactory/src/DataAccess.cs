@@ -1,4 +1,5 @@
 using DradeZo.SiteFactory.IDal.Ssms;
+using DradeZo.SiteFactory.IDal.UserManage;
 
 namespace DradeZo.SiteFactory.DalFactory
 {
@@ -57,6 +58,15 @@ namespace DradeZo.SiteFactory.DalFactory
         public static ITerm CreateTerm()
         {
             return new SqlServerDal.Ssms.Term();
+        }
+
+        #endregion
+
+        #region UserManage
+
+        public static IAdministrators CreateAdministrators()
+        {
+            return new SqlServerDal.UserManage.Administrators();
         }
 
         #endregion
