@@ -1,0 +1,236 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Text;
+using System.Text.RegularExpressions;
+using System.Web;
+using System.Data;
+using System.Data.SqlClient;
+using System.Security.Cryptography;
+using DradeZo.SiteFactory.Bll.UserManage;
+using DradeZo.SiteFactory.Web.UI;
+using Xunit;
+
+namespace DradeZo.Tests
+{
+    /// <summary>
+    /// The site under XSP4 with the SQL Server stand-in on web.config's port (14330) and a fresh database; the
+    /// installer logic gives the administrator "admin" the password "secret".
+    /// </summary>
+    public sealed class SiteFixture : IDisposable
+    {
+        readonly Process m_Database;
+        readonly Process m_Site;
+        readonly string m_Folder;
+
+        public SiteFixture()
+        {
+            string top = AppDomain.CurrentDomain.BaseDirectory;
+            while (!File.Exists(Path.Combine(top, "DradeZo.sln")))
+            {
+                top = Path.GetDirectoryName(top.TrimEnd(Path.DirectorySeparatorChar));
+            }
+            string root = Path.Combine(top, "018_DradeZoSiteFactoryWebSite", "src");
+            string server = Directory.GetFiles(Path.Combine(top, "stubs", "SqlServer", "bin"), "SqlServer.dll", SearchOption.AllDirectories)
+                .OrderByDescending(File.GetLastWriteTimeUtc).First();
+            m_Folder = Path.Combine(Path.GetTempPath(), "dradezo-site-" + Guid.NewGuid().ToString("N"));
+            m_Database = Start("dotnet", string.Format("\"{0}\" 14330 \"{1}\" DradeZo \"{2}\"", server, m_Folder, Path.Combine(root, "App_Data", "SQLServer2005.sql")), root, "listening");
+            ChangeAdminPassword("secret");
+            if (!File.Exists(Path.Combine(root, "bin", "xsp4.exe")))
+            {
+                Start("bash", "\"" + Path.Combine(top, "stubs", "Xsp", "build-xsp4.sh") + "\" \"" + Path.Combine(root, "bin") + "\"", root, null).WaitForExit();
+            }
+            var listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            Port = ((IPEndPoint)listener.LocalEndpoint).Port;
+            listener.Stop();
+            m_Site = Start("mono", string.Format("\"{0}\" --address 127.0.0.1 --port {1} --root \"{2}\" --nonstop", Path.Combine(root, "bin", "xsp4.exe"), Port, root), root, "Listening on port");
+        }
+
+        public int Port { get; private set; }
+
+        /// <summary>
+        /// What Installer.ChangeAdminPassword (004, out of the build until Bll.Templates comes) does: the MD5 of the
+        /// password as lower-case hex, and its Administrators.GetAuthenticatePassHash.
+        /// </summary>
+        static void ChangeAdminPassword(string password)
+        {
+            string passwordStr;
+            using (var md5 = new MD5CryptoServiceProvider())
+            {
+                passwordStr = BitConverter.ToString(md5.ComputeHash(Encoding.UTF8.GetBytes(password))).Replace("-", "").ToLower();
+            }
+            using (var conn = new SqlConnection("Data Source=127.0.0.1,14330;Initial Catalog=DradeZo;User ID=sa;Password=sa;Pooling=false"))
+            using (var command = new SqlCommand("update PE_Admin set AdminName=@adminName, AdminPassword=@password, Hash=@Hash WHERE AdminName='admin'", conn))
+            {
+                conn.Open();
+                command.Parameters.Add("@password", SqlDbType.NVarChar).Value = passwordStr;
+                command.Parameters.Add("@Hash", SqlDbType.NVarChar).Value = Administrators.GetAuthenticatePassHash(passwordStr);
+                command.Parameters.Add("@adminName", SqlDbType.NVarChar).Value = "admin";
+                command.ExecuteNonQuery();
+            }
+        }
+
+        static Process Start(string file, string arguments, string folder, string readyLine)
+        {
+            var start = new ProcessStartInfo(file, arguments) { UseShellExecute = false, RedirectStandardOutput = true, RedirectStandardError = true, WorkingDirectory = folder };
+            start.EnvironmentVariables["MONO_IOMAP"] = "all";
+            Process process = Process.Start(start);
+            string line = string.Empty;
+            while (readyLine != null && (line = process.StandardOutput.ReadLine()) != null && !line.Contains(readyLine))
+            {
+            }
+            if (line == null)
+            {
+                throw new InvalidOperationException(file + " did not start: " + process.StandardError.ReadToEnd());
+            }
+            return process;
+        }
+
+        /// <summary>
+        /// A request without redirects: the status, the path of the Location and the body.
+        /// </summary>
+        public Reply Send(string path, CookieContainer cookies, string form = null)
+        {
+            var request = (HttpWebRequest)WebRequest.Create("http://127.0.0.1:" + Port + path);
+            request.AllowAutoRedirect = false;
+            request.CookieContainer = cookies;
+            if (form != null)
+            {
+                byte[] body = Encoding.UTF8.GetBytes(form);
+                request.Method = "POST";
+                request.ContentType = "application/x-www-form-urlencoded";
+                using (Stream stream = request.GetRequestStream())
+                {
+                    stream.Write(body, 0, body.Length);
+                }
+            }
+            HttpWebResponse response;
+            try
+            {
+                response = (HttpWebResponse)request.GetResponse();
+            }
+            catch (WebException ex) when (ex.Response != null)
+            {
+                response = (HttpWebResponse)ex.Response;
+            }
+            using (response)
+            using (var reader = new StreamReader(response.GetResponseStream(), Encoding.UTF8))
+            {
+                string location = response.Headers["Location"];
+                return new Reply
+                {
+                    Status = response.StatusCode,
+                    Location = location == null ? null : Regex.Replace(location, "^http://[^/]+", string.Empty),
+                    Body = reader.ReadToEnd()
+                };
+            }
+        }
+
+        public class Reply
+        {
+            public HttpStatusCode Status;
+            public string Location;
+            public string Body;
+        }
+
+        /// <summary>
+        /// Posts the sign-in form of Admin/Login.aspx (with the view state of a first GET).
+        /// </summary>
+        public Reply SignIn(CookieContainer cookies, string adminName, string password, string returnUrl)
+        {
+            string page = Send("/Admin/Login.aspx", cookies).Body;
+            Func<string, string> field = name => Regex.Match(page, "id=\"" + name + "\" value=\"([^\"]*)\"").Groups[1].Value;
+            string form = "__VIEWSTATE=" + HttpUtility.UrlEncode(field("__VIEWSTATE")) + "&__EVENTVALIDATION=" + HttpUtility.UrlEncode(field("__EVENTVALIDATION"))
+                + "&TxtAdminName=" + HttpUtility.UrlEncode(adminName) + "&TxtPassword=" + HttpUtility.UrlEncode(password) + "&TxtManageCode=&BtnLogin=" + HttpUtility.UrlEncode("登录");
+            return Send("/Admin/Login.aspx?ReturnUrl=" + HttpUtility.UrlEncode(returnUrl), cookies, form);
+        }
+
+        public void Dispose()
+        {
+            foreach (Process process in new[] { m_Site, m_Database })
+            {
+                if (!process.HasExited)
+                {
+                    process.Kill();
+                }
+                process.WaitForExit();
+            }
+            Directory.Delete(m_Folder, true);
+        }
+    }
+
+    public class PageBaseTests : IClassFixture<SiteFixture>
+    {
+        readonly SiteFixture m_Site;
+
+        public PageBaseTests(SiteFixture site)
+        {
+            m_Site = site;
+        }
+
+        [Fact]
+        public void AdminPageOpensOnlyAfterSignInWithThePasswordTheInstallerSet()
+        {
+            var cookies = new CookieContainer();
+            SiteFixture.Reply refused = m_Site.Send("/Admin/Shop/PriceHelp.aspx", cookies);
+            Assert.Equal(HttpStatusCode.Found, refused.Status);
+            Assert.Equal("/Admin/Login.aspx?ReturnUrl=%2fAdmin%2fShop%2fPriceHelp.aspx", refused.Location);
+
+            SiteFixture.Reply wrong = m_Site.SignIn(cookies, "admin", "Secret", "/Admin/Shop/PriceHelp.aspx");
+            Assert.NotEqual(HttpStatusCode.Found, wrong.Status);
+            Assert.Equal(HttpStatusCode.Found, m_Site.Send("/Admin/Shop/PriceHelp.aspx", cookies).Status);
+
+            SiteFixture.Reply signedIn = m_Site.SignIn(cookies, "admin", "secret", "/Admin/Shop/PriceHelp.aspx");
+            Assert.Equal(HttpStatusCode.Found, signedIn.Status);
+            Assert.EndsWith("/Admin/Shop/PriceHelp.aspx", signedIn.Location);
+            SiteFixture.Reply page = m_Site.Send("/Admin/Shop/PriceHelp.aspx", cookies);
+            Assert.Equal(HttpStatusCode.OK, page.Status);
+            Assert.Contains("价格帮助", page.Body);
+        }
+
+        [Fact]
+        public void AnotherSignInOfTheSameAdministratorEndsTheFirst()
+        {
+            var first = new CookieContainer();
+            var second = new CookieContainer();
+            m_Site.SignIn(first, "admin", "secret", "/");
+            m_Site.SignIn(second, "admin", "secret", "/");
+            Assert.Equal(HttpStatusCode.OK, m_Site.Send("/Admin/Shop/PriceHelp.aspx", second).Status);
+            Assert.DoesNotContain("价格帮助", m_Site.Send("/Admin/Shop/PriceHelp.aspx", first).Body);
+        }
+
+        [Fact]
+        public void MemberCentreAsksForSignIn()
+        {
+            SiteFixture.Reply response = m_Site.Send("/User/Info/PointLog.aspx?x=1", new CookieContainer());
+            Assert.Equal(HttpStatusCode.Found, response.Status);
+            Assert.Equal("/User/Login.aspx?ReturnUrl=%2fUser%2fInfo%2fPointLog.aspx%3fx%3d1", response.Location);
+        }
+
+        [Fact]
+        public void RequestValuesAreTrimmedAndFallBackToTheirDefaults()
+        {
+            HttpContext.Current = new HttpContext(new HttpRequest("", "http://localhost/User/Info/a.aspx", "id=12&bad=1x&text=%20Ab%20&blank=%20"), new HttpResponse(TextWriter.Null));
+            try
+            {
+                Assert.Equal(12, BasePage.RequestInt32("id"));
+                Assert.Equal(0, BasePage.RequestInt32("bad"));
+                Assert.Equal(-1, BasePage.RequestInt32("none", -1));
+                Assert.Equal("Ab", BasePage.RequestString("text"));
+                Assert.Equal("ab", BasePage.RequestStringToLower("text"));
+                Assert.Equal("add", BasePage.RequestStringToLower("blank", "add"));
+                Assert.Equal(string.Empty, BasePage.RequestString("none"));
+                Assert.Equal("/User/Info/b.aspx?id=1", BasePage.CombineRawurl("b.aspx?id=1"));
+                Assert.Equal("/a.aspx?id=12&text=+Ab+&page={$pageid/}", BasePage.RebuildPageName("/a.aspx", HttpUtility.ParseQueryString("id=12&page=3&text=%20Ab%20")));
+            }
+            finally
+            {
+                HttpContext.Current = null;
+            }
+        }
+    }
+}
