@@ -306,7 +306,7 @@ namespace DradeZo.SiteFactory.Web.UI
         /// <summary>
         /// 把信息放入 HttpContext.Items，转到提示页（Server.Transfer，地址栏不变），并结束当前页面的处理
         /// </summary>
-        protected static void TransferMessage(string page, string messageKey, string message, string returnUrl, string messageTips, string culture)
+        internal static void TransferMessage(string page, string messageKey, string message, string returnUrl, string messageTips, string culture)
         {
             HttpContext context = HttpContext.Current;
             context.Items[messageKey] = message;
