@@ -52,6 +52,37 @@ namespace DradeZo.SiteFactory.Web
         }
 
         /// <summary>
+        /// 文件类型的图标：basePath 下 Images/FileIcon/扩展名.gif，图标不显示时显示扩展名
+        /// </summary>
+        public static string GetShowExtension(string extension, string basePath)
+        {
+            string name = HttpUtility.HtmlAttributeEncode((extension ?? string.Empty).ToLower(CultureInfo.InvariantCulture));
+            return "<img src=\"" + basePath + "Images/FileIcon/" + name + ".gif\" alt=\"" + name + "\" border=\"0\" />";
+        }
+
+        /// <summary>
+        /// 上传文件的显示：缩略图方式（showType 为 1）下的图片显示为 200×120 的图片，其余显示文件类型的图标
+        /// </summary>
+        public static string GetFileContent(string url, string extension, string basePath, int showType)
+        {
+            switch ((extension ?? string.Empty).ToLower(CultureInfo.InvariantCulture))
+            {
+                case "jpg":
+                case "jpeg":
+                case "jpe":
+                case "gif":
+                case "png":
+                case "bmp":
+                    if (showType == 1)
+                    {
+                        return "<img src=\"" + HttpUtility.HtmlAttributeEncode(url) + "\" width=\"200\" height=\"120\" border=\"0\" />";
+                    }
+                    break;
+            }
+            return GetShowExtension(extension, basePath);
+        }
+
+        /// <summary>
         /// ErrorMessage 资源中的文本（按当前界面语言），没有时为空字符串
         /// </summary>
         public static string GetGlobalErrorString(string resourceKey)

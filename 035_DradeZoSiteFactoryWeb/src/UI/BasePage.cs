@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Specialized;
 using System.Globalization;
+using System.IO;
 using System.Text;
 using System.Threading;
 using System.Web;
@@ -8,6 +9,7 @@ using System.Web.UI;
 using System.Web.UI.WebControls;
 using DradeZo.Framework.Common;
 using DradeZo.Framework.Components;
+using DradeZo.SiteFactory.Enumerations;
 
 namespace DradeZo.SiteFactory.Web.UI
 {
@@ -27,6 +29,11 @@ namespace DradeZo.SiteFactory.Web.UI
         /// 显示成功信息的页面
         /// </summary>
         public const string ShowSuccessPage = "~/ShowSuccess.aspx";
+
+        /// <summary>
+        /// 压缩后的视图状态所在的隐藏字段
+        /// </summary>
+        private const string CompressedViewStateField = "__VSTATE";
 
         private string m_LanguageType;
 
@@ -58,6 +65,14 @@ namespace DradeZo.SiteFactory.Web.UI
         }
 
         /// <summary>
+        /// 是否是 PririFen（网店）产品
+        /// </summary>
+        public static bool IsPririFen
+        {
+            get { return VersionHelper.IsPririFen; }
+        }
+
+        /// <summary>
         /// 访问者的 IP 地址
         /// </summary>
         public string UserIP
@@ -80,6 +95,32 @@ namespace DradeZo.SiteFactory.Web.UI
             }
             base.InitializeCulture();
         }
+
+        #region 视图状态
+
+        /// <summary>
+        /// 视图状态压缩（ZipCompression）后放在隐藏字段 __VSTATE 中；没有视图状态时不输出这一字段
+        /// </summary>
+        protected override void SavePageStateToPersistenceMedium(object state)
+        {
+            StringWriter writer = new StringWriter(CultureInfo.InvariantCulture);
+            new LosFormatter().Serialize(writer, state);
+            if (writer.GetStringBuilder().Length > 0)
+            {
+                ClientScript.RegisterHiddenField(CompressedViewStateField, ZipCompression.Compress(writer.ToString(), CompressionLevels.Default));
+            }
+        }
+
+        /// <summary>
+        /// 从隐藏字段 __VSTATE 解压视图状态；没有这一字段时没有视图状态
+        /// </summary>
+        protected override object LoadPageStateFromPersistenceMedium()
+        {
+            string state = Request.Form[CompressedViewStateField];
+            return string.IsNullOrEmpty(state) ? null : ZipCompression.Decompress(state, CompressionLevels.Default);
+        }
+
+        #endregion
 
         #region 请求参数
 
@@ -228,6 +269,14 @@ namespace DradeZo.SiteFactory.Web.UI
         public static string GetGlobalDynamicPage(string resourceKey)
         {
             return StringHelper.GetGlobalString("DynamicPageResources", resourceKey);
+        }
+
+        /// <summary>
+        /// DynamicPageResources 中的文本（资源由 ASP.NET 的资源提供程序缓存），没有时为空字符串
+        /// </summary>
+        public static string GetGlobalCacheString(string resourceKey)
+        {
+            return GetGlobalDynamicPage(resourceKey);
         }
 
         /// <summary>

@@ -25,6 +25,14 @@ namespace DradeZo.SiteFactory.Web.UI
             get { return Page is AdminPage; }
         }
 
+        /// <summary>
+        /// 是否是网店（PririFen）产品：旧版的 eShop 在升级后就是 PririFen
+        /// </summary>
+        public static bool IseShop
+        {
+            get { return DradeZo.Framework.Common.VersionHelper.IsPririFen; }
+        }
+
         private BasePage BasePage
         {
             get { return Page as BasePage; }

@@ -1,7 +1,10 @@
 using System;
 using System.IO;
+using System.Threading;
 using System.Web;
 using System.Web.UI;
+using System.Xml;
+using DradeZo.SiteFactory.Bll.Templates;
 
 namespace DradeZo.SiteFactory.Web.UI
 {
@@ -29,11 +32,11 @@ namespace DradeZo.SiteFactory.Web.UI
         }
 
         /// <summary>
-        /// 页面的模板路径
+        /// 页面的模板路径；没有设置时为前台模板列表中按页面文件名（PageFileName）配置的模板
         /// </summary>
         public string TemplatePath
         {
-            get { return m_TemplatePath; }
+            get { return string.IsNullOrEmpty(m_TemplatePath) ? GetDynamicConfigTemplatePath(PageFileName) : m_TemplatePath; }
             set { m_TemplatePath = value; }
         }
 
@@ -101,6 +104,29 @@ namespace DradeZo.SiteFactory.Web.UI
             {
                 writer.Write(m_TemplateContent);
             }
+        }
+
+        /// <summary>
+        /// 前台模板列表（Template.TemplateList）中为动态页面 dynamicPageName 配置的模板路径：
+        /// 当前界面语言的列表，没有这一语言时为 zh-cn 的列表；键不区分大小写，没有配置时为空字符串
+        /// </summary>
+        public static string GetDynamicConfigTemplatePath(string dynamicPageName)
+        {
+            XmlDocument templateList = Template.TemplateList();
+            string culture = Thread.CurrentThread.CurrentUICulture.Name.ToLowerInvariant();
+            XmlNode cultureList = (culture.Length == 0 ? null : templateList.SelectSingleNode("FrontTemplateList/" + culture))
+                ?? templateList.SelectSingleNode("FrontTemplateList/zh-cn");
+            if (cultureList != null && !string.IsNullOrEmpty(dynamicPageName))
+            {
+                foreach (XmlNode node in cultureList.SelectNodes("FrontTemplate"))
+                {
+                    if (string.Compare(node.Attributes["Key"].Value, dynamicPageName, StringComparison.OrdinalIgnoreCase) == 0)
+                    {
+                        return node.Attributes["Value"].Value;
+                    }
+                }
+            }
+            return string.Empty;
         }
 
         #region 会员提示和转向

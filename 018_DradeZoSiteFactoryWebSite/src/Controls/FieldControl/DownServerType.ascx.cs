@@ -4,7 +4,7 @@ using DradeZo.Framework.Common;
 
 namespace DradeZo.SiteFactory.WebSite.Controls.FieldControl
 {
-    public class DownServerType : DradeZo.SiteFactory.ModelControls.BaseFieldControl
+    public class DownServerType : DradeZo.SiteFactory.ExtendedControls.BaseFieldControl
     {
         protected string m_ModelId;
         protected DradeZo.SiteFactory.ModelControls.DownServerControl TxtDownServer;

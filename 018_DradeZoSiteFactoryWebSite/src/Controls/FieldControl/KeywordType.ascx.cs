@@ -7,7 +7,7 @@ using DradeZo.Framework.Common;
 
 namespace DradeZo.SiteFactory.WebSite.Controls.FieldControl
 {
-    public class KeywordType : DradeZo.SiteFactory.ModelControls.BaseFieldControl
+    public class KeywordType : DradeZo.SiteFactory.ExtendedControls.BaseFieldControl
     {
         protected bool IsPCookie;
         protected string m_ModelId;

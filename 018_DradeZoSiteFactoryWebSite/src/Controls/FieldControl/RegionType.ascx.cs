@@ -11,7 +11,7 @@ namespace DradeZo.SiteFactory.WebSite.Controls.FieldControl
     /// <summary>
     /// 地区
     /// </summary>
-    public class RegionType : BaseFieldControl
+    public class RegionType : DradeZo.SiteFactory.ExtendedControls.BaseFieldControl
     {
         #region 类变量
         private string m_Country;

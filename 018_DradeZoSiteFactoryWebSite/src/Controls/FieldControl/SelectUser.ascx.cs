@@ -11,7 +11,7 @@ namespace DradeZo.SiteFactory.WebSite.Controls.FieldControl
     /// <summary>
     /// 调用会员字段
     /// </summary>
-    public class SelectUser : BaseFieldControl
+    public class SelectUser : DradeZo.SiteFactory.ExtendedControls.BaseFieldControl
     {
         #region 类变量
         /// <summary>

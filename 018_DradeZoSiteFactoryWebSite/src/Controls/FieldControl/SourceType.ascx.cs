@@ -10,7 +10,7 @@ namespace DradeZo.SiteFactory.WebSite.Controls.FieldControl
     /// <summary>
     /// 调用来源字段
     /// </summary>
-    public class SourceType : BaseFieldControl
+    public class SourceType : DradeZo.SiteFactory.ExtendedControls.BaseFieldControl
     {
         #region 类变量
         /// <summary>
