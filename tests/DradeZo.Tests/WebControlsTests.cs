@@ -1,12 +1,4 @@
-using System;
-using System.Collections.Specialized;
-using System.Diagnostics;
 using System.IO;
-using System.Net;
-using System.Net.Sockets;
-using System.Text;
-using System.Text.RegularExpressions;
-using System.Threading;
 using Xunit;
 
 namespace DradeZo.Tests
@@ -73,107 +65,20 @@ namespace DradeZo.Tests
         }
 
         /// <summary>XSP4 on a free port, serving a temporary web root with the pages below.</summary>
-        public sealed class Site : IDisposable
+        public sealed class Site : XspWebRoot
         {
-            private readonly string m_Root = Path.Combine(Path.GetTempPath(), "controls-" + Guid.NewGuid().ToString("N"));
-            private readonly Process m_Xsp;
-            private readonly int m_Port;
-
             public Site()
             {
-                string top = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "..", "..", "..", ".."));
-                string webRoot = Path.Combine(top, "018_DradeZoSiteFactoryWebSite", "src");
-                Directory.CreateDirectory(m_Root);
-                Run("bash", "\"" + Path.Combine(top, "stubs", "Xsp", "build-xsp4.sh") + "\" \"" + Path.Combine(webRoot, "bin") + "\"");
-                Run("ln", "-s \"" + Path.Combine(webRoot, "bin") + "\" \"" + Path.Combine(webRoot, "Config") + "\" \"" + Path.Combine(webRoot, "web.config") + "\" \"" + m_Root + "\"");
+                Link(string.Empty, "bin", "Config", "web.config");
                 foreach (string page in new[] { "Template", "Dialog", "Tabs" })
                 {
                     using (Stream s = typeof(Site).Assembly.GetManifestResourceStream("WebControls." + page + ".aspx"))
-                    using (var file = File.Create(Path.Combine(m_Root, page + ".aspx")))
+                    using (var file = File.Create(Path.Combine(Root, page + ".aspx")))
                     {
                         s.CopyTo(file);
                     }
                 }
-                var listener = new TcpListener(IPAddress.Loopback, 0);
-                listener.Start();
-                m_Port = ((IPEndPoint)listener.LocalEndpoint).Port;
-                listener.Stop();
-                var start = new ProcessStartInfo("mono", "\"" + Path.Combine(m_Root, "bin", "xsp4.exe") + "\" --address 127.0.0.1 --port " + m_Port + " --root \"" + m_Root + "\" --nonstop")
-                {
-                    WorkingDirectory = m_Root,
-                    UseShellExecute = false,
-                    RedirectStandardOutput = true,
-                    RedirectStandardError = true
-                };
-                start.EnvironmentVariables["MONO_IOMAP"] = "all";
-                m_Xsp = Process.Start(start);
-                m_Xsp.OutputDataReceived += (o, e) => { };
-                m_Xsp.ErrorDataReceived += (o, e) => { };
-                m_Xsp.BeginOutputReadLine();
-                m_Xsp.BeginErrorReadLine();
-                for (int i = 0; i < 100; i++)
-                {
-                    try
-                    {
-                        using (new TcpClient("127.0.0.1", m_Port))
-                        {
-                            return;
-                        }
-                    }
-                    catch (SocketException)
-                    {
-                        Thread.Sleep(200);
-                    }
-                }
-            }
-
-            public string Get(string page)
-            {
-                using (var client = new WebClient { Encoding = Encoding.UTF8 })
-                {
-                    return client.DownloadString(Url(page));
-                }
-            }
-
-            /// <summary>Posts the page's hidden fields back with the given name/value pairs.</summary>
-            public string PostBack(string page, string html, params string[] fields)
-            {
-                var form = new NameValueCollection();
-                foreach (Match m in Regex.Matches(html, "<input type=\"hidden\" name=\"([^\"]+)\" id=\"[^\"]*\" value=\"([^\"]*)\""))
-                {
-                    form[m.Groups[1].Value] = WebUtility.HtmlDecode(m.Groups[2].Value);
-                }
-                for (int i = 0; i < fields.Length; i += 2)
-                {
-                    form[fields[i]] = fields[i + 1];
-                }
-                using (var client = new WebClient { Encoding = Encoding.UTF8 })
-                {
-                    return Encoding.UTF8.GetString(client.UploadValues(Url(page), form));
-                }
-            }
-
-            private string Url(string page)
-            {
-                return "http://127.0.0.1:" + m_Port + "/" + page;
-            }
-
-            private static void Run(string file, string arguments)
-            {
-                using (Process p = Process.Start(new ProcessStartInfo(file, arguments) { UseShellExecute = false }))
-                {
-                    p.WaitForExit();
-                }
-            }
-
-            public void Dispose()
-            {
-                if (!m_Xsp.HasExited)
-                {
-                    m_Xsp.Kill();
-                }
-                m_Xsp.WaitForExit();
-                Directory.Delete(m_Root, true);
+                Start();
             }
         }
     }
