@@ -1,5 +1,6 @@
 using System.Web.UI.WebControls;
 using DradeZo.Framework.Controls;
+using RequiredFieldValidator = System.Web.UI.WebControls.RequiredFieldValidator;
 
 namespace DradeZo.SiteFactory.WebSite.Admin.Configuration
 {

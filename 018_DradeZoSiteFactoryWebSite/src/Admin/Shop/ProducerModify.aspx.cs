@@ -6,6 +6,7 @@ using System.Web.UI.HtmlControls;
 
 using DradeZo.Framework.Common;
 using DradeZo.Framework.Controls;
+using RequiredFieldValidator = DradeZo.Framework.Controls.RequiredFieldValidator;
 using DradeZo.Framework.Controls.Editor;
 using DradeZo.Framework.Components;
 

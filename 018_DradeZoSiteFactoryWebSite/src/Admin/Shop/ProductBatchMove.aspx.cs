@@ -6,6 +6,7 @@ using System.Web.UI.WebControls;
 using System.Web.UI.HtmlControls;
 using DradeZo.Framework.Common;
 using DradeZo.Framework.Controls;
+using RequiredFieldValidator = DradeZo.Framework.Controls.RequiredFieldValidator;
 using DradeZo.SiteFactory.Model;
 using DradeZo.SiteFactory.Model.Contents;
 using DradeZo.SiteFactory.Enumerations;
