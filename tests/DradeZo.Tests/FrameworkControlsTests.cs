@@ -79,6 +79,17 @@ namespace DradeZo.Tests
         }
 
         [Fact]
+        public void ValidateCodeAcceptsOnlyTheCodeOfTheLastImage()
+        {
+            var client = new FormClient(m_Site.Url + "Admin/Ssms/Code.aspx");
+            string image = HttpUtility.HtmlDecode(Regex.Match(client.Page, "<img src=\"([^\"]+)\"").Groups[1].Value);
+            client.Get(new Uri(new Uri(m_Site.Url + "Admin/Ssms/"), image).ToString());
+            string code = Regex.Match(client.Post(new Dictionary<string, string> { { "TxtCode", "x" }, { "Btn", "x" } }), "bad value=(\\w{4})<").Groups[1].Value;
+            Assert.Equal(4, code.Length);
+            Assert.Contains("ok value=" + code, client.Post(new Dictionary<string, string> { { "TxtCode", " " + code.ToLowerInvariant() }, { "Btn", "x" } }));
+        }
+
+        [Fact]
         public void TreeXmlCarriesEachItemAndEscapesItsText()
         {
             var list = new XTreeCollection
@@ -173,6 +184,16 @@ namespace DradeZo.Tests
 <asp:Label ID=""LblResult"" runat=""server"" />
 </form></body></html>";
 
+        private const string CodePage = @"<%@ Page Language=""C#"" %>
+<script runat=""server"">
+    protected void Btn_Click(object sender, EventArgs e) { LblResult.Text = (IsValid ? ""ok"" : ""bad"") + "" value="" + Vcode.ValidateCodeValue; }
+</script>
+<html><head runat=""server""><title>code</title></head><body><form id=""form1"" runat=""server"">
+<asp:TextBox ID=""TxtCode"" runat=""server"" /><pe:ValidateCode ID=""Vcode"" runat=""server"" />
+<pe:ValidCodeValidator ID=""Vvc"" runat=""server"" ControlToValidate=""TxtCode"" ErrorMessage=""验证码不正确"" />
+<asp:Button ID=""Btn"" runat=""server"" Text=""登录"" OnClick=""Btn_Click"" /><asp:Label ID=""LblResult"" runat=""server"" />
+</form></body></html>";
+
         public ControlsSite()
         {
             string top = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "..", "..", "..", ".."));
@@ -189,6 +210,9 @@ namespace DradeZo.Tests
             Directory.CreateDirectory(Path.Combine(Root, "Admin", "Ssms"));
             File.WriteAllText(Path.Combine(Root, "Admin", "Ssms", "Student.aspx"), FormPage);
             File.WriteAllText(Path.Combine(Root, "Admin", "Ssms", "SchoolManager.aspx"), GridPage);
+            File.WriteAllText(Path.Combine(Root, "Admin", "Ssms", "Code.aspx"), CodePage);
+            Directory.CreateDirectory(Path.Combine(Root, "Controls"));
+            File.Copy(Path.Combine(webRoot, "Controls", "ValidateCodeImage2.aspx"), Path.Combine(Root, "Controls", "ValidateCodeImage2.aspx"));
             Process.Start("bash", "\"" + Path.Combine(top, "stubs", "Xsp", "build-xsp4.sh") + "\" \"" + bin + "\"").WaitForExit();
 
             var listener = new TcpListener(IPAddress.Loopback, 0);
@@ -245,18 +269,24 @@ namespace DradeZo.Tests
         }
     }
 
-    /// <summary>GETs a page, then posts its form back with the hidden fields it holds.</summary>
+    /// <summary>GETs a page, then posts its form back with the hidden fields it holds; keeps the session cookie.</summary>
     public sealed class FormClient
     {
         private readonly string m_Url;
+        private readonly CookieContainer m_Cookies = new CookieContainer();
         public string Page;
 
         public FormClient(string url)
         {
             m_Url = url;
-            using (var web = new WebClient { Encoding = Encoding.UTF8 })
+            Page = Get(url);
+        }
+
+        public string Get(string url)
+        {
+            using (var web = new Web(m_Cookies))
             {
-                Page = web.DownloadString(url);
+                return web.DownloadString(url);
             }
         }
 
@@ -274,12 +304,30 @@ namespace DradeZo.Tests
             {
                 form.Append(HttpUtility.UrlEncode(field.Key)).Append('=').Append(HttpUtility.UrlEncode(field.Value)).Append('&');
             }
-            using (var web = new WebClient { Encoding = Encoding.UTF8 })
+            using (var web = new Web(m_Cookies))
             {
                 web.Headers[HttpRequestHeader.ContentType] = "application/x-www-form-urlencoded";
                 Page = web.UploadString(m_Url, form.ToString());
             }
             return Page;
+        }
+
+        private sealed class Web : WebClient
+        {
+            private readonly CookieContainer m_Cookies;
+
+            public Web(CookieContainer cookies)
+            {
+                m_Cookies = cookies;
+                Encoding = Encoding.UTF8;
+            }
+
+            protected override WebRequest GetWebRequest(Uri address)
+            {
+                var request = (HttpWebRequest)base.GetWebRequest(address);
+                request.CookieContainer = m_Cookies;
+                return request;
+            }
         }
     }
 }
