@@ -140,7 +140,7 @@ namespace DradeZo.Tests
         }
     }
 
-    /// <summary>A copy of the site's bin, web.config and Web.sitemap with two pages of the controls, served by XSP4.</summary>
+    /// <summary>A copy of the site's bin, web.config, Config and Web.sitemap with two pages of the controls, served by XSP4.</summary>
     public sealed class ControlsSite : IDisposable
     {
         public readonly string Root = Path.Combine(Path.GetTempPath(), "controls-" + Guid.NewGuid().ToString("N"));
@@ -207,6 +207,11 @@ namespace DradeZo.Tests
             File.Copy(typeof(GridRows).Assembly.Location, Path.Combine(bin, "DradeZo.Tests.dll"));
             File.Copy(Path.Combine(webRoot, "web.config"), Path.Combine(Root, "web.config"));
             File.Copy(Path.Combine(webRoot, "Web.sitemap"), Path.Combine(Root, "Web.sitemap"));
+            Directory.CreateDirectory(Path.Combine(Root, "Config"));
+            foreach (string file in Directory.GetFiles(Path.Combine(webRoot, "Config")))
+            {
+                File.Copy(file, Path.Combine(Root, "Config", Path.GetFileName(file)));
+            }
             Directory.CreateDirectory(Path.Combine(Root, "Admin", "Ssms"));
             File.WriteAllText(Path.Combine(Root, "Admin", "Ssms", "Student.aspx"), FormPage);
             File.WriteAllText(Path.Combine(Root, "Admin", "Ssms", "SchoolManager.aspx"), GridPage);
