@@ -1,6 +1,8 @@
+using System;
 using System.ComponentModel;
 using System.Web.UI;
 using System.Web.UI.WebControls;
+using DradeZo.SiteFactory.Enumerations;
 
 namespace DradeZo.SiteFactory.ExtendedControls
 {
@@ -10,6 +12,30 @@ namespace DradeZo.SiteFactory.ExtendedControls
     [ToolboxData("<{0}:ExtendedHyperLink runat=\"server\"></{0}:ExtendedHyperLink>")]
     public class ExtendedHyperLink : HyperLink
     {
+        /// <summary>
+        /// 操作资源码
+        /// </summary>
+        [Category("自定义"), Description("操作资源码")]
+        public OperateCode OperateCode { get; set; }
+
+        /// <summary>
+        /// 是否启用检查：没有权限时禁用
+        /// </summary>
+        [Category("自定义"), Description("是否启用检查"), DefaultValue(false)]
+        public bool IsChecked { get; set; }
+
+        /// <summary>
+        /// 没有权限时是否隐藏
+        /// </summary>
+        [Category("自定义"), Description("没有权限时是否隐藏"), DefaultValue(false)]
+        public bool IsVisible { get; set; }
+
+        protected override void OnInit(EventArgs e)
+        {
+            RolePermissionCheck.Apply(this, OperateCode, IsChecked, IsVisible);
+            base.OnInit(e);
+        }
+
         /// <summary>
         /// 链接前输出的HTML，不编码
         /// </summary>

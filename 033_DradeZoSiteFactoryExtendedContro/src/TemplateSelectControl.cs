@@ -4,6 +4,8 @@ using System.Web.UI;
 using System.Web.UI.HtmlControls;
 using System.Web.UI.WebControls;
 using DradeZo.Framework.Components;
+using DradeZo.SiteFactory.Bll.AccessManage;
+using DradeZo.SiteFactory.Enumerations;
 
 namespace DradeZo.SiteFactory.ExtendedControls
 {
@@ -37,7 +39,8 @@ namespace DradeZo.SiteFactory.ExtendedControls
         }
 
         /// <summary>
-        /// 是否由控件自己检查管理员修改模板设置的权限；为false时由页面设置IsShowEdit
+        /// 是否由控件自己检查管理员修改模板设置的权限（OperateCode.SPD_SYS_TABPAGEEDIT），没有时不能修改；
+        /// 为false时由页面设置IsShowEdit
         /// </summary>
         [DefaultValue(true)]
         public bool IsCheckRolePermissions
@@ -64,6 +67,10 @@ namespace DradeZo.SiteFactory.ExtendedControls
         {
             base.OnPreRender(e);
             EnsureChildControls();
+            if (IsCheckRolePermissions && !RolePermissions.AccessCheck(OperateCode.SPD_SYS_TABPAGEEDIT))
+            {
+                IsShowEdit = false;
+            }
             string url = ResolveUrl("~/" + SiteConfig.SiteOption.ManageDir + "/Accessories/ShowTemplates.aspx")
                 + "?OpenerText=" + HttpUtility.UrlEncode(m_TxtTemplate.ClientID);
             m_BtnSelect.Attributes["onclick"] = SelectWindow.OpenScript(url);

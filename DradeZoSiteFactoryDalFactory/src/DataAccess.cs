@@ -1,3 +1,4 @@
+using DradeZo.SiteFactory.IDal.AccessManage;
 using DradeZo.SiteFactory.IDal.Ssms;
 using DradeZo.SiteFactory.IDal.UserManage;
 
@@ -67,6 +68,25 @@ namespace DradeZo.SiteFactory.DalFactory
         public static IAdministrators CreateAdministrators()
         {
             return new SqlServerDal.UserManage.Administrators();
+        }
+
+        public static IRoleMembers CreateRoleMembers()
+        {
+            return new SqlServerDal.UserManage.RoleMembers();
+        }
+
+        public static IUsers CreateUsers()
+        {
+            return new SqlServerDal.UserManage.Users();
+        }
+
+        #endregion
+
+        #region AccessManage
+
+        public static IUserPermissions CreatePermissionAccess()
+        {
+            return new SqlServerDal.AccessManage.UserPermissions();
         }
 
         #endregion

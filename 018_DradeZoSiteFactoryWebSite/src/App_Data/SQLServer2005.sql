@@ -88,6 +88,96 @@ INSERT INTO [dbo].[PE_Admin] ([AdminID], [AdminName], [AdminPassword], [UserName
 VALUES (1, N'admin', N'21232f297a57a5a743894a0e4a801fc3', N'admin', GETDATE())
 GO
 
+-- 管理员所属的角色。角色 0 为超级管理员，它的成员通过所有权限检查。
+CREATE TABLE [dbo].[PE_RoleMembers] (
+    [RoleID] [int] NOT NULL,
+    [AdminID] [int] NOT NULL,
+    CONSTRAINT [PK_PE_RoleMembers] PRIMARY KEY ([RoleID], [AdminID])
+)
+GO
+
+INSERT INTO [dbo].[PE_RoleMembers] ([RoleID], [AdminID]) VALUES (0, 1)
+GO
+
+-- 角色的操作权限：OperateCode 为操作码（OperateCode 枚举等）的名称。
+CREATE TABLE [dbo].[PE_RolePermissions] (
+    [RoleID] [int] NOT NULL,
+    [OperateCode] [nvarchar](100) NOT NULL,
+    CONSTRAINT [PK_PE_RolePermissions] PRIMARY KEY ([RoleID], [OperateCode])
+)
+GO
+
+-- 栏目权限：RoleID 按 IdType 为会员（0）、会员组（1）或管理员角色（2）的ID；NodeID -1 为所有栏目。
+CREATE TABLE [dbo].[PE_RoleNodePermissions] (
+    [RoleID] [int] NOT NULL,
+    [IdType] [int] NOT NULL,
+    [NodeID] [int] NOT NULL,
+    [OperateCode] [nvarchar](100) NOT NULL,
+    CONSTRAINT [PK_PE_RoleNodePermissions] PRIMARY KEY ([RoleID], [IdType], [NodeID], [OperateCode])
+)
+GO
+
+-- 会员组：GroupSetting 为会员组的权限设置（UserPurviewInfo 的 XML 序列化）。
+CREATE TABLE [dbo].[PE_UserGroups] (
+    [GroupID] [int] NOT NULL,
+    [GroupName] [nvarchar](50) NOT NULL,
+    [GroupSetting] [ntext] NULL,
+    CONSTRAINT [PK_PE_UserGroups] PRIMARY KEY ([GroupID])
+)
+GO
+
+-- 会员：升级程序（UsersTable）写入的列，以及会员自己的权限设置 UserSetting（不继承会员组权限时用）。
+CREATE TABLE [dbo].[PE_Users] (
+    [UserID] [int] NOT NULL,
+    [GroupID] [int] NOT NULL DEFAULT (0),
+    [CompanyID] [int] NULL,
+    [ClientID] [int] NULL,
+    [UserType] [int] NULL,
+    [UserName] [nvarchar](50) NOT NULL,
+    [UserPassword] [nvarchar](50) NULL,
+    [LastPassword] [nvarchar](50) NULL,
+    [Question] [nvarchar](50) NULL,
+    [Answer] [nvarchar](50) NULL,
+    [Email] [nvarchar](100) NULL,
+    [Sex] [int] NULL,
+    [RegTime] [datetime] NULL,
+    [JoinTime] [datetime] NULL,
+    [LoginTimes] [int] NULL,
+    [LastLoginTime] [datetime] NULL,
+    [LastPresentTime] [datetime] NULL,
+    [LastLoginIP] [nvarchar](50) NULL,
+    [LastPasswordChangedTime] [datetime] NULL,
+    [LastLockoutTime] [datetime] NULL,
+    [FailedPasswordAttemptCount] [int] NULL,
+    [FirstFailedPasswordAttempTime] [datetime] NULL,
+    [FailedPasswordAnswerAttempCount] [int] NULL,
+    [FirstFailedPasswordAnswerAttempTime] [datetime] NULL,
+    [Status] [int] NULL,
+    [CheckNum] [int] NULL,
+    [EnableResetPassword] [bit] NULL,
+    [UserFace] [nvarchar](255) NULL,
+    [FaceWidth] [int] NULL,
+    [FaceHeight] [int] NULL,
+    [Sign] [ntext] NULL,
+    [PrivacySetting] [int] NULL,
+    [Balance] [money] NULL,
+    [UserPoint] [int] NULL,
+    [UserExp] [int] NULL,
+    [ConsumeMoney] [money] NULL,
+    [ConsumePoint] [int] NULL,
+    [ConsumeExp] [int] NULL,
+    [PostItems] [int] NULL,
+    [PassedItems] [int] NULL,
+    [RejectItems] [int] NULL,
+    [DelItems] [int] NULL,
+    [EndTime] [datetime] NULL,
+    [IsInheritGroupRole] [bit] NOT NULL DEFAULT (1),
+    [UserFriendGroup] [ntext] NULL,
+    [UserSetting] [ntext] NULL,
+    CONSTRAINT [PK_PE_Users] PRIMARY KEY ([UserID])
+)
+GO
+
 -- 学校管理（Admin/Ssms）的表和存储过程，列与参数取自 010 SqlServerDal/Ssms。
 -- 各表的编号由数据访问层取最大值加一后传入，故不用标识列。
 

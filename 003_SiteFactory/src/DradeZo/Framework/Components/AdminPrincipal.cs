@@ -2,6 +2,7 @@ using System.Collections.Specialized;
 using System.Security.Principal;
 using System.Web;
 using System.Web.Security;
+using DradeZo.Framework.Common;
 using DradeZo.SiteFactory.Bll.UserManage;
 using DradeZo.SiteFactory.Model.UserManage;
 
@@ -15,6 +16,7 @@ namespace DradeZo.Framework.Components
     {
         private IIdentity m_Identity = new GenericIdentity(string.Empty);
         private AdministratorInfo m_AdministratorInfo;
+        private string m_Roles;
 
         /// <summary>
         /// 管理员名
@@ -54,6 +56,31 @@ namespace DradeZo.Framework.Components
                 }
                 return m_AdministratorInfo;
             }
+        }
+
+        /// <summary>
+        /// 所属角色的ID，以逗号分隔，如 "0" 或 "3,5"；未登录时为空字符串
+        /// </summary>
+        public string Roles
+        {
+            get
+            {
+                if (m_Roles == null)
+                {
+                    m_Roles = (m_Identity.IsAuthenticated && !AdministratorInfo.IsNull)
+                        ? RoleMembers.GetRoleIdListByAdminId(AdministratorInfo.AdminId)
+                        : string.Empty;
+                }
+                return m_Roles;
+            }
+        }
+
+        /// <summary>
+        /// 是否超级管理员（属于角色 0）
+        /// </summary>
+        public bool IsSuperAdmin
+        {
+            get { return StringHelper.FoundCharInArr(Roles, "0"); }
         }
 
         public bool IsInRole(string role)

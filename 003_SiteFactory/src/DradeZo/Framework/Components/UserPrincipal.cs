@@ -2,6 +2,8 @@ using System.Collections.Specialized;
 using System.Security.Principal;
 using System.Web;
 using System.Web.Security;
+using DradeZo.SiteFactory.Bll.UserManage;
+using DradeZo.SiteFactory.Model.UserManage;
 
 namespace DradeZo.Framework.Components
 {
@@ -12,6 +14,7 @@ namespace DradeZo.Framework.Components
     public class UserPrincipal : IPrincipal
     {
         private IIdentity m_Identity = new GenericIdentity(string.Empty);
+        private UserInfo m_UserInfo;
 
         /// <summary>
         /// 会员名
@@ -34,6 +37,53 @@ namespace DradeZo.Framework.Components
         public IIdentity Identity
         {
             get { return m_Identity; }
+        }
+
+        /// <summary>
+        /// 数据库中的会员信息，已登录时按会员名读取一次
+        /// </summary>
+        public UserInfo UserInfo
+        {
+            get
+            {
+                if (m_UserInfo == null)
+                {
+                    m_UserInfo = m_Identity.IsAuthenticated ? Users.GetUsersByUserName(UserName) : new UserInfo(true);
+                }
+                return m_UserInfo;
+            }
+        }
+
+        /// <summary>
+        /// 会员ID
+        /// </summary>
+        public int UserId
+        {
+            get { return UserInfo.UserId; }
+        }
+
+        /// <summary>
+        /// 会员组ID
+        /// </summary>
+        public int GroupId
+        {
+            get { return UserInfo.GroupId; }
+        }
+
+        /// <summary>
+        /// 栏目权限所属的ID：继承会员组权限时为会员组ID，否则为会员ID
+        /// </summary>
+        public int RoleId
+        {
+            get { return UserInfo.IsInheritGroupRole ? GroupId : UserId; }
+        }
+
+        /// <summary>
+        /// 会员的权限设置；未登录时为 null
+        /// </summary>
+        public UserPurviewInfo PurviewInfo
+        {
+            get { return m_Identity.IsAuthenticated ? UserInfo.UserPurview : null; }
         }
 
         public bool IsInRole(string role)

@@ -1,0 +1,31 @@
+using System.Collections.Generic;
+using System.Data;
+using DradeZo.Framework.Database;
+using DradeZo.SiteFactory.IDal.UserManage;
+
+namespace DradeZo.SiteFactory.SqlServerDal.UserManage
+{
+    /// <summary>
+    /// 管理员所属角色（PE_RoleMembers）的数据访问
+    /// </summary>
+    public class RoleMembers : IRoleMembers
+    {
+        #region IRoleMembers 成员
+
+        public string GetRoleIdListByAdminId(int adminId)
+        {
+            List<string> roleIds = new List<string>();
+            string sql = "SELECT RoleID FROM PE_RoleMembers WHERE AdminID = @AdminID ORDER BY RoleID";
+            using (NullableDataReader rdr = DBHelper.ExecuteReaderSql(sql, new Parameters("@AdminID", DbType.Int32, adminId)))
+            {
+                while (rdr.Read())
+                {
+                    roleIds.Add(rdr.GetInt32("RoleID").ToString());
+                }
+            }
+            return string.Join(",", roleIds.ToArray());
+        }
+
+        #endregion
+    }
+}

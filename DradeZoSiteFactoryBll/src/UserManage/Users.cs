@@ -1,0 +1,24 @@
+using DradeZo.SiteFactory.DalFactory;
+using DradeZo.SiteFactory.IDal.UserManage;
+using DradeZo.SiteFactory.Model.UserManage;
+
+namespace DradeZo.SiteFactory.Bll.UserManage
+{
+    /// <summary>
+    /// 会员
+    /// </summary>
+    public sealed class Users
+    {
+        private Users() { }
+
+        private static readonly IUsers dal = DataAccess.CreateUsers();
+
+        /// <summary>
+        /// 根据会员名获取会员，没有时 IsNull 为 true
+        /// </summary>
+        public static UserInfo GetUsersByUserName(string userName)
+        {
+            return dal.GetUsersByUserName(userName);
+        }
+    }
+}
