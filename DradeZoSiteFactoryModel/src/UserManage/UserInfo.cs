@@ -61,6 +61,16 @@ namespace DradeZo.SiteFactory.Model.UserManage
             set { m_UserName = value; }
         }
 
+        private string m_LastPassword;
+        /// <summary>
+        /// 登录凭证中保存的密码，密码修改后与凭证中的不同
+        /// </summary>
+        public string LastPassword
+        {
+            get { return m_LastPassword; }
+            set { m_LastPassword = value; }
+        }
+
         private bool m_IsInheritGroupRole;
         /// <summary>
         /// 是否继承会员组的权限
