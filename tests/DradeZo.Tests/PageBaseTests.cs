@@ -10,7 +10,9 @@ using System.Web;
 using System.Data;
 using System.Data.SqlClient;
 using System.Security.Cryptography;
+using DradeZo.Framework.Common;
 using DradeZo.SiteFactory.Bll.UserManage;
+using DradeZo.SiteFactory.Enumerations;
 using DradeZo.SiteFactory.Web.UI;
 using Xunit;
 
@@ -88,6 +90,20 @@ namespace DradeZo.Tests
                 throw new InvalidOperationException(file + " did not start: " + process.StandardError.ReadToEnd());
             }
             return process;
+        }
+
+        /// <summary>
+        /// Runs a statement on the site's database, with @Value for a value.
+        /// </summary>
+        public void Execute(string sql, string value = null)
+        {
+            using (var conn = new SqlConnection("Data Source=127.0.0.1,14330;Initial Catalog=DradeZo;User ID=sa;Password=sa;Pooling=false"))
+            using (var command = new SqlCommand(sql, conn))
+            {
+                conn.Open();
+                command.Parameters.Add("@Value", SqlDbType.NVarChar).Value = (object)value ?? DBNull.Value;
+                command.ExecuteNonQuery();
+            }
         }
 
         /// <summary>
@@ -208,7 +224,27 @@ namespace DradeZo.Tests
         {
             SiteFixture.Reply response = m_Site.Send("/User/Info/PointLog.aspx?x=1", new CookieContainer());
             Assert.Equal(HttpStatusCode.Found, response.Status);
-            Assert.Equal("/User/Login.aspx?ReturnUrl=%2fUser%2fInfo%2fPointLog.aspx%3fx%3d1", response.Location);
+            Assert.Equal("/UserLogOn.aspx?ReturnUrl=%2fUser%2fInfo%2fPointLog.aspx%3fx%3d1", response.Location);
+        }
+
+        [Fact]
+        public void APageRefusesAnAdministratorWhoseRolesLackItsOperateCode_TheSuperAdministratorPasses()
+        {
+            m_Site.Execute("INSERT INTO PE_Admin (AdminID, AdminName, AdminPassword) VALUES (2, 'editor', @Value)", StringHelper.MD5("editor"));
+            m_Site.Execute("INSERT INTO PE_RoleMembers (RoleID, AdminID) VALUES (3, 2)");
+            m_Site.Execute("INSERT INTO PE_RolePermissions (RoleID, OperateCode) VALUES (3, 'ClientView')");
+            var editor = new CookieContainer();
+            m_Site.SignIn(editor, "editor", "editor", "/");
+            SiteFixture.Reply refused = m_Site.Send("/Admin/User/UserGroupGuide.aspx", editor);
+            Assert.Equal(HttpStatusCode.InternalServerError, refused.Status);
+            Assert.Contains("InsufficientProperties", refused.Body);
+
+            m_Site.Execute("INSERT INTO PE_RolePermissions (RoleID, OperateCode) VALUES (3, @Value)", OperateCode.用户组管理.ToString());
+            Assert.Equal(HttpStatusCode.OK, m_Site.Send("/Admin/User/UserGroupGuide.aspx", editor).Status);
+
+            var admin = new CookieContainer();
+            m_Site.SignIn(admin, "admin", "secret", "/");
+            Assert.Contains("添加会员组", m_Site.Send("/Admin/User/UserGroupGuide.aspx", admin).Body);
         }
 
         [Fact]

@@ -38,6 +38,17 @@ namespace DradeZo.Tests
         }
 
         [Fact]
+        public void ControlsThatCheckAnOperateCode_AreReadOnlyDisabledOrHiddenForOneWithoutIt()
+        {
+            string html = m_Site.Get("Template.aspx");
+            Assert.Contains("readonly=\"ReadOnly\" name=\"Checked$TxtTemplate\"", html);
+            Assert.DoesNotContain("Checked_BtnSelect", html);
+            Assert.Contains("name=\"Disabled\" value=\"D\" disabled=\"disabled\"", html);
+            Assert.DoesNotContain("H.aspx", html);
+            Assert.Contains("name=\"Plain\" value=\"P\" id=\"Plain\" />", html);
+        }
+
+        [Fact]
         public void FloatDivDialog_RendersItsOptions_AndADisabledOneOpensNothing()
         {
             string html = m_Site.Get("Dialog.aspx");

@@ -35,7 +35,7 @@ namespace DradeZo.SiteFactory.SqlServerDal.AccessManage
             parameters.AddInParameter("@OperateCode", DbType.String, operateCode);
             parameters.AddInParameter("@IdType", DbType.Int32, idType);
             List<string> nodeIds = new List<string>();
-            string sql = "SELECT DISTINCT NodeID FROM PE_RoleNodePermissions WHERE RoleID IN (" + roleIdList + ") AND OperateCode = @OperateCode AND IdType = @IdType";
+            string sql = "SELECT DISTINCT NodeID FROM PE_RoleNodePermissions WHERE RoleID IN (" + roleIdList + ") AND OperateCode = @OperateCode AND IdType = @IdType ORDER BY NodeID";
             using (NullableDataReader rdr = DBHelper.ExecuteReaderSql(sql, parameters))
             {
                 while (rdr.Read())

@@ -106,10 +106,12 @@ namespace DradeZo.Framework.Components
         {
             UserPrincipal principal = new UserPrincipal();
             FormsIdentity formsIdentity = identity as FormsIdentity;
-            if (formsIdentity != null && formsIdentity.IsAuthenticated)
+            // IsAuthenticated and Name are read through IIdentity: Mono's FormsIdentity does not derive from
+            // ClaimsIdentity, where the reference assemblies declare them.
+            if (formsIdentity != null && identity.IsAuthenticated)
             {
                 NameValueCollection values = HttpUtility.ParseQueryString(formsIdentity.Ticket.UserData);
-                principal.UserName = values["UserName"] ?? formsIdentity.Name;
+                principal.UserName = values["UserName"] ?? identity.Name;
                 principal.UserCulture = values["UserCulture"];
                 principal.LastPassword = values["LastPassword"];
                 principal.m_Identity = formsIdentity;
