@@ -60,7 +60,7 @@ namespace DradeZo.SiteFactory.Bll.Ssms
         {
             // Paging is passed straight through, so the start index and row count follow whatever
             // rules the data layer applies.
-            return dal.GetList(startRowIndexId, maxNumberRows, schoolId);
+            return dal.GetList(startRowIndexId, maxNumberRows, schoolId, 0);
         }
 
         /// <summary>

@@ -369,9 +369,9 @@ namespace DradeZo.SiteFactory.Bll.Ssms
         /// <summary>
         /// 创建数据源
         /// </summary>
-        public static ICollection CreateDataSource(int testId, int type, string key, int schoolId, string subjectstrs, string subjectstrname)
+        public static ICollection CreateDataSource(int testId, string key, int schoolId, string subjectstrs, string subjectstrname)
         {
-            return dal.CreateDataSource(testId, type, key, schoolId, subjectstrs, subjectstrname);
+            return dal.CreateDataSource(testId, 2, key, schoolId, subjectstrs, subjectstrname);
         }
 
         /// <summary>
@@ -379,7 +379,6 @@ namespace DradeZo.SiteFactory.Bll.Ssms
         /// </summary>
         public static DataTable CreateDataSource2(int testId, int gradeId, int classId, string type)
         {
-            // The type here is a string, while CreateDataSource takes an int.
             return dal.CreateDataSource2(testId, gradeId, classId, type);
         }
 

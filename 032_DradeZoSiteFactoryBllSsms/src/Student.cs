@@ -370,7 +370,7 @@ namespace DradeZo.SiteFactory.Bll.Ssms
         /// <param name="keyword">学生姓名或学生编码包括学生家的Tagname</param>
         public static Dictionary<int, string> GetStudentListByKeyword(string keyword, int schoolId)
         {
-            return dal.GetStudentListByKeyword(keyword, schoolId);
+            return dal.GetStudentListByKeyword(keyword, schoolId, 2);
         }
 
         /// <summary>

@@ -9,6 +9,21 @@ namespace DradeZo.SiteFactory.DalFactory
     {
         #region Ssms
 
+        public static ICourse CreateCourse()
+        {
+            return new SqlServerDal.Ssms.Course();
+        }
+
+        public static IExamination CreateExamination()
+        {
+            return new SqlServerDal.Ssms.Examination();
+        }
+
+        public static IExaminationSubject CreateExaminationSubject()
+        {
+            return new SqlServerDal.Ssms.ExaminationSubject();
+        }
+
         public static IGrade CreateGrade()
         {
             return new SqlServerDal.Ssms.Grade();
@@ -44,9 +59,44 @@ namespace DradeZo.SiteFactory.DalFactory
             return new SqlServerDal.Ssms.Score();
         }
 
+        public static IScoreSelect CreateScoreSelect()
+        {
+            return new SqlServerDal.Ssms.ScoreSelect();
+        }
+
+        public static ISignUp CreateSignUp()
+        {
+            return new SqlServerDal.Ssms.SignUp();
+        }
+
         public static IStudent CreateStudent()
         {
             return new SqlServerDal.Ssms.Student();
+        }
+
+        public static IStudentClass CreateStudentClass()
+        {
+            return new SqlServerDal.Ssms.StudentClass();
+        }
+
+        public static ISubject CreateSubject()
+        {
+            return new SqlServerDal.Ssms.Subject();
+        }
+
+        public static ITargeScore CreateTargeScore()
+        {
+            return new SqlServerDal.Ssms.TargeScore();
+        }
+
+        public static ITeacher CreateTeacher()
+        {
+            return new SqlServerDal.Ssms.Teacher();
+        }
+
+        public static ITeacherClassSubject CreateTeacherClassSubject()
+        {
+            return new SqlServerDal.Ssms.TeacherClassSubject();
         }
 
         public static ITeacherSubject CreateTeacherSubject()

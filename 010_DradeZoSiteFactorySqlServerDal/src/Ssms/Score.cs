@@ -321,9 +321,12 @@ namespace DradeZo.SiteFactory.SqlServerDal.Ssms
             parameters.AddInParameter("@Key", DbType.String, DBHelper.FilterBadChar(key));
             string str = string.Empty;
             // Type 1 searches by student name and type 2 by student number. Any other value builds
-            // no query.
-            switch (type)
+            // no query. The key "none" lists the class whose id is passed as schoolId.
+            switch (key == "none" ? -1 : type)
             {
+                case -1:
+                    str = "SELECT PE_SS_Student.StudentNumber as StudentNumber,PE_SS_Score.SubjectId as SubjectId, PE_SS_Student.StudentName as StudentName, PE_SS_Score.Score as Score FROM PE_SS_Score Join PE_SS_Student on PE_SS_Score.studentId = PE_SS_Student.studentId where PE_SS_Score.TestId = @TestId AND PE_SS_Student.ClassId = @SchoolId ORDER BY StudentNumber";
+                    break;
                 case 1:
                     // ORDER BY StudentNumber keeps each student's rows together, and the pivot
                     // below relies on that. Two students sharing a number would merge into one

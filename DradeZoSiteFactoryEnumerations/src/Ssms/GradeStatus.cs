@@ -5,8 +5,8 @@ namespace DradeZo.SiteFactory.Enumerations.Ssms
     /// </summary>
     public enum GradeStatus
     {
-        Normal = 0,
-        OutSchool = 1,
-        FreezeUp = 2
+        Normal = 1,
+        OutSchool = 2,
+        FreezeUp = 3
     }
 }
