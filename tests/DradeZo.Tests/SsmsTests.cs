@@ -1,0 +1,244 @@
+using System;
+using System.Data;
+using System.Linq;
+using DradeZo.SiteFactory.Bll.Ssms;
+using DradeZo.SiteFactory.Enumerations.Ssms;
+using DradeZo.SiteFactory.Model.Ssms;
+using Xunit;
+
+namespace DradeZo.Tests
+{
+    /// <summary>
+    /// The school management jobs as the Admin/Ssms pages run them: through the business classes of Bll.Ssms,
+    /// the DataAccess factory and the SqlServerDal.Ssms classes into the stand-in's database.
+    /// </summary>
+    [Collection(SqlServerCollection.Name)]
+    public class SsmsTests
+    {
+        private static string Unique(string prefix)
+        {
+            return prefix + Guid.NewGuid().ToString("N").Substring(0, 8);
+        }
+
+        private static SchoolInfo NewSchool()
+        {
+            var school = new SchoolInfo { SchoolName = Unique("学校"), SchoolCode = "S", Description = "", Disabled = true };
+            Assert.True(School.Add(school));
+            return school;
+        }
+
+        private static GradeInfo NewGrade(int schoolId, GradeStatus status, int year)
+        {
+            var grade = new GradeInfo { SchoolId = schoolId, GradeName = Unique("年级"), GradeCode = "G", EnrollYear = new DateTime(year, 9, 1), Status = (int)status };
+            Assert.True(Grade.Add(grade));
+            return grade;
+        }
+
+        private static StudentClassInfo NewClass(int gradeId)
+        {
+            var studentClass = new StudentClassInfo { GradeId = gradeId, ClassName = Unique("班"), ClassCode = "C", Classnumberprefix = "" };
+            Assert.True(StudentClass.Add(studentClass));
+            return studentClass;
+        }
+
+        private static StudentInfo NewStudent(StudentClassInfo studentClass, int schoolId)
+        {
+            var student = new StudentInfo { SchoolId = schoolId, GradeId = studentClass.GradeId, ClassId = studentClass.ClassId, StudentName = "张三", StudentNumber = Unique("N"), Birthday = new DateTime(2008, 1, 1), Enrollment = new DateTime(2020, 9, 1) };
+            Assert.True(Student.Add(student));
+            return student;
+        }
+
+        private static SubjectInfo NewSubject()
+        {
+            var subject = new SubjectInfo { SubjectName = Unique("科"), Status = (int)Status.Enabled };
+            Assert.True(Subject.Add(subject));
+            return subject;
+        }
+
+        [Fact]
+        public void SchoolIsAddedRefusedTwiceEditedOrderedDisabledAndDeleted()
+        {
+            SchoolInfo school = NewSchool();
+            Assert.True(School.CheckSchoolName(school.SchoolName));
+            Assert.False(School.CheckSchoolName(Unique("学校")));
+            Assert.Contains(school.SchoolId, School.GetSchoolList().Keys);
+
+            school.SchoolName = Unique("改名");
+            Assert.True(School.Update(school));
+            Assert.Equal(school.SchoolName, School.GetSchoolById(school.SchoolId).SchoolName);
+            Assert.True(School.SetOrderId(school.SchoolId, -1));
+            Assert.Equal(school.SchoolId, School.GetList(0, 1, "all")[0].SchoolId);
+
+            Assert.True(School.DisableSchool(school.SchoolId, false));
+            Assert.DoesNotContain(school.SchoolId, School.GetSchoolList().Keys);
+            Assert.DoesNotContain(school.SchoolId, School.GetList(0, 100, "True").Select(s => s.SchoolId));
+            Assert.True(School.Delete(school.SchoolId));
+            Assert.Equal("", School.GetSchoolNameById(school.SchoolId));
+        }
+
+        [Fact]
+        public void GradesOfEveryStatusAreListedOrderedEditedAndDeletedWithTheirClasses()
+        {
+            int schoolId = NewSchool().SchoolId;
+            GradeInfo normal = NewGrade(schoolId, GradeStatus.Normal, 2020);
+            GradeInfo graduated = NewGrade(schoolId, GradeStatus.OutSchool, 2017);
+            StudentClassInfo studentClass = NewClass(graduated.GradeId);
+            Assert.True(Grade.CheckGradeName(normal.GradeName, schoolId));
+            Assert.Equal(1, Grade.GradeNum(1, schoolId)); // GradeUpgradeList counts the grades in school as status 1
+
+            Assert.True(Grade.SetOrderId(normal.GradeId, 2));
+            Assert.True(Grade.SetOrderId(graduated.GradeId, 1));
+            Assert.Equal(new[] { graduated.GradeId, normal.GradeId }, Grade.GetList(0, 100, schoolId).Select(g => g.GradeId));
+
+            normal.GradeName = Unique("高一");
+            Assert.True(Grade.Update(normal));
+            Assert.Equal(normal.GradeName, Grade.GetGradeNameByGradeId(normal.GradeId));
+            Assert.True(Grade.Delete(graduated.GradeId));
+            Assert.Equal(new[] { normal.GradeId }, Grade.GetList(0, 100, schoolId).Select(g => g.GradeId));
+            Assert.Equal("", StudentClass.GetClassNameByClassId(studentClass.ClassId));
+        }
+
+        [Fact]
+        public void ClassesOfAGradeAreListedRefusedTwiceOrderedEditedAndDeleted()
+        {
+            int schoolId = NewSchool().SchoolId;
+            int gradeId = NewGrade(schoolId, GradeStatus.OutSchool, 2016).GradeId;
+            StudentClassInfo first = NewClass(gradeId);
+            StudentClassInfo second = NewClass(gradeId);
+            Assert.True(StudentClass.CheckClassName(first.ClassName, gradeId));
+
+            Assert.True(StudentClass.SetOrderId(first.ClassId, 2));
+            Assert.True(StudentClass.SetOrderId(second.ClassId, 1));
+            Assert.Equal(new[] { second.ClassId, first.ClassId }, StudentClass.GetList(0, 100, gradeId).Select(c => c.ClassId));
+
+            first.ClassName = Unique("一班");
+            Assert.True(StudentClass.Update(first));
+            Assert.Equal(first.ClassName, StudentClass.GetClassNameByClassId(first.ClassId));
+            Assert.Equal(gradeId, StudentClass.GetGradeIdByClassId(first.ClassId));
+            Assert.True(StudentClass.Delete(first.ClassId + "," + second.ClassId));
+            Assert.False(StudentClass.IsClassByGradeId(gradeId));
+        }
+
+        [Fact]
+        public void StudentsAreFoundByClassAndByNumberEditedAndDeleted()
+        {
+            int schoolId = NewSchool().SchoolId;
+            StudentClassInfo studentClass = NewClass(NewGrade(schoolId, GradeStatus.Normal, 2021).GradeId);
+            StudentInfo student = NewStudent(studentClass, schoolId);
+            Assert.True(Student.CheckStudentNumber(student.StudentNumber));
+
+            student.StudentName = "李四";
+            Assert.True(Student.Update(student));
+            Assert.Equal(student.StudentNumber + " | 李四", Student.GetStudentListByClassId(studentClass.ClassId)[student.StudentId]);
+            string part = student.StudentNumber.Substring(2, 5);
+            Assert.Equal(Student.GetStudentIdByKeyword(part, schoolId).Cast<int>(), Student.GetStudentListByKeyword(part, schoolId).Keys);
+            Assert.Equal(student.StudentId, Student.GetStudentIdByStudentNumber(student.StudentNumber));
+
+            Assert.True(Student.Delete(student.StudentId.ToString()));
+            Assert.Empty(Student.GetStudentListByClassId(studentClass.ClassId));
+        }
+
+        [Fact]
+        public void TeachersAreListedGivenClassesEditedAndDeletedWithTheirAssignments()
+        {
+            int schoolId = NewSchool().SchoolId;
+            StudentClassInfo studentClass = NewClass(NewGrade(schoolId, GradeStatus.Normal, 2022).GradeId);
+            int subjectId = NewSubject().SubjectId;
+            var teacher = new TeacherInfo { TeacherName = Unique("王"), SchoolId = schoolId, AdminName = "admin" };
+            Assert.True(Teacher.Add(teacher));
+            Assert.True(Teacher.IsTeacherBySchoolId(schoolId));
+            Assert.Equal(new[] { teacher.TeacherId }, Teacher.GetList(0, 100, schoolId, teacher.TeacherName.Substring(1)).Select(t => t.TeacherId));
+
+            var assignment = new TeacherClassSubjectInfo { ClassId = studentClass.ClassId, TeacherId = teacher.TeacherId, SubjectId = subjectId };
+            Assert.True(TeacherClassSubject.Add(assignment));
+            Assert.True(TeacherClassSubject.IsClass(studentClass.ClassId, subjectId));
+            Assert.Equal(assignment.TeacherClassSubjectId, TeacherClassSubject.GetTeacherClassSubjectIdBy(studentClass.ClassId, subjectId));
+            Assert.Single(TeacherClassSubject.GetList(0, 100, teacher.TeacherId));
+
+            teacher.TeacherName = Unique("赵");
+            Assert.True(Teacher.Update(teacher));
+            Assert.Equal(teacher.TeacherName, Teacher.GetTeacherNameByTeacherId(teacher.TeacherId));
+            Assert.True(Teacher.Delete(teacher.TeacherId.ToString()));
+            Assert.False(Teacher.IsTeacherBySchoolId(schoolId));
+            Assert.False(TeacherClassSubject.IsClass(studentClass.ClassId, subjectId));
+        }
+
+        [Fact]
+        public void SubjectsAreRefusedTwiceStoppedEditedAndDeleted()
+        {
+            SubjectInfo subject = NewSubject();
+            Assert.True(Subject.ExistssubjectName(subject.SubjectName));
+            Assert.Contains(subject.SubjectId, Subject.GetSubjectId().Cast<int>());
+
+            Assert.True(Subject.LockedSubject(subject.SubjectId, (int)Status.Disabled));
+            Assert.DoesNotContain(subject.SubjectId, Subject.GetSubjectId().Cast<int>());
+            Assert.DoesNotContain(subject.SubjectId, Subject.GetList(0, 1000, (int)Status.Enabled).Select(s => s.SubjectId));
+
+            subject.SubjectName = Unique("数学");
+            Assert.True(Subject.Update(subject));
+            Assert.Equal(subject.SubjectId, Subject.GetSubjectIdBySubjectsName(subject.SubjectName));
+            Assert.True(Subject.Delete(subject.SubjectId.ToString()));
+            Assert.Equal("", Subject.GetSubjectsNameBysubjectId(subject.SubjectId));
+        }
+
+        [Fact]
+        public void ExaminationsTakeSubjectsAreLockedEditedAndDeleted()
+        {
+            int subjectId = NewSubject().SubjectId;
+            var examination = new ExaminationInfo { ExaminationIdName = Unique("期中"), Description = "" };
+            Assert.True(Examination.Add(examination));
+            Assert.True(Examination.ExistsExaminationName(examination.ExaminationIdName));
+            Assert.DoesNotContain(examination.ExaminationId, Examination.GetTestList().Keys);
+
+            Assert.True(ExaminationSubject.Add(new ExaminationSubjectInfo { ExaminationId = examination.ExaminationId, SubjectId = subjectId, FullScore = 100 }));
+            Assert.Equal(new[] { subjectId }, ExaminationSubject.GetSubjectIdByTestId(examination.ExaminationId).Cast<int>());
+            Assert.True(Examination.LockedTest(examination.ExaminationId, true));
+            Assert.True(Examination.GetTestById(examination.ExaminationId).Locked);
+            Assert.Equal(examination.ExaminationIdName, Examination.GetTestList()[examination.ExaminationId]);
+
+            examination.ExaminationIdName = Unique("期末");
+            Assert.True(Examination.Update(examination));
+            Assert.Equal(examination.ExaminationIdName, Examination.GetTestNameByTestId(examination.ExaminationId));
+            Assert.True(ExaminationSubject.Delete(examination.ExaminationId));
+            Assert.Empty(ExaminationSubject.GetSubjectIdByTestId(examination.ExaminationId));
+            Assert.True(Examination.Delete(examination.ExaminationId));
+            Assert.Equal("", Examination.GetTestNameByTestId(examination.ExaminationId));
+        }
+
+        [Fact]
+        public void ScoresAndTargetScoresAreTabledByClassAndByNumberEditedAndDeleted()
+        {
+            int schoolId = NewSchool().SchoolId;
+            StudentClassInfo studentClass = NewClass(NewGrade(schoolId, GradeStatus.Normal, 2023).GradeId);
+            StudentInfo student = NewStudent(studentClass, schoolId);
+            SubjectInfo subject = NewSubject();
+            var examination = new ExaminationInfo { ExaminationIdName = Unique("月考"), Description = "" };
+            Assert.True(Examination.Add(examination));
+            int testId = examination.ExaminationId;
+
+            var score = new ScoreInfo { SchoolId = schoolId, GradeId = studentClass.GradeId, ClassId = studentClass.ClassId, StudentId = student.StudentId, TestId = testId, SubjectId = subject.SubjectId, Score = 88 };
+            Assert.True(Score.Add(score));
+            Assert.Equal(score.ScoreId, Score.GetScoreIddBy(testId, student.StudentId, subject.SubjectId));
+            score.Score = 90;
+            Assert.True(Score.Update(score));
+            DataView byClass = (DataView)Score.CreateDataSource(testId, "none", studentClass.ClassId, subject.SubjectId.ToString(), subject.SubjectName);
+            DataView byNumber = (DataView)Score.CreateDataSource(testId, student.StudentNumber, schoolId, subject.SubjectId.ToString(), subject.SubjectName);
+            Assert.Equal("90", byClass[0][subject.SubjectName]);
+            Assert.Equal("90", byNumber[0][subject.SubjectName]);
+
+            var target = new TargeScoreInfo { StudentId = student.StudentId, SubjectId = subject.SubjectId, TargeScore = 95 };
+            Assert.True(TargeScore.Add(target));
+            Assert.True(TargeScore.FindTargeScore(subject.SubjectId, student.StudentId));
+            target.TargeScore = 96;
+            Assert.True(TargeScore.Update(target));
+            Assert.Equal(96f, TargeScore.GetTargetScore(subject.SubjectId, student.StudentId));
+            DataView targets = (DataView)TargeScore.CreateDataSource("none", studentClass.ClassId, subject.SubjectId.ToString(), subject.SubjectName);
+            Assert.Equal("96", targets[0][subject.SubjectName]);
+
+            Assert.True(Score.Delete(score.ScoreId.ToString()));
+            Assert.False(Score.FindScore(testId, subject.SubjectId, student.StudentId));
+            Assert.True(TargeScore.Delete(TargeScore.GetTargetScoreIddBy(student.StudentId, subject.SubjectId).ToString()));
+            Assert.False(TargeScore.FindTargeScore(subject.SubjectId, student.StudentId));
+        }
+    }
+}
