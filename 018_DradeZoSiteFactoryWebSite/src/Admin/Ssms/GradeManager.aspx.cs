@@ -39,7 +39,7 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Ssms
                 // -1 means no SchoolID was given; the list is then not limited to one school.
                 int schoolId = RequestInt32("SchoolID",-1);
                 ViewState["schoolId"] = schoolId;
-                ViewState["schoolsitemapname"] = School.GetSchoolNameById(schoolId);
+                ViewState["schoolsitemapname"] = Bll.Ssms.School.GetSchoolNameById(schoolId);
                 
                 // Without a school the list is paged and column 7 is hidden. For a single school
                 // paging is off so every grade is on one page, because the order drop-downs number
@@ -173,7 +173,7 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Ssms
             int GradeId = DataConverter.CLng(e.CommandArgument);
             if (e.CommandName == "Del")
             {
-                Grade.Delete(GradeId);
+                Bll.Ssms.Grade.Delete(GradeId);
                 // The tree in the left frame lists grades, so it is reloaded after a delete.
                 Page.ClientScript.RegisterStartupScript(GetType(), "GradeManagerdel", "<script>parent.frames['left'].location = 'SsmsNodeTree.aspx'; </script>");
             }
@@ -203,7 +203,7 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Ssms
 
                 // The breadcrumb "School>>Grade" is URL-encoded and passed as Name to every linked
                 // page.
-                string schoolandgrade = School.GetSchoolNameById(model.SchoolId)+">>" + Grade.GetGradeNameByGradeId(model.GradeId);
+                string schoolandgrade = Bll.Ssms.School.GetSchoolNameById(model.SchoolId)+">>" + Bll.Ssms.Grade.GetGradeNameByGradeId(model.GradeId);
                 lbtnadd.PostBackUrl = "StudentClass.aspx?Action=Add&SchoolId=" + model.SchoolId + "&GradeId=" + model.GradeId + "&Name=" + Server.UrlEncode(schoolandgrade);
                 lbtnview.PostBackUrl = "StudentClassManager.aspx?&SchoolId=" + model.SchoolId + "&GradeId=" + model.GradeId + "&Name=" +Server.UrlEncode(schoolandgrade );
 
@@ -256,7 +256,7 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Ssms
                     DropDownList DropDown = (DropDownList)row.FindControl("DropOrderId");
                     int orderId = DataConverter.CLng(DropDown.SelectedValue);
                     int id = DataConverter.CLng(EgvGradeManager.DataKeys[row.RowIndex].Value);
-                    Grade.SetOrderId(id, orderId);
+                    Bll.Ssms.Grade.SetOrderId(id, orderId);
                 }
             }
 
@@ -297,7 +297,7 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Ssms
         /// </summary>
         protected string ShowSchoolName(int schoolId)
         {
-            return School.GetSchoolNameById(schoolId);
+            return Bll.Ssms.School.GetSchoolNameById(schoolId);
         }
 
         #endregion

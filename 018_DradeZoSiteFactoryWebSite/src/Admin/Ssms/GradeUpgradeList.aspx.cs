@@ -55,8 +55,8 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Ssms
                 // GradeNum(1) and GradeNum(2).
                 num++;
 
-                 int needupcount = Grade.GradeNum(1, schoolId) + Grade.GradeNum(2, schoolId);
-                tbx.Text = Grade.GetGradeNameByIndex(num-needupcount, schoolId);
+                 int needupcount = Bll.Ssms.Grade.GradeNum(1, schoolId) + Bll.Ssms.Grade.GradeNum(2, schoolId);
+                tbx.Text = Bll.Ssms.Grade.GetGradeNameByIndex(num-needupcount, schoolId);
 
 
             }
@@ -89,16 +89,16 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Ssms
                 string enrollyear = lblid.Text;
                 // The grade row is located by the enroll-year label text, not by repeater
                 // position.
-                int idid = Grade.GetIdByEnrollYear(enrollyear, schoolId);
-                GradeInfo gradeinfo = Grade.GetGradeById(idid);
+                int idid = Bll.Ssms.Grade.GetIdByEnrollYear(enrollyear, schoolId);
+                GradeInfo gradeinfo = Bll.Ssms.Grade.GetGradeById(idid);
                 grade.GradeId = idid;
                 Index++;
-                if (Index <= Grade.GradeNum(1, schoolId))
+                if (Index <= Bll.Ssms.Grade.GradeNum(1, schoolId))
                 {
                     grade.GradeName = tbx.Text;
                     grade.Status = gradeinfo.Status;
                 }
-                else if (Index == (Grade.GradeNum(1, RequestInt32("SchoolId")) + 1))
+                else if (Index == (Bll.Ssms.Grade.GradeNum(1, RequestInt32("SchoolId")) + 1))
                 {
 
                     grade.GradeName ="(已毕业)" + lblno.Text;
@@ -114,7 +114,7 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Ssms
                 grade.EnrollYear = gradeinfo.EnrollYear;
                 grade.OrderId = gradeinfo.OrderId;
                 grade.SchoolId = gradeinfo.SchoolId;
-                isSuccess = Grade.Update(grade);
+                isSuccess = Bll.Ssms.Grade.Update(grade);
             }
             // Holds the result of the last Update only. With no items it stays false and the error
             // message is shown.
@@ -122,7 +122,7 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Ssms
             {
                 // result=True makes GradeManager reload the left-hand tree.
                 WriteSuccessMsg("保存数据成功!",
-                    "GradeManager.aspx?SchoolID=" + RequestInt32("SchoolId") + "&result=" + isSuccess + "&Name=" +Server.UrlEncode (School.GetSchoolNameById(RequestInt32("SchoolId"))));
+                    "GradeManager.aspx?SchoolID=" + RequestInt32("SchoolId") + "&result=" + isSuccess + "&Name=" +Server.UrlEncode (Bll.Ssms.School.GetSchoolNameById(RequestInt32("SchoolId"))));
             }
             else
             {

@@ -264,7 +264,7 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Ssms
         }
         private void DropTestBind()
         {
-            Dictionary<int, string> dic = Examination.GetTestList();
+            Dictionary<int, string> dic = Bll.Ssms.Examination.GetTestList();
             // Dictionary keys become item values and dictionary values become item text. An empty
             // result leaves one placeholder item whose value is its text.
             if (dic.Count > 0)
@@ -322,7 +322,7 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Ssms
         /// </summary>
         private void DropGradeIdBind()
         {
-            Dictionary<int, string> dic = Grade.GetGradeListByGradeId();
+            Dictionary<int, string> dic = Bll.Ssms.Grade.GetGradeListByGradeId();
             if (dic.Count > 0)
             {
                 dropGrade.DataSource = dic;
@@ -342,7 +342,7 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Ssms
         /// </summary>
         private void DropClassBind()
         {
-            IList<StudentClassInfo> classInfoList = StudentClass.GetClassNameByGradeId(Convert.ToInt32(dropGrade.SelectedValue));
+            IList<StudentClassInfo> classInfoList = Bll.Ssms.StudentClass.GetClassNameByGradeId(Convert.ToInt32(dropGrade.SelectedValue));
             if (classInfoList.Count > 0)
             {
                 dropClass.DataSource = classInfoList;
@@ -402,7 +402,7 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Ssms
         /// </summary>
         private void DropClassBind(int gradeId)
         {
-            IList<StudentClassInfo> classInfoList = StudentClass.GetClassNameByGradeId(gradeId);
+            IList<StudentClassInfo> classInfoList = Bll.Ssms.StudentClass.GetClassNameByGradeId(gradeId);
             if (classInfoList.Count > 0)
             {
                 dropClass.DataSource = classInfoList;
@@ -421,7 +421,7 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Ssms
         /// <param name="schoolId">学校ID</param>
         protected void ChangeGrade(int schoolId)
         {
-            Dictionary<int, string> dic = Grade.GetGradeListBySchoolId(schoolId, "在读");
+            Dictionary<int, string> dic = Bll.Ssms.Grade.GetGradeListBySchoolId(schoolId, "在读");
             if (dic.Count > 0)
             {
                 dropGrade.DataSource = dic;
@@ -470,7 +470,7 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Ssms
         /// <param name="e">WizardNavigationEventArgs</param>
         protected void WzdScore_NextButtonClick(object sender, WizardNavigationEventArgs e)
         {
-            lbltName.Text = Examination.GetTestNameByTestId(DataConverter.CLng(DropTest.SelectedValue));
+            lbltName.Text = Bll.Ssms.Examination.GetTestNameByTestId(DataConverter.CLng(DropTest.SelectedValue));
             string subjectstrs = Request["chkbox"];
             // ViewState keeps the selected ids for the grid binding and the footer on later
             // requests. An empty selection shows an error instead of binding.
@@ -722,8 +722,8 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Ssms
             int testId = DataConverter.CLng(DropTest.SelectedValue);
             ArrayList subjectstr = ExaminationSubject.GetSubjectIdByTestId(testId);
             string schoolname = DradeZo.SiteFactory.Bll.Ssms.School.GetSchoolNameById(DataConverter.CLng(dropSchool.SelectedValue));
-            string gradename = Grade.GetGradeNameByGradeId(DataConverter.CLng(dropGrade.SelectedValue));
-            string classname = StudentClass.GetClassNameByClassId(DataConverter.CLng(dropClass.SelectedValue));
+            string gradename = Bll.Ssms.Grade.GetGradeNameByGradeId(DataConverter.CLng(dropGrade.SelectedValue));
+            string classname = Bll.Ssms.StudentClass.GetClassNameByClassId(DataConverter.CLng(dropClass.SelectedValue));
             lblStudent.Text = schoolname + gradename + classname + "全体同学";
             int Class=DataConverter.CLng(dropClass.SelectedValue);
             GridView1.BorderColor = Color.DarkOrange;                

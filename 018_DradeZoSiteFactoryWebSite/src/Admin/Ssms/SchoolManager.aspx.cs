@@ -145,15 +145,15 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Ssms
             switch (e.CommandName)
             {
                 case "Disabled":
-                    School.DisableSchool(schoolID, true);
+                    Bll.Ssms.School.DisableSchool(schoolID, true);
                     Page.ClientScript.RegisterStartupScript(GetType(), "Student1", "<script>parent.frames['left'].location = 'SsmsNodeTree.aspx'; </script>");
                     break;
                 case "Enabled":
-                    School.DisableSchool(schoolID, false);
+                    Bll.Ssms.School.DisableSchool(schoolID, false);
                     Page.ClientScript.RegisterStartupScript(GetType(), "Student2", "<script>parent.frames['left'].location = 'SsmsNodeTree.aspx'; </script>");
                     break;
                 case "Del":
-                    School.Delete(schoolID);
+                    Bll.Ssms.School.Delete(schoolID);
                     Page.ClientScript.RegisterStartupScript(GetType(), "schoolManagerdel", "<script>parent.frames['left'].location = 'SsmsNodeTree.aspx'; </script>");
                     break;
             }
@@ -224,7 +224,7 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Ssms
                     var ddList = (DropDownList)row.FindControl("DropOrderId");
                     int intOrderId = DataConverter.CLng(ddList.SelectedValue);
                     int intSchoolId = DataConverter.CLng(EgvSchoolManager.DataKeys[row.RowIndex].Value);
-                    School.SetOrderId(intSchoolId, intOrderId);
+                    Bll.Ssms.School.SetOrderId(intSchoolId, intOrderId);
                 }
             }
             EgvSchoolManager.DataBind();

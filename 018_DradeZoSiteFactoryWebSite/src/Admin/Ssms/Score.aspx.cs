@@ -60,7 +60,7 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Ssms
         /// </summary>
         private void DropTestBind()
         {
-            Dictionary<int, string> testList = Examination.GetTestList();
+            Dictionary<int, string> testList = Bll.Ssms.Examination.GetTestList();
             if (testList.Count > 0)
             {
                 DropTest.DataSource = testList;
@@ -81,7 +81,7 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Ssms
         /// </summary>
         private void DropschoolBind()
         {
-            Dictionary<int, string> schoolList = School.GetSchoolList();
+            Dictionary<int, string> schoolList = Bll.Ssms.School.GetSchoolList();
             if (schoolList.Count > 0)
             {
                 Dropschoolname.DataSource = schoolList;
@@ -98,7 +98,7 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Ssms
 
         private void DropSchoolIdBind()
         {
-            Dictionary<int, string> schoolList = School.GetSchoolList();
+            Dictionary<int, string> schoolList = Bll.Ssms.School.GetSchoolList();
             if (schoolList.Count > 0)
             {
                 dropSchool.DataSource = schoolList;
@@ -115,7 +115,7 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Ssms
 
         private void DropGradeIdBind()
         {
-            Dictionary<int, string> gradeList = Grade.GetGradeListByGradeId();
+            Dictionary<int, string> gradeList = Bll.Ssms.Grade.GetGradeListByGradeId();
             if (gradeList.Count > 0)
             {
                 dropGrade.DataSource = gradeList;
@@ -132,7 +132,7 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Ssms
 
         private void DropClassBind()
         {
-            IList<StudentClassInfo> classList = StudentClass.GetClassNameByGradeId(DataConverter.CLng(dropGrade.SelectedValue));
+            IList<StudentClassInfo> classList = Bll.Ssms.StudentClass.GetClassNameByGradeId(DataConverter.CLng(dropGrade.SelectedValue));
             if (classList.Count > 0)
             {
                 dropClass.DataSource = classList;
@@ -214,7 +214,7 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Ssms
 
         private void DropClassBind(int gradeId)
         {
-            IList<StudentClassInfo> classList = StudentClass.GetClassNameByGradeId(gradeId);
+            IList<StudentClassInfo> classList = Bll.Ssms.StudentClass.GetClassNameByGradeId(gradeId);
             if (classList.Count > 0)
             {
                 dropClass.DataSource = classList;
@@ -230,7 +230,7 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Ssms
         protected void ChangeGrade(int schoolId)
         {
             // Only grades with the given status are listed.
-            Dictionary<int, string> gradeList = Grade.GetGradeListBySchoolId(schoolId, "在读");
+            Dictionary<int, string> gradeList = Bll.Ssms.Grade.GetGradeListBySchoolId(schoolId, "在读");
             if (gradeList.Count > 0)
             {
                 dropGrade.DataSource = gradeList;
@@ -265,13 +265,13 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Ssms
             Dictionary<int, string> studentList = new Dictionary<int, string>();
             if(DataConverter.CLng(RadlStatus.SelectedValue) == 1)
             {
-                studentIds = Student.GetStudentIdByClassId(DataConverter.CLng(dropClass.SelectedValue));
-                studentList = Student.GetStudentListByClassId(DataConverter.CLng(dropClass.SelectedValue));
+                studentIds = Bll.Ssms.Student.GetStudentIdByClassId(DataConverter.CLng(dropClass.SelectedValue));
+                studentList = Bll.Ssms.Student.GetStudentListByClassId(DataConverter.CLng(dropClass.SelectedValue));
             }
             else
             {
-                studentIds = Student.GetStudentIdByKeyword(txtStuNum.Text, DataConverter.CLng(Dropschoolname.SelectedValue));
-                studentList = Student.GetStudentListByKeyword(txtStuNum.Text, DataConverter.CLng(Dropschoolname.SelectedValue));
+                studentIds = Bll.Ssms.Student.GetStudentIdByKeyword(txtStuNum.Text, DataConverter.CLng(Dropschoolname.SelectedValue));
+                studentList = Bll.Ssms.Student.GetStudentListByKeyword(txtStuNum.Text, DataConverter.CLng(Dropschoolname.SelectedValue));
             }
             // Precondition: at least one subject is checked, since the posted value is split with
             // no check for an empty selection.
@@ -281,7 +281,7 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Ssms
                 for (int j = 0; j < subjectIds.Length; j++)
                 {
                     subjectId = Subject.GetSubjectIdBySubjectsName(subjectIds[j]);
-                    exists = ScoreManager.FindScore(DataConverter.CLng(DropTest.SelectedValue), subjectId, DataConverter.CLng(studentIds[i]));
+                    exists = Bll.Ssms.Score.FindScore(DataConverter.CLng(DropTest.SelectedValue), subjectId, DataConverter.CLng(studentIds[i]));
                     if (!exists) 
                     {
                         // Ends the subject loop at the first subject with no stored score, so
@@ -304,9 +304,9 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Ssms
             }
             else 
             {
-                string schoolName = School.GetSchoolNameById(DataConverter.CLng(dropSchool.SelectedValue));
-                string gradeName = Grade.GetGradeNameByGradeId(DataConverter.CLng(dropGrade.SelectedValue));
-                string className = StudentClass.GetClassNameByClassId(DataConverter.CLng(dropClass.SelectedValue));
+                string schoolName = Bll.Ssms.School.GetSchoolNameById(DataConverter.CLng(dropSchool.SelectedValue));
+                string gradeName = Bll.Ssms.Grade.GetGradeNameByGradeId(DataConverter.CLng(dropGrade.SelectedValue));
+                string className = Bll.Ssms.StudentClass.GetClassNameByClassId(DataConverter.CLng(dropClass.SelectedValue));
                 lblStudent.Text = schoolName + gradeName + className + "全体同学";
             }
             if (studentList.Count > 0)
@@ -391,10 +391,10 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Ssms
 
                 pnlmsg.Visible = true;
 
-                lbltName.Text = Examination.GetTestNameByTestId(DataConverter.CLng(DropTest.SelectedValue));
-                string schoolName = School.GetSchoolNameById(DataConverter.CLng(dropSchool.SelectedValue));
-                string gradeName = Grade.GetGradeNameByGradeId(DataConverter.CLng(dropGrade.SelectedValue));
-                string className = StudentClass.GetClassNameByClassId(DataConverter.CLng(dropClass.SelectedValue));
+                lbltName.Text = Bll.Ssms.Examination.GetTestNameByTestId(DataConverter.CLng(DropTest.SelectedValue));
+                string schoolName = Bll.Ssms.School.GetSchoolNameById(DataConverter.CLng(dropSchool.SelectedValue));
+                string gradeName = Bll.Ssms.Grade.GetGradeNameByGradeId(DataConverter.CLng(dropGrade.SelectedValue));
+                string className = Bll.Ssms.StudentClass.GetClassNameByClassId(DataConverter.CLng(dropClass.SelectedValue));
                 // Default label text; each mode below replaces it with its own wording.
                 lblStudent.Text = schoolName + gradeName + className + "全班同学";
 
@@ -440,13 +440,13 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Ssms
                             Dictionary<int, string> studentList = new Dictionary<int, string>();
                             if(DataConverter.CLng(RadlStatus.SelectedValue) == 1)
                             {
-                                studentIds = Student.GetStudentIdByClassId(DataConverter.CLng(dropClass.SelectedValue));
-                                studentList = Student.GetStudentListByClassId(DataConverter.CLng(dropClass.SelectedValue));
+                                studentIds = Bll.Ssms.Student.GetStudentIdByClassId(DataConverter.CLng(dropClass.SelectedValue));
+                                studentList = Bll.Ssms.Student.GetStudentListByClassId(DataConverter.CLng(dropClass.SelectedValue));
                             }
                             else
                             {
-                                studentIds = Student.GetStudentIdByKeyword(txtStuNum.Text, DataConverter.CLng(Dropschoolname.SelectedValue));
-                                studentList = Student.GetStudentListByKeyword(txtStuNum.Text, DataConverter.CLng(Dropschoolname.SelectedValue));
+                                studentIds = Bll.Ssms.Student.GetStudentIdByKeyword(txtStuNum.Text, DataConverter.CLng(Dropschoolname.SelectedValue));
+                                studentList = Bll.Ssms.Student.GetStudentListByKeyword(txtStuNum.Text, DataConverter.CLng(Dropschoolname.SelectedValue));
                             }
                             string[] subjectIds = str.Split(',');
                             for (int i = 0; i < studentIds.Count; i++)
@@ -454,7 +454,7 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Ssms
                                 for (int j = 0; j < subjectIds.Length; j++)
                                 {
                                     subjectId = Subject.GetSubjectIdBySubjectsName(subjectIds[j]);
-                                    exists = ScoreManager.FindScore(DataConverter.CLng(DropTest.SelectedValue), subjectId, DataConverter.CLng(studentIds[i]));
+                                    exists = Bll.Ssms.Score.FindScore(DataConverter.CLng(DropTest.SelectedValue), subjectId, DataConverter.CLng(studentIds[i]));
                                     if (!exists) 
                                     {
                                         // Same early exit as in dropStudent: exists stays true
@@ -587,22 +587,22 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Ssms
                     scoreSubject.Add(labName.Text, txtValue.Text);
                     info.SubjectId = Subject.GetSubjectIdBySubjectsName(labName.Text);
                     info.Score = DataConverter.CSingle(txtValue.Text);
-                    exists = ScoreManager.FindScore(info.TestId, info.SubjectId, info.StudentId);
+                    exists = Bll.Ssms.Score.FindScore(info.TestId, info.SubjectId, info.StudentId);
                     if (exists)
                     {
                         // An update needs the id of the existing score; an add does not.
-                        info.ScoreId = ScoreManager.GetScoreIddBy(info.TestId, info.StudentId, info.SubjectId);
-                        result = ScoreManager.Update(info);
+                        info.ScoreId = Bll.Ssms.Score.GetScoreIddBy(info.TestId, info.StudentId, info.SubjectId);
+                        result = Bll.Ssms.Score.Update(info);
                     }
                     else 
                     {
-                        result = ScoreManager.Add(info);
+                        result = Bll.Ssms.Score.Add(info);
                     }
                 }
 
                 if (result) 
                 {
-                    lblmsg.Text = "成功录入了" + Student.GetStudentNameByStudentId(DataConverter.CLng(DrpStudent.SelectedValue)) + "的成绩!";
+                    lblmsg.Text = "成功录入了" + Bll.Ssms.Student.GetStudentNameByStudentId(DataConverter.CLng(DrpStudent.SelectedValue)) + "的成绩!";
                 }
 
                 // With three students at indexes 0 to 2 and the marker at 3, saving at index 0 or
@@ -670,11 +670,11 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Ssms
                             {
                                 info.Score = DataConverter.CSingle(gettxtScore.Text);
 
-                                exists = ScoreManager.FindScore(DataConverter.CLng(DropTest.SelectedValue), info.SubjectId, info.StudentId);
+                                exists = Bll.Ssms.Score.FindScore(DataConverter.CLng(DropTest.SelectedValue), info.SubjectId, info.StudentId);
                                 if (exists)
                                 {
-                                    info.ScoreId = ScoreManager.GetScoreIddBy(DataConverter.CLng(DropTest.SelectedValue), info.StudentId, info.SubjectId);
-                                    iResult = ScoreManager.Update(info);
+                                    info.ScoreId = Bll.Ssms.Score.GetScoreIddBy(DataConverter.CLng(DropTest.SelectedValue), info.StudentId, info.SubjectId);
+                                    iResult = Bll.Ssms.Score.Update(info);
                                     if (iResult)
                                     {
                                         result = result + 1;
@@ -686,7 +686,7 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Ssms
                                 }
                                 else 
                                 {
-                                    iResult = ScoreManager.Add(info);
+                                    iResult = Bll.Ssms.Score.Add(info);
                                     if (iResult)
                                     {
                                         result = result + 1;
@@ -729,7 +729,7 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Ssms
                 int studentId = DataConverter.CLng(DrpStudent.SelectedValue);
                 // Fills each box with the stored score for the selected student, so an update
                 // starts from the current value.
-                txtValue.Text = ScoreManager.GetScoreBStudentId(testId, subjectId, studentId).ToString();
+                txtValue.Text = Bll.Ssms.Score.GetScoreBStudentId(testId, subjectId, studentId).ToString();
             }
         }
 
@@ -761,7 +761,7 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Ssms
                         var sujbectId = (HiddenField)textitem.FindControl("sujbectId");
                         // Prefills each table cell with the stored score, so existing entries show
                         // and can be changed.
-                        gettxtScore.Text = ScoreManager.GetScoreBStudentId(DataConverter.CLng(DropTest.SelectedValue), DataConverter.CLng(sujbectId.Value), DataConverter.CLng(studentId.Value)).ToString();
+                        gettxtScore.Text = Bll.Ssms.Score.GetScoreBStudentId(DataConverter.CLng(DropTest.SelectedValue), DataConverter.CLng(sujbectId.Value), DataConverter.CLng(studentId.Value)).ToString();
                     }
                 }
              }

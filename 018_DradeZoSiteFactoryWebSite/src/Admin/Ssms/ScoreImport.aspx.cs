@@ -109,7 +109,7 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Ssms
         /// </summary>
         private void DropTestBind()
         {
-            var dic = Examination.GetTestList();
+            var dic = Bll.Ssms.Examination.GetTestList();
             if (dic.Count > 0)
             {
                 DropTest.DataSource = dic;
@@ -131,7 +131,7 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Ssms
         /// </summary>
         private void DropSchoolIdBind()
         {
-            var dic = School.GetSchoolList();
+            var dic = Bll.Ssms.School.GetSchoolList();
             if (dic.Count > 0)
             {
                 dropSchool.DataSource = dic;
@@ -151,7 +151,7 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Ssms
         /// </summary>
         private void DropGradeIdBind()
         {
-            var dic = Grade.GetGradeListByGradeId();
+            var dic = Bll.Ssms.Grade.GetGradeListByGradeId();
             if (dic.Count > 0)
             {
                 dropGrade.DataSource = dic;
@@ -172,7 +172,7 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Ssms
         private void DropClassBind()
         {
             // Reads dropGrade.SelectedValue, so the grade list must already be bound.
-            IList<Model.Ssms.StudentClassInfo> list = StudentClass.GetClassNameByGradeId(
+            IList<Model.Ssms.StudentClassInfo> list = Bll.Ssms.StudentClass.GetClassNameByGradeId(
                 Convert.ToInt32(dropGrade.SelectedValue));
 
             if (list.Count > 0)
@@ -225,7 +225,7 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Ssms
 
         private void DropClassBind(int gradeId)
         {
-            IList<Model.Ssms.StudentClassInfo> list = StudentClass.GetClassNameByGradeId(gradeId);
+            IList<Model.Ssms.StudentClassInfo> list = Bll.Ssms.StudentClass.GetClassNameByGradeId(gradeId);
             if (list.Count > 0)
             {
                 dropClass.DataSource = list;
@@ -243,7 +243,7 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Ssms
         /// </summary>
         protected void ChangeGrade(int schoolId)
         {
-            var dic = Grade.GetGradeListBySchoolId(schoolId, "在读");
+            var dic = Bll.Ssms.Grade.GetGradeListBySchoolId(schoolId, "在读");
             if (dic.Count > 0)
             {
                 dropGrade.DataSource = dic;
@@ -363,7 +363,7 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Ssms
                 // twice. For example, "学号,A" gives rows (学号,学号) and (A,A).
                 TableFields = GetTableFields(array);
                 var list = new List<string>(array);
-                ExcelFields = Score.GetExcelFields(FileSource);
+                ExcelFields = Bll.Ssms.Score.GetExcelFields(FileSource);
                 // A single entry is treated as an unreadable or wrong-type file.
                 if (ExcelFields.Count == 1)
                 {
@@ -447,8 +447,8 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Ssms
             int testId = DataConverter.CLng(ViewState["TestId"]);
             // i2 is the record count returned by the import. The subject list still begins with
             // "学号".
-            int i2 = Score.BatchImport(dtColumnsMapping, FileSource, schoolId, gradeId, classId, testId, subjc);
-            WriteSuccessMsg("成功导入" + i2 + "个学生成绩记录！" + Score.MessgeOfBatchImport, "ScoreManager.aspx");
+            int i2 = Bll.Ssms.Score.BatchImport(dtColumnsMapping, FileSource, schoolId, gradeId, classId, testId, subjc);
+            WriteSuccessMsg("成功导入" + i2 + "个学生成绩记录！" + Bll.Ssms.Score.MessgeOfBatchImport, "ScoreManager.aspx");
         }
 
         #endregion

@@ -67,7 +67,7 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Ssms
         #region "选择考试名称并绑定班级科目列表"
         private void DropTestBind()
         {
-            Dictionary<int, string> DicType = Examination.GetTestList();
+            Dictionary<int, string> DicType = Bll.Ssms.Examination.GetTestList();
             if (DicType.Count > 0)
             {
                 DropTest.DataSource = DicType;
@@ -105,7 +105,7 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Ssms
         #region "选择学校名称"
         private void DropSchoolIdBind()
         {
-            Dictionary<int, string> DicType = School.GetSchoolList();
+            Dictionary<int, string> DicType = Bll.Ssms.School.GetSchoolList();
             if (DicType.Count > 0)
             {
                 dropSchool.DataSource = DicType;
@@ -123,7 +123,7 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Ssms
         #region "选择年级"
         private void DropGradeIdBind()
         {
-            Dictionary<int, string> DicType = Grade.GetGradeListByGradeId();
+            Dictionary<int, string> DicType = Bll.Ssms.Grade.GetGradeListByGradeId();
             if (DicType.Count > 0)
             {
                 dropGrade.DataSource = DicType;
@@ -141,7 +141,7 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Ssms
         #region "绑定班级列表"
         private void DropClassBind()
         {
-            IList<StudentClassInfo> arr = StudentClass.GetClassNameByGradeId(Convert.ToInt32(dropGrade.SelectedValue));
+            IList<StudentClassInfo> arr = Bll.Ssms.StudentClass.GetClassNameByGradeId(Convert.ToInt32(dropGrade.SelectedValue));
             if (arr.Count > 0)
             {
                 dropClass.DataSource = arr;
@@ -196,7 +196,7 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Ssms
         #region "绑定班级列表"
         private void DropClassBind(int gradeId)
         {
-            IList<StudentClassInfo> arr = StudentClass.GetClassNameByGradeId(gradeId);
+            IList<StudentClassInfo> arr = Bll.Ssms.StudentClass.GetClassNameByGradeId(gradeId);
             if (arr.Count > 0)
             {
                 dropClass.DataSource = arr;
@@ -215,7 +215,7 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Ssms
         /// <param name="schoolId"></param>
         protected void ChangeGrade(int schoolId)
         {
-            Dictionary<int, string> DicType = Grade.GetGradeListBySchoolId(schoolId, "在读");
+            Dictionary<int, string> DicType = Bll.Ssms.Grade.GetGradeListBySchoolId(schoolId, "在读");
             if (DicType.Count > 0)
             {
                 dropGrade.DataSource = DicType;
@@ -258,7 +258,7 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Ssms
 
         protected void WzdScore_NextButtonClick(object sender, WizardNavigationEventArgs e)
         {
-            lbltName.Text = Examination.GetTestNameByTestId(DataConverter.CLng(DropTest.SelectedValue));
+            lbltName.Text = Bll.Ssms.Examination.GetTestNameByTestId(DataConverter.CLng(DropTest.SelectedValue));
             string strSubjectitems = Request["chkbox"];  //使用chkbox传递选中的值
             // Saving this list to ViewState must happen before binding, deleting, updating or
             // exporting. They all split it, and they throw if it was never set.
@@ -292,9 +292,9 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Ssms
             {
                 for (int i = 0; i < strsubitem.Length; i++)
                 {
-                    studentItem = Student.GetStudentIdByStudentNumber(strstuitem[n]);                   
+                    studentItem = Bll.Ssms.Student.GetStudentIdByStudentNumber(strstuitem[n]);                   
                     scoreitem = DataConverter.CLng(strsubitem[i]);
-                    Score.Delete(Score.GetScoreIddBy(DataConverter.CLng(DropTest.SelectedValue), studentItem, scoreitem).ToString());
+                    Bll.Ssms.Score.Delete(Bll.Ssms.Score.GetScoreIddBy(DataConverter.CLng(DropTest.SelectedValue), studentItem, scoreitem).ToString());
                 }
             }
             Response.Write("<script>history.go(1);</script>");
@@ -382,16 +382,16 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Ssms
             int testid = DataConverter.CLng(DropTest.SelectedValue);//获得考试ID
             if (DataConverter.CLng(RadlStatus.SelectedValue) == 1)
             {
-                string schoolName = School.GetSchoolNameById(DataConverter.CLng(dropSchool.SelectedValue));
-                string gradeName = Grade.GetGradeNameByGradeId(DataConverter.CLng(dropGrade.SelectedValue));
-                string className = StudentClass.GetClassNameByClassId(DataConverter.CLng(dropClass.SelectedValue));
+                string schoolName = Bll.Ssms.School.GetSchoolNameById(DataConverter.CLng(dropSchool.SelectedValue));
+                string gradeName = Bll.Ssms.Grade.GetGradeNameByGradeId(DataConverter.CLng(dropGrade.SelectedValue));
+                string className = Bll.Ssms.StudentClass.GetClassNameByClassId(DataConverter.CLng(dropClass.SelectedValue));
                 lblStudent.Text = schoolName + gradeName + className + "全体同学";
                 int classid = DataConverter.CLng(dropClass.SelectedValue);
                 // In class mode the number filter is "none". The third argument is a class id
                 // here, but a school id in student-number mode.
                 string Number = "none";
                 GridView1.BorderColor = System.Drawing.Color.DarkOrange;
-                GridView1.DataSource = Score.CreateDataSource(testid, Number, classid, strSubjectitems, subjectstrs);
+                GridView1.DataSource = Bll.Ssms.Score.CreateDataSource(testid, Number, classid, strSubjectitems, subjectstrs);
                 GridView1.DataBind();
                 SetControlWidth(GridView1);
             }
@@ -401,7 +401,7 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Ssms
                 string Number = txtStuNum.Text;
                 lblStudent.Text = "学号包含有 " + txtStuNum.Text + " ";
                 GridView1.BorderColor = System.Drawing.Color.DarkOrange;
-                GridView1.DataSource = Score.CreateDataSource(testid, Number, schoolid, strSubjectitems, subjectstrs);
+                GridView1.DataSource = Bll.Ssms.Score.CreateDataSource(testid, Number, schoolid, strSubjectitems, subjectstrs);
                 GridView1.DataBind();
                 SetControlWidth(GridView1);
             }
@@ -453,19 +453,19 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Ssms
                 sinfo.SchoolId = DataConverter.CLng(dropSchool.SelectedValue);
                 sinfo.GradeId = DataConverter.CLng(dropGrade.SelectedValue);
                 sinfo.ClassId = DataConverter.CLng(dropClass.SelectedValue);
-                sinfo.StudentId = Student.GetStudentIdByStudentNumber(StudentNumber);
+                sinfo.StudentId = Bll.Ssms.Student.GetStudentIdByStudentNumber(StudentNumber);
                 sinfo.SubjectId = DataConverter.CLng(strsubjectitem[i]);
                 // A ScoreId of 0 means no score exists yet for this exam, student and subject, so
                 // it is added instead of updated.
-                sinfo.ScoreId = Score.GetScoreIddBy(DataConverter.CLng(DropTest.SelectedValue), sinfo.StudentId, sinfo.SubjectId);
+                sinfo.ScoreId = Bll.Ssms.Score.GetScoreIddBy(DataConverter.CLng(DropTest.SelectedValue), sinfo.StudentId, sinfo.SubjectId);
                 sinfo.Score = DataConverter.CSingle(textBox.Text);
                 if (sinfo.ScoreId == 0)
                 {
-                    success = Score.Add(sinfo);
+                    success = Bll.Ssms.Score.Add(sinfo);
                 }
                 else
                 {
-                    success = Score.Update(sinfo);
+                    success = Bll.Ssms.Score.Update(sinfo);
                 }
             }
 
@@ -487,12 +487,12 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Ssms
             string subjectcellstr = this.ViewState["subjectstrs"].ToString();
             string[] strsubjectitem = subjectcellstr.Split(',');
             int scoreitem = 0;
-            int studentItem=Student.GetStudentIdByStudentNumber(StudentNumber);
+            int studentItem=Bll.Ssms.Student.GetStudentIdByStudentNumber(StudentNumber);
             for (int i = 0; i < strsubjectitem.Length; i++)
             {
                 scoreitem = DataConverter.CLng(strsubjectitem[i]);             
                 // Each subject in the saved list is deleted for this student in the selected exam.
-                Score.Delete(Score.GetScoreIddBy(DataConverter.CLng(DropTest.SelectedValue), studentItem, scoreitem));
+                Bll.Ssms.Score.Delete(Bll.Ssms.Score.GetScoreIddBy(DataConverter.CLng(DropTest.SelectedValue), studentItem, scoreitem));
             }
             Response.Write("<script>history.go(1);</script>");
             GridViewBind();
@@ -529,7 +529,7 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Ssms
                 // Paging is turned off so that every matching row is bound, not just the current
                 // page. It is turned back on before the response ends.
                 GridView1.AllowPaging = false;
-                GridView1.DataSource = Score.CreateDataSource(DataConverter.CLng(DropTest.SelectedValue), Number, classid, subjectid, subjectname);
+                GridView1.DataSource = Bll.Ssms.Score.CreateDataSource(DataConverter.CLng(DropTest.SelectedValue), Number, classid, subjectid, subjectname);
                 GridView1.DataBind();
                 
                 
@@ -539,7 +539,7 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Ssms
                 int schoolid = DataConverter.CLng(Dropschoolname.SelectedValue);
                 string Number = txtStuNum.Text;
                 GridView1.AllowPaging = false;
-                GridView1.DataSource = Score.CreateDataSource(DataConverter.CLng(DropTest.SelectedValue), Number, schoolid, subjectid, subjectname);
+                GridView1.DataSource = Bll.Ssms.Score.CreateDataSource(DataConverter.CLng(DropTest.SelectedValue), Number, schoolid, subjectid, subjectname);
                 GridView1.DataBind();
             }
 

@@ -53,7 +53,7 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Ssms
                     // This is string concatenation, so status 1 gives "21".
                     _xTreeItem.ArrModelId = "2" + status;
 
-                    _xTreeItem.ArrModelName = School.GetSchoolNameById(Grade.GetSchoolIdByGradeId(sinfo.GradeId)) + ">>" + Grade.GetGradeNameByGradeId(sinfo.GradeId) + ">>" + sinfo.ClassName;
+                    _xTreeItem.ArrModelName = Bll.Ssms.School.GetSchoolNameById(Bll.Ssms.Grade.GetSchoolIdByGradeId(sinfo.GradeId)) + ">>" + Bll.Ssms.Grade.GetGradeNameByGradeId(sinfo.GradeId) + ">>" + sinfo.ClassName;
                     _xTreeItem.Icon = "Container";
                     string NodeId = "SchoolID=" + schoolid;
                     // Example: school 4, grade 12, class 37 gives "SchoolID=4|12|37".

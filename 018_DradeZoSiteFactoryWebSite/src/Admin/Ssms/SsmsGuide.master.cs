@@ -40,13 +40,13 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Ssms
             int schoolid = -1;
             if (schoolid == -1)
             {
-                IList<SchoolInfo> list = School.GetList(0, 100, "True");
+                IList<SchoolInfo> list = Bll.Ssms.School.GetList(0, 100, "True");
                 foreach (SchoolInfo schoolinfo in list)
                 {
                     //创建树点
                     TreeNode node = new TreeNode();
                     //给树点分配属性
-                    node.Text = youstring(School.GetSchoolNameById(schoolinfo.SchoolId));
+                    node.Text = youstring(Bll.Ssms.School.GetSchoolNameById(schoolinfo.SchoolId));
                     node.Value = schoolinfo.SchoolId.ToString();
                     node.Expanded = true;
                     // Clicking the node opens its link in the window or frame named "main_right",
@@ -56,7 +56,7 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Ssms
                     //添加树点
                     TreeView1.Nodes.Add(node);
                     
-                    IList<GradeInfo> gradelist = Grade.GetList(0, 100, schoolinfo.SchoolId);
+                    IList<GradeInfo> gradelist = Bll.Ssms.Grade.GetList(0, 100, schoolinfo.SchoolId);
                     foreach (GradeInfo gradeinfo in gradelist)
                     { 
                         TreeNode node1 = new TreeNode();
@@ -72,7 +72,7 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Ssms
                     
                     
                     
-                        IList<StudentClassInfo> studentclasslist = StudentClass.GetList(0, 100, gradeinfo.GradeId);
+                        IList<StudentClassInfo> studentclasslist = Bll.Ssms.StudentClass.GetList(0, 100, gradeinfo.GradeId);
                         foreach (StudentClassInfo studentclassinfo in studentclasslist)
                         {
 
@@ -90,11 +90,11 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Ssms
             }
             else
             { 
-                IList<GradeInfo> gradelist = Grade.GetList(0, 100, schoolid);
+                IList<GradeInfo> gradelist = Bll.Ssms.Grade.GetList(0, 100, schoolid);
                 TreeNode node2 = new TreeNode();
                
                 //给树点分配属性
-                node2.Text = School.GetSchoolNameById(schoolid);
+                node2.Text = Bll.Ssms.School.GetSchoolNameById(schoolid);
                 node2.Value = schoolid.ToString();
                 node2.Expanded = true;
                 //添加树点

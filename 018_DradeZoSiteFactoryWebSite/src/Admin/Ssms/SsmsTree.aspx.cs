@@ -36,7 +36,7 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Ssms
 
         private void SsmsXml(XTreeCollection xTreeList)
         {
-            IList<GradeInfo> list = Grade.GetList(0, 100, RequestInt32("SchoolId"));
+            IList<GradeInfo> list = Bll.Ssms.Grade.GetList(0, 100, RequestInt32("SchoolId"));
             foreach (GradeInfo grade in list)
             {
                 // Only grades whose SchoolId matches the query string text exactly are kept. The
@@ -48,7 +48,7 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Ssms
                     // The leading "1" marks a grade node for rightMenu's switch. For example,
                     // Status 1 gives "11".
                     xti.ArrModelId = "1"+grade.Status;
-                    xti.ArrModelName = School.GetSchoolNameById(grade.SchoolId)+">>"+Grade.GetGradeNameByGradeId(grade.GradeId);
+                    xti.ArrModelName = Bll.Ssms.School.GetSchoolNameById(grade.SchoolId)+">>"+Bll.Ssms.Grade.GetGradeNameByGradeId(grade.GradeId);
                     xti.Icon = "Container";
                     // The result looks like "SchoolId=3|7". rightMenu splits it at '|' and uses
                     // the first part as a query pair and the second as gradeId.

@@ -34,7 +34,7 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Ssms
 
         private void SsmsXml(XTreeCollection xTreeList)
         {
-            IList<SchoolInfo> list = School.GetList(0, 100, "True");
+            IList<SchoolInfo> list = Bll.Ssms.School.GetList(0, 100, "True");
             foreach (SchoolInfo school in list)
             {
                 XTreeItem xti = new XTreeItem();
@@ -43,7 +43,7 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Ssms
                 xti.Text = DradeZo.Framework.Common.StringHelper.SubString(school.SchoolName, 20, "...");
                 // "0" selects the school case in rightMenu.
                 xti.ArrModelId = "0";
-                xti.ArrModelName = School.GetSchoolNameById(school.SchoolId);
+                xti.ArrModelName = Bll.Ssms.School.GetSchoolNameById(school.SchoolId);
                 xti.Icon = "Container";
                 // There is no '|' here, so rightMenu finds no grade or class id. "SchoolID" and
                 // "SchoolId" read the same on the server because ASP.NET query string keys are

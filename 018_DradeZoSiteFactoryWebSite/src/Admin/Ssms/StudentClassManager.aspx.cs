@@ -43,13 +43,13 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Ssms
 				ViewState["ClassId"] = classId;
 				// Adding a class is allowed only for a grade whose status is 1, which the row
 				// switch below marks as normal.
-				int status = Grade.GetStatusByGradeId(gradeId);
+				int status = Bll.Ssms.Grade.GetStatusByGradeId(gradeId);
 				if (status != 1)
 				{
 					btnAdd.Enabled = false;
 				}
-				string schoolName = School.GetSchoolNameById(RequestInt32("SchoolId"));
-				string gradeName = Grade.GetGradeNameByGradeId(gradeId);
+				string schoolName = Bll.Ssms.School.GetSchoolNameById(RequestInt32("SchoolId"));
+				string gradeName = Bll.Ssms.Grade.GetGradeNameByGradeId(gradeId);
 
 				// This is the "school>>grade" trail. It is reused as the Name parameter in every
 				// row link and redirect.
@@ -182,7 +182,7 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Ssms
 			int classId = DataConverter.CLng(e.CommandArgument);
 			if (e.CommandName == "Del")
 			{
-				StudentClass.Delete(classId);
+				Bll.Ssms.StudentClass.Delete(classId);
 				Page.ClientScript.RegisterStartupScript(GetType(), "classManagerdel", "<script>parent.frames['left'].location = 'SsmsNodeTree.aspx'; </script>");
 			}
 			EgvClassManager.DataBind();
@@ -200,10 +200,10 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Ssms
 					LinkButton BtnView = e.Row.FindControl("lbtnview") as LinkButton;
 					Label LblMasterTeacher = e.Row.FindControl("lblmaster") as Label;
 
-					string ClassName = StudentClass.GetClassNameByClassId(studentClassInfo.ClassId);
+					string ClassName = Bll.Ssms.StudentClass.GetClassNameByClassId(studentClassInfo.ClassId);
 					string Name = ViewState["gradesitemapname"] + ">>" + ClassName;
 
-					int schoolid = Grade.GetSchoolIdByGradeId(studentClassInfo.GradeId);
+					int schoolid = Bll.Ssms.Grade.GetSchoolIdByGradeId(studentClassInfo.GradeId);
 
 					BtnModify.PostBackUrl =
 						"StudentClass.aspx?Action=Modify&SchoolId=" + schoolid + "&GradeId=" + studentClassInfo.GradeId
@@ -220,7 +220,7 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Ssms
 					this.EgvClassManager.RowDblclickUrl =
 						"StudentManager.aspx?SchoolId=" + schoolid + "&GradeId=" + studentClassInfo.GradeId
 						+ "&ClassId=" + studentClassInfo.ClassId + "&Name=" + Server.UrlEncode(Name);
-					int status = Grade.GetStatusByGradeId(studentClassInfo.GradeId);
+					int status = Bll.Ssms.Grade.GetStatusByGradeId(studentClassInfo.GradeId);
 					// Status 1 enables everything, 2 allows viewing only, and 3 disables all four
 					// buttons.
 					switch (status)
@@ -250,7 +250,7 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Ssms
 					{
 						BtnDelete.OnClientClick = "return confirm('删除此记录将会删除所属级联数据，确定要删除此记录吗？');";
 					}
-					LblMasterTeacher.Text = Teacher.GetTeacherNameByTeacherId(studentClassInfo.MasterTeacherId);
+					LblMasterTeacher.Text = Bll.Ssms.Teacher.GetTeacherNameByTeacherId(studentClassInfo.MasterTeacherId);
 
 				}
 			}
@@ -265,7 +265,7 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Ssms
 			CheckSelectListIsEmpty(strItemId, "<li>对不起，您还没选择要删除的班级！</li>");
 
 			// On success, the redirect carries result=True so Page_Load reloads the tree frame.
-			bool result = StudentClass.Delete(strItemId);
+			bool result = Bll.Ssms.StudentClass.Delete(strItemId);
 			if (result)
 			{
 				BasePage.ResponseRedirect("StudentClassManager.aspx?SchoolId=" + RequestInt32("SchoolId") + "&GradeId="
@@ -302,7 +302,7 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Ssms
 					DropDownList ddlorder = (DropDownList)gvr.FindControl("DropOrderId");
 					int orderid = DataConverter.CLng(ddlorder.SelectedValue);
 					int classid = DataConverter.CLng(EgvClassManager.DataKeys[gvr.RowIndex].Value);
-					StudentClass.SetOrderId(classid, orderid);
+					Bll.Ssms.StudentClass.SetOrderId(classid, orderid);
 				}
 
 			}
@@ -319,9 +319,9 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Ssms
 			// The number is the codes joined with no separator. School "01", grade "03" and class
 			// "02" give "010302".
 			string studentNum = string.Empty;
-			string schoolCode = School.GetSchoolCodeBySchoolId(schoolId);
-			string gradeCode = Grade.GetGradeCodeByGradeId(gradeId);
-			string classCode = StudentClass.GetClassCodeByClassId(classId);
+			string schoolCode = Bll.Ssms.School.GetSchoolCodeBySchoolId(schoolId);
+			string gradeCode = Bll.Ssms.Grade.GetGradeCodeByGradeId(gradeId);
+			string classCode = Bll.Ssms.StudentClass.GetClassCodeByClassId(classId);
 			studentNum = schoolCode + gradeCode + classCode;
 			return studentNum;
 		}
@@ -331,12 +331,12 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Ssms
 		/// </summary>
 		protected string ShowSchoolName(int schoolId)
 		{
-			return School.GetSchoolNameById(schoolId);
+			return Bll.Ssms.School.GetSchoolNameById(schoolId);
 		}
 
 		protected int GetSchoolIdByGradeId(int gradeId)
 		{
-			return Grade.GetSchoolIdByGradeId(gradeId);
+			return Bll.Ssms.Grade.GetSchoolIdByGradeId(gradeId);
 		}
 		/// <summary>
 		/// 截取字符串，超过8个字符时截断并加上省略号

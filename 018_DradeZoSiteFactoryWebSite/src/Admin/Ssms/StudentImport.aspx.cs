@@ -80,7 +80,7 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Ssms
 			string[] fileDescription = { "学生姓名", "学号", "性别", "民族", "籍贯", "政治面貌", "出生日期", "入学日期", "家长姓名", "家庭地址", "联系电话", "备注" };
 			TableFields = GetTableFields(fileDescription);
 			List<string> FieldsDescription = new List<string>(fileDescription);
-			ExcelFields = Student.GetExcelFields(FileSource);
+			ExcelFields = Bll.Ssms.Student.GetExcelFields(FileSource);
 			// A single entry is treated as an unreadable or wrong-type file.
 			if (ExcelFields.Count == 1)
 			{
@@ -131,8 +131,8 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Ssms
 					drw[1] = drs[0][0]; //将查询出来的Name值赋给字段名
 				Fields.Rows.Add(drw);
 			}
-			int num = Student.BatchImport(Fields, FileSource, DataConverter.CLng(ViewState["SchoolId"]), DataConverter.CLng(ViewState["GradeId"]), DataConverter.CLng(ViewState["ClassId"]));
-			WriteSuccessMsg("成功导入学生" + num.ToString() + "个！" + Student.MessgeOfBatchImport, "StudentManager.aspx?SchoolId=" + RequestInt32("SchoolId") + "&GradeId=" + RequestInt32("GradeId")
+			int num = Bll.Ssms.Student.BatchImport(Fields, FileSource, DataConverter.CLng(ViewState["SchoolId"]), DataConverter.CLng(ViewState["GradeId"]), DataConverter.CLng(ViewState["ClassId"]));
+			WriteSuccessMsg("成功导入学生" + num.ToString() + "个！" + Bll.Ssms.Student.MessgeOfBatchImport, "StudentManager.aspx?SchoolId=" + RequestInt32("SchoolId") + "&GradeId=" + RequestInt32("GradeId")
 				+ "&ClassId=" + RequestInt32("ClassId") + "&Name=" + Server.UrlEncode(RequestString("Name")));
 		}
 

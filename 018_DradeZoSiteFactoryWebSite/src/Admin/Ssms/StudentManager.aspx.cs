@@ -65,7 +65,7 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Ssms
                     btnImport.Visible = false;
                     BtnExportExcel.Visible = false;
                 }
-                int state = Grade.GetStatusByGradeId(gradeId);
+                int state = Bll.Ssms.Grade.GetStatusByGradeId(gradeId);
                 if(state!=1)
                 {
                     btnAdd.Enabled = false;
@@ -73,9 +73,9 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Ssms
                     BtnExportExcel.Visible = false;
                 }
                 //如果从年级管理进入
-                string name= School.GetSchoolNameById(schoolId);
-                string gradeName = Grade.GetGradeNameByGradeId(gradeId);
-                string className = StudentClass.GetClassNameByClassId(classId);
+                string name= Bll.Ssms.School.GetSchoolNameById(schoolId);
+                string gradeName = Bll.Ssms.Grade.GetGradeNameByGradeId(gradeId);
+                string className = Bll.Ssms.StudentClass.GetClassNameByClassId(classId);
                 string allName = name + ">>" + gradeName + ">>" + className;
                 //保存班级名称
                 ViewState["className"] = allName;
@@ -156,7 +156,7 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Ssms
         //绑定年级
         private void DropGradeIdBind(int schoolId)
         {
-            Dictionary<int, string> dict = Grade.GetGradeListBySchoolId(schoolId,"毕业或在读");
+            Dictionary<int, string> dict = Bll.Ssms.Grade.GetGradeListBySchoolId(schoolId,"毕业或在读");
             if (dict.Count > 0)
             {
 
@@ -170,7 +170,7 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Ssms
         //绑定班级
         private void DropClassBind(int gradeId)
         {
-            IList<StudentClassInfo> list = StudentClass.GetClassNameByGradeId(gradeId);
+            IList<StudentClassInfo> list = Bll.Ssms.StudentClass.GetClassNameByGradeId(gradeId);
             if (list.Count>0)
             {
                 dropClass.DataSource = list;
@@ -204,7 +204,7 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Ssms
             //简单删除
             if (e.CommandName == "Del")
             {
-                Student.Delete(Id);
+                Bll.Ssms.Student.Delete(Id);
             }
             EgvStudentManager.DataBind();
         }
@@ -226,7 +226,7 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Ssms
                     lbtnview.PostBackUrl = "StudentView.aspx?SchoolId=" + info.SchoolId + "&GradeId=" + info.GradeId + "&ClassId=" + info.ClassId + "&ID=" + info.StudentId + "&Name=" + Server.UrlEncode(ViewState["className"].ToString());
                     lbtnmodify.PostBackUrl = "Student.aspx?Action=Modify&SchoolId=" + info.SchoolId + "&GradeId=" + info.GradeId + "&ClassId=" + info.ClassId + "&ID=" + info.StudentId + "&Name=" + Server.UrlEncode(ViewState["className"].ToString());
 
-                    int state = Grade.GetStatusByGradeId(info.GradeId);
+                    int state = Bll.Ssms.Grade.GetStatusByGradeId(info.GradeId);
                     switch (state)
                     {
                         case 1:
@@ -258,7 +258,7 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Ssms
         {
             string strItemId = EgvStudentManager.SelectList.ToString();
             CheckSelectListIsEmpty(strItemId, "<li>对不起，您还没选择要删除的学生！</li>");
-            Boolean bn = Student.Delete(strItemId);
+            Boolean bn = Bll.Ssms.Student.Delete(strItemId);
             if (bn)
             {
                 string state = "StudentManager.aspx?SchoolId=" + BasePage.RequestInt32("SchoolId") + "&GradeId=" + BasePage.RequestInt32("GradeId", -1) + "&ClassId=" + BasePage.RequestInt32("ClassId", -1) + "&Name=" + BasePage.RequestString("Name");
@@ -283,7 +283,7 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Ssms
         //绑定班级名称
         protected string ShowClassName(int classId)
         {
-            return StudentClass.GetClassNameByClassId(classId);
+            return Bll.Ssms.StudentClass.GetClassNameByClassId(classId);
         }
 
         #region 按钮事件
@@ -322,15 +322,15 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Ssms
             int schoolId = BasePage.RequestInt32("SchoolId");
             int gradeId = -1;
             int classId = -1;
-            string str = School.GetSchoolNameById(schoolId);
+            string str = Bll.Ssms.School.GetSchoolNameById(schoolId);
             if (DataConverter.CLng(dropGrade.SelectedValue) > 0)
             {
                 gradeId = DataConverter.CLng(dropGrade.SelectedValue);
-                str += ">>" + Grade.GetGradeNameByGradeId(gradeId);
+                str += ">>" + Bll.Ssms.Grade.GetGradeNameByGradeId(gradeId);
                 if (DataConverter.CLng(dropClass.SelectedValue) > 0)
                 {
                     classId = DataConverter.CLng(dropClass.SelectedValue);
-                    str += ">>" + StudentClass.GetClassNameByClassId(classId);
+                    str += ">>" + Bll.Ssms.StudentClass.GetClassNameByClassId(classId);
                 }
             }
             else
@@ -348,7 +348,7 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Ssms
         if (EgvStudentManager.Rows.Count>0)
         {
             //根据条件查询所有班级
-            IList<StudentInfo> list = Student.GetList(0, 200, DataConverter.CLng(ViewState["schoolId"]),
+            IList<StudentInfo> list = Bll.Ssms.Student.GetList(0, 200, DataConverter.CLng(ViewState["schoolId"]),
                                                       DataConverter.CLng(ViewState["gradeId"]), DataConverter.CLng(ViewState["classId"]), RequestInt32("type", 1), RequestString("Keyword"));
             var sb = new StringBuilder();
             Response.Clear();

@@ -10,12 +10,12 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Ssms
         //页面载入
         protected void Page_Load(object sender, EventArgs e)
         {
-            var studentmodel = Student.GetStudentById(RequestInt32("ID"));
+            var studentmodel = Bll.Ssms.Student.GetStudentById(RequestInt32("ID"));
             ViewState["schoolId"] = studentmodel.SchoolId;
             ViewState["gradeId"] = studentmodel.GradeId;
             ViewState["classId"] = studentmodel.ClassId;
 
-            LblSchoolName.Text = School.GetSchoolNameById(studentmodel.SchoolId);
+            LblSchoolName.Text = Bll.Ssms.School.GetSchoolNameById(studentmodel.SchoolId);
             LblGradeName.Text = ShowGradeName(studentmodel.GradeId);
             LblClassName.Text = ShowClassName(studentmodel.ClassId);
             LblStudentName.Text = studentmodel.StudentName;
@@ -36,12 +36,12 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Ssms
 
         protected string ShowGradeName(int gradeId)
         {
-            return Grade.GetGradeNameByGradeId(gradeId);
+            return Bll.Ssms.Grade.GetGradeNameByGradeId(gradeId);
         }
 
         protected string ShowClassName(int classId)
         {
-            return StudentClass.GetClassNameByClassId(classId);
+            return Bll.Ssms.StudentClass.GetClassNameByClassId(classId);
         }
 
         //返回 

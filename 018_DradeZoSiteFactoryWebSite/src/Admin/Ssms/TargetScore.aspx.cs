@@ -64,7 +64,7 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Ssms
         /// </summary>
         private void DropschoolBind()
         {
-            Dictionary<int, string> dic = School.GetSchoolList();
+            Dictionary<int, string> dic = Bll.Ssms.School.GetSchoolList();
             if (dic.Count > 0)
             {
                 Dropschoolname.DataSource = dic;
@@ -83,7 +83,7 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Ssms
 
         private void DropSchoolIdBind()
         {
-            Dictionary<int, string> dic = School.GetSchoolList();
+            Dictionary<int, string> dic = Bll.Ssms.School.GetSchoolList();
             if (dic.Count > 0)
             {
                 dropSchool.DataSource = dic;
@@ -100,7 +100,7 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Ssms
 
         private void DropGradeIdBind()
         {
-            Dictionary<int, string> dic = Grade.GetGradeListByGradeId();
+            Dictionary<int, string> dic = Bll.Ssms.Grade.GetGradeListByGradeId();
             if (dic.Count > 0)
             {
                 dropGrade.DataSource = dic;
@@ -117,7 +117,7 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Ssms
 
         private void DropClassBind()
         {
-            IList<StudentClassInfo> list = StudentClass.GetClassNameByGradeId(Convert.ToInt32(dropGrade.SelectedValue));
+            IList<StudentClassInfo> list = Bll.Ssms.StudentClass.GetClassNameByGradeId(Convert.ToInt32(dropGrade.SelectedValue));
             if (list.Count > 0)
             {
                 dropClass.DataSource = list;
@@ -168,7 +168,7 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Ssms
 
         private void DropClassBind(int gradeId)
         {
-            IList<StudentClassInfo> list = StudentClass.GetClassNameByGradeId(gradeId);
+            IList<StudentClassInfo> list = Bll.Ssms.StudentClass.GetClassNameByGradeId(gradeId);
             if (list.Count > 0)
             {
                 dropClass.DataSource = list;
@@ -187,7 +187,7 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Ssms
         /// </summary>
         protected void ChangeGrade(int schoolId)
         {
-            Dictionary<int, string> dic = Grade.GetGradeListBySchoolId(schoolId, "在读");
+            Dictionary<int, string> dic = Bll.Ssms.Grade.GetGradeListBySchoolId(schoolId, "在读");
             if (dic.Count > 0)
             {
                 dropGrade.DataSource = dic;
@@ -277,13 +277,13 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Ssms
                 // typed text within one school.
                 if (DataConverter.CLng(RadlStatus.SelectedValue) == 1)
                 {
-                    studentId = Student.GetStudentIdByClassId(DataConverter.CLng(dropClass.SelectedValue));
-                    dic = Student.GetStudentListByClassId(DataConverter.CLng(dropClass.SelectedValue));
+                    studentId = Bll.Ssms.Student.GetStudentIdByClassId(DataConverter.CLng(dropClass.SelectedValue));
+                    dic = Bll.Ssms.Student.GetStudentListByClassId(DataConverter.CLng(dropClass.SelectedValue));
                 }
                 else
                 {
-                    studentId = Student.GetStudentIdByKeyword(txtStuNum.Text, DataConverter.CLng(Dropschoolname.SelectedValue));
-                    dic = Student.GetStudentListByKeyword(txtStuNum.Text, DataConverter.CLng(Dropschoolname.SelectedValue));
+                    studentId = Bll.Ssms.Student.GetStudentIdByKeyword(txtStuNum.Text, DataConverter.CLng(Dropschoolname.SelectedValue));
+                    dic = Bll.Ssms.Student.GetStudentListByKeyword(txtStuNum.Text, DataConverter.CLng(Dropschoolname.SelectedValue));
                 }
                 string chk = Request["chkbox"];
                 string[] st;
@@ -313,9 +313,9 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Ssms
                 }
                 else
                 {
-                    string sch = School.GetSchoolNameById(DataConverter.CLng(dropSchool.SelectedValue));
-                    string grd = Grade.GetGradeNameByGradeId(DataConverter.CLng(dropGrade.SelectedValue));
-                    string seclass = StudentClass.GetClassNameByClassId(DataConverter.CLng(dropClass.SelectedValue));
+                    string sch = Bll.Ssms.School.GetSchoolNameById(DataConverter.CLng(dropSchool.SelectedValue));
+                    string grd = Bll.Ssms.Grade.GetGradeNameByGradeId(DataConverter.CLng(dropGrade.SelectedValue));
+                    string seclass = Bll.Ssms.StudentClass.GetClassNameByClassId(DataConverter.CLng(dropClass.SelectedValue));
                     lblStudent.Text = sch + grd + seclass + "全体同学";
                 }
                 if (dic.Count > 0)

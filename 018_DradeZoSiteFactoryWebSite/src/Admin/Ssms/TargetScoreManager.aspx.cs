@@ -52,7 +52,7 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Ssms
         /// </summary>
         private void DropschoolBind()
         {
-            Dictionary<int, string> schoolList = School.GetSchoolList();
+            Dictionary<int, string> schoolList = Bll.Ssms.School.GetSchoolList();
             if (schoolList.Count > 0)
             {
                 Dropschoolname.DataSource = schoolList;
@@ -74,7 +74,7 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Ssms
 
         private void DropSchoolIdBind()
         {
-            Dictionary<int, string> schoolList = School.GetSchoolList();
+            Dictionary<int, string> schoolList = Bll.Ssms.School.GetSchoolList();
             if (schoolList.Count > 0)
             {
                 dropSchool.DataSource = schoolList;
@@ -94,7 +94,7 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Ssms
         /// </summary>
         private void DropGradeIdBind()
         {
-            Dictionary<int, string> gradeld = Grade.GetGradeListByGradeId();
+            Dictionary<int, string> gradeld = Bll.Ssms.Grade.GetGradeListByGradeId();
             if (gradeld.Count > 0)
             {
                 dropGrade.DataSource = gradeld;
@@ -114,7 +114,7 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Ssms
         /// </summary>
         private void DropClassBind()
         {
-            IList<StudentClassInfo> studentclass = StudentClass.GetClassNameByGradeId(Convert.ToInt32(dropGrade.SelectedValue));
+            IList<StudentClassInfo> studentclass = Bll.Ssms.StudentClass.GetClassNameByGradeId(Convert.ToInt32(dropGrade.SelectedValue));
             if (studentclass.Count > 0)
             {
                 dropClass.DataSource = studentclass;
@@ -166,7 +166,7 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Ssms
         /// <param name="gradeId">年级编号</param>
         private void DropClassBind(int gradeId)
         {
-            IList<StudentClassInfo> studentclass = StudentClass.GetClassNameByGradeId(gradeId);
+            IList<StudentClassInfo> studentclass = Bll.Ssms.StudentClass.GetClassNameByGradeId(gradeId);
             if (studentclass.Count > 0)
             {
                 dropClass.DataSource = studentclass;
@@ -181,7 +181,7 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Ssms
 
         protected void ChangeGrade(int schoolId)
         {
-            Dictionary<int, string> gradeList = Grade.GetGradeListBySchoolId(schoolId,"在读");
+            Dictionary<int, string> gradeList = Bll.Ssms.Grade.GetGradeListBySchoolId(schoolId,"在读");
             if (gradeList.Count > 0)
             {
                 dropGrade.DataSource = gradeList;
@@ -246,7 +246,7 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Ssms
             {
                 for (int j = 0; j < arrsubject.Length; j++)
                 {
-                    studentid = Student.GetStudentIdByStudentNumber(studentArray[i]);
+                    studentid = Bll.Ssms.Student.GetStudentIdByStudentNumber(studentArray[i]);
                     subjectId = DataConverter.CLng(arrsubject[j]);
                     // Each selected student's target for each selected subject is looked up and
                     // deleted. success is overwritten on every pass, so the message below follows
@@ -342,9 +342,9 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Ssms
             // typed text.
             if (DataConverter.CLng(RadlStatus.SelectedValue) == 1)
             {
-                string schoolname = School.GetSchoolNameById(DataConverter.CLng(dropSchool.SelectedValue));
-                string studentgrade = Grade.GetGradeNameByGradeId(DataConverter.CLng(dropGrade.SelectedValue));
-                string studentclass = StudentClass.GetClassNameByClassId(DataConverter.CLng(dropClass.SelectedValue));
+                string schoolname = Bll.Ssms.School.GetSchoolNameById(DataConverter.CLng(dropSchool.SelectedValue));
+                string studentgrade = Bll.Ssms.Grade.GetGradeNameByGradeId(DataConverter.CLng(dropGrade.SelectedValue));
+                string studentclass = Bll.Ssms.StudentClass.GetClassNameByClassId(DataConverter.CLng(dropClass.SelectedValue));
                 lblStudent.Text = schoolname + studentgrade + studentclass + "全体同学";
                 int classId = DataConverter.CLng(dropClass.SelectedValue);
                 string studentnum = "none";
@@ -411,7 +411,7 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Ssms
                 // uses.
                 txe = (TextBox)GridView1.Rows[e.RowIndex].Cells[i + 3].Controls[0];
                 txe.Width = Unit.Pixel(25);
-                targetScoreinfo.StudentId = Student.GetStudentIdByStudentNumber(studentnum);
+                targetScoreinfo.StudentId = Bll.Ssms.Student.GetStudentIdByStudentNumber(studentnum);
                 targetScoreinfo.SubjectId = DataConverter.CLng(arrsubject[i]);
                 targetScoreinfo.TargeScoreId = TargeScore.GetTargetScoreIddBy(targetScoreinfo.StudentId, targetScoreinfo.SubjectId);
                 // An id of 0 means no target exists yet for this student and subject, so it is
@@ -445,7 +445,7 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Ssms
             string str = ViewState["subjectstrs"].ToString();    //选择的科目
             string[] arrsubject = str.Split(',');
             int subjectId = 0;
-            int studentId = Student.GetStudentIdByStudentNumber(studentnum);
+            int studentId = Bll.Ssms.Student.GetStudentIdByStudentNumber(studentnum);
             for (int i = 0; i < arrsubject.Length; i++)
             {
                 subjectId = DataConverter.CLng(arrsubject[i]);

@@ -22,7 +22,7 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Ssms
                 int sid = RequestInt32("SchoolId", -1);
                 ViewState["SchoolId"] = sid;
 
-                lblSchoolName.Text = School.GetSchoolNameById(sid);
+                lblSchoolName.Text = Bll.Ssms.School.GetSchoolNameById(sid);
 
 
                 string modifyOrAdd = RequestString("Action");
@@ -32,7 +32,7 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Ssms
                     TeacherInfo info = TeacherBll.GetTeacherById(id);
                     TxtTeacherName.Text = info.TeacherName;
 
-                    lblSchoolName.Text = School.GetSchoolNameById(info.SchoolId);
+                    lblSchoolName.Text = Bll.Ssms.School.GetSchoolNameById(info.SchoolId);
 
                     // When modifying, the teacher's own school replaces the one from the query
                     // string, so saving and returning use it.
@@ -47,7 +47,7 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Ssms
             string modifyOrAdd = RequestString("Action");
             bool success = false;
             bool flag = true;
-            string name = School.GetSchoolNameById(DataConverter.CLng(ViewState["SchoolId"]));
+            string name = Bll.Ssms.School.GetSchoolNameById(DataConverter.CLng(ViewState["SchoolId"]));
 
 
             TeacherInfo info = new TeacherInfo();
@@ -150,7 +150,7 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Ssms
         {
             int sid = DataConverter.CLng(ViewState["SchoolId"]);
 
-            string name = School.GetSchoolNameById(sid);
+            string name = Bll.Ssms.School.GetSchoolNameById(sid);
 
             ResponseRedirect("TeacherManager.aspx?SchoolId=" + sid + "&Name=" + Server.UrlEncode(name)); //URL传中文
         }

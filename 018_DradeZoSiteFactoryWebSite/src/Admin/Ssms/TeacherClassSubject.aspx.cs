@@ -24,7 +24,7 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Ssms
              {
                  int schoolId = RequestInt32("SchoolId");
                  int gradeId = RequestInt32("GradeId");
-                 bool isTeacherBySchoolId = Teacher.IsTeacherBySchoolId(schoolId);
+                 bool isTeacherBySchoolId = Bll.Ssms.Teacher.IsTeacherBySchoolId(schoolId);
                  // Kept in ViewState because Page_Load does nothing on postback, and the save
                  // handler reads this flag from there.
                  ViewState["IsTeacherBySchoolId"] = isTeacherBySchoolId;
@@ -32,11 +32,11 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Ssms
                  // so the teacher choices posted back are kept.
                  RptClass.DataSourceID = "OdsClass";
                  RptClass.DataBind();
-                 string schoolName = School.GetSchoolNameById(RequestInt32("SchoolId"));
-                 string schoolgradesitemap = schoolName + ">>" + Grade.GetGradeNameByGradeId(RequestInt32("GradeId"));
+                 string schoolName = Bll.Ssms.School.GetSchoolNameById(RequestInt32("SchoolId"));
+                 string schoolgradesitemap = schoolName + ">>" + Bll.Ssms.Grade.GetGradeNameByGradeId(RequestInt32("GradeId"));
 
                  // 是否存在班级
-                 if (!StudentClass.IsClassByGradeId(gradeId))
+                 if (!Bll.Ssms.StudentClass.IsClassByGradeId(gradeId))
                  {
                      // The hints are appended with +=, so several missing prerequisites each add
                      // their own line.
@@ -152,8 +152,8 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Ssms
              }
              else
              {
-                 string schoolName = School.GetSchoolNameById(RequestInt32("SchoolId"));
-                 string schoolgradesitemap = schoolName + ">>" + Grade.GetGradeNameByGradeId(RequestInt32("GradeId"));
+                 string schoolName = Bll.Ssms.School.GetSchoolNameById(RequestInt32("SchoolId"));
+                 string schoolgradesitemap = schoolName + ">>" + Bll.Ssms.Grade.GetGradeNameByGradeId(RequestInt32("GradeId"));
                  // Uses = rather than +=, so this replaces the first-load hints with a full list
                  // of possible causes.
                  erromsg.InnerHtml = "<html><font color='red'>保存失败！</font><br>可能产生错误原因如下：";

@@ -65,25 +65,25 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Ssms
         /// </summary>
         protected int GetSchoolIdByGradeId(int gradeId)
         {
-            return Grade.GetSchoolIdByGradeId(gradeId);
+            return Bll.Ssms.Grade.GetSchoolIdByGradeId(gradeId);
         }
         protected string ShowSchoolName(int schoolId)
         {
-            return School.GetSchoolNameById(schoolId);
+            return Bll.Ssms.School.GetSchoolNameById(schoolId);
         }
 
         protected int GetGradeIdByClassId(int classId)
         {
-            StudentClassInfo scInfo = StudentClass.GetStudentClassById(classId);
+            StudentClassInfo scInfo = Bll.Ssms.StudentClass.GetStudentClassById(classId);
             return scInfo.GradeId;
         }
         protected string ShowGradeName(int gradeId)
         {
-            return Grade.GetGradeNameByGradeId(gradeId);
+            return Bll.Ssms.Grade.GetGradeNameByGradeId(gradeId);
         }
         protected string ShowClassName(int classId)
         {
-            return StudentClass.GetClassNameByClassId(classId);
+            return Bll.Ssms.StudentClass.GetClassNameByClassId(classId);
         }
 
         protected string ShowSubjectName(int subjectId)
@@ -92,7 +92,7 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Ssms
         }
         protected string ShowTeacherName(int teacherId)
         {
-            return Teacher.GetTeacherNameByTeacherId(teacherId);
+            return Bll.Ssms.Teacher.GetTeacherNameByTeacherId(teacherId);
         }
 
     }

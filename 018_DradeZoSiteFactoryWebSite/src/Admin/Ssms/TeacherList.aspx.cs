@@ -59,7 +59,7 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Ssms
                 string teacherNameJs = HttpUtility.HtmlAttributeEncode(HttpUtility.JavaScriptStringEncode(info.TeacherName));
                 // Depends on column order: cell 1 holds the name link and cell 2 the school.
                 e.Row.Cells[1].Text = "<a href='#' onclick=\"ReturnValue('" + teacherNameJs + "','" + info.TeacherId.ToString() + "')\">" + HttpUtility.HtmlEncode(info.TeacherName) + "</a>";
-                e.Row.Cells[2].Text = School.GetSchoolNameById(info.SchoolId);
+                e.Row.Cells[2].Text = Bll.Ssms.School.GetSchoolNameById(info.SchoolId);
             }
         }
     }

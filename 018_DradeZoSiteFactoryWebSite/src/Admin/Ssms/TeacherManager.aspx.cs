@@ -19,7 +19,7 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Ssms
             {
                 // A missing SchoolID becomes -1.
                 int schoolId = RequestInt32("SchoolID", -1);
-                string schoolName = School.GetSchoolNameById(schoolId);
+                string schoolName = Bll.Ssms.School.GetSchoolNameById(schoolId);
                 // Kept in ViewState because the row, batch-delete and add handlers all need the
                 // name on postbacks, when this block does not run.
                 ViewState["schoolsitemapname"] = schoolName;
@@ -33,7 +33,7 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Ssms
             switch (e.CommandName)
             {
                 case "Del":
-                    Teacher.Delete(intTId);
+                    Bll.Ssms.Teacher.Delete(intTId);
                     break;
             }
             EgvTeacherManager.DataBind();
@@ -71,7 +71,7 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Ssms
             // Teacher.Delete as one call.
             String strTeacherId = EgvTeacherManager.SelectList.ToString();
             CheckSelectListIsEmpty(strTeacherId, "<li>对不起，您还没选择要删除的教师！</li>");
-            bool result = Teacher.Delete(strTeacherId);
+            bool result = Bll.Ssms.Teacher.Delete(strTeacherId);
             if (result)
             {
                 // On success, redirects back to the same school's list with its name, so the grid
@@ -97,7 +97,7 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Ssms
 
         protected string ShowSchoolName(int schoolId)
         {
-            return School.GetSchoolNameById(schoolId);
+            return Bll.Ssms.School.GetSchoolNameById(schoolId);
         }
 
         protected void btnAddteacher_Click(object sender, EventArgs e)
