@@ -7,21 +7,9 @@ using System.Web.UI.HtmlControls;
 using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
 using DradeZo.Framework.Common;
-using DradeZo.SiteFactory.Api;
-using DradeZo.SiteFactory.Bll.Collection;
-using DradeZo.SiteFactory.Bll.Shop;
-using DradeZo.SiteFactory.Bll.Templates;
-using DradeZo.SiteFactory.Bll.Accessories;
-using DradeZo.SiteFactory.Bll.AccessManage;
-using DradeZo.SiteFactory.Bll.Contents;
-using DradeZo.SiteFactory.Bll.Analytics;
 using DradeZo.SiteFactory.Bll.StaticHtml;
-using DradeZo.SiteFactory.Bll.CommonModel;
 using DradeZo.SiteFactory.Bll.UserManage;
 using DradeZo.SiteFactory.Bll.Ssms;
-using DradeZo.SiteFactory.Bll.Survey;
-using DradeZo.SiteFactory.Bll.Crm;
-using DradeZo.SiteFactory.Bll.Work;
 using DradeZo.SiteFactory.Model.Ssms;
 
 namespace DradeZo.SiteFactory.WebSite.Admin.Ssms

@@ -2,9 +2,6 @@ using System;
 using System.Text;
 using System.Web;
 using System.Web.UI;
-using DradeZo.SiteFactory.Bll.AccessManage;
-using DradeZo.SiteFactory.Model.AccessManage;
-using DradeZo.SiteFactory.Model.CommonModel;
 using DradeZo.SiteFactory.Model.Ssms;
 using DradeZo.SiteFactory.Web.UI;
 namespace DradeZo.SiteFactory.WebSite.Admin.Ssms

@@ -6,8 +6,6 @@ using System.Web.UI.WebControls;
 using DradeZo.Framework.Controls;
 using DradeZo.Framework.Components;
 using DradeZo.Framework.Common;
-using DradeZo.SiteFactory.Bll.AD;
-using DradeZo.SiteFactory.Model.AD;
 using DradeZo.SiteFactory.Bll.Ssms;
 using DradeZo.SiteFactory.Model.Ssms;
 using DradeZo.SiteFactory.Web.UI;

@@ -11,7 +11,6 @@ using System.Web.UI.WebControls.WebParts;
 using System.Xml.Linq;
 using DradeZo.Framework.Common;
 using DradeZo.SiteFactory.Bll.Ssms;
-using DradeZo.SiteFactory.Bll.Templates;
 using DradeZo.SiteFactory.Model.Ssms;
 using DradeZo.SiteFactory.Web.UI;
 
