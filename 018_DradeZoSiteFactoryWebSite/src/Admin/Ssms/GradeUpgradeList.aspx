@@ -8,7 +8,7 @@
 <body>
     <form id="form1" runat="server">
         <pe:ExtendedSiteMapPath ID="SmpNavigator" runat="server" />
-        <asp:Repeater ID="RptGrade" runat="server" OnItemDataBound="RptGrade_OnItemDataBound">
+        <asp:Repeater ID="RptGrade" runat="server" DataSourceID="OdsGrade" OnItemDataBound="RptGrade_OnItemDataBound">
             <HeaderTemplate><table border="1"><tr><th>入学年份</th><th>现年级名称</th><th>状态</th><th>升级后名称</th></tr></HeaderTemplate>
             <ItemTemplate>
                 <tr>

@@ -79,6 +79,7 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Ssms
                     DataRow dr = dt2.NewRow();
                     dr[0] = dt.Rows[i2 - 1][0];
                     dr[1] = dt.Rows[i2 - 1][1];
+                    dr[subjectarray.Length * 2 + 6] = dt.Rows[i2 - 1][4];
                     int itle = 0;
                     // Every subject pair starts at 0, so a subject with no row for this student
                     // adds 0 to the total and still counts in the average divisor.
@@ -134,9 +135,6 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Ssms
                     dr[subjectarray.Length * 2 + 3] = DataConverter.CSingle(mbcj / subjectarray.Length);
                     dr[subjectarray.Length * 2 + 4] = sumcj;
                     dr[subjectarray.Length * 2 + 5] = mbcj;
-                    // After a student change, i2 - 2 is the last source row of the student just
-                    // filled, and its column 4 is taken as the class.
-                    dr[subjectarray.Length * 2 + 6] = dt.Rows[i2 - 2][4];
                     dt2.Rows.Add(dr);
                 }
             }

@@ -9,10 +9,10 @@
     <form id="form1" runat="server">
         <pe:ExtendedSiteMapPath ID="SmpNavigator" runat="server" />
         <asp:ScriptManager ID="ScriptManager1" runat="server" />
-        <asp:Repeater ID="RptClass" runat="server" OnItemDataBound="RptClass_ItemDataBound">
+        <asp:Repeater ID="RptClass" runat="server" DataSourceID="OdsClass" OnItemDataBound="RptClass_ItemDataBound">
             <ItemTemplate>
                 <h4><%# HttpUtility.HtmlEncode(Eval("ClassName")) %><asp:HiddenField ID="hdnclassId" runat="server" Value='<%# Eval("ClassId") %>' /></h4>
-                <asp:Repeater ID="RptTCSubject" runat="server" DataSourceID="OdsSubject">
+                <asp:Repeater ID="RptTCSubject" runat="server" DataSource='<%# OdsSubject.Select() %>'>
                     <HeaderTemplate><table border="1"><tr><th>科目</th><th>任课教师</th></tr></HeaderTemplate>
                     <ItemTemplate>
                         <tr><td><%# HttpUtility.HtmlEncode(Eval("SubjectName")) %><asp:HiddenField ID="hdnsubjectId" runat="server" Value='<%# Eval("SubjectId") %>' /></td>
