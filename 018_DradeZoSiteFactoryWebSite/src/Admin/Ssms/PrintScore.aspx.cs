@@ -13,21 +13,9 @@ using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
 using System.Xml.Linq;
 using DradeZo.Framework.Common;
-using DradeZo.SiteFactory.Api;
-using DradeZo.SiteFactory.Bll.Collection;
-using DradeZo.SiteFactory.Bll.Shop;
-using DradeZo.SiteFactory.Bll.Templates;
-using DradeZo.SiteFactory.Bll.Accessories;
-using DradeZo.SiteFactory.Bll.AccessManage;
-using DradeZo.SiteFactory.Bll.Contents;
-using DradeZo.SiteFactory.Bll.Analytics;
 using DradeZo.SiteFactory.Bll.StaticHtml;
-using DradeZo.SiteFactory.Bll.CommonModel;
 using DradeZo.SiteFactory.Bll.UserManage;
 using DradeZo.SiteFactory.Bll.Ssms;
-using DradeZo.SiteFactory.Bll.Survey;
-using DradeZo.SiteFactory.Bll.Crm;
-using DradeZo.SiteFactory.Bll.Work;
 using DradeZo.SiteFactory.Model.Ssms;
 using System.Drawing;
 
@@ -91,6 +79,7 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Ssms
                     DataRow dr = dt2.NewRow();
                     dr[0] = dt.Rows[i2 - 1][0];
                     dr[1] = dt.Rows[i2 - 1][1];
+                    dr[subjectarray.Length * 2 + 6] = dt.Rows[i2 - 1][4];
                     int itle = 0;
                     // Every subject pair starts at 0, so a subject with no row for this student
                     // adds 0 to the total and still counts in the average divisor.
@@ -146,9 +135,6 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Ssms
                     dr[subjectarray.Length * 2 + 3] = DataConverter.CSingle(mbcj / subjectarray.Length);
                     dr[subjectarray.Length * 2 + 4] = sumcj;
                     dr[subjectarray.Length * 2 + 5] = mbcj;
-                    // After a student change, i2 - 2 is the last source row of the student just
-                    // filled, and its column 4 is taken as the class.
-                    dr[subjectarray.Length * 2 + 6] = dt.Rows[i2 - 2][4];
                     dt2.Rows.Add(dr);
                 }
             }
@@ -264,7 +250,7 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Ssms
         }
         private void DropTestBind()
         {
-            Dictionary<int, string> dic = Examination.GetTestList();
+            Dictionary<int, string> dic = Bll.Ssms.Examination.GetTestList();
             // Dictionary keys become item values and dictionary values become item text. An empty
             // result leaves one placeholder item whose value is its text.
             if (dic.Count > 0)
@@ -322,7 +308,7 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Ssms
         /// </summary>
         private void DropGradeIdBind()
         {
-            Dictionary<int, string> dic = Grade.GetGradeListByGradeId();
+            Dictionary<int, string> dic = Bll.Ssms.Grade.GetGradeListByGradeId();
             if (dic.Count > 0)
             {
                 dropGrade.DataSource = dic;
@@ -342,7 +328,7 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Ssms
         /// </summary>
         private void DropClassBind()
         {
-            IList<StudentClassInfo> classInfoList = StudentClass.GetClassNameByGradeId(Convert.ToInt32(dropGrade.SelectedValue));
+            IList<StudentClassInfo> classInfoList = Bll.Ssms.StudentClass.GetClassNameByGradeId(Convert.ToInt32(dropGrade.SelectedValue));
             if (classInfoList.Count > 0)
             {
                 dropClass.DataSource = classInfoList;
@@ -402,7 +388,7 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Ssms
         /// </summary>
         private void DropClassBind(int gradeId)
         {
-            IList<StudentClassInfo> classInfoList = StudentClass.GetClassNameByGradeId(gradeId);
+            IList<StudentClassInfo> classInfoList = Bll.Ssms.StudentClass.GetClassNameByGradeId(gradeId);
             if (classInfoList.Count > 0)
             {
                 dropClass.DataSource = classInfoList;
@@ -421,7 +407,7 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Ssms
         /// <param name="schoolId">学校ID</param>
         protected void ChangeGrade(int schoolId)
         {
-            Dictionary<int, string> dic = Grade.GetGradeListBySchoolId(schoolId, "在读");
+            Dictionary<int, string> dic = Bll.Ssms.Grade.GetGradeListBySchoolId(schoolId, "在读");
             if (dic.Count > 0)
             {
                 dropGrade.DataSource = dic;
@@ -470,7 +456,7 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Ssms
         /// <param name="e">WizardNavigationEventArgs</param>
         protected void WzdScore_NextButtonClick(object sender, WizardNavigationEventArgs e)
         {
-            lbltName.Text = Examination.GetTestNameByTestId(DataConverter.CLng(DropTest.SelectedValue));
+            lbltName.Text = Bll.Ssms.Examination.GetTestNameByTestId(DataConverter.CLng(DropTest.SelectedValue));
             string subjectstrs = Request["chkbox"];
             // ViewState keeps the selected ids for the grid binding and the footer on later
             // requests. An empty selection shows an error instead of binding.
@@ -722,8 +708,8 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Ssms
             int testId = DataConverter.CLng(DropTest.SelectedValue);
             ArrayList subjectstr = ExaminationSubject.GetSubjectIdByTestId(testId);
             string schoolname = DradeZo.SiteFactory.Bll.Ssms.School.GetSchoolNameById(DataConverter.CLng(dropSchool.SelectedValue));
-            string gradename = Grade.GetGradeNameByGradeId(DataConverter.CLng(dropGrade.SelectedValue));
-            string classname = StudentClass.GetClassNameByClassId(DataConverter.CLng(dropClass.SelectedValue));
+            string gradename = Bll.Ssms.Grade.GetGradeNameByGradeId(DataConverter.CLng(dropGrade.SelectedValue));
+            string classname = Bll.Ssms.StudentClass.GetClassNameByClassId(DataConverter.CLng(dropClass.SelectedValue));
             lblStudent.Text = schoolname + gradename + classname + "全体同学";
             int Class=DataConverter.CLng(dropClass.SelectedValue);
             GridView1.BorderColor = Color.DarkOrange;                

@@ -6,8 +6,6 @@ using System.Web.UI.WebControls;
 using DradeZo.Framework.Controls;
 using DradeZo.Framework.Components;
 using DradeZo.Framework.Common;
-using DradeZo.SiteFactory.Bll.AD;
-using DradeZo.SiteFactory.Model.AD;
 using DradeZo.SiteFactory.Bll.Ssms;
 using DradeZo.SiteFactory.Model.Ssms;
 using DradeZo.SiteFactory.Web.UI;
@@ -36,7 +34,7 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Ssms
 
         private void SsmsXml(XTreeCollection xTreeList)
         {
-            IList<GradeInfo> list = Grade.GetList(0, 100, RequestInt32("SchoolId"));
+            IList<GradeInfo> list = Bll.Ssms.Grade.GetList(0, 100, RequestInt32("SchoolId"));
             foreach (GradeInfo grade in list)
             {
                 // Only grades whose SchoolId matches the query string text exactly are kept. The
@@ -48,7 +46,7 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Ssms
                     // The leading "1" marks a grade node for rightMenu's switch. For example,
                     // Status 1 gives "11".
                     xti.ArrModelId = "1"+grade.Status;
-                    xti.ArrModelName = School.GetSchoolNameById(grade.SchoolId)+">>"+Grade.GetGradeNameByGradeId(grade.GradeId);
+                    xti.ArrModelName = Bll.Ssms.School.GetSchoolNameById(grade.SchoolId)+">>"+Bll.Ssms.Grade.GetGradeNameByGradeId(grade.GradeId);
                     xti.Icon = "Container";
                     // The result looks like "SchoolId=3|7". rightMenu splits it at '|' and uses
                     // the first part as a query pair and the second as gradeId.

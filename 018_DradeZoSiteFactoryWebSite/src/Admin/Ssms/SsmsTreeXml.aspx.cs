@@ -6,8 +6,6 @@ using System.Web.UI.WebControls;
 using DradeZo.Framework.Controls;
 using DradeZo.Framework.Components;
 using DradeZo.Framework.Common;
-using DradeZo.SiteFactory.Bll.AD;
-using DradeZo.SiteFactory.Model.AD;
 using DradeZo.SiteFactory.Bll.Ssms;
 using DradeZo.SiteFactory.Model.Ssms;
 using DradeZo.SiteFactory.Web.UI;
@@ -34,7 +32,7 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Ssms
 
         private void SsmsXml(XTreeCollection xTreeList)
         {
-            IList<SchoolInfo> list = School.GetList(0, 100, "True");
+            IList<SchoolInfo> list = Bll.Ssms.School.GetList(0, 100, "True");
             foreach (SchoolInfo school in list)
             {
                 XTreeItem xti = new XTreeItem();
@@ -43,7 +41,7 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Ssms
                 xti.Text = DradeZo.Framework.Common.StringHelper.SubString(school.SchoolName, 20, "...");
                 // "0" selects the school case in rightMenu.
                 xti.ArrModelId = "0";
-                xti.ArrModelName = School.GetSchoolNameById(school.SchoolId);
+                xti.ArrModelName = Bll.Ssms.School.GetSchoolNameById(school.SchoolId);
                 xti.Icon = "Container";
                 // There is no '|' here, so rightMenu finds no grade or class id. "SchoolID" and
                 // "SchoolId" read the same on the server because ASP.NET query string keys are
