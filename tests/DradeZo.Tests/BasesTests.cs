@@ -8,7 +8,7 @@ namespace DradeZo.Tests
 {
     /// <summary>
     /// The template pages, the field control base and the compressed view state, through XSP4 on a web root
-    /// that shares the site's bin/, web.config, Controls/ and Shop/ and has a front template list of its own.
+    /// that shares the site's bin/, web.config, resources, Controls/ and Shop/ and has a front template list of its own.
     /// </summary>
     public class BasesTests : IClassFixture<BasesTests.Site>
     {
@@ -28,6 +28,13 @@ namespace DradeZo.Tests
                 Assert.StartsWith("text/xml", response.ContentType);
                 Assert.StartsWith("<?xml version=\"1.0\" encoding=\"UTF-8\"?>\n<urlset", reader.ReadToEnd());
             }
+        }
+
+        [Fact]
+        public void TemplatePage_ChecksItsRequest_ThenAnswersWithTheTemplateListedForIt()
+        {
+            Assert.Equal("mood 3: {PE.Label id=\"mood\" /}", m_Site.Get("MoodList.aspx?moodId=3"));
+            Assert.Contains("<ul>缺少 moodId 参数</ul>", m_Site.Get("MoodList.aspx"));
         }
 
         [Fact]
@@ -82,7 +89,7 @@ namespace DradeZo.Tests
             {
                 Directory.CreateDirectory(Path.Combine(Root, "Config"));
                 Directory.CreateDirectory(Path.Combine(Root, "Template"));
-                Link(string.Empty, "bin", "web.config", "Controls", "Shop", "GoogleMap.aspx");
+                Link(string.Empty, "bin", "web.config", "App_GlobalResources", "Controls", "Shop", "GoogleMap.aspx", "MoodList.aspx", "ShowError.aspx");
                 Link("Template", Path.Combine("Template", "其他模板"));
                 foreach (string file in Directory.GetFiles(Path.Combine(WebRoot, "Config")))
                 {
@@ -92,7 +99,8 @@ namespace DradeZo.Tests
                     }
                 }
                 File.WriteAllText(Path.Combine(Root, "Config", "FrontTemplateList.config"),
-                    "<FrontTemplateList><zh-cn><FrontTemplate Key=\"showproducerlist\" Value=\"/Producers.html\" /></zh-cn></FrontTemplateList>");
+                    "<FrontTemplateList><zh-cn><FrontTemplate Key=\"showproducerlist\" Value=\"/Producers.html\" /><FrontTemplate Key=\"MoodList\" Value=\"/Mood.html\" /></zh-cn></FrontTemplateList>");
+                File.WriteAllText(Path.Combine(Root, "Template", "Mood.html"), "mood @RequestInt_moodId: {PE.Label id=\"mood\" /}");
                 File.WriteAllText(Path.Combine(Root, "Template", "Producers.html"), "id=@RequestInt_id name=@Request_name {PE.Label id=\"@Request_x\" /}");
                 File.WriteAllText(Path.Combine(Root, "Field.aspx"), FieldPage);
                 Start();

@@ -198,6 +198,8 @@ namespace DradeZo.Tests
 
             SiteFixture.Reply wrong = m_Site.SignIn(cookies, "admin", "Secret", "/Admin/Shop/PriceHelp.aspx");
             Assert.NotEqual(HttpStatusCode.Found, wrong.Status);
+            Assert.Contains("<li>管理员名或密码错误！</li>", wrong.Body);
+            Assert.Contains("href=\"/Admin/Login.aspx\"", wrong.Body);
             Assert.Equal(HttpStatusCode.Found, m_Site.Send("/Admin/Shop/PriceHelp.aspx", cookies).Status);
 
             SiteFixture.Reply signedIn = m_Site.SignIn(cookies, "admin", "secret", "/Admin/Shop/PriceHelp.aspx");
