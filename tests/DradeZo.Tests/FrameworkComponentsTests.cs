@@ -85,6 +85,24 @@ namespace DradeZo.Tests
         }
 
         [Fact]
+        public void ThumbnailFitsWithinTheConfiguredWidthAndHeightKeepingItsShape()
+        {
+            using (var site = new SiteCopy())
+            {
+                File.WriteAllText(Path.Combine(site.Root, "Config", "ThumbsConfig.config"),
+                    "<ThumbsConfig><ThumbsWidth>10</ThumbsWidth><ThumbsHeight>5</ThumbsHeight></ThumbsConfig>");
+                Directory.CreateDirectory(Path.Combine(site.Root, "UploadFiles", "Shop"));
+                SavePng(Path.Combine(site.Root, "UploadFiles", "Shop", "a.png"), 40, Color.White);
+
+                Assert.Equal("Shop/a_S.png", site.Create().MakeThumb("Shop/a.png", "Shop/a_S.png"));
+                using (var thumb = new Bitmap(Path.Combine(site.Root, "UploadFiles", "Shop", "a_S.png")))
+                {
+                    Assert.Equal(new Size(5, 5), thumb.Size);
+                }
+            }
+        }
+
+        [Fact]
         public void LogAddsOneLinePerEntryToTheSiteLog()
         {
             using (var site = new SiteCopy())
@@ -170,6 +188,11 @@ namespace DradeZo.Tests
         public void AddWaterMark(string path)
         {
             WaterMark.AddWaterMark(path);
+        }
+
+        public string MakeThumb(string original, string thumb)
+        {
+            return DradeZo.Framework.Common.Thumbs.GetThumbsPath(original, thumb);
         }
 
         public void AddLog(string title, string message)
