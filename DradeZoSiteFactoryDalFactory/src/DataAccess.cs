@@ -130,6 +130,16 @@ namespace DradeZo.SiteFactory.DalFactory
             return new SqlServerDal.UserManage.Users();
         }
 
+        public static IUserExpLog CreateUserExpLog()
+        {
+            return new SqlServerDal.UserManage.UserExpLog();
+        }
+
+        public static IUserGroups CreateUserGroups()
+        {
+            return new SqlServerDal.UserManage.UserGroups();
+        }
+
         #endregion
 
         #region AccessManage

@@ -15,7 +15,7 @@ namespace DradeZo.SiteFactory.SqlServerDal.UserManage
 
         public UserInfo GetUsersByUserName(string userName)
         {
-            string sql = "SELECT u.UserID, u.GroupID, u.UserName, u.LastPassword, u.IsInheritGroupRole, u.UserSetting, g.GroupSetting FROM PE_Users u LEFT JOIN PE_UserGroups g ON g.GroupID = u.GroupID WHERE u.UserName = @UserName";
+            string sql = "SELECT u.UserID, u.GroupID, u.UserName, u.LastPassword, u.UserExp, u.IsInheritGroupRole, u.UserSetting, g.GroupSetting FROM PE_Users u LEFT JOIN PE_UserGroups g ON g.GroupID = u.GroupID WHERE u.UserName = @UserName";
             using (NullableDataReader rdr = DBHelper.ExecuteReaderSql(sql, new Parameters("@UserName", DbType.String, userName)))
             {
                 if (rdr.Read())
@@ -38,6 +38,7 @@ namespace DradeZo.SiteFactory.SqlServerDal.UserManage
             info.GroupId = rdr.GetInt32("GroupID");
             info.UserName = rdr.GetString("UserName");
             info.LastPassword = rdr.GetString("LastPassword");
+            info.UserExp = rdr.GetInt32("UserExp");
             info.IsInheritGroupRole = rdr.GetBoolean("IsInheritGroupRole");
             info.UserSetting = rdr.GetString("UserSetting");
             string setting = (info.IsInheritGroupRole || string.IsNullOrEmpty(info.UserSetting)) ? rdr.GetString("GroupSetting") : info.UserSetting;

@@ -117,10 +117,12 @@ CREATE TABLE [dbo].[PE_RoleNodePermissions] (
 )
 GO
 
--- 会员组：GroupSetting 为会员组的权限设置（UserPurviewInfo 的 XML 序列化）。
+-- 会员组：GroupType 为会员组类型（GroupType 枚举：0 注册会员组，1 代理商组，2 系统组），
+-- GroupSetting 为会员组的权限设置（UserPurviewInfo 的 XML 序列化）。
 CREATE TABLE [dbo].[PE_UserGroups] (
     [GroupID] [int] NOT NULL,
     [GroupName] [nvarchar](50) NOT NULL,
+    [GroupType] [int] NOT NULL DEFAULT (0),
     [GroupSetting] [ntext] NULL,
     CONSTRAINT [PK_PE_UserGroups] PRIMARY KEY ([GroupID])
 )
@@ -175,6 +177,23 @@ CREATE TABLE [dbo].[PE_Users] (
     [UserFriendGroup] [ntext] NULL,
     [UserSetting] [ntext] NULL,
     CONSTRAINT [PK_PE_Users] PRIMARY KEY ([UserID])
+)
+GO
+
+-- 会员积分记录：IncomePayout 1 为收入，2 为支出；OrderID 为购物所涉及的订单。
+CREATE TABLE [dbo].[PE_UserExpLog] (
+    [LogID] [int] NOT NULL,
+    [UserName] [nvarchar](50) NOT NULL,
+    [ExpNum] [int] NOT NULL DEFAULT (0),
+    [IncomePayout] [int] NOT NULL DEFAULT (1),
+    [LogTime] [datetime] NULL,
+    [Remark] [nvarchar](255) NULL,
+    [IP] [nvarchar](50) NULL,
+    [OrderID] [int] NOT NULL DEFAULT (0),
+    [Inputer] [nvarchar](50) NULL,
+    [Memo] [ntext] NULL,
+    [IsConsume] [bit] NOT NULL DEFAULT (0),
+    CONSTRAINT [PK_PE_UserExpLog] PRIMARY KEY ([LogID])
 )
 GO
 

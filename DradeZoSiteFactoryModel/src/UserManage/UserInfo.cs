@@ -71,6 +71,16 @@ namespace DradeZo.SiteFactory.Model.UserManage
             set { m_LastPassword = value; }
         }
 
+        private int m_UserExp;
+        /// <summary>
+        /// 会员的积分
+        /// </summary>
+        public int UserExp
+        {
+            get { return m_UserExp; }
+            set { m_UserExp = value; }
+        }
+
         private bool m_IsInheritGroupRole;
         /// <summary>
         /// 是否继承会员组的权限
