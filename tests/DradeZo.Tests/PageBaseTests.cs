@@ -22,13 +22,20 @@ namespace DradeZo.Tests
     /// The site under XSP4 with the SQL Server stand-in on web.config's port (14330) and a fresh database; the
     /// installer logic gives the administrator "admin" the password "secret".
     /// </summary>
-    public sealed class SiteFixture : IDisposable
+    public class SiteFixture : IDisposable
     {
         readonly Process m_Database;
         readonly Process m_Site;
         readonly string m_Folder;
 
-        public SiteFixture()
+        public SiteFixture() : this(new string[0])
+        {
+        }
+
+        /// <summary>
+        /// With pages (name and markup in turn): serves a web root of links to the site's entries beside those pages.
+        /// </summary>
+        protected SiteFixture(params string[] pages)
         {
             string top = AppDomain.CurrentDomain.BaseDirectory;
             while (!File.Exists(Path.Combine(top, "DradeZo.sln")))
@@ -45,11 +52,24 @@ namespace DradeZo.Tests
             {
                 Start("bash", "\"" + Path.Combine(top, "stubs", "Xsp", "build-xsp4.sh") + "\" \"" + Path.Combine(root, "bin") + "\"", root, null).WaitForExit();
             }
+            string served = root;
+            if (pages.Length > 0)
+            {
+                served = Directory.CreateDirectory(Path.Combine(m_Folder, "root")).FullName;
+                foreach (string entry in Directory.GetFileSystemEntries(root))
+                {
+                    Start("ln", "-s \"" + entry + "\" \"" + served + "\"", root, null).WaitForExit();
+                }
+                for (int i = 0; i < pages.Length; i += 2)
+                {
+                    File.WriteAllText(Path.Combine(served, pages[i]), pages[i + 1]);
+                }
+            }
             var listener = new TcpListener(IPAddress.Loopback, 0);
             listener.Start();
             Port = ((IPEndPoint)listener.LocalEndpoint).Port;
             listener.Stop();
-            m_Site = Start("mono", string.Format("\"{0}\" --address 127.0.0.1 --port {1} --root \"{2}\" --nonstop", Path.Combine(root, "bin", "xsp4.exe"), Port, root), root, "Listening on port");
+            m_Site = Start("mono", string.Format("\"{0}\" --address 127.0.0.1 --port {1} --root \"{2}\" --nonstop", Path.Combine(served, "bin", "xsp4.exe"), Port, served), served, "Listening on port");
         }
 
         public int Port { get; private set; }
@@ -224,9 +244,9 @@ namespace DradeZo.Tests
         [Fact]
         public void MemberCentreAsksForSignIn()
         {
-            SiteFixture.Reply response = m_Site.Send("/User/Info/PointLog.aspx?x=1", new CookieContainer());
+            SiteFixture.Reply response = m_Site.Send("/User/Info/UserExpLog.aspx?x=1", new CookieContainer());
             Assert.Equal(HttpStatusCode.Found, response.Status);
-            Assert.Equal("/UserLogOn.aspx?ReturnUrl=%2fUser%2fInfo%2fPointLog.aspx%3fx%3d1", response.Location);
+            Assert.Equal("/UserLogOn.aspx?ReturnUrl=%2fUser%2fInfo%2fUserExpLog.aspx%3fx%3d1", response.Location);
         }
 
         [Fact]
