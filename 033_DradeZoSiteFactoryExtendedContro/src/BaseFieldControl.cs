@@ -55,6 +55,15 @@ namespace DradeZo.SiteFactory.ExtendedControls
         }
 
         /// <summary>
+        /// 是否在后台管理中使用；未设置时看所在页面是否为后台页面（AdminPage）
+        /// </summary>
+        public new bool IsAdminManage
+        {
+            get { return ViewState["IsAdminManage"] is bool ? (bool)ViewState["IsAdminManage"] : base.IsAdminManage; }
+            set { ViewState["IsAdminManage"] = value; }
+        }
+
+        /// <summary>
         /// 字段的说明
         /// </summary>
         public string Description
