@@ -8,6 +8,7 @@ using System.Web.UI.WebControls;
 using System.Web.UI.HtmlControls;
 using DradeZo.SiteFactory.Web.UI;
 using DradeZo.SiteFactory.ModelControls;
+using FieldControl = DradeZo.SiteFactory.ExtendedControls.FieldControl;
 using DradeZo.SiteFactory.Enumerations;
 using DradeZo.Framework.Common;
 using DradeZo.SiteFactory.Bll.CommonModel;

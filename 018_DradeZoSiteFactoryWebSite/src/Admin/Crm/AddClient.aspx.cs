@@ -11,6 +11,7 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Crm
     using DradeZo.SiteFactory.Bll.UserManage;
     using DradeZo.SiteFactory.Enumerations;
     using DradeZo.SiteFactory.ModelControls;
+    using FieldControl = DradeZo.SiteFactory.ExtendedControls.FieldControl;
     using DradeZo.SiteFactory.Model;
     using DradeZo.SiteFactory.Model.CommonModel;
     using DradeZo.SiteFactory.Model.Crm;

@@ -18,6 +18,7 @@ using DradeZo.SiteFactory.WebSite.Controls.FieldControl;
 using DradeZo.SiteFactory.Bll.StaticHtml;
 using DradeZo.SiteFactory.Bll.CommonModel;
 using DradeZo.SiteFactory.ModelControls;
+using FieldControl = DradeZo.SiteFactory.ExtendedControls.FieldControl;
 using DradeZo.Framework.Components;
 using ContentManage = DradeZo.SiteFactory.Bll.Contents.ContentManage;
 using DradeZo.SiteFactory.Model.Contents;

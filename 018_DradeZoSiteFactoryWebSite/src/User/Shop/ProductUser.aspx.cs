@@ -8,6 +8,7 @@ using DradeZo.Framework.Components;
 using DradeZo.Framework.Common;
 using DradeZo.SiteFactory.Enumerations;
 using DradeZo.SiteFactory.ModelControls;
+using FieldControl = DradeZo.SiteFactory.ExtendedControls.FieldControl;
 using DradeZo.SiteFactory.WebSite.Controls.FieldControl;
 using DradeZo.SiteFactory.Bll.Accessories;
 using DradeZo.SiteFactory.Bll.CommonModel;
