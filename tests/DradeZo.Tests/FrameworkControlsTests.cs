@@ -27,7 +27,7 @@ namespace DradeZo.Tests
         [Fact]
         public void ValidatorsStopABadPostAndLetAGoodOneThrough()
         {
-            var client = new FormClient(m_Site.Url + "Admin/Ssms/Student.aspx");
+            var client = new FormClient(m_Site.Url("Admin/Ssms/Student.aspx"));
             var good = new Dictionary<string, string>
             {
                 { "TxtName", "张三" }, { "DpkDate", "2021-02-15" }, { "TxtEmail", "a.b@c.com.cn" }, { "TxtMobile", "13912345678" },
@@ -44,7 +44,7 @@ namespace DradeZo.Tests
                 { "TxtMoney", "1.2.3" }, { "TxtNumber", "3a" }, { "TxtPositive", "0" }, { "TxtPhone", "12-34" },
                 { "TxtUrl", "www.example.com" }, { "TxtZip", "10008" }, { "BtnSubmit", "x" }
             };
-            page = new FormClient(m_Site.Url + "Admin/Ssms/Student.aspx").Post(bad);
+            page = new FormClient(m_Site.Url("Admin/Ssms/Student.aspx")).Post(bad);
             Assert.DoesNotContain("saved", page);
             Assert.Equal(new[] { "ValrName", "Vdate", "Vemail", "Vmobile", "Vmoney", "Vnum", "Vpnum", "Vtel", "Vurl", "Vzip" }, ControlsSite.ShownValidators(page));
         }
@@ -52,8 +52,8 @@ namespace DradeZo.Tests
         [Fact]
         public void FormTitleAndButtonFollowTheActionAndTheTrailComesFromTheSiteMap()
         {
-            string add = new FormClient(m_Site.Url + "Admin/Ssms/Student.aspx").Page;
-            string modify = new FormClient(m_Site.Url + "Admin/Ssms/Student.aspx?Action=Modify").Page;
+            string add = new FormClient(m_Site.Url("Admin/Ssms/Student.aspx")).Page;
+            string modify = new FormClient(m_Site.Url("Admin/Ssms/Student.aspx?Action=Modify")).Page;
             Assert.Contains("<h3>添加学生</h3>", add);
             Assert.Contains("<h3>修改学生</h3>", modify);
             Assert.Contains("value=\"修改\"", modify);
@@ -64,7 +64,7 @@ namespace DradeZo.Tests
         [Fact]
         public void GridPagesThroughItsDataSourceAndSelectListHoldsTheCheckedKeysOfThePageShown()
         {
-            var client = new FormClient(m_Site.Url + "Admin/Ssms/SchoolManager.aspx");
+            var client = new FormClient(m_Site.Url("Admin/Ssms/SchoolManager.aspx"));
             Assert.Contains("ondblclick=\"window.location.href=&#39;PresentView.aspx?presentId=101&#39;;\"", client.Page);
             Assert.Contains("Selected=[]", client.Post(new Dictionary<string, string> { { "BtnSelected", "x" } }));
             Assert.Contains("Selected=[101,103]", client.Post(new Dictionary<string, string>
@@ -81,9 +81,9 @@ namespace DradeZo.Tests
         [Fact]
         public void ValidateCodeAcceptsOnlyTheCodeOfTheLastImage()
         {
-            var client = new FormClient(m_Site.Url + "Admin/Ssms/Code.aspx");
+            var client = new FormClient(m_Site.Url("Admin/Ssms/Code.aspx"));
             string image = HttpUtility.HtmlDecode(Regex.Match(client.Page, "<img src=\"([^\"]+)\"").Groups[1].Value);
-            client.Get(new Uri(new Uri(m_Site.Url + "Admin/Ssms/"), image).ToString());
+            client.Get(new Uri(new Uri(m_Site.Url("Admin/Ssms/")), image).ToString());
             string code = Regex.Match(client.Post(new Dictionary<string, string> { { "TxtCode", "x" }, { "Btn", "x" } }), "bad value=(\\w{4})<").Groups[1].Value;
             Assert.Equal(4, code.Length);
             Assert.Contains("ok value=" + code, client.Post(new Dictionary<string, string> { { "TxtCode", " " + code.ToLowerInvariant() }, { "Btn", "x" } }));
@@ -141,11 +141,8 @@ namespace DradeZo.Tests
     }
 
     /// <summary>A copy of the site's bin, web.config, Config and Web.sitemap with two pages of the controls, served by XSP4.</summary>
-    public sealed class ControlsSite : IDisposable
+    public sealed class ControlsSite : XspWebRoot
     {
-        public readonly string Root = Path.Combine(Path.GetTempPath(), "controls-" + Guid.NewGuid().ToString("N"));
-        public readonly string Url;
-        private readonly Process m_Xsp;
 
         private const string FormPage = @"<%@ Page Language=""C#"" %>
 <script runat=""server"">
@@ -196,60 +193,23 @@ namespace DradeZo.Tests
 
         public ControlsSite()
         {
-            string top = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "..", "..", "..", ".."));
-            string webRoot = Path.Combine(top, "018_DradeZoSiteFactoryWebSite", "src");
             string bin = Path.Combine(Root, "bin");
             Directory.CreateDirectory(bin);
-            foreach (string file in Directory.GetFiles(Path.Combine(webRoot, "bin")))
+            foreach (string file in Directory.GetFiles(Path.Combine(WebRoot, "bin")))
             {
                 File.Copy(file, Path.Combine(bin, Path.GetFileName(file)));
             }
             File.Copy(typeof(GridRows).Assembly.Location, Path.Combine(bin, "DradeZo.Tests.dll"));
-            File.Copy(Path.Combine(webRoot, "web.config"), Path.Combine(Root, "web.config"));
-            File.Copy(Path.Combine(webRoot, "Web.sitemap"), Path.Combine(Root, "Web.sitemap"));
-            Directory.CreateDirectory(Path.Combine(Root, "Config"));
-            foreach (string file in Directory.GetFiles(Path.Combine(webRoot, "Config")))
-            {
-                File.Copy(file, Path.Combine(Root, "Config", Path.GetFileName(file)));
-            }
+            File.Copy(Path.Combine(WebRoot, "web.config"), Path.Combine(Root, "web.config"));
+            File.Copy(Path.Combine(WebRoot, "Web.sitemap"), Path.Combine(Root, "Web.sitemap"));
+            Link("", "Config");
             Directory.CreateDirectory(Path.Combine(Root, "Admin", "Ssms"));
             File.WriteAllText(Path.Combine(Root, "Admin", "Ssms", "Student.aspx"), FormPage);
             File.WriteAllText(Path.Combine(Root, "Admin", "Ssms", "SchoolManager.aspx"), GridPage);
             File.WriteAllText(Path.Combine(Root, "Admin", "Ssms", "Code.aspx"), CodePage);
             Directory.CreateDirectory(Path.Combine(Root, "Controls"));
-            File.Copy(Path.Combine(webRoot, "Controls", "ValidateCodeImage2.aspx"), Path.Combine(Root, "Controls", "ValidateCodeImage2.aspx"));
-            Process.Start("bash", "\"" + Path.Combine(top, "stubs", "Xsp", "build-xsp4.sh") + "\" \"" + bin + "\"").WaitForExit();
-
-            var listener = new TcpListener(IPAddress.Loopback, 0);
-            listener.Start();
-            int port = ((IPEndPoint)listener.LocalEndpoint).Port;
-            listener.Stop();
-            Url = "http://127.0.0.1:" + port + "/";
-            var start = new ProcessStartInfo("mono", "\"" + Path.Combine(bin, "xsp4.exe") + "\" --address 127.0.0.1 --port " + port + " --root \"" + Root + "\" --nonstop")
-            {
-                WorkingDirectory = Root,
-                UseShellExecute = false,
-                RedirectStandardOutput = true,
-                RedirectStandardError = true
-            };
-            start.EnvironmentVariables["MONO_IOMAP"] = "all";
-            m_Xsp = Process.Start(start);
-            m_Xsp.OutputDataReceived += (s, e) => { };
-            m_Xsp.BeginOutputReadLine();
-            for (int i = 0; i < 100; i++)
-            {
-                try
-                {
-                    using (var client = new TcpClient("127.0.0.1", port))
-                    {
-                        return;
-                    }
-                }
-                catch (SocketException)
-                {
-                    Thread.Sleep(200);
-                }
-            }
+            File.Copy(Path.Combine(WebRoot, "Controls", "ValidateCodeImage2.aspx"), Path.Combine(Root, "Controls", "ValidateCodeImage2.aspx"));
+            Start();
         }
 
         /// <summary>The ids of the validators whose message the page shows.</summary>
@@ -264,13 +224,6 @@ namespace DradeZo.Tests
                 }
             }
             return shown.ToArray();
-        }
-
-        public void Dispose()
-        {
-            m_Xsp.Kill();
-            m_Xsp.WaitForExit();
-            Directory.Delete(Root, true);
         }
     }
 
