@@ -1,4 +1,5 @@
 using DradeZo.SiteFactory.IDal.AccessManage;
+using DradeZo.SiteFactory.IDal.Accessories;
 using DradeZo.SiteFactory.IDal.Ssms;
 using DradeZo.SiteFactory.IDal.UserManage;
 
@@ -147,6 +148,60 @@ namespace DradeZo.SiteFactory.DalFactory
         public static IUserPermissions CreatePermissionAccess()
         {
             return new SqlServerDal.AccessManage.UserPermissions();
+        }
+
+        #endregion
+
+        #region Accessories
+
+        public static IAuthor CreateAuthor()
+        {
+            return new SqlServerDal.Accessories.Author();
+        }
+
+        public static IChoiceset CreateChoiceset()
+        {
+            return new SqlServerDal.Accessories.Choiceset();
+        }
+
+        public static IFiles CreateFiles()
+        {
+            return new SqlServerDal.Accessories.Files();
+        }
+
+        public static IKeywords CreateKeywords()
+        {
+            return new SqlServerDal.Accessories.Keywords();
+        }
+
+        public static IMailSubscribes CreateMailSubscribes()
+        {
+            return new SqlServerDal.Accessories.MailSubscribes();
+        }
+
+        public static IMailSubscriptionItem CreateMailSubscriptionItem()
+        {
+            return new SqlServerDal.Accessories.MailSubscriptionItem();
+        }
+
+        public static IMessage CreateMessage()
+        {
+            return new SqlServerDal.Accessories.Message();
+        }
+
+        public static IPayPlatform CreatePayPlatform()
+        {
+            return new SqlServerDal.Accessories.PayPlatform();
+        }
+
+        public static IRegion CreateRegion()
+        {
+            return new SqlServerDal.Accessories.Region();
+        }
+
+        public static ISource CreateSource()
+        {
+            return new SqlServerDal.Accessories.Source();
         }
 
         #endregion

@@ -1018,3 +1018,207 @@ UPDATE [PE_NodeOfSchool] SET [NodeName] = @NodeName, [Description] = @Descriptio
     [NodeCode] = @NodeCode, [OrderId] = @OrderId
 WHERE [NodeId] = @NodeId
 GO
+
+-- Accessories：邮件订阅、数据字典（选项集）、地区、关键字、来源、作者、短消息、在线支付平台、上传文件。
+-- 列取自 010 SqlServerDal/Accessories 与升级程序写入的列。
+
+-- 邮件订阅人、订阅项目及订阅关系
+CREATE TABLE [dbo].[PE_MailList] (
+    [ID] [int] IDENTITY(1,1) NOT NULL,
+    [Email] [nvarchar](100) NOT NULL,
+    CONSTRAINT [PK_PE_MailList] PRIMARY KEY ([ID])
+)
+GO
+
+CREATE TABLE [dbo].[PE_SubscriptionItems] (
+    [Id] [int] IDENTITY(1,1) NOT NULL,
+    [Name] [nvarchar](50) NOT NULL,
+    CONSTRAINT [PK_PE_SubscriptionItems] PRIMARY KEY ([Id])
+)
+GO
+
+CREATE TABLE [dbo].[PE_MailList_SubscriptionItem] (
+    [MailListId] [int] NOT NULL,
+    [SubscriptionItemId] [int] NOT NULL,
+    CONSTRAINT [PK_PE_MailList_SubscriptionItem] PRIMARY KEY ([MailListId], [SubscriptionItemId])
+)
+GO
+
+-- 数据字典：FieldValue 各项以 $ 分隔，每项为“文本|是否启用|是否默认”，项的序号（从 0 起）为它的值。
+CREATE TABLE [dbo].[PE_Dictionary] (
+    [FieldID] [int] IDENTITY(1,1) NOT NULL,
+    [Title] [nvarchar](50) NOT NULL,
+    [TableName] [nvarchar](50) NOT NULL,
+    [FieldName] [nvarchar](50) NOT NULL,
+    [FieldValue] [ntext] NULL,
+    CONSTRAINT [PK_PE_Dictionary] PRIMARY KEY ([FieldID])
+)
+GO
+
+INSERT [dbo].[PE_Dictionary] ([Title], [TableName], [FieldName], [FieldValue]) VALUES (N'区域', N'PE_Client', N'Area', N'华北|1|1$华东|1|0$华南|1|0$华中|1|0$西南|1|0$西北|1|0$东北|1|0$')
+INSERT [dbo].[PE_Dictionary] ([Title], [TableName], [FieldName], [FieldValue]) VALUES (N'行业', N'PE_Client', N'ClientField', N'制造业|1|1$服务业|1|0$信息技术|1|0$金融|1|0$教育|1|0$政府|1|0$其他|1|0$')
+INSERT [dbo].[PE_Dictionary] ([Title], [TableName], [FieldName], [FieldValue]) VALUES (N'价值评估', N'PE_Client', N'ValueLevel', N'高|1|0$中|1|1$低|1|0$')
+INSERT [dbo].[PE_Dictionary] ([Title], [TableName], [FieldName], [FieldValue]) VALUES (N'信用等级', N'PE_Client', N'CreditLevel', N'优|1|0$良|1|1$中|1|0$差|1|0$')
+INSERT [dbo].[PE_Dictionary] ([Title], [TableName], [FieldName], [FieldValue]) VALUES (N'重要程度', N'PE_Client', N'Importance', N'重要|1|0$一般|1|1$不重要|1|0$')
+INSERT [dbo].[PE_Dictionary] ([Title], [TableName], [FieldName], [FieldValue]) VALUES (N'关系等级', N'PE_Client', N'ConnectionLevel', N'密切|1|0$一般|1|1$较少|1|0$')
+INSERT [dbo].[PE_Dictionary] ([Title], [TableName], [FieldName], [FieldValue]) VALUES (N'客户来源', N'PE_Client', N'SourceType', N'电话来访|1|1$网站|1|0$朋友介绍|1|0$展会|1|0$其他|1|0$')
+INSERT [dbo].[PE_Dictionary] ([Title], [TableName], [FieldName], [FieldValue]) VALUES (N'阶段', N'PE_Client', N'PhaseType', N'潜在客户|1|1$意向客户|1|0$签约客户|1|0$流失客户|1|0$')
+INSERT [dbo].[PE_Dictionary] ([Title], [TableName], [FieldName], [FieldValue]) VALUES (N'客户组别', N'PE_Client', N'GroupID', N'普通客户|1|1$重点客户|1|0$合作伙伴|1|0$')
+INSERT [dbo].[PE_Dictionary] ([Title], [TableName], [FieldName], [FieldValue]) VALUES (N'行业地位', N'PE_Company', N'StatusInField', N'领先|1|0$一般|1|1$落后|1|0$')
+INSERT [dbo].[PE_Dictionary] ([Title], [TableName], [FieldName], [FieldValue]) VALUES (N'公司规模', N'PE_Company', N'CompanySize', N'50人以下|1|1$50-200人|1|0$200-1000人|1|0$1000人以上|1|0$')
+INSERT [dbo].[PE_Dictionary] ([Title], [TableName], [FieldName], [FieldValue]) VALUES (N'经营状态', N'PE_Company', N'ManagementForms', N'正常经营|1|1$停业|1|0$注销|1|0$')
+INSERT [dbo].[PE_Dictionary] ([Title], [TableName], [FieldName], [FieldValue]) VALUES (N'联系方式', N'PE_ClientAnnal', N'RelationType', N'电话|1|1$拜访|1|0$邮件|1|0$传真|1|0$其他|1|0$')
+INSERT [dbo].[PE_Dictionary] ([Title], [TableName], [FieldName], [FieldValue]) VALUES (N'投诉方式', N'PE_ComplainItem', N'ComplainMode', N'电话|1|1$邮件|1|0$来访|1|0$网站|1|0$')
+INSERT [dbo].[PE_Dictionary] ([Title], [TableName], [FieldName], [FieldValue]) VALUES (N'投诉类型', N'PE_ComplainItem', N'ComplainType', N'产品质量|1|1$服务态度|1|0$交货延误|1|0$其他|1|0$')
+INSERT [dbo].[PE_Dictionary] ([Title], [TableName], [FieldName], [FieldValue]) VALUES (N'紧急程度', N'PE_ComplainItem', N'MagnitudeOfExigence', N'一般|1|1$紧急|1|0$非常紧急|1|0$')
+INSERT [dbo].[PE_Dictionary] ([Title], [TableName], [FieldName], [FieldValue]) VALUES (N'收入', N'PE_Contacter', N'Income', N'1000元以下|1|1$1000-3000元|1|0$3000-5000元|1|0$5000-10000元|1|0$10000元以上|1|0$')
+INSERT [dbo].[PE_Dictionary] ([Title], [TableName], [FieldName], [FieldValue]) VALUES (N'学历', N'PE_Contacter', N'Education', N'初中及以下|1|0$高中|1|0$大专|1|0$本科|1|1$硕士|1|0$博士|1|0$')
+INSERT [dbo].[PE_Dictionary] ([Title], [TableName], [FieldName], [FieldValue]) VALUES (N'满意程度', N'PE_ServiceItem', N'ConfirmScore', N'非常满意|1|0$满意|1|1$一般|1|0$不满意|1|0$')
+INSERT [dbo].[PE_Dictionary] ([Title], [TableName], [FieldName], [FieldValue]) VALUES (N'服务结果', N'PE_ServiceItem', N'Result', N'已解决|1|1$部分解决|1|0$未解决|1|0$')
+INSERT [dbo].[PE_Dictionary] ([Title], [TableName], [FieldName], [FieldValue]) VALUES (N'服务方式', N'PE_ServiceItem', N'ServiceMode', N'电话|1|1$上门|1|0$远程|1|0$邮件|1|0$')
+INSERT [dbo].[PE_Dictionary] ([Title], [TableName], [FieldName], [FieldValue]) VALUES (N'服务类型', N'PE_ServiceItem', N'ServiceType', N'咨询|1|1$安装|1|0$维修|1|0$培训|1|0$')
+INSERT [dbo].[PE_Dictionary] ([Title], [TableName], [FieldName], [FieldValue]) VALUES (N'花费时间', N'PE_ServiceItem', N'TakeTime', N'半小时以内|1|1$半小时到一小时|1|0$一小时到半天|1|0$半天以上|1|0$')
+INSERT [dbo].[PE_Dictionary] ([Title], [TableName], [FieldName], [FieldValue]) VALUES (N'厂商分类', N'PE_Producer', N'ProducerType', N'大陆厂商|1|1$港台厂商|1|0$日韩厂商|1|0$欧美厂商|1|0$其他厂商|1|0$')
+INSERT [dbo].[PE_Dictionary] ([Title], [TableName], [FieldName], [FieldValue]) VALUES (N'品牌分类', N'PE_Trademark', N'TrademarkType', N'大陆品牌|1|1$港台品牌|1|0$日韩品牌|1|0$欧美品牌|1|0$其他品牌|1|0$')
+INSERT [dbo].[PE_Dictionary] ([Title], [TableName], [FieldName], [FieldValue]) VALUES (N'订单类型', N'PE_Orders', N'OrderType', N'普通订单|1|1$团购订单|1|0$批发订单|1|0$')
+GO
+
+-- 地区：每行为一个区县，带它所属的国家、省和市
+CREATE TABLE [dbo].[PE_Region] (
+    [RegionID] [int] IDENTITY(1,1) NOT NULL,
+    [Country] [nvarchar](50) NULL,
+    [Province] [nvarchar](50) NULL,
+    [City] [nvarchar](50) NULL,
+    [Area] [nvarchar](50) NULL,
+    [PostCode] [nvarchar](20) NULL,
+    [AreaCode] [nvarchar](20) NULL,
+    CONSTRAINT [PK_PE_Region] PRIMARY KEY ([RegionID])
+)
+GO
+
+INSERT [dbo].[PE_Region] ([Country], [Province], [City], [Area], [PostCode], [AreaCode]) VALUES (N'中华人民共和国', N'北京市', N'北京市', N'东城区', N'100010', N'010')
+INSERT [dbo].[PE_Region] ([Country], [Province], [City], [Area], [PostCode], [AreaCode]) VALUES (N'中华人民共和国', N'北京市', N'北京市', N'海淀区', N'100080', N'010')
+INSERT [dbo].[PE_Region] ([Country], [Province], [City], [Area], [PostCode], [AreaCode]) VALUES (N'中华人民共和国', N'广东省', N'广州市', N'天河区', N'510630', N'020')
+INSERT [dbo].[PE_Region] ([Country], [Province], [City], [Area], [PostCode], [AreaCode]) VALUES (N'中华人民共和国', N'广东省', N'深圳市', N'南山区', N'518052', N'0755')
+INSERT [dbo].[PE_Region] ([Country], [Province], [City], [Area], [PostCode], [AreaCode]) VALUES (N'中华人民共和国', N'上海市', N'上海市', N'黄浦区', N'200001', N'021')
+GO
+
+-- 关键字及关键字与信息（GeneralID）的关系；KeywordType 1 为商品关键字
+CREATE TABLE [dbo].[PE_Keywords] (
+    [KeywordID] [int] IDENTITY(1,1) NOT NULL,
+    [KeywordText] [nvarchar](100) NOT NULL,
+    [KeywordType] [int] NOT NULL DEFAULT (0),
+    [Priority] [int] NOT NULL DEFAULT (0),
+    [Hits] [int] NOT NULL DEFAULT (0),
+    [LastUseTime] [datetime] NULL,
+    [GeneralID] [int] NULL,
+    [QuoteTimes] [int] NOT NULL DEFAULT (0),
+    CONSTRAINT [PK_PE_Keywords] PRIMARY KEY ([KeywordID])
+)
+GO
+
+CREATE TABLE [dbo].[PE_KeywordRelationShip] (
+    [KeywordID] [int] NOT NULL,
+    [GeneralID] [int] NOT NULL,
+    CONSTRAINT [PK_PE_KeywordRelationShip] PRIMARY KEY ([KeywordID], [GeneralID])
+)
+GO
+
+-- 来源与作者：Passed 为已审核，OnTop 为固顶
+CREATE TABLE [dbo].[PE_Source] (
+    [ID] [int] IDENTITY(1,1) NOT NULL,
+    [Type] [nvarchar](50) NULL,
+    [Name] [nvarchar](100) NOT NULL,
+    [Passed] [bit] NOT NULL DEFAULT (1),
+    [OnTop] [bit] NOT NULL DEFAULT (0),
+    [IsElite] [bit] NOT NULL DEFAULT (0),
+    [Hits] [int] NOT NULL DEFAULT (0),
+    [LastUseTime] [datetime] NULL,
+    [Photo] [nvarchar](255) NULL,
+    [Intro] [ntext] NULL,
+    [Address] [nvarchar](255) NULL,
+    [Tel] [nvarchar](50) NULL,
+    [Fax] [nvarchar](50) NULL,
+    [Mail] [nvarchar](100) NULL,
+    [Email] [nvarchar](100) NULL,
+    [ZipCode] [nvarchar](20) NULL,
+    [HomePage] [nvarchar](255) NULL,
+    [Im] [nvarchar](50) NULL,
+    [Contacter] [nvarchar](50) NULL,
+    CONSTRAINT [PK_PE_Source] PRIMARY KEY ([ID])
+)
+GO
+
+CREATE TABLE [dbo].[PE_Author] (
+    [ID] [int] IDENTITY(1,1) NOT NULL,
+    [Name] [nvarchar](50) NOT NULL,
+    [Passed] [bit] NOT NULL DEFAULT (1),
+    [OnTop] [bit] NOT NULL DEFAULT (0),
+    [Hits] [int] NOT NULL DEFAULT (0),
+    CONSTRAINT [PK_PE_Author] PRIMARY KEY ([ID])
+)
+GO
+
+-- 短消息：IsSend 1 为已发送，0 为草稿
+CREATE TABLE [dbo].[PE_Message] (
+    [MessageID] [int] IDENTITY(1,1) NOT NULL,
+    [Title] [nvarchar](255) NULL,
+    [Content] [ntext] NULL,
+    [Sender] [nvarchar](50) NULL,
+    [Incept] [nvarchar](50) NULL,
+    [SendTime] [datetime] NULL,
+    [IsSend] [int] NOT NULL DEFAULT (0),
+    [IsRead] [bit] NOT NULL DEFAULT (0),
+    CONSTRAINT [PK_PE_Message] PRIMARY KEY ([MessageID])
+)
+GO
+
+-- 在线支付平台：各平台由升级程序以这些ID更新，默认都未启用
+CREATE TABLE [dbo].[PE_PayPlatform] (
+    [PayPlatformID] [int] NOT NULL,
+    [PayPlatformName] [nvarchar](50) NOT NULL,
+    [AccountsID] [nvarchar](100) NULL,
+    [MD5] [nvarchar](255) NULL,
+    [Rate] [money] NOT NULL DEFAULT (0),
+    [OrderID] [int] NOT NULL DEFAULT (0),
+    [IsDisabled] [bit] NOT NULL DEFAULT (1),
+    [IsDefault] [bit] NOT NULL DEFAULT (0),
+    CONSTRAINT [PK_PE_PayPlatform] PRIMARY KEY ([PayPlatformID])
+)
+GO
+
+INSERT INTO [dbo].[PE_PayPlatform] ([PayPlatformID], [PayPlatformName], [OrderID], [IsDisabled], [IsDefault]) VALUES (1, N'网银在线', 1, 1, 0)
+INSERT INTO [dbo].[PE_PayPlatform] ([PayPlatformID], [PayPlatformName], [OrderID], [IsDisabled], [IsDefault]) VALUES (2, N'中国在线支付网', 2, 1, 0)
+INSERT INTO [dbo].[PE_PayPlatform] ([PayPlatformID], [PayPlatformName], [OrderID], [IsDisabled], [IsDefault]) VALUES (3, N'上海环迅', 3, 1, 0)
+INSERT INTO [dbo].[PE_PayPlatform] ([PayPlatformID], [PayPlatformName], [OrderID], [IsDisabled], [IsDefault]) VALUES (5, N'西部支付', 4, 1, 0)
+INSERT INTO [dbo].[PE_PayPlatform] ([PayPlatformID], [PayPlatformName], [OrderID], [IsDisabled], [IsDefault]) VALUES (6, N'易付通', 5, 1, 0)
+INSERT INTO [dbo].[PE_PayPlatform] ([PayPlatformID], [PayPlatformName], [OrderID], [IsDisabled], [IsDefault]) VALUES (7, N'云网支付', 6, 1, 0)
+INSERT INTO [dbo].[PE_PayPlatform] ([PayPlatformID], [PayPlatformName], [OrderID], [IsDisabled], [IsDefault]) VALUES (8, N'支付宝', 7, 1, 0)
+INSERT INTO [dbo].[PE_PayPlatform] ([PayPlatformID], [PayPlatformName], [OrderID], [IsDisabled], [IsDefault]) VALUES (12, N'支付宝即时到帐', 8, 1, 0)
+INSERT INTO [dbo].[PE_PayPlatform] ([PayPlatformID], [PayPlatformName], [OrderID], [IsDisabled], [IsDefault]) VALUES (9, N'快钱支付', 10, 1, 0)
+INSERT INTO [dbo].[PE_PayPlatform] ([PayPlatformID], [PayPlatformName], [OrderID], [IsDisabled], [IsDefault]) VALUES (11, N'快钱神州行', 11, 1, 0)
+INSERT INTO [dbo].[PE_PayPlatform] ([PayPlatformID], [PayPlatformName], [OrderID], [IsDisabled], [IsDefault]) VALUES (13, N'财付通', 12, 1, 0)
+INSERT INTO [dbo].[PE_PayPlatform] ([PayPlatformID], [PayPlatformName], [OrderID], [IsDisabled], [IsDefault]) VALUES (15, N'财付通中介支付', 13, 0, 0)
+INSERT INTO [dbo].[PE_PayPlatform] ([PayPlatformID], [PayPlatformName], [OrderID], [IsDisabled], [IsDefault]) VALUES (16, N'支付宝中介担保交易', 9, 0, 0)
+GO
+
+-- 上传的文件（Path 相对于上传目录）及文件与信息的关系（RelationType 为 InfoFileRelation 枚举值）
+CREATE TABLE [dbo].[PE_Files] (
+    [ID] [int] IDENTITY(1,1) NOT NULL,
+    [Name] [nvarchar](255) NOT NULL,
+    [Path] [nvarchar](255) NOT NULL,
+    [Size] [bigint] NOT NULL DEFAULT (0),
+    [UserName] [nvarchar](50) NULL,
+    [FileType] [nvarchar](50) NULL,
+    [UploadTime] [datetime] NULL,
+    CONSTRAINT [PK_PE_Files] PRIMARY KEY ([ID])
+)
+GO
+
+CREATE TABLE [dbo].[PE_InfoFilesRelation] (
+    [InfoID] [int] NOT NULL,
+    [RelationType] [int] NOT NULL,
+    [FilePath] [nvarchar](255) NOT NULL,
+    CONSTRAINT [PK_PE_InfoFilesRelation] PRIMARY KEY ([InfoID], [RelationType], [FilePath])
+)
+GO

@@ -1,0 +1,57 @@
+using System.Collections.Generic;
+using System.Data;
+using DradeZo.Framework.Database;
+using DradeZo.SiteFactory.IDal.Accessories;
+
+namespace DradeZo.SiteFactory.SqlServerDal.Accessories
+{
+    /// <summary>
+    /// 地区（PE_Region）的数据访问：每行为一个区县，带它所属的国家、省和市
+    /// </summary>
+    public class Region : IRegion
+    {
+        #region IRegion 成员
+
+        public IList<string> GetCountryList()
+        {
+            return GetNames("SELECT DISTINCT Country FROM PE_Region ORDER BY Country", null);
+        }
+
+        public IList<string> GetProvinceListByCountry(string country)
+        {
+            return GetNames("SELECT DISTINCT Province FROM PE_Region WHERE Country=@Name ORDER BY Province", country);
+        }
+
+        public IList<string> GetCityListByProvince(string province)
+        {
+            return GetNames("SELECT DISTINCT City FROM PE_Region WHERE Province=@Name ORDER BY City", province);
+        }
+
+        public IList<string> GetAreaListByCity(string city)
+        {
+            return GetNames("SELECT DISTINCT Area FROM PE_Region WHERE City=@Name ORDER BY Area", city);
+        }
+
+        #endregion
+
+        /// <summary>
+        /// 查询结果第一列中不为空的名称
+        /// </summary>
+        private static IList<string> GetNames(string strSql, string name)
+        {
+            IList<string> list = new List<string>();
+            using (NullableDataReader rdr = DBHelper.ExecuteReaderSql(strSql, new Parameters("@Name", DbType.String, name)))
+            {
+                while (rdr.Read())
+                {
+                    string value = rdr[0].ToString();
+                    if (!string.IsNullOrEmpty(value))
+                    {
+                        list.Add(value);
+                    }
+                }
+            }
+            return list;
+        }
+    }
+}
