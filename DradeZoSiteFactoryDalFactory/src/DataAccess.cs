@@ -1,4 +1,5 @@
 using DradeZo.SiteFactory.IDal.AccessManage;
+using DradeZo.SiteFactory.IDal.SiteGroup;
 using DradeZo.SiteFactory.IDal.Ssms;
 using DradeZo.SiteFactory.IDal.UserManage;
 
@@ -147,6 +148,15 @@ namespace DradeZo.SiteFactory.DalFactory
         public static IUserPermissions CreatePermissionAccess()
         {
             return new SqlServerDal.AccessManage.UserPermissions();
+        }
+
+        #endregion
+
+        #region SiteGroup
+
+        public static ISiteGroup GetSiteGroup()
+        {
+            return new SqlServerDal.SiteGroup.SiteGroup();
         }
 
         #endregion
