@@ -1,4 +1,5 @@
 using DradeZo.SiteFactory.IDal.AccessManage;
+using DradeZo.SiteFactory.IDal.QA;
 using DradeZo.SiteFactory.IDal.SiteGroup;
 using DradeZo.SiteFactory.IDal.Ssms;
 using DradeZo.SiteFactory.IDal.UserManage;
@@ -157,6 +158,50 @@ namespace DradeZo.SiteFactory.DalFactory
         public static ISiteGroup GetSiteGroup()
         {
             return new SqlServerDal.SiteGroup.SiteGroup();
+        }
+
+        #endregion
+
+        #region QA
+
+        public static IHonor CreateHonor()
+        {
+            return new SqlServerDal.QA.Honor();
+        }
+
+        public static IHonorType CreateHonorType()
+        {
+            return new SqlServerDal.QA.HonorType();
+        }
+
+        public static IPointLog CreatePointLog()
+        {
+            return new SqlServerDal.QA.PointLog();
+        }
+
+        public static IQuestionCategory CreateQuestionCategory()
+        {
+            return new SqlServerDal.QA.QuestionCategory();
+        }
+
+        public static IQuestionManage CreateQuestionManage()
+        {
+            return new SqlServerDal.QA.QuestionManage();
+        }
+
+        public static IReplyComment CreateReplyComment()
+        {
+            return new SqlServerDal.QA.ReplyComment();
+        }
+
+        public static IReplyManage CreateReplyManage()
+        {
+            return new SqlServerDal.QA.ReplyManage();
+        }
+
+        public static IUserQAPoint CreateUserQAPointCreate()
+        {
+            return new SqlServerDal.QA.UserQAPoint();
         }
 
         #endregion

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Data;
 using DradeZo.Framework.Common;
 using DradeZo.Framework.Database;
@@ -15,7 +16,7 @@ namespace DradeZo.SiteFactory.SqlServerDal.UserManage
 
         public UserInfo GetUsersByUserName(string userName)
         {
-            string sql = "SELECT u.UserID, u.GroupID, u.UserName, u.LastPassword, u.UserExp, u.IsInheritGroupRole, u.UserSetting, g.GroupSetting FROM PE_Users u LEFT JOIN PE_UserGroups g ON g.GroupID = u.GroupID WHERE u.UserName = @UserName";
+            string sql = "SELECT u.UserID, u.GroupID, u.UserName, u.LastPassword, u.UserExp, u.QAPoint, u.IsInheritGroupRole, u.UserSetting, g.GroupSetting FROM PE_Users u LEFT JOIN PE_UserGroups g ON g.GroupID = u.GroupID WHERE u.UserName = @UserName";
             using (NullableDataReader rdr = DBHelper.ExecuteReaderSql(sql, new Parameters("@UserName", DbType.String, userName)))
             {
                 if (rdr.Read())
@@ -24,6 +25,78 @@ namespace DradeZo.SiteFactory.SqlServerDal.UserManage
                 }
             }
             return new UserInfo(true);
+        }
+
+        #endregion
+
+        #region 问答积分
+
+        private const string UserColumns = "u.UserID, u.GroupID, u.UserName, u.LastPassword, u.UserExp, u.QAPoint, u.IsInheritGroupRole, u.UserSetting, g.GroupSetting FROM PE_Users u LEFT JOIN PE_UserGroups g ON g.GroupID = u.GroupID";
+
+        public IList<UserInfo> GetUsersByUserId(string userIdList)
+        {
+            return GetUsers("SELECT " + UserColumns + " WHERE u.UserID IN (" + DBHelper.ToValidId(userIdList) + ")", new Parameters());
+        }
+
+        public IList<UserInfo> GetUsersByRegTime(string startTime, string endTime)
+        {
+            Parameters parms = new Parameters();
+            parms.AddInParameter("@StartTime", DbType.DateTime, DataConverter.CDate(startTime));
+            parms.AddInParameter("@EndTime", DbType.DateTime, DataConverter.CDate(endTime));
+            return GetUsers("SELECT " + UserColumns + " WHERE u.RegTime >= @StartTime AND u.RegTime <= @EndTime", parms);
+        }
+
+        public IList<UserInfo> GetUsersByGroupId(string groupIdList)
+        {
+            return GetUsers("SELECT " + UserColumns + " WHERE u.GroupID IN (" + DBHelper.ToValidId(groupIdList) + ")", new Parameters());
+        }
+
+        public IList<UserInfo> GetAllUsers(int startRowIndexId, int maxNumberRows, int groupId, string keyword, int listType)
+        {
+            Parameters parms = new Parameters();
+            string sql = "SELECT " + UserColumns + " WHERE 1 = 1";
+            if (groupId > 0)
+            {
+                sql += " AND u.GroupID = @GroupID";
+                parms.AddInParameter("@GroupID", DbType.Int32, groupId);
+            }
+            if (listType == 50)
+            {
+                sql += " AND u.ClientID = @ClientID";
+                parms.AddInParameter("@ClientID", DbType.Int32, DataConverter.CLng(keyword));
+            }
+            IList<UserInfo> list = GetUsers(sql + " ORDER BY u.UserID DESC", parms);
+            if (maxNumberRows <= 0)
+            {
+                return list;
+            }
+            IList<UserInfo> page = new List<UserInfo>();
+            for (int i = startRowIndexId; i < list.Count && page.Count < maxNumberRows; i++)
+            {
+                page.Add(list[i]);
+            }
+            return page;
+        }
+
+        public bool AddQAPoint(int point, string userName)
+        {
+            Parameters parms = new Parameters();
+            parms.AddInParameter("@Point", DbType.Int32, point);
+            parms.AddInParameter("@UserName", DbType.String, userName);
+            return DBHelper.ExecuteSql("UPDATE PE_Users SET QAPoint = ISNULL(QAPoint, 0) + @Point WHERE UserName = @UserName", parms);
+        }
+
+        private static IList<UserInfo> GetUsers(string sql, Parameters parms)
+        {
+            IList<UserInfo> list = new List<UserInfo>();
+            using (NullableDataReader rdr = DBHelper.ExecuteReaderSql(sql, parms))
+            {
+                while (rdr.Read())
+                {
+                    list.Add(UserFromrdr(rdr));
+                }
+            }
+            return list;
         }
 
         #endregion
@@ -39,6 +112,7 @@ namespace DradeZo.SiteFactory.SqlServerDal.UserManage
             info.UserName = rdr.GetString("UserName");
             info.LastPassword = rdr.GetString("LastPassword");
             info.UserExp = rdr.GetInt32("UserExp");
+            info.QAPoint = rdr.GetInt32("QAPoint");
             info.IsInheritGroupRole = rdr.GetBoolean("IsInheritGroupRole");
             info.UserSetting = rdr.GetString("UserSetting");
             string setting = (info.IsInheritGroupRole || string.IsNullOrEmpty(info.UserSetting)) ? rdr.GetString("GroupSetting") : info.UserSetting;

@@ -165,6 +165,7 @@ CREATE TABLE [dbo].[PE_Users] (
     [Balance] [money] NULL,
     [UserPoint] [int] NULL,
     [UserExp] [int] NULL,
+    [QAPoint] [int] NULL,
     [ConsumeMoney] [money] NULL,
     [ConsumePoint] [int] NULL,
     [ConsumeExp] [int] NULL,

@@ -20,5 +20,25 @@ namespace DradeZo.SiteFactory.Bll.UserManage
         {
             return dal.GetUsersByUserName(userName);
         }
+
+        #region 问答积分
+
+        /// <summary>
+        /// 增加会员的问答积分
+        /// </summary>
+        public static bool AddQAPoint(int point, string userName)
+        {
+            return dal.AddQAPoint(point, userName);
+        }
+
+        /// <summary>
+        /// 减少会员的问答积分
+        /// </summary>
+        public static bool MinusQAPoint(int point, string userName)
+        {
+            return dal.AddQAPoint(-point, userName);
+        }
+
+        #endregion
     }
 }

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using DradeZo.SiteFactory.Model.UserManage;
 
 namespace DradeZo.SiteFactory.IDal.UserManage
@@ -11,5 +12,34 @@ namespace DradeZo.SiteFactory.IDal.UserManage
         /// 根据会员名获取会员，没有时 IsNull 为 true
         /// </summary>
         UserInfo GetUsersByUserName(string userName);
+
+        #region 问答积分
+
+        /// <summary>
+        /// 根据会员ID列表（以逗号分隔）获取会员
+        /// </summary>
+        IList<UserInfo> GetUsersByUserId(string userIdList);
+
+        /// <summary>
+        /// 获取注册时间在指定范围内的会员
+        /// </summary>
+        IList<UserInfo> GetUsersByRegTime(string startTime, string endTime);
+
+        /// <summary>
+        /// 根据会员组ID列表（以逗号分隔）获取会员
+        /// </summary>
+        IList<UserInfo> GetUsersByGroupId(string groupIdList);
+
+        /// <summary>
+        /// 分页获取会员：groupId 大于 0 时为该会员组的会员，listType 为 50 时为客户ID（keyword）的会员；maxNumberRows 为 0 时取全部
+        /// </summary>
+        IList<UserInfo> GetAllUsers(int startRowIndexId, int maxNumberRows, int groupId, string keyword, int listType);
+
+        /// <summary>
+        /// 增减会员的问答积分（point 为负时减少）
+        /// </summary>
+        bool AddQAPoint(int point, string userName);
+
+        #endregion
     }
 }

@@ -111,6 +111,16 @@ namespace DradeZo.SiteFactory.Model.UserManage
             set { m_UserPurview = value; }
         }
 
+        private int m_QAPoint;
+        /// <summary>
+        /// 问答积分
+        /// </summary>
+        public int QAPoint
+        {
+            get { return m_QAPoint; }
+            set { m_QAPoint = value; }
+        }
+
         #endregion
     }
 }
