@@ -1,5 +1,8 @@
 using DradeZo.SiteFactory.IDal.AccessManage;
+using DradeZo.SiteFactory.IDal.Blog;
+using DradeZo.SiteFactory.IDal.Government;
 using DradeZo.SiteFactory.IDal.QA;
+using DradeZo.SiteFactory.IDal.Recruitment;
 using DradeZo.SiteFactory.IDal.SiteGroup;
 using DradeZo.SiteFactory.IDal.Ssms;
 using DradeZo.SiteFactory.IDal.UserManage;
@@ -202,6 +205,218 @@ namespace DradeZo.SiteFactory.DalFactory
         public static IUserQAPoint CreateUserQAPointCreate()
         {
             return new SqlServerDal.QA.UserQAPoint();
+        }
+
+        #endregion
+
+        #region Blog
+
+        public static IBlog CreateBlog()
+        {
+            return new SqlServerDal.Blog.Blog();
+        }
+
+        public static IBlogComment CreateBlogComment()
+        {
+            return new SqlServerDal.Blog.BlogComment();
+        }
+
+        public static IBlogContentManage CreateBlogContentManage()
+        {
+            return new SqlServerDal.Blog.BlogContentManage();
+        }
+
+        public static IBlogTag CreateBlogTag()
+        {
+            return new SqlServerDal.Blog.BlogTag();
+        }
+
+        public static IBlogTemplate CreateBlogTemplate()
+        {
+            return new SqlServerDal.Blog.BlogTemplate();
+        }
+
+        public static ICategory CreateCategoryManage()
+        {
+            return new SqlServerDal.Blog.CategoryManage();
+        }
+
+        public static ITagRelationship CreateTagRelationship()
+        {
+            return new SqlServerDal.Blog.TagRelationship();
+        }
+
+        public static ITemplateCategory CreateTemplateCategory()
+        {
+            return new SqlServerDal.Blog.TemplateCategory();
+        }
+
+        public static IUserCategory CreateUserCategory()
+        {
+            return new SqlServerDal.Blog.UserCategory();
+        }
+
+        public static IVisitor CreateVisitors()
+        {
+            return new SqlServerDal.Blog.Visitors();
+        }
+
+        #endregion
+
+        #region Recruitment
+
+        public static IApplyJob CreateApplyJob()
+        {
+            return new SqlServerDal.Recruitment.ApplyJob();
+        }
+
+        public static IJobManage CreateJobManage()
+        {
+            return new SqlServerDal.Recruitment.JobManage();
+        }
+
+        public static IJobTypeManage CreateJobTypeManage()
+        {
+            return new SqlServerDal.Recruitment.JobTypeManage();
+        }
+
+        public static IOrganization CreateOrganization()
+        {
+            return new SqlServerDal.Recruitment.Organization();
+        }
+
+        public static IResumeManage CreateResumeManage()
+        {
+            return new SqlServerDal.Recruitment.ResumeManage();
+        }
+
+        #endregion
+
+        #region Government
+
+        public static IApplicationForm CreateApplicationForm()
+        {
+            return new SqlServerDal.Government.ApplicationForm();
+        }
+
+        public static IApplicationFormHistory CreateApplicationFormHistory()
+        {
+            return new SqlServerDal.Government.ApplicationFormHistory();
+        }
+
+        public static IApplicationPartner CreateApplicationPartner()
+        {
+            return new SqlServerDal.Government.ApplicationPartner();
+        }
+
+        public static IAssignProposal CreateAssignProposal()
+        {
+            return new SqlServerDal.Government.AssignProposal();
+        }
+
+        public static ICommittee CreateCommittee()
+        {
+            return new SqlServerDal.Government.Committee();
+        }
+
+        public static IComplaints CreateComplaints()
+        {
+            return new SqlServerDal.Government.Complaints();
+        }
+
+        public static IDepartment CreateDepartment()
+        {
+            return new SqlServerDal.Government.Department();
+        }
+
+        public static IDepartmentPermissions CreateDepartmentPermissions()
+        {
+            return new SqlServerDal.Government.DepartmentPermissions();
+        }
+
+        public static IDistributeTasks CreateDistributeTasks()
+        {
+            return new SqlServerDal.Government.DistributeTasks();
+        }
+
+        public static IInterview CreateInterview()
+        {
+            return new SqlServerDal.Government.Interview();
+        }
+
+        public static IInterviewDetail CreateInterviewDetail()
+        {
+            return new SqlServerDal.Government.InterviewDetail();
+        }
+
+        public static IInterviewRelation CreateInterviewRelation()
+        {
+            return new SqlServerDal.Government.InterviewRelation();
+        }
+
+        public static IInterviewTopic CreateInterviewTopic()
+        {
+            return new SqlServerDal.Government.InterviewTopic();
+        }
+
+        public static ILetterHistory CreateLetterHistory()
+        {
+            return new SqlServerDal.Government.LetterHistory();
+        }
+
+        public static ILetterType CreateLetterType()
+        {
+            return new SqlServerDal.Government.LetterType();
+        }
+
+        public static ILetters CreateLetters()
+        {
+            return new SqlServerDal.Government.Letters();
+        }
+
+        public static IMeeting CreateMeeting()
+        {
+            return new SqlServerDal.Government.Meeting();
+        }
+
+        public static IProposal CreateProposal()
+        {
+            return new SqlServerDal.Government.Proposal();
+        }
+
+        public static IProposalCategory CreateProposalCategory()
+        {
+            return new SqlServerDal.Government.ProposalCategory();
+        }
+
+        public static IProposalEvaluation CreateProposalEvaluation()
+        {
+            return new SqlServerDal.Government.ProposalEvaluation();
+        }
+
+        public static IProposer CreateProposer()
+        {
+            return new SqlServerDal.Government.Proposer();
+        }
+
+        public static IPublicCatalog CreatePublicCatalog()
+        {
+            return new SqlServerDal.Government.PublicCatalog();
+        }
+
+        public static IPublicInfoTheme CreatePublicInfoTheme()
+        {
+            return new SqlServerDal.Government.PublicInfoTheme();
+        }
+
+        public static IReplyLetter CreateReplyLetter()
+        {
+            return new SqlServerDal.Government.ReplyLetter();
+        }
+
+        public static ITaskProgress CreateTaskProgress()
+        {
+            return new SqlServerDal.Government.TaskProgress();
         }
 
         #endregion

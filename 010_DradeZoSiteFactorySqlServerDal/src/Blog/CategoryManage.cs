@@ -9,7 +9,6 @@ using DradeZo.SiteFactory.IDal.Blog;
 using DradeZo.Framework.Common;
 using DradeZo.SiteFactory.Model.Blog;
 using DradeZo.SiteFactory.Model;
-using DradeZo.SiteFactory.SqlServerDal.Common;
 
 
 namespace DradeZo.SiteFactory.SqlServerDal.Blog

@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using System.Data;
 using System.Data.Common;
 using Microsoft.Practices.EnterpriseLibrary.Data;
+using DradeZo.Framework.Database;
 using DradeZo.Framework.Common;
 using DradeZo.SiteFactory.IDal.Government;
 using DradeZo.SiteFactory.Model.Government;

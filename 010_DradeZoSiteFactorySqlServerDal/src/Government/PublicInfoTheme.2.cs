@@ -5,6 +5,7 @@ using System.Data;
 using System.Data.SqlClient;
 using System.Data.Common;
 using Microsoft.Practices.EnterpriseLibrary.Data;
+using DradeZo.Framework.Database;
 using DradeZo.SiteFactory.IDal.Government;
 using DradeZo.SiteFactory.Model.Government;
 
