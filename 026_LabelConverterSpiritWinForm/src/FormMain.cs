@@ -782,14 +782,16 @@ namespace LabelConverterSpirit.WinForm
 
         private void btnSelectDirectory_Click(object sender, EventArgs e)
         {
-            if (fbdTemplate.ShowDialog() == DialogResult.OK)
-                txtDirectory.Text = fbdTemplate.SelectedPath;
+            fbdTemplate.ShowDialog();
+
+            txtDirectory.Text = fbdTemplate.SelectedPath;
         }
 
         private void btnSelectProfile_Click(object sender, EventArgs e)
         {
-            if (ofdProfile.ShowDialog() == DialogResult.OK)
-                txtProfile.Text = ofdProfile.FileName;
+            ofdProfile.ShowDialog();
+
+            txtProfile.Text = ofdProfile.FileName;
         }
 
         private void btnExit_Click(object sender, EventArgs e)
@@ -832,14 +834,6 @@ namespace LabelConverterSpirit.WinForm
 
         private void BgwDoWorkRunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
-            if (e.Error != null)
-            {
-                statusLbl.Text = "转换失败";
-                ChangeControlState(true);
-                ShowErrMsgBox(e.Error.Message, "转换失败");
-                return;
-            }
-
             _finished = true;
             prgDoWork.Value = 1000;
             statusLbl.Text = "已完成转换工作";

@@ -11,11 +11,6 @@ namespace DradeZo.SiteFactory.DalFactory
     {
         #region Ssms
 
-        public static ICourse CreateCourse()
-        {
-            return new SqlServerDal.Ssms.Course();
-        }
-
         public static IExamination CreateExamination()
         {
             return new SqlServerDal.Ssms.Examination();
@@ -59,16 +54,6 @@ namespace DradeZo.SiteFactory.DalFactory
         public static IScore CreateScore()
         {
             return new SqlServerDal.Ssms.Score();
-        }
-
-        public static IScoreSelect CreateScoreSelect()
-        {
-            return new SqlServerDal.Ssms.ScoreSelect();
-        }
-
-        public static ISignUp CreateSignUp()
-        {
-            return new SqlServerDal.Ssms.SignUp();
         }
 
         public static IStudent CreateStudent()

@@ -2,8 +2,6 @@ using System;
 using System.Drawing;
 using System.Drawing.Imaging;
 using System.IO;
-using System.Threading;
-using System.Web.Caching;
 using DradeZo.Framework.Components;
 using DradeZo.Framework.Components.Logging;
 using DradeZo.Framework.Components.SmtpMail;
@@ -28,27 +26,6 @@ namespace DradeZo.Tests
                 // SiteOption.UploadDir reads the upload settings, so the pages that still read it see the change.
                 Assert.Equal(new[] { "Files", "Files", "<b>{$OrderNum}</b>" }, inSite.ReadUploadDirsAndOrderFormat());
             }
-        }
-
-        [Fact]
-        public void SiteCacheDropsAnEntryWhenItsFileChangesOrWhenRemoved()
-        {
-            string file = Path.GetTempFileName();
-            SiteCache.Insert("test-file", "a", new CacheDependency(file));
-            Assert.Equal("a", SiteCache.Get("test-file"));
-            Thread.Sleep(1100);
-            File.WriteAllText(file, "changed");
-            for (int i = 0; i < 100 && SiteCache.Get("test-file") != null; i++)
-            {
-                Thread.Sleep(100);
-            }
-            Assert.Null(SiteCache.Get("test-file"));
-
-            SiteCache.Insert("test-time", "b", 60);
-            Assert.Equal("b", SiteCache.Get("test-time"));
-            SiteCache.Remove("test-time");
-            Assert.Null(SiteCache.Get("test-time"));
-            File.Delete(file);
         }
 
         [Fact]

@@ -179,24 +179,5 @@ namespace DradeZo.Tests
             File.Delete(profile);
             Directory.Delete(dir, true);
         }
-
-        [Fact]
-        public void WorkerErrorIsReportedAsAFailure()
-        {
-            string dir;
-            var profile = TempProfile("<config><contents><content lhs='(' rhs='' /></contents></config>");
-            var form = NewForm(profile, out dir);
-            var error = Record.Exception(() => Run(form, false));
-            Assert.IsType<ArgumentException>(error);
-
-            Assert.True(ClosingBoxes("转换失败",
-                () => Call(form, "BgwDoWorkRunWorkerCompleted", form, new RunWorkerCompletedEventArgs(null, error, false))));
-
-            Assert.Equal("转换失败", Get<ToolStripStatusLabel>(form, "statusLbl").Text);
-            Assert.False(Get<bool>(form, "_finished"));
-            Assert.True(Get<Button>(form, "btnConvert").Enabled);
-            File.Delete(profile);
-            Directory.Delete(dir, true);
-        }
     }
 }

@@ -8,7 +8,7 @@ namespace DradeZo.Tests
 {
     /// <summary>
     /// The extended controls (FieldControl among them, with the site's field controls), InteractiveMessager,
-    /// FloatDivDialog and the toolkit stand-in, rendered and posted back
+    /// FloatDivDialog and CrmSelectControl, rendered and posted back
     /// by XSP4 on pages of a web root that shares the site's bin/, web.config, Config/ and Controls/.
     /// </summary>
     public class WebControlsTests : IClassFixture<WebControlsTests.Site>
@@ -62,21 +62,8 @@ namespace DradeZo.Tests
             string html = m_Site.Get("Tabs.aspx");
             Assert.Contains("ClientList.aspx?a=1&amp;OpenerText=Client_TxtText&amp;OpenerKey=Client_HdnDataKey&amp;DefaultValue=x", html);
 
-            string posted = m_Site.PostBack("Tabs.aspx", html, "Client$TxtText", "Client B", "Client$HdnDataKey", "9", "Tabs", "1");
+            string posted = m_Site.PostBack("Tabs.aspx", html, "Client$TxtText", "Client B", "Client$HdnDataKey", "9");
             Assert.Contains("[Client B|9]", posted);
-        }
-
-        [Fact]
-        public void TabContainer_ShowsThePostedTab_AndModalPopupShowsWhenTheServerAsks()
-        {
-            string html = m_Site.Get("Tabs.aspx");
-            Assert.Contains("<div id=\"TabB\" class=\"ajax__tab_panel\" data-tab=\"1\" style=\"display:none;\">", html);
-            Assert.Contains("AjaxControlToolkitModal.init('BtnPop','PnlPopup','','BtnCancel','bg',false);", html);
-
-            string posted = m_Site.PostBack("Tabs.aspx", html, "Tabs", "1", "BtnShow", "Show");
-            Assert.Contains("<div id=\"TabA\" class=\"ajax__tab_panel\" data-tab=\"0\" style=\"display:none;\">", posted);
-            Assert.Contains("<div id=\"TabB\" class=\"ajax__tab_panel\" data-tab=\"1\">", posted);
-            Assert.Contains("AjaxControlToolkitModal.init('BtnPop','PnlPopup','','BtnCancel','bg',true);", posted);
         }
 
         [Fact]

@@ -24,14 +24,6 @@ namespace DradeZo.SiteFactory.Bll.StaticHtml
         }
 
         /// <summary>
-        /// 是否在运行：Start 的次数多于 Stop 的次数时为 true
-        /// </summary>
-        public bool IsRunning
-        {
-            get { return m_StartCount > 0; }
-        }
-
-        /// <summary>
         /// 开始运行
         /// </summary>
         public void Start()
