@@ -11,86 +11,137 @@ namespace DradeZo.SiteFactory.DalFactory
     {
         #region Ssms
 
+        /// <summary>
+        /// 生成考试数据层的实例化对象
+        /// </summary>
         public static IExamination CreateExamination()
         {
             return new SqlServerDal.Ssms.Examination();
         }
 
+        /// <summary>
+        /// 生成考试科目数据层的实例化对象
+        /// </summary>
         public static IExaminationSubject CreateExaminationSubject()
         {
             return new SqlServerDal.Ssms.ExaminationSubject();
         }
 
+        /// <summary>
+        /// 生成年级数据层的实例化对象
+        /// </summary>
         public static IGrade CreateGrade()
         {
             return new SqlServerDal.Ssms.Grade();
         }
 
+        /// <summary>
+        /// 生成节点与学校关系数据层的实例化对象
+        /// </summary>
         public static INodeOfSchool CreateNodeOfSchool()
         {
             return new SqlServerDal.Ssms.NodeOfSchool();
         }
 
+        /// <summary>
+        /// 生成学校管理权限数据层的实例化对象
+        /// </summary>
         public static IPurview CreatePurview()
         {
             return new SqlServerDal.Ssms.Purview();
         }
 
+        /// <summary>
+        /// 生成课程表数据层的实例化对象
+        /// </summary>
         public static ISchedule CreateSchedule()
         {
             return new SqlServerDal.Ssms.Schedule();
         }
 
+        /// <summary>
+        /// 生成课时数据层的实例化对象
+        /// </summary>
         public static ISchedulePart CreateSchedulePart()
         {
             return new SqlServerDal.Ssms.SchedulePart();
         }
 
+        /// <summary>
+        /// 生成学校数据层的实例化对象
+        /// </summary>
         public static ISchool CreateSchool()
         {
             return new SqlServerDal.Ssms.School();
         }
 
+        /// <summary>
+        /// 生成成绩数据层的实例化对象
+        /// </summary>
         public static IScore CreateScore()
         {
             return new SqlServerDal.Ssms.Score();
         }
 
+        /// <summary>
+        /// 生成学生数据层的实例化对象
+        /// </summary>
         public static IStudent CreateStudent()
         {
             return new SqlServerDal.Ssms.Student();
         }
 
+        /// <summary>
+        /// 生成班级数据层的实例化对象
+        /// </summary>
         public static IStudentClass CreateStudentClass()
         {
             return new SqlServerDal.Ssms.StudentClass();
         }
 
+        /// <summary>
+        /// 生成科目数据层的实例化对象
+        /// </summary>
         public static ISubject CreateSubject()
         {
             return new SqlServerDal.Ssms.Subject();
         }
 
+        /// <summary>
+        /// 生成目标成绩数据层的实例化对象
+        /// </summary>
         public static ITargeScore CreateTargeScore()
         {
             return new SqlServerDal.Ssms.TargeScore();
         }
 
+        /// <summary>
+        /// 生成教师数据层的实例化对象
+        /// </summary>
         public static ITeacher CreateTeacher()
         {
             return new SqlServerDal.Ssms.Teacher();
         }
 
+        /// <summary>
+        /// 生成教师任课数据层的实例化对象
+        /// </summary>
         public static ITeacherClassSubject CreateTeacherClassSubject()
         {
             return new SqlServerDal.Ssms.TeacherClassSubject();
         }
 
+        /// <summary>
+        /// 生成教师科目数据层的实例化对象
+        /// </summary>
         public static ITeacherSubject CreateTeacherSubject()
         {
             return new SqlServerDal.Ssms.TeacherSubject();
         }
 
+        /// <summary>
+        /// 生成学期数据层的实例化对象
+        /// </summary>
         public static ITerm CreateTerm()
         {
             return new SqlServerDal.Ssms.Term();
@@ -100,26 +151,41 @@ namespace DradeZo.SiteFactory.DalFactory
 
         #region UserManage
 
+        /// <summary>
+        /// 生成管理员数据层的实例化对象
+        /// </summary>
         public static IAdministrators CreateAdministrators()
         {
             return new SqlServerDal.UserManage.Administrators();
         }
 
+        /// <summary>
+        /// 生成角色成员数据层的实例化对象
+        /// </summary>
         public static IRoleMembers CreateRoleMembers()
         {
             return new SqlServerDal.UserManage.RoleMembers();
         }
 
+        /// <summary>
+        /// 生成会员数据层的实例化对象
+        /// </summary>
         public static IUsers CreateUsers()
         {
             return new SqlServerDal.UserManage.Users();
         }
 
+        /// <summary>
+        /// 生成会员经验值日志数据层的实例化对象
+        /// </summary>
         public static IUserExpLog CreateUserExpLog()
         {
             return new SqlServerDal.UserManage.UserExpLog();
         }
 
+        /// <summary>
+        /// 生成会员组数据层的实例化对象
+        /// </summary>
         public static IUserGroups CreateUserGroups()
         {
             return new SqlServerDal.UserManage.UserGroups();
@@ -129,6 +195,9 @@ namespace DradeZo.SiteFactory.DalFactory
 
         #region AccessManage
 
+        /// <summary>
+        /// 生成会员权限数据层的实例化对象
+        /// </summary>
         public static IUserPermissions CreatePermissionAccess()
         {
             return new SqlServerDal.AccessManage.UserPermissions();
