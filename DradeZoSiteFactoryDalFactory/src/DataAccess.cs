@@ -212,6 +212,9 @@ namespace DradeZo.SiteFactory.DalFactory
 
         #region SiteGroup
 
+        /// <summary>
+        /// 生成站群数据层的实例化对象
+        /// </summary>
         public static ISiteGroup GetSiteGroup()
         {
             return new SqlServerDal.SiteGroup.SiteGroup();
@@ -221,41 +224,65 @@ namespace DradeZo.SiteFactory.DalFactory
 
         #region QA
 
+        /// <summary>
+        /// 生成问答头衔数据层的实例化对象
+        /// </summary>
         public static IHonor CreateHonor()
         {
             return new SqlServerDal.QA.Honor();
         }
 
+        /// <summary>
+        /// 生成问答头衔类别数据层的实例化对象
+        /// </summary>
         public static IHonorType CreateHonorType()
         {
             return new SqlServerDal.QA.HonorType();
         }
 
+        /// <summary>
+        /// 生成问答积分记录数据层的实例化对象
+        /// </summary>
         public static IPointLog CreatePointLog()
         {
             return new SqlServerDal.QA.PointLog();
         }
 
+        /// <summary>
+        /// 生成问题分类数据层的实例化对象
+        /// </summary>
         public static IQuestionCategory CreateQuestionCategory()
         {
             return new SqlServerDal.QA.QuestionCategory();
         }
 
+        /// <summary>
+        /// 生成问题数据层的实例化对象
+        /// </summary>
         public static IQuestionManage CreateQuestionManage()
         {
             return new SqlServerDal.QA.QuestionManage();
         }
 
+        /// <summary>
+        /// 生成回复点评数据层的实例化对象
+        /// </summary>
         public static IReplyComment CreateReplyComment()
         {
             return new SqlServerDal.QA.ReplyComment();
         }
 
+        /// <summary>
+        /// 生成回复数据层的实例化对象
+        /// </summary>
         public static IReplyManage CreateReplyManage()
         {
             return new SqlServerDal.QA.ReplyManage();
         }
 
+        /// <summary>
+        /// 生成会员问答积分数据层的实例化对象
+        /// </summary>
         public static IUserQAPoint CreateUserQAPointCreate()
         {
             return new SqlServerDal.QA.UserQAPoint();
@@ -265,51 +292,81 @@ namespace DradeZo.SiteFactory.DalFactory
 
         #region Blog
 
+        /// <summary>
+        /// 生成博客数据层的实例化对象
+        /// </summary>
         public static IBlog CreateBlog()
         {
             return new SqlServerDal.Blog.Blog();
         }
 
+        /// <summary>
+        /// 生成博文评论数据层的实例化对象
+        /// </summary>
         public static IBlogComment CreateBlogComment()
         {
             return new SqlServerDal.Blog.BlogComment();
         }
 
+        /// <summary>
+        /// 生成博文数据层的实例化对象
+        /// </summary>
         public static IBlogContentManage CreateBlogContentManage()
         {
             return new SqlServerDal.Blog.BlogContentManage();
         }
 
+        /// <summary>
+        /// 生成博客标签数据层的实例化对象
+        /// </summary>
         public static IBlogTag CreateBlogTag()
         {
             return new SqlServerDal.Blog.BlogTag();
         }
 
+        /// <summary>
+        /// 生成博客模板数据层的实例化对象
+        /// </summary>
         public static IBlogTemplate CreateBlogTemplate()
         {
             return new SqlServerDal.Blog.BlogTemplate();
         }
 
+        /// <summary>
+        /// 生成博客文摘分类数据层的实例化对象
+        /// </summary>
         public static ICategory CreateCategoryManage()
         {
             return new SqlServerDal.Blog.CategoryManage();
         }
 
+        /// <summary>
+        /// 生成博文标签关系数据层的实例化对象
+        /// </summary>
         public static ITagRelationship CreateTagRelationship()
         {
             return new SqlServerDal.Blog.TagRelationship();
         }
 
+        /// <summary>
+        /// 生成博客模板分类数据层的实例化对象
+        /// </summary>
         public static ITemplateCategory CreateTemplateCategory()
         {
             return new SqlServerDal.Blog.TemplateCategory();
         }
 
+        /// <summary>
+        /// 生成博主自定义分类数据层的实例化对象
+        /// </summary>
         public static IUserCategory CreateUserCategory()
         {
             return new SqlServerDal.Blog.UserCategory();
         }
 
+        /// <summary>
+        /// 生成博客访客数据层的实例化对象
+        /// </summary>
         public static IVisitor CreateVisitors()
         {
             return new SqlServerDal.Blog.Visitors();
@@ -319,26 +376,41 @@ namespace DradeZo.SiteFactory.DalFactory
 
         #region Recruitment
 
+        /// <summary>
+        /// 生成职位申请数据层的实例化对象
+        /// </summary>
         public static IApplyJob CreateApplyJob()
         {
             return new SqlServerDal.Recruitment.ApplyJob();
         }
 
+        /// <summary>
+        /// 生成招聘职位数据层的实例化对象
+        /// </summary>
         public static IJobManage CreateJobManage()
         {
             return new SqlServerDal.Recruitment.JobManage();
         }
 
+        /// <summary>
+        /// 生成职位类别数据层的实例化对象
+        /// </summary>
         public static IJobTypeManage CreateJobTypeManage()
         {
             return new SqlServerDal.Recruitment.JobTypeManage();
         }
 
+        /// <summary>
+        /// 生成招聘单位数据层的实例化对象
+        /// </summary>
         public static IOrganization CreateOrganization()
         {
             return new SqlServerDal.Recruitment.Organization();
         }
 
+        /// <summary>
+        /// 生成简历数据层的实例化对象
+        /// </summary>
         public static IResumeManage CreateResumeManage()
         {
             return new SqlServerDal.Recruitment.ResumeManage();
@@ -348,126 +420,201 @@ namespace DradeZo.SiteFactory.DalFactory
 
         #region Government
 
+        /// <summary>
+        /// 生成依申请公开申请表数据层的实例化对象
+        /// </summary>
         public static IApplicationForm CreateApplicationForm()
         {
             return new SqlServerDal.Government.ApplicationForm();
         }
 
+        /// <summary>
+        /// 生成申请表处理记录数据层的实例化对象
+        /// </summary>
         public static IApplicationFormHistory CreateApplicationFormHistory()
         {
             return new SqlServerDal.Government.ApplicationFormHistory();
         }
 
+        /// <summary>
+        /// 生成申请表合作单位数据层的实例化对象
+        /// </summary>
         public static IApplicationPartner CreateApplicationPartner()
         {
             return new SqlServerDal.Government.ApplicationPartner();
         }
 
+        /// <summary>
+        /// 生成提案交办数据层的实例化对象
+        /// </summary>
         public static IAssignProposal CreateAssignProposal()
         {
             return new SqlServerDal.Government.AssignProposal();
         }
 
+        /// <summary>
+        /// 生成委员会数据层的实例化对象
+        /// </summary>
         public static ICommittee CreateCommittee()
         {
             return new SqlServerDal.Government.Committee();
         }
 
+        /// <summary>
+        /// 生成投诉数据层的实例化对象
+        /// </summary>
         public static IComplaints CreateComplaints()
         {
             return new SqlServerDal.Government.Complaints();
         }
 
+        /// <summary>
+        /// 生成部门数据层的实例化对象
+        /// </summary>
         public static IDepartment CreateDepartment()
         {
             return new SqlServerDal.Government.Department();
         }
 
+        /// <summary>
+        /// 生成部门权限数据层的实例化对象
+        /// </summary>
         public static IDepartmentPermissions CreateDepartmentPermissions()
         {
             return new SqlServerDal.Government.DepartmentPermissions();
         }
 
+        /// <summary>
+        /// 生成任务分派数据层的实例化对象
+        /// </summary>
         public static IDistributeTasks CreateDistributeTasks()
         {
             return new SqlServerDal.Government.DistributeTasks();
         }
 
+        /// <summary>
+        /// 生成在线访谈数据层的实例化对象
+        /// </summary>
         public static IInterview CreateInterview()
         {
             return new SqlServerDal.Government.Interview();
         }
 
+        /// <summary>
+        /// 生成访谈内容数据层的实例化对象
+        /// </summary>
         public static IInterviewDetail CreateInterviewDetail()
         {
             return new SqlServerDal.Government.InterviewDetail();
         }
 
+        /// <summary>
+        /// 生成访谈关联信息数据层的实例化对象
+        /// </summary>
         public static IInterviewRelation CreateInterviewRelation()
         {
             return new SqlServerDal.Government.InterviewRelation();
         }
 
+        /// <summary>
+        /// 生成访谈话题数据层的实例化对象
+        /// </summary>
         public static IInterviewTopic CreateInterviewTopic()
         {
             return new SqlServerDal.Government.InterviewTopic();
         }
 
+        /// <summary>
+        /// 生成信件处理记录数据层的实例化对象
+        /// </summary>
         public static ILetterHistory CreateLetterHistory()
         {
             return new SqlServerDal.Government.LetterHistory();
         }
 
+        /// <summary>
+        /// 生成信件类别数据层的实例化对象
+        /// </summary>
         public static ILetterType CreateLetterType()
         {
             return new SqlServerDal.Government.LetterType();
         }
 
+        /// <summary>
+        /// 生成信件数据层的实例化对象
+        /// </summary>
         public static ILetters CreateLetters()
         {
             return new SqlServerDal.Government.Letters();
         }
 
+        /// <summary>
+        /// 生成会议数据层的实例化对象
+        /// </summary>
         public static IMeeting CreateMeeting()
         {
             return new SqlServerDal.Government.Meeting();
         }
 
+        /// <summary>
+        /// 生成提案数据层的实例化对象
+        /// </summary>
         public static IProposal CreateProposal()
         {
             return new SqlServerDal.Government.Proposal();
         }
 
+        /// <summary>
+        /// 生成提案类别数据层的实例化对象
+        /// </summary>
         public static IProposalCategory CreateProposalCategory()
         {
             return new SqlServerDal.Government.ProposalCategory();
         }
 
+        /// <summary>
+        /// 生成提案评价数据层的实例化对象
+        /// </summary>
         public static IProposalEvaluation CreateProposalEvaluation()
         {
             return new SqlServerDal.Government.ProposalEvaluation();
         }
 
+        /// <summary>
+        /// 生成提案人数据层的实例化对象
+        /// </summary>
         public static IProposer CreateProposer()
         {
             return new SqlServerDal.Government.Proposer();
         }
 
+        /// <summary>
+        /// 生成政务公开目录数据层的实例化对象
+        /// </summary>
         public static IPublicCatalog CreatePublicCatalog()
         {
             return new SqlServerDal.Government.PublicCatalog();
         }
 
+        /// <summary>
+        /// 生成政务公开主题数据层的实例化对象
+        /// </summary>
         public static IPublicInfoTheme CreatePublicInfoTheme()
         {
             return new SqlServerDal.Government.PublicInfoTheme();
         }
 
+        /// <summary>
+        /// 生成答复函数据层的实例化对象
+        /// </summary>
         public static IReplyLetter CreateReplyLetter()
         {
             return new SqlServerDal.Government.ReplyLetter();
         }
 
+        /// <summary>
+        /// 生成任务进度数据层的实例化对象
+        /// </summary>
         public static ITaskProgress CreateTaskProgress()
         {
             return new SqlServerDal.Government.TaskProgress();
