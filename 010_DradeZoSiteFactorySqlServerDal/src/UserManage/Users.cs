@@ -16,7 +16,7 @@ namespace DradeZo.SiteFactory.SqlServerDal.UserManage
 
         public UserInfo GetUsersByUserName(string userName)
         {
-            string sql = "SELECT u.UserID, u.GroupID, u.UserName, u.LastPassword, u.UserExp, u.QAPoint, u.IsInheritGroupRole, u.UserSetting, g.GroupSetting FROM PE_Users u LEFT JOIN PE_UserGroups g ON g.GroupID = u.GroupID WHERE u.UserName = @UserName";
+            string sql = "SELECT u.*, g.GroupSetting FROM PE_Users u LEFT JOIN PE_UserGroups g ON g.GroupID = u.GroupID WHERE u.UserName = @UserName";
             using (NullableDataReader rdr = DBHelper.ExecuteReaderSql(sql, new Parameters("@UserName", DbType.String, userName)))
             {
                 if (rdr.Read())
@@ -29,9 +29,28 @@ namespace DradeZo.SiteFactory.SqlServerDal.UserManage
 
         #endregion
 
+        /// <summary>
+        /// 读出会员；权限取会员组的设置（继承会员组权限或没有自己的设置时）或会员自己的设置，都没有时为空设置
+        /// </summary>
+        private static UserInfo UserFromrdr(NullableDataReader rdr)
+        {
+            UserInfo info = new UserInfo();
+            info.UserId = rdr.GetInt32("UserID");
+            info.GroupId = rdr.GetInt32("GroupID");
+            info.UserName = rdr.GetString("UserName");
+            info.LastPassword = rdr.GetString("LastPassword");
+            info.UserExp = rdr.GetInt32("UserExp");
+            info.QAPoint = rdr.GetInt32("QAPoint");
+            info.IsInheritGroupRole = rdr.GetBoolean("IsInheritGroupRole");
+            info.UserSetting = rdr.GetString("UserSetting");
+            string setting = (info.IsInheritGroupRole || string.IsNullOrEmpty(info.UserSetting)) ? rdr.GetString("GroupSetting") : info.UserSetting;
+            info.UserPurview = new Serialize<UserPurviewInfo>().DeserializeField(setting) ?? new UserPurviewInfo(true);
+            return info;
+        }
+
         #region 问答积分
 
-        private const string UserColumns = "u.UserID, u.GroupID, u.UserName, u.LastPassword, u.UserExp, u.QAPoint, u.IsInheritGroupRole, u.UserSetting, g.GroupSetting FROM PE_Users u LEFT JOIN PE_UserGroups g ON g.GroupID = u.GroupID";
+        private const string UserColumns = "u.*, g.GroupSetting FROM PE_Users u LEFT JOIN PE_UserGroups g ON g.GroupID = u.GroupID";
 
         public IList<UserInfo> GetUsersByUserId(string userIdList)
         {
@@ -100,24 +119,5 @@ namespace DradeZo.SiteFactory.SqlServerDal.UserManage
         }
 
         #endregion
-
-        /// <summary>
-        /// 读出会员；权限取会员组的设置（继承会员组权限或没有自己的设置时）或会员自己的设置，都没有时为空设置
-        /// </summary>
-        private static UserInfo UserFromrdr(NullableDataReader rdr)
-        {
-            UserInfo info = new UserInfo();
-            info.UserId = rdr.GetInt32("UserID");
-            info.GroupId = rdr.GetInt32("GroupID");
-            info.UserName = rdr.GetString("UserName");
-            info.LastPassword = rdr.GetString("LastPassword");
-            info.UserExp = rdr.GetInt32("UserExp");
-            info.QAPoint = rdr.GetInt32("QAPoint");
-            info.IsInheritGroupRole = rdr.GetBoolean("IsInheritGroupRole");
-            info.UserSetting = rdr.GetString("UserSetting");
-            string setting = (info.IsInheritGroupRole || string.IsNullOrEmpty(info.UserSetting)) ? rdr.GetString("GroupSetting") : info.UserSetting;
-            info.UserPurview = new Serialize<UserPurviewInfo>().DeserializeField(setting) ?? new UserPurviewInfo(true);
-            return info;
-        }
     }
 }

@@ -165,7 +165,6 @@ CREATE TABLE [dbo].[PE_Users] (
     [Balance] [money] NULL,
     [UserPoint] [int] NULL,
     [UserExp] [int] NULL,
-    [QAPoint] [int] NULL,
     [ConsumeMoney] [money] NULL,
     [ConsumePoint] [int] NULL,
     [ConsumeExp] [int] NULL,
@@ -1018,4 +1017,8 @@ AS
 UPDATE [PE_NodeOfSchool] SET [NodeName] = @NodeName, [Description] = @Description, [ParentId] = @ParentId,
     [NodeCode] = @NodeCode, [OrderId] = @OrderId
 WHERE [NodeId] = @NodeId
+GO
+
+-- 问答（QA）：会员的问答积分，由 Bll.UserManage.Users.AddQAPoint/MinusQAPoint 和 IUserQAPoint 增减。
+ALTER TABLE [dbo].[PE_Users] ADD [QAPoint] [int] NULL
 GO

@@ -13,14 +13,6 @@ namespace DradeZo.SiteFactory.Bll.UserManage
 
         private static readonly IUsers dal = DataAccess.CreateUsers();
 
-        /// <summary>
-        /// 根据会员名获取会员，没有时 IsNull 为 true
-        /// </summary>
-        public static UserInfo GetUsersByUserName(string userName)
-        {
-            return dal.GetUsersByUserName(userName);
-        }
-
         #region 问答积分
 
         /// <summary>
@@ -40,5 +32,13 @@ namespace DradeZo.SiteFactory.Bll.UserManage
         }
 
         #endregion
+
+        /// <summary>
+        /// 根据会员名获取会员，没有时 IsNull 为 true
+        /// </summary>
+        public static UserInfo GetUsersByUserName(string userName)
+        {
+            return dal.GetUsersByUserName(userName);
+        }
     }
 }

@@ -8,11 +8,6 @@ namespace DradeZo.SiteFactory.IDal.UserManage
     /// </summary>
     public interface IUsers
     {
-        /// <summary>
-        /// 根据会员名获取会员，没有时 IsNull 为 true
-        /// </summary>
-        UserInfo GetUsersByUserName(string userName);
-
         #region 问答积分
 
         /// <summary>
@@ -41,5 +36,10 @@ namespace DradeZo.SiteFactory.IDal.UserManage
         bool AddQAPoint(int point, string userName);
 
         #endregion
+
+        /// <summary>
+        /// 根据会员名获取会员，没有时 IsNull 为 true
+        /// </summary>
+        UserInfo GetUsersByUserName(string userName);
     }
 }

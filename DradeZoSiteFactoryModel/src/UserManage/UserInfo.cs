@@ -81,6 +81,16 @@ namespace DradeZo.SiteFactory.Model.UserManage
             set { m_UserExp = value; }
         }
 
+        private int m_QAPoint;
+        /// <summary>
+        /// 问答积分
+        /// </summary>
+        public int QAPoint
+        {
+            get { return m_QAPoint; }
+            set { m_QAPoint = value; }
+        }
+
         private bool m_IsInheritGroupRole;
         /// <summary>
         /// 是否继承会员组的权限
@@ -109,16 +119,6 @@ namespace DradeZo.SiteFactory.Model.UserManage
         {
             get { return m_UserPurview; }
             set { m_UserPurview = value; }
-        }
-
-        private int m_QAPoint;
-        /// <summary>
-        /// 问答积分
-        /// </summary>
-        public int QAPoint
-        {
-            get { return m_QAPoint; }
-            set { m_QAPoint = value; }
         }
 
         #endregion
