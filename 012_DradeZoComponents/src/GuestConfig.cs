@@ -1,5 +1,4 @@
 using System;
-using DradeZo.Common;
 
 namespace DradeZo.Components
 {

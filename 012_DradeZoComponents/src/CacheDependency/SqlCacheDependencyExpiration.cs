@@ -1,7 +1,6 @@
 using Microsoft.Practices.EnterpriseLibrary.Caching;
 using Microsoft.Practices.EnterpriseLibrary.Caching.Expirations;
 using System.Web.Caching;
-using DradeZo.Common;
 namespace DradeZo.Components.CacheDependency
 {
     public class SqlCacheDependencyExpiration : ICacheItemExpiration

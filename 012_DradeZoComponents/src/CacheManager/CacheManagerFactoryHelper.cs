@@ -1,6 +1,5 @@
 using Microsoft.Practices.EnterpriseLibrary.Caching;
 using Microsoft.Practices.EnterpriseLibrary.Caching.Instrumentation;
-using DradeZo.Common;
 namespace DradeZo.Components.CacheManager
 {
    internal class CacheManagerFactoryHelper
