@@ -65,6 +65,7 @@ namespace DradeZo.Tests
                     File.WriteAllText(Path.Combine(served, pages[i]), pages[i + 1]);
                 }
             }
+            Root = served;
             var listener = new TcpListener(IPAddress.Loopback, 0);
             listener.Start();
             Port = ((IPEndPoint)listener.LocalEndpoint).Port;
@@ -73,6 +74,11 @@ namespace DradeZo.Tests
         }
 
         public int Port { get; private set; }
+
+        /// <summary>
+        /// The folder XSP4 serves: the site's web root, or with pages the folder of links beside them.
+        /// </summary>
+        protected string Root { get; private set; }
 
         /// <summary>
         /// What Installer.ChangeAdminPassword (004, out of the build until Bll.Templates comes) does: the MD5 of the
