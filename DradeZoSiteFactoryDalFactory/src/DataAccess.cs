@@ -120,6 +120,11 @@ namespace DradeZo.SiteFactory.DalFactory
             return new SqlServerDal.UserManage.Administrators();
         }
 
+        public static IAdminProfile CreateAdminProfile()
+        {
+            return new SqlServerDal.UserManage.AdminProfile();
+        }
+
         public static IRoleMembers CreateRoleMembers()
         {
             return new SqlServerDal.UserManage.RoleMembers();

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Data;
 using DradeZo.Framework.Database;
 using DradeZo.SiteFactory.IDal.UserManage;
@@ -43,7 +44,92 @@ namespace DradeZo.SiteFactory.SqlServerDal.UserManage
             return DBHelper.ExecuteSql(sql, parameters);
         }
 
+        public IList<AdministratorInfo> GetAdminList(string keyword)
+        {
+            return GetAdminsWithRoles(string.Empty, new Parameters("@Keyword", DbType.String, "%" + keyword + "%"));
+        }
+
+        public IList<AdministratorInfo> GetAdminListByRoleId(int roleId, string keyword)
+        {
+            Parameters parameters = new Parameters("@Keyword", DbType.String, "%" + keyword + "%");
+            parameters.AddInParameter("@RoleID", DbType.Int32, roleId);
+            return GetAdminsWithRoles(" AND a.AdminID IN (SELECT AdminID FROM PE_RoleMembers WHERE RoleID = @RoleID)", parameters);
+        }
+
+        public int GetTotalOfAdmin()
+        {
+            return DBHelper.ObjectToInt32(DBHelper.ExecuteScalarSql("SELECT COUNT(*) FROM PE_Admin"));
+        }
+
+        public bool ExistShortCutContent(string adminName)
+        {
+            return DBHelper.ExistsSql("SELECT COUNT(*) FROM PE_AdminShortCutContent WHERE AdminName = @AdminName", new Parameters("@AdminName", DbType.String, adminName));
+        }
+
+        public AdminShortCutContentInfo GetAdminShortCutContentInfoByAdminName(string adminName)
+        {
+            string sql = "SELECT AdminName, Content FROM PE_AdminShortCutContent WHERE AdminName = @AdminName";
+            using (NullableDataReader rdr = DBHelper.ExecuteReaderSql(sql, new Parameters("@AdminName", DbType.String, adminName)))
+            {
+                if (rdr.Read())
+                {
+                    AdminShortCutContentInfo info = new AdminShortCutContentInfo();
+                    info.AdminName = rdr.GetString("AdminName");
+                    info.Content = rdr.GetString("Content");
+                    return info;
+                }
+            }
+            return new AdminShortCutContentInfo(true);
+        }
+
+        public bool AddShortCutContent(AdminShortCutContentInfo info)
+        {
+            return DBHelper.ExecuteSql("INSERT INTO PE_AdminShortCutContent (AdminName, Content) VALUES (@AdminName, @Content)", GetShortCutContentParameters(info));
+        }
+
+        public bool UpdateShortCutContent(AdminShortCutContentInfo info)
+        {
+            return DBHelper.ExecuteSql("UPDATE PE_AdminShortCutContent SET Content = @Content WHERE AdminName = @AdminName", GetShortCutContentParameters(info));
+        }
+
         #endregion
+
+        /// <summary>
+        /// 管理员名含有 @Keyword 并满足附加条件的管理员，按管理员ID排序；RoleList 为所属角色的名称，以逗号分隔
+        /// </summary>
+        private static IList<AdministratorInfo> GetAdminsWithRoles(string condition, Parameters parameters)
+        {
+            string sql = "SELECT a.*, r.RoleName FROM PE_Admin a LEFT JOIN PE_RoleMembers m ON m.AdminID = a.AdminID LEFT JOIN PE_Roles r ON r.RoleID = m.RoleID"
+                + " WHERE a.AdminName LIKE @Keyword" + condition + " ORDER BY a.AdminID, m.RoleID";
+            List<AdministratorInfo> list = new List<AdministratorInfo>();
+            using (NullableDataReader rdr = DBHelper.ExecuteReaderSql(sql, parameters))
+            {
+                while (rdr.Read())
+                {
+                    int adminId = rdr.GetInt32("AdminID");
+                    AdministratorInfo info = list.Count > 0 && list[list.Count - 1].AdminId == adminId ? list[list.Count - 1] : null;
+                    if (info == null)
+                    {
+                        info = AdministratorFromrdr(rdr);
+                        info.RoleList = string.Empty;
+                        list.Add(info);
+                    }
+                    string roleName = rdr.GetString("RoleName");
+                    if (!string.IsNullOrEmpty(roleName))
+                    {
+                        info.RoleList = info.RoleList.Length == 0 ? roleName : info.RoleList + "," + roleName;
+                    }
+                }
+            }
+            return list;
+        }
+
+        private static Parameters GetShortCutContentParameters(AdminShortCutContentInfo info)
+        {
+            Parameters parameters = new Parameters("@AdminName", DbType.String, info.AdminName);
+            parameters.AddInParameter("@Content", DbType.String, info.Content);
+            return parameters;
+        }
 
         private static AdministratorInfo AdministratorFromrdr(NullableDataReader rdr)
         {

@@ -1018,3 +1018,30 @@ UPDATE [PE_NodeOfSchool] SET [NodeName] = @NodeName, [Description] = @Descriptio
     [NodeCode] = @NodeCode, [OrderId] = @OrderId
 WHERE [NodeId] = @NodeId
 GO
+
+-- Members and administrators: 管理员角色、快捷录入内容、个人设置（工作台布局和快捷菜单）。
+CREATE TABLE [dbo].[PE_Roles] (
+    [RoleID] [int] NOT NULL,
+    [RoleName] [nvarchar](50) NOT NULL,
+    [Description] [nvarchar](255) NULL,
+    CONSTRAINT [PK_PE_Roles] PRIMARY KEY ([RoleID])
+)
+GO
+
+INSERT INTO [dbo].[PE_Roles] ([RoleID], [RoleName], [Description]) VALUES (0, N'超级管理员', N'拥有所有权限')
+GO
+
+CREATE TABLE [dbo].[PE_AdminShortCutContent] (
+    [AdminName] [nvarchar](50) NOT NULL,
+    [Content] [ntext] NULL,
+    CONSTRAINT [PK_PE_AdminShortCutContent] PRIMARY KEY ([AdminName])
+)
+GO
+
+CREATE TABLE [dbo].[PE_AdminProfile] (
+    [AdminName] [nvarchar](50) NOT NULL,
+    [WebPartSetting] [ntext] NULL,
+    [QuickLinksConfig] [ntext] NULL,
+    CONSTRAINT [PK_PE_AdminProfile] PRIMARY KEY ([AdminName])
+)
+GO

@@ -1,5 +1,6 @@
 using System;
 using System.Web;
+using DradeZo.Framework.Components;
 using DradeZo.SiteFactory.Bll.StaticHtml;
 
 #pragma warning disable 1591
@@ -28,6 +29,7 @@ namespace DradeZo.SiteFactory.Web.HttpModule
             context.PostAuthenticateRequest += moduleController.ExecutePostAuthenticateRequest;
             context.Error += moduleController.ExecuteError;
             context.PreRequestHandlerExecute += moduleController.ExecutePreRequestHandler;
+            WebSystemDiagnostics.WatchSessions(context);
             Jobs.Instance().Start();            
         }
 

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using DradeZo.SiteFactory.Model.UserManage;
 
 namespace DradeZo.SiteFactory.IDal.UserManage
@@ -16,5 +17,40 @@ namespace DradeZo.SiteFactory.IDal.UserManage
         /// 更新管理员
         /// </summary>
         bool Update(AdministratorInfo administratorInfo);
+
+        /// <summary>
+        /// 管理员名含有关键字（为空时为所有管理员）的管理员，按管理员ID排序，带所属角色的名称
+        /// </summary>
+        IList<AdministratorInfo> GetAdminList(string keyword);
+
+        /// <summary>
+        /// 属于此角色、管理员名含有关键字的管理员，按管理员ID排序
+        /// </summary>
+        IList<AdministratorInfo> GetAdminListByRoleId(int roleId, string keyword);
+
+        /// <summary>
+        /// 管理员总数
+        /// </summary>
+        int GetTotalOfAdmin();
+
+        /// <summary>
+        /// 此管理员是否有快捷录入内容
+        /// </summary>
+        bool ExistShortCutContent(string adminName);
+
+        /// <summary>
+        /// 管理员的快捷录入内容，没有时 IsNull 为 true
+        /// </summary>
+        AdminShortCutContentInfo GetAdminShortCutContentInfoByAdminName(string adminName);
+
+        /// <summary>
+        /// 添加管理员的快捷录入内容
+        /// </summary>
+        bool AddShortCutContent(AdminShortCutContentInfo info);
+
+        /// <summary>
+        /// 更新管理员的快捷录入内容
+        /// </summary>
+        bool UpdateShortCutContent(AdminShortCutContentInfo info);
     }
 }

@@ -143,6 +143,16 @@ namespace DradeZo.SiteFactory.Model.UserManage
             set { m_Hash = value; }
         }
 
+        private string m_RoleList;
+        /// <summary>
+        /// 所属角色的名称，以逗号分隔（只属于超级管理员角色时为“超级管理员”）
+        /// </summary>
+        public string RoleList
+        {
+            get { return m_RoleList; }
+            set { m_RoleList = value; }
+        }
+
         #endregion
     }
 }

@@ -17,7 +17,7 @@ namespace DradeZo.SiteFactory.WebSite.Controls.Widgets.预约提醒
         {
             if (string.IsNullOrEmpty(this.TXTTitle.Text))
             {
-                base.WriteErrMsg("标题不能为空");
+                BaseUserControl.WriteErrMsg("标题不能为空");
             }
             string selectedValue = this.DropTime.SelectedValue;
             WidgetInfo widgets = WidgetXML.GetWidgets(base.WidID);
