@@ -192,6 +192,22 @@ namespace DradeZo.SiteFactory.DalFactory
         }
 
         /// <summary>
+        /// 生成会员点券记录数据层的实例化对象
+        /// </summary>
+        public static IUserPointLog CreateUserPointLog()
+        {
+            return new SqlServerDal.UserManage.UserPointLog();
+        }
+
+        /// <summary>
+        /// 生成会员有效期记录数据层的实例化对象
+        /// </summary>
+        public static IUserValidLog CreateUserValidLog()
+        {
+            return new SqlServerDal.UserManage.UserValidLog();
+        }
+
+        /// <summary>
         /// 生成会员组数据层的实例化对象
         /// </summary>
         public static IUserGroups CreateUserGroups()

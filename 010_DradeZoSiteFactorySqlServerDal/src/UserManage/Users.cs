@@ -15,7 +15,7 @@ namespace DradeZo.SiteFactory.SqlServerDal.UserManage
 
         public UserInfo GetUsersByUserName(string userName)
         {
-            string sql = "SELECT u.UserID, u.GroupID, u.UserName, u.LastPassword, u.UserExp, u.IsInheritGroupRole, u.UserSetting, g.GroupSetting FROM PE_Users u LEFT JOIN PE_UserGroups g ON g.GroupID = u.GroupID WHERE u.UserName = @UserName";
+            string sql = "SELECT u.*, g.GroupSetting FROM PE_Users u LEFT JOIN PE_UserGroups g ON g.GroupID = u.GroupID WHERE u.UserName = @UserName";
             using (NullableDataReader rdr = DBHelper.ExecuteReaderSql(sql, new Parameters("@UserName", DbType.String, userName)))
             {
                 if (rdr.Read())
@@ -24,6 +24,40 @@ namespace DradeZo.SiteFactory.SqlServerDal.UserManage
                 }
             }
             return new UserInfo(true);
+        }
+
+        public UserInfo GetUserById(int userId)
+        {
+            string sql = "SELECT u.*, g.GroupSetting FROM PE_Users u LEFT JOIN PE_UserGroups g ON g.GroupID = u.GroupID WHERE u.UserID = @UserID";
+            using (NullableDataReader rdr = DBHelper.ExecuteReaderSql(sql, new Parameters("@UserID", DbType.Int32, userId)))
+            {
+                if (rdr.Read())
+                {
+                    return UserFromrdr(rdr);
+                }
+            }
+            return new UserInfo(true);
+        }
+
+        public bool Update(UserInfo userInfo)
+        {
+            Parameters parameters = new Parameters("@UserID", DbType.Int32, userInfo.UserId);
+            parameters.AddInParameter("@GroupID", DbType.Int32, userInfo.GroupId);
+            parameters.AddInParameter("@UserName", DbType.String, userInfo.UserName);
+            parameters.AddInParameter("@LastPassword", DbType.String, userInfo.LastPassword);
+            parameters.AddInParameter("@UserExp", DbType.Int32, userInfo.UserExp);
+            parameters.AddInParameter("@IsInheritGroupRole", DbType.Boolean, userInfo.IsInheritGroupRole);
+            parameters.AddInParameter("@UserSetting", DbType.String, userInfo.UserSetting);
+            parameters.AddInParameter("@GetPasswordSid", DbType.String, userInfo.GetPasswordSid);
+            parameters.AddInParameter("@GetPasswordTime", DbType.DateTime, userInfo.GetPasswordTime);
+            return DBHelper.ExecuteSql("UPDATE PE_Users SET GroupID = @GroupID, UserName = @UserName, LastPassword = @LastPassword, UserExp = @UserExp, IsInheritGroupRole = @IsInheritGroupRole, UserSetting = @UserSetting, GetPasswordSid = @GetPasswordSid, GetPasswordTime = @GetPasswordTime WHERE UserID = @UserID", parameters);
+        }
+
+        public bool SaveUserPurview(string userSetting, int userId)
+        {
+            Parameters parameters = new Parameters("@UserID", DbType.Int32, userId);
+            parameters.AddInParameter("@UserSetting", DbType.String, userSetting);
+            return DBHelper.ExecuteSql("UPDATE PE_Users SET UserSetting = @UserSetting WHERE UserID = @UserID", parameters);
         }
 
         #endregion
@@ -41,6 +75,8 @@ namespace DradeZo.SiteFactory.SqlServerDal.UserManage
             info.UserExp = rdr.GetInt32("UserExp");
             info.IsInheritGroupRole = rdr.GetBoolean("IsInheritGroupRole");
             info.UserSetting = rdr.GetString("UserSetting");
+            info.GetPasswordSid = rdr.GetString("GetPasswordSid");
+            info.GetPasswordTime = rdr.GetNullableDateTime("GetPasswordTime");
             string setting = (info.IsInheritGroupRole || string.IsNullOrEmpty(info.UserSetting)) ? rdr.GetString("GroupSetting") : info.UserSetting;
             info.UserPurview = new Serialize<UserPurviewInfo>().DeserializeField(setting) ?? new UserPurviewInfo(true);
             return info;

@@ -1045,3 +1045,50 @@ CREATE TABLE [dbo].[PE_AdminProfile] (
     CONSTRAINT [PK_PE_AdminProfile] PRIMARY KEY ([AdminName])
 )
 GO
+
+-- 会员组的说明和自动升级参数（UserGroupUpgradeSettingInfo 的 XML 序列化）；会员找回密码的安全码和时间。
+ALTER TABLE [dbo].[PE_UserGroups] ADD [Description] [nvarchar](255) NULL
+GO
+ALTER TABLE [dbo].[PE_UserGroups] ADD [UserGroupUpgradeSetting] [ntext] NULL
+GO
+ALTER TABLE [dbo].[PE_Users] ADD [GetPasswordSid] [nvarchar](50) NULL
+GO
+ALTER TABLE [dbo].[PE_Users] ADD [GetPasswordTime] [datetime] NULL
+GO
+
+-- 会员组：-2 为游客（未登录的访问者），其权限不能在会员权限页修改。
+INSERT INTO [dbo].[PE_UserGroups] ([GroupID], [GroupName], [GroupType], [Description]) VALUES (-2, N'游客', 2, N'未登录的访问者')
+GO
+INSERT INTO [dbo].[PE_UserGroups] ([GroupID], [GroupName], [GroupType], [Description]) VALUES (1, N'注册会员', 0, N'新注册的会员')
+GO
+INSERT INTO [dbo].[PE_UserGroups] ([GroupID], [GroupName], [GroupType], [Description]) VALUES (2, N'VIP会员', 0, N'升级后的会员')
+GO
+
+-- 会员点券记录和有效期记录：IncomePayOut 1 为收入（增加），2 为支出（扣除）。
+CREATE TABLE [dbo].[PE_UserPointLog] (
+    [LogID] [int] NOT NULL,
+    [UserName] [nvarchar](50) NOT NULL,
+    [Point] [int] NOT NULL DEFAULT (0),
+    [IncomePayOut] [int] NOT NULL DEFAULT (1),
+    [LogTime] [datetime] NULL,
+    [Remark] [nvarchar](255) NULL,
+    [IP] [nvarchar](50) NULL,
+    [Inputer] [nvarchar](50) NULL,
+    [Memo] [ntext] NULL,
+    CONSTRAINT [PK_PE_UserPointLog] PRIMARY KEY ([LogID])
+)
+GO
+
+CREATE TABLE [dbo].[PE_UserValidLog] (
+    [LogID] [int] NOT NULL,
+    [UserName] [nvarchar](50) NOT NULL,
+    [ValidNum] [int] NOT NULL DEFAULT (0),
+    [IncomePayOut] [int] NOT NULL DEFAULT (1),
+    [LogTime] [datetime] NULL,
+    [Remark] [nvarchar](255) NULL,
+    [IP] [nvarchar](50) NULL,
+    [Inputer] [nvarchar](50) NULL,
+    [Memo] [ntext] NULL,
+    CONSTRAINT [PK_PE_UserValidLog] PRIMARY KEY ([LogID])
+)
+GO

@@ -288,6 +288,14 @@ namespace DradeZo.SiteFactory.Web.UI
         }
 
         /// <summary>
+        /// 枚举值的显示文本（以类型参数指明枚举类型的写法）
+        /// </summary>
+        public static string EnumToHtml<T>(T enumValue) where T : struct
+        {
+            return EnumToHtml((Enum)(object)enumValue);
+        }
+
+        /// <summary>
         /// 选中列表中值为 value 的项；没有这一项时不改变选择
         /// </summary>
         public static void SetSelectedIndexByValue(ListControl listControl, string value)

@@ -46,7 +46,7 @@ namespace DradeZo.SiteFactory.Bll.UserManage
         /// </summary>
         public static IList<AdministratorInfo> AdminList(int startRowIndexId, int maxNumberRows, int roleId, string keyword)
         {
-            return GetPage(dal.GetAdminListByRoleId(roleId, keyword), startRowIndexId, maxNumberRows);
+            return ListPage.GetPage(dal.GetAdminListByRoleId(roleId, keyword), startRowIndexId, maxNumberRows);
         }
 
         /// <summary>
@@ -54,7 +54,7 @@ namespace DradeZo.SiteFactory.Bll.UserManage
         /// </summary>
         public static IList<AdministratorInfo> GetAdminList(int startRowIndexId, int maxNumberRows, string keyword)
         {
-            return GetPage(dal.GetAdminList(keyword), startRowIndexId, maxNumberRows);
+            return ListPage.GetPage(dal.GetAdminList(keyword), startRowIndexId, maxNumberRows);
         }
 
         /// <summary>
@@ -86,7 +86,7 @@ namespace DradeZo.SiteFactory.Bll.UserManage
                     names.Add(info.AdminName);
                 }
             }
-            return GetPage(names, startRowIndexId, maxNumberRows);
+            return ListPage.GetPage(names, startRowIndexId, maxNumberRows);
         }
 
         /// <summary>
@@ -119,19 +119,6 @@ namespace DradeZo.SiteFactory.Bll.UserManage
         public static bool UpdateShortCutContent(AdminShortCutContentInfo info)
         {
             return dal.UpdateShortCutContent(info);
-        }
-
-        /// <summary>
-        /// 列表中从第 startRowIndexId 行（从 0 起）开始的至多 maxNumberRows 行
-        /// </summary>
-        private static IList<T> GetPage<T>(IList<T> list, int startRowIndexId, int maxNumberRows)
-        {
-            List<T> page = new List<T>();
-            for (int i = System.Math.Max(startRowIndexId, 0); i < list.Count && page.Count < maxNumberRows; i++)
-            {
-                page.Add(list[i]);
-            }
-            return page;
         }
     }
 }

@@ -1,4 +1,7 @@
+using System.Collections.Generic;
+using DradeZo.Framework.Common;
 using DradeZo.SiteFactory.DalFactory;
+using DradeZo.SiteFactory.Enumerations;
 using DradeZo.SiteFactory.IDal.UserManage;
 using DradeZo.SiteFactory.Model.UserManage;
 
@@ -19,6 +22,30 @@ namespace DradeZo.SiteFactory.Bll.UserManage
         public static UserGroupsInfo GetUserGroupById(int groupId)
         {
             return dal.GetUserGroupById(groupId);
+        }
+
+        /// <summary>
+        /// 分页取得会员组，按会员组ID排序；maxNumberRows 为 0 时取从 startRowIndexId 起的所有会员组
+        /// </summary>
+        public static IList<UserGroupsInfo> GetUserGroupList(int startRowIndexId, int maxNumberRows)
+        {
+            return ListPage.GetPage(dal.GetUserGroupList(), startRowIndexId, maxNumberRows);
+        }
+
+        /// <summary>
+        /// 由会员组的权限设置（XML）还原权限；没有设置或不能读出时为空设置
+        /// </summary>
+        public static UserPurviewInfo GetGroupSetting(string groupSetting)
+        {
+            return new Serialize<UserPurviewInfo>().DeserializeField(groupSetting) ?? new UserPurviewInfo(true);
+        }
+
+        /// <summary>
+        /// 更新会员组
+        /// </summary>
+        public static DataActionState Update(UserGroupsInfo userGroupsInfo)
+        {
+            return dal.Update(userGroupsInfo) ? DataActionState.Successed : DataActionState.Unknown;
         }
     }
 }

@@ -1,3 +1,4 @@
+using DradeZo.Framework.Common;
 using DradeZo.SiteFactory.DalFactory;
 using DradeZo.SiteFactory.IDal.UserManage;
 using DradeZo.SiteFactory.Model.UserManage;
@@ -19,6 +20,30 @@ namespace DradeZo.SiteFactory.Bll.UserManage
         public static UserInfo GetUsersByUserName(string userName)
         {
             return dal.GetUsersByUserName(userName);
+        }
+
+        /// <summary>
+        /// 根据会员ID获取会员，没有时 IsNull 为 true
+        /// </summary>
+        public static UserInfo GetUserById(int userId)
+        {
+            return dal.GetUserById(userId);
+        }
+
+        /// <summary>
+        /// 更新会员
+        /// </summary>
+        public static bool Update(UserInfo userInfo)
+        {
+            return dal.Update(userInfo);
+        }
+
+        /// <summary>
+        /// 保存会员自己的权限设置（不继承会员组权限时使用）
+        /// </summary>
+        public static bool SaveUserPurview(UserPurviewInfo purviewInfo, int userId)
+        {
+            return dal.SaveUserPurview(new Serialize<UserPurviewInfo>().SerializeField(purviewInfo), userId);
         }
     }
 }

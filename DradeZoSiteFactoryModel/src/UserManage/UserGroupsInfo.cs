@@ -63,6 +63,36 @@ namespace DradeZo.SiteFactory.Model.UserManage
             set { m_GroupType = value; }
         }
 
+        private string m_Description;
+        /// <summary>
+        /// 会员组说明
+        /// </summary>
+        public string Description
+        {
+            get { return m_Description; }
+            set { m_Description = value; }
+        }
+
+        private string m_GroupSetting;
+        /// <summary>
+        /// 会员组的权限设置（UserPurviewInfo 的 XML 序列化），为空时没有设置
+        /// </summary>
+        public string GroupSetting
+        {
+            get { return m_GroupSetting; }
+            set { m_GroupSetting = value; }
+        }
+
+        private string m_UserGroupUpgradeSetting;
+        /// <summary>
+        /// 会员组中会员的自动升级参数（UserGroupUpgradeSettingInfo 的 XML 序列化），为空时没有设置
+        /// </summary>
+        public string UserGroupUpgradeSetting
+        {
+            get { return m_UserGroupUpgradeSetting; }
+            set { m_UserGroupUpgradeSetting = value; }
+        }
+
         #endregion
     }
 }

@@ -1,3 +1,5 @@
+using System;
+
 namespace DradeZo.SiteFactory.Model.UserManage
 {
     /// <summary>
@@ -109,6 +111,26 @@ namespace DradeZo.SiteFactory.Model.UserManage
         {
             get { return m_UserPurview; }
             set { m_UserPurview = value; }
+        }
+
+        private string m_GetPasswordSid;
+        /// <summary>
+        /// 找回密码时发出的安全码（MD5）
+        /// </summary>
+        public string GetPasswordSid
+        {
+            get { return m_GetPasswordSid; }
+            set { m_GetPasswordSid = value; }
+        }
+
+        private DateTime? m_GetPasswordTime;
+        /// <summary>
+        /// 找回密码的安全码发出的时间
+        /// </summary>
+        public DateTime? GetPasswordTime
+        {
+            get { return m_GetPasswordTime; }
+            set { m_GetPasswordTime = value; }
         }
 
         #endregion
