@@ -165,6 +165,14 @@ namespace DradeZo.SiteFactory.DalFactory
         }
 
         /// <summary>
+        /// 生成管理员个人设置数据层的实例化对象
+        /// </summary>
+        public static IAdminProfile CreateAdminProfile()
+        {
+            return new SqlServerDal.UserManage.AdminProfile();
+        }
+
+        /// <summary>
         /// 生成角色成员数据层的实例化对象
         /// </summary>
         public static IRoleMembers CreateRoleMembers()
@@ -186,6 +194,22 @@ namespace DradeZo.SiteFactory.DalFactory
         public static IUserExpLog CreateUserExpLog()
         {
             return new SqlServerDal.UserManage.UserExpLog();
+        }
+
+        /// <summary>
+        /// 生成会员点券记录数据层的实例化对象
+        /// </summary>
+        public static IUserPointLog CreateUserPointLog()
+        {
+            return new SqlServerDal.UserManage.UserPointLog();
+        }
+
+        /// <summary>
+        /// 生成会员有效期记录数据层的实例化对象
+        /// </summary>
+        public static IUserValidLog CreateUserValidLog()
+        {
+            return new SqlServerDal.UserManage.UserValidLog();
         }
 
         /// <summary>

@@ -1,3 +1,4 @@
+using DradeZo.Framework.Common;
 using DradeZo.SiteFactory.DalFactory;
 using DradeZo.SiteFactory.IDal.UserManage;
 using DradeZo.SiteFactory.Model.UserManage;
@@ -12,6 +13,14 @@ namespace DradeZo.SiteFactory.Bll.UserManage
         private Users() { }
 
         private static readonly IUsers dal = DataAccess.CreateUsers();
+
+        /// <summary>
+        /// 根据会员名获取会员，没有时 IsNull 为 true
+        /// </summary>
+        public static UserInfo GetUsersByUserName(string userName)
+        {
+            return dal.GetUsersByUserName(userName);
+        }
 
         #region 问答积分
 
@@ -32,13 +41,28 @@ namespace DradeZo.SiteFactory.Bll.UserManage
         }
 
         #endregion
+        /// <summary>
+        /// 根据会员ID获取会员，没有时 IsNull 为 true
+        /// </summary>
+        public static UserInfo GetUserById(int userId)
+        {
+            return dal.GetUserById(userId);
+        }
 
         /// <summary>
-        /// 根据会员名获取会员，没有时 IsNull 为 true
+        /// 更新会员
         /// </summary>
-        public static UserInfo GetUsersByUserName(string userName)
+        public static bool Update(UserInfo userInfo)
         {
-            return dal.GetUsersByUserName(userName);
+            return dal.Update(userInfo);
+        }
+
+        /// <summary>
+        /// 保存会员自己的权限设置（不继承会员组权限时使用）
+        /// </summary>
+        public static bool SaveUserPurview(UserPurviewInfo purviewInfo, int userId)
+        {
+            return dal.SaveUserPurview(new Serialize<UserPurviewInfo>().SerializeField(purviewInfo), userId);
         }
     }
 }

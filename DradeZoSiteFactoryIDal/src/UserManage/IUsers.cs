@@ -8,6 +8,11 @@ namespace DradeZo.SiteFactory.IDal.UserManage
     /// </summary>
     public interface IUsers
     {
+        /// <summary>
+        /// 根据会员名获取会员，没有时 IsNull 为 true
+        /// </summary>
+        UserInfo GetUsersByUserName(string userName);
+
         #region 问答积分
 
         /// <summary>
@@ -36,10 +41,19 @@ namespace DradeZo.SiteFactory.IDal.UserManage
         bool AddQAPoint(int point, string userName);
 
         #endregion
+        /// <summary>
+        /// 根据会员ID获取会员，没有时 IsNull 为 true
+        /// </summary>
+        UserInfo GetUserById(int userId);
 
         /// <summary>
-        /// 根据会员名获取会员，没有时 IsNull 为 true
+        /// 更新会员
         /// </summary>
-        UserInfo GetUsersByUserName(string userName);
+        bool Update(UserInfo userInfo);
+
+        /// <summary>
+        /// 保存会员自己的权限设置（UserPurviewInfo 的 XML 序列化）
+        /// </summary>
+        bool SaveUserPurview(string userSetting, int userId);
     }
 }
