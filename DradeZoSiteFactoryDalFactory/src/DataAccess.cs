@@ -1,6 +1,7 @@
 using DradeZo.SiteFactory.IDal.AccessManage;
 using DradeZo.SiteFactory.IDal.Blog;
 using DradeZo.SiteFactory.IDal.Government;
+using DradeZo.SiteFactory.IDal.Official;
 using DradeZo.SiteFactory.IDal.QA;
 using DradeZo.SiteFactory.IDal.Recruitment;
 using DradeZo.SiteFactory.IDal.SiteGroup;
@@ -642,6 +643,18 @@ namespace DradeZo.SiteFactory.DalFactory
         public static ITaskProgress CreateTaskProgress()
         {
             return new SqlServerDal.Government.TaskProgress();
+        }
+
+        #endregion
+
+        #region Official
+
+        /// <summary>
+        /// 生成系统帮助分类数据层的实例化对象
+        /// </summary>
+        public static IHelpCategory CreateHelpCategory()
+        {
+            return new SqlServerDal.Admin.Official.HelpCategory();
         }
 
         #endregion
