@@ -1,0 +1,23 @@
+using System;
+
+namespace DradeZo.Foundation.Annotations
+{
+    /// <summary>
+    /// 整数多选
+    /// </summary>
+    public class IntegerMultipleSelectAttribute : BaseAttribute
+    {
+        public IntegerMultipleSelectAttribute(string displayName) : base(displayName)
+        {
+        }
+
+        /// <summary>
+        /// 绑定的属性名
+        /// </summary>
+        public string BindPropertyName { get; set; }
+        /// <summary>
+        /// 分组名称
+        /// </summary>
+        public string GroupName { get; set; }
+    }
+}

@@ -1,0 +1,32 @@
+using System;
+
+namespace DradeZo.Foundation.Annotations
+{
+    /// <summary>
+    /// 多行文本
+    /// </summary>
+    public class MultilineTextAttribute : BaseAttribute
+    {
+        public MultilineTextAttribute(string displayName) : base(displayName)
+        {
+        }
+
+        public MultilineTextAttribute(string displayName, int maxLength) : base(displayName)
+        {
+            MaxLength = maxLength;
+        }
+
+        /// <summary>
+        /// 最大长度
+        /// </summary>
+        public int MaxLength { get; set; }
+        /// <summary>
+        /// 高度
+        /// </summary>
+        public int Height { get; set; }
+        /// <summary>
+        /// 是否把全角字符转为半角
+        /// </summary>
+        public bool ConvertFullwidth { get; set; }
+    }
+}

@@ -1,0 +1,17 @@
+using System;
+
+namespace DradeZo.Foundation.Annotations
+{
+    /// <summary>
+    /// 比较验证运算符
+    /// </summary>
+    public enum ValidationCompareOperator
+    {
+        Equal,
+        NotEqual,
+        GreaterThan,
+        GreaterThanEqual,
+        LessThan,
+        LessThanEqual
+    }
+}
