@@ -1,0 +1,65 @@
+using System.Linq;
+
+namespace DradeZo.Foundation.Search
+{
+    /// <summary>
+    /// 表格的分页、排序和搜索参数
+    /// </summary>
+    public class PageSearchParameters
+    {
+        /// <summary>
+        /// 页码，从 1 开始
+        /// </summary>
+        public int PageIndex { get; set; } = 1;
+
+        public int PageSize { get; set; } = 20;
+
+        public string SortColumn { get; set; }
+
+        /// <summary>
+        /// asc 或 desc
+        /// </summary>
+        public string SortOrder { get; set; }
+
+        /// <summary>
+        /// 为 true 时不分页
+        /// </summary>
+        public bool NotPage { get; set; }
+
+        /// <summary>
+        /// 搜索条件
+        /// </summary>
+        public SearchConstraint Where { get; set; }
+
+        /// <summary>
+        /// 从搜索条件中取出并移除该字段的条件（含子组中的），没有时返回 null
+        /// </summary>
+        public ConstraintRule ShiftQueryRule(string field)
+        {
+            return Shift(Where, field);
+        }
+
+        /// <summary>
+        /// 同 <see cref="ShiftQueryRule"/>
+        /// </summary>
+        public ConstraintRule ShiftWhereRule(string field)
+        {
+            return Shift(Where, field);
+        }
+
+        private static ConstraintRule Shift(SearchConstraint constraint, string field)
+        {
+            if (constraint == null)
+            {
+                return null;
+            }
+            var rule = constraint.Rules?.FirstOrDefault(r => string.Equals(r.Field, field, System.StringComparison.OrdinalIgnoreCase));
+            if (rule != null)
+            {
+                constraint.Rules.Remove(rule);
+                return rule;
+            }
+            return constraint.Groups?.Select(g => Shift(g, field)).FirstOrDefault(r => r != null);
+        }
+    }
+}

@@ -1,0 +1,174 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Linq.Expressions;
+using DradeZo.Foundation.Data;
+using DradeZo.Foundation.Search;
+using Microsoft.AspNetCore.Mvc.Rendering;
+
+namespace DradeZo.Foundation.Web
+{
+    /// <summary>
+    /// 业务逻辑基类：对仓储的查询，以及立即保存的增删改
+    /// </summary>
+    public class BaseLogic<TModel, TRepository>
+        where TModel : class
+        where TRepository : IRepository<TModel>
+    {
+        public BaseLogic(TRepository repository)
+        {
+            Repository = repository;
+        }
+
+        /// <summary>
+        /// 仓储
+        /// </summary>
+        public TRepository Repository { get; }
+
+        public virtual TModel GetEntity(int id)
+        {
+            return Repository.Get(id);
+        }
+
+        public virtual TModel GetEntity(Expression<Func<TModel, bool>> where)
+        {
+            return Repository.Get(where);
+        }
+
+        public virtual TModel GetEntityAsNoTracking(int id)
+        {
+            return Repository.GetEntityAsNoTracking(id);
+        }
+
+        public virtual TModel GetEntityAsNoTracking(Expression<Func<TModel, bool>> where)
+        {
+            return Repository.GetEntityAsNoTracking(where);
+        }
+
+        public virtual IQueryable<TModel> GetAll()
+        {
+            return Repository.GetAll();
+        }
+
+        public virtual IEnumerable<TModel> GetMany(Expression<Func<TModel, bool>> where)
+        {
+            return Repository.GetMany(where);
+        }
+
+        public virtual IEnumerable<TModel> GetMany(Expression<Func<TModel, bool>> where, string orderBy)
+        {
+            return Repository.GetMany(where, orderBy);
+        }
+
+        public virtual TModel FirstOrDefault(Expression<Func<TModel, bool>> where, string orderBy)
+        {
+            return Repository.GetMany(where, orderBy).FirstOrDefault();
+        }
+
+        public virtual IPagedList<TModel> GetPagedList(PageSearchParameters searchParameters, Expression<Func<TModel, bool>> where)
+        {
+            return Repository.GetPagedList(searchParameters, where);
+        }
+
+        public virtual IPagedList<TModel> GetPagedList(int pageIndex, int pageSize, Expression<Func<TModel, bool>> where, string orderBy)
+        {
+            return Repository.GetPagedList(pageIndex, pageSize, where, orderBy);
+        }
+
+        public virtual bool Exists(Expression<Func<TModel, bool>> where)
+        {
+            return Repository.Exists(where);
+        }
+
+        public virtual int Count(Expression<Func<TModel, bool>> where = null)
+        {
+            return Repository.Count(where);
+        }
+
+        /// <summary>
+        /// 下拉列表项：值为主键，文字为名称属性
+        /// </summary>
+        public virtual IEnumerable<SelectListItem> GetSelectListItems(Expression<Func<TModel, bool>> where = null)
+        {
+            var key = EntityMetadata.GetKeyProperty(typeof(TModel));
+            var name = EntityMetadata.GetNameProperty(typeof(TModel)) ?? key;
+            return GetMany(where).Select(m => new SelectListItem(Convert.ToString(name.GetValue(m)), Convert.ToString(key.GetValue(m)))).ToList();
+        }
+
+        public virtual void Add(TModel entity)
+        {
+            Repository.Add(entity);
+            Save();
+        }
+
+        public virtual void BatchAdd(IEnumerable<TModel> entities)
+        {
+            Repository.BatchAdd(entities);
+            Save();
+        }
+
+        /// <summary>
+        /// 新建（同 <see cref="Add"/>）
+        /// </summary>
+        public virtual void Create(TModel entity)
+        {
+            Add(entity);
+        }
+
+        public virtual void Modify(TModel entity)
+        {
+            Repository.Update(entity);
+            Save();
+        }
+
+        public virtual void Update(TModel entity)
+        {
+            Modify(entity);
+        }
+
+        /// <summary>
+        /// 保存已跟踪实体的修改
+        /// </summary>
+        public virtual void Update()
+        {
+            Save();
+        }
+
+        public virtual void Delete(int id)
+        {
+            var entity = Repository.Get(id);
+            if (entity != null)
+            {
+                Repository.Delete(entity);
+                Save();
+            }
+        }
+
+        public virtual void Delete(TModel entity)
+        {
+            Repository.Delete(entity);
+            Save();
+        }
+
+        public virtual void BatchDelete(ICollection<int> ids)
+        {
+            Repository.BatchDelete(ids);
+            Save();
+        }
+
+        public virtual int BatchDelete(Expression<Func<TModel, bool>> where)
+        {
+            return Repository.BatchDelete(where);
+        }
+
+        public virtual int BatchUpdate(Expression<Func<TModel, bool>> where, Expression<Func<TModel, TModel>> update)
+        {
+            return Repository.BatchUpdate(where, update);
+        }
+
+        public virtual void Save()
+        {
+            Repository.Save();
+        }
+    }
+}
