@@ -1,0 +1,38 @@
+using System;
+using System.Collections.Generic;
+using System.ComponentModel.DataAnnotations;
+
+namespace DradeZo.Modules.ContentManage.Models
+{
+    /// <summary>
+    /// 权限集合与可用栏目（站点）关系
+    /// </summary>
+    public class NodePermissionSetAllRelation
+    {
+        /// <summary>
+        /// Id
+        /// </summary>
+        [Key]
+        public int Id { get; set; }
+
+        /// <summary>
+        /// 权限集合Id
+        /// </summary>
+        public int NodePermissionSetId { get; set; }
+
+        /// <summary>
+        /// 站点Id
+        /// </summary>
+        public int SiteId { get; set; }
+
+        /// <summary>
+        /// 管理员Id
+        /// </summary>
+        public int? AdministratorId { get; set; }
+
+        /// <summary>
+        /// 管理员组Id
+        /// </summary>
+        public int? AdministratorGroupId { get; set; }
+    }
+}

@@ -1,0 +1,23 @@
+using System;
+using System.Collections.Generic;
+using System.ComponentModel.DataAnnotations;
+
+namespace DradeZo.Modules.Common.Models
+{
+    /// <summary>
+    /// 部门模型
+    /// </summary>
+    public class GlobalDepartmentMold
+    {
+        /// <summary>
+        /// 模型Id
+        /// </summary>
+        [Key]
+        public int MoldId { get; set; }
+
+        /// <summary>
+        /// 模型名称
+        /// </summary>
+        public string MoldName { get; set; }
+    }
+}

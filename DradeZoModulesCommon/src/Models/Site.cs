@@ -1,0 +1,98 @@
+using System;
+using System.Collections.Generic;
+using System.ComponentModel.DataAnnotations;
+
+namespace DradeZo.Modules.Common.Models
+{
+    /// <summary>
+    /// 站点
+    /// </summary>
+    public class Site
+    {
+        /// <summary>
+        /// 站点Id
+        /// </summary>
+        [Key]
+        public int SiteId { get; set; }
+
+        /// <summary>
+        /// 站点名称
+        /// </summary>
+        public string SiteName { get; set; }
+
+        /// <summary>
+        /// 站点标题
+        /// </summary>
+        public string SiteTitle { get; set; }
+
+        /// <summary>
+        /// 站点标识符
+        /// </summary>
+        public string Identifier { get; set; }
+
+        /// <summary>
+        /// 站点代码
+        /// </summary>
+        public string SiteCode { get; set; }
+
+        /// <summary>
+        /// 网站标识码
+        /// </summary>
+        public string SiteIDCode { get; set; }
+
+        /// <summary>
+        /// 子域名
+        /// </summary>
+        public string Subdomain { get; set; }
+
+        /// <summary>
+        /// 绑定的域名，逗号分隔
+        /// </summary>
+        public string Domains { get; set; }
+
+        /// <summary>
+        /// 是否启用
+        /// </summary>
+        public bool Enable { get; set; }
+
+        /// <summary>
+        /// 前台是否开放
+        /// </summary>
+        public bool FrontEnable { get; set; }
+
+        /// <summary>
+        /// 是否启用目录域名
+        /// </summary>
+        public bool EnableCatalogDomain { get; set; }
+
+        /// <summary>
+        /// 是否生成静态页
+        /// </summary>
+        public bool IsStaticHtmlGeneration { get; set; }
+
+        /// <summary>
+        /// 自动推送的内容状态下限
+        /// </summary>
+        public int AutoPushStatus { get; set; }
+
+        /// <summary>
+        /// 其他站点的推送权限类型
+        /// </summary>
+        public int OtherSiteSendPermissionType { get; set; }
+
+        /// <summary>
+        /// 前台访问方式
+        /// </summary>
+        public int ForegroundAccessMode { get; set; }
+
+        /// <summary>
+        /// 前台访问地址
+        /// </summary>
+        public string ForegroundAccessUrl { get; set; }
+
+        /// <summary>
+        /// 所属部门Id
+        /// </summary>
+        public int? DepartmentId { get; set; }
+    }
+}
