@@ -7,7 +7,7 @@ namespace DradeZo.Modules.Common.Models
     /// <summary>
     /// 管理员
     /// </summary>
-    public class Administrator
+    public class Administrator : DradeZo.Foundation.Principal.IAdministrator
     {
         /// <summary>
         /// 管理员Id

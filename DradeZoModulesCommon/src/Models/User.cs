@@ -7,7 +7,7 @@ namespace DradeZo.Modules.Common.Models
     /// <summary>
     /// 会员
     /// </summary>
-    public class User
+    public class User : DradeZo.Foundation.Principal.IUser
     {
         /// <summary>
         /// 会员Id

@@ -7,7 +7,7 @@ namespace DradeZo.Modules.Common.Models
     /// <summary>
     /// 会员组
     /// </summary>
-    public class UserGroup
+    public class UserGroup : DradeZo.Foundation.Principal.IUserGroup
     {
         /// <summary>
         /// 会员组Id

@@ -1,0 +1,36 @@
+using System.Collections.Generic;
+
+namespace DradeZo.Foundation.Principal
+{
+    /// <summary>
+    /// 站点与站点权限
+    /// </summary>
+    public interface ISiteProvider
+    {
+        string GetSiteName(int siteId);
+
+        IEnumerable<int> GetAdminIds(int siteId);
+
+        IEnumerable<int> GetSiteSupperAdminIds(int siteId);
+
+        /// <summary>
+        /// 包含 "模块/控制器/操作" 权限的站点权限集合
+        /// </summary>
+        int[] GetSitePermissionSetIds(string moduleName, string controllerName, string operationName);
+
+        /// <summary>
+        /// 站点中拥有这些权限集合的管理员Id
+        /// </summary>
+        IEnumerable<int> GetSitePermissionSetRelationList(int[] sitePermissionSetIds, int siteId);
+
+        /// <summary>
+        /// 当前管理员在当前站点的身份
+        /// </summary>
+        SiteUserIdentity SiteAuthorize();
+
+        /// <summary>
+        /// 管理员在站点中的身份
+        /// </summary>
+        SiteUserIdentity SiteAuthorize(string administratorName, int siteId);
+    }
+}
