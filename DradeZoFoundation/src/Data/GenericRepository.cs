@@ -151,11 +151,32 @@ namespace DradeZo.Foundation.Data
             return OrderBy(where == null ? query : query.Where(where), orderBy);
         }
 
+        /// <summary>
+        /// 按条件字符串（System.Linq.Dynamic.Core，参数 @0…）、条件表达式和排序字符串查询（未执行）
+        /// </summary>
+        public virtual IQueryable<TEntity> GetMany(string filter, object[] args, Expression<Func<TEntity, bool>> where, string orderBy)
+        {
+            IQueryable<TEntity> query = DbSet;
+            if (!string.IsNullOrWhiteSpace(filter))
+            {
+                query = query.Where(filter, args ?? new object[0]);
+            }
+            if (where != null)
+            {
+                query = query.Where(where);
+            }
+            return OrderBy(query, orderBy);
+        }
+
+        /// <summary>
+        /// 一页数据：条件为 where 及搜索参数中的条件，按搜索参数排序
+        /// </summary>
         public virtual IPagedList<TEntity> GetPagedList(PageSearchParameters searchParameters, Expression<Func<TEntity, bool>> where)
         {
-            IQueryable<TEntity> query = where == null ? DbSet : DbSet.Where(where);
-            var orderBy = string.IsNullOrWhiteSpace(searchParameters.SortColumn) ? null : searchParameters.SortColumn + " " + (searchParameters.SortOrder ?? "asc");
-            query = OrderBy(query, orderBy);
+            Expression<Func<TEntity, bool>> custom = null;
+            var seeker = new Seeker<TEntity>(searchParameters);
+            var filter = seeker.GetComplexFilterConstraint(out var args, ref custom);
+            var query = GetMany(filter, args, where.And(custom), seeker.GetOrderConstraint());
             if (searchParameters.NotPage)
             {
                 return new PagedList<TEntity>(query, 1, int.MaxValue);

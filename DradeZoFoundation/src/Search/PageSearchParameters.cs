@@ -5,7 +5,7 @@ namespace DradeZo.Foundation.Search
     /// <summary>
     /// 表格的分页、排序和搜索参数
     /// </summary>
-    public class PageSearchParameters
+    public class PageSearchParameters : ISearchParameters
     {
         /// <summary>
         /// 页码，从 1 开始

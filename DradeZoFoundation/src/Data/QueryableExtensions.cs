@@ -1,0 +1,22 @@
+using System;
+using System.Linq;
+using System.Linq.Expressions;
+using Microsoft.EntityFrameworkCore;
+
+namespace DradeZo.Foundation.Data
+{
+    public static class QueryableExtensions
+    {
+        /// <summary>
+        /// 一次加入多个 Include
+        /// </summary>
+        public static IQueryable<T> Include<T>(this IQueryable<T> query, params Expression<Func<T, object>>[] includes) where T : class
+        {
+            foreach (var include in includes ?? new Expression<Func<T, object>>[0])
+            {
+                query = EntityFrameworkQueryableExtensions.Include(query, include);
+            }
+            return query;
+        }
+    }
+}
