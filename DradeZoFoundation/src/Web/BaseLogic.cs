@@ -11,7 +11,7 @@ namespace DradeZo.Foundation.Web
     /// <summary>
     /// 业务逻辑基类：对仓储的查询，以及立即保存的增删改
     /// </summary>
-    public class BaseLogic<TModel, TRepository>
+    public class BaseLogic<TModel, TRepository> : IBaseLogic<TModel>
         where TModel : class
         where TRepository : IRepository<TModel>
     {

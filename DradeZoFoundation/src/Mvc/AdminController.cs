@@ -1,0 +1,367 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Linq;
+using System.Linq.Expressions;
+using DradeZo.Foundation.Search;
+using DradeZo.Foundation.Web;
+using Microsoft.AspNetCore.Mvc;
+using Microsoft.AspNetCore.Mvc.Rendering;
+using Microsoft.Extensions.Logging;
+
+namespace DradeZo.Foundation.Mvc
+{
+    /// <summary>
+    /// 管理一种数据的控制器：列表（Manage、GetList）、新建、修改、查看、删除。数据须属于当前站点（ISiteConstraint 或
+    /// ICustomSiteConstraint），标记了 [NotSiteConstraintDataPurview] 的操作除外。
+    /// </summary>
+    public abstract class AdminController<TModel, TLogic> : AdminBaseController
+        where TModel : class, new()
+        where TLogic : IBaseLogic<TModel>
+    {
+        /// <summary>
+        /// 注入到视图的字段元数据设置，ViewData 键
+        /// </summary>
+        public const string DynamicMetadataKey = "DynamicMetadata";
+
+        /// <summary>
+        /// 注入到视图的类型元数据设置，ViewData 键
+        /// </summary>
+        public const string DynamicTypeMetadataKey = "DynamicTypeMetadata";
+
+        protected AdminController(TLogic logic, ILogger logger = null)
+        {
+            Logic = logic;
+            Logger = logger;
+        }
+
+        /// <summary>
+        /// 业务逻辑
+        /// </summary>
+        protected TLogic Logic { get; }
+
+        protected ILogger Logger { get; }
+
+        /// <summary>
+        /// 模型的显示名称
+        /// </summary>
+        protected string ModelDisplayName => GetModelDisplayName();
+
+        protected virtual string GetModelDisplayName()
+        {
+            return GetModelDisplayName(typeof(TModel));
+        }
+
+        protected string GetModelDisplayName(TModel model)
+        {
+            return GetModelDisplayName(model?.GetType() ?? typeof(TModel));
+        }
+
+        protected virtual string GetManagePageTitle()
+        {
+            return ModelDisplayName + "管理";
+        }
+
+        protected virtual string GetDetailsPageTitle()
+        {
+            return "查看" + ModelDisplayName;
+        }
+
+        protected virtual string GetModifyPageTitle(string action = "Modify")
+        {
+            return (action == "Create" ? "添加" : "修改") + ModelDisplayName;
+        }
+
+        protected virtual string GetImportPageTitle()
+        {
+            return "导入" + ModelDisplayName;
+        }
+
+        #region 列表
+
+        [HttpGet]
+        public virtual ActionResult Manage()
+        {
+            OnManageExecuting();
+            ViewBag.PageTitle = GetManagePageTitle();
+            return View();
+        }
+
+        protected virtual void OnManageExecuting()
+        {
+        }
+
+        /// <summary>
+        /// 列表的附加条件；null 为不附加
+        /// </summary>
+        protected virtual Expression<Func<TModel, bool>> SetListRules(PageSearchParameters searchParameters)
+        {
+            return null;
+        }
+
+        [HttpPost]
+        public virtual ActionResult GetList(PageSearchParameters searchParameters)
+        {
+            return GetList(searchParameters, null);
+        }
+
+        [NonAction]
+        public virtual ActionResult GetList(PageSearchParameters searchParameters, ICollection<string> gridActionPurviews)
+        {
+            searchParameters = searchParameters ?? new PageSearchParameters();
+            var list = Logic.GetPagedList(searchParameters, SetListRules(searchParameters));
+            var result = new GridResult { Purviews = gridActionPurviews };
+            result.SetDataSource(list);
+            return result;
+        }
+
+        #endregion
+
+        #region 新建、修改、查看
+
+        [HttpGet]
+        public virtual ActionResult Create()
+        {
+            var model = new TModel();
+            OnEditExecuting(model);
+            ViewBag.PageTitle = GetModifyPageTitle("Create");
+            return View(model);
+        }
+
+        [HttpPost, DataChanged]
+        public virtual ActionResult Create(TModel model)
+        {
+            if (!ModelState.IsValid)
+            {
+                return ValidationErrorResult();
+            }
+            BeforeModelSave(model);
+            Logic.Add(model);
+            AfterModelSaved(model);
+            return CreateSuccessMessage(model);
+        }
+
+        [HttpGet]
+        public virtual ActionResult Modify(int id)
+        {
+            var model = Logic.GetEntity(id);
+            if (model == null || !CheckSiteConstraint(model))
+            {
+                return NotFound();
+            }
+            OnModifyExecuting(model);
+            OnEditExecuting(model);
+            ViewBag.PageTitle = GetModifyPageTitle();
+            return View(model);
+        }
+
+        [HttpPost, DataChanged]
+        public virtual ActionResult Modify(TModel model)
+        {
+            if (!ModelState.IsValid)
+            {
+                return ValidationErrorResult();
+            }
+            if (!CheckSiteConstraint(model))
+            {
+                return ErrorMessage("您无权限执行此操作！");
+            }
+            BeforeModelSave(model);
+            Logic.Modify(model);
+            AfterModelSaved(model);
+            return ModifySuccessMessage(model);
+        }
+
+        [HttpGet]
+        public virtual ActionResult Details(int id = 0)
+        {
+            var model = Logic.GetEntity(id);
+            if (model == null || !CheckSiteConstraint(model))
+            {
+                return NotFound();
+            }
+            OnDetailsExecuting(model);
+            ViewBag.PageTitle = GetDetailsPageTitle();
+            return View(model);
+        }
+
+        protected virtual void OnEditExecuting(TModel model)
+        {
+        }
+
+        protected virtual void OnModifyExecuting(TModel model)
+        {
+        }
+
+        protected virtual void OnDetailsExecuting(TModel model)
+        {
+        }
+
+        protected virtual void BeforeModelSave(TModel model)
+        {
+        }
+
+        protected virtual void AfterModelSaved(TModel model)
+        {
+        }
+
+        #endregion
+
+        #region 删除
+
+        [HttpPost, DataChanged]
+        public virtual ActionResult Delete(int id)
+        {
+            var model = Logic.GetEntity(id);
+            if (model == null)
+            {
+                return WarningMessage("该内容不存在！");
+            }
+            if (!CheckSiteConstraint(model))
+            {
+                return ErrorMessage("您无权限执行此操作！");
+            }
+            Logic.Delete(id);
+            return DeleteSuccessMessage();
+        }
+
+        [HttpPost, DataChanged]
+        public virtual ActionResult DeleteAndBackToManage(int id)
+        {
+            var result = Delete(id);
+            return result is MessageResult message && message.MessageType == MessageType.Success ? RedirectToAdminAction("Manage") : result;
+        }
+
+        [HttpPost, DataChanged]
+        public virtual bool AjaxDelete(int id)
+        {
+            return Delete(id) is MessageResult message && message.MessageType == MessageType.Success;
+        }
+
+        [HttpPost, DataChanged]
+        public virtual ActionResult BatchDelete(ICollection<int> ids)
+        {
+            if (ids == null || ids.Count == 0)
+            {
+                return ErrorMessage("请选择需要操作的信息。");
+            }
+            if (ids.Select(id => Logic.GetEntity(id)).Any(m => m != null && !CheckSiteConstraint(m)))
+            {
+                return ErrorMessage("您无权限执行此操作！");
+            }
+            Logic.BatchDelete(ids);
+            return BatchDeleteSuccessMessage();
+        }
+
+        #endregion
+
+        #region 提示
+
+        protected MessageResult CreateSuccessMessage(TModel model = null, string url = null, bool autoRedirect = true)
+        {
+            return SuccessMessage("添加" + GetModelDisplayName(model) + "成功！", url ?? Url.AdminAction("Manage"), autoRedirect);
+        }
+
+        protected MessageResult ModifySuccessMessage(TModel model)
+        {
+            return SuccessMessage("修改" + GetModelDisplayName(model) + "成功！", Url.AdminAction("Manage"));
+        }
+
+        protected MessageResult ModifySuccessMessage(string displayName, string url = "", bool autoRedirect = true)
+        {
+            return SuccessMessage("修改" + displayName + "成功！", url, autoRedirect);
+        }
+
+        protected MessageResult SaveSuccessMessage(string displayName, string url = "", bool autoRedirect = true)
+        {
+            return SuccessMessage("保存" + displayName + "成功！", url, autoRedirect);
+        }
+
+        protected MessageResult DeleteSuccessMessage(string displayName = null, string url = null, bool autoRedirect = true)
+        {
+            return SuccessMessage("删除" + (displayName ?? ModelDisplayName) + "成功！", url ?? Url.AdminAction("Manage"), autoRedirect);
+        }
+
+        protected MessageResult BatchDeleteSuccessMessage(string displayName = null, string url = null, bool autoRedirect = true)
+        {
+            return SuccessMessage("批量删除" + (displayName ?? ModelDisplayName) + "成功！", url ?? Url.AdminAction("Manage"), autoRedirect);
+        }
+
+        protected MessageResult DeleteAllSuccessMessage(string displayName = null, string url = null, bool autoRedirect = true)
+        {
+            return SuccessMessage("删除全部" + (displayName ?? ModelDisplayName) + "成功！", url ?? Url.AdminAction("Manage"), autoRedirect);
+        }
+
+        protected MessageResult CopySuccessMessage(string displayName = null, string url = null, bool autoRedirect = true)
+        {
+            return SuccessMessage("复制" + (displayName ?? ModelDisplayName) + "成功！", url ?? Url.AdminAction("Manage"), autoRedirect);
+        }
+
+        #endregion
+
+        #region 元数据与数据源
+
+        /// <summary>
+        /// 为字段提供下拉数据源（视图按 "{字段名}DataSource" 读取）
+        /// </summary>
+        protected void InjectDataSource<TProperty>(Expression<Func<TModel, TProperty>> property, IEnumerable<SelectListItem> dataSource)
+        {
+            ViewData[PropertyName(property) + "DataSource"] = dataSource;
+        }
+
+        protected void InjectDataSource(string dataSourceName, IEnumerable dataSource)
+        {
+            ViewData[dataSourceName] = dataSource;
+        }
+
+        /// <summary>
+        /// 覆盖字段的元数据设置
+        /// </summary>
+        protected void InjectPropertyDynamicMetadata<TProperty>(Expression<Func<TModel, TProperty>> property, DynamicPropertySetting setting)
+        {
+            if (!(ViewData[DynamicMetadataKey] is Dictionary<string, DynamicPropertySetting> settings))
+            {
+                ViewData[DynamicMetadataKey] = settings = new Dictionary<string, DynamicPropertySetting>();
+            }
+            settings[PropertyName(property)] = setting;
+        }
+
+        protected void InjectTypeDynamicMetadata(DynamicTypeSetting setting)
+        {
+            ViewData[DynamicTypeMetadataKey] = setting;
+        }
+
+        private static string PropertyName(LambdaExpression expression)
+        {
+            var body = expression.Body is UnaryExpression unary ? unary.Operand : expression.Body;
+            return (body as MemberExpression)?.Member.Name ?? body.ToString();
+        }
+
+        #endregion
+
+        /// <summary>
+        /// 数据是否属于当前站点（或来自当前站点）
+        /// </summary>
+        protected bool CheckSiteConstraint(TModel model)
+        {
+            if (ControllerContext.ActionDescriptor?.MethodInfo?.IsDefined(typeof(NotSiteConstraintDataPurviewAttribute), true) == true)
+            {
+                return true;
+            }
+            int? siteId = null;
+            if (this is ICustomSiteConstraint<TModel> custom)
+            {
+                siteId = custom.CustomGetSiteConstraint(model);
+            }
+            else if (model is ISiteConstraint constrained)
+            {
+                siteId = constrained.SiteId;
+            }
+            if (siteId == null || siteId == SiteContext.Current.SiteId)
+            {
+                return true;
+            }
+            return this is ICustomSourceSiteIdConstraint<TModel> source && source.CustomGetSourceSiteIdConstraint(model) == SiteContext.Current.SiteId;
+        }
+    }
+}
