@@ -81,6 +81,11 @@ namespace DradeZo.Modules.Common.Models
         public int OtherSiteSendPermissionType { get; set; }
 
         /// <summary>
+        /// 排序
+        /// </summary>
+        public int Order { get; set; }
+
+        /// <summary>
         /// 前台访问方式
         /// </summary>
         public int ForegroundAccessMode { get; set; }
