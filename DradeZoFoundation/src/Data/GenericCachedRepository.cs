@@ -39,9 +39,9 @@ namespace DradeZo.Foundation.Data
             return GetCachedList().AsQueryable();
         }
 
-        public override IEnumerable<TEntity> GetMany(Expression<Func<TEntity, bool>> where)
+        public override IQueryable<TEntity> GetMany(Expression<Func<TEntity, bool>> where)
         {
-            return where == null ? GetCachedList() : GetCachedList().AsQueryable().Where(where).ToList();
+            return where == null ? GetCachedList().AsQueryable() : GetCachedList().AsQueryable().Where(where);
         }
 
         public override TEntity Get(Expression<Func<TEntity, bool>> where)

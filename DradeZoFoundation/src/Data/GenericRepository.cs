@@ -116,14 +116,14 @@ namespace DradeZo.Foundation.Data
             return DbSet;
         }
 
-        public virtual IEnumerable<TEntity> GetMany(Expression<Func<TEntity, bool>> where)
+        public virtual IQueryable<TEntity> GetMany(Expression<Func<TEntity, bool>> where)
         {
-            return where == null ? DbSet.ToList() : DbSet.Where(where).ToList();
+            return where == null ? DbSet : DbSet.Where(where);
         }
 
-        public virtual IEnumerable<TEntity> GetMany(Expression<Func<TEntity, bool>> where, string orderBy)
+        public virtual IQueryable<TEntity> GetMany(Expression<Func<TEntity, bool>> where, string orderBy)
         {
-            return OrderBy(where == null ? DbSet : DbSet.Where(where), orderBy).ToList();
+            return OrderBy(where == null ? DbSet : DbSet.Where(where), orderBy);
         }
 
         /// <summary>

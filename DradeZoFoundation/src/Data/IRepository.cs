@@ -23,9 +23,9 @@ namespace DradeZo.Foundation.Data
 
         IQueryable<TEntity> GetAll();
 
-        IEnumerable<TEntity> GetMany(Expression<Func<TEntity, bool>> where);
+        IQueryable<TEntity> GetMany(Expression<Func<TEntity, bool>> where);
 
-        IEnumerable<TEntity> GetMany(Expression<Func<TEntity, bool>> where, string orderBy);
+        IQueryable<TEntity> GetMany(Expression<Func<TEntity, bool>> where, string orderBy);
 
         IPagedList<TEntity> GetPagedList(PageSearchParameters searchParameters, Expression<Func<TEntity, bool>> where);
 

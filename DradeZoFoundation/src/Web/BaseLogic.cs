@@ -50,12 +50,12 @@ namespace DradeZo.Foundation.Web
             return Repository.GetAll();
         }
 
-        public virtual IEnumerable<TModel> GetMany(Expression<Func<TModel, bool>> where)
+        public virtual IQueryable<TModel> GetMany(Expression<Func<TModel, bool>> where)
         {
             return Repository.GetMany(where);
         }
 
-        public virtual IEnumerable<TModel> GetMany(Expression<Func<TModel, bool>> where, string orderBy)
+        public virtual IQueryable<TModel> GetMany(Expression<Func<TModel, bool>> where, string orderBy)
         {
             return Repository.GetMany(where, orderBy);
         }
