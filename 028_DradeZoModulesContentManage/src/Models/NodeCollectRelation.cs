@@ -23,7 +23,7 @@ namespace DradeZo.Modules.ContentManage.Models
         /// <summary>
         /// 采集到的节点Id
         /// </summary>
-        public int? CollectNodeId { get; set; }
+        public int CollectNodeId { get; set; }
 
         /// <summary>
         /// 是否自动推送

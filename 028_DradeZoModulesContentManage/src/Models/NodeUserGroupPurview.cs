@@ -18,7 +18,7 @@ namespace DradeZo.Modules.ContentManage.Models
         /// <summary>
         /// 节点Id
         /// </summary>
-        public int NodeId { get; set; }
+        public int? NodeId { get; set; }
 
         /// <summary>
         /// 会员组Id

@@ -26,6 +26,10 @@ namespace DradeZo.Modules.Common.Data
 
         public DbSet<User> Users { get; set; }
 
+        public DbSet<DataExchangeInterface> DataExchangeInterfaces { get; set; }
+
+        public DbSet<SiteAllowDesignatedSiteRelation> SiteAllowDesignatedSiteRelations { get; set; }
+
         public DbSet<UserGroup> UserGroups { get; set; }
     }
 }

@@ -16,6 +16,16 @@ namespace DradeZo.Modules.DataCenter.Models
         public int Id { get; set; }
 
         /// <summary>
+        /// 本站群的共享分类Id
+        /// </summary>
+        public int CategoryId { get; set; }
+
+        /// <summary>
+        /// 订阅的外部应用Id
+        /// </summary>
+        public int? SubscribeApplicationId { get; set; }
+
+        /// <summary>
         /// 外部分类Id
         /// </summary>
         public int ExternalCategoryId { get; set; }

@@ -1,0 +1,38 @@
+using System;
+using System.Collections.Generic;
+using System.ComponentModel.DataAnnotations;
+
+namespace DradeZo.Modules.DataCenter.Models
+{
+    /// <summary>
+    /// 分类对站点的开放
+    /// </summary>
+    public class CategorySite
+    {
+        /// <summary>
+        /// Id
+        /// </summary>
+        [Key]
+        public int Id { get; set; }
+
+        /// <summary>
+        /// 分类Id
+        /// </summary>
+        public int CategoryId { get; set; }
+
+        /// <summary>
+        /// 分类
+        /// </summary>
+        public Category Category { get; set; }
+
+        /// <summary>
+        /// 站点Id
+        /// </summary>
+        public int SiteId { get; set; }
+
+        /// <summary>
+        /// 是否启用
+        /// </summary>
+        public bool Enable { get; set; }
+    }
+}
