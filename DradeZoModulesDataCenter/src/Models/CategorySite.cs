@@ -34,5 +34,15 @@ namespace DradeZo.Modules.DataCenter.Models
         /// 是否启用
         /// </summary>
         public bool Enable { get; set; }
+
+        /// <summary>
+        /// 是否外部站点（SiteId 为外部站点Id）
+        /// </summary>
+        public bool IsExternalSite { get; set; }
+
+        /// <summary>
+        /// 提交的数据是否自动通过审核
+        /// </summary>
+        public bool AutoAudit { get; set; }
     }
 }

@@ -38,7 +38,7 @@ namespace DradeZo.Modules.DataCenter.Models
         /// <summary>
         /// 审核状态
         /// </summary>
-        public int AuditStatus { get; set; }
+        public AuditStatus AuditStatus { get; set; }
 
         /// <summary>
         /// 同步时间
