@@ -1,0 +1,13 @@
+namespace DradeZo.Foundation.Provider
+{
+    /// <summary>
+    /// 站内消息
+    /// </summary>
+    public interface IMessageManagerProvider
+    {
+        /// <summary>
+        /// 以系统的名义给管理员（或会员）发送站内消息
+        /// </summary>
+        void SystemSendMessage(string receiver, string title, string content, int messageType = 0, string url = null);
+    }
+}
