@@ -10,6 +10,12 @@ namespace DradeZo.Foundation.Config
     public class SiteConfig : BaseConfig<SiteConfig>
     {
         /// <summary>
+        /// 默认站点的域名
+        /// </summary>
+        [Text("默认站点域名")]
+        public string DefaultDomain { get; set; } = "localhost";
+
+        /// <summary>
         /// 前台是否使用 HTTPS
         /// </summary>
         [Boolean("前台使用HTTPS")]
@@ -32,6 +38,14 @@ namespace DradeZo.Foundation.Config
         /// </summary>
         [Text("外部站点接口地址")]
         public string ExternalSiteApi { get; set; }
+
+        /// <summary>
+        /// 默认站点的地址（含协议和端口，不以 / 结尾）
+        /// </summary>
+        public string GetDefaultSiteUrl()
+        {
+            return GetForegroundScheme() + "://" + DefaultDomain + GetForegroundPort();
+        }
 
         public string GetForegroundScheme()
         {

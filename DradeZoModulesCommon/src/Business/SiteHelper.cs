@@ -12,16 +12,11 @@ namespace DradeZo.Modules.Common.Business
     public static class SiteHelper
     {
         /// <summary>
-        /// 默认站点的域名（无协议），由宿主设置
-        /// </summary>
-        public static string DefaultDomain { get; set; } = "localhost";
-
-        /// <summary>
         /// 默认站点的地址；withScheme 为 false 时不含协议
         /// </summary>
         public static string GetDefaultDomain(bool withScheme = true)
         {
-            var domain = DefaultDomain + SiteConfig.Instance.GetForegroundPort();
+            var domain = SiteConfig.Instance.DefaultDomain + SiteConfig.Instance.GetForegroundPort();
             return withScheme ? SiteConfig.Instance.GetForegroundScheme() + "://" + domain : domain;
         }
 
