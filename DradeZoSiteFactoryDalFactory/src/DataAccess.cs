@@ -1,5 +1,11 @@
 using DradeZo.SiteFactory.IDal.AccessManage;
 using DradeZo.SiteFactory.IDal.Accessories;
+using DradeZo.SiteFactory.IDal.Blog;
+using DradeZo.SiteFactory.IDal.Government;
+using DradeZo.SiteFactory.IDal.Official;
+using DradeZo.SiteFactory.IDal.QA;
+using DradeZo.SiteFactory.IDal.Recruitment;
+using DradeZo.SiteFactory.IDal.SiteGroup;
 using DradeZo.SiteFactory.IDal.Ssms;
 using DradeZo.SiteFactory.IDal.UserManage;
 
@@ -12,101 +18,137 @@ namespace DradeZo.SiteFactory.DalFactory
     {
         #region Ssms
 
-        public static ICourse CreateCourse()
-        {
-            return new SqlServerDal.Ssms.Course();
-        }
-
+        /// <summary>
+        /// 生成考试数据层的实例化对象
+        /// </summary>
         public static IExamination CreateExamination()
         {
             return new SqlServerDal.Ssms.Examination();
         }
 
+        /// <summary>
+        /// 生成考试科目数据层的实例化对象
+        /// </summary>
         public static IExaminationSubject CreateExaminationSubject()
         {
             return new SqlServerDal.Ssms.ExaminationSubject();
         }
 
+        /// <summary>
+        /// 生成年级数据层的实例化对象
+        /// </summary>
         public static IGrade CreateGrade()
         {
             return new SqlServerDal.Ssms.Grade();
         }
 
+        /// <summary>
+        /// 生成节点与学校关系数据层的实例化对象
+        /// </summary>
         public static INodeOfSchool CreateNodeOfSchool()
         {
             return new SqlServerDal.Ssms.NodeOfSchool();
         }
 
+        /// <summary>
+        /// 生成学校管理权限数据层的实例化对象
+        /// </summary>
         public static IPurview CreatePurview()
         {
             return new SqlServerDal.Ssms.Purview();
         }
 
+        /// <summary>
+        /// 生成课程表数据层的实例化对象
+        /// </summary>
         public static ISchedule CreateSchedule()
         {
             return new SqlServerDal.Ssms.Schedule();
         }
 
+        /// <summary>
+        /// 生成课时数据层的实例化对象
+        /// </summary>
         public static ISchedulePart CreateSchedulePart()
         {
             return new SqlServerDal.Ssms.SchedulePart();
         }
 
+        /// <summary>
+        /// 生成学校数据层的实例化对象
+        /// </summary>
         public static ISchool CreateSchool()
         {
             return new SqlServerDal.Ssms.School();
         }
 
+        /// <summary>
+        /// 生成成绩数据层的实例化对象
+        /// </summary>
         public static IScore CreateScore()
         {
             return new SqlServerDal.Ssms.Score();
         }
 
-        public static IScoreSelect CreateScoreSelect()
-        {
-            return new SqlServerDal.Ssms.ScoreSelect();
-        }
-
-        public static ISignUp CreateSignUp()
-        {
-            return new SqlServerDal.Ssms.SignUp();
-        }
-
+        /// <summary>
+        /// 生成学生数据层的实例化对象
+        /// </summary>
         public static IStudent CreateStudent()
         {
             return new SqlServerDal.Ssms.Student();
         }
 
+        /// <summary>
+        /// 生成班级数据层的实例化对象
+        /// </summary>
         public static IStudentClass CreateStudentClass()
         {
             return new SqlServerDal.Ssms.StudentClass();
         }
 
+        /// <summary>
+        /// 生成科目数据层的实例化对象
+        /// </summary>
         public static ISubject CreateSubject()
         {
             return new SqlServerDal.Ssms.Subject();
         }
 
+        /// <summary>
+        /// 生成目标成绩数据层的实例化对象
+        /// </summary>
         public static ITargeScore CreateTargeScore()
         {
             return new SqlServerDal.Ssms.TargeScore();
         }
 
+        /// <summary>
+        /// 生成教师数据层的实例化对象
+        /// </summary>
         public static ITeacher CreateTeacher()
         {
             return new SqlServerDal.Ssms.Teacher();
         }
 
+        /// <summary>
+        /// 生成教师任课数据层的实例化对象
+        /// </summary>
         public static ITeacherClassSubject CreateTeacherClassSubject()
         {
             return new SqlServerDal.Ssms.TeacherClassSubject();
         }
 
+        /// <summary>
+        /// 生成教师科目数据层的实例化对象
+        /// </summary>
         public static ITeacherSubject CreateTeacherSubject()
         {
             return new SqlServerDal.Ssms.TeacherSubject();
         }
 
+        /// <summary>
+        /// 生成学期数据层的实例化对象
+        /// </summary>
         public static ITerm CreateTerm()
         {
             return new SqlServerDal.Ssms.Term();
@@ -116,26 +158,65 @@ namespace DradeZo.SiteFactory.DalFactory
 
         #region UserManage
 
+        /// <summary>
+        /// 生成管理员数据层的实例化对象
+        /// </summary>
         public static IAdministrators CreateAdministrators()
         {
             return new SqlServerDal.UserManage.Administrators();
         }
 
+        /// <summary>
+        /// 生成管理员个人设置数据层的实例化对象
+        /// </summary>
+        public static IAdminProfile CreateAdminProfile()
+        {
+            return new SqlServerDal.UserManage.AdminProfile();
+        }
+
+        /// <summary>
+        /// 生成角色成员数据层的实例化对象
+        /// </summary>
         public static IRoleMembers CreateRoleMembers()
         {
             return new SqlServerDal.UserManage.RoleMembers();
         }
 
+        /// <summary>
+        /// 生成会员数据层的实例化对象
+        /// </summary>
         public static IUsers CreateUsers()
         {
             return new SqlServerDal.UserManage.Users();
         }
 
+        /// <summary>
+        /// 生成会员经验值日志数据层的实例化对象
+        /// </summary>
         public static IUserExpLog CreateUserExpLog()
         {
             return new SqlServerDal.UserManage.UserExpLog();
         }
 
+        /// <summary>
+        /// 生成会员点券记录数据层的实例化对象
+        /// </summary>
+        public static IUserPointLog CreateUserPointLog()
+        {
+            return new SqlServerDal.UserManage.UserPointLog();
+        }
+
+        /// <summary>
+        /// 生成会员有效期记录数据层的实例化对象
+        /// </summary>
+        public static IUserValidLog CreateUserValidLog()
+        {
+            return new SqlServerDal.UserManage.UserValidLog();
+        }
+
+        /// <summary>
+        /// 生成会员组数据层的实例化对象
+        /// </summary>
         public static IUserGroups CreateUserGroups()
         {
             return new SqlServerDal.UserManage.UserGroups();
@@ -145,6 +226,9 @@ namespace DradeZo.SiteFactory.DalFactory
 
         #region AccessManage
 
+        /// <summary>
+        /// 生成会员权限数据层的实例化对象
+        /// </summary>
         public static IUserPermissions CreatePermissionAccess()
         {
             return new SqlServerDal.AccessManage.UserPermissions();
@@ -202,6 +286,430 @@ namespace DradeZo.SiteFactory.DalFactory
         public static ISource CreateSource()
         {
             return new SqlServerDal.Accessories.Source();
+        }
+
+        #endregion
+
+        #region SiteGroup
+
+        /// <summary>
+        /// 生成站群数据层的实例化对象
+        /// </summary>
+        public static ISiteGroup GetSiteGroup()
+        {
+            return new SqlServerDal.SiteGroup.SiteGroup();
+        }
+
+        #endregion
+
+        #region QA
+
+        /// <summary>
+        /// 生成问答头衔数据层的实例化对象
+        /// </summary>
+        public static IHonor CreateHonor()
+        {
+            return new SqlServerDal.QA.Honor();
+        }
+
+        /// <summary>
+        /// 生成问答头衔类别数据层的实例化对象
+        /// </summary>
+        public static IHonorType CreateHonorType()
+        {
+            return new SqlServerDal.QA.HonorType();
+        }
+
+        /// <summary>
+        /// 生成问答积分记录数据层的实例化对象
+        /// </summary>
+        public static IPointLog CreatePointLog()
+        {
+            return new SqlServerDal.QA.PointLog();
+        }
+
+        /// <summary>
+        /// 生成问题分类数据层的实例化对象
+        /// </summary>
+        public static IQuestionCategory CreateQuestionCategory()
+        {
+            return new SqlServerDal.QA.QuestionCategory();
+        }
+
+        /// <summary>
+        /// 生成问题数据层的实例化对象
+        /// </summary>
+        public static IQuestionManage CreateQuestionManage()
+        {
+            return new SqlServerDal.QA.QuestionManage();
+        }
+
+        /// <summary>
+        /// 生成回复点评数据层的实例化对象
+        /// </summary>
+        public static IReplyComment CreateReplyComment()
+        {
+            return new SqlServerDal.QA.ReplyComment();
+        }
+
+        /// <summary>
+        /// 生成回复数据层的实例化对象
+        /// </summary>
+        public static IReplyManage CreateReplyManage()
+        {
+            return new SqlServerDal.QA.ReplyManage();
+        }
+
+        /// <summary>
+        /// 生成会员问答积分数据层的实例化对象
+        /// </summary>
+        public static IUserQAPoint CreateUserQAPointCreate()
+        {
+            return new SqlServerDal.QA.UserQAPoint();
+        }
+
+        #endregion
+
+        #region Blog
+
+        /// <summary>
+        /// 生成博客数据层的实例化对象
+        /// </summary>
+        public static IBlog CreateBlog()
+        {
+            return new SqlServerDal.Blog.Blog();
+        }
+
+        /// <summary>
+        /// 生成博文评论数据层的实例化对象
+        /// </summary>
+        public static IBlogComment CreateBlogComment()
+        {
+            return new SqlServerDal.Blog.BlogComment();
+        }
+
+        /// <summary>
+        /// 生成博文数据层的实例化对象
+        /// </summary>
+        public static IBlogContentManage CreateBlogContentManage()
+        {
+            return new SqlServerDal.Blog.BlogContentManage();
+        }
+
+        /// <summary>
+        /// 生成博客标签数据层的实例化对象
+        /// </summary>
+        public static IBlogTag CreateBlogTag()
+        {
+            return new SqlServerDal.Blog.BlogTag();
+        }
+
+        /// <summary>
+        /// 生成博客模板数据层的实例化对象
+        /// </summary>
+        public static IBlogTemplate CreateBlogTemplate()
+        {
+            return new SqlServerDal.Blog.BlogTemplate();
+        }
+
+        /// <summary>
+        /// 生成博客文摘分类数据层的实例化对象
+        /// </summary>
+        public static ICategory CreateCategoryManage()
+        {
+            return new SqlServerDal.Blog.CategoryManage();
+        }
+
+        /// <summary>
+        /// 生成博文标签关系数据层的实例化对象
+        /// </summary>
+        public static ITagRelationship CreateTagRelationship()
+        {
+            return new SqlServerDal.Blog.TagRelationship();
+        }
+
+        /// <summary>
+        /// 生成博客模板分类数据层的实例化对象
+        /// </summary>
+        public static ITemplateCategory CreateTemplateCategory()
+        {
+            return new SqlServerDal.Blog.TemplateCategory();
+        }
+
+        /// <summary>
+        /// 生成博主自定义分类数据层的实例化对象
+        /// </summary>
+        public static IUserCategory CreateUserCategory()
+        {
+            return new SqlServerDal.Blog.UserCategory();
+        }
+
+        /// <summary>
+        /// 生成博客访客数据层的实例化对象
+        /// </summary>
+        public static IVisitor CreateVisitors()
+        {
+            return new SqlServerDal.Blog.Visitors();
+        }
+
+        #endregion
+
+        #region Recruitment
+
+        /// <summary>
+        /// 生成职位申请数据层的实例化对象
+        /// </summary>
+        public static IApplyJob CreateApplyJob()
+        {
+            return new SqlServerDal.Recruitment.ApplyJob();
+        }
+
+        /// <summary>
+        /// 生成招聘职位数据层的实例化对象
+        /// </summary>
+        public static IJobManage CreateJobManage()
+        {
+            return new SqlServerDal.Recruitment.JobManage();
+        }
+
+        /// <summary>
+        /// 生成职位类别数据层的实例化对象
+        /// </summary>
+        public static IJobTypeManage CreateJobTypeManage()
+        {
+            return new SqlServerDal.Recruitment.JobTypeManage();
+        }
+
+        /// <summary>
+        /// 生成招聘单位数据层的实例化对象
+        /// </summary>
+        public static IOrganization CreateOrganization()
+        {
+            return new SqlServerDal.Recruitment.Organization();
+        }
+
+        /// <summary>
+        /// 生成简历数据层的实例化对象
+        /// </summary>
+        public static IResumeManage CreateResumeManage()
+        {
+            return new SqlServerDal.Recruitment.ResumeManage();
+        }
+
+        #endregion
+
+        #region Government
+
+        /// <summary>
+        /// 生成依申请公开申请表数据层的实例化对象
+        /// </summary>
+        public static IApplicationForm CreateApplicationForm()
+        {
+            return new SqlServerDal.Government.ApplicationForm();
+        }
+
+        /// <summary>
+        /// 生成申请表处理记录数据层的实例化对象
+        /// </summary>
+        public static IApplicationFormHistory CreateApplicationFormHistory()
+        {
+            return new SqlServerDal.Government.ApplicationFormHistory();
+        }
+
+        /// <summary>
+        /// 生成申请表合作单位数据层的实例化对象
+        /// </summary>
+        public static IApplicationPartner CreateApplicationPartner()
+        {
+            return new SqlServerDal.Government.ApplicationPartner();
+        }
+
+        /// <summary>
+        /// 生成提案交办数据层的实例化对象
+        /// </summary>
+        public static IAssignProposal CreateAssignProposal()
+        {
+            return new SqlServerDal.Government.AssignProposal();
+        }
+
+        /// <summary>
+        /// 生成委员会数据层的实例化对象
+        /// </summary>
+        public static ICommittee CreateCommittee()
+        {
+            return new SqlServerDal.Government.Committee();
+        }
+
+        /// <summary>
+        /// 生成投诉数据层的实例化对象
+        /// </summary>
+        public static IComplaints CreateComplaints()
+        {
+            return new SqlServerDal.Government.Complaints();
+        }
+
+        /// <summary>
+        /// 生成部门数据层的实例化对象
+        /// </summary>
+        public static IDepartment CreateDepartment()
+        {
+            return new SqlServerDal.Government.Department();
+        }
+
+        /// <summary>
+        /// 生成部门权限数据层的实例化对象
+        /// </summary>
+        public static IDepartmentPermissions CreateDepartmentPermissions()
+        {
+            return new SqlServerDal.Government.DepartmentPermissions();
+        }
+
+        /// <summary>
+        /// 生成任务分派数据层的实例化对象
+        /// </summary>
+        public static IDistributeTasks CreateDistributeTasks()
+        {
+            return new SqlServerDal.Government.DistributeTasks();
+        }
+
+        /// <summary>
+        /// 生成在线访谈数据层的实例化对象
+        /// </summary>
+        public static IInterview CreateInterview()
+        {
+            return new SqlServerDal.Government.Interview();
+        }
+
+        /// <summary>
+        /// 生成访谈内容数据层的实例化对象
+        /// </summary>
+        public static IInterviewDetail CreateInterviewDetail()
+        {
+            return new SqlServerDal.Government.InterviewDetail();
+        }
+
+        /// <summary>
+        /// 生成访谈关联信息数据层的实例化对象
+        /// </summary>
+        public static IInterviewRelation CreateInterviewRelation()
+        {
+            return new SqlServerDal.Government.InterviewRelation();
+        }
+
+        /// <summary>
+        /// 生成访谈话题数据层的实例化对象
+        /// </summary>
+        public static IInterviewTopic CreateInterviewTopic()
+        {
+            return new SqlServerDal.Government.InterviewTopic();
+        }
+
+        /// <summary>
+        /// 生成信件处理记录数据层的实例化对象
+        /// </summary>
+        public static ILetterHistory CreateLetterHistory()
+        {
+            return new SqlServerDal.Government.LetterHistory();
+        }
+
+        /// <summary>
+        /// 生成信件类别数据层的实例化对象
+        /// </summary>
+        public static ILetterType CreateLetterType()
+        {
+            return new SqlServerDal.Government.LetterType();
+        }
+
+        /// <summary>
+        /// 生成信件数据层的实例化对象
+        /// </summary>
+        public static ILetters CreateLetters()
+        {
+            return new SqlServerDal.Government.Letters();
+        }
+
+        /// <summary>
+        /// 生成会议数据层的实例化对象
+        /// </summary>
+        public static IMeeting CreateMeeting()
+        {
+            return new SqlServerDal.Government.Meeting();
+        }
+
+        /// <summary>
+        /// 生成提案数据层的实例化对象
+        /// </summary>
+        public static IProposal CreateProposal()
+        {
+            return new SqlServerDal.Government.Proposal();
+        }
+
+        /// <summary>
+        /// 生成提案类别数据层的实例化对象
+        /// </summary>
+        public static IProposalCategory CreateProposalCategory()
+        {
+            return new SqlServerDal.Government.ProposalCategory();
+        }
+
+        /// <summary>
+        /// 生成提案评价数据层的实例化对象
+        /// </summary>
+        public static IProposalEvaluation CreateProposalEvaluation()
+        {
+            return new SqlServerDal.Government.ProposalEvaluation();
+        }
+
+        /// <summary>
+        /// 生成提案人数据层的实例化对象
+        /// </summary>
+        public static IProposer CreateProposer()
+        {
+            return new SqlServerDal.Government.Proposer();
+        }
+
+        /// <summary>
+        /// 生成政务公开目录数据层的实例化对象
+        /// </summary>
+        public static IPublicCatalog CreatePublicCatalog()
+        {
+            return new SqlServerDal.Government.PublicCatalog();
+        }
+
+        /// <summary>
+        /// 生成政务公开主题数据层的实例化对象
+        /// </summary>
+        public static IPublicInfoTheme CreatePublicInfoTheme()
+        {
+            return new SqlServerDal.Government.PublicInfoTheme();
+        }
+
+        /// <summary>
+        /// 生成答复函数据层的实例化对象
+        /// </summary>
+        public static IReplyLetter CreateReplyLetter()
+        {
+            return new SqlServerDal.Government.ReplyLetter();
+        }
+
+        /// <summary>
+        /// 生成任务进度数据层的实例化对象
+        /// </summary>
+        public static ITaskProgress CreateTaskProgress()
+        {
+            return new SqlServerDal.Government.TaskProgress();
+        }
+
+        #endregion
+
+        #region Official
+
+        /// <summary>
+        /// 生成系统帮助分类数据层的实例化对象
+        /// </summary>
+        public static IHelpCategory CreateHelpCategory()
+        {
+            return new SqlServerDal.Admin.Official.HelpCategory();
         }
 
         #endregion
