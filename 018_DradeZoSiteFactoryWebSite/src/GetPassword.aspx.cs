@@ -132,7 +132,7 @@ namespace DradeZo.SiteFactory.WebSite
                                 string tempGetPasswordSid = StringHelper.MD5(m_NewPassword);//生成安全字符串
                                 user.GetPasswordSid = StringHelper.MD5(tempGetPasswordSid + "0");	//写入用户数据库
                                 user.GetPasswordTime = DateTime.Now;
-                                string getPasswordUrl = SiteConfig.SiteInfo.SiteUrl + "/User/GetPassword.aspx?username="
+                                string getPasswordUrl = SiteConfig.SiteInfo.SiteUrl + "/GetPassword.aspx?username="
                                                         + user.UserName + "&sid=" + tempGetPasswordSid; //拼接修改密码的链接
 
                                 SmtpMailSender ms = new SmtpMailSender();
@@ -179,7 +179,7 @@ namespace DradeZo.SiteFactory.WebSite
                             string tempGetPasswordSid = StringHelper.MD5(m_NewPassword);//生成安全字符串
                             user.GetPasswordSid = StringHelper.MD5(tempGetPasswordSid + "1");	//写入用户数据库
                             user.GetPasswordTime = DateTime.Now;
-                            string getPasswordUrl = SiteConfig.SiteInfo.SiteUrl + "/User/GetPassword.aspx?username="
+                            string getPasswordUrl = SiteConfig.SiteInfo.SiteUrl + "/GetPassword.aspx?username="
                                                    + user.UserName + "&sid=" + tempGetPasswordSid; //拼接修改密码的链接
 
                             SmtpMailSender ms = new SmtpMailSender();
@@ -231,7 +231,7 @@ namespace DradeZo.SiteFactory.WebSite
                 string tempGetPasswordSid = StringHelper.MD5(m_NewPassword);//生成安全字符串
                 user.GetPasswordSid = StringHelper.MD5(tempGetPasswordSid + "0");	//写入用户数据库
                 user.GetPasswordTime = DateTime.Now;
-                string getPasswordUrl = SiteConfig.SiteInfo.SiteUrl + "/User/GetPassword.aspx?username="
+                string getPasswordUrl = SiteConfig.SiteInfo.SiteUrl + "/GetPassword.aspx?username="
                                         + user.UserName + "&sid=" + tempGetPasswordSid; //拼接修改密码的链接
 
 
@@ -266,7 +266,7 @@ namespace DradeZo.SiteFactory.WebSite
                 string tempGetPasswordSid = StringHelper.MD5(m_NewPassword);//生成安全字符串
                 user.GetPasswordSid = StringHelper.MD5(tempGetPasswordSid + "1");	//写入用户数据库
                 user.GetPasswordTime = DateTime.Now;
-                string getPasswordUrl = SiteConfig.SiteInfo.SiteUrl + "/User/GetPassword.aspx?username="
+                string getPasswordUrl = SiteConfig.SiteInfo.SiteUrl + "/GetPassword.aspx?username="
                                         + user.UserName + "&sid=" + tempGetPasswordSid; //拼接修改密码的链接
 
 

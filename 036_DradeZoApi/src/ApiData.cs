@@ -6,8 +6,8 @@ using System.IO;
 using System.Text;
 using System.Net;
 using System.Web.Caching;
-using DradeZo.Common;
-using DradeZo.Components;
+using DradeZo.Framework.Common;
+using DradeZo.Framework.Components;
 
 namespace DradeZo.Api
 {
@@ -481,7 +481,7 @@ namespace DradeZo.Api
                     request.Timeout = int.Parse(m_API_Timeout, CultureInfo.CurrentCulture);
 
                     // ready data for post
-                    byte[] sPreData = Encoding.Default.GetBytes(m_sMyXmlDoc.InnerXml);
+                    byte[] sPreData = Encoding.GetEncoding("gb2312").GetBytes(m_sMyXmlDoc.InnerXml);
 
                     using (Stream newStream = request.GetRequestStream())
                     {
@@ -530,7 +530,7 @@ namespace DradeZo.Api
                 var uri = new Uri(m_Urls[index]);
                 WebRequest request = WebRequest.Create(uri);
                 request.Method = "POST";
-                byte[] sPreData = Encoding.Default.GetBytes(m_sMyXmlDoc.InnerXml);
+                byte[] sPreData = Encoding.GetEncoding("gb2312").GetBytes(m_sMyXmlDoc.InnerXml);
                 Stream newStream = request.GetRequestStream();
                 newStream.Write(sPreData, 0, sPreData.Length);
                 newStream.Close();

@@ -2,8 +2,8 @@ using System;
 using System.Globalization;
 using System.Text;
 using System.Web;
-using DradeZo.Common;
-using DradeZo.Components;
+using DradeZo.Framework.Common;
+using DradeZo.Framework.Components;
 
 namespace DradeZo.Api
 {
