@@ -2,6 +2,7 @@ using System;
 using System.Drawing;
 using System.Drawing.Imaging;
 using System.IO;
+using System.Linq;
 using DradeZo.Framework.Components;
 using DradeZo.Framework.Components.Logging;
 using DradeZo.Framework.Components.SmtpMail;
@@ -29,11 +30,20 @@ namespace DradeZo.Tests
         }
 
         [Fact]
-        public void MailToAServerThatIsNotThereReportsFailure()
+        public void MailGoesToTheConfiguredServer_AndFailsWhenNoneListens()
         {
             using (var site = new SiteCopy())
             {
-                Assert.Equal(MailState.Failed, site.Create().SendMail());
+                InSite inSite = site.Create();
+                using (var server = new MailServer())
+                {
+                    Assert.Equal(MailState.Success, inSite.SendMail());
+                    string mail = server.Mails().Single();
+                    Assert.Contains("X-RcptTo: user@localhost", mail);
+                    Assert.Contains("Subject: s", mail);
+                    Assert.Equal("b", server.LastBodyTo("user@localhost").Trim());
+                }
+                Assert.Equal(MailState.Failed, inSite.SendMail());
             }
         }
 
