@@ -85,7 +85,8 @@ namespace DradeZo.Tests
         [Fact]
         public void KeywordsOfAContentAreCountedRelatedSearchedAndSuggested()
         {
-            string often = Unique("常用"), once = Unique("一次");
+            string tag = Unique("");
+            string often = "常用" + tag, once = "一次" + tag;
             var fields = new DataTable();
             fields.Columns.Add("FieldName");
             fields.Columns.Add("FieldValue");
@@ -99,9 +100,10 @@ namespace DradeZo.Tests
             Assert.True(Keywords.GetKeywordByKeywordName(Unique("无")).IsNull);
             Assert.Equal(2, DBHelper.ObjectToInt32(DBHelper.ExecuteScalarSql("SELECT COUNT(*) FROM PE_KeywordRelationShip r JOIN PE_Keywords k ON k.KeywordID = r.KeywordID WHERE r.GeneralID = 42 AND (k.KeywordText = '" + often + "' OR k.KeywordText = '" + once + "')")));
 
-            Assert.Equal(new[] { often }, Keywords.GetList(0, 40, 2, often, 0).Select(k => k.KeywordText));
-            Assert.Equal(1, Keywords.GetTotalOfKeyword(2, often, 0));
-            Assert.Empty(Keywords.GetList(0, 40, 2, often, 2));
+            Assert.Equal(new[] { once, often }, Keywords.GetList(0, 40, 2, tag, 0).Select(k => k.KeywordText));
+            Assert.Equal(new[] { often, once }, Keywords.GetList(0, 40, 2, tag, 2).Select(k => k.KeywordText));
+            Assert.Equal(2, Keywords.GetTotalOfKeyword(2, tag, 2));
+            Assert.Equal(new[] { once }, Keywords.GetList(0, 40, 2, once, 2).Select(k => k.KeywordText));
             Assert.Equal(often, Keywords.GetStrArrayKeywords(100).Split('|').First(k => k == often || k == once));
         }
 

@@ -65,22 +65,20 @@ namespace DradeZo.SiteFactory.SqlServerDal.Accessories
             return DBHelper.ExecuteSql("INSERT INTO PE_KeywordRelationShip(KeywordID, GeneralID) VALUES(@KeywordID, @GeneralID)", parms);
         }
 
-        public IList<KeywordInfo> GetList(int startRowIndexId, int maxNumberRows, int searchType, string keyword, int keywordType)
+        public IList<KeywordInfo> GetList(int startRowIndexId, int maxNumberRows, int searchType, string keyword, int listType)
         {
             string filter = "";
-            if (keywordType > 0)
-            {
-                filter = "KeywordType=" + keywordType;
-            }
             if (searchType == 2 && !string.IsNullOrEmpty(keyword))
             {
-                filter += (filter.Length > 0 ? " AND " : "") + "KeywordText LIKE '%" + DBHelper.FilterBadChar(keyword).Replace("'", "''") + "%'";
+                filter = "KeywordText LIKE '%" + DBHelper.FilterBadChar(keyword).Replace("'", "''") + "%'";
             }
             Database db = DatabaseFactory.CreateDatabase();
-            DbCommand command = db.GetStoredProcCommand("PR_Common_GetList");
+            DbCommand command = db.GetStoredProcCommand("PR_Common_GetListBySortColumn");
             db.AddInParameter(command, "@StartRows", DbType.Int32, startRowIndexId);
             db.AddInParameter(command, "@PageSize", DbType.Int32, maxNumberRows);
-            db.AddInParameter(command, "@SortColumn", DbType.String, "KeywordID");
+            db.AddInParameter(command, "@SortColumn", DbType.String, listType == 2 ? "QuoteTimes" : "KeywordID");
+            db.AddInParameter(command, "@PrimaryColumn", DbType.String, "KeywordID");
+            db.AddInParameter(command, "@SortColumnDbType", DbType.String, "int");
             db.AddInParameter(command, "@StrColumn", DbType.String, "*");
             db.AddInParameter(command, "@Sorts", DbType.String, "DESC");
             db.AddInParameter(command, "@Filter", DbType.String, filter);

@@ -58,17 +58,17 @@ namespace DradeZo.SiteFactory.Bll.Accessories
         }
 
         /// <summary>
-        /// 分页取得关键字；searchType 为 2 时只取含 keyword 的，keywordType 大于 0 时只取此类别的
+        /// 分页取得关键字：searchType 为 2 时只取含 keyword 的；listType 为 2 时按引用次数倒序，否则按ID倒序
         /// </summary>
-        public static IList<KeywordInfo> GetList(int startRowIndexId, int maxNumberRows, int searchType, string keyword, int keywordType)
+        public static IList<KeywordInfo> GetList(int startRowIndexId, int maxNumberRows, int searchType, string keyword, int listType)
         {
-            return dal.GetList(startRowIndexId, maxNumberRows, searchType, keyword, keywordType);
+            return dal.GetList(startRowIndexId, maxNumberRows, searchType, keyword, listType);
         }
 
         /// <summary>
         /// 上一次 GetList 的关键字总数（分页时在 GetList 之后调用，条件参数与它相同）
         /// </summary>
-        public static int GetTotalOfKeyword(int searchType, string keyword, int keywordType)
+        public static int GetTotalOfKeyword(int searchType, string keyword, int listType)
         {
             return dal.GetTotalOfKeyword();
         }

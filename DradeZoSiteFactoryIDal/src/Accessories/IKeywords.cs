@@ -34,9 +34,9 @@ namespace DradeZo.SiteFactory.IDal.Accessories
         bool AddToKeyworRelationShip(int keywordId, int generalId);
 
         /// <summary>
-        /// 分页取得关键字，按优先级、引用次数排列；searchType 为 2 时只取含 keyword 的，keywordType 大于 0 时只取此类别的
+        /// 分页取得关键字：searchType 为 2 时只取含 keyword 的；listType 为 2 时按引用次数倒序，否则按ID倒序
         /// </summary>
-        IList<KeywordInfo> GetList(int startRowIndexId, int maxNumberRows, int searchType, string keyword, int keywordType);
+        IList<KeywordInfo> GetList(int startRowIndexId, int maxNumberRows, int searchType, string keyword, int listType);
 
         /// <summary>
         /// 上一次 GetList 的关键字总数
