@@ -1,11 +1,11 @@
 using System;
-using DradeZo.Common;
+using DradeZo.Framework.Common;
 using System.Data.Common;
 using System.Data.SqlClient;
 using System.Data;
 
 
-namespace PririFen.UpgradeDatabase
+namespace SiteFactory.UpgradeDatabase
 {
     /// <summary>
     /// Each announcement becomes a PE_CommonModel row plus a PE_U_Announce row, and the two share

@@ -3,7 +3,7 @@ using System.Linq;
 using System.Data.Common;
 using System.Data.SqlClient;
 
-namespace PririFen.UpgradeDatabase
+namespace SiteFactory.UpgradeDatabase
 {
     /// <summary>
     /// Copies client records from the old PE_Client table into the new table of the same name,

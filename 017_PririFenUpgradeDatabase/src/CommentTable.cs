@@ -5,7 +5,7 @@ using System.Text;
 using System.Data.Common;
 using System.Data.SqlClient;
 
-namespace PririFen.UpgradeDatabase
+namespace SiteFactory.UpgradeDatabase
 {
     /// <summary>
     /// Copies comments page by page, relinks each one to its new PE_CommonModel entry, then

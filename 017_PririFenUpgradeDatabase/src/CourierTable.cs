@@ -1,11 +1,11 @@
 using System;
 using System.Text;
-using DradeZo.Common;
+using DradeZo.Framework.Common;
 using System.Data.Common;
 using System.Data;
 using System.Data.SqlClient;
 
-namespace PririFen.UpgradeDatabase
+namespace SiteFactory.UpgradeDatabase
 {
     /// <summary>
     /// Builds PE_Courier from the distinct non-null ExpressCompany names in the source

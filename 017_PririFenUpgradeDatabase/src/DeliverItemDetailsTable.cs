@@ -3,7 +3,7 @@ using System.Data;
 using System.Data.Common;
 using System.Data.SqlClient;
 
-namespace PririFen.UpgradeDatabase
+namespace SiteFactory.UpgradeDatabase
 {
     /// <summary>
     /// Writes one detail row for every pairing of an order item with a delivery record of the same

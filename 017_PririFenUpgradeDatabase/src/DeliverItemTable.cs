@@ -1,8 +1,8 @@
 using System;
 using System.Data.Common;
-using DradeZo.Common;
+using DradeZo.Framework.Common;
 
-namespace PririFen.UpgradeDatabase
+namespace SiteFactory.UpgradeDatabase
 {
     /// <summary>
     /// Copies delivery and return records, keyed by DeliverID, into a target table of the same

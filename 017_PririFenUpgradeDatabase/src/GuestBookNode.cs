@@ -4,11 +4,10 @@ using System.Data.Common;
 using System.Collections.Generic;
 using System.Text;
 using Microsoft.Win32;
-using DradeZo.Common;
-using PririFen.UpgradeDatabase.Definition;
+using DradeZo.Framework.Common;
 using DradeZo.Framework.Components;
 
-namespace PririFen.UpgradeDatabase
+namespace SiteFactory.UpgradeDatabase
 {
     /// <summary>
     /// Turns each source guestbook category (PE_GuestKind) into a child node under the guestbook

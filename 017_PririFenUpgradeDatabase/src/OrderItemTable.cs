@@ -1,9 +1,9 @@
 using System;
 using System.Data;
 using System.Data.Common;
-using DradeZo.Common;
+using DradeZo.Framework.Common;
 
-namespace PririFen.UpgradeDatabase
+namespace SiteFactory.UpgradeDatabase
 {
     /// <summary>
     /// Copies order items into PE_OrderItem. Product details are looked up per row in the source

@@ -3,9 +3,8 @@ using System.Text;
 using System.Security.Cryptography;
 using System.Data;
 using System.Data.SqlClient;
-using ASPNET.StarterKit.UpdateDatabase;
 
-namespace PririFen.UpgradeDatabase
+namespace SiteFactory.UpgradeDatabase
 {
     public class PaymentTypeTable:SimpleTable
     {

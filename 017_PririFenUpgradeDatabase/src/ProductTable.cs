@@ -4,11 +4,11 @@ using System.Data;
 using System.Data.SqlClient;
 using System.Text;
 using System.Web;
-using DradeZo.Common;
-using DradeZo.Enumerations;
-using DradeZo.Model.CommonModel;
+using DradeZo.Framework.Common;
+using DradeZo.SiteFactory.Enumerations;
+using DradeZo.SiteFactory.Model.CommonModel;
 
-namespace PririFen.UpgradeDatabase
+namespace SiteFactory.UpgradeDatabase
 {
 	/// <summary>
 	/// 商品表升级到通用商品模型中
@@ -357,7 +357,7 @@ namespace PririFen.UpgradeDatabase
 						fieldInfo.DefaultValue = rdrTemp.GetString("DefaultValue");
 						fieldInfo.EnableNull = rdrTemp.GetBoolean("EnableNull");
 						ConvertFieldType(fieldInfo, rdrTemp);
-						fieldInfo.FieldLevel = FieldLevel.ForeSite;
+						fieldInfo.FieldLevel = 1;//ForeSite：自定义字段
 						// OrderId is 1-based, in FieldID order.
 						fieldInfo.OrderId = m_FieldInfoList.Count + 1;
 						m_FieldInfoList.Add(fieldInfo);
@@ -388,7 +388,7 @@ namespace PririFen.UpgradeDatabase
 			{
 				// Date fields go through GetInsertDateTime; every other type is inserted as a
 				// string.
-				if (item.FieldType == DradeZo.Enumerations.FieldType.DateTimeType)
+				if (item.FieldType == DradeZo.SiteFactory.Enumerations.FieldType.DateTimeType)
 				{
 					sbSql.Append("," + rdrSource.GetInsertDateTime(item.Id));
 				}
@@ -679,30 +679,30 @@ namespace PririFen.UpgradeDatabase
 
 		protected void ConvertFieldType(FieldInfo fieldInfo, NullableDataReader dr)
 		{
-            DradeZo.Enumerations.FieldType type;
+            DradeZo.SiteFactory.Enumerations.FieldType type;
 			//设置字段类型
 			switch (dr.GetInt32("FieldType"))
 			{
 				case 1:
-                    type = DradeZo.Enumerations.FieldType.TextType;
+                    type = DradeZo.SiteFactory.Enumerations.FieldType.TextType;
 					break;
 				case 2:
-                    type = DradeZo.Enumerations.FieldType.MultipleTextType;
+                    type = DradeZo.SiteFactory.Enumerations.FieldType.MultipleTextType;
 					break;
 				case 3:
-                    type = DradeZo.Enumerations.FieldType.ListBoxType;
+                    type = DradeZo.SiteFactory.Enumerations.FieldType.ListBoxType;
 					break;
 				case 4:
-                    type = DradeZo.Enumerations.FieldType.PictureType;
+                    type = DradeZo.SiteFactory.Enumerations.FieldType.PictureType;
 					break;
 				case 5:
-                    type = DradeZo.Enumerations.FieldType.FileType;
+                    type = DradeZo.SiteFactory.Enumerations.FieldType.FileType;
 					break;
 				case 6:
-                    type = DradeZo.Enumerations.FieldType.TextType;
+                    type = DradeZo.SiteFactory.Enumerations.FieldType.TextType;
 					break;
 				default:
-                   type = DradeZo.Enumerations.FieldType.TextType;
+                   type = DradeZo.SiteFactory.Enumerations.FieldType.TextType;
 					break;
 			}
             fieldInfo.FieldType = type;

@@ -3,7 +3,7 @@ using System.Linq;
 using System.Data.Common;
 using System.Data.SqlClient;
 
-namespace PririFen.UpgradeDatabase
+namespace SiteFactory.UpgradeDatabase
 {
     /// <summary>
     /// Reads the old PE_City table and writes PE_Region; unlike the client table, the source and

@@ -1,8 +1,8 @@
 using System;
 using System.Data.Common;
-using DradeZo.Common;
+using DradeZo.Framework.Common;
 
-namespace PririFen.UpgradeDatabase
+namespace SiteFactory.UpgradeDatabase
 {
     /// <summary>
     /// Copies brand rows into a table of the same name, keyed by TrademarkID. Only the columns

@@ -1,6 +1,6 @@
 using System;
 
-namespace UpgradeDatabase
+namespace SiteFactory.UpgradeDatabase
 {
     /// <summary>
     /// Column-for-column copy of PE_AdZone; only ShowType goes through a converter.

@@ -3,7 +3,7 @@ using System.Text;
 using System.Data.Common;
 using System.Data;
 
-namespace UpgradeDatabase
+namespace SiteFactory.UpgradeDatabase
 {
 	/// <summary>
 	/// Builds the address book from contacters. Each contacter linked to a user yields its own

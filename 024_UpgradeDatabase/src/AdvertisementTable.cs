@@ -2,7 +2,7 @@ using System;
 using System.Data;
 using System.Data.Common;
 
-namespace UpgradeDatabase
+namespace SiteFactory.UpgradeDatabase
 {
     /// <summary>
     /// 广告

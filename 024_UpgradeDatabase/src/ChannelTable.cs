@@ -1,4 +1,5 @@
-using DradeZo.Common;
+using DradeZo.Framework.Common;
+using DradeZo.SiteFactory.Model.Contents;
 using System;
 using System.Collections.Generic;
 using System.Data;
@@ -7,7 +8,7 @@ using System.IO;
 using System.Text;
 using System.Text.RegularExpressions;
 
-namespace UpgradeDatabase
+namespace SiteFactory.UpgradeDatabase
 {
     /// <summary>
     /// Each old channel becomes a top-level node whose new NodeID is ChannelID plus the largest
@@ -304,10 +305,9 @@ namespace UpgradeDatabase
         protected string ConvertNodeIdField(NullableDataReader rdrSource)
         {
             // As a side effect, this creates the upload folder "ChannelDir_UploadDir" under
-            // Website/UploadFiles in the application directory. Create does nothing if the folder
-            // already exists.
+            // UploadFiles in the new site's folder. Create does nothing if the folder already exists.
             string directoryFloder = rdrSource.GetString("ChannelDir") + "_" + rdrSource.GetString("UploadDir");
-            string fullPath = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Website/UploadFiles/" + directoryFloder);
+            string fullPath = Path.Combine((string)AppDomain.CurrentDomain.GetData("WebsitePath"), "UploadFiles/" + directoryFloder);
             DirectoryInfo dirInfo = new DirectoryInfo(fullPath);
             dirInfo.Create();
             int channelId = rdrSource.GetInt32("ChannelID");

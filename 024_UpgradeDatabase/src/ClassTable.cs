@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Data.Common;
 using System.Text.RegularExpressions;
 
-namespace UpgradeDatabase
+namespace SiteFactory.UpgradeDatabase
 {
     /// <summary>
     /// Moves PE_Class rows into PE_Nodes, placing each old top-level class under a per-channel node
@@ -240,8 +240,8 @@ namespace UpgradeDatabase
         {
             // Old class type 2 becomes a single page node, and every other type becomes an
             // ordinary node.
-            return (fieldValue == 2 ? (int)VelraNex.Model.ItemInfo.NodeType.SinglePage : 
-                (int)VelraNex.Model.ItemInfo.NodeType.OrdinaryNode).ToString();
+            return (fieldValue == 2 ? (int)DradeZo.SiteFactory.Enumerations.NodeType.SinglePage : 
+                (int)DradeZo.SiteFactory.Enumerations.NodeType.OrdinaryNode).ToString();
         }
         /// <summary>
         /// 转换OrderID字段
@@ -280,8 +280,8 @@ namespace UpgradeDatabase
         protected string ConvertSettingsField(NullableDataReader rdrSource)
         {
             //序列化
-            VelraNex.Model.ItemInfo.NodeSettingInfo settings = new VelraNex.Model.ItemInfo.NodeSettingInfo();
-            VelraNex.Common.Function.Serialize<VelraNex.Model.ItemInfo.NodeSettingInfo> serializer = new VelraNex.Common.Function.Serialize<VelraNex.Model.ItemInfo.NodeSettingInfo>();
+            DradeZo.SiteFactory.Model.Contents.NodeSettingInfo settings = new DradeZo.SiteFactory.Model.Contents.NodeSettingInfo();
+            DradeZo.Framework.Common.Serialize<DradeZo.SiteFactory.Model.Contents.NodeSettingInfo> serializer = new DradeZo.Framework.Common.Serialize<DradeZo.SiteFactory.Model.Contents.NodeSettingInfo>();
             return serializer.SerializeField(settings);
         }
         /// <summary>

@@ -6,9 +6,9 @@ using System.Xml.Serialization;
 using System.Reflection;
 using System.IO;
 using System.Xml;
-using DradeZo.Components;
+using DradeZo.Framework.Components;
 
-namespace UpgradeDatabase
+namespace SiteFactory.UpgradeDatabase
 {
     /// <summary>
     /// Builds the new Site.config from the old PE_Config row instead of writing to the target
@@ -133,7 +133,7 @@ namespace UpgradeDatabase
             userConfig.UserNameMax = rdrSource.GetInt32("UserNameMax");
             userConfig.UserNameRegDisabled = rdrSource.GetString("UserName_RegDisabled");
             userConfig.RegFieldsMustFill = rdrSource.GetString("RegFields_MustFill");
-            userConfig.EnableCheckCodeOfLogin = rdrSource.GetBoolean("EnableCheckCodeOfLogin");
+            userConfig.EnableCheckCodeOfLogOn = rdrSource.GetBoolean("EnableCheckCodeOfLogin");
             userConfig.EnableCheckCodeOfReg = rdrSource.GetBoolean("EnableCheckCodeOfReg");
             userConfig.EnableQAofReg = rdrSource.GetBoolean("EnableQAofReg");
 
@@ -254,8 +254,8 @@ namespace UpgradeDatabase
 
             ///////////////生成默认Site.config/////////////////////
             string configFile = "Site.config";
-            string xmlPath = System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory,
-                                                     "Website/Config/" + configFile);
+            string xmlPath = System.IO.Path.Combine((string)AppDomain.CurrentDomain.GetData("WebsitePath"),
+                                                     "Config/" + configFile);
             FileInfo fi = new FileInfo(xmlPath);
             // FileStream does not create folders, so the Config directory is made first.
             if (!Directory.Exists(fi.DirectoryName)) Directory.CreateDirectory(fi.DirectoryName);

@@ -1,7 +1,7 @@
 using System;
 using System.Data.Common;
 
-namespace UpgradeDatabase
+namespace SiteFactory.UpgradeDatabase
 {
     /// <summary>
     /// Copies download servers field by field under the same column names. ServerID is carried

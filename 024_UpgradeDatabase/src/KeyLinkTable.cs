@@ -3,7 +3,7 @@ using System.Data.SqlClient;
 using System.Data;
 using System.Data.Common;
 
-namespace UpgradeDatabase
+namespace SiteFactory.UpgradeDatabase
 {
     /// <summary>
     /// 推广连接及字符串自动处理表(PE_KeyLink)

@@ -1,6 +1,6 @@
 using System;
 
-namespace UpgradeDatabase
+namespace SiteFactory.UpgradeDatabase
 {
     /// <summary>
     /// Copies keywords from PE_NewKeys, keyed on ID.

@@ -11,7 +11,7 @@ using System.Data.Odbc;
 using System.IO;
 using System.Reflection;
 
-namespace UpgradeDatabase
+namespace SiteFactory.UpgradeDatabase
 {
     public class LabelConverter
     {

@@ -4,10 +4,10 @@ using System.Text;
 using System.Data.SqlClient;
 using System.Data;
 using System.Data.Common;
-using DradeZo.Model.CommonModel;
-using DradeZo.Enumerations;
+using DradeZo.SiteFactory.Model.CommonModel;
+using DradeZo.SiteFactory.Enumerations;
 
-namespace UpgradeDatabase
+namespace SiteFactory.UpgradeDatabase
 {
     /// <summary>
     /// 图片表迁移
@@ -194,7 +194,7 @@ namespace UpgradeDatabase
                     + ConvertStars(rdrSource));
                 foreach (FieldInfo fieldInfo in fieldList)
                 {
-                    if (fieldInfo.FieldType == DradeZo.Enumerations.FieldType.DateTimeType)
+                    if (fieldInfo.FieldType == DradeZo.SiteFactory.Enumerations.FieldType.DateTimeType)
                     {
                         strSql.Append("," + rdrSource.GetInsertDateTime(fieldInfo.Id));
                     }
@@ -355,29 +355,29 @@ namespace UpgradeDatabase
             // Old field-type codes 1 to 6 map to the new enum; any other code falls back to
             // TextType.
             int newValue = dr.GetInt32("FieldType");
-            DradeZo.Enumerations.FieldType targetValue;
+            DradeZo.SiteFactory.Enumerations.FieldType targetValue;
             switch (newValue)
             {
                 case 1:
-                    targetValue = DradeZo.Enumerations.FieldType.TextType;
+                    targetValue = DradeZo.SiteFactory.Enumerations.FieldType.TextType;
                     break;
                 case 2:
-                    targetValue = DradeZo.Enumerations.FieldType.MultipleTextType;
+                    targetValue = DradeZo.SiteFactory.Enumerations.FieldType.MultipleTextType;
                     break;
                 case 3:
-                    targetValue = DradeZo.Enumerations.FieldType.ListBoxType;
+                    targetValue = DradeZo.SiteFactory.Enumerations.FieldType.ListBoxType;
                     break;
                 case 4:
-                    targetValue = DradeZo.Enumerations.FieldType.PictureType;
+                    targetValue = DradeZo.SiteFactory.Enumerations.FieldType.PictureType;
                     break;
                 case 5:
-                    targetValue = DradeZo.Enumerations.FieldType.FileType;
+                    targetValue = DradeZo.SiteFactory.Enumerations.FieldType.FileType;
                     break;
                 case 6:
-                    targetValue = DradeZo.Enumerations.FieldType.DateTimeType;
+                    targetValue = DradeZo.SiteFactory.Enumerations.FieldType.DateTimeType;
                     break;
                 default:
-                    targetValue = DradeZo.Enumerations.FieldType.TextType;
+                    targetValue = DradeZo.SiteFactory.Enumerations.FieldType.TextType;
                     break;
             }
             fieldInfo.FieldType = targetValue;

@@ -1,8 +1,8 @@
 using System;
 using System.Data;
-using DradeZo.Common;
+using DradeZo.Framework.Common;
 
-namespace UpgradeDatabase
+namespace SiteFactory.UpgradeDatabase
 {
     /// <summary>
     /// 促销方案表

@@ -1,7 +1,7 @@
 using System;
-using DradeZo.Common;
+using DradeZo.Framework.Common;
 using System.Data;
-namespace UpgradeDatabase
+namespace SiteFactory.UpgradeDatabase
 {
 	/// <summary>
 	/// 购物车表

@@ -3,7 +3,7 @@ using System.Data.SqlClient;
 using System.Data.OleDb;
 using System.Data;
 
-namespace UpgradeDatabase
+namespace SiteFactory.UpgradeDatabase
 {
 	/// <summary>
 	/// 升级来源信息 

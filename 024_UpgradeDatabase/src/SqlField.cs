@@ -2,7 +2,7 @@ using System;
 using System.Text;
 using System.Data;
 
-namespace UpgradeDatabase
+namespace SiteFactory.UpgradeDatabase
 {
     /// <summary>
     /// sql语句的列处理策略

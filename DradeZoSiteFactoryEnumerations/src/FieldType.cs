@@ -215,6 +215,8 @@ namespace DradeZo.SiteFactory.Enumerations
         System = 207,
         RegionAgent = 208,
         HiddenField = 209,
-        DropDownQuestionnaryList = 210
+        DropDownQuestionnaryList = 210,
+        MultipleTextType = 211,
+        ListBoxType = 212
     }
 }

@@ -8,6 +8,8 @@ namespace DradeZo.SiteFactory.Enumerations
         General = 0,
         Content = 1,
         Container = 2,
-        PublicNode = 3
+        PublicNode = 3,
+        OrdinaryNode = 1,
+        SinglePage = 2
     }
 }

@@ -3,9 +3,9 @@
 // SQLite file <data folder>/<name>.db, and translates the T-SQL it is sent into SQLite (see TSql.cs,
 // Translator.cs, Engine.cs). Not SQL Server: it knows the T-SQL that the site and its database script use.
 //
-// Usage: SqlServer <port> <data folder> [<database> <script.sql>]
+// Usage: SqlServer <port> <data folder> [<database> <script.sql>]...
 // With a database and a script, a database file that is absent is first made by running the script,
-// split into batches at its GO lines as the installer does.
+// split into batches at its GO lines as the installer does; several pairs make several databases.
 using System;
 using System.IO;
 using System.Net;
@@ -19,16 +19,19 @@ namespace SqlServerStandIn
     {
         static int Main(string[] args)
         {
-            if (args.Length != 2 && args.Length != 4)
+            if (args.Length < 2 || args.Length % 2 != 0)
             {
-                Console.Error.WriteLine("Usage: SqlServer <port> <data folder> [<database> <script.sql>]");
+                Console.Error.WriteLine("Usage: SqlServer <port> <data folder> [<database> <script.sql>]...");
                 return 2;
             }
             string folder = Path.GetFullPath(args[1]);
             Directory.CreateDirectory(folder);
-            if (args.Length == 4 && !CreateDatabase(Path.Combine(folder, args[2] + ".db"), args[3]))
+            for (int i = 2; i < args.Length; i += 2)
             {
-                return 1;
+                if (!CreateDatabase(Path.Combine(folder, args[i] + ".db"), args[i + 1]))
+                {
+                    return 1;
+                }
             }
             var listener = new TcpListener(IPAddress.Loopback, int.Parse(args[0]));
             listener.Start();

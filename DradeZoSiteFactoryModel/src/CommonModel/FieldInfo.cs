@@ -10,6 +10,16 @@ namespace DradeZo.SiteFactory.Model.CommonModel
     {
         #region 属性
 
+        private string m_Id;
+        /// <summary>
+        /// 字段标识，标签和模板里用它取字段值
+        /// </summary>
+        public string Id
+        {
+            get { return m_Id; }
+            set { m_Id = value; }
+        }
+
         private string m_FieldName;
         /// <summary>
         /// 字段名（内容表中的列名）
@@ -100,6 +110,28 @@ namespace DradeZo.SiteFactory.Model.CommonModel
             set { m_EnableNull = value; }
         }
 
+        private int m_OrderId;
+        /// <summary>
+        /// 排序ID
+        /// </summary>
+        public int OrderId
+        {
+            get { return m_OrderId; }
+            set { m_OrderId = value; }
+        }
+
         #endregion
+
+        /// <summary>
+        /// 用给定的设置替换字段的设置
+        /// </summary>
+        public void CopyToSettings(Collection<string> settings)
+        {
+            m_Settings.Clear();
+            foreach (string setting in settings)
+            {
+                m_Settings.Add(setting);
+            }
+        }
     }
 }

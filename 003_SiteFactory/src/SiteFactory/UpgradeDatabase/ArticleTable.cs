@@ -3,10 +3,9 @@ using System.Collections.Generic;
 using System.Text;
 using System.Data;
 using System.Data.Common;
-using DradeZo.Common;
-using DradeZo.DBUtility;
-using DradeZo.Enumerations;
-using DradeZo.Model.CommonModel;
+using DradeZo.Framework.Common;
+using DradeZo.SiteFactory.Enumerations;
+using DradeZo.SiteFactory.Model.CommonModel;
 
 namespace SiteFactory.UpgradeDatabase
 {
@@ -198,7 +197,7 @@ namespace SiteFactory.UpgradeDatabase
                     strB.Append("," + rdrSource.GetInsertString("Keyword").Replace(" ", "") + "," + ConvertContent(channelDir, uploadDir, rdrSource) + "," + rdrSource.GetUnHtmlDecodeInsertString("Intro") + "," + ConvertStars(rdrSource) + "," + ConvertPaginationType(rdrSource) + "," + rdrSource.GetInt32("MaxCharPerPage"));
                     foreach (FieldInfo fieldInfo in fieldInfoList)
                     {
-                        if (fieldInfo.FieldType == DradeZo.Enumerations.FieldType.DateTimeType)
+                        if (fieldInfo.FieldType == DradeZo.SiteFactory.Enumerations.FieldType.DateTimeType)
                         {
                             strB.Append("," + rdrSource.GetInsertDateTime(fieldInfo.Id));
                         }
@@ -458,29 +457,29 @@ namespace SiteFactory.UpgradeDatabase
 
         protected void ConvertFieldType(FieldInfo fieldInfo, NullableDataReader dr)
         {
-            DradeZo.Enumerations.FieldType fieldType;
+            DradeZo.SiteFactory.Enumerations.FieldType fieldType;
             switch (dr.GetInt32("FieldType"))
             {
                 case 1:
-                    fieldType = DradeZo.Enumerations.FieldType.TextType;
+                    fieldType = DradeZo.SiteFactory.Enumerations.FieldType.TextType;
                     break;
                 case 2:
-                    fieldType = DradeZo.Enumerations.FieldType.MultipleTextType;
+                    fieldType = DradeZo.SiteFactory.Enumerations.FieldType.MultipleTextType;
                     break;
                 case 3:
-                    fieldType = DradeZo.Enumerations.FieldType.ListBoxType;
+                    fieldType = DradeZo.SiteFactory.Enumerations.FieldType.ListBoxType;
                     break;
                 case 4:
-                    fieldType = DradeZo.Enumerations.FieldType.PictureType;
+                    fieldType = DradeZo.SiteFactory.Enumerations.FieldType.PictureType;
                     break;
                 case 5:
-                    fieldType = DradeZo.Enumerations.FieldType.FileType;
+                    fieldType = DradeZo.SiteFactory.Enumerations.FieldType.FileType;
                     break;
                 case 6:
-                    fieldType = DradeZo.Enumerations.FieldType.DateTimeType;
+                    fieldType = DradeZo.SiteFactory.Enumerations.FieldType.DateTimeType;
                     break;
                 default:
-                    fieldType = DradeZo.Enumerations.FieldType.TextType;
+                    fieldType = DradeZo.SiteFactory.Enumerations.FieldType.TextType;
                     break;
             }
             fieldInfo.FieldType = fieldType;

@@ -7,11 +7,11 @@ using System.Reflection;
 using System.IO;
 
 using System.Data.SqlClient;
-using DradeZo.Model.CommonModel;
-using DradeZo.Enumerations;
+using DradeZo.SiteFactory.Model.CommonModel;
+using DradeZo.SiteFactory.Enumerations;
 using System.Collections.ObjectModel;
-using DradeZo.Model;
-using FieldInfo = DradeZo.Model.CommonModel.FieldInfo;
+using DradeZo.Framework.Common;
+using FieldInfo = DradeZo.SiteFactory.Model.CommonModel.FieldInfo;
 
 namespace SiteFactory.UpgradeDatabase
 {
@@ -643,7 +643,7 @@ VALUES
                     // Fields with FieldLevel 0 are not added as columns.
                     if (info.FieldLevel != 0)
                     {
-                        cmdTarget.CommandText = DradeZo.SqlServerDal.Contents.Query.GetAddColumnToTableSql(info, modelTableName);
+                        cmdTarget.CommandText = DradeZo.SiteFactory.SqlServerDal.Contents.Query.GetAddColumnToTableSql(info, modelTableName);
 
                         cmdTarget.ExecuteNonQuery();
                     }
@@ -683,13 +683,13 @@ VALUES
                     contentLabelBuilder.Replace("{$$$$TableName}", modelTableName);
 
                     //内容页标签路径 Template/{$TemplateProject}/标签库/
-                    String baseDir = "Website/Template/" + m_DefaultTemplateProject + "/标签库/";
+                    String baseDir = "Template/" + m_DefaultTemplateProject + "/标签库/";
                     String fileName = name + "_内容页";
                     //获得标签全路径
 
                     try
                     {
-                        string filePath = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, baseDir + fileName + ".config");
+                        string filePath = Path.Combine((string)AppDomain.CurrentDomain.GetData("WebsitePath"), baseDir + fileName + ".config");
 
                         // Existing labels are never overwritten. If "文章_内容页" is taken, "文章1_内容页",
                         // then "文章2_内容页", and so on are tried.
@@ -701,7 +701,7 @@ VALUES
                             {
                                 ++i;
                                 fileName = name + i + "_内容页";
-                                filePath = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, baseDir + fileName + ".config");
+                                filePath = Path.Combine((string)AppDomain.CurrentDomain.GetData("WebsitePath"), baseDir + fileName + ".config");
                             }
                             else
                             {
@@ -951,12 +951,12 @@ VALUES
         protected void ConvertFieldType(FieldInfo fieldInfo, NullableDataReader dr)
         {
             int type = dr.GetInt32("FieldType");
-            FieldType fType;
+            DradeZo.SiteFactory.Enumerations.FieldType fType;
             Collection<String> settings = new Collection<String>();
             switch (type)
             {
                 case 1:
-                    fType = FieldType.TextType;
+                    fType = DradeZo.SiteFactory.Enumerations.FieldType.TextType;
                     settings.Add("255");//内容长度
                     settings.Add("50");//文本框长度
                     settings.Add("False");//是否启用表情小图片
@@ -966,7 +966,7 @@ VALUES
                     settings.Add("False");//是否允许用户编辑：该标志表示如果是会员提交信息，则会员是否有修改子项目该字段的权限
                     break;
                 case 2:
-                    fType = FieldType.MultipleTextType;
+                    fType = DradeZo.SiteFactory.Enumerations.FieldType.MultipleTextType;
                     settings.Add("500");//内容长度
                     settings.Add("300");//文本框长度
                     settings.Add("False");//内容HTML解码
@@ -974,7 +974,7 @@ VALUES
                     settings.Add("False");//是否允许用户编辑：该标志表示如果是会员提交信息，则会员是否有修改子项目该字段的权限
                     break;
                 case 3:
-                    fType = FieldType.ListBoxType;
+                    fType = DradeZo.SiteFactory.Enumerations.FieldType.ListBoxType;
                     string options = dr.GetString("Options");
                     if (!String.IsNullOrEmpty(options))
                     {
@@ -988,7 +988,7 @@ VALUES
                     settings.Add("False");//CheckBox是否多选
                     break;
                 case 4:
-                    fType = FieldType.PictureType;
+                    fType = DradeZo.SiteFactory.Enumerations.FieldType.PictureType;
                     settings.Add("30");//默认文本框长度
                     settings.Add("1024");//最长
                     settings.Add("jpg|gif|bmp|png");//允许上传的格式
@@ -997,7 +997,7 @@ VALUES
                     settings.Add("False");//编辑时左侧是否显示图片
                     break;
                 case 5:
-                    fType = FieldType.FileType;
+                    fType = DradeZo.SiteFactory.Enumerations.FieldType.FileType;
                     settings.Add("1024");//附件大小限制
                     settings.Add("rar|zip");//允许上传的格式
                     settings.Add("True");//上传后无选择是否显示文件路径文本框
@@ -1005,12 +1005,12 @@ VALUES
                     settings.Add("");//方便用户下载设置
                     break;
                 case 6:
-                    fType = FieldType.DateTimeType;
+                    fType = DradeZo.SiteFactory.Enumerations.FieldType.DateTimeType;
                     settings.Add("yyyy-MM-dd");//显示格式
                     settings.Add("1");//1直接到文本框，2到日期控件
                     break;
                 default:
-                    fType = FieldType.TextType;
+                    fType = DradeZo.SiteFactory.Enumerations.FieldType.TextType;
                     settings.Add("255");//内容长度
                     settings.Add("50");//文本框长度
                     settings.Add("False");//是否启用表情小图片

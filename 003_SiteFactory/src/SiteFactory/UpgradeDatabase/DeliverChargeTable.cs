@@ -3,7 +3,6 @@ using System.Data.Common;
 using System.Data.OleDb;
 using System.Data.SqlClient;
 
-using DradeZo.Framework.Entity;
 
 namespace SiteFactory.UpgradeDatabase
 {

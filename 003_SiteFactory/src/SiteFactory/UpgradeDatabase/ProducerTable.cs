@@ -1,7 +1,7 @@
 using System;
-using DradeZo.Common;
-using DradeZo.Model.CommonModel;
-using DradeZo.Enumerations;
+using DradeZo.Framework.Common;
+using DradeZo.SiteFactory.Model.CommonModel;
+using DradeZo.SiteFactory.Enumerations;
 
 namespace SiteFactory.UpgradeDatabase
 {

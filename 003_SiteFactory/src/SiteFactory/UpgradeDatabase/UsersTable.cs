@@ -1,7 +1,7 @@
 using System;
 using System.Text;
 using System.Data.Common;
-using DradeZo.Enumerations;
+using DradeZo.Framework.Components.Enumerations;
 
 namespace SiteFactory.UpgradeDatabase
 {

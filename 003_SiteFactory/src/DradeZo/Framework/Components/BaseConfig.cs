@@ -19,9 +19,11 @@ namespace DradeZo.Framework.Components
         /// <returns></returns>
         internal static string GetConfigPath(Type type)
         {
-            // Gives <base>/Config/<type name>.config, using the name without its namespace. For
-            // example, WaterMarkConfig maps to WaterMarkConfig.config.
-            string strPath = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Config/");
+            // Gives <site>/Config/<type name>.config, using the name without its namespace. For
+            // example, WaterMarkConfig maps to WaterMarkConfig.config. The site is the base folder;
+            // the database upgrade program names the new site's folder (AppDomain data WebsitePath).
+            string website = AppDomain.CurrentDomain.GetData("WebsitePath") as string ?? AppDomain.CurrentDomain.BaseDirectory;
+            string strPath = Path.Combine(website, "Config/");
             return strPath + type.Name + ".config";
         }
 

@@ -62,5 +62,30 @@ namespace DradeZo.Framework.Components
         /// 站长信箱，也是站点发信的地址
         /// </summary>
         public string WebmasterEmail { get; set; }
+
+        /// <summary>
+        /// 网站标志地址
+        /// </summary>
+        public string LogoUrl { get; set; }
+
+        /// <summary>
+        /// 网站横幅地址
+        /// </summary>
+        public string BannerUrl { get; set; }
+
+        /// <summary>
+        /// 版权信息
+        /// </summary>
+        public string Copyright { get; set; }
+
+        /// <summary>
+        /// 网页关键字
+        /// </summary>
+        public string MetaKeywords { get; set; }
+
+        /// <summary>
+        /// 网页说明
+        /// </summary>
+        public string MetaDescription { get; set; }
     }
 }

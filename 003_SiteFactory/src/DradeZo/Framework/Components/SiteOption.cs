@@ -130,5 +130,20 @@ namespace DradeZo.Framework.Components
         {
             get { return SiteConfig.UploadFilesConfig.EnableUploadFiles; }
         }
+
+        /// <summary>
+        /// 是否启用软键盘输入密码
+        /// </summary>
+        public bool EnableSoftKey { get; set; }
+
+        /// <summary>
+        /// 热门内容的点击数
+        /// </summary>
+        public int HitsOfHot { get; set; }
+
+        /// <summary>
+        /// 是否使用绝对路径
+        /// </summary>
+        public bool IsAbsoluatePath { get; set; }
     }
 }

@@ -17,5 +17,15 @@ namespace DradeZo.Framework.Components
         /// 缩略图高
         /// </summary>
         public int ThumbsHeight { get; set; }
+
+        /// <summary>
+        /// 缩略图生成方式
+        /// </summary>
+        public int ThumbsMode { get; set; }
+
+        /// <summary>
+        /// 缩略图的背景色
+        /// </summary>
+        public string AddBackColor { get; set; }
     }
 }

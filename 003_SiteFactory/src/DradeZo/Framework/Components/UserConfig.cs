@@ -152,5 +152,30 @@ namespace DradeZo.Framework.Components
         /// 找回密码的方式，0 为回答问题
         /// </summary>
         public int UserGetPasswordType { get; set; }
+
+        /// <summary>
+        /// 每个点券所需的资金
+        /// </summary>
+        public double MoneyExchangePoint { get; set; }
+
+        /// <summary>
+        /// 每天有效期所需的资金
+        /// </summary>
+        public double MoneyExchangeValidDay { get; set; }
+
+        /// <summary>
+        /// 每个点券所需的积分
+        /// </summary>
+        public double UserExpExchangePoint { get; set; }
+
+        /// <summary>
+        /// 每天有效期所需的积分
+        /// </summary>
+        public double UserExpExchangeValidDay { get; set; }
+
+        /// <summary>
+        /// 每次登录奖励的积分
+        /// </summary>
+        public double PresentExpPerLogin { get; set; }
     }
 }
