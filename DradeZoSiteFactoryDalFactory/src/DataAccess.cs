@@ -1,4 +1,5 @@
 using DradeZo.SiteFactory.IDal.AccessManage;
+using DradeZo.SiteFactory.IDal.Crm;
 using DradeZo.SiteFactory.IDal.Ssms;
 using DradeZo.SiteFactory.IDal.UserManage;
 
@@ -138,6 +139,75 @@ namespace DradeZo.SiteFactory.DalFactory
         public static IUserGroups CreateUserGroups()
         {
             return new SqlServerDal.UserManage.UserGroups();
+        }
+
+        #endregion
+
+        #region Crm
+
+        public static IClient CreateClient()
+        {
+            return new SqlServerDal.Crm.Client();
+        }
+
+        public static IClientAnnal CreateClientAnnal()
+        {
+            return new SqlServerDal.Crm.ClientAnnal();
+        }
+
+        public static IClientDelete CreateClientDelete()
+        {
+            return new SqlServerDal.Crm.ClientDelete();
+        }
+
+        public static IClientHitory CreateClientHistory()
+        {
+            return new SqlServerDal.Crm.ClientHistory();
+        }
+
+        public static ICompany CreateCompany()
+        {
+            return new SqlServerDal.Crm.Company();
+        }
+
+        public static IComplain CreateComplain()
+        {
+            return new SqlServerDal.Crm.Complain();
+        }
+
+        public static IContacter CreateContacter()
+        {
+            return new SqlServerDal.Crm.Contacter();
+        }
+
+        public static IQuestion CreateQuestion()
+        {
+            return new SqlServerDal.Crm.Question();
+        }
+
+        public static IQuestionAllot CreateQuestionAllot()
+        {
+            return new SqlServerDal.Crm.QuestionAllot();
+        }
+
+        public static IQuestionType CreateQuestionType()
+        {
+            return new SqlServerDal.Crm.QuestionType();
+        }
+
+        public static IRemindItem CreateRemindItem()
+        {
+            return new SqlServerDal.Crm.RemindItem();
+        }
+
+        public static IReply CreateReply()
+        {
+            return new SqlServerDal.Crm.Reply();
+        }
+
+        public static IService CreateService()
+        {
+            return new SqlServerDal.Crm.Service();
         }
 
         #endregion
