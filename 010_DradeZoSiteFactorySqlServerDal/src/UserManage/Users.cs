@@ -1,6 +1,8 @@
+using System;
 using System.Collections.Generic;
 using System.Data;
 using DradeZo.Framework.Common;
+using DradeZo.Framework.Components.Enumerations;
 using DradeZo.Framework.Database;
 using DradeZo.SiteFactory.IDal.UserManage;
 using DradeZo.SiteFactory.Model.UserManage;
@@ -51,7 +53,9 @@ namespace DradeZo.SiteFactory.SqlServerDal.UserManage
             parameters.AddInParameter("@UserSetting", DbType.String, userInfo.UserSetting);
             parameters.AddInParameter("@GetPasswordSid", DbType.String, userInfo.GetPasswordSid);
             parameters.AddInParameter("@GetPasswordTime", DbType.DateTime, userInfo.GetPasswordTime);
-            return DBHelper.ExecuteSql("UPDATE PE_Users SET GroupID = @GroupID, UserName = @UserName, LastPassword = @LastPassword, UserExp = @UserExp, IsInheritGroupRole = @IsInheritGroupRole, UserSetting = @UserSetting, GetPasswordSid = @GetPasswordSid, GetPasswordTime = @GetPasswordTime WHERE UserID = @UserID", parameters);
+            AddAccountParameters(parameters, userInfo);
+            return DBHelper.ExecuteSql("UPDATE PE_Users SET GroupID = @GroupID, UserName = @UserName, LastPassword = @LastPassword, UserExp = @UserExp, IsInheritGroupRole = @IsInheritGroupRole, UserSetting = @UserSetting, GetPasswordSid = @GetPasswordSid, GetPasswordTime = @GetPasswordTime, "
+                + "UserPassword = @UserPassword, PayPassword = @PayPassword, Email = @Email, Question = @Question, Answer = @Answer, Status = @Status, CheckNum = @CheckNum WHERE UserID = @UserID", parameters);
         }
 
         public bool SaveUserPurview(string userSetting, int userId)
@@ -135,6 +139,71 @@ namespace DradeZo.SiteFactory.SqlServerDal.UserManage
 
         #endregion
 
+
+        #region 注册与登录
+
+        public bool Add(UserInfo userInfo)
+        {
+            if (userInfo.UserId <= 0)
+            {
+                userInfo.UserId = DBHelper.GetMaxId("PE_Users", "UserID") + 1;
+            }
+            Parameters parameters = new Parameters("@UserID", DbType.Int32, userInfo.UserId);
+            parameters.AddInParameter("@GroupID", DbType.Int32, userInfo.GroupId);
+            parameters.AddInParameter("@UserName", DbType.String, userInfo.UserName);
+            parameters.AddInParameter("@LastPassword", DbType.String, userInfo.LastPassword);
+            parameters.AddInParameter("@UserExp", DbType.Int32, userInfo.UserExp);
+            parameters.AddInParameter("@IsInheritGroupRole", DbType.Boolean, userInfo.IsInheritGroupRole);
+            parameters.AddInParameter("@RegTime", DbType.DateTime, userInfo.RegTime);
+            parameters.AddInParameter("@JoinTime", DbType.DateTime, userInfo.JoinTime);
+            parameters.AddInParameter("@EndTime", DbType.DateTime, userInfo.EndTime);
+            parameters.AddInParameter("@UserPoint", DbType.Int32, userInfo.UserPoint);
+            parameters.AddInParameter("@Balance", DbType.Decimal, userInfo.Balance);
+            parameters.AddInParameter("@UserFace", DbType.String, userInfo.UserFace);
+            parameters.AddInParameter("@FaceWidth", DbType.Int32, userInfo.FaceWidth);
+            parameters.AddInParameter("@FaceHeight", DbType.Int32, userInfo.FaceHeight);
+            parameters.AddInParameter("@Sign", DbType.String, userInfo.Sign);
+            parameters.AddInParameter("@PrivacySetting", DbType.Int32, userInfo.PrivacySetting);
+            AddAccountParameters(parameters, userInfo);
+            return DBHelper.ExecuteSql("INSERT INTO PE_Users (UserID, GroupID, UserName, LastPassword, UserExp, IsInheritGroupRole, RegTime, JoinTime, EndTime, UserPoint, Balance, UserFace, FaceWidth, FaceHeight, Sign, PrivacySetting, LoginTimes, "
+                + "UserPassword, PayPassword, Email, Question, Answer, Status, CheckNum) VALUES (@UserID, @GroupID, @UserName, @LastPassword, @UserExp, @IsInheritGroupRole, @RegTime, @JoinTime, @EndTime, @UserPoint, @Balance, @UserFace, @FaceWidth, @FaceHeight, @Sign, @PrivacySetting, 0, "
+                + "@UserPassword, @PayPassword, @Email, @Question, @Answer, @Status, @CheckNum)", parameters);
+        }
+
+        public bool Exists(string userName)
+        {
+            return DBHelper.ExistsSql("SELECT UserID FROM PE_Users WHERE UserName = @UserName", new Parameters("@UserName", DbType.String, userName));
+        }
+
+        public UserInfo GetUsersByEmail(string email)
+        {
+            IList<UserInfo> users = GetUsers("SELECT " + UserColumns + " WHERE u.Email = @Email", new Parameters("@Email", DbType.String, email));
+            return users.Count > 0 ? users[0] : new UserInfo(true);
+        }
+
+        public bool UpdateUserExp(string userName, int expNum)
+        {
+            Parameters parameters = new Parameters("@UserName", DbType.String, userName);
+            parameters.AddInParameter("@ExpNum", DbType.Int32, expNum);
+            return DBHelper.ExecuteSql("UPDATE PE_Users SET UserExp = ISNULL(UserExp, 0) + @ExpNum WHERE UserName = @UserName", parameters);
+        }
+
+        /// <summary>
+        /// 登录与找回密码所用的列：密码、支付密码、邮箱、提示问题及答案、状态、邮件验证码
+        /// </summary>
+        private static void AddAccountParameters(Parameters parameters, UserInfo userInfo)
+        {
+            parameters.AddInParameter("@UserPassword", DbType.String, userInfo.UserPassword);
+            parameters.AddInParameter("@PayPassword", DbType.String, userInfo.PayPassword);
+            parameters.AddInParameter("@Email", DbType.String, userInfo.Email);
+            parameters.AddInParameter("@Question", DbType.String, userInfo.Question);
+            parameters.AddInParameter("@Answer", DbType.String, userInfo.Answer);
+            parameters.AddInParameter("@Status", DbType.Int32, (int)userInfo.Status);
+            parameters.AddInParameter("@CheckNum", DbType.String, userInfo.CheckNum);
+        }
+
+        #endregion
+
         /// <summary>
         /// 读出会员；权限取会员组的设置（继承会员组权限或没有自己的设置时）或会员自己的设置，都没有时为空设置
         /// </summary>
@@ -151,6 +220,23 @@ namespace DradeZo.SiteFactory.SqlServerDal.UserManage
             info.UserSetting = rdr.GetString("UserSetting");
             info.GetPasswordSid = rdr.GetString("GetPasswordSid");
             info.GetPasswordTime = rdr.GetNullableDateTime("GetPasswordTime");
+            info.UserPassword = rdr.GetString("UserPassword");
+            info.PayPassword = rdr.GetString("PayPassword");
+            info.Email = rdr.GetString("Email");
+            info.Question = rdr.GetString("Question");
+            info.Answer = rdr.GetString("Answer");
+            info.Status = (UserStatus)rdr.GetInt32("Status");
+            info.CheckNum = rdr.GetString("CheckNum");
+            info.RegTime = rdr.GetNullableDateTime("RegTime") ?? DateTime.MinValue;
+            info.JoinTime = rdr.GetNullableDateTime("JoinTime") ?? DateTime.MinValue;
+            info.EndTime = rdr.GetNullableDateTime("EndTime");
+            info.UserPoint = rdr.GetInt32("UserPoint");
+            info.Balance = rdr.GetDecimal("Balance");
+            info.UserFace = rdr.GetString("UserFace");
+            info.FaceWidth = rdr.GetInt32("FaceWidth");
+            info.FaceHeight = rdr.GetInt32("FaceHeight");
+            info.Sign = rdr.GetString("Sign");
+            info.PrivacySetting = rdr.GetInt32("PrivacySetting");
             string setting = (info.IsInheritGroupRole || string.IsNullOrEmpty(info.UserSetting)) ? rdr.GetString("GroupSetting") : info.UserSetting;
             info.UserPurview = new Serialize<UserPurviewInfo>().DeserializeField(setting) ?? new UserPurviewInfo(true);
             return info;

@@ -1297,3 +1297,7 @@ CREATE TABLE [dbo].[PE_UserValidLog] (
     CONSTRAINT [PK_PE_UserValidLog] PRIMARY KEY ([LogID])
 )
 GO
+
+-- 会员的支付密码（MD5），找回密码时可重设
+ALTER TABLE [dbo].[PE_Users] ADD [PayPassword] [nvarchar](50) NULL
+GO

@@ -1,6 +1,11 @@
+using System;
+using System.Text.RegularExpressions;
 using DradeZo.Framework.Common;
+using DradeZo.Framework.Components;
+using DradeZo.Framework.Components.Enumerations;
 using DradeZo.SiteFactory.DalFactory;
 using DradeZo.SiteFactory.IDal.UserManage;
+using DradeZo.SiteFactory.Model.Crm;
 using DradeZo.SiteFactory.Model.UserManage;
 
 namespace DradeZo.SiteFactory.Bll.UserManage
@@ -64,5 +69,89 @@ namespace DradeZo.SiteFactory.Bll.UserManage
         {
             return dal.SaveUserPurview(new Serialize<UserPurviewInfo>().SerializeField(purviewInfo), userId);
         }
+
+        #region 注册与登录
+
+        /// <summary>
+        /// 验证会员的登录：会员名和密码相符时返回会员的状态（小于 100），并把会员的资料填入 userInfo；
+        /// 没有此会员或密码不对时返回 100。userInfo.UserPassword 为输入的密码，或（与用户中心整合登录时）会员表中保存的 MD5。
+        /// </summary>
+        public static UserStatus ValidateUser(UserInfo userInfo)
+        {
+            UserInfo user = dal.GetUsersByUserName(userInfo.UserName);
+            if (user.IsNull || string.IsNullOrEmpty(userInfo.UserPassword)
+                || !(StringHelper.ValidateMD5(user.UserPassword, StringHelper.MD5(userInfo.UserPassword))
+                     || string.Equals(user.UserPassword, userInfo.UserPassword, StringComparison.OrdinalIgnoreCase)))
+            {
+                return (UserStatus)100;
+            }
+            userInfo.UserId = user.UserId;
+            userInfo.GroupId = user.GroupId;
+            userInfo.LastPassword = user.LastPassword;
+            userInfo.Email = user.Email;
+            userInfo.Status = user.Status;
+            userInfo.UserCultureName = user.UserCultureName;
+            return user.Status;
+        }
+
+        /// <summary>
+        /// 去掉会员名中不能有的字符（空白、引号及 DataSecurity.FilterBadChar 去掉的字符）
+        /// </summary>
+        public static string UserNamefilter(string userName)
+        {
+            if (string.IsNullOrEmpty(userName))
+            {
+                return string.Empty;
+            }
+            return Regex.Replace(DataSecurity.FilterBadChar(userName.Trim()), "['\\s]", string.Empty);
+        }
+
+        /// <summary>
+        /// 是否已有此会员名
+        /// </summary>
+        public static bool Exists(string userName)
+        {
+            return dal.Exists(userName);
+        }
+
+        /// <summary>
+        /// 以此邮箱注册的会员，没有时 IsNull 为 true
+        /// </summary>
+        public static UserInfo GetUsersByEmail(string email)
+        {
+            return dal.GetUsersByEmail(email);
+        }
+
+        /// <summary>
+        /// 添加会员及其联系人资料（联系人的会员名即会员的会员名）
+        /// </summary>
+        public static bool Add(UserInfo userInfo, ContacterInfo contacterInfo)
+        {
+            if (!dal.Add(userInfo))
+            {
+                return false;
+            }
+            contacterInfo.UserName = userInfo.UserName;
+            return DataAccess.CreateContacter().Add(contacterInfo);
+        }
+
+        /// <summary>
+        /// 记一笔会员积分的收支（IncomePayout 1 为收入，2 为支出）并改会员的积分
+        /// </summary>
+        public static bool UpdateUserExp(UserExpLogInfo userExpLogInfo)
+        {
+            int expNum = userExpLogInfo.IncomePayout == 2 ? -userExpLogInfo.ExpNum : userExpLogInfo.ExpNum;
+            if (!dal.UpdateUserExp(userExpLogInfo.UserName, expNum))
+            {
+                return false;
+            }
+            IUserExpLog expLog = DataAccess.CreateUserExpLog();
+            userExpLogInfo.LogId = expLog.GetMaxId() + 1;
+            userExpLogInfo.LogTime = DateTime.Now;
+            userExpLogInfo.IP = PEContext.Current.UserHostAddress;
+            return expLog.Add(userExpLogInfo);
+        }
+
+        #endregion
     }
 }

@@ -28,5 +28,15 @@ namespace DradeZo.SiteFactory.IDal.UserManage
         /// 某会员的积分收支合计：ArrayList(0=合计收入,1=合计支出)
         /// </summary>
         ArrayList GetTotalInComeAndPayOutAll(string userName);
+
+        /// <summary>
+        /// 添加一条积分记录
+        /// </summary>
+        bool Add(UserExpLogInfo info);
+
+        /// <summary>
+        /// 最大的记录ID，没有记录时为 0
+        /// </summary>
+        int GetMaxId();
     }
 }

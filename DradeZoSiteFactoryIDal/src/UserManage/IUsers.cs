@@ -55,5 +55,25 @@ namespace DradeZo.SiteFactory.IDal.UserManage
         /// 保存会员自己的权限设置（UserPurviewInfo 的 XML 序列化）
         /// </summary>
         bool SaveUserPurview(string userSetting, int userId);
+
+        /// <summary>
+        /// 添加会员；UserId 为 0 时取最大ID加一并写回
+        /// </summary>
+        bool Add(UserInfo userInfo);
+
+        /// <summary>
+        /// 是否已有此会员名
+        /// </summary>
+        bool Exists(string userName);
+
+        /// <summary>
+        /// 以此邮箱注册的会员，没有时 IsNull 为 true
+        /// </summary>
+        UserInfo GetUsersByEmail(string email);
+
+        /// <summary>
+        /// 会员的积分加上 expNum（可为负数）
+        /// </summary>
+        bool UpdateUserExp(string userName, int expNum);
     }
 }

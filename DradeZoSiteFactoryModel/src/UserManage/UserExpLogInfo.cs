@@ -22,6 +22,18 @@ namespace DradeZo.SiteFactory.Model.UserManage
             m_IsNull = isNull;
         }
 
+        /// <summary>
+        /// 一条积分收支：积分数、收支（1 收入，2 支出）、会员名、摘要，是否为消费
+        /// </summary>
+        public UserExpLogInfo(int expNum, int incomePayout, string userName, string remark, bool isConsume)
+        {
+            m_ExpNum = expNum;
+            m_IncomePayout = incomePayout;
+            m_UserName = userName;
+            m_Remark = remark;
+            m_IsConsume = isConsume;
+        }
+
         #region 属性
 
         private bool m_IsNull;

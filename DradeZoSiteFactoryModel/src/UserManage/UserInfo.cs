@@ -1,4 +1,5 @@
 using System;
+using DradeZo.Framework.Components.Enumerations;
 
 namespace DradeZo.SiteFactory.Model.UserManage
 {
@@ -143,6 +144,186 @@ namespace DradeZo.SiteFactory.Model.UserManage
             set { m_GetPasswordTime = value; }
         }
 
+
+        private string m_UserPassword;
+        /// <summary>
+        /// 登录密码（MD5）
+        /// </summary>
+        public string UserPassword
+        {
+            get { return m_UserPassword; }
+            set { m_UserPassword = value; }
+        }
+
+        private string m_PayPassword;
+        /// <summary>
+        /// 支付密码（MD5）
+        /// </summary>
+        public string PayPassword
+        {
+            get { return m_PayPassword; }
+            set { m_PayPassword = value; }
+        }
+
+        private string m_Email;
+        /// <summary>
+        /// 电子邮箱
+        /// </summary>
+        public string Email
+        {
+            get { return m_Email; }
+            set { m_Email = value; }
+        }
+
+        private string m_Question;
+        /// <summary>
+        /// 找回密码的提示问题
+        /// </summary>
+        public string Question
+        {
+            get { return m_Question; }
+            set { m_Question = value; }
+        }
+
+        private string m_Answer;
+        /// <summary>
+        /// 提示问题的答案（MD5）
+        /// </summary>
+        public string Answer
+        {
+            get { return m_Answer; }
+            set { m_Answer = value; }
+        }
+
+        private UserStatus m_Status;
+        /// <summary>
+        /// 会员状态
+        /// </summary>
+        public UserStatus Status
+        {
+            get { return m_Status; }
+            set { m_Status = value; }
+        }
+
+        private string m_CheckNum;
+        /// <summary>
+        /// 注册时邮件验证的验证码
+        /// </summary>
+        public string CheckNum
+        {
+            get { return m_CheckNum; }
+            set { m_CheckNum = value; }
+        }
+
+        private DateTime m_RegTime;
+        /// <summary>
+        /// 注册时间
+        /// </summary>
+        public DateTime RegTime
+        {
+            get { return m_RegTime; }
+            set { m_RegTime = value; }
+        }
+
+        private DateTime m_JoinTime;
+        /// <summary>
+        /// 加入会员组的时间
+        /// </summary>
+        public DateTime JoinTime
+        {
+            get { return m_JoinTime; }
+            set { m_JoinTime = value; }
+        }
+
+        private DateTime? m_EndTime;
+        /// <summary>
+        /// 有效期截止时间
+        /// </summary>
+        public DateTime? EndTime
+        {
+            get { return m_EndTime; }
+            set { m_EndTime = value; }
+        }
+
+        private int m_UserPoint;
+        /// <summary>
+        /// 点券
+        /// </summary>
+        public int UserPoint
+        {
+            get { return m_UserPoint; }
+            set { m_UserPoint = value; }
+        }
+
+        private decimal m_Balance;
+        /// <summary>
+        /// 资金余额
+        /// </summary>
+        public decimal Balance
+        {
+            get { return m_Balance; }
+            set { m_Balance = value; }
+        }
+
+        private string m_UserFace;
+        /// <summary>
+        /// 头像地址
+        /// </summary>
+        public string UserFace
+        {
+            get { return m_UserFace; }
+            set { m_UserFace = value; }
+        }
+
+        private int m_FaceWidth;
+        /// <summary>
+        /// 头像宽度
+        /// </summary>
+        public int FaceWidth
+        {
+            get { return m_FaceWidth; }
+            set { m_FaceWidth = value; }
+        }
+
+        private int m_FaceHeight;
+        /// <summary>
+        /// 头像高度
+        /// </summary>
+        public int FaceHeight
+        {
+            get { return m_FaceHeight; }
+            set { m_FaceHeight = value; }
+        }
+
+        private string m_Sign;
+        /// <summary>
+        /// 签名
+        /// </summary>
+        public string Sign
+        {
+            get { return m_Sign; }
+            set { m_Sign = value; }
+        }
+
+        private int m_PrivacySetting;
+        /// <summary>
+        /// 隐私设定
+        /// </summary>
+        public int PrivacySetting
+        {
+            get { return m_PrivacySetting; }
+            set { m_PrivacySetting = value; }
+        }
+
+        private string m_UserCultureName;
+        /// <summary>
+        /// 会员选用的语言（区域名称，如 zh-CN）；不保存在会员表中，为空时用站点的语言
+        /// </summary>
+        public string UserCultureName
+        {
+            get { return m_UserCultureName; }
+            set { m_UserCultureName = value; }
+        }
         #endregion
     }
 }
