@@ -191,7 +191,45 @@ namespace DradeZo.Tests
             return Send("/Admin/Login.aspx?ReturnUrl=" + HttpUtility.UrlEncode(returnUrl), cookies, form);
         }
 
-        public void Dispose()
+        /// <summary>
+        /// Opens the page and posts it back with its hidden fields and the given name/value pairs.
+        /// </summary>
+        public Reply PostBack(string path, CookieContainer cookies, params string[] fields)
+        {
+            return PostBack(Send(path, cookies), path, cookies, fields);
+        }
+
+        /// <summary>
+        /// Posts a page back with the hidden fields of its last answer and the given name/value pairs.
+        /// </summary>
+        public Reply PostBack(Reply page, string path, CookieContainer cookies, params string[] fields)
+        {
+            var form = new StringBuilder();
+            foreach (Match m in Regex.Matches(page.Body, "<input type=\"hidden\" name=\"([^\"]+)\" id=\"[^\"]*\" value=\"([^\"]*)\""))
+            {
+                form.Append('&').Append(HttpUtility.UrlEncode(m.Groups[1].Value)).Append('=').Append(HttpUtility.UrlEncode(HttpUtility.HtmlDecode(m.Groups[2].Value)));
+            }
+            for (int i = 0; i < fields.Length; i += 2)
+            {
+                form.Append('&').Append(HttpUtility.UrlEncode(fields[i])).Append('=').Append(HttpUtility.UrlEncode(fields[i + 1]));
+            }
+            return Send(path, cookies, form.ToString().TrimStart('&'));
+        }
+
+        /// <summary>
+        /// Posts the member sign-in form of UserLogOn.aspx (with the view state of a first GET).
+        /// </summary>
+        public Reply SignInMember(CookieContainer cookies, string userName, string password)
+        {
+            string page = Send("/UserLogOn.aspx", cookies).Body;
+            Func<string, string> field = name => Regex.Match(page, "id=\"" + name + "\" value=\"([^\"]*)\"").Groups[1].Value;
+            string form = "__VIEWSTATE=" + HttpUtility.UrlEncode(field("__VIEWSTATE")) + "&__EVENTVALIDATION=" + HttpUtility.UrlEncode(field("__EVENTVALIDATION"))
+                + "&__VSTATE=" + HttpUtility.UrlEncode(field("__VSTATE")) + "&TxtUserName=" + HttpUtility.UrlEncode(userName)
+                + "&TxtPassword=" + HttpUtility.UrlEncode(password) + "&DropExpiration=None&IbtnEnter.x=1&IbtnEnter.y=1";
+            return Send("/UserLogOn.aspx", cookies, form);
+        }
+
+        public virtual void Dispose()
         {
             foreach (Process process in new[] { m_Site, m_Database })
             {

@@ -20,7 +20,7 @@ namespace DradeZo.Tests
         public void ASignedInMemberSeesOnlyTheirOwnLog_WithThePagesAndTheOverallSums()
         {
             var cookies = new CookieContainer();
-            m_Site.Send("/MemberSignIn.aspx?UserName=alice", cookies);
+            m_Site.SignInMember(cookies, "alice", "secret");
             SiteFixture.Reply page = m_Site.Send("/User/Info/UserExpLog.aspx", cookies);
             Assert.Equal(HttpStatusCode.OK, page.Status);
             Assert.Contains("<span style='color:blue'> +10</span>", page.Body);
@@ -44,28 +44,13 @@ namespace DradeZo.Tests
         }
 
         /// <summary>
-        /// The site with the members' rows and MemberSignIn.aspx, which signs a member in as UserLogOn.aspx (out of the
-        /// build) does once the password checks out.
+        /// The site with the members' rows; alice's password is "secret".
         /// </summary>
         public sealed class Site : SiteFixture
         {
-            const string SignIn = @"<%@ Page Language=""C#"" %>
-<%@ Import Namespace=""System.Web.Security"" %>
-<%@ Import Namespace=""DradeZo.Framework.Components"" %>
-<%@ Import Namespace=""DradeZo.SiteFactory.Bll.UserManage"" %>
-<script runat=""server"">
-    protected void Page_Load(object sender, EventArgs e)
-    {
-        var userInfo = Users.GetUsersByUserName(Request.QueryString[""UserName""]);
-        var principal = new UserPrincipal { UserName = userInfo.UserName, LastPassword = userInfo.LastPassword };
-        var ticket = new FormsAuthenticationTicket(1, userInfo.UserName, DateTime.Now, DateTime.MaxValue, false, principal.SerializeToString());
-        ManageCookies.CreateUserCookie(ticket, false, DateTime.Now);
-    }
-</script>";
-
-            public Site() : base("MemberSignIn.aspx", SignIn)
+            public Site()
             {
-                Execute("INSERT INTO PE_Users (UserID, UserName, LastPassword, UserExp) VALUES (1, 'alice', 'pw', 12)");
+                Execute("INSERT INTO PE_Users (UserID, UserName, UserPassword, LastPassword, UserExp) VALUES (1, 'alice', '5ebe2294ecd0e0f08eab7690d2a6ee69', 'pw', 12)");
                 Execute("INSERT INTO PE_UserExpLog (LogID, UserName, ExpNum, IncomePayout, LogTime, Remark) VALUES (1, 'alice', 10, 1, GETDATE(), 'gift')");
                 Execute("INSERT INTO PE_UserExpLog (LogID, UserName, ExpNum, IncomePayout, LogTime, Remark) VALUES (2, 'alice', 5, 1, GETDATE(), 'visit')");
                 Execute("INSERT INTO PE_UserExpLog (LogID, UserName, ExpNum, IncomePayout, LogTime, Remark) VALUES (3, 'alice', 3, 2, GETDATE(), 'spent')");

@@ -155,7 +155,7 @@ CREATE TABLE [dbo].[PE_Users] (
     [FailedPasswordAnswerAttempCount] [int] NULL,
     [FirstFailedPasswordAnswerAttempTime] [datetime] NULL,
     [Status] [int] NULL,
-    [CheckNum] [int] NULL,
+    [CheckNum] [nvarchar](50) NULL,
     [EnableResetPassword] [bit] NULL,
     [UserFace] [nvarchar](255) NULL,
     [FaceWidth] [int] NULL,
