@@ -58,6 +58,7 @@ namespace SiteFactory.UpgradeDatabase
             int orderFormID = rdrSource.GetInt32("OrderFormID");
             int amount = rdrSource.GetInt32("Amount");
 
+            cmdTarget.Parameters.Clear();
             cmdTarget.Parameters.Add(new SqlParameter("@DeliverItemDetailsID", SqlDbType.Int));
             cmdTarget.Parameters.Add(new SqlParameter("@DeliverID", SqlDbType.Int));
             cmdTarget.Parameters.Add(new SqlParameter("@ProductID", SqlDbType.Int));
@@ -65,20 +66,20 @@ namespace SiteFactory.UpgradeDatabase
             cmdTarget.Parameters.Add(new SqlParameter("@ProductNumID", SqlDbType.Int));
             cmdTarget.Parameters.Add(new SqlParameter("@Property", SqlDbType.NVarChar));
 
-            cmdTarget.Parameters["DeliverItemDetailsID"].Value = id;
-            cmdTarget.Parameters["DeliverID"].Value = deliverID;
-            cmdTarget.Parameters["ProductID"].Value = productID;
-            cmdTarget.Parameters["OrderID"].Value = orderFormID;
-            cmdTarget.Parameters["Property"].Value = string.Empty;
+            cmdTarget.Parameters["@DeliverItemDetailsID"].Value = id;
+            cmdTarget.Parameters["@DeliverID"].Value = deliverID;
+            cmdTarget.Parameters["@ProductID"].Value = productID;
+            cmdTarget.Parameters["@OrderID"].Value = orderFormID;
+            cmdTarget.Parameters["@Property"].Value = string.Empty;
             // Direction 1 stores the amount as is. Any other direction stores it negated, e.g. 3
             // items returned gives -3.
             if (deliverDirection == 1)
             {
-                cmdTarget.Parameters["ProductNumID"].Value = amount;
+                cmdTarget.Parameters["@ProductNumID"].Value = amount;
             }
             else
             {
-                cmdTarget.Parameters["ProductNumID"].Value = -amount;
+                cmdTarget.Parameters["@ProductNumID"].Value = -amount;
             }
             // The @ProductNumID parameter fills the ProductNum column.
             cmdTarget.CommandText = "INSERT INTO PE_DeliverItemDetails(DeliverItemDetailsID,DeliverID,ProductID,OrderID,ProductNum,[Property])" +

@@ -49,9 +49,9 @@ namespace SiteFactory.UpgradeDatabase
             Relation.Add(new Relation("ExpressNumber", FieldType.String));
             Relation.Add(new Relation("Inputer", FieldType.String));
             Relation.Add(new Relation("Remark", FieldType.String));
-            // Memo takes an empty string in place of a field type, as Property does in
-            // OrderItemTable.
-            Relation.Add(new Relation("Memo", ""));
+            // Memo carries the express company to DeliverItemOneTable, which sets CourierId from it
+            // and empties it.
+            Relation.Add(new Relation("Memo", "ExpressCompany", FieldType.String));
         }
 
         #endregion

@@ -51,6 +51,15 @@ namespace SiteFactory.UpgradeDatabase
                             return "select PE_Class.*,PE_Channel.ChannelDir,PE_Channel.OrderID AS ChannelOrderID from PE_Class LEFT JOIN PE_Channel ON PE_Class.ChannelID = PE_Channel.ChannelID order by ClassID asc";
             }
         }
+        public override bool IsPageingSelect
+        {
+            get
+            {
+                // Classes are read through SelectCommandText, which joins each to its channel's
+                // directory; a page of PE_Class alone would lack ChannelDir.
+                return false;
+            }
+        }
         protected override bool IsClearTable
         {
             get

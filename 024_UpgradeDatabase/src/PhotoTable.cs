@@ -116,8 +116,6 @@ namespace SiteFactory.UpgradeDatabase
             {
                 //获取该栏目的自定义字段
                 List<FieldInfo> fieldList = new List<FieldInfo>();
-                // The fields are read, but fieldInfo is never added to fieldList, so the
-                // custom-field column loops below add nothing.
                 cmdSourceTemp.CommandText = "SELECT * FROM PE_Field WHERE ChannelID=" + rdrSource.GetInt32("ChannelID") + " ORDER BY FieldID ASC";
                 using (NullableDataReader rdr = new NullableDataReader(cmdSourceTemp.ExecuteReader()))
                 {
@@ -133,6 +131,7 @@ namespace SiteFactory.UpgradeDatabase
                         ConvertFieldType(fieldInfo, rdr);
                         fieldInfo.FieldLevel = 1;
                         fieldInfo.OrderId = fieldList.Count + 1;
+                        fieldList.Add(fieldInfo);
                     }
                 }
 

@@ -112,9 +112,9 @@ namespace SiteFactory.UpgradeDatabase
 
         /// <summary>
         /// 升级步骤，按数据交接的顺序：节点（ClassMaxId、ChannelRootIdDic）→ 模型（ChannelModelRelationList_Key、
-        /// RedirectLinkModelId）→ 留言类别（GuestKindIdToNodeId）→ 内容 → 赠品（ProductRelationPresent_Key）→ 商品
-        /// （ProductIdTable_Key）→ 专题分类（MaxSpecialCategoryID）→ 专题 → 评论 → 其它表 → 会员 → 商城，
-        /// 最后清除临时资源（它把 ItemID 改为 GeneralID，此后不能再按旧 ID 查找内容）。
+        /// RedirectLinkModelId）→ 关键字（它先清空 PE_Keywords，内容再添加关键字）→ 内容 → 赠品（ProductRelationPresent_Key）→ 商品（ProductIdTable_Key）→ 专题分类
+        /// （MaxSpecialCategoryID）→ 专题 → 评论（保留旧评论ID）→ 留言类别（GuestKindIdToNodeId）→ 留言（回复的评论ID
+        /// 接在评论之后）→ 其它表 → 会员 → 商城，最后清除临时资源（它把 ItemID 改为 GeneralID，此后不能再按旧 ID 查找内容）。
         /// </summary>
         private static IList<AbstractTable> CreateSteps()
         {
@@ -124,8 +124,7 @@ namespace SiteFactory.UpgradeDatabase
                 new ChannelTable(),
                 new ClassTable(),
                 new ChannelFieldToModelTable(),
-                new GuestBookNode(),
-                new GuestBookTable(),
+                new KeywordsTable(),
                 new ArticleTable(),
                 new PhotoTable(),
                 new PresentTable(),
@@ -134,8 +133,9 @@ namespace SiteFactory.UpgradeDatabase
                 new SpecialsTable(),
                 new SpecialInfosTable(),
                 new CommentTable(),
+                new GuestBookNode(),
+                new GuestBookTable(),
                 new AnnounceTable(),
-                new KeywordsTable(),
                 new SourceTable(),
                 new KeyLinkTable(),
                 new DictionaryTable(),

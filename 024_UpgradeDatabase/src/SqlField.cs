@@ -77,6 +77,9 @@ namespace SiteFactory.UpgradeDatabase
                 case FieldType.String:
                     fieldValue = relation.ConvertField(rdrSource.GetString(oldField));
                     break;
+                case FieldType.UnHtmlDecodeString:
+                    fieldValue = relation.ConvertField(rdrSource.GetUnHtmlDecodeString(oldField));
+                    break;
                 case FieldType.NullableDateTime:
                     fieldValue = relation.ConvertField(rdrSource.GetNullableDateTime(oldField));
                     break;
@@ -126,6 +129,9 @@ namespace SiteFactory.UpgradeDatabase
                 case FieldType.String:
                     str = rdrSource.GetString(oldField);
                     break;
+                case FieldType.UnHtmlDecodeString:
+                    str = rdrSource.GetUnHtmlDecodeString(oldField);
+                    break;
             }
             return str;
         }
@@ -154,6 +160,7 @@ namespace SiteFactory.UpgradeDatabase
                     break;
                 case FieldType.DateTime:					
                 case FieldType.String:
+                case FieldType.UnHtmlDecodeString:
                     str = "N'" + fieldValue.Replace("'", "''") + "'";
                     break;
                 case FieldType.NullableDateTime:

@@ -21,6 +21,8 @@ namespace SqlServerStandIn
     sealed class Scope
     {
         public readonly Dictionary<string, Variable> Variables = new Dictionary<string, Variable>(StringComparer.OrdinalIgnoreCase);
+        /// <summary>The table variables, each a temporary table of its name, dropped when the batch ends.</summary>
+        public readonly HashSet<string> Tables = new HashSet<string>(StringComparer.OrdinalIgnoreCase);
         public string Procedure;
         public int ReturnStatus;
     }
@@ -81,9 +83,19 @@ namespace SqlServerStandIn
 
         public void Batch(string sql, Scope scope)
         {
-            foreach (Stmt stmt in TSqlParser.ParseBatch(sql))
+            try
             {
-                if (Run(stmt, scope)) return;
+                foreach (Stmt stmt in TSqlParser.ParseBatch(sql))
+                {
+                    if (Run(stmt, scope)) return;
+                }
+            }
+            finally
+            {
+                foreach (string table in scope.Tables)
+                {
+                    Execute("DROP TABLE IF EXISTS temp.\"" + table + "\"");
+                }
             }
         }
 
@@ -102,6 +114,20 @@ namespace SqlServerStandIn
                     bool yes = Values.ToInteger(Eval(Wrap(branch.Condition, "CASE WHEN", "THEN 1 ELSE 0 END"), scope)) == 1;
                     Stmt chosen = yes ? branch.Then : branch.Else;
                     return chosen != null && Run(chosen, scope);
+                case WhileStmt loop:
+                    while (Values.ToInteger(Eval(Wrap(loop.Condition, "CASE WHEN", "THEN 1 ELSE 0 END"), scope)) == 1)
+                    {
+                        if (Run(loop.Body, scope)) return true;
+                    }
+                    return false;
+                case DeclareTableStmt table:
+                    Execute("DROP TABLE IF EXISTS temp.\"" + table.Name + "\"");
+                    scope.Tables.Add(table.Name);
+                    var definition = Lexer.Read("CREATE TABLE temp.");
+                    definition.Add(new Token(Tk.Quoted, table.Name));
+                    definition.AddRange(table.Columns);
+                    RunSql(definition, scope);
+                    return false;
                 case DeclareStmt declare:
                     foreach (Param p in declare.Variables)
                     {
@@ -312,7 +338,7 @@ namespace SqlServerStandIn
 
         void RunSql(List<Token> tokens, Scope scope)
         {
-            tokens = new List<Token>(tokens);
+            tokens = TableVariables(tokens, scope);
             List<string> targets = Targets(tokens);
             var names = new HashSet<string>();
             string sql = Translator.Translate(tokens, names);
@@ -366,8 +392,15 @@ namespace SqlServerStandIn
             return targets;
         }
 
+        /// <summary>A copy of the tokens in which each table variable stands as the name of its table.</summary>
+        static List<Token> TableVariables(List<Token> tokens, Scope scope)
+        {
+            return tokens.Select(t => t.Kind == Tk.Var && scope.Tables.Contains(t.Text) ? new Token(Tk.Quoted, t.Text, t.Position) : t).ToList();
+        }
+
         ResultSet Query(List<Token> tokens, Scope scope)
         {
+            tokens = TableVariables(tokens, scope);
             var names = new HashSet<string>();
             using (SqliteCommand command = Command(Translator.Translate(tokens, names), names, scope))
             {

@@ -140,6 +140,9 @@ namespace SqlServerStandIn
 
     sealed class BlockStmt : Stmt { public List<Stmt> Body = new List<Stmt>(); }
     sealed class IfStmt : Stmt { public List<Token> Condition; public Stmt Then, Else; }
+    sealed class WhileStmt : Stmt { public List<Token> Condition; public Stmt Body; }
+    /// <summary>DECLARE @t TABLE (...): its column definitions, with the brackets.</summary>
+    sealed class DeclareTableStmt : Stmt { public string Name; public List<Token> Columns; }
     sealed class DeclareStmt : Stmt { public List<Param> Variables = new List<Param>(); }
     sealed class SetStmt : Stmt { public string Variable, Option; public List<Token> Value; }
     sealed class ReturnStmt : Stmt { public List<Token> Value; }
@@ -329,7 +332,24 @@ namespace SqlServerStandIn
                         stmt.Else = Statement();
                     }
                     return stmt;
+                case "WHILE":
+                    var loop = new WhileStmt { Condition = Until(false) };
+                    SkipSemicolons();
+                    loop.Body = Statement();
+                    return loop;
                 case "DECLARE":
+                    if (Peek() != null && Peek().Kind == Tk.Var && Peek(1) != null && Peek(1).Is("TABLE"))
+                    {
+                        var table = new DeclareTableStmt { Name = Next().Text, Columns = new List<Token>() };
+                        Next();
+                        for (int depth = 0; Peek() != null && (table.Columns.Count == 0 || depth > 0); )
+                        {
+                            Token c = Next();
+                            depth += c.IsOp("(") ? 1 : c.IsOp(")") ? -1 : 0;
+                            table.Columns.Add(c);
+                        }
+                        return table;
+                    }
                     return new DeclareStmt { Variables = Params(AtStart) };
                 case "SET":
                     if (Peek().Kind == Tk.Var)

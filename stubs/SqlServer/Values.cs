@@ -48,6 +48,12 @@ namespace SqlServerStandIn
 
         public static bool TryDate(string text, out DateTime date)
         {
+            if (text.Trim().Length == 0)
+            {
+                // An empty string is 1900-01-01 as a datetime.
+                date = Base1900;
+                return true;
+            }
             return DateTime.TryParseExact(text.Trim(), DateFormats, Invariant, DateTimeStyles.AllowWhiteSpaces, out date);
         }
 
@@ -183,6 +189,8 @@ namespace SqlServerStandIn
             db.CreateFunction("year", (object d) => Date(d) == null ? (object)null : (long)Date(d).Value.Year);
             db.CreateFunction("month", (object d) => Date(d) == null ? (object)null : (long)Date(d).Value.Month);
             db.CreateFunction("day", (object d) => Date(d) == null ? (object)null : (long)Date(d).Value.Day);
+            // The bytes of a value: two a character for text (nvarchar/ntext).
+            db.CreateFunction("datalength", (object v) => v == null || v is DBNull ? (object)null : v is byte[] ? ((byte[])v).LongLength : 2L * Values.ToText(v).Length);
         }
 
         static DateTime? Date(object v) { return Values.ToDateTime(v); }

@@ -1093,3 +1093,364 @@ CREATE TABLE [dbo].[PE_UserValidLog] (
     CONSTRAINT [PK_PE_UserValidLog] PRIMARY KEY ([LogID])
 )
 GO
+
+-- 数据库升级程序（024_UpgradeDatabase）写入的表：列取自各升级步骤的插入语句。内容模型表（PE_U_Article、
+-- PE_U_Photo、PE_U_Soft、PE_U_Product 及频道自己的 PE_U_<目录>）由升级程序按字段列表建立。
+CREATE TABLE [dbo].[PE_Nodes] (
+    [NodeID] [int] NOT NULL, [NodeIdentifier] [nvarchar](255) NULL, [NodeType] [int] NOT NULL DEFAULT (1), [ParentID] [int] NOT NULL DEFAULT (0),
+    [ParentPath] [nvarchar](255) NULL, [Depth] [int] NOT NULL DEFAULT (0), [RootID] [int] NULL, [Child] [int] NULL, [arrChildID] [ntext] NULL,
+    [PrevID] [int] NULL, [NextID] [int] NULL, [OrderID] [int] NULL, [NodeDir] [nvarchar](255) NULL, [ParentDir] [nvarchar](255) NULL,
+    [NodeName] [nvarchar](255) NOT NULL, [Tips] [nvarchar](255) NULL, [Description] [ntext] NULL, [NodePicUrl] [nvarchar](255) NULL,
+    [Meta_Keywords] [ntext] NULL, [Meta_Description] [ntext] NULL, [ShowOnMenu] [bit] NULL, [ShowOnPath] [bit] NULL, [ShowOnMap] [bit] NULL,
+    [ShowOnList_Index] [bit] NULL, [ShowOnList_Parent] [bit] NULL, [PurviewType] [int] NULL, [Creater] [nvarchar](50) NULL,
+    [InheritPurviewFromParent] [bit] NULL, [WorkFlowID] [int] NULL, [HitsOfHot] [int] NULL, [OpenType] [int] NULL, [ItemCount] [int] NULL,
+    [ItemChecked] [int] NULL, [CommentCount] [int] NULL, [Custom_Content] [ntext] NULL, [IsCreateListPage] [bit] NULL,
+    [IsCreateContentPage] [bit] NULL, [AutoCreateHtmlType] [int] NULL, [ContentPageHtmlRule] [nvarchar](255) NULL,
+    [ListPageHtmlRule] [nvarchar](255) NULL, [ItemAspxFileName] [nvarchar](255) NULL, [RelateNode] [nvarchar](255) NULL,
+    [RelateSpecial] [nvarchar](255) NULL, [DefaultTemplateFile] [nvarchar](255) NULL, [ContainChildTemplateFile] [nvarchar](255) NULL,
+    [ItemOpenType] [int] NULL, [ItemListOrderType] [int] NULL, [UpLoadDirRule] [nvarchar](255) NULL, [LinkUrl] [nvarchar](255) NULL,
+    [Settings] [ntext] NULL, [ListPagePostFix] [nvarchar](50) NULL, [ListPageSavePathType] [int] NULL,
+    CONSTRAINT [PK_PE_Nodes] PRIMARY KEY ([NodeID])
+)
+GO
+CREATE TABLE [dbo].[PE_Model] (
+    [ModelID] [int] NOT NULL, [ModelName] [nvarchar](50) NOT NULL, [ModelType] [int] NULL, [Description] [nvarchar](255) NULL,
+    [TableName] [nvarchar](50) NOT NULL, [ItemName] [nvarchar](50) NULL, [ItemUnit] [nvarchar](50) NULL, [ItemIcon] [nvarchar](255) NULL,
+    [IsCountHits] [bit] NULL, [Disabled] [bit] NULL, [Field] [ntext] NULL, [DefaultTemplateFile] [nvarchar](255) NULL, [EnableCharge] [bit] NULL,
+    [EnableSignin] [bit] NULL, [AddInfoFilePath] [nvarchar](255) NULL, [ManageInfoFilePath] [nvarchar](255) NULL,
+    [PreviewInfoFilePath] [nvarchar](255) NULL, [BatchInfoFilePath] [nvarchar](255) NULL, [Character] [int] NULL, [MaxPerUser] [int] NULL,
+    [PrintTemplate] [nvarchar](255) NULL, [EnableVote] [bit] NULL, [SearchTemplate] [nvarchar](255) NULL,
+    [AdvanceSearchFormTemplate] [nvarchar](255) NULL, [AdvanceSearchTemplate] [nvarchar](255) NULL, [ChargeTips] [ntext] NULL,
+    [NeedPointChargeTips] [ntext] NULL, [OutTimeChargeTips] [ntext] NULL, [UsePointChargeTips] [ntext] NULL,
+    [CommentManageTemplate] [nvarchar](255) NULL, [AnonymouseTemplate] [nvarchar](255) NULL, [UserAddContentTemplate] [nvarchar](255) NULL,
+    [EnableVerificationCode] [bit] NULL,
+    CONSTRAINT [PK_PE_Model] PRIMARY KEY ([ModelID])
+)
+GO
+CREATE TABLE [dbo].[PE_Nodes_Model_Template] (
+    [NodeID] [int] NOT NULL, [ModelID] [int] NOT NULL, [DefaultTemplateFile] [nvarchar](255) NULL,
+    CONSTRAINT [PK_PE_Nodes_Model_Template] PRIMARY KEY ([NodeID], [ModelID])
+)
+GO
+CREATE TABLE [dbo].[PE_CommonModel] (
+    [GeneralID] [int] NOT NULL, [NodeID] [int] NOT NULL, [ModelID] [int] NOT NULL, [ItemID] [int] NOT NULL, [TableName] [nvarchar](50) NOT NULL,
+    [Title] [nvarchar](255) NOT NULL, [Inputer] [nvarchar](50) NULL, [Hits] [int] NULL, [DayHits] [int] NULL, [WeekHits] [int] NULL,
+    [MonthHits] [int] NULL, [LinkType] [int] NULL, [UpdateTime] [datetime] NULL, [CreateTime] [datetime] NULL, [TemplateFile] [nvarchar](255) NULL,
+    [Status] [int] NULL, [EliteLevel] [int] NULL, [Priority] [int] NULL, [CommentAudited] [int] NULL, [CommentUnAudited] [int] NULL,
+    [SigninType] [int] NULL, [InputTime] [datetime] NULL, [PassedTime] [datetime] NULL, [Editor] [nvarchar](50) NULL,
+    [LastHitTime] [datetime] NULL, [DefaultPicUrl] [nvarchar](255) NULL, [UploadFiles] [ntext] NULL, [PinyinTitle] [nvarchar](255) NULL,
+    [TitleFontColor] [nvarchar](50) NULL, [TitleFontType] [nvarchar](50) NULL, [IncludePic] [nvarchar](50) NULL, [ShowCommentLink] [bit] NULL,
+    [TitleHashKey] [int] NULL,
+    CONSTRAINT [PK_PE_CommonModel] PRIMARY KEY ([GeneralID])
+)
+GO
+CREATE TABLE [dbo].[PE_U_RedirectLink] ([ID] [int] NOT NULL, [RedirectLink] [nvarchar](255) NULL, CONSTRAINT [PK_PE_U_RedirectLink] PRIMARY KEY ([ID]))
+GO
+CREATE TABLE [dbo].[PE_U_GuestBook] (
+    [ID] [int] NOT NULL, [GuestName] [nvarchar](50) NULL, [GuestOicq] [nvarchar](50) NULL, [GuestMsn] [nvarchar](50) NULL,
+    [GuestEmail] [nvarchar](255) NULL, [GuestHomepage] [nvarchar](255) NULL, [GuestImages] [nvarchar](50) NULL, [GuestContent] [ntext] NULL,
+    [GuestIsPrivate] [bit] NULL, [GuestFace] [nvarchar](50) NULL, [AdminReply] [ntext] NULL, [AdminReplyTime] [datetime] NULL,
+    CONSTRAINT [PK_PE_U_GuestBook] PRIMARY KEY ([ID])
+)
+GO
+CREATE TABLE [dbo].[PE_U_Announce] (
+    [ID] [int] NOT NULL, [Content] [ntext] NULL, [Author] [nvarchar](50) NULL, [IsSelected] [bit] NULL, [ShowType] [int] NULL, [OutTime] [int] NULL,
+    [DateAndTime] [datetime] NULL,
+    CONSTRAINT [PK_PE_U_Announce] PRIMARY KEY ([ID])
+)
+GO
+CREATE TABLE [dbo].[PE_Comment] (
+    [CommentID] [int] NOT NULL, [GeneralID] [int] NOT NULL, [TopicID] [int] NULL, [CommentTitle] [nvarchar](255) NULL, [Email] [nvarchar](255) NULL,
+    [Content] [ntext] NULL, [Face] [nvarchar](50) NULL, [UpdateTime] [datetime] NULL, [Position] [int] NULL, [Status] [int] NULL, [Agree] [int] NULL,
+    [Oppose] [int] NULL, [Neutral] [int] NULL, [Score] [int] NULL, [IP] [nvarchar](50) NULL, [IsElite] [bit] NULL, [IsPrivate] [bit] NULL,
+    [UserName] [nvarchar](50) NULL, [Reply] [ntext] NULL, [ReplyAdmin] [nvarchar](50) NULL, [ReplyDatetime] [datetime] NULL,
+    [ReplyIsPrivate] [bit] NULL,
+    CONSTRAINT [PK_PE_Comment] PRIMARY KEY ([CommentID])
+)
+GO
+CREATE TABLE [dbo].[PE_SigninContent] (
+    [GeneralID] [int] NOT NULL, [Title] [nvarchar](255) NULL, [SigninType] [int] NULL, [Priority] [int] NULL, [EndTime] [datetime] NULL,
+    [Status] [int] NULL,
+    CONSTRAINT [PK_PE_SigninContent] PRIMARY KEY ([GeneralID])
+)
+GO
+CREATE TABLE [dbo].[PE_SigninLog] (
+    [ID] [int] IDENTITY (1, 1) NOT NULL, [GeneralID] [int] NOT NULL, [UserName] [nvarchar](50) NOT NULL, [IsSignin] [bit] NULL,
+    [SigninTime] [datetime] NULL, [IP] [nvarchar](50) NULL,
+    CONSTRAINT [PK_PE_SigninLog] PRIMARY KEY ([ID])
+)
+GO
+CREATE TABLE [dbo].[PE_ContentCharge] (
+    [GeneralID] [int] NOT NULL, [ChargeType] [int] NULL, [InfoPoint] [int] NULL, [PitchTime] [int] NULL, [ReadTimes] [int] NULL,
+    [DividePercent] [int] NULL,
+    CONSTRAINT [PK_PE_ContentCharge] PRIMARY KEY ([GeneralID])
+)
+GO
+CREATE TABLE [dbo].[PE_Keywords] (
+    [KeywordID] [int] IDENTITY (1, 1) NOT NULL, [KeywordText] [nvarchar](255) NOT NULL, [KeywordType] [int] NULL, [Priority] [int] NULL,
+    [Hits] [int] NULL, [LastUseTime] [datetime] NULL, [GeneralID] [int] NULL, [arrGeneralID] [ntext] NULL, [QuoteTimes] [int] NULL,
+    CONSTRAINT [PK_PE_Keywords] PRIMARY KEY ([KeywordID])
+)
+GO
+CREATE TABLE [dbo].[PE_KeywordRelationShip] (
+    [KeywordID] [int] NOT NULL, [GeneralID] [int] NOT NULL,
+    CONSTRAINT [PK_PE_KeywordRelationShip] PRIMARY KEY ([KeywordID], [GeneralID])
+)
+GO
+CREATE TABLE [dbo].[PE_SpecialCategory] (
+    [SpecialCategoryID] [int] NOT NULL, [SpecialCategoryName] [nvarchar](50) NOT NULL, [SpecialCategoryDir] [nvarchar](50) NULL,
+    [OrderID] [int] NULL,
+    CONSTRAINT [PK_PE_SpecialCategory] PRIMARY KEY ([SpecialCategoryID])
+)
+GO
+CREATE TABLE [dbo].[PE_Specials] (
+    [SpecialID] [int] NOT NULL, [SpecialName] [nvarchar](50) NOT NULL, [SpecialCategoryID] [int] NULL, [SpecialDir] [nvarchar](50) NULL,
+    [SpecialIdentifier] [nvarchar](50) NULL, [SpecialPic] [nvarchar](255) NULL, [SpecialTips] [nvarchar](255) NULL,
+    [SpecialTemplatePath] [nvarchar](255) NULL, [IsElite] [bit] NULL, [OrderId] [int] NULL, [OpenType] [int] NULL, [Description] [ntext] NULL,
+    [IsCreateListPage] [bit] NULL, [ListPageSavePathType] [int] NULL, [ListPagePostfix] [nvarchar](50) NULL, [Custom_Content] [ntext] NULL,
+    CONSTRAINT [PK_PE_Specials] PRIMARY KEY ([SpecialID])
+)
+GO
+CREATE TABLE [dbo].[PE_SpecialInfos] (
+    [SpecialInfoID] [int] NOT NULL, [SpecialID] [int] NOT NULL, [GeneralID] [int] NOT NULL,
+    CONSTRAINT [PK_PE_SpecialInfos] PRIMARY KEY ([SpecialInfoID])
+)
+GO
+CREATE TABLE [dbo].[PE_Source] (
+    [ID] [int] IDENTITY (1, 1) NOT NULL, [Type] [nvarchar](50) NULL, [Name] [nvarchar](50) NOT NULL, [Passed] [bit] NULL, [onTop] [bit] NULL,
+    [IsElite] [bit] NULL, [Hits] [int] NULL, [LastUseTime] [datetime] NULL, [Photo] [nvarchar](255) NULL, [Intro] [ntext] NULL,
+    [Address] [nvarchar](255) NULL, [Tel] [nvarchar](50) NULL, [Fax] [nvarchar](50) NULL, [Mail] [nvarchar](255) NULL, [Email] [nvarchar](255) NULL,
+    [ZipCode] [nvarchar](50) NULL, [HomePage] [nvarchar](255) NULL, [Im] [nvarchar](255) NULL, [Contacter] [nvarchar](50) NULL,
+    CONSTRAINT [PK_PE_Source] PRIMARY KEY ([ID])
+)
+GO
+CREATE TABLE [dbo].[PE_WordReplaceItem] (
+    [ItemID] [int] NOT NULL, [Title] [nvarchar](255) NULL, [SourceWord] [nvarchar](255) NOT NULL, [TargetWord] [nvarchar](255) NULL,
+    [ReplaceType] [int] NULL, [ScopesType] [int] NULL, [ReplaceTimes] [int] NULL, [Priority] [int] NULL, [OpenType] [int] NULL,
+    [IsEnabled] [bit] NULL,
+    CONSTRAINT [PK_PE_WordReplaceItem] PRIMARY KEY ([ItemID])
+)
+GO
+CREATE TABLE [dbo].[PE_Dictionary] (
+    [FieldID] [int] IDENTITY (1, 1) NOT NULL, [Title] [nvarchar](50) NULL, [TableName] [nvarchar](50) NOT NULL, [FieldName] [nvarchar](50) NOT NULL,
+    [FieldValue] [ntext] NULL,
+    CONSTRAINT [PK_PE_Dictionary] PRIMARY KEY ([FieldID])
+)
+GO
+CREATE TABLE [dbo].[PE_DownServer] (
+    [ServerID] [int] NOT NULL, [ServerName] [nvarchar](50) NOT NULL, [ServerUrl] [nvarchar](255) NULL, [ServerLogo] [nvarchar](255) NULL,
+    [OrderID] [int] NULL, [ShowType] [int] NULL,
+    CONSTRAINT [PK_PE_DownServer] PRIMARY KEY ([ServerID])
+)
+GO
+CREATE TABLE [dbo].[PE_AdZone] (
+    [ZoneID] [int] NOT NULL, [ZoneName] [nvarchar](50) NOT NULL, [ZoneJSName] [nvarchar](50) NULL, [ZoneIntro] [ntext] NULL, [ZoneType] [int] NULL,
+    [DefaultSetting] [bit] NULL, [ZoneSetting] [ntext] NULL, [ZoneWidth] [int] NULL, [ZoneHeight] [int] NULL, [Active] [bit] NULL,
+    [ShowType] [int] NULL, [UpdateTime] [datetime] NULL,
+    CONSTRAINT [PK_PE_AdZone] PRIMARY KEY ([ZoneID])
+)
+GO
+CREATE TABLE [dbo].[PE_Advertisement] (
+    [ADID] [int] NOT NULL, [UserID] [int] NULL, [ADType] [int] NULL, [ADName] [nvarchar](50) NOT NULL, [ImgUrl] [nvarchar](255) NULL,
+    [ImgWidth] [int] NULL, [ImgHeight] [int] NULL, [FlashWmode] [int] NULL, [ADIntro] [ntext] NULL, [LinkUrl] [nvarchar](255) NULL,
+    [LinkTarget] [int] NULL, [LinkAlt] [nvarchar](255) NULL, [Priority] [int] NULL, [Setting] [ntext] NULL, [CountView] [bit] NULL,
+    [Views] [int] NULL, [CountClick] [bit] NULL, [Clicks] [int] NULL, [Passed] [bit] NULL,
+    CONSTRAINT [PK_PE_Advertisement] PRIMARY KEY ([ADID])
+)
+GO
+CREATE TABLE [dbo].[PE_Zone_Advertisement] ([ZoneID] [int] NOT NULL, [ADID] [int] NOT NULL, CONSTRAINT [PK_PE_Zone_Advertisement] PRIMARY KEY ([ZoneID], [ADID]))
+GO
+CREATE TABLE [dbo].[PE_Friend] (
+    [ID] [int] IDENTITY (1, 1) NOT NULL, [UserName] [nvarchar](50) NOT NULL, [FriendName] [nvarchar](50) NOT NULL, [AddTime] [datetime] NULL,
+    [GroupID] [int] NULL,
+    CONSTRAINT [PK_PE_Friend] PRIMARY KEY ([ID])
+)
+GO
+CREATE TABLE [dbo].[PE_Contacter] (
+    [ContacterID] [int] NOT NULL, [UserName] [nvarchar](50) NULL, [ClientID] [int] NULL, [ParentID] [int] NULL, [UserType] [int] NULL,
+    [TrueName] [nvarchar](50) NULL, [Sex] [int] NULL, [Title] [nvarchar](50) NULL, [Company] [nvarchar](255) NULL, [Department] [nvarchar](50) NULL,
+    [Position] [nvarchar](50) NULL, [Operation] [nvarchar](50) NULL, [CompanyAddress] [nvarchar](255) NULL, [Email] [nvarchar](255) NULL,
+    [Homepage] [nvarchar](255) NULL, [QQ] [nvarchar](50) NULL, [ICQ] [nvarchar](50) NULL, [MSN] [nvarchar](50) NULL, [Yahoo] [nvarchar](50) NULL,
+    [UC] [nvarchar](50) NULL, [Aim] [nvarchar](50) NULL, [OfficePhone] [nvarchar](50) NULL, [PHS] [nvarchar](50) NULL, [Fax] [nvarchar](50) NULL,
+    [NativePlace] [nvarchar](50) NULL, [Nation] [nvarchar](50) NULL, [Birthday] [datetime] NULL, [IDCard] [nvarchar](50) NULL,
+    [Marriage] [int] NULL, [Family] [nvarchar](255) NULL, [Income] [int] NULL, [Education] [int] NULL, [GraduateFrom] [nvarchar](255) NULL,
+    [InterestsOfLife] [nvarchar](255) NULL, [InterestsOfCulture] [nvarchar](255) NULL, [InterestsOfAmusement] [nvarchar](255) NULL,
+    [InterestsOfSport] [nvarchar](255) NULL, [InterestsOfOther] [nvarchar](255) NULL, [CreateTime] [datetime] NULL, [UpdateTime] [datetime] NULL,
+    [Owner] [nvarchar](50) NULL,
+    CONSTRAINT [PK_PE_Contacter] PRIMARY KEY ([ContacterID])
+)
+GO
+CREATE TABLE [dbo].[PE_Address] (
+    [AddressID] [int] NOT NULL, [UserName] [nvarchar](50) NOT NULL, [ConsigneeName] [nvarchar](50) NULL, [HomePhone] [nvarchar](50) NULL,
+    [Mobile] [nvarchar](50) NULL, [Country] [nvarchar](50) NULL, [Province] [nvarchar](50) NULL, [City] [nvarchar](50) NULL,
+    [Address] [nvarchar](255) NULL, [ZipCode] [nvarchar](50) NULL, [IsDefault] [bit] NULL,
+    CONSTRAINT [PK_PE_Address] PRIMARY KEY ([AddressID])
+)
+GO
+CREATE TABLE [dbo].[PE_Client] (
+    [ClientID] [int] NOT NULL, [ParentID] [int] NULL, [ClientNum] [nvarchar](50) NULL, [ClientType] [int] NULL, [ClientName] [nvarchar](255) NOT NULL,
+    [ShortedForm] [nvarchar](50) NULL, [Area] [int] NULL, [ClientField] [int] NULL, [ValueLevel] [int] NULL, [CreditLevel] [int] NULL,
+    [Importance] [int] NULL, [ConnectionLevel] [int] NULL, [GroupID] [int] NULL, [SourceType] [int] NULL, [PhaseType] [int] NULL,
+    [Remark] [ntext] NULL, [VisitTimes] [int] NULL, [ServiceTimes] [int] NULL, [ComplainTimes] [int] NULL, [LastVisitTime] [datetime] NULL,
+    [LastServiceTime] [datetime] NULL, [LastComplainTime] [datetime] NULL, [CreateTime] [datetime] NULL, [UpdateTime] [datetime] NULL,
+    [Owner] [nvarchar](50) NULL, [Balance] [money] NULL,
+    CONSTRAINT [PK_PE_Client] PRIMARY KEY ([ClientID])
+)
+GO
+CREATE TABLE [dbo].[PE_ServiceItem] (
+    [ItemID] [int] IDENTITY (1, 1) NOT NULL, [ClientID] [int] NULL, [ContacterID] [int] NULL, [OrderID] [int] NULL, [ServiceTime] [datetime] NULL,
+    [ServiceType] [nvarchar](50) NULL, [ServiceMode] [nvarchar](50) NULL, [ServiceTitle] [nvarchar](255) NULL, [ServiceContent] [ntext] NULL,
+    [ServiceResult] [int] NULL, [TakeTime] [int] NULL, [Processor] [nvarchar](50) NULL, [Inputer] [nvarchar](50) NULL, [Feedback] [ntext] NULL,
+    [ConfirmTime] [datetime] NULL, [ConfirmCaller] [nvarchar](50) NULL, [ConfirmScore] [int] NULL, [ConfirmFeedback] [ntext] NULL,
+    [Remark] [ntext] NULL,
+    CONSTRAINT [PK_PE_ServiceItem] PRIMARY KEY ([ItemID])
+)
+GO
+CREATE TABLE [dbo].[PE_PaymentType] (
+    [TypeID] [int] NOT NULL, [TypeName] [nvarchar](50) NOT NULL, [Intro] [ntext] NULL, [Discount] [float] NULL, [OrderID] [int] NULL,
+    [IsDefault] [bit] NULL, [IsDisabled] [bit] NULL, [Category] [int] NULL,
+    CONSTRAINT [PK_PE_PaymentType] PRIMARY KEY ([TypeID])
+)
+GO
+CREATE TABLE [dbo].[PE_PayPlatform] (
+    [PayPlatformID] [int] NOT NULL, [PayPlatformName] [nvarchar](50) NOT NULL, [AccountsID] [nvarchar](50) NULL, [MD5] [nvarchar](255) NULL,
+    [Rate] [float] NULL, [OrderID] [int] NULL, [IsDisabled] [bit] NULL, [IsDefault] [bit] NULL,
+    CONSTRAINT [PK_PE_PayPlatform] PRIMARY KEY ([PayPlatformID])
+)
+GO
+CREATE TABLE [dbo].[PE_Bank] (
+    [BankID] [int] NOT NULL, [BankShortName] [nvarchar](50) NOT NULL, [BankName] [nvarchar](50) NULL, [Accounts] [nvarchar](50) NULL,
+    [CardNum] [nvarchar](50) NULL, [HolderName] [nvarchar](50) NULL, [BankIntro] [ntext] NULL, [BankPic] [nvarchar](255) NULL, [OrderID] [int] NULL,
+    [IsDefault] [bit] NULL, [IsDisabled] [bit] NULL,
+    CONSTRAINT [PK_PE_Bank] PRIMARY KEY ([BankID])
+)
+GO
+CREATE TABLE [dbo].[PE_DeliverCharge] (
+    [ID] [int] IDENTITY (1, 1) NOT NULL, [DeliverTypeID] [int] NULL, [AreaType] [int] NULL, [arrArea] [ntext] NULL, [Charge_Min] [money] NULL,
+    [Weight_Min] [float] NULL, [ChargePerUnit] [money] NULL, [WeightPerUnit] [float] NULL, [Charge_Max] [money] NULL,
+    CONSTRAINT [PK_PE_DeliverCharge] PRIMARY KEY ([ID])
+)
+GO
+CREATE TABLE [dbo].[PE_Orders] (
+    [OrderID] [int] NOT NULL, [OrderNum] [nvarchar](50) NOT NULL, [UserName] [nvarchar](50) NULL, [AgentName] [nvarchar](50) NULL,
+    [ClientID] [int] NULL, [MoneyTotal] [money] NULL, [MoneyGoods] [money] NULL, [NeedInvoice] [bit] NULL, [InvoiceContent] [ntext] NULL,
+    [Invoiced] [bit] NULL, [MoneyReceipt] [money] NULL, [BeginDate] [datetime] NULL, [InputTime] [datetime] NULL,
+    [ContacterName] [nvarchar](50) NULL, [Address] [nvarchar](255) NULL, [ZipCode] [nvarchar](50) NULL, [Mobile] [nvarchar](50) NULL,
+    [Phone] [nvarchar](50) NULL, [Email] [nvarchar](255) NULL, [PaymentType] [int] NULL, [DeliverType] [int] NULL, [Status] [int] NULL,
+    [DeliverStatus] [int] NULL, [EnableDownload] [bit] NULL, [PresentMoney] [money] NULL, [PresentPoint] [int] NULL, [PresentExp] [int] NULL,
+    [Discount_Payment] [float] NULL, [Charge_Deliver] [money] NULL, [Memo] [ntext] NULL, [OrderKind] [int] NULL,
+    CONSTRAINT [PK_PE_Orders] PRIMARY KEY ([OrderID])
+)
+GO
+CREATE TABLE [dbo].[PE_OrderItem] (
+    [ItemID] [int] NOT NULL, [OrderID] [int] NOT NULL, [ProductID] [int] NULL, [TableName] [nvarchar](50) NULL, [ProductName] [nvarchar](255) NULL,
+    [Unit] [nvarchar](50) NULL, [Weight] [float] NULL, [Property] [nvarchar](255) NULL, [SaleType] [int] NULL, [ProductCharacter] [int] NULL,
+    [Price_Market] [money] NULL, [Price] [money] NULL, [TruePrice] [money] NULL, [Amount] [int] NULL, [TrueAmount] [int] NULL,
+    [SubTotal] [money] NULL, [TrueSubTotal] [money] NULL, [BeginDate] [datetime] NULL, [ServiceTerm] [int] NULL, [ServiceTermUnit] [int] NULL,
+    [Remark] [ntext] NULL, [PresentMoney] [money] NULL, [PresentPoint] [int] NULL, [PresentExp] [int] NULL,
+    CONSTRAINT [PK_PE_OrderItem] PRIMARY KEY ([ItemID])
+)
+GO
+CREATE TABLE [dbo].[PE_InvoiceItem] (
+    [InvoiceID] [int] IDENTITY (1, 1) NOT NULL, [ClientID] [int] NULL, [UserName] [nvarchar](50) NULL, [OrderID] [int] NULL,
+    [InvoiceType] [int] NULL, [InvoiceNum] [nvarchar](50) NULL, [InvoiceTitle] [nvarchar](255) NULL, [InvoiceContent] [ntext] NULL,
+    [InvoiceDate] [datetime] NULL, [TotalMoney] [money] NULL, [Drawer] [nvarchar](50) NULL, [Inputer] [nvarchar](50) NULL,
+    [InputTime] [datetime] NULL, [Memo] [ntext] NULL,
+    CONSTRAINT [PK_PE_InvoiceItem] PRIMARY KEY ([InvoiceID])
+)
+GO
+CREATE TABLE [dbo].[PE_TransferLog] (
+    [ID] [int] IDENTITY (1, 1) NOT NULL, [OrderID] [int] NULL, [TransferTime] [datetime] NULL, [OwnerUserName] [nvarchar](50) NULL,
+    [PayerUserName] [nvarchar](50) NULL, [TargetUserName] [nvarchar](50) NULL, [Poundage] [money] NULL, [Inputer] [nvarchar](50) NULL,
+    [Remark] [ntext] NULL,
+    CONSTRAINT [PK_PE_TransferLog] PRIMARY KEY ([ID])
+)
+GO
+CREATE TABLE [dbo].[PE_Present] (
+    [PresentID] [int] NOT NULL, [PresentName] [nvarchar](255) NOT NULL, [PresentNum] [nvarchar](50) NULL, [PresentType] [int] NULL,
+    [Unit] [nvarchar](50) NULL, [Weight] [float] NULL, [Price] [money] NULL, [Price_Market] [money] NULL, [Stocks] [int] NULL,
+    [PresentPic] [nvarchar](255) NULL, [PresentThumb] [nvarchar](255) NULL, [PresentIntro] [ntext] NULL, [PresentExplain] [ntext] NULL,
+    CONSTRAINT [PK_PE_Present] PRIMARY KEY ([PresentID])
+)
+GO
+CREATE TABLE [dbo].[PE_PresentProject] (
+    [ProjectID] [int] IDENTITY (1, 1) NOT NULL, [ProjectName] [nvarchar](50) NOT NULL, [BeginDate] [datetime] NULL, [EndDate] [datetime] NULL,
+    [MinMoney] [money] NULL, [MaxMoney] [money] NULL, [PresentContent] [nvarchar](255) NULL, [Price] [money] NULL, [PresentID] [nvarchar](255) NULL,
+    [Cash] [money] NULL, [PresentExp] [int] NULL, [PresentPoint] [int] NULL, [Disabled] [bit] NULL,
+    CONSTRAINT [PK_PE_PresentProject] PRIMARY KEY ([ProjectID])
+)
+GO
+CREATE TABLE [dbo].[PE_ShoppingCarts] (
+    [CartItemID] [int] IDENTITY (1, 1) NOT NULL, [UserName] [nvarchar](50) NULL, [CartID] [nvarchar](50) NULL, [UpdateTime] [datetime] NULL,
+    [Quantity] [int] NULL, [IsPresent] [bit] NULL, [TableName] [nvarchar](50) NULL, [ProductID] [int] NULL, [Property] [nvarchar](255) NULL,
+    CONSTRAINT [PK_PE_ShoppingCarts] PRIMARY KEY ([CartItemID])
+)
+GO
+CREATE TABLE [dbo].[PE_CommonProduct] (
+    [ProductID] [int] NOT NULL, [TableName] [nvarchar](50) NOT NULL, [ProductName] [nvarchar](255) NOT NULL, [ProductType] [int] NULL,
+    [Unit] [nvarchar](50) NULL, [ProductPic] [nvarchar](255) NULL, [ServiceTermUnit] [int] NULL, [ServiceTerm] [int] NULL, [Price] [money] NULL,
+    [Price_Market] [money] NULL, [Price_Member] [money] NULL, [Price_Agent] [money] NULL, [EnableWholesale] [bit] NULL,
+    [Price_Wholesale1] [money] NULL, [Price_Wholesale2] [money] NULL, [Price_Wholesale3] [money] NULL, [Number_Wholesale1] [int] NULL,
+    [Number_Wholesale2] [int] NULL, [Number_Wholesale3] [int] NULL, [PresentId] [int] NULL, [PresentNumber] [int] NULL,
+    [PresentPoint] [int] NULL, [PresentExp] [int] NULL, [PresentMoney] [money] NULL, [StocksProject] [int] NULL, [SalePromotionType] [int] NULL,
+    [MinNumber] [int] NULL, [Discount] [float] NULL, [IncludeTax] [int] NULL, [TaxRate] [float] NULL, [Properties] [ntext] NULL,
+    [Weight] [float] NULL, [LimitNum] [int] NULL, [EnableSale] [bit] NULL, [EnableSingleSell] [bit] NULL, [ProductKind] [int] NULL,
+    [DependentProducts] [nvarchar](255) NULL, [DownloadUrl] [nvarchar](255) NULL, [Remark] [ntext] NULL, [ProductCharacter] [int] NULL,
+    [Stocks] [int] NULL, [OrderNum] [int] NULL, [AlarmNum] [int] NULL, [BuyTimes] [int] NULL, [ProductNum] [nvarchar](50) NULL,
+    [BarCode] [nvarchar](50) NULL, [ProducerName] [nvarchar](50) NULL, [TrademarkName] [nvarchar](50) NULL, [ProductIntro] [ntext] NULL,
+    [ProductExplain] [ntext] NULL, [ProductThumb] [nvarchar](255) NULL, [IsHot] [bit] NULL, [IsBest] [bit] NULL, [Stars] [int] NULL,
+    [Keyword] [nvarchar](255) NULL,
+    CONSTRAINT [PK_PE_CommonProduct] PRIMARY KEY ([ProductID], [TableName])
+)
+GO
+CREATE TABLE [dbo].[PE_Stock] (
+    [StockID] [int] NOT NULL, [StockNum] [nvarchar](50) NOT NULL, [InputTime] [datetime] NULL, [Inputer] [nvarchar](50) NULL,
+    [StockType] [int] NULL, [Remark] [ntext] NULL,
+    CONSTRAINT [PK_PE_Stock] PRIMARY KEY ([StockID])
+)
+GO
+CREATE TABLE [dbo].[PE_StockItem] (
+    [ItemID] [int] NOT NULL, [StockID] [int] NOT NULL, [ProductID] [int] NOT NULL, [TableName] [nvarchar](50) NULL, [Property] [nvarchar](255) NULL,
+    [Amount] [int] NULL, [Price] [money] NULL,
+    CONSTRAINT [PK_PE_StockItem] PRIMARY KEY ([ItemID])
+)
+GO
+CREATE TABLE [dbo].[PE_Courier] (
+    [CourierID] [int] IDENTITY (1, 1) NOT NULL, [ShortName] [nvarchar](50) NOT NULL, [Status] [int] NULL, [OrderID] [int] NULL,
+    CONSTRAINT [PK_PE_Courier] PRIMARY KEY ([CourierID])
+)
+GO
+CREATE TABLE [dbo].[PE_DeliverItem] (
+    [DeliverID] [int] IDENTITY (1, 1) NOT NULL, [OrderID] [int] NULL, [DeliverDate] [datetime] NULL, [DeliverDirection] [int] NULL,
+    [HandlerName] [nvarchar](50) NULL, [ExpressCompany] [nvarchar](50) NULL, [ExpressNumber] [nvarchar](50) NULL, [CourierID] [int] NULL,
+    [Inputer] [nvarchar](50) NULL, [Remark] [ntext] NULL, [Memo] [ntext] NULL,
+    CONSTRAINT [PK_PE_DeliverItem] PRIMARY KEY ([DeliverID])
+)
+GO
+CREATE TABLE [dbo].[PE_DeliverItemDetails] (
+    [DeliverItemDetailsID] [int] NOT NULL, [DeliverID] [int] NOT NULL, [ProductID] [int] NULL, [OrderID] [int] NULL, [ProductNum] [int] NULL,
+    [Property] [nvarchar](255) NULL,
+    CONSTRAINT [PK_PE_DeliverItemDetails] PRIMARY KEY ([DeliverItemDetailsID])
+)
+GO
+CREATE TABLE [dbo].[PE_Region] (
+    [RegionID] [int] IDENTITY (1, 1) NOT NULL, [Country] [nvarchar](50) NULL, [Province] [nvarchar](50) NULL, [City] [nvarchar](50) NULL,
+    [Area] [nvarchar](50) NULL, [PostCode] [nvarchar](50) NULL, [AreaCode] [nvarchar](50) NULL,
+    CONSTRAINT [PK_PE_Region] PRIMARY KEY ([RegionID])
+)
+GO
+CREATE TABLE [dbo].[PE_Producer] (
+    [ProducerID] [int] NOT NULL, [ProducerType] [int] NULL, [ProducerName] [nvarchar](50) NOT NULL, [ProducerShortName] [nvarchar](50) NULL,
+    [ProducerPhoto] [nvarchar](255) NULL, [BirthDay] [datetime] NULL, [Address] [nvarchar](255) NULL, [Postcode] [nvarchar](50) NULL,
+    [Phone] [nvarchar](50) NULL, [Fax] [nvarchar](50) NULL, [Email] [nvarchar](255) NULL, [Homepage] [nvarchar](255) NULL,
+    [ProducerIntro] [ntext] NULL, [LastUseTime] [datetime] NULL, [Passed] [bit] NULL, [onTop] [bit] NULL, [IsElite] [bit] NULL, [Hits] [int] NULL,
+    CONSTRAINT [PK_PE_Producer] PRIMARY KEY ([ProducerID])
+)
+GO
+CREATE TABLE [dbo].[PE_Trademark] (
+    [TrademarkID] [int] IDENTITY (1, 1) NOT NULL, [TrademarkType] [int] NULL, [ProducerID] [int] NULL, [TrademarkName] [nvarchar](50) NOT NULL,
+    [TrademarkPhoto] [nvarchar](255) NULL, [TrademarkIntro] [ntext] NULL, [Passed] [bit] NULL, [onTop] [bit] NULL, [IsElite] [bit] NULL,
+    [Hits] [int] NULL,
+    CONSTRAINT [PK_PE_Trademark] PRIMARY KEY ([TrademarkID])
+)
+GO

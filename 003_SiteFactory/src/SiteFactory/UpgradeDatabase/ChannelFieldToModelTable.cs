@@ -117,7 +117,9 @@ namespace SiteFactory.UpgradeDatabase
 
 
 
-            // Published last so readers see the shop channel entries too.
+            // Published last so readers see the shop channel entries too, sorted by channel for
+            // their BinarySearch.
+            m_ChannelModelRelationList.Sort(new ChannelIDComparer());
             AppDomain.CurrentDomain.SetData(ChannelModelRelationListKey, m_ChannelModelRelationList);
 
             base.LogMessage.Append(DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss") + " 共升级频道" + m_ChannelModelRelationList.Count.ToString() + "个\r\n");

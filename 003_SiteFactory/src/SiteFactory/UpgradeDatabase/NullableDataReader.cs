@@ -117,7 +117,7 @@ namespace SiteFactory.UpgradeDatabase
         #region 插入语句中的值
 
         /// <summary>
-        /// N'...'，单引号成对。
+        /// '...'，单引号成对（要 Unicode 字符串时调用方在前面加 N）。
         /// </summary>
         public string GetInsertString(string name)
         {
@@ -155,7 +155,7 @@ namespace SiteFactory.UpgradeDatabase
 
         private static string ToSqlString(string value)
         {
-            return "N'" + value.Replace("'", "''") + "'";
+            return "'" + value.Replace("'", "''") + "'";
         }
 
         #endregion

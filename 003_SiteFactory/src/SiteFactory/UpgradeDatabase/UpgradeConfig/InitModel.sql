@@ -1,5 +1,5 @@
 -- 不是由频道升级来的内容模型：留言、转向链接和公告。ChannelFieldToModelTable 按 GO 分批执行本文件，
--- 每批中的 @ModelID 换成下一个模型ID（占位符之后须另有一行）。
+-- 每批中的模型ID占位符换成下一个模型ID（占位符之后须另有一行）。
 INSERT INTO [PE_Model] ([ModelID], [ModelName], [ModelType], [Description], [TableName], [ItemName], [ItemUnit], [ItemIcon],
     [IsCountHits], [Disabled], [Field], [DefaultTemplateFile], [EnableCharge], [EnableSignin], [AddInfoFilePath], [ManageInfoFilePath],
     [PreviewInfoFilePath], [BatchInfoFilePath], [Character], [MaxPerUser], [EnableVote], [EnableVerificationCode])
