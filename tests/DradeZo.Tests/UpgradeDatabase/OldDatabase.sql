@@ -1,7 +1,8 @@
 -- A small database of the old product, the source of the migration tool (024_UpgradeDatabase): the old tables with
 -- the columns that the upgrade steps read, and a few rows: an article channel and a photo channel with classes, two
 -- articles (one an external link), a photo, a guestbook with a topic and a reply, a comment, members, an
--- administrator, a shop channel with a product and a present, an order with its items and the shop's settings.
+-- administrator, a shop channel with a product and a present, an order with its items and its delivery, and the
+-- shop's settings.
 
 CREATE TABLE [PE_Config] (
     [SiteName] [nvarchar](255) NULL, [SiteTitle] [nvarchar](255) NULL, [SiteUrl] [nvarchar](255) NULL, [InstallDir] [nvarchar](255) NULL,
@@ -60,9 +61,9 @@ CREATE TABLE [PE_Channel] (
 GO
 INSERT INTO [PE_Channel] VALUES (1, N'新闻中心', N'文章', N'篇', N'News', N'UploadFiles', 1, 1, 1, N'新闻', N'', N'<meta name="keywords" content="新闻">',
     N'', 0, 1, 1, 0, 0, 2, 2, 1, N'', 1, 1, N'', N'Charge,Recieve')
-INSERT INTO [PE_Channel] VALUES (2, N'图片中心', N'图片', N'张', N'Photo', N'UploadPhotos', 1, 3, 2, N'图片', N'', N'', N'', 0, 1, 1, 0, 0, 1, 1, 0, N'', 0, 1, N'', N'')
+INSERT INTO [PE_Channel] VALUES (4, N'图片中心', N'图片', N'张', N'Photo', N'UploadPhotos', 1, 3, 2, N'图片', N'', N'', N'', 0, 1, 1, 0, 0, 1, 1, 0, N'', 0, 1, N'', N'')
 INSERT INTO [PE_Channel] VALUES (3, N'留言板', N'留言', N'条', N'GuestBook', N'UploadFiles', 1, 4, 3, N'', N'', N'', N'', 0, 1, 1, 0, 0, 0, 0, 0, N'', 0, 1, N'', N'')
-INSERT INTO [PE_Channel] VALUES (4, N'网上商城', N'商品', N'件', N'Shop', N'UploadShop', 1, 5, 4, N'', N'', N'', N'', 0, 1, 1, 0, 0, 1, 1, 0, N'', 0, 1, N'', N'')
+INSERT INTO [PE_Channel] VALUES (2, N'网上商城', N'商品', N'件', N'Shop', N'UploadShop', 1, 5, 4, N'', N'', N'', N'', 0, 1, 1, 0, 0, 1, 1, 0, N'', 0, 1, N'', N'')
 GO
 
 CREATE TABLE [PE_Class] (
@@ -75,14 +76,16 @@ CREATE TABLE [PE_Class] (
 GO
 INSERT INTO [PE_Class] VALUES (1, 1, N'国内新闻', 1, 0, N'0', 0, 1, 0, N'1', 0, 2, 1, N'China', N'/', N'', N'', N'', N'', N'', 0, 0, 1, N'')
 INSERT INTO [PE_Class] VALUES (2, 1, N'国际新闻', 1, 0, N'0', 0, 2, 0, N'2', 1, 0, 2, N'World', N'/', N'', N'', N'', N'', N'', 0, 0, 1, N'')
-INSERT INTO [PE_Class] VALUES (3, 2, N'风景', 1, 0, N'0', 0, 3, 0, N'3', 0, 0, 1, N'Scenery', N'/', N'', N'', N'', N'', N'', 0, 0, 1, N'')
-INSERT INTO [PE_Class] VALUES (4, 4, N'图书', 1, 0, N'0', 0, 4, 0, N'4', 0, 0, 1, N'Book', N'/', N'', N'', N'', N'', N'', 0, 0, 1, N'')
+INSERT INTO [PE_Class] VALUES (3, 4, N'风景', 1, 0, N'0', 0, 3, 0, N'3', 0, 0, 1, N'Scenery', N'/', N'', N'', N'', N'', N'', 0, 0, 1, N'')
+INSERT INTO [PE_Class] VALUES (4, 2, N'图书', 1, 0, N'0', 0, 4, 0, N'4', 0, 0, 1, N'Book', N'/', N'', N'', N'', N'', N'', 0, 0, 1, N'')
 GO
 
 CREATE TABLE [PE_Field] (
     [FieldID] [int] NOT NULL PRIMARY KEY, [ChannelID] [int] NULL, [FieldName] [nvarchar](50) NULL, [Title] [nvarchar](50) NULL,
     [Tips] [nvarchar](255) NULL, [DefaultValue] [nvarchar](255) NULL, [EnableNull] [bit] NULL, [FieldType] [int] NULL, [Options] [ntext] NULL
 )
+GO
+INSERT INTO [PE_Field] VALUES (1, 4, N'Camera', N'相机', N'', N'', 1, 1, N'')
 GO
 
 CREATE TABLE [PE_Article] (
@@ -107,11 +110,11 @@ CREATE TABLE [PE_Photo] (
     [Author] [nvarchar](50) NULL, [CopyFrom] [nvarchar](50) NULL, [Keyword] [nvarchar](255) NULL, [PhotoIntro] [ntext] NULL,
     [PhotoThumb] [nvarchar](255) NULL, [PhotoUrl] [ntext] NULL, [Inputer] [nvarchar](50) NULL, [Editor] [nvarchar](50) NULL, [Hits] [int] NULL,
     [DayHits] [int] NULL, [WeekHits] [int] NULL, [MonthHits] [int] NULL, [UpdateTime] [datetime] NULL, [LastHitTime] [datetime] NULL,
-    [Status] [int] NULL, [Deleted] [bit] NULL, [Stars] [int] NULL
+    [Status] [int] NULL, [Deleted] [bit] NULL, [Stars] [int] NULL, [Camera] [nvarchar](50) NULL
 )
 GO
-INSERT INTO [PE_Photo] VALUES (1, 2, 3, N'海边风景', N'摄影师', N'本站', N'风景', N'海边的照片', N'sea_s.jpg', N'sea.jpg',
-    N'admin', N'admin', 7, 1, 2, 3, '2008-06-01 09:00:00', '2008-06-02 09:00:00', 3, 0, 4)
+INSERT INTO [PE_Photo] VALUES (1, 4, 3, N'海边风景', N'摄影师', N'本站', N'风景', N'海边的照片', N'sea_s.jpg', N'sea.jpg',
+    N'admin', N'admin', 7, 1, 2, 3, '2008-06-01 09:00:00', '2008-06-02 09:00:00', 3, 0, 4, N'旧相机')
 GO
 
 CREATE TABLE [PE_GuestKind] ([KindID] [int] NOT NULL PRIMARY KEY, [KindName] [nvarchar](50) NULL, [ReadMe] [ntext] NULL, [OrderID] [int] NULL)
@@ -140,6 +143,7 @@ CREATE TABLE [PE_Comment] (
 )
 GO
 INSERT INTO [PE_Comment] VALUES (1, 1, 1, N'bob', N'写得好', 5, '2008-05-03 12:00:00', 1, N'127.0.0.1', N'', N'', '2008-05-03 12:00:00')
+INSERT INTO [PE_Comment] VALUES (2, 5, 1, N'alice', N'书不错', 4, '2008-03-05 12:00:00', 0, N'127.0.0.1', N'', N'', '2008-03-05 12:00:00')
 GO
 
 CREATE TABLE [PE_Special] (
@@ -286,10 +290,10 @@ CREATE TABLE [PE_Product] (
     [Inputer] [nvarchar](50) NULL, [CreateTime] [datetime] NULL, [UpdateTime] [datetime] NULL
 )
 GO
-INSERT INTO [PE_Product] VALUES (1, 4, 4, N'旧书', N'P0001', 1, 1, N'A1', N'32开', N'本', 0.5, 20, 25, 18, 15, 0, 0, 0, 0, 0, 0, 0, N'B0001', 1, 0, 0, 0,
+INSERT INTO [PE_Product] VALUES (1, 2, 4, N'旧书', N'P0001', 1, 1, N'A1', N'32开', N'本', 0.5, 20, 25, 18, 15, 0, 0, 0, 0, 0, 0, 0, N'B0001', 1, 0, 0, 0,
     0, 1, 1, 1, 1, N'', N'', N'', 100, 0, 5, 3, N'', N'出版社', N'', N'一本旧书', N'<p>说明 [InstallDir_ChannelDir]{$UploadDir}/book.jpg</p>',
     N'book_s.jpg', N'', 0, 1, 0, 3, N'书', 30, 0, 0, N'admin', '2008-03-01 10:00:00', '2008-03-01 10:00:00')
-INSERT INTO [PE_Product] VALUES (2, 4, 4, N'书签', N'B0001', 4, 1, N'', N'', N'个', 0.01, 0, 2, 0, 0, 0, 0, 0, 0, 0, 0, 0, N'', 0, 0, 0, 0,
+INSERT INTO [PE_Product] VALUES (2, 2, 4, N'书签', N'B0001', 4, 1, N'', N'', N'个', 0.01, 0, 2, 0, 0, 0, 0, 0, 0, 0, 0, 0, N'', 0, 0, 0, 0,
     0, 1, 1, 1, 1, N'', N'', N'', 500, 0, 10, 0, N'', N'', N'', N'赠品书签', N'', N'', N'', 0, 0, 0, 0, N'', 0, 0, 0, N'admin',
     '2008-03-01 10:00:00', '2008-03-01 10:00:00')
 GO
