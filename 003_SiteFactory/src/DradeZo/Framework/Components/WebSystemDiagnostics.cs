@@ -79,16 +79,21 @@ namespace DradeZo.Framework.Components
         }
 
         /// <summary>
-        /// 计数应用实例的会话开始与结束（每个 HttpApplication 实例初始化时调用一次）
+        /// 计数应用实例的会话开始与结束（每个 HttpApplication 实例初始化时调用一次；模块集合在第一个请求时才可用）
         /// </summary>
         public static void WatchSessions(HttpApplication application)
         {
-            SessionStateModule session = application.Modules["Session"] as SessionStateModule;
-            if (session != null)
+            bool watching = false;
+            application.BeginRequest += delegate
             {
-                session.Start += delegate { Interlocked.Increment(ref s_SessionCount); };
-                session.End += delegate { Interlocked.Decrement(ref s_SessionCount); };
-            }
+                SessionStateModule session = watching ? null : application.Modules["Session"] as SessionStateModule;
+                watching = true;
+                if (session != null)
+                {
+                    session.Start += delegate { Interlocked.Increment(ref s_SessionCount); };
+                    session.End += delegate { Interlocked.Decrement(ref s_SessionCount); };
+                }
+            };
         }
     }
 }
