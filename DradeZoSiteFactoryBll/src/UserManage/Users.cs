@@ -45,5 +45,25 @@ namespace DradeZo.SiteFactory.Bll.UserManage
         {
             return dal.SaveUserPurview(new Serialize<UserPurviewInfo>().SerializeField(purviewInfo), userId);
         }
+
+        #region 问答积分
+
+        /// <summary>
+        /// 增加会员的问答积分
+        /// </summary>
+        public static bool AddQAPoint(int point, string userName)
+        {
+            return dal.AddQAPoint(point, userName);
+        }
+
+        /// <summary>
+        /// 减少会员的问答积分
+        /// </summary>
+        public static bool MinusQAPoint(int point, string userName)
+        {
+            return dal.AddQAPoint(-point, userName);
+        }
+
+        #endregion
     }
 }
