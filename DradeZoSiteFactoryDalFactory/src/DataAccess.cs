@@ -1,10 +1,12 @@
 using DradeZo.SiteFactory.IDal.AccessManage;
 using DradeZo.SiteFactory.IDal.Blog;
+using DradeZo.SiteFactory.IDal.Collection;
 using DradeZo.SiteFactory.IDal.Government;
 using DradeZo.SiteFactory.IDal.QA;
 using DradeZo.SiteFactory.IDal.Recruitment;
 using DradeZo.SiteFactory.IDal.SiteGroup;
 using DradeZo.SiteFactory.IDal.Ssms;
+using DradeZo.SiteFactory.IDal.Survey;
 using DradeZo.SiteFactory.IDal.UserManage;
 
 namespace DradeZo.SiteFactory.DalFactory
@@ -642,6 +644,38 @@ namespace DradeZo.SiteFactory.DalFactory
         public static ITaskProgress CreateTaskProgress()
         {
             return new SqlServerDal.Government.TaskProgress();
+        }
+
+        #endregion
+
+        #region Survey
+
+        /// <summary>
+        /// 生成问卷调查问题数据层的实例化对象
+        /// </summary>
+        public static ISurveyField CreateSurveyField()
+        {
+            return new SqlServerDal.Survey.SurveyField();
+        }
+
+        /// <summary>
+        /// 生成问卷调查答卷数据层的实例化对象
+        /// </summary>
+        public static ISurveyRecord CreateSurveyRecord()
+        {
+            return new SqlServerDal.Survey.SurveyRecord();
+        }
+
+        #endregion
+
+        #region Collection
+
+        /// <summary>
+        /// 生成采集项目数据层的实例化对象
+        /// </summary>
+        public static ICollectionItem CreateCollectionItem()
+        {
+            return new SqlServerDal.Collection.CollectionItem();
         }
 
         #endregion

@@ -1093,3 +1093,45 @@ CREATE TABLE [dbo].[PE_UserValidLog] (
     CONSTRAINT [PK_PE_UserValidLog] PRIMARY KEY ([LogID])
 )
 GO
+
+-- 问卷调查：问题（选项以换行分隔）、答卷和各问题的答案（选择类问题为选项的序号，多个以逗号分隔）。
+CREATE TABLE [dbo].[PE_SurveyField] (
+    [QuestionID] [int] NOT NULL,
+    [SurveyID] [int] NOT NULL,
+    [QuestionContent] [nvarchar](255) NOT NULL,
+    [QuestionType] [int] NOT NULL DEFAULT (0),
+    [Settings] [ntext] NULL,
+    [OrderID] [int] NOT NULL DEFAULT (0),
+    CONSTRAINT [PK_PE_SurveyField] PRIMARY KEY ([QuestionID])
+)
+GO
+
+CREATE TABLE [dbo].[PE_SurveyRecord] (
+    [RecordID] [int] NOT NULL,
+    [SurveyID] [int] NOT NULL,
+    [UserName] [nvarchar](50) NULL,
+    [IP] [nvarchar](50) NULL,
+    [SubmitTime] [datetime] NULL,
+    CONSTRAINT [PK_PE_SurveyRecord] PRIMARY KEY ([RecordID])
+)
+GO
+
+CREATE TABLE [dbo].[PE_SurveyAnswer] (
+    [RecordID] [int] NOT NULL,
+    [QuestionID] [int] NOT NULL,
+    [Content] [ntext] NULL,
+    CONSTRAINT [PK_PE_SurveyAnswer] PRIMARY KEY ([RecordID], [QuestionID])
+)
+GO
+
+-- 采集项目：采集网址、内容存入的栏目（PE_Nodes）和模型（PE_Model），Detection 为是否可采集。
+CREATE TABLE [dbo].[PE_CollectionItem] (
+    [ItemID] [int] NOT NULL,
+    [ItemName] [nvarchar](255) NOT NULL,
+    [NodeID] [int] NOT NULL DEFAULT (0),
+    [ModelID] [int] NOT NULL DEFAULT (0),
+    [Url] [nvarchar](255) NULL,
+    [Detection] [bit] NOT NULL DEFAULT (0),
+    CONSTRAINT [PK_PE_CollectionItem] PRIMARY KEY ([ItemID])
+)
+GO
