@@ -47,7 +47,7 @@ namespace DradeZo.Tests
         /// The site with the members' rows and MemberSignIn.aspx, which signs a member in as UserLogOn.aspx (out of the
         /// build) does once the password checks out.
         /// </summary>
-        public sealed class Site : SiteFixture
+        public class Site : SiteFixture
         {
             const string SignIn = @"<%@ Page Language=""C#"" %>
 <%@ Import Namespace=""System.Web.Security"" %>

@@ -1,0 +1,203 @@
+using System.Collections.Generic;
+using System.Net;
+using System.Text;
+using System.Text.RegularExpressions;
+using System.Web;
+using Xunit;
+
+namespace DradeZo.Tests
+{
+    /// <summary>
+    /// Members and administrators, the administrator's work table, surveys: the Admin/User, User/Info, Admin/Profile
+    /// and Admin/Survey pages against the stand-in's database, on the site with UserExpLogTests' member sign-in page
+    /// (alice).
+    /// </summary>
+    public class MembersTests : IClassFixture<MembersTests.Site>
+    {
+        readonly Site m_Site;
+        readonly CookieContainer m_Admin = new CookieContainer();
+
+        public MembersTests(Site site)
+        {
+            m_Site = site;
+            m_Site.SignIn(m_Admin, "admin", "secret", "/");
+        }
+
+        /// <summary>
+        /// Gets the page, then posts its hidden fields, text boxes, checked boxes and selected options back with the
+        /// given fields changed (a null value leaves the field out).
+        /// </summary>
+        SiteFixture.Reply PostBack(string path, CookieContainer cookies, params string[] fields)
+        {
+            string page = m_Site.Send(path, cookies).Body;
+            var values = new Dictionary<string, string>();
+            foreach (Match input in Regex.Matches(page, "<input [^>]*>"))
+            {
+                string name = Regex.Match(input.Value, "name=\"([^\"]*)\"").Groups[1].Value;
+                string type = Regex.Match(input.Value, "type=\"([^\"]*)\"").Groups[1].Value;
+                if (name.Length > 0 && type != "submit" && type != "button" && ((type != "checkbox" && type != "radio") || input.Value.Contains("checked")))
+                {
+                    values[name] = HttpUtility.HtmlDecode(Regex.Match(input.Value, "value=\"([^\"]*)\"").Groups[1].Value);
+                }
+            }
+            foreach (Match select in Regex.Matches(page, "<select [^>]*name=\"([^\"]*)\"[^>]*>(.*?)</select>", RegexOptions.Singleline))
+            {
+                if (select.Value.Contains("aspNetDisabled"))
+                {
+                    continue;
+                }
+                Match option = Regex.Match(select.Groups[2].Value, "<option selected=\"selected\" value=\"([^\"]*)\"");
+                values[select.Groups[1].Value] = option.Success ? option.Groups[1].Value : Regex.Match(select.Groups[2].Value, "value=\"([^\"]*)\"").Groups[1].Value;
+            }
+            for (int i = 0; i < fields.Length; i += 2)
+            {
+                values.Remove(fields[i]);
+                if (fields[i + 1] != null)
+                {
+                    values[fields[i]] = fields[i + 1];
+                }
+            }
+            var form = new StringBuilder();
+            foreach (KeyValuePair<string, string> value in values)
+            {
+                form.Append(form.Length == 0 ? "" : "&").Append(HttpUtility.UrlEncode(value.Key)).Append('=').Append(HttpUtility.UrlEncode(value.Value));
+            }
+            return m_Site.Send(path, cookies, form.ToString());
+        }
+
+        /// <summary>
+        /// Posts an XML request of the work table to WidSeting.aspx as the administrator.
+        /// </summary>
+        string WorkTable(string request)
+        {
+            using (var client = new WebClient { Encoding = Encoding.UTF8 })
+            {
+                client.Headers[HttpRequestHeader.Cookie] = m_Admin.GetCookieHeader(new System.Uri("http://127.0.0.1:" + m_Site.Port + "/"));
+                client.Headers[HttpRequestHeader.ContentType] = "text/xml";
+                return client.UploadString("http://127.0.0.1:" + m_Site.Port + "/Admin/Profile/WidSeting.aspx", "<root>" + request + "</root>");
+            }
+        }
+
+        [Fact]
+        public void ThePickerListsTheAdministratorsOfARole_AndTheNameListLeavesOutSuperAdministrators()
+        {
+            string picker = m_Site.Send("/Admin/User/AdminExport.aspx?Action=functionary", m_Admin).Body;
+            Assert.Contains("selectAdmin('editor')", picker);
+            Assert.DoesNotContain("writer", picker);
+            string names = m_Site.Send("/Admin/User/AdminNameList.aspx", m_Admin).Body;
+            Assert.Contains("add('editor')", names);
+            Assert.Contains("add('writer')", names);
+            Assert.DoesNotContain("add('admin')", names);
+        }
+
+        [Fact]
+        public void TheValidityLogIsFilteredByItsTabs_AndOldRecordsAreDeletedOnce()
+        {
+            m_Site.Execute("INSERT INTO PE_UserValidLog (LogID, UserName, ValidNum, IncomePayOut, LogTime, Remark) VALUES (1, 'alice', 30, 1, '2001-01-01', 'old gift')");
+            m_Site.Execute("INSERT INTO PE_UserValidLog (LogID, UserName, ValidNum, IncomePayOut, LogTime, Remark) VALUES (2, 'alice', 5, 2, GETDATE(), 'used')");
+            string deducted = PostBack("/Admin/User/ValidLog.aspx", m_Admin, "__EVENTTARGET", "LinkDeduct").Body;
+            Assert.Contains("<span style='color:red'> 5天</span>", deducted);
+            Assert.DoesNotContain("old gift", deducted);
+            string all = PostBack("/Admin/User/ValidLog.aspx", m_Admin, "__EVENTTARGET", "LinkAll").Body;
+            Assert.Contains("<span style='color:blue'> +30天</span>", all);
+            Assert.Contains("删除有效期记录成功", PostBack("/Admin/User/ValidLog.aspx", m_Admin, "RadlDatepartType", "5", "BtnDelete", "删除").Body);
+            Assert.Contains("已经没有1年前的有效期记录", PostBack("/Admin/User/ValidLog.aspx", m_Admin, "RadlDatepartType", "5", "BtnDelete", "删除").Body);
+            Assert.Contains("used", m_Site.Send("/Admin/User/ValidLog.aspx", m_Admin).Body);
+        }
+
+        [Fact]
+        public void AMemberSeesOnlyTheirOwnPointsLog()
+        {
+            m_Site.Execute("INSERT INTO PE_UserPointLog (LogID, UserName, Point, IncomePayOut, LogTime, Remark) VALUES (1, 'alice', 100, 1, GETDATE(), 'card')");
+            m_Site.Execute("INSERT INTO PE_UserPointLog (LogID, UserName, Point, IncomePayOut, LogTime, Remark) VALUES (2, 'bob', 7, 2, GETDATE(), 'bob spent')");
+            var cookies = new CookieContainer();
+            m_Site.Send("/MemberSignIn.aspx?UserName=alice", cookies);
+            string page = m_Site.Send("/User/Info/PointLog.aspx", cookies).Body;
+            Assert.Contains("card", page);
+            Assert.DoesNotContain("bob spent", page);
+            Assert.Contains("bob spent", m_Site.Send("/Admin/User/PointLog.aspx", m_Admin).Body);
+        }
+
+        [Fact]
+        public void TheUpgradeRuleOfAGroupIsSaved_WithTheGiftInPlaceOfTheCharge()
+        {
+            Assert.Contains("保存成功", PostBack("/Admin/User/UserGroupUpgradeSetting.aspx?GroupId=1", m_Admin, "TxtPoint", "50", "RadlUpgradePoint", "1", "TxtUpgradeNeedPoint", "20", "BtnSubmit", "保存设置").Body);
+            string page = m_Site.Send("/Admin/User/UserGroupUpgradeSetting.aspx?GroupId=1", m_Admin).Body;
+            Assert.Contains("value=\"50\" name=\"TxtPoint\"", page);
+            Assert.Contains("name=\"RadlUpgradePoint\" value=\"1\" checked=\"checked\"", page);
+            Assert.Contains("<option selected=\"selected\" value=\"2\">VIP会员</option>", page);
+        }
+
+        [Fact]
+        public void AGroupsPublishingRightsAreSaved_AndTheGuestsCannotBeChanged()
+        {
+            PostBack("/Admin/User/UserPurview.aspx?GroupId=1&TypeId=1&UserType=Group", m_Admin, "TxtMaxPublicInfoOneDay", "7", "ChkSetEditor", "on", "BtnSubmit", "保存设置");
+            string page = m_Site.Send("/Admin/User/UserPurview.aspx?GroupId=1&TypeId=1&UserType=Group", m_Admin).Body;
+            Assert.Contains("value=\"7\"", page);
+            Assert.Contains("id=\"ChkSetEditor\" type=\"checkbox\" name=\"ChkSetEditor\" checked=\"checked\"", page);
+            Assert.Contains("游客不能修改权限", m_Site.Send("/Admin/User/UserPurview.aspx?GroupId=-2&TypeId=1&UserType=Group", m_Admin).Body);
+        }
+
+        [Fact]
+        public void WidgetsAreAddedMovedAndRemovedOnTheWorkTable()
+        {
+            WorkTable("<type>ADD</type><widgetname>AjaxCalendar</widgetname><prosion>right</prosion>");
+            string page = m_Site.Send("/Admin/Profile/MyWorktable.aspx", m_Admin).Body;
+            string added = Regex.Match(page, "<div id=\"widget_right\".*?<div id=\"([^\"]+)\" class=\"widget\"", RegexOptions.Singleline).Groups[1].Value;
+            Assert.NotEqual(string.Empty, added);
+            WorkTable("<type>Move</type><order>" + added + ",calendar;</order>");
+            page = m_Site.Send("/Admin/Profile/MyWorktable.aspx", m_Admin).Body;
+            Assert.Matches("<div id=\"widget_left\".*<div id=\"" + added + "\" class=\"widget\".*<div id=\"calendar\" class=\"widget\".*<div id=\"widget_right\"", Regex.Replace(page, "\\s+", " "));
+            WorkTable("<type>removeWidget</type><widgetid>calendar</widgetid>");
+            Assert.DoesNotContain("id=\"calendar\"", m_Site.Send("/Admin/Profile/MyWorktable.aspx", m_Admin).Body);
+            Assert.Contains("<status>err</status>", WorkTable("<type>hideWidget</type><widgetid>calendar</widgetid>"));
+        }
+
+        [Fact]
+        public void TheSuperAdministratorSwitchesToAnotherAccount_AndReturnsOnlyWithTheirPassword()
+        {
+            var cookies = new CookieContainer();
+            m_Site.SignIn(cookies, "admin", "secret", "/");
+            PostBack("/Admin/Profile/ChangeManage.aspx", cookies, "ListBox1", "editor", "Button2", "切换");
+            Assert.Contains("超级管理员密码有错", PostBack("/Admin/Profile/ChangeManage.aspx", cookies, "TxTPassWord", "wrong", "Button1", "x").Body);
+            Assert.Contains("name=\"Button1\"", m_Site.Send("/Admin/Profile/ChangeManage.aspx", cookies).Body);
+            PostBack("/Admin/Profile/ChangeManage.aspx", cookies, "TxTPassWord", "secret", "Button1", "x");
+            string page = m_Site.Send("/Admin/Profile/ChangeManage.aspx", cookies).Body;
+            Assert.DoesNotContain("name=\"Button1\"", page);
+            Assert.Contains("<option value=\"writer\">writer</option>", page);
+        }
+
+        [Fact]
+        public void ShortcutContentIsSavedLineByLine()
+        {
+            Assert.Contains("修改快捷录入内容成功", PostBack("/Admin/Profile/ModifyShortCutContent.aspx", m_Admin, "TxtShortCutContent", "first\r\nsecond", "BtnSubmit", "保存").Body);
+            Assert.Contains("first\r\nsecond</textarea>", m_Site.Send("/Admin/Profile/ModifyShortCutContent.aspx", m_Admin).Body);
+        }
+
+        [Fact]
+        public void ASurveysAnswerSheetsShowTheChosenOptions()
+        {
+            m_Site.Execute("INSERT INTO PE_SurveyField (QuestionID, SurveyID, QuestionContent, QuestionType, Settings, OrderID) VALUES (1, 5, N'颜色', 3, @Value, 1)", "红\n绿\n蓝");
+            m_Site.Execute("INSERT INTO PE_SurveyField (QuestionID, SurveyID, QuestionContent, QuestionType, Settings, OrderID) VALUES (2, 5, N'满意', 7, '', 2)");
+            m_Site.Execute("INSERT INTO PE_SurveyRecord (RecordID, SurveyID, UserName, SubmitTime) VALUES (1, 5, 'alice', GETDATE())");
+            m_Site.Execute("INSERT INTO PE_SurveyAnswer (RecordID, QuestionID, Content) VALUES (1, 1, '0,2')");
+            m_Site.Execute("INSERT INTO PE_SurveyAnswer (RecordID, QuestionID, Content) VALUES (1, 2, '1')");
+            string page = m_Site.Send("/Admin/Survey/ShowCountData.aspx?SurveyID=5", m_Admin).Body;
+            Assert.Contains("<td>alice</td>", page);
+            Assert.Contains(">红<br />蓝</td><td>是</td>", page);
+        }
+
+        /// <summary>
+        /// The site of UserExpLogTests with two more administrators: editor in role 2, writer in none.
+        /// </summary>
+        public sealed class Site : UserExpLogTests.Site
+        {
+            public Site()
+            {
+                Execute("INSERT INTO PE_Admin (AdminID, AdminName, AdminPassword, EnableMultiLogin) VALUES (2, 'editor', 'x', 1)");
+                Execute("INSERT INTO PE_Admin (AdminID, AdminName, AdminPassword, EnableMultiLogin) VALUES (3, 'writer', 'x', 1)");
+                Execute("INSERT INTO PE_RoleMembers (RoleID, AdminID) VALUES (2, 2)");
+            }
+        }
+    }
+}
