@@ -27,13 +27,13 @@ namespace DradeZo.Framework.Common
         }
 
         /// <summary>
-        /// 站点虚拟路径（如 "~/Config/a.config"）的物理路径；不在请求中时相对于程序目录。
+        /// 站点虚拟路径（如 "~/Config/a.config"，或相对于站点根目录的 "Config/a.config"）的物理路径；不在请求中时相对于程序目录。
         /// </summary>
         public static string ServerMapPath(string path)
         {
             if (HttpContext.Current != null)
             {
-                return HttpContext.Current.Server.MapPath(path);
+                return HttpContext.Current.Server.MapPath("~/" + path.TrimStart('~', '/', '\\'));
             }
             return Path.Combine(AppDomain.CurrentDomain.BaseDirectory, path.TrimStart('~', '/', '\\'));
         }

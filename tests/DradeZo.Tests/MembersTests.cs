@@ -187,6 +187,21 @@ namespace DradeZo.Tests
             Assert.Contains(">红<br />蓝</td><td>是</td>", page);
         }
 
+        [Fact]
+        public void QuickLinksShowTheMenusDefaults_UntilTheAdministratorSavesAnOrder()
+        {
+            Assert.Matches("Links_MyWorktable.*Links_ModifyShortCutContent.*Links_UserExpLog", m_Site.Send("/Admin/Profile/QuickLinksSort.aspx", m_Admin).Body.Replace("\n", " "));
+            using (var client = new WebClient { Encoding = Encoding.UTF8 })
+            {
+                client.Headers[HttpRequestHeader.Cookie] = m_Admin.GetCookieHeader(new System.Uri("http://127.0.0.1:" + m_Site.Port + "/"));
+                client.Headers[HttpRequestHeader.ContentType] = "application/json; charset=utf-8";
+                Assert.Equal("{\"d\":true}", client.UploadString("http://127.0.0.1:" + m_Site.Port + "/Admin/Profile/QuickLinks.asmx/Save", "{\"order\":\"ValidLog,MyWorktable\"}"));
+            }
+            string page = m_Site.Send("/Admin/Profile/QuickLinksSort.aspx", m_Admin).Body;
+            Assert.Matches("Links_ValidLog.*Links_MyWorktable", page.Replace("\n", " "));
+            Assert.DoesNotContain("Links_UserExpLog", page);
+        }
+
         /// <summary>
         /// The site of UserExpLogTests with two more administrators: editor in role 2, writer in none.
         /// </summary>
