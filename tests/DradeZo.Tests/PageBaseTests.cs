@@ -102,7 +102,7 @@ namespace DradeZo.Tests
             }
         }
 
-        static Process Start(string file, string arguments, string folder, string readyLine)
+        protected static Process Start(string file, string arguments, string folder, string readyLine)
         {
             var start = new ProcessStartInfo(file, arguments) { UseShellExecute = false, RedirectStandardOutput = true, RedirectStandardError = true, WorkingDirectory = folder };
             start.EnvironmentVariables["MONO_IOMAP"] = "all";

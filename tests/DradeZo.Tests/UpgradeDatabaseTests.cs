@@ -220,12 +220,8 @@ namespace DradeZo.Tests
 
             public Migration()
             {
-                string top = AppDomain.CurrentDomain.BaseDirectory;
-                while (!File.Exists(Path.Combine(top, "DradeZo.sln")))
-                {
-                    top = Path.GetDirectoryName(top.TrimEnd(Path.DirectorySeparatorChar));
-                }
-                string root = Path.Combine(top, "018_DradeZoSiteFactoryWebSite", "src");
+                string root = Root;
+                string top = Path.GetFullPath(Path.Combine(root, "..", ".."));
                 string source = Path.Combine(top, "tests", "DradeZo.Tests", "UpgradeDatabase", "OldDatabase.sql");
                 m_Folder = Path.Combine(Path.GetTempPath(), "dradezo-upgrade-" + Guid.NewGuid().ToString("N"));
                 Website = Path.Combine(m_Folder, "Website");
@@ -235,18 +231,8 @@ namespace DradeZo.Tests
                 File.WriteAllText(emptyChannels, File.ReadAllText(source) + "\nDELETE FROM [PE_Channel]\nGO\n");
                 string server = Directory.GetFiles(Path.Combine(top, "stubs", "SqlServer", "bin"), "SqlServer.dll", SearchOption.AllDirectories)
                     .OrderByDescending(File.GetLastWriteTimeUtc).First();
-                var start = new ProcessStartInfo("dotnet", string.Format("\"{0}\" 14333 \"{1}\" OldDatabase \"{2}\" EmptyChannels \"{3}\" Target \"{4}\"",
-                    server, Path.Combine(m_Folder, "data"), source, emptyChannels, Path.Combine(root, "App_Data", "SQLServer2005.sql")))
-                {
-                    UseShellExecute = false,
-                    RedirectStandardOutput = true,
-                    RedirectStandardError = true
-                };
-                m_Old = Process.Start(start);
-                string line;
-                while ((line = m_Old.StandardOutput.ReadLine()) != null && !line.Contains("listening"))
-                {
-                }
+                m_Old = Start("dotnet", string.Format("\"{0}\" 14333 \"{1}\" OldDatabase \"{2}\" EmptyChannels \"{3}\" Target \"{4}\"",
+                    server, Path.Combine(m_Folder, "data"), source, emptyChannels, Path.Combine(root, "App_Data", "SQLServer2005.sql")), root, "listening");
                 Run = RunTool("Source=" + Old + "OldDatabase", "Target=" + Site);
             }
 
