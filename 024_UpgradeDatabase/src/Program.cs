@@ -112,9 +112,10 @@ namespace SiteFactory.UpgradeDatabase
 
         /// <summary>
         /// 升级步骤，按数据交接的顺序：节点（ClassMaxId、ChannelRootIdDic）→ 模型（ChannelModelRelationList_Key、
-        /// RedirectLinkModelId）→ 关键字（它先清空 PE_Keywords，内容再添加关键字）→ 内容 → 赠品（ProductRelationPresent_Key）→ 商品（ProductIdTable_Key）→ 专题分类
-        /// （MaxSpecialCategoryID）→ 专题 → 评论（保留旧评论ID）→ 留言类别（GuestKindIdToNodeId）→ 留言（回复的评论ID
-        /// 接在评论之后）→ 其它表 → 会员 → 商城，最后清除临时资源（它把 ItemID 改为 GeneralID，此后不能再按旧 ID 查找内容）。
+        /// RedirectLinkModelId）→ 关键字（它先清空 PE_Keywords，内容再添加关键字）→ 内容 → 赠品
+        /// （ProductRelationPresent_Key）→ 商品（ProductIdTable_Key）→ 专题分类（MaxSpecialCategoryID）→ 专题 → 评论
+        /// （保留旧评论ID）→ 留言类别（GuestKindIdToNodeId）→ 留言（回复的评论ID接在评论之后）→ 其它表 → 会员 → 商城，
+        /// 最后清除临时资源（它把 ItemID 改为 GeneralID，此后不能再按旧 ID 查找内容）。
         /// </summary>
         private static IList<AbstractTable> CreateSteps()
         {

@@ -215,11 +215,6 @@ namespace SiteFactory.UpgradeDatabase
         /// </summary>
         public event EventHandler RecordInserted;
 
-        /// <summary>
-        /// 全部记录写入之后
-        /// </summary>
-        public event EventHandler RecordFinished;
-
         protected virtual void OnRecordInserted(EventArgs e)
         {
             if (RecordInserted != null)
@@ -228,12 +223,11 @@ namespace SiteFactory.UpgradeDatabase
             }
         }
 
+        /// <summary>
+        /// 全部记录写入之后（连接仍打开），步骤在此做收尾的更新
+        /// </summary>
         protected virtual void OnRecordFinished(EventArgs e)
         {
-            if (RecordFinished != null)
-            {
-                RecordFinished(this, e);
-            }
         }
 
         #endregion
