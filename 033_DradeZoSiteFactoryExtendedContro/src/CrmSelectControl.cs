@@ -10,7 +10,7 @@ namespace DradeZo.SiteFactory.ExtendedControls
     /// 选择控件：文本框显示选中的名称，隐藏域保存它的键值，按钮在新窗口打开选择页(FileUrl)。
     /// 选择页由OpenerText、OpenerKey得到两者的ID，选中后写回并关闭自己。
     /// </summary>
-    [ToolboxData("<{0}:CrmSelectControl runat=\"server\" />")]
+    [ToolboxData("<{0}:CrmSelectControl runat=\"server\" />"), ValidationProperty("Text")]
     public class CrmSelectControl : CompositeControl
     {
         private TextBox m_TxtText;

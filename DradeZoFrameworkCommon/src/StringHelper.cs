@@ -21,7 +21,7 @@ namespace DradeZo.Framework.Common
         /// <summary>
         /// 以逗号为分隔符追加到列表。
         /// </summary>
-        public static void AppendString(StringBuilder sb, string append)
+        public static void AppendString(this StringBuilder sb, string append)
         {
             AppendString(sb, append, ",");
         }

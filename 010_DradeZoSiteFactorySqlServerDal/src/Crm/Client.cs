@@ -154,6 +154,14 @@ namespace DradeZo.SiteFactory.SqlServerDal.Crm
                 case 28:
                     sb.Append(" AND C.Owner = @AdminName");
                     break;
+                case 4:
+                    sb.Append(" AND C.GroupID = @Keyword");
+                    parameters.AddInParameter("@Keyword", DbType.Int32, DataConverter.CLng(keyword));
+                    break;
+                case 5:
+                    sb.Append(" AND C.PhaseType = @Keyword");
+                    parameters.AddInParameter("@Keyword", DbType.Int32, DataConverter.CLng(keyword));
+                    break;
                 case 16:
                     sb.Append(" AND C.Owner = @Keyword");
                     parameters.AddInParameter("@Keyword", DbType.String, keyword);

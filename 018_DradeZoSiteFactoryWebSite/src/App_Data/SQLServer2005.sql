@@ -1093,3 +1093,391 @@ CREATE TABLE [dbo].[PE_UserValidLog] (
     CONSTRAINT [PK_PE_UserValidLog] PRIMARY KEY ([LogID])
 )
 GO
+
+-- 客户关系管理（Admin/Crm、User/Crm）：客户、联系人、企业资料、联系记录、投诉、服务、预约提醒、交互历程、
+-- 客户服务中心的问题与回复；列与参数取自 010 SqlServerDal/Crm。各表的编号由数据访问层取最大值加一后传入。
+-- 客户：Owner 为负责的管理员，空为公共客户；Balance 为资金余额。
+CREATE TABLE [dbo].[PE_Client] (
+    [ClientID] [int] NOT NULL,
+    [ParentID] [int] NOT NULL DEFAULT (0),
+    [ClientNum] [nvarchar](50) NULL,
+    [ClientType] [int] NOT NULL DEFAULT (0),
+    [ClientName] [nvarchar](200) NOT NULL,
+    [ShortedForm] [nvarchar](100) NULL,
+    [Area] [int] NOT NULL DEFAULT (0),
+    [ClientField] [int] NOT NULL DEFAULT (0),
+    [ValueLevel] [int] NOT NULL DEFAULT (0),
+    [CreditLevel] [int] NOT NULL DEFAULT (0),
+    [Importance] [int] NOT NULL DEFAULT (0),
+    [ConnectionLevel] [int] NOT NULL DEFAULT (0),
+    [GroupID] [int] NOT NULL DEFAULT (0),
+    [SourceType] [int] NOT NULL DEFAULT (0),
+    [PhaseType] [int] NOT NULL DEFAULT (0),
+    [Remark] [ntext] NULL,
+    [VisitTimes] [int] NOT NULL DEFAULT (0),
+    [ServiceTimes] [int] NOT NULL DEFAULT (0),
+    [ComplainTimes] [int] NOT NULL DEFAULT (0),
+    [LastVisitTime] [datetime] NULL,
+    [LastServiceTime] [datetime] NULL,
+    [LastComplainTime] [datetime] NULL,
+    [CreateTime] [datetime] NOT NULL,
+    [UpdateTime] [datetime] NOT NULL,
+    [Owner] [nvarchar](50) NULL,
+    [OldOwner] [nvarchar](50) NULL,
+    [Balance] [money] NOT NULL DEFAULT (0),
+    [LastContactedTime] [datetime] NULL,
+    CONSTRAINT [PK_PE_Client] PRIMARY KEY ([ClientID])
+)
+GO
+
+-- 联系人：UserType 为 ContacterType（0 主联系人，1 个人客户本人，2 一般联系人）；个人客户的资料存为其联系人。
+CREATE TABLE [dbo].[PE_Contacter] (
+    [ContacterID] [int] NOT NULL,
+    [ClientID] [int] NOT NULL DEFAULT (0),
+    [ParentID] [int] NOT NULL DEFAULT (0),
+    [UserName] [nvarchar](50) NULL,
+    [UserType] [int] NOT NULL DEFAULT (0),
+    [TrueName] [nvarchar](50) NULL,
+    [Sex] [int] NOT NULL DEFAULT (0),
+    [Title] [nvarchar](50) NULL,
+    [Company] [nvarchar](100) NULL,
+    [Department] [nvarchar](50) NULL,
+    [Position] [nvarchar](50) NULL,
+    [Operation] [nvarchar](100) NULL,
+    [CompanyAddress] [nvarchar](255) NULL,
+    [Email] [nvarchar](100) NULL,
+    [Homepage] [nvarchar](255) NULL,
+    [QQ] [nvarchar](50) NULL,
+    [ICQ] [nvarchar](50) NULL,
+    [MSN] [nvarchar](100) NULL,
+    [Yahoo] [nvarchar](100) NULL,
+    [UC] [nvarchar](50) NULL,
+    [Aim] [nvarchar](100) NULL,
+    [OfficePhone] [nvarchar](50) NULL,
+    [HomePhone] [nvarchar](50) NULL,
+    [Mobile] [nvarchar](50) NULL,
+    [PHS] [nvarchar](50) NULL,
+    [Fax] [nvarchar](50) NULL,
+    [Country] [nvarchar](50) NULL,
+    [Province] [nvarchar](50) NULL,
+    [City] [nvarchar](50) NULL,
+    [Address] [nvarchar](255) NULL,
+    [ZipCode] [nvarchar](20) NULL,
+    [NativePlace] [nvarchar](50) NULL,
+    [Nation] [nvarchar](50) NULL,
+    [Birthday] [datetime] NULL,
+    [IDCard] [nvarchar](50) NULL,
+    [Marriage] [int] NOT NULL DEFAULT (0),
+    [Family] [nvarchar](255) NULL,
+    [Income] [int] NOT NULL DEFAULT (0),
+    [Education] [int] NOT NULL DEFAULT (0),
+    [GraduateFrom] [nvarchar](100) NULL,
+    [InterestsOfLife] [nvarchar](255) NULL,
+    [InterestsOfCulture] [nvarchar](255) NULL,
+    [InterestsOfAmusement] [nvarchar](255) NULL,
+    [InterestsOfSport] [nvarchar](255) NULL,
+    [InterestsOfOther] [nvarchar](255) NULL,
+    [CreateTime] [datetime] NOT NULL,
+    [UpdateTime] [datetime] NOT NULL,
+    [Owner] [nvarchar](50) NULL,
+    CONSTRAINT [PK_PE_Contacter] PRIMARY KEY ([ContacterID])
+)
+GO
+
+-- 企业客户的企业资料
+CREATE TABLE [dbo].[PE_Company] (
+    [CompanyID] [int] NOT NULL,
+    [ClientID] [int] NOT NULL DEFAULT (0),
+    [CompanyName] [nvarchar](200) NULL,
+    [Country] [nvarchar](50) NULL,
+    [Province] [nvarchar](50) NULL,
+    [City] [nvarchar](50) NULL,
+    [Address] [nvarchar](255) NULL,
+    [ZipCode] [nvarchar](20) NULL,
+    [Phone] [nvarchar](50) NULL,
+    [Fax] [nvarchar](50) NULL,
+    [Homepage] [nvarchar](255) NULL,
+    [BankOfDeposit] [nvarchar](100) NULL,
+    [BankAccount] [nvarchar](100) NULL,
+    [TaxNum] [nvarchar](50) NULL,
+    [StatusInField] [int] NOT NULL DEFAULT (0),
+    [CompanySize] [int] NOT NULL DEFAULT (0),
+    [BusinessScope] [nvarchar](255) NULL,
+    [AnnualSales] [nvarchar](50) NULL,
+    [ManagementForms] [int] NOT NULL DEFAULT (0),
+    [RegisteredCapital] [nvarchar](50) NULL,
+    [CompanyIntro] [ntext] NULL,
+    CONSTRAINT [PK_PE_Company] PRIMARY KEY ([CompanyID])
+)
+GO
+
+-- 联系记录：Contacter 为联系人ID，RelationType 为联系方式的选项值。
+CREATE TABLE [dbo].[PE_ClientAnnal] (
+    [ClientAnnalID] [int] NOT NULL,
+    [ClientID] [int] NOT NULL DEFAULT (0),
+    [Contacter] [nvarchar](50) NULL,
+    [RelationType] [nvarchar](50) NULL,
+    [RelationTime] [datetime] NOT NULL,
+    [AnnalContent] [ntext] NULL,
+    [AnnalTime] [datetime] NOT NULL,
+    [Inputer] [nvarchar](50) NULL,
+    CONSTRAINT [PK_PE_ClientAnnal] PRIMARY KEY ([ClientAnnalID])
+)
+GO
+
+-- 投诉记录：Status 0 未处理，1 处理中，2 已处理，3 已回访；ConfirmScore -1 为未回访。
+CREATE TABLE [dbo].[PE_ComplainItem] (
+    [ItemID] [int] NOT NULL,
+    [ClientID] [int] NOT NULL DEFAULT (0),
+    [ContacterID] [int] NOT NULL DEFAULT (0),
+    [ComplainMode] [int] NOT NULL DEFAULT (0),
+    [ComplainType] [int] NOT NULL DEFAULT (0),
+    [DateAndTime] [datetime] NOT NULL,
+    [Title] [nvarchar](255) NULL,
+    [Content] [ntext] NULL,
+    [MagnitudeOfExigence] [int] NOT NULL DEFAULT (0),
+    [FirstReceiver] [nvarchar](50) NULL,
+    [CurrentOwner] [nvarchar](50) NULL,
+    [Defendant] [nvarchar](50) NULL,
+    [Process] [ntext] NULL,
+    [Processor] [nvarchar](50) NULL,
+    [Result] [ntext] NULL,
+    [Feedback] [ntext] NULL,
+    [EndTime] [datetime] NULL,
+    [ConfirmTime] [datetime] NULL,
+    [ConfirmCaller] [nvarchar](50) NULL,
+    [ConfirmScore] [int] NOT NULL DEFAULT (-1),
+    [ConfirmFeedback] [ntext] NULL,
+    [Status] [int] NOT NULL DEFAULT (0),
+    [Remark] [ntext] NULL,
+    CONSTRAINT [PK_PE_ComplainItem] PRIMARY KEY ([ItemID])
+)
+GO
+
+-- 服务记录：ConfirmTime 为空即未回访；ConfirmScore -1 为未回访。
+CREATE TABLE [dbo].[PE_ServiceItem] (
+    [ItemID] [int] NOT NULL,
+    [ClientID] [int] NOT NULL DEFAULT (0),
+    [ContacterID] [int] NOT NULL DEFAULT (0),
+    [OrderID] [int] NOT NULL DEFAULT (0),
+    [ServiceTime] [datetime] NOT NULL,
+    [ServiceType] [nvarchar](50) NULL,
+    [ServiceMode] [nvarchar](50) NULL,
+    [ServiceTitle] [nvarchar](255) NULL,
+    [ServiceContent] [ntext] NULL,
+    [ServiceResult] [int] NOT NULL DEFAULT (0),
+    [TakeTime] [int] NOT NULL DEFAULT (0),
+    [ServicePoint] [int] NOT NULL DEFAULT (0),
+    [Processor] [nvarchar](50) NULL,
+    [Inputer] [nvarchar](50) NULL,
+    [Feedback] [ntext] NULL,
+    [ConfirmTime] [datetime] NULL,
+    [ConfirmCaller] [nvarchar](50) NULL,
+    [ConfirmScore] [int] NOT NULL DEFAULT (-1),
+    [ConfirmFeedback] [ntext] NULL,
+    [Remark] [ntext] NULL,
+    CONSTRAINT [PK_PE_ServiceItem] PRIMARY KEY ([ItemID])
+)
+GO
+
+-- 预约提醒：CorrelativeContacter 为联系人ID，Status 为是否已处理。
+CREATE TABLE [dbo].[PE_RemindItem] (
+    [RemindId] [int] NOT NULL,
+    [Creater] [nvarchar](50) NULL,
+    [CreateTime] [datetime] NOT NULL,
+    [RemindTime] [datetime] NOT NULL,
+    [RemindContent] [ntext] NULL,
+    [CorrelativeClient] [int] NOT NULL DEFAULT (0),
+    [CorrelativeContacter] [nvarchar](50) NULL,
+    [RemindByTips] [bit] NOT NULL DEFAULT (0),
+    [RemindByEmail] [bit] NOT NULL DEFAULT (0),
+    [RemindBySms] [bit] NOT NULL DEFAULT (0),
+    [Status] [bit] NOT NULL DEFAULT (0),
+    [RelationType] [nvarchar](50) NULL,
+    CONSTRAINT [PK_PE_RemindItem] PRIMARY KEY ([RemindId])
+)
+GO
+
+-- 客户交互历程与其各字段的修改
+CREATE TABLE [dbo].[PE_ClientHistory] (
+    [ClientHistoryID] [int] NOT NULL,
+    [ClientID] [int] NOT NULL DEFAULT (0),
+    [ActionName] [nvarchar](100) NULL,
+    [ActionTime] [datetime] NOT NULL,
+    [UserIP] [nvarchar](50) NULL,
+    [UserName] [nvarchar](50) NULL,
+    [Remark] [ntext] NULL,
+    CONSTRAINT [PK_PE_ClientHistory] PRIMARY KEY ([ClientHistoryID])
+)
+GO
+
+CREATE TABLE [dbo].[PE_ClientHistoryItem] (
+    [ItemID] [int] NOT NULL,
+    [ClientHistoryID] [int] NOT NULL DEFAULT (0),
+    [FieldName] [nvarchar](100) NULL,
+    [OldValue] [ntext] NULL,
+    [NewValue] [ntext] NULL,
+    CONSTRAINT [PK_PE_ClientHistoryItem] PRIMARY KEY ([ItemID])
+)
+GO
+
+-- 客户服务中心：问题类型、分配给管理员的问题类型、问题、回复和管理员关注的问题。
+-- 问题的 Score 为难度对应的站点币，问题未解决时占用提问人的站点币。
+CREATE TABLE [dbo].[PE_SC_QuestionType] (
+    [TypeID] [int] NOT NULL,
+    [TypeName] [nvarchar](50) NOT NULL,
+    CONSTRAINT [PK_PE_SC_QuestionType] PRIMARY KEY ([TypeID])
+)
+GO
+
+CREATE TABLE [dbo].[PE_SC_QuestionAllot] (
+    [TypeID] [int] NOT NULL,
+    [AdminID] [int] NOT NULL,
+    CONSTRAINT [PK_PE_SC_QuestionAllot] PRIMARY KEY ([TypeID], [AdminID])
+)
+GO
+
+CREATE TABLE [dbo].[PE_SC_Question] (
+    [ID] [int] NOT NULL,
+    [TypeID] [int] NOT NULL DEFAULT (0),
+    [QuestionTitle] [nvarchar](255) NULL,
+    [QuestionContent] [ntext] NULL,
+    [QuestionCreator] [nvarchar](50) NULL,
+    [QuestionCreateTime] [datetime] NOT NULL,
+    [ProductVersion] [nvarchar](50) NULL,
+    [ProductDBType] [nvarchar](50) NULL,
+    [SystemType] [nvarchar](50) NULL,
+    [AntiVirus] [nvarchar](100) NULL,
+    [FireWall] [nvarchar](100) NULL,
+    [ErrorCode] [nvarchar](100) NULL,
+    [ErrorText] [ntext] NULL,
+    [Url] [nvarchar](255) NULL,
+    [IP] [nvarchar](50) NULL,
+    [Score] [int] NOT NULL DEFAULT (0),
+    [IsPublic] [bit] NOT NULL DEFAULT (1),
+    [IsReply] [bit] NOT NULL DEFAULT (0),
+    [IsSolved] [bit] NOT NULL DEFAULT (0),
+    [ReplyCreator] [nvarchar](50) NULL,
+    [ReplyTime] [datetime] NULL,
+    [LastUpdateTime] [datetime] NOT NULL,
+    CONSTRAINT [PK_PE_SC_Question] PRIMARY KEY ([ID])
+)
+GO
+
+CREATE TABLE [dbo].[PE_SC_Reply] (
+    [ID] [int] NOT NULL,
+    [QuestionID] [int] NOT NULL,
+    [ReplyCreator] [nvarchar](50) NULL,
+    [ReplyTime] [datetime] NOT NULL,
+    [ReplyContent] [ntext] NULL,
+    CONSTRAINT [PK_PE_SC_Reply] PRIMARY KEY ([ID])
+)
+GO
+
+CREATE TABLE [dbo].[PE_SC_QuestionFavorite] (
+    [QuestionID] [int] NOT NULL,
+    [AdminID] [int] NOT NULL,
+    CONSTRAINT [PK_PE_SC_QuestionFavorite] PRIMARY KEY ([QuestionID], [AdminID])
+)
+GO
+
+-- 资金明细：客户的收入、支出与银行汇款（Client.Income/Payment/Remit）写入；MoneyType 1 现金，2 银行汇款，4 资金余额；
+-- CurrencyType 1 人民币；Money 为负即支出。
+CREATE TABLE [dbo].[PE_BankrollItem] (
+    [ItemID] [int] NOT NULL,
+    [UserName] [nvarchar](50) NULL,
+    [ClientID] [int] NOT NULL DEFAULT (0),
+    [DateAndTime] [datetime] NULL,
+    [Money] [money] NOT NULL DEFAULT (0),
+    [MoneyType] [int] NOT NULL DEFAULT (0),
+    [CurrencyType] [int] NOT NULL DEFAULT (1),
+    [Bank] [nvarchar](100) NULL,
+    [EBankID] [int] NOT NULL DEFAULT (0),
+    [OrderID] [int] NOT NULL DEFAULT (0),
+    [PaymentID] [int] NOT NULL DEFAULT (0),
+    [Remark] [nvarchar](255) NULL,
+    [LogTime] [datetime] NULL,
+    [Inputer] [nvarchar](50) NULL,
+    [IP] [nvarchar](50) NULL,
+    [Status] [int] NOT NULL DEFAULT (0),
+    [Memo] [ntext] NULL,
+    CONSTRAINT [PK_PE_BankrollItem] PRIMARY KEY ([ItemID])
+)
+GO
+
+-- 添加客户：创建时间与最后联系时间取添加的时间
+CREATE PROCEDURE [PR_Crm_Client_Add]
+    @ClientID int, @ParentID int, @ClientNum nvarchar(50), @ClientType int, @ClientName nvarchar(200), @ShortedForm nvarchar(100),
+    @Area int, @ClientField int, @ValueLevel int, @CreditLevel int, @Importance int, @ConnectionLevel int, @GroupID int,
+    @SourceType int, @PhaseType int, @Remark ntext, @Owner nvarchar(50), @UpdateTime datetime
+AS
+INSERT INTO [PE_Client] ([ClientID], [ParentID], [ClientNum], [ClientType], [ClientName], [ShortedForm], [Area], [ClientField], [ValueLevel],
+    [CreditLevel], [Importance], [ConnectionLevel], [GroupID], [SourceType], [PhaseType], [Remark], [CreateTime], [UpdateTime], [Owner], [LastContactedTime])
+VALUES (@ClientID, @ParentID, @ClientNum, @ClientType, @ClientName, @ShortedForm, @Area, @ClientField, @ValueLevel,
+    @CreditLevel, @Importance, @ConnectionLevel, @GroupID, @SourceType, @PhaseType, @Remark, @UpdateTime, @UpdateTime, @Owner, @UpdateTime)
+GO
+
+-- 合并客户：从属客户的联系人、联系记录、投诉、服务、提醒、资金明细和历程归主客户，余额并入主客户，
+-- 从属客户及其企业资料删除，主客户记下一条历程
+CREATE PROCEDURE [PR_Crm_Client_Merge]
+    @PrincipalID int, @SubordinateID int, @MergeReason nvarchar(4000), @MergeUser nvarchar(50)
+AS
+UPDATE [PE_Contacter] SET [ClientID] = @PrincipalID WHERE [ClientID] = @SubordinateID
+UPDATE [PE_ClientAnnal] SET [ClientID] = @PrincipalID WHERE [ClientID] = @SubordinateID
+UPDATE [PE_ComplainItem] SET [ClientID] = @PrincipalID WHERE [ClientID] = @SubordinateID
+UPDATE [PE_ServiceItem] SET [ClientID] = @PrincipalID WHERE [ClientID] = @SubordinateID
+UPDATE [PE_RemindItem] SET [CorrelativeClient] = @PrincipalID WHERE [CorrelativeClient] = @SubordinateID
+UPDATE [PE_BankrollItem] SET [ClientID] = @PrincipalID WHERE [ClientID] = @SubordinateID
+UPDATE [PE_ClientHistory] SET [ClientID] = @PrincipalID WHERE [ClientID] = @SubordinateID
+UPDATE [PE_Users] SET [ClientID] = @PrincipalID WHERE [ClientID] = @SubordinateID
+UPDATE [PE_Client] SET [Balance] = [Balance] + ISNULL((SELECT [Balance] FROM [PE_Client] WHERE [ClientID] = @SubordinateID), 0) WHERE [ClientID] = @PrincipalID
+INSERT INTO [PE_ClientHistory] ([ClientHistoryID], [ClientID], [ActionName], [ActionTime], [UserName], [Remark])
+SELECT ISNULL(MAX([ClientHistoryID]), 0) + 1, @PrincipalID, N'合并客户', GETDATE(), @MergeUser, (SELECT [ClientName] FROM [PE_Client] WHERE [ClientID] = @SubordinateID) + N'：' + @MergeReason FROM [PE_ClientHistory]
+DELETE FROM [PE_Company] WHERE [ClientID] = @SubordinateID
+DELETE FROM [PE_Client] WHERE [ClientID] = @SubordinateID
+GO
+
+-- 删除提醒：@condition 为以逗号分隔的提醒ID
+CREATE PROCEDURE [PR_Crm_RemindItem_Delete]
+    @condition nvarchar(4000)
+AS
+DELETE FROM [PE_RemindItem] WHERE ',' + REPLACE(@condition, ' ', '') + ',' LIKE '%,' + CAST([RemindId] AS nvarchar(20)) + ',%'
+GO
+
+-- 到期的提醒（@time 1：三个月内已到期的，2：今天到期的）与其创建者的联系方式（创建者所用会员的联系人资料）；第二个结果为各创建者
+CREATE PROCEDURE [PR_Crm_RemindItem_GetInfoByTime]
+    @time int
+AS
+DECLARE @Begin datetime
+DECLARE @End datetime
+IF @time = 1
+BEGIN
+    SET @Begin = DATEADD(mm, -3, GETDATE())
+    SET @End = GETDATE()
+END
+ELSE
+BEGIN
+    SET @Begin = CONVERT(datetime, CONVERT(nvarchar(10), GETDATE(), 120))
+    SET @End = DATEADD(dd, 1, @Begin)
+END
+SELECT R.[Creater] AS CREATER, R.[RemindByEmail] AS REMINDBYEMAIL, R.[RemindBySms] AS REMINDBYSMS, R.[RemindContent] AS REMINDCONTENT,
+    C.[Mobile] AS MOBILE, C.[PHS] AS PHS, ISNULL(C.[Email], U.[Email]) AS EMAIL
+FROM [PE_RemindItem] R LEFT JOIN [PE_Admin] A ON A.[AdminName] = R.[Creater] LEFT JOIN [PE_Users] U ON U.[UserName] = A.[UserName]
+    LEFT JOIN [PE_Contacter] C ON C.[UserName] = A.[UserName]
+WHERE R.[Status] = 0 AND R.[RemindTime] >= @Begin AND R.[RemindTime] < @End
+SELECT DISTINCT [Creater] AS creater FROM [PE_RemindItem] WHERE [Status] = 0 AND [RemindTime] >= @Begin AND [RemindTime] < @End
+GO
+
+CREATE PROCEDURE [PR_Crm_ClientHistory_Add]
+    @ClientHistoryID int, @ClientID int, @Actionname nvarchar(100), @ActionTime datetime, @UserIp nvarchar(50), @Username nvarchar(50), @Remark ntext
+AS
+INSERT INTO [PE_ClientHistory] ([ClientHistoryID], [ClientID], [ActionName], [ActionTime], [UserIP], [UserName], [Remark])
+VALUES (@ClientHistoryID, @ClientID, @Actionname, @ActionTime, @UserIp, @Username, @Remark)
+GO
+
+CREATE PROCEDURE [PR_Crm_ClientHistoryItem_Add]
+    @ItemID int, @ClientHistoryID int, @FieldName nvarchar(100), @OldValue ntext, @NewValue ntext
+AS
+INSERT INTO [PE_ClientHistoryItem] ([ItemID], [ClientHistoryID], [FieldName], [OldValue], [NewValue])
+VALUES (@ItemID, @ClientHistoryID, @FieldName, @OldValue, @NewValue)
+GO

@@ -169,7 +169,7 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Crm
                         case "具体设置": NextContact.RemindTime = DataConverter.CDate(TxtServiceTime.Text); break;
                     }
                     NextContact.Status = false;
-                    RemindItem.Add(NextContact);
+                    Bll.Crm.RemindItem.Add(NextContact);
                 }
                 if (ClientAnnalBll.Add(clientAnnalInfo))
                 {

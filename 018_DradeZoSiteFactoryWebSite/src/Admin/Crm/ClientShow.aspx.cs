@@ -918,7 +918,7 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Crm
 
         protected void LBtnDelete_Click(object sender, EventArgs e)
         {
-            int i = ClientAnnal.Delete(((LinkButton)sender).CommandArgument);
+            int i = Bll.Crm.ClientAnnal.Delete(((LinkButton)sender).CommandArgument);
             if (i > 0)
                 WriteSuccessMsg("删除成功！", "ClientShow.aspx?ClientID=" + BasePage.RequestString("ClientID", "-1") + "&ClientName=" + BasePage.RequestString("ClientName"));
         }
@@ -955,7 +955,7 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Crm
 
         protected void LBtnDeleteRemind_Click(object sender, EventArgs e)
         {
-            if (RemindItem.Delete(((LinkButton)sender).CommandArgument))
+            if (Bll.Crm.RemindItem.Delete(((LinkButton)sender).CommandArgument))
             {
                 WriteSuccessMsg("删除成功！", "RemindItemManage.aspx");
             }
@@ -963,7 +963,7 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Crm
 
         protected void LBtnChangeStatus_Click(object sender, EventArgs e)
         {
-            RemindItem.SetStatus(DataConverter.CLng(((LinkButton)sender).CommandArgument), true);
+            Bll.Crm.RemindItem.SetStatus(DataConverter.CLng(((LinkButton)sender).CommandArgument), true);
             EgvRemind.DataBind();
         }
 

@@ -7,6 +7,7 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Crm
     using DradeZo.SiteFactory.Model;
     using DradeZo.SiteFactory.Model.Crm;
     using DradeZo.SiteFactory.ModelControls;
+    using DradeZo.SiteFactory.ExtendedControls;
     using DradeZo.SiteFactory.Web.UI;
     using System;
     using System.Collections.Generic;

@@ -28,14 +28,14 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Crm
         //（单个删除）
         protected void LBtnDelete_Click(object sender, EventArgs e)
         {
-            if (RemindItem.Delete((sender as LinkButton).CommandArgument))
+            if (Bll.Crm.RemindItem.Delete((sender as LinkButton).CommandArgument))
                 WriteSuccessMsg("删除成功！", "RemindItemManage.aspx");
         }
 
         //（批量删除）
         protected void BtnDeleteList_Click(object sender, EventArgs e)
         {
-            if (RemindItem.Delete(EgvRemind.SelectList.ToString()))
+            if (Bll.Crm.RemindItem.Delete(EgvRemind.SelectList.ToString()))
                 WriteSuccessMsg("删除成功！", "RemindItemManage.aspx");
         }
 
@@ -44,7 +44,7 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Crm
         /// </summary>
         protected void LBtnChangeStatus_Click(object sender, EventArgs e)
         {
-            RemindItem.SetStatus(DataConverter.CLng((sender as LinkButton).CommandArgument), true);
+            Bll.Crm.RemindItem.SetStatus(DataConverter.CLng((sender as LinkButton).CommandArgument), true);
             odsRmind.DataBind();
             EgvRemind.DataBind();
         }

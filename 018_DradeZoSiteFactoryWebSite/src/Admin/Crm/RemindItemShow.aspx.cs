@@ -16,7 +16,7 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Crm
         {
             if (!IsPostBack)
             {
-                var record = RemindItem.GetInfoByRemindId(RequestInt32("RemindId"));
+                var record = Bll.Crm.RemindItem.GetInfoByRemindId(RequestInt32("RemindId"));
                 CorrelativeClient.Text = Client.GetClientById(record.CorrelativeClient).ClientName;
                 CorrelativeContacter.Text = Contacter.GetContacterById(DataConverter.CLng(record.CorrelativeContacter)).TrueName;
                 RemindContent.Text = record.RemindContent;

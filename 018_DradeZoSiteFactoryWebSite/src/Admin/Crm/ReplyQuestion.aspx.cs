@@ -315,7 +315,7 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Crm
                 }
             }
 
-            DropQuestionType.DataSource = QuestionType.GetTypeList();
+            DropQuestionType.DataSource = Bll.Crm.QuestionType.GetTypeList();
             DropQuestionType.DataBind();
         }
 

@@ -21,5 +21,7 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Crm
         protected global::System.Web.UI.WebControls.Literal LtrConfirmFeedback;
         protected global::System.Web.UI.WebControls.HiddenField HdnItemId;
         protected global::DradeZo.SiteFactory.ExtendedControls.ExtendedButton BtnModify;
+        protected global::System.Web.UI.WebControls.Label LblServicePoint;
+        protected global::DradeZo.SiteFactory.ExtendedControls.ExtendedButton BtnModifyService;
     }
 }

@@ -57,7 +57,7 @@ namespace DradeZo.SiteFactory.WebSite.User.Crm
                     return;
                 }
 
-                QuestionInfo info = Question.GetQuestionById(BasePage.RequestInt32("ID"));
+                QuestionInfo info = Bll.Crm.Question.GetQuestionById(BasePage.RequestInt32("ID"));
                 if (info.IsNull )
                 {
                     this.WriteErrMsg(BasePage.GetGlobalDynamicPage("User_RepliyQuestion_ErrInexistence"), BasePage.AppendUrl("MyQuestions.aspx"));
@@ -166,13 +166,13 @@ namespace DradeZo.SiteFactory.WebSite.User.Crm
                 info.ReplyContent = info.ReplyContent.Replace("load=\"resizepic(this)\"", "onload=\"resizepic(this)\"");
                 if (Reply.Add(info))
                 {
-                    IsSucceed = Question.UpdateCreateTime(info.ReplyTime, info.QuestionId);
-                     IsSucceed = Question.Update(info.QuestionId, PEContext.Current.User.UserName, info.ReplyTime);
+                    IsSucceed = Bll.Crm.Question.UpdateCreateTime(info.ReplyTime, info.QuestionId);
+                     IsSucceed = Bll.Crm.Question.Update(info.QuestionId, PEContext.Current.User.UserName, info.ReplyTime);
                 }
 
                 if (IsSucceed)
                 {
-                    InitControls(Question.GetQuestionById(BasePage.RequestInt32("ID")));
+                    InitControls(Bll.Crm.Question.GetQuestionById(BasePage.RequestInt32("ID")));
                     RptReply.DataBind();
                     TxtQuestionContent.Value = string.Empty;
                 }
@@ -184,14 +184,14 @@ namespace DradeZo.SiteFactory.WebSite.User.Crm
         }
         protected void BtnSolved_Click(object sender, EventArgs e)
         {
-            QuestionInfo info = Question.GetQuestionById(BasePage.RequestInt32("ID"));
+            QuestionInfo info = Bll.Crm.Question.GetQuestionById(BasePage.RequestInt32("ID"));
             info.ReplyCreator = PEContext.Current.User.UserName;
             info.ReplyTime= DateTime.Now;
             info.IsReply = true;
             info.IsSolved = true;
             info.Score = 0;
 
-            if (Question.Update(info))
+            if (Bll.Crm.Question.Update(info))
             {
                 ReplyInfo reply = new ReplyInfo();
                 reply.QuestionId = info.Id;
