@@ -1,12 +1,15 @@
 using DradeZo.SiteFactory.IDal.AccessManage;
+using DradeZo.SiteFactory.IDal.Accessories;
 using DradeZo.SiteFactory.IDal.Blog;
 using DradeZo.SiteFactory.IDal.Crm;
+using DradeZo.SiteFactory.IDal.Collection;
 using DradeZo.SiteFactory.IDal.Government;
 using DradeZo.SiteFactory.IDal.Official;
 using DradeZo.SiteFactory.IDal.QA;
 using DradeZo.SiteFactory.IDal.Recruitment;
 using DradeZo.SiteFactory.IDal.SiteGroup;
 using DradeZo.SiteFactory.IDal.Ssms;
+using DradeZo.SiteFactory.IDal.Survey;
 using DradeZo.SiteFactory.IDal.UserManage;
 
 namespace DradeZo.SiteFactory.DalFactory
@@ -301,6 +304,60 @@ namespace DradeZo.SiteFactory.DalFactory
         public static IUserPermissions CreatePermissionAccess()
         {
             return new SqlServerDal.AccessManage.UserPermissions();
+        }
+
+        #endregion
+
+        #region Accessories
+
+        public static IAuthor CreateAuthor()
+        {
+            return new SqlServerDal.Accessories.Author();
+        }
+
+        public static IChoiceset CreateChoiceset()
+        {
+            return new SqlServerDal.Accessories.Choiceset();
+        }
+
+        public static IFiles CreateFiles()
+        {
+            return new SqlServerDal.Accessories.Files();
+        }
+
+        public static IKeywords CreateKeywords()
+        {
+            return new SqlServerDal.Accessories.Keywords();
+        }
+
+        public static IMailSubscribes CreateMailSubscribes()
+        {
+            return new SqlServerDal.Accessories.MailSubscribes();
+        }
+
+        public static IMailSubscriptionItem CreateMailSubscriptionItem()
+        {
+            return new SqlServerDal.Accessories.MailSubscriptionItem();
+        }
+
+        public static IMessage CreateMessage()
+        {
+            return new SqlServerDal.Accessories.Message();
+        }
+
+        public static IPayPlatform CreatePayPlatform()
+        {
+            return new SqlServerDal.Accessories.PayPlatform();
+        }
+
+        public static IRegion CreateRegion()
+        {
+            return new SqlServerDal.Accessories.Region();
+        }
+
+        public static ISource CreateSource()
+        {
+            return new SqlServerDal.Accessories.Source();
         }
 
         #endregion
@@ -725,6 +782,38 @@ namespace DradeZo.SiteFactory.DalFactory
         public static IHelpCategory CreateHelpCategory()
         {
             return new SqlServerDal.Admin.Official.HelpCategory();
+        }
+
+        #endregion
+
+        #region Survey
+
+        /// <summary>
+        /// 生成问卷调查问题数据层的实例化对象
+        /// </summary>
+        public static ISurveyField CreateSurveyField()
+        {
+            return new SqlServerDal.Survey.SurveyField();
+        }
+
+        /// <summary>
+        /// 生成问卷调查答卷数据层的实例化对象
+        /// </summary>
+        public static ISurveyRecord CreateSurveyRecord()
+        {
+            return new SqlServerDal.Survey.SurveyRecord();
+        }
+
+        #endregion
+
+        #region Collection
+
+        /// <summary>
+        /// 生成采集项目数据层的实例化对象
+        /// </summary>
+        public static ICollectionItem CreateCollectionItem()
+        {
+            return new SqlServerDal.Collection.CollectionItem();
         }
 
         #endregion
