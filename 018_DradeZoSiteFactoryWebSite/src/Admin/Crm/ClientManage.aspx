@@ -9,9 +9,9 @@
     <form id="form1" runat="server">
         <pe:ExtendedSiteMapPath ID="SmpNavigator" runat="server" />
         <ul>
-            <li><asp:LinkButton ID="LinkAll" runat="server" CommandArgument="0" OnClick="ShowBookmarks"><pec:ExtendedLiteral ID="LitAll" runat="server" />所有客户</asp:LinkButton></li>
-            <li><asp:LinkButton ID="LinkEnterprise" runat="server" CommandArgument="1" OnClick="ShowBookmarks"><pec:ExtendedLiteral ID="LitEnterprise" runat="server" />企业客户</asp:LinkButton></li>
-            <li><asp:LinkButton ID="LinkIndividual" runat="server" CommandArgument="2" OnClick="ShowBookmarks"><pec:ExtendedLiteral ID="LitIndividual" runat="server" />个人客户</asp:LinkButton></li>
+            <pec:ExtendedLiteral ID="LitAll" runat="server" BeginTag="<li " />><asp:LinkButton ID="LinkAll" runat="server" CommandArgument="0" OnClick="ShowBookmarks">所有客户</asp:LinkButton></li>
+            <pec:ExtendedLiteral ID="LitEnterprise" runat="server" BeginTag="<li " />><asp:LinkButton ID="LinkEnterprise" runat="server" CommandArgument="1" OnClick="ShowBookmarks">企业客户</asp:LinkButton></li>
+            <pec:ExtendedLiteral ID="LitIndividual" runat="server" BeginTag="<li " />><asp:LinkButton ID="LinkIndividual" runat="server" CommandArgument="2" OnClick="ShowBookmarks">个人客户</asp:LinkButton></li>
         </ul>
         <pe:ExtendedGridView ID="EgvClient" runat="server" DataSourceID="OdsClient" DataKeyNames="ClientId" AutoGenerateColumns="false"
             AutoGenerateCheckBoxColumn="true" AllowPaging="true" PageSize="20" EmptyDataText="没有客户！"

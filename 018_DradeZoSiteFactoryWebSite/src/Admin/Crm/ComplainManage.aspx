@@ -9,11 +9,11 @@
     <form id="form1" runat="server">
         <pe:ExtendedSiteMapPath ID="SmpNavigator" runat="server" />
         <ul>
-            <li><asp:LinkButton ID="LinkAll" runat="server" CommandArgument="0" OnClick="ShowBookmarks"><pec:ExtendedLiteral ID="LitAll" runat="server" />所有投诉</asp:LinkButton></li>
-            <li><asp:LinkButton ID="LinkUnDo" runat="server" CommandArgument="4" OnClick="ShowBookmarks"><pec:ExtendedLiteral ID="LitUnDo" runat="server" />未处理</asp:LinkButton></li>
-            <li><asp:LinkButton ID="LinkDoing" runat="server" CommandArgument="5" OnClick="ShowBookmarks"><pec:ExtendedLiteral ID="LitDoing" runat="server" />处理中</asp:LinkButton></li>
-            <li><asp:LinkButton ID="LinkDo" runat="server" CommandArgument="6" OnClick="ShowBookmarks"><pec:ExtendedLiteral ID="LitDo" runat="server" />已处理</asp:LinkButton></li>
-            <li><asp:LinkButton ID="LinkBack" runat="server" CommandArgument="7" OnClick="ShowBookmarks"><pec:ExtendedLiteral ID="LitBack" runat="server" />已回访</asp:LinkButton></li>
+            <pec:ExtendedLiteral ID="LitAll" runat="server" BeginTag="<li " />><asp:LinkButton ID="LinkAll" runat="server" CommandArgument="0" OnClick="ShowBookmarks">所有投诉</asp:LinkButton></li>
+            <pec:ExtendedLiteral ID="LitUnDo" runat="server" BeginTag="<li " />><asp:LinkButton ID="LinkUnDo" runat="server" CommandArgument="4" OnClick="ShowBookmarks">未处理</asp:LinkButton></li>
+            <pec:ExtendedLiteral ID="LitDoing" runat="server" BeginTag="<li " />><asp:LinkButton ID="LinkDoing" runat="server" CommandArgument="5" OnClick="ShowBookmarks">处理中</asp:LinkButton></li>
+            <pec:ExtendedLiteral ID="LitDo" runat="server" BeginTag="<li " />><asp:LinkButton ID="LinkDo" runat="server" CommandArgument="6" OnClick="ShowBookmarks">已处理</asp:LinkButton></li>
+            <pec:ExtendedLiteral ID="LitBack" runat="server" BeginTag="<li " />><asp:LinkButton ID="LinkBack" runat="server" CommandArgument="7" OnClick="ShowBookmarks">已回访</asp:LinkButton></li>
         </ul>
         <pe:ExtendedGridView ID="EgvComplain" runat="server" DataSourceID="OdsComplain" DataKeyNames="ItemId" AutoGenerateColumns="false"
             AutoGenerateCheckBoxColumn="true" AllowPaging="true" PageSize="20" EmptyDataText="没有投诉记录！" OnRowDataBound="EgvComplain_RowDataBound">

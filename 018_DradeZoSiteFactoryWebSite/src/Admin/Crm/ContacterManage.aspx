@@ -9,9 +9,9 @@
     <form id="form1" runat="server">
         <pe:ExtendedSiteMapPath ID="SmpNavigator" runat="server" />
         <ul>
-            <li><asp:LinkButton ID="LinkAll" runat="server" CommandArgument="0" OnClick="ShowBookmarks"><pec:ExtendedLiteral ID="LitAllContacter" runat="server" />所有联系人</asp:LinkButton></li>
-            <li><asp:LinkButton ID="LinkMain" runat="server" CommandArgument="3" OnClick="ShowBookmarks"><pec:ExtendedLiteral ID="LitMainConteacter" runat="server" />主联系人</asp:LinkButton></li>
-            <li><asp:LinkButton ID="LinkOther" runat="server" CommandArgument="4" OnClick="ShowBookmarks"><pec:ExtendedLiteral ID="LitOtherConteacter" runat="server" />其他联系人</asp:LinkButton></li>
+            <pec:ExtendedLiteral ID="LitAllContacter" runat="server" BeginTag="<li " />><asp:LinkButton ID="LinkAll" runat="server" CommandArgument="0" OnClick="ShowBookmarks">所有联系人</asp:LinkButton></li>
+            <pec:ExtendedLiteral ID="LitMainConteacter" runat="server" BeginTag="<li " />><asp:LinkButton ID="LinkMain" runat="server" CommandArgument="3" OnClick="ShowBookmarks">主联系人</asp:LinkButton></li>
+            <pec:ExtendedLiteral ID="LitOtherConteacter" runat="server" BeginTag="<li " />><asp:LinkButton ID="LinkOther" runat="server" CommandArgument="4" OnClick="ShowBookmarks">其他联系人</asp:LinkButton></li>
         </ul>
         <pe:ExtendedGridView ID="EgvContacter" runat="server" DataSourceID="OdsContacter" DataKeyNames="ContacterId" AutoGenerateColumns="false"
             AutoGenerateCheckBoxColumn="true" AllowPaging="true" PageSize="20" EmptyDataText="没有联系人！"

@@ -9,9 +9,9 @@
     <form id="form1" runat="server">
         <pe:ExtendedSiteMapPath ID="SmpNavigator" runat="server" />
         <ul>
-            <li><asp:LinkButton ID="LinkAll" runat="server" OnClick="ShowBookmarks"><pec:ExtendedLiteral ID="LitAll" runat="server" />全部提醒</asp:LinkButton></li>
-            <li><asp:LinkButton ID="LinkUnFinish" runat="server" OnClick="ShowBookmarks"><pec:ExtendedLiteral ID="LitUnFinish" runat="server" />未处理</asp:LinkButton></li>
-            <li><asp:LinkButton ID="LinkFinish" runat="server" OnClick="ShowBookmarks"><pec:ExtendedLiteral ID="LitFinish" runat="server" />已处理</asp:LinkButton></li>
+            <pec:ExtendedLiteral ID="LitAll" runat="server" BeginTag="<li " />><asp:LinkButton ID="LinkAll" runat="server" OnClick="ShowBookmarks">全部提醒</asp:LinkButton></li>
+            <pec:ExtendedLiteral ID="LitUnFinish" runat="server" BeginTag="<li " />><asp:LinkButton ID="LinkUnFinish" runat="server" OnClick="ShowBookmarks">未处理</asp:LinkButton></li>
+            <pec:ExtendedLiteral ID="LitFinish" runat="server" BeginTag="<li " />><asp:LinkButton ID="LinkFinish" runat="server" OnClick="ShowBookmarks">已处理</asp:LinkButton></li>
         </ul>
         <pe:ExtendedGridView ID="EgvRemind" runat="server" DataSourceID="odsRmind" DataKeyNames="RemindId" AutoGenerateColumns="false"
             AutoGenerateCheckBoxColumn="true" AllowPaging="true" PageSize="20" EmptyDataText="没有预约提醒！" OnRowDataBound="EgvService_RowDataBound">

@@ -9,9 +9,9 @@
     <form id="form1" runat="server">
         <pe:ExtendedSiteMapPath ID="SmpNavigator" runat="server" />
         <ul>
-            <li><asp:LinkButton ID="LinkAll" runat="server" CommandArgument="0" OnClick="ShowBookmarks"><pec:ExtendedLiteral ID="LitAll" runat="server" />所有服务</asp:LinkButton></li>
-            <li><asp:LinkButton ID="LinkUnFinish" runat="server" CommandArgument="1" OnClick="ShowBookmarks"><pec:ExtendedLiteral ID="LitUnFinish" runat="server" />未回访</asp:LinkButton></li>
-            <li><asp:LinkButton ID="LinkFinish" runat="server" CommandArgument="2" OnClick="ShowBookmarks"><pec:ExtendedLiteral ID="LitFinish" runat="server" />已回访</asp:LinkButton></li>
+            <pec:ExtendedLiteral ID="LitAll" runat="server" BeginTag="<li " />><asp:LinkButton ID="LinkAll" runat="server" CommandArgument="0" OnClick="ShowBookmarks">所有服务</asp:LinkButton></li>
+            <pec:ExtendedLiteral ID="LitUnFinish" runat="server" BeginTag="<li " />><asp:LinkButton ID="LinkUnFinish" runat="server" CommandArgument="1" OnClick="ShowBookmarks">未回访</asp:LinkButton></li>
+            <pec:ExtendedLiteral ID="LitFinish" runat="server" BeginTag="<li " />><asp:LinkButton ID="LinkFinish" runat="server" CommandArgument="2" OnClick="ShowBookmarks">已回访</asp:LinkButton></li>
         </ul>
         <pe:ExtendedGridView ID="EgvService" runat="server" DataSourceID="OdsService" DataKeyNames="ItemId" AutoGenerateColumns="false"
             AutoGenerateCheckBoxColumn="true" AllowPaging="true" PageSize="20" EmptyDataText="没有服务记录！" OnRowDataBound="EgvService_RowDataBound">

@@ -1,0 +1,128 @@
+using System.Collections.Generic;
+using System.Linq;
+using System.Net;
+using System.Text.RegularExpressions;
+using System.Web;
+using Xunit;
+
+namespace DradeZo.Tests
+{
+    /// <summary>
+    /// The Admin/Crm and User/Crm pages on the site: client 1 甲公司 with its contacter 张三, member alice (group 1,
+    /// which Config/Question.Config lets ask) with her question 1 that the administrator has answered.
+    /// </summary>
+    public class CrmPagesTests : IClassFixture<CrmPagesTests.Site>
+    {
+        readonly Site m_Site;
+
+        public CrmPagesTests(Site site)
+        {
+            m_Site = site;
+        }
+
+        /// <summary>Posts the page's form as the browser would: its hidden fields with the given fields.</summary>
+        SiteFixture.Reply Post(string path, CookieContainer cookies, params string[] fields)
+        {
+            string page = m_Site.Send(path, cookies).Body;
+            var form = Regex.Matches(page, "<input type=\"hidden\" name=\"([^\"]*)\" id=\"[^\"]*\" value=\"([^\"]*)\"").Cast<Match>()
+                .Select(m => HttpUtility.UrlEncode(m.Groups[1].Value) + "=" + HttpUtility.UrlEncode(HttpUtility.HtmlDecode(m.Groups[2].Value)))
+                .Concat(fields.Select(f => HttpUtility.UrlEncode(f.Substring(0, f.IndexOf('='))) + "=" + HttpUtility.UrlEncode(f.Substring(f.IndexOf('=') + 1))));
+            return m_Site.Send(path, cookies, string.Join("&", form));
+        }
+
+        CookieContainer Admin()
+        {
+            var cookies = new CookieContainer();
+            m_Site.SignIn(cookies, "admin", "secret", "/");
+            return cookies;
+        }
+
+        [Fact]
+        public void AComplaintIsRecordedThenProcessedThenCalledBack()
+        {
+            CookieContainer cookies = Admin();
+            Assert.Contains("恭喜，添加投诉记录成功！", Post("/Admin/Crm/Complain.aspx?ClientID=1", cookies, "TxtDateAndTime=2024-05-01 08:00:00", "TxtTitle=发货太慢",
+                "SelectClient$TxtText=甲公司", "DropContacterId=1", "DropComplainType=2", "DropComplainMode=0", "DropMagnitudeOfExigence=1",
+                "SelectFirstReceiver$TxtText=admin", "BtnSave=保存").Body);
+            Assert.Contains("<td>未处理</td>", m_Site.Send("/Admin/Crm/ComplainManage.aspx", cookies).Body);
+
+            Assert.Contains("恭喜，添加处理记录成功！", Post("/Admin/Crm/ComplainShow.aspx?ItemId=1", cookies, "DpkEnd=2024-05-02", "TxtEndTime=10:00:00",
+                "TxtProcessor=admin", "TxtProcess=催发", "TxtResult=已发货", "BtnSaveProcess=保存处理记录").Body);
+            Assert.Contains("恭喜，添加回访记录成功！", Post("/Admin/Crm/ComplainShow.aspx?ItemId=1", cookies, "DpkFeedBack=2024-05-03", "TxtFreeBackTime=09:30:00",
+                "TxtConfirmCaller=admin", "DropConfirmScore=0", "BtnSaveFeedBack=保存回访记录").Body);
+            string list = m_Site.Send("/Admin/Crm/ComplainManage.aspx", cookies).Body;
+            Assert.Contains("<td>已回访</td>", list);
+            Assert.Contains("<td>交货延误</td>", list);
+        }
+
+        [Fact]
+        public void AServiceIsRecordedThenConfirmedWithTheClientsScore()
+        {
+            CookieContainer cookies = Admin();
+            Assert.Contains("恭喜，添加服务成功！", Post("/Admin/Crm/Service.aspx?ClientID=1", cookies, "TxtServiceTitle=上门安装", "SelectClient$TxtText=甲公司",
+                "DropContacterID=1", "SelectProcessor$TxtText=admin", "DropServiceType=1", "DropServiceMode=1", "TxtServiceTime=2024-05-01 09:00:00",
+                "DropTakeTime=0", "TxtPoint=5", "DropServiceResult=0", "BtnSave=保存").Body);
+            Assert.Contains(">上门安装</a>", m_Site.Send("/Admin/Crm/ServiceManage.aspx", cookies).Body);
+
+            Assert.Equal("/Admin/Crm/ServiceManage.aspx", Post("/Admin/Crm/ServiceConfirm.aspx?ItemId=1", cookies, "DpkConfirmDate=2024-05-02",
+                "TxtConfirmTime=11:00:00", "TxtConfirmCaller=admin", "DropConfirmScore=0", "BtnSave=保存回访记录").Location);
+            string list = m_Site.Send("/Admin/Crm/ServiceManage.aspx", cookies).Body;
+            Assert.Contains("<td>非常满意</td>", list);
+            Assert.Contains("<td>5</td>", list);
+        }
+
+        [Fact]
+        public void AQuestionTypeWithoutANameIsRefusedWithThePagesMessage()
+        {
+            CookieContainer cookies = Admin();
+            string page = Post("/Admin/Crm/QuestionType.aspx", cookies, "TxtCategoryName=", "BtnSave=保存").Body;
+            Assert.Contains("问题类型名称不能为空！", page);
+            Assert.DoesNotContain("成功添加问题类型", page);
+        }
+
+        [Fact]
+        public void AMemberReadsTheAnswerToTheirQuestionAndAsksOn()
+        {
+            var cookies = new CookieContainer();
+            m_Site.Send("/MemberSignIn.aspx?UserName=alice", cookies);
+            Assert.Contains("管理员回复数量：1", m_Site.Send("/User/Crm/MyQuestions.aspx", cookies).Body);
+            string page = m_Site.Send("/User/Crm/ReplyQuestion.aspx?ID=1", cookies).Body;
+            Assert.Contains("无法安装", page);
+            Assert.Contains("请先重启服务", page);
+
+            page = Post("/User/Crm/ReplyQuestion.aspx?ID=1", cookies, "TxtQuestionContent=重启后仍不行", "BtnReply=回复").Body;
+            Assert.Contains("重启后仍不行", page);
+            Assert.Contains("回复会员：alice", page);
+        }
+
+        /// <summary>
+        /// The site with the rows above and MemberSignIn.aspx, which signs a member in as UserLogOn.aspx (out of the
+        /// build) does once the password checks out.
+        /// </summary>
+        public sealed class Site : SiteFixture
+        {
+            const string SignIn = @"<%@ Page Language=""C#"" %>
+<%@ Import Namespace=""System.Web.Security"" %>
+<%@ Import Namespace=""DradeZo.Framework.Components"" %>
+<%@ Import Namespace=""DradeZo.SiteFactory.Bll.UserManage"" %>
+<script runat=""server"">
+    protected void Page_Load(object sender, EventArgs e)
+    {
+        var userInfo = Users.GetUsersByUserName(Request.QueryString[""UserName""]);
+        var principal = new UserPrincipal { UserName = userInfo.UserName, LastPassword = userInfo.LastPassword };
+        var ticket = new FormsAuthenticationTicket(1, userInfo.UserName, DateTime.Now, DateTime.MaxValue, false, principal.SerializeToString());
+        ManageCookies.CreateUserCookie(ticket, false, DateTime.Now);
+    }
+</script>";
+
+            public Site() : base("MemberSignIn.aspx", SignIn)
+            {
+                Execute("INSERT INTO PE_Client (ClientID, ClientName, ShortedForm, ClientType, CreateTime, UpdateTime, LastContactedTime, Owner) VALUES (1, N'甲公司', N'甲', 0, GETDATE(), GETDATE(), GETDATE(), 'admin')");
+                Execute("INSERT INTO PE_Contacter (ContacterID, ClientID, UserType, TrueName, CreateTime, UpdateTime) VALUES (1, 1, 0, N'张三', GETDATE(), GETDATE())");
+                Execute("INSERT INTO PE_Users (UserID, GroupID, UserName, LastPassword, UserPoint) VALUES (1, 1, 'alice', 'pw', 100)");
+                Execute("INSERT INTO PE_SC_Question (ID, TypeID, QuestionTitle, QuestionContent, QuestionCreator, QuestionCreateTime, Score, IsPublic, IsReply, ReplyCreator, ReplyTime, LastUpdateTime) VALUES (1, 0, N'无法安装', N'安装时报错', 'alice', GETDATE(), 10, 1, 1, 'admin', GETDATE(), GETDATE())");
+                Execute("INSERT INTO PE_SC_Reply (ID, QuestionID, ReplyCreator, ReplyTime, ReplyContent) VALUES (1, 1, 'admin', GETDATE(), N'请先重启服务')");
+            }
+        }
+    }
+}
