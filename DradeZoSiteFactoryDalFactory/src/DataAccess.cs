@@ -229,66 +229,105 @@ namespace DradeZo.SiteFactory.DalFactory
 
         #region Crm
 
+        /// <summary>
+        /// 生成客户数据层的实例化对象
+        /// </summary>
         public static IClient CreateClient()
         {
             return new SqlServerDal.Crm.Client();
         }
 
+        /// <summary>
+        /// 生成客户联系记录数据层的实例化对象
+        /// </summary>
         public static IClientAnnal CreateClientAnnal()
         {
             return new SqlServerDal.Crm.ClientAnnal();
         }
 
+        /// <summary>
+        /// 生成客户删除数据层的实例化对象
+        /// </summary>
         public static IClientDelete CreateClientDelete()
         {
             return new SqlServerDal.Crm.ClientDelete();
         }
 
+        /// <summary>
+        /// 生成客户合并历史数据层的实例化对象
+        /// </summary>
         public static IClientHitory CreateClientHistory()
         {
             return new SqlServerDal.Crm.ClientHistory();
         }
 
+        /// <summary>
+        /// 生成企业资料数据层的实例化对象
+        /// </summary>
         public static ICompany CreateCompany()
         {
             return new SqlServerDal.Crm.Company();
         }
 
+        /// <summary>
+        /// 生成客户投诉数据层的实例化对象
+        /// </summary>
         public static IComplain CreateComplain()
         {
             return new SqlServerDal.Crm.Complain();
         }
 
+        /// <summary>
+        /// 生成联系人数据层的实例化对象
+        /// </summary>
         public static IContacter CreateContacter()
         {
             return new SqlServerDal.Crm.Contacter();
         }
 
+        /// <summary>
+        /// 生成服务中心问题数据层的实例化对象
+        /// </summary>
         public static IQuestion CreateQuestion()
         {
             return new SqlServerDal.Crm.Question();
         }
 
+        /// <summary>
+        /// 生成问题分配数据层的实例化对象
+        /// </summary>
         public static IQuestionAllot CreateQuestionAllot()
         {
             return new SqlServerDal.Crm.QuestionAllot();
         }
 
+        /// <summary>
+        /// 生成问题类型数据层的实例化对象
+        /// </summary>
         public static IQuestionType CreateQuestionType()
         {
             return new SqlServerDal.Crm.QuestionType();
         }
 
+        /// <summary>
+        /// 生成预约提醒数据层的实例化对象
+        /// </summary>
         public static IRemindItem CreateRemindItem()
         {
             return new SqlServerDal.Crm.RemindItem();
         }
 
+        /// <summary>
+        /// 生成问题回复数据层的实例化对象
+        /// </summary>
         public static IReply CreateReply()
         {
             return new SqlServerDal.Crm.Reply();
         }
 
+        /// <summary>
+        /// 生成客户服务数据层的实例化对象
+        /// </summary>
         public static IService CreateService()
         {
             return new SqlServerDal.Crm.Service();

@@ -16,21 +16,33 @@ namespace DradeZo.SiteFactory.SqlServerDal.Crm
     /// </summary>
     public class Client : IClient
     {
+        /// <summary>
+        /// 上次查询的客户总数
+        /// </summary>
         private int m_TotalOfClient;
 
         #region IClient 成员
 
+        /// <summary>
+        /// 添加客户（ClientId 由调用方给出）
+        /// </summary>
         public bool Add(ClientInfo clientInfo)
         {
             return DBHelper.ExecuteProc("PR_Crm_Client_Add", GetParameters(clientInfo));
         }
 
+        /// <summary>
+        /// 更新客户资料
+        /// </summary>
         public bool Update(ClientInfo clientInfo)
         {
             string strSql = "UPDATE PE_Client SET ParentID = @ParentID, ClientNum = @ClientNum, ClientType = @ClientType, ClientName = @ClientName, ShortedForm = @ShortedForm, Area = @Area, ClientField = @ClientField, ValueLevel = @ValueLevel, CreditLevel = @CreditLevel, Importance = @Importance, ConnectionLevel = @ConnectionLevel, GroupID = @GroupID, SourceType = @SourceType, PhaseType = @PhaseType, Remark = @Remark, Owner = @Owner, UpdateTime = @UpdateTime WHERE ClientID = @ClientID";
             return DBHelper.ExecuteSql(strSql, GetParameters(clientInfo));
         }
 
+        /// <summary>
+        /// 根据ID获取客户，没有时 IsNull 为 true
+        /// </summary>
         public ClientInfo GetClientById(int clientId)
         {
             using (NullableDataReader rdr = DBHelper.ExecuteReaderSql("SELECT * FROM PE_Client WHERE ClientID = @ClientID", new Parameters("@ClientID", DbType.Int32, clientId)))
@@ -43,29 +55,44 @@ namespace DradeZo.SiteFactory.SqlServerDal.Crm
             return new ClientInfo(true);
         }
 
+        /// <summary>
+        /// 客户名称，没有此客户时为空字符串
+        /// </summary>
         public string GetClientNameById(int clientId)
         {
             object name = DBHelper.ExecuteScalarSql("SELECT ClientName FROM PE_Client WHERE ClientID = @ClientID", new Parameters("@ClientID", DbType.Int32, clientId));
             return name == null ? string.Empty : name.ToString();
         }
 
+        /// <summary>
+        /// 获取最大客户ID
+        /// </summary>
         public int GetMaxId()
         {
             return DBHelper.GetMaxId("PE_Client", "ClientID");
         }
 
+        /// <summary>
+        /// 客户名称（ClientName）或助记名称（ShortedForm）等于 value 的客户
+        /// </summary>
         public IList<ClientInfo> CheckSameData(string fieldName, string value)
         {
             string column = fieldName == "ShortedForm" ? "ShortedForm" : "ClientName";
             return GetClients("SELECT * FROM PE_Client WHERE " + column + " = @Value", new Parameters("@Value", DbType.String, value));
         }
 
+        /// <summary>
+        /// 企业资料的电话（Phone）或联系地址（Address）等于 value 的客户
+        /// </summary>
         public IList<ClientInfo> CheckSameDataByEnterpriser(string fieldName, string value)
         {
             string column = fieldName == "Address" ? "Address" : "Phone";
             return GetClients("SELECT C.* FROM PE_Client C INNER JOIN PE_Company CO ON CO.ClientID = C.ClientID WHERE CO." + column + " = @Value", new Parameters("@Value", DbType.String, value));
         }
 
+        /// <summary>
+        /// 记下客户的原所有者
+        /// </summary>
         public bool SetOldOwner(int clientId, string oldOwner)
         {
             Parameters parameters = new Parameters("@OldOwner", DbType.String, oldOwner);
@@ -73,11 +100,17 @@ namespace DradeZo.SiteFactory.SqlServerDal.Crm
             return DBHelper.ExecuteSql("UPDATE PE_Client SET OldOwner = @OldOwner WHERE ClientID = @ClientID", parameters);
         }
 
+        /// <summary>
+        /// 把所选客户设为公共客户（没有所有者）
+        /// </summary>
         public bool SetPublic(string clientIdList)
         {
             return DBHelper.ExecuteSql("UPDATE PE_Client SET OldOwner = Owner, Owner = '' WHERE ClientID IN (" + DBHelper.ToValidId(clientIdList) + ")");
         }
 
+        /// <summary>
+        /// 把最后联系时间早于 lastContactedTime 的客户设为公共客户；owner 不为空时只限该所有者的客户
+        /// </summary>
         public bool SetPublic(DateTime lastContactedTime, string owner)
         {
             Parameters parameters = new Parameters("@LastContactedTime", DbType.DateTime, lastContactedTime);
@@ -90,11 +123,17 @@ namespace DradeZo.SiteFactory.SqlServerDal.Crm
             return DBHelper.ExecuteNonQuerySql(strSql, parameters) >= 0;
         }
 
+        /// <summary>
+        /// 把所选客户交给 owner 负责
+        /// </summary>
         public bool AssociateClient(string clientIdList, string owner)
         {
             return DBHelper.ExecuteSql("UPDATE PE_Client SET Owner = @Owner WHERE ClientID IN (" + DBHelper.ToValidId(clientIdList) + ")", new Parameters("@Owner", DbType.String, owner));
         }
 
+        /// <summary>
+        /// 把从属客户合并到主客户（存储过程 PR_Crm_Client_Merge），失败时返回 false
+        /// </summary>
         public bool MergeClient(int principalId, int subordinateId, string mergeReason, string mergeUser)
         {
             Parameters parameters = new Parameters();
@@ -105,6 +144,9 @@ namespace DradeZo.SiteFactory.SqlServerDal.Crm
             return DBHelper.ExecuteProc("PR_Crm_Client_Merge", parameters);
         }
 
+        /// <summary>
+        /// 把 formerOwner 负责的客户全部交给 owner
+        /// </summary>
         public bool ShellOutClient(string formerOwner, string owner)
         {
             Parameters parameters = new Parameters("@Owner", DbType.String, owner);
@@ -112,6 +154,9 @@ namespace DradeZo.SiteFactory.SqlServerDal.Crm
             return DBHelper.ExecuteSql("UPDATE PE_Client SET OldOwner = Owner, Owner = @Owner WHERE Owner = @FormerOwner", parameters);
         }
 
+        /// <summary>
+        /// 更新最后联系时间
+        /// </summary>
         public bool UpdateLastContactedTime(int clientId, DateTime lastContactedTime)
         {
             Parameters parameters = new Parameters("@LastContactedTime", DbType.DateTime, lastContactedTime);
@@ -119,21 +164,33 @@ namespace DradeZo.SiteFactory.SqlServerDal.Crm
             return DBHelper.ExecuteSql("UPDATE PE_Client SET LastContactedTime = @LastContactedTime WHERE ClientID = @ClientID", parameters);
         }
 
+        /// <summary>
+        /// 客户其它收入：余额增加，记一笔现金收入
+        /// </summary>
         public bool Income(int clientId, decimal money, string remark, string inputer, string memo)
         {
             return AddBankroll(clientId, money, 1, DateTime.Now, string.Empty, remark, inputer, memo);
         }
 
+        /// <summary>
+        /// 客户支出：余额减少，记一笔余额支出
+        /// </summary>
         public bool Payment(int clientId, decimal money, string remark, string inputer, string memo)
         {
             return AddBankroll(clientId, -money, 4, DateTime.Now, string.Empty, remark, inputer, memo);
         }
 
+        /// <summary>
+        /// 客户银行汇款：余额增加，记一笔银行汇款
+        /// </summary>
         public bool Remit(int clientId, decimal money, DateTime receiptDate, string bank, string remark, string inputer, string memo)
         {
             return AddBankroll(clientId, money, 2, receiptDate, bank, remark, inputer, memo);
         }
 
+        /// <summary>
+        /// 客户列表：type 1 企业客户、2 个人客户；searchType 见实现
+        /// </summary>
         public IList<ClientInfo> GetList(int startRowIndex, int maximumRows, int searchType, string keyword, int type)
         {
             Parameters parameters = new Parameters();
@@ -204,6 +261,9 @@ namespace DradeZo.SiteFactory.SqlServerDal.Crm
             return PagedQuery.GetList(sb.ToString(), parameters, startRowIndex, maximumRows, ClientFromrdr, out m_TotalOfClient);
         }
 
+        /// <summary>
+        /// 上一次 GetList 的记录总数
+        /// </summary>
         public int GetTotalOfClient()
         {
             return m_TotalOfClient;
@@ -255,6 +315,9 @@ namespace DradeZo.SiteFactory.SqlServerDal.Crm
             });
         }
 
+        /// <summary>
+        /// 写入一条客户资金明细
+        /// </summary>
         private bool AddBankroll(int clientId, decimal money, int moneyType, DateTime dateAndTime, string bank, string remark, string inputer, string memo)
         {
             string strSql = @"UPDATE PE_Client SET Balance = Balance + @Money WHERE ClientID = @ClientID
@@ -276,12 +339,18 @@ namespace DradeZo.SiteFactory.SqlServerDal.Crm
             return DBHelper.ExecuteSql(strSql, parameters);
         }
 
+        /// <summary>
+        /// 执行查询，返回客户列表
+        /// </summary>
         private static IList<ClientInfo> GetClients(string strSql, Parameters parameters)
         {
             int total;
             return PagedQuery.GetList(strSql, parameters, 0, 0, ClientFromrdr, out total);
         }
 
+        /// <summary>
+        /// 客户实体的全部字段参数
+        /// </summary>
         private static Parameters GetParameters(ClientInfo clientInfo)
         {
             Parameters parameters = new Parameters();
@@ -306,6 +375,9 @@ namespace DradeZo.SiteFactory.SqlServerDal.Crm
             return parameters;
         }
 
+        /// <summary>
+        /// 从读取器生成客户实体
+        /// </summary>
         private static ClientInfo ClientFromrdr(NullableDataReader rdr)
         {
             ClientInfo info = new ClientInfo();

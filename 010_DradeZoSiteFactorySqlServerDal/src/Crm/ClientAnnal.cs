@@ -15,10 +15,16 @@ namespace DradeZo.SiteFactory.SqlServerDal.Crm
     /// </summary>
     public class ClientAnnal : IClientAnnal
     {
+        /// <summary>
+        /// 上次查询的联系记录总数
+        /// </summary>
         private int m_Total;
 
         #region IClientAnnal 成员
 
+        /// <summary>
+        /// 添加联系记录，新ID写回 clientAnnalInfo
+        /// </summary>
         public bool Add(ClientAnnalInfo clientAnnalInfo)
         {
             clientAnnalInfo.ClientAnnalID = DBHelper.GetMaxId("PE_ClientAnnal", "ClientAnnalID") + 1;
@@ -27,17 +33,26 @@ namespace DradeZo.SiteFactory.SqlServerDal.Crm
             return DBHelper.ExecuteSql(strSql, GetParameters(clientAnnalInfo));
         }
 
+        /// <summary>
+        /// 更新联系记录
+        /// </summary>
         public bool Update(ClientAnnalInfo clientAnnalInfo)
         {
             string strSql = "UPDATE PE_ClientAnnal SET ClientID = @ClientID, Contacter = @Contacter, RelationType = @RelationType, RelationTime = @RelationTime, AnnalContent = @AnnalContent, AnnalTime = @AnnalTime, Inputer = @Inputer WHERE ClientAnnalID = @ClientAnnalID";
             return DBHelper.ExecuteSql(strSql, GetParameters(clientAnnalInfo));
         }
 
+        /// <summary>
+        /// 删除所选联系记录，返回删除的条数
+        /// </summary>
         public int Delete(string clientAnnalIdList)
         {
             return DBHelper.ExecuteNonQuerySql("DELETE FROM PE_ClientAnnal WHERE ClientAnnalID IN (" + DBHelper.ToValidId(clientAnnalIdList) + ")");
         }
 
+        /// <summary>
+        /// 根据ID获取联系记录，没有时 IsNull 为 true
+        /// </summary>
         public ClientAnnalInfo GetClientAnnalByID(int clientAnnalId)
         {
             using (NullableDataReader rdr = DBHelper.ExecuteReaderSql("SELECT * FROM PE_ClientAnnal WHERE ClientAnnalID = @ClientAnnalID", new Parameters("@ClientAnnalID", DbType.Int32, clientAnnalId)))
@@ -50,6 +65,9 @@ namespace DradeZo.SiteFactory.SqlServerDal.Crm
             return new ClientAnnalInfo(true);
         }
 
+        /// <summary>
+        /// 联系记录列表：searchType 0 全部、1 十天内、2 一个月内（keyword 为 all 时含别人录入的），10 某客户的，100 高级搜索
+        /// </summary>
         public IList<ClientAnnalInfo> GetList(int startRowIndex, int maximumRows, int searchType, string field, string keyword)
         {
             Parameters parameters = new Parameters();
@@ -82,6 +100,9 @@ namespace DradeZo.SiteFactory.SqlServerDal.Crm
             return PagedQuery.GetList(sb.ToString(), parameters, startRowIndex, maximumRows, ClientAnnalFromrdr, out m_Total);
         }
 
+        /// <summary>
+        /// 上一次 GetList 的记录总数
+        /// </summary>
         public int GetTotal()
         {
             return m_Total;
@@ -133,6 +154,9 @@ namespace DradeZo.SiteFactory.SqlServerDal.Crm
             }
         }
 
+        /// <summary>
+        /// 联系记录实体的全部字段参数
+        /// </summary>
         private static Parameters GetParameters(ClientAnnalInfo info)
         {
             Parameters parameters = new Parameters();
@@ -147,6 +171,9 @@ namespace DradeZo.SiteFactory.SqlServerDal.Crm
             return parameters;
         }
 
+        /// <summary>
+        /// 从读取器生成联系记录实体
+        /// </summary>
         private static ClientAnnalInfo ClientAnnalFromrdr(NullableDataReader rdr)
         {
             ClientAnnalInfo info = new ClientAnnalInfo();

@@ -12,11 +12,17 @@ namespace DradeZo.SiteFactory.SqlServerDal.Crm
     {
         #region IClientDelete 成员
 
+        /// <summary>
+        /// 删除客户的全部联系人
+        /// </summary>
         public void DelContacter(int clientId)
         {
             DBHelper.ExecuteNonQuerySql("DELETE FROM PE_Contacter WHERE ClientID = @ClientID", new Parameters("@ClientID", DbType.Int32, clientId));
         }
 
+        /// <summary>
+        /// exclusion 为不删除的客户（Balance 有余额的、Owner 有所有者的）；返回删除的客户数
+        /// </summary>
         public int Delete(string clientIdList, string groupIdList, string deleteInfo, string exclusion)
         {
             string strWhere = " WHERE 1 = 1";
@@ -56,6 +62,9 @@ namespace DradeZo.SiteFactory.SqlServerDal.Crm
 
         #endregion
 
+        /// <summary>
+        /// 逗号分隔的列表中是否含有某值
+        /// </summary>
         private static bool Contains(string list, string value)
         {
             return Array.IndexOf(("," + list + ",").Replace(" ", string.Empty).Split(','), value) >= 0;

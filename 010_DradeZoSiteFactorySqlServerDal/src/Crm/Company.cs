@@ -13,10 +13,16 @@ namespace DradeZo.SiteFactory.SqlServerDal.Crm
     /// </summary>
     public class Company : ICompany
     {
+        /// <summary>
+        /// 企业资料的字段（ID 之外）
+        /// </summary>
         private const string Columns = "ClientID, CompanyName, Country, Province, City, Address, ZipCode, Phone, Fax, Homepage, BankOfDeposit, BankAccount, TaxNum, StatusInField, CompanySize, BusinessScope, AnnualSales, ManagementForms, RegisteredCapital, CompanyIntro";
 
         #region ICompany 成员
 
+        /// <summary>
+        /// 添加企业资料，新ID写回 companyInfo
+        /// </summary>
         public bool Add(CompanyInfo companyInfo)
         {
             companyInfo.CompanyId = DBHelper.GetMaxId("PE_Company", "CompanyID") + 1;
@@ -24,6 +30,9 @@ namespace DradeZo.SiteFactory.SqlServerDal.Crm
             return DBHelper.ExecuteSql(strSql, GetParameters(companyInfo));
         }
 
+        /// <summary>
+        /// 更新企业资料
+        /// </summary>
         public bool Update(CompanyInfo companyInfo)
         {
             StringBuilder sb = new StringBuilder("UPDATE PE_Company SET CompanyID = @CompanyID");
@@ -35,6 +44,9 @@ namespace DradeZo.SiteFactory.SqlServerDal.Crm
             return DBHelper.ExecuteSql(sb.ToString(), GetParameters(companyInfo));
         }
 
+        /// <summary>
+        /// 客户的企业资料，没有时 IsNull 为 true
+        /// </summary>
         public CompanyInfo GetCompanyByClientId(int clientId)
         {
             using (NullableDataReader rdr = DBHelper.ExecuteReaderSql("SELECT * FROM PE_Company WHERE ClientID = @ClientID", new Parameters("@ClientID", DbType.Int32, clientId)))
@@ -47,6 +59,9 @@ namespace DradeZo.SiteFactory.SqlServerDal.Crm
             return new CompanyInfo(true);
         }
 
+        /// <summary>
+        /// 别的企业是否已用此名称
+        /// </summary>
         public bool Exists(int companyId, string companyName)
         {
             Parameters parameters = new Parameters("@CompanyID", DbType.Int32, companyId);
@@ -54,6 +69,9 @@ namespace DradeZo.SiteFactory.SqlServerDal.Crm
             return DBHelper.ExistsSql("SELECT COUNT(*) FROM PE_Company WHERE CompanyName = @CompanyName AND CompanyID <> @CompanyID", parameters);
         }
 
+        /// <summary>
+        /// 把企业模型的自定义字段写入模型表 tableName
+        /// </summary>
         public bool AddCompanyOption(string tableName, CompanyInfo companyInfo)
         {
             StringBuilder columns = new StringBuilder("ID");
@@ -70,6 +88,9 @@ namespace DradeZo.SiteFactory.SqlServerDal.Crm
             return DBHelper.ExecuteSql("INSERT INTO " + CheckName(tableName) + " (" + columns + ") VALUES (" + values + ")", parameters);
         }
 
+        /// <summary>
+        /// 更新模型表 tableName 中企业的自定义字段，没有时添加
+        /// </summary>
         public bool UpdateCompanyOption(string tableName, CompanyInfo companyInfo)
         {
             string table = CheckName(tableName);
@@ -112,6 +133,9 @@ namespace DradeZo.SiteFactory.SqlServerDal.Crm
             return parameters;
         }
 
+        /// <summary>
+        /// 检查表名或字段名只含字母、数字和下划线
+        /// </summary>
         private static string CheckName(string name)
         {
             if (!Regex.IsMatch(name, "^[A-Za-z_][A-Za-z0-9_]*$"))
@@ -121,6 +145,9 @@ namespace DradeZo.SiteFactory.SqlServerDal.Crm
             return name;
         }
 
+        /// <summary>
+        /// 企业资料实体的全部字段参数
+        /// </summary>
         private static Parameters GetParameters(CompanyInfo info)
         {
             Parameters parameters = new Parameters();
@@ -148,6 +175,9 @@ namespace DradeZo.SiteFactory.SqlServerDal.Crm
             return parameters;
         }
 
+        /// <summary>
+        /// 从读取器生成企业资料实体
+        /// </summary>
         private static CompanyInfo CompanyFromrdr(NullableDataReader rdr)
         {
             CompanyInfo info = new CompanyInfo();

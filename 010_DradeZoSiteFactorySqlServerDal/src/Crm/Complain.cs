@@ -14,12 +14,21 @@ namespace DradeZo.SiteFactory.SqlServerDal.Crm
     /// </summary>
     public class Complain : IComplain
     {
+        /// <summary>
+        /// 投诉记录的字段（ItemID 之外）
+        /// </summary>
         private const string Columns = "ClientID, ContacterID, ComplainMode, ComplainType, DateAndTime, Title, Content, MagnitudeOfExigence, FirstReceiver, CurrentOwner, Defendant, Process, Processor, Result, Feedback, EndTime, ConfirmTime, ConfirmCaller, ConfirmScore, ConfirmFeedback, Status, Remark";
 
+        /// <summary>
+        /// 上次查询的投诉总数
+        /// </summary>
         private int m_Total;
 
         #region IComplain 成员
 
+        /// <summary>
+        /// 添加投诉记录，新ID写回 info
+        /// </summary>
         public bool Add(ComplainItemInfo info)
         {
             info.ItemId = DBHelper.GetMaxId("PE_ComplainItem", "ItemID") + 1;
@@ -27,6 +36,9 @@ namespace DradeZo.SiteFactory.SqlServerDal.Crm
             return DBHelper.ExecuteSql(strSql, GetParameters(info));
         }
 
+        /// <summary>
+        /// 更新投诉记录
+        /// </summary>
         public bool Update(ComplainItemInfo info)
         {
             StringBuilder sb = new StringBuilder("UPDATE PE_ComplainItem SET ItemID = @ItemID");
@@ -38,11 +50,17 @@ namespace DradeZo.SiteFactory.SqlServerDal.Crm
             return DBHelper.ExecuteSql(sb.ToString(), GetParameters(info));
         }
 
+        /// <summary>
+        /// 删除所选投诉记录
+        /// </summary>
         public bool Delete(string itemIdList)
         {
             return DBHelper.ExecuteSql("DELETE FROM PE_ComplainItem WHERE ItemID IN (" + DBHelper.ToValidId(itemIdList) + ")");
         }
 
+        /// <summary>
+        /// 根据ID获取投诉记录，没有时 IsNull 为 true
+        /// </summary>
         public ComplainItemInfo GetComplainById(int itemId)
         {
             using (NullableDataReader rdr = DBHelper.ExecuteReaderSql("SELECT I.*, C.ShortedForm FROM PE_ComplainItem I LEFT JOIN PE_Client C ON C.ClientID = I.ClientID WHERE I.ItemID = @ItemID", new Parameters("@ItemID", DbType.Int32, itemId)))
@@ -55,6 +73,9 @@ namespace DradeZo.SiteFactory.SqlServerDal.Crm
             return new ComplainItemInfo(true);
         }
 
+        /// <summary>
+        /// 投诉列表：type 4～7 为状态 0～3；field 0 按客户ID、3 按会员名、99 高级搜索
+        /// </summary>
         public IList<ComplainItemInfo> GetList(int startRowIndex, int maximumRows, int searchType, int field, string keyword, int type)
         {
             Parameters parameters = new Parameters();
@@ -84,6 +105,9 @@ namespace DradeZo.SiteFactory.SqlServerDal.Crm
             return PagedQuery.GetList(sb.ToString(), parameters, startRowIndex, maximumRows, ComplainFromrdr, out m_Total);
         }
 
+        /// <summary>
+        /// 上一次 GetList 的记录总数
+        /// </summary>
         public int GetTotal()
         {
             return m_Total;
@@ -123,6 +147,9 @@ namespace DradeZo.SiteFactory.SqlServerDal.Crm
             }
         }
 
+        /// <summary>
+        /// 值不为空时追加 LIKE 条件
+        /// </summary>
         private static void AppendLike(StringBuilder sb, Parameters parameters, string column, string value)
         {
             if (!string.IsNullOrEmpty(value))
@@ -133,6 +160,9 @@ namespace DradeZo.SiteFactory.SqlServerDal.Crm
             }
         }
 
+        /// <summary>
+        /// 值不小于 0 时追加相等条件
+        /// </summary>
         private static void AppendEqual(StringBuilder sb, Parameters parameters, string column, int value)
         {
             if (value >= 0)
@@ -143,6 +173,9 @@ namespace DradeZo.SiteFactory.SqlServerDal.Crm
             }
         }
 
+        /// <summary>
+        /// 投诉实体的全部字段参数
+        /// </summary>
         private static Parameters GetParameters(ComplainItemInfo info)
         {
             Parameters parameters = new Parameters();
@@ -172,6 +205,9 @@ namespace DradeZo.SiteFactory.SqlServerDal.Crm
             return parameters;
         }
 
+        /// <summary>
+        /// 从读取器生成投诉实体
+        /// </summary>
         private static ComplainItemInfo ComplainFromrdr(NullableDataReader rdr)
         {
             ComplainItemInfo info = new ComplainItemInfo();

@@ -16,12 +16,21 @@ namespace DradeZo.SiteFactory.SqlServerDal.Crm
     /// </summary>
     public class Contacter : IContacter
     {
+        /// <summary>
+        /// 联系人的字段（ContacterID 之外）
+        /// </summary>
         private const string Columns = "ClientID, ParentID, UserName, UserType, TrueName, Sex, Title, Company, Department, Position, Operation, CompanyAddress, Email, Homepage, QQ, ICQ, MSN, Yahoo, UC, Aim, OfficePhone, HomePhone, Mobile, PHS, Fax, Country, Province, City, Address, ZipCode, NativePlace, Nation, Birthday, IDCard, Marriage, Family, Income, Education, GraduateFrom, InterestsOfLife, InterestsOfCulture, InterestsOfAmusement, InterestsOfSport, InterestsOfOther, Owner";
 
+        /// <summary>
+        /// 上次查询的联系人总数
+        /// </summary>
         private int m_TotalOfContacter;
 
         #region IContacter 成员
 
+        /// <summary>
+        /// 添加联系人；ContacterId 为 0 时取最大ID加一并写回
+        /// </summary>
         public bool Add(ContacterInfo contacterInfo)
         {
             if (contacterInfo.ContacterId <= 0)
@@ -32,6 +41,9 @@ namespace DradeZo.SiteFactory.SqlServerDal.Crm
             return DBHelper.ExecuteSql(strSql, GetParameters(contacterInfo));
         }
 
+        /// <summary>
+        /// 更新联系人
+        /// </summary>
         public bool Update(ContacterInfo contacterInfo)
         {
             StringBuilder sb = new StringBuilder("UPDATE PE_Contacter SET UpdateTime = @UpdateTime");
@@ -43,11 +55,17 @@ namespace DradeZo.SiteFactory.SqlServerDal.Crm
             return DBHelper.ExecuteSql(sb.ToString(), GetParameters(contacterInfo));
         }
 
+        /// <summary>
+        /// 删除所选联系人
+        /// </summary>
         public bool Delete(string contacterIdList)
         {
             return DBHelper.ExecuteSql("DELETE FROM PE_Contacter WHERE ContacterID IN (" + DBHelper.ToValidId(contacterIdList) + ")");
         }
 
+        /// <summary>
+        /// 删除客户某一类型的联系人
+        /// </summary>
         public bool Delete(int clientId, ContacterType userType)
         {
             Parameters parameters = new Parameters("@ClientID", DbType.Int32, clientId);
@@ -55,21 +73,33 @@ namespace DradeZo.SiteFactory.SqlServerDal.Crm
             return DBHelper.ExecuteSql("DELETE FROM PE_Contacter WHERE ClientID = @ClientID AND UserType = @UserType", parameters);
         }
 
+        /// <summary>
+        /// 获取最大联系人ID
+        /// </summary>
         public int GetMaxId()
         {
             return DBHelper.GetMaxId("PE_Contacter", "ContacterID");
         }
 
+        /// <summary>
+        /// 根据ID获取联系人，没有时 IsNull 为 true
+        /// </summary>
         public ContacterInfo GetContacterById(int contacterId)
         {
             return GetContacter("SELECT CT.*, C.ShortedForm FROM PE_Contacter CT LEFT JOIN PE_Client C ON C.ClientID = CT.ClientID WHERE CT.ContacterID = @ID", contacterId);
         }
 
+        /// <summary>
+        /// 客户的第一个联系人（个人客户即其本人资料），没有时 IsNull 为 true
+        /// </summary>
         public ContacterInfo GetContacterByClientId(int clientId)
         {
             return GetContacter("SELECT CT.*, C.ShortedForm FROM PE_Contacter CT LEFT JOIN PE_Client C ON C.ClientID = CT.ClientID WHERE CT.ClientID = @ID ORDER BY CT.UserType, CT.ContacterID", clientId);
         }
 
+        /// <summary>
+        /// 会员对应的联系人，没有时 IsNull 为 true
+        /// </summary>
         public ContacterInfo GetContacterByUserName(string userName)
         {
             using (NullableDataReader rdr = DBHelper.ExecuteReaderSql("SELECT CT.*, C.ShortedForm FROM PE_Contacter CT LEFT JOIN PE_Client C ON C.ClientID = CT.ClientID WHERE CT.UserName = @UserName", new Parameters("@UserName", DbType.String, userName)))
@@ -82,6 +112,9 @@ namespace DradeZo.SiteFactory.SqlServerDal.Crm
             return new ContacterInfo(true);
         }
 
+        /// <summary>
+        /// 客户的联系人：ID 与真实姓名
+        /// </summary>
         public Dictionary<int, string> GetContacterListByClientId(int clientId)
         {
             Dictionary<int, string> list = new Dictionary<int, string>();
@@ -95,6 +128,9 @@ namespace DradeZo.SiteFactory.SqlServerDal.Crm
             return list;
         }
 
+        /// <summary>
+        /// 客户某一类型的联系人
+        /// </summary>
         public IList<ContacterInfo> GetInfoListByUserType(int clientId, ContacterType userType)
         {
             Parameters parameters = new Parameters("@ClientID", DbType.Int32, clientId);
@@ -102,6 +138,9 @@ namespace DradeZo.SiteFactory.SqlServerDal.Crm
             return GetContacters("SELECT CT.*, C.ShortedForm FROM PE_Contacter CT LEFT JOIN PE_Client C ON C.ClientID = CT.ClientID WHERE CT.ClientID = @ClientID AND CT.UserType = @UserType ORDER BY CT.ContacterID", parameters);
         }
 
+        /// <summary>
+        /// 真实姓名、办公电话、移动电话、QQ 或 Email 等于 value 的联系人
+        /// </summary>
         public IList<ContacterInfo> CheckSameData(string fieldName, string value)
         {
             if (string.IsNullOrEmpty(value) || Array.IndexOf(new string[] { "TrueName", "OfficePhone", "Mobile", "QQ", "Email" }, fieldName) < 0)
@@ -111,6 +150,9 @@ namespace DradeZo.SiteFactory.SqlServerDal.Crm
             return GetContacters("SELECT CT.*, C.ShortedForm FROM PE_Contacter CT LEFT JOIN PE_Client C ON C.ClientID = CT.ClientID WHERE CT." + fieldName + " = @Value", new Parameters("@Value", DbType.String, value));
         }
 
+        /// <summary>
+        /// 联系人列表：type 3 主联系人、4 其他联系人；searchType 1 按姓名、11 按客户ID、100 高级搜索
+        /// </summary>
         public IList<ContacterInfo> GetList(int startRowIndex, int maximumRows, int searchType, string keyword, int type)
         {
             Parameters parameters = new Parameters();
@@ -148,6 +190,9 @@ namespace DradeZo.SiteFactory.SqlServerDal.Crm
             return PagedQuery.GetList(sb.ToString(), parameters, startRowIndex, maximumRows, ContacterFromrdr, out m_TotalOfContacter);
         }
 
+        /// <summary>
+        /// 上一次 GetList 的记录总数
+        /// </summary>
         public int GetTotalOfContacter()
         {
             return m_TotalOfContacter;
@@ -155,6 +200,9 @@ namespace DradeZo.SiteFactory.SqlServerDal.Crm
 
         #endregion
 
+        /// <summary>
+        /// 执行查询，返回一个联系人，没有时 IsNull 为 true
+        /// </summary>
         private static ContacterInfo GetContacter(string strSql, int id)
         {
             using (NullableDataReader rdr = DBHelper.ExecuteReaderSql(strSql, new Parameters("@ID", DbType.Int32, id)))
@@ -167,12 +215,18 @@ namespace DradeZo.SiteFactory.SqlServerDal.Crm
             return new ContacterInfo(true);
         }
 
+        /// <summary>
+        /// 执行查询，返回联系人列表
+        /// </summary>
         private static IList<ContacterInfo> GetContacters(string strSql, Parameters parameters)
         {
             int total;
             return PagedQuery.GetList(strSql, parameters, 0, 0, ContacterFromrdr, out total);
         }
 
+        /// <summary>
+        /// 联系人实体的全部字段参数
+        /// </summary>
         private static Parameters GetParameters(ContacterInfo info)
         {
             Parameters parameters = new Parameters();
@@ -226,6 +280,9 @@ namespace DradeZo.SiteFactory.SqlServerDal.Crm
             return parameters;
         }
 
+        /// <summary>
+        /// 从读取器生成联系人实体
+        /// </summary>
         private static ContacterInfo ContacterFromrdr(NullableDataReader rdr)
         {
             ContacterInfo info = new ContacterInfo();

@@ -31,6 +31,9 @@ namespace DradeZo.SiteFactory.SqlServerDal.Crm
             return list;
         }
 
+        /// <summary>
+        /// 高级查询允许的比较符
+        /// </summary>
         private static readonly string[] Operators = { "=", "LIKE", ">", "<", ">=", "<=" };
 
         /// <summary>

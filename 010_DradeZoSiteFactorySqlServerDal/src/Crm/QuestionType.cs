@@ -13,6 +13,9 @@ namespace DradeZo.SiteFactory.SqlServerDal.Crm
     {
         #region IQuestionType 成员
 
+        /// <summary>
+        /// 添加问题类型
+        /// </summary>
         public bool Add(string typeName)
         {
             Parameters parameters = new Parameters("@TypeID", DbType.Int32, DBHelper.GetMaxId("PE_SC_QuestionType", "TypeID") + 1);
@@ -20,6 +23,9 @@ namespace DradeZo.SiteFactory.SqlServerDal.Crm
             return DBHelper.ExecuteSql("INSERT INTO PE_SC_QuestionType (TypeID, TypeName) VALUES (@TypeID, @TypeName)", parameters);
         }
 
+        /// <summary>
+        /// 修改问题类型名称
+        /// </summary>
         public bool Update(int typeId, string typeName)
         {
             Parameters parameters = new Parameters("@TypeName", DbType.String, typeName);
@@ -27,17 +33,26 @@ namespace DradeZo.SiteFactory.SqlServerDal.Crm
             return DBHelper.ExecuteSql("UPDATE PE_SC_QuestionType SET TypeName = @TypeName WHERE TypeID = @TypeID", parameters);
         }
 
+        /// <summary>
+        /// 删除问题类型及其分配
+        /// </summary>
         public bool Delete(int typeId)
         {
             return DBHelper.ExecuteSql("DELETE FROM PE_SC_QuestionAllot WHERE TypeID = @TypeID DELETE FROM PE_SC_QuestionType WHERE TypeID = @TypeID", new Parameters("@TypeID", DbType.Int32, typeId));
         }
 
+        /// <summary>
+        /// 问题类型名称，没有时为空字符串
+        /// </summary>
         public string GetTypeName(int typeId)
         {
             object name = DBHelper.ExecuteScalarSql("SELECT TypeName FROM PE_SC_QuestionType WHERE TypeID = @TypeID", new Parameters("@TypeID", DbType.Int32, typeId));
             return name == null ? string.Empty : name.ToString();
         }
 
+        /// <summary>
+        /// 全部问题类型
+        /// </summary>
         public IList<QuestionTypeInfo> GetTypeList()
         {
             IList<QuestionTypeInfo> list = new List<QuestionTypeInfo>();

@@ -15,12 +15,21 @@ namespace DradeZo.SiteFactory.SqlServerDal.Crm
     /// </summary>
     public class Service : IService
     {
+        /// <summary>
+        /// 服务记录的字段（ItemID 之外）
+        /// </summary>
         private const string Columns = "ClientID, ContacterID, OrderID, ServiceTime, ServiceType, ServiceMode, ServiceTitle, ServiceContent, ServiceResult, TakeTime, ServicePoint, Processor, Inputer, Feedback, ConfirmTime, ConfirmCaller, ConfirmScore, ConfirmFeedback, Remark";
 
+        /// <summary>
+        /// 上次查询的服务记录总数
+        /// </summary>
         private int m_TotalOfService;
 
         #region IService 成员
 
+        /// <summary>
+        /// 添加服务记录，新ID写回 info
+        /// </summary>
         public bool Add(ServiceInfo info)
         {
             info.ItemId = DBHelper.GetMaxId("PE_ServiceItem", "ItemID") + 1;
@@ -28,6 +37,9 @@ namespace DradeZo.SiteFactory.SqlServerDal.Crm
             return DBHelper.ExecuteSql(strSql, GetParameters(info));
         }
 
+        /// <summary>
+        /// 更新服务记录
+        /// </summary>
         public bool Update(ServiceInfo info)
         {
             StringBuilder sb = new StringBuilder("UPDATE PE_ServiceItem SET ItemID = @ItemID");
@@ -39,11 +51,17 @@ namespace DradeZo.SiteFactory.SqlServerDal.Crm
             return DBHelper.ExecuteSql(sb.ToString(), GetParameters(info));
         }
 
+        /// <summary>
+        /// 删除所选服务记录
+        /// </summary>
         public bool Delete(string itemIdList)
         {
             return DBHelper.ExecuteSql("DELETE FROM PE_ServiceItem WHERE ItemID IN (" + DBHelper.ToValidId(itemIdList) + ")");
         }
 
+        /// <summary>
+        /// 根据ID获取服务记录，没有时 IsNull 为 true
+        /// </summary>
         public ServiceInfo GetServiceById(int itemId)
         {
             using (NullableDataReader rdr = DBHelper.ExecuteReaderSql("SELECT S.*, C.ClientName, C.ShortedForm FROM PE_ServiceItem S LEFT JOIN PE_Client C ON C.ClientID = S.ClientID WHERE S.ItemID = @ItemID", new Parameters("@ItemID", DbType.Int32, itemId)))
@@ -56,11 +74,17 @@ namespace DradeZo.SiteFactory.SqlServerDal.Crm
             return new ServiceInfo(true);
         }
 
+        /// <summary>
+        /// 客户的服务积分总数
+        /// </summary>
         public int GetServicePointByClientID(int clientId)
         {
             return DBHelper.ObjectToInt32(DBHelper.ExecuteScalarSql("SELECT SUM(ServicePoint) FROM PE_ServiceItem WHERE ClientID = @ClientID", new Parameters("@ClientID", DbType.Int32, clientId)));
         }
 
+        /// <summary>
+        /// 服务列表：type 为 ServiceFinish；searchType 10 时 field 为 ClientID（按客户）或 ComplexSearch（高级搜索）
+        /// </summary>
         public IList<ServiceInfo> GetList(int startRowIndex, int maximumRows, int searchType, string field, string keyword, int type)
         {
             Parameters parameters = new Parameters();
@@ -89,6 +113,9 @@ namespace DradeZo.SiteFactory.SqlServerDal.Crm
             return PagedQuery.GetList(sb.ToString(), parameters, startRowIndex, maximumRows, ServiceFromrdr, out m_TotalOfService);
         }
 
+        /// <summary>
+        /// 上一次 GetList 的记录总数
+        /// </summary>
         public int GetTotalOfService()
         {
             return m_TotalOfService;
@@ -140,6 +167,9 @@ namespace DradeZo.SiteFactory.SqlServerDal.Crm
             }
         }
 
+        /// <summary>
+        /// 服务实体的全部字段参数
+        /// </summary>
         private static Parameters GetParameters(ServiceInfo info)
         {
             Parameters parameters = new Parameters();
@@ -166,6 +196,9 @@ namespace DradeZo.SiteFactory.SqlServerDal.Crm
             return parameters;
         }
 
+        /// <summary>
+        /// 从读取器生成服务实体
+        /// </summary>
         private static ServiceInfo ServiceFromrdr(NullableDataReader rdr)
         {
             ServiceInfo info = new ServiceInfo();
