@@ -107,7 +107,8 @@ namespace DradeZo.Tests
             Assert.Equal(new[] { open.ItemId }, Complain.GetList(0, 0, 0, 0, byClient, 4).Select(item => item.ItemId));
             Assert.Equal(new[] { done.ItemId }, Complain.GetList(0, 0, 0, 0, byClient, 6).Select(item => item.ItemId));
 
-            var criteria = new ComplainItemInfo { Title = "发货", Status = -1, ComplainType = 2, ComplainMode = -1, MagnitudeOfExigence = -1, ConfirmScore = -1, Remark = "|||||" };
+            // as ComplainSearch hands them over: 所有状态 is -1, the first item of a choice-set list (所有…) is 0
+            var criteria = new ComplainItemInfo { Title = "发货", Status = -1, ComplainType = 2, ComplainMode = 0, MagnitudeOfExigence = 0, ConfirmScore = 0, Remark = "|||||" };
             string keyword = new Serialize<ComplainItemInfo>().SerializeField(criteria);
             Assert.Contains(open.ItemId, Complain.GetList(0, 0, 0, 99, keyword, 0).Select(item => item.ItemId));
             Assert.DoesNotContain(done.ItemId, Complain.GetList(0, 0, 0, 99, keyword, 0).Select(item => item.ItemId));

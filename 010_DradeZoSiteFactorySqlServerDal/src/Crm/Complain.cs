@@ -129,11 +129,11 @@ namespace DradeZo.SiteFactory.SqlServerDal.Crm
             AppendLike(sb, parameters, "I.Processor", info.Processor);
             AppendLike(sb, parameters, "I.ConfirmCaller", info.ConfirmCaller);
             AppendLike(sb, parameters, "I.Title", info.Title);
-            AppendEqual(sb, parameters, "I.Status", info.Status);
-            AppendEqual(sb, parameters, "I.ComplainType", info.ComplainType);
-            AppendEqual(sb, parameters, "I.ComplainMode", info.ComplainMode);
-            AppendEqual(sb, parameters, "I.MagnitudeOfExigence", info.MagnitudeOfExigence);
-            AppendEqual(sb, parameters, "I.ConfirmScore", info.ConfirmScore);
+            AppendEqual(sb, parameters, "I.Status", info.Status, -1);
+            AppendEqual(sb, parameters, "I.ComplainType", info.ComplainType, 0);
+            AppendEqual(sb, parameters, "I.ComplainMode", info.ComplainMode, 0);
+            AppendEqual(sb, parameters, "I.MagnitudeOfExigence", info.MagnitudeOfExigence, 0);
+            AppendEqual(sb, parameters, "I.ConfirmScore", info.ConfirmScore, 0);
             string[] dates = (info.Remark ?? string.Empty).Split('|');
             string[] columns = { "I.DateAndTime", "I.EndTime", "I.ConfirmTime" };
             for (int i = 0; i < dates.Length && i < 6; i++)
@@ -161,11 +161,11 @@ namespace DradeZo.SiteFactory.SqlServerDal.Crm
         }
 
         /// <summary>
-        /// 值不小于 0 时追加相等条件
+        /// 值大于 any（表示“所有”的值：状态为 -1，选项列表的第一项为 0）时追加相等条件
         /// </summary>
-        private static void AppendEqual(StringBuilder sb, Parameters parameters, string column, int value)
+        private static void AppendEqual(StringBuilder sb, Parameters parameters, string column, int value, int any)
         {
-            if (value >= 0)
+            if (value > any)
             {
                 string name = "@" + column.Substring(column.IndexOf('.') + 1);
                 sb.Append(" AND ").Append(column).Append(" = ").Append(name);

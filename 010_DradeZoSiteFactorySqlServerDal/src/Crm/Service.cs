@@ -145,7 +145,8 @@ namespace DradeZo.SiteFactory.SqlServerDal.Crm
             object[][] equals = { new object[] { "ServiceType", DataConverter.CLng(info.ServiceType, -1) }, new object[] { "ServiceMode", DataConverter.CLng(info.ServiceMode, -1) }, new object[] { "ServiceResult", info.ServiceResult }, new object[] { "TakeTime", info.TakeTime }, new object[] { "ConfirmScore", info.ConfirmScore } };
             foreach (object[] equal in equals)
             {
-                if ((int)equal[1] >= 0)
+                // 选项列表的第一项（0）表示“所有”
+                if ((int)equal[1] > 0)
                 {
                     sb.Append(" AND S.").Append(equal[0]).Append(" = @").Append(equal[0]);
                     parameters.AddInParameter("@" + equal[0], DbType.Int32, equal[1]);
