@@ -32,9 +32,10 @@ namespace DradeZo.SiteFactory.SqlServerDal.Crm
         /// </summary>
         public bool Add(ServiceInfo info)
         {
-            info.ItemId = DBHelper.GetMaxId("PE_ServiceItem", "ItemID") + 1;
-            string strSql = "INSERT INTO PE_ServiceItem (ItemID, " + Columns + ") VALUES (@ItemID, @" + Columns.Replace(", ", ", @") + ")";
-            return DBHelper.ExecuteSql(strSql, GetParameters(info));
+            // ItemID 为标识列
+            string strSql = "INSERT INTO PE_ServiceItem (" + Columns + ") VALUES (@" + Columns.Replace(", ", ", @") + ") SELECT SCOPE_IDENTITY()";
+            info.ItemId = DBHelper.ObjectToInt32(DBHelper.ExecuteScalarSql(strSql, GetParameters(info)));
+            return info.ItemId > 0;
         }
 
         /// <summary>
@@ -42,11 +43,12 @@ namespace DradeZo.SiteFactory.SqlServerDal.Crm
         /// </summary>
         public bool Update(ServiceInfo info)
         {
-            StringBuilder sb = new StringBuilder("UPDATE PE_ServiceItem SET ItemID = @ItemID");
+            StringBuilder sb = new StringBuilder("UPDATE PE_ServiceItem SET ");
             foreach (string column in Columns.Split(new string[] { ", " }, StringSplitOptions.None))
             {
-                sb.Append(", ").Append(column).Append(" = @").Append(column);
+                sb.Append(column).Append(" = @").Append(column).Append(", ");
             }
+            sb.Length -= 2;
             sb.Append(" WHERE ItemID = @ItemID");
             return DBHelper.ExecuteSql(sb.ToString(), GetParameters(info));
         }

@@ -1307,7 +1307,7 @@ CREATE TABLE [dbo].[PE_Client] (
     [ParentID] [int] NOT NULL DEFAULT (0),
     [ClientNum] [nvarchar](50) NULL,
     [ClientType] [int] NOT NULL DEFAULT (0),
-    [ClientName] [nvarchar](200) NOT NULL,
+    [ClientName] [nvarchar](255) NOT NULL,
     [ShortedForm] [nvarchar](100) NULL,
     [Area] [int] NOT NULL DEFAULT (0),
     [ClientField] [int] NOT NULL DEFAULT (0),
@@ -1345,12 +1345,12 @@ CREATE TABLE [dbo].[PE_Contacter] (
     [TrueName] [nvarchar](50) NULL,
     [Sex] [int] NOT NULL DEFAULT (0),
     [Title] [nvarchar](50) NULL,
-    [Company] [nvarchar](100) NULL,
+    [Company] [nvarchar](255) NULL,
     [Department] [nvarchar](50) NULL,
     [Position] [nvarchar](50) NULL,
     [Operation] [nvarchar](100) NULL,
     [CompanyAddress] [nvarchar](255) NULL,
-    [Email] [nvarchar](100) NULL,
+    [Email] [nvarchar](255) NULL,
     [Homepage] [nvarchar](255) NULL,
     [QQ] [nvarchar](50) NULL,
     [ICQ] [nvarchar](50) NULL,
@@ -1376,7 +1376,7 @@ CREATE TABLE [dbo].[PE_Contacter] (
     [Family] [nvarchar](255) NULL,
     [Income] [int] NOT NULL DEFAULT (0),
     [Education] [int] NOT NULL DEFAULT (0),
-    [GraduateFrom] [nvarchar](100) NULL,
+    [GraduateFrom] [nvarchar](255) NULL,
     [InterestsOfLife] [nvarchar](255) NULL,
     [InterestsOfCulture] [nvarchar](255) NULL,
     [InterestsOfAmusement] [nvarchar](255) NULL,
@@ -1459,13 +1459,13 @@ CREATE TABLE [dbo].[PE_ComplainItem] (
 )
 GO
 
--- 服务记录：ConfirmTime 为空即未回访；ConfirmScore -1 为未回访。
+-- 服务记录：ItemID 为标识列；ConfirmTime 为空即未回访；ConfirmScore -1 为未回访。
 CREATE TABLE [dbo].[PE_ServiceItem] (
-    [ItemID] [int] NOT NULL,
+    [ItemID] [int] IDENTITY (1, 1) NOT NULL,
     [ClientID] [int] NOT NULL DEFAULT (0),
     [ContacterID] [int] NOT NULL DEFAULT (0),
     [OrderID] [int] NOT NULL DEFAULT (0),
-    [ServiceTime] [datetime] NOT NULL,
+    [ServiceTime] [datetime] NULL,
     [ServiceType] [nvarchar](50) NULL,
     [ServiceMode] [nvarchar](50) NULL,
     [ServiceTitle] [nvarchar](255) NULL,
@@ -1876,44 +1876,11 @@ CREATE TABLE [dbo].[PE_Friend] (
     CONSTRAINT [PK_PE_Friend] PRIMARY KEY ([ID])
 )
 GO
-CREATE TABLE [dbo].[PE_Contacter] (
-    [ContacterID] [int] NOT NULL, [UserName] [nvarchar](50) NULL, [ClientID] [int] NULL, [ParentID] [int] NULL, [UserType] [int] NULL,
-    [TrueName] [nvarchar](50) NULL, [Sex] [int] NULL, [Title] [nvarchar](50) NULL, [Company] [nvarchar](255) NULL, [Department] [nvarchar](50) NULL,
-    [Position] [nvarchar](50) NULL, [Operation] [nvarchar](50) NULL, [CompanyAddress] [nvarchar](255) NULL, [Email] [nvarchar](255) NULL,
-    [Homepage] [nvarchar](255) NULL, [QQ] [nvarchar](50) NULL, [ICQ] [nvarchar](50) NULL, [MSN] [nvarchar](50) NULL, [Yahoo] [nvarchar](50) NULL,
-    [UC] [nvarchar](50) NULL, [Aim] [nvarchar](50) NULL, [OfficePhone] [nvarchar](50) NULL, [PHS] [nvarchar](50) NULL, [Fax] [nvarchar](50) NULL,
-    [NativePlace] [nvarchar](50) NULL, [Nation] [nvarchar](50) NULL, [Birthday] [datetime] NULL, [IDCard] [nvarchar](50) NULL,
-    [Marriage] [int] NULL, [Family] [nvarchar](255) NULL, [Income] [int] NULL, [Education] [int] NULL, [GraduateFrom] [nvarchar](255) NULL,
-    [InterestsOfLife] [nvarchar](255) NULL, [InterestsOfCulture] [nvarchar](255) NULL, [InterestsOfAmusement] [nvarchar](255) NULL,
-    [InterestsOfSport] [nvarchar](255) NULL, [InterestsOfOther] [nvarchar](255) NULL, [CreateTime] [datetime] NULL, [UpdateTime] [datetime] NULL,
-    [Owner] [nvarchar](50) NULL,
-    CONSTRAINT [PK_PE_Contacter] PRIMARY KEY ([ContacterID])
-)
-GO
 CREATE TABLE [dbo].[PE_Address] (
     [AddressID] [int] NOT NULL, [UserName] [nvarchar](50) NOT NULL, [ConsigneeName] [nvarchar](50) NULL, [HomePhone] [nvarchar](50) NULL,
     [Mobile] [nvarchar](50) NULL, [Country] [nvarchar](50) NULL, [Province] [nvarchar](50) NULL, [City] [nvarchar](50) NULL,
     [Address] [nvarchar](255) NULL, [ZipCode] [nvarchar](50) NULL, [IsDefault] [bit] NULL,
     CONSTRAINT [PK_PE_Address] PRIMARY KEY ([AddressID])
-)
-GO
-CREATE TABLE [dbo].[PE_Client] (
-    [ClientID] [int] NOT NULL, [ParentID] [int] NULL, [ClientNum] [nvarchar](50) NULL, [ClientType] [int] NULL, [ClientName] [nvarchar](255) NOT NULL,
-    [ShortedForm] [nvarchar](50) NULL, [Area] [int] NULL, [ClientField] [int] NULL, [ValueLevel] [int] NULL, [CreditLevel] [int] NULL,
-    [Importance] [int] NULL, [ConnectionLevel] [int] NULL, [GroupID] [int] NULL, [SourceType] [int] NULL, [PhaseType] [int] NULL,
-    [Remark] [ntext] NULL, [VisitTimes] [int] NULL, [ServiceTimes] [int] NULL, [ComplainTimes] [int] NULL, [LastVisitTime] [datetime] NULL,
-    [LastServiceTime] [datetime] NULL, [LastComplainTime] [datetime] NULL, [CreateTime] [datetime] NULL, [UpdateTime] [datetime] NULL,
-    [Owner] [nvarchar](50) NULL, [Balance] [money] NULL,
-    CONSTRAINT [PK_PE_Client] PRIMARY KEY ([ClientID])
-)
-GO
-CREATE TABLE [dbo].[PE_ServiceItem] (
-    [ItemID] [int] IDENTITY (1, 1) NOT NULL, [ClientID] [int] NULL, [ContacterID] [int] NULL, [OrderID] [int] NULL, [ServiceTime] [datetime] NULL,
-    [ServiceType] [nvarchar](50) NULL, [ServiceMode] [nvarchar](50) NULL, [ServiceTitle] [nvarchar](255) NULL, [ServiceContent] [ntext] NULL,
-    [ServiceResult] [int] NULL, [TakeTime] [int] NULL, [Processor] [nvarchar](50) NULL, [Inputer] [nvarchar](50) NULL, [Feedback] [ntext] NULL,
-    [ConfirmTime] [datetime] NULL, [ConfirmCaller] [nvarchar](50) NULL, [ConfirmScore] [int] NULL, [ConfirmFeedback] [ntext] NULL,
-    [Remark] [ntext] NULL,
-    CONSTRAINT [PK_PE_ServiceItem] PRIMARY KEY ([ItemID])
 )
 GO
 CREATE TABLE [dbo].[PE_PaymentType] (
