@@ -32,9 +32,10 @@ namespace DradeZo.SiteFactory.SqlServerDal.Crm
         /// </summary>
         public bool Add(ServiceInfo info)
         {
-            info.ItemId = DBHelper.GetMaxId("PE_ServiceItem", "ItemID") + 1;
-            string strSql = "INSERT INTO PE_ServiceItem (ItemID, " + Columns + ") VALUES (@ItemID, @" + Columns.Replace(", ", ", @") + ")";
-            return DBHelper.ExecuteSql(strSql, GetParameters(info));
+            // ItemID 为标识列
+            string strSql = "INSERT INTO PE_ServiceItem (" + Columns + ") VALUES (@" + Columns.Replace(", ", ", @") + ") SELECT SCOPE_IDENTITY()";
+            info.ItemId = DBHelper.ObjectToInt32(DBHelper.ExecuteScalarSql(strSql, GetParameters(info)));
+            return info.ItemId > 0;
         }
 
         /// <summary>
@@ -42,11 +43,12 @@ namespace DradeZo.SiteFactory.SqlServerDal.Crm
         /// </summary>
         public bool Update(ServiceInfo info)
         {
-            StringBuilder sb = new StringBuilder("UPDATE PE_ServiceItem SET ItemID = @ItemID");
+            StringBuilder sb = new StringBuilder("UPDATE PE_ServiceItem SET ");
             foreach (string column in Columns.Split(new string[] { ", " }, StringSplitOptions.None))
             {
-                sb.Append(", ").Append(column).Append(" = @").Append(column);
+                sb.Append(column).Append(" = @").Append(column).Append(", ");
             }
+            sb.Length -= 2;
             sb.Append(" WHERE ItemID = @ItemID");
             return DBHelper.ExecuteSql(sb.ToString(), GetParameters(info));
         }
@@ -145,7 +147,8 @@ namespace DradeZo.SiteFactory.SqlServerDal.Crm
             object[][] equals = { new object[] { "ServiceType", DataConverter.CLng(info.ServiceType, -1) }, new object[] { "ServiceMode", DataConverter.CLng(info.ServiceMode, -1) }, new object[] { "ServiceResult", info.ServiceResult }, new object[] { "TakeTime", info.TakeTime }, new object[] { "ConfirmScore", info.ConfirmScore } };
             foreach (object[] equal in equals)
             {
-                if ((int)equal[1] >= 0)
+                // 选项列表的第一项（0）表示“所有”
+                if ((int)equal[1] > 0)
                 {
                     sb.Append(" AND S.").Append(equal[0]).Append(" = @").Append(equal[0]);
                     parameters.AddInParameter("@" + equal[0], DbType.Int32, equal[1]);

@@ -1307,7 +1307,7 @@ CREATE TABLE [dbo].[PE_Client] (
     [ParentID] [int] NOT NULL DEFAULT (0),
     [ClientNum] [nvarchar](50) NULL,
     [ClientType] [int] NOT NULL DEFAULT (0),
-    [ClientName] [nvarchar](200) NOT NULL,
+    [ClientName] [nvarchar](255) NOT NULL,
     [ShortedForm] [nvarchar](100) NULL,
     [Area] [int] NOT NULL DEFAULT (0),
     [ClientField] [int] NOT NULL DEFAULT (0),
@@ -1345,12 +1345,12 @@ CREATE TABLE [dbo].[PE_Contacter] (
     [TrueName] [nvarchar](50) NULL,
     [Sex] [int] NOT NULL DEFAULT (0),
     [Title] [nvarchar](50) NULL,
-    [Company] [nvarchar](100) NULL,
+    [Company] [nvarchar](255) NULL,
     [Department] [nvarchar](50) NULL,
     [Position] [nvarchar](50) NULL,
     [Operation] [nvarchar](100) NULL,
     [CompanyAddress] [nvarchar](255) NULL,
-    [Email] [nvarchar](100) NULL,
+    [Email] [nvarchar](255) NULL,
     [Homepage] [nvarchar](255) NULL,
     [QQ] [nvarchar](50) NULL,
     [ICQ] [nvarchar](50) NULL,
@@ -1376,7 +1376,7 @@ CREATE TABLE [dbo].[PE_Contacter] (
     [Family] [nvarchar](255) NULL,
     [Income] [int] NOT NULL DEFAULT (0),
     [Education] [int] NOT NULL DEFAULT (0),
-    [GraduateFrom] [nvarchar](100) NULL,
+    [GraduateFrom] [nvarchar](255) NULL,
     [InterestsOfLife] [nvarchar](255) NULL,
     [InterestsOfCulture] [nvarchar](255) NULL,
     [InterestsOfAmusement] [nvarchar](255) NULL,
@@ -1459,13 +1459,13 @@ CREATE TABLE [dbo].[PE_ComplainItem] (
 )
 GO
 
--- 服务记录：ConfirmTime 为空即未回访；ConfirmScore -1 为未回访。
+-- 服务记录：ItemID 为标识列；ConfirmTime 为空即未回访；ConfirmScore -1 为未回访。
 CREATE TABLE [dbo].[PE_ServiceItem] (
-    [ItemID] [int] NOT NULL,
+    [ItemID] [int] IDENTITY (1, 1) NOT NULL,
     [ClientID] [int] NOT NULL DEFAULT (0),
     [ContacterID] [int] NOT NULL DEFAULT (0),
     [OrderID] [int] NOT NULL DEFAULT (0),
-    [ServiceTime] [datetime] NOT NULL,
+    [ServiceTime] [datetime] NULL,
     [ServiceType] [nvarchar](50) NULL,
     [ServiceMode] [nvarchar](50) NULL,
     [ServiceTitle] [nvarchar](255) NULL,
