@@ -20,8 +20,8 @@ namespace DradeZo.Framework.Components
         internal static string GetConfigPath(Type type)
         {
             // Gives <site>/Config/<type name>.config, using the name without its namespace. For
-            // example, WaterMarkConfig maps to WaterMarkConfig.config. The site is the base folder;
-            // the database upgrade program names the new site's folder (AppDomain data WebsitePath).
+            // example, WaterMarkConfig maps to WaterMarkConfig.config. The database upgrade program
+            // names the new site's folder (AppDomain data WebsitePath).
             string website = AppDomain.CurrentDomain.GetData("WebsitePath") as string ?? AppDomain.CurrentDomain.BaseDirectory;
             string strPath = Path.Combine(website, "Config/");
             return strPath + type.Name + ".config";
@@ -62,13 +62,10 @@ namespace DradeZo.Framework.Components
         internal static object GetInstance(Type type)
         {
             object oInstance = null;
-            // An assembly without the embedded resource, such as the site, reads the config file.
+            // The resource must be embedded under exactly this name. Otherwise
+            // GetManifestResourceStream returns null and deserialization fails.
             using (Stream stream = Assembly.GetExecutingAssembly().GetManifestResourceStream("SiteFactory.UpgradeDatabase.UpgradeConfig." + type.Name + ".config"))
             {
-                if (stream == null)
-                {
-                    return GetInstanceFromConfig(type);
-                }
                 XmlSerializer serializer = new XmlSerializer(type);
                 oInstance = serializer.Deserialize(stream);
             }
