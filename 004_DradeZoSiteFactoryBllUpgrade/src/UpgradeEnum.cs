@@ -8,7 +8,12 @@ namespace DradeZo.SiteFactory.Bll.Upgrade
         /// </summary>
         None = 0,
         Sql2000 = 2000,
-        Sql2005 = 2005
+        Sql2005 = 2005,
+        /// <summary>
+        /// 升级页面（Install/Upgrade.aspx）所用的名称
+        /// </summary>
+        SqlServer2000 = Sql2000,
+        SqlServer2005 = Sql2005
     }
 
     /// <summary>

@@ -1,7 +1,8 @@
 // Stand-in for SQL Server: turns one T-SQL statement into SQLite. Bracketed names and N'' strings, TOP,
 // ISNULL, @@IDENTITY/SCOPE_IDENTITY, CONVERT/CAST, the date parts of DATEADD/DATEDIFF/DATEPART, '+' on
-// strings, DELETE t / INSERT t without FROM/INTO, SELECT ... INTO #t, and the column types of CREATE TABLE.
-// The functions it calls (getdate, tsql_add, tsql_convert, ...) are made by Functions in Values.cs.
+// strings, DELETE t / INSERT t without FROM/INTO, SELECT ... INTO #t, the column types of CREATE TABLE and
+// ALTER TABLE ... ADD, and sys.tables (every table in the schema dbo). The functions it calls (getdate, tsql_add,
+// tsql_convert, charindex, quotename, ...) are made by Functions in Values.cs.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -47,6 +48,15 @@ namespace SqlServerStandIn
             if (nodes.Count > 1 && nodes[0].Is("CREATE") && nodes[1].Is("TABLE"))
             {
                 CreateTable(nodes);
+            }
+            int add = nodes.FindIndex(n => n.Is("ADD"));
+            if (nodes.Count > 1 && nodes[0].Is("ALTER") && nodes[1].Is("TABLE") && add > 0 && add + 2 < nodes.Count)
+            {
+                // ALTER TABLE t ADD column type ...: the column as CREATE TABLE gives it.
+                List<Node> column = nodes.GetRange(add + 1, nodes.Count - add - 1);
+                Column(column);
+                nodes.RemoveRange(add + 1, nodes.Count - add - 1);
+                nodes.AddRange(column);
             }
             SelectInto(nodes);
             Rewrite(nodes);
@@ -131,6 +141,12 @@ namespace SqlServerStandIn
                         nodes.RemoveAt(i + 1);
                         continue;
                     }
+                }
+                if (n.Is("sys") && next != null && next.IsOp(".") && i + 2 < nodes.Count && nodes[i + 2].Is("tables"))
+                {
+                    nodes[i] = Node.Raw("(SELECT name, 1 AS schema_id FROM sqlite_master WHERE type = 'table' AND name NOT LIKE '\\_\\_%' ESCAPE '\\' AND name NOT LIKE 'sqlite\\_%' ESCAPE '\\')");
+                    nodes.RemoveRange(i + 1, 2);
+                    continue;
                 }
                 if (n.Token != null && n.Token.Kind == Tk.Var && n.Token.Text.Equals("@@IDENTITY", StringComparison.OrdinalIgnoreCase))
                 {
@@ -335,37 +351,7 @@ namespace SqlServerStandIn
             string identity = null;
             foreach (List<Node> column in columns)
             {
-                column.RemoveAll(n => n.Is("CLUSTERED") || n.Is("NONCLUSTERED"));
-                for (int i = 0; i < column.Count; i++)
-                {
-                    if (i + 1 < column.Count && (column[i].Is("WITH") && column[i + 1].IsGroup
-                        || column[i].Is("ON") && column[i + 1].Token != null && column[i + 1].Token.Text.Equals("PRIMARY", StringComparison.OrdinalIgnoreCase)))
-                    {
-                        column.RemoveRange(i--, 2);
-                    }
-                }
-                if (column.Count < 2 || column[0].Is("CONSTRAINT") || column[0].Is("PRIMARY") || column[0].Is("UNIQUE") || column[0].Is("FOREIGN") || column[0].Is("CHECK"))
-                {
-                    continue;
-                }
-                string type = column[1].Token.Text;
-                column[1] = Node.Keyword(type);
-                // SQLite takes only numbers as a type's size: (max) goes.
-                if (column.Count > 2 && column[2].IsGroup && column[2].Items.Any(n => n.Is("max"))) column.RemoveAt(2);
-                int idx = column.FindIndex(n => n.Is("IDENTITY"));
-                if (idx >= 0)
-                {
-                    column.RemoveRange(idx, idx + 1 < column.Count && column[idx + 1].IsGroup ? 2 : 1);
-                    int pk = column.FindIndex(n => n.Is("PRIMARY"));
-                    if (pk >= 0) column.RemoveRange(pk, 2);
-                    column[1] = Node.Keyword("INTEGER PRIMARY KEY AUTOINCREMENT");
-                    if (column.Count > 2 && column[2].IsGroup) column.RemoveAt(2);
-                    identity = column[0].Token.Text;
-                }
-                else if (CharTypes.Contains(type))
-                {
-                    column.Insert(column.Count > 2 && column[2].IsGroup ? 3 : 2, Node.Keyword("COLLATE NOCASE"));
-                }
+                identity = Column(column) ?? identity;
             }
             // A table key on the identity column is the column itself now.
             columns.RemoveAll(c => identity != null && (c[0].Is("CONSTRAINT") || c[0].Is("PRIMARY")) && c.Any(n => n.Is("PRIMARY"))
@@ -377,6 +363,43 @@ namespace SqlServerStandIn
                 if (body.Items.Count > 0) body.Items.Add(new Node(new Token(Tk.Op, ",")));
                 body.Items.AddRange(column);
             }
+        }
+
+        /// <summary>A column of CREATE TABLE or ALTER TABLE ... ADD; gives its name where it is the identity.</summary>
+        static string Column(List<Node> column)
+        {
+            column.RemoveAll(n => n.Is("CLUSTERED") || n.Is("NONCLUSTERED"));
+            for (int i = 0; i < column.Count; i++)
+            {
+                if (i + 1 < column.Count && (column[i].Is("WITH") && column[i + 1].IsGroup
+                    || column[i].Is("ON") && column[i + 1].Token != null && column[i + 1].Token.Text.Equals("PRIMARY", StringComparison.OrdinalIgnoreCase)))
+                {
+                    column.RemoveRange(i--, 2);
+                }
+            }
+            if (column.Count < 2 || column[0].Is("CONSTRAINT") || column[0].Is("PRIMARY") || column[0].Is("UNIQUE") || column[0].Is("FOREIGN") || column[0].Is("CHECK"))
+            {
+                return null;
+            }
+            string type = column[1].Token.Text;
+            column[1] = Node.Keyword(type);
+            // SQLite takes only numbers as a type's size: (max) goes.
+            if (column.Count > 2 && column[2].IsGroup && column[2].Items.Any(n => n.Is("max"))) column.RemoveAt(2);
+            int idx = column.FindIndex(n => n.Is("IDENTITY"));
+            if (idx >= 0)
+            {
+                column.RemoveRange(idx, idx + 1 < column.Count && column[idx + 1].IsGroup ? 2 : 1);
+                int pk = column.FindIndex(n => n.Is("PRIMARY"));
+                if (pk >= 0) column.RemoveRange(pk, 2);
+                column[1] = Node.Keyword("INTEGER PRIMARY KEY AUTOINCREMENT");
+                if (column.Count > 2 && column[2].IsGroup) column.RemoveAt(2);
+                return column[0].Token.Text;
+            }
+            if (CharTypes.Contains(type))
+            {
+                column.Insert(column.Count > 2 && column[2].IsGroup ? 3 : 2, Node.Keyword("COLLATE NOCASE"));
+            }
+            return null;
         }
 
         static void Emit(List<Node> nodes, StringBuilder sb, ISet<string> variables)

@@ -183,6 +183,11 @@ namespace SqlServerStandIn
             db.CreateFunction("year", (object d) => Date(d) == null ? (object)null : (long)Date(d).Value.Year);
             db.CreateFunction("month", (object d) => Date(d) == null ? (object)null : (long)Date(d).Value.Month);
             db.CreateFunction("day", (object d) => Date(d) == null ? (object)null : (long)Date(d).Value.Day);
+            db.CreateFunction("charindex", (string find, string text) => find == null || text == null ? (object)null : (long)text.IndexOf(find, StringComparison.OrdinalIgnoreCase) + 1);
+            // Every table is in the schema dbo, whose id is 1.
+            db.CreateFunction("schema_id", (string name) => string.Equals(name, "dbo", StringComparison.OrdinalIgnoreCase) ? 1L : (object)null);
+            db.CreateFunction("schema_name", (object id) => Values.ToInteger(id) == 1 ? "dbo" : null);
+            db.CreateFunction("quotename", (string name) => name == null ? null : "[" + name.Replace("]", "]]") + "]");
         }
 
         static DateTime? Date(object v) { return Values.ToDateTime(v); }

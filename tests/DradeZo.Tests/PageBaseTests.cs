@@ -9,9 +9,8 @@ using System.Text.RegularExpressions;
 using System.Web;
 using System.Data;
 using System.Data.SqlClient;
-using System.Security.Cryptography;
 using DradeZo.Framework.Common;
-using DradeZo.SiteFactory.Bll.UserManage;
+using DradeZo.SiteFactory.Bll.Upgrade;
 using DradeZo.SiteFactory.Enumerations;
 using DradeZo.SiteFactory.Web.UI;
 using Xunit;
@@ -75,28 +74,14 @@ namespace DradeZo.Tests
         public int Port { get; private set; }
 
         /// <summary>
-        /// What Installer.ChangeAdminPassword (004, out of the build until Bll.Templates comes) does: the MD5 of the
-        /// password as lower-case hex, and its Administrators.GetAuthenticatePassHash.
+        /// The installer's last step on the fresh database: the administrator "admin" gets the password.
         /// </summary>
         static void ChangeAdminPassword(string password)
         {
-            string passwordStr;
-            using (var md5 = new MD5CryptoServiceProvider())
-            {
-                passwordStr = BitConverter.ToString(md5.ComputeHash(Encoding.UTF8.GetBytes(password))).Replace("-", "").ToLower();
-            }
-            using (var conn = new SqlConnection("Data Source=127.0.0.1,14330;Initial Catalog=DradeZo;User ID=sa;Password=sa;Pooling=false"))
-            using (var command = new SqlCommand("update PE_Admin set AdminName=@adminName, AdminPassword=@password, Hash=@Hash WHERE AdminName='admin'", conn))
-            {
-                conn.Open();
-                command.Parameters.Add("@password", SqlDbType.NVarChar).Value = passwordStr;
-                command.Parameters.Add("@Hash", SqlDbType.NVarChar).Value = Administrators.GetAuthenticatePassHash(passwordStr);
-                command.Parameters.Add("@adminName", SqlDbType.NVarChar).Value = "admin";
-                command.ExecuteNonQuery();
-            }
+            new Installer { ConnectionString = "Data Source=127.0.0.1,14330;Initial Catalog=DradeZo;User ID=sa;Password=sa;Pooling=false", AdminPassword = password }.ChangeAdminPassword();
         }
 
-        static Process Start(string file, string arguments, string folder, string readyLine)
+        internal static Process Start(string file, string arguments, string folder, string readyLine)
         {
             var start = new ProcessStartInfo(file, arguments) { UseShellExecute = false, RedirectStandardOutput = true, RedirectStandardError = true, WorkingDirectory = folder };
             start.EnvironmentVariables["MONO_IOMAP"] = "all";
@@ -131,7 +116,15 @@ namespace DradeZo.Tests
         /// </summary>
         public Reply Send(string path, CookieContainer cookies, string form = null)
         {
-            var request = (HttpWebRequest)WebRequest.Create("http://127.0.0.1:" + Port + path);
+            return Send("http://127.0.0.1:" + Port, path, cookies, form);
+        }
+
+        /// <summary>
+        /// A request to the site at the given address (http://host:port) without redirects.
+        /// </summary>
+        public static Reply Send(string site, string path, CookieContainer cookies, string form = null)
+        {
+            var request = (HttpWebRequest)WebRequest.Create(site + path);
             request.AllowAutoRedirect = false;
             request.CookieContainer = cookies;
             if (form != null)
@@ -178,11 +171,16 @@ namespace DradeZo.Tests
         /// </summary>
         public Reply SignIn(CookieContainer cookies, string adminName, string password, string returnUrl)
         {
-            string page = Send("/Admin/Login.aspx", cookies).Body;
+            return SignIn("http://127.0.0.1:" + Port, cookies, adminName, password, returnUrl);
+        }
+
+        public static Reply SignIn(string site, CookieContainer cookies, string adminName, string password, string returnUrl)
+        {
+            string page = Send(site, "/Admin/Login.aspx", cookies).Body;
             Func<string, string> field = name => Regex.Match(page, "id=\"" + name + "\" value=\"([^\"]*)\"").Groups[1].Value;
             string form = "__VIEWSTATE=" + HttpUtility.UrlEncode(field("__VIEWSTATE")) + "&__EVENTVALIDATION=" + HttpUtility.UrlEncode(field("__EVENTVALIDATION"))
                 + "&TxtAdminName=" + HttpUtility.UrlEncode(adminName) + "&TxtPassword=" + HttpUtility.UrlEncode(password) + "&TxtManageCode=&BtnLogin=" + HttpUtility.UrlEncode("登录");
-            return Send("/Admin/Login.aspx?ReturnUrl=" + HttpUtility.UrlEncode(returnUrl), cookies, form);
+            return Send(site, "/Admin/Login.aspx?ReturnUrl=" + HttpUtility.UrlEncode(returnUrl), cookies, form);
         }
 
         public void Dispose()

@@ -109,7 +109,7 @@ namespace DradeZo.Tests
             }
         }
 
-        public void Dispose()
+        public virtual void Dispose()
         {
             if (m_Xsp != null && !m_Xsp.HasExited)
             {

@@ -1018,3 +1018,19 @@ UPDATE [PE_NodeOfSchool] SET [NodeName] = @NodeName, [Description] = @Descriptio
     [NodeCode] = @NodeCode, [OrderId] = @OrderId
 WHERE [NodeId] = @NodeId
 GO
+
+-- 安装与升级（Install/Default.aspx、Install/Upgrade.aspx）：数据库的版本。安装的数据库为 2.9.0.0，
+-- 升级程序每升一步写入一行，VersionID 最大的一行是当前版本。
+CREATE TABLE [dbo].[PE_Version] (
+    [VersionID] [int] IDENTITY (1, 1) NOT NULL,
+    [Major] [int] NOT NULL,
+    [Minor] [int] NOT NULL,
+    [Build] [int] NOT NULL,
+    [Revision] [int] NOT NULL,
+    [CreatedDate] [datetime] NULL,
+    CONSTRAINT [PK_PE_Version] PRIMARY KEY ([VersionID])
+)
+GO
+
+INSERT INTO [dbo].[PE_Version] ([Major], [Minor], [Build], [Revision], [CreatedDate]) VALUES (2, 9, 0, 0, GETDATE())
+GO

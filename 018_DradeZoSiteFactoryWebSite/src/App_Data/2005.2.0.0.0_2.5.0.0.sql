@@ -1,0 +1,4 @@
+-- 2.0.0.0 升级到 2.5.0.0 的数据库脚本（SQL Server 2005），由 Upgrade2000_2500 执行。
+-- 这一步的程序自己拆分 Site.config、设置产品和版本、删除 BaseFieldControl.cs、加入客户联系记录
+-- （PE_ClientAnnal.RelationType）的数据字典，并给广告图片加上广告目录；程序没有说明这两个版本之间
+-- 数据库结构的变化，本脚本不改动数据库。
