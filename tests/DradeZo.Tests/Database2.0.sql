@@ -12,10 +12,10 @@ GO
 INSERT INTO [dbo].[PE_Version] ([Major], [Minor], [Build], [Revision], [CreatedDate]) VALUES (2, 0, 0, 0, '2008-01-01')
 GO
 CREATE TABLE [dbo].[PE_Dictionary] (
-    [DictionaryID] [int] IDENTITY (1, 1) NOT NULL PRIMARY KEY,
-    [Title] [nvarchar](50) NULL,
-    [TableName] [nvarchar](50) NULL,
-    [FieldName] [nvarchar](50) NULL,
+    [FieldID] [int] IDENTITY (1, 1) NOT NULL PRIMARY KEY,
+    [Title] [nvarchar](50) NOT NULL,
+    [TableName] [nvarchar](50) NOT NULL,
+    [FieldName] [nvarchar](50) NOT NULL,
     [FieldValue] [ntext] NULL
 )
 GO

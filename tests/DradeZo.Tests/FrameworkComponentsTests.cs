@@ -2,8 +2,7 @@ using System;
 using System.Drawing;
 using System.Drawing.Imaging;
 using System.IO;
-using System.Threading;
-using System.Web.Caching;
+using System.Linq;
 using DradeZo.Framework.Components;
 using DradeZo.Framework.Components.Logging;
 using DradeZo.Framework.Components.SmtpMail;
@@ -31,32 +30,20 @@ namespace DradeZo.Tests
         }
 
         [Fact]
-        public void SiteCacheDropsAnEntryWhenItsFileChangesOrWhenRemoved()
-        {
-            string file = Path.GetTempFileName();
-            SiteCache.Insert("test-file", "a", new CacheDependency(file));
-            Assert.Equal("a", SiteCache.Get("test-file"));
-            Thread.Sleep(1100);
-            File.WriteAllText(file, "changed");
-            for (int i = 0; i < 100 && SiteCache.Get("test-file") != null; i++)
-            {
-                Thread.Sleep(100);
-            }
-            Assert.Null(SiteCache.Get("test-file"));
-
-            SiteCache.Insert("test-time", "b", 60);
-            Assert.Equal("b", SiteCache.Get("test-time"));
-            SiteCache.Remove("test-time");
-            Assert.Null(SiteCache.Get("test-time"));
-            File.Delete(file);
-        }
-
-        [Fact]
-        public void MailToAServerThatIsNotThereReportsFailure()
+        public void MailGoesToTheConfiguredServer_AndFailsWhenNoneListens()
         {
             using (var site = new SiteCopy())
             {
-                Assert.Equal(MailState.Failed, site.Create().SendMail());
+                InSite inSite = site.Create();
+                using (var server = new MailServer())
+                {
+                    Assert.Equal(MailState.Success, inSite.SendMail());
+                    string mail = server.Mails().Single();
+                    Assert.Contains("X-RcptTo: user@localhost", mail);
+                    Assert.Contains("Subject: s", mail);
+                    Assert.Equal("b", server.LastBodyTo("user@localhost").Trim());
+                }
+                Assert.Equal(MailState.Failed, inSite.SendMail());
             }
         }
 

@@ -12,8 +12,8 @@ using Xunit;
 namespace DradeZo.Tests
 {
     /// <summary>
-    /// The site for the installer and the upgrader, which write web.config, Config/ and App_Data/: in a web root of its
-    /// own where those are copies and the rest links to the site's, with the SQL Server stand-in on port 14332 (data in
+    /// The site for the installer and the upgrader, which write web.config, Config/, App_Data/ and API/: in a web root of
+    /// its own where those are copies and the rest links to the site's, with the SQL Server stand-in on port 14335 (data in
     /// Data/; the database made from the script, a path in the repository, where one is given). web.config names the
     /// database and the version.
     /// </summary>
@@ -28,15 +28,15 @@ namespace DradeZo.Tests
             string top = Path.GetFullPath(Path.Combine(WebRoot, "..", ".."));
             string server = Directory.GetFiles(Path.Combine(top, "stubs", "SqlServer", "bin"), "SqlServer.dll", SearchOption.AllDirectories)
                 .OrderByDescending(File.GetLastWriteTimeUtc).First();
-            m_Database = SiteFixture.Start("dotnet", string.Format("\"{0}\" 14332 \"{1}\" {2}", server, Data, script == null ? string.Empty : database + " \"" + Path.Combine(top, script) + "\""), Data, "listening");
-            foreach (string entry in Directory.GetFileSystemEntries(WebRoot).Select(Path.GetFileName).Except(new[] { "web.config", "Config", "App_Data" }))
+            m_Database = SiteFixture.Start("dotnet", string.Format("\"{0}\" 14335 \"{1}\" {2}", server, Data, script == null ? string.Empty : database + " \"" + Path.Combine(top, script) + "\""), Data, "listening");
+            foreach (string entry in Directory.GetFileSystemEntries(WebRoot).Select(Path.GetFileName).Except(new[] { "web.config", "Config", "App_Data", "API" }))
             {
                 Link(string.Empty, entry);
             }
-            foreach (string folder in new[] { "Config", "App_Data" })
+            foreach (string folder in new[] { "Config", "App_Data", "API" })
             {
                 Directory.CreateDirectory(Path.Combine(Root, folder));
-                foreach (string file in Directory.GetFiles(Path.Combine(WebRoot, folder), folder == "Config" ? "*.config" : "*.sql"))
+                foreach (string file in Directory.GetFiles(Path.Combine(WebRoot, folder), folder == "App_Data" ? "*.sql" : "*"))
                 {
                     File.Copy(file, Path.Combine(Root, folder, Path.GetFileName(file)));
                 }
@@ -56,10 +56,10 @@ namespace DradeZo.Tests
 
         public static string ConnectionString(string database)
         {
-            return "Data Source=127.0.0.1,14332;Initial Catalog=" + database + ";User ID=sa;Password=sa;Pooling=false";
+            return "Data Source=127.0.0.1,14335;Initial Catalog=" + database + ";User ID=sa;Password=sa;Pooling=false";
         }
 
-        /// <summary>A file of the web root (the copies: web.config, Config/, App_Data/).</summary>
+        /// <summary>A file of the web root (the copies: web.config, Config/, App_Data/, API/).</summary>
         public string Read(string path)
         {
             return File.ReadAllText(Path.Combine(Root, path));

@@ -64,6 +64,7 @@ namespace DradeZo.Tests
                     File.WriteAllText(Path.Combine(served, pages[i]), pages[i + 1]);
                 }
             }
+            Root = served;
             var listener = new TcpListener(IPAddress.Loopback, 0);
             listener.Start();
             Port = ((IPEndPoint)listener.LocalEndpoint).Port;
@@ -72,6 +73,11 @@ namespace DradeZo.Tests
         }
 
         public int Port { get; private set; }
+
+        /// <summary>
+        /// The folder XSP4 serves: the site's web root, or with pages the folder of links beside them.
+        /// </summary>
+        protected string Root { get; private set; }
 
         /// <summary>
         /// The installer's last step on the fresh database: the administrator "admin" gets the password.
