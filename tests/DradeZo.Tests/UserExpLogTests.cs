@@ -46,7 +46,7 @@ namespace DradeZo.Tests
         /// <summary>
         /// The site with the members' rows; alice's password is "secret".
         /// </summary>
-        public sealed class Site : SiteFixture
+        public class Site : SiteFixture
         {
             public Site()
             {
