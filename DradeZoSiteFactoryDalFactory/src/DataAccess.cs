@@ -399,6 +399,31 @@ namespace DradeZo.SiteFactory.DalFactory
             return new SqlServerDal.Accessories.Source();
         }
 
+        public static IBank CreateBank()
+        {
+            return new SqlServerDal.Accessories.Bank();
+        }
+
+        public static IBankrollItem CreateBankrollItem()
+        {
+            return new SqlServerDal.Accessories.BankrollItem();
+        }
+
+        public static ICards CreateCards()
+        {
+            return new SqlServerDal.Accessories.Cards();
+        }
+
+        public static IFavorite CreateFavorite()
+        {
+            return new SqlServerDal.Accessories.Favorite();
+        }
+
+        public static IPaymentLog CreatePaymentLog()
+        {
+            return new SqlServerDal.Accessories.PaymentLog();
+        }
+
         #endregion
 
         #region SiteGroup

@@ -1,4 +1,5 @@
 using System;
+using System.Collections;
 using System.Data;
 using System.Linq;
 using System.Web.UI.WebControls;
@@ -152,6 +153,67 @@ namespace DradeZo.Tests
             Assert.False(Source.ExistsPassedSource("未审"));
             DBHelper.ExecuteSql("INSERT INTO PE_Author (Name, Passed, OnTop, Hits) VALUES ('佚名', 1, 0, 1)");
             Assert.Equal("佚名", Author.GetStrArrayAuthor(3));
+        }
+
+        [Fact]
+        public void BankrollItemsOfAClientAreListedAndSummed_ARemittanceAwaitsConfirmation()
+        {
+            int client = new Random().Next(100000, 900000);
+            Assert.True(BankrollItem.Add(new BankrollItemInfo { ClientId = client, UserName = "u", Money = 150, MoneyType = 2, CurrencyType = 1, Status = BankrollItemStatus.Passed }));
+            Assert.True(BankrollItem.Add(new BankrollItemInfo { ClientId = client, UserName = "u", Money = -40, MoneyType = 4, OrderId = client, Status = BankrollItemStatus.Confirmed }));
+            var remittance = new BankrollItemInfo { ClientId = client, Money = 999, MoneyType = 2, OrderId = client, Status = BankrollItemStatus.Paid };
+            Assert.True(BankrollItem.Add(remittance));
+
+            Assert.Equal(3, BankrollItem.GetList(0, 10, "10", 4, client.ToString(), 0).Count);
+            Assert.Equal(new decimal[] { 150, 999 }, BankrollItem.GetList(0, 10, "10", 4, client.ToString(), 2).Select(b => b.Money).OrderBy(m => m));
+            ArrayList total = BankrollItem.GetTotalInComeAndPayOutAll(client);
+            Assert.Equal(150m, Convert.ToDecimal(total[0]));
+            Assert.Equal(-40m, Convert.ToDecimal(total[1]));
+            Assert.Equal(2, BankrollItem.GetBrankrollItemListByOrderID(client).Count);
+
+            Assert.True(BankrollItem.ExistsConfirmRemittance(client));
+            remittance.Status = BankrollItemStatus.Confirmed;
+            Assert.True(BankrollItem.Update(remittance));
+            Assert.False(BankrollItem.ExistsConfirmRemittance(client));
+            Assert.Equal(1149m, Convert.ToDecimal(BankrollItem.GetTotalInComeAndPayOutAll(client)[0]));
+            Assert.Equal("银行汇款", BankrollItem.GetMoneyType(2));
+        }
+
+        [Fact]
+        public void CardsAreSoldOnlyWhenUnsold_FavoritesAreCounted_AndAlipayIsTheLastPaymentsPlatform()
+        {
+            string product = Unique("P");
+            for (int i = 0; i < 3; i++)
+            {
+                DBHelper.ExecuteSql("INSERT INTO PE_Card (CardType, ProductID, TableName, CardNum, Password, Money, ValidNum, ValidUnit, EndDate, OrderItemID) VALUES (0, 1, @Value, '" + product + i + "', 'cHc=', 10, 5, 0, '2099-01-01', 0)",
+                    new Parameters("@Value", DbType.String, product));
+            }
+            Assert.True(Cards.GetCardByOrderItemId(1, product, 77).IsNull);
+            foreach (CardInfo card in Cards.GetUnsoldCard(product, 1, 2))
+            {
+                card.OrderItemId = 77;
+                Assert.True(Cards.Update(card));
+            }
+            Assert.Equal(1, Cards.GetUnsoldCard(product, 1, 5).Count);
+            Assert.Equal(product + "0", Cards.GetCardByOrderItemId(1, product, 77).CardNum);
+            CardInfo sold = Cards.GetCardByNumAndPassword(product + "1", "cHc=");
+            Assert.Equal(77, sold.OrderItemId);
+            Assert.True(Cards.GetCardByNumAndPassword(product + "1", "x").IsNull);
+            Assert.Equal("本站充值卡", Cards.GetCardType(sold.CardType));
+
+            int user = new Random().Next(100000, 900000);
+            Assert.True(Favorite.Add(new FavoriteInfo { UserId = user, InfoId = 5 }));
+            Assert.True(Favorite.Add(new FavoriteInfo { UserId = user, InfoId = 6 }));
+            Assert.Equal(2, Favorite.GetUserFavoiteCount(user));
+            Assert.True(Favorite.Delete(user, "5,6"));
+            Assert.Equal(0, Favorite.GetUserFavoiteCount(user));
+
+            DBHelper.ExecuteSql("INSERT INTO PE_PaymentLog (PaymentID, OrderID, PlatformID, PlatformInfo, PayTime) VALUES (" + user + ", " + user + ", 1, 'T1', GETDATE())");
+            Assert.False(PaymentLog.IsAlipay(user));
+            DBHelper.ExecuteSql("INSERT INTO PE_PaymentLog (PaymentID, OrderID, PlatformID, PlatformInfo, PayTime) VALUES (" + (user + 1) + ", " + user + ", 16, 'T2', GETDATE())");
+            Assert.True(PaymentLog.IsAlipay(user));
+            Assert.Equal("T2", PaymentLog.GetTradeNumByOrderId(user));
+            Assert.Equal("", PaymentLog.GetTradeNumByOrderId(-1));
         }
     }
 }

@@ -1225,6 +1225,52 @@ CREATE TABLE [dbo].[PE_InfoFilesRelation] (
 )
 GO
 
+-- 充值卡（Password 为 Base64；ValidUnit 0 点，1 天，2 月，3 年，4 元，5 会员组）、会员的收藏、在线支付记录
+-- （PlatformInfo 为支付平台的交易号）。资金明细 PE_BankrollItem 见客户关系管理一节，银行账户 PE_Bank 见升级程序一节。
+CREATE TABLE [dbo].[PE_Card] (
+    [CardID] [int] IDENTITY(1,1) NOT NULL,
+    [CardType] [int] NOT NULL DEFAULT (0),
+    [ProductID] [int] NOT NULL DEFAULT (0),
+    [TableName] [nvarchar](50) NULL,
+    [CardNum] [nvarchar](50) NOT NULL,
+    [Password] [nvarchar](100) NULL,
+    [Money] [money] NOT NULL DEFAULT (0),
+    [ValidNum] [int] NOT NULL DEFAULT (0),
+    [ValidUnit] [int] NOT NULL DEFAULT (0),
+    [EndDate] [datetime] NULL,
+    [UserName] [nvarchar](50) NULL,
+    [UseTime] [datetime] NULL,
+    [OrderItemID] [int] NOT NULL DEFAULT (0),
+    CONSTRAINT [PK_PE_Card] PRIMARY KEY ([CardID])
+)
+GO
+
+CREATE TABLE [dbo].[PE_Favorite] (
+    [FavoriteID] [int] IDENTITY(1,1) NOT NULL,
+    [UserID] [int] NOT NULL,
+    [InfoID] [int] NOT NULL,
+    [FavoriteTime] [datetime] NULL,
+    CONSTRAINT [PK_PE_Favorite] PRIMARY KEY ([FavoriteID])
+)
+GO
+
+CREATE TABLE [dbo].[PE_PaymentLog] (
+    [PaymentID] [int] NOT NULL,
+    [UserName] [nvarchar](50) NULL,
+    [OrderID] [int] NOT NULL DEFAULT (0),
+    [PaymentNum] [nvarchar](50) NULL,
+    [PlatformID] [int] NOT NULL DEFAULT (0),
+    [MoneyPay] [money] NOT NULL DEFAULT (0),
+    [MoneyTrue] [money] NOT NULL DEFAULT (0),
+    [PayTime] [datetime] NULL,
+    [SuccessTime] [datetime] NULL,
+    [Status] [int] NOT NULL DEFAULT (0),
+    [PlatformInfo] [nvarchar](100) NULL,
+    [Remark] [nvarchar](255) NULL,
+    CONSTRAINT [PK_PE_PaymentLog] PRIMARY KEY ([PaymentID])
+)
+GO
+
 -- Members and administrators: 管理员角色、快捷录入内容、个人设置（工作台布局和快捷菜单）。
 CREATE TABLE [dbo].[PE_Roles] (
     [RoleID] [int] NOT NULL,

@@ -1,0 +1,157 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Data;
+using System.Data.Common;
+using Microsoft.Practices.EnterpriseLibrary.Data;
+using DradeZo.Framework.Database;
+using DradeZo.SiteFactory.Enumerations;
+using DradeZo.SiteFactory.IDal.Accessories;
+using DradeZo.SiteFactory.Model.Accessories;
+
+namespace DradeZo.SiteFactory.SqlServerDal.Accessories
+{
+    /// <summary>
+    /// 资金明细（PE_BankrollItem）的数据访问
+    /// </summary>
+    public class BankrollItem : IBankrollItem
+    {
+        private const string Columns = "UserName, ClientID, DateAndTime, Money, MoneyType, CurrencyType, Bank, EBankID, OrderID, PaymentID, Remark, LogTime, Inputer, IP, Status, Memo";
+
+        private int m_Total;
+
+        #region IBankrollItem 成员
+
+        public bool Add(BankrollItemInfo bankrollItemInfo)
+        {
+            if (bankrollItemInfo.ItemId <= 0)
+            {
+                bankrollItemInfo.ItemId = DBHelper.GetMaxId("PE_BankrollItem", "ItemID") + 1;
+            }
+            return DBHelper.ExecuteSql("INSERT INTO PE_BankrollItem (ItemID, " + Columns + ") VALUES (@ItemID, @" + Columns.Replace(", ", ", @") + ")", GetParameters(bankrollItemInfo));
+        }
+
+        public bool Update(BankrollItemInfo bankrollItemInfo)
+        {
+            return DBHelper.ExecuteSql("UPDATE PE_BankrollItem SET " + string.Join(", ", Array.ConvertAll(Columns.Split(new[] { ", " }, StringSplitOptions.None), c => c + " = @" + c))
+                + " WHERE ItemID = @ItemID", GetParameters(bankrollItemInfo));
+        }
+
+        public BankrollItemInfo GetBankrollItemById(int itemId)
+        {
+            using (NullableDataReader rdr = DBHelper.ExecuteReaderSql("SELECT * FROM PE_BankrollItem WHERE ItemID = @ItemID", new Parameters("@ItemID", DbType.Int32, itemId)))
+            {
+                if (rdr.Read())
+                {
+                    return ItemFromrdr(rdr);
+                }
+            }
+            return new BankrollItemInfo(true);
+        }
+
+        public IList<BankrollItemInfo> GetListByOrderId(int orderId)
+        {
+            IList<BankrollItemInfo> list = new List<BankrollItemInfo>();
+            using (NullableDataReader rdr = DBHelper.ExecuteReaderSql("SELECT * FROM PE_BankrollItem WHERE OrderID = @OrderID ORDER BY ItemID", new Parameters("@OrderID", DbType.Int32, orderId)))
+            {
+                while (rdr.Read())
+                {
+                    list.Add(ItemFromrdr(rdr));
+                }
+            }
+            return list;
+        }
+
+        public IList<BankrollItemInfo> GetList(int startRowIndex, int maximumRows, string filter)
+        {
+            Database db = DatabaseFactory.CreateDatabase();
+            DbCommand command = db.GetStoredProcCommand("PR_Common_GetList");
+            db.AddInParameter(command, "@StartRows", DbType.Int32, startRowIndex);
+            db.AddInParameter(command, "@PageSize", DbType.Int32, maximumRows);
+            db.AddInParameter(command, "@SortColumn", DbType.String, "ItemID");
+            db.AddInParameter(command, "@StrColumn", DbType.String, "*");
+            db.AddInParameter(command, "@Sorts", DbType.String, "DESC");
+            db.AddInParameter(command, "@Filter", DbType.String, filter);
+            db.AddInParameter(command, "@TableName", DbType.String, "PE_BankrollItem");
+            db.AddOutParameter(command, "@Total", DbType.Int32, 0);
+            IList<BankrollItemInfo> list = new List<BankrollItemInfo>();
+            using (NullableDataReader rdr = new NullableDataReader(db.ExecuteReader(command)))
+            {
+                while (rdr.Read())
+                {
+                    list.Add(ItemFromrdr(rdr));
+                }
+            }
+            m_Total = (int)db.GetParameterValue(command, "@Total");
+            return list;
+        }
+
+        public int GetTotalOfBankrollItem()
+        {
+            return m_Total;
+        }
+
+        public ArrayList GetTotalInComeAndPayOut(string filter)
+        {
+            string where = " WHERE Status IN (" + (int)BankrollItemStatus.Passed + ", " + (int)BankrollItemStatus.Confirmed + ")" + (string.IsNullOrEmpty(filter) ? "" : " AND (" + filter + ")");
+            ArrayList total = new ArrayList();
+            total.Add(DBHelper.ExecuteScalarSql("SELECT ISNULL(SUM(Money), 0) FROM PE_BankrollItem" + where + " AND Money > 0") ?? 0m);
+            total.Add(DBHelper.ExecuteScalarSql("SELECT ISNULL(SUM(Money), 0) FROM PE_BankrollItem" + where + " AND Money < 0") ?? 0m);
+            return total;
+        }
+
+        public bool ExistsConfirmRemittance(int orderId)
+        {
+            Parameters parms = new Parameters("@OrderID", DbType.Int32, orderId);
+            parms.AddInParameter("@Status", DbType.Int32, (int)BankrollItemStatus.Paid);
+            return DBHelper.ExistsSql("SELECT ItemID FROM PE_BankrollItem WHERE OrderID = @OrderID AND Status = @Status", parms);
+        }
+
+        #endregion
+
+        private static Parameters GetParameters(BankrollItemInfo info)
+        {
+            Parameters parms = new Parameters("@ItemID", DbType.Int32, info.ItemId);
+            parms.AddInParameter("@UserName", DbType.String, info.UserName);
+            parms.AddInParameter("@ClientID", DbType.Int32, info.ClientId);
+            parms.AddInParameter("@DateAndTime", DbType.DateTime, info.DateAndTime == DateTime.MinValue ? DateTime.Now : info.DateAndTime);
+            parms.AddInParameter("@Money", DbType.Decimal, info.Money);
+            parms.AddInParameter("@MoneyType", DbType.Int32, info.MoneyType);
+            parms.AddInParameter("@CurrencyType", DbType.Int32, info.CurrencyType);
+            parms.AddInParameter("@Bank", DbType.String, info.Bank);
+            parms.AddInParameter("@EBankID", DbType.Int32, info.EBankId);
+            parms.AddInParameter("@OrderID", DbType.Int32, info.OrderId);
+            parms.AddInParameter("@PaymentID", DbType.Int32, info.PaymentId);
+            parms.AddInParameter("@Remark", DbType.String, info.Remark);
+            parms.AddInParameter("@LogTime", DbType.DateTime, info.LogTime == DateTime.MinValue ? DateTime.Now : info.LogTime);
+            parms.AddInParameter("@Inputer", DbType.String, info.Inputer);
+            parms.AddInParameter("@IP", DbType.String, info.IP);
+            parms.AddInParameter("@Status", DbType.Int32, (int)info.Status);
+            parms.AddInParameter("@Memo", DbType.String, info.Memo);
+            return parms;
+        }
+
+        private static BankrollItemInfo ItemFromrdr(NullableDataReader rdr)
+        {
+            BankrollItemInfo info = new BankrollItemInfo();
+            info.ItemId = rdr.GetInt32("ItemID");
+            info.UserName = rdr.GetString("UserName");
+            info.ClientId = rdr.GetInt32("ClientID");
+            info.DateAndTime = rdr.GetNullableDateTime("DateAndTime") ?? DateTime.MinValue;
+            info.Money = rdr.GetDecimal("Money");
+            info.MoneyType = rdr.GetInt32("MoneyType");
+            info.CurrencyType = rdr.GetInt32("CurrencyType");
+            info.Bank = rdr.GetString("Bank");
+            info.EBankId = rdr.GetInt32("EBankID");
+            info.OrderId = rdr.GetInt32("OrderID");
+            info.PaymentId = rdr.GetInt32("PaymentID");
+            info.Remark = rdr.GetString("Remark");
+            info.LogTime = rdr.GetNullableDateTime("LogTime") ?? DateTime.MinValue;
+            info.Inputer = rdr.GetString("Inputer");
+            info.IP = rdr.GetString("IP");
+            info.Status = (BankrollItemStatus)rdr.GetInt32("Status");
+            info.Memo = rdr.GetString("Memo");
+            return info;
+        }
+    }
+}

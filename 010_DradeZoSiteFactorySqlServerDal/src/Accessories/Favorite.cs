@@ -1,0 +1,36 @@
+using System;
+using System.Data;
+using DradeZo.Framework.Database;
+using DradeZo.SiteFactory.IDal.Accessories;
+using DradeZo.SiteFactory.Model.Accessories;
+
+namespace DradeZo.SiteFactory.SqlServerDal.Accessories
+{
+    /// <summary>
+    /// 会员的收藏（PE_Favorite）的数据访问
+    /// </summary>
+    public class Favorite : IFavorite
+    {
+        #region IFavorite 成员
+
+        public bool Add(FavoriteInfo favoriteInfo)
+        {
+            Parameters parms = new Parameters("@UserID", DbType.Int32, favoriteInfo.UserId);
+            parms.AddInParameter("@InfoID", DbType.Int32, favoriteInfo.InfoId);
+            parms.AddInParameter("@FavoriteTime", DbType.DateTime, favoriteInfo.FavoriteTime == DateTime.MinValue ? DateTime.Now : favoriteInfo.FavoriteTime);
+            return DBHelper.ExecuteSql("INSERT INTO PE_Favorite (UserID, InfoID, FavoriteTime) VALUES (@UserID, @InfoID, @FavoriteTime)", parms);
+        }
+
+        public bool Delete(int userId, string infoIds)
+        {
+            return DBHelper.ExecuteSql("DELETE FROM PE_Favorite WHERE UserID = @UserID AND InfoID IN (" + DBHelper.ToValidId(infoIds) + ")", new Parameters("@UserID", DbType.Int32, userId));
+        }
+
+        public int GetUserFavoiteCount(int userId)
+        {
+            return DBHelper.ObjectToInt32(DBHelper.ExecuteScalarSql("SELECT COUNT(*) FROM PE_Favorite WHERE UserID = @UserID", new Parameters("@UserID", DbType.Int32, userId)));
+        }
+
+        #endregion
+    }
+}
