@@ -11,6 +11,7 @@ using DradeZo.SiteFactory.IDal.SiteGroup;
 using DradeZo.SiteFactory.IDal.Ssms;
 using DradeZo.SiteFactory.IDal.Survey;
 using DradeZo.SiteFactory.IDal.UserManage;
+using DradeZo.TemplateEngine.Factory;
 
 namespace DradeZo.SiteFactory.DalFactory
 {
@@ -853,6 +854,18 @@ namespace DradeZo.SiteFactory.DalFactory
         public static ICollectionItem CreateCollectionItem()
         {
             return new SqlServerDal.Collection.CollectionItem();
+        }
+
+        #endregion
+
+        #region Templates
+
+        /// <summary>
+        /// 生成模板引擎数据层的实例化对象
+        /// </summary>
+        public static IEngineTemplateDataAccess CreateTemplateEngineDataAccess()
+        {
+            return new SqlServerDal.Templates.TemplateEngineDataAccess();
         }
 
         #endregion

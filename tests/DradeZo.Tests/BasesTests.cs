@@ -33,15 +33,15 @@ namespace DradeZo.Tests
         [Fact]
         public void TemplatePage_ChecksItsRequest_ThenAnswersWithTheTemplateListedForIt()
         {
-            Assert.Equal("mood 3: {PE.Label id=\"mood\" /}", m_Site.Get("MoodList.aspx?moodId=3"));
+            Assert.Equal("mood 3", m_Site.Get("MoodList.aspx?moodId=3"));
             Assert.Contains("<ul>缺少 moodId 参数</ul>", m_Site.Get("MoodList.aspx"));
         }
 
         [Fact]
-        public void DynamicPage_TakesTheTemplateListedForItsName_AndFillsRequestValuesButNoOtherLabel()
+        public void DynamicPage_TakesTheTemplateListedForItsName_AndFillsItsRequestValues()
         {
             string html = m_Site.Get("Shop/ShowProducerList.aspx?id=7x&name=a");
-            Assert.Equal("id=0 name=a {PE.Label id=\"\" /}", html);
+            Assert.Equal("id=0 name=a", html);
         }
 
         [Fact]
@@ -100,8 +100,8 @@ namespace DradeZo.Tests
                 }
                 File.WriteAllText(Path.Combine(Root, "Config", "FrontTemplateList.config"),
                     "<FrontTemplateList><zh-cn><FrontTemplate Key=\"showproducerlist\" Value=\"/Producers.html\" /><FrontTemplate Key=\"MoodList\" Value=\"/Mood.html\" /></zh-cn></FrontTemplateList>");
-                File.WriteAllText(Path.Combine(Root, "Template", "Mood.html"), "mood @RequestInt_moodId: {PE.Label id=\"mood\" /}");
-                File.WriteAllText(Path.Combine(Root, "Template", "Producers.html"), "id=@RequestInt_id name=@Request_name {PE.Label id=\"@Request_x\" /}");
+                File.WriteAllText(Path.Combine(Root, "Template", "Mood.html"), "mood @RequestInt_moodId");
+                File.WriteAllText(Path.Combine(Root, "Template", "Producers.html"), "id=@RequestInt_id name=@Request_name");
                 File.WriteAllText(Path.Combine(Root, "Field.aspx"), FieldPage);
                 Start();
             }

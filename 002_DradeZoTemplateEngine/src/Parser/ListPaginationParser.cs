@@ -23,12 +23,13 @@ namespace DradeZo.TemplateEngine.Parser
         {
             get
             {
-                // On a cache miss, the object is created by reflection from the named assembly and
-                // stored in SiteCache under this key.
+                // On a cache miss, the object is created by reflection from the assembly that holds
+                // Bll.Templates (the site builds it with the engine into one assembly) and stored in
+                // SiteCache under this key.
                 IInsideStaticLabel insideStaticLabel = SiteCache.Get("CK_Label_LabelTransform_InsideStaticLabelObject") as IInsideStaticLabel;
                 if (insideStaticLabel == null)
                 {
-                    var assembly = System.Reflection.Assembly.Load("DradeZo.SiteFactory.Bll.Templates");
+                    var assembly = typeof(ListPaginationParser).Assembly;
                     insideStaticLabel = (IInsideStaticLabel)assembly.CreateInstance("DradeZo.SiteFactory.Bll.Templates.InsideStaticLabel");
                     SiteCache.Insert("CK_Label_LabelTransform_InsideStaticLabelObject", insideStaticLabel, 17280);
                 }

@@ -1,12 +1,12 @@
 using System;
 
-namespace DradeZo.Model.Template
+namespace DradeZo.SiteFactory.Model.Templates
 {
 	/// <summary>
 	/// Skin record; two default flags exist because a skin can be the default overall and
 	/// separately the default within ProjectName.
 	/// </summary>
-	public class SkinInfo:Nullable
+	public class SkinInfo:DradeZo.Model.Nullable
     {
 		#region private memebers...................
 		int _skinId;

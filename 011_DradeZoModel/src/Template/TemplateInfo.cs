@@ -1,13 +1,13 @@
 using System;
 using DradeZo.Enumerations;
 
-namespace DradeZo.Model.Template
+namespace DradeZo.SiteFactory.Model.Templates
 {
     /// <summary>
     /// Plain data holder; it inherits the empty-record flag from Nullable, which the bool
     /// constructor sets so callers can return a marker instead of null.
     /// </summary>
-    public class TemplateInfo : Nullable
+    public class TemplateInfo : DradeZo.Model.Nullable
     {
         #region private memebers...................
         int _templateId;

@@ -1,4 +1,4 @@
-namespace DradeZo.Templates
+namespace DradeZo.TemplateEngine
 {
     /// <summary>
     /// Static labels that page templates can call by name. Every member takes and returns plain
