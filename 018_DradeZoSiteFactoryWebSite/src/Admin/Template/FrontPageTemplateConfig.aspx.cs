@@ -72,7 +72,7 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Template
                         {
                             // The link text keeps only the part before the first '[', e.g.
                             // "English[en]" becomes "English".
-                            sb.Append("<td class='tabtitle'><a href='../Configuration/FrontPageTemplateConfig.aspx?CultureName=" + siteConfigCultureList[i].Value + "' target='main_right'>" + siteConfigCultureList[i].Text.Remove(siteConfigCultureList[i].Text.IndexOf('['))+"</a></td>");
+                            sb.Append("<td class='tabtitle'><a href='FrontPageTemplateConfig.aspx?CultureName=" + siteConfigCultureList[i].Value + "' target='main_right'>" + siteConfigCultureList[i].Text.Remove(siteConfigCultureList[i].Text.IndexOf('['))+"</a></td>");
 
                         }
                     }
@@ -87,7 +87,7 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Template
                 }
                 else
                 {
-                    ELblTemplate.Text ="<table border='0' cellpadding='0' cellspacing='0'><tr align='center'><td><a href='../Configuration/FrontPageTemplateConfig.aspx?CultureName=zh-CN' target='main_right'>中文(中国)</a></td></tr></table>";
+                    ELblTemplate.Text ="<table border='0' cellpadding='0' cellspacing='0'><tr align='center'><td><a href='FrontPageTemplateConfig.aspx?CultureName=zh-CN' target='main_right'>中文(中国)</a></td></tr></table>";
                 }                
 
                 #endregion

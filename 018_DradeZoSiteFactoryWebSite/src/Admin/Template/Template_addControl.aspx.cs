@@ -81,8 +81,9 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Template
                     foreach (Type t in asm.GetTypes())
                     {
                         // Only direct subclasses of DynamicPage count; a page deriving from
-                        // another DynamicPage subclass is not listed.
-                        if (t.BaseType.FullName == "DradeZo.SiteFactory.Web.UI.DynamicPage")
+                        // another DynamicPage subclass is not listed. The site's assembly also
+                        // holds the interfaces of the layers below it, which have no base type.
+                        if (t.BaseType != null && t.BaseType.FullName == "DradeZo.SiteFactory.Web.UI.DynamicPage")
                             clist.Add(t.FullName.Replace("DradeZo.SiteFactory.WebSite.", ""));
                     }
                 }
