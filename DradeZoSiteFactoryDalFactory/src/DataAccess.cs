@@ -1,5 +1,6 @@
 using DradeZo.SiteFactory.IDal.AccessManage;
 using DradeZo.SiteFactory.IDal.Accessories;
+using DradeZo.SiteFactory.IDal.Analytics;
 using DradeZo.SiteFactory.IDal.Blog;
 using DradeZo.SiteFactory.IDal.Crm;
 using DradeZo.SiteFactory.IDal.Collection;
@@ -853,6 +854,18 @@ namespace DradeZo.SiteFactory.DalFactory
         public static ICollectionItem CreateCollectionItem()
         {
             return new SqlServerDal.Collection.CollectionItem();
+        }
+
+        #endregion
+
+        #region Analytics
+
+        /// <summary>
+        /// 生成访问统计数据层的实例化对象
+        /// </summary>
+        public static ICounter CreateCounter()
+        {
+            return new SqlServerDal.Analytics.Counter();
         }
 
         #endregion

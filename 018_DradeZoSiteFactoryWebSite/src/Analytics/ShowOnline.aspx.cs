@@ -35,8 +35,7 @@ namespace DradeZo.SiteFactory.WebSite.Analytics
                     if (ltime.Seconds < 10)
                         strdowntime += "0";
                     strdowntime = strdowntime + ltime.Seconds.ToString() + "\"";
-                    // The serial number is the row's zero-based index within the grid.
-                    e.Row.Cells[0].Text = e.Row.RowIndex.ToString(); //在线序号
+                    e.Row.Cells[0].Text = (e.Row.RowIndex + 1).ToString(); //在线序号
                     e.Row.Cells[4].Text = strdowntime; //在线时间
                     var hulUrl = e.Row.FindControl("HlnkUrl") as HyperLink; //在线页面
                     // The text keeps the first 40 characters, HTML-encoded after cutting, while

@@ -2019,3 +2019,23 @@ CREATE TABLE [dbo].[PE_Trademark] (
     CONSTRAINT [PK_PE_Trademark] PRIMARY KEY ([TrademarkID])
 )
 GO
+
+-- 访问统计（Analytics）：在线访问者，以 IP 区分，OnTime 为上线时间，LastTime 为最后一次访问的时间；
+-- 访问量只有一行：TotalView 为总访问量，DayNum 为 LastTime 那一天的访问量。
+CREATE TABLE [dbo].[PE_StatOnline] (
+    [UserIP] [nvarchar](50) NOT NULL,
+    [UserAgent] [nvarchar](1000) NULL,
+    [UserPage] [nvarchar](1000) NULL,
+    [OnTime] [datetime] NOT NULL,
+    [LastTime] [datetime] NOT NULL,
+    CONSTRAINT [PK_PE_StatOnline] PRIMARY KEY ([UserIP])
+)
+GO
+CREATE TABLE [dbo].[PE_StatInfoList] (
+    [TotalView] [int] NOT NULL DEFAULT (0),
+    [DayNum] [int] NOT NULL DEFAULT (0),
+    [LastTime] [datetime] NOT NULL
+)
+GO
+INSERT INTO [dbo].[PE_StatInfoList] ([TotalView], [DayNum], [LastTime]) VALUES (0, 0, GETDATE())
+GO
