@@ -22,14 +22,8 @@ namespace DradeZo.Modules.ContentManage.Api
     /// <summary>
     /// 文章内容控制器WebApi
     /// </summary>
-    [Area("ContentManage")]
-    public class ArticleController : BaseContentController<Models.Article, ArticleLogic, ArticleHistory, ArticleHistoryLogic>
+    public partial class ArticleController : BaseContentController<Models.Article, ArticleLogic, ArticleHistory, ArticleHistoryLogic>
     {
-        private readonly NodeService nodeService;
-        private readonly ArticleService articleService;
-        private readonly ArticleCommentService articleCommentService;
-        private readonly SiteHelperBusiness siteHelperBusiness;
-        private readonly StringExtensionsHelper stringExtensionsHelper;
 
         /// <summary>
         /// 文章详情获取

@@ -40,7 +40,7 @@ namespace DradeZo.Modules.ContentManage.Api
     /// 文章
     /// </summary>
     [Microsoft.AspNetCore.Mvc.Area("ContentManage")]
-    public class ArticleController : BaseContentController<Article, ArticleLogic, ArticleHistory, ArticleHistoryLogic>
+    public partial class ArticleController : BaseContentController<Article, ArticleLogic, ArticleHistory, ArticleHistoryLogic>
     {
         /// <summary>
         /// 采集

@@ -19,7 +19,6 @@ using DradeZo.Foundation;
 
 namespace DradeZo.Modules.ContentManage.Api
 {
-    [Area("ContentManage")]
     public partial class BaseContentController<TModel, TLogic, THistory, THistoryLogic> : BaseApiController
         where TModel : class, IContent, new()
         where TLogic : BaseContentLogic<TModel>

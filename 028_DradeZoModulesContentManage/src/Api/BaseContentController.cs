@@ -61,7 +61,7 @@ namespace DradeZo.Modules.ContentManage.Api
     /// 泛型内容表API基本Action
     /// </summary>
     [Area("ContentManage")]
-    public class BaseContentController<TModel, TLogic, THistory, THistoryLogic> : BaseApiController
+    public partial class BaseContentController<TModel, TLogic, THistory, THistoryLogic> : BaseApiController
 
         where TModel : class, IContent, new()
         where TLogic : BaseContentLogic<TModel>

@@ -26,7 +26,7 @@ namespace DradeZo.Modules.ContentManage.Services
     /// <summary>
     /// 信息公开
     /// </summary>
-    public class PublicInformationService : ContentBaseService<PublicInformation>
+    public partial class PublicInformationService : ContentBaseService<PublicInformation>
     {
         #region 构造函数
 

@@ -18,7 +18,6 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
     /// </summary>
     public partial class ArticleLogic : BaseContentLogic<Article>, IAutomaticMatchingFilterConstraint<Article>
     {
-        private static readonly object Locker = new object();
 
         /// <summary>
         ///     发送签收内容通知消息

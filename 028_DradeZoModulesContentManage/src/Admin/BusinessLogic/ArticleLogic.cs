@@ -39,7 +39,7 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
     /// <summary>
     /// 文章  业务逻辑类
     /// </summary>
-    public class ArticleLogic : BaseContentLogic<Article>, IAutomaticMatchingFilterConstraint<Article>
+    public partial class ArticleLogic : BaseContentLogic<Article>, IAutomaticMatchingFilterConstraint<Article>
     {
         private readonly ArticleNotApproveOpinionLogic articleNotApproveOpinionLogic;
         private readonly ArticleHistoryLogic articleHistoryLogic;

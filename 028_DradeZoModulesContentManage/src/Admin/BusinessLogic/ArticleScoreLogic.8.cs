@@ -21,7 +21,7 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
     /// 数据统计业务逻辑。
     /// 所有有关 model="Statistics" 的业务逻辑。
     /// </summary>
-    public class ArticleScoreLogic : BaseLogic<ArticleScore, GenericRepository<ArticleScore, ContentManageDbContext>>
+    public partial class ArticleScoreLogic : BaseLogic<ArticleScore, GenericRepository<ArticleScore, ContentManageDbContext>>
     {
         #region 获取部门在一段时间内的得分
 

@@ -19,34 +19,6 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
 
     {
         /// <summary>
-        /// Returns the distinct mold names reached through extension, text type and mold for the
-        /// given items, comma-joined. No matching rows give an empty string.
-        /// </summary>
-        public async Task<string> GetExternalSiteContentsMoldType(List<T> models)
-        {
-            var ids = models.Select(m => m.ContentId);
-            var content = await Select.Join(ct => ct.IContentExtension, (c, e) => new
-            {
-                c,
-                e
-            }).Join(ctm => ctm.e.IContentToTextType, (cctm, rel) => new
-            {
-                cctm.c,
-                rel
-            }).Join(conct => conct.rel.TextType, (conctct, type) => new
-            {
-                conctct.c,
-                type
-            }).Join(conctconce => conctconce.type.ContentMold, (conctconce, mold) => new
-            {
-                conctconce.c,
-                mold
-            }).Where(m => ids.Contains(m.c.ContentId)).Select(m => new { m.mold.ContentMoldName }).GroupBy(m => m.ContentMoldName).Select(cconcct => cconcct.Key).ToListAsync();
-            // The GroupBy key acts as a distinct, and the order of names is not fixed.
-            return string.Join(",", content);
-        }
-
-        /// <summary>
         /// Inputter may hold either the administrator name or a nickname, so both are compared.
         /// </summary>
         public bool IsCurrentAdminCreated(T model)

@@ -16,16 +16,6 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
         IContentLogic
         where T : class, IContent, new()
     {
-        /// <summary>
-        /// There is one audit-record logic per content kind, and DeleteAuditRecord picks one by
-        /// MoldType.
-        /// </summary>
-        private readonly ArticleAuditRecordLogic articleAuditRecordLogic;
-        private readonly ContentAuditRecordLogic contentAuditRecordLogic;
-        private readonly PhotoAuditRecordLogic photoAuditRecordLogic;
-        private readonly VideoAuditRecordLogic videoAuditRecordLogic;
-        private readonly PublicInformationAuditRecordLogic publicInformationAuditRecordLogic;
-        private readonly ArchiveAuditRecordLogic archiveAuditRecordLogic;
 
         /// <summary>
         ///     删除审核记录

@@ -16,18 +16,6 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
     public partial class BaseContentPushLogic<T> : BaseLogic<T, GenericRepository<T, ContentManageDbContext>>, IContentLogic
         where T : class, IContent, new()
     {
-        private readonly NodeLogic contentNodeLogic;
-        private readonly NodeReferenceRelationLogic nodeReferenceRelationLogic;
-        private readonly DispatchDepartmentLogic dispatchDepartmentLogic;
-        private readonly VideoLogic videoLogic;
-        private readonly PublicInformationLogic publicInformationLogic;
-        private readonly ArchiveLogic archiveLogic;
-        private readonly ContentLogic contentLogic;
-        private readonly PhotoLogic photoLogic;
-        private readonly IUrlCacheKeyProvider urlCacheKeyProvider;
-        private readonly IDataBaseOutputCacheProvider dataBaseOutputCacheProvider;
-
-        public ArticleLogic ArticleLogic { get; set; }
 
         #region 清除缓存/生成路由
 

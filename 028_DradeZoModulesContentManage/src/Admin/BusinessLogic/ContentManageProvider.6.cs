@@ -9,11 +9,8 @@ using DradeZo.Modules.ContentManage.Models;
 
 namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
 {
-    public class ContentManageProvider : IContentManageProvider, IInjectedService
+    public partial class ContentManageProvider : IContentManageProvider, IInjectedService
     {
-        private readonly ExternalSiteLogic externalSiteLogic;
-        private readonly SiteLogic siteLogic;
-        private readonly PublicInformationLogic publicInformationLogic;
 
         /// <summary>
         /// 获取某个时段内，信息的下载数目

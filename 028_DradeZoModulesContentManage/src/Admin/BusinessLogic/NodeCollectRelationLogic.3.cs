@@ -23,20 +23,6 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
 {
     public partial class NodeCollectRelationLogic : CachedBaseLogic<NodeCollectRelation, DradeZo.Foundation.Data.GenericCachedRepository<NodeCollectRelation, ContentManageDbContext>>
     {
-        private readonly ArticlePushLogic articlePushLogic;
-        private readonly ContentPushLogic contentPushLogic;
-        private readonly PhotoPushLogic photoPushLogic;
-        private readonly VideoPushLogic videoPushLogic;
-        private readonly PublicInformationPushLogic publicInformationPushLogic;
-        private readonly ArchivePushLogic archivePushLogic;
-        private readonly NodeLogic nodeLogic;
-        private readonly NodeReferenceRelationLogic nodeReferenceRelationLogic;
-        private readonly NodeAllowDesignatedSiteRelationLogic nodeAllowDesignatedSiteRelationLogic;
-        private readonly NodeUserGroupPurviewLogic nodeUserGroupPurviewLogic;
-        private readonly NodePermissionSetRelationLogic nodePermissionSetRelationLogic;
-        private readonly AsyncHelper asyncHelper;
-
-        private DataExchangeInterfaceLogic DataExchangeInterfaceLogic { get; }
 
         /// <summary>
         /// 获取本站群、允许采集本站的站群节点树

@@ -17,13 +17,12 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
     /// <summary>
     /// 节点
     /// </summary>
-    public class NodeLogic : CachedTreeSubordinateLogic<Node, NodeRepository>
+    public partial class NodeLogic : CachedTreeSubordinateLogic<Node, NodeRepository>
     {
-        private readonly AuditProcessStepLogic auditProcessStepLogic;//审核步骤业务逻辑
-        private readonly NodePermissionSetRelationLogic nodePermissionSetRelationLogic;//节点权限集关联关系业务逻辑
-        private readonly NodePermissionSetAllRelationLogic nodePermissionSetAllRelationLogic;//节点全部权限的管理员业务逻辑
-        private readonly AuditProcessLogic auditProcessLogic;//审核流程业务逻辑
-        private readonly ISiteProvider siteProvider;
+//审核步骤业务逻辑
+//节点权限集关联关系业务逻辑
+//节点全部权限的管理员业务逻辑
+//审核流程业务逻辑
 
         #region Management UI
 

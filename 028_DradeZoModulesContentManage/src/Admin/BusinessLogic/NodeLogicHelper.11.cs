@@ -9,20 +9,6 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic;
 
 public partial class NodeLogicHelper : IInjectedService
 {
-    //文章页
-    private readonly ArticleLogic articleLogic;
-    //内容页
-    private readonly ContentLogic contentLogic;
-    //图片页
-    private readonly PhotoLogic photoLogic;
-    //视频页
-    private readonly VideoLogic videoLogic;
-    //普通页
-    private readonly PublicInformationLogic publicInformationLogic;
-    //档案页
-    private readonly ArchiveLogic archiveLogic;
-    //栏目
-    private readonly NodeLogic nodeLogic;
 
     #region 节点区
 

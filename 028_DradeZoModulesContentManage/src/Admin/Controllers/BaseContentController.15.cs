@@ -25,9 +25,6 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
     /// <typeparam name="TLogic"></typeparam>
     /// <typeparam name="THistory"></typeparam>
     /// <typeparam name="THistoryLogic"></typeparam>
-    [LicensedModule(ModuleName)]
-    [AdminAuthorize("BaseContent", "Manage")]
-    [Area(ModuleName)]
     public abstract partial class BaseContentController<TModel, TLogic, THistory, THistoryLogic> : AdminSubordinateController<TModel, TLogic>, ICustomSiteConstraint<TModel>
         where TModel : class, IContent, new()
         where TLogic : BaseContentLogic<TModel>

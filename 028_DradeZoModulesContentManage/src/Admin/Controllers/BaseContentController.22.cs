@@ -23,9 +23,6 @@ using AuditStatus = DradeZo.Modules.DataCenter.Models.AuditStatus;
 
 namespace DradeZo.Modules.ContentManage.Admin.Controllers
 {
-    [AdminAuthorize("BaseContent", "Manage")]
-    [LicensedModule(ModuleType.ContentManage)]
-    [Area("ContentManage")]
     public abstract partial class BaseContentController<TModel, TLogic, THistory, THistoryLogic> : AdminSubordinateController<TModel, TLogic>, ICustomSiteConstraint<TModel>
         where TModel : class, IContent, new()
         where TLogic : BaseContentLogic<TModel>

@@ -22,21 +22,13 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
     /// <summary>
     /// 内容管理控制器
     /// </summary>
-    [AdminAuthorize("BaseContent", "Manage")]
-    [Area("ContentManage")]
-    [LicensedModule(nameof(ContentManage))]
-    public abstract class BaseContentController<TModel, TLogic, THistory, THistoryLogic>
+    public abstract partial class BaseContentController<TModel, TLogic, THistory, THistoryLogic>
         : AdminSubordinateController<TModel, TLogic>, ICustomSiteConstraint<TModel>
         where TModel : class, IContent, new()
         where TLogic : BaseContentLogic<TModel>
         where THistory : BaseHistory, new()
 		where THistoryLogic : BaseHistoryLogic<THistory, TModel, ContentManageDbContext>
     {
-        protected ContentMoldLogic ContentMoldLogic { get; set; }
-
-        private readonly NodeLogic contentNodeLogic;
-
-        private readonly SiteContentManageConfigLogic siteContentManageConfigLogic;
 
         /// <summary>
         /// 管理界面

@@ -23,9 +23,6 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
     /// 所有需要分类的内容控制器的基类
     /// 如文章管理、图片管理、软件管理
     /// </summary>
-    [LicensedModule("ContentManage")]
-    [AdminAuthorize("BaseContent", "Manage")]
-    [Area("ContentManage")]    
     public abstract partial class BaseContentController<TModel, TLogic, THistory, THistoryLogic> : AdminSubordinateController<TModel, TLogic>, ICustomSiteConstraint<TModel>
         where TModel : class,IContent, new()
         where TLogic:BaseContentLogic<TModel>        

@@ -32,9 +32,6 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
     /// <typeparam name="TLogic">逻辑对象类型</typeparam>
     /// <typeparam name="THistory">历史记录表类型</typeparam>
     /// <typeparam name="THistoryLogic">历史记录类型</typeparam>
-    [LicensedModule("ContentManage")]
-    [AdminAuthorize("BaseContent", "Manage")]
-    [Area("ContentManage")]
     abstract public partial class BaseContentController<TModel, TLogic, THistory, THistoryLogic> : AdminSubordinateController<TModel, TLogic>, ICustomSiteConstraint<TModel>
         where TModel : class,IContent, new()
         where TLogic : BaseContentLogic<TModel>

@@ -30,9 +30,6 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
     /// <typeparam name="TLogic">TLogic</typeparam>
     /// <typeparam name="THistory">THistory</typeparam>
     /// <typeparam name="THistoryLogic">THistoryLogic</typeparam>
-    [DradeZo.Foundation.Security.LicensedModule("ContentManage")]
-    [Area("ContentManage")]
-    [AdminAuthorize("BaseContent", "Manage")]
     public abstract partial class BaseContentController<TModel, TLogic, THistory, THistoryLogic> : AdminSubordinateController<TModel, TLogic>, ICustomSiteConstraint<TModel>
         where TModel : class, IContent, new()
         where TLogic : BaseContentLogic<TModel>

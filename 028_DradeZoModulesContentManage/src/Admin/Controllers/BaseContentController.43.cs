@@ -20,9 +20,6 @@ using DradeZo.Modules.DepartmentManage.Admin.BusinessLogic;
 
 namespace DradeZo.Modules.ContentManage.Admin.Controllers
 {
-    [LicensedModule("ContentManage")]
-    [AdminAuthorize("BaseContent", "Manage")]
-    [Area("ContentManage")]
     public abstract partial class BaseContentController<TModel, TLogic, THistory, THistoryLogic> :
         AdminSubordinateController<TModel, TLogic>, ICustomSiteConstraint<TModel>
             where TModel : class, IContent, new()

@@ -25,17 +25,12 @@ using DradeZo.Foundation.Compatible;
 
 namespace DradeZo.Modules.ContentManage.Admin.Controllers
 {
-    [LicensedModuleAttribute("ContentManage")]
-    [AdminAuthorize("BaseContent", "Manage")]
-    [AreaAttribute("ContentManage")]
     public abstract partial class BaseContentController<TModel, TLogic, THistory, THistoryLogic> : AdminSubordinateController<TModel, TLogic>, ICustomSiteConstraint<TModel>
         where TModel : class, IContent, new()
         where TLogic : BaseContentLogic<TModel>
         where THistory : BaseHistory, new()
         where THistoryLogic : BaseHistoryLogic<THistory, TModel, ContentManageDbContext>
     {
-        private readonly NodeLogic contentNodeLogic;
-        protected ContentMoldLogic ContentMoldLogic { get; set; }
         /// <summary>
         /// Picks the redirect after an item is edited. Each branch checks the image download
         /// message first, so a failed download always shows the warning instead of the success

@@ -19,9 +19,6 @@ using DradeZo.Foundation.Web;
 
 namespace DradeZo.Modules.ContentManage.Admin.Controllers
 {
-    [AdminAuthorize("BaseContent", "Manage")]
-    [LicensedModule("ContentManage")]
-    [Area("ContentManage")]
     public abstract partial class BaseContentController<TModel, TLogic, THistory, THistoryLogic> :
         AdminSubordinateController<TModel, TLogic>, ICustomSiteConstraint<TModel>
         where TLogic : BaseContentLogic<TModel>
@@ -29,20 +26,6 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
         where THistory : BaseHistory, new()
         where THistoryLogic : BaseHistoryLogic<THistory, TModel, Data.ContentManageDbContext>
     {
-        protected const string ModuleName = "ContentManage";
-
-        private readonly NodeUpdateCycleStatisticsLogic nodeUpdateCycleStatisticsLogic;
-        private readonly NodeLogic contentNodeLogic;
-        private readonly AuditProcessLogic auditProcessLogic;
-
-        private readonly AuditProcessStepLogic auditProcessStepLogic;
-        private readonly SiteLogic siteLogic;
-        private readonly NodeCollectRelationLogic nodeCollectRelationLogic;
-        private readonly BaseContentLogicHelper baseContentLogicHelper;
-        private readonly ISiteProvider siteProvider;
-        private readonly IIndexInstructionProvider indexInstructionProvider;
-        private readonly StaticHtmlContentHelper staticHtmlContentHelper;
-        private readonly TimedPublishCacheLogic timedPublishCacheLogic;
 
         /// <summary>
         /// 内容审核进度

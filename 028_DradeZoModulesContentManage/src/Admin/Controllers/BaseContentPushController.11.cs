@@ -16,21 +16,12 @@ using DradeZo.Modules.DataCenter.Admin.BusinessLogic;
 namespace DradeZo.Modules.ContentManage.Admin.Controllers
 {
     /// <summary>后台模块控制器基类（每个实体对应一个控制器）</summary>
-    [LicensedModule("ContentManage")]
-    [AdminAuthorize("BaseContentPush", "Manage")]
-    [Area(nameof(ContentManage))]
-    public abstract class BaseContentPushController<TModel, TLogic, TBaseContentLogic> :
+    public abstract partial class BaseContentPushController<TModel, TLogic, TBaseContentLogic> :
         AdminSubordinateController<TModel, TLogic>, ICustomSiteConstraint<TModel>, ICustomSourceSiteIdConstraint<TModel>
         where TModel : class, IContent, new()
         where TLogic : BaseContentPushLogic<TModel>
         where TBaseContentLogic : BaseContentLogic<TModel>
     {
-        /// <summary>
-        /// Push-status filter used when the request carries no "pushstatus" value.
-        /// </summary>
-        public const string AllPushed = "99";
-        private readonly DataExchangeInterfaceLogic dataExchangeInterfaceLogic;
-        private readonly SiteLogic siteLogic;
 
         [HttpGet]
         public virtual ActionResult RePush(int id)

@@ -16,16 +16,11 @@ using System.Linq.Expressions;
 
 namespace DradeZo.Modules.ContentManage.Admin.Controllers
 {
-    [AdminAuthorize("BaseContentPush", "Manage")]
-    [LicensedModule("ContentManage")]
-    [Area("ContentManage")]
-    public abstract class BaseContentPushController<TModel, TLogic, TBaseContentLogic> : AdminSubordinateController<TModel, TLogic>, ICustomSiteConstraint<TModel> ,ICustomSourceSiteIdConstraint<TModel>
+    public abstract partial class BaseContentPushController<TModel, TLogic, TBaseContentLogic> : AdminSubordinateController<TModel, TLogic>, ICustomSiteConstraint<TModel> ,ICustomSourceSiteIdConstraint<TModel>
         where TModel : class, IContent, new()
         where TLogic : BaseContentPushLogic<TModel>
         where TBaseContentLogic : BaseContentLogic<TModel>
     {
-        private readonly DataExchangeInterfaceLogic dataExchangeInterfaceLogic;
-        private readonly BaseContentLogic<TModel> baseContentLogicTModel;
 
         /// <summary>
         /// Any role may call this, and the site data constraint is switched off. Filtering by site

@@ -18,10 +18,7 @@ using Newtonsoft.Json;
 using System.Linq.Expressions;
 namespace DradeZo.Modules.ContentManage.Admin.Controllers
 {
-    [LicensedModule("ContentManage")]
-    [AdminAuthorize("BaseContentPush", "Manage")]
-    [Area("ContentManage")]
-    public abstract class BaseContentPushController<TModel, TLogic, TBaseContentLogic> : AdminSubordinateController<TModel, TLogic>, ICustomSiteConstraint<TModel>, ICustomSourceSiteIdConstraint<TModel> where TModel : class, IContent, new() where TLogic : BaseContentPushLogic<TModel> where TBaseContentLogic : BaseContentLogic<TModel>
+    public abstract partial class BaseContentPushController<TModel, TLogic, TBaseContentLogic> : AdminSubordinateController<TModel, TLogic>, ICustomSiteConstraint<TModel>, ICustomSourceSiteIdConstraint<TModel> where TModel : class, IContent, new() where TLogic : BaseContentPushLogic<TModel> where TBaseContentLogic : BaseContentLogic<TModel>
     {
         /// <summary>
         ///     格式化 自定义 采集站点 过滤条件的查询参数

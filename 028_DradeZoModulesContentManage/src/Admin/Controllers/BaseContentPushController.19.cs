@@ -9,18 +9,12 @@ using System.Linq;
 
 namespace DradeZo.Modules.ContentManage.Admin.Controllers
 {
-    [LicensedModule("ContentManage")]
-    [AdminAuthorize("BaseContentPush", "Manage")]
-    [Area("ContentManage")]
-    public abstract class BaseContentPushController<TModel, TLogic, TBaseContentLogic> : AdminSubordinateController<TModel, TLogic>,
+    public abstract partial class BaseContentPushController<TModel, TLogic, TBaseContentLogic> : AdminSubordinateController<TModel, TLogic>,
             ICustomSiteConstraint<TModel>,ICustomSourceSiteIdConstraint<TModel>            
             where TModel : class, IContent, new()
             where TLogic : BaseContentPushLogic<TModel>
             where TBaseContentLogic : BaseContentLogic<TModel>
     {
-        private readonly AuditProcessStepLogic auditProcessStepLogic;
-        private readonly NodeLogic contentNodeLogic;
-        private readonly SiteLogic siteLogic;
 
         /// <summary>
         /// Gathers everything the manage view shows for section nodeId; the base setup runs first

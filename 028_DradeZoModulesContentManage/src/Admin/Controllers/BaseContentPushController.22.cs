@@ -18,19 +18,11 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
     /// supply TModel and its logic types, and every action needs the BaseContentPush Manage right
     /// in the licensed ContentManage module.
     /// </summary>
-    [LicensedModule("ContentManage")]
-    [Area(ModuleName)]
-    [AdminAuthorize("BaseContentPush", "Manage")]
-    public abstract class BaseContentPushController<TModel, TLogic, TBaseContentLogic> : AdminSubordinateController<TModel, TLogic>, ICustomSiteConstraint<TModel>, ICustomSourceSiteIdConstraint<TModel>
+    public abstract partial class BaseContentPushController<TModel, TLogic, TBaseContentLogic> : AdminSubordinateController<TModel, TLogic>, ICustomSiteConstraint<TModel>, ICustomSourceSiteIdConstraint<TModel>
         where TModel : class, IContent, new()
         where TLogic : BaseContentPushLogic<TModel>
         where TBaseContentLogic : BaseContentLogic<TModel>
     {
-        protected const string ModuleName = "ContentManage";
-        private readonly PurviewHelper purviewHelper;
-        private readonly IServiceScopeFactory serviceScopeFactory;
-        private readonly NodeLogic contentNodeLogic;
-        private readonly SiteLogic siteLogic;
 
         /// <summary>
         /// The base save runs first, then the model is marked as not externally synced, so any

@@ -11,9 +11,6 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
     /// <summary>
     /// 内容推送相关功能控制器
     /// </summary>
-    [LicensedModule(nameof(ContentManage))]
-    [AdminAuthorize("BaseContentPush", "Manage")]
-    [Area(nameof(ContentManage))]
     public abstract partial class BaseContentPushController<TModel, TLogic, TBaseContentLogic> :
         AdminSubordinateController<TModel, TLogic>,
         ICustomSiteConstraint<TModel>, ICustomSourceSiteIdConstraint<TModel>

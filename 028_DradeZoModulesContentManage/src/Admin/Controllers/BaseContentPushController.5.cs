@@ -14,17 +14,13 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
     /// <summary>
     /// 内容推送管理控制器基类
     /// </summary>
-    [LicensedModule("ContentManage")]
-    [AdminAuthorize("BaseContentPush", "Manage")]
-    [Area("ContentManage")]
-    public abstract class BaseContentPushController<TModel, TLogic, TBaseContentLogic> : AdminSubordinateController<TModel, TLogic>,
+    public abstract partial class BaseContentPushController<TModel, TLogic, TBaseContentLogic> : AdminSubordinateController<TModel, TLogic>,
         ICustomSiteConstraint<TModel>,
         ICustomSourceSiteIdConstraint<TModel>
         where TModel : class, IContent, new()
         where TLogic : BaseContentPushLogic<TModel>
         where TBaseContentLogic : BaseContentLogic<TModel>
     {
-        public const string AllPushed = "99";
 
 
         /// <summary>

@@ -13,9 +13,6 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
     /// <summary>
     /// 普通模型。
     /// </summary>
-    [LicensedModule(ModuleName)]
-    [AdminAuthorize("BaseContentPush", "Manage")]
-    [Area("ContentManage")]
     public abstract partial class BaseContentPushController<TModel, TLogic, TBaseContentLogic> :
         AdminSubordinateController<TModel, TLogic>,
         ICustomSiteConstraint<TModel>,

@@ -17,9 +17,6 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers {
     /// <summary>
     ///内容推送控制器基类
     /// </summary>
-    [LicensedModule("ContentManage")]
-    [AdminAuthorize("BaseContentPush", "Manage")]
-    [Area("ContentManage")]
     public abstract partial class BaseContentPushController<TModel, TLogic, TBaseContentLogic> : AdminSubordinateController<TModel, TLogic>, ICustomSiteConstraint<TModel>, ICustomSourceSiteIdConstraint<TModel>
         where TModel : class, IContent, new()
         where TLogic : BaseContentPushLogic<TModel>

@@ -25,7 +25,7 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
     [LicensedModule("ContentManage")]
     [AdminAuthorize("BaseContentPush", "Manage")]
     [Area("ContentManage")]
-    public abstract class
+    public abstract partial class
         BaseContentPushController<TModel, TLogic, TBaseContentLogic> :
         AdminSubordinateController<TModel, TLogic>,
         ICustomSiteConstraint<TModel>,

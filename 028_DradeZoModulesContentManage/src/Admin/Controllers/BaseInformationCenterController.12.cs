@@ -23,19 +23,11 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
     using DradeZo.Modules.ContentManage.Admin.BusinessLogic;
     using SearchParameters = DradeZo.Modules.ContentManage.Dto.Search.ContentSearchParameters;
 
-    [LicensedModule("ContentManage")]
-    [Area("ContentManage")]
-    [AdminAuthorize("TController", "Manage")]
     public partial class BaseInformationCenterController<TModel, TViewModel, TLogic> : AdminController<TModel, TLogic>
         where TLogic : BaseContentLogic<TModel>
         where TModel : class, IContent, new()
         where TViewModel : class, IInformationCenter, new()
     {
-        private readonly DradeZo.Modules.DataCenter.Admin.BusinessLogic.DataExchangeInterfaceLogic dataExchangeInterfaceLogic;
-        private readonly DradeZo.Modules.ContentManage.Admin.BusinessLogic.NodeLogic nodeLogic;
-        private readonly SiteLogic siteLogic;
-        private readonly DradeZo.Modules.ContentManage.Business.ContentApiHelper<TModel> contentApiHelper;
-        private readonly DradeZo.Modules.DepartmentManage.Admin.BusinessLogic.GlobalDepartmentCategoryLogic globalDepartmentCategoryLogic;
         /// <summary>
         /// 构建扩展站点树结构
         /// </summary>

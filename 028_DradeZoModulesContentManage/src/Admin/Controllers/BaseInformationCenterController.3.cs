@@ -17,21 +17,10 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
     /// <summary>
     /// 信息中心基类控制器
     /// </summary>
-    [LicensedModule("ContentManage")]
-    [Area("ContentManage")]
-    [AdminAuthorize("TController", "Manage")]
-    public class BaseInformationCenterController<TModel, TViewModel, TLogic> : AdminController<TModel, TLogic> where TModel : class, IContent, new()
+    public partial class BaseInformationCenterController<TModel, TViewModel, TLogic> : AdminController<TModel, TLogic> where TModel : class, IContent, new()
         where TViewModel : class, IInformationCenter, new()
         where TLogic : BaseContentLogic<TModel>
     {
-
-        /// <summary>
-        /// Used only to pass GetAffectedNodes into the cache manager, so cached pages of related
-        /// nodes are cleared along with the content's own node.
-        /// </summary>
-        private readonly NodeLogic nodeLogic;
-        private readonly IIndexInstructionProvider indexInstructionProvider;
-        private readonly ContentManageViewCacheManager contentManageViewCacheManager;
         #region 批量操作
 
         /// <summary>

@@ -13,24 +13,8 @@ using DradeZo.Foundation.IPLimit;
 
 namespace DradeZo.Modules.ContentManage.Admin.Controllers
 {
-    [LicensedModule("ContentManage")]
-    [Area("ContentManage")]
-    [AdminAuthorize("TController", "Manage")]
-    public class BaseInformationCenterController<TModel, TViewModel, TLogic> : AdminController<TModel, TLogic> where TModel : class, IContent, new() where TViewModel : class, IInformationCenter, new() where TLogic : BaseContentLogic<TModel>
+    public partial class BaseInformationCenterController<TModel, TViewModel, TLogic> : AdminController<TModel, TLogic> where TModel : class, IContent, new() where TViewModel : class, IInformationCenter, new() where TLogic : BaseContentLogic<TModel>
     {
-        private readonly AuditProcessLogic auditProcessLogic;
-        private readonly AuditProcessStepLogic auditProcessStepLogic;
-        private readonly NodeLogic nodeLogic;
-        private readonly IIndexInstructionProvider indexInstructionProvider;
-        private readonly ContentManageViewCacheManager contentManageViewCacheManager;
-        private readonly StaticHtmlContentHelper staticHtmlContentHelper;
-
-        protected ArticleHistoryLogic ArticleHistoryLogic { get; set; }
-        protected ContentHistoryLogic ContentHistoryLogic { get; set; }
-        protected VideoHistoryLogic VideoHistoryLogic { get; set; }
-        protected PhotoHistoryLogic PhotoHistoryLogic { get; set; }
-        protected PublicInformationHistoryLogic PublicInformationHistoryLogic { get; set; }
-        protected ArchiveHistoryLogic ArchiveHistoryLogic { get; set; }
 
         [ValidateAntiForgeryToken]
         [HttpPost]

@@ -13,16 +13,11 @@ using DradeZo.Foundation.Web;
 
 namespace DradeZo.Modules.ContentManage.Admin.Controllers
 {
-    [LicensedModule("ContentManage")]
-    [Area("ContentManage")]
-    [AdminAuthorize("TController", "Manage")]
-    public class BaseInformationCenterController<TModel, TViewModel, TLogic>
+    public partial class BaseInformationCenterController<TModel, TViewModel, TLogic>
         : AdminController<TModel, TLogic> where TModel : class, IContent, new()
         where TViewModel : class, IInformationCenter, new()
         where TLogic : BaseContentLogic<TModel>
     {
-        private readonly SiteLogic siteLogic = new SiteLogic();
-        private readonly NodeLogicHelper nodeLogicHelper = new NodeLogicHelper();
 
         [HttpGet]
         public override ActionResult Manage()

@@ -28,15 +28,11 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
     /// <summary>
     /// 平台数据中心(基础)控制器。
     /// </summary>
-    [Area("ContentManage")]
-    [AdminAuthorize("DataCenter", "PlatformSharedData", "Manage")]
-    [LicensedModule("ContentManage")]
-    public class BasePlatformDataCenterController<TModel, TViewModel, TLogic> : BaseDataCenterController<TModel, TViewModel, TLogic>
+    public partial class BasePlatformDataCenterController<TModel, TViewModel, TLogic> : BaseDataCenterController<TModel, TViewModel, TLogic>
         where TModel : class, IContent, new()
         where TViewModel : class, IViewContent, new()
         where TLogic : BaseContentLogic<TModel>
     {
-        private readonly ContentMoldLogic contentMoldLogic;
 
         [HttpPost]
         [ValidateAntiForgeryToken]

@@ -18,9 +18,6 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
     /// <typeparam name="TModel">实体类型</typeparam>
     /// <typeparam name="TViewModel">视图模型</typeparam>
     /// <typeparam name="TLogic">业务逻辑类型</typeparam>
-    [LicensedModule("ContentManage")]
-    [AdminAuthorize("DataCenter", "PlatformSharedData", "Manage")]
-    [Area("ContentManage")]
     public partial class BasePlatformDataCenterController<TModel, TViewModel, TLogic> : BaseDataCenterController<TModel, TViewModel, TLogic>
         where TModel : class, Models.IContent, new()
         where TViewModel : class, ViewModels.IViewContent, new()

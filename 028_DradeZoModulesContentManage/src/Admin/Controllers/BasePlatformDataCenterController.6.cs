@@ -21,23 +21,11 @@ using DradeZo.Modules.DataCenter.Models;
 
 namespace DradeZo.Modules.ContentManage.Admin.Controllers
 {
-    [LicensedModule("ContentManage")]
-    [AdminAuthorize("DataCenter", "PlatformSharedData", "Manage")]
-    [Area("ContentManage")]
-    public class BasePlatformDataCenterController<TModel, TViewModel, TLogic> : BaseDataCenterController<TModel, TViewModel, TLogic>
+    public partial class BasePlatformDataCenterController<TModel, TViewModel, TLogic> : BaseDataCenterController<TModel, TViewModel, TLogic>
         where TModel : class, IContent, new()
         where TViewModel :class,IViewContent,new()
         where TLogic :BaseContentLogic<TModel>
     {
-        /// <summary>
-        /// Both logic objects are created per controller instance, so each request gets its own.
-        /// </summary>
-        readonly SiteLogic siteLogic = new SiteLogic();
-        readonly ContentExtendFieldLogic contentExtendFieldLogic = new ContentExtendFieldLogic();
-
-        protected SharedDataLogic SharedDataLogic { get; } = new SharedDataLogic();
-
-        protected ExternalCategoryRelationLogic ExternalCategoryRelationLogic { get; } = new ExternalCategoryRelationLogic();
 
         [HttpGet]
         public ActionResult Modify(int id)

@@ -34,7 +34,7 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
     [LicensedModule("ContentManage")]
     [AdminAuthorize("DataCenter", "PlatformSharedData", "Manage")]
     [Area("ContentManage")]
-    public class BasePlatformDataCenterController<TModel, TViewModel, TLogic> : BaseDataCenterController<TModel, TViewModel, TLogic>
+    public partial class BasePlatformDataCenterController<TModel, TViewModel, TLogic> : BaseDataCenterController<TModel, TViewModel, TLogic>
         where TModel : class, IContent, new()
         where TViewModel : class, IViewContent, new()
         where TLogic : BaseContentLogic<TModel>

@@ -23,19 +23,16 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
     /// Front controller for content lists. Each action picks a mold type and redirects to the
     /// controller named after it, or after that name plus "AuditRecord".
     /// </summary>
-    [LicensedModule("ContentManage")]
-    [AdminAuthorize("BaseContent", "Manage")]
-    [Area("ContentManage")]
-    public class ContentHomeController : AdminBaseController
+    public partial class ContentHomeController : AdminBaseController
     {
-        readonly ContentMoldLogic contentMoldLogic;//内容模型业务逻辑类对象
-        readonly NodeLogic nodeLogic;//栏目节点业务逻辑类对象
-        readonly BaseContentLogic<Article> baseContentLogicArticle;//文章业务逻辑类
-        readonly BaseContentLogic<Photo> baseContentLogicPhoto;//图片
-        readonly BaseContentLogic<Video> baseContentLogicVideo;//视频
-        readonly BaseContentLogic<Content> baseContentLogicContent;//内容
-        readonly BaseContentLogic<PublicInformation> baseContentLogicPublicInformation;//公共信息
-        readonly BaseContentLogic<Archive> baseContentLogicArchive;//档案
+//内容模型业务逻辑类对象
+//栏目节点业务逻辑类对象
+//文章业务逻辑类
+//图片
+//视频
+//内容
+//公共信息
+//档案
 
 
         /// <summary>
