@@ -281,7 +281,7 @@ namespace DradeZo.Modules.ContentManage.Api
             this.logger = logger;
             this.uploadFileLogicLogger = uploadFileLogicLogger;
             this.uploadProviderFactory = uploadProviderFactory;
-            indexInstructionProvider = indexInstructionProviderFactory.CreateProvider(IndexInstructionProviderImplementationType.Task);
+            indexInstructionProvider = indexInstructionProviderFactory.CreateProvider(IndexInstructionProviderImplementationType.Database);
             this.baseContentLogicHelper = baseContentLogicHelper;
             this.contentManageViewCacheManager = contentManageViewCacheManager;
             this.contentMoldLogic = contentMoldLogic;

@@ -177,7 +177,7 @@ namespace DradeZo.Modules.ContentManage.Api
             // The factory is used once to build the engine-backed provider. The factory itself is
             // not kept, so every index instruction from this controller goes through that one
             // implementation.
-            this.indexInstructionProvider = indexInstructionProviderFactory.CreateProvider(IndexInstructionProviderImplementationType.Engine);
+            this.indexInstructionProvider = indexInstructionProviderFactory.CreateProvider(IndexInstructionProviderImplementationType.Database);
 
             this.powerCache = powerCache;
             this.logger = logger;

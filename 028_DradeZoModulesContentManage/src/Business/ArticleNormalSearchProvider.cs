@@ -161,7 +161,7 @@ namespace DradeZo.Modules.ContentManage.Business
                     }
                     //按年份、时间段搜索
 
-                    if (searchInfo.TimeType == TimeType.SearchTime)
+                    if (searchInfo.TimeType == TimeType.指定时间范围)
                     {
                         if (searchInfo.BeginTime != null && searchInfo.EndTime != null)
                         {
@@ -185,12 +185,12 @@ namespace DradeZo.Modules.ContentManage.Business
                     }
                     else
                     {
-                        if (searchInfo.TimeType != TimeType.None)
+                        if (searchInfo.TimeType != TimeType.全部时间)
                         {
                             DateTime bt = DateTime.MinValue;
                             DateTime et = DateTime.MinValue;
                             // Fills bt and et with the range that belongs to the chosen TimeType.
-                            indexManage.DateRanger(searchInfo.TimeType, ref bt, ref et);
+                            indexManage.DateRanger(searchInfo.TimeType, out bt, out et);
                             predicate = predicate.And(a => a.PublishTime >= bt && a.PublishTime <= et);
                         }
                     }

@@ -144,7 +144,7 @@ namespace DradeZo.Modules.ContentManage.Business
                         where = where.And(a => allNodeIds.Contains(a.NodeId.Value));
                     }
                 }
-                if (searchInfo.TimeType == TimeType.Custom)
+                if (searchInfo.TimeType == TimeType.指定时间范围)
                 {
                     if (searchInfo.BeginTime != null && searchInfo.EndTime != null)
                     {
@@ -166,10 +166,10 @@ namespace DradeZo.Modules.ContentManage.Business
                         where = where.And(a => a.PublishTime <= searchInfo.EndTime);
                     }
                 }
-                else if (searchInfo.TimeType != TimeType.All)
+                else if (searchInfo.TimeType != TimeType.全部时间)
                 {
                     DateTime bt, et;
-                    // Preset time types get their bounds from DateRanger. TimeType.All adds no
+                    // Preset time types get their bounds from DateRanger. TimeType.全部时间 adds no
                     // date filter.
                     indexManage.DateRanger(searchInfo.TimeType, out bt, out et);
                     where = where.And(a => a.PublishTime >= bt && a.PublishTime <= et);

@@ -164,7 +164,7 @@ namespace DradeZo.Modules.ContentManage.Business
 
                 #region 发表时间搜索
 
-                if (searchInfo.TimeType == TimeType.Max)
+                if (searchInfo.TimeType == TimeType.指定时间范围)
                 {
                     if (searchInfo.BeginTime != null && searchInfo.EndTime != null)
                     {
@@ -183,7 +183,7 @@ namespace DradeZo.Modules.ContentManage.Business
                         whereLambda = PredicateBuilder.And(whereLambda, a => a.PublishTime <= searchInfo.EndTime);
                     }
                 }
-                else if (searchInfo.TimeType != TimeType.Max && searchInfo.TimeType != TimeType.None)
+                else if (searchInfo.TimeType != TimeType.指定时间范围 && searchInfo.TimeType != TimeType.全部时间)
                 {
                     indexManage.DateRanger(searchInfo.TimeType, out var bt, out var et);
                     whereLambda = PredicateBuilder.And(whereLambda, a => a.PublishTime >= bt && a.PublishTime <= et);

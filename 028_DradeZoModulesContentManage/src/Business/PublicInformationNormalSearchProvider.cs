@@ -144,7 +144,7 @@ public class PublicInformationNormalSearchProvider : INormalSearchProvider, IInj
             }
 
             //时间条件，适用“全部”之后的时间选项
-            if (searchInfo.TimeType == TimeType.All)
+            if (searchInfo.TimeType == TimeType.指定时间范围)
             {
                 if (searchInfo.BeginTime != null && searchInfo.EndTime != null)
                 {
@@ -167,9 +167,8 @@ public class PublicInformationNormalSearchProvider : INormalSearchProvider, IInj
             }
             else
             {
-                // Preset ranges other than All take their bounds from DateRanger; None adds no
-                // time filter.
-                if (searchInfo.TimeType != TimeType.None)
+                // Preset ranges take their bounds from DateRanger; 全部时间 adds no time filter.
+                if (searchInfo.TimeType != TimeType.全部时间)
                 {
                     //按日期查询
                     DateTime bt;

@@ -127,7 +127,7 @@ namespace DradeZo.Modules.ContentManage.Business
                     }
                 }
                 //时间加强
-                if (searchInfo.TimeType == TimeType.Period)
+                if (searchInfo.TimeType == TimeType.指定时间范围)
                 {
                     if (searchInfo.BeginTime.HasValue && searchInfo.EndTime.HasValue)
                     {
@@ -150,11 +150,11 @@ namespace DradeZo.Modules.ContentManage.Business
                         predicate = predicate.And(a => a.PublishTime <= searchInfo.EndTime);
                     }
                 }
-                else if (searchInfo.TimeType != TimeType.All)
+                else if (searchInfo.TimeType != TimeType.全部时间)
                 {
                     DateTime bt;
                     DateTime et;
-                    // Preset time types get their bounds from DateRanger. TimeType.All adds no
+                    // Preset time types get their bounds from DateRanger. TimeType.全部时间 adds no
                     // date filter.
                     indexManage.DateRanger(searchInfo.TimeType, out bt, out et);
                     predicate = predicate.And(a => a.PublishTime >= bt && a.PublishTime <= et);

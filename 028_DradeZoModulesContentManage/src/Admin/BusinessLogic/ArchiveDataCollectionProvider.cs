@@ -61,7 +61,7 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
             this.baseContentLogicArchive = baseContentLogicArchive;
             this.uEditorDownHelper = uEditorDownHelper;
             // The provider is fixed to the content index when this class is constructed.
-            this.indexInstructionProvider = indexInstructionProviderFactory.CreateProvider(IndexInstructionProviderImplementationType.IndexContentProvider);
+            this.indexInstructionProvider = indexInstructionProviderFactory.CreateProvider(IndexInstructionProviderImplementationType.Database);
             this.logger = logger;
             this.nodeCollectRelationLogic = nodeCollectRelationLogic;
             this.archiveHistoryLogic = archiveHistoryLogic;

@@ -78,7 +78,7 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
             _articleLogic = articleLogic;
             _contentExtendFieldLogic = contentExtendFieldLogic;
             _uEditorDownHelper = uEditorDownHelper;
-            indexInstructionProvider = indexInstructionProviderFactory.CreateProvider(IndexInstructionProviderImplementationType.SentToQueue);
+            indexInstructionProvider = indexInstructionProviderFactory.CreateProvider(IndexInstructionProviderImplementationType.Database);
             _logger = logger;
             _nodeCollectRelationLogic = nodeCollectRelationLogic;
             _articleHistoryLogic = articleHistoryLogic;

@@ -406,7 +406,7 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
             this.messageManagerProvider = messageManagerProvider;
             // Index instructions always go through the local-file implementation, whatever other
             // implementations the factory can create.
-            this.indexInstructionProvider = indexInstructionProviderFactory.CreateProvider(IndexInstructionProviderImplementationType.LocalFile);
+            this.indexInstructionProvider = indexInstructionProviderFactory.CreateProvider(IndexInstructionProviderImplementationType.Database);
             this.powerCache = powerCache;
             this.logger = logger;
             this.dataBaseOutputCacheProvider = dataBaseOutputCacheProvider;

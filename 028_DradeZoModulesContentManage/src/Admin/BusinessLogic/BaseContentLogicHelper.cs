@@ -100,7 +100,7 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
             // The factory is used only here and is not kept. The helper holds a single index
             // instruction provider, created once per instance with the OnConfig implementation
             // type. All later index instructions from this instance go through that one provider.
-            this.indexInstructionProvider=indexInstructionProviderFactory.CreateProvider(IndexInstructionProviderImplementationType.OnConfig);
+            this.indexInstructionProvider=indexInstructionProviderFactory.CreateProvider(IndexInstructionProviderImplementationType.Database);
             this.powerCache = powerCache;
             this.contentManageViewCacheManager = contentManageViewCacheManager;
             this.logger = logger;

@@ -85,7 +85,7 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
             this.allowCrossMoldPushTargetContentMoldLogic = allowCrossMoldPushTargetContentMoldLogic;
             this.archivePushLogic = archivePushLogic;
             // Built once per helper and used whenever no caller provider supplies a factory.
-            indexInstructionProvider = indexInstructionProviderFactory.CreateProvider(IndexInstructionProviderImplementationType.InMemory);
+            indexInstructionProvider = indexInstructionProviderFactory.CreateProvider(IndexInstructionProviderImplementationType.Database);
         }
         public void SubmitContentForAutoPush<T>(T model, PushTargetInfoModel pushTargetInfo, IUrlHelper urlHelper, int administratorId, string administratorName, int currentSiteId, SourceType sourceType, bool isSendNoticeRemind = true, IServiceProvider serviceProvider = null) where T : class, IContent, new()
         {
@@ -189,7 +189,7 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
                                             var indexInstructionProviderFactory = serviceProvider?.GetService<IIndexInstructionProviderFactory>();
                                             // Prefers a provider built from the caller's scope and
                                             // falls back to the one built in the constructor.
-                                            var indexInstructionProvider = indexInstructionProviderFactory?.CreateProvider(IndexInstructionProviderImplementationType.InMemory) ?? this.indexInstructionProvider;
+                                            var indexInstructionProvider = indexInstructionProviderFactory?.CreateProvider(IndexInstructionProviderImplementationType.Database) ?? this.indexInstructionProvider;
                                             indexInstructionProvider.AddUpdateInstruction(baseLogic.GetIndexContentProviderName(), actualModel.ContentId);
                                         }
                                     }

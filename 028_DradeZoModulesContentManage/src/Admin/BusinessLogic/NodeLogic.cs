@@ -146,7 +146,7 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
             this.contentIPLimitCacheModelHelper = contentIPLimitCacheModelHelper;
             // The index provider is fixed to the IKNET implementation, whatever the factory could
             // offer.
-            indexInstructionProvider = indexInstructionProviderFactory.CreateProvider(IndexInstructionProviderImplementationType.IKNET);
+            indexInstructionProvider = indexInstructionProviderFactory.CreateProvider(IndexInstructionProviderImplementationType.Database);
             this.archiveAuditRecordLogic = archiveAuditRecordLogic;
             this.nodeExistsPendingAuditCommentLogic = nodeExistsPendingAuditCommentLogic;
             this.nodeExistsPendingAuditLogic = nodeExistsPendingAuditLogic;

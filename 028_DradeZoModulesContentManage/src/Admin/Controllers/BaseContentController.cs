@@ -313,7 +313,7 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
             // rather than being injected. Each controller instance gets its own provider, and
             // changing the implementation type changes how every content controller sends index
             // instructions.
-            indexInstructionProvider = indexInstructionProviderFactory.CreateProvider(IndexInstructionProviderImplementationType.FileWatcher);
+            indexInstructionProvider = indexInstructionProviderFactory.CreateProvider(IndexInstructionProviderImplementationType.Database);
             this.contentManageViewCacheManager = contentManageViewCacheManager;
             this.userProvider = userProvider;
             this.logger = logger;

@@ -188,7 +188,7 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
                                         if (actualContent.IsApprove())
                                         {
                                             var indexInstructionProviderFactory = serviceProvider.GetService<IIndexInstructionProviderFactory>();
-                                            IIndexInstructionProvider instructionProvider = indexInstructionProviderFactory.CreateProvider(IndexInstructionProviderImplementationType.PersistenceProvider);
+                                            IIndexInstructionProvider instructionProvider = indexInstructionProviderFactory.CreateProvider(IndexInstructionProviderImplementationType.Database);
                                             instructionProvider.AddUpdateInstruction(Logic.GetIndexContentProviderName(), actualContent.ContentId);
                                         }
                                     }

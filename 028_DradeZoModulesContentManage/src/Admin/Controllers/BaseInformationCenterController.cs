@@ -146,7 +146,7 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
             this.collectionHistoryProvider = collectionHistoryProvider;
             // The index provider is fixed to the Normal implementation type. Every update and
             // delete instruction from this controller goes through it.
-            this.indexInstructionProvider = indexInstructionProviderFactory.CreateProvider(IndexInstructionProviderImplementationType.Normal);
+            this.indexInstructionProvider = indexInstructionProviderFactory.CreateProvider(IndexInstructionProviderImplementationType.Database);
             this.specialSectionContentLogic = specialSectionContentLogic;
 
             this.nodeLogicHelper = nodeLogicHelper;

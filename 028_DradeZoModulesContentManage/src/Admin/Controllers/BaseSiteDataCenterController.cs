@@ -91,7 +91,7 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
             this.managerProvider = managerProvider;
             // A single index instruction provider of the New type is created per controller
             // instance and reused by every adoption in the request.
-            indexInstructionProvider = indexInstructionProviderFactory.CreateProvider(IndexInstructionProviderImplementationType.New);
+            indexInstructionProvider = indexInstructionProviderFactory.CreateProvider(IndexInstructionProviderImplementationType.Database);
         }
 
         #region 采用分类表单

@@ -86,7 +86,7 @@ public class InformationCenterArticleController
         this.staticHtmlContentHelper = staticHtmlContentHelper;
         // The Redis implementation is fixed at construction, so every delete instruction from this
         // controller goes to that queue.
-        indexInstructionProvider = indexInstructionProviderFactory.CreateProvider(IndexInstructionProviderImplementationType.Redis);
+        indexInstructionProvider = indexInstructionProviderFactory.CreateProvider(IndexInstructionProviderImplementationType.Database);
         this.contentMoldLogic = contentMoldLogic;
         this.specialSectionContentLogic = specialSectionContentLogic;
         this.contentManageViewCacheManager = contentManageViewCacheManager;

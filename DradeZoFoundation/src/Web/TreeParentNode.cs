@@ -1,0 +1,53 @@
+namespace DradeZo.Foundation.Web
+{
+    /// <summary>
+    /// 树形选择控件的一个节点
+    /// </summary>
+    public class TreeParentNode
+    {
+        /// <summary>
+        /// 节点Id
+        /// </summary>
+        public int TreeParentNodeId { get; set; }
+
+        /// <summary>
+        /// 父节点Id，根节点为 null
+        /// </summary>
+        public int? ParentId { get; set; }
+
+        /// <summary>
+        /// 显示名称
+        /// </summary>
+        public string Name { get; set; }
+
+        /// <summary>
+        /// 是否叶子节点
+        /// </summary>
+        public bool IsLeaf { get; set; }
+
+        /// <summary>
+        /// 是否可用
+        /// </summary>
+        public bool Enable { get; set; } = true;
+
+        /// <summary>
+        /// 是否禁止点击
+        /// </summary>
+        public bool DisabledClick { get; set; }
+
+        /// <summary>
+        /// 是否显示
+        /// </summary>
+        public bool Visible { get; set; } = true;
+
+        /// <summary>
+        /// 是否选中
+        /// </summary>
+        public bool Checked { get; set; }
+
+        /// <summary>
+        /// 图标样式
+        /// </summary>
+        public string IconSkin { get; set; }
+    }
+}
