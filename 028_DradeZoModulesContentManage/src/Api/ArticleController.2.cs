@@ -171,11 +171,11 @@ namespace DradeZo.Modules.ContentManage.Api
                         {
                             authorize = siteProvider.SiteAuthorize(administrator.AdministratorName, siteId);
                         }
-                        if ((isSupperAdmin || authorize == SiteUserIdentity.Administrator || authorize == SiteUserIdentity.CompleteUser))     //站点管理员， 超级管理员
+                        if ((isSupperAdmin || authorize == SiteUserIdentity.网站管理员 || authorize == SiteUserIdentity.栏目管理员))     //站点管理员， 超级管理员
                         {
                             var hasNodeRoleAuthorize = true;
                             var hasContentRoleAuthorize = true;
-                            if (authorize == SiteUserIdentity.CompleteUser)
+                            if (authorize == SiteUserIdentity.栏目管理员)
                             {
                                 hasContentRoleAuthorize = Logic.RoleAuthorize(siteId, nameof(ContentManage), nameof(BaseContent), "Manage", administrator.AdministratorName);
                                 hasNodeRoleAuthorize = nodeInformationPermission.AuthorizeByNodeId((int)article.NodeId, "Edit", administrator.AdministratorId, siteId);
@@ -245,7 +245,7 @@ namespace DradeZo.Modules.ContentManage.Api
                                         article.LinkUrl = null;
                                     }
 
-                                    if (authorize == SiteUserIdentity.CompleteUser)
+                                    if (authorize == SiteUserIdentity.栏目管理员)
                                     {
                                         //自动过滤无权限编辑的属性
                                         Logic.FilterModelByFieldPermission(article, siteId, administrator.AdministratorId);

@@ -225,19 +225,19 @@ namespace DradeZo.Modules.ContentManage.Api
                         importHistory.SiteId = SiteId;
                         importHistory.OperationType = OperationType.Update;
                         importHistory.OperationTime = DateTime.Now;
-                        var siteMangerRole = SiteUserIdentity.Reader;
+                        var siteMangerRole = SiteUserIdentity.未登录;
                         if (!isSuperAdmin)
                         {
                             siteMangerRole = SiteManager.SiteAuthorize(admin.AdministratorName, SiteId);
                         }
 
                         //增加站点管理权限判断
-                        if (isSuperAdmin || siteMangerRole != SiteUserIdentity.Reader ||
-                        siteMangerRole == SiteUserIdentity.SiteManager)//非超级管理员或以上角色
+                        if (isSuperAdmin || siteMangerRole != SiteUserIdentity.未登录 ||
+                        siteMangerRole == SiteUserIdentity.栏目管理员)//非超级管理员或以上角色
                         {
                             var rightsBase = true;
                             var rightsAllow = true;
-                            if (siteMangerRole == SiteUserIdentity.SiteManager)
+                            if (siteMangerRole == SiteUserIdentity.栏目管理员)
                             {
                                 //管理员信息
                                 //验证栏目权限
@@ -316,7 +316,7 @@ namespace DradeZo.Modules.ContentManage.Api
                                     { article.LinkUrl = null; }
 
                                     //填充模板字段时判断字段权限
-                                    if (siteMangerRole == SiteUserIdentity.SiteManager)
+                                    if (siteMangerRole == SiteUserIdentity.栏目管理员)
                                     {
                                         Logic.FilterModelByFieldPermission(oldArticle, SiteId, admin.AdministratorId);
                                     }

@@ -74,13 +74,13 @@ namespace DradeZo.Modules.ContentManage.Api
             // Invalid input is logged and answered with false rather than with an exception.
             if (targetDataExchangeInterfaceId <= 0)
             {
-                LoggerExtensions.AddFileLog(logger, "保存报送内容失败,站群Id无效！\r\n targetDataExchangeInterfaceId:" + targetDataExchangeInterfaceId, null);
+                logger.AddFileLog("保存报送内容失败,站群Id无效！\r\n targetDataExchangeInterfaceId:" + targetDataExchangeInterfaceId, null);
                 return false;
             }
 
             if (model == null)
             {
-                LoggerExtensions.AddFileLog(logger, "保存报送内容失败,实体模型为空！\r\n model:null", null);
+                logger.AddFileLog("保存报送内容失败,实体模型为空！\r\n model:null", null);
                 return false;
             }
 
@@ -107,18 +107,18 @@ namespace DradeZo.Modules.ContentManage.Api
             // tell a rejected request from an accepted one.
             if (dataExchangeInterfaceId <= 0)
             {
-                LoggerExtensions.AddFileLog(logger, "更新内容是否报送状态,以及创建影子内容，用于显示报/推送记录失败,站群Id无效！\r\n dataExchangeInterfaceId:" + dataExchangeInterfaceId, null);
+                logger.AddFileLog("更新内容是否报送状态,以及创建影子内容，用于显示报/推送记录失败,站群Id无效！\r\n dataExchangeInterfaceId:" + dataExchangeInterfaceId, null);
                 return Ok();
             }
             if (contentId <= 0)
             {
-                LoggerExtensions.AddFileLog(logger, "更新内容是否报送状态,以及创建影子内容，用于显示报/推送记录失败,源内容Id无效！\r\n contentId:" + contentId, null);
+                logger.AddFileLog("更新内容是否报送状态,以及创建影子内容，用于显示报/推送记录失败,源内容Id无效！\r\n contentId:" + contentId, null);
                 return Ok();
             }
 
             if (model == null)
             {
-                LoggerExtensions.AddFileLog(logger, "更新内容是否报送状态,以及创建影子内容，用于显示报/推送记录失败,被采用实体模型为空！\r\n model:null", null);
+                logger.AddFileLog("更新内容是否报送状态,以及创建影子内容，用于显示报/推送记录失败,被采用实体模型为空！\r\n model:null", null);
                 return Ok();
             }
 
@@ -139,12 +139,12 @@ namespace DradeZo.Modules.ContentManage.Api
             // Same rule as UpdateByUse: failed checks are logged and answered with Ok.
             if (targetDataExchangeInterfaceId <= 0)
             {
-                LoggerExtensions.AddFileLog(logger, "更新内容失败,站群Id无效！\r\n targetDataExchangeInterfaceId:" + targetDataExchangeInterfaceId, null);
+                logger.AddFileLog("更新内容失败,站群Id无效！\r\n targetDataExchangeInterfaceId:" + targetDataExchangeInterfaceId, null);
                 return Ok();
             }
             if (model == null)
             {
-                LoggerExtensions.AddFileLog(logger, "更新内容失败,实体模型为空！\r\n model:null", null);
+                logger.AddFileLog("更新内容失败,实体模型为空！\r\n model:null", null);
                 return Ok();
             }
             // Finds this site's existing copy of the pushed item. A pushed item with SourceId 0 is
@@ -486,14 +486,14 @@ namespace DradeZo.Modules.ContentManage.Api
         {
             if (siteInterfaceId <= 0)
             {
-                LoggerExtensions.AddFileLog(logger, "自动同步外站群的更改失败,报送出去的外站群接口Id无效！\r\n siteInterfaceId:" + siteInterfaceId, null);
+                logger.AddFileLog("自动同步外站群的更改失败,报送出去的外站群接口Id无效！\r\n siteInterfaceId:" + siteInterfaceId, null);
                 return Ok();
             }
             // Both checks run before DownloadFile, so a rejected request never downloads media.
             var idNodeIdsCheck = ContentApiValidationHelper.CheckContentIdNodeIdsJson(contentIdNodeIdsStr);
             if (!idNodeIdsCheck.Result)
             {
-                LoggerExtensions.AddFileLog(logger, "自动同步外站群的更改失败,内容Id无效！\r\n contentIdNodeIdsStr:" + contentIdNodeIdsStr, null);
+                logger.AddFileLog("自动同步外站群的更改失败,内容Id无效！\r\n contentIdNodeIdsStr:" + contentIdNodeIdsStr, null);
                 return Ok();
             }
 

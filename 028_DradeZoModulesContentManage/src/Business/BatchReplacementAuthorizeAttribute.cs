@@ -30,7 +30,7 @@ namespace DradeZo.Modules.ContentManage.Business
             // Super admins always pass. Anyone else passes only when site authorization returns an
             // identity other than the guest one.
             if (SiteContext.Current.Admin.IsSuperAdmin ||
-                SiteManager.SiteAuthorize() != SiteUserIdentity.GuestIdentity)
+                SiteManager.SiteAuthorize() != SiteUserIdentity.网站管理员)
                 return;
 
             // A result already set by an earlier filter is kept. Otherwise the error result stops

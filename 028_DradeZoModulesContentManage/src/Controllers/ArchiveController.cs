@@ -310,7 +310,7 @@ namespace DradeZo.Modules.ContentManage.Controllers
             HttpContext.Items["OutputCache::SiteId"] = node.SiteId;
             HttpContext.Items["OutputCache::NodeId"] = nodeId;
             HttpContext.Items["OutputCache::ContentId"] = contetModel.ContentId;
-            HttpContext.Items["OutputCache::PageLevel"] = PageLevel.Information;
+            HttpContext.Items["OutputCache::PageLevel"] = PageLevel.ContentPage;
             return TemplateView(viewName, contetModel, node.PhoneViewEnabled, node.PadViewEnabled);
         }
 

@@ -221,7 +221,7 @@ namespace DradeZo.Modules.ContentManage.Controllers
             //用于获取首图
             HttpContext.Items["OutputCache::ContentId"] = article.ContentId;
 
-            HttpContext.Items["OutputCache::PageLevel"] = PageLevel.Detail;
+            HttpContext.Items["OutputCache::PageLevel"] = PageLevel.ContentPage;
             var currentNode = nodeService.GetEntity(n => n.NodeId == article.NodeId);
             article.StudyMaterialTime = GetStudyMaterialTime(node, article);
             return TemplateView(viewPath, article, currentNode.PhoneViewEnabled, currentNode.PadViewEnabled);

@@ -213,7 +213,7 @@ namespace DradeZo.Modules.ContentManage.Controllers
 
 			// These items are read by the global output cache filter after the action returns, so
 			// they must be set before the view result is returned.
-			HttpContext.Items["OutputCache::PageLevel"] = PageLevel.Session;
+			HttpContext.Items["OutputCache::PageLevel"] = PageLevel.ContentPage;
 			return TemplateView(template, content, node.PhoneViewEnabled, node.PadViewEnabled);
 		}
 

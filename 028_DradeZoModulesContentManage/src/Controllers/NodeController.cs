@@ -111,7 +111,7 @@ namespace DradeZo.Modules.ContentManage.Controllers
             HttpContext.Items["OutputCache::SiteId"] = node.SiteId;
             HttpContext.Items["OutputCache::NodeId"] = nodeId;
             // The list level is recorded even when a single-page or search template is rendered.
-            HttpContext.Items["OutputCache::PageLevel"] = PageLevel.List;
+            HttpContext.Items["OutputCache::PageLevel"] = PageLevel.Node;
 
 
             //处理派送部门

@@ -211,7 +211,7 @@ namespace DradeZo.Modules.ContentManage.Controllers
             HttpContext.Items["OutputCache::SiteId"] = node.SiteId;
             HttpContext.Items["OutputCache::NodeId"] = nodeId;
             HttpContext.Items["OutputCache::ContentId"] = model.ContentId;
-            HttpContext.Items["OutputCache::PageLevel"] = PageLevel.Page;
+            HttpContext.Items["OutputCache::PageLevel"] = PageLevel.ContentPage;
             return TemplateView(viewPath, model, node.PhoneViewEnabled, node.PadViewEnabled);
         }
 

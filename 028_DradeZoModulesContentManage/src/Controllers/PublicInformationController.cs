@@ -411,7 +411,7 @@ namespace DradeZo.Modules.ContentManage.Controllers
             HttpContext.Items["OutputCache::SiteId"] = node.SiteId;
             HttpContext.Items["OutputCache::NodeId"] = nodeId;
             HttpContext.Items["OutputCache::ContentId"] = content.ContentId;
-            HttpContext.Items["OutputCache::PageLevel"] = PageLevel.Node;
+            HttpContext.Items["OutputCache::PageLevel"] = PageLevel.ContentPage;
             return TemplateView(viewPath, content, node.PhoneViewEnabled, node.PadViewEnabled);
         }
 

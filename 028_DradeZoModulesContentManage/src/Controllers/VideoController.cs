@@ -278,7 +278,7 @@ namespace DradeZo.Modules.ContentManage.Controllers
             this.HttpContext.Items["OutputCache::SiteId"] = node.SiteId;
             this.HttpContext.Items["OutputCache::NodeId"] = nodeId;
             this.HttpContext.Items["OutputCache::ContentId"] = model.ContentId;
-            this.HttpContext.Items["OutputCache::PageLevel"] = Foundation.Utilities.PageLevel.Node;
+            this.HttpContext.Items["OutputCache::PageLevel"] = Foundation.Utilities.PageLevel.ContentPage;
             return TemplateView(viewPath, model, node.PhoneViewEnabled, node.PadViewEnabled);
         }
 

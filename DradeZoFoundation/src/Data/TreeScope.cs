@@ -2,21 +2,18 @@ using System;
 using System.Linq;
 using System.Linq.Expressions;
 using System.Reflection;
-using DradeZo.Foundation.Annotations;
 
 namespace DradeZo.Foundation.Data
 {
     /// <summary>
-    /// 树的范围：同一上级（[SuperordinateId] 标记的属性，否则 SiteId）下的节点组成一棵树；没有这样的属性时整张表是一棵树
+    /// 树的范围：同一上级（<see cref="ModelTypeData{TModel}.SuperordinateProperty"/>）下的节点组成一棵树；没有这样的属性时整张表是一棵树
     /// </summary>
     public static class TreeScope<TEntity>
     {
         /// <summary>
         /// 上级Id属性
         /// </summary>
-        public static readonly PropertyInfo SuperordinateProperty =
-            typeof(TEntity).GetProperties().FirstOrDefault(p => p.IsDefined(typeof(SuperordinateIdAttribute), true))
-            ?? typeof(TEntity).GetProperty("SiteId");
+        public static readonly PropertyInfo SuperordinateProperty = ModelTypeData<TEntity>.SuperordinateProperty;
 
         /// <summary>
         /// 实体的上级Id

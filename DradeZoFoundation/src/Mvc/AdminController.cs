@@ -1,4 +1,5 @@
 using System;
+using DradeZo.Foundation.Data;
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
@@ -39,6 +40,11 @@ namespace DradeZo.Foundation.Mvc
         /// 业务逻辑
         /// </summary>
         protected TLogic Logic { get; }
+
+        /// <summary>
+        /// 模型的主键、上级Id与显示列
+        /// </summary>
+        protected ModelTypeData<TModel> ModelTypeData { get; } = new ModelTypeData<TModel>();
 
         protected ILogger Logger { get; }
 

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using DradeZo.Foundation.Web;
 
 namespace DradeZo.Foundation.Principal
 {
@@ -8,6 +9,11 @@ namespace DradeZo.Foundation.Principal
     public interface ISiteProvider
     {
         string GetSiteName(int siteId);
+
+        /// <summary>
+        /// 所有站点
+        /// </summary>
+        System.Collections.IEnumerable GetAllSite();
 
         IEnumerable<int> GetAdminIds(int siteId);
 
@@ -27,6 +33,11 @@ namespace DradeZo.Foundation.Principal
         /// 当前管理员在当前站点的身份
         /// </summary>
         SiteUserIdentity SiteAuthorize();
+
+        /// <summary>
+        /// 当前管理员在站点中的身份
+        /// </summary>
+        SiteUserIdentity SiteAuthorize(int siteId);
 
         /// <summary>
         /// 管理员在站点中的身份

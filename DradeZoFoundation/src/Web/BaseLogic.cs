@@ -25,6 +25,11 @@ namespace DradeZo.Foundation.Web
         /// </summary>
         public TRepository Repository { get; }
 
+        /// <summary>
+        /// 模型的主键、上级Id与显示列
+        /// </summary>
+        protected ModelTypeData<TModel> ModelTypeData { get; } = new ModelTypeData<TModel>();
+
         public virtual TModel GetEntity(int id)
         {
             return Repository.Get(id);

@@ -333,8 +333,8 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
         }
         protected override DeletedRecordType GetDeletedRecordType()
         {
-            // Deletions from this class are recorded under the archive removal type.
-            return DeletedRecordType.ArchiveRemove;
+            // Deletions from this class are recorded under Archive.
+            return DeletedRecordType.Archive;
         }
     }
 }

@@ -348,7 +348,7 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
         /// </summary>
         protected override DeletedRecordType GetDeletedRecordType()
         {
-            return DeletedRecordType.内容;
+            return DeletedRecordType.Article;
         }
 
         /// <summary>

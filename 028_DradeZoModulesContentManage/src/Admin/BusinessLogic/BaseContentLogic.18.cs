@@ -301,7 +301,7 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
         public bool IsPermissionContentRange(T model, T oldModel = null)
         {
             // Super admins and site editors skip every range and status check.
-            bool isPermission = SiteContext.Current.Admin.IsSuperAdmin || SiteManager.SiteAuthorize() == SiteUserIdentity.Editor;
+            bool isPermission = SiteContext.Current.Admin.IsSuperAdmin || SiteManager.SiteAuthorize() == SiteUserIdentity.网站管理员;
             if (isPermission)
             {
                 return true;

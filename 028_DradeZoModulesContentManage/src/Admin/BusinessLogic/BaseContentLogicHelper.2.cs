@@ -66,7 +66,7 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
 			var baseContentLogic = nodeInformationPermissionHelper.GetBaseContentLogic<TModel>(null);
 			var model = baseContentLogic.GetEntity(id);
 
-			bool b2 = SiteManager.SiteAuthorize() == SiteUserIdentity.SiteManage; //站点管理员
+			bool b2 = SiteManager.SiteAuthorize() == SiteUserIdentity.网站管理员; //站点管理员
 
 			// With no item, or an item whose NodeId is null or 0, only the site manager role
 			// decides, and the message stays empty.

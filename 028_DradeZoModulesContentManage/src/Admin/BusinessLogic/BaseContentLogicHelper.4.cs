@@ -124,7 +124,7 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
             // Only approved items with ActualContentId above zero change. The caller also needs
             // node approve permission, super admin, or site manage authority.
             if (model != null && model.IsApprove() && model.ActualContentId > 0
-                                   && (hasNodeApprovePermission || SiteContext.Current.Admin.IsSuperAdmin || siteProvider.SiteAuthorize() == SiteUserIdentity.SiteManage))//由审核通过状态变成待审状态
+                                   && (hasNodeApprovePermission || SiteContext.Current.Admin.IsSuperAdmin || siteProvider.SiteAuthorize() == SiteUserIdentity.网站管理员))//由审核通过状态变成待审状态
             {
                 // Clearing the time here, together with the timed-publish cache delete below,
                 // drops the item from scheduled publishing.

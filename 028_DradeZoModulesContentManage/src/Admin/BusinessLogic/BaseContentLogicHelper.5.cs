@@ -49,7 +49,7 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
             var isSuperAdmin = false;
             // A super admin and the all-manager site identity get the same unrestricted handling
             // below.
-            if (SiteContext.Current.Admin.IsSuperAdmin || siteProvider.SiteAuthorize() == SiteUserIdentity.AdmininistratorAllManager)
+            if (SiteContext.Current.Admin.IsSuperAdmin || siteProvider.SiteAuthorize() == SiteUserIdentity.网站管理员)
             {
                 isSuperAdmin = true;
             }

@@ -95,7 +95,7 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
                         // sent back to first-level review. Site administrators and super
                         // administrators keep the original status. The flag passed on is false for
                         // ApproveWait and true for approved or published content.
-                        if (SiteManager.SiteAuthorize() != SiteUserIdentity.管理员 &&
+                        if (SiteManager.SiteAuthorize() != SiteUserIdentity.网站管理员 &&
                             !SiteContext.Current.Admin.IsSuperAdmin && destinationNode.AuditProcessId != null)
                         {
                             if (model.Status == Status.ApproveWait)

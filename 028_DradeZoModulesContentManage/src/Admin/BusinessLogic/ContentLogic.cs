@@ -354,7 +354,7 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
         /// <returns></returns>
         protected override DeletedRecordType GetDeletedRecordType()
         {
-            return DeletedRecordType.ContentDeleted;
+            return DeletedRecordType.Content;
         }
 
         /// <summary>

@@ -484,7 +484,7 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
                 if (department != null)
                 {
                     //是否有管理部门权限
-                    if (nodePermissionSetAllRelationLogic.GetAll().Any(r => r.AdministratorId == administratorId && r.SiteId == department.SiteId) || siteProvider.SiteAuthorize() == SiteUserIdentity.SuperAdmin)
+                    if (nodePermissionSetAllRelationLogic.GetAll().Any(r => r.AdministratorId == administratorId && r.SiteId == department.SiteId) || siteProvider.SiteAuthorize() == SiteUserIdentity.网站管理员)
                     {
                         var nodeIds = nodeLogic.GetPublicInformationNode(departmentId).Select(x => x.NodeId).ToList();
                         predicate = predicate.And(x => nodeIds.Contains(x.NodeId.Value));

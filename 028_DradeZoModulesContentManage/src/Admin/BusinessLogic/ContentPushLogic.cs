@@ -173,8 +173,8 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
         /// <returns></returns>
         protected override DeletedRecordType GetDeletedRecordType()
         {
-            // Deletions from this logic are recorded under ContentDelete.
-            return DeletedRecordType.ContentDelete;
+            // Deletions from this logic are recorded under Content.
+            return DeletedRecordType.Content;
         }
 
         #endregion 获取推送的model

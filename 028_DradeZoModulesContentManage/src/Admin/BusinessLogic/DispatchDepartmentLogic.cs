@@ -102,7 +102,7 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
         {
             // Super site managers get every enabled department of the site without needing a
             // relation row.
-            if (siteProvider.SiteAuthorize() == SiteUserIdentity.SuperSiteManager)
+            if (siteProvider.SiteAuthorize() == SiteUserIdentity.网站管理员)
             {
                 return GetMany(d => d.SiteId == SiteContext.Current.SiteId && d.Enabled);
             }

@@ -57,7 +57,7 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
         /// the current site; no node ids are checked.
         /// </summary>
         internal bool SpecialAuthorizeByPurview(string purview) =>
-            siteProvider.SiteAuthorize() == SiteUserIdentity.Administrator ||
+            siteProvider.SiteAuthorize() == SiteUserIdentity.网站管理员 ||
             nodePermissionSetAllRelationLogic.CheckNodePermissionSetAllRelation(
                 SiteContext.Current.SiteId,
                 SiteContext.Current.Admin.AdministratorInfo.AdministratorId, purview);
@@ -83,7 +83,7 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
         /// <param name="purview"></param>
         internal bool AuthorizeByNodeIds(ICollection<int> nodeIds, string purview)
         {
-            if (siteProvider.SiteAuthorize() == SiteUserIdentity.Administrator ||
+            if (siteProvider.SiteAuthorize() == SiteUserIdentity.网站管理员 ||
                 nodePermissionSetAllRelationLogic.CheckNodePermissionSetAllRelation(
                     SiteContext.Current.SiteId,
                     SiteContext.Current.Admin.AdministratorInfo.AdministratorId,

@@ -73,7 +73,7 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
         {
 
             //判断管理员的权限
-            if (siteProvider.SiteAuthorize() == SiteUserIdentity.SupperAdmin ||
+            if (siteProvider.SiteAuthorize() == SiteUserIdentity.网站管理员 ||
                 nodePermissionSetAllRelationLogic.CheckNodePermissionSetAllRelation(SiteContext.Current.SiteId,
                     SiteContext.Current.Admin.AdministratorInfo.AdministratorId, purview)) return true;
             IContent content = (IContent)GetBaseContentLogic<TModel>().GetEntity(contentId);
@@ -128,7 +128,7 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
         /// <returns></returns>
         internal bool AuthorizeByContentIds<TModel>(ICollection<int> ids, string purview) where TModel : class, IContent, new()
         {
-            if (siteProvider.SiteAuthorize() == SiteUserIdentity.SupperAdmin ||
+            if (siteProvider.SiteAuthorize() == SiteUserIdentity.网站管理员 ||
                 nodePermissionSetAllRelationLogic.CheckNodePermissionSetAllRelation(SiteContext.Current.SiteId,
                     SiteContext.Current.Admin.AdministratorInfo.AdministratorId, purview)) return true;
             var arr = this.GetBaseContentLogic<TModel>().GetContentNodeIds(ids);

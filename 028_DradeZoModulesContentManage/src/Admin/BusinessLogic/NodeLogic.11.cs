@@ -178,7 +178,7 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
             {
                 try
                 {
-                    isSuperAdmin = SiteContext.Current.Admin.IsSuperAdmin || SiteManager.SiteAuthorize() == SiteUserIdentity.SuperAdmin;
+                    isSuperAdmin = SiteContext.Current.Admin.IsSuperAdmin || SiteManager.SiteAuthorize() == SiteUserIdentity.网站管理员;
                     administratorId = SiteContext.Current.Admin.AdministratorInfo.AdministratorId;
                 }
                 catch (Exception ex)
@@ -258,7 +258,7 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
             var nodePermissionSetIds = nodePermissionLogic.GetMany(n => n.Permission == permission).Select(n => n.PermissionSetId).ToArray();
             // Full access to the current site comes either from the site authorization result or
             // from an all-nodes relation held by this administrator for one of the matching sets.
-            var superAdmin = (siteProvider.SiteAuthorize() == SiteUserIdentity.SuperAdmin) || nodePermissionSetAllRelationLogic.Exists(n => n.SiteId == SiteContext.Current.SiteId && nodePermissionSetIds.Contains(n.NodePermissionSetId) && n.AdministratorId.HasValue && n.AdministratorId == currentAdmin.AdministratorId);
+            var superAdmin = (siteProvider.SiteAuthorize() == SiteUserIdentity.网站管理员) || nodePermissionSetAllRelationLogic.Exists(n => n.SiteId == SiteContext.Current.SiteId && nodePermissionSetIds.Contains(n.NodePermissionSetId) && n.AdministratorId.HasValue && n.AdministratorId == currentAdmin.AdministratorId);
             if (superAdmin)
             {
                 return GetMany(n => n.SiteId == SiteContext.Current.SiteId).Select(n => n.NodeId).ToArray();

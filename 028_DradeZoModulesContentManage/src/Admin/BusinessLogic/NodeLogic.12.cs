@@ -75,7 +75,7 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
         public int[] GetPermissionNodeIds(int siteId)
         {
             //判断当前管理员是否拥有超级权限
-            if (!SiteContext.Current.Admin.IsSuperAdmin && siteProvider.SiteAuthorize() != SiteUserIdentity.Agent &&
+            if (!SiteContext.Current.Admin.IsSuperAdmin && siteProvider.SiteAuthorize() != SiteUserIdentity.网站管理员 &&
                 !nodePermissionSetAllRelationLogic.CheckNodePermissionSetAllRelation(siteId, SiteContext.Current.Admin.AdministratorInfo.AdministratorId))
             {
                 var siteNodeIds = GetMany(n => n.SiteId == siteId).Select(n => n.NodeId);
@@ -133,7 +133,7 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
 
             // Under the agent identity this overrides the step chosen above, even when an audit
             // process exists.
-            if (siteProvider.SiteAuthorize() == SiteUserIdentity.Agent && (model.IsApprove() || model.Status == Status.ApproveWait))
+            if (siteProvider.SiteAuthorize() == SiteUserIdentity.网站管理员 && (model.IsApprove() || model.Status == Status.ApproveWait))
             {
                 //后台审核通过的文档审核记录表AuditProcessSteps被设置为null，保证后台添加内容时不显示审核记录
                 auditRecordModel.AuditProcessSteps = null;

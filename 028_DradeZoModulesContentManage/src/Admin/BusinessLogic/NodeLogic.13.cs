@@ -118,7 +118,7 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
             var permissionNodeIds = new List<int>();
             // A Visitor identity is treated like a super admin here, so no permission filtering is
             // applied.
-            var isSuperAdmin = SiteContext.Current.Admin.IsSuperAdmin || SiteManager.SiteAuthorize() == SiteUserIdentity.Visitor;
+            var isSuperAdmin = SiteContext.Current.Admin.IsSuperAdmin || SiteManager.SiteAuthorize() == SiteUserIdentity.网站管理员;
             if (!isSuperAdmin)
             {
                 permissionNodeIds.AddRange(GetSiteNodeIds(SiteContext.Current.SiteId));
@@ -430,7 +430,7 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
         public bool IsSuperAdmin()
         {
             // Uses the same rule as the menu build, with a Visitor counted as a super admin.
-            return SiteContext.Current.Admin.IsSuperAdmin || siteProvider.SiteAuthorize() == SiteUserIdentity.Visitor;
+            return SiteContext.Current.Admin.IsSuperAdmin || siteProvider.SiteAuthorize() == SiteUserIdentity.网站管理员;
         }
     }
 }

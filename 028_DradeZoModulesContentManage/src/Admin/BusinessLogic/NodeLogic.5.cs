@@ -378,7 +378,7 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
                         // cleared.
                         if (includeDataBaseOutputCache)
                         {
-                            dataBaseOutputCacheProvider.CacheExpirationByPageLevelAndNodeId(PageLevel.NodePageList, item.NodeId);
+                            dataBaseOutputCacheProvider.CacheExpirationByPageLevelAndNodeId(PageLevel.Node, item.NodeId);
                         }
                         if (!string.IsNullOrEmpty(item.NodeRouteUrl))
                         {
@@ -397,7 +397,7 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
                         {
                             if (includeDataBaseOutputCache)
                             {
-                                dataBaseOutputCacheProvider.CacheExpirationByPageLevelAndNodeId(PageLevel.NodePageList, referenceNode.NodeId);
+                                dataBaseOutputCacheProvider.CacheExpirationByPageLevelAndNodeId(PageLevel.Node, referenceNode.NodeId);
                             }
                             if (!string.IsNullOrEmpty(referenceNode.NodeRouteUrl))
                             {
@@ -409,7 +409,7 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
                             {
                                 if (includeDataBaseOutputCache)
                                 {
-                                    dataBaseOutputCacheProvider.CacheExpirationByPageLevelAndSiteId(PageLevel.IndexPage, referenceNode.SiteId);
+                                    dataBaseOutputCacheProvider.CacheExpirationByPageLevelAndSiteId(PageLevel.Index, referenceNode.SiteId);
                                 }
                                 // An empty url with a site id is the same site-wide file clear
                                 // used at the end.
@@ -435,7 +435,7 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
                     {
                         if (includeDataBaseOutputCache)
                         {
-                            dataBaseOutputCacheProvider.CacheExpirationByPageLevelAndNodeId(PageLevel.NodePageList, item.TemplateNodeId);
+                            dataBaseOutputCacheProvider.CacheExpirationByPageLevelAndNodeId(PageLevel.Node, item.TemplateNodeId);
                         }
                         urlCacheKeyProvider.ClearFileCache(item.TemplateRouteUrl, item.TemplateSiteId);
                     }
@@ -452,7 +452,7 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
                 {
                     if (includeDataBaseOutputCache)
                     {
-                        dataBaseOutputCacheProvider.CacheExpirationByPageLevelAndSiteId(PageLevel.IndexPage, siteId);
+                        dataBaseOutputCacheProvider.CacheExpirationByPageLevelAndSiteId(PageLevel.Index, siteId);
                     }
                     urlCacheKeyProvider.ClearFileCache(string.Empty, siteId);
                 }

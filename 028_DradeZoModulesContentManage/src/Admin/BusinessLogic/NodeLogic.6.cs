@@ -47,7 +47,7 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
                 {
                     if (includeDataBaseOutputCache)
                     {
-                        dataBaseOutputCacheProvider.CacheExpirationByPageLevelAndNodeId(PageLevel.NodePage, parentNode.NodeId);
+                        dataBaseOutputCacheProvider.CacheExpirationByPageLevelAndNodeId(PageLevel.Node, parentNode.NodeId);
                     }
 
                     if (!string.IsNullOrEmpty(parentNode.NodeRouteUrl))
@@ -79,7 +79,7 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
                     {
                         if (includeDataBaseOutputCache)
                         {
-                            dataBaseOutputCacheProvider.CacheExpirationByPageLevelAndNodeId(PageLevel.NodePage, referenceNode.NodeId);
+                            dataBaseOutputCacheProvider.CacheExpirationByPageLevelAndNodeId(PageLevel.Node, referenceNode.NodeId);
                         }
 
                         if (!string.IsNullOrEmpty(referenceNode.NodeRouteUrl))
@@ -98,7 +98,7 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
                         {
                             if (includeDataBaseOutputCache)
                             {
-                                dataBaseOutputCacheProvider.CacheExpirationByPageLevelAndSiteId(PageLevel.IndexPage, referenceNode.SiteId);
+                                dataBaseOutputCacheProvider.CacheExpirationByPageLevelAndSiteId(PageLevel.Index, referenceNode.SiteId);
                             }
 
                             urlCacheKeyProvider.ClearFileCache(string.Empty, referenceNode.SiteId);
@@ -135,7 +135,7 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
                 {
                     if (includeDataBaseOutputCache)
                     {
-                        dataBaseOutputCacheProvider.CacheExpirationByPageLevelAndNodeId(PageLevel.NodePage, templatePartialRelation.TemplateNodeId);
+                        dataBaseOutputCacheProvider.CacheExpirationByPageLevelAndNodeId(PageLevel.Node, templatePartialRelation.TemplateNodeId);
                     }
 
                     urlCacheKeyProvider.ClearFileCache(templatePartialRelation.TemplateRouteUrl, templatePartialRelation.TemplateSiteId);
@@ -159,7 +159,7 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
             {
                 if (includeDataBaseOutputCache)
                 {
-                    dataBaseOutputCacheProvider.CacheExpirationByPageLevelAndSiteId(PageLevel.IndexPage, siteId);
+                    dataBaseOutputCacheProvider.CacheExpirationByPageLevelAndSiteId(PageLevel.Index, siteId);
                 }
 
                 urlCacheKeyProvider.ClearFileCache(string.Empty, siteId);

@@ -56,7 +56,7 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
             Node node = GetEntity(nodeId);
             // A cluster super admin of the channel's site has every right without any relation
             // check.
-            bool isSuperAdmin = siteProvider.SiteAuthorize(node.SiteId) == SiteUserIdentity.ClusterSuperAdmin;
+            bool isSuperAdmin = siteProvider.SiteAuthorize(node.SiteId) == SiteUserIdentity.网站管理员;
             if (isSuperAdmin)
             {
                 return true;

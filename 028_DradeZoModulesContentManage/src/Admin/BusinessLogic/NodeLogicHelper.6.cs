@@ -82,7 +82,7 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
               if (includeDataBaseOutputCache)
               {
                 //引用了该节点的节点 静态页面缓存
-                dataBaseOutputCacheProvider.CacheExpirationByPageLevelAndNodeId(PageLevel.List, n.NodeId);
+                dataBaseOutputCacheProvider.CacheExpirationByPageLevelAndNodeId(PageLevel.Node, n.NodeId);
               }
 
               //引用了该节点的节点 URL缓存
@@ -162,7 +162,7 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
           {
             if (includeDataBaseOutputCache)
             {
-              dataBaseOutputCacheProvider.CacheExpirationByPageLevelAndNodeId(PageLevel.List, item.TemplateNodeId);
+              dataBaseOutputCacheProvider.CacheExpirationByPageLevelAndNodeId(PageLevel.Node, item.TemplateNodeId);
             }
 
             urlCacheKeyProvider.ClearFileCache(item.TemplateRouteUrl, item.TemplateSiteId);

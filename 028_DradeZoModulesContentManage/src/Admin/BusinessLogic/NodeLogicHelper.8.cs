@@ -99,7 +99,7 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
                                 // An empty URL clears the site-level file cache, the same call
                                 // used for the protocol header below.
                                 urlCacheKeyProvider.ClearFileCache(string.Empty, referenceNode.SiteId);
-                                dataBaseOutputCacheProvider.CacheExpirationByPageLevelAndSiteId(PageLevel.Site, referenceNode.SiteId);
+                                dataBaseOutputCacheProvider.CacheExpirationByPageLevelAndSiteId(PageLevel.Index, referenceNode.SiteId);
                             }
                         }
                     }
@@ -149,7 +149,7 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
             {
                 //删除协议头缓存
                 urlCacheKeyProvider.ClearFileCache(string.Empty, siteId);
-                dataBaseOutputCacheProvider.CacheExpirationByPageLevelAndSiteId(PageLevel.Site, siteId);
+                dataBaseOutputCacheProvider.CacheExpirationByPageLevelAndSiteId(PageLevel.Index, siteId);
             }
         }
 

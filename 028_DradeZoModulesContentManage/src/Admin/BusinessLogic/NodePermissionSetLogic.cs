@@ -141,7 +141,7 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
         {
            
             //超级管理员返回查看全部权限
-            if (siteProvider.SiteAuthorize() == SiteUserIdentity.Supper)
+            if (siteProvider.SiteAuthorize() == SiteUserIdentity.网站管理员)
                 return ContentRange.AllInfo;
             // This needs a signed-in administrator in SiteContext.
             var administratorId = SiteContext.Current.Admin.AdministratorInfo.AdministratorId;
@@ -198,7 +198,7 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
             allRangeNodeIds = new List<int>();
 
             //超级管理员返回查看全部权限
-            if (siteProvider.SiteAuthorize() == SiteUserIdentity.Supper)
+            if (siteProvider.SiteAuthorize() == SiteUserIdentity.网站管理员)
             {
                 allRangeNodeIds.AddRange(nodeIds);
             }

@@ -51,7 +51,7 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
 		{
 			// Super admins, site admins and holders of an all-nodes relation on the current site
 			// pass without any per-node rows.
-			if (SiteContext.Current.Admin.IsSuperAdmin || siteProvider.SiteAuthorize() == SiteUserIdentity.SiteAdmin
+			if (SiteContext.Current.Admin.IsSuperAdmin || siteProvider.SiteAuthorize() == SiteUserIdentity.网站管理员
 				|| nodePermissionSetAllRelationLogic.CheckNodePermissionSetAllRelation(SiteContext.Current.SiteId, SiteContext.Current.Admin.AdministratorInfo.AdministratorId))
 			{
 				return true;
@@ -146,7 +146,7 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
 			// A null or zero siteId falls back to the current site.
 			siteId = siteId != 0 && siteId != null ? siteId : SiteContext.Current.SiteId;
 
-			if (SiteContext.Current.Admin.IsSuperAdmin || siteProvider.SiteAuthorize() == SiteUserIdentity.SiteAdmin
+			if (SiteContext.Current.Admin.IsSuperAdmin || siteProvider.SiteAuthorize() == SiteUserIdentity.网站管理员
 				|| nodePermissionSetAllRelationLogic.CheckNodePermissionSetAllRelation(siteId.Value, SiteContext.Current.Admin.AdministratorInfo.AdministratorId))
 			{
 				// Privileged admins get the input array back unchanged, without any check that the

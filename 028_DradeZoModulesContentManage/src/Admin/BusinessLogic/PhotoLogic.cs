@@ -671,7 +671,7 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
 
         protected override DeletedRecordType GetDeletedRecordType()
         {
-            return DeletedRecordType.PhotoDeleted;
+            return DeletedRecordType.Photo;
         }
 
 

@@ -432,7 +432,7 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
             var node = contentNodeLogic.GetEntity(entity.NodeId.Value);
             // A node with an audit process sends non-super administrators to AuditProcessApprove.
             // Otherwise the Audit action is used, with status passed through unchanged.
-            ViewBag.ApproveUrl = (node.AuditProcessId.HasValue && SiteManager.SiteAuthorize() != SiteUserIdentity.superAdministrator) ? Url.AdminAction("AuditProcessApprove", "Archive", new { isRelease = isRelease }) : Url.AdminAction("Audit", "Archive", new { status = status });
+            ViewBag.ApproveUrl = (node.AuditProcessId.HasValue && SiteManager.SiteAuthorize() != SiteUserIdentity.网站管理员) ? Url.AdminAction("AuditProcessApprove", "Archive", new { isRelease = isRelease }) : Url.AdminAction("Audit", "Archive", new { status = status });
             ViewBag.ArchiveId = contentId;
             ViewBag.ActualContentId = entity.ActualContentId;
             //判断是否弹层打开

@@ -528,7 +528,7 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
             article.BelongSiteId = node.SiteId;
 
             ViewBag.IsRefreshNavigation = true;
-            ViewBag.EditState = EditState.SendCreate;
+            ViewBag.EditState = EditState.Create;
             //设置节点字段不可修改
             InjectPropertyDynamicMetadata<int?>(n => n.NodeId, new DynamicPropertySetting() { ReadOnly = true });
 
@@ -720,7 +720,7 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
             Article model = Logic.GetEntity(articleId);
 
             var modelNode = contentNodeLogic.GetEntity((int)model.NodeId);
-            ViewBag.ApproveUrl = (modelNode.AuditProcessId != null && siteProvider.SiteAuthorize() != SiteUserIdentity.SuperAdmin) ? Url.AdminAction("AuditProcessApprove", "Article", new { isRelease }) : Url.AdminAction("Audit", "Article", new { Status = status });
+            ViewBag.ApproveUrl = (modelNode.AuditProcessId != null && siteProvider.SiteAuthorize() != SiteUserIdentity.网站管理员) ? Url.AdminAction("AuditProcessApprove", "Article", new { isRelease }) : Url.AdminAction("Audit", "Article", new { Status = status });
             ViewBag.ArticleId = articleId;
             ViewBag.ActualContentId = model.ActualContentId;
 
@@ -1429,7 +1429,7 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
         {
             //检查管理员是否开放文章评论权限
             bool openArticleCommentPermission;
-            if (SiteContext.Current.Admin.IsSuperAdmin || siteProvider.SiteAuthorize() == SiteUserIdentity.SuperAdmin)
+            if (SiteContext.Current.Admin.IsSuperAdmin || siteProvider.SiteAuthorize() == SiteUserIdentity.网站管理员)
             {
                 openArticleCommentPermission = true;
             }

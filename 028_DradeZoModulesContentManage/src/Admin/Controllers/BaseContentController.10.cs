@@ -189,7 +189,7 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
             }
 
             //更新稿件审核显示文字
-            if (node2.AuditProcessId.HasValue && siteProvider.SiteAuthorize() != SiteUserIdentity.SuperAdmin && !SiteContext.Current.Admin.IsSuperAdmin)
+            if (node2.AuditProcessId.HasValue && siteProvider.SiteAuthorize() != SiteUserIdentity.网站管理员 && !SiteContext.Current.Admin.IsSuperAdmin)
             {
                 // Display text is set only when the node has an audit process and the admin is not
                 // a super admin by either check.

@@ -101,7 +101,7 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
                 // Both super admin checks must fail and the node must have an audit process before
                 // the item is diverted to PendingAudit; otherwise the requested status is saved as
                 // is, so a super admin's publish stays published.
-                if (siteProvider.SiteAuthorize() != SiteUserIdentity.SuperAdmin &&
+                if (siteProvider.SiteAuthorize() != SiteUserIdentity.网站管理员 &&
                     !SiteContext.Current.Admin.IsSuperAdmin && auditProcess != null)//不是系统超级管理员和总站超级管理员
                 {
                     if (model.Status == Status.ApproveWait)

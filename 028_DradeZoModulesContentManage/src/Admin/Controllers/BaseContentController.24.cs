@@ -92,7 +92,7 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
                 audit = null;
             }
             //审核流程
-            if (!(siteProvider.SiteAuthorize() == SiteUserIdentity.None || DradeZo.Foundation.Web.SiteContext.Current.Admin.IsSuperAdmin)
+            if (!(siteProvider.SiteAuthorize() == SiteUserIdentity.网站管理员 || DradeZo.Foundation.Web.SiteContext.Current.Admin.IsSuperAdmin)
                 && audit != null && audit.AuditProcessLevel > 1)
             {
                 // Multi-step review (more than one level) for users who are not super admins.
@@ -138,7 +138,7 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
             }
             // Site users who are not super admins also need audit permission on the node. The
             // content range is checked again here.
-            if (!SiteContext.Current.Admin.IsSuperAdmin && SiteManager.SiteAuthorize() != SiteUserIdentity.None && (contentNodeLogic.GetAuditPermission(node.NodeId) == false || !Logic.IsPermissionContentRange(model)))
+            if (!SiteContext.Current.Admin.IsSuperAdmin && SiteManager.SiteAuthorize() != SiteUserIdentity.网站管理员 && (contentNodeLogic.GetAuditPermission(node.NodeId) == false || !Logic.IsPermissionContentRange(model)))
             {
                 return WarningMessage("没有当前步骤审核权限！");
             }
@@ -151,7 +151,7 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
             // The step status display text below is computed from this value, so it is reset
             // first.
             model.IsNotApprove = false;
-            if (audit != null && siteProvider.SiteAuthorize() != SiteUserIdentity.None
+            if (audit != null && siteProvider.SiteAuthorize() != SiteUserIdentity.网站管理员
                 && !DradeZo.Foundation.Web.SiteContext.Current.Admin.IsSuperAdmin)
             {
                 model.AuditProcessStepStatusDisplayText = auditProcessStepLogic.GetAuditProcessStepStatusDisplayText((int)node.AuditProcessId, model.Status, model.AuditProcessStepStatus, model.IsNotApprove);

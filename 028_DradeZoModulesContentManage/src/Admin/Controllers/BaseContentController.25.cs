@@ -294,7 +294,7 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
                 contents.ForEach(x =>
                 {
                     // 管理员或者是有审核权限的才更新
-                    if (SiteContext.Current.Admin.IsSuperAdmin || SiteManager.SiteAuthorize() == SiteUserIdentity.SiteAdmin ||
+                    if (SiteContext.Current.Admin.IsSuperAdmin || SiteManager.SiteAuthorize() == SiteUserIdentity.网站管理员 ||
                         contentNodeLogic.HasNodeApprovePermission(x.NodeId.Value))
                     {
                         new TimedPublishHelper<TModel, TLogic>(HttpContext, timedPublishCacheLogic).ManageTimedPublish(x);

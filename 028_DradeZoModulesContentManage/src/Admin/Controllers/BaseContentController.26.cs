@@ -81,7 +81,7 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
                     //验证不是主页设置设置取消定时发布时,审核类型节点非本站点时不设置
                     //主页内容可以设置取消定时发布只要站点是其自己的站点则设置定时发布
                     if (!SiteContext.Current.Admin.IsSuperAdmin
-                        && SiteManager.SiteAuthorize() != SiteUserIdentity.Home
+                        && SiteManager.SiteAuthorize() != SiteUserIdentity.网站管理员
                         && (x.Status != Status.ApproveWait
                             || !contentNodeLogic.HasNodeApprovePermission(x.NodeId!.Value)))
                         return;
@@ -138,7 +138,7 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
                     //验证不是主页设置时,审核类型节点非本站点时不设置
                     //主页内容可以设置取消定时发布只要站点是其自己的站点则设置定时发布
                     if (!SiteContext.Current.Admin.IsSuperAdmin
-                        && siteProvider.SiteAuthorize() != SiteUserIdentity.Home
+                        && siteProvider.SiteAuthorize() != SiteUserIdentity.网站管理员
                         && (x.Status != Status.ApproveWait
                             || !contentNodeLogic.HasNodeApprovePermission(x.NodeId!.Value)))
                         return;
@@ -183,7 +183,7 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
                 {
                     //验证不是主页设置时,审核类型节点非本站点时不设置
                     if (!SiteContext.Current.Admin.IsSuperAdmin
-                        && siteProvider.SiteAuthorize() != SiteUserIdentity.Home
+                        && siteProvider.SiteAuthorize() != SiteUserIdentity.网站管理员
                         && !contentNodeLogic.HasNodeApprovePermission(x.NodeId!.Value))
                         return;
                     helper.ManageTimedPublish(x);

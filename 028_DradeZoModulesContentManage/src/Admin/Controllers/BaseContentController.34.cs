@@ -49,7 +49,7 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
                 var nodeIds = contentNodeLogic.GetPermissionNodeIds("Recycle");
                 // Site administrators, and users with an all-nodes Recycle relation, get the whole
                 // child list without per-node checks.
-                if (siteProvider.SiteAuthorize() == SiteUserIdentity.SiteAdministrator)
+                if (siteProvider.SiteAuthorize() == SiteUserIdentity.网站管理员)
                 {
                     permissionNodeIds.AddRange(listNodeIds);
                 }

@@ -118,7 +118,7 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
             }
             // Allowed for a platform super admin, a site super admin, or an administrator holding
             // Modify on BaseContent in this module.
-            if (!SiteContext.Current.Admin.IsSuperAdmin && siteProvider.SiteAuthorize() != SiteUserIdentity.SuperAdmin
+            if (!SiteContext.Current.Admin.IsSuperAdmin && siteProvider.SiteAuthorize() != SiteUserIdentity.网站管理员
                    && !siteProvider.SiteAuthorize(SiteContext.Current.Admin.AdministratorName, ModuleName, "BaseContent", "Modify"))
             {
                 return WarningMessage("没有该操作权限！", "", "");
@@ -179,7 +179,7 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
             {
                 return WarningMessage("优先级数值设置不正确！", "", "");
             }
-            if (!SiteContext.Current.Admin.IsSuperAdmin && siteProvider.SiteAuthorize() != SiteUserIdentity.SuperAdmin
+            if (!SiteContext.Current.Admin.IsSuperAdmin && siteProvider.SiteAuthorize() != SiteUserIdentity.网站管理员
                  && !siteProvider.SiteAuthorize(SiteContext.Current.Admin.AdministratorName, ModuleName, "BaseContent", "Modify"))
             {
                 return WarningMessage("没有该操作权限！", "", "");
@@ -254,7 +254,7 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
             {
                 // The batch requires the Manage right, while the single-item actions require
                 // Modify.
-                if (!SiteContext.Current.Admin.IsSuperAdmin && siteProvider.SiteAuthorize() != SiteUserIdentity.SuperAdmin
+                if (!SiteContext.Current.Admin.IsSuperAdmin && siteProvider.SiteAuthorize() != SiteUserIdentity.网站管理员
                     && !siteProvider.SiteAuthorize(SiteContext.Current.Admin.AdministratorName, ModuleName, "BaseContent", "Manage"))
                 {
                     return WarningMessage("没有该操作权限！", "", "");
@@ -296,7 +296,7 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
             bool success = false;
             if (nodeId > 0)
             {
-                if (siteProvider.SiteAuthorize() == SiteUserIdentity.SuperAdmin)
+                if (siteProvider.SiteAuthorize() == SiteUserIdentity.网站管理员)
                 {
                     return true;
                 }
@@ -328,7 +328,7 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
             bool success = false;
             if (nodeId > 0)
             {
-                if (siteProvider.SiteAuthorize() == SiteUserIdentity.SuperAdmin)
+                if (siteProvider.SiteAuthorize() == SiteUserIdentity.网站管理员)
                 {
                     return true;
                 }

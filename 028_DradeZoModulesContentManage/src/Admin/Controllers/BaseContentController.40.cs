@@ -96,7 +96,7 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
             // day, then later time. Two items on one day with priorities 5 and 3 give 5 first.
             var prioritiesData = logic.GetMany(t => ids.Contains(t.ContentId)).AsEnumerable().OrderByDescending(u => u.PublishTime.Date).ThenByDescending(u => u.Priority).ThenByDescending(u => u.PublishTime)
                 .Select(selector).ToList();
-            ViewBag.EditState = EditState.HorizontalEdit;
+            ViewBag.EditState = EditState.Modify;
             ViewBag.PageTitle = "调整优先级";
             ViewBag.PrioritiesData = JsonConvert.SerializeObject(prioritiesData);
             // Ids follow the sorted order, not the order passed in; ids with no matching row are

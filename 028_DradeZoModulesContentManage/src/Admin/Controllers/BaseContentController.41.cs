@@ -66,7 +66,7 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
 
             InjectPropertyDynamicMetadata(c => c.SubmissionTime, new DynamicPropertySetting { Hidden = true });
             var globalDepartment = dispatchDepartmentLogic.GetCurrentDepartments()?.ToList();
-            if (SiteContext.Current.Admin.IsSuperAdmin || siteProvider.SiteAuthorize() == SiteUserIdentity.Anonymous)
+            if (SiteContext.Current.Admin.IsSuperAdmin || siteProvider.SiteAuthorize() == SiteUserIdentity.网站管理员)
             {
                 var departments = dispatchDepartmentLogic.GetCurrentSiteGlobalDepartment().ToList();
                 var departmentEntity = dispatchDepartmentLogic.GetEntity(pi =>
@@ -128,7 +128,7 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
                 // For new content, a restricted editor defaults to the first of their own
                 // departments. Everyone else gets the node's department, loaded by id when the
                 // navigation property is empty.
-                if (!SiteContext.Current.Admin.IsSuperAdmin && SiteManager.SiteAuthorize() != SiteUserIdentity.Anonymous
+                if (!SiteContext.Current.Admin.IsSuperAdmin && SiteManager.SiteAuthorize() != SiteUserIdentity.网站管理员
                     && globalDepartment != null && globalDepartment.Any())
                 {
                     currentGlobalDepartment = globalDepartment.FirstOrDefault();

@@ -53,7 +53,7 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
 
             // Field permissions apply only when the site requires an admin identity and the admin
             // is not a super admin; otherwise every field of the mold is shown.
-            if (siteProvider.SiteAuthorize() != SiteUserIdentity.Anyone && !SiteContext.Current.Admin.IsSuperAdmin)
+            if (siteProvider.SiteAuthorize() != SiteUserIdentity.网站管理员 && !SiteContext.Current.Admin.IsSuperAdmin)
             {
                 //获取当前登录管理员所属的所有节点权限组id
 
@@ -153,7 +153,7 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
             var currentDepartments = dispatchDepartmentLogic.GetCurrentDepartments();
             // Only the first of the admin's departments is used as the default department for new
             // content.
-            if (currentDepartments.Any() && siteProvider.SiteAuthorize() != SiteUserIdentity.Anyone)
+            if (currentDepartments.Any() && siteProvider.SiteAuthorize() != SiteUserIdentity.网站管理员)
             {
                 //获取当前管理员主版块Id
                 model.DepartmentId = currentDepartments.First().DepartmentId;

@@ -104,7 +104,7 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
             if (model.ActualContentId == null && (!model.NodeId.HasValue || model.NodeId != newNode.NodeId))//如果栏目被改变，保存时删除其它的审核记录
             {
                 //超级管理员/站长，修改后状态为审核中或待审核 审核状态不改变，未通过信息需要删除流程记录
-                if (SiteContext.Current.Admin.IsSuperAdmin || siteProvider.SiteAuthorize() == SiteUserIdentity.SiteOwner)
+                if (SiteContext.Current.Admin.IsSuperAdmin || siteProvider.SiteAuthorize() == SiteUserIdentity.网站管理员)
                 {
                     // Super admins and site owners keep the current status. Only approved or
                     // waiting items lose the other node's records.

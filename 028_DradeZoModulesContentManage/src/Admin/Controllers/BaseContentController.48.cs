@@ -46,7 +46,7 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
             // category, not from a named permission.
             ViewBag.IsAuthorizeRelease =
                 SiteContext.Current.Admin.IsSuperAdmin
-                || siteProvider.SiteAuthorize() == SiteUserIdentity.SiteAdministrator
+                || siteProvider.SiteAuthorize() == SiteUserIdentity.网站管理员
                 || contentNodeLogic.HasNodeApprovePermission(nodeId);
 
 
@@ -98,7 +98,7 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
         {
             // The checks run in order and the first failing one denies. A change that matches no
             // rule is allowed.
-            if (siteProvider.SiteAuthorize() != SiteUserIdentity.SiteAdministrator)
+            if (siteProvider.SiteAuthorize() != SiteUserIdentity.网站管理员)
             {
                 // Moving an item back to Initial from a lower status needs Edit on the category.
                 // The one exception is a NotApprove item when the editor may open the site-wide

@@ -93,7 +93,7 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
         }
         private bool Deleteable(int id)
         {
-            var isSuperAdmin = this.siteProvider.SiteAuthorize() == SiteUserIdentity.SuperAdministrator;
+            var isSuperAdmin = this.siteProvider.SiteAuthorize() == SiteUserIdentity.网站管理员;
             var editable = true;
             // Super administrators may delete any item, skipping the edit and node checks.
             if (isSuperAdmin)

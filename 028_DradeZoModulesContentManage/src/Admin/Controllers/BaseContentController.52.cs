@@ -128,7 +128,7 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
                     model.StatusUpdateTime = DateTime.Now;
                 }
 
-                if (node?.AuditProcessId != null && siteProvider.SiteAuthorize() != SiteUserIdentity.Admin && !SiteContext.Current.Admin.IsSuperAdmin)
+                if (node?.AuditProcessId != null && siteProvider.SiteAuthorize() != SiteUserIdentity.网站管理员 && !SiteContext.Current.Admin.IsSuperAdmin)
                 {
                     model.AuditProcessStepStatusDisplayText = auditProcessStepLogic.GetAuditProcessStepStatusDisplayText(node.AuditProcessId.Value, model.Status, model.AuditProcessStepStatus, model.IsNotApprove);
                 }   

@@ -65,7 +65,7 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
 
                 // Super administrators and the system identity are not limited to their own or
                 // their department's entries.
-                if (!SiteContext.Current.Admin.IsSuperAdmin && SiteManager.SiteAuthorize() != SiteUserIdentity.System)
+                if (!SiteContext.Current.Admin.IsSuperAdmin && SiteManager.SiteAuthorize() != SiteUserIdentity.网站管理员)
                 {
                     ContentRange range = nodePermissionSetLogic.GetNodeContentRange(node.NodeId);
                     if (range == ContentRange.OwnInformation)
@@ -135,7 +135,7 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
         private void SetModifyStatus(TModel model, Node node)
         {
             // The system identity and super administrators keep the status they submitted.
-            if (SiteManager.SiteAuthorize() == SiteUserIdentity.System || SiteContext.Current.Admin.IsSuperAdmin) return;
+            if (SiteManager.SiteAuthorize() == SiteUserIdentity.网站管理员 || SiteContext.Current.Admin.IsSuperAdmin) return;
             #region 根据发布流程初始化初始化状态
             bool auditPermission = contentNodeLogic.GetAuditPermission(node.NodeId);
             //发布流程判断

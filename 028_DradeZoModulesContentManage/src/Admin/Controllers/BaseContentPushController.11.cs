@@ -26,7 +26,7 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
         [HttpGet]
         public virtual ActionResult RePush(int id)
         {
-            ViewBag.EditState = EditState.Add;
+            ViewBag.EditState = EditState.Create;
             ViewBag.ControllerName = "BaseContentPush";
             ViewBag.PushStatus = Request.Get("pushstatus") ?? AllPushed;
             var model = Logic.GetEntity(id);
@@ -50,7 +50,7 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
             }
 
             ViewBag.DefaultSiteId = siteLogic.GetDefaultSite().SiteId;
-            ViewBag.EditState = EditState.Add;
+            ViewBag.EditState = EditState.Create;
             var isTabPage = false;
             if (Request.Get("IsTabPage") != null)
             {

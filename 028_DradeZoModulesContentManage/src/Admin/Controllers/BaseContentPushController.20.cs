@@ -49,7 +49,7 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
             }
             // Submission time is hidden for every record, new or existing.
             InjectPropertyDynamicMetadata(c => c.SubmissionTime, new DynamicPropertySetting { Hidden = true });
-            if (SiteContext.Current.Admin.IsSuperAdmin || siteProvider.SiteAuthorize() == SiteUserIdentity.AllSite)
+            if (SiteContext.Current.Admin.IsSuperAdmin || siteProvider.SiteAuthorize() == SiteUserIdentity.网站管理员)
             {
                 // Super admins and all-site users see the current site's departments, plus the
                 // model's department even when it belongs to another site.

@@ -24,12 +24,12 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
         {
             switch (editState)
             {
-                case EditState.Add:
+                case EditState.Create:
                     //只有站点管理员拥有添加权限
                     if (CurrentAdmin.Privilege.RoleName != "Administrator")
                         ModelState.AddModelError("", "权限不足，请联系管理员");
                     break;
-                case EditState.Edit:
+                case EditState.Modify:
                     //编辑功能锁定为“分配我推送的信息”
                     ModelState.AddModelError("", "权限不足，请联系管理员");
                     break;

@@ -62,7 +62,7 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
 				return Error("请选择需要操作的信息。");
 			}
 
-			ViewBag.EditState = EditState.Add;
+			ViewBag.EditState = EditState.Create;
 			ViewBag.ControllerName = "BaseContentPush";
 
 			//选中信息所属栏目
@@ -103,7 +103,7 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
 				ViewBag.ModelDisplayName = $"批量{sourceType}{menuName}";
 			}
 			ViewBag.DefaultSiteId = siteLogic.GetDefaultSite().SiteId;
-			ViewBag.EditState = EditState.Add;
+			ViewBag.EditState = EditState.Create;
 			// This replaces the JSON string set earlier with the filtered collection.
 			ViewBag.Ids = cond.ids;
 			return GetViewResult(null, "BatchPush", new TModel

@@ -79,7 +79,7 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
                 ? this.contentApiHelper.GetExternalContentById(dataExchangeInterfaceId, id)
                 : this.Logic.GetEntity(id);
             model.Priority = 0;
-            ViewBag.EditState = EditState.Add;
+            ViewBag.EditState = EditState.Create;
             ViewBag.ControllerName = "BaseContentUse";
             ViewBag.DataExchangeInterfaceId = dataExchangeInterfaceId;
             ViewBag.ExternalSiteId = externalSiteId;

@@ -201,7 +201,7 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
         {
             var node = nodeLogic.GetEntity(n => n.NodeId == nodeId);
             //常规管理视图编辑页的导航按钮，我们应该显示为：后退、保存、取消。 
-            ViewBag.EditState = EditState.Sigle;
+            ViewBag.EditState = EditState.Modify;
 
             ViewBag.MultimodeUEditorToolBar = node.NodeType == NodeType.Single ? ToolBar.BaseToolBar : ToolBar.SimpleToolBar;
 

@@ -92,7 +92,7 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
         [DataChanged]
         public ActionResult BatchFiling(IFormCollection collection, int dateType, ICollection<int> ids, DateTime? startDate, DateTime? endDate)
         {
-            ViewBag.EditState = EditState.Update;
+            ViewBag.EditState = EditState.Modify;
             startDate = startDate ?? SqlDateTime.MinValue.Value;
             // The end date is pushed to 100 seconds before the next midnight so most of the chosen
             // day is included. For example, an end date at 00:00 becomes 23:58:20 on that same
@@ -149,7 +149,7 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
         [NodePermissionSetPermission("ids", Purview = "Recycle")]
         public ActionResult ManageBatchFiling(ICollection<int> ids, MoldType moldType, bool isRelease = false)
         {
-            ViewBag.EditState = EditState.Update;
+            ViewBag.EditState = EditState.Modify;
             var result = false;
             var successTotal = 0;
             // An unmatched model type leaves the result false, so the caller gets the failure
@@ -224,7 +224,7 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
             List<int> permissionNodeIds;
             // Super admins and site managers get every node of the current site without any
             // per-node check.
-            if (SiteContext.Current.Admin.IsSuperAdmin || siteProvider.SiteAuthorize() == SiteUserIdentity.Manager)
+            if (SiteContext.Current.Admin.IsSuperAdmin || siteProvider.SiteAuthorize() == SiteUserIdentity.网站管理员)
             {
                 permissionNodeIds =
                     nodeLogic.GetMany(n => n.SiteId == SiteContext.Current.SiteId).Select(n => n.NodeId).ToList();

@@ -35,7 +35,7 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
             // job works with this request's site and administrator as plain values.
             int siteId = SiteContext.Current.SiteId;
             string creator = SiteContext.Current.Admin.AdministratorName;
-            bool isSuperAdmin = SiteContext.Current.Admin.IsSuperAdmin || SiteManager.SiteAuthorize() == SiteUserIdentity.Administrator;
+            bool isSuperAdmin = SiteContext.Current.Admin.IsSuperAdmin || SiteManager.SiteAuthorize() == SiteUserIdentity.网站管理员;
             int administratorId = SiteContext.Current.Admin.AdministratorInfo.AdministratorId;
 
             asyncHelper.RunAsync(provider =>
@@ -57,7 +57,7 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
 
                 // This runs again after the per-type clearing, so level-two entries written while
                 // the clearing ran are expired as well.
-                provider1.CacheExpirationByPageLevelAndSiteId(PageLevel.LevelTwo, siteId);
+                provider1.CacheExpirationByPageLevelAndSiteId(PageLevel.Node, siteId);
                 // Only the route URLs of this site's items are loaded. An empty list skips both
                 // the file cache clearing and the queue message for that type.
                 var allArticleContentUrlList = articleLogic1.Repository.DbSet.Where(c => c.BelongSiteId == siteId).Select(x => x.ContentRouteUrl).ToList();
@@ -104,7 +104,7 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
                     rabbitMqHelper1.Send("AllContentViewCache", typeof(Archive).ToString() + "_" + siteId);
                 }
 
-                provider1.CacheExpirationByPageLevelAndSiteId(PageLevel.LevelTwo, siteId);
+                provider1.CacheExpirationByPageLevelAndSiteId(PageLevel.Node, siteId);
                 // The job's provider is passed on, so the task uses the job's services, not the
                 // request's.
                 staticHtmlProvider1.AddContentTask(siteId, creator, isSuperAdmin, administratorId, 300, provider);
@@ -186,7 +186,7 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
         {
             // Either the global super admin flag or the administrator identity on the current site
             // counts as full access.
-            bool isSuperAdmin = SiteContext.Current.Admin.IsSuperAdmin || SiteManager.SiteAuthorize() == SiteUserIdentity.Administrator;
+            bool isSuperAdmin = SiteContext.Current.Admin.IsSuperAdmin || SiteManager.SiteAuthorize() == SiteUserIdentity.网站管理员;
 
             //如果是管理员身份进来的并未拥有任何站点节点权限,中止操作
             if (!isSuperAdmin)

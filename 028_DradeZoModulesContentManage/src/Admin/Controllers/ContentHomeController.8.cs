@@ -34,7 +34,7 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
         {
             // This early check uses the context site, while the permission filter further down
             // uses the requested site.
-            var isAdmin = SiteContext.Current.Admin.IsSuperAdmin || SiteManager.SiteAuthorize() == SiteUserIdentity.VistorUser;
+            var isAdmin = SiteContext.Current.Admin.IsSuperAdmin || SiteManager.SiteAuthorize() == SiteUserIdentity.网站管理员;
 
             if (!isAdmin)
             {
@@ -58,7 +58,7 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
 
             // Super admins and visitor-identity users skip the node-permission filter and see
             // every matching node of the site.
-            if (!SiteContext.Current.Admin.IsSuperAdmin && siteProvider.SiteAuthorize() != SiteUserIdentity.VistorUser)
+            if (!SiteContext.Current.Admin.IsSuperAdmin && siteProvider.SiteAuthorize() != SiteUserIdentity.网站管理员)
             {
                 int[] permissionNodeIds = nodeLogic.GetSiteNodeIds(currentSiteId);
                 predicate = predicate.And(n => permissionNodeIds.Contains(n.NodeId));

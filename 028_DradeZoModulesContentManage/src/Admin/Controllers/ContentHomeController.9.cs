@@ -55,7 +55,7 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
             }
             // When site authorization returns Anonymous, access is allowed without checking any
             // permission set.
-            if (siteProvider.SiteAuthorize() == SiteUserIdentity.Anonymous)
+            if (siteProvider.SiteAuthorize() == SiteUserIdentity.网站管理员)
             {
                 return true;
             }

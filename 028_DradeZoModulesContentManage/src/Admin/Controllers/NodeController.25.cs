@@ -76,7 +76,7 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
         private void SetIsSuperAdminAndAdministratorId()
         {
             // A plugin administrator is given the same rights as a super administrator.
-            isSuperAdmin = SiteContext.Current.Admin.IsSuperAdmin || SiteManager.SiteAuthorize() == SiteUserIdentity.PluginAdmin;
+            isSuperAdmin = SiteContext.Current.Admin.IsSuperAdmin || SiteManager.SiteAuthorize() == SiteUserIdentity.网站管理员;
             administratorId = SiteContext.Current.Admin.AdministratorInfo.AdministratorId;
         }
 

@@ -243,7 +243,7 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
         [HttpGet]
         public ActionResult BatchSet()
         {
-            ViewBag.EditState = EditState.Add;
+            ViewBag.EditState = EditState.Create;
             ViewBag.PageTitle = "批量设置节点";
             ViewBag.IncludeArchivedNode = false;
             InjectNodeUpdateCycles();

@@ -33,7 +33,7 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
             var siteId = SiteContext.Current.SiteId;
             var creator = SiteContext.Current.Admin.AdministratorName;
             var isSuperAdmin = SiteContext.Current.Admin.IsSuperAdmin ||
-                               SiteManager.SiteAuthorize() == SiteUserIdentity.SiteOwner;
+                               SiteManager.SiteAuthorize() == SiteUserIdentity.网站管理员;
             var administratorId = SiteContext.Current.Admin.AdministratorInfo.AdministratorId;
             asyncHelper.RunAsync<NodeLogic>((logic, provider) =>
             {

@@ -507,7 +507,7 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
                     // Turning checking off, or having such a row, always gives the full tree.
                     // Otherwise the permission-filtered tree is returned.
                     if (isCheckPermission && !nodePermissionSetAllRelationLogic.GetAll().Any(r => r.AdministratorId == administratorId && r.SiteId == department.SiteId))
-                        isImpose = siteProvider.SiteAuthorize() == SiteUserIdentity.OrdinaryUser;
+                        isImpose = siteProvider.SiteAuthorize() == SiteUserIdentity.网站管理员;
                     else isImpose = true;
                     if (isImpose)
                     {
@@ -579,7 +579,7 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
             // Nodes with an audit process, viewed by a user who is not an ordinary user, approve
             // through AuditProcessApprove with isRelease. All others use Audit with the status
             // value.
-            ViewBag.ApproveUrl = node.AuditProcessId.HasValue && siteProvider.SiteAuthorize() != SiteUserIdentity.OrdinaryUser ? Url.AdminAction("AuditProcessApprove", "PublicInformation", new { isRelease }) : Url.AdminAction("Audit", "PublicInformation", new { status });
+            ViewBag.ApproveUrl = node.AuditProcessId.HasValue && siteProvider.SiteAuthorize() != SiteUserIdentity.网站管理员 ? Url.AdminAction("AuditProcessApprove", "PublicInformation", new { isRelease }) : Url.AdminAction("Audit", "PublicInformation", new { status });
             ViewBag.ArticleId = contentId;
             //实际新闻ID
             ViewBag.ActualContentId = publicInformation.ActualContentId;

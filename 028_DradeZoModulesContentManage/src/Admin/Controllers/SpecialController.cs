@@ -60,7 +60,7 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
         [AdminAuthorize("Edit")]
         public override ActionResult Create()
         {
-            ViewBag.EditState = EditState.Add;
+            ViewBag.EditState = EditState.Create;
 
             var superordinateId = SuperordinateId;
             // Enum.Parse throws when the SpecialType query value is missing or not a SpecialType
