@@ -1,5 +1,6 @@
 using DradeZo.SiteFactory.IDal.AccessManage;
 using DradeZo.SiteFactory.IDal.Accessories;
+using DradeZo.SiteFactory.IDal.Analytics;
 using DradeZo.SiteFactory.IDal.Blog;
 using DradeZo.SiteFactory.IDal.Crm;
 using DradeZo.SiteFactory.IDal.Collection;
@@ -11,6 +12,7 @@ using DradeZo.SiteFactory.IDal.SiteGroup;
 using DradeZo.SiteFactory.IDal.Ssms;
 using DradeZo.SiteFactory.IDal.Survey;
 using DradeZo.SiteFactory.IDal.UserManage;
+using DradeZo.TemplateEngine.Factory;
 
 namespace DradeZo.SiteFactory.DalFactory
 {
@@ -878,6 +880,30 @@ namespace DradeZo.SiteFactory.DalFactory
         public static ICollectionItem CreateCollectionItem()
         {
             return new SqlServerDal.Collection.CollectionItem();
+        }
+
+        #endregion
+
+        #region Templates
+
+        /// <summary>
+        /// 生成模板引擎数据层的实例化对象
+        /// </summary>
+        public static IEngineTemplateDataAccess CreateTemplateEngineDataAccess()
+        {
+            return new SqlServerDal.Templates.TemplateEngineDataAccess();
+        }
+
+        #endregion
+
+        #region Analytics
+
+        /// <summary>
+        /// 生成访问统计数据层的实例化对象
+        /// </summary>
+        public static ICounter CreateCounter()
+        {
+            return new SqlServerDal.Analytics.Counter();
         }
 
         #endregion

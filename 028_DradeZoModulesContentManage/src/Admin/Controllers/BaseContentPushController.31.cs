@@ -11,9 +11,6 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
     /// <summary>
     /// 内容推送相关功能控制器
     /// </summary>
-    [LicensedModule(nameof(ContentManage))]
-    [AdminAuthorize("BaseContentPush", "Manage")]
-    [Area(nameof(ContentManage))]
     public abstract partial class BaseContentPushController<TModel, TLogic, TBaseContentLogic> :
         AdminSubordinateController<TModel, TLogic>,
         ICustomSiteConstraint<TModel>, ICustomSourceSiteIdConstraint<TModel>
@@ -27,12 +24,12 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
         {
             switch (editState)
             {
-                case EditState.Add:
+                case EditState.Create:
                     //只有站点管理员拥有添加权限
                     if (CurrentAdmin.Privilege.RoleName != "Administrator")
                         ModelState.AddModelError("", "权限不足，请联系管理员");
                     break;
-                case EditState.Edit:
+                case EditState.Modify:
                     //编辑功能锁定为“分配我推送的信息”
                     ModelState.AddModelError("", "权限不足，请联系管理员");
                     break;
