@@ -1,4 +1,3 @@
-using DradeZo.Foundation.Extensions;
 using System.Web;
 using System.Web.Mvc;
 using DradeZo.Foundation.Mvc;

@@ -72,6 +72,14 @@ namespace SqlServerStandIn
                 {
                     tokens.Add(new Token(Tk.Quoted, Quoted(sql, ref i, c, c == '[' ? ']' : '"'), start));
                 }
+                else if (c == '0' && (At(sql, i + 1) == 'x' || At(sql, i + 1) == 'X'))
+                {
+                    // A binary constant, 0x1F8B...: SQLite writes it X'1F8B...'.
+                    i += 2;
+                    while (i < sql.Length && Uri.IsHexDigit(sql[i])) i++;
+                    string hex = sql.Substring(start + 2, i - start - 2);
+                    tokens.Add(new Token(Tk.Raw, "X'" + (hex.Length % 2 == 1 ? "0" : "") + hex + "'", start));
+                }
                 else if (char.IsDigit(c) || c == '.' && char.IsDigit(At(sql, i + 1)))
                 {
                     while (i < sql.Length && (char.IsDigit(sql[i]) || sql[i] == '.')) i++;
@@ -430,7 +438,9 @@ namespace SqlServerStandIn
                 if (depth == 0 && cases == 0 && list.Count > 0 || depth == 0 && cases == 0 && !sql)
                 {
                     if (t.IsOp(";")) break;
-                    bool start = t.Kind == Tk.Word && Starts.Contains(t.Text) && !(sql && list.Count == 0);
+                    // ... REFERENCES t (k) ON DELETE CASCADE: DELETE and UPDATE after ON start no statement.
+                    bool start = t.Kind == Tk.Word && Starts.Contains(t.Text) && !(sql && list.Count == 0)
+                        && !(list.Count > 0 && list[list.Count - 1].Is("ON") && (t.Is("DELETE") || t.Is("UPDATE")));
                     if (start && sql && t.Is("SET") && first.Is("UPDATE") && !setSeen)
                     {
                         setSeen = true;

@@ -48,6 +48,11 @@ namespace SqlServerStandIn
             {
                 CreateTable(nodes);
             }
+            Index(nodes);
+            if (nodes.Count > 2 && nodes[0].Is("ALTER") && nodes[1].Is("TABLE"))
+            {
+                nodes = AlterTable(nodes);
+            }
             SelectInto(nodes);
             Rewrite(nodes);
             var sb = new StringBuilder();
@@ -135,6 +140,11 @@ namespace SqlServerStandIn
                 if (n.Token != null && n.Token.Kind == Tk.Var && n.Token.Text.Equals("@@IDENTITY", StringComparison.OrdinalIgnoreCase))
                 {
                     nodes[i] = Node.Raw("last_insert_rowid()");
+                }
+                else if (n.Token != null && n.Token.Kind == Tk.Var && n.Token.Text.Equals("@@ROWCOUNT", StringComparison.OrdinalIgnoreCase))
+                {
+                    // The rows of the last INSERT, UPDATE or DELETE, as EF's "WHERE @@ROWCOUNT > 0" reads it.
+                    nodes[i] = Node.Raw("changes()");
                 }
                 else if ((n.Is("dbo") || n.Token != null && n.Token.Kind == Tk.Quoted && n.Token.Text == "dbo") && next != null && next.IsOp("."))
                 {
@@ -313,6 +323,85 @@ namespace SqlServerStandIn
             return t.Kind == Tk.String || t.Kind == Tk.Number || t.Kind == Tk.Var || t.Kind == Tk.Quoted || t.Kind == Tk.Raw
                 || t.Kind == Tk.Word && (!TSqlParser.Reserved.Contains(t.Text) || t.Is("LEFT") || t.Is("RIGHT")) || t.Is("NULL");
         }
+
+        /// <summary>A table's name without its schema: [dbo].[t] and dbo.t are t. The nodes of the name are taken out.</summary>
+        static Node TableName(List<Node> nodes, int at)
+        {
+            while (at + 2 < nodes.Count && nodes[at + 1].IsOp("."))
+            {
+                nodes.RemoveRange(at, 2);
+            }
+            return nodes[at];
+        }
+
+        static Node Name(string text) { return new Node(new Token(Tk.Quoted, text)); }
+
+        /// <summary>
+        /// An index's name is the table's own in SQL Server and the database's in SQLite: CREATE [UNIQUE] [NONCLUSTERED]
+        /// INDEX i ON t (...) and DROP INDEX i ON t name it "t.i".
+        /// </summary>
+        static void Index(List<Node> nodes)
+        {
+            int index = nodes.FindIndex(n => n.Is("INDEX"));
+            bool create = nodes.Count > 0 && nodes[0].Is("CREATE"), drop = nodes.Count > 0 && nodes[0].Is("DROP");
+            if (index < 1 || index > 3 || !create && !drop || index + 3 >= nodes.Count || !nodes[index + 2].Is("ON")) return;
+            nodes.RemoveAll(n => n.Is("CLUSTERED") || n.Is("NONCLUSTERED"));
+            index = nodes.FindIndex(n => n.Is("INDEX"));
+            Node table = TableName(nodes, index + 3);
+            nodes[index + 1] = Name(table.Token.Text + "." + nodes[index + 1].Token.Text);
+            if (drop) nodes.RemoveRange(index + 2, nodes.Count - index - 2);
+            else nodes.RemoveRange(nodes.FindIndex(index + 3, n => n.IsGroup) + 1, nodes.Count - nodes.FindIndex(index + 3, n => n.IsGroup) - 1);
+        }
+
+        /// <summary>
+        /// ALTER TABLE as SQLite has it. ADD column (the column as CREATE TABLE writes it); ALTER COLUMN does nothing (SQLite's
+        /// columns take any type and size); ADD CONSTRAINT ... FOREIGN KEY (c) REFERENCES p (k) becomes a trigger on p, named
+        /// as the constraint, that deletes the rows referring to a deleted row (ON DELETE CASCADE) or refuses to delete it
+        /// while rows refer to it, as SQL Server's error 547; DROP CONSTRAINT drops that trigger.
+        /// </summary>
+        static List<Node> AlterTable(List<Node> nodes)
+        {
+            Node table = TableName(nodes, 2);
+            Node action = nodes.Count > 3 ? nodes[3] : null;
+            Node next = nodes.Count > 4 ? nodes[4] : null;
+            if (action == null) return nodes;
+            if (action.Is("ADD") && next != null && next.Is("CONSTRAINT") && nodes.Count > 6 && nodes[6].Is("FOREIGN"))
+            {
+                string name = nodes[5].Token.Text;
+                List<string> columns = nodes[8].Items.Where(n => !n.IsOp(",")).Select(n => n.Token.Text).ToList();
+                int references = nodes.FindIndex(n => n.Is("REFERENCES"));
+                Node parent = TableName(nodes, references + 1);
+                List<string> keys = nodes[references + 2].Items.Where(n => !n.IsOp(",")).Select(n => n.Token.Text).ToList();
+                int on = nodes.FindIndex(n => n.Is("DELETE"));
+                bool cascade = on > 0 && on + 1 < nodes.Count && nodes[on + 1].Is("CASCADE");
+                string match = string.Join(" AND ", columns.Select((c, i) => Quote(c) + " = OLD." + Quote(keys[i])));
+                string body = cascade
+                    ? "AFTER DELETE ON " + Quote(parent.Token.Text) + " BEGIN DELETE FROM " + Quote(table.Token.Text) + " WHERE " + match + "; END"
+                    : "BEFORE DELETE ON " + Quote(parent.Token.Text) + " WHEN EXISTS (SELECT 1 FROM " + Quote(table.Token.Text) + " WHERE " + match
+                      + ") BEGIN SELECT RAISE(ABORT, 'The DELETE statement conflicted with the REFERENCE constraint \"" + name.Replace("'", "''") + "\".'); END";
+                return new List<Node> { Node.Raw("CREATE TRIGGER " + Quote(name) + " " + body) };
+            }
+            if (action.Is("DROP") && next != null && next.Is("CONSTRAINT"))
+            {
+                return new List<Node> { Node.Raw("DROP TRIGGER IF EXISTS " + Quote(nodes[5].Token.Text)) };
+            }
+            if (action.Is("ALTER") && next != null && next.Is("COLUMN"))
+            {
+                return new List<Node> { Node.Raw("SELECT 1 WHERE 0") };
+            }
+            if (action.Is("ADD") && next != null && !next.Is("CONSTRAINT"))
+            {
+                var create = new List<Node> { Node.Keyword("CREATE"), Node.Keyword("TABLE"), table,
+                    new Node(new Token(Tk.Op, "("), nodes.GetRange(4, nodes.Count - 4), new Token(Tk.Op, ")")) };
+                CreateTable(create);
+                var added = new List<Node> { Node.Keyword("ALTER TABLE"), table, Node.Keyword("ADD COLUMN") };
+                added.AddRange(create[3].Items);
+                return added;
+            }
+            return nodes;
+        }
+
+        static string Quote(string name) { return "\"" + name.Replace("\"", "\"\"") + "\""; }
 
         /// <summary>
         /// CREATE TABLE: T-SQL types stay (SQLite takes its affinity from the name), strings compare without case

@@ -33,7 +33,7 @@ namespace DradeZo.Modules.UserManage.Api
         /// <param name="userId">用户Id</param>
         /// <returns>会员</returns>
         [DisableValidateAntiForgeryToken]
-        public System.Web.Http.Results.JsonResult<Object> GetUserById(int userId)
+        public IHttpActionResult GetUserById(int userId)
         {
             var user = Logic.GetEntity(userId);
             Object result = new
@@ -51,7 +51,7 @@ namespace DradeZo.Modules.UserManage.Api
         /// <returns></returns>
         [HttpPost]
         [DisableValidateAntiForgeryToken]
-        public System.Web.Http.Results.JsonResult<Object> BingUserByUserName(UserViewModel userViewModel)
+        public IHttpActionResult BingUserByUserName(UserViewModel userViewModel)
         {
             var userLoginLogic = new UserLoginLogic();
             try
@@ -96,12 +96,12 @@ namespace DradeZo.Modules.UserManage.Api
                         };
 
                         var msg2 = string.Empty;
-                        var registeredUser = authenticationService.AutoRegistration(registrationViewModel, out msg2);
+                        var registeredUser = authenticationService.AutoRegistration(registrationViewModel, ref msg2);
 
                         if (registeredUser != null)
                         {
                             //添加默认会员组
-                            registeredUser = authenticationService.AddDefaultUserGroup(registeredUser);
+                            registeredUser = authenticationService.AddDefaultUserGroup(registeredUser, SiteContext.Current.SiteId);
 
                             // The unionid is bound only after registration succeeded. A failed
                             // registration falls through to the failure reply.
@@ -155,7 +155,7 @@ namespace DradeZo.Modules.UserManage.Api
         [HttpPost]
         [WeixinMiniProgramUserAuthorize]
         [DisableValidateAntiForgeryToken]
-        public System.Web.Http.Results.JsonResult<Object> PhoneNumberLogin(UserViewModel userViewModel)
+        public IHttpActionResult PhoneNumberLogin(UserViewModel userViewModel)
         {
             var userLoginLogic = new UserLoginLogic();
             var userLogic = new UserLogic();

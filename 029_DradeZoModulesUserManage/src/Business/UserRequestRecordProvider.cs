@@ -2,6 +2,7 @@ using System;
 using System.Linq;
 using DradeZo.Modules.UserManage.Admin.BusinessLogic;
 using DradeZo.Modules.UserManage.Models;
+using DradeZo.Modules.UserManage.Configurations;
 using DradeZo.Foundation.Web;
 using System.Web;
 using System.Data.Entity;

@@ -2,8 +2,6 @@ using DradeZo.Foundation.Annotations;
 using DradeZo.Foundation.Config;
 using DradeZo.Foundation.Upload;
 using DradeZo.Foundation.Upload.Config;
-using DradeZo.Modules.Common.Configurations;
-using DradeZo.Modules.Common.Validations;
 using DradeZo.Modules.UserManage.Business;
 using DradeZo.Modules.UserManage.Models;
 using System.ComponentModel;

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Web.Mvc;
 using DradeZo.Foundation.Compatible;
 using DradeZo.Foundation.Config;
-using DradeZo.Foundation.Security;
 using DradeZo.Foundation.Utilities;
 using DradeZo.Foundation.Web;
 using DradeZo.Modules.Common.Models;

@@ -14,6 +14,7 @@ using DradeZo.Modules.UserManage.Admin.BusinessLogic;
 using DradeZo.Modules.UserManage.Configurations;
 using DradeZo.Modules.UserManage.Services;
 using DradeZo.Modules.UserManage.ViewModels;
+using ValidationContext = System.ComponentModel.DataAnnotations.ValidationContext;
 
 namespace DradeZo.Modules.UserManage.Controllers
 {
@@ -127,9 +128,9 @@ namespace DradeZo.Modules.UserManage.Controllers
 
 
             var isPromptingWeixinBinding = false;
-            // LoginWay is a flag set, so any value that includes Login.Wechat turns on the binding
+            // LoginWay is a flag set, so any value that includes WxLogin turns on the binding
             // hint.
-            if ((BaseConfig<UserManageConfig>.Instance.LoginWay & Login.Wechat) > 0)
+            if ((BaseConfig<UserManageConfig>.Instance.LoginWay & Models.LoginWayType.WxLogin) > 0)
             {
                 var userId = DradeZo.Foundation.Web.UserManage.GetCurrentUserId();
                 // The hint shows only when the current user has no login record whose provider is

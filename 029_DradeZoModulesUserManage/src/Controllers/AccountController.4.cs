@@ -6,12 +6,10 @@ using DradeZo.Foundation.Compatible;
 using DradeZo.Foundation.Config;
 using DradeZo.Foundation.Logging;
 using DradeZo.Foundation.Mvc;
-using DradeZo.Foundation.Power;
 using DradeZo.Foundation.Provider;
 using DradeZo.Foundation.Utilities;
 using DradeZo.Foundation.Web;
 using DradeZo.Modules.Common.Business;
-using DradeZo.Modules.Common.Logging;
 using DradeZo.Modules.Common.Models;
 using DradeZo.Modules.UserManage.Admin.BusinessLogic;
 using DradeZo.Modules.UserManage.Configurations;
@@ -25,9 +23,7 @@ using System.Linq;
 using System.Transactions;
 using System.Web;
 using System.Web.Mvc;
-using DradeZo.Modules.PhoneMessageManage.Admin.Services;
 using RequestType = DradeZo.Foundation.Logging.RequestType;
-using DradeZo.Modules.PhoneMessageManage.Admin.BusinessLogic;
 
 namespace DradeZo.Modules.UserManage.Controllers
 {
@@ -458,6 +454,28 @@ namespace DradeZo.Modules.UserManage.Controllers
             // A first-time external user is asked to confirm an account, with the provider's
             // default user name filled in.
             return View("ExternalLoginConfirmation", new ExternalLoginConfirmationViewModel { UserName = loginInfo.DefaultUserName });
+        }
+
+        /// <summary>
+        /// 转到第三方登录：OWIN 的 Challenge，登录后回到 redirectUri
+        /// </summary>
+        internal class ChallengeResult : HttpUnauthorizedResult
+        {
+            public ChallengeResult(string provider, string redirectUri)
+            {
+                LoginProvider = provider;
+                RedirectUri = redirectUri;
+            }
+
+            public string LoginProvider { get; set; }
+
+            public string RedirectUri { get; set; }
+
+            public override void ExecuteResult(ControllerContext context)
+            {
+                var properties = new AuthenticationProperties { RedirectUri = RedirectUri };
+                context.HttpContext.GetOwinContext().Authentication.Challenge(properties, LoginProvider);
+            }
         }
         #endregion
     }

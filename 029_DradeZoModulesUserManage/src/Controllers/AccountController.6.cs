@@ -14,7 +14,6 @@ using DradeZo.Foundation.Config;
 using DradeZo.Foundation.Provider;
 using DradeZo.Foundation.Logging;
 using DradeZo.Modules.Common.Models;
-using DradeZo.Modules.Common.Models.Enums;
 using DradeZo.Modules.PhoneMessageManage.Models;
 
 namespace DradeZo.Modules.UserManage.Controllers
@@ -79,6 +78,19 @@ namespace DradeZo.Modules.UserManage.Controllers
                 ViewBag.Weixin = ul.NickName;
             }
             return View("账号信息修改页", model);
+        }
+
+        #endregion
+
+        #region 提示信息
+
+        /// <summary>
+        /// 提示信息页
+        /// </summary>
+        [HttpGet]
+        public ActionResult ShowMessage(string message)
+        {
+            return View("ShowMessage", (object)message);
         }
 
         #endregion

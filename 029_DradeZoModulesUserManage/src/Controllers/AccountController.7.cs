@@ -13,14 +13,11 @@ using DradeZo.Modules.UserManage.Admin.BusinessLogic;
 using DradeZo.Modules.Common.Models;
 using DradeZo.Foundation.IPLimit;
 using Newtonsoft.Json;
-using DradeZo.Modules.RbacUserControl.Models;
 using DradeZo.Foundation.Provider;
 using DradeZo.Foundation.Utilities;
 using DradeZo.Foundation.Compatible;
-using DradeZo.Foundation.Web.Captcha;
 using DradeZo.Foundation.Config;
 using DradeZo.Modules.UserManage.Configurations;
-using DradeZo.Foundation.Web.Security;
 using DradeZo.Modules.UserManage.Services;
 using DradeZo.Foundation.Web;
 
@@ -605,6 +602,114 @@ namespace DradeZo.Modules.UserManage.Controllers
 
                 #endregion 缓存 记录已经完成账户绑定 Key :账户名称 value:GUID
             }
+        }
+
+        /// <summary>
+        /// 验证发到当前会员手机的验证码，通过后把当前会员标记为身份已验证
+        /// </summary>
+        private bool CurrentUserCheckPhoneValidateCode(string code)
+        {
+            var currentUser = new AccountService().GetCurrentUser();
+            if (currentUser == null)
+                return false;
+            var result = GlobalProvider.PhoneMessageValidateProvider.Validate(currentUser.PhoneNumber, code, "WebSite", BaseConfig<UserManageConfig>.Instance.ValidateCodeExpiredTime);
+            if (result)
+            {
+                SetIdentityAuthentication("");
+            }
+            return result;
+        }
+
+        /// <summary>
+        /// 会员加入站点（targetSiteId 小于 1 时为当前站点）：建立会员与站点的关系，并加入站点的默认会员组
+        /// </summary>
+        private void UserRelation(User user, int targetSiteId = 0)
+        {
+            new AccountService().AddDefaultUserGroupId(user, targetSiteId < 1 ? SiteContext.Current.SiteId : targetSiteId);
+        }
+
+        /// <summary>
+        /// 处理注册页以随机名称提交的加密字段（会员名、密码、确认密码）
+        /// </summary>
+        private RegisterViewModel HandleRegisterModel(RegisterViewModel registerViewModel)
+        {
+            string prikey = HttpContext.Session["RsaEncrypt_PrivateKey"]?.ToString();
+            if (HttpContext.Session["Register_InfoDictionary"] != null && !string.IsNullOrEmpty(prikey))
+            {
+                var forms = (Dictionary<string, string>)HttpContext.Session["Register_InfoDictionary"];
+                string userName = Request.Get(forms["username"]);
+                if (!string.IsNullOrEmpty(userName))
+                {
+                    registerViewModel.UserName = RsaHelper.DecryptRSA(userName, prikey);
+                }
+                string password = Request.Get(forms["password"]);
+                if (!string.IsNullOrEmpty(password))
+                {
+                    registerViewModel.Password = RsaHelper.DecryptRSA(password, prikey);
+                }
+                string confirmPassword = Request.Get(forms["confirmpassword"]);
+                if (!string.IsNullOrEmpty(confirmPassword))
+                {
+                    registerViewModel.ConfirmPassword = RsaHelper.DecryptRSA(confirmPassword, prikey);
+                }
+            }
+            return registerViewModel;
+        }
+
+        /// <summary>
+        /// 处理修改密码页以随机名称提交的加密字段（原密码、新密码、确认新密码）
+        /// </summary>
+        private ChangePasswordViewModel HandleUserCenterChangePassWord(ChangePasswordViewModel changePasswordViewModel)
+        {
+            string prikey = HttpContext.Session["RsaEncrypt_PrivateKey"]?.ToString();
+            if (HttpContext.Session["UserCenterChangePassWord"] != null && !string.IsNullOrEmpty(prikey))
+            {
+                var forms = (Dictionary<string, string>)HttpContext.Session["UserCenterChangePassWord"];
+                string password = Request.Get(forms["Password"]);
+                if (!string.IsNullOrEmpty(password))
+                {
+                    changePasswordViewModel.Password = RsaHelper.DecryptRSA(password, prikey);
+                }
+                string newPwd = Request.Get(forms["NewPassword"]);
+                if (!string.IsNullOrEmpty(newPwd))
+                {
+                    changePasswordViewModel.NewPassword = RsaHelper.DecryptRSA(newPwd, prikey);
+                }
+                string confirmNewPwd = Request.Get(forms["ConfirmNewPassword"]);
+                if (!string.IsNullOrEmpty(confirmNewPwd))
+                {
+                    changePasswordViewModel.ConfirmNewPassword = RsaHelper.DecryptRSA(confirmNewPwd, prikey);
+                }
+            }
+            return changePasswordViewModel;
+        }
+
+        /// <summary>
+        /// 处理手机修改密码页以随机名称提交的加密字段（短信验证码、新密码、确认新密码）
+        /// </summary>
+        private PhoneChangePasswordViewModel HandleUserPhoneChangePassword(PhoneChangePasswordViewModel phoneChangePasswordViewModel)
+        {
+            string prikey = HttpContext.Session["RsaEncrypt_PrivateKey"]?.ToString();
+            if (HttpContext.Session["UserCenterPhoneChangePassWord"] != null && !string.IsNullOrEmpty(prikey))
+            {
+                var forms = (Dictionary<string, string>)HttpContext.Session["UserCenterPhoneChangePassWord"];
+                string code = Request.Get(forms["PhoneVerificationCode"]);
+                if (!string.IsNullOrEmpty(code))
+                {
+                    phoneChangePasswordViewModel.PhoneMessageValidateCode = RsaHelper.DecryptRSA(code, prikey);
+                }
+                string newPwd = Request.Get(forms["NewPassword"]);
+                if (!string.IsNullOrEmpty(newPwd))
+                {
+                    phoneChangePasswordViewModel.NewPassword = RsaHelper.DecryptRSA(newPwd, prikey);
+                }
+                string confirmNewPwd = Request.Get(forms["ConfirmNewPassword"]);
+                if (!string.IsNullOrEmpty(confirmNewPwd))
+                {
+                    phoneChangePasswordViewModel.ConfirmNewPassword = RsaHelper.DecryptRSA(confirmNewPwd, prikey);
+                }
+            }
+            return phoneChangePasswordViewModel;
         }
     }
 }

@@ -7,20 +7,17 @@ using DradeZo.Foundation.Compatible;
 using DradeZo.Foundation.Config;
 using DradeZo.Foundation.Logging;
 using DradeZo.Foundation.Mvc;
-using DradeZo.Foundation.Power;
 using DradeZo.Foundation.Provider;
 using DradeZo.Foundation.Utilities;
 using DradeZo.Foundation.Web;
 using DradeZo.Modules.Common.Business;
 using DradeZo.Modules.Common.Models;
-using DradeZo.Modules.Common.Services;
 using DradeZo.Modules.UserManage.Admin.BusinessLogic;
 using DradeZo.Modules.UserManage.Configurations;
 using DradeZo.Modules.UserManage.Models;
 using DradeZo.Modules.UserManage.Services;
 using DradeZo.Modules.UserManage.ViewModels;
 using Senparc.Weixin.MP.AdvancedAPIs.OAuth;
-using Senparc.Weixin.MP.Entities;
 using System;
 using System.Data.Entity.Validation;
 using System.Web;
@@ -143,7 +140,7 @@ namespace DradeZo.Modules.UserManage.Controllers
 
             #endregion
             var failureMessage = string.Empty;
-            if (!CheckUser(loginViewModel, out failureMessage))
+            if (!CheckUser(loginViewModel, ref failureMessage))
             {
                 // Failures are counted against the user name for password login and against the
                 // phone number for every other login way.
@@ -230,7 +227,7 @@ namespace DradeZo.Modules.UserManage.Controllers
                             return new ErrorResult(checkLockMessage);
                         }
                         var registerMessage = string.Empty;
-                        user = service.AutoRegistration(loginViewModel.PhoneNumber, out registerMessage);
+                        user = service.AutoRegistration(loginViewModel.PhoneNumber, ref registerMessage);
                         if (user == null)
                         {
                             return LoginFailed(registerMessage, currentAction, loginViewModel);
@@ -245,7 +242,7 @@ namespace DradeZo.Modules.UserManage.Controllers
                         var failureMessage = string.Empty;
                         // An existing account is checked with whatever Password field was posted.
                         // A failure here counts against the phone number, not a user name.
-                        if (!CheckUser(user, loginViewModel.Password, out failureMessage))
+                        if (!CheckUser(user, loginViewModel.Password, ref failureMessage))
                         {
                             failureMessage = AddPhoneLoginFailedTime(loginViewModel.PhoneNumber, failureMessage);
                             return LoginFailed(failureMessage, currentAction, loginViewModel);
@@ -299,7 +296,7 @@ namespace DradeZo.Modules.UserManage.Controllers
                 userinfo = new UserLogic().GetEntity(n => n.Id == userlogin.UserId);
                 var failureMessage = string.Empty;
                 // No password is passed, because the QR scan itself stands in for the credential.
-                if (!CheckUser(userinfo, null, out failureMessage))
+                if (!CheckUser(userinfo, null, ref failureMessage))
                 {
                     Logger.AddLog(LogType.Default, "微信扫码登录失败", failureMessage, userinfo.UserName);
                     return LoginFailed(failureMessage);
@@ -315,7 +312,7 @@ namespace DradeZo.Modules.UserManage.Controllers
                 }
                 var registerMessage = string.Empty;
                 var AccountService = new AccountService();
-                userinfo = AccountService.AutoRegistration(result, out registerMessage);
+                userinfo = AccountService.AutoRegistration(result, ref registerMessage);
                 if (userinfo == null)
                 {
                     // Registration failures are logged under the unionid, because no user name
@@ -397,7 +394,7 @@ namespace DradeZo.Modules.UserManage.Controllers
 
             #endregion
             var failureMessage = string.Empty;
-            if (!CheckUser(loginViewModel, out failureMessage))
+            if (!CheckUser(loginViewModel, ref failureMessage))
             {
                 if (loginViewModel.LoginWayType == LoginWayType.PasswordLogin)
                 {
@@ -482,7 +479,7 @@ namespace DradeZo.Modules.UserManage.Controllers
                         }
 
                         var registerMessage = string.Empty;
-                        user = service.AutoRegistration(loginViewModel.PhoneNumber, out registerMessage);
+                        user = service.AutoRegistration(loginViewModel.PhoneNumber, ref registerMessage);
                         if (user == null)
                         {
                             return AjaxLoginFailed(-1, registerMessage, loginViewModel);
@@ -497,7 +494,7 @@ namespace DradeZo.Modules.UserManage.Controllers
                     else
                     {
                         var failureMessage = string.Empty;
-                        if (!CheckUser(user, loginViewModel.Password, out failureMessage))
+                        if (!CheckUser(user, loginViewModel.Password, ref failureMessage))
                         {
                             failureMessage = AddPhoneLoginFailedTime(loginViewModel.PhoneNumber, failureMessage);
                             return AjaxLoginFailed(-1, failureMessage, loginViewModel);

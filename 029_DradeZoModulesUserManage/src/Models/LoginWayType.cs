@@ -8,6 +8,7 @@ namespace DradeZo.Modules.UserManage.Models
     [System.Flags]
     public enum LoginWayType
     {
+        None = 0,
         [Display(Name = "账号+密码登录")]
         PasswordLogin = 1,
         [Display(Name = "手机+密码登录")]

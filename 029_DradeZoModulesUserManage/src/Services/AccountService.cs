@@ -12,7 +12,6 @@ using DradeZo.Foundation.Data;
 using DradeZo.Foundation.Down;
 using DradeZo.Foundation.Logging;
 using DradeZo.Foundation.Mvc;
-using DradeZo.Foundation.Power;
 using DradeZo.Foundation.Principal;
 using DradeZo.Foundation.Utilities;
 using DradeZo.Foundation.Web;
@@ -372,7 +371,7 @@ namespace DradeZo.Modules.UserManage.Services
         /// <summary>
         /// 用户登录系统，返回一个值，指示是否登录成功
         /// </summary>
-        public bool SignIn(User user, bool persistent, string password = null)
+        public bool SignIn(User user, bool isPersistent, string password = null)
         {
             if (user == null) return false;
 
@@ -380,7 +379,7 @@ namespace DradeZo.Modules.UserManage.Services
             // rather than sitting alongside it.
             AuthenticationManager.SignOut();
             ClaimsIdentity identity = new AccountService().CreateIdentity(user, "ApplicationCookie");
-            AuthenticationManager.SignIn(new AuthenticationProperties { IsPersistent = persistent }, identity);
+            AuthenticationManager.SignIn(new AuthenticationProperties { IsPersistent = isPersistent }, identity);
             // The strength of the password is recorded in the user cookie only when a password is
             // given. Sign-ins without a password, such as external or automatic ones, are marked
             // as strong by default.
@@ -496,7 +495,7 @@ namespace DradeZo.Modules.UserManage.Services
             // a subquery in the same database call.
             var siteUserIds = new UserSiteRelationService().GetMany(pi => pi.SiteId == siteId).Select(v => v.UserId);
 
-            var predicate = (System.Linq.Expressions.Expression<Func<User, bool>>)(n => siteUserIds.Contains(n.Id) && ((n.Birthday.HasValue && n.BirthdayType == 0 && n.Birthday.Value.Month == dateNow.Month && n.Birthday.Value.Day == dateNow.Day) || (n.LunarBirthday.HasValue && n.BirthdayType == 1 && n.LunarBirthday.Value.Month == lunarMonth && n.LunarBirthday.Value.Day == lunarDay)));
+            var predicate = (System.Linq.Expressions.Expression<Func<User, bool>>)(n => siteUserIds.Contains(n.Id) && ((n.Birthday.HasValue && n.BirthdayType == 0 && n.Birthday.Value.Month == dateNow.Month && n.Birthday.Value.Day == dateNow.Day) || (n.LunarBirthday.HasValue && n.BirthdayType == BirthdayType.Lunar && n.LunarBirthday.Value.Month == lunarMonth && n.LunarBirthday.Value.Day == lunarDay)));
             if (!string.IsNullOrEmpty(userTypeName))
             {
                 predicate = PredicateBuilder.And(predicate, x => x.UserType.UserTypeName == userTypeName);
@@ -521,7 +520,7 @@ namespace DradeZo.Modules.UserManage.Services
             var lunarDay = calendar.GetDayOfMonth(dateNow);
 
 
-            var predicate = (System.Linq.Expressions.Expression<Func<User, bool>>)(n => ((n.Birthday.HasValue && n.BirthdayType == 0 && n.Birthday.Value.Month == dateNow.Month && n.Birthday.Value.Day == dateNow.Day) || (n.LunarBirthday.HasValue && n.BirthdayType == 1 && n.LunarBirthday.Value.Month == lunarMonth && n.LunarBirthday.Value.Day == lunarDay)));
+            var predicate = (System.Linq.Expressions.Expression<Func<User, bool>>)(n => ((n.Birthday.HasValue && n.BirthdayType == 0 && n.Birthday.Value.Month == dateNow.Month && n.Birthday.Value.Day == dateNow.Day) || (n.LunarBirthday.HasValue && n.BirthdayType == BirthdayType.Lunar && n.LunarBirthday.Value.Month == lunarMonth && n.LunarBirthday.Value.Day == lunarDay)));
             if (!string.IsNullOrEmpty(userTypeName))
             {
                 predicate = PredicateBuilder.And(predicate, x => x.UserType.UserTypeName == userTypeName);

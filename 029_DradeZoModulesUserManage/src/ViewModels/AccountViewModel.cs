@@ -1,7 +1,6 @@
 using DradeZo.Foundation.Web;
 using DradeZo.Foundation.Annotations;
 using DradeZo.Modules.Common.Models;
-using DradeZo.Modules.UserManage.Validate;
 using DradeZo.Modules.UserManage.ViewModels;
 using System;
 using System.Collections.Generic;

@@ -2,7 +2,6 @@ using DradeZo.Foundation.Web;
 using DradeZo.Foundation.Annotations;
 using DradeZo.Modules.UserManage.Models;
 using System.ComponentModel.DataAnnotations;
-using DradeZo.Foundation.Business;
 using DradeZo.Modules.Common.Models;
 
 namespace DradeZo.Modules.UserManage.ViewModels

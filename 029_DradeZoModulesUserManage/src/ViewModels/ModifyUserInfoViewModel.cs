@@ -1,7 +1,6 @@
 using DradeZo.Modules.Common.Models;
 using DradeZo.Foundation.Annotations;
 using DradeZo.Modules.UserManage.Models;
-using DradeZo.Modules.UserManage.Validate;
 using System;
 using System.ComponentModel.DataAnnotations;
 using System.Web;

@@ -1,7 +1,6 @@
 using DradeZo.Modules.Common.Models;
 using DradeZo.Foundation.Web;
 using DradeZo.Foundation.Annotations;
-using DradeZo.Modules.UserManage.Validate;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel.DataAnnotations;

@@ -7,6 +7,10 @@ namespace DradeZo.Foundation.Annotations
     /// </summary>
     public class BooleanAttribute : BaseAttribute
     {
+        public BooleanAttribute()
+        {
+        }
+
         public BooleanAttribute(string displayName) : base(displayName)
         {
         }

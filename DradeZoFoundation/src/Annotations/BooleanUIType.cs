@@ -20,6 +20,7 @@ namespace DradeZo.Foundation.Annotations
         DropDownList,
         SelectList,
         Switch,
+        OnOrOff,
         Sequence
     }
 }

@@ -32,5 +32,9 @@ namespace DradeZo.Foundation.Annotations
         /// 值为空时是否通过
         /// </summary>
         public bool AllowNull { get; set; }
+        /// <summary>
+        /// 比较不成立时的提示
+        /// </summary>
+        public string ErrorMessage { get; set; }
     }
 }

@@ -37,5 +37,9 @@ namespace DradeZo.Foundation.Annotations
         /// 单位
         /// </summary>
         public string Unit { get; set; }
+        /// <summary>
+        /// 说明
+        /// </summary>
+        public string Description { get; set; }
     }
 }

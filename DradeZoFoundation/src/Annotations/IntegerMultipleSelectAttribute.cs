@@ -11,6 +11,28 @@ namespace DradeZo.Foundation.Annotations
         {
         }
 
+        public IntegerMultipleSelectAttribute(string displayName, MultipleSelectUIType uiType) : base(displayName)
+        {
+            UIType = uiType;
+        }
+
+        /// <summary>
+        /// 界面类型
+        /// </summary>
+        public MultipleSelectUIType UIType { get; set; }
+        /// <summary>
+        /// 选项所属的控制器（链接到它的管理页）
+        /// </summary>
+        public string LinkController { get; set; }
+        /// <summary>
+        /// 可选项一栏的标题
+        /// </summary>
+        public string SelectableHeader { get; set; }
+        /// <summary>
+        /// 已选项一栏的标题
+        /// </summary>
+        public string SelectionHeader { get; set; }
+
         /// <summary>
         /// 绑定的属性名
         /// </summary>

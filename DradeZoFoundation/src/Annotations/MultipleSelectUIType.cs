@@ -14,6 +14,8 @@ namespace DradeZo.Foundation.Annotations
         FontAwesomeStackedRadioBox,
         Grid,
         GridWindow,
-        ModuleSelector
+        ModuleSelector,
+        List,
+        CheckBoxes
     }
 }

@@ -26,6 +26,7 @@ namespace DradeZo.Foundation.Annotations
         FontAwesomeStackedRadioBox,
         IconList,
         MultipleNodeSelect,
-        TagsInput
+        TagsInput,
+        ExclusiveRadio
     }
 }

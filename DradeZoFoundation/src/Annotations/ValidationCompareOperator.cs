@@ -12,6 +12,8 @@ namespace DradeZo.Foundation.Annotations
         GreaterThan,
         GreaterThanEqual,
         LessThan,
-        LessThanEqual
+        LessThanEqual,
+        GreaterThanOrEqual = GreaterThanEqual,
+        LessThanOrEqual = LessThanEqual
     }
 }

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Linq;
 
 namespace DradeZo.Foundation.Search
@@ -45,6 +46,20 @@ namespace DradeZo.Foundation.Search
         public ConstraintRule ShiftWhereRule(string field)
         {
             return Shift(Where, field);
+        }
+
+        /// <summary>
+        /// 取出（并从条件中去掉）字段的所有规则；没有时为 null
+        /// </summary>
+        public IEnumerable<ConstraintRule> ShiftWhereRules(string field)
+        {
+            var rules = new List<ConstraintRule>();
+            ConstraintRule rule;
+            while ((rule = Shift(Where, field)) != null)
+            {
+                rules.Add(rule);
+            }
+            return rules.Count > 0 ? rules : null;
         }
 
         private static ConstraintRule Shift(SearchConstraint constraint, string field)

@@ -10,7 +10,6 @@ using DradeZo.Foundation.Compatible;
 using DradeZo.Foundation.Data;
 using DradeZo.Foundation.Mvc;
 using DradeZo.Foundation.Search;
-using DradeZo.Foundation.Security;
 using DradeZo.Foundation.Web;
 using DradeZo.Foundation.WebGrid;
 using DradeZo.Modules.Common.Admin.BusinessLogic;

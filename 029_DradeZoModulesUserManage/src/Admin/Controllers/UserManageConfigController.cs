@@ -4,6 +4,7 @@ using DradeZo.Foundation.Compatible;
 using DradeZo.Foundation.Mvc;
 using DradeZo.Modules.UserManage.Configurations;
 using DradeZo.Modules.UserManage.Models;
+using UserManageConfig = DradeZo.Modules.UserManage.Configurations.UserManageConfig;
 
 namespace DradeZo.Modules.UserManage.Admin.Controllers
 {

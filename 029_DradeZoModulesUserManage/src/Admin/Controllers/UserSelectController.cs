@@ -7,7 +7,6 @@ using DradeZo.Foundation.WebGrid;
 using DradeZo.Foundation.Data;
 using DradeZo.Modules.UserManage.ViewModels;
 using DradeZo.Modules.Common.Models;
-using DradeZo.Foundation.Data.Extended;
 using System.Collections.Generic;
 using DradeZo.Modules.UserManage.Admin.BusinessLogic;
 using System.Linq;

@@ -1,0 +1,16 @@
+using System.ComponentModel;
+using DradeZo.Foundation.Annotations;
+using DradeZo.Foundation.Config;
+
+namespace DradeZo.Modules.PhoneMessageManage.Models
+{
+    /// <summary>
+    /// 短信模块的配置：未启用时不发短信，手机验证码一概不能取得
+    /// </summary>
+    [DisplayName("短信配置")]
+    public class PhoneMessageConfig : BaseConfig<PhoneMessageConfig>
+    {
+        [Boolean("是否启用短信")]
+        public bool Enabled { get; set; }
+    }
+}
