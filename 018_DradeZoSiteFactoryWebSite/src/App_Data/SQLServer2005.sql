@@ -1113,6 +1113,7 @@ CREATE TABLE [dbo].[PE_Keywords] (
     [Hits] [int] NOT NULL DEFAULT (0),
     [LastUseTime] [datetime] NULL,
     [GeneralID] [int] NULL,
+    [arrGeneralID] [ntext] NULL,
     [QuoteTimes] [int] NOT NULL DEFAULT (0),
     CONSTRAINT [PK_PE_Keywords] PRIMARY KEY ([KeywordID])
 )
@@ -1298,6 +1299,394 @@ CREATE TABLE [dbo].[PE_UserValidLog] (
 )
 GO
 
+-- 客户关系管理（Admin/Crm、User/Crm）：客户、联系人、企业资料、联系记录、投诉、服务、预约提醒、交互历程、
+-- 客户服务中心的问题与回复；列与参数取自 010 SqlServerDal/Crm。各表的编号由数据访问层取最大值加一后传入。
+-- 客户：Owner 为负责的管理员，空为公共客户；Balance 为资金余额。
+CREATE TABLE [dbo].[PE_Client] (
+    [ClientID] [int] NOT NULL,
+    [ParentID] [int] NOT NULL DEFAULT (0),
+    [ClientNum] [nvarchar](50) NULL,
+    [ClientType] [int] NOT NULL DEFAULT (0),
+    [ClientName] [nvarchar](255) NOT NULL,
+    [ShortedForm] [nvarchar](100) NULL,
+    [Area] [int] NOT NULL DEFAULT (0),
+    [ClientField] [int] NOT NULL DEFAULT (0),
+    [ValueLevel] [int] NOT NULL DEFAULT (0),
+    [CreditLevel] [int] NOT NULL DEFAULT (0),
+    [Importance] [int] NOT NULL DEFAULT (0),
+    [ConnectionLevel] [int] NOT NULL DEFAULT (0),
+    [GroupID] [int] NOT NULL DEFAULT (0),
+    [SourceType] [int] NOT NULL DEFAULT (0),
+    [PhaseType] [int] NOT NULL DEFAULT (0),
+    [Remark] [ntext] NULL,
+    [VisitTimes] [int] NOT NULL DEFAULT (0),
+    [ServiceTimes] [int] NOT NULL DEFAULT (0),
+    [ComplainTimes] [int] NOT NULL DEFAULT (0),
+    [LastVisitTime] [datetime] NULL,
+    [LastServiceTime] [datetime] NULL,
+    [LastComplainTime] [datetime] NULL,
+    [CreateTime] [datetime] NOT NULL,
+    [UpdateTime] [datetime] NOT NULL,
+    [Owner] [nvarchar](50) NULL,
+    [OldOwner] [nvarchar](50) NULL,
+    [Balance] [money] NOT NULL DEFAULT (0),
+    [LastContactedTime] [datetime] NULL,
+    CONSTRAINT [PK_PE_Client] PRIMARY KEY ([ClientID])
+)
+GO
+
+-- 联系人：UserType 为 ContacterType（0 主联系人，1 个人客户本人，2 一般联系人）；个人客户的资料存为其联系人。
+CREATE TABLE [dbo].[PE_Contacter] (
+    [ContacterID] [int] NOT NULL,
+    [ClientID] [int] NOT NULL DEFAULT (0),
+    [ParentID] [int] NOT NULL DEFAULT (0),
+    [UserName] [nvarchar](50) NULL,
+    [UserType] [int] NOT NULL DEFAULT (0),
+    [TrueName] [nvarchar](50) NULL,
+    [Sex] [int] NOT NULL DEFAULT (0),
+    [Title] [nvarchar](50) NULL,
+    [Company] [nvarchar](255) NULL,
+    [Department] [nvarchar](50) NULL,
+    [Position] [nvarchar](50) NULL,
+    [Operation] [nvarchar](100) NULL,
+    [CompanyAddress] [nvarchar](255) NULL,
+    [Email] [nvarchar](255) NULL,
+    [Homepage] [nvarchar](255) NULL,
+    [QQ] [nvarchar](50) NULL,
+    [ICQ] [nvarchar](50) NULL,
+    [MSN] [nvarchar](100) NULL,
+    [Yahoo] [nvarchar](100) NULL,
+    [UC] [nvarchar](50) NULL,
+    [Aim] [nvarchar](100) NULL,
+    [OfficePhone] [nvarchar](50) NULL,
+    [HomePhone] [nvarchar](50) NULL,
+    [Mobile] [nvarchar](50) NULL,
+    [PHS] [nvarchar](50) NULL,
+    [Fax] [nvarchar](50) NULL,
+    [Country] [nvarchar](50) NULL,
+    [Province] [nvarchar](50) NULL,
+    [City] [nvarchar](50) NULL,
+    [Address] [nvarchar](255) NULL,
+    [ZipCode] [nvarchar](20) NULL,
+    [NativePlace] [nvarchar](50) NULL,
+    [Nation] [nvarchar](50) NULL,
+    [Birthday] [datetime] NULL,
+    [IDCard] [nvarchar](50) NULL,
+    [Marriage] [int] NOT NULL DEFAULT (0),
+    [Family] [nvarchar](255) NULL,
+    [Income] [int] NOT NULL DEFAULT (0),
+    [Education] [int] NOT NULL DEFAULT (0),
+    [GraduateFrom] [nvarchar](255) NULL,
+    [InterestsOfLife] [nvarchar](255) NULL,
+    [InterestsOfCulture] [nvarchar](255) NULL,
+    [InterestsOfAmusement] [nvarchar](255) NULL,
+    [InterestsOfSport] [nvarchar](255) NULL,
+    [InterestsOfOther] [nvarchar](255) NULL,
+    [CreateTime] [datetime] NOT NULL,
+    [UpdateTime] [datetime] NOT NULL,
+    [Owner] [nvarchar](50) NULL,
+    CONSTRAINT [PK_PE_Contacter] PRIMARY KEY ([ContacterID])
+)
+GO
+
+-- 企业客户的企业资料
+CREATE TABLE [dbo].[PE_Company] (
+    [CompanyID] [int] NOT NULL,
+    [ClientID] [int] NOT NULL DEFAULT (0),
+    [CompanyName] [nvarchar](200) NULL,
+    [Country] [nvarchar](50) NULL,
+    [Province] [nvarchar](50) NULL,
+    [City] [nvarchar](50) NULL,
+    [Address] [nvarchar](255) NULL,
+    [ZipCode] [nvarchar](20) NULL,
+    [Phone] [nvarchar](50) NULL,
+    [Fax] [nvarchar](50) NULL,
+    [Homepage] [nvarchar](255) NULL,
+    [BankOfDeposit] [nvarchar](100) NULL,
+    [BankAccount] [nvarchar](100) NULL,
+    [TaxNum] [nvarchar](50) NULL,
+    [StatusInField] [int] NOT NULL DEFAULT (0),
+    [CompanySize] [int] NOT NULL DEFAULT (0),
+    [BusinessScope] [nvarchar](255) NULL,
+    [AnnualSales] [nvarchar](50) NULL,
+    [ManagementForms] [int] NOT NULL DEFAULT (0),
+    [RegisteredCapital] [nvarchar](50) NULL,
+    [CompanyIntro] [ntext] NULL,
+    CONSTRAINT [PK_PE_Company] PRIMARY KEY ([CompanyID])
+)
+GO
+
+-- 联系记录：Contacter 为联系人ID，RelationType 为联系方式的选项值。
+CREATE TABLE [dbo].[PE_ClientAnnal] (
+    [ClientAnnalID] [int] NOT NULL,
+    [ClientID] [int] NOT NULL DEFAULT (0),
+    [Contacter] [nvarchar](50) NULL,
+    [RelationType] [nvarchar](50) NULL,
+    [RelationTime] [datetime] NOT NULL,
+    [AnnalContent] [ntext] NULL,
+    [AnnalTime] [datetime] NOT NULL,
+    [Inputer] [nvarchar](50) NULL,
+    CONSTRAINT [PK_PE_ClientAnnal] PRIMARY KEY ([ClientAnnalID])
+)
+GO
+
+-- 投诉记录：Status 0 未处理，1 处理中，2 已处理，3 已回访；ConfirmScore -1 为未回访。
+CREATE TABLE [dbo].[PE_ComplainItem] (
+    [ItemID] [int] NOT NULL,
+    [ClientID] [int] NOT NULL DEFAULT (0),
+    [ContacterID] [int] NOT NULL DEFAULT (0),
+    [ComplainMode] [int] NOT NULL DEFAULT (0),
+    [ComplainType] [int] NOT NULL DEFAULT (0),
+    [DateAndTime] [datetime] NOT NULL,
+    [Title] [nvarchar](255) NULL,
+    [Content] [ntext] NULL,
+    [MagnitudeOfExigence] [int] NOT NULL DEFAULT (0),
+    [FirstReceiver] [nvarchar](50) NULL,
+    [CurrentOwner] [nvarchar](50) NULL,
+    [Defendant] [nvarchar](50) NULL,
+    [Process] [ntext] NULL,
+    [Processor] [nvarchar](50) NULL,
+    [Result] [ntext] NULL,
+    [Feedback] [ntext] NULL,
+    [EndTime] [datetime] NULL,
+    [ConfirmTime] [datetime] NULL,
+    [ConfirmCaller] [nvarchar](50) NULL,
+    [ConfirmScore] [int] NOT NULL DEFAULT (-1),
+    [ConfirmFeedback] [ntext] NULL,
+    [Status] [int] NOT NULL DEFAULT (0),
+    [Remark] [ntext] NULL,
+    CONSTRAINT [PK_PE_ComplainItem] PRIMARY KEY ([ItemID])
+)
+GO
+
+-- 服务记录：ItemID 为标识列；ConfirmTime 为空即未回访；ConfirmScore -1 为未回访。
+CREATE TABLE [dbo].[PE_ServiceItem] (
+    [ItemID] [int] IDENTITY (1, 1) NOT NULL,
+    [ClientID] [int] NOT NULL DEFAULT (0),
+    [ContacterID] [int] NOT NULL DEFAULT (0),
+    [OrderID] [int] NOT NULL DEFAULT (0),
+    [ServiceTime] [datetime] NULL,
+    [ServiceType] [nvarchar](50) NULL,
+    [ServiceMode] [nvarchar](50) NULL,
+    [ServiceTitle] [nvarchar](255) NULL,
+    [ServiceContent] [ntext] NULL,
+    [ServiceResult] [int] NOT NULL DEFAULT (0),
+    [TakeTime] [int] NOT NULL DEFAULT (0),
+    [ServicePoint] [int] NOT NULL DEFAULT (0),
+    [Processor] [nvarchar](50) NULL,
+    [Inputer] [nvarchar](50) NULL,
+    [Feedback] [ntext] NULL,
+    [ConfirmTime] [datetime] NULL,
+    [ConfirmCaller] [nvarchar](50) NULL,
+    [ConfirmScore] [int] NOT NULL DEFAULT (-1),
+    [ConfirmFeedback] [ntext] NULL,
+    [Remark] [ntext] NULL,
+    CONSTRAINT [PK_PE_ServiceItem] PRIMARY KEY ([ItemID])
+)
+GO
+
+-- 预约提醒：CorrelativeContacter 为联系人ID，Status 为是否已处理。
+CREATE TABLE [dbo].[PE_RemindItem] (
+    [RemindId] [int] NOT NULL,
+    [Creater] [nvarchar](50) NULL,
+    [CreateTime] [datetime] NOT NULL,
+    [RemindTime] [datetime] NOT NULL,
+    [RemindContent] [ntext] NULL,
+    [CorrelativeClient] [int] NOT NULL DEFAULT (0),
+    [CorrelativeContacter] [nvarchar](50) NULL,
+    [RemindByTips] [bit] NOT NULL DEFAULT (0),
+    [RemindByEmail] [bit] NOT NULL DEFAULT (0),
+    [RemindBySms] [bit] NOT NULL DEFAULT (0),
+    [Status] [bit] NOT NULL DEFAULT (0),
+    [RelationType] [nvarchar](50) NULL,
+    CONSTRAINT [PK_PE_RemindItem] PRIMARY KEY ([RemindId])
+)
+GO
+
+-- 客户交互历程与其各字段的修改
+CREATE TABLE [dbo].[PE_ClientHistory] (
+    [ClientHistoryID] [int] NOT NULL,
+    [ClientID] [int] NOT NULL DEFAULT (0),
+    [ActionName] [nvarchar](100) NULL,
+    [ActionTime] [datetime] NOT NULL,
+    [UserIP] [nvarchar](50) NULL,
+    [UserName] [nvarchar](50) NULL,
+    [Remark] [ntext] NULL,
+    CONSTRAINT [PK_PE_ClientHistory] PRIMARY KEY ([ClientHistoryID])
+)
+GO
+
+CREATE TABLE [dbo].[PE_ClientHistoryItem] (
+    [ItemID] [int] NOT NULL,
+    [ClientHistoryID] [int] NOT NULL DEFAULT (0),
+    [FieldName] [nvarchar](100) NULL,
+    [OldValue] [ntext] NULL,
+    [NewValue] [ntext] NULL,
+    CONSTRAINT [PK_PE_ClientHistoryItem] PRIMARY KEY ([ItemID])
+)
+GO
+
+-- 客户服务中心：问题类型、分配给管理员的问题类型、问题、回复和管理员关注的问题。
+-- 问题的 Score 为难度对应的站点币，问题未解决时占用提问人的站点币。
+CREATE TABLE [dbo].[PE_SC_QuestionType] (
+    [TypeID] [int] NOT NULL,
+    [TypeName] [nvarchar](50) NOT NULL,
+    CONSTRAINT [PK_PE_SC_QuestionType] PRIMARY KEY ([TypeID])
+)
+GO
+
+CREATE TABLE [dbo].[PE_SC_QuestionAllot] (
+    [TypeID] [int] NOT NULL,
+    [AdminID] [int] NOT NULL,
+    CONSTRAINT [PK_PE_SC_QuestionAllot] PRIMARY KEY ([TypeID], [AdminID])
+)
+GO
+
+CREATE TABLE [dbo].[PE_SC_Question] (
+    [ID] [int] NOT NULL,
+    [TypeID] [int] NOT NULL DEFAULT (0),
+    [QuestionTitle] [nvarchar](255) NULL,
+    [QuestionContent] [ntext] NULL,
+    [QuestionCreator] [nvarchar](50) NULL,
+    [QuestionCreateTime] [datetime] NOT NULL,
+    [ProductVersion] [nvarchar](50) NULL,
+    [ProductDBType] [nvarchar](50) NULL,
+    [SystemType] [nvarchar](50) NULL,
+    [AntiVirus] [nvarchar](100) NULL,
+    [FireWall] [nvarchar](100) NULL,
+    [ErrorCode] [nvarchar](100) NULL,
+    [ErrorText] [ntext] NULL,
+    [Url] [nvarchar](255) NULL,
+    [IP] [nvarchar](50) NULL,
+    [Score] [int] NOT NULL DEFAULT (0),
+    [IsPublic] [bit] NOT NULL DEFAULT (1),
+    [IsReply] [bit] NOT NULL DEFAULT (0),
+    [IsSolved] [bit] NOT NULL DEFAULT (0),
+    [ReplyCreator] [nvarchar](50) NULL,
+    [ReplyTime] [datetime] NULL,
+    [LastUpdateTime] [datetime] NOT NULL,
+    CONSTRAINT [PK_PE_SC_Question] PRIMARY KEY ([ID])
+)
+GO
+
+CREATE TABLE [dbo].[PE_SC_Reply] (
+    [ID] [int] NOT NULL,
+    [QuestionID] [int] NOT NULL,
+    [ReplyCreator] [nvarchar](50) NULL,
+    [ReplyTime] [datetime] NOT NULL,
+    [ReplyContent] [ntext] NULL,
+    CONSTRAINT [PK_PE_SC_Reply] PRIMARY KEY ([ID])
+)
+GO
+
+CREATE TABLE [dbo].[PE_SC_QuestionFavorite] (
+    [QuestionID] [int] NOT NULL,
+    [AdminID] [int] NOT NULL,
+    CONSTRAINT [PK_PE_SC_QuestionFavorite] PRIMARY KEY ([QuestionID], [AdminID])
+)
+GO
+
+-- 资金明细：客户的收入、支出与银行汇款（Client.Income/Payment/Remit）写入；MoneyType 1 现金，2 银行汇款，4 资金余额；
+-- CurrencyType 1 人民币；Money 为负即支出。
+CREATE TABLE [dbo].[PE_BankrollItem] (
+    [ItemID] [int] NOT NULL,
+    [UserName] [nvarchar](50) NULL,
+    [ClientID] [int] NOT NULL DEFAULT (0),
+    [DateAndTime] [datetime] NULL,
+    [Money] [money] NOT NULL DEFAULT (0),
+    [MoneyType] [int] NOT NULL DEFAULT (0),
+    [CurrencyType] [int] NOT NULL DEFAULT (1),
+    [Bank] [nvarchar](100) NULL,
+    [EBankID] [int] NOT NULL DEFAULT (0),
+    [OrderID] [int] NOT NULL DEFAULT (0),
+    [PaymentID] [int] NOT NULL DEFAULT (0),
+    [Remark] [nvarchar](255) NULL,
+    [LogTime] [datetime] NULL,
+    [Inputer] [nvarchar](50) NULL,
+    [IP] [nvarchar](50) NULL,
+    [Status] [int] NOT NULL DEFAULT (0),
+    [Memo] [ntext] NULL,
+    CONSTRAINT [PK_PE_BankrollItem] PRIMARY KEY ([ItemID])
+)
+GO
+
+-- 添加客户：创建时间与最后联系时间取添加的时间
+CREATE PROCEDURE [PR_Crm_Client_Add]
+    @ClientID int, @ParentID int, @ClientNum nvarchar(50), @ClientType int, @ClientName nvarchar(200), @ShortedForm nvarchar(100),
+    @Area int, @ClientField int, @ValueLevel int, @CreditLevel int, @Importance int, @ConnectionLevel int, @GroupID int,
+    @SourceType int, @PhaseType int, @Remark ntext, @Owner nvarchar(50), @UpdateTime datetime
+AS
+INSERT INTO [PE_Client] ([ClientID], [ParentID], [ClientNum], [ClientType], [ClientName], [ShortedForm], [Area], [ClientField], [ValueLevel],
+    [CreditLevel], [Importance], [ConnectionLevel], [GroupID], [SourceType], [PhaseType], [Remark], [CreateTime], [UpdateTime], [Owner], [LastContactedTime])
+VALUES (@ClientID, @ParentID, @ClientNum, @ClientType, @ClientName, @ShortedForm, @Area, @ClientField, @ValueLevel,
+    @CreditLevel, @Importance, @ConnectionLevel, @GroupID, @SourceType, @PhaseType, @Remark, @UpdateTime, @UpdateTime, @Owner, @UpdateTime)
+GO
+
+-- 合并客户：从属客户的联系人、联系记录、投诉、服务、提醒、资金明细和历程归主客户，余额并入主客户，
+-- 从属客户及其企业资料删除，主客户记下一条历程
+CREATE PROCEDURE [PR_Crm_Client_Merge]
+    @PrincipalID int, @SubordinateID int, @MergeReason nvarchar(4000), @MergeUser nvarchar(50)
+AS
+UPDATE [PE_Contacter] SET [ClientID] = @PrincipalID WHERE [ClientID] = @SubordinateID
+UPDATE [PE_ClientAnnal] SET [ClientID] = @PrincipalID WHERE [ClientID] = @SubordinateID
+UPDATE [PE_ComplainItem] SET [ClientID] = @PrincipalID WHERE [ClientID] = @SubordinateID
+UPDATE [PE_ServiceItem] SET [ClientID] = @PrincipalID WHERE [ClientID] = @SubordinateID
+UPDATE [PE_RemindItem] SET [CorrelativeClient] = @PrincipalID WHERE [CorrelativeClient] = @SubordinateID
+UPDATE [PE_BankrollItem] SET [ClientID] = @PrincipalID WHERE [ClientID] = @SubordinateID
+UPDATE [PE_ClientHistory] SET [ClientID] = @PrincipalID WHERE [ClientID] = @SubordinateID
+UPDATE [PE_Users] SET [ClientID] = @PrincipalID WHERE [ClientID] = @SubordinateID
+UPDATE [PE_Client] SET [Balance] = [Balance] + ISNULL((SELECT [Balance] FROM [PE_Client] WHERE [ClientID] = @SubordinateID), 0) WHERE [ClientID] = @PrincipalID
+INSERT INTO [PE_ClientHistory] ([ClientHistoryID], [ClientID], [ActionName], [ActionTime], [UserName], [Remark])
+SELECT ISNULL(MAX([ClientHistoryID]), 0) + 1, @PrincipalID, N'合并客户', GETDATE(), @MergeUser, (SELECT [ClientName] FROM [PE_Client] WHERE [ClientID] = @SubordinateID) + N'：' + @MergeReason FROM [PE_ClientHistory]
+DELETE FROM [PE_Company] WHERE [ClientID] = @SubordinateID
+DELETE FROM [PE_Client] WHERE [ClientID] = @SubordinateID
+GO
+
+-- 删除提醒：@condition 为以逗号分隔的提醒ID
+CREATE PROCEDURE [PR_Crm_RemindItem_Delete]
+    @condition nvarchar(4000)
+AS
+DELETE FROM [PE_RemindItem] WHERE ',' + REPLACE(@condition, ' ', '') + ',' LIKE '%,' + CAST([RemindId] AS nvarchar(20)) + ',%'
+GO
+
+-- 到期的提醒（@time 1：三个月内已到期的，2：今天到期的）与其创建者的联系方式（创建者所用会员的联系人资料）；第二个结果为各创建者
+CREATE PROCEDURE [PR_Crm_RemindItem_GetInfoByTime]
+    @time int
+AS
+DECLARE @Begin datetime
+DECLARE @End datetime
+IF @time = 1
+BEGIN
+    SET @Begin = DATEADD(mm, -3, GETDATE())
+    SET @End = GETDATE()
+END
+ELSE
+BEGIN
+    SET @Begin = CONVERT(datetime, CONVERT(nvarchar(10), GETDATE(), 120))
+    SET @End = DATEADD(dd, 1, @Begin)
+END
+SELECT R.[Creater] AS CREATER, R.[RemindByEmail] AS REMINDBYEMAIL, R.[RemindBySms] AS REMINDBYSMS, R.[RemindContent] AS REMINDCONTENT,
+    C.[Mobile] AS MOBILE, C.[PHS] AS PHS, ISNULL(C.[Email], U.[Email]) AS EMAIL
+FROM [PE_RemindItem] R LEFT JOIN [PE_Admin] A ON A.[AdminName] = R.[Creater] LEFT JOIN [PE_Users] U ON U.[UserName] = A.[UserName]
+    LEFT JOIN [PE_Contacter] C ON C.[UserName] = A.[UserName]
+WHERE R.[Status] = 0 AND R.[RemindTime] >= @Begin AND R.[RemindTime] < @End
+SELECT DISTINCT [Creater] AS creater FROM [PE_RemindItem] WHERE [Status] = 0 AND [RemindTime] >= @Begin AND [RemindTime] < @End
+GO
+
+CREATE PROCEDURE [PR_Crm_ClientHistory_Add]
+    @ClientHistoryID int, @ClientID int, @Actionname nvarchar(100), @ActionTime datetime, @UserIp nvarchar(50), @Username nvarchar(50), @Remark ntext
+AS
+INSERT INTO [PE_ClientHistory] ([ClientHistoryID], [ClientID], [ActionName], [ActionTime], [UserIP], [UserName], [Remark])
+VALUES (@ClientHistoryID, @ClientID, @Actionname, @ActionTime, @UserIp, @Username, @Remark)
+GO
+
+CREATE PROCEDURE [PR_Crm_ClientHistoryItem_Add]
+    @ItemID int, @ClientHistoryID int, @FieldName nvarchar(100), @OldValue ntext, @NewValue ntext
+AS
+INSERT INTO [PE_ClientHistoryItem] ([ItemID], [ClientHistoryID], [FieldName], [OldValue], [NewValue])
+VALUES (@ItemID, @ClientHistoryID, @FieldName, @OldValue, @NewValue)
+GO
+
 -- 问卷调查：问题（选项以换行分隔）、答卷和各问题的答案（选择类问题为选项的序号，多个以逗号分隔）。
 CREATE TABLE [dbo].[PE_SurveyField] (
     [QuestionID] [int] NOT NULL,
@@ -1337,5 +1726,296 @@ CREATE TABLE [dbo].[PE_CollectionItem] (
     [Url] [nvarchar](255) NULL,
     [Detection] [bit] NOT NULL DEFAULT (0),
     CONSTRAINT [PK_PE_CollectionItem] PRIMARY KEY ([ItemID])
+)
+GO
+
+-- 数据库升级程序（024_UpgradeDatabase）写入的表：列取自各升级步骤的插入语句。内容模型表（PE_U_Article、
+-- PE_U_Photo、PE_U_Soft、PE_U_Product 及频道自己的 PE_U_<目录>）由升级程序按字段列表建立。
+CREATE TABLE [dbo].[PE_Nodes] (
+    [NodeID] [int] NOT NULL, [NodeIdentifier] [nvarchar](255) NULL, [NodeType] [int] NOT NULL DEFAULT (1), [ParentID] [int] NOT NULL DEFAULT (0),
+    [ParentPath] [nvarchar](255) NULL, [Depth] [int] NOT NULL DEFAULT (0), [RootID] [int] NULL, [Child] [int] NULL, [arrChildID] [ntext] NULL,
+    [PrevID] [int] NULL, [NextID] [int] NULL, [OrderID] [int] NULL, [NodeDir] [nvarchar](255) NULL, [ParentDir] [nvarchar](255) NULL,
+    [NodeName] [nvarchar](255) NOT NULL, [Tips] [nvarchar](255) NULL, [Description] [ntext] NULL, [NodePicUrl] [nvarchar](255) NULL,
+    [Meta_Keywords] [ntext] NULL, [Meta_Description] [ntext] NULL, [ShowOnMenu] [bit] NULL, [ShowOnPath] [bit] NULL, [ShowOnMap] [bit] NULL,
+    [ShowOnList_Index] [bit] NULL, [ShowOnList_Parent] [bit] NULL, [PurviewType] [int] NULL, [Creater] [nvarchar](50) NULL,
+    [InheritPurviewFromParent] [bit] NULL, [WorkFlowID] [int] NULL, [HitsOfHot] [int] NULL, [OpenType] [int] NULL, [ItemCount] [int] NULL,
+    [ItemChecked] [int] NULL, [CommentCount] [int] NULL, [Custom_Content] [ntext] NULL, [IsCreateListPage] [bit] NULL,
+    [IsCreateContentPage] [bit] NULL, [AutoCreateHtmlType] [int] NULL, [ContentPageHtmlRule] [nvarchar](255) NULL,
+    [ListPageHtmlRule] [nvarchar](255) NULL, [ItemAspxFileName] [nvarchar](255) NULL, [RelateNode] [nvarchar](255) NULL,
+    [RelateSpecial] [nvarchar](255) NULL, [DefaultTemplateFile] [nvarchar](255) NULL, [ContainChildTemplateFile] [nvarchar](255) NULL,
+    [ItemOpenType] [int] NULL, [ItemListOrderType] [int] NULL, [UpLoadDirRule] [nvarchar](255) NULL, [LinkUrl] [nvarchar](255) NULL,
+    [Settings] [ntext] NULL, [ListPagePostFix] [nvarchar](50) NULL, [ListPageSavePathType] [int] NULL,
+    CONSTRAINT [PK_PE_Nodes] PRIMARY KEY ([NodeID])
+)
+GO
+CREATE TABLE [dbo].[PE_Model] (
+    [ModelID] [int] NOT NULL, [ModelName] [nvarchar](50) NOT NULL, [ModelType] [int] NULL, [Description] [nvarchar](255) NULL,
+    [TableName] [nvarchar](50) NOT NULL, [ItemName] [nvarchar](50) NULL, [ItemUnit] [nvarchar](50) NULL, [ItemIcon] [nvarchar](255) NULL,
+    [IsCountHits] [bit] NULL, [Disabled] [bit] NULL, [Field] [ntext] NULL, [DefaultTemplateFile] [nvarchar](255) NULL, [EnableCharge] [bit] NULL,
+    [EnableSignin] [bit] NULL, [AddInfoFilePath] [nvarchar](255) NULL, [ManageInfoFilePath] [nvarchar](255) NULL,
+    [PreviewInfoFilePath] [nvarchar](255) NULL, [BatchInfoFilePath] [nvarchar](255) NULL, [Character] [int] NULL, [MaxPerUser] [int] NULL,
+    [PrintTemplate] [nvarchar](255) NULL, [EnableVote] [bit] NULL, [SearchTemplate] [nvarchar](255) NULL,
+    [AdvanceSearchFormTemplate] [nvarchar](255) NULL, [AdvanceSearchTemplate] [nvarchar](255) NULL, [ChargeTips] [ntext] NULL,
+    [NeedPointChargeTips] [ntext] NULL, [OutTimeChargeTips] [ntext] NULL, [UsePointChargeTips] [ntext] NULL,
+    [CommentManageTemplate] [nvarchar](255) NULL, [AnonymouseTemplate] [nvarchar](255) NULL, [UserAddContentTemplate] [nvarchar](255) NULL,
+    [EnableVerificationCode] [bit] NULL,
+    CONSTRAINT [PK_PE_Model] PRIMARY KEY ([ModelID])
+)
+GO
+CREATE TABLE [dbo].[PE_Nodes_Model_Template] (
+    [NodeID] [int] NOT NULL, [ModelID] [int] NOT NULL, [DefaultTemplateFile] [nvarchar](255) NULL,
+    CONSTRAINT [PK_PE_Nodes_Model_Template] PRIMARY KEY ([NodeID], [ModelID])
+)
+GO
+CREATE TABLE [dbo].[PE_CommonModel] (
+    [GeneralID] [int] NOT NULL, [NodeID] [int] NOT NULL, [ModelID] [int] NOT NULL, [ItemID] [int] NOT NULL, [TableName] [nvarchar](50) NOT NULL,
+    [Title] [nvarchar](255) NOT NULL, [Inputer] [nvarchar](50) NULL, [Hits] [int] NULL, [DayHits] [int] NULL, [WeekHits] [int] NULL,
+    [MonthHits] [int] NULL, [LinkType] [int] NULL, [UpdateTime] [datetime] NULL, [CreateTime] [datetime] NULL, [TemplateFile] [nvarchar](255) NULL,
+    [Status] [int] NULL, [EliteLevel] [int] NULL, [Priority] [int] NULL, [CommentAudited] [int] NULL, [CommentUnAudited] [int] NULL,
+    [SigninType] [int] NULL, [InputTime] [datetime] NULL, [PassedTime] [datetime] NULL, [Editor] [nvarchar](50) NULL,
+    [LastHitTime] [datetime] NULL, [DefaultPicUrl] [nvarchar](255) NULL, [UploadFiles] [ntext] NULL, [PinyinTitle] [nvarchar](255) NULL,
+    [TitleFontColor] [nvarchar](50) NULL, [TitleFontType] [nvarchar](50) NULL, [IncludePic] [nvarchar](50) NULL, [ShowCommentLink] [bit] NULL,
+    [TitleHashKey] [int] NULL,
+    CONSTRAINT [PK_PE_CommonModel] PRIMARY KEY ([GeneralID])
+)
+GO
+CREATE TABLE [dbo].[PE_U_RedirectLink] ([ID] [int] NOT NULL, [RedirectLink] [nvarchar](255) NULL, CONSTRAINT [PK_PE_U_RedirectLink] PRIMARY KEY ([ID]))
+GO
+CREATE TABLE [dbo].[PE_U_GuestBook] (
+    [ID] [int] NOT NULL, [GuestName] [nvarchar](50) NULL, [GuestOicq] [nvarchar](50) NULL, [GuestMsn] [nvarchar](50) NULL,
+    [GuestEmail] [nvarchar](255) NULL, [GuestHomepage] [nvarchar](255) NULL, [GuestImages] [nvarchar](50) NULL, [GuestContent] [ntext] NULL,
+    [GuestIsPrivate] [bit] NULL, [GuestFace] [nvarchar](50) NULL, [AdminReply] [ntext] NULL, [AdminReplyTime] [datetime] NULL,
+    CONSTRAINT [PK_PE_U_GuestBook] PRIMARY KEY ([ID])
+)
+GO
+CREATE TABLE [dbo].[PE_U_Announce] (
+    [ID] [int] NOT NULL, [Content] [ntext] NULL, [Author] [nvarchar](50) NULL, [IsSelected] [bit] NULL, [ShowType] [int] NULL, [OutTime] [int] NULL,
+    [DateAndTime] [datetime] NULL,
+    CONSTRAINT [PK_PE_U_Announce] PRIMARY KEY ([ID])
+)
+GO
+CREATE TABLE [dbo].[PE_Comment] (
+    [CommentID] [int] NOT NULL, [GeneralID] [int] NOT NULL, [TopicID] [int] NULL, [CommentTitle] [nvarchar](255) NULL, [Email] [nvarchar](255) NULL,
+    [Content] [ntext] NULL, [Face] [nvarchar](50) NULL, [UpdateTime] [datetime] NULL, [Position] [int] NULL, [Status] [int] NULL, [Agree] [int] NULL,
+    [Oppose] [int] NULL, [Neutral] [int] NULL, [Score] [int] NULL, [IP] [nvarchar](50) NULL, [IsElite] [bit] NULL, [IsPrivate] [bit] NULL,
+    [UserName] [nvarchar](50) NULL, [Reply] [ntext] NULL, [ReplyAdmin] [nvarchar](50) NULL, [ReplyDatetime] [datetime] NULL,
+    [ReplyIsPrivate] [bit] NULL,
+    CONSTRAINT [PK_PE_Comment] PRIMARY KEY ([CommentID])
+)
+GO
+CREATE TABLE [dbo].[PE_SigninContent] (
+    [GeneralID] [int] NOT NULL, [Title] [nvarchar](255) NULL, [SigninType] [int] NULL, [Priority] [int] NULL, [EndTime] [datetime] NULL,
+    [Status] [int] NULL,
+    CONSTRAINT [PK_PE_SigninContent] PRIMARY KEY ([GeneralID])
+)
+GO
+CREATE TABLE [dbo].[PE_SigninLog] (
+    [ID] [int] IDENTITY (1, 1) NOT NULL, [GeneralID] [int] NOT NULL, [UserName] [nvarchar](50) NOT NULL, [IsSignin] [bit] NULL,
+    [SigninTime] [datetime] NULL, [IP] [nvarchar](50) NULL,
+    CONSTRAINT [PK_PE_SigninLog] PRIMARY KEY ([ID])
+)
+GO
+CREATE TABLE [dbo].[PE_ContentCharge] (
+    [GeneralID] [int] NOT NULL, [ChargeType] [int] NULL, [InfoPoint] [int] NULL, [PitchTime] [int] NULL, [ReadTimes] [int] NULL,
+    [DividePercent] [int] NULL,
+    CONSTRAINT [PK_PE_ContentCharge] PRIMARY KEY ([GeneralID])
+)
+GO
+CREATE TABLE [dbo].[PE_SpecialCategory] (
+    [SpecialCategoryID] [int] NOT NULL, [SpecialCategoryName] [nvarchar](50) NOT NULL, [SpecialCategoryDir] [nvarchar](50) NULL,
+    [OrderID] [int] NULL,
+    CONSTRAINT [PK_PE_SpecialCategory] PRIMARY KEY ([SpecialCategoryID])
+)
+GO
+CREATE TABLE [dbo].[PE_Specials] (
+    [SpecialID] [int] NOT NULL, [SpecialName] [nvarchar](50) NOT NULL, [SpecialCategoryID] [int] NULL, [SpecialDir] [nvarchar](50) NULL,
+    [SpecialIdentifier] [nvarchar](50) NULL, [SpecialPic] [nvarchar](255) NULL, [SpecialTips] [nvarchar](255) NULL,
+    [SpecialTemplatePath] [nvarchar](255) NULL, [IsElite] [bit] NULL, [OrderId] [int] NULL, [OpenType] [int] NULL, [Description] [ntext] NULL,
+    [IsCreateListPage] [bit] NULL, [ListPageSavePathType] [int] NULL, [ListPagePostfix] [nvarchar](50) NULL, [Custom_Content] [ntext] NULL,
+    CONSTRAINT [PK_PE_Specials] PRIMARY KEY ([SpecialID])
+)
+GO
+CREATE TABLE [dbo].[PE_SpecialInfos] (
+    [SpecialInfoID] [int] NOT NULL, [SpecialID] [int] NOT NULL, [GeneralID] [int] NOT NULL,
+    CONSTRAINT [PK_PE_SpecialInfos] PRIMARY KEY ([SpecialInfoID])
+)
+GO
+CREATE TABLE [dbo].[PE_WordReplaceItem] (
+    [ItemID] [int] NOT NULL, [Title] [nvarchar](255) NULL, [SourceWord] [nvarchar](255) NOT NULL, [TargetWord] [nvarchar](255) NULL,
+    [ReplaceType] [int] NULL, [ScopesType] [int] NULL, [ReplaceTimes] [int] NULL, [Priority] [int] NULL, [OpenType] [int] NULL,
+    [IsEnabled] [bit] NULL,
+    CONSTRAINT [PK_PE_WordReplaceItem] PRIMARY KEY ([ItemID])
+)
+GO
+CREATE TABLE [dbo].[PE_DownServer] (
+    [ServerID] [int] NOT NULL, [ServerName] [nvarchar](50) NOT NULL, [ServerUrl] [nvarchar](255) NULL, [ServerLogo] [nvarchar](255) NULL,
+    [OrderID] [int] NULL, [ShowType] [int] NULL,
+    CONSTRAINT [PK_PE_DownServer] PRIMARY KEY ([ServerID])
+)
+GO
+CREATE TABLE [dbo].[PE_AdZone] (
+    [ZoneID] [int] NOT NULL, [ZoneName] [nvarchar](50) NOT NULL, [ZoneJSName] [nvarchar](50) NULL, [ZoneIntro] [ntext] NULL, [ZoneType] [int] NULL,
+    [DefaultSetting] [bit] NULL, [ZoneSetting] [ntext] NULL, [ZoneWidth] [int] NULL, [ZoneHeight] [int] NULL, [Active] [bit] NULL,
+    [ShowType] [int] NULL, [UpdateTime] [datetime] NULL,
+    CONSTRAINT [PK_PE_AdZone] PRIMARY KEY ([ZoneID])
+)
+GO
+CREATE TABLE [dbo].[PE_Advertisement] (
+    [ADID] [int] NOT NULL, [UserID] [int] NULL, [ADType] [int] NULL, [ADName] [nvarchar](50) NOT NULL, [ImgUrl] [nvarchar](255) NULL,
+    [ImgWidth] [int] NULL, [ImgHeight] [int] NULL, [FlashWmode] [int] NULL, [ADIntro] [ntext] NULL, [LinkUrl] [nvarchar](255) NULL,
+    [LinkTarget] [int] NULL, [LinkAlt] [nvarchar](255) NULL, [Priority] [int] NULL, [Setting] [ntext] NULL, [CountView] [bit] NULL,
+    [Views] [int] NULL, [CountClick] [bit] NULL, [Clicks] [int] NULL, [Passed] [bit] NULL,
+    CONSTRAINT [PK_PE_Advertisement] PRIMARY KEY ([ADID])
+)
+GO
+CREATE TABLE [dbo].[PE_Zone_Advertisement] ([ZoneID] [int] NOT NULL, [ADID] [int] NOT NULL, CONSTRAINT [PK_PE_Zone_Advertisement] PRIMARY KEY ([ZoneID], [ADID]))
+GO
+CREATE TABLE [dbo].[PE_Friend] (
+    [ID] [int] IDENTITY (1, 1) NOT NULL, [UserName] [nvarchar](50) NOT NULL, [FriendName] [nvarchar](50) NOT NULL, [AddTime] [datetime] NULL,
+    [GroupID] [int] NULL,
+    CONSTRAINT [PK_PE_Friend] PRIMARY KEY ([ID])
+)
+GO
+CREATE TABLE [dbo].[PE_Address] (
+    [AddressID] [int] NOT NULL, [UserName] [nvarchar](50) NOT NULL, [ConsigneeName] [nvarchar](50) NULL, [HomePhone] [nvarchar](50) NULL,
+    [Mobile] [nvarchar](50) NULL, [Country] [nvarchar](50) NULL, [Province] [nvarchar](50) NULL, [City] [nvarchar](50) NULL,
+    [Address] [nvarchar](255) NULL, [ZipCode] [nvarchar](50) NULL, [IsDefault] [bit] NULL,
+    CONSTRAINT [PK_PE_Address] PRIMARY KEY ([AddressID])
+)
+GO
+CREATE TABLE [dbo].[PE_PaymentType] (
+    [TypeID] [int] NOT NULL, [TypeName] [nvarchar](50) NOT NULL, [Intro] [ntext] NULL, [Discount] [float] NULL, [OrderID] [int] NULL,
+    [IsDefault] [bit] NULL, [IsDisabled] [bit] NULL, [Category] [int] NULL,
+    CONSTRAINT [PK_PE_PaymentType] PRIMARY KEY ([TypeID])
+)
+GO
+CREATE TABLE [dbo].[PE_Bank] (
+    [BankID] [int] NOT NULL, [BankShortName] [nvarchar](50) NOT NULL, [BankName] [nvarchar](50) NULL, [Accounts] [nvarchar](50) NULL,
+    [CardNum] [nvarchar](50) NULL, [HolderName] [nvarchar](50) NULL, [BankIntro] [ntext] NULL, [BankPic] [nvarchar](255) NULL, [OrderID] [int] NULL,
+    [IsDefault] [bit] NULL, [IsDisabled] [bit] NULL,
+    CONSTRAINT [PK_PE_Bank] PRIMARY KEY ([BankID])
+)
+GO
+CREATE TABLE [dbo].[PE_DeliverCharge] (
+    [ID] [int] IDENTITY (1, 1) NOT NULL, [DeliverTypeID] [int] NULL, [AreaType] [int] NULL, [arrArea] [ntext] NULL, [Charge_Min] [money] NULL,
+    [Weight_Min] [float] NULL, [ChargePerUnit] [money] NULL, [WeightPerUnit] [float] NULL, [Charge_Max] [money] NULL,
+    CONSTRAINT [PK_PE_DeliverCharge] PRIMARY KEY ([ID])
+)
+GO
+CREATE TABLE [dbo].[PE_Orders] (
+    [OrderID] [int] NOT NULL, [OrderNum] [nvarchar](50) NOT NULL, [UserName] [nvarchar](50) NULL, [AgentName] [nvarchar](50) NULL,
+    [ClientID] [int] NULL, [MoneyTotal] [money] NULL, [MoneyGoods] [money] NULL, [NeedInvoice] [bit] NULL, [InvoiceContent] [ntext] NULL,
+    [Invoiced] [bit] NULL, [MoneyReceipt] [money] NULL, [BeginDate] [datetime] NULL, [InputTime] [datetime] NULL,
+    [ContacterName] [nvarchar](50) NULL, [Address] [nvarchar](255) NULL, [ZipCode] [nvarchar](50) NULL, [Mobile] [nvarchar](50) NULL,
+    [Phone] [nvarchar](50) NULL, [Email] [nvarchar](255) NULL, [PaymentType] [int] NULL, [DeliverType] [int] NULL, [Status] [int] NULL,
+    [DeliverStatus] [int] NULL, [EnableDownload] [bit] NULL, [PresentMoney] [money] NULL, [PresentPoint] [int] NULL, [PresentExp] [int] NULL,
+    [Discount_Payment] [float] NULL, [Charge_Deliver] [money] NULL, [Memo] [ntext] NULL, [OrderKind] [int] NULL,
+    CONSTRAINT [PK_PE_Orders] PRIMARY KEY ([OrderID])
+)
+GO
+CREATE TABLE [dbo].[PE_OrderItem] (
+    [ItemID] [int] NOT NULL, [OrderID] [int] NOT NULL, [ProductID] [int] NULL, [TableName] [nvarchar](50) NULL, [ProductName] [nvarchar](255) NULL,
+    [Unit] [nvarchar](50) NULL, [Weight] [float] NULL, [Property] [nvarchar](255) NULL, [SaleType] [int] NULL, [ProductCharacter] [int] NULL,
+    [Price_Market] [money] NULL, [Price] [money] NULL, [TruePrice] [money] NULL, [Amount] [int] NULL, [TrueAmount] [int] NULL,
+    [SubTotal] [money] NULL, [TrueSubTotal] [money] NULL, [BeginDate] [datetime] NULL, [ServiceTerm] [int] NULL, [ServiceTermUnit] [int] NULL,
+    [Remark] [ntext] NULL, [PresentMoney] [money] NULL, [PresentPoint] [int] NULL, [PresentExp] [int] NULL,
+    CONSTRAINT [PK_PE_OrderItem] PRIMARY KEY ([ItemID])
+)
+GO
+CREATE TABLE [dbo].[PE_InvoiceItem] (
+    [InvoiceID] [int] IDENTITY (1, 1) NOT NULL, [ClientID] [int] NULL, [UserName] [nvarchar](50) NULL, [OrderID] [int] NULL,
+    [InvoiceType] [int] NULL, [InvoiceNum] [nvarchar](50) NULL, [InvoiceTitle] [nvarchar](255) NULL, [InvoiceContent] [ntext] NULL,
+    [InvoiceDate] [datetime] NULL, [TotalMoney] [money] NULL, [Drawer] [nvarchar](50) NULL, [Inputer] [nvarchar](50) NULL,
+    [InputTime] [datetime] NULL, [Memo] [ntext] NULL,
+    CONSTRAINT [PK_PE_InvoiceItem] PRIMARY KEY ([InvoiceID])
+)
+GO
+CREATE TABLE [dbo].[PE_TransferLog] (
+    [ID] [int] IDENTITY (1, 1) NOT NULL, [OrderID] [int] NULL, [TransferTime] [datetime] NULL, [OwnerUserName] [nvarchar](50) NULL,
+    [PayerUserName] [nvarchar](50) NULL, [TargetUserName] [nvarchar](50) NULL, [Poundage] [money] NULL, [Inputer] [nvarchar](50) NULL,
+    [Remark] [ntext] NULL,
+    CONSTRAINT [PK_PE_TransferLog] PRIMARY KEY ([ID])
+)
+GO
+CREATE TABLE [dbo].[PE_Present] (
+    [PresentID] [int] NOT NULL, [PresentName] [nvarchar](255) NOT NULL, [PresentNum] [nvarchar](50) NULL, [PresentType] [int] NULL,
+    [Unit] [nvarchar](50) NULL, [Weight] [float] NULL, [Price] [money] NULL, [Price_Market] [money] NULL, [Stocks] [int] NULL,
+    [PresentPic] [nvarchar](255) NULL, [PresentThumb] [nvarchar](255) NULL, [PresentIntro] [ntext] NULL, [PresentExplain] [ntext] NULL,
+    CONSTRAINT [PK_PE_Present] PRIMARY KEY ([PresentID])
+)
+GO
+CREATE TABLE [dbo].[PE_PresentProject] (
+    [ProjectID] [int] IDENTITY (1, 1) NOT NULL, [ProjectName] [nvarchar](50) NOT NULL, [BeginDate] [datetime] NULL, [EndDate] [datetime] NULL,
+    [MinMoney] [money] NULL, [MaxMoney] [money] NULL, [PresentContent] [nvarchar](255) NULL, [Price] [money] NULL, [PresentID] [nvarchar](255) NULL,
+    [Cash] [money] NULL, [PresentExp] [int] NULL, [PresentPoint] [int] NULL, [Disabled] [bit] NULL,
+    CONSTRAINT [PK_PE_PresentProject] PRIMARY KEY ([ProjectID])
+)
+GO
+CREATE TABLE [dbo].[PE_ShoppingCarts] (
+    [CartItemID] [int] IDENTITY (1, 1) NOT NULL, [UserName] [nvarchar](50) NULL, [CartID] [nvarchar](50) NULL, [UpdateTime] [datetime] NULL,
+    [Quantity] [int] NULL, [IsPresent] [bit] NULL, [TableName] [nvarchar](50) NULL, [ProductID] [int] NULL, [Property] [nvarchar](255) NULL,
+    CONSTRAINT [PK_PE_ShoppingCarts] PRIMARY KEY ([CartItemID])
+)
+GO
+CREATE TABLE [dbo].[PE_CommonProduct] (
+    [ProductID] [int] NOT NULL, [TableName] [nvarchar](50) NOT NULL, [ProductName] [nvarchar](255) NOT NULL, [ProductType] [int] NULL,
+    [Unit] [nvarchar](50) NULL, [ProductPic] [nvarchar](255) NULL, [ServiceTermUnit] [int] NULL, [ServiceTerm] [int] NULL, [Price] [money] NULL,
+    [Price_Market] [money] NULL, [Price_Member] [money] NULL, [Price_Agent] [money] NULL, [EnableWholesale] [bit] NULL,
+    [Price_Wholesale1] [money] NULL, [Price_Wholesale2] [money] NULL, [Price_Wholesale3] [money] NULL, [Number_Wholesale1] [int] NULL,
+    [Number_Wholesale2] [int] NULL, [Number_Wholesale3] [int] NULL, [PresentId] [int] NULL, [PresentNumber] [int] NULL,
+    [PresentPoint] [int] NULL, [PresentExp] [int] NULL, [PresentMoney] [money] NULL, [StocksProject] [int] NULL, [SalePromotionType] [int] NULL,
+    [MinNumber] [int] NULL, [Discount] [float] NULL, [IncludeTax] [int] NULL, [TaxRate] [float] NULL, [Properties] [ntext] NULL,
+    [Weight] [float] NULL, [LimitNum] [int] NULL, [EnableSale] [bit] NULL, [EnableSingleSell] [bit] NULL, [ProductKind] [int] NULL,
+    [DependentProducts] [nvarchar](255) NULL, [DownloadUrl] [nvarchar](255) NULL, [Remark] [ntext] NULL, [ProductCharacter] [int] NULL,
+    [Stocks] [int] NULL, [OrderNum] [int] NULL, [AlarmNum] [int] NULL, [BuyTimes] [int] NULL, [ProductNum] [nvarchar](50) NULL,
+    [BarCode] [nvarchar](50) NULL, [ProducerName] [nvarchar](50) NULL, [TrademarkName] [nvarchar](50) NULL, [ProductIntro] [ntext] NULL,
+    [ProductExplain] [ntext] NULL, [ProductThumb] [nvarchar](255) NULL, [IsHot] [bit] NULL, [IsBest] [bit] NULL, [Stars] [int] NULL,
+    [Keyword] [nvarchar](255) NULL,
+    CONSTRAINT [PK_PE_CommonProduct] PRIMARY KEY ([ProductID], [TableName])
+)
+GO
+CREATE TABLE [dbo].[PE_Stock] (
+    [StockID] [int] NOT NULL, [StockNum] [nvarchar](50) NOT NULL, [InputTime] [datetime] NULL, [Inputer] [nvarchar](50) NULL,
+    [StockType] [int] NULL, [Remark] [ntext] NULL,
+    CONSTRAINT [PK_PE_Stock] PRIMARY KEY ([StockID])
+)
+GO
+CREATE TABLE [dbo].[PE_StockItem] (
+    [ItemID] [int] NOT NULL, [StockID] [int] NOT NULL, [ProductID] [int] NOT NULL, [TableName] [nvarchar](50) NULL, [Property] [nvarchar](255) NULL,
+    [Amount] [int] NULL, [Price] [money] NULL,
+    CONSTRAINT [PK_PE_StockItem] PRIMARY KEY ([ItemID])
+)
+GO
+CREATE TABLE [dbo].[PE_Courier] (
+    [CourierID] [int] IDENTITY (1, 1) NOT NULL, [ShortName] [nvarchar](50) NOT NULL, [Status] [int] NULL, [OrderID] [int] NULL,
+    CONSTRAINT [PK_PE_Courier] PRIMARY KEY ([CourierID])
+)
+GO
+CREATE TABLE [dbo].[PE_DeliverItem] (
+    [DeliverID] [int] IDENTITY (1, 1) NOT NULL, [OrderID] [int] NULL, [DeliverDate] [datetime] NULL, [DeliverDirection] [int] NULL,
+    [HandlerName] [nvarchar](50) NULL, [ExpressCompany] [nvarchar](50) NULL, [ExpressNumber] [nvarchar](50) NULL, [CourierID] [int] NULL,
+    [Inputer] [nvarchar](50) NULL, [Remark] [ntext] NULL, [Memo] [ntext] NULL,
+    CONSTRAINT [PK_PE_DeliverItem] PRIMARY KEY ([DeliverID])
+)
+GO
+CREATE TABLE [dbo].[PE_DeliverItemDetails] (
+    [DeliverItemDetailsID] [int] NOT NULL, [DeliverID] [int] NOT NULL, [ProductID] [int] NULL, [OrderID] [int] NULL, [ProductNum] [int] NULL,
+    [Property] [nvarchar](255) NULL,
+    CONSTRAINT [PK_PE_DeliverItemDetails] PRIMARY KEY ([DeliverItemDetailsID])
+)
+GO
+CREATE TABLE [dbo].[PE_Producer] (
+    [ProducerID] [int] NOT NULL, [ProducerType] [int] NULL, [ProducerName] [nvarchar](50) NOT NULL, [ProducerShortName] [nvarchar](50) NULL,
+    [ProducerPhoto] [nvarchar](255) NULL, [BirthDay] [datetime] NULL, [Address] [nvarchar](255) NULL, [Postcode] [nvarchar](50) NULL,
+    [Phone] [nvarchar](50) NULL, [Fax] [nvarchar](50) NULL, [Email] [nvarchar](255) NULL, [Homepage] [nvarchar](255) NULL,
+    [ProducerIntro] [ntext] NULL, [LastUseTime] [datetime] NULL, [Passed] [bit] NULL, [onTop] [bit] NULL, [IsElite] [bit] NULL, [Hits] [int] NULL,
+    CONSTRAINT [PK_PE_Producer] PRIMARY KEY ([ProducerID])
+)
+GO
+CREATE TABLE [dbo].[PE_Trademark] (
+    [TrademarkID] [int] IDENTITY (1, 1) NOT NULL, [TrademarkType] [int] NULL, [ProducerID] [int] NULL, [TrademarkName] [nvarchar](50) NOT NULL,
+    [TrademarkPhoto] [nvarchar](255) NULL, [TrademarkIntro] [ntext] NULL, [Passed] [bit] NULL, [onTop] [bit] NULL, [IsElite] [bit] NULL,
+    [Hits] [int] NULL,
+    CONSTRAINT [PK_PE_Trademark] PRIMARY KEY ([TrademarkID])
 )
 GO
