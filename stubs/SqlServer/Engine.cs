@@ -347,7 +347,7 @@ namespace SqlServerStandIn
             {
                 if (query)
                 {
-                    ResultSet result = Read(command);
+                    ResultSet result = Read(command, Translator.CastTypes(tokens));
                     if (targets == null)
                     {
                         Send(result);
@@ -468,7 +468,7 @@ namespace SqlServerStandIn
         }
 
         /// <summary>Reads all rows and gives each column the SQL Server type of its declaration, else of its values.</summary>
-        static ResultSet Read(SqliteCommand command)
+        static ResultSet Read(SqliteCommand command, Dictionary<string, string> castTypes = null)
         {
             var result = new ResultSet();
             string[] declared = null;
@@ -490,6 +490,11 @@ namespace SqlServerStandIn
                 }
                 return 0;
             });
+            // A column computed as CAST(x AS type) (or CASE ... CAST(x AS type) ... END) AS name has that type.
+            if (castTypes != null)
+            {
+                declared = declared.Select((d, i) => d.Length == 0 && castTypes.TryGetValue(result.Names[i], out string t) ? t : d).ToArray();
+            }
             result.Types = declared.Select((d, i) => ColumnType(d, result.Rows.Select(r => r[i]).Where(v => v != null).ToList())).ToArray();
             return result;
         }

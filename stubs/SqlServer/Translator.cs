@@ -324,6 +324,50 @@ namespace SqlServerStandIn
                 || t.Kind == Tk.Word && (!TSqlParser.Reserved.Contains(t.Text) || t.Is("LEFT") || t.Is("RIGHT")) || t.Is("NULL");
         }
 
+        /// <summary>
+        /// The types of the named items of a query that are computed by CAST(x AS type) or CONVERT(type, x), also within
+        /// CASE ... END (as EF writes its booleans: CASE WHEN ... THEN cast(1 as bit) ... END AS [C1]); found at any depth,
+        /// so that a column of an outer query named as the inner item has its type.
+        /// </summary>
+        public static Dictionary<string, string> CastTypes(List<Token> tokens)
+        {
+            var types = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);
+            var itemStart = new Stack<int>();
+            itemStart.Push(0);
+            for (int i = 0; i < tokens.Count; i++)
+            {
+                Token t = tokens[i];
+                if (t.IsOp("(")) itemStart.Push(i + 1);
+                else if (t.IsOp(")") && itemStart.Count > 1) itemStart.Pop();
+                else if (t.IsOp(",") || t.Is("SELECT")) { itemStart.Pop(); itemStart.Push(i + 1); }
+                else if (t.Is("AS") && i + 1 < tokens.Count && tokens[i + 1].IsName && !(i + 2 < tokens.Count && tokens[i + 2].IsOp("(")))
+                {
+                    string type = FirstCastType(tokens, itemStart.Peek(), i);
+                    if (type != null) types[tokens[i + 1].Text] = type;
+                }
+            }
+            return types;
+        }
+
+        static string FirstCastType(List<Token> tokens, int from, int to)
+        {
+            for (int i = from; i + 1 < to; i++)
+            {
+                if (tokens[i + 1].IsOp("(") && (tokens[i].Is("CAST") || tokens[i].Is("CONVERT")))
+                {
+                    if (tokens[i].Is("CONVERT")) return tokens[i + 2].Text.ToLowerInvariant();
+                    int depth = 0;
+                    for (int j = i + 1; j < to; j++)
+                    {
+                        depth += tokens[j].IsOp("(") ? 1 : tokens[j].IsOp(")") ? -1 : 0;
+                        if (depth == 1 && tokens[j].Is("AS") && j + 1 < to) return tokens[j + 1].Text.ToLowerInvariant();
+                        if (depth == 0) break;
+                    }
+                }
+            }
+            return null;
+        }
+
         /// <summary>A table's name without its schema: [dbo].[t] and dbo.t are t. The nodes of the name are taken out.</summary>
         static Node TableName(List<Node> nodes, int at)
         {

@@ -180,6 +180,9 @@ namespace SqlServerStandIn
         public static void Register(SqliteConnection db)
         {
             db.CreateFunction("getdate", () => Values.DateText(DateTime.Now), false);
+            db.CreateFunction("sysdatetime", () => Values.DateText(DateTime.Now), false);
+            db.CreateFunction("getutcdate", () => Values.DateText(DateTime.UtcNow), false);
+            db.CreateFunction("sysutcdatetime", () => Values.DateText(DateTime.UtcNow), false);
             db.CreateFunction("tsql_add", (object a, object b) => Add(a, b));
             db.CreateFunction("tsql_convert", (string type, object v) => Values.Coerce(v, type, 0));
             db.CreateFunction("tsql_convert", (string type, object v, object style) => Values.Coerce(v, type, Convert.ToInt32(style)));

@@ -6,7 +6,7 @@ using System.Reflection;
 namespace DradeZo.Foundation.AppFactory
 {
     /// <summary>
-    /// 模块提供的实现：在已加载的程序集中找实现接口（或继承基类）的第一个可实例化的类，建一个实例并缓存。
+    /// 模块提供的实现：在已加载的本产品的程序集（DradeZo.*）中找实现接口（或继承基类）的第一个可实例化的类，建一个实例并缓存。
     /// 框架的 UserManage、UserRequestRecorder 等经它调用会员模块的 UserProvider、UserRequestRecordProvider 等。
     /// </summary>
     public static class ProviderFactory
@@ -31,7 +31,7 @@ namespace DradeZo.Foundation.AppFactory
 
         private static object Find(Type type)
         {
-            foreach (Assembly assembly in AppDomain.CurrentDomain.GetAssemblies().Where(a => !a.IsDynamic))
+            foreach (Assembly assembly in AppDomain.CurrentDomain.GetAssemblies().Where(a => !a.IsDynamic && a.GetName().Name.StartsWith("DradeZo.", StringComparison.Ordinal)))
             {
                 Type[] types;
                 try

@@ -9,19 +9,20 @@ using Newtonsoft.Json.Linq;
 namespace DradeZo.Foundation.Config
 {
     /// <summary>
-    /// 升级时补充配置项：保存的配置文件中没有的项才写入给定的值，已有的项保持原值
+    /// 升级时补充配置项：保存的配置中没有的项（没有、为空或为类型的默认值，即以前的版本没有设置过）才写入给定的值，已有值的项保持原值
     /// </summary>
     public static class ConfigUpHelper<T> where T : BaseConfig<T>, new()
     {
         private static string FilePath => Path.Combine(ConfigStore.Directory, typeof(T).Name + ".json");
 
         /// <summary>
-        /// 配置文件中没有 item 所指的项时，把它设为 value 并保存
+        /// 配置中没有 item 所指的项时，把它设为 value 并保存
         /// </summary>
         public static void AddConfigItem<TValue>(Expression<Func<T, TValue>> item, TValue value)
         {
             var property = (PropertyInfo)((MemberExpression)item.Body).Member;
-            if (Stored().ContainsKey(property.Name))
+            JToken stored = Stored()[property.Name];
+            if (stored != null && stored.Type != JTokenType.Null && !Equals(stored.ToObject<TValue>(), default(TValue)))
             {
                 return;
             }

@@ -1,0 +1,1 @@
+-- The database of the UserManage module (DradeZoUserManageHost): empty; its tables come from the modules' migrations when the host starts.

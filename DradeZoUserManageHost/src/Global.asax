@@ -1,0 +1,1 @@
+<%@ Application Codebehind="Global.asax.cs" Inherits="DradeZo.UserManage.Host.MvcApplication" Language="C#" %>
