@@ -1,3 +1,8 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using System.Web;
 using System.Web.Mvc;
 using System.Web.Routing;
 
@@ -31,6 +36,7 @@ namespace DradeZo.Foundation.Mvc
                 AreaName + "_Admin",
                 "Admin/" + AreaName + "/{controller}/{action}/{id}",
                 new { action = "Manage", id = UrlParameter.Optional },
+                new { controller = new ControllerConstraint(GetType().Assembly, ModuleNamespace + ".Admin.Controllers") },
                 new[] { ModuleNamespace + ".Admin.Controllers" });
         }
 
@@ -42,7 +48,32 @@ namespace DradeZo.Foundation.Mvc
             context.Routes.Add(AreaName + "_Front", new PowerRoute(
                 url: (string.IsNullOrEmpty(areaName) ? AreaName : areaName) + "/{controller}/{action}/{id}",
                 defaults: new { area = AreaName, action = "Index", id = UrlParameter.Optional },
-                dataTokens: AreaFrontRouteDataTokens));
+                dataTokens: AreaFrontRouteDataTokens)
+            {
+                Constraints = new RouteValueDictionary { { "controller", new ControllerConstraint(GetType().Assembly, ModuleNamespace + ".Controllers") } }
+            });
+        }
+    }
+
+    /// <summary>
+    /// 路由只用于给定命名空间中的控制器（后台与前台的控制器由此分开，生成地址时也一样）
+    /// </summary>
+    public class ControllerConstraint : IRouteConstraint
+    {
+        private readonly HashSet<string> controllers;
+
+        public ControllerConstraint(Assembly assembly, string controllerNamespace)
+        {
+            controllers = new HashSet<string>(
+                assembly.GetTypes()
+                    .Where(t => t.Namespace == controllerNamespace && typeof(IController).IsAssignableFrom(t) && !t.IsAbstract && t.Name.EndsWith("Controller"))
+                    .Select(t => t.Name.Substring(0, t.Name.Length - "Controller".Length)),
+                StringComparer.OrdinalIgnoreCase);
+        }
+
+        public bool Match(HttpContextBase httpContext, Route route, string parameterName, RouteValueDictionary values, RouteDirection routeDirection)
+        {
+            return values.TryGetValue(parameterName, out object controller) && controller != null && controllers.Contains(controller.ToString());
         }
     }
 

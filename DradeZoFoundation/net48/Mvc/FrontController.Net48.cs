@@ -3,7 +3,10 @@ using System.Collections.Generic;
 using System.ComponentModel.DataAnnotations;
 using System.Linq;
 using System.Reflection;
+using System.Runtime.Remoting.Messaging;
+using System.Web;
 using System.Web.Mvc;
+using System.Web.Routing;
 
 namespace DradeZo.Foundation.Mvc
 {
@@ -69,6 +72,25 @@ namespace DradeZo.Foundation.Mvc
         protected ActionResult NotFound()
         {
             return HttpNotFound();
+        }
+
+        /// <summary>
+        /// 异步操作 await 之后的部分也在本请求的 HttpContext 中执行：Mono 的 HttpContext.Current 存于调用上下文的“c”中，
+        /// 放入逻辑调用上下文后它随执行上下文流到 await 之后的部分
+        /// </summary>
+        protected override IAsyncResult BeginExecute(RequestContext requestContext, AsyncCallback callback, object state)
+        {
+            System.Web.HttpContext http = System.Web.HttpContext.Current;
+            CallContext.LogicalSetData("c", http);
+            try
+            {
+                return base.BeginExecute(requestContext, callback, state);
+            }
+            finally
+            {
+                // Back to the request's own (illogical) slot, which LogicalSetData emptied.
+                System.Web.HttpContext.Current = http;
+            }
         }
 
         private static string DeviceOf(string userAgent)
