@@ -9,7 +9,7 @@ using DradeZo.Foundation.Annotations;
 namespace DradeZo.Foundation.Mvc
 {
     /// <summary>
-    /// 模型元数据（.NET Framework 版）：读出字段特性（<see cref="BaseAttribute"/> 的显示名称、隐藏、只读，
+    /// 模型元数据（.NET Framework 版）：读出字段特性（<see cref="BaseAttribute"/> 的显示名称、隐藏（编辑时为隐藏域）、只读，
     /// 下拉、多行、密码等编辑方式），再加上请求中注入的设置（<see cref="DynamicMetadataHelper"/>）。
     /// 注入的下拉数据源（<see cref="DataSources"/>）由编辑模板 Select 显示。
     /// </summary>
@@ -23,13 +23,15 @@ namespace DradeZo.Foundation.Mvc
             if (field != null)
             {
                 metadata.DisplayName = metadata.DisplayName ?? field.DisplayName;
-                metadata.ShowForEdit = field.ShowForEdit && !field.Hidden;
+                metadata.ShowForEdit = field.ShowForEdit;
                 metadata.ShowForDisplay = field.ShowForDisplay && !field.Hidden;
                 metadata.IsReadOnly = metadata.IsReadOnly || field.ReadOnly;
                 metadata.Watermark = metadata.Watermark ?? field.Watermark;
                 metadata.TemplateHint = field.TemplateHint ?? TemplateOf(field, modelType);
-                if (field is IdAttribute || field is SuperordinateIdAttribute)
+                // A hidden field keeps its value through the form in a hidden input.
+                if (field is IdAttribute || field is SuperordinateIdAttribute || field.Hidden)
                 {
+                    metadata.ShowForEdit = true;
                     metadata.TemplateHint = "HiddenInput";
                     metadata.HideSurroundingHtml = true;
                 }
@@ -46,7 +48,7 @@ namespace DradeZo.Foundation.Mvc
             if (containerType != null && propertyName != null && (field == null || !(field is IdAttribute)) && metadata.IsComplexType
                 && typeof(IEnumerable).IsAssignableFrom(modelType))
             {
-                metadata.ShowForEdit = DataSources.Get(propertyName) != null;
+                metadata.ShowForEdit = metadata.ShowForEdit && DataSources.Get(propertyName) != null;
                 metadata.TemplateHint = "MultipleSelect";
             }
             if (containerType != null && propertyName != null)
@@ -94,7 +96,8 @@ namespace DradeZo.Foundation.Mvc
             metadata.TemplateHint = setting.TemplateHint ?? metadata.TemplateHint;
             if (setting.Hidden == true || setting.AdditionalValues.TryGetValue("Hidden", out object hidden) && true.Equals(hidden))
             {
-                metadata.ShowForEdit = false;
+                metadata.TemplateHint = "HiddenInput";
+                metadata.HideSurroundingHtml = true;
                 metadata.ShowForDisplay = false;
             }
             foreach (KeyValuePair<string, object> value in setting.AdditionalValues)

@@ -58,7 +58,15 @@ namespace DradeZo.Foundation.Web
             return Query(tracking);
         }
 
-        public virtual IQueryable<T> GetMany(Expression<Func<T, bool>> where)
+        /// <summary>
+        /// 符合条件的实体（已读出）
+        /// </summary>
+        public virtual IEnumerable<T> GetMany(Expression<Func<T, bool>> where)
+        {
+            return Where(where).ToList();
+        }
+
+        private IQueryable<T> Where(Expression<Func<T, bool>> where)
         {
             return where == null ? Query() : Query().Where(where);
         }
@@ -146,7 +154,7 @@ namespace DradeZo.Foundation.Web
             var display = typeof(T).GetCustomAttribute<DisplayColumnAttribute>();
             PropertyInfo text = display != null ? typeof(T).GetProperty(display.DisplayColumn)
                 : typeof(T).GetProperties().FirstOrDefault(p => p.PropertyType == typeof(string) && p.Name.EndsWith("Name")) ?? key;
-            return GetMany(where).ToList().Select(e => new SelectListItem
+            return GetMany(where).Select(e => new SelectListItem
             {
                 Text = Convert.ToString(text.GetValue(e)),
                 Value = Convert.ToString(key.GetValue(e))
@@ -197,7 +205,7 @@ namespace DradeZo.Foundation.Web
 
         private IQueryable<T> Search(PageSearchParameters searchParameters, Expression<Func<T, bool>> predicate)
         {
-            IQueryable<T> query = GetMany(predicate);
+            IQueryable<T> query = Where(predicate);
             foreach (ConstraintRule rule in Rules(searchParameters.Where))
             {
                 Expression<Func<T, bool>> condition = Condition(rule);

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.ComponentModel;
 using System.ComponentModel.DataAnnotations.Schema;
 using DradeZo.Foundation.Annotations;
 using DradeZo.Foundation.Principal;
@@ -11,6 +12,7 @@ namespace DradeZo.Modules.Common.Models
     /// 会员（.NET Framework 版：ASP.NET Identity 的用户）
     /// </summary>
     [Table("PE_Common_User")]
+    [DisplayName("会员")]
     public class User : IdentityUser<int, UserLogin, UserRole, UserClaim>, IUser
     {
         /// <summary>
