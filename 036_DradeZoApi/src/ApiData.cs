@@ -490,8 +490,11 @@ namespace DradeZo.Api
                     }
 
                     //接受响应xml
-                    var sReader = new StreamReader(request.GetResponse().GetResponseStream(), Encoding.GetEncoding("gb2312"));
-                    string sXmlData = sReader.ReadToEnd();
+                    string sXmlData;
+                    using (var sReader = new StreamReader(request.GetResponse().GetResponseStream(), Encoding.GetEncoding("gb2312")))
+                    {
+                        sXmlData = sReader.ReadToEnd();
+                    }
                     try
                     {
                         xm.LoadXml(sXmlData);
@@ -534,6 +537,7 @@ namespace DradeZo.Api
                 Stream newStream = request.GetRequestStream();
                 newStream.Write(sPreData, 0, sPreData.Length);
                 newStream.Close();
+                request.GetResponse().Close();
             }
         }
 
