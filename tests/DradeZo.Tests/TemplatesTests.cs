@@ -1,0 +1,232 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Text.RegularExpressions;
+using System.Web;
+using Xunit;
+
+namespace DradeZo.Tests
+{
+    /// <summary>
+    /// The template engine and the template pages, through XSP4 on a web root whose Template/ and Config/ are folders of
+    /// their own: the shipped label library, pagers and templates linked in beside the labels and templates below.
+    /// PE_Author holds 25 passed authors (作者1 … 作者25, hits 10 × ID) and one not passed.
+    /// </summary>
+    public class TemplatesTests : IClassFixture<TemplatesTests.Site>
+    {
+        readonly Site m_Site;
+
+        public TemplatesTests(Site site)
+        {
+            m_Site = site;
+        }
+
+        string Get(string path)
+        {
+            return m_Site.Send(path, new CookieContainer()).Body;
+        }
+
+        /// <summary>Posts the page's form as the browser would: its hidden fields, or the given ones, with the given fields.</summary>
+        SiteFixture.Reply Post(string path, CookieContainer cookies, params string[] fields)
+        {
+            string page = m_Site.Send(path, cookies).Body;
+            var form = Regex.Matches(page, "<input type=\"hidden\" name=\"([^\"]*)\" id=\"[^\"]*\" value=\"([^\"]*)\"").Cast<Match>()
+                .Where(m => !fields.Any(f => f.StartsWith(m.Groups[1].Value + "=")))
+                .Select(m => HttpUtility.UrlEncode(m.Groups[1].Value) + "=" + HttpUtility.UrlEncode(HttpUtility.HtmlDecode(m.Groups[2].Value)))
+                .Concat(fields.Select(f => HttpUtility.UrlEncode(f.Substring(0, f.IndexOf('='))) + "=" + HttpUtility.UrlEncode(f.Substring(f.IndexOf('=') + 1))));
+            return m_Site.Send(path, cookies, string.Join("&", form));
+        }
+
+        [Fact]
+        public void TheAuthorListPage_ShowsTheSiteNameAndAPageOfAuthors_WithAPagerToTheOthers()
+        {
+            string first = Get("/ShowAuthorList.aspx");
+            Assert.Contains("<h1>DradeZo SiteFactory</h1>", first);
+            Assert.Contains("<a href=\"/ShowAuthor.aspx?id=20\">作者20</a>", first);
+            Assert.DoesNotContain("作者21<", first);
+            Assert.Contains("共 25 位作者", first);
+            Assert.Contains("<b>1</b> <a href=\"/ShowAuthorList.aspx?page=2\">2</a>", first);
+
+            string second = Get("/ShowAuthorList.aspx?page=2");
+            Assert.Contains("<a href=\"/ShowAuthor.aspx?id=21\">作者21</a>", second);
+            Assert.Contains("<a href=\"/ShowAuthor.aspx?id=25\">作者25</a>", second);
+            Assert.DoesNotContain("作者20<", second);
+            Assert.DoesNotContain("作者26", second);
+            Assert.Contains("<a href=\"/ShowAuthorList.aspx\">1</a> <b>2</b>", second);
+        }
+
+        [Fact]
+        public void Labels_TakeTheirParametersAndData_IntoXsltOrLoopTemplates_WithNestedLabelsAndSiteTags()
+        {
+            string html = Get("/Labels.aspx?id=3");
+            Assert.Contains("[作者：作者3，点击三十次]", html);
+            Assert.Contains("[作者1，点击十次]", html);
+            Assert.Contains("[A作者1A作者2|2]", html);
+            Assert.Contains("[十|一百零五|一万零一十|壹仟零伍元零柒分|伍角|星期一]", html);
+            Assert.Contains("[webmaster|{PE.SiteConfig.nothing/}]", html);
+        }
+
+        [Fact]
+        public void WrongLabelsAreReported_WithTheEnginesOwnMessages()
+        {
+            string html = Get("/WrongLabels.aspx");
+            Assert.Contains("[err:标签\"没有的标签\"不存在！]", html);
+            Assert.Contains("[err:标签\"错误类型\"的数据类型\"Nothing\"无法识别！]", html);
+            Assert.Contains("[err:标签\"错误查询\"数据源读取错，原因：", html);
+            Assert.Contains("[err:数据源标签\"{PE.DataSource id=\"d\" /}\"没有设置datasource属性！]", html);
+            Assert.Contains("[err:数据源标签\"{PE.DataSource datasource=\"正文\" /}\"没有设置id属性！]", html);
+            Assert.Contains("[err:标签\"{PE.Label id=\"作者名单\" count=3 /}\"格式错误", html);
+        }
+
+        [Fact]
+        public void DataSourceFields_ShowTheFirstRecord_AndAPagedFieldOnlyTheCurrentPage()
+        {
+            string first = Get("/Fields.aspx");
+            Assert.Contains("[作者1]", first);
+            Assert.Contains("<p>乙</p>", first);
+            Assert.DoesNotContain("<p>丙</p>", first);
+            Assert.Contains("<option selected=\"true\" value=\"/Fields.aspx?page={$pageid/}\">第1页： 一</option><option value=\"/Fields.aspx?page=2\">第2页： 二</option>", first);
+
+            string second = Get("/Fields.aspx?page=2");
+            Assert.Contains("<p>丙</p>", second);
+            Assert.DoesNotContain("<p>乙</p>", second);
+        }
+
+        [Fact]
+        public void AnAjaxLabel_LeavesAPlaceholder_ThatAjaxAspxFills()
+        {
+            string html = Get("/AjaxLabel.aspx");
+            Assert.DoesNotContain("[作者", html);
+            Match body = Regex.Match(html, "x.send\\(\"([^\"]*)\"\\)");
+            Assert.True(body.Success, html);
+            string answer = m_Site.Send("/Ajax.aspx", new CookieContainer(), body.Groups[1].Value).Body;
+            Assert.Equal("[作者1][作者2]", answer);
+        }
+
+        [Fact]
+        public void AnAdministratorAddsACodeSnippet_UsesItInATemplate_AndTheFrontPageChanges()
+        {
+            var cookies = new CookieContainer();
+            m_Site.SignIn(cookies, "admin", "secret", "/");
+            Assert.Contains("添加代码段成功！", Post("/Admin/Template/CodeSnippet.aspx", cookies, "TxtName=Footer", "TxtCategory=通用",
+                "TxtDescription=页脚", "TxtContent=<p>{PE.SiteConfig.sitename/} 版权所有</p>", "Button1=保存").Body);
+            Assert.Contains("目标分类中已经存在", Post("/Admin/Template/CodeSnippet.aspx", cookies, "TxtName=Footer", "TxtCategory=通用",
+                "TxtContent=<p>x</p>", "Button1=保存").Body);
+            string editor = m_Site.Send("/Admin/Template/ModelTemplateEdit.aspx", cookies).Body;
+            Match snippet = Regex.Match(editor, "outype=\"4\" alt=\"页脚\" onclick=\"cit\\(\\)\" code=\"([^\"]*)\">Footer<");
+            Assert.True(snippet.Success, editor);
+            Assert.Contains("outype=\"21\" title=\"已审核的作者，按 ID 排列，分页\">作者列表<", editor);
+
+            string template = "<h2>首页</h2>{PE.Label id=\"作者名单\" count=\"1\" /}" + HttpUtility.HtmlDecode(snippet.Groups[1].Value);
+            Assert.Contains("保存模型模板数据成功！", Post("/Admin/Template/ModelTemplateEdit.aspx", cookies, "TxtFileName=首页.html",
+                "TxtTemplate=" + template, "BtnSubmit=保存").Body);
+            Assert.Contains("前台动态页面模板配置保存成功！", Post("/Admin/Template/FrontPageTemplateConfig.aspx", cookies,
+                "ctl00$CphContent$TemplateShowCopyFromList$TxtTemplate=../CommonTemplate/首页.html", "ctl00$CphContent$BtnSubmit=保存设置").Body);
+            Assert.Equal("<h2>首页</h2>[A作者1|1]<p>DradeZo SiteFactory 版权所有</p>", Get("/ShowCopyFromList.aspx"));
+
+            string list = m_Site.Send("/Admin/Template/CodeSnippetManage.aspx", cookies).Body;
+            Assert.Contains("<td>页脚</td>", list);
+            string remove = Regex.Match(list, "__doPostBack\\(&#39;([^&]*)&#39;,&#39;&#39;\\)\">删除").Groups[1].Value;
+            Assert.Contains("删除代码段成功！", Post("/Admin/Template/CodeSnippetManage.aspx", cookies, "__EVENTTARGET=" + remove, "__EVENTARGUMENT=").Body);
+            Assert.DoesNotContain("Footer", m_Site.Send("/Admin/Template/ModelTemplateEdit.aspx", cookies).Body);
+        }
+
+        [Fact]
+        public void LabelLevelAnalay_ListsTheLabelsOfATemplate_WithTheLabelsTheirTemplatesHold()
+        {
+            var cookies = new CookieContainer();
+            m_Site.SignIn(cookies, "admin", "secret", "/");
+            string html = m_Site.Send("/Admin/Template/LabelLevelAnalay.aspx?name=" + HttpUtility.UrlEncode("/Nested.html"), cookies).Body;
+            Assert.Contains("var labels = [\"0.0.1..|||外层\",\"1.0.0..SqlQuery|||作者名单\",\"0.0.0.False.DataSource|||正文\",];", html);
+        }
+
+        /// <summary>The web root with Template/, CommonTemplate/ and Config/ of its own.</summary>
+        public sealed class Site : SiteFixture
+        {
+            const string Xslt = "<xsl:stylesheet version=\"1.0\" xmlns:xsl=\"http://www.w3.org/1999/XSL/Transform\" xmlns:pe=\"urn:DradeZo.TemplateEngine.InsideStaticLabel\" exclude-result-prefixes=\"pe\"><xsl:output method=\"html\" />";
+
+            static readonly string[] Labels =
+            {
+                "作者详情", "<root><LabelType>测试</LabelType><LabelDataType>SqlQuery</LabelDataType><LabelSqlString>SELECT Name, Hits FROM PE_Author WHERE ID = @authorid</LabelSqlString>"
+                    + "<attributes><attribute name=\"authorid\" default=\"1\" type=\"sql.int\" /><attribute name=\"prefix\" default=\"作者：\" type=\"\" /></attributes><LabelTemplate><![CDATA[" + Xslt
+                    + "<xsl:param name=\"prefix\" /><xsl:template match=\"/\"><xsl:for-each select=\"NewDataSet/Table\">[<xsl:value-of select=\"$prefix\" /><xsl:value-of select=\"Name\" />，点击<xsl:value-of select=\"pe:Int2Chinese(Hits)\" />次]</xsl:for-each></xsl:template></xsl:stylesheet>]]></LabelTemplate></root>",
+                "作者名单", "<root><LabelType>测试</LabelType><LabelDataType>SqlQuery</LabelDataType><LabelSqlString>SELECT TOP @count Name FROM PE_Author WHERE Passed = 1 ORDER BY ID</LabelSqlString>"
+                    + "<attributes><attribute name=\"count\" default=\"10\" type=\"supersql\" /></attributes><LabelTemplate>[{$loop}A{$Name/}{$/loop}|{$count/}]</LabelTemplate></root>",
+                "数字", "<root><LabelType>测试</LabelType><LabelTemplate><![CDATA[" + Xslt + "<xsl:template match=\"/\">[<xsl:value-of select=\"pe:Int2Chinese('10')\" />|<xsl:value-of select=\"pe:Int2Chinese('105')\" />|"
+                    + "<xsl:value-of select=\"pe:Int2Chinese('10010')\" />|<xsl:value-of select=\"pe:Int2CMoney('1005.07')\" />|<xsl:value-of select=\"pe:Int2CMoney('0.5')\" />|"
+                    + "<xsl:value-of select=\"pe:ConverToWeek('2024-05-06')\" />]</xsl:template></xsl:stylesheet>]]></LabelTemplate></root>",
+                "外层", "<root><LabelType>测试</LabelType><LabelTemplate>{PE.Label id=\"作者名单\" count=\"2\" /}</LabelTemplate></root>",
+                "错误类型", "<root><LabelType>测试</LabelType><LabelDataType>Nothing</LabelDataType></root>",
+                "错误查询", "<root><LabelType>测试</LabelType><LabelDataType>SqlQuery</LabelDataType><LabelSqlString>SELECT Name FROM PE_NoSuchTable</LabelSqlString></root>",
+                "正文", "<root><LabelType>测试</LabelType><LabelDataType>SqlQuery</LabelDataType><LabelSqlString>SELECT Name, '&lt;p&gt;甲&lt;/p&gt;[NextPage 一]&lt;p&gt;乙&lt;/p&gt;[NextPage 二]&lt;p&gt;丙&lt;/p&gt;' AS Body FROM PE_Author WHERE ID = 1</LabelSqlString></root>",
+                "Ajax作者", "<root><LabelType>测试</LabelType><EnabelAjax>true</EnabelAjax><LabelDataType>SqlQuery</LabelDataType><LabelSqlString>SELECT TOP 2 Name FROM PE_Author ORDER BY ID</LabelSqlString>"
+                    + "<LabelTemplate>{$loop}[{$Name/}]{$/loop}</LabelTemplate></root>"
+            };
+
+            static readonly string[] Templates =
+            {
+                "Labels.html", "{PE.Label id=\"作者详情\" authorid=\"@RequestInt_id\" /}{PE.Label id=\"作者详情\" prefix=\"\" /}{PE.Label id=\"外层\" /}{PE.Label id=\"数字\" /}"
+                    + "[{PE.SiteConfig.webmaster/}|{PE.SiteConfig.nothing/}]",
+                "Wrong.html", "{PE.Label id=\"没有的标签\" /}{PE.Label id=\"错误类型\" /}{PE.Label id=\"错误查询\" /}{PE.DataSource id=\"d\" /}{PE.DataSource datasource=\"正文\" /}"
+                    + "{PE.Label id=\"作者名单\" count=3 /}",
+                "Fields.html", "{PE.DataSource id=\"d\" datasource=\"正文\" /}[{PE.Field id=\"d\" fieldname=\"Name\" /}]{PE.Field id=\"d\" fieldname=\"Body\" mode=\"manual\" /}",
+                "Ajax.html", "{PE.Label id=\"Ajax作者\" /}",
+                "Nested.html", "{PE.Label id=\"外层\" /}{PE.DataSource id=\"d\" datasource=\"正文\" /}"
+            };
+
+            /// <summary>A template page whose template is the one the front template list gives for its file name.</summary>
+            const string Page = "<%@ Page Language=\"C#\" Inherits=\"DradeZo.SiteFactory.WebSite.ShowCopyFromList\" %>";
+
+            public Site() : base("Labels.aspx", Page, "WrongLabels.aspx", Page, "Fields.aspx", Page, "AjaxLabel.aspx", Page)
+            {
+                string shipped = AppDomain.CurrentDomain.BaseDirectory;
+                while (!File.Exists(Path.Combine(shipped, "DradeZo.sln")))
+                {
+                    shipped = Path.GetDirectoryName(shipped.TrimEnd(Path.DirectorySeparatorChar));
+                }
+                shipped = Path.Combine(shipped, "018_DradeZoSiteFactoryWebSite", "src");
+                string web = Path.Combine(Root, "Template");
+                File.Delete(web);
+                Directory.CreateDirectory(Path.Combine(web, "标签库", "测试"));
+                Link(Path.Combine(shipped, "Template", "标签库", "列表类"), Path.Combine(web, "标签库"));
+                Link(Path.Combine(shipped, "Template", "分页标签库"), web);
+                Link(Path.Combine(shipped, "Template", "其他模板"), web);
+                for (int i = 0; i < Labels.Length; i += 2)
+                {
+                    File.WriteAllText(Path.Combine(web, "标签库", "测试", Labels[i] + ".config"), Labels[i + 1]);
+                }
+                for (int i = 0; i < Templates.Length; i += 2)
+                {
+                    File.WriteAllText(Path.Combine(web, Templates[i]), Templates[i + 1]);
+                }
+                string config = Path.Combine(Root, "Config");
+                File.Delete(config);
+                Directory.CreateDirectory(config);
+                foreach (string file in Directory.GetFiles(Path.Combine(shipped, "Config")))
+                {
+                    if (Path.GetFileName(file) != "FrontTemplateList.config" && Path.GetFileName(file) != "CodeSnippet.config")
+                    {
+                        Link(file, config);
+                    }
+                }
+                File.WriteAllText(Path.Combine(config, "FrontTemplateList.config"), "<FrontTemplateList><zh-cn>"
+                    + "<FrontTemplate Key=\"ShowAuthorList\" Value=\"/其他模板/作者列表.html\" /><FrontTemplate Key=\"Labels\" Value=\"/Labels.html\" />"
+                    + "<FrontTemplate Key=\"WrongLabels\" Value=\"/Wrong.html\" /><FrontTemplate Key=\"Fields\" Value=\"/Fields.html\" />"
+                    + "<FrontTemplate Key=\"AjaxLabel\" Value=\"/Ajax.html\" /></zh-cn></FrontTemplateList>");
+                File.Delete(Path.Combine(Root, "CommonTemplate"));
+                for (int i = 1; i <= 25; i++)
+                {
+                    Execute("INSERT INTO PE_Author (Name, Passed, Hits) VALUES (@Value, 1, " + (i * 10) + ")", "作者" + i);
+                }
+                Execute("INSERT INTO PE_Author (Name, Passed, Hits) VALUES (N'作者26', 0, 0)");
+            }
+
+            static void Link(string target, string folder)
+            {
+                SiteFixture.Start("ln", "-s \"" + target + "\" \"" + folder + "\"", folder, null).WaitForExit();
+            }
+        }
+    }
+}
