@@ -155,7 +155,7 @@ CREATE TABLE [dbo].[PE_Users] (
     [FailedPasswordAnswerAttempCount] [int] NULL,
     [FirstFailedPasswordAnswerAttempTime] [datetime] NULL,
     [Status] [int] NULL,
-    [CheckNum] [int] NULL,
+    [CheckNum] [nvarchar](50) NULL,
     [EnableResetPassword] [bit] NULL,
     [UserFace] [nvarchar](255) NULL,
     [FaceWidth] [int] NULL,
@@ -2032,4 +2032,28 @@ CREATE TABLE [dbo].[PE_Version] (
 GO
 
 INSERT INTO [dbo].[PE_Version] ([Major], [Minor], [Build], [Revision], [CreatedDate]) VALUES (2, 9, 0, 0, GETDATE())
+GO
+
+-- 会员的支付密码（MD5），找回密码时可重设
+ALTER TABLE [dbo].[PE_Users] ADD [PayPassword] [nvarchar](50) NULL
+GO
+
+-- 访问统计（Analytics）：在线访问者，以 IP 区分，OnTime 为上线时间，LastTime 为最后一次访问的时间；
+-- 访问量只有一行：TotalView 为总访问量，DayNum 为 LastTime 那一天的访问量。
+CREATE TABLE [dbo].[PE_StatOnline] (
+    [UserIP] [nvarchar](50) NOT NULL,
+    [UserAgent] [nvarchar](1000) NULL,
+    [UserPage] [nvarchar](1000) NULL,
+    [OnTime] [datetime] NOT NULL,
+    [LastTime] [datetime] NOT NULL,
+    CONSTRAINT [PK_PE_StatOnline] PRIMARY KEY ([UserIP])
+)
+GO
+CREATE TABLE [dbo].[PE_StatInfoList] (
+    [TotalView] [int] NOT NULL DEFAULT (0),
+    [DayNum] [int] NOT NULL DEFAULT (0),
+    [LastTime] [datetime] NOT NULL
+)
+GO
+INSERT INTO [dbo].[PE_StatInfoList] ([TotalView], [DayNum], [LastTime]) VALUES (0, 0, GETDATE())
 GO

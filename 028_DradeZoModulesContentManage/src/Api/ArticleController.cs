@@ -40,7 +40,7 @@ namespace DradeZo.Modules.ContentManage.Api
     /// 文章
     /// </summary>
     [Microsoft.AspNetCore.Mvc.Area("ContentManage")]
-    public class ArticleController : BaseContentController<Article, ArticleLogic, ArticleHistory, ArticleHistoryLogic>
+    public partial class ArticleController : BaseContentController<Article, ArticleLogic, ArticleHistory, ArticleHistoryLogic>
     {
         /// <summary>
         /// 采集
@@ -281,7 +281,7 @@ namespace DradeZo.Modules.ContentManage.Api
             this.logger = logger;
             this.uploadFileLogicLogger = uploadFileLogicLogger;
             this.uploadProviderFactory = uploadProviderFactory;
-            indexInstructionProvider = indexInstructionProviderFactory.CreateProvider(IndexInstructionProviderImplementationType.Task);
+            indexInstructionProvider = indexInstructionProviderFactory.CreateProvider(IndexInstructionProviderImplementationType.Database);
             this.baseContentLogicHelper = baseContentLogicHelper;
             this.contentManageViewCacheManager = contentManageViewCacheManager;
             this.contentMoldLogic = contentMoldLogic;
