@@ -401,6 +401,14 @@ namespace DradeZo.SiteFactory.DalFactory
             return new SqlServerDal.Accessories.Source();
         }
 
+        /// <summary>
+        /// 生成字符过滤数据层的实例化对象
+        /// </summary>
+        public static IWordReplace CreateWordReplace()
+        {
+            return new SqlServerDal.Accessories.WordReplace();
+        }
+
         #endregion
 
         #region SiteGroup

@@ -10,8 +10,9 @@ using Xunit;
 namespace DradeZo.Tests
 {
     /// <summary>
-    /// The template engine and the template pages, through XSP4 on a web root whose Template/ and Config/ are folders of
-    /// their own: the shipped label library, pagers and templates linked in beside the labels and templates below.
+    /// The template engine and the template pages, through XSP4 on a web root whose Template/, Config/, CommonTemplate/ and
+    /// Include/ are folders of its own: the shipped label library, pagers and templates linked in beside the labels and
+    /// templates below.
     /// PE_Author holds 25 passed authors (作者1 … 作者25, hits 10 × ID) and one not passed.
     /// </summary>
     public class TemplatesTests : IClassFixture<TemplatesTests.Site>
@@ -64,7 +65,7 @@ namespace DradeZo.Tests
             Assert.Contains("[作者：作者3，点击三十次]", html);
             Assert.Contains("[作者1，点击十次]", html);
             Assert.Contains("[A作者1A作者2|2]", html);
-            Assert.Contains("[十|一百零五|一万零一十|壹仟零伍元零柒分|伍角|星期一]", html);
+            Assert.Contains("[十|一百零五|一万零一十|壹仟零伍元零柒分|伍角|星期一|**乙丙]", html);
             Assert.Contains("[webmaster|{PE.SiteConfig.nothing/}]", html);
         }
 
@@ -134,6 +135,13 @@ namespace DradeZo.Tests
         }
 
         [Fact]
+        public void IncludeFiles_AreTheirTemplatesParsed_IntoTheIncludeFolder()
+        {
+            Assert.Equal("done", Get("/MakeIncludes.aspx"));
+            Assert.Equal("<p>DradeZo SiteFactory</p>[A作者1|1]", Get("/Include/Footer.html"));
+        }
+
+        [Fact]
         public void LabelLevelAnalay_ListsTheLabelsOfATemplate_WithTheLabelsTheirTemplatesHold()
         {
             var cookies = new CookieContainer();
@@ -156,7 +164,7 @@ namespace DradeZo.Tests
                     + "<attributes><attribute name=\"count\" default=\"10\" type=\"supersql\" /></attributes><LabelTemplate>[{$loop}A{$Name/}{$/loop}|{$count/}]</LabelTemplate></root>",
                 "数字", "<root><LabelType>测试</LabelType><LabelTemplate><![CDATA[" + Xslt + "<xsl:template match=\"/\">[<xsl:value-of select=\"pe:Int2Chinese('10')\" />|<xsl:value-of select=\"pe:Int2Chinese('105')\" />|"
                     + "<xsl:value-of select=\"pe:Int2Chinese('10010')\" />|<xsl:value-of select=\"pe:Int2CMoney('1005.07')\" />|<xsl:value-of select=\"pe:Int2CMoney('0.5')\" />|"
-                    + "<xsl:value-of select=\"pe:ConverToWeek('2024-05-06')\" />]</xsl:template></xsl:stylesheet>]]></LabelTemplate></root>",
+                    + "<xsl:value-of select=\"pe:ConverToWeek('2024-05-06')\" />|<xsl:value-of select=\"pe:FiltText('甲乙丙')\" />]</xsl:template></xsl:stylesheet>]]></LabelTemplate></root>",
                 "外层", "<root><LabelType>测试</LabelType><LabelTemplate>{PE.Label id=\"作者名单\" count=\"2\" /}</LabelTemplate></root>",
                 "错误类型", "<root><LabelType>测试</LabelType><LabelDataType>Nothing</LabelDataType></root>",
                 "错误查询", "<root><LabelType>测试</LabelType><LabelDataType>SqlQuery</LabelDataType><LabelSqlString>SELECT Name FROM PE_NoSuchTable</LabelSqlString></root>",
@@ -179,7 +187,8 @@ namespace DradeZo.Tests
             /// <summary>A template page whose template is the one the front template list gives for its file name.</summary>
             const string Page = "<%@ Page Language=\"C#\" Inherits=\"DradeZo.SiteFactory.WebSite.ShowCopyFromList\" %>";
 
-            public Site() : base("Labels.aspx", Page, "WrongLabels.aspx", Page, "Fields.aspx", Page, "AjaxLabel.aspx", Page)
+            public Site() : base("Labels.aspx", Page, "WrongLabels.aspx", Page, "Fields.aspx", Page, "AjaxLabel.aspx", Page,
+                "MakeIncludes.aspx", "<%@ Page Language=\"C#\" %><% DradeZo.SiteFactory.Bll.Templates.IncludeFile.CreateAllIncludeFile(); Response.Write(\"done\"); %>")
             {
                 string shipped = AppDomain.CurrentDomain.BaseDirectory;
                 while (!File.Exists(Path.Combine(shipped, "DradeZo.sln")))
@@ -216,11 +225,17 @@ namespace DradeZo.Tests
                     + "<FrontTemplate Key=\"WrongLabels\" Value=\"/Wrong.html\" /><FrontTemplate Key=\"Fields\" Value=\"/Fields.html\" />"
                     + "<FrontTemplate Key=\"AjaxLabel\" Value=\"/Ajax.html\" /></zh-cn></FrontTemplateList>");
                 File.Delete(Path.Combine(Root, "CommonTemplate"));
+                File.Delete(Path.Combine(Root, "Include"));
+                Directory.CreateDirectory(Path.Combine(web, "Include"));
+                File.WriteAllText(Path.Combine(web, "Include", "Footer.html"), "<p>{PE.SiteConfig.sitename/}</p>{PE.Label id=\"作者名单\" count=\"1\" /}");
                 for (int i = 1; i <= 25; i++)
                 {
                     Execute("INSERT INTO PE_Author (Name, Passed, Hits) VALUES (@Value, 1, " + (i * 10) + ")", "作者" + i);
                 }
                 Execute("INSERT INTO PE_Author (Name, Passed, Hits) VALUES (N'作者26', 0, 0)");
+                Execute("INSERT INTO PE_WordReplaceItem (ItemID, SourceWord, TargetWord, ReplaceType, IsEnabled, Priority) VALUES (1, N'甲', N'**', 0, 1, 0)");
+                Execute("INSERT INTO PE_WordReplaceItem (ItemID, SourceWord, TargetWord, ReplaceType, IsEnabled, Priority) VALUES (2, N'乙', N'**', 0, 0, 0)");
+                Execute("INSERT INTO PE_WordReplaceItem (ItemID, SourceWord, TargetWord, ReplaceType, IsEnabled, Priority) VALUES (3, N'丙', N'<a>丙</a>', 1, 1, 0)");
             }
 
             static void Link(string target, string folder)

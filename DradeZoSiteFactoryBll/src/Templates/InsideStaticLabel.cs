@@ -7,6 +7,7 @@ using System.Text.RegularExpressions;
 using System.Web;
 using DradeZo.Framework.Common;
 using DradeZo.Framework.Components;
+using DradeZo.SiteFactory.Bll.Accessories;
 using DradeZo.TemplateEngine;
 
 namespace DradeZo.SiteFactory.Bll.Templates
@@ -155,7 +156,7 @@ namespace DradeZo.SiteFactory.Bll.Templates
         public string FiltText(string a1)
         {
             // Sensitive words are replaced using WordReplace's word list.
-            throw new NotImplementedException("TODO WordReplace");
+            return WordReplace.ReplaceText(a1);
         }
         /// <summary>
         /// 敏感字替换函数，用于搜索关键词
