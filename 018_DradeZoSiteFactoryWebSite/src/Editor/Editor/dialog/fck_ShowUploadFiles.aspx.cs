@@ -4,7 +4,6 @@ using System.Web.UI;
 using System.Web.UI.WebControls;
 using System.Web.UI.HtmlControls;
 using DradeZo.SiteFactory.Bll.Accessories;
-using DradeZo.SiteFactory.Web.WebControl;
 using DradeZo.Framework.Common;
 using DradeZo.SiteFactory.Model.Accessories;
 using DradeZo.Framework.Components;
