@@ -1,7 +1,5 @@
 using System;
-using System.Diagnostics;
 using System.IO;
-using System.Linq;
 using System.Net;
 using System.Text.RegularExpressions;
 using System.Web;
@@ -27,17 +25,6 @@ namespace DradeZo.Tests
         string Get(string path)
         {
             return m_Site.Send(path, new CookieContainer()).Body;
-        }
-
-        /// <summary>Posts the page's form as the browser would: its hidden fields, or the given ones, with the given fields.</summary>
-        SiteFixture.Reply Post(string path, CookieContainer cookies, params string[] fields)
-        {
-            string page = m_Site.Send(path, cookies).Body;
-            var form = Regex.Matches(page, "<input type=\"hidden\" name=\"([^\"]*)\" id=\"[^\"]*\" value=\"([^\"]*)\"").Cast<Match>()
-                .Where(m => !fields.Any(f => f.StartsWith(m.Groups[1].Value + "=")))
-                .Select(m => HttpUtility.UrlEncode(m.Groups[1].Value) + "=" + HttpUtility.UrlEncode(HttpUtility.HtmlDecode(m.Groups[2].Value)))
-                .Concat(fields.Select(f => HttpUtility.UrlEncode(f.Substring(0, f.IndexOf('='))) + "=" + HttpUtility.UrlEncode(f.Substring(f.IndexOf('=') + 1))));
-            return m_Site.Send(path, cookies, string.Join("&", form));
         }
 
         [Fact]
@@ -111,26 +98,26 @@ namespace DradeZo.Tests
         {
             var cookies = new CookieContainer();
             m_Site.SignIn(cookies, "admin", "secret", "/");
-            Assert.Contains("添加代码段成功！", Post("/Admin/Template/CodeSnippet.aspx", cookies, "TxtName=Footer", "TxtCategory=通用",
-                "TxtDescription=页脚", "TxtContent=<p>{PE.SiteConfig.sitename/} 版权所有</p>", "Button1=保存").Body);
-            Assert.Contains("目标分类中已经存在", Post("/Admin/Template/CodeSnippet.aspx", cookies, "TxtName=Footer", "TxtCategory=通用",
-                "TxtContent=<p>x</p>", "Button1=保存").Body);
+            Assert.Contains("添加代码段成功！", m_Site.PostBack("/Admin/Template/CodeSnippet.aspx", cookies, "TxtName", "Footer", "TxtCategory", "通用",
+                "TxtDescription", "页脚", "TxtContent", "<p>{PE.SiteConfig.sitename/} 版权所有</p>", "Button1", "保存").Body);
+            Assert.Contains("目标分类中已经存在", m_Site.PostBack("/Admin/Template/CodeSnippet.aspx", cookies, "TxtName", "Footer", "TxtCategory", "通用",
+                "TxtContent", "<p>x</p>", "Button1", "保存").Body);
             string editor = m_Site.Send("/Admin/Template/ModelTemplateEdit.aspx", cookies).Body;
             Match snippet = Regex.Match(editor, "outype=\"4\" alt=\"页脚\" onclick=\"cit\\(\\)\" code=\"([^\"]*)\">Footer<");
             Assert.True(snippet.Success, editor);
             Assert.Contains("outype=\"21\" title=\"已审核的作者，按 ID 排列，分页\">作者列表<", editor);
 
             string template = "<h2>首页</h2>{PE.Label id=\"作者名单\" count=\"1\" /}" + HttpUtility.HtmlDecode(snippet.Groups[1].Value);
-            Assert.Contains("保存模型模板数据成功！", Post("/Admin/Template/ModelTemplateEdit.aspx", cookies, "TxtFileName=首页.html",
-                "TxtTemplate=" + template, "BtnSubmit=保存").Body);
-            Assert.Contains("前台动态页面模板配置保存成功！", Post("/Admin/Template/FrontPageTemplateConfig.aspx", cookies,
-                "ctl00$CphContent$TemplateShowCopyFromList$TxtTemplate=../CommonTemplate/首页.html", "ctl00$CphContent$BtnSubmit=保存设置").Body);
+            Assert.Contains("保存模型模板数据成功！", m_Site.PostBack("/Admin/Template/ModelTemplateEdit.aspx", cookies, "TxtFileName", "首页.html",
+                "TxtTemplate", template, "BtnSubmit", "保存").Body);
+            Assert.Contains("前台动态页面模板配置保存成功！", m_Site.PostBack("/Admin/Template/FrontPageTemplateConfig.aspx", cookies,
+                "ctl00$CphContent$TemplateShowCopyFromList$TxtTemplate", "../CommonTemplate/首页.html", "ctl00$CphContent$BtnSubmit", "保存设置").Body);
             Assert.Equal("<h2>首页</h2>[A作者1|1]<p>DradeZo SiteFactory 版权所有</p>", Get("/ShowCopyFromList.aspx"));
 
-            string list = m_Site.Send("/Admin/Template/CodeSnippetManage.aspx", cookies).Body;
-            Assert.Contains("<td>页脚</td>", list);
-            string remove = Regex.Match(list, "__doPostBack\\(&#39;([^&]*)&#39;,&#39;&#39;\\)\">删除").Groups[1].Value;
-            Assert.Contains("删除代码段成功！", Post("/Admin/Template/CodeSnippetManage.aspx", cookies, "__EVENTTARGET=" + remove, "__EVENTARGUMENT=").Body);
+            SiteFixture.Reply list = m_Site.Send("/Admin/Template/CodeSnippetManage.aspx", cookies);
+            Assert.Contains("<td>页脚</td>", list.Body);
+            string check = Regex.Match(list.Body, "name=\"([^\"]*CheckBoxButton)\"").Groups[1].Value;
+            Assert.Contains("批量删除成功！", m_Site.PostBack(list, "/Admin/Template/CodeSnippetManage.aspx", cookies, check, "on", "BtnDel", "删除选定的代码段").Body);
             Assert.DoesNotContain("Footer", m_Site.Send("/Admin/Template/ModelTemplateEdit.aspx", cookies).Body);
         }
 
