@@ -7,6 +7,7 @@ using DradeZo.SiteFactory.IDal.Government;
 using DradeZo.SiteFactory.IDal.Official;
 using DradeZo.SiteFactory.IDal.QA;
 using DradeZo.SiteFactory.IDal.Recruitment;
+using DradeZo.SiteFactory.IDal.Shop;
 using DradeZo.SiteFactory.IDal.SiteGroup;
 using DradeZo.SiteFactory.IDal.Ssms;
 using DradeZo.SiteFactory.IDal.Survey;
@@ -853,6 +854,107 @@ namespace DradeZo.SiteFactory.DalFactory
         public static ICollectionItem CreateCollectionItem()
         {
             return new SqlServerDal.Collection.CollectionItem();
+        }
+
+        #endregion
+    
+
+        #region Shop
+
+        /// <summary>
+        /// 生成厂商数据层的实例化对象
+        /// </summary>
+        public static IProducer CreateProducer()
+        {
+            return new SqlServerDal.Shop.Producer();
+        }
+
+        /// <summary>
+        /// 生成品牌数据层的实例化对象
+        /// </summary>
+        public static ITrademark CreateTrademark()
+        {
+            return new SqlServerDal.Shop.Trademark();
+        }
+
+        /// <summary>
+        /// 生成付款方式数据层的实例化对象
+        /// </summary>
+        public static IPaymentType CreatePaymentType()
+        {
+            return new SqlServerDal.Shop.PaymentType();
+        }
+
+        /// <summary>
+        /// 生成送货方式数据层的实例化对象
+        /// </summary>
+        public static IDeliverType CreateDeliverType()
+        {
+            return new SqlServerDal.Shop.DeliverType();
+        }
+
+        /// <summary>
+        /// 生成送货方式地区运费数据层的实例化对象
+        /// </summary>
+        public static IDeliverCharge CreateDeliverCharge()
+        {
+            return new SqlServerDal.Shop.DeliverCharge();
+        }
+
+        /// <summary>
+        /// 生成快递公司数据层的实例化对象
+        /// </summary>
+        public static ICourier CreateCourier()
+        {
+            return new SqlServerDal.Shop.Courier();
+        }
+
+        /// <summary>
+        /// 生成包装数据层的实例化对象
+        /// </summary>
+        public static IPackage CreatePackage()
+        {
+            return new SqlServerDal.Shop.Package();
+        }
+
+        /// <summary>
+        /// 生成促销方案数据层的实例化对象
+        /// </summary>
+        public static IPresentProject CreatePresentProject()
+        {
+            return new SqlServerDal.Shop.PresentProject();
+        }
+
+        /// <summary>
+        /// 生成出入库单数据层的实例化对象
+        /// </summary>
+        public static IStockManage CreateStockManage()
+        {
+            return new SqlServerDal.Shop.StockManage();
+        }
+
+        /// <summary>
+        /// 生成出入库单商品数据层的实例化对象
+        /// </summary>
+        public static IStockItem CreateStockItem()
+        {
+            return new SqlServerDal.Shop.StockItem();
+        }
+
+        /// <summary>
+        /// 生成缺货登记数据层的实例化对象
+        /// </summary>
+        public static IOutOfStockLog CreateOutOfStockLog()
+        {
+            return new SqlServerDal.Shop.OutOfStockLog();
+        }
+
+        /// <summary>
+        /// 生成商品关联数据层的实例化对象
+        /// </summary>
+        public static ICorrelativeItem CreateCorrelativeItem()
+        {
+            return new SqlServerDal.Shop.CorrelativeItem();
         }
 
         #endregion

@@ -1729,6 +1729,108 @@ CREATE TABLE [dbo].[PE_CollectionItem] (
 )
 GO
 
+-- 商城（Admin/Shop）：厂商、品牌、付款方式、送货方式及其地区运费、快递公司、包装、促销方案、出入库单、缺货登记、
+-- 商品关联；列取自 010 SqlServerDal/Shop 与升级程序写入的列。编号列不是标识列的表，其编号由数据访问层取最大值加一后传入。
+-- 厂商：ProducerType 为数据字典 PE_Producer.ProducerType 的选项值；Passed 已审核，OnTop 固顶，IsElite 推荐。
+CREATE TABLE [dbo].[PE_Producer] (
+    [ProducerID] [int] NOT NULL, [ProducerType] [int] NULL, [ProducerName] [nvarchar](50) NOT NULL, [ProducerShortName] [nvarchar](50) NULL,
+    [ProducerPhoto] [nvarchar](255) NULL, [BirthDay] [datetime] NULL, [Address] [nvarchar](255) NULL, [Postcode] [nvarchar](50) NULL,
+    [Phone] [nvarchar](50) NULL, [Fax] [nvarchar](50) NULL, [Email] [nvarchar](255) NULL, [Homepage] [nvarchar](255) NULL,
+    [ProducerIntro] [ntext] NULL, [LastUseTime] [datetime] NULL, [Passed] [bit] NULL, [onTop] [bit] NULL, [IsElite] [bit] NULL, [Hits] [int] NULL,
+    CONSTRAINT [PK_PE_Producer] PRIMARY KEY ([ProducerID])
+)
+GO
+-- 品牌：ProducerID 为所属厂商。
+CREATE TABLE [dbo].[PE_Trademark] (
+    [TrademarkID] [int] IDENTITY (1, 1) NOT NULL, [TrademarkType] [int] NULL, [ProducerID] [int] NULL, [TrademarkName] [nvarchar](50) NOT NULL,
+    [TrademarkPhoto] [nvarchar](255) NULL, [TrademarkIntro] [ntext] NULL, [Passed] [bit] NULL, [onTop] [bit] NULL, [IsElite] [bit] NULL,
+    [Hits] [int] NULL,
+    CONSTRAINT [PK_PE_Trademark] PRIMARY KEY ([TrademarkID])
+)
+GO
+-- 付款方式：Category 0 普通付款方式，1 在线支付；Discount 为折扣率（%）。
+CREATE TABLE [dbo].[PE_PaymentType] (
+    [TypeID] [int] NOT NULL, [TypeName] [nvarchar](50) NOT NULL, [Intro] [ntext] NULL, [Discount] [float] NULL, [OrderID] [int] NULL,
+    [IsDefault] [bit] NULL, [IsDisabled] [bit] NULL, [Category] [int] NULL,
+    CONSTRAINT [PK_PE_PaymentType] PRIMARY KEY ([TypeID])
+)
+GO
+-- 送货方式：ChargeType 0 免费，1 按重量，2 按百分比，3 固定值；IncludeTax 为 TaxRateType 的值。
+CREATE TABLE [dbo].[PE_DeliverType] (
+    [TypeID] [int] NOT NULL, [TypeName] [nvarchar](50) NOT NULL, [Intro] [ntext] NULL, [ChargeType] [int] NULL, [IsDefault] [bit] NULL,
+    [IsDisabled] [bit] NULL, [OrderID] [int] NULL, [ReleaseType] [int] NULL, [MinMoney1] [money] NULL, [ReleaseCharge] [money] NULL,
+    [MinMoney2] [money] NULL, [MaxCharge] [money] NULL, [MinMoney3] [money] NULL, [Charge_Min] [money] NULL, [Charge_Max] [money] NULL,
+    [Charge_Percent] [int] NULL, [IncludeTax] [int] NULL, [TaxRate] [float] NULL,
+    CONSTRAINT [PK_PE_DeliverType] PRIMARY KEY ([TypeID])
+)
+GO
+-- 送货方式的地区运费：AreaType 1 本地，2 指定地区（arrArea），3 其他地区，4 按省份（arrArea 为以逗号分隔的省份），5 国外。
+CREATE TABLE [dbo].[PE_DeliverCharge] (
+    [ID] [int] IDENTITY (1, 1) NOT NULL, [DeliverTypeID] [int] NULL, [AreaType] [int] NULL, [arrArea] [ntext] NULL, [Charge_Min] [money] NULL,
+    [Weight_Min] [float] NULL, [ChargePerUnit] [money] NULL, [WeightPerUnit] [float] NULL, [Charge_Max] [money] NULL,
+    CONSTRAINT [PK_PE_DeliverCharge] PRIMARY KEY ([ID])
+)
+GO
+-- 快递公司：Status 1 为启用。
+CREATE TABLE [dbo].[PE_Courier] (
+    [CourierID] [int] IDENTITY (1, 1) NOT NULL, [ShortName] [nvarchar](50) NOT NULL, [FullName] [nvarchar](255) NULL, [Address] [nvarchar](255) NULL,
+    [Telephone] [nvarchar](50) NULL, [Contacter] [nvarchar](50) NULL, [SearchUrl] [nvarchar](255) NULL, [Status] [int] NULL, [OrderID] [int] NULL,
+    CONSTRAINT [PK_PE_Courier] PRIMARY KEY ([CourierID])
+)
+GO
+-- 包装：内含物重量区间 [GoodsWeightMin, GoodsWeightMax] 互不重叠。
+CREATE TABLE [dbo].[PE_Package] (
+    [PackageID] [int] NOT NULL, [PackageName] [nvarchar](50) NOT NULL, [PackageWeight] [float] NULL, [GoodsWeightMin] [float] NULL,
+    [GoodsWeightMax] [float] NULL,
+    CONSTRAINT [PK_PE_Package] PRIMARY KEY ([PackageID])
+)
+GO
+-- 促销商品与积分商品：PresentType 为 PresentType 的值。
+CREATE TABLE [dbo].[PE_Present] (
+    [PresentID] [int] NOT NULL, [PresentName] [nvarchar](255) NOT NULL, [PresentNum] [nvarchar](50) NULL, [PresentType] [int] NULL,
+    [Unit] [nvarchar](50) NULL, [Weight] [float] NULL, [Price] [money] NULL, [Price_Market] [money] NULL, [NeedCredits] [int] NULL, [Stocks] [int] NULL,
+    [AlarmNum] [int] NULL, [OrderNum] [int] NULL, [BuyTimes] [int] NULL, [StocksProject] [int] NULL, [ProductCharacter] [int] NULL,
+    [CreditProductProperty] [int] NULL, [ServiceTerm] [int] NULL, [ServiceTermUnit] [int] NULL, [DownloadUrl] [nvarchar](255) NULL,
+    [Remark] [ntext] NULL, [PresentPic] [nvarchar](255) NULL, [PresentThumb] [nvarchar](255) NULL, [PresentIntro] [ntext] NULL,
+    [PresentExplain] [ntext] NULL, [InputTime] [datetime] NULL,
+    CONSTRAINT [PK_PE_Present] PRIMARY KEY ([PresentID])
+)
+GO
+-- 促销方案：PresentContent 1 换购，2 返现金券，3 赠积分，4 赠点券，以逗号分隔；PresentID 为换购的促销商品，以逗号分隔。
+CREATE TABLE [dbo].[PE_PresentProject] (
+    [ProjectID] [int] IDENTITY (1, 1) NOT NULL, [ProjectName] [nvarchar](50) NOT NULL, [BeginDate] [datetime] NULL, [EndDate] [datetime] NULL,
+    [MinMoney] [money] NULL, [MaxMoney] [money] NULL, [PresentContent] [nvarchar](255) NULL, [Price] [money] NULL, [PresentID] [nvarchar](255) NULL,
+    [Cash] [money] NULL, [PresentExp] [int] NULL, [PresentPoint] [int] NULL, [Disabled] [bit] NULL,
+    CONSTRAINT [PK_PE_PresentProject] PRIMARY KEY ([ProjectID])
+)
+GO
+-- 出入库单（StockType 为 StockType 的值）及其商品；促销商品的 TableName 为空。
+CREATE TABLE [dbo].[PE_Stock] (
+    [StockID] [int] NOT NULL, [StockNum] [nvarchar](50) NOT NULL, [InputTime] [datetime] NULL, [Inputer] [nvarchar](50) NULL,
+    [StockType] [int] NULL, [Remark] [ntext] NULL,
+    CONSTRAINT [PK_PE_Stock] PRIMARY KEY ([StockID])
+)
+GO
+CREATE TABLE [dbo].[PE_StockItem] (
+    [ItemID] [int] NOT NULL, [StockID] [int] NOT NULL, [ProductID] [int] NOT NULL, [TableName] [nvarchar](50) NULL, [ProductName] [nvarchar](255) NULL,
+    [ProductNum] [nvarchar](50) NULL, [Unit] [nvarchar](50) NULL, [Property] [nvarchar](255) NULL, [Amount] [int] NULL, [Price] [money] NULL,
+    CONSTRAINT [PK_PE_StockItem] PRIMARY KEY ([ItemID])
+)
+GO
+-- 缺货登记：EmailStatus、MobileStatus 1 为到货通知已发送。
+CREATE TABLE [dbo].[PE_OutOfStockLog] (
+    [ID] [int] IDENTITY (1, 1) NOT NULL, [Email] [nvarchar](255) NULL, [UserId] [int] NULL, [Mobile] [nvarchar](50) NULL, [ProductId] [int] NULL,
+    [OrderNum] [int] NULL, [InputTime] [datetime] NULL, [IP] [nvarchar](50) NULL, [EmailStatus] [int] NULL, [MobileStatus] [int] NULL,
+    [Property] [nvarchar](255) NULL,
+    CONSTRAINT [PK_PE_OutOfStockLog] PRIMARY KEY ([ID])
+)
+GO
+-- 商品关联
+CREATE TABLE [dbo].[PE_CorrelativeItems] (
+    [ID] [int] IDENTITY (1, 1) NOT NULL, [GeneralId] [int] NOT NULL, [CorrelativeGeneralId] [int] NOT NULL, [ModelId] [int] NULL, [OrderId] [int] NULL,
+    CONSTRAINT [PK_PE_CorrelativeItems] PRIMARY KEY ([ID])
+)
+GO
 -- 数据库升级程序（024_UpgradeDatabase）写入的表：列取自各升级步骤的插入语句。内容模型表（PE_U_Article、
 -- PE_U_Photo、PE_U_Soft、PE_U_Product 及频道自己的 PE_U_<目录>）由升级程序按字段列表建立。
 CREATE TABLE [dbo].[PE_Nodes] (
@@ -1883,23 +1985,11 @@ CREATE TABLE [dbo].[PE_Address] (
     CONSTRAINT [PK_PE_Address] PRIMARY KEY ([AddressID])
 )
 GO
-CREATE TABLE [dbo].[PE_PaymentType] (
-    [TypeID] [int] NOT NULL, [TypeName] [nvarchar](50) NOT NULL, [Intro] [ntext] NULL, [Discount] [float] NULL, [OrderID] [int] NULL,
-    [IsDefault] [bit] NULL, [IsDisabled] [bit] NULL, [Category] [int] NULL,
-    CONSTRAINT [PK_PE_PaymentType] PRIMARY KEY ([TypeID])
-)
-GO
 CREATE TABLE [dbo].[PE_Bank] (
     [BankID] [int] NOT NULL, [BankShortName] [nvarchar](50) NOT NULL, [BankName] [nvarchar](50) NULL, [Accounts] [nvarchar](50) NULL,
     [CardNum] [nvarchar](50) NULL, [HolderName] [nvarchar](50) NULL, [BankIntro] [ntext] NULL, [BankPic] [nvarchar](255) NULL, [OrderID] [int] NULL,
     [IsDefault] [bit] NULL, [IsDisabled] [bit] NULL,
     CONSTRAINT [PK_PE_Bank] PRIMARY KEY ([BankID])
-)
-GO
-CREATE TABLE [dbo].[PE_DeliverCharge] (
-    [ID] [int] IDENTITY (1, 1) NOT NULL, [DeliverTypeID] [int] NULL, [AreaType] [int] NULL, [arrArea] [ntext] NULL, [Charge_Min] [money] NULL,
-    [Weight_Min] [float] NULL, [ChargePerUnit] [money] NULL, [WeightPerUnit] [float] NULL, [Charge_Max] [money] NULL,
-    CONSTRAINT [PK_PE_DeliverCharge] PRIMARY KEY ([ID])
 )
 GO
 CREATE TABLE [dbo].[PE_Orders] (
@@ -1937,20 +2027,6 @@ CREATE TABLE [dbo].[PE_TransferLog] (
     CONSTRAINT [PK_PE_TransferLog] PRIMARY KEY ([ID])
 )
 GO
-CREATE TABLE [dbo].[PE_Present] (
-    [PresentID] [int] NOT NULL, [PresentName] [nvarchar](255) NOT NULL, [PresentNum] [nvarchar](50) NULL, [PresentType] [int] NULL,
-    [Unit] [nvarchar](50) NULL, [Weight] [float] NULL, [Price] [money] NULL, [Price_Market] [money] NULL, [Stocks] [int] NULL,
-    [PresentPic] [nvarchar](255) NULL, [PresentThumb] [nvarchar](255) NULL, [PresentIntro] [ntext] NULL, [PresentExplain] [ntext] NULL,
-    CONSTRAINT [PK_PE_Present] PRIMARY KEY ([PresentID])
-)
-GO
-CREATE TABLE [dbo].[PE_PresentProject] (
-    [ProjectID] [int] IDENTITY (1, 1) NOT NULL, [ProjectName] [nvarchar](50) NOT NULL, [BeginDate] [datetime] NULL, [EndDate] [datetime] NULL,
-    [MinMoney] [money] NULL, [MaxMoney] [money] NULL, [PresentContent] [nvarchar](255) NULL, [Price] [money] NULL, [PresentID] [nvarchar](255) NULL,
-    [Cash] [money] NULL, [PresentExp] [int] NULL, [PresentPoint] [int] NULL, [Disabled] [bit] NULL,
-    CONSTRAINT [PK_PE_PresentProject] PRIMARY KEY ([ProjectID])
-)
-GO
 CREATE TABLE [dbo].[PE_ShoppingCarts] (
     [CartItemID] [int] IDENTITY (1, 1) NOT NULL, [UserName] [nvarchar](50) NULL, [CartID] [nvarchar](50) NULL, [UpdateTime] [datetime] NULL,
     [Quantity] [int] NULL, [IsPresent] [bit] NULL, [TableName] [nvarchar](50) NULL, [ProductID] [int] NULL, [Property] [nvarchar](255) NULL,
@@ -1974,23 +2050,6 @@ CREATE TABLE [dbo].[PE_CommonProduct] (
     CONSTRAINT [PK_PE_CommonProduct] PRIMARY KEY ([ProductID], [TableName])
 )
 GO
-CREATE TABLE [dbo].[PE_Stock] (
-    [StockID] [int] NOT NULL, [StockNum] [nvarchar](50) NOT NULL, [InputTime] [datetime] NULL, [Inputer] [nvarchar](50) NULL,
-    [StockType] [int] NULL, [Remark] [ntext] NULL,
-    CONSTRAINT [PK_PE_Stock] PRIMARY KEY ([StockID])
-)
-GO
-CREATE TABLE [dbo].[PE_StockItem] (
-    [ItemID] [int] NOT NULL, [StockID] [int] NOT NULL, [ProductID] [int] NOT NULL, [TableName] [nvarchar](50) NULL, [Property] [nvarchar](255) NULL,
-    [Amount] [int] NULL, [Price] [money] NULL,
-    CONSTRAINT [PK_PE_StockItem] PRIMARY KEY ([ItemID])
-)
-GO
-CREATE TABLE [dbo].[PE_Courier] (
-    [CourierID] [int] IDENTITY (1, 1) NOT NULL, [ShortName] [nvarchar](50) NOT NULL, [Status] [int] NULL, [OrderID] [int] NULL,
-    CONSTRAINT [PK_PE_Courier] PRIMARY KEY ([CourierID])
-)
-GO
 CREATE TABLE [dbo].[PE_DeliverItem] (
     [DeliverID] [int] IDENTITY (1, 1) NOT NULL, [OrderID] [int] NULL, [DeliverDate] [datetime] NULL, [DeliverDirection] [int] NULL,
     [HandlerName] [nvarchar](50) NULL, [ExpressCompany] [nvarchar](50) NULL, [ExpressNumber] [nvarchar](50) NULL, [CourierID] [int] NULL,
@@ -2004,20 +2063,6 @@ CREATE TABLE [dbo].[PE_DeliverItemDetails] (
     CONSTRAINT [PK_PE_DeliverItemDetails] PRIMARY KEY ([DeliverItemDetailsID])
 )
 GO
-CREATE TABLE [dbo].[PE_Producer] (
-    [ProducerID] [int] NOT NULL, [ProducerType] [int] NULL, [ProducerName] [nvarchar](50) NOT NULL, [ProducerShortName] [nvarchar](50) NULL,
-    [ProducerPhoto] [nvarchar](255) NULL, [BirthDay] [datetime] NULL, [Address] [nvarchar](255) NULL, [Postcode] [nvarchar](50) NULL,
-    [Phone] [nvarchar](50) NULL, [Fax] [nvarchar](50) NULL, [Email] [nvarchar](255) NULL, [Homepage] [nvarchar](255) NULL,
-    [ProducerIntro] [ntext] NULL, [LastUseTime] [datetime] NULL, [Passed] [bit] NULL, [onTop] [bit] NULL, [IsElite] [bit] NULL, [Hits] [int] NULL,
-    CONSTRAINT [PK_PE_Producer] PRIMARY KEY ([ProducerID])
-)
-GO
-CREATE TABLE [dbo].[PE_Trademark] (
-    [TrademarkID] [int] IDENTITY (1, 1) NOT NULL, [TrademarkType] [int] NULL, [ProducerID] [int] NULL, [TrademarkName] [nvarchar](50) NOT NULL,
-    [TrademarkPhoto] [nvarchar](255) NULL, [TrademarkIntro] [ntext] NULL, [Passed] [bit] NULL, [onTop] [bit] NULL, [IsElite] [bit] NULL,
-    [Hits] [int] NULL,
-    CONSTRAINT [PK_PE_Trademark] PRIMARY KEY ([TrademarkID])
-)
 -- 安装与升级（Install/Default.aspx、Install/Upgrade.aspx）：数据库的版本。安装的数据库为 2.9.0.0，
 -- 升级程序每升一步写入一行，VersionID 最大的一行是当前版本。
 CREATE TABLE [dbo].[PE_Version] (
