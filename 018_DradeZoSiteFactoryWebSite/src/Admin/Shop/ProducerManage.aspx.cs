@@ -14,7 +14,7 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Shop
     {
         protected void Page_Load(object sender, EventArgs e)
         {
-            string producerTitle = this.RequestString("ProducerTitle");
+            string producerTitle = RequestString("ProducerTitle");
             SmpNavigator.AdditionalNode = producerTitle;
         }
 
