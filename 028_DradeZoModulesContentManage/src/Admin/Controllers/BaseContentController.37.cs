@@ -32,9 +32,6 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
     /// <typeparam name="TLogic">逻辑对象类型</typeparam>
     /// <typeparam name="THistory">历史记录表类型</typeparam>
     /// <typeparam name="THistoryLogic">历史记录类型</typeparam>
-    [LicensedModule("ContentManage")]
-    [AdminAuthorize("BaseContent", "Manage")]
-    [Area("ContentManage")]
     abstract public partial class BaseContentController<TModel, TLogic, THistory, THistoryLogic> : AdminSubordinateController<TModel, TLogic>, ICustomSiteConstraint<TModel>
         where TModel : class,IContent, new()
         where TLogic : BaseContentLogic<TModel>
@@ -121,7 +118,7 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
             }
             // Allowed for a platform super admin, a site super admin, or an administrator holding
             // Modify on BaseContent in this module.
-            if (!SiteContext.Current.Admin.IsSuperAdmin && siteProvider.SiteAuthorize() != SiteUserIdentity.SuperAdmin
+            if (!SiteContext.Current.Admin.IsSuperAdmin && siteProvider.SiteAuthorize() != SiteUserIdentity.网站管理员
                    && !siteProvider.SiteAuthorize(SiteContext.Current.Admin.AdministratorName, ModuleName, "BaseContent", "Modify"))
             {
                 return WarningMessage("没有该操作权限！", "", "");
@@ -182,7 +179,7 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
             {
                 return WarningMessage("优先级数值设置不正确！", "", "");
             }
-            if (!SiteContext.Current.Admin.IsSuperAdmin && siteProvider.SiteAuthorize() != SiteUserIdentity.SuperAdmin
+            if (!SiteContext.Current.Admin.IsSuperAdmin && siteProvider.SiteAuthorize() != SiteUserIdentity.网站管理员
                  && !siteProvider.SiteAuthorize(SiteContext.Current.Admin.AdministratorName, ModuleName, "BaseContent", "Modify"))
             {
                 return WarningMessage("没有该操作权限！", "", "");
@@ -257,7 +254,7 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
             {
                 // The batch requires the Manage right, while the single-item actions require
                 // Modify.
-                if (!SiteContext.Current.Admin.IsSuperAdmin && siteProvider.SiteAuthorize() != SiteUserIdentity.SuperAdmin
+                if (!SiteContext.Current.Admin.IsSuperAdmin && siteProvider.SiteAuthorize() != SiteUserIdentity.网站管理员
                     && !siteProvider.SiteAuthorize(SiteContext.Current.Admin.AdministratorName, ModuleName, "BaseContent", "Manage"))
                 {
                     return WarningMessage("没有该操作权限！", "", "");
@@ -299,7 +296,7 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
             bool success = false;
             if (nodeId > 0)
             {
-                if (siteProvider.SiteAuthorize() == SiteUserIdentity.SuperAdmin)
+                if (siteProvider.SiteAuthorize() == SiteUserIdentity.网站管理员)
                 {
                     return true;
                 }
@@ -331,7 +328,7 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
             bool success = false;
             if (nodeId > 0)
             {
-                if (siteProvider.SiteAuthorize() == SiteUserIdentity.SuperAdmin)
+                if (siteProvider.SiteAuthorize() == SiteUserIdentity.网站管理员)
                 {
                     return true;
                 }
