@@ -29,7 +29,7 @@ namespace DradeZo.Framework.Common
         /// <summary>
         /// 追加到列表：sb 不为空时先追加分隔符，所以结果不以分隔符开头或结尾。
         /// </summary>
-        public static void AppendString(StringBuilder sb, string append, string split)
+        public static void AppendString(this StringBuilder sb, string append, string split)
         {
             if (sb.Length > 0)
             {

@@ -959,6 +959,14 @@ namespace DradeZo.SiteFactory.DalFactory
             return new SqlServerDal.Shop.CorrelativeItem();
         }
 
+        /// <summary>
+        /// 生成促销商品数据层的实例化对象
+        /// </summary>
+        public static IPresent CreatePresent()
+        {
+            return new SqlServerDal.Shop.Present();
+        }
+
         #endregion
 
         #region Templates
