@@ -49,7 +49,7 @@ namespace DradeZo.SiteFactory.Bll.Promotion
             bool isEnabledUnitAmount = SiteConfig.PromotionConfig.IsEnabledUnitAmount;//是否启用单位金额
 
             // Balance is order commission plus sign-up commission, minus the amount already
-            // requested and still pending. For example, 120 + 30 - 50 gives 100.
+            // approved or remitted. For example, 120 + 30 - 50 gives 100.
             decimal availableBalance = DataConverter.CDecimal(CommissionDetailManage.GetCommission(applyGatheringInfo.UserName) + RegisterPromotionManage.GetCommission(applyGatheringInfo.UserName)-GetAvailableCommission(applyGatheringInfo.UserName)); //获取用户可用余额
 
             // A zero balance is refused before any limit is checked, with the same code 0 as an
@@ -283,8 +283,8 @@ namespace DradeZo.SiteFactory.Bll.Promotion
         /// <returns></returns>
         public static decimal GetAvailableCommission(string userName)
         {
-            // This is the amount already requested and awaiting handling. Both balance
-            // calculations subtract it from earnings.
+            // This is the amount already approved or remitted. Both balance calculations
+            // subtract it from earnings.
             return dal.GetAvailableCommission(userName);
         }
         /// <summary>

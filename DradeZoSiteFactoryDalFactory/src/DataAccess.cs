@@ -6,6 +6,7 @@ using DradeZo.SiteFactory.IDal.Crm;
 using DradeZo.SiteFactory.IDal.Collection;
 using DradeZo.SiteFactory.IDal.Government;
 using DradeZo.SiteFactory.IDal.Official;
+using DradeZo.SiteFactory.IDal.Promotion;
 using DradeZo.SiteFactory.IDal.QA;
 using DradeZo.SiteFactory.IDal.Recruitment;
 using DradeZo.SiteFactory.IDal.SiteGroup;
@@ -866,6 +867,59 @@ namespace DradeZo.SiteFactory.DalFactory
         public static ICounter CreateCounter()
         {
             return new SqlServerDal.Analytics.Counter();
+        }
+
+        #endregion
+    
+
+        #region Promotion
+
+        /// <summary>
+        /// 生成会员提取佣金申请数据层的实例化对象
+        /// </summary>
+        public static IApplyGathering CreateApplyGathering()
+        {
+            return new SqlServerDal.Promotion.ApplyGathering();
+        }
+
+        /// <summary>
+        /// 生成订单佣金数据层的实例化对象
+        /// </summary>
+        public static ICommissionDetail CreateCommissionDetail()
+        {
+            return new SqlServerDal.Promotion.CommissionDetailManage();
+        }
+
+        /// <summary>
+        /// 生成推广商品数据层的实例化对象
+        /// </summary>
+        public static IPromotion CreatePromotion()
+        {
+            return new SqlServerDal.Promotion.Promotion();
+        }
+
+        /// <summary>
+        /// 生成推广订单数据层的实例化对象
+        /// </summary>
+        public static IPromotionOrder CreatePromotionOrder()
+        {
+            return new SqlServerDal.Promotion.PromotionOrder();
+        }
+
+        /// <summary>
+        /// 生成推广注册数据层的实例化对象
+        /// </summary>
+        public static IRegisterPromotion CreateRegisterPromotionManage()
+        {
+            return new SqlServerDal.Promotion.RegisterPromotionManage();
+        }
+
+        /// <summary>
+        /// 生成推广会员收款帐户数据层的实例化对象
+        /// </summary>
+        public static IUserAccount CreateUserAccount()
+        {
+            return new SqlServerDal.Promotion.UserAccount();
         }
 
         #endregion

@@ -2039,3 +2039,81 @@ CREATE TABLE [dbo].[PE_StatInfoList] (
 GO
 INSERT INTO [dbo].[PE_StatInfoList] ([TotalView], [DayNum], [LastTime]) VALUES (0, 0, GETDATE())
 GO
+
+-- 推广（Admin/Promotion、User/Promotion）：列取自 010 SqlServerDal/Promotion，各表的编号由数据访问层取最大值加一后传入。
+-- 推广商品：CommissionType 0 为按百分比（Rate 为 %），1 为固定佣金（Rate 为元）。
+CREATE TABLE [dbo].[PE_PM_Promotion] (
+    [ID] [int] NOT NULL,
+    [ProductId] [int] NOT NULL,
+    [CommissionType] [int] NOT NULL DEFAULT (0),
+    [Rate] [money] NOT NULL DEFAULT (0),
+    CONSTRAINT [PK_PE_PM_Promotion] PRIMARY KEY ([ID])
+)
+GO
+-- 推广订单：由推广会员 UserName 带来的订单（PE_Orders）。
+CREATE TABLE [dbo].[PE_PM_PromotionOrder] (
+    [ID] [int] NOT NULL,
+    [OrderId] [int] NOT NULL,
+    [UserName] [nvarchar](50) NOT NULL,
+    CONSTRAINT [PK_PE_PM_PromotionOrder] PRIMARY KEY ([ID])
+)
+GO
+-- 订单佣金：推广会员从订单的一种商品（PE_OrderItem 的 OrderID、ProductID、Property）得到的每件佣金 Commission；
+-- GatheringID 为结算它的提款申请，0 为未结算。
+CREATE TABLE [dbo].[PE_PM_CommissionDetail] (
+    [ID] [int] NOT NULL,
+    [OrderID] [int] NOT NULL,
+    [ProductID] [int] NOT NULL,
+    [Property] [nvarchar](255) NOT NULL DEFAULT (''),
+    [UserName] [nvarchar](50) NOT NULL,
+    [Commission] [money] NOT NULL DEFAULT (0),
+    [Amount] [int] NOT NULL DEFAULT (0),
+    [CommissionType] [int] NOT NULL DEFAULT (0),
+    [Rate] [money] NOT NULL DEFAULT (0),
+    [CreateTime] [datetime] NOT NULL,
+    [GatheringID] [int] NOT NULL DEFAULT (0),
+    CONSTRAINT [PK_PE_PM_CommissionDetail] PRIMARY KEY ([ID])
+)
+GO
+-- 推广注册：UserName 推荐注册的会员 RegisterUserName；State 0 为未审核，1 为已审核（Commission 为注册佣金）。
+CREATE TABLE [dbo].[PE_PM_RegisterPromotion] (
+    [ID] [int] NOT NULL,
+    [UserName] [nvarchar](50) NOT NULL,
+    [RegisterUserName] [nvarchar](50) NOT NULL,
+    [RegisterIP] [nvarchar](50) NULL,
+    [RegisterTime] [datetime] NOT NULL,
+    [Commission] [money] NOT NULL DEFAULT (0),
+    [State] [int] NOT NULL DEFAULT (0),
+    [GatheringID] [int] NOT NULL DEFAULT (0),
+    CONSTRAINT [PK_PE_PM_RegisterPromotion] PRIMARY KEY ([ID])
+)
+GO
+-- 提取佣金的申请：State -1 已拒绝，0 待审批，1 已审批待支付（RealityAmount 为所结算的佣金），2 已汇款；
+-- 会员的申请只写入申请的列，审批与汇款时间在此之前为 1900-01-01（数据访问层按有值读取）。
+CREATE TABLE [dbo].[PE_PM_GatheringDetail] (
+    [ID] [int] NOT NULL,
+    [UserName] [nvarchar](50) NOT NULL,
+    [State] [int] NOT NULL DEFAULT (0),
+    [CreateTime] [datetime] NOT NULL,
+    [Amount] [money] NOT NULL DEFAULT (0),
+    [RealityAmount] [money] NULL,
+    [ProcessingTime] [datetime] NOT NULL DEFAULT ('1900-01-01'),
+    [ApprovalHuman] [nvarchar](50) NULL,
+    [RemittancesTime] [datetime] NOT NULL DEFAULT ('1900-01-01'),
+    [Sender] [nvarchar](50) NULL,
+    [Remark] [nvarchar](1000) NULL,
+    CONSTRAINT [PK_PE_PM_GatheringDetail] PRIMARY KEY ([ID])
+)
+GO
+-- 推广会员的收款帐户
+CREATE TABLE [dbo].[PE_PM_UserAccount] (
+    [ID] [int] NOT NULL,
+    [UserName] [nvarchar](50) NOT NULL,
+    [Bank] [nvarchar](50) NULL,
+    [OpeningBank] [nvarchar](100) NULL,
+    [HolderName] [nvarchar](50) NULL,
+    [Account] [nvarchar](50) NULL,
+    [CardNum] [nvarchar](50) NULL,
+    CONSTRAINT [PK_PE_PM_UserAccount] PRIMARY KEY ([ID])
+)
+GO

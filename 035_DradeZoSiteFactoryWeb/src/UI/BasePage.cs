@@ -284,7 +284,17 @@ namespace DradeZo.SiteFactory.Web.UI
         /// </summary>
         public static string EnumToHtml(Enum enumValue)
         {
-            return StringHelper.GetGlobalString("EnumResources", enumValue.GetType().Name + "_" + enumValue.ToString());
+            // 一个值有几个名称时（见 Enumerations），ToString 只给出其中之一，取有显示文本的那个名称
+            Type type = enumValue.GetType();
+            string text = StringHelper.GetGlobalString("EnumResources", type.Name + "_" + enumValue.ToString());
+            foreach (string name in Enum.GetNames(type))
+            {
+                if (text.Length == 0 && Enum.Parse(type, name).Equals(enumValue))
+                {
+                    text = StringHelper.GetGlobalString("EnumResources", type.Name + "_" + name);
+                }
+            }
+            return text;
         }
 
         /// <summary>

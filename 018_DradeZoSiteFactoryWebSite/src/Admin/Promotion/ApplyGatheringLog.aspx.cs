@@ -219,9 +219,8 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Promotion
         {
             if (this.EgvApplyGathering.Rows.Count > 0)
             {
-                int Id=0;
-                int State=0;
-                IList<ApplyGatheringInfo> applyInfoList = ApplyGathering.GetApplyGatheringInfoList(Id, State,"1" , 0, "");
+                // Every approved request (state "1") from the first row on.
+                IList<ApplyGatheringInfo> applyInfoList = ApplyGathering.GetApplyGatheringInfoList(0, int.MaxValue, "1", 0, "");
                 StringBuilder str = new StringBuilder(); 
                 // The response is an HTML table sent with the Excel content type so the
                 // spreadsheet opens it. GB2312 keeps the Chinese headings and names readable.

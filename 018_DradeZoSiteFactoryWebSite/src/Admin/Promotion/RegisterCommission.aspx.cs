@@ -26,7 +26,7 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Promotion
             // The cookie name includes the admin name, so each admin keeps their own tab choice.
             m_AdminShowType = PEContext.Current.Admin.AdminName + "_RegisterCommissionList_ShowType";
 
-            string keyWords = RequestString("keyWords");
+            string keyWords = RequestString("KeyWord");
             if (!string.IsNullOrEmpty(keyWords))
             {
                 switch (RequestInt32("ListType"))

@@ -39,8 +39,8 @@ namespace DradeZo.SiteFactory.WebSite.User.Promotion
             // The button selects the element named getCode, copies its text to the clipboard, then
             // shows the confirmation text.
             LitBtn.Text = "<input type='button' value='"+Resources.DynamicPageResources.User_Promotion_PromotionShow_12+"' onclick=\"getCode.select();document.execCommand('Copy');alert('" + Resources.DynamicPageResources.User_Promotion_PromotionShow_13 + "')\" />";
-            // For user ID 42 the link ends in "User/Register.aspx?userId=42".
-            LitGetCode.Text = FullBasePath + "User/Register.aspx?userId=" + PEContext.Current.User.UserId;
+            // For user ID 42 the link ends in "Register.aspx?userId=42".
+            LitGetCode.Text = FullBasePath + "Register.aspx?userId=" + PEContext.Current.User.UserId;
         }
     }
 }
