@@ -84,7 +84,7 @@ namespace DradeZo.Tests
         public void AMemberReadsTheAnswerToTheirQuestionAndAsksOn()
         {
             var cookies = new CookieContainer();
-            m_Site.Send("/MemberSignIn.aspx?UserName=alice", cookies);
+            m_Site.SignInMember(cookies, "alice", "secret");
             Assert.Contains("管理员回复数量：1", m_Site.Send("/User/Crm/MyQuestions.aspx", cookies).Body);
             string page = m_Site.Send("/User/Crm/ReplyQuestion.aspx?ID=1", cookies).Body;
             Assert.Contains("无法安装", page);
@@ -96,30 +96,15 @@ namespace DradeZo.Tests
         }
 
         /// <summary>
-        /// The site with the rows above and MemberSignIn.aspx, which signs a member in as UserLogOn.aspx (out of the
-        /// build) does once the password checks out.
+        /// The site with the rows above; alice's password is "secret".
         /// </summary>
         public sealed class Site : SiteFixture
         {
-            const string SignIn = @"<%@ Page Language=""C#"" %>
-<%@ Import Namespace=""System.Web.Security"" %>
-<%@ Import Namespace=""DradeZo.Framework.Components"" %>
-<%@ Import Namespace=""DradeZo.SiteFactory.Bll.UserManage"" %>
-<script runat=""server"">
-    protected void Page_Load(object sender, EventArgs e)
-    {
-        var userInfo = Users.GetUsersByUserName(Request.QueryString[""UserName""]);
-        var principal = new UserPrincipal { UserName = userInfo.UserName, LastPassword = userInfo.LastPassword };
-        var ticket = new FormsAuthenticationTicket(1, userInfo.UserName, DateTime.Now, DateTime.MaxValue, false, principal.SerializeToString());
-        ManageCookies.CreateUserCookie(ticket, false, DateTime.Now);
-    }
-</script>";
-
-            public Site() : base("MemberSignIn.aspx", SignIn)
+            public Site()
             {
                 Execute("INSERT INTO PE_Client (ClientID, ClientName, ShortedForm, ClientType, CreateTime, UpdateTime, LastContactedTime, Owner) VALUES (1, N'甲公司', N'甲', 0, GETDATE(), GETDATE(), GETDATE(), 'admin')");
                 Execute("INSERT INTO PE_Contacter (ContacterID, ClientID, UserType, TrueName, CreateTime, UpdateTime) VALUES (1, 1, 0, N'张三', GETDATE(), GETDATE())");
-                Execute("INSERT INTO PE_Users (UserID, GroupID, UserName, LastPassword, UserPoint) VALUES (1, 1, 'alice', 'pw', 100)");
+                Execute("INSERT INTO PE_Users (UserID, GroupID, UserName, UserPassword, LastPassword, UserPoint) VALUES (1, 1, 'alice', '5ebe2294ecd0e0f08eab7690d2a6ee69', 'pw', 100)");
                 Execute("INSERT INTO PE_SC_Question (ID, TypeID, QuestionTitle, QuestionContent, QuestionCreator, QuestionCreateTime, Score, IsPublic, IsReply, ReplyCreator, ReplyTime, LastUpdateTime) VALUES (1, 0, N'无法安装', N'安装时报错', 'alice', GETDATE(), 10, 1, 1, 'admin', GETDATE(), GETDATE())");
                 Execute("INSERT INTO PE_SC_Reply (ID, QuestionID, ReplyCreator, ReplyTime, ReplyContent) VALUES (1, 1, 'admin', GETDATE(), N'请先重启服务')");
             }

@@ -111,7 +111,7 @@ namespace DradeZo.Tests
             m_Site.Execute("INSERT INTO PE_UserPointLog (LogID, UserName, Point, IncomePayOut, LogTime, Remark) VALUES (1, 'alice', 100, 1, GETDATE(), 'card')");
             m_Site.Execute("INSERT INTO PE_UserPointLog (LogID, UserName, Point, IncomePayOut, LogTime, Remark) VALUES (2, 'bob', 7, 2, GETDATE(), 'bob spent')");
             var cookies = new CookieContainer();
-            m_Site.Send("/MemberSignIn.aspx?UserName=alice", cookies);
+            m_Site.SignInMember(cookies, "alice", "secret");
             string page = m_Site.Send("/User/Info/PointLog.aspx", cookies).Body;
             Assert.Contains("card", page);
             Assert.DoesNotContain("bob spent", page);

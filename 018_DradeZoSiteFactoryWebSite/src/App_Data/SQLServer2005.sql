@@ -155,7 +155,7 @@ CREATE TABLE [dbo].[PE_Users] (
     [FailedPasswordAnswerAttempCount] [int] NULL,
     [FirstFailedPasswordAnswerAttempTime] [datetime] NULL,
     [Status] [int] NULL,
-    [CheckNum] [int] NULL,
+    [CheckNum] [nvarchar](50) NULL,
     [EnableResetPassword] [bit] NULL,
     [UserFace] [nvarchar](255) NULL,
     [FaceWidth] [int] NULL,
@@ -2018,6 +2018,24 @@ CREATE TABLE [dbo].[PE_Trademark] (
     [Hits] [int] NULL,
     CONSTRAINT [PK_PE_Trademark] PRIMARY KEY ([TrademarkID])
 )
+-- 安装与升级（Install/Default.aspx、Install/Upgrade.aspx）：数据库的版本。安装的数据库为 2.9.0.0，
+-- 升级程序每升一步写入一行，VersionID 最大的一行是当前版本。
+CREATE TABLE [dbo].[PE_Version] (
+    [VersionID] [int] IDENTITY (1, 1) NOT NULL,
+    [Major] [int] NOT NULL,
+    [Minor] [int] NOT NULL,
+    [Build] [int] NOT NULL,
+    [Revision] [int] NOT NULL,
+    [CreatedDate] [datetime] NULL,
+    CONSTRAINT [PK_PE_Version] PRIMARY KEY ([VersionID])
+)
+GO
+
+INSERT INTO [dbo].[PE_Version] ([Major], [Minor], [Build], [Revision], [CreatedDate]) VALUES (2, 9, 0, 0, GETDATE())
+GO
+
+-- 会员的支付密码（MD5），找回密码时可重设
+ALTER TABLE [dbo].[PE_Users] ADD [PayPassword] [nvarchar](50) NULL
 GO
 
 -- 访问统计（Analytics）：在线访问者，以 IP 区分，OnTime 为上线时间，LastTime 为最后一次访问的时间；
