@@ -10,5 +10,15 @@ namespace DradeZo.Foundation.Principal
         string AdministratorName { get; }
 
         string NickName { get; }
+
+        /// <summary>
+        /// 电子邮箱
+        /// </summary>
+        string Email { get; }
+
+        /// <summary>
+        /// 手机号码
+        /// </summary>
+        string Mobile { get; }
     }
 }
