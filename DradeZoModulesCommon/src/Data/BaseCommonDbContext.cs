@@ -18,6 +18,8 @@ namespace DradeZo.Modules.Common.Data
 
         public DbSet<GlobalDepartment> GlobalDepartments { get; set; }
 
+        public DbSet<GlobalDepartmentCategory> GlobalDepartmentCategories { get; set; }
+
         public DbSet<GlobalDepartmentRelation> GlobalDepartmentRelations { get; set; }
 
         public DbSet<GlobalDepartmentMold> GlobalDepartmentMolds { get; set; }

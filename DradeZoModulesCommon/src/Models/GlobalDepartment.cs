@@ -1,13 +1,15 @@
 using System;
 using System.Collections.Generic;
 using System.ComponentModel.DataAnnotations;
+using System.ComponentModel.DataAnnotations.Schema;
+using DradeZo.Foundation.Web;
 
 namespace DradeZo.Modules.Common.Models
 {
     /// <summary>
     /// 部门（机构）
     /// </summary>
-    public class GlobalDepartment
+    public class GlobalDepartment : NestedTree
     {
         /// <summary>
         /// 部门Id
@@ -21,29 +23,9 @@ namespace DradeZo.Modules.Common.Models
         public string DepartmentName { get; set; }
 
         /// <summary>
-        /// 上级部门Id
-        /// </summary>
-        public int? ParentId { get; set; }
-
-        /// <summary>
         /// 所属站点Id
         /// </summary>
         public int SiteId { get; set; }
-
-        /// <summary>
-        /// 深度
-        /// </summary>
-        public int Depth { get; set; }
-
-        /// <summary>
-        /// 左值（嵌套集合）
-        /// </summary>
-        public int Left { get; set; }
-
-        /// <summary>
-        /// 右值（嵌套集合）
-        /// </summary>
-        public int Right { get; set; }
 
         /// <summary>
         /// 是否启用
@@ -59,5 +41,16 @@ namespace DradeZo.Modules.Common.Models
         /// 扩展字段内容（JSON）
         /// </summary>
         public string ExtendContent { get; set; }
+
+        /// <summary>
+        /// 部门分类Id
+        /// </summary>
+        public int? CategoryId { get; set; }
+
+        /// <summary>
+        /// 部门分类
+        /// </summary>
+        [ForeignKey(nameof(CategoryId))]
+        public GlobalDepartmentCategory DepartmentCategory { get; set; }
     }
 }
