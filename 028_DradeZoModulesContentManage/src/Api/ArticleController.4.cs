@@ -317,14 +317,14 @@ namespace DradeZo.Modules.ContentManage.Api
             {
                 return;
             }
-            articleService.UpdateHits(contentId, DeviceType.H5);
+            articleService.UpdateHits(contentId, DeviceType.Mobile);
 
 
             var article = articleService.GetEntity(contentId);
             if (article != null)
             {
                 var node = nodeService.GetEntity(article.NodeId.Value);
-                NodeTrafficService.AddNodeTraffic(Convert.ToInt32(article.NodeId), DeviceType.H5, node.SiteId);
+                NodeTrafficService.AddNodeTraffic(Convert.ToInt32(article.NodeId), DeviceType.Mobile, node.SiteId);
             }
         }
 

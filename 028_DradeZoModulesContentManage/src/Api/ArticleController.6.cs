@@ -84,7 +84,7 @@ namespace DradeZo.Modules.ContentManage.Api
             articleComment.CreateTime = DateTime.Now;
             articleComment.SiteId = commentViewModel.SiteId;
             // Every new comment starts awaiting review, which matches the success message.
-            articleComment.Status = CommentStatus.WaitingForChecking;
+            articleComment.Status = CommentStatus.Verifying;
             articleComment.RecommendedLevel = 0;
             articleComment.ReplyCount = 0;
             articleComment.SourceId = commentViewModel.ArticleId;

@@ -125,13 +125,13 @@ namespace DradeZo.Modules.ContentManage.Api
 
                 //必须都没启用ip限制
                 if (site != null && node != null && (string.IsNullOrEmpty(site.IPLimit)
-                                                     || IPHelper.DeserializeIPLimit<IPLimitViewModel>(site.IPLimit).IPLimitType == IPLimitType.All)
+                                                     || IPHelper.DeserializeIPLimit<IPLimitViewModel>(site.IPLimit).IPLimitType == IPLimitType.None)
                                  && (string.IsNullOrEmpty(node.IPLimit)
-                                     || IPHelper.DeserializeIPLimit<IPLimitViewModel>(node.IPLimit).IPLimitType == IPLimitType.All))
+                                     || IPHelper.DeserializeIPLimit<IPLimitViewModel>(node.IPLimit).IPLimitType == IPLimitType.None))
                 {
                     // Static-generation sites queue page regeneration. Other sites delete the
                     // cached views instead. If either the site or the node has an IP limit other
-                    // than All, neither action happens.
+                    // than None, neither action happens.
                     if (site.IsStaticHtmlGeneration)
                     {
                         staticHtmlContentHelper.BatchAdd(site.SiteId, "外部程序", contentIdsForDelContentCache, "外部程序的内容更新后续处理（如转码工具）");

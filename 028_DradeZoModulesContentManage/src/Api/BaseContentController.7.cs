@@ -132,7 +132,7 @@ namespace DradeZo.Modules.ContentManage.Api
             Expression<Func<UserBrowseRecord, bool>> predicate = PredicateBuilder.True<UserBrowseRecord>();
             predicate = predicate.And(x =>  x.SiteId == siteId && x.UserId == userId&& x.MoldType == type);
             var articlePredicate = PredicateBuilder.True<TModel>();
-            articlePredicate = articlePredicate.And(x => ((IContent)x).Status == ContentStatus.Normal);
+            articlePredicate = articlePredicate.And(x => ((IContent)x).Status == Status.Approve);
             if (!string.IsNullOrEmpty(title))
             {
                 articlePredicate = articlePredicate.And(r => ((IContent)r).Title.Contains(title));

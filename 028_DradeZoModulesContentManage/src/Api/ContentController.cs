@@ -157,13 +157,13 @@ namespace DradeZo.Modules.ContentManage.Api
             }
             // The hit is recorded by id before the content is loaded. Node traffic below is added
             // only when the content exists.
-            contentService.UpdateHits(contentId, DeviceType.Wap);
+            contentService.UpdateHits(contentId, DeviceType.Mobile);
             var content = contentService.GetEntity(contentId);
             if (content != null)
             {
                 // Requires the content to have a NodeId, since Value on a null Nullable throws.
                 var node = nodeService.GetEntity(content.NodeId.Value);
-                NodeTrafficService.AddNodeTraffic(Convert.ToInt32(content.NodeId), DeviceType.Wap, node.SiteId);
+                NodeTrafficService.AddNodeTraffic(Convert.ToInt32(content.NodeId), DeviceType.Mobile, node.SiteId);
             }
         }
         #endregion

@@ -421,7 +421,7 @@ namespace DradeZo.Modules.ContentManage.Business
                 var ipLimit = IPHelper.DeserializeIPLimit<IPLimitViewModel>(site.IPLimit);
                 // Any IP limit type other than Disabled makes the site non-public, whatever its
                 // address list holds.
-                if (ipLimit.IPLimitType != IPLimitType.Disabled)
+                if (ipLimit.IPLimitType != IPLimitType.None)
                 {
                     return false;
                 }
@@ -441,7 +441,7 @@ namespace DradeZo.Modules.ContentManage.Business
             {
                 // As with sites, any active IP limit on the node removes it from public routes.
                 var ipLimit = IPHelper.DeserializeIPLimit<IPLimitViewModel>(node.IPLimit);
-                if (ipLimit.IPLimitType != IPLimitType.Disabled)
+                if (ipLimit.IPLimitType != IPLimitType.None)
                 {
                     return false;
                 }

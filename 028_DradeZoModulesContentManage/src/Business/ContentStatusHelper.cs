@@ -15,14 +15,14 @@ public class ContentStatusHelper<TModel> where TModel : class, IContent, new()
     /// </summary>
     public static Expression<Func<TModel, bool>> GetShowOnFrontExpression()
     {
-        // Builds x => (int)x.Status == (int)ContentStatus.Passed as an expression tree. The getter
+        // Builds x => (int)x.Status == (int)Status.Approve as an expression tree. The getter
         // comes from IContent, so one expression serves every content model and can go to a query
         // provider.
         var parameter = Expression.Parameter(typeof(TModel), "x");
         var propertyStatus = typeof(IContent).GetMethod("get_Status");
         var accessProperty = Expression.Property(parameter, propertyStatus);
         var convert = Expression.Convert(accessProperty, typeof(int));
-        var equal = Expression.Equal(convert, Expression.Constant((int)ContentStatus.Passed, typeof(int)));
+        var equal = Expression.Equal(convert, Expression.Constant((int)Status.Approve, typeof(int)));
         var get99 = Expression.Lambda<Func<TModel, bool>>(equal, parameter);
         return get99;
 

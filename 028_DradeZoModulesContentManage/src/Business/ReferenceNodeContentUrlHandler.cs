@@ -102,19 +102,19 @@ namespace DradeZo.Modules.ContentManage.Business
                         t.TaskDetailPriority = request.Priority + 99;
                         t.PageId = item.ContentId;
                         t.PageTitle = item.Title;
-                        t.DetailType = DetailType.Reference;
+                        t.DetailType = DetailType.Content;
                         dynamics.Add(t);
                     }
 
                     staticHtmlProvider.Sleep();
                 }
 
-                // Deletion queues tasks only when Type is HaveAction, and then always as
-                // DeleteOnly.
-                if (request.IsDelete && request.Type == ActionType.HaveAction)
+                // Deletion queues tasks only when Type is Delete, and then always as
+                // Delete.
+                if (request.IsDelete && request.Type == ActionType.Delete)
                 {
                     count += staticHtmlProvider.AddTaskDetails(request.TaskId, subDomain, dynamics,
-                        (int)ActionType.DeleteOnly);
+                        (int)ActionType.Delete);
                 }
                 else if (!request.IsDelete)
                 {

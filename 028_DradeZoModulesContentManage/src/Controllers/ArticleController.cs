@@ -365,7 +365,7 @@ namespace DradeZo.Modules.ContentManage.Controllers
             {
                 return Json(new { Message = "越权操作！" });
             }
-            model.Status = CommentStatus.Delete;
+            model.Status = CommentStatus.Deleted;
             articleCommentService.Modify(model);
 
             //更新评论总数

@@ -418,7 +418,7 @@ namespace DradeZo.Modules.ContentManage.Services
                     new SeriesRule(){DisplayName = "发布量"}
                 }
             };
-            return ChartDataInitialization.ChartOptionDataInitialization(option, ChartType.CategoryBasedXYChart, chartDatasList, seriesConstraint);
+            return ChartDataInitialization.ChartOptionDataInitialization(option, ChartType.Line, chartDatasList, seriesConstraint);
         }
     }
 }

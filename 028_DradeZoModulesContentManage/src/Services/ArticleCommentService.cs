@@ -75,7 +75,7 @@ namespace DradeZo.Modules.ContentManage.Services
         {
             // Only this user's comments on the given site, never deleted ones. ReplyIds "/"
             // further limits the list to top-level comments.
-            Expression<Func<ArticleComment, bool>> where = r => r.UserId == userId && r.SiteId == siteId && r.Status != CommentStatus.HasDeleted;
+            Expression<Func<ArticleComment, bool>> where = r => r.UserId == userId && r.SiteId == siteId && r.Status != CommentStatus.Deleted;
 
             if(!string.IsNullOrEmpty(title))
             {
@@ -110,11 +110,11 @@ namespace DradeZo.Modules.ContentManage.Services
             // deleted ones. Anyone else sees passed comments only.
             if (userId > 0)
             {
-                where = PredicateBuilder.And(where, x => x.Status == CommentStatus.Passed || (x.UserId == userId && x.Status != CommentStatus.HasDeleted));
+                where = PredicateBuilder.And(where, x => x.Status == CommentStatus.Verified || (x.UserId == userId && x.Status != CommentStatus.Deleted));
             }
             else
             {
-                where = PredicateBuilder.And(where, x => x.Status == CommentStatus.Passed);
+                where = PredicateBuilder.And(where, x => x.Status == CommentStatus.Verified);
             }
 
             if (string.IsNullOrEmpty(orderBy))

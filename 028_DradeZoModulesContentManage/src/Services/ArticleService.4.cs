@@ -140,7 +140,7 @@ namespace DradeZo.Modules.ContentManage.Services
                             }
                         }
             };
-            return ChartDataInitialization.ChartOptionDataInitialization(option, ChartType.折线图, lst, seriesConstraint);
+            return ChartDataInitialization.ChartOptionDataInitialization(option, ChartType.Line, lst, seriesConstraint);
         }
 
         public Dictionary<int, int> SiteArticleCount(DateTime? start = null, DateTime? end = null)

@@ -78,7 +78,7 @@ namespace DradeZo.Modules.Common.Models
         /// <summary>
         /// 其他站点的推送权限类型
         /// </summary>
-        public int OtherSiteSendPermissionType { get; set; }
+        public OtherSiteSendPermissionType OtherSiteSendPermissionType { get; set; }
 
         /// <summary>
         /// 排序
@@ -88,7 +88,7 @@ namespace DradeZo.Modules.Common.Models
         /// <summary>
         /// 前台访问方式
         /// </summary>
-        public int ForegroundAccessMode { get; set; }
+        public DradeZo.Foundation.Web.ForegroundAccessMode ForegroundAccessMode { get; set; }
 
         /// <summary>
         /// 前台访问地址

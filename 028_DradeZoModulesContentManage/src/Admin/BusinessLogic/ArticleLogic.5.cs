@@ -121,7 +121,7 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
                 // Normalises the route to one leading and one trailing slash, e.g. "about/company"
                 // or "/about/company/" both become "/about/company/".
                 var routeUrl = $"/{article.ContentRouteUrl.TrimStart('/').TrimEnd('/')}/";
-                if (site != null && site.ForegroundAccessMode == ForegroundAccessMode.单独URL)
+                if (site != null && site.ForegroundAccessMode == ForegroundAccessMode.Path)
                 {
                     //如果是站点专属URL，路由需补上站点前缀
                     routeUrl = $"/{site.Subdomain}{routeUrl}";
@@ -299,7 +299,7 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
         public void UpdateArticleAnyPendingAuditComment(int contentId)
         {
             //判断评论列表页是否有待审核评论
-            var isExists = articleCommentLogic.Exists(x => contentId == x.SourceId && x.Status == CommentStatus.待审核);
+            var isExists = articleCommentLogic.Exists(x => contentId == x.SourceId && x.Status == CommentStatus.Verifying);
 
             var model = GetEntity(contentId);
 

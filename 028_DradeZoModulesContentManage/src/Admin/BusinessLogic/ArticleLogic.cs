@@ -414,12 +414,12 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
         /// <param name="ids"></param>
         public void BatchAddApproveWaitHistory(IEnumerable<int> ids)
         {
-            // Each row records Status changing from Pending (OldData) to Draft (NewData). IP and
+            // Each row records Status changing from Approve (OldData) to ApproveWait (NewData). IP and
             // time are read again for every row.
             var histories = new List<ArticleHistory>();
             foreach (var id in ids)
             {
-                var details = "{\"NewData\":{\"Status\":" + ((int)ContentStatus.Draft).ToString() + "},\"OldData\":{\"Status\":" + ((int)ContentStatus.Pending).ToString() + "}}";
+                var details = "{\"NewData\":{\"Status\":" + ((int)Status.ApproveWait).ToString() + "},\"OldData\":{\"Status\":" + ((int)Status.Approve).ToString() + "}}";
                 var history = new ArticleHistory
                 {
                     SourceId = id,
@@ -440,13 +440,13 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
         public void BatchAddReApproveHistory(IEnumerable<int> ids)
         {
             // IP and time are read once, so every row in the batch shares the same address and
-            // SubmitTime. Each row records Status going from Draft (OldData) to Pending (NewData).
+            // SubmitTime. Each row records Status going from ApproveWait (OldData) to Approve (NewData).
             var ip = IPHelper.GetClientIP();
             var submitTime = DateTime.Now;
             var histories = new List<ArticleHistory>();
             foreach (var id in ids)
             {
-                var details = "{\"NewData\":{\"Status\":" + ((int)ContentStatus.Pending).ToString() + "},\"OldData\":{\"Status\":" + ((int)ContentStatus.Draft).ToString() + "}}";
+                var details = "{\"NewData\":{\"Status\":" + ((int)Status.Approve).ToString() + "},\"OldData\":{\"Status\":" + ((int)Status.ApproveWait).ToString() + "}}";
                 var history = new ArticleHistory
                 {
                     SourceId = id,
@@ -466,12 +466,12 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
         /// <param name="ids"></param>
         public void BatchAddApproveWaitFilingHistory(IEnumerable<int> ids)
         {
-            // Combines the two changes above: Archived false to true and Status Pending to Draft,
+            // Combines the two changes above: Archived false to true and Status Approve to ApproveWait,
             // in one Details object per id.
             var histories = new List<ArticleHistory>();
             foreach (var id in ids)
             {
-                var details = "{\"NewData\":{\"Archived\":true,\"Status\":" + ((int)ContentStatus.Draft).ToString() + "},\"OldData\":{\"Archived\":false,\"Status\":" + ((int)ContentStatus.Pending).ToString() + "}}";
+                var details = "{\"NewData\":{\"Archived\":true,\"Status\":" + ((int)Status.ApproveWait).ToString() + "},\"OldData\":{\"Archived\":false,\"Status\":" + ((int)Status.Approve).ToString() + "}}";
                 var history = new ArticleHistory
                 {
                     SourceId = id,
@@ -501,7 +501,7 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
                 // otherwise the row carries only the archive change.
                 if (isRelease && article.IsApprove())
                 {//为发布文章且需要审核 则mark需要文章发布状态
-                    details = "{\"NewData\":{\"Archived\":true,\"Status\":" + ((int)ContentStatus.Draft).ToString() + "},\"OldData\":{\"Archived\":false,\"Status\":" + ((int)ContentStatus.Pending).ToString() + "}}";
+                    details = "{\"NewData\":{\"Archived\":true,\"Status\":" + ((int)Status.ApproveWait).ToString() + "},\"OldData\":{\"Archived\":false,\"Status\":" + ((int)Status.Approve).ToString() + "}}";
                 }
                 // Rows are added one at a time through the Add that the cast below selects from
                 // BaseLogic, not by BatchAdd as in the id-based overload.

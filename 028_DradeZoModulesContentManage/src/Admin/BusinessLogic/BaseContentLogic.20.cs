@@ -191,25 +191,25 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
             if (!string.IsNullOrEmpty(IPLimitConfig.Instance.FrontIPLimit))
             {
                 var ipLimit = IPHelper.DeserializeIPLimit<IPLimitViewModel>(IPLimitConfig.Instance.FrontIPLimit);
-                isAddStaticHtml = (ipLimit.IPLimitType != IPLimitType.NoUse);
+                isAddStaticHtml = (ipLimit.IPLimitType != IPLimitType.None);
             }
             //站点IP黑白名单限制
             if (!string.IsNullOrEmpty(site.IPLimit))
             {
                 var ipLimit = IPHelper.DeserializeIPLimit<IPLimitViewModel>(site.IPLimit);
-                isAddStaticHtml = (isAddStaticHtml && (ipLimit.IPLimitType != IPLimitType.NoUse));
+                isAddStaticHtml = (isAddStaticHtml && (ipLimit.IPLimitType != IPLimitType.None));
             }
             //栏目IP黑白名单限制
             if (!string.IsNullOrEmpty(node.IPLimit))
             {
                 var ipLimit = IPHelper.DeserializeIPLimit<IPLimitViewModel>(node.IPLimit);
-                isAddStaticHtml = (isAddStaticHtml && (ipLimit.IPLimitType != IPLimitType.NoUse) && (node.PurviewType == PurviewType.Open));
+                isAddStaticHtml = (isAddStaticHtml && (ipLimit.IPLimitType != IPLimitType.None) && (node.PurviewType == PurviewType.Open));
             }
             //内容IP黑白名单限制
             if (!string.IsNullOrEmpty(model.IPLimit))
             {
                 var ipLimit = IPHelper.DeserializeIPLimit<IPLimitViewModel>(model.IPLimit);
-                isAddStaticHtml = (isAddStaticHtml && (ipLimit.IPLimitType != IPLimitType.NoUse));
+                isAddStaticHtml = (isAddStaticHtml && (ipLimit.IPLimitType != IPLimitType.None));
             }
 
             var isExclusive = false;

@@ -260,7 +260,7 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
                     obj.TaskDetailPriority = priority + 99;
                     obj.PageId = c.ContentId;
                     obj.PageTitle = c.Title;
-                    obj.DetailType = DetailType.TagDetail;
+                    obj.DetailType = DetailType.Content;
                     lst.Add(obj);
                 }
                 // Called once per item, after an item that was skipped as a duplicate as well, so

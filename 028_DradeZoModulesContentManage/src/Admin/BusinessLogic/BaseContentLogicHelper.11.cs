@@ -89,7 +89,7 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
                         expando.TaskDetailPriority = priority + 99;
                         expando.PageId = item.ContentId;
                         expando.PageTitle = item.Title;
-                        expando.DetailType = DetailType.NodeDetail;
+                        expando.DetailType = DetailType.Node;
 
                         details.Add(expando);
                     }
@@ -97,8 +97,8 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
                     staticHtmlProvider.Sleep();
                 }
                 //生成并删除的URL分不同的接口(先进行删除的任务)
-                if (isDelete && type == ActionType.Index)
-                    loopCount += staticHtmlProvider.AddTaskDetails(taskId, subdomain, details, (int)DetailType.All);
+                if (isDelete && type == ActionType.Delete)
+                    loopCount += staticHtmlProvider.AddTaskDetails(taskId, subdomain, details, (int)ActionType.Delete);
                 //搜索生成调用
                 else if (isDelete == false)
                     loopCount += staticHtmlProvider.AddTaskDetails(taskId, subdomain, details, (int)type);

@@ -111,7 +111,7 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
                         bt.TaskDetailPriority = (priority + 99);
                         bt.PageId = x.ContentId;
                         bt.PageTitle = x.Title;
-                        bt.DetailType = Common.Models.DetailType.Generate;
+                        bt.DetailType = Common.Models.DetailType.Content;
 
                         contentUrls.Add(bt);
                     }
@@ -120,9 +120,9 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
 
                 }
 
-                if (isDelete && type == Common.Models.ActionType.Generate)
+                if (isDelete && type == Common.Models.ActionType.Delete)
                 {
-                    // Delete tasks are queued only when type is Generate, and always with detail
+                    // Delete tasks are queued only when type is Delete, and always with detail
                     // type 1 rather than (int)type.
                     count += staticHtmlProvider.AddTaskDetails(taskId, subdomain, contentUrls, 1);//删除元素不用根据分页来删除，只要生成了就删除不然删除任务委托会陷入死循环，因为删除不完   
                 }
@@ -156,12 +156,12 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
           
             var host = siteLogic.GetEntity(x => x.SiteId == siteId);
             var folderName = string.Empty;
-            if (host != null && host.ForegroundAccessMode == ForegroundAccessMode.MultilingualApi)
+            if (host != null && host.ForegroundAccessMode == ForegroundAccessMode.Path)
             {
                 folderName = "/" + host.Subdomain;
             }
             // The route is reduced to one leading and one trailing slash and prefixed with the
-            // subdomain folder for MultilingualApi sites. For example, "news/a" on subdomain "en"
+            // subdomain folder for path-mode sites. For example, "news/a" on subdomain "en"
             // becomes "/en/news/a/", and on other sites "/news/a/".
             contentRouteUrl = folderName + "/" + contentRouteUrl.TrimStart('/').TrimEnd('/') + "/";
 

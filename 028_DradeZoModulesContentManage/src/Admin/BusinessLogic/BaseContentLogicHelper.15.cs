@@ -60,7 +60,7 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
                         detail.PageId = referenceNode.NodeId;
                         detail.PageTitle = referenceNode.NodeName;
                         //发布内容静态页,请求类型设置为栏目
-                        detail.DetailType = DetailType.栏目;
+                        detail.DetailType = DetailType.Node;
 
                         var taskDetailList = new List<dynamic>();
                         taskDetailList.Add(detail);
@@ -83,16 +83,16 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
                     contentDetail.TaskDetailPriority = priority + 99;
                     contentDetail.PageId = model.ContentId;
                     contentDetail.PageTitle = model.Title;
-                    contentDetail.DetailType = DetailType.内容;
+                    contentDetail.DetailType = DetailType.Content;
 
-                    // On delete, only the 发布 action queues anything, and it queues it as a 删除
+                    // On delete, only the Delete action queues anything, and it queues it as a Delete
                     // task. Any other action type adds no content detail.
-                    if (isDelete && type == ActionType.发布)
+                    if (isDelete && type == ActionType.Delete)
                     {
                         var taskDetailList = new List<dynamic>();
                         taskDetailList.Add(contentDetail);
                         //添加任务详细记录
-                        count += staticHtmlProvider.AddTaskDetails(taskId, site.Subdomain, taskDetailList, (int)ActionType.删除);
+                        count += staticHtmlProvider.AddTaskDetails(taskId, site.Subdomain, taskDetailList, (int)ActionType.Delete);
                     }
                     else if (!isDelete)
                     {

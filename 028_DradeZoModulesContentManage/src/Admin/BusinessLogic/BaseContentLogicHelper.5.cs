@@ -99,7 +99,7 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
                         model.ActualContentId = updateActualContentId;
                         model.NodeId = nodeId;
                         model.Node = null;
-                        model.TitleFontStyle = FontStyle.Default;
+                        model.TitleFontStyle = FontStyle.Normal;
                         model.TitleColor = string.Empty;
                         model.Priority = 0;
                         model.Hits = 0;

@@ -90,7 +90,7 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
             model.TitleColor = null;
             // Title style is not carried over, and the title filter above leaves any inline
             // styling in the text.
-            model.TitleFontStyle = FontStyle.None;
+            model.TitleFontStyle = FontStyle.Normal;
 
             #endregion
 
@@ -504,7 +504,7 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
             //重置文章标题颜色、标题样式
             model.TitleColor = null;
             // Title style is not carried over to the target site.
-            model.TitleFontStyle = FontStyle.None;
+            model.TitleFontStyle = FontStyle.Normal;
 
             #endregion
 

@@ -361,14 +361,14 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
                 });
                 sites.ForEach(s =>
                 {
-                    // NotSupport adds no relation. SendAfterPreAudit and DirectSend add the same
+                    // Close adds no relation. AllowApplySend and AllowAllSiteSend add the same
                     // relation, so the send type only decides whether one is created.
                     switch (s.OtherSiteSendPermissionType)
                     {
-                        case OtherSiteSendPermissionType.NotSupport:
+                        case OtherSiteSendPermissionType.Close:
 
                             break;
-                        case OtherSiteSendPermissionType.SendAfterPreAudit:
+                        case OtherSiteSendPermissionType.AllowApplySend:
                             siteRelations.Add(new SiteAllowDesignatedSiteRelation
                             {
                                 SiteId = s.SiteId,
@@ -377,7 +377,7 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
                                 DesignatedSiteIdValue = newDataExchangeInterfaceId + "|1"
                             });
                             break;
-                        case OtherSiteSendPermissionType.DirectSend:
+                        case OtherSiteSendPermissionType.AllowAllSiteSend:
                             siteRelations.Add(new SiteAllowDesignatedSiteRelation
                             {
                                 SiteId = s.SiteId,

@@ -42,10 +42,10 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
                         var entity = a.Node ?? GetEntityAsNoTracking(a.NodeId.Value);
                         if (entity != null)
                         {
-                            // Only NoPermission is raised to AllowDesignatedSiteSend; any other
+                            // Only NotAllowSend is raised to AllowDesignatedSiteSend; any other
                             // send permission type is kept, so adding site relations never narrows
                             // a node's existing permission.
-                            entity.SendPermissionType = entity.SendPermissionType == SendPermissionType.NoPermission
+                            entity.SendPermissionType = entity.SendPermissionType == SendPermissionType.NotAllowSend
                                 ? SendPermissionType.AllowDesignatedSiteSend
                                 : entity.SendPermissionType;
                             Modify(entity);

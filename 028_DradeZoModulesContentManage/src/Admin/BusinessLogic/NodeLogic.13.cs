@@ -297,7 +297,7 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
                 // Normalises the route to "/path/". For example, "news/local/" becomes
                 // "/news/local/", and with subdomain "en" it becomes "/en/news/local/".
                 var nodeIndex = "/" + node.NodeRouteUrl.TrimStart('/').TrimEnd('/') + "/";
-                if (site != null && site.ForegroundAccessMode == ForegroundAccessMode.Subdomain)
+                if (site != null && site.ForegroundAccessMode == ForegroundAccessMode.Path)
                 {
                     nodeIndex = "/" + site.Subdomain + nodeIndex;
                 }

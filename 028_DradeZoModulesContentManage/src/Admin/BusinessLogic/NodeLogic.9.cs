@@ -177,9 +177,9 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
                     var node = a.Node ?? GetEntityAsNoTracking(a.NodeId.Value);
                     if (node != null)
                     {
-                        // Only All is switched to designated-site sending; any other setting is
+                        // Only NotAllowSend is switched to designated-site sending; any other setting is
                         // kept as it is.
-                        node.SendPermissionType = node.SendPermissionType == SendPermissionType.All ? SendPermissionType.AllowDesignatedSiteSend : node.SendPermissionType;
+                        node.SendPermissionType = node.SendPermissionType == SendPermissionType.NotAllowSend ? SendPermissionType.AllowDesignatedSiteSend : node.SendPermissionType;
                         Modify(node);
                     }
                 });

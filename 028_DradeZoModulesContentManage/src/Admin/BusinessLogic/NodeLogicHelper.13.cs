@@ -85,7 +85,7 @@ public partial class NodeLogicHelper : IInjectedService
                     // For the section itself, deleting turns a Generate request into a Delete
                     // action, and any other type queues nothing. Related sections always keep the
                     // requested type, even while deleting.
-                    if (isDelete && type == ActionType.Generate)
+                    if (isDelete && type == ActionType.Delete)
                     {
                         count += staticHtmlProvider.AddTaskDetails(taskId, subdomain, new List<dynamic> { task }, (int)ActionType.Delete);
                     }

@@ -40,7 +40,7 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
 
             if (site != null)
             {
-                if (site.ForegroundAccessMode == ForegroundAccessMode.Subdomain)
+                if (site.ForegroundAccessMode == ForegroundAccessMode.Path)
                 {
                     subdomain = "/" + site.Subdomain;
                 }

@@ -57,7 +57,7 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
                 value.DetailType = DetailType.Node;
                 // On delete, only Html tasks queue an entry here, and they queue it as a Delete
                 // action. Other types add nothing but still sleep below.
-                if (isDelete && type == ActionType.Html)
+                if (isDelete && type == ActionType.Delete)
                 {
                     count += staticHtmlProvider.AddTaskDetails(taskId, subdomain, new List<object>() { value }, (int)ActionType.Delete);
                 }
@@ -192,7 +192,7 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
                                 parentValue.PageTitle = node.NodeName;
                                 parentValue.DetailType = DetailType.Node;
 
-                                if (isDelete && type == ActionType.Html)
+                                if (isDelete && type == ActionType.Delete)
                                 {
                                     count += staticHtmlProvider.AddTaskDetails(taskId, subdomain, new List<object>() { parentValue }, (int)ActionType.Delete);
                                 }

@@ -147,7 +147,7 @@ public partial class NodeLogicHelper : IInjectedService
         obj.TaskDetailPriority = priority;
         obj.PageId = site.SiteId;
         obj.PageTitle = site.SiteName;
-        obj.DetailType = DetailType.Other;
+        obj.DetailType = DetailType.Home;
         staticHtmlProvider.AddTaskDetails(taskId, site.Subdomain, new List<object>() { obj }, (int)type);
         staticHtmlProvider.Sleep();
         return num;
@@ -169,7 +169,7 @@ public partial class NodeLogicHelper : IInjectedService
         obj.TaskDetailPriority = priority;
         obj.PageId = site.SiteId;
         obj.PageTitle = site.SiteName;
-        obj.DetailType = DetailType.Other;
+        obj.DetailType = DetailType.Home;
 
         // The count also includes whatever AddTaskDetails reports for the home page entry.
         num += staticHtmlProvider.AddTaskDetails(taskId, site.Subdomain, new List<object>() { obj }, (int)type);

@@ -704,7 +704,7 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
                     },
                 }
             };
-            var strOption = ChartDataInitialization.ChartOptionDataInitialization(option, ChartType.echartBarXAxis, dataList, constraint);
+            var strOption = ChartDataInitialization.ChartOptionDataInitialization(option, ChartType.Bar, dataList, constraint);
             return strOption;
         }
 

@@ -397,16 +397,16 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
                 // no stored value or from Disable, deletes the generated page, and switching back
                 // to Disable adds it again. Other changes, such as editing the lists while the
                 // limit stays on, leave the static page as it is.
-                if ((string.IsNullOrEmpty(oldModelJson) || oldModel.IPLimitType == IPLimitType.Disable) && model.IPLimitType != IPLimitType.Disable)
+                if ((string.IsNullOrEmpty(oldModelJson) || oldModel.IPLimitType == IPLimitType.None) && model.IPLimitType != IPLimitType.None)
                 {
                     staticHtmlContentHelper.Delete(entity, "设置档案IP访问限定", true);
                 }
-                else if (oldModel.IPLimitType != IPLimitType.Disable && model.IPLimitType == IPLimitType.Disable)
+                else if (oldModel.IPLimitType != IPLimitType.None && model.IPLimitType == IPLimitType.None)
                 {
                     staticHtmlContentHelper.Add(entity, "删除档案IP访问限定");
                 }
             }
-            bool ipLimitEnable = model.IPLimitType == IPLimitType.Disable;
+            bool ipLimitEnable = model.IPLimitType == IPLimitType.None;
             // This receives the old and the new serialized limit together, so it must stay after
             // the save and the route update.
             baseContentLogicHelper.SetContentIPLimtCache(entity.ContentRouteUrl,
@@ -516,7 +516,7 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
                     contentUrl = siteHelperBusiness.GetSiteUrl(site) + contentUrl;
                     if (!string.IsNullOrEmpty(siteSubdomain))
                     {
-                        if (site.ForegroundAccessMode == ForegroundAccessMode.PrimaryDomain)
+                        if (site.ForegroundAccessMode == ForegroundAccessMode.Path)
                         {
                             contentUrl = SiteConfig.Instance.GetForegroundScheme() + "://" + SiteHelper.GetDefaultDomain() + contentUrl;
                         }

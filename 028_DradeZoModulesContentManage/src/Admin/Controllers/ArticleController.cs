@@ -777,7 +777,7 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
                     url = siteHelperBusiness.GetSiteUrl(site) + url;
                     if (!string.IsNullOrEmpty(subDomain))
                     {
-                        if (site.ForegroundAccessMode == ForegroundAccessMode.WithDefaultDomain)
+                        if (site.ForegroundAccessMode == ForegroundAccessMode.Path)
                         {
                             url = SiteConfig.Instance.GetForegroundScheme() + "://" + Common.Business.SiteHelper.GetDefaultDomain() + url;
                         }

@@ -74,10 +74,9 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
             // The NodeId rule is required here; its Data must parse as an integer.
             int nodeId = Int32.Parse(nodeIdRule.Data);
             // Only draft and in-review content is listed, whichever way it was saved.
-            Expression<Func<TModel, bool>> exp = x => x.Status == ContentStatus.Draft ||
-                                                      x.Status == ContentStatus.ManuallySaveDraft ||
-                                                      x.Status == ContentStatus.Audit ||
-                                                      x.Status == ContentStatus.ManuallySaveAudit;
+            Expression<Func<TModel, bool>> exp = x => x.Status == Status.Draft ||
+                                                      x.Status == Status.PendingAudit ||
+                                                      x.Status == Status.Audit;
 
             // With a positive node id, the NodeId rule is dropped and replaced by the node ids
             // returned by GetOpenNodeIds; zero or less keeps the NodeId rule as it stands.

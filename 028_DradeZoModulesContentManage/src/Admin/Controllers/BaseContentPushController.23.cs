@@ -161,8 +161,8 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
                     // loop, so it could be hoisted if it needs to be faster.
                     var s = site.GetEntity(x=>x.SiteId==treeParentNode.SiteId);
                         treeParentNode.Checked = (relation != null && relation.Exists(n => n.NodeId == treeParentNode.TreeParentNodeId) &&
-                                              (s.OtherSiteSendPermissionType == OtherSiteSendPermissionType.All ||
-                                               s.OtherSiteSendPermissionType == OtherSiteSendPermissionType.Specified &&
+                                              (s.OtherSiteSendPermissionType == OtherSiteSendPermissionType.AllowAllSiteSend ||
+                                               s.OtherSiteSendPermissionType == OtherSiteSendPermissionType.AllowApplySend &&
                                                s.SiteAllowDesignatedSiteRelations.ToList().Exists(s => !s.IsSiteOrInterface && s.DesignatedSiteId == dataExchangeInterfaceId)));
                 }
                          

@@ -163,7 +163,7 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
                 if (string.IsNullOrEmpty(moldType))
                 {
                     var site = siteLogic.GetEntity(x => x.SiteId == exTreeNode.SiteId);
-                    exTreeNode.Checked = nodeAllowDesignatedSiteRelations != null && nodeAllowDesignatedSiteRelations.Exists(n => n.NodeId == exTreeNode.TreeParentNodeId) && (site.OtherSiteSendPermissionType == OtherSiteSendPermissionType.UnlimitedSite || (site.OtherSiteSendPermissionType == OtherSiteSendPermissionType.AppointSite && site.SiteAllowDesignatedSiteRelations.ToList().Exists(n => n.DesignatedSiteId == dataExchangeInterfaceId)));
+                    exTreeNode.Checked = nodeAllowDesignatedSiteRelations != null && nodeAllowDesignatedSiteRelations.Exists(n => n.NodeId == exTreeNode.TreeParentNodeId) && (site.OtherSiteSendPermissionType == OtherSiteSendPermissionType.AllowAllSiteSend || (site.OtherSiteSendPermissionType == OtherSiteSendPermissionType.AllowApplySend && site.SiteAllowDesignatedSiteRelations.ToList().Exists(n => n.DesignatedSiteId == dataExchangeInterfaceId)));
                 }
                 // Keeps the expand marker only when a returned entry actually sits under this one,
                 // so empty branches show no expander.

@@ -89,17 +89,17 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
             var masiteDomain = siteLogic.GetEntity(s => s.SiteId == 1).GetSubdomain(true, ".") + SiteHelper.GetDefaultDomain(true);
             switch (pushSite.ForegroundAccessMode)
             {
-                case ForegroundAccessMode.SiteDomain:
+                case ForegroundAccessMode.Path:
                     switch (reciveSite.ForegroundAccessMode)
                     {
-                        case ForegroundAccessMode.SiteDomain:
+                        case ForegroundAccessMode.Path:
                             notifyContent = notifyContent.Replace(pushSite.GetSubdomain(false, "."),
                                 reciveSite.GetSubdomain(false, "."));
                             break;
-                        case ForegroundAccessMode.Derectory:
+                        case ForegroundAccessMode.SiteDomain:
                             notifyContent = notifyContent.Replace(pushSite.GetSubdomain(false, ".") + "/", string.Empty);
                             break;
-                        case ForegroundAccessMode.FixedDomain:
+                        case ForegroundAccessMode.Subdomain:
                             notifyContent = notifyContent.Replace(pushSite.GetSubdomain(false, ".") + "/",
                                 string.Empty);
                             notifyContent = notifyContent.Replace(SiteHelper.GetDefaultDomain(true),
@@ -109,17 +109,17 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
                             break;
                     }
                     break;
-                case ForegroundAccessMode.Derectory:
+                case ForegroundAccessMode.SiteDomain:
                     switch (reciveSite.ForegroundAccessMode)
                     {
-                        case ForegroundAccessMode.SiteDomain:
+                        case ForegroundAccessMode.Path:
                             notifyContent = notifyContent.Replace(pushSite.Domains,
                                 masiteDomain + "/" + reciveSite.GetSubdomain(false, "."));
                             break;
-                        case ForegroundAccessMode.Derectory:
+                        case ForegroundAccessMode.SiteDomain:
                             notifyContent = notifyContent.Replace(pushSite.Domains, reciveSite.Domains);
                             break;
-                        case ForegroundAccessMode.FixedDomain:
+                        case ForegroundAccessMode.Subdomain:
                             notifyContent = notifyContent.Replace(pushSite.Domains,
                                 reciveSite.GetSubdomain(true, ".") + SiteHelper.GetDefaultDomain(true));
                             break;
@@ -128,10 +128,10 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
                     }
                     break;
 
-                case ForegroundAccessMode.FixedDomain:
+                case ForegroundAccessMode.Subdomain:
                     switch (reciveSite.ForegroundAccessMode)
                     {
-                        case ForegroundAccessMode.SiteDomain:
+                        case ForegroundAccessMode.Path:
                             // Order matters here. The push subdomain first becomes the main site's
                             // subdomain. The next replace then appends "/" plus the receiving
                             // subdomain to every main-domain occurrence, including ones that were
@@ -141,10 +141,10 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
                             notifyContent = notifyContent.Replace(masiteDomain,
                                 masiteDomain + "/" + reciveSite.GetSubdomain(false, "."));
                             break;
-                        case ForegroundAccessMode.Derectory:
+                        case ForegroundAccessMode.SiteDomain:
                             notifyContent = notifyContent.Replace(masiteDomain, reciveSite.Domains);
                             break;
-                        case ForegroundAccessMode.FixedDomain:
+                        case ForegroundAccessMode.Subdomain:
                             notifyContent = notifyContent.Replace(pushSite.GetSubdomain(false, "."),
                                 reciveSite.GetSubdomain(false, "."));
                             break;

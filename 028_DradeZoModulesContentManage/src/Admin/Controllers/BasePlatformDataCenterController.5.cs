@@ -78,7 +78,7 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
                      }
                  }
             };
-            return ChartDataInitialization.ChartOptionDataInitialization(option, ChartType.bar, datas, constraint);
+            return ChartDataInitialization.ChartOptionDataInitialization(option, ChartType.Bar, datas, constraint);
         }
     }
 }

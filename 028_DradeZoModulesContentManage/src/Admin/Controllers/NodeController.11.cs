@@ -194,21 +194,21 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
                 // the request thread, not from the request context.
                 logic.UpdateNodeRouteUrl(nodeInfo);
                 //在对  有IP限定设置节点操作时，不生成静态文件  只有生成变为实时文件
-                if ((string.IsNullOrEmpty(oldIPLimit) || oldIPLimitModel.IPLimitType == IPLimitType.OnInclude) && model.IPLimitType != IPLimitType.OnInclude)
+                if ((string.IsNullOrEmpty(oldIPLimit) || oldIPLimitModel.IPLimitType == IPLimitType.None) && model.IPLimitType != IPLimitType.None)
                 {
                     // Leaving "no limit" or OnInclude for any other type removes the node's static
                     // files. The node is then served live, so the limit is checked on each
                     // request.
                     staticHtmlNodeHelperTemp.Delete(siteId, id, creator, "设置节点IP访问限定", true, true);//节点
                 }
-                else if (oldIPLimitModel.IPLimitType != IPLimitType.OnInclude && model.IPLimitType == IPLimitType.OnInclude)
+                else if (oldIPLimitModel.IPLimitType != IPLimitType.None && model.IPLimitType == IPLimitType.None)
                 {
                     // Moving from another type back to OnInclude generates the static files again.
                     // If both old and new are OnInclude, nothing is regenerated.
                     staticHtmlNodeHelperTemp.Add(siteId, id, creator, "删除节点IP访问限定", true, true);//节点
                 }
                 //缓存
-                var isClose = model.IPLimitType == IPLimitType.OnInclude;
+                var isClose = model.IPLimitType == IPLimitType.None;
                 // The cache gets the old serialized limit next to the new node state; isClose is
                 // true only for OnInclude.
                 Logic.SetNodeIPLimitCache(nodeInfo, oldIPLimit, isClose);

@@ -98,7 +98,7 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
             var site = siteLogic.GetEntity(SiteContext.Current.SiteId);//站点
             // When the site limits sending to lower-level nodes, the node cannot change its send
             // permission.
-            if (site != null && site.OtherSiteSendPermissionType == OtherSiteSendPermissionType.LowerLevelNodesOnly)
+            if (site != null && site.OtherSiteSendPermissionType == OtherSiteSendPermissionType.Close)
             {
                 InjectPropertyDynamicMetadata(n => n.SendPermissionType, new DynamicPropertySetting { ReadOnly = true });
             }

@@ -464,17 +464,17 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
                 // Unlimited, to any limit deletes the page. Going from a limit back to Unlimited
                 // regenerates it. A change between two limited settings leaves the page as it is.
                 // Unapproved entries are not touched.
-                if ((string.IsNullOrEmpty(oldIpLimitStr) || ipLimitModel.IPLimitType == IPLimitType.Unlimited) && model.IPLimitType != IPLimitType.Unlimited)
+                if ((string.IsNullOrEmpty(oldIpLimitStr) || ipLimitModel.IPLimitType == IPLimitType.None) && model.IPLimitType != IPLimitType.None)
                 {
                     staticHtmlContentHelper.Delete(article, "设置公开信息IP访问限定");
                 }
-                else if (ipLimitModel.IPLimitType != IPLimitType.Unlimited && model.IPLimitType == IPLimitType.Unlimited)
+                else if (ipLimitModel.IPLimitType != IPLimitType.None && model.IPLimitType == IPLimitType.None)
                 {
                     staticHtmlContentHelper.Add(article, "删除公开信息IP访问限定");
                 }
             }
             // True when the new setting is Unlimited.
-            bool isOpenIpLimit = model.IPLimitType == IPLimitType.Unlimited;
+            bool isOpenIpLimit = model.IPLimitType == IPLimitType.None;
             baseContentLogicHelper.SetContentIPLimtCache(article.ContentRouteUrl, oldIpLimitStr, article.IPLimit, article.NodeId.Value, article.ContentId,
  MoldType.PublicInformation, isOpenIpLimit);
             return SaveSuccessMessage("公开信息IP访问限定", Url.AdminAction("manage", new { id = article.NodeId.Value }));
@@ -728,9 +728,9 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
                     var node = contentNodeLogic.GetEntity(article.NodeId.Value);
                     var site = siteLogic.GetEntity(node.SiteId);
                     url = siteHelperBusiness.GetSiteUrl(site) + url;
-                    // In dynamic default-domain mode the site URL alone is relative, so the
+                    // In path mode the site URL alone is relative, so the
                     // foreground scheme and default domain are prefixed as well.
-                    if (!string.IsNullOrEmpty(subdomain) && site.ForegroundAccessMode == ForegroundAccessMode.DynamicDefaultDomainName)
+                    if (!string.IsNullOrEmpty(subdomain) && site.ForegroundAccessMode == ForegroundAccessMode.Path)
                     {
                         url = SiteConfig.Instance.GetForegroundScheme(true) + "://" + SiteHelper.GetDefaultDomain(true) +
                               url;

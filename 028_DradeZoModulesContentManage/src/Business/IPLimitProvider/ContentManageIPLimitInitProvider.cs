@@ -154,7 +154,7 @@ public class ContentManageIPLimitInitProvider : IInjectedService
         {
             // This runs one site lookup for every cache entry.
             Common.Models.Site site = siteLogic.GetEntity(x => x.SiteId == cacheMode.SiteId);
-            if (site != null && site.ForegroundAccessMode == Foundation.Web.ForegroundAccessMode.Subdomain)
+            if (site != null && site.ForegroundAccessMode == Foundation.Web.ForegroundAccessMode.Path)
             {
                 // For example, subdomain "edu" and route "/news/a/" give "/edu/news/a/".
                 cacheMode.RouteUrl = $"/{site.Subdomain}{cacheMode.RouteUrl}";
