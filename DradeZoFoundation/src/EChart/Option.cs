@@ -1,0 +1,35 @@
+using System.Collections.Generic;
+using Newtonsoft.Json;
+
+namespace DradeZo.Foundation.EChart
+{
+    /// <summary>
+    /// ECharts 图表的配置项（序列化后交给页面中的 echarts.setOption）
+    /// </summary>
+    public class Option
+    {
+        [JsonProperty("title", NullValueHandling = NullValueHandling.Ignore)]
+        public Title Title { get; set; }
+
+        [JsonProperty("tooltip", NullValueHandling = NullValueHandling.Ignore)]
+        public Tooltip Tooltip { get; set; }
+
+        [JsonProperty("toolbox", NullValueHandling = NullValueHandling.Ignore)]
+        public Toolbox Toolbox { get; set; }
+
+        [JsonProperty("animation")]
+        public bool Animation { get; set; }
+
+        [JsonProperty("legend", NullValueHandling = NullValueHandling.Ignore)]
+        public object Legend { get; set; }
+
+        [JsonProperty("xAxis", NullValueHandling = NullValueHandling.Ignore)]
+        public object XAxis { get; set; }
+
+        [JsonProperty("yAxis", NullValueHandling = NullValueHandling.Ignore)]
+        public object YAxis { get; set; }
+
+        [JsonProperty("series", NullValueHandling = NullValueHandling.Ignore)]
+        public List<object> Series { get; set; }
+    }
+}
