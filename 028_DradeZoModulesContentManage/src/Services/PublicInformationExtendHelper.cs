@@ -179,7 +179,7 @@ namespace DradeZo.Modules.ContentManage.Services
         /// <param name="parameters"></param>
         /// <param name="ajaxOptions"></param>
         /// <param name="htmlAttributes"></param>
-        public static IHtmlContent AjaxPublicInformationList(this PowerHelper powerHelper, string partialViewName, object parameters, DradeZo.Foundation.Html.Background.AjaxOptions ajaxOptions, object htmlAttributes = null)
+        public static IHtmlContent AjaxPublicInformationList(this PowerHelper powerHelper, string partialViewName, object parameters, AjaxOptions ajaxOptions, object htmlAttributes = null)
         {
             var urlHelper = powerHelper.Url.UrlHelper;
             // The list is loaded from the fixed

@@ -12,7 +12,7 @@ namespace DradeZo.Foundation.Mvc
         /// </summary>
         protected void InjectDataSource(string dataSourceName, IEnumerable dataSource)
         {
-            ViewData[dataSourceName] = dataSource;
+            ViewData[DataSourceHelper.GetDataSourceViewDataKey(dataSourceName)] = dataSource;
         }
     }
 }

@@ -312,12 +312,12 @@ namespace DradeZo.Foundation.Mvc
         /// </summary>
         protected void InjectDataSource<TProperty>(Expression<Func<TModel, TProperty>> property, IEnumerable<SelectListItem> dataSource)
         {
-            ViewData[PropertyName(property) + "DataSource"] = dataSource;
+            ViewData[DataSourceHelper.GetDataSourceViewDataKey(PropertyName(property))] = dataSource;
         }
 
         protected void InjectDataSource(string dataSourceName, IEnumerable dataSource)
         {
-            ViewData[dataSourceName] = dataSource;
+            ViewData[DataSourceHelper.GetDataSourceViewDataKey(dataSourceName)] = dataSource;
         }
 
         /// <summary>

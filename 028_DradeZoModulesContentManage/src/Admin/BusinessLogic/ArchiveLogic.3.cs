@@ -6,7 +6,7 @@ using System.Collections.Generic;
 using System.Linq;
 using DradeZo.Foundation.Config;
 using Microsoft.Extensions.DependencyInjection;
-using NSoup;
+using DradeZo.Foundation.Html;
 using Microsoft.AspNetCore.Mvc.Rendering;
 using DradeZo.Foundation.Data;
 using DradeZo.Foundation.History;
@@ -38,7 +38,7 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
                 Repository.DbSet.OrderByDescending(m => m.ContentId).ToList();
             foreach (var item in archiveList)
             {
-                item.WordQuantity = NSoupClient.Parse(item.Content).Text().Length;
+                item.WordQuantity = HtmlParser.Parse(item.Content).Text().Length;
                 Modify(item);
             }
         }
@@ -186,12 +186,12 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
             {
                 // The word quantity is the character length of the plain text after tags are
                 // removed, not a count of words.
-                model.WordQuantity = NSoupClient.Parse(model.Content).Text().Length;
-                model.PhotoQuantity = NSoupClient.Parse(model.Content).Select("img").Count;
+                model.WordQuantity = HtmlParser.Parse(model.Content).Text().Length;
+                model.PhotoQuantity = HtmlParser.Parse(model.Content).Select("img").Count;
                 // Video and embed elements are counted together as multimedia.
-                model.MultimediaQuantity = NSoupClient.Parse(model.Content).Select("video").Count;
-                model.MultimediaQuantity += NSoupClient.Parse(model.Content).Select("embed").Count;
-                model.AudioQuantity = NSoupClient.Parse(model.Content).Select("audio").Count;
+                model.MultimediaQuantity = HtmlParser.Parse(model.Content).Select("video").Count;
+                model.MultimediaQuantity += HtmlParser.Parse(model.Content).Select("embed").Count;
+                model.AudioQuantity = HtmlParser.Parse(model.Content).Select("audio").Count;
             }
         }
 
