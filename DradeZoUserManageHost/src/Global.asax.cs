@@ -16,6 +16,7 @@ namespace DradeZo.UserManage.Host
         protected void Application_Start()
         {
             ModelMetadataProviders.Current = new DynamicModelMetadataProvider();
+            ModelBinderProviders.BinderProviders.Add(new FlagsEnumModelBinderProvider());
             InstallProviders.AddMigrationsConfiguration(() => new Modules.Common.Migrations.Configuration());
             ModuleStartup.PreApplicationStart();
             GlobalConfiguration.Configure(WebApiConfig.Register);
