@@ -65,7 +65,8 @@ namespace DradeZo.Foundation.Mvc
 
         object IModelLoader.LoadModel(int id)
         {
-            return Logic.GetEntity(id);
+            // 不跟踪：提交的值（含集合）写在副本上，业务逻辑的 Modify 再把它合到已存实体
+            return Logic.GetEntityAsNoTracking(id);
         }
 
         #region 列表

@@ -321,6 +321,7 @@ namespace DradeZo.Modules.UserManage.Admin.Controllers
             //如果添加成功之后，如果有会员组ID，则添加到对应的会员组
             if (Logic.Add(user, model.Password))
             {
+                Foundation.Web.UserManage.AddUserSiteRelation(user.Id, SiteContext.Current.SiteId);
                 user.UserGroups = userGroups;
                 Logic.UpdateUserRelationUserGroup(user);
 
