@@ -2180,3 +2180,49 @@ CREATE TABLE [dbo].[PE_PM_UserAccount] (
     CONSTRAINT [PK_PE_PM_UserAccount] PRIMARY KEY ([ID])
 )
 GO
+
+-- 工作（Admin/Work）：列取自 010 SqlServerDal/Work，各表的编号由数据访问层取最大值加一后传入。
+-- 工作分类：ParentID 0 为顶级分类，FlowID 为所用审核流程（PE_WorkFlows）。
+CREATE TABLE [dbo].[PE_WorkCategory] (
+    [ID] [int] NOT NULL,
+    [ParentID] [int] NOT NULL DEFAULT (0),
+    [OrderID] [int] NOT NULL DEFAULT (0),
+    [Name] [nvarchar](255) NOT NULL,
+    [Description] [nvarchar](1000) NULL,
+    [FlowID] [int] NOT NULL DEFAULT (0),
+    CONSTRAINT [PK_PE_WorkCategory] PRIMARY KEY ([ID])
+)
+GO
+-- 工作分类绑定的自定义表单（PE_Model 中 ModelType 为自定义表单的模型）及其录入、查看模板
+CREATE TABLE [dbo].[PE_WorkCategoryCustomForm] (
+    [ID] [int] NOT NULL,
+    [WorkCategoryID] [int] NOT NULL,
+    [CustomFormID] [int] NOT NULL,
+    [TemplateOfAdmin] [nvarchar](255) NULL,
+    [TemplateOfUser] [nvarchar](255) NULL,
+    [TemplateOfAdminView] [nvarchar](255) NULL,
+    CONSTRAINT [PK_PE_WorkCategoryCustomForm] PRIMARY KEY ([ID])
+)
+GO
+-- 工作：表单数据在自定义表单的数据表 FormTable 中 ID 为 WorkID 的行；Status 为审核流程的状态码，所属分类删除后为 -3。
+CREATE TABLE [dbo].[PE_Work] (
+    [WorkID] [int] NOT NULL,
+    [WorkName] [nvarchar](255) NOT NULL,
+    [WorkCategoryID] [int] NOT NULL,
+    [UserName] [nvarchar](50) NULL,
+    [IP] [nvarchar](50) NULL,
+    [InputTime] [datetime] NOT NULL,
+    [FormID] [int] NOT NULL DEFAULT (0),
+    [FormTable] [nvarchar](50) NULL,
+    [FlowID] [int] NOT NULL DEFAULT (0),
+    [Status] [int] NOT NULL DEFAULT (0),
+    CONSTRAINT [PK_PE_Work] PRIMARY KEY ([WorkID])
+)
+GO
+-- 工作在当前状态下可处理它的管理员角色
+CREATE TABLE [dbo].[PE_WorkNextProcessRoles] (
+    [WorkID] [int] NOT NULL,
+    [RoleID] [int] NOT NULL,
+    CONSTRAINT [PK_PE_WorkNextProcessRoles] PRIMARY KEY ([WorkID], [RoleID])
+)
+GO

@@ -53,13 +53,13 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Work
             base.OnInit(e);
             // Only "modify" edits; any other action, or none, adds.
             _action = RequestStringToLower("action", "add");
-            int customFormId = this.RequestInt32("customformid");
-            int workCategoryId = this.RequestInt32("workcategoryid");
+            int customFormId = RequestInt32("customformid");
+            int workCategoryId = RequestInt32("workcategoryid");
             // For modify, the form and category come from the stored work item, not from the query
             // string.
             if (_action == "modify")
             {
-                int workId = this.RequestInt32("WorkID");
+                int workId = RequestInt32("WorkID");
                 _workInfo = DradeZo.SiteFactory.Bll.Work.WorkManage.GetWorkInfoById(workId);
                 if (!_workInfo.IsNull)
                 {
@@ -77,7 +77,7 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Work
             }
             else
             {
-                _modelId = this.RequestInt32("customformid");
+                _modelId = RequestInt32("customformid");
                 var boundCustomForm = DradeZo.SiteFactory.Bll.Work.WorkCategory.GetBoundCustomForm(workCategoryId, customFormId);
                 if (!boundCustomForm.IsNull && !string.IsNullOrEmpty(boundCustomForm.TemplateOfAdmin))
                 {
@@ -116,7 +116,7 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Work
             {
                 // The item is read again by id. Only name and status change; all other stored
                 // values are kept.
-                int workId = this.RequestInt32("WorkID");
+                int workId = RequestInt32("WorkID");
                 DradeZo.SiteFactory.Model.Work.WorkInfo tmpWorkInfo = DradeZo.SiteFactory.Bll.Work.WorkManage.GetWorkInfoById(workId);
                 tmpWorkInfo.WorkName = TxtWorkName.Text;
                 tmpWorkInfo.Status = DataConverter.CLng(WorkStatus.FieldValue);
@@ -134,11 +134,11 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Work
                 {
                     WorkName = this.TxtWorkName.Text,
                     UserName = PEContext.Current.Admin.UserName,
-                    WorkCategoryId = this.RequestInt32("workcategoryid"),
+                    WorkCategoryId = RequestInt32("workcategoryid"),
                     IP = PEContext.Current.UserHostAddress,
                     InputTime = System.DateTime.Now,
                     FormId = _modelId,
-                    FormTable = ModelManager.GetCacheModelById(this.RequestInt32("customformid")).TableName
+                    FormTable = ModelManager.GetCacheModelById(RequestInt32("customformid")).TableName
                     ,
                     Status = DataConverter.CLng(WorkStatus.FieldValue)
                 };

@@ -61,7 +61,7 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Work
             {
                 if (!Page.IsPostBack)
                 {
-                    int workCategoryId = this.RequestInt32("id");
+                    int workCategoryId = RequestInt32("id");
                     WorkCategoryInfo workCategoryInfo = DradeZo.SiteFactory.Bll.Work.WorkCategory.GetWorkCategoryById(workCategoryId);
                     // Top-level categories (ParentId 0) have no parent path to show.
                     if (workCategoryInfo.ParentId != 0)
@@ -78,7 +78,7 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Work
             }
             else
             {
-                int parentId = this.RequestInt32("pid");
+                int parentId = RequestInt32("pid");
                 // For a new child the shown path ends with the parent itself. Parent B under
                 // top-level A gives "A>>B"; a top-level parent gives just its name.
                 if (parentId > 0)
@@ -104,7 +104,7 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Work
 
             // An id above zero means editing, and only forms already bound are ticked and filled.
             // Otherwise every form starts ticked, with default paths under "/" + ModelName + "/".
-            int workCategoryId = this.RequestInt32("id");
+            int workCategoryId = RequestInt32("id");
             if (workCategoryId > 0)
             {
                 ModelInfo modelInfo = (ModelInfo)e.Item.DataItem;
@@ -197,7 +197,7 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Work
                 workCategoryInfo.Name = TxtName.Text;
                 workCategoryInfo.Description = TxtDescription.Text;
                 // A missing pid or 0 makes a top-level category.
-                workCategoryInfo.ParentId = this.RequestInt32("pid", 0);
+                workCategoryInfo.ParentId = RequestInt32("pid", 0);
                 workCategoryInfo.OrderId = 0;
                 workCategoryInfo.FlowId = DataConverter.CLng(DropWorkFlow.SelectedValue);
                 if (DradeZo.SiteFactory.Bll.Work.WorkCategory.Add(workCategoryInfo))
@@ -219,7 +219,7 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Work
             }
             else
             {
-                int id = this.RequestInt32("id");
+                int id = RequestInt32("id");
                 // Only name, description and workflow change; parent and order keep their stored
                 // values.
                 DradeZo.SiteFactory.Model.Work.WorkCategoryInfo workCategoryInfo = DradeZo.SiteFactory.Bll.Work.WorkCategory.GetWorkCategoryById(id);

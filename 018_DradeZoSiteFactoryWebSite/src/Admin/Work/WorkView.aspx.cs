@@ -49,11 +49,11 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Work
                 WorkCategoryCustomFormInfo CFormInfo = WorkCategory.GetBoundCustomForm(workInfo.WorkCategoryId, workInfo.FormId);
                 if (!CFormInfo.IsNull)
                 {
-                    if (!string.IsNullOrEmpty(CFormInfo.TemplateOfAdmin))
+                    if (!string.IsNullOrEmpty(CFormInfo.TemplateOfAdminView))
                     {
                         // This is set in OnInit so the template is in place before DataBind runs
                         // in Page_Load. The template is looked up for the current UI culture.
-                        string FieldTemplate = Template.GetTemplateContent(CFormInfo.TemplateOfAdminView, Thread.CurrentThread.CurrentUICulture.Name);
+                        string FieldTemplate = Bll.Templates.Template.GetTemplateContent(CFormInfo.TemplateOfAdminView, Thread.CurrentThread.CurrentUICulture.Name);
                         RepModel.FieldTemplate = FieldTemplate;
                     }
                 }
