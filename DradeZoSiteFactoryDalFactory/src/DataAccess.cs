@@ -1,6 +1,9 @@
 using DradeZo.SiteFactory.IDal.AccessManage;
+using DradeZo.SiteFactory.IDal.CommonModel;
+using DradeZo.SiteFactory.IDal.Contents;
 using DradeZo.SiteFactory.IDal.Ssms;
 using DradeZo.SiteFactory.IDal.UserManage;
+using DradeZo.SiteFactory.IDal.WorkFlow;
 
 namespace DradeZo.SiteFactory.DalFactory
 {
@@ -201,6 +204,106 @@ namespace DradeZo.SiteFactory.DalFactory
         public static IUserPermissions CreatePermissionAccess()
         {
             return new SqlServerDal.AccessManage.UserPermissions();
+        }
+
+        #endregion
+
+        #region Contents
+
+        /// <summary>
+        /// 生成栏目数据层的实例化对象
+        /// </summary>
+        public static INodes CreateNodes()
+        {
+            return new SqlServerDal.Contents.Nodes();
+        }
+
+        /// <summary>
+        /// 生成内容数据层的实例化对象
+        /// </summary>
+        public static IContentManage CreateContentManage()
+        {
+            return new SqlServerDal.Contents.ContentManage();
+        }
+
+        /// <summary>
+        /// 生成专题数据层的实例化对象
+        /// </summary>
+        public static ISpecial CreateSpecial()
+        {
+            return new SqlServerDal.Contents.Special();
+        }
+
+        /// <summary>
+        /// 生成评论数据层的实例化对象
+        /// </summary>
+        public static IComment CreateComment()
+        {
+            return new SqlServerDal.Contents.Comment();
+        }
+
+        /// <summary>
+        /// 生成内容阅读权限数据层的实例化对象
+        /// </summary>
+        public static IPermissionContent CreateContentPermission()
+        {
+            return new SqlServerDal.Contents.PermissionContent();
+        }
+
+        /// <summary>
+        /// 生成心情指数计数数据层的实例化对象
+        /// </summary>
+        public static IMood CreateMood()
+        {
+            return new SqlServerDal.Admin.Contents.Mood();
+        }
+
+        /// <summary>
+        /// 生成心情指数方案数据层的实例化对象
+        /// </summary>
+        public static IMoodScheme CreateMoodScheme()
+        {
+            return new SqlServerDal.Admin.Contents.MoodScheme();
+        }
+
+        #endregion
+
+        #region CommonModel
+
+        /// <summary>
+        /// 生成内容模型数据层的实例化对象
+        /// </summary>
+        public static IModel CreateModel()
+        {
+            return new SqlServerDal.CommonModel.ModelDal();
+        }
+
+        #endregion
+
+        #region WorkFlow
+
+        /// <summary>
+        /// 生成审核流程数据层的实例化对象
+        /// </summary>
+        public static IWorkFlows CreateWorkFlows()
+        {
+            return new SqlServerDal.WorkFlows.WorkFlow();
+        }
+
+        /// <summary>
+        /// 生成流程步骤数据层的实例化对象
+        /// </summary>
+        public static IFlowProcess CreateFlowProcess()
+        {
+            return new SqlServerDal.WorkFlows.FlowProcess();
+        }
+
+        /// <summary>
+        /// 生成内容状态数据层的实例化对象
+        /// </summary>
+        public static IStatus CreateStatus()
+        {
+            return new SqlServerDal.WorkFlows.Status();
         }
 
         #endregion

@@ -215,6 +215,11 @@ namespace DradeZo.SiteFactory.Enumerations
         System = 207,
         RegionAgent = 208,
         HiddenField = 209,
-        DropDownQuestionnaryList = 210
+        DropDownQuestionnaryList = 210,
+
+        /// <summary>
+        /// 验证码（前台录入表单的最后一项，不保存）
+        /// </summary>
+        ValidateCode = 211
     }
 }

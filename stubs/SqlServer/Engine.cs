@@ -63,6 +63,9 @@ namespace SqlServerStandIn
             m_Db.Open();
             Functions.Register(m_Db);
             Execute("CREATE TABLE IF NOT EXISTS __procedures (name TEXT PRIMARY KEY COLLATE NOCASE, definition TEXT NOT NULL)");
+            // SQL Server's catalog of tables (xtype 'U') and views ('V'), which the code asks whether a table exists.
+            Execute("CREATE TEMP VIEW IF NOT EXISTS sysobjects AS SELECT name COLLATE NOCASE AS name, CASE type WHEN 'table' THEN 'U' ELSE 'V' END AS xtype "
+                + "FROM main.sqlite_master WHERE type IN ('table', 'view') AND name NOT LIKE 'sqlite%' AND name <> '__procedures'");
         }
 
         public void Dispose()

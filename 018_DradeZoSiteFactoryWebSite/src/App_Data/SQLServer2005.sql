@@ -1018,3 +1018,433 @@ UPDATE [PE_NodeOfSchool] SET [NodeName] = @NodeName, [Description] = @Descriptio
     [NodeCode] = @NodeCode, [OrderId] = @OrderId
 WHERE [NodeId] = @NodeId
 GO
+
+-- Contents
+-- 内容管理：栏目、内容模型与字段、内容、专题、评论、心情指数、工作流、签收。
+-- 列与参数取自 010 SqlServerDal/Contents、CommonModel、WorkFlows 与 Admin/Contents；编号由数据访问层取最大值加一后传入。
+
+-- 栏目：ParentPath 为各级父栏目ID（从 0 起以逗号分隔），ArrChildID 为本栏目及所有子栏目的ID；
+-- WorkFlowID 为栏目的审核流程（-1 为不需审核）；PurviewType 为浏览权限（0 开放，1 会员，2 指定会员组）。
+CREATE TABLE [PE_Nodes] (
+    [NodeID] int NOT NULL PRIMARY KEY,
+    [NodeName] nvarchar(100) NULL,
+    [NodeType] int NOT NULL DEFAULT (0),
+    [NodeDir] nvarchar(100) NULL,
+    [NodeIdentifier] nvarchar(100) NULL,
+    [ParentID] int NOT NULL DEFAULT (0),
+    [ParentPath] nvarchar(255) NULL,
+    [ParentDir] nvarchar(255) NULL,
+    [Depth] int NOT NULL DEFAULT (0),
+    [RootID] int NOT NULL DEFAULT (0),
+    [Child] int NOT NULL DEFAULT (0),
+    [ArrChildID] nvarchar(max) NULL,
+    [PrevID] int NOT NULL DEFAULT (0),
+    [NextID] int NOT NULL DEFAULT (0),
+    [OrderID] int NOT NULL DEFAULT (0),
+    [Tips] nvarchar(255) NULL,
+    [Description] nvarchar(max) NULL,
+    [PurviewType] int NOT NULL DEFAULT (0),
+    [WorkFlowID] int NOT NULL DEFAULT (-1),
+    [IsCreateContentPage] bit NOT NULL DEFAULT (0),
+    [IsCreateListPage] bit NOT NULL DEFAULT (0),
+    [ListPageHtmlRule] nvarchar(255) NULL,
+    [ContentPageHtmlRule] nvarchar(255) NULL,
+    [ListPagePostFix] nvarchar(20) NULL,
+    [ListPageSavePathType] int NOT NULL DEFAULT (0),
+    [EnableSubDomain] bit NOT NULL DEFAULT (0),
+    [SubDomain] nvarchar(255) NULL,
+    [UploadDir] nvarchar(255) NULL,
+    [UpLoadDirRule] nvarchar(255) NULL,
+    [DefaultTemplateFile] nvarchar(255) NULL,
+    [Settings] ntext NULL
+)
+GO
+
+-- 内容模型：Field 为字段列表（List<FieldInfo> 的 XML 序列化），自定义字段（FieldLevel 1）是 TableName 表的列。
+CREATE TABLE [PE_Model] (
+    [ModelID] int NOT NULL PRIMARY KEY,
+    [ModelName] nvarchar(50) NULL,
+    [ModelType] int NOT NULL DEFAULT (1),
+    [Description] nvarchar(255) NULL,
+    [TableName] nvarchar(50) NULL,
+    [ItemName] nvarchar(50) NULL,
+    [ItemUnit] nvarchar(20) NULL,
+    [ItemIcon] nvarchar(255) NULL,
+    [IsCountHits] bit NOT NULL DEFAULT (1),
+    [Disabled] bit NOT NULL DEFAULT (0),
+    [Field] ntext NULL,
+    [DefaultTemplateFile] nvarchar(255) NULL,
+    [EnableCharge] bit NOT NULL DEFAULT (0),
+    [EnableSignin] bit NOT NULL DEFAULT (0),
+    [EnableValidCode] bit NOT NULL DEFAULT (0),
+    [AddInfoFilePath] nvarchar(255) NULL,
+    [ManageInfoFilePath] nvarchar(255) NULL,
+    [PreviewInfoFilePath] nvarchar(255) NULL,
+    [BatchInfoFilePath] nvarchar(255) NULL,
+    [Character] int NOT NULL DEFAULT (0),
+    [MaxPerUser] int NOT NULL DEFAULT (0),
+    [PrintTemplate] nvarchar(255) NULL,
+    [CommentManageTemplate] nvarchar(255) NULL,
+    [SearchTemplate] nvarchar(255) NULL,
+    [AdvanceSearchFormTemplate] nvarchar(255) NULL,
+    [AdvanceSearchTemplate] nvarchar(255) NULL,
+    [UserAddContentTemplate] nvarchar(255) NULL
+)
+GO
+
+-- 栏目与内容模型的绑定：栏目只能添加绑定了的模型的内容。
+CREATE TABLE [PE_Nodes_Model_Template] (
+    [NodeID] int NOT NULL,
+    [ModelID] int NOT NULL,
+    [DefaultTemplateFile] nvarchar(255) NULL,
+    CONSTRAINT [PK_PE_Nodes_Model_Template] PRIMARY KEY ([NodeID], [ModelID])
+)
+GO
+
+-- 内容的公共部分；各模型的字段在模型的表中，以 ID（= GeneralID）关联。
+-- Status：-3 已删除（回收站），-2 退稿，-1 草稿，0 待审核，99 终审通过，其余为工作流中的状态。
+CREATE TABLE [PE_CommonModel] (
+    [GeneralID] int NOT NULL PRIMARY KEY,
+    [NodeID] int NOT NULL DEFAULT (0),
+    [ModelID] int NOT NULL DEFAULT (0),
+    [ItemID] int NOT NULL DEFAULT (0),
+    [TableName] nvarchar(50) NULL,
+    [Title] nvarchar(255) NULL,
+    [PinyinTitle] nvarchar(255) NULL,
+    [TitleHashKey] nvarchar(50) NULL,
+    [Inputer] nvarchar(50) NULL,
+    [Editor] nvarchar(50) NULL,
+    [Hits] int NOT NULL DEFAULT (0),
+    [DayHits] int NOT NULL DEFAULT (0),
+    [WeekHits] int NOT NULL DEFAULT (0),
+    [MonthHits] int NOT NULL DEFAULT (0),
+    [LastHitTime] datetime NULL,
+    [BrowseTimes] int NOT NULL DEFAULT (0),
+    [LinkType] int NOT NULL DEFAULT (0),
+    [InputTime] datetime NULL,
+    [UpdateTime] datetime NULL,
+    [CreateTime] datetime NULL,
+    [PassedTime] datetime NULL,
+    [TemplateFile] nvarchar(255) NULL,
+    [Status] int NOT NULL DEFAULT (0),
+    [EliteLevel] int NOT NULL DEFAULT (0),
+    [Priority] int NOT NULL DEFAULT (0),
+    [CommentAudited] int NOT NULL DEFAULT (0),
+    [CommentUnAudited] int NOT NULL DEFAULT (0),
+    [SigninType] int NOT NULL DEFAULT (0),
+    [DefaultPicUrl] nvarchar(255) NULL,
+    [UploadFiles] ntext NULL,
+    [InfoID] nvarchar(max) NULL
+)
+GO
+
+-- 文章模型的表
+CREATE TABLE [PE_U_Article] (
+    [ID] int NOT NULL PRIMARY KEY,
+    [TitleIntact] nvarchar(255) NULL,
+    [Subheading] nvarchar(255) NULL,
+    [Author] nvarchar(50) NULL,
+    [CopyFrom] nvarchar(50) NULL,
+    [Keyword] nvarchar(255) NULL,
+    [Intro] nvarchar(max) NULL,
+    [Content] ntext NULL
+)
+GO
+
+-- 专题类别与专题，专题与内容的关联
+CREATE TABLE [PE_SpecialCategory] (
+    [SpecialCategoryID] int NOT NULL PRIMARY KEY,
+    [SpecialCategoryName] nvarchar(100) NULL,
+    [SpecialCategoryDir] nvarchar(100) NULL,
+    [IsCreateHtml] bit NOT NULL DEFAULT (0),
+    [PagePostfix] nvarchar(20) NULL,
+    [OrderID] int NOT NULL DEFAULT (0),
+    [Description] nvarchar(255) NULL
+)
+GO
+
+CREATE TABLE [PE_Specials] (
+    [SpecialID] int NOT NULL PRIMARY KEY,
+    [SpecialName] nvarchar(100) NULL,
+    [SpecialCategoryID] int NOT NULL DEFAULT (0),
+    [SpecialDir] nvarchar(100) NULL,
+    [SpecialIdentifier] nvarchar(100) NULL,
+    [OrderID] int NOT NULL DEFAULT (0),
+    [IsCreateListPage] bit NOT NULL DEFAULT (0),
+    [ListPageSavePathType] int NOT NULL DEFAULT (0),
+    [ListPagePostfix] nvarchar(20) NULL,
+    [Description] nvarchar(255) NULL
+)
+GO
+
+CREATE TABLE [PE_SpecialInfos] (
+    [SpecialInfoID] int NOT NULL PRIMARY KEY,
+    [SpecialID] int NOT NULL,
+    [GeneralID] int NOT NULL
+)
+GO
+
+-- 评论：Status 1 为已审核；UserID 0 为游客的评论。
+CREATE TABLE [PE_Comment] (
+    [CommentID] int NOT NULL PRIMARY KEY,
+    [GeneralID] int NOT NULL,
+    [TopicID] int NOT NULL DEFAULT (0),
+    [NodeID] int NOT NULL DEFAULT (0),
+    [CommentTitle] nvarchar(255) NULL,
+    [Content] ntext NULL,
+    [Face] nvarchar(255) NULL,
+    [UpdateDateTime] datetime NULL,
+    [Position] int NOT NULL DEFAULT (0),
+    [Status] bit NOT NULL DEFAULT (0),
+    [Agree] int NOT NULL DEFAULT (0),
+    [Oppose] int NOT NULL DEFAULT (0),
+    [Neutral] int NOT NULL DEFAULT (0),
+    [Score] int NOT NULL DEFAULT (0),
+    [IP] nvarchar(50) NULL,
+    [IsElite] bit NOT NULL DEFAULT (0),
+    [IsPrivate] bit NOT NULL DEFAULT (0),
+    [UserID] int NOT NULL DEFAULT (0),
+    [UserName] nvarchar(50) NULL,
+    [Email] nvarchar(100) NULL,
+    [Reply] ntext NULL,
+    [ReplyAdmin] nvarchar(50) NULL,
+    [ReplyDatetime] datetime NULL,
+    [ReplyIsPrivate] bit NOT NULL DEFAULT (0)
+)
+GO
+
+-- 内容的阅读权限与收费：PermissionType 0 继承栏目，1 会员，2 指定会员组（ArrGroupID）。
+CREATE TABLE [PE_ContentPermission] (
+    [GeneralID] int NOT NULL PRIMARY KEY,
+    [PermissionType] int NOT NULL DEFAULT (0),
+    [ArrGroupID] nvarchar(255) NULL,
+    [InfoPoint] int NOT NULL DEFAULT (0),
+    [ChargeType] int NOT NULL DEFAULT (0),
+    [PitchTime] int NOT NULL DEFAULT (0),
+    [ReadTimes] int NOT NULL DEFAULT (0),
+    [DividePercent] int NOT NULL DEFAULT (0)
+)
+GO
+
+-- 心情指数方案（选项为 "名称|图标" 以 $$$ 连接）与各内容的计数（M0 到 M19 对应各选项）
+CREATE TABLE [PE_MoodScheme] (
+    [MoodID] int NOT NULL PRIMARY KEY,
+    [MoodName] nvarchar(100) NULL,
+    [MoodOption] nvarchar(max) NULL,
+    [MoodStatus] bit NOT NULL DEFAULT (1),
+    [IsOnlyMember] bit NOT NULL DEFAULT (0)
+)
+GO
+
+CREATE TABLE [PE_Mood] (
+    [GeneralID] int NOT NULL PRIMARY KEY,
+    [MoodID] int NOT NULL DEFAULT (0),
+    [M0] int NOT NULL DEFAULT (0), [M1] int NOT NULL DEFAULT (0), [M2] int NOT NULL DEFAULT (0), [M3] int NOT NULL DEFAULT (0),
+    [M4] int NOT NULL DEFAULT (0), [M5] int NOT NULL DEFAULT (0), [M6] int NOT NULL DEFAULT (0), [M7] int NOT NULL DEFAULT (0),
+    [M8] int NOT NULL DEFAULT (0), [M9] int NOT NULL DEFAULT (0), [M10] int NOT NULL DEFAULT (0), [M11] int NOT NULL DEFAULT (0),
+    [M12] int NOT NULL DEFAULT (0), [M13] int NOT NULL DEFAULT (0), [M14] int NOT NULL DEFAULT (0), [M15] int NOT NULL DEFAULT (0),
+    [M16] int NOT NULL DEFAULT (0), [M17] int NOT NULL DEFAULT (0), [M18] int NOT NULL DEFAULT (0), [M19] int NOT NULL DEFAULT (0)
+)
+GO
+
+CREATE PROCEDURE [PR_Contents_MoodScheme_Add]
+    @MoodID int,
+    @MoodName nvarchar(100),
+    @MoodOption nvarchar(max),
+    @MoodStatus bit,
+    @IsOnlyMember bit
+AS
+INSERT INTO [PE_MoodScheme] ([MoodID], [MoodName], [MoodOption], [MoodStatus], [IsOnlyMember])
+VALUES (@MoodID, @MoodName, @MoodOption, @MoodStatus, @IsOnlyMember)
+GO
+
+CREATE PROCEDURE [PR_Contents_MoodScheme_Update]
+    @MoodID int,
+    @MoodName nvarchar(100),
+    @MoodOption nvarchar(max),
+    @MoodStatus bit,
+    @IsOnlyMember bit
+AS
+UPDATE [PE_MoodScheme] SET [MoodName] = @MoodName, [MoodOption] = @MoodOption, [MoodStatus] = @MoodStatus,
+    [IsOnlyMember] = @IsOnlyMember
+WHERE [MoodID] = @MoodID
+GO
+
+-- 心情计数：MoodManage.Add 以 PR_Mood_Add、投票时以 PR_Contents_Mood_Add 添加同样的行
+CREATE PROCEDURE [PR_Mood_Add]
+    @MoodID int,
+    @GeneralID int,
+    @M0 int,
+    @M1 int,
+    @M2 int,
+    @M3 int,
+    @M4 int,
+    @M5 int,
+    @M6 int,
+    @M7 int,
+    @M8 int,
+    @M9 int,
+    @M10 int,
+    @M11 int,
+    @M12 int,
+    @M13 int,
+    @M14 int,
+    @M15 int,
+    @M16 int,
+    @M17 int,
+    @M18 int,
+    @M19 int
+AS
+INSERT INTO [PE_Mood] ([GeneralID], [MoodID], [M0], [M1], [M2], [M3], [M4], [M5], [M6], [M7], [M8], [M9], [M10], [M11], [M12], [M13], [M14], [M15], [M16], [M17], [M18], [M19])
+VALUES (@GeneralID, @MoodID, @M0, @M1, @M2, @M3, @M4, @M5, @M6, @M7, @M8, @M9, @M10, @M11, @M12, @M13, @M14, @M15, @M16, @M17, @M18, @M19)
+GO
+
+CREATE PROCEDURE [PR_Contents_Mood_Add]
+    @MoodID int,
+    @GeneralID int,
+    @M0 int,
+    @M1 int,
+    @M2 int,
+    @M3 int,
+    @M4 int,
+    @M5 int,
+    @M6 int,
+    @M7 int,
+    @M8 int,
+    @M9 int,
+    @M10 int,
+    @M11 int,
+    @M12 int,
+    @M13 int,
+    @M14 int,
+    @M15 int,
+    @M16 int,
+    @M17 int,
+    @M18 int,
+    @M19 int
+AS
+INSERT INTO [PE_Mood] ([GeneralID], [MoodID], [M0], [M1], [M2], [M3], [M4], [M5], [M6], [M7], [M8], [M9], [M10], [M11], [M12], [M13], [M14], [M15], [M16], [M17], [M18], [M19])
+VALUES (@GeneralID, @MoodID, @M0, @M1, @M2, @M3, @M4, @M5, @M6, @M7, @M8, @M9, @M10, @M11, @M12, @M13, @M14, @M15, @M16, @M17, @M18, @M19)
+GO
+
+CREATE PROCEDURE [PR_Contents_Mood_Update]
+    @MoodID int,
+    @GeneralID int,
+    @M0 int,
+    @M1 int,
+    @M2 int,
+    @M3 int,
+    @M4 int,
+    @M5 int,
+    @M6 int,
+    @M7 int,
+    @M8 int,
+    @M9 int,
+    @M10 int,
+    @M11 int,
+    @M12 int,
+    @M13 int,
+    @M14 int,
+    @M15 int,
+    @M16 int,
+    @M17 int,
+    @M18 int,
+    @M19 int
+AS
+UPDATE [PE_Mood] SET [MoodID] = @MoodID, [M0] = @M0, [M1] = @M1, [M2] = @M2, [M3] = @M3, [M4] = @M4, [M5] = @M5, [M6] = @M6, [M7] = @M7, [M8] = @M8, [M9] = @M9, [M10] = @M10, [M11] = @M11, [M12] = @M12, [M13] = @M13, [M14] = @M14, [M15] = @M15, [M16] = @M16, [M17] = @M17, [M18] = @M18, [M19] = @M19
+WHERE [GeneralID] = @GeneralID
+GO
+
+-- 工作流：流程、流程的步骤（审核通过与退回时分别设为的状态）、步骤可处理的状态与角色，以及状态的名称。
+CREATE TABLE [PE_WorkFlows] (
+    [FlowID] int NOT NULL PRIMARY KEY,
+    [FlowName] nvarchar(50) NULL,
+    [Description] nvarchar(255) NULL
+)
+GO
+
+CREATE TABLE [PE_FlowProcess] (
+    [FlowID] int NOT NULL,
+    [ProcessID] int NOT NULL,
+    [ProcessName] nvarchar(50) NULL,
+    [Description] nvarchar(255) NULL,
+    [PassActionName] nvarchar(50) NULL,
+    [PassActionStatus] int NOT NULL DEFAULT (0),
+    [RejectActionName] nvarchar(50) NULL,
+    [RejectActionStatus] int NOT NULL DEFAULT (0),
+    CONSTRAINT [PK_PE_FlowProcess] PRIMARY KEY ([FlowID], [ProcessID])
+)
+GO
+
+CREATE TABLE [PE_ProcessStatusCode] (
+    [FlowID] int NOT NULL,
+    [ProcessID] int NOT NULL,
+    [StatusCode] int NOT NULL,
+    CONSTRAINT [PK_PE_ProcessStatusCode] PRIMARY KEY ([FlowID], [ProcessID], [StatusCode])
+)
+GO
+
+CREATE TABLE [PE_Process_Roles] (
+    [FlowID] int NOT NULL,
+    [ProcessID] int NOT NULL,
+    [RoleID] int NOT NULL,
+    CONSTRAINT [PK_PE_Process_Roles] PRIMARY KEY ([FlowID], [ProcessID], [RoleID])
+)
+GO
+
+CREATE TABLE [PE_Status] (
+    [StatusCode] int NOT NULL PRIMARY KEY,
+    [StatusName] nvarchar(50) NULL,
+    [StatusType] int NOT NULL DEFAULT (0)
+)
+GO
+
+-- 系统状态（StatusType 0）；工作流的状态码在 1 到 98 之间
+INSERT INTO [PE_Status] ([StatusCode], [StatusName], [StatusType]) VALUES (-3, N'已删除', 0)
+INSERT INTO [PE_Status] ([StatusCode], [StatusName], [StatusType]) VALUES (-2, N'退稿', 0)
+INSERT INTO [PE_Status] ([StatusCode], [StatusName], [StatusType]) VALUES (-1, N'草稿', 0)
+INSERT INTO [PE_Status] ([StatusCode], [StatusName], [StatusType]) VALUES (0, N'待审核', 0)
+INSERT INTO [PE_Status] ([StatusCode], [StatusName], [StatusType]) VALUES (99, N'终审通过', 0)
+GO
+
+-- 签收：需签收的内容与签收记录
+CREATE TABLE [PE_SigninContent] (
+    [GeneralID] int NOT NULL PRIMARY KEY,
+    [Title] nvarchar(255) NULL,
+    [SigninType] int NOT NULL DEFAULT (0),
+    [Priority] int NOT NULL DEFAULT (0),
+    [EndTime] datetime NULL,
+    [Status] int NOT NULL DEFAULT (0)
+)
+GO
+
+CREATE TABLE [PE_SigninLog] (
+    [GeneralID] int NOT NULL,
+    [UserName] nvarchar(50) NOT NULL,
+    [IsSignin] bit NOT NULL DEFAULT (0),
+    [SigninTime] datetime NULL,
+    [IP] nvarchar(50) NULL,
+    CONSTRAINT [PK_PE_SigninLog] PRIMARY KEY ([GeneralID], [UserName])
+)
+GO
+
+-- 内容的种子：文章模型（自定义字段在 PE_U_Article 中），绑定了它的栏目"新闻中心"，一个一步审核的流程。
+INSERT INTO [PE_Model] ([ModelID], [ModelName], [ModelType], [Description], [TableName], [ItemName], [ItemUnit], [ItemIcon], [Field],
+    [AddInfoFilePath], [ManageInfoFilePath], [PreviewInfoFilePath], [CommentManageTemplate])
+VALUES (1, N'文章模型', 1, N'系统提供的文章模型', N'PE_U_Article', N'文章', N'篇', N'Article.gif', N'<?xml version="1.0" encoding="utf-16"?><ArrayOfFieldInfo><FieldInfo><Id>Title</Id><FieldName>Title</FieldName><FieldAlias>标题</FieldAlias><FieldType>SingleLine</FieldType><FieldLevel>0</FieldLevel><Settings><string>255</string><string>50</string><string>0</string></Settings><Description /><Tips>内容的标题</Tips><DefaultValue></DefaultValue><EnableNull>true</EnableNull><OrderId>1</OrderId><Disabled>false</Disabled><EnableShowOnSearchForm>false</EnableShowOnSearchForm><EnableFilter>true</EnableFilter></FieldInfo><FieldInfo><Id>Author</Id><FieldName>Author</FieldName><FieldAlias>作者</FieldAlias><FieldType>SingleLine</FieldType><FieldLevel>1</FieldLevel><Settings><string>50</string><string>20</string><string>0</string></Settings><Description /><Tips></Tips><DefaultValue></DefaultValue><EnableNull>false</EnableNull><OrderId>2</OrderId><Disabled>false</Disabled><EnableShowOnSearchForm>false</EnableShowOnSearchForm><EnableFilter>true</EnableFilter></FieldInfo><FieldInfo><Id>CopyFrom</Id><FieldName>CopyFrom</FieldName><FieldAlias>来源</FieldAlias><FieldType>SingleLine</FieldType><FieldLevel>1</FieldLevel><Settings><string>50</string><string>20</string><string>0</string></Settings><Description /><Tips></Tips><DefaultValue></DefaultValue><EnableNull>false</EnableNull><OrderId>3</OrderId><Disabled>false</Disabled><EnableShowOnSearchForm>false</EnableShowOnSearchForm><EnableFilter>true</EnableFilter></FieldInfo><FieldInfo><Id>Keyword</Id><FieldName>Keyword</FieldName><FieldAlias>关键字</FieldAlias><FieldType>SingleLine</FieldType><FieldLevel>1</FieldLevel><Settings><string>255</string><string>50</string><string>0</string></Settings><Description /><Tips>多个关键字以 | 分隔</Tips><DefaultValue></DefaultValue><EnableNull>false</EnableNull><OrderId>4</OrderId><Disabled>false</Disabled><EnableShowOnSearchForm>false</EnableShowOnSearchForm><EnableFilter>true</EnableFilter></FieldInfo><FieldInfo><Id>Content</Id><FieldName>Content</FieldName><FieldAlias>内容</FieldAlias><FieldType>Content</FieldType><FieldLevel>1</FieldLevel><Settings></Settings><Description /><Tips></Tips><DefaultValue></DefaultValue><EnableNull>true</EnableNull><OrderId>5</OrderId><Disabled>false</Disabled><EnableShowOnSearchForm>false</EnableShowOnSearchForm><EnableFilter>true</EnableFilter></FieldInfo><FieldInfo><Id>UpdateTime</Id><FieldName>UpdateTime</FieldName><FieldAlias>更新时间</FieldAlias><FieldType>DateTimeType</FieldType><FieldLevel>0</FieldLevel><Settings></Settings><Description /><Tips></Tips><DefaultValue></DefaultValue><EnableNull>false</EnableNull><OrderId>6</OrderId><Disabled>false</Disabled><EnableShowOnSearchForm>false</EnableShowOnSearchForm><EnableFilter>true</EnableFilter></FieldInfo><FieldInfo><Id>Status</Id><FieldName>Status</FieldName><FieldAlias>状态</FieldAlias><FieldType>Status</FieldType><FieldLevel>0</FieldLevel><Settings></Settings><Description /><Tips></Tips><DefaultValue>0</DefaultValue><EnableNull>false</EnableNull><OrderId>7</OrderId><Disabled>false</Disabled><EnableShowOnSearchForm>false</EnableShowOnSearchForm><EnableFilter>true</EnableFilter></FieldInfo></ArrayOfFieldInfo>',
+    N'Content.aspx', N'ContentManage.aspx', N'ContentView.aspx', N'内容页/评论页.html')
+GO
+
+INSERT INTO [PE_Nodes] ([NodeID], [NodeName], [NodeType], [NodeDir], [NodeIdentifier], [ParentID], [ParentPath], [ParentDir], [Depth], [RootID],
+    [ArrChildID], [OrderID], [WorkFlowID], [ListPageHtmlRule], [ContentPageHtmlRule], [ListPagePostFix])
+VALUES (1, N'新闻中心', 0, N'News', N'News', 0, N'0', N'/', 0, 1, N'1', 1, -1, N'index{$pageid}.html', N'{$infoid}.html', N'.html')
+GO
+
+INSERT INTO [PE_Nodes_Model_Template] ([NodeID], [ModelID], [DefaultTemplateFile]) VALUES (1, 1, N'')
+GO
+
+INSERT INTO [PE_WorkFlows] ([FlowID], [FlowName], [Description]) VALUES (1, N'一级审核', N'由编辑审核通过')
+INSERT INTO [PE_FlowProcess] ([FlowID], [ProcessID], [ProcessName], [Description], [PassActionName], [PassActionStatus], [RejectActionName], [RejectActionStatus])
+VALUES (1, 1, N'编辑审核', N'', N'审核通过', 99, N'退稿', -2)
+INSERT INTO [PE_ProcessStatusCode] ([FlowID], [ProcessID], [StatusCode]) VALUES (1, 1, 0)
+GO

@@ -1,14 +1,26 @@
+using System;
 using System.Collections.ObjectModel;
 using DradeZo.SiteFactory.Enumerations;
 
 namespace DradeZo.SiteFactory.Model.CommonModel
 {
     /// <summary>
-    /// 模型字段
+    /// 模型字段（内容模型 PE_Model.Field 中的一项）
     /// </summary>
+    [Serializable]
     public class FieldInfo
     {
         #region 属性
+
+        private string m_Id;
+        /// <summary>
+        /// 字段标识
+        /// </summary>
+        public string Id
+        {
+            get { return m_Id; }
+            set { m_Id = value; }
+        }
 
         private string m_FieldName;
         /// <summary>
@@ -100,6 +112,58 @@ namespace DradeZo.SiteFactory.Model.CommonModel
             set { m_EnableNull = value; }
         }
 
+        private int m_OrderId;
+        /// <summary>
+        /// 排序
+        /// </summary>
+        public int OrderId
+        {
+            get { return m_OrderId; }
+            set { m_OrderId = value; }
+        }
+
+        private bool m_Disabled;
+        /// <summary>
+        /// 是否禁用（禁用的字段不出现在录入表单中）
+        /// </summary>
+        public bool Disabled
+        {
+            get { return m_Disabled; }
+            set { m_Disabled = value; }
+        }
+
+        private bool m_EnableShowOnSearchForm;
+        /// <summary>
+        /// 是否在搜索表单中显示
+        /// </summary>
+        public bool EnableShowOnSearchForm
+        {
+            get { return m_EnableShowOnSearchForm; }
+            set { m_EnableShowOnSearchForm = value; }
+        }
+
+        private bool m_EnableFilter;
+        /// <summary>
+        /// 是否过滤字段值中的危险代码
+        /// </summary>
+        public bool EnableFilter
+        {
+            get { return m_EnableFilter; }
+            set { m_EnableFilter = value; }
+        }
+
         #endregion
+
+        /// <summary>
+        /// 以 settings 的各项作为字段的设置
+        /// </summary>
+        public void CopyToSettings(Collection<string> settings)
+        {
+            m_Settings = new Collection<string>();
+            foreach (string setting in settings)
+            {
+                m_Settings.Add(setting);
+            }
+        }
     }
 }
