@@ -12,6 +12,7 @@ using DradeZo.SiteFactory.Enumerations;
 using DradeZo.SiteFactory.Bll;
 using DradeZo.SiteFactory.Web.UI;
 using DradeZo.SiteFactory.Model.CommonModel;
+using DradeZo.SiteFactory.Model.Contents;
 using System.Text;
 using DradeZo.Framework.Components;
 

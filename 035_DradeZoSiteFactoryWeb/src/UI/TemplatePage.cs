@@ -1,4 +1,5 @@
 using System;
+using DradeZo.Framework.Components;
 using DradeZo.SiteFactory.Bll.Templates;
 using DradeZo.TemplateEngine.Model;
 
@@ -33,6 +34,17 @@ namespace DradeZo.SiteFactory.Web.UI
         /// </summary>
         public virtual void OnInitTemplateInfo(EventArgs e)
         {
+        }
+
+        /// <summary>
+        /// 要求会员已登录：没有登录时显示 message
+        /// </summary>
+        protected void CheckIsAuthenticated(string message)
+        {
+            if (!PEContext.Current.User.Identity.IsAuthenticated)
+            {
+                WriteErrMsg(message);
+            }
         }
 
         /// <summary>

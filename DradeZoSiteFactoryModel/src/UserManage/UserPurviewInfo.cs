@@ -41,6 +41,16 @@ namespace DradeZo.SiteFactory.Model.UserManage
             set { m_AllCheckCode = value; }
         }
 
+        private int m_MaxPublicInfoOneDay;
+        /// <summary>
+        /// 每天最多可发表的内容数，0 为不限
+        /// </summary>
+        public int MaxPublicInfoOneDay
+        {
+            get { return m_MaxPublicInfoOneDay; }
+            set { m_MaxPublicInfoOneDay = value; }
+        }
+
         #endregion
     }
 }

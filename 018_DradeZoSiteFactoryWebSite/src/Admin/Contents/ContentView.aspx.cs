@@ -19,7 +19,6 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Contents
     using DradeZo.SiteFactory.WebSite.Controls;
     using System.Text;
     using System.Web.UI.HtmlControls;
-    using DradeZo.SiteFactory.Bll.Shop;
 
     public class ContentView : AdminPage
     {
@@ -285,17 +284,17 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Contents
         {
             if (enableSignin)
             {
-                SignInContentInfo signInContentInfo = SignInContent.GetSignInContentByGeneralId(generalId);
+                global::DradeZo.Model.Contents.SigninContentInfo signInContentInfo = global::DradeZo.Contents.SigninContent.GetSigninContentByGeneralId(generalId);
                 if (signInContentInfo.IsNull == false)
                 {
-                    LblSigninType.Text = EnumToHtml(signInContentInfo.SignInType);
+                    LblSigninType.Text = EnumToHtml(signInContentInfo.SigninType);
                     LblEndTime.Text = signInContentInfo.EndTime.ToString();
                     LblPriority.Text = signInContentInfo.Priority.ToString();
                     LblStatus.Text = EnumToHtml(signInContentInfo.Status);
                 }
 
                 ////签收日志
-                RptSigninLog.DataSource = SignInLog.GetList(generalId);
+                RptSigninLog.DataSource = global::DradeZo.Contents.SigninLog.GetList(generalId);
                 RptSigninLog.DataBind();
             }
         }

@@ -1,0 +1,1 @@
+<%@ WebService Language="C#" Class="DradeZo.SiteFactory.WebSite.Admin.Contents.GetHashKeyProgressService" %>
