@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Data.Common;
 using System.Text.RegularExpressions;
 
-namespace UpgradeDatabase
+namespace SiteFactory.UpgradeDatabase
 {
     /// <summary>
     /// Moves PE_Class rows into PE_Nodes, placing each old top-level class under a per-channel node
@@ -49,6 +49,15 @@ namespace UpgradeDatabase
                             // The LEFT JOIN keeps classes whose channel row is missing; their
                             // ChannelDir and ChannelOrderID come back null.
                             return "select PE_Class.*,PE_Channel.ChannelDir,PE_Channel.OrderID AS ChannelOrderID from PE_Class LEFT JOIN PE_Channel ON PE_Class.ChannelID = PE_Channel.ChannelID order by ClassID asc";
+            }
+        }
+        public override bool IsPageingSelect
+        {
+            get
+            {
+                // Classes are read through SelectCommandText, which joins each to its channel's
+                // directory; a page of PE_Class alone would lack ChannelDir.
+                return false;
             }
         }
         protected override bool IsClearTable
@@ -240,8 +249,8 @@ namespace UpgradeDatabase
         {
             // Old class type 2 becomes a single page node, and every other type becomes an
             // ordinary node.
-            return (fieldValue == 2 ? (int)VelraNex.Model.ItemInfo.NodeType.SinglePage : 
-                (int)VelraNex.Model.ItemInfo.NodeType.OrdinaryNode).ToString();
+            return (fieldValue == 2 ? (int)DradeZo.SiteFactory.Enumerations.NodeType.SinglePage : 
+                (int)DradeZo.SiteFactory.Enumerations.NodeType.OrdinaryNode).ToString();
         }
         /// <summary>
         /// 转换OrderID字段
@@ -280,8 +289,8 @@ namespace UpgradeDatabase
         protected string ConvertSettingsField(NullableDataReader rdrSource)
         {
             //序列化
-            VelraNex.Model.ItemInfo.NodeSettingInfo settings = new VelraNex.Model.ItemInfo.NodeSettingInfo();
-            VelraNex.Common.Function.Serialize<VelraNex.Model.ItemInfo.NodeSettingInfo> serializer = new VelraNex.Common.Function.Serialize<VelraNex.Model.ItemInfo.NodeSettingInfo>();
+            DradeZo.SiteFactory.Model.Contents.NodeSettingInfo settings = new DradeZo.SiteFactory.Model.Contents.NodeSettingInfo();
+            DradeZo.Framework.Common.Serialize<DradeZo.SiteFactory.Model.Contents.NodeSettingInfo> serializer = new DradeZo.Framework.Common.Serialize<DradeZo.SiteFactory.Model.Contents.NodeSettingInfo>();
             return serializer.SerializeField(settings);
         }
         /// <summary>

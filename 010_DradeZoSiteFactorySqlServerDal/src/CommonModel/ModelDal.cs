@@ -41,11 +41,11 @@ namespace DradeZo.SiteFactory.SqlServerDal.CommonModel
         public bool Add(ModelInfo modelInfo)
         {
             const string strSql = @"INSERT INTO PE_Model (ModelID, ModelName, ModelType, Description, TableName, ItemName, ItemUnit, ItemIcon,
-                IsCountHits, Disabled, Field, DefaultTemplateFile, EnableCharge, EnableSignin, EnableValidCode, AddInfoFilePath,
+                IsCountHits, Disabled, Field, DefaultTemplateFile, EnableCharge, EnableSignin, EnableVerificationCode, AddInfoFilePath,
                 ManageInfoFilePath, PreviewInfoFilePath, BatchInfoFilePath, Character, MaxPerUser, PrintTemplate, CommentManageTemplate,
                 SearchTemplate, AdvanceSearchFormTemplate, AdvanceSearchTemplate, UserAddContentTemplate)
                 VALUES (@ModelID, @ModelName, @ModelType, @Description, @TableName, @ItemName, @ItemUnit, @ItemIcon,
-                @IsCountHits, @Disabled, @Field, @DefaultTemplateFile, @EnableCharge, @EnableSignin, @EnableValidCode, @AddInfoFilePath,
+                @IsCountHits, @Disabled, @Field, @DefaultTemplateFile, @EnableCharge, @EnableSignin, @EnableVerificationCode, @AddInfoFilePath,
                 @ManageInfoFilePath, @PreviewInfoFilePath, @BatchInfoFilePath, @Character, @MaxPerUser, @PrintTemplate, @CommentManageTemplate,
                 @SearchTemplate, @AdvanceSearchFormTemplate, @AdvanceSearchTemplate, @UserAddContentTemplate)";
             if (!DBHelper.ExecuteSql("CREATE TABLE [" + modelInfo.TableName + "] ([ID] int NOT NULL PRIMARY KEY)"))
@@ -61,7 +61,7 @@ namespace DradeZo.SiteFactory.SqlServerDal.CommonModel
             const string strSql = @"UPDATE PE_Model SET ModelName = @ModelName, ModelType = @ModelType, Description = @Description,
                 TableName = @TableName, ItemName = @ItemName, ItemUnit = @ItemUnit, ItemIcon = @ItemIcon, IsCountHits = @IsCountHits,
                 Disabled = @Disabled, Field = @Field, DefaultTemplateFile = @DefaultTemplateFile, EnableCharge = @EnableCharge,
-                EnableSignin = @EnableSignin, EnableValidCode = @EnableValidCode, AddInfoFilePath = @AddInfoFilePath,
+                EnableSignin = @EnableSignin, EnableVerificationCode = @EnableVerificationCode, AddInfoFilePath = @AddInfoFilePath,
                 ManageInfoFilePath = @ManageInfoFilePath, PreviewInfoFilePath = @PreviewInfoFilePath, BatchInfoFilePath = @BatchInfoFilePath,
                 Character = @Character, MaxPerUser = @MaxPerUser, PrintTemplate = @PrintTemplate, CommentManageTemplate = @CommentManageTemplate,
                 SearchTemplate = @SearchTemplate, AdvanceSearchFormTemplate = @AdvanceSearchFormTemplate,
@@ -215,7 +215,7 @@ namespace DradeZo.SiteFactory.SqlServerDal.CommonModel
             parameters.AddInParameter("@DefaultTemplateFile", DbType.String, modelInfo.DefaultTemplateFile);
             parameters.AddInParameter("@EnableCharge", DbType.Boolean, modelInfo.EnableCharge);
             parameters.AddInParameter("@EnableSignin", DbType.Boolean, modelInfo.EnableSignIn);
-            parameters.AddInParameter("@EnableValidCode", DbType.Boolean, modelInfo.EnableValidCode);
+            parameters.AddInParameter("@EnableVerificationCode", DbType.Boolean, modelInfo.EnableVerificationCode);
             parameters.AddInParameter("@AddInfoFilePath", DbType.String, modelInfo.AddInfoFilePath);
             parameters.AddInParameter("@ManageInfoFilePath", DbType.String, modelInfo.ManageInfoFilePath);
             parameters.AddInParameter("@PreviewInfoFilePath", DbType.String, modelInfo.PreviewInfoFilePath);
@@ -248,7 +248,7 @@ namespace DradeZo.SiteFactory.SqlServerDal.CommonModel
             modelInfo.DefaultTemplateFile = rdr.GetString("DefaultTemplateFile");
             modelInfo.EnableCharge = rdr.GetBoolean("EnableCharge");
             modelInfo.EnableSignIn = rdr.GetBoolean("EnableSignin");
-            modelInfo.EnableValidCode = rdr.GetBoolean("EnableValidCode");
+            modelInfo.EnableVerificationCode = rdr.GetBoolean("EnableVerificationCode");
             modelInfo.AddInfoFilePath = rdr.GetString("AddInfoFilePath");
             modelInfo.ManageInfoFilePath = rdr.GetString("ManageInfoFilePath");
             modelInfo.PreviewInfoFilePath = rdr.GetString("PreviewInfoFilePath");

@@ -165,6 +165,7 @@ CREATE TABLE [dbo].[PE_Users] (
     [Balance] [money] NULL,
     [UserPoint] [int] NULL,
     [UserExp] [int] NULL,
+    [QAPoint] [int] NULL,
     [ConsumeMoney] [money] NULL,
     [ConsumePoint] [int] NULL,
     [ConsumeExp] [int] NULL,
@@ -1020,7 +1021,7 @@ WHERE [NodeId] = @NodeId
 GO
 
 -- Contents
--- 内容管理：栏目、内容模型与字段、内容、专题、评论、心情指数、工作流、签收。
+-- 内容管理（数据库升级程序也写入这些表）：栏目、内容模型与字段、内容、专题、评论、心情指数、工作流、签收。
 -- 列与参数取自 010 SqlServerDal/Contents、CommonModel、WorkFlows 与 Admin/Contents；编号由数据访问层取最大值加一后传入。
 
 -- 栏目：ParentPath 为各级父栏目ID（从 0 起以逗号分隔），ArrChildID 为本栏目及所有子栏目的ID；
@@ -1056,7 +1057,31 @@ CREATE TABLE [PE_Nodes] (
     [UploadDir] nvarchar(255) NULL,
     [UpLoadDirRule] nvarchar(255) NULL,
     [DefaultTemplateFile] nvarchar(255) NULL,
-    [Settings] ntext NULL
+    [Settings] ntext NULL,
+    [NodePicUrl] nvarchar(255) NULL,
+    [Meta_Keywords] ntext NULL,
+    [Meta_Description] ntext NULL,
+    [ShowOnMenu] bit NULL,
+    [ShowOnPath] bit NULL,
+    [ShowOnMap] bit NULL,
+    [ShowOnList_Index] bit NULL,
+    [ShowOnList_Parent] bit NULL,
+    [Creater] nvarchar(50) NULL,
+    [InheritPurviewFromParent] bit NULL,
+    [HitsOfHot] int NULL,
+    [OpenType] int NULL,
+    [ItemCount] int NULL,
+    [ItemChecked] int NULL,
+    [CommentCount] int NULL,
+    [Custom_Content] ntext NULL,
+    [AutoCreateHtmlType] int NULL,
+    [ItemAspxFileName] nvarchar(255) NULL,
+    [RelateNode] nvarchar(255) NULL,
+    [RelateSpecial] nvarchar(255) NULL,
+    [ContainChildTemplateFile] nvarchar(255) NULL,
+    [ItemOpenType] int NULL,
+    [ItemListOrderType] int NULL,
+    [LinkUrl] nvarchar(255) NULL
 )
 GO
 
@@ -1076,7 +1101,7 @@ CREATE TABLE [PE_Model] (
     [DefaultTemplateFile] nvarchar(255) NULL,
     [EnableCharge] bit NOT NULL DEFAULT (0),
     [EnableSignin] bit NOT NULL DEFAULT (0),
-    [EnableValidCode] bit NOT NULL DEFAULT (0),
+    [EnableVerificationCode] bit NOT NULL DEFAULT (0),
     [AddInfoFilePath] nvarchar(255) NULL,
     [ManageInfoFilePath] nvarchar(255) NULL,
     [PreviewInfoFilePath] nvarchar(255) NULL,
@@ -1088,7 +1113,13 @@ CREATE TABLE [PE_Model] (
     [SearchTemplate] nvarchar(255) NULL,
     [AdvanceSearchFormTemplate] nvarchar(255) NULL,
     [AdvanceSearchTemplate] nvarchar(255) NULL,
-    [UserAddContentTemplate] nvarchar(255) NULL
+    [UserAddContentTemplate] nvarchar(255) NULL,
+    [EnableVote] bit NULL,
+    [ChargeTips] ntext NULL,
+    [NeedPointChargeTips] ntext NULL,
+    [OutTimeChargeTips] ntext NULL,
+    [UsePointChargeTips] ntext NULL,
+    [AnonymouseTemplate] nvarchar(255) NULL
 )
 GO
 
@@ -1134,7 +1165,11 @@ CREATE TABLE [PE_CommonModel] (
     [SigninType] int NOT NULL DEFAULT (0),
     [DefaultPicUrl] nvarchar(255) NULL,
     [UploadFiles] ntext NULL,
-    [InfoID] nvarchar(max) NULL
+    [InfoID] nvarchar(max) NULL,
+    [TitleFontColor] nvarchar(50) NULL,
+    [TitleFontType] nvarchar(50) NULL,
+    [IncludePic] nvarchar(50) NULL,
+    [ShowCommentLink] bit NULL
 )
 GO
 
@@ -1209,7 +1244,8 @@ CREATE TABLE [PE_Comment] (
     [Reply] ntext NULL,
     [ReplyAdmin] nvarchar(50) NULL,
     [ReplyDatetime] datetime NULL,
-    [ReplyIsPrivate] bit NOT NULL DEFAULT (0)
+    [ReplyIsPrivate] bit NOT NULL DEFAULT (0),
+    [UpdateTime] datetime NULL
 )
 GO
 
@@ -1419,12 +1455,12 @@ CREATE TABLE [PE_SigninContent] (
 GO
 
 CREATE TABLE [PE_SigninLog] (
+    [ID] int IDENTITY (1, 1) NOT NULL PRIMARY KEY,
     [GeneralID] int NOT NULL,
     [UserName] nvarchar(50) NOT NULL,
     [IsSignin] bit NOT NULL DEFAULT (0),
     [SigninTime] datetime NULL,
-    [IP] nvarchar(50) NULL,
-    CONSTRAINT [PK_PE_SigninLog] PRIMARY KEY ([GeneralID], [UserName])
+    [IP] nvarchar(50) NULL
 )
 GO
 
@@ -1447,4 +1483,928 @@ INSERT INTO [PE_WorkFlows] ([FlowID], [FlowName], [Description]) VALUES (1, N'�
 INSERT INTO [PE_FlowProcess] ([FlowID], [ProcessID], [ProcessName], [Description], [PassActionName], [PassActionStatus], [RejectActionName], [RejectActionStatus])
 VALUES (1, 1, N'编辑审核', N'', N'审核通过', 99, N'退稿', -2)
 INSERT INTO [PE_ProcessStatusCode] ([FlowID], [ProcessID], [StatusCode]) VALUES (1, 1, 0)
+-- Accessories：邮件订阅、数据字典（选项集）、地区、关键字、来源、作者、短消息、在线支付平台、上传文件。
+-- 列取自 010 SqlServerDal/Accessories 与升级程序写入的列。
+
+-- 邮件订阅人、订阅项目及订阅关系
+CREATE TABLE [dbo].[PE_MailList] (
+    [ID] [int] IDENTITY(1,1) NOT NULL,
+    [Email] [nvarchar](100) NOT NULL,
+    CONSTRAINT [PK_PE_MailList] PRIMARY KEY ([ID])
+)
+GO
+
+CREATE TABLE [dbo].[PE_SubscriptionItems] (
+    [Id] [int] IDENTITY(1,1) NOT NULL,
+    [Name] [nvarchar](50) NOT NULL,
+    CONSTRAINT [PK_PE_SubscriptionItems] PRIMARY KEY ([Id])
+)
+GO
+
+CREATE TABLE [dbo].[PE_MailList_SubscriptionItem] (
+    [MailListId] [int] NOT NULL,
+    [SubscriptionItemId] [int] NOT NULL,
+    CONSTRAINT [PK_PE_MailList_SubscriptionItem] PRIMARY KEY ([MailListId], [SubscriptionItemId])
+)
+GO
+
+-- 数据字典：FieldValue 各项以 $ 分隔，每项为“文本|是否启用|是否默认”，项的序号（从 0 起）为它的值。
+CREATE TABLE [dbo].[PE_Dictionary] (
+    [FieldID] [int] IDENTITY(1,1) NOT NULL,
+    [Title] [nvarchar](50) NOT NULL,
+    [TableName] [nvarchar](50) NOT NULL,
+    [FieldName] [nvarchar](50) NOT NULL,
+    [FieldValue] [ntext] NULL,
+    CONSTRAINT [PK_PE_Dictionary] PRIMARY KEY ([FieldID])
+)
+GO
+
+INSERT [dbo].[PE_Dictionary] ([Title], [TableName], [FieldName], [FieldValue]) VALUES (N'区域', N'PE_Client', N'Area', N'华北|1|1$华东|1|0$华南|1|0$华中|1|0$西南|1|0$西北|1|0$东北|1|0$')
+INSERT [dbo].[PE_Dictionary] ([Title], [TableName], [FieldName], [FieldValue]) VALUES (N'行业', N'PE_Client', N'ClientField', N'制造业|1|1$服务业|1|0$信息技术|1|0$金融|1|0$教育|1|0$政府|1|0$其他|1|0$')
+INSERT [dbo].[PE_Dictionary] ([Title], [TableName], [FieldName], [FieldValue]) VALUES (N'价值评估', N'PE_Client', N'ValueLevel', N'高|1|0$中|1|1$低|1|0$')
+INSERT [dbo].[PE_Dictionary] ([Title], [TableName], [FieldName], [FieldValue]) VALUES (N'信用等级', N'PE_Client', N'CreditLevel', N'优|1|0$良|1|1$中|1|0$差|1|0$')
+INSERT [dbo].[PE_Dictionary] ([Title], [TableName], [FieldName], [FieldValue]) VALUES (N'重要程度', N'PE_Client', N'Importance', N'重要|1|0$一般|1|1$不重要|1|0$')
+INSERT [dbo].[PE_Dictionary] ([Title], [TableName], [FieldName], [FieldValue]) VALUES (N'关系等级', N'PE_Client', N'ConnectionLevel', N'密切|1|0$一般|1|1$较少|1|0$')
+INSERT [dbo].[PE_Dictionary] ([Title], [TableName], [FieldName], [FieldValue]) VALUES (N'客户来源', N'PE_Client', N'SourceType', N'电话来访|1|1$网站|1|0$朋友介绍|1|0$展会|1|0$其他|1|0$')
+INSERT [dbo].[PE_Dictionary] ([Title], [TableName], [FieldName], [FieldValue]) VALUES (N'阶段', N'PE_Client', N'PhaseType', N'潜在客户|1|1$意向客户|1|0$签约客户|1|0$流失客户|1|0$')
+INSERT [dbo].[PE_Dictionary] ([Title], [TableName], [FieldName], [FieldValue]) VALUES (N'客户组别', N'PE_Client', N'GroupID', N'普通客户|1|1$重点客户|1|0$合作伙伴|1|0$')
+INSERT [dbo].[PE_Dictionary] ([Title], [TableName], [FieldName], [FieldValue]) VALUES (N'行业地位', N'PE_Company', N'StatusInField', N'领先|1|0$一般|1|1$落后|1|0$')
+INSERT [dbo].[PE_Dictionary] ([Title], [TableName], [FieldName], [FieldValue]) VALUES (N'公司规模', N'PE_Company', N'CompanySize', N'50人以下|1|1$50-200人|1|0$200-1000人|1|0$1000人以上|1|0$')
+INSERT [dbo].[PE_Dictionary] ([Title], [TableName], [FieldName], [FieldValue]) VALUES (N'经营状态', N'PE_Company', N'ManagementForms', N'正常经营|1|1$停业|1|0$注销|1|0$')
+INSERT [dbo].[PE_Dictionary] ([Title], [TableName], [FieldName], [FieldValue]) VALUES (N'联系方式', N'PE_ClientAnnal', N'RelationType', N'电话|1|1$拜访|1|0$邮件|1|0$传真|1|0$其他|1|0$')
+INSERT [dbo].[PE_Dictionary] ([Title], [TableName], [FieldName], [FieldValue]) VALUES (N'投诉方式', N'PE_ComplainItem', N'ComplainMode', N'电话|1|1$邮件|1|0$来访|1|0$网站|1|0$')
+INSERT [dbo].[PE_Dictionary] ([Title], [TableName], [FieldName], [FieldValue]) VALUES (N'投诉类型', N'PE_ComplainItem', N'ComplainType', N'产品质量|1|1$服务态度|1|0$交货延误|1|0$其他|1|0$')
+INSERT [dbo].[PE_Dictionary] ([Title], [TableName], [FieldName], [FieldValue]) VALUES (N'紧急程度', N'PE_ComplainItem', N'MagnitudeOfExigence', N'一般|1|1$紧急|1|0$非常紧急|1|0$')
+INSERT [dbo].[PE_Dictionary] ([Title], [TableName], [FieldName], [FieldValue]) VALUES (N'收入', N'PE_Contacter', N'Income', N'1000元以下|1|1$1000-3000元|1|0$3000-5000元|1|0$5000-10000元|1|0$10000元以上|1|0$')
+INSERT [dbo].[PE_Dictionary] ([Title], [TableName], [FieldName], [FieldValue]) VALUES (N'学历', N'PE_Contacter', N'Education', N'初中及以下|1|0$高中|1|0$大专|1|0$本科|1|1$硕士|1|0$博士|1|0$')
+INSERT [dbo].[PE_Dictionary] ([Title], [TableName], [FieldName], [FieldValue]) VALUES (N'满意程度', N'PE_ServiceItem', N'ConfirmScore', N'非常满意|1|0$满意|1|1$一般|1|0$不满意|1|0$')
+INSERT [dbo].[PE_Dictionary] ([Title], [TableName], [FieldName], [FieldValue]) VALUES (N'服务结果', N'PE_ServiceItem', N'Result', N'已解决|1|1$部分解决|1|0$未解决|1|0$')
+INSERT [dbo].[PE_Dictionary] ([Title], [TableName], [FieldName], [FieldValue]) VALUES (N'服务方式', N'PE_ServiceItem', N'ServiceMode', N'电话|1|1$上门|1|0$远程|1|0$邮件|1|0$')
+INSERT [dbo].[PE_Dictionary] ([Title], [TableName], [FieldName], [FieldValue]) VALUES (N'服务类型', N'PE_ServiceItem', N'ServiceType', N'咨询|1|1$安装|1|0$维修|1|0$培训|1|0$')
+INSERT [dbo].[PE_Dictionary] ([Title], [TableName], [FieldName], [FieldValue]) VALUES (N'花费时间', N'PE_ServiceItem', N'TakeTime', N'半小时以内|1|1$半小时到一小时|1|0$一小时到半天|1|0$半天以上|1|0$')
+INSERT [dbo].[PE_Dictionary] ([Title], [TableName], [FieldName], [FieldValue]) VALUES (N'厂商分类', N'PE_Producer', N'ProducerType', N'大陆厂商|1|1$港台厂商|1|0$日韩厂商|1|0$欧美厂商|1|0$其他厂商|1|0$')
+INSERT [dbo].[PE_Dictionary] ([Title], [TableName], [FieldName], [FieldValue]) VALUES (N'品牌分类', N'PE_Trademark', N'TrademarkType', N'大陆品牌|1|1$港台品牌|1|0$日韩品牌|1|0$欧美品牌|1|0$其他品牌|1|0$')
+INSERT [dbo].[PE_Dictionary] ([Title], [TableName], [FieldName], [FieldValue]) VALUES (N'订单类型', N'PE_Orders', N'OrderType', N'普通订单|1|1$团购订单|1|0$批发订单|1|0$')
+GO
+
+-- 地区：每行为一个区县，带它所属的国家、省和市
+CREATE TABLE [dbo].[PE_Region] (
+    [RegionID] [int] IDENTITY(1,1) NOT NULL,
+    [Country] [nvarchar](50) NULL,
+    [Province] [nvarchar](50) NULL,
+    [City] [nvarchar](50) NULL,
+    [Area] [nvarchar](50) NULL,
+    [PostCode] [nvarchar](20) NULL,
+    [AreaCode] [nvarchar](20) NULL,
+    CONSTRAINT [PK_PE_Region] PRIMARY KEY ([RegionID])
+)
+GO
+
+INSERT [dbo].[PE_Region] ([Country], [Province], [City], [Area], [PostCode], [AreaCode]) VALUES (N'中华人民共和国', N'北京市', N'北京市', N'东城区', N'100010', N'010')
+INSERT [dbo].[PE_Region] ([Country], [Province], [City], [Area], [PostCode], [AreaCode]) VALUES (N'中华人民共和国', N'北京市', N'北京市', N'海淀区', N'100080', N'010')
+INSERT [dbo].[PE_Region] ([Country], [Province], [City], [Area], [PostCode], [AreaCode]) VALUES (N'中华人民共和国', N'广东省', N'广州市', N'天河区', N'510630', N'020')
+INSERT [dbo].[PE_Region] ([Country], [Province], [City], [Area], [PostCode], [AreaCode]) VALUES (N'中华人民共和国', N'广东省', N'深圳市', N'南山区', N'518052', N'0755')
+INSERT [dbo].[PE_Region] ([Country], [Province], [City], [Area], [PostCode], [AreaCode]) VALUES (N'中华人民共和国', N'上海市', N'上海市', N'黄浦区', N'200001', N'021')
+GO
+
+-- 关键字及关键字与信息（GeneralID）的关系；KeywordType 1 为商品关键字
+CREATE TABLE [dbo].[PE_Keywords] (
+    [KeywordID] [int] IDENTITY(1,1) NOT NULL,
+    [KeywordText] [nvarchar](100) NOT NULL,
+    [KeywordType] [int] NOT NULL DEFAULT (0),
+    [Priority] [int] NOT NULL DEFAULT (0),
+    [Hits] [int] NOT NULL DEFAULT (0),
+    [LastUseTime] [datetime] NULL,
+    [GeneralID] [int] NULL,
+    [arrGeneralID] [ntext] NULL,
+    [QuoteTimes] [int] NOT NULL DEFAULT (0),
+    CONSTRAINT [PK_PE_Keywords] PRIMARY KEY ([KeywordID])
+)
+GO
+
+CREATE TABLE [dbo].[PE_KeywordRelationShip] (
+    [KeywordID] [int] NOT NULL,
+    [GeneralID] [int] NOT NULL,
+    CONSTRAINT [PK_PE_KeywordRelationShip] PRIMARY KEY ([KeywordID], [GeneralID])
+)
+GO
+
+-- 来源与作者：Passed 为已审核，OnTop 为固顶
+CREATE TABLE [dbo].[PE_Source] (
+    [ID] [int] IDENTITY(1,1) NOT NULL,
+    [Type] [nvarchar](50) NULL,
+    [Name] [nvarchar](100) NOT NULL,
+    [Passed] [bit] NOT NULL DEFAULT (1),
+    [OnTop] [bit] NOT NULL DEFAULT (0),
+    [IsElite] [bit] NOT NULL DEFAULT (0),
+    [Hits] [int] NOT NULL DEFAULT (0),
+    [LastUseTime] [datetime] NULL,
+    [Photo] [nvarchar](255) NULL,
+    [Intro] [ntext] NULL,
+    [Address] [nvarchar](255) NULL,
+    [Tel] [nvarchar](50) NULL,
+    [Fax] [nvarchar](50) NULL,
+    [Mail] [nvarchar](100) NULL,
+    [Email] [nvarchar](100) NULL,
+    [ZipCode] [nvarchar](20) NULL,
+    [HomePage] [nvarchar](255) NULL,
+    [Im] [nvarchar](50) NULL,
+    [Contacter] [nvarchar](50) NULL,
+    CONSTRAINT [PK_PE_Source] PRIMARY KEY ([ID])
+)
+GO
+
+CREATE TABLE [dbo].[PE_Author] (
+    [ID] [int] IDENTITY(1,1) NOT NULL,
+    [Name] [nvarchar](50) NOT NULL,
+    [Passed] [bit] NOT NULL DEFAULT (1),
+    [OnTop] [bit] NOT NULL DEFAULT (0),
+    [Hits] [int] NOT NULL DEFAULT (0),
+    CONSTRAINT [PK_PE_Author] PRIMARY KEY ([ID])
+)
+GO
+
+-- 短消息：IsSend 1 为已发送，0 为草稿
+CREATE TABLE [dbo].[PE_Message] (
+    [MessageID] [int] IDENTITY(1,1) NOT NULL,
+    [Title] [nvarchar](255) NULL,
+    [Content] [ntext] NULL,
+    [Sender] [nvarchar](50) NULL,
+    [Incept] [nvarchar](50) NULL,
+    [SendTime] [datetime] NULL,
+    [IsSend] [int] NOT NULL DEFAULT (0),
+    [IsRead] [bit] NOT NULL DEFAULT (0),
+    CONSTRAINT [PK_PE_Message] PRIMARY KEY ([MessageID])
+)
+GO
+
+-- 在线支付平台：各平台由升级程序以这些ID更新，默认都未启用
+CREATE TABLE [dbo].[PE_PayPlatform] (
+    [PayPlatformID] [int] NOT NULL,
+    [PayPlatformName] [nvarchar](50) NOT NULL,
+    [AccountsID] [nvarchar](100) NULL,
+    [MD5] [nvarchar](255) NULL,
+    [Rate] [money] NOT NULL DEFAULT (0),
+    [OrderID] [int] NOT NULL DEFAULT (0),
+    [IsDisabled] [bit] NOT NULL DEFAULT (1),
+    [IsDefault] [bit] NOT NULL DEFAULT (0),
+    CONSTRAINT [PK_PE_PayPlatform] PRIMARY KEY ([PayPlatformID])
+)
+GO
+
+INSERT INTO [dbo].[PE_PayPlatform] ([PayPlatformID], [PayPlatformName], [OrderID], [IsDisabled], [IsDefault]) VALUES (1, N'网银在线', 1, 1, 0)
+INSERT INTO [dbo].[PE_PayPlatform] ([PayPlatformID], [PayPlatformName], [OrderID], [IsDisabled], [IsDefault]) VALUES (2, N'中国在线支付网', 2, 1, 0)
+INSERT INTO [dbo].[PE_PayPlatform] ([PayPlatformID], [PayPlatformName], [OrderID], [IsDisabled], [IsDefault]) VALUES (3, N'上海环迅', 3, 1, 0)
+INSERT INTO [dbo].[PE_PayPlatform] ([PayPlatformID], [PayPlatformName], [OrderID], [IsDisabled], [IsDefault]) VALUES (5, N'西部支付', 4, 1, 0)
+INSERT INTO [dbo].[PE_PayPlatform] ([PayPlatformID], [PayPlatformName], [OrderID], [IsDisabled], [IsDefault]) VALUES (6, N'易付通', 5, 1, 0)
+INSERT INTO [dbo].[PE_PayPlatform] ([PayPlatformID], [PayPlatformName], [OrderID], [IsDisabled], [IsDefault]) VALUES (7, N'云网支付', 6, 1, 0)
+INSERT INTO [dbo].[PE_PayPlatform] ([PayPlatformID], [PayPlatformName], [OrderID], [IsDisabled], [IsDefault]) VALUES (8, N'支付宝', 7, 1, 0)
+INSERT INTO [dbo].[PE_PayPlatform] ([PayPlatformID], [PayPlatformName], [OrderID], [IsDisabled], [IsDefault]) VALUES (12, N'支付宝即时到帐', 8, 1, 0)
+INSERT INTO [dbo].[PE_PayPlatform] ([PayPlatformID], [PayPlatformName], [OrderID], [IsDisabled], [IsDefault]) VALUES (9, N'快钱支付', 10, 1, 0)
+INSERT INTO [dbo].[PE_PayPlatform] ([PayPlatformID], [PayPlatformName], [OrderID], [IsDisabled], [IsDefault]) VALUES (11, N'快钱神州行', 11, 1, 0)
+INSERT INTO [dbo].[PE_PayPlatform] ([PayPlatformID], [PayPlatformName], [OrderID], [IsDisabled], [IsDefault]) VALUES (13, N'财付通', 12, 1, 0)
+INSERT INTO [dbo].[PE_PayPlatform] ([PayPlatformID], [PayPlatformName], [OrderID], [IsDisabled], [IsDefault]) VALUES (15, N'财付通中介支付', 13, 0, 0)
+INSERT INTO [dbo].[PE_PayPlatform] ([PayPlatformID], [PayPlatformName], [OrderID], [IsDisabled], [IsDefault]) VALUES (16, N'支付宝中介担保交易', 9, 0, 0)
+GO
+
+-- 上传的文件（Path 相对于上传目录）及文件与信息的关系（RelationType 为 InfoFileRelation 枚举值）
+CREATE TABLE [dbo].[PE_Files] (
+    [ID] [int] IDENTITY(1,1) NOT NULL,
+    [Name] [nvarchar](255) NOT NULL,
+    [Path] [nvarchar](255) NOT NULL,
+    [Size] [bigint] NOT NULL DEFAULT (0),
+    [UserName] [nvarchar](50) NULL,
+    [FileType] [nvarchar](50) NULL,
+    [UploadTime] [datetime] NULL,
+    CONSTRAINT [PK_PE_Files] PRIMARY KEY ([ID])
+)
+GO
+
+CREATE TABLE [dbo].[PE_InfoFilesRelation] (
+    [InfoID] [int] NOT NULL,
+    [RelationType] [int] NOT NULL,
+    [FilePath] [nvarchar](255) NOT NULL,
+    CONSTRAINT [PK_PE_InfoFilesRelation] PRIMARY KEY ([InfoID], [RelationType], [FilePath])
+)
+GO
+
+-- Members and administrators: 管理员角色、快捷录入内容、个人设置（工作台布局和快捷菜单）。
+CREATE TABLE [dbo].[PE_Roles] (
+    [RoleID] [int] NOT NULL,
+    [RoleName] [nvarchar](50) NOT NULL,
+    [Description] [nvarchar](255) NULL,
+    CONSTRAINT [PK_PE_Roles] PRIMARY KEY ([RoleID])
+)
+GO
+
+INSERT INTO [dbo].[PE_Roles] ([RoleID], [RoleName], [Description]) VALUES (0, N'超级管理员', N'拥有所有权限')
+GO
+
+CREATE TABLE [dbo].[PE_AdminShortCutContent] (
+    [AdminName] [nvarchar](50) NOT NULL,
+    [Content] [ntext] NULL,
+    CONSTRAINT [PK_PE_AdminShortCutContent] PRIMARY KEY ([AdminName])
+)
+GO
+
+CREATE TABLE [dbo].[PE_AdminProfile] (
+    [AdminName] [nvarchar](50) NOT NULL,
+    [WebPartSetting] [ntext] NULL,
+    [QuickLinksConfig] [ntext] NULL,
+    CONSTRAINT [PK_PE_AdminProfile] PRIMARY KEY ([AdminName])
+)
+GO
+
+-- 会员组的说明和自动升级参数（UserGroupUpgradeSettingInfo 的 XML 序列化）；会员找回密码的安全码和时间。
+ALTER TABLE [dbo].[PE_UserGroups] ADD [Description] [nvarchar](255) NULL
+GO
+ALTER TABLE [dbo].[PE_UserGroups] ADD [UserGroupUpgradeSetting] [ntext] NULL
+GO
+ALTER TABLE [dbo].[PE_Users] ADD [GetPasswordSid] [nvarchar](50) NULL
+GO
+ALTER TABLE [dbo].[PE_Users] ADD [GetPasswordTime] [datetime] NULL
+GO
+
+-- 会员组：-2 为游客（未登录的访问者），其权限不能在会员权限页修改。
+INSERT INTO [dbo].[PE_UserGroups] ([GroupID], [GroupName], [GroupType], [Description]) VALUES (-2, N'游客', 2, N'未登录的访问者')
+GO
+INSERT INTO [dbo].[PE_UserGroups] ([GroupID], [GroupName], [GroupType], [Description]) VALUES (1, N'注册会员', 0, N'新注册的会员')
+GO
+INSERT INTO [dbo].[PE_UserGroups] ([GroupID], [GroupName], [GroupType], [Description]) VALUES (2, N'VIP会员', 0, N'升级后的会员')
+GO
+
+-- 会员点券记录和有效期记录：IncomePayOut 1 为收入（增加），2 为支出（扣除）。
+CREATE TABLE [dbo].[PE_UserPointLog] (
+    [LogID] [int] NOT NULL,
+    [UserName] [nvarchar](50) NOT NULL,
+    [Point] [int] NOT NULL DEFAULT (0),
+    [IncomePayOut] [int] NOT NULL DEFAULT (1),
+    [LogTime] [datetime] NULL,
+    [Remark] [nvarchar](255) NULL,
+    [IP] [nvarchar](50) NULL,
+    [Inputer] [nvarchar](50) NULL,
+    [Memo] [ntext] NULL,
+    CONSTRAINT [PK_PE_UserPointLog] PRIMARY KEY ([LogID])
+)
+GO
+
+CREATE TABLE [dbo].[PE_UserValidLog] (
+    [LogID] [int] NOT NULL,
+    [UserName] [nvarchar](50) NOT NULL,
+    [ValidNum] [int] NOT NULL DEFAULT (0),
+    [IncomePayOut] [int] NOT NULL DEFAULT (1),
+    [LogTime] [datetime] NULL,
+    [Remark] [nvarchar](255) NULL,
+    [IP] [nvarchar](50) NULL,
+    [Inputer] [nvarchar](50) NULL,
+    [Memo] [ntext] NULL,
+    CONSTRAINT [PK_PE_UserValidLog] PRIMARY KEY ([LogID])
+)
+GO
+
+-- 客户关系管理（Admin/Crm、User/Crm）：客户、联系人、企业资料、联系记录、投诉、服务、预约提醒、交互历程、
+-- 客户服务中心的问题与回复；列与参数取自 010 SqlServerDal/Crm。各表的编号由数据访问层取最大值加一后传入。
+-- 客户：Owner 为负责的管理员，空为公共客户；Balance 为资金余额。
+CREATE TABLE [dbo].[PE_Client] (
+    [ClientID] [int] NOT NULL,
+    [ParentID] [int] NOT NULL DEFAULT (0),
+    [ClientNum] [nvarchar](50) NULL,
+    [ClientType] [int] NOT NULL DEFAULT (0),
+    [ClientName] [nvarchar](255) NOT NULL,
+    [ShortedForm] [nvarchar](100) NULL,
+    [Area] [int] NOT NULL DEFAULT (0),
+    [ClientField] [int] NOT NULL DEFAULT (0),
+    [ValueLevel] [int] NOT NULL DEFAULT (0),
+    [CreditLevel] [int] NOT NULL DEFAULT (0),
+    [Importance] [int] NOT NULL DEFAULT (0),
+    [ConnectionLevel] [int] NOT NULL DEFAULT (0),
+    [GroupID] [int] NOT NULL DEFAULT (0),
+    [SourceType] [int] NOT NULL DEFAULT (0),
+    [PhaseType] [int] NOT NULL DEFAULT (0),
+    [Remark] [ntext] NULL,
+    [VisitTimes] [int] NOT NULL DEFAULT (0),
+    [ServiceTimes] [int] NOT NULL DEFAULT (0),
+    [ComplainTimes] [int] NOT NULL DEFAULT (0),
+    [LastVisitTime] [datetime] NULL,
+    [LastServiceTime] [datetime] NULL,
+    [LastComplainTime] [datetime] NULL,
+    [CreateTime] [datetime] NOT NULL,
+    [UpdateTime] [datetime] NOT NULL,
+    [Owner] [nvarchar](50) NULL,
+    [OldOwner] [nvarchar](50) NULL,
+    [Balance] [money] NOT NULL DEFAULT (0),
+    [LastContactedTime] [datetime] NULL,
+    CONSTRAINT [PK_PE_Client] PRIMARY KEY ([ClientID])
+)
+GO
+
+-- 联系人：UserType 为 ContacterType（0 主联系人，1 个人客户本人，2 一般联系人）；个人客户的资料存为其联系人。
+CREATE TABLE [dbo].[PE_Contacter] (
+    [ContacterID] [int] NOT NULL,
+    [ClientID] [int] NOT NULL DEFAULT (0),
+    [ParentID] [int] NOT NULL DEFAULT (0),
+    [UserName] [nvarchar](50) NULL,
+    [UserType] [int] NOT NULL DEFAULT (0),
+    [TrueName] [nvarchar](50) NULL,
+    [Sex] [int] NOT NULL DEFAULT (0),
+    [Title] [nvarchar](50) NULL,
+    [Company] [nvarchar](255) NULL,
+    [Department] [nvarchar](50) NULL,
+    [Position] [nvarchar](50) NULL,
+    [Operation] [nvarchar](100) NULL,
+    [CompanyAddress] [nvarchar](255) NULL,
+    [Email] [nvarchar](255) NULL,
+    [Homepage] [nvarchar](255) NULL,
+    [QQ] [nvarchar](50) NULL,
+    [ICQ] [nvarchar](50) NULL,
+    [MSN] [nvarchar](100) NULL,
+    [Yahoo] [nvarchar](100) NULL,
+    [UC] [nvarchar](50) NULL,
+    [Aim] [nvarchar](100) NULL,
+    [OfficePhone] [nvarchar](50) NULL,
+    [HomePhone] [nvarchar](50) NULL,
+    [Mobile] [nvarchar](50) NULL,
+    [PHS] [nvarchar](50) NULL,
+    [Fax] [nvarchar](50) NULL,
+    [Country] [nvarchar](50) NULL,
+    [Province] [nvarchar](50) NULL,
+    [City] [nvarchar](50) NULL,
+    [Address] [nvarchar](255) NULL,
+    [ZipCode] [nvarchar](20) NULL,
+    [NativePlace] [nvarchar](50) NULL,
+    [Nation] [nvarchar](50) NULL,
+    [Birthday] [datetime] NULL,
+    [IDCard] [nvarchar](50) NULL,
+    [Marriage] [int] NOT NULL DEFAULT (0),
+    [Family] [nvarchar](255) NULL,
+    [Income] [int] NOT NULL DEFAULT (0),
+    [Education] [int] NOT NULL DEFAULT (0),
+    [GraduateFrom] [nvarchar](255) NULL,
+    [InterestsOfLife] [nvarchar](255) NULL,
+    [InterestsOfCulture] [nvarchar](255) NULL,
+    [InterestsOfAmusement] [nvarchar](255) NULL,
+    [InterestsOfSport] [nvarchar](255) NULL,
+    [InterestsOfOther] [nvarchar](255) NULL,
+    [CreateTime] [datetime] NOT NULL,
+    [UpdateTime] [datetime] NOT NULL,
+    [Owner] [nvarchar](50) NULL,
+    CONSTRAINT [PK_PE_Contacter] PRIMARY KEY ([ContacterID])
+)
+GO
+
+-- 企业客户的企业资料
+CREATE TABLE [dbo].[PE_Company] (
+    [CompanyID] [int] NOT NULL,
+    [ClientID] [int] NOT NULL DEFAULT (0),
+    [CompanyName] [nvarchar](200) NULL,
+    [Country] [nvarchar](50) NULL,
+    [Province] [nvarchar](50) NULL,
+    [City] [nvarchar](50) NULL,
+    [Address] [nvarchar](255) NULL,
+    [ZipCode] [nvarchar](20) NULL,
+    [Phone] [nvarchar](50) NULL,
+    [Fax] [nvarchar](50) NULL,
+    [Homepage] [nvarchar](255) NULL,
+    [BankOfDeposit] [nvarchar](100) NULL,
+    [BankAccount] [nvarchar](100) NULL,
+    [TaxNum] [nvarchar](50) NULL,
+    [StatusInField] [int] NOT NULL DEFAULT (0),
+    [CompanySize] [int] NOT NULL DEFAULT (0),
+    [BusinessScope] [nvarchar](255) NULL,
+    [AnnualSales] [nvarchar](50) NULL,
+    [ManagementForms] [int] NOT NULL DEFAULT (0),
+    [RegisteredCapital] [nvarchar](50) NULL,
+    [CompanyIntro] [ntext] NULL,
+    CONSTRAINT [PK_PE_Company] PRIMARY KEY ([CompanyID])
+)
+GO
+
+-- 联系记录：Contacter 为联系人ID，RelationType 为联系方式的选项值。
+CREATE TABLE [dbo].[PE_ClientAnnal] (
+    [ClientAnnalID] [int] NOT NULL,
+    [ClientID] [int] NOT NULL DEFAULT (0),
+    [Contacter] [nvarchar](50) NULL,
+    [RelationType] [nvarchar](50) NULL,
+    [RelationTime] [datetime] NOT NULL,
+    [AnnalContent] [ntext] NULL,
+    [AnnalTime] [datetime] NOT NULL,
+    [Inputer] [nvarchar](50) NULL,
+    CONSTRAINT [PK_PE_ClientAnnal] PRIMARY KEY ([ClientAnnalID])
+)
+GO
+
+-- 投诉记录：Status 0 未处理，1 处理中，2 已处理，3 已回访；ConfirmScore -1 为未回访。
+CREATE TABLE [dbo].[PE_ComplainItem] (
+    [ItemID] [int] NOT NULL,
+    [ClientID] [int] NOT NULL DEFAULT (0),
+    [ContacterID] [int] NOT NULL DEFAULT (0),
+    [ComplainMode] [int] NOT NULL DEFAULT (0),
+    [ComplainType] [int] NOT NULL DEFAULT (0),
+    [DateAndTime] [datetime] NOT NULL,
+    [Title] [nvarchar](255) NULL,
+    [Content] [ntext] NULL,
+    [MagnitudeOfExigence] [int] NOT NULL DEFAULT (0),
+    [FirstReceiver] [nvarchar](50) NULL,
+    [CurrentOwner] [nvarchar](50) NULL,
+    [Defendant] [nvarchar](50) NULL,
+    [Process] [ntext] NULL,
+    [Processor] [nvarchar](50) NULL,
+    [Result] [ntext] NULL,
+    [Feedback] [ntext] NULL,
+    [EndTime] [datetime] NULL,
+    [ConfirmTime] [datetime] NULL,
+    [ConfirmCaller] [nvarchar](50) NULL,
+    [ConfirmScore] [int] NOT NULL DEFAULT (-1),
+    [ConfirmFeedback] [ntext] NULL,
+    [Status] [int] NOT NULL DEFAULT (0),
+    [Remark] [ntext] NULL,
+    CONSTRAINT [PK_PE_ComplainItem] PRIMARY KEY ([ItemID])
+)
+GO
+
+-- 服务记录：ItemID 为标识列；ConfirmTime 为空即未回访；ConfirmScore -1 为未回访。
+CREATE TABLE [dbo].[PE_ServiceItem] (
+    [ItemID] [int] IDENTITY (1, 1) NOT NULL,
+    [ClientID] [int] NOT NULL DEFAULT (0),
+    [ContacterID] [int] NOT NULL DEFAULT (0),
+    [OrderID] [int] NOT NULL DEFAULT (0),
+    [ServiceTime] [datetime] NULL,
+    [ServiceType] [nvarchar](50) NULL,
+    [ServiceMode] [nvarchar](50) NULL,
+    [ServiceTitle] [nvarchar](255) NULL,
+    [ServiceContent] [ntext] NULL,
+    [ServiceResult] [int] NOT NULL DEFAULT (0),
+    [TakeTime] [int] NOT NULL DEFAULT (0),
+    [ServicePoint] [int] NOT NULL DEFAULT (0),
+    [Processor] [nvarchar](50) NULL,
+    [Inputer] [nvarchar](50) NULL,
+    [Feedback] [ntext] NULL,
+    [ConfirmTime] [datetime] NULL,
+    [ConfirmCaller] [nvarchar](50) NULL,
+    [ConfirmScore] [int] NOT NULL DEFAULT (-1),
+    [ConfirmFeedback] [ntext] NULL,
+    [Remark] [ntext] NULL,
+    CONSTRAINT [PK_PE_ServiceItem] PRIMARY KEY ([ItemID])
+)
+GO
+
+-- 预约提醒：CorrelativeContacter 为联系人ID，Status 为是否已处理。
+CREATE TABLE [dbo].[PE_RemindItem] (
+    [RemindId] [int] NOT NULL,
+    [Creater] [nvarchar](50) NULL,
+    [CreateTime] [datetime] NOT NULL,
+    [RemindTime] [datetime] NOT NULL,
+    [RemindContent] [ntext] NULL,
+    [CorrelativeClient] [int] NOT NULL DEFAULT (0),
+    [CorrelativeContacter] [nvarchar](50) NULL,
+    [RemindByTips] [bit] NOT NULL DEFAULT (0),
+    [RemindByEmail] [bit] NOT NULL DEFAULT (0),
+    [RemindBySms] [bit] NOT NULL DEFAULT (0),
+    [Status] [bit] NOT NULL DEFAULT (0),
+    [RelationType] [nvarchar](50) NULL,
+    CONSTRAINT [PK_PE_RemindItem] PRIMARY KEY ([RemindId])
+)
+GO
+
+-- 客户交互历程与其各字段的修改
+CREATE TABLE [dbo].[PE_ClientHistory] (
+    [ClientHistoryID] [int] NOT NULL,
+    [ClientID] [int] NOT NULL DEFAULT (0),
+    [ActionName] [nvarchar](100) NULL,
+    [ActionTime] [datetime] NOT NULL,
+    [UserIP] [nvarchar](50) NULL,
+    [UserName] [nvarchar](50) NULL,
+    [Remark] [ntext] NULL,
+    CONSTRAINT [PK_PE_ClientHistory] PRIMARY KEY ([ClientHistoryID])
+)
+GO
+
+CREATE TABLE [dbo].[PE_ClientHistoryItem] (
+    [ItemID] [int] NOT NULL,
+    [ClientHistoryID] [int] NOT NULL DEFAULT (0),
+    [FieldName] [nvarchar](100) NULL,
+    [OldValue] [ntext] NULL,
+    [NewValue] [ntext] NULL,
+    CONSTRAINT [PK_PE_ClientHistoryItem] PRIMARY KEY ([ItemID])
+)
+GO
+
+-- 客户服务中心：问题类型、分配给管理员的问题类型、问题、回复和管理员关注的问题。
+-- 问题的 Score 为难度对应的站点币，问题未解决时占用提问人的站点币。
+CREATE TABLE [dbo].[PE_SC_QuestionType] (
+    [TypeID] [int] NOT NULL,
+    [TypeName] [nvarchar](50) NOT NULL,
+    CONSTRAINT [PK_PE_SC_QuestionType] PRIMARY KEY ([TypeID])
+)
+GO
+
+CREATE TABLE [dbo].[PE_SC_QuestionAllot] (
+    [TypeID] [int] NOT NULL,
+    [AdminID] [int] NOT NULL,
+    CONSTRAINT [PK_PE_SC_QuestionAllot] PRIMARY KEY ([TypeID], [AdminID])
+)
+GO
+
+CREATE TABLE [dbo].[PE_SC_Question] (
+    [ID] [int] NOT NULL,
+    [TypeID] [int] NOT NULL DEFAULT (0),
+    [QuestionTitle] [nvarchar](255) NULL,
+    [QuestionContent] [ntext] NULL,
+    [QuestionCreator] [nvarchar](50) NULL,
+    [QuestionCreateTime] [datetime] NOT NULL,
+    [ProductVersion] [nvarchar](50) NULL,
+    [ProductDBType] [nvarchar](50) NULL,
+    [SystemType] [nvarchar](50) NULL,
+    [AntiVirus] [nvarchar](100) NULL,
+    [FireWall] [nvarchar](100) NULL,
+    [ErrorCode] [nvarchar](100) NULL,
+    [ErrorText] [ntext] NULL,
+    [Url] [nvarchar](255) NULL,
+    [IP] [nvarchar](50) NULL,
+    [Score] [int] NOT NULL DEFAULT (0),
+    [IsPublic] [bit] NOT NULL DEFAULT (1),
+    [IsReply] [bit] NOT NULL DEFAULT (0),
+    [IsSolved] [bit] NOT NULL DEFAULT (0),
+    [ReplyCreator] [nvarchar](50) NULL,
+    [ReplyTime] [datetime] NULL,
+    [LastUpdateTime] [datetime] NOT NULL,
+    CONSTRAINT [PK_PE_SC_Question] PRIMARY KEY ([ID])
+)
+GO
+
+CREATE TABLE [dbo].[PE_SC_Reply] (
+    [ID] [int] NOT NULL,
+    [QuestionID] [int] NOT NULL,
+    [ReplyCreator] [nvarchar](50) NULL,
+    [ReplyTime] [datetime] NOT NULL,
+    [ReplyContent] [ntext] NULL,
+    CONSTRAINT [PK_PE_SC_Reply] PRIMARY KEY ([ID])
+)
+GO
+
+CREATE TABLE [dbo].[PE_SC_QuestionFavorite] (
+    [QuestionID] [int] NOT NULL,
+    [AdminID] [int] NOT NULL,
+    CONSTRAINT [PK_PE_SC_QuestionFavorite] PRIMARY KEY ([QuestionID], [AdminID])
+)
+GO
+
+-- 资金明细：客户的收入、支出与银行汇款（Client.Income/Payment/Remit）写入；MoneyType 1 现金，2 银行汇款，4 资金余额；
+-- CurrencyType 1 人民币；Money 为负即支出。
+CREATE TABLE [dbo].[PE_BankrollItem] (
+    [ItemID] [int] NOT NULL,
+    [UserName] [nvarchar](50) NULL,
+    [ClientID] [int] NOT NULL DEFAULT (0),
+    [DateAndTime] [datetime] NULL,
+    [Money] [money] NOT NULL DEFAULT (0),
+    [MoneyType] [int] NOT NULL DEFAULT (0),
+    [CurrencyType] [int] NOT NULL DEFAULT (1),
+    [Bank] [nvarchar](100) NULL,
+    [EBankID] [int] NOT NULL DEFAULT (0),
+    [OrderID] [int] NOT NULL DEFAULT (0),
+    [PaymentID] [int] NOT NULL DEFAULT (0),
+    [Remark] [nvarchar](255) NULL,
+    [LogTime] [datetime] NULL,
+    [Inputer] [nvarchar](50) NULL,
+    [IP] [nvarchar](50) NULL,
+    [Status] [int] NOT NULL DEFAULT (0),
+    [Memo] [ntext] NULL,
+    CONSTRAINT [PK_PE_BankrollItem] PRIMARY KEY ([ItemID])
+)
+GO
+
+-- 添加客户：创建时间与最后联系时间取添加的时间
+CREATE PROCEDURE [PR_Crm_Client_Add]
+    @ClientID int, @ParentID int, @ClientNum nvarchar(50), @ClientType int, @ClientName nvarchar(200), @ShortedForm nvarchar(100),
+    @Area int, @ClientField int, @ValueLevel int, @CreditLevel int, @Importance int, @ConnectionLevel int, @GroupID int,
+    @SourceType int, @PhaseType int, @Remark ntext, @Owner nvarchar(50), @UpdateTime datetime
+AS
+INSERT INTO [PE_Client] ([ClientID], [ParentID], [ClientNum], [ClientType], [ClientName], [ShortedForm], [Area], [ClientField], [ValueLevel],
+    [CreditLevel], [Importance], [ConnectionLevel], [GroupID], [SourceType], [PhaseType], [Remark], [CreateTime], [UpdateTime], [Owner], [LastContactedTime])
+VALUES (@ClientID, @ParentID, @ClientNum, @ClientType, @ClientName, @ShortedForm, @Area, @ClientField, @ValueLevel,
+    @CreditLevel, @Importance, @ConnectionLevel, @GroupID, @SourceType, @PhaseType, @Remark, @UpdateTime, @UpdateTime, @Owner, @UpdateTime)
+GO
+
+-- 合并客户：从属客户的联系人、联系记录、投诉、服务、提醒、资金明细和历程归主客户，余额并入主客户，
+-- 从属客户及其企业资料删除，主客户记下一条历程
+CREATE PROCEDURE [PR_Crm_Client_Merge]
+    @PrincipalID int, @SubordinateID int, @MergeReason nvarchar(4000), @MergeUser nvarchar(50)
+AS
+UPDATE [PE_Contacter] SET [ClientID] = @PrincipalID WHERE [ClientID] = @SubordinateID
+UPDATE [PE_ClientAnnal] SET [ClientID] = @PrincipalID WHERE [ClientID] = @SubordinateID
+UPDATE [PE_ComplainItem] SET [ClientID] = @PrincipalID WHERE [ClientID] = @SubordinateID
+UPDATE [PE_ServiceItem] SET [ClientID] = @PrincipalID WHERE [ClientID] = @SubordinateID
+UPDATE [PE_RemindItem] SET [CorrelativeClient] = @PrincipalID WHERE [CorrelativeClient] = @SubordinateID
+UPDATE [PE_BankrollItem] SET [ClientID] = @PrincipalID WHERE [ClientID] = @SubordinateID
+UPDATE [PE_ClientHistory] SET [ClientID] = @PrincipalID WHERE [ClientID] = @SubordinateID
+UPDATE [PE_Users] SET [ClientID] = @PrincipalID WHERE [ClientID] = @SubordinateID
+UPDATE [PE_Client] SET [Balance] = [Balance] + ISNULL((SELECT [Balance] FROM [PE_Client] WHERE [ClientID] = @SubordinateID), 0) WHERE [ClientID] = @PrincipalID
+INSERT INTO [PE_ClientHistory] ([ClientHistoryID], [ClientID], [ActionName], [ActionTime], [UserName], [Remark])
+SELECT ISNULL(MAX([ClientHistoryID]), 0) + 1, @PrincipalID, N'合并客户', GETDATE(), @MergeUser, (SELECT [ClientName] FROM [PE_Client] WHERE [ClientID] = @SubordinateID) + N'：' + @MergeReason FROM [PE_ClientHistory]
+DELETE FROM [PE_Company] WHERE [ClientID] = @SubordinateID
+DELETE FROM [PE_Client] WHERE [ClientID] = @SubordinateID
+GO
+
+-- 删除提醒：@condition 为以逗号分隔的提醒ID
+CREATE PROCEDURE [PR_Crm_RemindItem_Delete]
+    @condition nvarchar(4000)
+AS
+DELETE FROM [PE_RemindItem] WHERE ',' + REPLACE(@condition, ' ', '') + ',' LIKE '%,' + CAST([RemindId] AS nvarchar(20)) + ',%'
+GO
+
+-- 到期的提醒（@time 1：三个月内已到期的，2：今天到期的）与其创建者的联系方式（创建者所用会员的联系人资料）；第二个结果为各创建者
+CREATE PROCEDURE [PR_Crm_RemindItem_GetInfoByTime]
+    @time int
+AS
+DECLARE @Begin datetime
+DECLARE @End datetime
+IF @time = 1
+BEGIN
+    SET @Begin = DATEADD(mm, -3, GETDATE())
+    SET @End = GETDATE()
+END
+ELSE
+BEGIN
+    SET @Begin = CONVERT(datetime, CONVERT(nvarchar(10), GETDATE(), 120))
+    SET @End = DATEADD(dd, 1, @Begin)
+END
+SELECT R.[Creater] AS CREATER, R.[RemindByEmail] AS REMINDBYEMAIL, R.[RemindBySms] AS REMINDBYSMS, R.[RemindContent] AS REMINDCONTENT,
+    C.[Mobile] AS MOBILE, C.[PHS] AS PHS, ISNULL(C.[Email], U.[Email]) AS EMAIL
+FROM [PE_RemindItem] R LEFT JOIN [PE_Admin] A ON A.[AdminName] = R.[Creater] LEFT JOIN [PE_Users] U ON U.[UserName] = A.[UserName]
+    LEFT JOIN [PE_Contacter] C ON C.[UserName] = A.[UserName]
+WHERE R.[Status] = 0 AND R.[RemindTime] >= @Begin AND R.[RemindTime] < @End
+SELECT DISTINCT [Creater] AS creater FROM [PE_RemindItem] WHERE [Status] = 0 AND [RemindTime] >= @Begin AND [RemindTime] < @End
+GO
+
+CREATE PROCEDURE [PR_Crm_ClientHistory_Add]
+    @ClientHistoryID int, @ClientID int, @Actionname nvarchar(100), @ActionTime datetime, @UserIp nvarchar(50), @Username nvarchar(50), @Remark ntext
+AS
+INSERT INTO [PE_ClientHistory] ([ClientHistoryID], [ClientID], [ActionName], [ActionTime], [UserIP], [UserName], [Remark])
+VALUES (@ClientHistoryID, @ClientID, @Actionname, @ActionTime, @UserIp, @Username, @Remark)
+GO
+
+CREATE PROCEDURE [PR_Crm_ClientHistoryItem_Add]
+    @ItemID int, @ClientHistoryID int, @FieldName nvarchar(100), @OldValue ntext, @NewValue ntext
+AS
+INSERT INTO [PE_ClientHistoryItem] ([ItemID], [ClientHistoryID], [FieldName], [OldValue], [NewValue])
+VALUES (@ItemID, @ClientHistoryID, @FieldName, @OldValue, @NewValue)
+GO
+
+-- 问卷调查：问题（选项以换行分隔）、答卷和各问题的答案（选择类问题为选项的序号，多个以逗号分隔）。
+CREATE TABLE [dbo].[PE_SurveyField] (
+    [QuestionID] [int] NOT NULL,
+    [SurveyID] [int] NOT NULL,
+    [QuestionContent] [nvarchar](255) NOT NULL,
+    [QuestionType] [int] NOT NULL DEFAULT (0),
+    [Settings] [ntext] NULL,
+    [OrderID] [int] NOT NULL DEFAULT (0),
+    CONSTRAINT [PK_PE_SurveyField] PRIMARY KEY ([QuestionID])
+)
+GO
+
+CREATE TABLE [dbo].[PE_SurveyRecord] (
+    [RecordID] [int] NOT NULL,
+    [SurveyID] [int] NOT NULL,
+    [UserName] [nvarchar](50) NULL,
+    [IP] [nvarchar](50) NULL,
+    [SubmitTime] [datetime] NULL,
+    CONSTRAINT [PK_PE_SurveyRecord] PRIMARY KEY ([RecordID])
+)
+GO
+
+CREATE TABLE [dbo].[PE_SurveyAnswer] (
+    [RecordID] [int] NOT NULL,
+    [QuestionID] [int] NOT NULL,
+    [Content] [ntext] NULL,
+    CONSTRAINT [PK_PE_SurveyAnswer] PRIMARY KEY ([RecordID], [QuestionID])
+)
+GO
+
+-- 采集项目：采集网址、内容存入的栏目（PE_Nodes）和模型（PE_Model），Detection 为是否可采集。
+CREATE TABLE [dbo].[PE_CollectionItem] (
+    [ItemID] [int] NOT NULL,
+    [ItemName] [nvarchar](255) NOT NULL,
+    [NodeID] [int] NOT NULL DEFAULT (0),
+    [ModelID] [int] NOT NULL DEFAULT (0),
+    [Url] [nvarchar](255) NULL,
+    [Detection] [bit] NOT NULL DEFAULT (0),
+    CONSTRAINT [PK_PE_CollectionItem] PRIMARY KEY ([ItemID])
+)
+GO
+
+-- 数据库升级程序（024_UpgradeDatabase）写入的表：列取自各升级步骤的插入语句。内容模型表（PE_U_Article、
+-- PE_U_Photo、PE_U_Soft、PE_U_Product 及频道自己的 PE_U_<目录>）由升级程序按字段列表建立。
+CREATE TABLE [dbo].[PE_U_RedirectLink] ([ID] [int] NOT NULL, [RedirectLink] [nvarchar](255) NULL, CONSTRAINT [PK_PE_U_RedirectLink] PRIMARY KEY ([ID]))
+GO
+CREATE TABLE [dbo].[PE_U_GuestBook] (
+    [ID] [int] NOT NULL, [GuestName] [nvarchar](50) NULL, [GuestOicq] [nvarchar](50) NULL, [GuestMsn] [nvarchar](50) NULL,
+    [GuestEmail] [nvarchar](255) NULL, [GuestHomepage] [nvarchar](255) NULL, [GuestImages] [nvarchar](50) NULL, [GuestContent] [ntext] NULL,
+    [GuestIsPrivate] [bit] NULL, [GuestFace] [nvarchar](50) NULL, [AdminReply] [ntext] NULL, [AdminReplyTime] [datetime] NULL,
+    CONSTRAINT [PK_PE_U_GuestBook] PRIMARY KEY ([ID])
+)
+GO
+CREATE TABLE [dbo].[PE_U_Announce] (
+    [ID] [int] NOT NULL, [Content] [ntext] NULL, [Author] [nvarchar](50) NULL, [IsSelected] [bit] NULL, [ShowType] [int] NULL, [OutTime] [int] NULL,
+    [DateAndTime] [datetime] NULL,
+    CONSTRAINT [PK_PE_U_Announce] PRIMARY KEY ([ID])
+)
+GO
+CREATE TABLE [dbo].[PE_ContentCharge] (
+    [GeneralID] [int] NOT NULL, [ChargeType] [int] NULL, [InfoPoint] [int] NULL, [PitchTime] [int] NULL, [ReadTimes] [int] NULL,
+    [DividePercent] [int] NULL,
+    CONSTRAINT [PK_PE_ContentCharge] PRIMARY KEY ([GeneralID])
+)
+GO
+CREATE TABLE [dbo].[PE_WordReplaceItem] (
+    [ItemID] [int] NOT NULL, [Title] [nvarchar](255) NULL, [SourceWord] [nvarchar](255) NOT NULL, [TargetWord] [nvarchar](255) NULL,
+    [ReplaceType] [int] NULL, [ScopesType] [int] NULL, [ReplaceTimes] [int] NULL, [Priority] [int] NULL, [OpenType] [int] NULL,
+    [IsEnabled] [bit] NULL,
+    CONSTRAINT [PK_PE_WordReplaceItem] PRIMARY KEY ([ItemID])
+)
+GO
+CREATE TABLE [dbo].[PE_DownServer] (
+    [ServerID] [int] NOT NULL, [ServerName] [nvarchar](50) NOT NULL, [ServerUrl] [nvarchar](255) NULL, [ServerLogo] [nvarchar](255) NULL,
+    [OrderID] [int] NULL, [ShowType] [int] NULL,
+    CONSTRAINT [PK_PE_DownServer] PRIMARY KEY ([ServerID])
+)
+GO
+CREATE TABLE [dbo].[PE_AdZone] (
+    [ZoneID] [int] NOT NULL, [ZoneName] [nvarchar](50) NOT NULL, [ZoneJSName] [nvarchar](50) NULL, [ZoneIntro] [ntext] NULL, [ZoneType] [int] NULL,
+    [DefaultSetting] [bit] NULL, [ZoneSetting] [ntext] NULL, [ZoneWidth] [int] NULL, [ZoneHeight] [int] NULL, [Active] [bit] NULL,
+    [ShowType] [int] NULL, [UpdateTime] [datetime] NULL,
+    CONSTRAINT [PK_PE_AdZone] PRIMARY KEY ([ZoneID])
+)
+GO
+CREATE TABLE [dbo].[PE_Advertisement] (
+    [ADID] [int] NOT NULL, [UserID] [int] NULL, [ADType] [int] NULL, [ADName] [nvarchar](50) NOT NULL, [ImgUrl] [nvarchar](255) NULL,
+    [ImgWidth] [int] NULL, [ImgHeight] [int] NULL, [FlashWmode] [int] NULL, [ADIntro] [ntext] NULL, [LinkUrl] [nvarchar](255) NULL,
+    [LinkTarget] [int] NULL, [LinkAlt] [nvarchar](255) NULL, [Priority] [int] NULL, [Setting] [ntext] NULL, [CountView] [bit] NULL,
+    [Views] [int] NULL, [CountClick] [bit] NULL, [Clicks] [int] NULL, [Passed] [bit] NULL,
+    CONSTRAINT [PK_PE_Advertisement] PRIMARY KEY ([ADID])
+)
+GO
+CREATE TABLE [dbo].[PE_Zone_Advertisement] ([ZoneID] [int] NOT NULL, [ADID] [int] NOT NULL, CONSTRAINT [PK_PE_Zone_Advertisement] PRIMARY KEY ([ZoneID], [ADID]))
+GO
+CREATE TABLE [dbo].[PE_Friend] (
+    [ID] [int] IDENTITY (1, 1) NOT NULL, [UserName] [nvarchar](50) NOT NULL, [FriendName] [nvarchar](50) NOT NULL, [AddTime] [datetime] NULL,
+    [GroupID] [int] NULL,
+    CONSTRAINT [PK_PE_Friend] PRIMARY KEY ([ID])
+)
+GO
+CREATE TABLE [dbo].[PE_Address] (
+    [AddressID] [int] NOT NULL, [UserName] [nvarchar](50) NOT NULL, [ConsigneeName] [nvarchar](50) NULL, [HomePhone] [nvarchar](50) NULL,
+    [Mobile] [nvarchar](50) NULL, [Country] [nvarchar](50) NULL, [Province] [nvarchar](50) NULL, [City] [nvarchar](50) NULL,
+    [Address] [nvarchar](255) NULL, [ZipCode] [nvarchar](50) NULL, [IsDefault] [bit] NULL,
+    CONSTRAINT [PK_PE_Address] PRIMARY KEY ([AddressID])
+)
+GO
+CREATE TABLE [dbo].[PE_PaymentType] (
+    [TypeID] [int] NOT NULL, [TypeName] [nvarchar](50) NOT NULL, [Intro] [ntext] NULL, [Discount] [float] NULL, [OrderID] [int] NULL,
+    [IsDefault] [bit] NULL, [IsDisabled] [bit] NULL, [Category] [int] NULL,
+    CONSTRAINT [PK_PE_PaymentType] PRIMARY KEY ([TypeID])
+)
+GO
+CREATE TABLE [dbo].[PE_Bank] (
+    [BankID] [int] NOT NULL, [BankShortName] [nvarchar](50) NOT NULL, [BankName] [nvarchar](50) NULL, [Accounts] [nvarchar](50) NULL,
+    [CardNum] [nvarchar](50) NULL, [HolderName] [nvarchar](50) NULL, [BankIntro] [ntext] NULL, [BankPic] [nvarchar](255) NULL, [OrderID] [int] NULL,
+    [IsDefault] [bit] NULL, [IsDisabled] [bit] NULL,
+    CONSTRAINT [PK_PE_Bank] PRIMARY KEY ([BankID])
+)
+GO
+CREATE TABLE [dbo].[PE_DeliverCharge] (
+    [ID] [int] IDENTITY (1, 1) NOT NULL, [DeliverTypeID] [int] NULL, [AreaType] [int] NULL, [arrArea] [ntext] NULL, [Charge_Min] [money] NULL,
+    [Weight_Min] [float] NULL, [ChargePerUnit] [money] NULL, [WeightPerUnit] [float] NULL, [Charge_Max] [money] NULL,
+    CONSTRAINT [PK_PE_DeliverCharge] PRIMARY KEY ([ID])
+)
+GO
+CREATE TABLE [dbo].[PE_Orders] (
+    [OrderID] [int] NOT NULL, [OrderNum] [nvarchar](50) NOT NULL, [UserName] [nvarchar](50) NULL, [AgentName] [nvarchar](50) NULL,
+    [ClientID] [int] NULL, [MoneyTotal] [money] NULL, [MoneyGoods] [money] NULL, [NeedInvoice] [bit] NULL, [InvoiceContent] [ntext] NULL,
+    [Invoiced] [bit] NULL, [MoneyReceipt] [money] NULL, [BeginDate] [datetime] NULL, [InputTime] [datetime] NULL,
+    [ContacterName] [nvarchar](50) NULL, [Address] [nvarchar](255) NULL, [ZipCode] [nvarchar](50) NULL, [Mobile] [nvarchar](50) NULL,
+    [Phone] [nvarchar](50) NULL, [Email] [nvarchar](255) NULL, [PaymentType] [int] NULL, [DeliverType] [int] NULL, [Status] [int] NULL,
+    [DeliverStatus] [int] NULL, [EnableDownload] [bit] NULL, [PresentMoney] [money] NULL, [PresentPoint] [int] NULL, [PresentExp] [int] NULL,
+    [Discount_Payment] [float] NULL, [Charge_Deliver] [money] NULL, [Memo] [ntext] NULL, [OrderKind] [int] NULL,
+    CONSTRAINT [PK_PE_Orders] PRIMARY KEY ([OrderID])
+)
+GO
+CREATE TABLE [dbo].[PE_OrderItem] (
+    [ItemID] [int] NOT NULL, [OrderID] [int] NOT NULL, [ProductID] [int] NULL, [TableName] [nvarchar](50) NULL, [ProductName] [nvarchar](255) NULL,
+    [Unit] [nvarchar](50) NULL, [Weight] [float] NULL, [Property] [nvarchar](255) NULL, [SaleType] [int] NULL, [ProductCharacter] [int] NULL,
+    [Price_Market] [money] NULL, [Price] [money] NULL, [TruePrice] [money] NULL, [Amount] [int] NULL, [TrueAmount] [int] NULL,
+    [SubTotal] [money] NULL, [TrueSubTotal] [money] NULL, [BeginDate] [datetime] NULL, [ServiceTerm] [int] NULL, [ServiceTermUnit] [int] NULL,
+    [Remark] [ntext] NULL, [PresentMoney] [money] NULL, [PresentPoint] [int] NULL, [PresentExp] [int] NULL,
+    CONSTRAINT [PK_PE_OrderItem] PRIMARY KEY ([ItemID])
+)
+GO
+CREATE TABLE [dbo].[PE_InvoiceItem] (
+    [InvoiceID] [int] IDENTITY (1, 1) NOT NULL, [ClientID] [int] NULL, [UserName] [nvarchar](50) NULL, [OrderID] [int] NULL,
+    [InvoiceType] [int] NULL, [InvoiceNum] [nvarchar](50) NULL, [InvoiceTitle] [nvarchar](255) NULL, [InvoiceContent] [ntext] NULL,
+    [InvoiceDate] [datetime] NULL, [TotalMoney] [money] NULL, [Drawer] [nvarchar](50) NULL, [Inputer] [nvarchar](50) NULL,
+    [InputTime] [datetime] NULL, [Memo] [ntext] NULL,
+    CONSTRAINT [PK_PE_InvoiceItem] PRIMARY KEY ([InvoiceID])
+)
+GO
+CREATE TABLE [dbo].[PE_TransferLog] (
+    [ID] [int] IDENTITY (1, 1) NOT NULL, [OrderID] [int] NULL, [TransferTime] [datetime] NULL, [OwnerUserName] [nvarchar](50) NULL,
+    [PayerUserName] [nvarchar](50) NULL, [TargetUserName] [nvarchar](50) NULL, [Poundage] [money] NULL, [Inputer] [nvarchar](50) NULL,
+    [Remark] [ntext] NULL,
+    CONSTRAINT [PK_PE_TransferLog] PRIMARY KEY ([ID])
+)
+GO
+CREATE TABLE [dbo].[PE_Present] (
+    [PresentID] [int] NOT NULL, [PresentName] [nvarchar](255) NOT NULL, [PresentNum] [nvarchar](50) NULL, [PresentType] [int] NULL,
+    [Unit] [nvarchar](50) NULL, [Weight] [float] NULL, [Price] [money] NULL, [Price_Market] [money] NULL, [Stocks] [int] NULL,
+    [PresentPic] [nvarchar](255) NULL, [PresentThumb] [nvarchar](255) NULL, [PresentIntro] [ntext] NULL, [PresentExplain] [ntext] NULL,
+    CONSTRAINT [PK_PE_Present] PRIMARY KEY ([PresentID])
+)
+GO
+CREATE TABLE [dbo].[PE_PresentProject] (
+    [ProjectID] [int] IDENTITY (1, 1) NOT NULL, [ProjectName] [nvarchar](50) NOT NULL, [BeginDate] [datetime] NULL, [EndDate] [datetime] NULL,
+    [MinMoney] [money] NULL, [MaxMoney] [money] NULL, [PresentContent] [nvarchar](255) NULL, [Price] [money] NULL, [PresentID] [nvarchar](255) NULL,
+    [Cash] [money] NULL, [PresentExp] [int] NULL, [PresentPoint] [int] NULL, [Disabled] [bit] NULL,
+    CONSTRAINT [PK_PE_PresentProject] PRIMARY KEY ([ProjectID])
+)
+GO
+CREATE TABLE [dbo].[PE_ShoppingCarts] (
+    [CartItemID] [int] IDENTITY (1, 1) NOT NULL, [UserName] [nvarchar](50) NULL, [CartID] [nvarchar](50) NULL, [UpdateTime] [datetime] NULL,
+    [Quantity] [int] NULL, [IsPresent] [bit] NULL, [TableName] [nvarchar](50) NULL, [ProductID] [int] NULL, [Property] [nvarchar](255) NULL,
+    CONSTRAINT [PK_PE_ShoppingCarts] PRIMARY KEY ([CartItemID])
+)
+GO
+CREATE TABLE [dbo].[PE_CommonProduct] (
+    [ProductID] [int] NOT NULL, [TableName] [nvarchar](50) NOT NULL, [ProductName] [nvarchar](255) NOT NULL, [ProductType] [int] NULL,
+    [Unit] [nvarchar](50) NULL, [ProductPic] [nvarchar](255) NULL, [ServiceTermUnit] [int] NULL, [ServiceTerm] [int] NULL, [Price] [money] NULL,
+    [Price_Market] [money] NULL, [Price_Member] [money] NULL, [Price_Agent] [money] NULL, [EnableWholesale] [bit] NULL,
+    [Price_Wholesale1] [money] NULL, [Price_Wholesale2] [money] NULL, [Price_Wholesale3] [money] NULL, [Number_Wholesale1] [int] NULL,
+    [Number_Wholesale2] [int] NULL, [Number_Wholesale3] [int] NULL, [PresentId] [int] NULL, [PresentNumber] [int] NULL,
+    [PresentPoint] [int] NULL, [PresentExp] [int] NULL, [PresentMoney] [money] NULL, [StocksProject] [int] NULL, [SalePromotionType] [int] NULL,
+    [MinNumber] [int] NULL, [Discount] [float] NULL, [IncludeTax] [int] NULL, [TaxRate] [float] NULL, [Properties] [ntext] NULL,
+    [Weight] [float] NULL, [LimitNum] [int] NULL, [EnableSale] [bit] NULL, [EnableSingleSell] [bit] NULL, [ProductKind] [int] NULL,
+    [DependentProducts] [nvarchar](255) NULL, [DownloadUrl] [nvarchar](255) NULL, [Remark] [ntext] NULL, [ProductCharacter] [int] NULL,
+    [Stocks] [int] NULL, [OrderNum] [int] NULL, [AlarmNum] [int] NULL, [BuyTimes] [int] NULL, [ProductNum] [nvarchar](50) NULL,
+    [BarCode] [nvarchar](50) NULL, [ProducerName] [nvarchar](50) NULL, [TrademarkName] [nvarchar](50) NULL, [ProductIntro] [ntext] NULL,
+    [ProductExplain] [ntext] NULL, [ProductThumb] [nvarchar](255) NULL, [IsHot] [bit] NULL, [IsBest] [bit] NULL, [Stars] [int] NULL,
+    [Keyword] [nvarchar](255) NULL,
+    CONSTRAINT [PK_PE_CommonProduct] PRIMARY KEY ([ProductID], [TableName])
+)
+GO
+CREATE TABLE [dbo].[PE_Stock] (
+    [StockID] [int] NOT NULL, [StockNum] [nvarchar](50) NOT NULL, [InputTime] [datetime] NULL, [Inputer] [nvarchar](50) NULL,
+    [StockType] [int] NULL, [Remark] [ntext] NULL,
+    CONSTRAINT [PK_PE_Stock] PRIMARY KEY ([StockID])
+)
+GO
+CREATE TABLE [dbo].[PE_StockItem] (
+    [ItemID] [int] NOT NULL, [StockID] [int] NOT NULL, [ProductID] [int] NOT NULL, [TableName] [nvarchar](50) NULL, [Property] [nvarchar](255) NULL,
+    [Amount] [int] NULL, [Price] [money] NULL,
+    CONSTRAINT [PK_PE_StockItem] PRIMARY KEY ([ItemID])
+)
+GO
+CREATE TABLE [dbo].[PE_Courier] (
+    [CourierID] [int] IDENTITY (1, 1) NOT NULL, [ShortName] [nvarchar](50) NOT NULL, [Status] [int] NULL, [OrderID] [int] NULL,
+    CONSTRAINT [PK_PE_Courier] PRIMARY KEY ([CourierID])
+)
+GO
+CREATE TABLE [dbo].[PE_DeliverItem] (
+    [DeliverID] [int] IDENTITY (1, 1) NOT NULL, [OrderID] [int] NULL, [DeliverDate] [datetime] NULL, [DeliverDirection] [int] NULL,
+    [HandlerName] [nvarchar](50) NULL, [ExpressCompany] [nvarchar](50) NULL, [ExpressNumber] [nvarchar](50) NULL, [CourierID] [int] NULL,
+    [Inputer] [nvarchar](50) NULL, [Remark] [ntext] NULL, [Memo] [ntext] NULL,
+    CONSTRAINT [PK_PE_DeliverItem] PRIMARY KEY ([DeliverID])
+)
+GO
+CREATE TABLE [dbo].[PE_DeliverItemDetails] (
+    [DeliverItemDetailsID] [int] NOT NULL, [DeliverID] [int] NOT NULL, [ProductID] [int] NULL, [OrderID] [int] NULL, [ProductNum] [int] NULL,
+    [Property] [nvarchar](255) NULL,
+    CONSTRAINT [PK_PE_DeliverItemDetails] PRIMARY KEY ([DeliverItemDetailsID])
+)
+GO
+CREATE TABLE [dbo].[PE_Producer] (
+    [ProducerID] [int] NOT NULL, [ProducerType] [int] NULL, [ProducerName] [nvarchar](50) NOT NULL, [ProducerShortName] [nvarchar](50) NULL,
+    [ProducerPhoto] [nvarchar](255) NULL, [BirthDay] [datetime] NULL, [Address] [nvarchar](255) NULL, [Postcode] [nvarchar](50) NULL,
+    [Phone] [nvarchar](50) NULL, [Fax] [nvarchar](50) NULL, [Email] [nvarchar](255) NULL, [Homepage] [nvarchar](255) NULL,
+    [ProducerIntro] [ntext] NULL, [LastUseTime] [datetime] NULL, [Passed] [bit] NULL, [onTop] [bit] NULL, [IsElite] [bit] NULL, [Hits] [int] NULL,
+    CONSTRAINT [PK_PE_Producer] PRIMARY KEY ([ProducerID])
+)
+GO
+CREATE TABLE [dbo].[PE_Trademark] (
+    [TrademarkID] [int] IDENTITY (1, 1) NOT NULL, [TrademarkType] [int] NULL, [ProducerID] [int] NULL, [TrademarkName] [nvarchar](50) NOT NULL,
+    [TrademarkPhoto] [nvarchar](255) NULL, [TrademarkIntro] [ntext] NULL, [Passed] [bit] NULL, [onTop] [bit] NULL, [IsElite] [bit] NULL,
+    [Hits] [int] NULL,
+    CONSTRAINT [PK_PE_Trademark] PRIMARY KEY ([TrademarkID])
+)
+-- 安装与升级（Install/Default.aspx、Install/Upgrade.aspx）：数据库的版本。安装的数据库为 2.9.0.0，
+-- 升级程序每升一步写入一行，VersionID 最大的一行是当前版本。
+CREATE TABLE [dbo].[PE_Version] (
+    [VersionID] [int] IDENTITY (1, 1) NOT NULL,
+    [Major] [int] NOT NULL,
+    [Minor] [int] NOT NULL,
+    [Build] [int] NOT NULL,
+    [Revision] [int] NOT NULL,
+    [CreatedDate] [datetime] NULL,
+    CONSTRAINT [PK_PE_Version] PRIMARY KEY ([VersionID])
+)
+GO
+
+INSERT INTO [dbo].[PE_Version] ([Major], [Minor], [Build], [Revision], [CreatedDate]) VALUES (2, 9, 0, 0, GETDATE())
 GO

@@ -295,7 +295,7 @@ namespace DradeZo.SiteFactory.Bll.CommonModel
         public static bool GetISEnableVerificationCode(int modelId)
         {
             ModelInfo modelInfo = GetCacheModelById(modelId);
-            return modelInfo != null && modelInfo.EnableValidCode;
+            return modelInfo != null && modelInfo.EnableVerificationCode;
         }
 
         /// <summary>

@@ -175,14 +175,14 @@ namespace DradeZo.SiteFactory.Model.CommonModel
             set { m_EnableSignIn = value; }
         }
 
-        private bool m_EnableValidCode;
+        private bool m_EnableVerificationCode;
         /// <summary>
         /// 前台录入是否启用验证码
         /// </summary>
-        public bool EnableValidCode
+        public bool EnableVerificationCode
         {
-            get { return m_EnableValidCode; }
-            set { m_EnableValidCode = value; }
+            get { return m_EnableVerificationCode; }
+            set { m_EnableVerificationCode = value; }
         }
 
         private string m_AddInfoFilePath;

@@ -1,45 +1,81 @@
 using System;
+using System.Xml.Serialization;
 
 namespace DradeZo.SiteFactory.Model.Contents
 {
     /// <summary>
-    /// 栏目的其他设置（PE_Nodes.Settings 中的 XML）
+    /// 节点设置，以 XML 保存在 PE_Nodes.Settings
     /// </summary>
     [Serializable]
+    [XmlRoot(Namespace = "http://www.cms-vendor.example")]
     public class NodeSettingInfo
     {
-        #region 属性
-
-        private int m_PresentExp;
-        /// <summary>
-        /// 会员在本栏目发表一篇内容所得的积分
-        /// </summary>
-        public int PresentExp
+        public NodeSettingInfo()
         {
-            get { return m_PresentExp; }
-            set { m_PresentExp = value; }
+            EnableAddWhenHasChild = true;
+            EnableProtect = true;
+            EnableComment = true;
+            EnableTouristsComment = true;
         }
 
-        private int m_PresentPoint;
         /// <summary>
-        /// 会员在本栏目发表一篇内容所得的点数
+        /// 有子节点时是否允许在此节点添加内容
         /// </summary>
-        public int PresentPoint
-        {
-            get { return m_PresentPoint; }
-            set { m_PresentPoint = value; }
-        }
+        public bool EnableAddWhenHasChild { get; set; }
 
-        private int m_PresentMoney;
         /// <summary>
-        /// 会员在本栏目发表一篇内容所得的资金
+        /// 是否启用防止复制
         /// </summary>
-        public int PresentMoney
-        {
-            get { return m_PresentMoney; }
-            set { m_PresentMoney = value; }
-        }
+        public bool EnableProtect { get; set; }
 
-        #endregion
+        /// <summary>
+        /// 是否允许评论
+        /// </summary>
+        public bool EnableComment { get; set; }
+
+        /// <summary>
+        /// 是否允许游客评论
+        /// </summary>
+        public bool EnableTouristsComment { get; set; }
+
+        /// <summary>
+        /// 评论是否需要审核
+        /// </summary>
+        public bool CommentNeedCheck { get; set; }
+
+        /// <summary>
+        /// 添加内容时奖励的经验
+        /// </summary>
+        public double PresentExp { get; set; }
+
+        /// <summary>
+        /// 内容的默认点数
+        /// </summary>
+        public int DefaultItemPoint { get; set; }
+
+        /// <summary>
+        /// 内容的默认收费方式
+        /// </summary>
+        public int DefaultItemChargeType { get; set; }
+
+        /// <summary>
+        /// 默认重复收费的小时数
+        /// </summary>
+        public int DefaultItemPitchTime { get; set; }
+
+        /// <summary>
+        /// 默认重复收费的查看次数
+        /// </summary>
+        public int DefaultItemReadTimes { get; set; }
+
+        /// <summary>
+        /// 默认分成比例
+        /// </summary>
+        public int DefaultItemDividePercent { get; set; }
+
+        /// <summary>
+        /// 自动更新的页数
+        /// </summary>
+        public int AutoUpdatePages { get; set; }
     }
 }
