@@ -138,8 +138,22 @@ namespace DradeZo.Tests
             Assert.Equal(0, m_Site.Scalar("SELECT COUNT(*) FROM PE_MoodScheme WHERE MoodID = @Value", moodId.ToString()));
         }
 
+        [Fact]
+        public void TheFrontPagesShowAKnownCopyFromAndAnExistingItemsComments_AndRefuseUnknownOnes()
+        {
+            var visitor = new CookieContainer();
+            Assert.Contains("<h1>来源：新华社</h1>", m_Site.Send("/ShowCopyFrom.aspx?copyfrom=" + HttpUtility.UrlEncode("新华社"), visitor).Body);
+            Assert.Contains("访问的来源不存在", m_Site.Send("/ShowCopyFrom.aspx?copyfrom=nobody", visitor).Body);
+
+            var member = new CookieContainer();
+            m_Site.Send("/MemberSignIn.aspx?UserName=alice", member);
+            int generalId = AddArticle(member, "有评论的");
+            Assert.Contains("<h1>评论</h1>", m_Site.Send("/ShowComment.aspx?id=" + generalId, visitor).Body);
+            Assert.Contains("不存在的信息", m_Site.Send("/ShowComment.aspx?id=99999", visitor).Body);
+        }
+
         /// <summary>
-        /// The site with members alice (who may publish in node 1) and bob, alice's comment 1, and MemberSignIn.aspx, which
+        /// The site with members alice (who may publish in node 1) and bob, alice's comment 1, the copy-from 新华社, and MemberSignIn.aspx, which
         /// signs a member in as UserLogOn.aspx (out of the build) does once the password checks out.
         /// </summary>
         public sealed class Site : SiteFixture
@@ -164,6 +178,7 @@ namespace DradeZo.Tests
                 Execute("INSERT INTO PE_Users (UserID, GroupID, UserName, LastPassword) VALUES (2, 2, 'bob', 'pw')");
                 Execute("INSERT INTO PE_RoleNodePermissions (RoleID, IdType, NodeID, OperateCode) VALUES (1, 1, 1, 'PublicInfo')");
                 Execute("INSERT INTO PE_RoleNodePermissions (RoleID, IdType, NodeID, OperateCode) VALUES (2, 1, 1, 'PublicInfo')");
+                Execute("INSERT INTO PE_Source (Type, Name, Passed) VALUES ('', @Value, 1)", "新华社");
                 Execute("INSERT INTO PE_Comment (CommentID, GeneralID, CommentTitle, Content, UpdateDateTime, UserID, UserName) VALUES (1, 100, '评论', '写得好', GETDATE(), 1, 'alice')");
             }
 
