@@ -158,21 +158,7 @@ namespace DradeZo.Tests
         /// </summary>
         public sealed class Site : SiteFixture
         {
-            const string SignIn = @"<%@ Page Language=""C#"" %>
-<%@ Import Namespace=""System.Web.Security"" %>
-<%@ Import Namespace=""DradeZo.Framework.Components"" %>
-<%@ Import Namespace=""DradeZo.SiteFactory.Bll.UserManage"" %>
-<script runat=""server"">
-    protected void Page_Load(object sender, EventArgs e)
-    {
-        var userInfo = Users.GetUsersByUserName(Request.QueryString[""UserName""]);
-        var principal = new UserPrincipal { UserName = userInfo.UserName, LastPassword = userInfo.LastPassword };
-        var ticket = new FormsAuthenticationTicket(1, userInfo.UserName, DateTime.Now, DateTime.MaxValue, false, principal.SerializeToString());
-        ManageCookies.CreateUserCookie(ticket, false, DateTime.Now);
-    }
-</script>";
-
-            public Site() : base("MemberSignIn.aspx", SignIn)
+            public Site() : base("MemberSignIn.aspx", UserExpLogTests.Site.SignIn)
             {
                 Execute("INSERT INTO PE_Users (UserID, GroupID, UserName, LastPassword, Email) VALUES (1, 1, 'alice', 'pw', 'alice@example.com')");
                 Execute("INSERT INTO PE_Users (UserID, GroupID, UserName, LastPassword) VALUES (2, 2, 'bob', 'pw')");

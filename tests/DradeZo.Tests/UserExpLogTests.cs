@@ -49,7 +49,7 @@ namespace DradeZo.Tests
         /// </summary>
         public class Site : SiteFixture
         {
-            const string SignIn = @"<%@ Page Language=""C#"" %>
+            internal const string SignIn = @"<%@ Page Language=""C#"" %>
 <%@ Import Namespace=""System.Web.Security"" %>
 <%@ Import Namespace=""DradeZo.Framework.Components"" %>
 <%@ Import Namespace=""DradeZo.SiteFactory.Bll.UserManage"" %>

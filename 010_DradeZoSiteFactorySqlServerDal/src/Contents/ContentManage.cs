@@ -37,9 +37,12 @@ namespace DradeZo.SiteFactory.SqlServerDal.Contents
             SetField(contentData, "GeneralId", generalId.ToString(), FieldType.Int);
 
             DataTable common = Pick(contentData, true);
-            if (common.Select("FieldName = 'InputTime'").Length == 0)
+            foreach (string timeField in new[] { "InputTime", "UpdateTime" })
             {
-                SetField(common, "InputTime", DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss"), FieldType.DateTime);
+                if (common.Select("FieldName = '" + timeField + "'").Length == 0)
+                {
+                    SetField(common, timeField, DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss"), FieldType.DateTime);
+                }
             }
             SetField(common, "GeneralID", generalId.ToString(), FieldType.Int);
             SetField(common, "ModelID", modelId.ToString(), FieldType.Int);
@@ -342,8 +345,8 @@ namespace DradeZo.SiteFactory.SqlServerDal.Contents
             info.LastHitTime = rdr.GetNullableDateTime("LastHitTime");
             info.BrowseTimes = rdr.GetInt32("BrowseTimes");
             info.LinkType = rdr.GetInt32("LinkType");
-            info.InputTime = rdr.GetDateTime("InputTime");
-            info.UpdateTime = rdr.GetDateTime("UpdateTime");
+            info.InputTime = rdr.GetNullableDateTime("InputTime").GetValueOrDefault();
+            info.UpdateTime = rdr.GetNullableDateTime("UpdateTime").GetValueOrDefault();
             info.CreateTime = rdr.GetNullableDateTime("CreateTime");
             info.PassedTime = rdr.GetNullableDateTime("PassedTime");
             info.TemplateFile = rdr.GetString("TemplateFile");
