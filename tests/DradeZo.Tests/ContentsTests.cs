@@ -56,7 +56,7 @@ namespace DradeZo.Tests
         public void AMemberAddsAnArticleThroughTheFieldControlsAndEditsIt_TheAdministratorViewsIt()
         {
             var member = new CookieContainer();
-            m_Site.Send("/MemberSignIn.aspx?UserName=alice", member);
+            m_Site.SignInMember(member, "alice", "secret");
             int generalId = AddArticle(member, "第一篇");
 
             string modify = "/User/Contents/Content.aspx?Action=Modify&ModelID=1&NodeID=1&GeneralID=" + generalId;
@@ -76,10 +76,10 @@ namespace DradeZo.Tests
         public void AMemberCannotModifyAnotherMembersArticle()
         {
             var alice = new CookieContainer();
-            m_Site.Send("/MemberSignIn.aspx?UserName=alice", alice);
+            m_Site.SignInMember(alice, "alice", "secret");
             int generalId = AddArticle(alice, "alice的文章");
             var bob = new CookieContainer();
-            m_Site.Send("/MemberSignIn.aspx?UserName=bob", bob);
+            m_Site.SignInMember(bob, "bob", "secret");
             string page = m_Site.Send("/User/Contents/Content.aspx?Action=Modify&ModelID=1&NodeID=1&GeneralID=" + generalId, bob).Body;
             Assert.DoesNotContain("alice的文章", page);
             Assert.Contains("不存在", page);
@@ -89,7 +89,7 @@ namespace DradeZo.Tests
         public void TheAdministratorPutsAnArticleInTheRecycleBinAndDeletesIt()
         {
             var member = new CookieContainer();
-            m_Site.Send("/MemberSignIn.aspx?UserName=alice", member);
+            m_Site.SignInMember(member, "alice", "secret");
             int generalId = AddArticle(member, "要删除的");
             var admin = new CookieContainer();
             m_Site.SignIn(admin, "admin", "secret", "/");
@@ -105,7 +105,7 @@ namespace DradeZo.Tests
         public void AMemberEditsTheirOwnCommentOnly()
         {
             var alice = new CookieContainer();
-            m_Site.Send("/MemberSignIn.aspx?UserName=alice", alice);
+            m_Site.SignInMember(alice, "alice", "secret");
             const string url = "/User/Contents/CommentModify.aspx?CommentID=1&GeneralID=100&NodeID=1";
             string page = m_Site.Send(url, alice).Body;
             Assert.Contains("写得好", page);
@@ -113,7 +113,7 @@ namespace DradeZo.Tests
             Assert.Equal(1, m_Site.Scalar("SELECT COUNT(*) FROM PE_Comment WHERE CommentTitle = @Value AND CommentID = 1", "改过的评论"));
 
             var bob = new CookieContainer();
-            m_Site.Send("/MemberSignIn.aspx?UserName=bob", bob);
+            m_Site.SignInMember(bob, "bob", "secret");
             Assert.DoesNotContain("真的写得好", m_Site.Send(url, bob).Body);
         }
 
@@ -146,22 +146,21 @@ namespace DradeZo.Tests
             Assert.Contains("访问的来源不存在", m_Site.Send("/ShowCopyFrom.aspx?copyfrom=nobody", visitor).Body);
 
             var member = new CookieContainer();
-            m_Site.Send("/MemberSignIn.aspx?UserName=alice", member);
+            m_Site.SignInMember(member, "alice", "secret");
             int generalId = AddArticle(member, "有评论的");
             Assert.Contains("<h1>评论</h1>", m_Site.Send("/ShowComment.aspx?id=" + generalId, visitor).Body);
             Assert.Contains("不存在的信息", m_Site.Send("/ShowComment.aspx?id=99999", visitor).Body);
         }
 
         /// <summary>
-        /// The site with members alice (who may publish in node 1) and bob, alice's comment 1, the copy-from 新华社, and MemberSignIn.aspx, which
-        /// signs a member in as UserLogOn.aspx (out of the build) does once the password checks out.
+        /// The site with members alice (who may publish in node 1) and bob, alice's comment 1, the copy-from 新华社. Both sign in at UserLogOn.aspx with the password secret.
         /// </summary>
         public sealed class Site : SiteFixture
         {
-            public Site() : base("MemberSignIn.aspx", UserExpLogTests.Site.SignIn)
+            public Site()
             {
-                Execute("INSERT INTO PE_Users (UserID, GroupID, UserName, LastPassword, Email) VALUES (1, 1, 'alice', 'pw', 'alice@example.com')");
-                Execute("INSERT INTO PE_Users (UserID, GroupID, UserName, LastPassword) VALUES (2, 2, 'bob', 'pw')");
+                Execute("INSERT INTO PE_Users (UserID, GroupID, UserName, UserPassword, LastPassword, Email) VALUES (1, 1, 'alice', '5ebe2294ecd0e0f08eab7690d2a6ee69', 'pw', 'alice@example.com')");
+                Execute("INSERT INTO PE_Users (UserID, GroupID, UserName, UserPassword, LastPassword) VALUES (2, 2, 'bob', '5ebe2294ecd0e0f08eab7690d2a6ee69', 'pw')");
                 Execute("INSERT INTO PE_RoleNodePermissions (RoleID, IdType, NodeID, OperateCode) VALUES (1, 1, 1, 'PublicInfo')");
                 Execute("INSERT INTO PE_RoleNodePermissions (RoleID, IdType, NodeID, OperateCode) VALUES (2, 1, 1, 'PublicInfo')");
                 Execute("INSERT INTO PE_Source (Type, Name, Passed) VALUES ('', @Value, 1)", "新华社");
