@@ -9,7 +9,7 @@
     <form id="form1" runat="server">
         <ul>
             <li><a href="CourierManage.aspx" target="main_right">快递公司管理</a></li>
-            <li><a href="Courier.aspx?Action=Add" target="main_right">添加快递公司</a></li>
+            <li><a href="Couriers.aspx?Action=Add" target="main_right">添加快递公司</a></li>
         </ul>
     </form>
 </body>

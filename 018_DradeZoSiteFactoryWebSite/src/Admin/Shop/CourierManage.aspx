@@ -18,13 +18,13 @@
                 <asp:BoundField DataField="Contacter" HeaderText="联系人" />
                 <asp:TemplateField HeaderText="操作">
                     <ItemTemplate>
-                        <a href='<%# "Courier.aspx?Action=Modify&CourierId=" + Eval("CourierId") %>'>修改</a>
+                        <a href='<%# "Couriers.aspx?Action=Modify&CourierId=" + Eval("CourierId") %>'>修改</a>
                         <asp:LinkButton ID="LbtnDelete" runat="server" CommandName="Delete" CommandArgument='<%# Eval("CourierId") %>'>删除</asp:LinkButton>
                     </ItemTemplate>
                 </asp:TemplateField>
             </Columns>
         </pe:ExtendedGridView>
-        <p><a href="Courier.aspx?Action=Add">添加快递公司</a></p>
+        <p><a href="Couriers.aspx?Action=Add">添加快递公司</a></p>
     </form>
 </body>
 </html>
