@@ -2,8 +2,10 @@ using DradeZo.SiteFactory.IDal.AccessManage;
 using DradeZo.SiteFactory.IDal.Accessories;
 using DradeZo.SiteFactory.IDal.Analytics;
 using DradeZo.SiteFactory.IDal.Blog;
-using DradeZo.SiteFactory.IDal.Crm;
 using DradeZo.SiteFactory.IDal.Collection;
+using DradeZo.SiteFactory.IDal.CommonModel;
+using DradeZo.SiteFactory.IDal.Contents;
+using DradeZo.SiteFactory.IDal.Crm;
 using DradeZo.SiteFactory.IDal.Government;
 using DradeZo.SiteFactory.IDal.Official;
 using DradeZo.SiteFactory.IDal.Promotion;
@@ -14,6 +16,8 @@ using DradeZo.SiteFactory.IDal.SiteGroup;
 using DradeZo.SiteFactory.IDal.Ssms;
 using DradeZo.SiteFactory.IDal.Survey;
 using DradeZo.SiteFactory.IDal.UserManage;
+using DradeZo.SiteFactory.IDal.Work;
+using DradeZo.SiteFactory.IDal.WorkFlow;
 using DradeZo.TemplateEngine.Factory;
 
 namespace DradeZo.SiteFactory.DalFactory
@@ -1051,6 +1055,127 @@ namespace DradeZo.SiteFactory.DalFactory
         public static IUserAccount CreateUserAccount()
         {
             return new SqlServerDal.Promotion.UserAccount();
+        }
+
+        #endregion
+
+        #region Contents
+
+        /// <summary>
+        /// 生成栏目数据层的实例化对象
+        /// </summary>
+        public static INodes CreateNodes()
+        {
+            return new SqlServerDal.Contents.Nodes();
+        }
+
+        /// <summary>
+        /// 生成内容数据层的实例化对象
+        /// </summary>
+        public static IContentManage CreateContentManage()
+        {
+            return new SqlServerDal.Contents.ContentManage();
+        }
+
+        /// <summary>
+        /// 生成专题数据层的实例化对象
+        /// </summary>
+        public static ISpecial CreateSpecial()
+        {
+            return new SqlServerDal.Contents.Special();
+        }
+
+        /// <summary>
+        /// 生成评论数据层的实例化对象
+        /// </summary>
+        public static IComment CreateComment()
+        {
+            return new SqlServerDal.Contents.Comment();
+        }
+
+        /// <summary>
+        /// 生成内容阅读权限数据层的实例化对象
+        /// </summary>
+        public static IPermissionContent CreateContentPermission()
+        {
+            return new SqlServerDal.Contents.PermissionContent();
+        }
+
+        /// <summary>
+        /// 生成心情指数计数数据层的实例化对象
+        /// </summary>
+        public static IMood CreateMood()
+        {
+            return new SqlServerDal.Admin.Contents.Mood();
+        }
+
+        /// <summary>
+        /// 生成心情指数方案数据层的实例化对象
+        /// </summary>
+        public static IMoodScheme CreateMoodScheme()
+        {
+            return new SqlServerDal.Admin.Contents.MoodScheme();
+        }
+
+        #endregion
+
+        #region CommonModel
+
+        /// <summary>
+        /// 生成内容模型数据层的实例化对象
+        /// </summary>
+        public static IModel CreateModel()
+        {
+            return new SqlServerDal.CommonModel.ModelDal();
+        }
+
+        #endregion
+
+        #region WorkFlow
+
+        /// <summary>
+        /// 生成审核流程数据层的实例化对象
+        /// </summary>
+        public static IWorkFlows CreateWorkFlows()
+        {
+            return new SqlServerDal.WorkFlows.WorkFlow();
+        }
+
+        /// <summary>
+        /// 生成流程步骤数据层的实例化对象
+        /// </summary>
+        public static IFlowProcess CreateFlowProcess()
+        {
+            return new SqlServerDal.WorkFlows.FlowProcess();
+        }
+
+        /// <summary>
+        /// 生成内容状态数据层的实例化对象
+        /// </summary>
+        public static IStatus CreateStatus()
+        {
+            return new SqlServerDal.WorkFlows.Status();
+        }
+
+        #endregion
+    
+
+        #region Work
+
+        /// <summary>
+        /// 生成工作分类数据层的实例化对象
+        /// </summary>
+        public static IWorkCategory CreateWorkCategory()
+        {
+            return new SqlServerDal.Work.WorkCategory();
+        }
+
+        /// <summary>
+        /// 生成工作数据层的实例化对象
+        /// </summary>
+        public static IWorkManage CreateWorkManage()
+        {
+            return new SqlServerDal.Work.WorkManage();
         }
 
         #endregion

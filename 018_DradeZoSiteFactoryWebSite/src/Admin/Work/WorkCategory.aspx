@@ -20,7 +20,7 @@
                 <asp:Repeater ID="RepCustomFormTemplate" runat="server" OnItemDataBound="RepCustomFormTemplate_ItemDataBound">
                     <ItemTemplate>
                         <p><asp:CheckBox ID="ChkModel" runat="server" Text='<%# Eval("ModelName") %>' /><asp:HiddenField ID="HdnModelId" runat="server" Value='<%# Eval("ModelId") %>' />
-                            前台模板：<asp:TextBox ID="FileCUserTemplate" runat="server" /> 后台模板：<asp:TextBox ID="FileCAdminTemplate" runat="server" /></p>
+                            前台模板：<asp:TextBox ID="FileCUserTemplate" runat="server" /> 后台模板：<asp:TextBox ID="FileCAdminTemplate" runat="server" /> 后台查看模板：<asp:TextBox ID="FileCAdminViewTemplate" runat="server" /></p>
                     </ItemTemplate>
                 </asp:Repeater></td></tr>
         </table>

@@ -11,7 +11,7 @@
         <table>
             <pec:ExtendedRepeater ID="RepModel" runat="server" OnItemDataBound="RepModel_OnItemDataBound">
                 <ItemTemplate>
-                    <tr><td><%# Eval("FieldAlias") %>：</td><td><pec:FieldControl ID="Field" runat="server" /></td></tr>
+                    <tr><td><%# Eval("FieldAlias") %>：</td><td><pec:FieldControl ID="Field" runat="server" ControlType='<%# Eval("FieldType") %>' /></td></tr>
                 </ItemTemplate>
             </pec:ExtendedRepeater>
         </table>

@@ -49,7 +49,7 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Work
                 WorkCategoryCustomFormInfo CFormInfo = WorkCategory.GetBoundCustomForm(workInfo.WorkCategoryId, workInfo.FormId);
                 if (!CFormInfo.IsNull)
                 {
-                    if (!string.IsNullOrEmpty(CFormInfo.TemplateOfAdminView))
+                    if (!string.IsNullOrEmpty(CFormInfo.TemplateOfAdmin))
                     {
                         // This is set in OnInit so the template is in place before DataBind runs
                         // in Page_Load. The template is looked up for the current UI culture.
