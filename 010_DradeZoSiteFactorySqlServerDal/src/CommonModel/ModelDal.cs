@@ -85,6 +85,11 @@ namespace DradeZo.SiteFactory.SqlServerDal.CommonModel
             return DBHelper.ExecuteSql("DELETE FROM PE_Model WHERE ModelID = @ModelID", parameters);
         }
 
+        public bool ExistsContent(int modelId)
+        {
+            return DBHelper.ExistsSql("SELECT COUNT(*) FROM PE_CommonModel WHERE ModelID = @ModelID", new Parameters("@ModelID", DbType.Int32, modelId));
+        }
+
         public bool SetSwitch(int modelId, string switchName, bool value)
         {
             var parameters = new Parameters("@ModelID", DbType.Int32, modelId);

@@ -56,13 +56,17 @@ namespace DradeZo.SiteFactory.Bll.CommonModel
         }
 
         /// <summary>
-        /// 删除模型、它的表与栏目绑定
+        /// 删除模型、它的表与栏目绑定：0 为已删除，1 为模型中还有内容（不删除），2 为删除失败
         /// </summary>
-        public static bool Delete(int modelId)
+        public static int Delete(int modelId)
         {
+            if (dal.ExistsContent(modelId))
+            {
+                return 1;
+            }
             bool result = dal.Delete(modelId);
             SiteCache.Remove(CacheKey);
-            return result;
+            return result ? 0 : 2;
         }
 
         /// <summary>

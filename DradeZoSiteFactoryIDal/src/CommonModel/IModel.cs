@@ -34,6 +34,11 @@ namespace DradeZo.SiteFactory.IDal.CommonModel
         bool Delete(int modelId);
 
         /// <summary>
+        /// 模型中是否有内容
+        /// </summary>
+        bool ExistsContent(int modelId);
+
+        /// <summary>
         /// 设置模型的一个开关（Disabled、EnableCharge、EnableSignin）
         /// </summary>
         bool SetSwitch(int modelId, string switchName, bool value);
