@@ -29,11 +29,11 @@ namespace DradeZo.Tests
             string server = Directory.GetFiles(Path.Combine(top, "stubs", "SqlServer", "bin"), "SqlServer.dll", SearchOption.AllDirectories)
                 .OrderByDescending(File.GetLastWriteTimeUtc).First();
             m_Database = SiteFixture.Start("dotnet", string.Format("\"{0}\" 14335 \"{1}\" {2}", server, Data, script == null ? string.Empty : database + " \"" + Path.Combine(top, script) + "\""), Data, "listening");
-            foreach (string entry in Directory.GetFileSystemEntries(WebRoot).Select(Path.GetFileName).Except(new[] { "web.config", "Config", "App_Data", "API" }))
+            foreach (string entry in Directory.GetFileSystemEntries(WebRoot).Select(Path.GetFileName).Except(new[] { "web.config", "Config", "App_Data", "API", "Include" }))
             {
                 Link(string.Empty, entry);
             }
-            foreach (string folder in new[] { "Config", "App_Data", "API" })
+            foreach (string folder in new[] { "Config", "App_Data", "API", "Include" })
             {
                 Directory.CreateDirectory(Path.Combine(Root, folder));
                 foreach (string file in Directory.GetFiles(Path.Combine(WebRoot, folder), folder == "App_Data" ? "*.sql" : "*"))
