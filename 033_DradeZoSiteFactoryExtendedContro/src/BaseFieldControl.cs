@@ -64,6 +64,15 @@ namespace DradeZo.SiteFactory.ExtendedControls
         }
 
         /// <summary>
+        /// 字段的别名（显示的名称）
+        /// </summary>
+        public string FieldAlias
+        {
+            get { return ViewState["FieldAlias"] as string ?? string.Empty; }
+            set { ViewState["FieldAlias"] = value; }
+        }
+
+        /// <summary>
         /// 字段的说明
         /// </summary>
         public string Description

@@ -215,6 +215,7 @@ namespace DradeZo.SiteFactory.ExtendedControls
             m_Field.Settings = Settings;
             m_Field.EnableNull = EnableNull;
             m_Field.Description = Description;
+            m_Field.FieldAlias = FieldAlias;
             if (ViewState["IsAdminManage"] is bool)
             {
                 m_Field.IsAdminManage = IsAdminManage;

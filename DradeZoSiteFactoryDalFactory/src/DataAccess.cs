@@ -979,6 +979,22 @@ namespace DradeZo.SiteFactory.DalFactory
             return new SqlServerDal.Shop.Present();
         }
 
+        /// <summary>
+        /// 生成商品数据层的实例化对象
+        /// </summary>
+        public static IProduct CreateProduct()
+        {
+            return new SqlServerDal.Shop.Product();
+        }
+
+        /// <summary>
+        /// 生成订单商品数据层的实例化对象
+        /// </summary>
+        public static IOrderItem CreateOrderItem()
+        {
+            return new SqlServerDal.Shop.OrderItem();
+        }
+
         #endregion
 
         #region Templates

@@ -220,7 +220,7 @@ namespace DradeZo.SiteFactory.SqlServerDal.CommonModel
             parameters.AddInParameter("@ManageInfoFilePath", DbType.String, modelInfo.ManageInfoFilePath);
             parameters.AddInParameter("@PreviewInfoFilePath", DbType.String, modelInfo.PreviewInfoFilePath);
             parameters.AddInParameter("@BatchInfoFilePath", DbType.String, modelInfo.BatchInfoFilePath);
-            parameters.AddInParameter("@Character", DbType.Int32, modelInfo.Character);
+            parameters.AddInParameter("@Character", DbType.Int32, (int)modelInfo.Character);
             parameters.AddInParameter("@MaxPerUser", DbType.Int32, modelInfo.MaxPerUser);
             parameters.AddInParameter("@PrintTemplate", DbType.String, modelInfo.PrintTemplate);
             parameters.AddInParameter("@CommentManageTemplate", DbType.String, modelInfo.CommentManageTemplate);
@@ -253,7 +253,7 @@ namespace DradeZo.SiteFactory.SqlServerDal.CommonModel
             modelInfo.ManageInfoFilePath = rdr.GetString("ManageInfoFilePath");
             modelInfo.PreviewInfoFilePath = rdr.GetString("PreviewInfoFilePath");
             modelInfo.BatchInfoFilePath = rdr.GetString("BatchInfoFilePath");
-            modelInfo.Character = rdr.GetInt32("Character");
+            modelInfo.Character = (ProductCharacter)rdr.GetInt32("Character");
             modelInfo.MaxPerUser = rdr.GetInt32("MaxPerUser");
             modelInfo.PrintTemplate = rdr.GetString("PrintTemplate");
             modelInfo.CommentManageTemplate = rdr.GetString("CommentManageTemplate");

@@ -2294,6 +2294,59 @@ CREATE TABLE [dbo].[PE_CorrelativeItems] (
     CONSTRAINT [PK_PE_CorrelativeItems] PRIMARY KEY ([ID])
 )
 GO
+-- 商品：商品模型的内容（PE_CommonModel 与模型表，ItemID = ProductID）的商品部分。Stocks 为各子商品库存之和，
+-- OrderNum 为已订购而未发货的数量；Properties 每行为 "属性名$$$值1|值2"，样式行以 * 开头。
+CREATE TABLE [dbo].[PE_CommonProduct] (
+    [ProductID] [int] NOT NULL, [TableName] [nvarchar](50) NOT NULL, [ProductName] [nvarchar](255) NOT NULL, [ProductType] [int] NULL,
+    [Unit] [nvarchar](50) NULL, [ProductPic] [nvarchar](255) NULL, [ServiceTermUnit] [int] NULL, [ServiceTerm] [int] NULL, [Price] [money] NULL,
+    [Price_Market] [money] NULL, [Price_Member] [money] NULL, [Price_Agent] [money] NULL, [EnableWholesale] [bit] NULL,
+    [Price_Wholesale1] [money] NULL, [Price_Wholesale2] [money] NULL, [Price_Wholesale3] [money] NULL, [Number_Wholesale1] [int] NULL,
+    [Number_Wholesale2] [int] NULL, [Number_Wholesale3] [int] NULL, [PresentId] [int] NULL, [PresentNumber] [int] NULL,
+    [PresentPoint] [int] NULL, [PresentExp] [int] NULL, [PresentMoney] [money] NULL, [StocksProject] [int] NULL, [SalePromotionType] [int] NULL,
+    [MinNumber] [int] NULL, [Discount] [float] NULL, [IncludeTax] [int] NULL, [TaxRate] [float] NULL, [Properties] [ntext] NULL,
+    [Weight] [float] NULL, [LimitNum] [int] NULL, [EnableSale] [bit] NULL, [EnableSingleSell] [bit] NULL, [ProductKind] [int] NULL,
+    [DependentProducts] [nvarchar](255) NULL, [DownloadUrl] [nvarchar](255) NULL, [Remark] [ntext] NULL, [ProductCharacter] [int] NULL,
+    [Stocks] [int] NULL, [OrderNum] [int] NULL, [AlarmNum] [int] NULL, [BuyTimes] [int] NULL, [ProductNum] [nvarchar](50) NULL,
+    [BarCode] [nvarchar](50) NULL, [ProducerName] [nvarchar](50) NULL, [TrademarkName] [nvarchar](50) NULL, [ProductIntro] [ntext] NULL,
+    [ProductExplain] [ntext] NULL, [ProductThumb] [nvarchar](255) NULL, [IsHot] [bit] NULL, [IsBest] [bit] NULL, [Stars] [int] NULL,
+    [Keyword] [nvarchar](255) NULL, [IsNew] [bit] NULL, [EnableBuyWhenOutofstock] [bit] NULL, [Minimum] [int] NULL, [MultiplePhoto] [ntext] NULL,
+    CONSTRAINT [PK_PE_CommonProduct] PRIMARY KEY ([ProductID], [TableName])
+)
+GO
+-- 子商品：商品的一种属性组合（PropertyValue，没有属性的商品为一条空组合）的库存与价格。
+CREATE TABLE [dbo].[PE_ProductData] (
+    [ID] [int] NOT NULL, [ProductID] [int] NOT NULL, [TableName] [nvarchar](50) NOT NULL, [PropertyValue] [nvarchar](255) NULL, [Stocks] [int] NULL,
+    [AlarmNum] [int] NULL, [OrderNum] [int] NULL, [IsValid] [bit] NULL, [Price] [money] NULL, [Price_Member] [money] NULL, [Price_Agent] [money] NULL,
+    [Number_Wholesale1] [int] NULL, [Number_Wholesale2] [int] NULL, [Number_Wholesale3] [int] NULL, [Price_Wholesale1] [money] NULL,
+    [Price_Wholesale2] [money] NULL, [Price_Wholesale3] [money] NULL,
+    CONSTRAINT [PK_PE_ProductData] PRIMARY KEY ([ID])
+)
+GO
+-- 商品（或其一种属性组合）对会员组、代理商组的价格；商品的会员价或代理价为 -1 时使用。
+CREATE TABLE [dbo].[PE_ProductPrice] (
+    [ID] [int] NOT NULL, [ProductID] [int] NOT NULL, [TableName] [nvarchar](50) NOT NULL, [GroupID] [int] NOT NULL, [PropertyValue] [nvarchar](255) NULL,
+    [Price] [money] NULL,
+    CONSTRAINT [PK_PE_ProductPrice] PRIMARY KEY ([ID])
+)
+GO
+-- 商品模型的表（自定义字段：型号、规格）
+CREATE TABLE [dbo].[PE_U_Product] (
+    [ID] [int] NOT NULL, [ProductModel] [nvarchar](255) NULL, [ProductStandard] [nvarchar](255) NULL, [UploadFiles] [ntext] NULL,
+    CONSTRAINT [PK_PE_U_Product] PRIMARY KEY ([ID])
+)
+GO
+-- 商品的种子：商品模型（实物商品），绑定了它的栏目"商城"。
+INSERT INTO [PE_Model] ([ModelID], [ModelName], [ModelType], [Description], [TableName], [ItemName], [ItemUnit], [ItemIcon], [Character], [Field],
+    [AddInfoFilePath], [ManageInfoFilePath], [PreviewInfoFilePath])
+VALUES (2, N'商品模型', 2, N'系统提供的商品模型', N'PE_U_Product', N'商品', N'件', N'Product.gif', 1, N'<?xml version="1.0" encoding="utf-16"?><ArrayOfFieldInfo><FieldInfo><Id>ProductModel</Id><FieldName>ProductModel</FieldName><FieldAlias>型号</FieldAlias><FieldType>SingleLine</FieldType><FieldLevel>1</FieldLevel><Settings><string>255</string><string>30</string><string>0</string></Settings><Description /><Tips></Tips><DefaultValue></DefaultValue><EnableNull>false</EnableNull><OrderId>1</OrderId><Disabled>false</Disabled><EnableShowOnSearchForm>true</EnableShowOnSearchForm><EnableFilter>true</EnableFilter></FieldInfo><FieldInfo><Id>ProductStandard</Id><FieldName>ProductStandard</FieldName><FieldAlias>规格</FieldAlias><FieldType>SingleLine</FieldType><FieldLevel>1</FieldLevel><Settings><string>255</string><string>30</string><string>0</string></Settings><Description /><Tips></Tips><DefaultValue></DefaultValue><EnableNull>false</EnableNull><OrderId>2</OrderId><Disabled>false</Disabled><EnableShowOnSearchForm>true</EnableShowOnSearchForm><EnableFilter>true</EnableFilter></FieldInfo></ArrayOfFieldInfo>',
+    N'Product.aspx', N'ProductManage.aspx', N'ProductView.aspx')
+GO
+INSERT INTO [PE_Nodes] ([NodeID], [NodeName], [NodeType], [NodeDir], [NodeIdentifier], [ParentID], [ParentPath], [ParentDir], [Depth], [RootID],
+    [ArrChildID], [OrderID], [WorkFlowID], [ListPageHtmlRule], [ContentPageHtmlRule], [ListPagePostFix])
+VALUES (2, N'商城', 0, N'Shop', N'Shop', 0, N'0', N'/', 0, 2, N'2', 2, -1, N'index{$pageid}.html', N'{$infoid}.html', N'.html')
+GO
+INSERT INTO [PE_Nodes_Model_Template] ([NodeID], [ModelID], [DefaultTemplateFile]) VALUES (2, 2, N'')
+GO
 -- 数据库升级程序（024_UpgradeDatabase）写入的表：列取自各升级步骤的插入语句。内容模型表（PE_U_Article、
 -- PE_U_Photo、PE_U_Soft、PE_U_Product 及频道自己的 PE_U_<目录>）由升级程序按字段列表建立。
 CREATE TABLE [dbo].[PE_U_RedirectLink] ([ID] [int] NOT NULL, [RedirectLink] [nvarchar](255) NULL, CONSTRAINT [PK_PE_U_RedirectLink] PRIMARY KEY ([ID]))
@@ -2406,23 +2459,6 @@ CREATE TABLE [dbo].[PE_ShoppingCarts] (
     [CartItemID] [int] IDENTITY (1, 1) NOT NULL, [UserName] [nvarchar](50) NULL, [CartID] [nvarchar](50) NULL, [UpdateTime] [datetime] NULL,
     [Quantity] [int] NULL, [IsPresent] [bit] NULL, [TableName] [nvarchar](50) NULL, [ProductID] [int] NULL, [Property] [nvarchar](255) NULL,
     CONSTRAINT [PK_PE_ShoppingCarts] PRIMARY KEY ([CartItemID])
-)
-GO
-CREATE TABLE [dbo].[PE_CommonProduct] (
-    [ProductID] [int] NOT NULL, [TableName] [nvarchar](50) NOT NULL, [ProductName] [nvarchar](255) NOT NULL, [ProductType] [int] NULL,
-    [Unit] [nvarchar](50) NULL, [ProductPic] [nvarchar](255) NULL, [ServiceTermUnit] [int] NULL, [ServiceTerm] [int] NULL, [Price] [money] NULL,
-    [Price_Market] [money] NULL, [Price_Member] [money] NULL, [Price_Agent] [money] NULL, [EnableWholesale] [bit] NULL,
-    [Price_Wholesale1] [money] NULL, [Price_Wholesale2] [money] NULL, [Price_Wholesale3] [money] NULL, [Number_Wholesale1] [int] NULL,
-    [Number_Wholesale2] [int] NULL, [Number_Wholesale3] [int] NULL, [PresentId] [int] NULL, [PresentNumber] [int] NULL,
-    [PresentPoint] [int] NULL, [PresentExp] [int] NULL, [PresentMoney] [money] NULL, [StocksProject] [int] NULL, [SalePromotionType] [int] NULL,
-    [MinNumber] [int] NULL, [Discount] [float] NULL, [IncludeTax] [int] NULL, [TaxRate] [float] NULL, [Properties] [ntext] NULL,
-    [Weight] [float] NULL, [LimitNum] [int] NULL, [EnableSale] [bit] NULL, [EnableSingleSell] [bit] NULL, [ProductKind] [int] NULL,
-    [DependentProducts] [nvarchar](255) NULL, [DownloadUrl] [nvarchar](255) NULL, [Remark] [ntext] NULL, [ProductCharacter] [int] NULL,
-    [Stocks] [int] NULL, [OrderNum] [int] NULL, [AlarmNum] [int] NULL, [BuyTimes] [int] NULL, [ProductNum] [nvarchar](50) NULL,
-    [BarCode] [nvarchar](50) NULL, [ProducerName] [nvarchar](50) NULL, [TrademarkName] [nvarchar](50) NULL, [ProductIntro] [ntext] NULL,
-    [ProductExplain] [ntext] NULL, [ProductThumb] [nvarchar](255) NULL, [IsHot] [bit] NULL, [IsBest] [bit] NULL, [Stars] [int] NULL,
-    [Keyword] [nvarchar](255) NULL,
-    CONSTRAINT [PK_PE_CommonProduct] PRIMARY KEY ([ProductID], [TableName])
 )
 GO
 CREATE TABLE [dbo].[PE_DeliverItem] (

@@ -33,6 +33,22 @@ namespace DradeZo.SiteFactory.Bll.UserManage
         }
 
         /// <summary>
+        /// 某类型的会员组（注册会员组、代理商组或系统组），按会员组ID排序
+        /// </summary>
+        public static IList<UserGroupsInfo> GetGroupTable(GroupType groupType)
+        {
+            IList<UserGroupsInfo> list = new List<UserGroupsInfo>();
+            foreach (UserGroupsInfo groupInfo in dal.GetUserGroupList())
+            {
+                if (groupInfo.GroupType == groupType)
+                {
+                    list.Add(groupInfo);
+                }
+            }
+            return list;
+        }
+
+        /// <summary>
         /// 由会员组的权限设置（XML）还原权限；没有设置或不能读出时为空设置
         /// </summary>
         public static UserPurviewInfo GetGroupSetting(string groupSetting)

@@ -225,11 +225,11 @@ namespace DradeZo.SiteFactory.Model.CommonModel
             set { m_BatchInfoFilePath = value; }
         }
 
-        private int m_Character;
+        private ProductCharacter m_Character;
         /// <summary>
         /// 商品性质（商城模型）
         /// </summary>
-        public int Character
+        public ProductCharacter Character
         {
             get { return m_Character; }
             set { m_Character = value; }

@@ -46,7 +46,7 @@ namespace DradeZo.SiteFactory.Model.Contents
         /// <summary>
         /// 添加内容时奖励的经验
         /// </summary>
-        public double PresentExp { get; set; }
+        public int PresentExp { get; set; }
 
         /// <summary>
         /// 内容的默认点数

@@ -11,7 +11,6 @@ using DradeZo.SiteFactory.Web.UI;
 using DradeZo.SiteFactory.Model.Shop;
 using DradeZo.SiteFactory.Enumerations.Shop;
 using DradeZo.SiteFactory.ExtendedControls;
-using DradeZo.SiteFactory.Api;
 using DradeZo.Framework.Controls;
 
 namespace DradeZo.SiteFactory.WebSite.Admin.Shop

@@ -16,7 +16,6 @@ using DradeZo.SiteFactory.Bll.Contents;
 using DradeZo.SiteFactory.Bll.Shop;
 using DradeZo.SiteFactory.Bll.Templates;
 using DradeZo.SiteFactory.Bll.Accessories;
-using DradeZo.SiteFactory.Api;
 using DradeZo.SiteFactory.Web.UI;
 
 

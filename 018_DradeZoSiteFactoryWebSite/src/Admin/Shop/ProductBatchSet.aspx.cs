@@ -22,7 +22,6 @@ using DradeZo.SiteFactory.Model.Accessories;
 using DradeZo.SiteFactory.Model.CommonModel;
 using DradeZo.SiteFactory.Model.Contents;
 using DradeZo.SiteFactory.Model.Shop;
-using DradeZo.SiteFactory.Api;
 using DradeZo.SiteFactory.Web.UI;
 
 

@@ -5,7 +5,6 @@ using System.Web.UI;
 using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
 using System.Web.UI.HtmlControls;
-using Microsoft.Reporting.WebForms;
 using DradeZo.SiteFactory.Web.UI;
 
 namespace DradeZo.SiteFactory.WebSite.Admin.Shop

@@ -171,8 +171,8 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Shop
 
                 if (ContentManage.Delete(contentID.ToString()))
                 {
-                    SignInContent.Delete(contentID);
-                    SignInLog.Delete(contentID);
+                    global::DradeZo.Contents.SigninContent.Delete(contentID);
+                    global::DradeZo.Contents.SigninLog.Delete(contentID);
                     WriteSuccessMsg("<li>删除成功！</li>", "ProductRecycle.aspx?NodeID=" + RequestInt32("NodeID"));
                 }
                 else

@@ -1586,7 +1586,7 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Shop
                         // the current maximum plus one, and each item points to it through
                         // StockId.
                         var stockInfo = new StockInfo();
-                        stockInfo.StockId = StockManage.GetMaxId() + 1;
+                        stockInfo.StockId = Bll.Shop.StockManage.GetMaxId() + 1;
                         stockInfo.StockNum = StockItem.GetInStockNum();
                         // The inputer comes from the "Inputer" row of the saved field data, if
                         // there is one; otherwise the stock record has no inputer set.
@@ -1598,7 +1598,7 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Shop
                         stockInfo.InputTime = DateTime.Now;
                         stockInfo.StockType = StockType.InStock;
                         stockInfo.Remark = "商品[" + productInfo.ProductName + "]增加多属性商品";
-                        StockManage.Add(stockInfo);
+                        Bll.Shop.StockManage.Add(stockInfo);
                         var stockItemInfoList = new List<StockItemInfo>();
                         foreach (var productDataInfo in newProductDataInfoList)
                         {

@@ -9,6 +9,7 @@ using DradeZo.SiteFactory.Model.Shop;
 using DradeZo.Framework.Common;
 using DradeZo.Framework.Components;
 using DradeZo.SiteFactory.ModelControls;
+using DradeZo.SiteFactory.ExtendedControls;
 using DradeZo.SiteFactory.Bll.Accessories;
 using DradeZo.SiteFactory.Enumerations;
 using System.Web;
