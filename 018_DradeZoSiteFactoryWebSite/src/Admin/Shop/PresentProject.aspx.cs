@@ -281,7 +281,7 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Shop
                 // The gift list is bound only when gift IDs are stored.
                 if (!string.IsNullOrEmpty(info.PresentId))
                 {
-                    LstPresent.DataSource = Present.GetPresentList(info.PresentId);
+                    LstPresent.DataSource = Bll.Shop.Present.GetPresentList(info.PresentId);
                     LstPresent.DataBind();
                 }
 

@@ -1075,7 +1075,7 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Shop
 
         private string GetPresentNum(int presentId)
         {
-            PresentInfo present = Present.GetPresentById(presentId);
+            PresentInfo present = Bll.Shop.Present.GetPresentById(presentId);
             return DataSecurity.HtmlEncode(present.PresentNum);
         }
         private string GetStars(int count)

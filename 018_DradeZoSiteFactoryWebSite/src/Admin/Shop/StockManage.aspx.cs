@@ -105,7 +105,7 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Shop
                     {
                         if (string.IsNullOrEmpty(stockItem.TableName))
                         {
-                            var info = Present.GetPresentById(stockItem.ProductId);
+                            var info = Bll.Shop.Present.GetPresentById(stockItem.ProductId);
                             LblProductName.Text = info.PresentType == PresentType.Exchange
                                                       ? stockItem.ProductName + "（积分商品）"
                                                       : stockItem.ProductName + "（促销）";
