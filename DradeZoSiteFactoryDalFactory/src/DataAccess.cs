@@ -1,16 +1,23 @@
 using DradeZo.SiteFactory.IDal.AccessManage;
 using DradeZo.SiteFactory.IDal.Accessories;
+using DradeZo.SiteFactory.IDal.Analytics;
 using DradeZo.SiteFactory.IDal.Blog;
-using DradeZo.SiteFactory.IDal.Crm;
 using DradeZo.SiteFactory.IDal.Collection;
+using DradeZo.SiteFactory.IDal.CommonModel;
+using DradeZo.SiteFactory.IDal.Contents;
+using DradeZo.SiteFactory.IDal.Crm;
 using DradeZo.SiteFactory.IDal.Government;
 using DradeZo.SiteFactory.IDal.Official;
+using DradeZo.SiteFactory.IDal.Promotion;
 using DradeZo.SiteFactory.IDal.QA;
 using DradeZo.SiteFactory.IDal.Recruitment;
+using DradeZo.SiteFactory.IDal.Shop;
 using DradeZo.SiteFactory.IDal.SiteGroup;
 using DradeZo.SiteFactory.IDal.Ssms;
 using DradeZo.SiteFactory.IDal.Survey;
 using DradeZo.SiteFactory.IDal.UserManage;
+using DradeZo.SiteFactory.IDal.WorkFlow;
+using DradeZo.TemplateEngine.Factory;
 
 namespace DradeZo.SiteFactory.DalFactory
 {
@@ -397,6 +404,14 @@ namespace DradeZo.SiteFactory.DalFactory
         public static ISource CreateSource()
         {
             return new SqlServerDal.Accessories.Source();
+        }
+
+        /// <summary>
+        /// 生成字符过滤数据层的实例化对象
+        /// </summary>
+        public static IWordReplace CreateWordReplace()
+        {
+            return new SqlServerDal.Accessories.WordReplace();
         }
 
         #endregion
@@ -853,6 +868,292 @@ namespace DradeZo.SiteFactory.DalFactory
         public static ICollectionItem CreateCollectionItem()
         {
             return new SqlServerDal.Collection.CollectionItem();
+        }
+
+        #endregion
+    
+
+        #region Shop
+
+        /// <summary>
+        /// 生成厂商数据层的实例化对象
+        /// </summary>
+        public static IProducer CreateProducer()
+        {
+            return new SqlServerDal.Shop.Producer();
+        }
+
+        /// <summary>
+        /// 生成品牌数据层的实例化对象
+        /// </summary>
+        public static ITrademark CreateTrademark()
+        {
+            return new SqlServerDal.Shop.Trademark();
+        }
+
+        /// <summary>
+        /// 生成付款方式数据层的实例化对象
+        /// </summary>
+        public static IPaymentType CreatePaymentType()
+        {
+            return new SqlServerDal.Shop.PaymentType();
+        }
+
+        /// <summary>
+        /// 生成送货方式数据层的实例化对象
+        /// </summary>
+        public static IDeliverType CreateDeliverType()
+        {
+            return new SqlServerDal.Shop.DeliverType();
+        }
+
+        /// <summary>
+        /// 生成送货方式地区运费数据层的实例化对象
+        /// </summary>
+        public static IDeliverCharge CreateDeliverCharge()
+        {
+            return new SqlServerDal.Shop.DeliverCharge();
+        }
+
+        /// <summary>
+        /// 生成快递公司数据层的实例化对象
+        /// </summary>
+        public static ICourier CreateCourier()
+        {
+            return new SqlServerDal.Shop.Courier();
+        }
+
+        /// <summary>
+        /// 生成包装数据层的实例化对象
+        /// </summary>
+        public static IPackage CreatePackage()
+        {
+            return new SqlServerDal.Shop.Package();
+        }
+
+        /// <summary>
+        /// 生成促销方案数据层的实例化对象
+        /// </summary>
+        public static IPresentProject CreatePresentProject()
+        {
+            return new SqlServerDal.Shop.PresentProject();
+        }
+
+        /// <summary>
+        /// 生成出入库单数据层的实例化对象
+        /// </summary>
+        public static IStockManage CreateStockManage()
+        {
+            return new SqlServerDal.Shop.StockManage();
+        }
+
+        /// <summary>
+        /// 生成出入库单商品数据层的实例化对象
+        /// </summary>
+        public static IStockItem CreateStockItem()
+        {
+            return new SqlServerDal.Shop.StockItem();
+        }
+
+        /// <summary>
+        /// 生成缺货登记数据层的实例化对象
+        /// </summary>
+        public static IOutOfStockLog CreateOutOfStockLog()
+        {
+            return new SqlServerDal.Shop.OutOfStockLog();
+        }
+
+        /// <summary>
+        /// 生成商品关联数据层的实例化对象
+        /// </summary>
+        public static ICorrelativeItem CreateCorrelativeItem()
+        {
+            return new SqlServerDal.Shop.CorrelativeItem();
+        }
+
+        /// <summary>
+        /// 生成促销商品数据层的实例化对象
+        /// </summary>
+        public static IPresent CreatePresent()
+        {
+            return new SqlServerDal.Shop.Present();
+        }
+
+        #endregion
+
+        #region Templates
+
+        /// <summary>
+        /// 生成模板引擎数据层的实例化对象
+        /// </summary>
+        public static IEngineTemplateDataAccess CreateTemplateEngineDataAccess()
+        {
+            return new SqlServerDal.Templates.TemplateEngineDataAccess();
+        }
+
+        #endregion
+
+        #region Analytics
+
+        /// <summary>
+        /// 生成访问统计数据层的实例化对象
+        /// </summary>
+        public static ICounter CreateCounter()
+        {
+            return new SqlServerDal.Analytics.Counter();
+        }
+
+        #endregion
+    
+
+        #region Promotion
+
+        /// <summary>
+        /// 生成会员提取佣金申请数据层的实例化对象
+        /// </summary>
+        public static IApplyGathering CreateApplyGathering()
+        {
+            return new SqlServerDal.Promotion.ApplyGathering();
+        }
+
+        /// <summary>
+        /// 生成订单佣金数据层的实例化对象
+        /// </summary>
+        public static ICommissionDetail CreateCommissionDetail()
+        {
+            return new SqlServerDal.Promotion.CommissionDetailManage();
+        }
+
+        /// <summary>
+        /// 生成推广商品数据层的实例化对象
+        /// </summary>
+        public static IPromotion CreatePromotion()
+        {
+            return new SqlServerDal.Promotion.Promotion();
+        }
+
+        /// <summary>
+        /// 生成推广订单数据层的实例化对象
+        /// </summary>
+        public static IPromotionOrder CreatePromotionOrder()
+        {
+            return new SqlServerDal.Promotion.PromotionOrder();
+        }
+
+        /// <summary>
+        /// 生成推广注册数据层的实例化对象
+        /// </summary>
+        public static IRegisterPromotion CreateRegisterPromotionManage()
+        {
+            return new SqlServerDal.Promotion.RegisterPromotionManage();
+        }
+
+        /// <summary>
+        /// 生成推广会员收款帐户数据层的实例化对象
+        /// </summary>
+        public static IUserAccount CreateUserAccount()
+        {
+            return new SqlServerDal.Promotion.UserAccount();
+        }
+
+        #endregion
+
+        #region Contents
+
+        /// <summary>
+        /// 生成栏目数据层的实例化对象
+        /// </summary>
+        public static INodes CreateNodes()
+        {
+            return new SqlServerDal.Contents.Nodes();
+        }
+
+        /// <summary>
+        /// 生成内容数据层的实例化对象
+        /// </summary>
+        public static IContentManage CreateContentManage()
+        {
+            return new SqlServerDal.Contents.ContentManage();
+        }
+
+        /// <summary>
+        /// 生成专题数据层的实例化对象
+        /// </summary>
+        public static ISpecial CreateSpecial()
+        {
+            return new SqlServerDal.Contents.Special();
+        }
+
+        /// <summary>
+        /// 生成评论数据层的实例化对象
+        /// </summary>
+        public static IComment CreateComment()
+        {
+            return new SqlServerDal.Contents.Comment();
+        }
+
+        /// <summary>
+        /// 生成内容阅读权限数据层的实例化对象
+        /// </summary>
+        public static IPermissionContent CreateContentPermission()
+        {
+            return new SqlServerDal.Contents.PermissionContent();
+        }
+
+        /// <summary>
+        /// 生成心情指数计数数据层的实例化对象
+        /// </summary>
+        public static IMood CreateMood()
+        {
+            return new SqlServerDal.Admin.Contents.Mood();
+        }
+
+        /// <summary>
+        /// 生成心情指数方案数据层的实例化对象
+        /// </summary>
+        public static IMoodScheme CreateMoodScheme()
+        {
+            return new SqlServerDal.Admin.Contents.MoodScheme();
+        }
+
+        #endregion
+
+        #region CommonModel
+
+        /// <summary>
+        /// 生成内容模型数据层的实例化对象
+        /// </summary>
+        public static IModel CreateModel()
+        {
+            return new SqlServerDal.CommonModel.ModelDal();
+        }
+
+        #endregion
+
+        #region WorkFlow
+
+        /// <summary>
+        /// 生成审核流程数据层的实例化对象
+        /// </summary>
+        public static IWorkFlows CreateWorkFlows()
+        {
+            return new SqlServerDal.WorkFlows.WorkFlow();
+        }
+
+        /// <summary>
+        /// 生成流程步骤数据层的实例化对象
+        /// </summary>
+        public static IFlowProcess CreateFlowProcess()
+        {
+            return new SqlServerDal.WorkFlows.FlowProcess();
+        }
+
+        /// <summary>
+        /// 生成内容状态数据层的实例化对象
+        /// </summary>
+        public static IStatus CreateStatus()
+        {
+            return new SqlServerDal.WorkFlows.Status();
         }
 
         #endregion

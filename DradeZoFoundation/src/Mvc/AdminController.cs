@@ -1,4 +1,5 @@
 using System;
+using DradeZo.Foundation.Data;
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
@@ -39,6 +40,11 @@ namespace DradeZo.Foundation.Mvc
         /// 业务逻辑
         /// </summary>
         protected TLogic Logic { get; }
+
+        /// <summary>
+        /// 模型的主键、上级Id与显示列
+        /// </summary>
+        protected ModelTypeData<TModel> ModelTypeData { get; } = new ModelTypeData<TModel>();
 
         protected ILogger Logger { get; }
 
@@ -306,12 +312,12 @@ namespace DradeZo.Foundation.Mvc
         /// </summary>
         protected void InjectDataSource<TProperty>(Expression<Func<TModel, TProperty>> property, IEnumerable<SelectListItem> dataSource)
         {
-            ViewData[PropertyName(property) + "DataSource"] = dataSource;
+            ViewData[DataSourceHelper.GetDataSourceViewDataKey(PropertyName(property))] = dataSource;
         }
 
         protected void InjectDataSource(string dataSourceName, IEnumerable dataSource)
         {
-            ViewData[dataSourceName] = dataSource;
+            ViewData[DataSourceHelper.GetDataSourceViewDataKey(dataSourceName)] = dataSource;
         }
 
         /// <summary>

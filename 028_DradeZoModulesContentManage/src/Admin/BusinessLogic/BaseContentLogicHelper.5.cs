@@ -49,7 +49,7 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
             var isSuperAdmin = false;
             // A super admin and the all-manager site identity get the same unrestricted handling
             // below.
-            if (SiteContext.Current.Admin.IsSuperAdmin || siteProvider.SiteAuthorize() == SiteUserIdentity.AdmininistratorAllManager)
+            if (SiteContext.Current.Admin.IsSuperAdmin || siteProvider.SiteAuthorize() == SiteUserIdentity.网站管理员)
             {
                 isSuperAdmin = true;
             }
@@ -99,7 +99,7 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
                         model.ActualContentId = updateActualContentId;
                         model.NodeId = nodeId;
                         model.Node = null;
-                        model.TitleFontStyle = FontStyle.Default;
+                        model.TitleFontStyle = FontStyle.Normal;
                         model.TitleColor = string.Empty;
                         model.Priority = 0;
                         model.Hits = 0;

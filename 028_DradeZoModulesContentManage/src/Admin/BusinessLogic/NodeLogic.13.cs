@@ -118,7 +118,7 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
             var permissionNodeIds = new List<int>();
             // A Visitor identity is treated like a super admin here, so no permission filtering is
             // applied.
-            var isSuperAdmin = SiteContext.Current.Admin.IsSuperAdmin || SiteManager.SiteAuthorize() == SiteUserIdentity.Visitor;
+            var isSuperAdmin = SiteContext.Current.Admin.IsSuperAdmin || SiteManager.SiteAuthorize() == SiteUserIdentity.网站管理员;
             if (!isSuperAdmin)
             {
                 permissionNodeIds.AddRange(GetSiteNodeIds(SiteContext.Current.SiteId));
@@ -297,7 +297,7 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
                 // Normalises the route to "/path/". For example, "news/local/" becomes
                 // "/news/local/", and with subdomain "en" it becomes "/en/news/local/".
                 var nodeIndex = "/" + node.NodeRouteUrl.TrimStart('/').TrimEnd('/') + "/";
-                if (site != null && site.ForegroundAccessMode == ForegroundAccessMode.Subdomain)
+                if (site != null && site.ForegroundAccessMode == ForegroundAccessMode.Path)
                 {
                     nodeIndex = "/" + site.Subdomain + nodeIndex;
                 }
@@ -430,7 +430,7 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
         public bool IsSuperAdmin()
         {
             // Uses the same rule as the menu build, with a Visitor counted as a super admin.
-            return SiteContext.Current.Admin.IsSuperAdmin || siteProvider.SiteAuthorize() == SiteUserIdentity.Visitor;
+            return SiteContext.Current.Admin.IsSuperAdmin || siteProvider.SiteAuthorize() == SiteUserIdentity.网站管理员;
         }
     }
 }
