@@ -16,6 +16,7 @@ using DradeZo.SiteFactory.IDal.SiteGroup;
 using DradeZo.SiteFactory.IDal.Ssms;
 using DradeZo.SiteFactory.IDal.Survey;
 using DradeZo.SiteFactory.IDal.UserManage;
+using DradeZo.SiteFactory.IDal.Work;
 using DradeZo.SiteFactory.IDal.WorkFlow;
 using DradeZo.TemplateEngine.Factory;
 
@@ -1154,6 +1155,27 @@ namespace DradeZo.SiteFactory.DalFactory
         public static IStatus CreateStatus()
         {
             return new SqlServerDal.WorkFlows.Status();
+        }
+
+        #endregion
+    
+
+        #region Work
+
+        /// <summary>
+        /// 生成工作分类数据层的实例化对象
+        /// </summary>
+        public static IWorkCategory CreateWorkCategory()
+        {
+            return new SqlServerDal.Work.WorkCategory();
+        }
+
+        /// <summary>
+        /// 生成工作数据层的实例化对象
+        /// </summary>
+        public static IWorkManage CreateWorkManage()
+        {
+            return new SqlServerDal.Work.WorkManage();
         }
 
         #endregion

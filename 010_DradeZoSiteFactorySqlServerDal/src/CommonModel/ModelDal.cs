@@ -48,10 +48,8 @@ namespace DradeZo.SiteFactory.SqlServerDal.CommonModel
                 @IsCountHits, @Disabled, @Field, @DefaultTemplateFile, @EnableCharge, @EnableSignin, @EnableVerificationCode, @AddInfoFilePath,
                 @ManageInfoFilePath, @PreviewInfoFilePath, @BatchInfoFilePath, @Character, @MaxPerUser, @PrintTemplate, @CommentManageTemplate,
                 @SearchTemplate, @AdvanceSearchFormTemplate, @AdvanceSearchTemplate, @UserAddContentTemplate)";
-            if (!DBHelper.ExecuteSql("CREATE TABLE [" + modelInfo.TableName + "] ([ID] int NOT NULL PRIMARY KEY)"))
-            {
-                return false;
-            }
+            // CREATE TABLE affects no rows, so its count says nothing; a failure throws.
+            DBHelper.ExecuteNonQuerySql("CREATE TABLE [" + modelInfo.TableName + "] ([ID] int NOT NULL PRIMARY KEY)");
             AddColumns(modelInfo.TableName, modelInfo.Field);
             return DBHelper.ExecuteSql(strSql, GetParameters(modelInfo));
         }
@@ -85,6 +83,11 @@ namespace DradeZo.SiteFactory.SqlServerDal.CommonModel
                 DBHelper.ExecuteSql("DROP TABLE [" + modelInfo.TableName + "]");
             }
             return DBHelper.ExecuteSql("DELETE FROM PE_Model WHERE ModelID = @ModelID", parameters);
+        }
+
+        public bool ExistsContent(int modelId)
+        {
+            return DBHelper.ExistsSql("SELECT COUNT(*) FROM PE_CommonModel WHERE ModelID = @ModelID", new Parameters("@ModelID", DbType.Int32, modelId));
         }
 
         public bool SetSwitch(int modelId, string switchName, bool value)
