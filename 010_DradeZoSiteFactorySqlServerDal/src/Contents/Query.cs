@@ -6,7 +6,7 @@ namespace DradeZo.SiteFactory.SqlServerDal.Contents
     /// <summary>
     /// 模型表的语句
     /// </summary>
-    public static class Query
+    public static partial class Query
     {
         /// <summary>
         /// 为模型表添加字段的语句：日期为 datetime，多行文本和附件为 ntext，其余为 nvarchar(255)

@@ -1020,6 +1020,469 @@ UPDATE [PE_NodeOfSchool] SET [NodeName] = @NodeName, [Description] = @Descriptio
 WHERE [NodeId] = @NodeId
 GO
 
+-- Contents
+-- 内容管理（数据库升级程序也写入这些表）：栏目、内容模型与字段、内容、专题、评论、心情指数、工作流、签收。
+-- 列与参数取自 010 SqlServerDal/Contents、CommonModel、WorkFlows 与 Admin/Contents；编号由数据访问层取最大值加一后传入。
+
+-- 栏目：ParentPath 为各级父栏目ID（从 0 起以逗号分隔），ArrChildID 为本栏目及所有子栏目的ID；
+-- WorkFlowID 为栏目的审核流程（-1 为不需审核）；PurviewType 为浏览权限（0 开放，1 会员，2 指定会员组）。
+CREATE TABLE [PE_Nodes] (
+    [NodeID] int NOT NULL PRIMARY KEY,
+    [NodeName] nvarchar(100) NULL,
+    [NodeType] int NOT NULL DEFAULT (0),
+    [NodeDir] nvarchar(100) NULL,
+    [NodeIdentifier] nvarchar(100) NULL,
+    [ParentID] int NOT NULL DEFAULT (0),
+    [ParentPath] nvarchar(255) NULL,
+    [ParentDir] nvarchar(255) NULL,
+    [Depth] int NOT NULL DEFAULT (0),
+    [RootID] int NOT NULL DEFAULT (0),
+    [Child] int NOT NULL DEFAULT (0),
+    [ArrChildID] nvarchar(max) NULL,
+    [PrevID] int NOT NULL DEFAULT (0),
+    [NextID] int NOT NULL DEFAULT (0),
+    [OrderID] int NOT NULL DEFAULT (0),
+    [Tips] nvarchar(255) NULL,
+    [Description] nvarchar(max) NULL,
+    [PurviewType] int NOT NULL DEFAULT (0),
+    [WorkFlowID] int NOT NULL DEFAULT (-1),
+    [IsCreateContentPage] bit NOT NULL DEFAULT (0),
+    [IsCreateListPage] bit NOT NULL DEFAULT (0),
+    [ListPageHtmlRule] nvarchar(255) NULL,
+    [ContentPageHtmlRule] nvarchar(255) NULL,
+    [ListPagePostFix] nvarchar(20) NULL,
+    [ListPageSavePathType] int NOT NULL DEFAULT (0),
+    [EnableSubDomain] bit NOT NULL DEFAULT (0),
+    [SubDomain] nvarchar(255) NULL,
+    [UploadDir] nvarchar(255) NULL,
+    [UpLoadDirRule] nvarchar(255) NULL,
+    [DefaultTemplateFile] nvarchar(255) NULL,
+    [Settings] ntext NULL,
+    [NodePicUrl] nvarchar(255) NULL,
+    [Meta_Keywords] ntext NULL,
+    [Meta_Description] ntext NULL,
+    [ShowOnMenu] bit NULL,
+    [ShowOnPath] bit NULL,
+    [ShowOnMap] bit NULL,
+    [ShowOnList_Index] bit NULL,
+    [ShowOnList_Parent] bit NULL,
+    [Creater] nvarchar(50) NULL,
+    [InheritPurviewFromParent] bit NULL,
+    [HitsOfHot] int NULL,
+    [OpenType] int NULL,
+    [ItemCount] int NULL,
+    [ItemChecked] int NULL,
+    [CommentCount] int NULL,
+    [Custom_Content] ntext NULL,
+    [AutoCreateHtmlType] int NULL,
+    [ItemAspxFileName] nvarchar(255) NULL,
+    [RelateNode] nvarchar(255) NULL,
+    [RelateSpecial] nvarchar(255) NULL,
+    [ContainChildTemplateFile] nvarchar(255) NULL,
+    [ItemOpenType] int NULL,
+    [ItemListOrderType] int NULL,
+    [LinkUrl] nvarchar(255) NULL
+)
+GO
+
+-- 内容模型：Field 为字段列表（List<FieldInfo> 的 XML 序列化），自定义字段（FieldLevel 1）是 TableName 表的列。
+CREATE TABLE [PE_Model] (
+    [ModelID] int NOT NULL PRIMARY KEY,
+    [ModelName] nvarchar(50) NULL,
+    [ModelType] int NOT NULL DEFAULT (1),
+    [Description] nvarchar(255) NULL,
+    [TableName] nvarchar(50) NULL,
+    [ItemName] nvarchar(50) NULL,
+    [ItemUnit] nvarchar(20) NULL,
+    [ItemIcon] nvarchar(255) NULL,
+    [IsCountHits] bit NOT NULL DEFAULT (1),
+    [Disabled] bit NOT NULL DEFAULT (0),
+    [Field] ntext NULL,
+    [DefaultTemplateFile] nvarchar(255) NULL,
+    [EnableCharge] bit NOT NULL DEFAULT (0),
+    [EnableSignin] bit NOT NULL DEFAULT (0),
+    [EnableVerificationCode] bit NOT NULL DEFAULT (0),
+    [AddInfoFilePath] nvarchar(255) NULL,
+    [ManageInfoFilePath] nvarchar(255) NULL,
+    [PreviewInfoFilePath] nvarchar(255) NULL,
+    [BatchInfoFilePath] nvarchar(255) NULL,
+    [Character] int NOT NULL DEFAULT (0),
+    [MaxPerUser] int NOT NULL DEFAULT (0),
+    [PrintTemplate] nvarchar(255) NULL,
+    [CommentManageTemplate] nvarchar(255) NULL,
+    [SearchTemplate] nvarchar(255) NULL,
+    [AdvanceSearchFormTemplate] nvarchar(255) NULL,
+    [AdvanceSearchTemplate] nvarchar(255) NULL,
+    [UserAddContentTemplate] nvarchar(255) NULL,
+    [EnableVote] bit NULL,
+    [ChargeTips] ntext NULL,
+    [NeedPointChargeTips] ntext NULL,
+    [OutTimeChargeTips] ntext NULL,
+    [UsePointChargeTips] ntext NULL,
+    [AnonymouseTemplate] nvarchar(255) NULL
+)
+GO
+
+-- 栏目与内容模型的绑定：栏目只能添加绑定了的模型的内容。
+CREATE TABLE [PE_Nodes_Model_Template] (
+    [NodeID] int NOT NULL,
+    [ModelID] int NOT NULL,
+    [DefaultTemplateFile] nvarchar(255) NULL,
+    CONSTRAINT [PK_PE_Nodes_Model_Template] PRIMARY KEY ([NodeID], [ModelID])
+)
+GO
+
+-- 内容的公共部分；各模型的字段在模型的表中，以 ID（= GeneralID）关联。
+-- Status：-3 已删除（回收站），-2 退稿，-1 草稿，0 待审核，99 终审通过，其余为工作流中的状态。
+CREATE TABLE [PE_CommonModel] (
+    [GeneralID] int NOT NULL PRIMARY KEY,
+    [NodeID] int NOT NULL DEFAULT (0),
+    [ModelID] int NOT NULL DEFAULT (0),
+    [ItemID] int NOT NULL DEFAULT (0),
+    [TableName] nvarchar(50) NULL,
+    [Title] nvarchar(255) NULL,
+    [PinyinTitle] nvarchar(255) NULL,
+    [TitleHashKey] nvarchar(50) NULL,
+    [Inputer] nvarchar(50) NULL,
+    [Editor] nvarchar(50) NULL,
+    [Hits] int NOT NULL DEFAULT (0),
+    [DayHits] int NOT NULL DEFAULT (0),
+    [WeekHits] int NOT NULL DEFAULT (0),
+    [MonthHits] int NOT NULL DEFAULT (0),
+    [LastHitTime] datetime NULL,
+    [BrowseTimes] int NOT NULL DEFAULT (0),
+    [LinkType] int NOT NULL DEFAULT (0),
+    [InputTime] datetime NULL,
+    [UpdateTime] datetime NULL,
+    [CreateTime] datetime NULL,
+    [PassedTime] datetime NULL,
+    [TemplateFile] nvarchar(255) NULL,
+    [Status] int NOT NULL DEFAULT (0),
+    [EliteLevel] int NOT NULL DEFAULT (0),
+    [Priority] int NOT NULL DEFAULT (0),
+    [CommentAudited] int NOT NULL DEFAULT (0),
+    [CommentUnAudited] int NOT NULL DEFAULT (0),
+    [SigninType] int NOT NULL DEFAULT (0),
+    [DefaultPicUrl] nvarchar(255) NULL,
+    [UploadFiles] ntext NULL,
+    [InfoID] nvarchar(max) NULL,
+    [TitleFontColor] nvarchar(50) NULL,
+    [TitleFontType] nvarchar(50) NULL,
+    [IncludePic] nvarchar(50) NULL,
+    [ShowCommentLink] bit NULL
+)
+GO
+
+-- 文章模型的表
+CREATE TABLE [PE_U_Article] (
+    [ID] int NOT NULL PRIMARY KEY,
+    [TitleIntact] nvarchar(255) NULL,
+    [Subheading] nvarchar(255) NULL,
+    [Author] nvarchar(50) NULL,
+    [CopyFrom] nvarchar(50) NULL,
+    [Keyword] nvarchar(255) NULL,
+    [Intro] nvarchar(max) NULL,
+    [Content] ntext NULL
+)
+GO
+
+-- 专题类别与专题，专题与内容的关联
+CREATE TABLE [PE_SpecialCategory] (
+    [SpecialCategoryID] int NOT NULL PRIMARY KEY,
+    [SpecialCategoryName] nvarchar(100) NULL,
+    [SpecialCategoryDir] nvarchar(100) NULL,
+    [IsCreateHtml] bit NOT NULL DEFAULT (0),
+    [PagePostfix] nvarchar(20) NULL,
+    [OrderID] int NOT NULL DEFAULT (0),
+    [Description] nvarchar(255) NULL
+)
+GO
+
+CREATE TABLE [PE_Specials] (
+    [SpecialID] int NOT NULL PRIMARY KEY,
+    [SpecialName] nvarchar(100) NULL,
+    [SpecialCategoryID] int NOT NULL DEFAULT (0),
+    [SpecialDir] nvarchar(100) NULL,
+    [SpecialIdentifier] nvarchar(100) NULL,
+    [OrderID] int NOT NULL DEFAULT (0),
+    [IsCreateListPage] bit NOT NULL DEFAULT (0),
+    [ListPageSavePathType] int NOT NULL DEFAULT (0),
+    [ListPagePostfix] nvarchar(20) NULL,
+    [Description] nvarchar(255) NULL
+)
+GO
+
+CREATE TABLE [PE_SpecialInfos] (
+    [SpecialInfoID] int NOT NULL PRIMARY KEY,
+    [SpecialID] int NOT NULL,
+    [GeneralID] int NOT NULL
+)
+GO
+
+-- 评论：Status 1 为已审核；UserID 0 为游客的评论。
+CREATE TABLE [PE_Comment] (
+    [CommentID] int NOT NULL PRIMARY KEY,
+    [GeneralID] int NOT NULL,
+    [TopicID] int NOT NULL DEFAULT (0),
+    [NodeID] int NOT NULL DEFAULT (0),
+    [CommentTitle] nvarchar(255) NULL,
+    [Content] ntext NULL,
+    [Face] nvarchar(255) NULL,
+    [UpdateDateTime] datetime NULL,
+    [Position] int NOT NULL DEFAULT (0),
+    [Status] bit NOT NULL DEFAULT (0),
+    [Agree] int NOT NULL DEFAULT (0),
+    [Oppose] int NOT NULL DEFAULT (0),
+    [Neutral] int NOT NULL DEFAULT (0),
+    [Score] int NOT NULL DEFAULT (0),
+    [IP] nvarchar(50) NULL,
+    [IsElite] bit NOT NULL DEFAULT (0),
+    [IsPrivate] bit NOT NULL DEFAULT (0),
+    [UserID] int NOT NULL DEFAULT (0),
+    [UserName] nvarchar(50) NULL,
+    [Email] nvarchar(100) NULL,
+    [Reply] ntext NULL,
+    [ReplyAdmin] nvarchar(50) NULL,
+    [ReplyDatetime] datetime NULL,
+    [ReplyIsPrivate] bit NOT NULL DEFAULT (0),
+    [UpdateTime] datetime NULL
+)
+GO
+
+-- 内容的阅读权限与收费：PermissionType 0 继承栏目，1 会员，2 指定会员组（ArrGroupID）。
+CREATE TABLE [PE_ContentPermission] (
+    [GeneralID] int NOT NULL PRIMARY KEY,
+    [PermissionType] int NOT NULL DEFAULT (0),
+    [ArrGroupID] nvarchar(255) NULL,
+    [InfoPoint] int NOT NULL DEFAULT (0),
+    [ChargeType] int NOT NULL DEFAULT (0),
+    [PitchTime] int NOT NULL DEFAULT (0),
+    [ReadTimes] int NOT NULL DEFAULT (0),
+    [DividePercent] int NOT NULL DEFAULT (0)
+)
+GO
+
+-- 心情指数方案（选项为 "名称|图标" 以 $$$ 连接）与各内容的计数（M0 到 M19 对应各选项）
+CREATE TABLE [PE_MoodScheme] (
+    [MoodID] int NOT NULL PRIMARY KEY,
+    [MoodName] nvarchar(100) NULL,
+    [MoodOption] nvarchar(max) NULL,
+    [MoodStatus] bit NOT NULL DEFAULT (1),
+    [IsOnlyMember] bit NOT NULL DEFAULT (0)
+)
+GO
+
+CREATE TABLE [PE_Mood] (
+    [GeneralID] int NOT NULL PRIMARY KEY,
+    [MoodID] int NOT NULL DEFAULT (0),
+    [M0] int NOT NULL DEFAULT (0), [M1] int NOT NULL DEFAULT (0), [M2] int NOT NULL DEFAULT (0), [M3] int NOT NULL DEFAULT (0),
+    [M4] int NOT NULL DEFAULT (0), [M5] int NOT NULL DEFAULT (0), [M6] int NOT NULL DEFAULT (0), [M7] int NOT NULL DEFAULT (0),
+    [M8] int NOT NULL DEFAULT (0), [M9] int NOT NULL DEFAULT (0), [M10] int NOT NULL DEFAULT (0), [M11] int NOT NULL DEFAULT (0),
+    [M12] int NOT NULL DEFAULT (0), [M13] int NOT NULL DEFAULT (0), [M14] int NOT NULL DEFAULT (0), [M15] int NOT NULL DEFAULT (0),
+    [M16] int NOT NULL DEFAULT (0), [M17] int NOT NULL DEFAULT (0), [M18] int NOT NULL DEFAULT (0), [M19] int NOT NULL DEFAULT (0)
+)
+GO
+
+CREATE PROCEDURE [PR_Contents_MoodScheme_Add]
+    @MoodID int,
+    @MoodName nvarchar(100),
+    @MoodOption nvarchar(max),
+    @MoodStatus bit,
+    @IsOnlyMember bit
+AS
+INSERT INTO [PE_MoodScheme] ([MoodID], [MoodName], [MoodOption], [MoodStatus], [IsOnlyMember])
+VALUES (@MoodID, @MoodName, @MoodOption, @MoodStatus, @IsOnlyMember)
+GO
+
+CREATE PROCEDURE [PR_Contents_MoodScheme_Update]
+    @MoodID int,
+    @MoodName nvarchar(100),
+    @MoodOption nvarchar(max),
+    @MoodStatus bit,
+    @IsOnlyMember bit
+AS
+UPDATE [PE_MoodScheme] SET [MoodName] = @MoodName, [MoodOption] = @MoodOption, [MoodStatus] = @MoodStatus,
+    [IsOnlyMember] = @IsOnlyMember
+WHERE [MoodID] = @MoodID
+GO
+
+-- 心情计数：MoodManage.Add 以 PR_Mood_Add、投票时以 PR_Contents_Mood_Add 添加同样的行
+CREATE PROCEDURE [PR_Mood_Add]
+    @MoodID int,
+    @GeneralID int,
+    @M0 int,
+    @M1 int,
+    @M2 int,
+    @M3 int,
+    @M4 int,
+    @M5 int,
+    @M6 int,
+    @M7 int,
+    @M8 int,
+    @M9 int,
+    @M10 int,
+    @M11 int,
+    @M12 int,
+    @M13 int,
+    @M14 int,
+    @M15 int,
+    @M16 int,
+    @M17 int,
+    @M18 int,
+    @M19 int
+AS
+INSERT INTO [PE_Mood] ([GeneralID], [MoodID], [M0], [M1], [M2], [M3], [M4], [M5], [M6], [M7], [M8], [M9], [M10], [M11], [M12], [M13], [M14], [M15], [M16], [M17], [M18], [M19])
+VALUES (@GeneralID, @MoodID, @M0, @M1, @M2, @M3, @M4, @M5, @M6, @M7, @M8, @M9, @M10, @M11, @M12, @M13, @M14, @M15, @M16, @M17, @M18, @M19)
+GO
+
+CREATE PROCEDURE [PR_Contents_Mood_Add]
+    @MoodID int,
+    @GeneralID int,
+    @M0 int,
+    @M1 int,
+    @M2 int,
+    @M3 int,
+    @M4 int,
+    @M5 int,
+    @M6 int,
+    @M7 int,
+    @M8 int,
+    @M9 int,
+    @M10 int,
+    @M11 int,
+    @M12 int,
+    @M13 int,
+    @M14 int,
+    @M15 int,
+    @M16 int,
+    @M17 int,
+    @M18 int,
+    @M19 int
+AS
+INSERT INTO [PE_Mood] ([GeneralID], [MoodID], [M0], [M1], [M2], [M3], [M4], [M5], [M6], [M7], [M8], [M9], [M10], [M11], [M12], [M13], [M14], [M15], [M16], [M17], [M18], [M19])
+VALUES (@GeneralID, @MoodID, @M0, @M1, @M2, @M3, @M4, @M5, @M6, @M7, @M8, @M9, @M10, @M11, @M12, @M13, @M14, @M15, @M16, @M17, @M18, @M19)
+GO
+
+CREATE PROCEDURE [PR_Contents_Mood_Update]
+    @MoodID int,
+    @GeneralID int,
+    @M0 int,
+    @M1 int,
+    @M2 int,
+    @M3 int,
+    @M4 int,
+    @M5 int,
+    @M6 int,
+    @M7 int,
+    @M8 int,
+    @M9 int,
+    @M10 int,
+    @M11 int,
+    @M12 int,
+    @M13 int,
+    @M14 int,
+    @M15 int,
+    @M16 int,
+    @M17 int,
+    @M18 int,
+    @M19 int
+AS
+UPDATE [PE_Mood] SET [MoodID] = @MoodID, [M0] = @M0, [M1] = @M1, [M2] = @M2, [M3] = @M3, [M4] = @M4, [M5] = @M5, [M6] = @M6, [M7] = @M7, [M8] = @M8, [M9] = @M9, [M10] = @M10, [M11] = @M11, [M12] = @M12, [M13] = @M13, [M14] = @M14, [M15] = @M15, [M16] = @M16, [M17] = @M17, [M18] = @M18, [M19] = @M19
+WHERE [GeneralID] = @GeneralID
+GO
+
+-- 工作流：流程、流程的步骤（审核通过与退回时分别设为的状态）、步骤可处理的状态与角色，以及状态的名称。
+CREATE TABLE [PE_WorkFlows] (
+    [FlowID] int NOT NULL PRIMARY KEY,
+    [FlowName] nvarchar(50) NULL,
+    [Description] nvarchar(255) NULL
+)
+GO
+
+CREATE TABLE [PE_FlowProcess] (
+    [FlowID] int NOT NULL,
+    [ProcessID] int NOT NULL,
+    [ProcessName] nvarchar(50) NULL,
+    [Description] nvarchar(255) NULL,
+    [PassActionName] nvarchar(50) NULL,
+    [PassActionStatus] int NOT NULL DEFAULT (0),
+    [RejectActionName] nvarchar(50) NULL,
+    [RejectActionStatus] int NOT NULL DEFAULT (0),
+    CONSTRAINT [PK_PE_FlowProcess] PRIMARY KEY ([FlowID], [ProcessID])
+)
+GO
+
+CREATE TABLE [PE_ProcessStatusCode] (
+    [FlowID] int NOT NULL,
+    [ProcessID] int NOT NULL,
+    [StatusCode] int NOT NULL,
+    CONSTRAINT [PK_PE_ProcessStatusCode] PRIMARY KEY ([FlowID], [ProcessID], [StatusCode])
+)
+GO
+
+CREATE TABLE [PE_Process_Roles] (
+    [FlowID] int NOT NULL,
+    [ProcessID] int NOT NULL,
+    [RoleID] int NOT NULL,
+    CONSTRAINT [PK_PE_Process_Roles] PRIMARY KEY ([FlowID], [ProcessID], [RoleID])
+)
+GO
+
+CREATE TABLE [PE_Status] (
+    [StatusCode] int NOT NULL PRIMARY KEY,
+    [StatusName] nvarchar(50) NULL,
+    [StatusType] int NOT NULL DEFAULT (0)
+)
+GO
+
+-- 系统状态（StatusType 0）；工作流的状态码在 1 到 98 之间
+INSERT INTO [PE_Status] ([StatusCode], [StatusName], [StatusType]) VALUES (-3, N'已删除', 0)
+INSERT INTO [PE_Status] ([StatusCode], [StatusName], [StatusType]) VALUES (-2, N'退稿', 0)
+INSERT INTO [PE_Status] ([StatusCode], [StatusName], [StatusType]) VALUES (-1, N'草稿', 0)
+INSERT INTO [PE_Status] ([StatusCode], [StatusName], [StatusType]) VALUES (0, N'待审核', 0)
+INSERT INTO [PE_Status] ([StatusCode], [StatusName], [StatusType]) VALUES (99, N'终审通过', 0)
+GO
+
+-- 签收：需签收的内容与签收记录
+CREATE TABLE [PE_SigninContent] (
+    [GeneralID] int NOT NULL PRIMARY KEY,
+    [Title] nvarchar(255) NULL,
+    [SigninType] int NOT NULL DEFAULT (0),
+    [Priority] int NOT NULL DEFAULT (0),
+    [EndTime] datetime NULL,
+    [Status] int NOT NULL DEFAULT (0)
+)
+GO
+
+CREATE TABLE [PE_SigninLog] (
+    [ID] int IDENTITY (1, 1) NOT NULL PRIMARY KEY,
+    [GeneralID] int NOT NULL,
+    [UserName] nvarchar(50) NOT NULL,
+    [IsSignin] bit NOT NULL DEFAULT (0),
+    [SigninTime] datetime NULL,
+    [IP] nvarchar(50) NULL
+)
+GO
+
+-- 内容的种子：文章模型（自定义字段在 PE_U_Article 中），绑定了它的栏目"新闻中心"，一个一步审核的流程。
+INSERT INTO [PE_Model] ([ModelID], [ModelName], [ModelType], [Description], [TableName], [ItemName], [ItemUnit], [ItemIcon], [Field],
+    [AddInfoFilePath], [ManageInfoFilePath], [PreviewInfoFilePath], [CommentManageTemplate])
+VALUES (1, N'文章模型', 1, N'系统提供的文章模型', N'PE_U_Article', N'文章', N'篇', N'Article.gif', N'<?xml version="1.0" encoding="utf-16"?><ArrayOfFieldInfo><FieldInfo><Id>Title</Id><FieldName>Title</FieldName><FieldAlias>标题</FieldAlias><FieldType>SingleLine</FieldType><FieldLevel>0</FieldLevel><Settings><string>255</string><string>50</string><string>0</string></Settings><Description /><Tips>内容的标题</Tips><DefaultValue></DefaultValue><EnableNull>true</EnableNull><OrderId>1</OrderId><Disabled>false</Disabled><EnableShowOnSearchForm>false</EnableShowOnSearchForm><EnableFilter>true</EnableFilter></FieldInfo><FieldInfo><Id>Author</Id><FieldName>Author</FieldName><FieldAlias>作者</FieldAlias><FieldType>SingleLine</FieldType><FieldLevel>1</FieldLevel><Settings><string>50</string><string>20</string><string>0</string></Settings><Description /><Tips></Tips><DefaultValue></DefaultValue><EnableNull>false</EnableNull><OrderId>2</OrderId><Disabled>false</Disabled><EnableShowOnSearchForm>false</EnableShowOnSearchForm><EnableFilter>true</EnableFilter></FieldInfo><FieldInfo><Id>CopyFrom</Id><FieldName>CopyFrom</FieldName><FieldAlias>来源</FieldAlias><FieldType>SingleLine</FieldType><FieldLevel>1</FieldLevel><Settings><string>50</string><string>20</string><string>0</string></Settings><Description /><Tips></Tips><DefaultValue></DefaultValue><EnableNull>false</EnableNull><OrderId>3</OrderId><Disabled>false</Disabled><EnableShowOnSearchForm>false</EnableShowOnSearchForm><EnableFilter>true</EnableFilter></FieldInfo><FieldInfo><Id>Keyword</Id><FieldName>Keyword</FieldName><FieldAlias>关键字</FieldAlias><FieldType>SingleLine</FieldType><FieldLevel>1</FieldLevel><Settings><string>255</string><string>50</string><string>0</string></Settings><Description /><Tips>多个关键字以 | 分隔</Tips><DefaultValue></DefaultValue><EnableNull>false</EnableNull><OrderId>4</OrderId><Disabled>false</Disabled><EnableShowOnSearchForm>false</EnableShowOnSearchForm><EnableFilter>true</EnableFilter></FieldInfo><FieldInfo><Id>Content</Id><FieldName>Content</FieldName><FieldAlias>内容</FieldAlias><FieldType>Content</FieldType><FieldLevel>1</FieldLevel><Settings></Settings><Description /><Tips></Tips><DefaultValue></DefaultValue><EnableNull>true</EnableNull><OrderId>5</OrderId><Disabled>false</Disabled><EnableShowOnSearchForm>false</EnableShowOnSearchForm><EnableFilter>true</EnableFilter></FieldInfo><FieldInfo><Id>UpdateTime</Id><FieldName>UpdateTime</FieldName><FieldAlias>更新时间</FieldAlias><FieldType>DateTimeType</FieldType><FieldLevel>0</FieldLevel><Settings><string>yyyy-MM-dd HH:mm:ss</string></Settings><Description /><Tips></Tips><DefaultValue></DefaultValue><EnableNull>false</EnableNull><OrderId>6</OrderId><Disabled>false</Disabled><EnableShowOnSearchForm>false</EnableShowOnSearchForm><EnableFilter>true</EnableFilter></FieldInfo><FieldInfo><Id>Status</Id><FieldName>Status</FieldName><FieldAlias>状态</FieldAlias><FieldType>StatusType</FieldType><FieldLevel>0</FieldLevel><Settings></Settings><Description /><Tips></Tips><DefaultValue>0</DefaultValue><EnableNull>false</EnableNull><OrderId>7</OrderId><Disabled>false</Disabled><EnableShowOnSearchForm>false</EnableShowOnSearchForm><EnableFilter>true</EnableFilter></FieldInfo></ArrayOfFieldInfo>',
+    N'Content.aspx', N'ContentManage.aspx', N'ContentView.aspx', N'内容页/评论页.html')
+GO
+
+INSERT INTO [PE_Nodes] ([NodeID], [NodeName], [NodeType], [NodeDir], [NodeIdentifier], [ParentID], [ParentPath], [ParentDir], [Depth], [RootID],
+    [ArrChildID], [OrderID], [WorkFlowID], [ListPageHtmlRule], [ContentPageHtmlRule], [ListPagePostFix])
+VALUES (1, N'新闻中心', 0, N'News', N'News', 0, N'0', N'/', 0, 1, N'1', 1, -1, N'index{$pageid}.html', N'{$infoid}.html', N'.html')
+GO
+
+INSERT INTO [PE_Nodes_Model_Template] ([NodeID], [ModelID], [DefaultTemplateFile]) VALUES (1, 1, N'')
+GO
+
+INSERT INTO [PE_WorkFlows] ([FlowID], [FlowName], [Description]) VALUES (1, N'一级审核', N'由编辑审核通过')
+INSERT INTO [PE_FlowProcess] ([FlowID], [ProcessID], [ProcessName], [Description], [PassActionName], [PassActionStatus], [RejectActionName], [RejectActionStatus])
+VALUES (1, 1, N'编辑审核', N'', N'审核通过', 99, N'退稿', -2)
+INSERT INTO [PE_ProcessStatusCode] ([FlowID], [ProcessID], [StatusCode]) VALUES (1, 1, 0)
 -- Accessories：邮件订阅、数据字典（选项集）、地区、关键字、来源、作者、短消息、在线支付平台、上传文件。
 -- 列取自 010 SqlServerDal/Accessories 与升级程序写入的列。
 
@@ -1775,56 +2238,163 @@ CREATE TABLE [dbo].[PE_CollectionItem] (
 )
 GO
 
+-- 商城（Admin/Shop）：厂商、品牌、付款方式、送货方式及其地区运费、快递公司、包装、促销方案、出入库单、缺货登记、
+-- 商品关联；列取自 010 SqlServerDal/Shop 与升级程序写入的列。编号列不是标识列的表，其编号由数据访问层取最大值加一后传入。
+-- 厂商：ProducerType 为数据字典 PE_Producer.ProducerType 的选项值；Passed 已审核，OnTop 固顶，IsElite 推荐。
+CREATE TABLE [dbo].[PE_Producer] (
+    [ProducerID] [int] NOT NULL, [ProducerType] [int] NULL, [ProducerName] [nvarchar](50) NOT NULL, [ProducerShortName] [nvarchar](50) NULL,
+    [ProducerPhoto] [nvarchar](255) NULL, [BirthDay] [datetime] NULL, [Address] [nvarchar](255) NULL, [Postcode] [nvarchar](50) NULL,
+    [Phone] [nvarchar](50) NULL, [Fax] [nvarchar](50) NULL, [Email] [nvarchar](255) NULL, [Homepage] [nvarchar](255) NULL,
+    [ProducerIntro] [ntext] NULL, [LastUseTime] [datetime] NULL, [Passed] [bit] NULL, [onTop] [bit] NULL, [IsElite] [bit] NULL, [Hits] [int] NULL,
+    CONSTRAINT [PK_PE_Producer] PRIMARY KEY ([ProducerID])
+)
+GO
+-- 品牌：ProducerID 为所属厂商。
+CREATE TABLE [dbo].[PE_Trademark] (
+    [TrademarkID] [int] IDENTITY (1, 1) NOT NULL, [TrademarkType] [int] NULL, [ProducerID] [int] NULL, [TrademarkName] [nvarchar](50) NOT NULL,
+    [TrademarkPhoto] [nvarchar](255) NULL, [TrademarkIntro] [ntext] NULL, [Passed] [bit] NULL, [onTop] [bit] NULL, [IsElite] [bit] NULL,
+    [Hits] [int] NULL,
+    CONSTRAINT [PK_PE_Trademark] PRIMARY KEY ([TrademarkID])
+)
+GO
+-- 付款方式：Category 0 普通付款方式，1 在线支付；Discount 为折扣率（%）。
+CREATE TABLE [dbo].[PE_PaymentType] (
+    [TypeID] [int] NOT NULL, [TypeName] [nvarchar](50) NOT NULL, [Intro] [ntext] NULL, [Discount] [float] NULL, [OrderID] [int] NULL,
+    [IsDefault] [bit] NULL, [IsDisabled] [bit] NULL, [Category] [int] NULL,
+    CONSTRAINT [PK_PE_PaymentType] PRIMARY KEY ([TypeID])
+)
+GO
+-- 送货方式：ChargeType 0 免费，1 按重量，2 按百分比，3 固定值；IncludeTax 为 TaxRateType 的值。
+CREATE TABLE [dbo].[PE_DeliverType] (
+    [TypeID] [int] NOT NULL, [TypeName] [nvarchar](50) NOT NULL, [Intro] [ntext] NULL, [ChargeType] [int] NULL, [IsDefault] [bit] NULL,
+    [IsDisabled] [bit] NULL, [OrderID] [int] NULL, [ReleaseType] [int] NULL, [MinMoney1] [money] NULL, [ReleaseCharge] [money] NULL,
+    [MinMoney2] [money] NULL, [MaxCharge] [money] NULL, [MinMoney3] [money] NULL, [Charge_Min] [money] NULL, [Charge_Max] [money] NULL,
+    [Charge_Percent] [int] NULL, [IncludeTax] [int] NULL, [TaxRate] [float] NULL,
+    CONSTRAINT [PK_PE_DeliverType] PRIMARY KEY ([TypeID])
+)
+GO
+-- 送货方式的地区运费：AreaType 1 本地，2 指定地区（arrArea），3 其他地区，4 按省份（arrArea 为以逗号分隔的省份），5 国外。
+CREATE TABLE [dbo].[PE_DeliverCharge] (
+    [ID] [int] IDENTITY (1, 1) NOT NULL, [DeliverTypeID] [int] NULL, [AreaType] [int] NULL, [arrArea] [ntext] NULL, [Charge_Min] [money] NULL,
+    [Weight_Min] [float] NULL, [ChargePerUnit] [money] NULL, [WeightPerUnit] [float] NULL, [Charge_Max] [money] NULL,
+    CONSTRAINT [PK_PE_DeliverCharge] PRIMARY KEY ([ID])
+)
+GO
+-- 快递公司：Status 1 为启用。
+CREATE TABLE [dbo].[PE_Courier] (
+    [CourierID] [int] IDENTITY (1, 1) NOT NULL, [ShortName] [nvarchar](50) NOT NULL, [FullName] [nvarchar](255) NULL, [Address] [nvarchar](255) NULL,
+    [Telephone] [nvarchar](50) NULL, [Contacter] [nvarchar](50) NULL, [SearchUrl] [nvarchar](255) NULL, [Status] [int] NULL, [OrderID] [int] NULL,
+    CONSTRAINT [PK_PE_Courier] PRIMARY KEY ([CourierID])
+)
+GO
+-- 包装：内含物重量区间 [GoodsWeightMin, GoodsWeightMax] 互不重叠。
+CREATE TABLE [dbo].[PE_Package] (
+    [PackageID] [int] NOT NULL, [PackageName] [nvarchar](50) NOT NULL, [PackageWeight] [float] NULL, [GoodsWeightMin] [float] NULL,
+    [GoodsWeightMax] [float] NULL,
+    CONSTRAINT [PK_PE_Package] PRIMARY KEY ([PackageID])
+)
+GO
+-- 促销商品与积分商品：PresentType 为 PresentType 的值。
+CREATE TABLE [dbo].[PE_Present] (
+    [PresentID] [int] NOT NULL, [PresentName] [nvarchar](255) NOT NULL, [PresentNum] [nvarchar](50) NULL, [PresentType] [int] NULL,
+    [Unit] [nvarchar](50) NULL, [Weight] [float] NULL, [Price] [money] NULL, [Price_Market] [money] NULL, [NeedCredits] [int] NULL, [Stocks] [int] NULL,
+    [AlarmNum] [int] NULL, [OrderNum] [int] NULL, [BuyTimes] [int] NULL, [StocksProject] [int] NULL, [ProductCharacter] [int] NULL,
+    [CreditProductProperty] [int] NULL, [ServiceTerm] [int] NULL, [ServiceTermUnit] [int] NULL, [DownloadUrl] [nvarchar](255) NULL,
+    [Remark] [ntext] NULL, [PresentPic] [nvarchar](255) NULL, [PresentThumb] [nvarchar](255) NULL, [PresentIntro] [ntext] NULL,
+    [PresentExplain] [ntext] NULL, [InputTime] [datetime] NULL,
+    CONSTRAINT [PK_PE_Present] PRIMARY KEY ([PresentID])
+)
+GO
+-- 促销方案：PresentContent 1 换购，2 返现金券，3 赠积分，4 赠点券，以逗号分隔；PresentID 为换购的促销商品，以逗号分隔。
+CREATE TABLE [dbo].[PE_PresentProject] (
+    [ProjectID] [int] IDENTITY (1, 1) NOT NULL, [ProjectName] [nvarchar](50) NOT NULL, [BeginDate] [datetime] NULL, [EndDate] [datetime] NULL,
+    [MinMoney] [money] NULL, [MaxMoney] [money] NULL, [PresentContent] [nvarchar](255) NULL, [Price] [money] NULL, [PresentID] [nvarchar](255) NULL,
+    [Cash] [money] NULL, [PresentExp] [int] NULL, [PresentPoint] [int] NULL, [Disabled] [bit] NULL,
+    CONSTRAINT [PK_PE_PresentProject] PRIMARY KEY ([ProjectID])
+)
+GO
+-- 出入库单（StockType 为 StockType 的值）及其商品；促销商品的 TableName 为空。
+CREATE TABLE [dbo].[PE_Stock] (
+    [StockID] [int] NOT NULL, [StockNum] [nvarchar](50) NOT NULL, [InputTime] [datetime] NULL, [Inputer] [nvarchar](50) NULL,
+    [StockType] [int] NULL, [Remark] [ntext] NULL,
+    CONSTRAINT [PK_PE_Stock] PRIMARY KEY ([StockID])
+)
+GO
+CREATE TABLE [dbo].[PE_StockItem] (
+    [ItemID] [int] NOT NULL, [StockID] [int] NOT NULL, [ProductID] [int] NOT NULL, [TableName] [nvarchar](50) NULL, [ProductName] [nvarchar](255) NULL,
+    [ProductNum] [nvarchar](50) NULL, [Unit] [nvarchar](50) NULL, [Property] [nvarchar](255) NULL, [Amount] [int] NULL, [Price] [money] NULL,
+    CONSTRAINT [PK_PE_StockItem] PRIMARY KEY ([ItemID])
+)
+GO
+-- 缺货登记：EmailStatus、MobileStatus 1 为到货通知已发送。
+CREATE TABLE [dbo].[PE_OutOfStockLog] (
+    [ID] [int] IDENTITY (1, 1) NOT NULL, [Email] [nvarchar](255) NULL, [UserId] [int] NULL, [Mobile] [nvarchar](50) NULL, [ProductId] [int] NULL,
+    [OrderNum] [int] NULL, [InputTime] [datetime] NULL, [IP] [nvarchar](50) NULL, [EmailStatus] [int] NULL, [MobileStatus] [int] NULL,
+    [Property] [nvarchar](255) NULL,
+    CONSTRAINT [PK_PE_OutOfStockLog] PRIMARY KEY ([ID])
+)
+GO
+-- 商品关联
+CREATE TABLE [dbo].[PE_CorrelativeItems] (
+    [ID] [int] IDENTITY (1, 1) NOT NULL, [GeneralId] [int] NOT NULL, [CorrelativeGeneralId] [int] NOT NULL, [ModelId] [int] NULL, [OrderId] [int] NULL,
+    CONSTRAINT [PK_PE_CorrelativeItems] PRIMARY KEY ([ID])
+)
+GO
+-- 商品：商品模型的内容（PE_CommonModel 与模型表，ItemID = ProductID）的商品部分。Stocks 为各子商品库存之和，
+-- OrderNum 为已订购而未发货的数量；Properties 每行为 "属性名$$$值1|值2"，样式行以 * 开头。
+CREATE TABLE [dbo].[PE_CommonProduct] (
+    [ProductID] [int] NOT NULL, [TableName] [nvarchar](50) NOT NULL, [ProductName] [nvarchar](255) NOT NULL, [ProductType] [int] NULL,
+    [Unit] [nvarchar](50) NULL, [ProductPic] [nvarchar](255) NULL, [ServiceTermUnit] [int] NULL, [ServiceTerm] [int] NULL, [Price] [money] NULL,
+    [Price_Market] [money] NULL, [Price_Member] [money] NULL, [Price_Agent] [money] NULL, [EnableWholesale] [bit] NULL,
+    [Price_Wholesale1] [money] NULL, [Price_Wholesale2] [money] NULL, [Price_Wholesale3] [money] NULL, [Number_Wholesale1] [int] NULL,
+    [Number_Wholesale2] [int] NULL, [Number_Wholesale3] [int] NULL, [PresentId] [int] NULL, [PresentNumber] [int] NULL,
+    [PresentPoint] [int] NULL, [PresentExp] [int] NULL, [PresentMoney] [money] NULL, [StocksProject] [int] NULL, [SalePromotionType] [int] NULL,
+    [MinNumber] [int] NULL, [Discount] [float] NULL, [IncludeTax] [int] NULL, [TaxRate] [float] NULL, [Properties] [ntext] NULL,
+    [Weight] [float] NULL, [LimitNum] [int] NULL, [EnableSale] [bit] NULL, [EnableSingleSell] [bit] NULL, [ProductKind] [int] NULL,
+    [DependentProducts] [nvarchar](255) NULL, [DownloadUrl] [nvarchar](255) NULL, [Remark] [ntext] NULL, [ProductCharacter] [int] NULL,
+    [Stocks] [int] NULL, [OrderNum] [int] NULL, [AlarmNum] [int] NULL, [BuyTimes] [int] NULL, [ProductNum] [nvarchar](50) NULL,
+    [BarCode] [nvarchar](50) NULL, [ProducerName] [nvarchar](50) NULL, [TrademarkName] [nvarchar](50) NULL, [ProductIntro] [ntext] NULL,
+    [ProductExplain] [ntext] NULL, [ProductThumb] [nvarchar](255) NULL, [IsHot] [bit] NULL, [IsBest] [bit] NULL, [Stars] [int] NULL,
+    [Keyword] [nvarchar](255) NULL, [IsNew] [bit] NULL, [EnableBuyWhenOutofstock] [bit] NULL, [Minimum] [int] NULL, [MultiplePhoto] [ntext] NULL,
+    CONSTRAINT [PK_PE_CommonProduct] PRIMARY KEY ([ProductID], [TableName])
+)
+GO
+-- 子商品：商品的一种属性组合（PropertyValue，没有属性的商品为一条空组合）的库存与价格。
+CREATE TABLE [dbo].[PE_ProductData] (
+    [ID] [int] NOT NULL, [ProductID] [int] NOT NULL, [TableName] [nvarchar](50) NOT NULL, [PropertyValue] [nvarchar](255) NULL, [Stocks] [int] NULL,
+    [AlarmNum] [int] NULL, [OrderNum] [int] NULL, [IsValid] [bit] NULL, [Price] [money] NULL, [Price_Member] [money] NULL, [Price_Agent] [money] NULL,
+    [Number_Wholesale1] [int] NULL, [Number_Wholesale2] [int] NULL, [Number_Wholesale3] [int] NULL, [Price_Wholesale1] [money] NULL,
+    [Price_Wholesale2] [money] NULL, [Price_Wholesale3] [money] NULL,
+    CONSTRAINT [PK_PE_ProductData] PRIMARY KEY ([ID])
+)
+GO
+-- 商品（或其一种属性组合）对会员组、代理商组的价格；商品的会员价或代理价为 -1 时使用。
+CREATE TABLE [dbo].[PE_ProductPrice] (
+    [ID] [int] NOT NULL, [ProductID] [int] NOT NULL, [TableName] [nvarchar](50) NOT NULL, [GroupID] [int] NOT NULL, [PropertyValue] [nvarchar](255) NULL,
+    [Price] [money] NULL,
+    CONSTRAINT [PK_PE_ProductPrice] PRIMARY KEY ([ID])
+)
+GO
+-- 商品模型的表（自定义字段：型号、规格）
+CREATE TABLE [dbo].[PE_U_Product] (
+    [ID] [int] NOT NULL, [ProductModel] [nvarchar](255) NULL, [ProductStandard] [nvarchar](255) NULL, [UploadFiles] [ntext] NULL,
+    CONSTRAINT [PK_PE_U_Product] PRIMARY KEY ([ID])
+)
+GO
+-- 商品的种子：商品模型（实物商品），绑定了它的栏目"商城"。
+INSERT INTO [PE_Model] ([ModelID], [ModelName], [ModelType], [Description], [TableName], [ItemName], [ItemUnit], [ItemIcon], [Character], [Field],
+    [AddInfoFilePath], [ManageInfoFilePath], [PreviewInfoFilePath])
+VALUES (2, N'商品模型', 2, N'系统提供的商品模型', N'PE_U_Product', N'商品', N'件', N'Product.gif', 1, N'<?xml version="1.0" encoding="utf-16"?><ArrayOfFieldInfo><FieldInfo><Id>ProductModel</Id><FieldName>ProductModel</FieldName><FieldAlias>型号</FieldAlias><FieldType>SingleLine</FieldType><FieldLevel>1</FieldLevel><Settings><string>255</string><string>30</string><string>0</string></Settings><Description /><Tips></Tips><DefaultValue></DefaultValue><EnableNull>false</EnableNull><OrderId>1</OrderId><Disabled>false</Disabled><EnableShowOnSearchForm>true</EnableShowOnSearchForm><EnableFilter>true</EnableFilter></FieldInfo><FieldInfo><Id>ProductStandard</Id><FieldName>ProductStandard</FieldName><FieldAlias>规格</FieldAlias><FieldType>SingleLine</FieldType><FieldLevel>1</FieldLevel><Settings><string>255</string><string>30</string><string>0</string></Settings><Description /><Tips></Tips><DefaultValue></DefaultValue><EnableNull>false</EnableNull><OrderId>2</OrderId><Disabled>false</Disabled><EnableShowOnSearchForm>true</EnableShowOnSearchForm><EnableFilter>true</EnableFilter></FieldInfo></ArrayOfFieldInfo>',
+    N'Product.aspx', N'ProductManage.aspx', N'ProductView.aspx')
+GO
+INSERT INTO [PE_Nodes] ([NodeID], [NodeName], [NodeType], [NodeDir], [NodeIdentifier], [ParentID], [ParentPath], [ParentDir], [Depth], [RootID],
+    [ArrChildID], [OrderID], [WorkFlowID], [ListPageHtmlRule], [ContentPageHtmlRule], [ListPagePostFix])
+VALUES (2, N'商城', 0, N'Shop', N'Shop', 0, N'0', N'/', 0, 2, N'2', 2, -1, N'index{$pageid}.html', N'{$infoid}.html', N'.html')
+GO
+INSERT INTO [PE_Nodes_Model_Template] ([NodeID], [ModelID], [DefaultTemplateFile]) VALUES (2, 2, N'')
+GO
 -- 数据库升级程序（024_UpgradeDatabase）写入的表：列取自各升级步骤的插入语句。内容模型表（PE_U_Article、
 -- PE_U_Photo、PE_U_Soft、PE_U_Product 及频道自己的 PE_U_<目录>）由升级程序按字段列表建立。
-CREATE TABLE [dbo].[PE_Nodes] (
-    [NodeID] [int] NOT NULL, [NodeIdentifier] [nvarchar](255) NULL, [NodeType] [int] NOT NULL DEFAULT (1), [ParentID] [int] NOT NULL DEFAULT (0),
-    [ParentPath] [nvarchar](255) NULL, [Depth] [int] NOT NULL DEFAULT (0), [RootID] [int] NULL, [Child] [int] NULL, [arrChildID] [ntext] NULL,
-    [PrevID] [int] NULL, [NextID] [int] NULL, [OrderID] [int] NULL, [NodeDir] [nvarchar](255) NULL, [ParentDir] [nvarchar](255) NULL,
-    [NodeName] [nvarchar](255) NOT NULL, [Tips] [nvarchar](255) NULL, [Description] [ntext] NULL, [NodePicUrl] [nvarchar](255) NULL,
-    [Meta_Keywords] [ntext] NULL, [Meta_Description] [ntext] NULL, [ShowOnMenu] [bit] NULL, [ShowOnPath] [bit] NULL, [ShowOnMap] [bit] NULL,
-    [ShowOnList_Index] [bit] NULL, [ShowOnList_Parent] [bit] NULL, [PurviewType] [int] NULL, [Creater] [nvarchar](50) NULL,
-    [InheritPurviewFromParent] [bit] NULL, [WorkFlowID] [int] NULL, [HitsOfHot] [int] NULL, [OpenType] [int] NULL, [ItemCount] [int] NULL,
-    [ItemChecked] [int] NULL, [CommentCount] [int] NULL, [Custom_Content] [ntext] NULL, [IsCreateListPage] [bit] NULL,
-    [IsCreateContentPage] [bit] NULL, [AutoCreateHtmlType] [int] NULL, [ContentPageHtmlRule] [nvarchar](255) NULL,
-    [ListPageHtmlRule] [nvarchar](255) NULL, [ItemAspxFileName] [nvarchar](255) NULL, [RelateNode] [nvarchar](255) NULL,
-    [RelateSpecial] [nvarchar](255) NULL, [DefaultTemplateFile] [nvarchar](255) NULL, [ContainChildTemplateFile] [nvarchar](255) NULL,
-    [ItemOpenType] [int] NULL, [ItemListOrderType] [int] NULL, [UpLoadDirRule] [nvarchar](255) NULL, [LinkUrl] [nvarchar](255) NULL,
-    [Settings] [ntext] NULL, [ListPagePostFix] [nvarchar](50) NULL, [ListPageSavePathType] [int] NULL,
-    CONSTRAINT [PK_PE_Nodes] PRIMARY KEY ([NodeID])
-)
-GO
-CREATE TABLE [dbo].[PE_Model] (
-    [ModelID] [int] NOT NULL, [ModelName] [nvarchar](50) NOT NULL, [ModelType] [int] NULL, [Description] [nvarchar](255) NULL,
-    [TableName] [nvarchar](50) NOT NULL, [ItemName] [nvarchar](50) NULL, [ItemUnit] [nvarchar](50) NULL, [ItemIcon] [nvarchar](255) NULL,
-    [IsCountHits] [bit] NULL, [Disabled] [bit] NULL, [Field] [ntext] NULL, [DefaultTemplateFile] [nvarchar](255) NULL, [EnableCharge] [bit] NULL,
-    [EnableSignin] [bit] NULL, [AddInfoFilePath] [nvarchar](255) NULL, [ManageInfoFilePath] [nvarchar](255) NULL,
-    [PreviewInfoFilePath] [nvarchar](255) NULL, [BatchInfoFilePath] [nvarchar](255) NULL, [Character] [int] NULL, [MaxPerUser] [int] NULL,
-    [PrintTemplate] [nvarchar](255) NULL, [EnableVote] [bit] NULL, [SearchTemplate] [nvarchar](255) NULL,
-    [AdvanceSearchFormTemplate] [nvarchar](255) NULL, [AdvanceSearchTemplate] [nvarchar](255) NULL, [ChargeTips] [ntext] NULL,
-    [NeedPointChargeTips] [ntext] NULL, [OutTimeChargeTips] [ntext] NULL, [UsePointChargeTips] [ntext] NULL,
-    [CommentManageTemplate] [nvarchar](255) NULL, [AnonymouseTemplate] [nvarchar](255) NULL, [UserAddContentTemplate] [nvarchar](255) NULL,
-    [EnableVerificationCode] [bit] NULL,
-    CONSTRAINT [PK_PE_Model] PRIMARY KEY ([ModelID])
-)
-GO
-CREATE TABLE [dbo].[PE_Nodes_Model_Template] (
-    [NodeID] [int] NOT NULL, [ModelID] [int] NOT NULL, [DefaultTemplateFile] [nvarchar](255) NULL,
-    CONSTRAINT [PK_PE_Nodes_Model_Template] PRIMARY KEY ([NodeID], [ModelID])
-)
-GO
-CREATE TABLE [dbo].[PE_CommonModel] (
-    [GeneralID] [int] NOT NULL, [NodeID] [int] NOT NULL, [ModelID] [int] NOT NULL, [ItemID] [int] NOT NULL, [TableName] [nvarchar](50) NOT NULL,
-    [Title] [nvarchar](255) NOT NULL, [Inputer] [nvarchar](50) NULL, [Hits] [int] NULL, [DayHits] [int] NULL, [WeekHits] [int] NULL,
-    [MonthHits] [int] NULL, [LinkType] [int] NULL, [UpdateTime] [datetime] NULL, [CreateTime] [datetime] NULL, [TemplateFile] [nvarchar](255) NULL,
-    [Status] [int] NULL, [EliteLevel] [int] NULL, [Priority] [int] NULL, [CommentAudited] [int] NULL, [CommentUnAudited] [int] NULL,
-    [SigninType] [int] NULL, [InputTime] [datetime] NULL, [PassedTime] [datetime] NULL, [Editor] [nvarchar](50) NULL,
-    [LastHitTime] [datetime] NULL, [DefaultPicUrl] [nvarchar](255) NULL, [UploadFiles] [ntext] NULL, [PinyinTitle] [nvarchar](255) NULL,
-    [TitleFontColor] [nvarchar](50) NULL, [TitleFontType] [nvarchar](50) NULL, [IncludePic] [nvarchar](50) NULL, [ShowCommentLink] [bit] NULL,
-    [TitleHashKey] [int] NULL,
-    CONSTRAINT [PK_PE_CommonModel] PRIMARY KEY ([GeneralID])
-)
-GO
 CREATE TABLE [dbo].[PE_U_RedirectLink] ([ID] [int] NOT NULL, [RedirectLink] [nvarchar](255) NULL, CONSTRAINT [PK_PE_U_RedirectLink] PRIMARY KEY ([ID]))
 GO
 CREATE TABLE [dbo].[PE_U_GuestBook] (
@@ -1840,50 +2410,10 @@ CREATE TABLE [dbo].[PE_U_Announce] (
     CONSTRAINT [PK_PE_U_Announce] PRIMARY KEY ([ID])
 )
 GO
-CREATE TABLE [dbo].[PE_Comment] (
-    [CommentID] [int] NOT NULL, [GeneralID] [int] NOT NULL, [TopicID] [int] NULL, [CommentTitle] [nvarchar](255) NULL, [Email] [nvarchar](255) NULL,
-    [Content] [ntext] NULL, [Face] [nvarchar](50) NULL, [UpdateTime] [datetime] NULL, [Position] [int] NULL, [Status] [int] NULL, [Agree] [int] NULL,
-    [Oppose] [int] NULL, [Neutral] [int] NULL, [Score] [int] NULL, [IP] [nvarchar](50) NULL, [IsElite] [bit] NULL, [IsPrivate] [bit] NULL,
-    [UserName] [nvarchar](50) NULL, [Reply] [ntext] NULL, [ReplyAdmin] [nvarchar](50) NULL, [ReplyDatetime] [datetime] NULL,
-    [ReplyIsPrivate] [bit] NULL,
-    CONSTRAINT [PK_PE_Comment] PRIMARY KEY ([CommentID])
-)
-GO
-CREATE TABLE [dbo].[PE_SigninContent] (
-    [GeneralID] [int] NOT NULL, [Title] [nvarchar](255) NULL, [SigninType] [int] NULL, [Priority] [int] NULL, [EndTime] [datetime] NULL,
-    [Status] [int] NULL,
-    CONSTRAINT [PK_PE_SigninContent] PRIMARY KEY ([GeneralID])
-)
-GO
-CREATE TABLE [dbo].[PE_SigninLog] (
-    [ID] [int] IDENTITY (1, 1) NOT NULL, [GeneralID] [int] NOT NULL, [UserName] [nvarchar](50) NOT NULL, [IsSignin] [bit] NULL,
-    [SigninTime] [datetime] NULL, [IP] [nvarchar](50) NULL,
-    CONSTRAINT [PK_PE_SigninLog] PRIMARY KEY ([ID])
-)
-GO
 CREATE TABLE [dbo].[PE_ContentCharge] (
     [GeneralID] [int] NOT NULL, [ChargeType] [int] NULL, [InfoPoint] [int] NULL, [PitchTime] [int] NULL, [ReadTimes] [int] NULL,
     [DividePercent] [int] NULL,
     CONSTRAINT [PK_PE_ContentCharge] PRIMARY KEY ([GeneralID])
-)
-GO
-CREATE TABLE [dbo].[PE_SpecialCategory] (
-    [SpecialCategoryID] [int] NOT NULL, [SpecialCategoryName] [nvarchar](50) NOT NULL, [SpecialCategoryDir] [nvarchar](50) NULL,
-    [OrderID] [int] NULL,
-    CONSTRAINT [PK_PE_SpecialCategory] PRIMARY KEY ([SpecialCategoryID])
-)
-GO
-CREATE TABLE [dbo].[PE_Specials] (
-    [SpecialID] [int] NOT NULL, [SpecialName] [nvarchar](50) NOT NULL, [SpecialCategoryID] [int] NULL, [SpecialDir] [nvarchar](50) NULL,
-    [SpecialIdentifier] [nvarchar](50) NULL, [SpecialPic] [nvarchar](255) NULL, [SpecialTips] [nvarchar](255) NULL,
-    [SpecialTemplatePath] [nvarchar](255) NULL, [IsElite] [bit] NULL, [OrderId] [int] NULL, [OpenType] [int] NULL, [Description] [ntext] NULL,
-    [IsCreateListPage] [bit] NULL, [ListPageSavePathType] [int] NULL, [ListPagePostfix] [nvarchar](50) NULL, [Custom_Content] [ntext] NULL,
-    CONSTRAINT [PK_PE_Specials] PRIMARY KEY ([SpecialID])
-)
-GO
-CREATE TABLE [dbo].[PE_SpecialInfos] (
-    [SpecialInfoID] [int] NOT NULL, [SpecialID] [int] NOT NULL, [GeneralID] [int] NOT NULL,
-    CONSTRAINT [PK_PE_SpecialInfos] PRIMARY KEY ([SpecialInfoID])
 )
 GO
 CREATE TABLE [dbo].[PE_WordReplaceItem] (
@@ -1929,23 +2459,11 @@ CREATE TABLE [dbo].[PE_Address] (
     CONSTRAINT [PK_PE_Address] PRIMARY KEY ([AddressID])
 )
 GO
-CREATE TABLE [dbo].[PE_PaymentType] (
-    [TypeID] [int] NOT NULL, [TypeName] [nvarchar](50) NOT NULL, [Intro] [ntext] NULL, [Discount] [float] NULL, [OrderID] [int] NULL,
-    [IsDefault] [bit] NULL, [IsDisabled] [bit] NULL, [Category] [int] NULL,
-    CONSTRAINT [PK_PE_PaymentType] PRIMARY KEY ([TypeID])
-)
-GO
 CREATE TABLE [dbo].[PE_Bank] (
     [BankID] [int] NOT NULL, [BankShortName] [nvarchar](50) NOT NULL, [BankName] [nvarchar](50) NULL, [Accounts] [nvarchar](50) NULL,
     [CardNum] [nvarchar](50) NULL, [HolderName] [nvarchar](50) NULL, [BankIntro] [ntext] NULL, [BankPic] [nvarchar](255) NULL, [OrderID] [int] NULL,
     [IsDefault] [bit] NULL, [IsDisabled] [bit] NULL,
     CONSTRAINT [PK_PE_Bank] PRIMARY KEY ([BankID])
-)
-GO
-CREATE TABLE [dbo].[PE_DeliverCharge] (
-    [ID] [int] IDENTITY (1, 1) NOT NULL, [DeliverTypeID] [int] NULL, [AreaType] [int] NULL, [arrArea] [ntext] NULL, [Charge_Min] [money] NULL,
-    [Weight_Min] [float] NULL, [ChargePerUnit] [money] NULL, [WeightPerUnit] [float] NULL, [Charge_Max] [money] NULL,
-    CONSTRAINT [PK_PE_DeliverCharge] PRIMARY KEY ([ID])
 )
 GO
 CREATE TABLE [dbo].[PE_Orders] (
@@ -1983,58 +2501,10 @@ CREATE TABLE [dbo].[PE_TransferLog] (
     CONSTRAINT [PK_PE_TransferLog] PRIMARY KEY ([ID])
 )
 GO
-CREATE TABLE [dbo].[PE_Present] (
-    [PresentID] [int] NOT NULL, [PresentName] [nvarchar](255) NOT NULL, [PresentNum] [nvarchar](50) NULL, [PresentType] [int] NULL,
-    [Unit] [nvarchar](50) NULL, [Weight] [float] NULL, [Price] [money] NULL, [Price_Market] [money] NULL, [Stocks] [int] NULL,
-    [PresentPic] [nvarchar](255) NULL, [PresentThumb] [nvarchar](255) NULL, [PresentIntro] [ntext] NULL, [PresentExplain] [ntext] NULL,
-    CONSTRAINT [PK_PE_Present] PRIMARY KEY ([PresentID])
-)
-GO
-CREATE TABLE [dbo].[PE_PresentProject] (
-    [ProjectID] [int] IDENTITY (1, 1) NOT NULL, [ProjectName] [nvarchar](50) NOT NULL, [BeginDate] [datetime] NULL, [EndDate] [datetime] NULL,
-    [MinMoney] [money] NULL, [MaxMoney] [money] NULL, [PresentContent] [nvarchar](255) NULL, [Price] [money] NULL, [PresentID] [nvarchar](255) NULL,
-    [Cash] [money] NULL, [PresentExp] [int] NULL, [PresentPoint] [int] NULL, [Disabled] [bit] NULL,
-    CONSTRAINT [PK_PE_PresentProject] PRIMARY KEY ([ProjectID])
-)
-GO
 CREATE TABLE [dbo].[PE_ShoppingCarts] (
     [CartItemID] [int] IDENTITY (1, 1) NOT NULL, [UserName] [nvarchar](50) NULL, [CartID] [nvarchar](50) NULL, [UpdateTime] [datetime] NULL,
     [Quantity] [int] NULL, [IsPresent] [bit] NULL, [TableName] [nvarchar](50) NULL, [ProductID] [int] NULL, [Property] [nvarchar](255) NULL,
     CONSTRAINT [PK_PE_ShoppingCarts] PRIMARY KEY ([CartItemID])
-)
-GO
-CREATE TABLE [dbo].[PE_CommonProduct] (
-    [ProductID] [int] NOT NULL, [TableName] [nvarchar](50) NOT NULL, [ProductName] [nvarchar](255) NOT NULL, [ProductType] [int] NULL,
-    [Unit] [nvarchar](50) NULL, [ProductPic] [nvarchar](255) NULL, [ServiceTermUnit] [int] NULL, [ServiceTerm] [int] NULL, [Price] [money] NULL,
-    [Price_Market] [money] NULL, [Price_Member] [money] NULL, [Price_Agent] [money] NULL, [EnableWholesale] [bit] NULL,
-    [Price_Wholesale1] [money] NULL, [Price_Wholesale2] [money] NULL, [Price_Wholesale3] [money] NULL, [Number_Wholesale1] [int] NULL,
-    [Number_Wholesale2] [int] NULL, [Number_Wholesale3] [int] NULL, [PresentId] [int] NULL, [PresentNumber] [int] NULL,
-    [PresentPoint] [int] NULL, [PresentExp] [int] NULL, [PresentMoney] [money] NULL, [StocksProject] [int] NULL, [SalePromotionType] [int] NULL,
-    [MinNumber] [int] NULL, [Discount] [float] NULL, [IncludeTax] [int] NULL, [TaxRate] [float] NULL, [Properties] [ntext] NULL,
-    [Weight] [float] NULL, [LimitNum] [int] NULL, [EnableSale] [bit] NULL, [EnableSingleSell] [bit] NULL, [ProductKind] [int] NULL,
-    [DependentProducts] [nvarchar](255) NULL, [DownloadUrl] [nvarchar](255) NULL, [Remark] [ntext] NULL, [ProductCharacter] [int] NULL,
-    [Stocks] [int] NULL, [OrderNum] [int] NULL, [AlarmNum] [int] NULL, [BuyTimes] [int] NULL, [ProductNum] [nvarchar](50) NULL,
-    [BarCode] [nvarchar](50) NULL, [ProducerName] [nvarchar](50) NULL, [TrademarkName] [nvarchar](50) NULL, [ProductIntro] [ntext] NULL,
-    [ProductExplain] [ntext] NULL, [ProductThumb] [nvarchar](255) NULL, [IsHot] [bit] NULL, [IsBest] [bit] NULL, [Stars] [int] NULL,
-    [Keyword] [nvarchar](255) NULL,
-    CONSTRAINT [PK_PE_CommonProduct] PRIMARY KEY ([ProductID], [TableName])
-)
-GO
-CREATE TABLE [dbo].[PE_Stock] (
-    [StockID] [int] NOT NULL, [StockNum] [nvarchar](50) NOT NULL, [InputTime] [datetime] NULL, [Inputer] [nvarchar](50) NULL,
-    [StockType] [int] NULL, [Remark] [ntext] NULL,
-    CONSTRAINT [PK_PE_Stock] PRIMARY KEY ([StockID])
-)
-GO
-CREATE TABLE [dbo].[PE_StockItem] (
-    [ItemID] [int] NOT NULL, [StockID] [int] NOT NULL, [ProductID] [int] NOT NULL, [TableName] [nvarchar](50) NULL, [Property] [nvarchar](255) NULL,
-    [Amount] [int] NULL, [Price] [money] NULL,
-    CONSTRAINT [PK_PE_StockItem] PRIMARY KEY ([ItemID])
-)
-GO
-CREATE TABLE [dbo].[PE_Courier] (
-    [CourierID] [int] IDENTITY (1, 1) NOT NULL, [ShortName] [nvarchar](50) NOT NULL, [Status] [int] NULL, [OrderID] [int] NULL,
-    CONSTRAINT [PK_PE_Courier] PRIMARY KEY ([CourierID])
 )
 GO
 CREATE TABLE [dbo].[PE_DeliverItem] (
@@ -2050,20 +2520,6 @@ CREATE TABLE [dbo].[PE_DeliverItemDetails] (
     CONSTRAINT [PK_PE_DeliverItemDetails] PRIMARY KEY ([DeliverItemDetailsID])
 )
 GO
-CREATE TABLE [dbo].[PE_Producer] (
-    [ProducerID] [int] NOT NULL, [ProducerType] [int] NULL, [ProducerName] [nvarchar](50) NOT NULL, [ProducerShortName] [nvarchar](50) NULL,
-    [ProducerPhoto] [nvarchar](255) NULL, [BirthDay] [datetime] NULL, [Address] [nvarchar](255) NULL, [Postcode] [nvarchar](50) NULL,
-    [Phone] [nvarchar](50) NULL, [Fax] [nvarchar](50) NULL, [Email] [nvarchar](255) NULL, [Homepage] [nvarchar](255) NULL,
-    [ProducerIntro] [ntext] NULL, [LastUseTime] [datetime] NULL, [Passed] [bit] NULL, [onTop] [bit] NULL, [IsElite] [bit] NULL, [Hits] [int] NULL,
-    CONSTRAINT [PK_PE_Producer] PRIMARY KEY ([ProducerID])
-)
-GO
-CREATE TABLE [dbo].[PE_Trademark] (
-    [TrademarkID] [int] IDENTITY (1, 1) NOT NULL, [TrademarkType] [int] NULL, [ProducerID] [int] NULL, [TrademarkName] [nvarchar](50) NOT NULL,
-    [TrademarkPhoto] [nvarchar](255) NULL, [TrademarkIntro] [ntext] NULL, [Passed] [bit] NULL, [onTop] [bit] NULL, [IsElite] [bit] NULL,
-    [Hits] [int] NULL,
-    CONSTRAINT [PK_PE_Trademark] PRIMARY KEY ([TrademarkID])
-)
 -- 安装与升级（Install/Default.aspx、Install/Upgrade.aspx）：数据库的版本。安装的数据库为 2.9.0.0，
 -- 升级程序每升一步写入一行，VersionID 最大的一行是当前版本。
 CREATE TABLE [dbo].[PE_Version] (
@@ -2102,4 +2558,128 @@ CREATE TABLE [dbo].[PE_StatInfoList] (
 )
 GO
 INSERT INTO [dbo].[PE_StatInfoList] ([TotalView], [DayNum], [LastTime]) VALUES (0, 0, GETDATE())
+GO
+
+-- 推广（Admin/Promotion、User/Promotion）：列取自 010 SqlServerDal/Promotion，各表的编号由数据访问层取最大值加一后传入。
+-- 推广商品：CommissionType 0 为按百分比（Rate 为 %），1 为固定佣金（Rate 为元）。
+CREATE TABLE [dbo].[PE_PM_Promotion] (
+    [ID] [int] NOT NULL,
+    [ProductId] [int] NOT NULL,
+    [CommissionType] [int] NOT NULL DEFAULT (0),
+    [Rate] [money] NOT NULL DEFAULT (0),
+    CONSTRAINT [PK_PE_PM_Promotion] PRIMARY KEY ([ID])
+)
+GO
+-- 推广订单：由推广会员 UserName 带来的订单（PE_Orders）。
+CREATE TABLE [dbo].[PE_PM_PromotionOrder] (
+    [ID] [int] NOT NULL,
+    [OrderId] [int] NOT NULL,
+    [UserName] [nvarchar](50) NOT NULL,
+    CONSTRAINT [PK_PE_PM_PromotionOrder] PRIMARY KEY ([ID])
+)
+GO
+-- 订单佣金：推广会员从订单的一种商品（PE_OrderItem 的 OrderID、ProductID、Property）得到的每件佣金 Commission；
+-- GatheringID 为结算它的提款申请，0 为未结算。
+CREATE TABLE [dbo].[PE_PM_CommissionDetail] (
+    [ID] [int] NOT NULL,
+    [OrderID] [int] NOT NULL,
+    [ProductID] [int] NOT NULL,
+    [Property] [nvarchar](255) NOT NULL DEFAULT (''),
+    [UserName] [nvarchar](50) NOT NULL,
+    [Commission] [money] NOT NULL DEFAULT (0),
+    [Amount] [int] NOT NULL DEFAULT (0),
+    [CommissionType] [int] NOT NULL DEFAULT (0),
+    [Rate] [money] NOT NULL DEFAULT (0),
+    [CreateTime] [datetime] NOT NULL,
+    [GatheringID] [int] NOT NULL DEFAULT (0),
+    CONSTRAINT [PK_PE_PM_CommissionDetail] PRIMARY KEY ([ID])
+)
+GO
+-- 推广注册：UserName 推荐注册的会员 RegisterUserName；State 0 为未审核，1 为已审核（Commission 为注册佣金）。
+CREATE TABLE [dbo].[PE_PM_RegisterPromotion] (
+    [ID] [int] NOT NULL,
+    [UserName] [nvarchar](50) NOT NULL,
+    [RegisterUserName] [nvarchar](50) NOT NULL,
+    [RegisterIP] [nvarchar](50) NULL,
+    [RegisterTime] [datetime] NOT NULL,
+    [Commission] [money] NOT NULL DEFAULT (0),
+    [State] [int] NOT NULL DEFAULT (0),
+    [GatheringID] [int] NOT NULL DEFAULT (0),
+    CONSTRAINT [PK_PE_PM_RegisterPromotion] PRIMARY KEY ([ID])
+)
+GO
+-- 提取佣金的申请：State -1 已拒绝，0 待审批，1 已审批待支付（RealityAmount 为所结算的佣金），2 已汇款；
+-- 会员的申请只写入申请的列，审批与汇款时间在此之前为 1900-01-01（数据访问层按有值读取）。
+CREATE TABLE [dbo].[PE_PM_GatheringDetail] (
+    [ID] [int] NOT NULL,
+    [UserName] [nvarchar](50) NOT NULL,
+    [State] [int] NOT NULL DEFAULT (0),
+    [CreateTime] [datetime] NOT NULL,
+    [Amount] [money] NOT NULL DEFAULT (0),
+    [RealityAmount] [money] NULL,
+    [ProcessingTime] [datetime] NOT NULL DEFAULT ('1900-01-01'),
+    [ApprovalHuman] [nvarchar](50) NULL,
+    [RemittancesTime] [datetime] NOT NULL DEFAULT ('1900-01-01'),
+    [Sender] [nvarchar](50) NULL,
+    [Remark] [nvarchar](1000) NULL,
+    CONSTRAINT [PK_PE_PM_GatheringDetail] PRIMARY KEY ([ID])
+)
+GO
+-- 推广会员的收款帐户
+CREATE TABLE [dbo].[PE_PM_UserAccount] (
+    [ID] [int] NOT NULL,
+    [UserName] [nvarchar](50) NOT NULL,
+    [Bank] [nvarchar](50) NULL,
+    [OpeningBank] [nvarchar](100) NULL,
+    [HolderName] [nvarchar](50) NULL,
+    [Account] [nvarchar](50) NULL,
+    [CardNum] [nvarchar](50) NULL,
+    CONSTRAINT [PK_PE_PM_UserAccount] PRIMARY KEY ([ID])
+)
+GO
+
+-- 工作（Admin/Work）：列取自 010 SqlServerDal/Work，各表的编号由数据访问层取最大值加一后传入。
+-- 工作分类：ParentID 0 为顶级分类，FlowID 为所用审核流程（PE_WorkFlows）。
+CREATE TABLE [dbo].[PE_WorkCategory] (
+    [ID] [int] NOT NULL,
+    [ParentID] [int] NOT NULL DEFAULT (0),
+    [OrderID] [int] NOT NULL DEFAULT (0),
+    [Name] [nvarchar](255) NOT NULL,
+    [Description] [nvarchar](1000) NULL,
+    [FlowID] [int] NOT NULL DEFAULT (0),
+    CONSTRAINT [PK_PE_WorkCategory] PRIMARY KEY ([ID])
+)
+GO
+-- 工作分类绑定的自定义表单（PE_Model 中 ModelType 为自定义表单的模型）及其录入、查看模板
+CREATE TABLE [dbo].[PE_WorkCategoryCustomForm] (
+    [ID] [int] NOT NULL,
+    [WorkCategoryID] [int] NOT NULL,
+    [CustomFormID] [int] NOT NULL,
+    [TemplateOfAdmin] [nvarchar](255) NULL,
+    [TemplateOfUser] [nvarchar](255) NULL,
+    [TemplateOfAdminView] [nvarchar](255) NULL,
+    CONSTRAINT [PK_PE_WorkCategoryCustomForm] PRIMARY KEY ([ID])
+)
+GO
+-- 工作：表单数据在自定义表单的数据表 FormTable 中 ID 为 WorkID 的行；Status 为审核流程的状态码，所属分类删除后为 -3。
+CREATE TABLE [dbo].[PE_Work] (
+    [WorkID] [int] NOT NULL,
+    [WorkName] [nvarchar](255) NOT NULL,
+    [WorkCategoryID] [int] NOT NULL,
+    [UserName] [nvarchar](50) NULL,
+    [IP] [nvarchar](50) NULL,
+    [InputTime] [datetime] NOT NULL,
+    [FormID] [int] NOT NULL DEFAULT (0),
+    [FormTable] [nvarchar](50) NULL,
+    [FlowID] [nvarchar](50) NULL,
+    [Status] [int] NOT NULL DEFAULT (0),
+    CONSTRAINT [PK_PE_Work] PRIMARY KEY ([WorkID])
+)
+GO
+-- 工作在当前状态下可处理它的管理员角色
+CREATE TABLE [dbo].[PE_WorkNextProcessRoles] (
+    [WorkID] [int] NOT NULL,
+    [RoleID] [int] NOT NULL,
+    CONSTRAINT [PK_PE_WorkNextProcessRoles] PRIMARY KEY ([WorkID], [RoleID])
+)
 GO

@@ -5,8 +5,7 @@ using System.Linq.Expressions;
 using Microsoft.Extensions.DependencyInjection;
 using Microsoft.Extensions.Logging;
 using Newtonsoft.Json;
-using NSoup;
-using NSoup.Nodes;
+using DradeZo.Foundation.Html;
 using DradeZo.Foundation.Data;
 using DradeZo.Foundation.Data.Extension;
 using DradeZo.Foundation.Http;
@@ -243,7 +242,7 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
                 // WordQuantity here is the character count of the HTML's text, not a word count.
                 // "<p>Hello <b>world</b></p>" gives the text "Hello world", so 11. Unlike
                 // ComputeElementQuantity, nothing is subtracted for audio elements.
-                article.WordQuantity = NSoupClient.Parse(article.Content).Text().Length;
+                article.WordQuantity = HtmlParser.Parse(article.Content).Text().Length;
                 Modify(article);
             }
         }
@@ -414,12 +413,12 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
         /// <param name="ids"></param>
         public void BatchAddApproveWaitHistory(IEnumerable<int> ids)
         {
-            // Each row records Status changing from Pending (OldData) to Draft (NewData). IP and
+            // Each row records Status changing from Approve (OldData) to ApproveWait (NewData). IP and
             // time are read again for every row.
             var histories = new List<ArticleHistory>();
             foreach (var id in ids)
             {
-                var details = "{\"NewData\":{\"Status\":" + ((int)ContentStatus.Draft).ToString() + "},\"OldData\":{\"Status\":" + ((int)ContentStatus.Pending).ToString() + "}}";
+                var details = "{\"NewData\":{\"Status\":" + ((int)Status.ApproveWait).ToString() + "},\"OldData\":{\"Status\":" + ((int)Status.Approve).ToString() + "}}";
                 var history = new ArticleHistory
                 {
                     SourceId = id,
@@ -440,13 +439,13 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
         public void BatchAddReApproveHistory(IEnumerable<int> ids)
         {
             // IP and time are read once, so every row in the batch shares the same address and
-            // SubmitTime. Each row records Status going from Draft (OldData) to Pending (NewData).
+            // SubmitTime. Each row records Status going from ApproveWait (OldData) to Approve (NewData).
             var ip = IPHelper.GetClientIP();
             var submitTime = DateTime.Now;
             var histories = new List<ArticleHistory>();
             foreach (var id in ids)
             {
-                var details = "{\"NewData\":{\"Status\":" + ((int)ContentStatus.Pending).ToString() + "},\"OldData\":{\"Status\":" + ((int)ContentStatus.Draft).ToString() + "}}";
+                var details = "{\"NewData\":{\"Status\":" + ((int)Status.Approve).ToString() + "},\"OldData\":{\"Status\":" + ((int)Status.ApproveWait).ToString() + "}}";
                 var history = new ArticleHistory
                 {
                     SourceId = id,
@@ -466,12 +465,12 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
         /// <param name="ids"></param>
         public void BatchAddApproveWaitFilingHistory(IEnumerable<int> ids)
         {
-            // Combines the two changes above: Archived false to true and Status Pending to Draft,
+            // Combines the two changes above: Archived false to true and Status Approve to ApproveWait,
             // in one Details object per id.
             var histories = new List<ArticleHistory>();
             foreach (var id in ids)
             {
-                var details = "{\"NewData\":{\"Archived\":true,\"Status\":" + ((int)ContentStatus.Draft).ToString() + "},\"OldData\":{\"Archived\":false,\"Status\":" + ((int)ContentStatus.Pending).ToString() + "}}";
+                var details = "{\"NewData\":{\"Archived\":true,\"Status\":" + ((int)Status.ApproveWait).ToString() + "},\"OldData\":{\"Archived\":false,\"Status\":" + ((int)Status.Approve).ToString() + "}}";
                 var history = new ArticleHistory
                 {
                     SourceId = id,
@@ -501,7 +500,7 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
                 // otherwise the row carries only the archive change.
                 if (isRelease && article.IsApprove())
                 {//为发布文章且需要审核 则mark需要文章发布状态
-                    details = "{\"NewData\":{\"Archived\":true,\"Status\":" + ((int)ContentStatus.Draft).ToString() + "},\"OldData\":{\"Archived\":false,\"Status\":" + ((int)ContentStatus.Pending).ToString() + "}}";
+                    details = "{\"NewData\":{\"Archived\":true,\"Status\":" + ((int)Status.ApproveWait).ToString() + "},\"OldData\":{\"Archived\":false,\"Status\":" + ((int)Status.Approve).ToString() + "}}";
                 }
                 // Rows are added one at a time through the Add that the cast below selects from
                 // BaseLogic, not by BatchAdd as in the id-based overload.
@@ -528,16 +527,16 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
             // they are not reset to zero.
             if (!string.IsNullOrEmpty(model.Content))
             {
-                model.WordQuantity = NSoupClient.Parse(model.Content).Text().Length;
-                model.PhotoQuantity = NSoupClient.Parse(model.Content).Select("img").Count;
-                model.MultimediaQuantity = NSoupClient.Parse(model.Content).Select("video").Count;
+                model.WordQuantity = HtmlParser.Parse(model.Content).Text().Length;
+                model.PhotoQuantity = HtmlParser.Parse(model.Content).Select("img").Count;
+                model.MultimediaQuantity = HtmlParser.Parse(model.Content).Select("video").Count;
                 // Video and embed elements are summed into MultimediaQuantity. This += must follow
                 // the assignment on the line above, which resets the count.
-                model.MultimediaQuantity += NSoupClient.Parse(model.Content).Select("embed").Count;
+                model.MultimediaQuantity += HtmlParser.Parse(model.Content).Select("embed").Count;
                 // The word total below subtracts one per audio element, not the length of any text
                 // inside it. 120 characters of text with two audio tags gives 118; a single empty
                 // audio tag and no other text gives -1.
-                model.AudioQuantity = NSoupClient.Parse(model.Content).Select("audio").Count;
+                model.AudioQuantity = HtmlParser.Parse(model.Content).Select("audio").Count;
                 //文本量中要减去音频文件中包含文本的数量
                 model.WordQuantity = model.WordQuantity - model.AudioQuantity;
             }
