@@ -26,7 +26,8 @@ namespace DradeZo.SiteFactory.SqlServerDal.Accessories
             parms.AddInParameter("@UserName", DbType.String, fileInfo.UserName);
             parms.AddInParameter("@FileType", DbType.String, fileInfo.FileType);
             parms.AddInParameter("@UploadTime", DbType.DateTime, fileInfo.UploadTime == DateTime.MinValue ? DateTime.Now : fileInfo.UploadTime);
-            return DBHelper.ExecuteSql("INSERT INTO PE_Files(Name, Path, Size, UserName, FileType, UploadTime) VALUES(@Name, @Path, @Size, @UserName, @FileType, @UploadTime)", parms);
+            fileInfo.Id = DBHelper.ObjectToInt32(DBHelper.ExecuteScalarSql("INSERT INTO PE_Files(Name, Path, Size, UserName, FileType, UploadTime) VALUES(@Name, @Path, @Size, @UserName, @FileType, @UploadTime) SELECT @@IDENTITY", parms));
+            return fileInfo.Id > 0;
         }
 
         public IList<AttachFileInfo> GetUserFiles(int startRowIndexId, int maxNumberRows, string userName, string fileType, string keyword)

@@ -1483,6 +1483,8 @@ INSERT INTO [PE_WorkFlows] ([FlowID], [FlowName], [Description]) VALUES (1, N'�
 INSERT INTO [PE_FlowProcess] ([FlowID], [ProcessID], [ProcessName], [Description], [PassActionName], [PassActionStatus], [RejectActionName], [RejectActionStatus])
 VALUES (1, 1, N'编辑审核', N'', N'审核通过', 99, N'退稿', -2)
 INSERT INTO [PE_ProcessStatusCode] ([FlowID], [ProcessID], [StatusCode]) VALUES (1, 1, 0)
+GO
+
 -- Accessories：邮件订阅、数据字典（选项集）、地区、关键字、来源、作者、短消息、在线支付平台、上传文件。
 -- 列取自 010 SqlServerDal/Accessories 与升级程序写入的列。
 

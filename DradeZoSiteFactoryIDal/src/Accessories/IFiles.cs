@@ -9,7 +9,7 @@ namespace DradeZo.SiteFactory.IDal.Accessories
     public interface IFiles
     {
         /// <summary>
-        /// 记下一个上传的文件
+        /// 记下一个上传的文件，并把它的ID写回 fileInfo.Id
         /// </summary>
         bool Add(AttachFileInfo fileInfo);
 

@@ -10,7 +10,31 @@ namespace DradeZo.SiteFactory.Model.CommonModel
     [Serializable]
     public class FieldInfo
     {
+        /// <summary>
+        /// 初始化 FieldInfo 类的新实例。
+        /// </summary>
+        public FieldInfo()
+        {
+        }
+
+        /// <summary>
+        /// 查无此字段时以 true 构造的实例。
+        /// </summary>
+        public FieldInfo(bool isNull)
+        {
+            m_IsNull = isNull;
+        }
+
         #region 属性
+
+        private bool m_IsNull;
+        /// <summary>
+        /// 是否为空记录（没有此字段）
+        /// </summary>
+        public bool IsNull
+        {
+            get { return m_IsNull; }
+        }
 
         private string m_Id;
         /// <summary>

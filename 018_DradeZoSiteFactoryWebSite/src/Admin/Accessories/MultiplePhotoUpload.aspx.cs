@@ -41,16 +41,16 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Accessories
 		#endregion
 
 		protected HtmlForm form1;
-		protected FileUpload FileUpload0;
-		protected FileUpload FileUpload1;
-		protected FileUpload FileUpload2;
-		protected FileUpload FileUpload3;
-		protected FileUpload FileUpload4;
-		protected FileUpload FileUpload5;
-		protected FileUpload FileUpload6;
-		protected FileUpload FileUpload7;
-		protected FileUpload FileUpload8;
-		protected FileUpload FileUpload9;
+		protected System.Web.UI.WebControls.FileUpload FileUpload0;
+		protected System.Web.UI.WebControls.FileUpload FileUpload1;
+		protected System.Web.UI.WebControls.FileUpload FileUpload2;
+		protected System.Web.UI.WebControls.FileUpload FileUpload3;
+		protected System.Web.UI.WebControls.FileUpload FileUpload4;
+		protected System.Web.UI.WebControls.FileUpload FileUpload5;
+		protected System.Web.UI.WebControls.FileUpload FileUpload6;
+		protected System.Web.UI.WebControls.FileUpload FileUpload7;
+		protected System.Web.UI.WebControls.FileUpload FileUpload8;
+		protected System.Web.UI.WebControls.FileUpload FileUpload9;
 		protected Button BtnUpload;
 		protected Label LblMessage;
 
@@ -179,7 +179,7 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Accessories
 			for( int i=0;i<10;i++)
 			{
 				sNum++;
-                var fileUpload = (FileUpload)FindControl("FileUpload" + i);
+                var fileUpload = (System.Web.UI.WebControls.FileUpload)FindControl("FileUpload" + i);
 				if(fileUpload.HasFile)
 				{
 					string fileExtension=Path.GetExtension(fileUpload.FileName).ToLower();

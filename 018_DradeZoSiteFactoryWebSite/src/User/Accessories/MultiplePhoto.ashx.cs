@@ -238,7 +238,6 @@ namespace DradeZo.SiteFactory.WebSite.User.Accessories
                     {
                         Thumbs.GetThumbsPath(m_ShowPath + FileRndName + FileExtension, m_ShowPath + FileRndName + "_S" + FileExtension);
                     }
-                    AddFileRecord(FileExtension, FileRndName);
                     FinishedFileUpload(AddFile.Path, m_ShowPath + FileRndName + "_S" + FileExtension, AddFile.Id);
                 }
             }

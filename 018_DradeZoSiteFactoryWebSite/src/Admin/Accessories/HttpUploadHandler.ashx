@@ -1,0 +1,1 @@
+<%@ WebHandler Language="C#" Class="DradeZo.SiteFactory.WebSite.Admin.Accessories.HttpUploadHandler" %>
