@@ -32,7 +32,7 @@ namespace DradeZo.SiteFactory.Bll.Contents
         public static bool Add(int modelId, DataTable contentData)
         {
             ModelInfo modelInfo = ModelManager.GetCacheModelById(modelId);
-            if (modelInfo == null)
+            if (modelInfo.IsNull)
             {
                 return false;
             }
@@ -334,6 +334,14 @@ namespace DradeZo.SiteFactory.Bll.Contents
         /// 上一次 GetSearchContentList 的记录总数（ObjectDataSource 在它之后调用，条件参数相同）
         /// </summary>
         public static int GetTotalOfCommonModelInfo(int nodeId, ContentSortType sortType, int status, int modelId)
+        {
+            return dal.GetTotal();
+        }
+
+        /// <summary>
+        /// 上一次 GetSearchContentList 的记录总数，参数与它相同（分页的 ObjectDataSource 以此计数）
+        /// </summary>
+        public static int GetTotalOfCommonModelInfo(int nodeId, int modelId, ContentSortType sortType, int status, string searchType, string keyword, bool isIncludeChild, int specialId)
         {
             return dal.GetTotal();
         }

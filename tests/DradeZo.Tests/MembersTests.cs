@@ -23,46 +23,9 @@ namespace DradeZo.Tests
             m_Site.SignIn(m_Admin, "admin", "secret", "/");
         }
 
-        /// <summary>
-        /// Gets the page, then posts its hidden fields, text boxes, checked boxes and selected options back with the
-        /// given fields changed (a null value leaves the field out).
-        /// </summary>
         SiteFixture.Reply PostBack(string path, CookieContainer cookies, params string[] fields)
         {
-            string page = m_Site.Send(path, cookies).Body;
-            var values = new Dictionary<string, string>();
-            foreach (Match input in Regex.Matches(page, "<input [^>]*>"))
-            {
-                string name = Regex.Match(input.Value, "name=\"([^\"]*)\"").Groups[1].Value;
-                string type = Regex.Match(input.Value, "type=\"([^\"]*)\"").Groups[1].Value;
-                if (name.Length > 0 && type != "submit" && type != "button" && ((type != "checkbox" && type != "radio") || input.Value.Contains("checked")))
-                {
-                    values[name] = HttpUtility.HtmlDecode(Regex.Match(input.Value, "value=\"([^\"]*)\"").Groups[1].Value);
-                }
-            }
-            foreach (Match select in Regex.Matches(page, "<select [^>]*name=\"([^\"]*)\"[^>]*>(.*?)</select>", RegexOptions.Singleline))
-            {
-                if (select.Value.Contains("aspNetDisabled"))
-                {
-                    continue;
-                }
-                Match option = Regex.Match(select.Groups[2].Value, "<option selected=\"selected\" value=\"([^\"]*)\"");
-                values[select.Groups[1].Value] = option.Success ? option.Groups[1].Value : Regex.Match(select.Groups[2].Value, "value=\"([^\"]*)\"").Groups[1].Value;
-            }
-            for (int i = 0; i < fields.Length; i += 2)
-            {
-                values.Remove(fields[i]);
-                if (fields[i + 1] != null)
-                {
-                    values[fields[i]] = fields[i + 1];
-                }
-            }
-            var form = new StringBuilder();
-            foreach (KeyValuePair<string, string> value in values)
-            {
-                form.Append(form.Length == 0 ? "" : "&").Append(HttpUtility.UrlEncode(value.Key)).Append('=').Append(HttpUtility.UrlEncode(value.Value));
-            }
-            return m_Site.Send(path, cookies, form.ToString());
+            return m_Site.PostForm(path, cookies, fields);
         }
 
         /// <summary>

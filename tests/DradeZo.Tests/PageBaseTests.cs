@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
@@ -212,6 +213,56 @@ namespace DradeZo.Tests
                 form.Append('&').Append(HttpUtility.UrlEncode(fields[i])).Append('=').Append(HttpUtility.UrlEncode(fields[i + 1]));
             }
             return Send(path, cookies, form.ToString().TrimStart('&'));
+        }
+
+        /// <summary>
+        /// Gets the page, then posts its hidden fields, text boxes, checked boxes and selected options back with the
+        /// given fields changed (a null value leaves the field out).
+        /// </summary>
+        public Reply PostForm(string path, CookieContainer cookies, params string[] fields)
+        {
+            string page = Send(path, cookies).Body;
+            var values = new Dictionary<string, string>();
+            foreach (Match input in Regex.Matches(page, "<input [^>]*>"))
+            {
+                string name = Regex.Match(input.Value, "name=\"([^\"]*)\"").Groups[1].Value;
+                string type = Regex.Match(input.Value, "type=\"([^\"]*)\"").Groups[1].Value;
+                if (name.Length > 0 && type != "submit" && type != "button" && ((type != "checkbox" && type != "radio") || input.Value.Contains("checked")))
+                {
+                    Match value = Regex.Match(input.Value, "value=\"([^\"]*)\"");
+                    values[name] = value.Success || type != "checkbox" ? HttpUtility.HtmlDecode(value.Groups[1].Value) : "on";
+                }
+            }
+            foreach (Match select in Regex.Matches(page, "<select [^>]*name=\"([^\"]*)\"[^>]*>(.*?)</select>", RegexOptions.Singleline))
+            {
+                if (select.Value.Contains("aspNetDisabled"))
+                {
+                    continue;
+                }
+                Match option = Regex.Match(select.Groups[2].Value, "<option selected=\"selected\" value=\"([^\"]*)\"");
+                if (!option.Success && !select.Value.Contains("multiple"))
+                {
+                    option = Regex.Match(select.Groups[2].Value, "value=\"([^\"]*)\"");
+                }
+                if (option.Success)
+                {
+                    values[select.Groups[1].Value] = option.Groups[1].Value;
+                }
+            }
+            for (int i = 0; i < fields.Length; i += 2)
+            {
+                values.Remove(fields[i]);
+                if (fields[i + 1] != null)
+                {
+                    values[fields[i]] = fields[i + 1];
+                }
+            }
+            var form = new StringBuilder();
+            foreach (KeyValuePair<string, string> value in values)
+            {
+                form.Append(form.Length == 0 ? "" : "&").Append(HttpUtility.UrlEncode(value.Key)).Append('=').Append(HttpUtility.UrlEncode(value.Value));
+            }
+            return Send(path, cookies, form.ToString());
         }
 
         /// <summary>

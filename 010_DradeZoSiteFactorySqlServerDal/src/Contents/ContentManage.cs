@@ -96,10 +96,14 @@ namespace DradeZo.SiteFactory.SqlServerDal.Contents
                 var parameters = new Parameters("@GeneralID", DbType.Int32, info.GeneralId);
                 parameters.AddInParameter("@ItemID", DbType.Int32, info.ItemId);
                 parameters.AddInParameter("@TableName", DbType.String, info.TableName);
-                // 模型表的记录只在没有别的内容（链接内容）共用时删除
+                // 模型表的记录（商品模型的还有商品、子商品与会员组价格的记录）只在没有别的内容（链接内容）共用时删除
                 if (!DBHelper.ExistsSql("SELECT COUNT(*) FROM PE_CommonModel WHERE ItemID = @ItemID AND TableName = @TableName AND GeneralID <> @GeneralID", parameters))
                 {
                     DBHelper.ExecuteSql("DELETE FROM [" + info.TableName + "] WHERE ID = @ItemID", parameters);
+                    foreach (string table in new[] { "PE_CommonProduct", "PE_ProductData", "PE_ProductPrice" })
+                    {
+                        DBHelper.ExecuteSql("DELETE FROM " + table + " WHERE ProductID = @ItemID AND TableName = @TableName", parameters);
+                    }
                 }
                 DBHelper.ExecuteSql("DELETE FROM PE_Comment WHERE GeneralID = @GeneralID", parameters);
                 DBHelper.ExecuteSql("DELETE FROM PE_SpecialInfos WHERE GeneralID = @GeneralID", parameters);

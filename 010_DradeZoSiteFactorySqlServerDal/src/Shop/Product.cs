@@ -113,7 +113,8 @@ namespace DradeZo.SiteFactory.SqlServerDal.Shop
             {
                 oldData[oldInfo.PropertyValue ?? string.Empty] = oldInfo;
             }
-            bool result = DBHelper.ExecuteSql("DELETE FROM PE_ProductData WHERE ProductID = @ProductID AND TableName = @TableName", KeyParameters(productId, tableName));
+            DBHelper.ExecuteSql("DELETE FROM PE_ProductData WHERE ProductID = @ProductID AND TableName = @TableName", KeyParameters(productId, tableName));
+            bool result = true;
             foreach (ProductDataInfo dataInfo in dataList)
             {
                 ProductDataInfo oldInfo;
@@ -168,7 +169,8 @@ namespace DradeZo.SiteFactory.SqlServerDal.Shop
         /// </summary>
         public bool SaveProductPrice(int productId, string tableName, IList<ProductPriceInfo> priceList)
         {
-            bool result = DBHelper.ExecuteSql("DELETE FROM PE_ProductPrice WHERE ProductID = @ProductID AND TableName = @TableName", KeyParameters(productId, tableName));
+            DBHelper.ExecuteSql("DELETE FROM PE_ProductPrice WHERE ProductID = @ProductID AND TableName = @TableName", KeyParameters(productId, tableName));
+            bool result = true;
             foreach (ProductPriceInfo priceInfo in priceList)
             {
                 Parameters parameters = KeyParameters(productId, tableName);

@@ -88,7 +88,7 @@ namespace DradeZo.SiteFactory.Bll.CommonModel
         private static IList<FieldInfo> GetFieldList(ModelInfo modelInfo, bool includeDisabled)
         {
             var list = new List<FieldInfo>();
-            if (modelInfo == null)
+            if (modelInfo == null || modelInfo.IsNull)
             {
                 return list;
             }

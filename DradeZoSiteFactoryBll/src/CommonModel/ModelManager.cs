@@ -139,7 +139,7 @@ namespace DradeZo.SiteFactory.Bll.CommonModel
         }
 
         /// <summary>
-        /// 从缓存取得模型；没有时为 null
+        /// 从缓存取得模型；没有时 IsNull 为 true
         /// </summary>
         public static ModelInfo GetCacheModelById(int modelId)
         {
@@ -150,7 +150,7 @@ namespace DradeZo.SiteFactory.Bll.CommonModel
                     return modelInfo;
                 }
             }
-            return null;
+            return new ModelInfo(true);
         }
 
         /// <summary>
@@ -227,7 +227,7 @@ namespace DradeZo.SiteFactory.Bll.CommonModel
             foreach (int modelId in dal.GetModelIdListByNodeId(nodeId))
             {
                 ModelInfo modelInfo = GetCacheModelById(modelId);
-                if (modelInfo != null && !modelInfo.Disabled)
+                if (!modelInfo.IsNull && !modelInfo.Disabled)
                 {
                     list.Add(modelInfo);
                 }
@@ -299,7 +299,7 @@ namespace DradeZo.SiteFactory.Bll.CommonModel
         public static bool GetISEnableVerificationCode(int modelId)
         {
             ModelInfo modelInfo = GetCacheModelById(modelId);
-            return modelInfo != null && modelInfo.EnableVerificationCode;
+            return !modelInfo.IsNull && modelInfo.EnableVerificationCode;
         }
 
         /// <summary>
@@ -353,7 +353,7 @@ namespace DradeZo.SiteFactory.Bll.CommonModel
             foreach (int modelId in dal.GetModelIdListByNodeId(nodeId))
             {
                 ModelInfo m = GetCacheModelById(modelId);
-                if (m == null || (onlyEnabled && m.Disabled) || (modelType != ModelType.AllModel && m.ModelType != modelType))
+                if (m.IsNull || (onlyEnabled && m.Disabled) || (modelType != ModelType.AllModel && m.ModelType != modelType))
                 {
                     continue;
                 }

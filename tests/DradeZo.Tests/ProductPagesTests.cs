@@ -1,0 +1,142 @@
+using System.Net;
+using System.Text.RegularExpressions;
+using Xunit;
+
+namespace DradeZo.Tests
+{
+    /// <summary>
+    /// Products of the seeded product model (2) on the site, signed in as the administrator: the product page, the list,
+    /// the batch move, the recycle bin and the front search; node 3 茶叶 is a second shop node.
+    /// </summary>
+    public class ProductPagesTests : IClassFixture<ProductPagesTests.Site>
+    {
+        const string AddPage = "/Admin/Shop/Product.aspx?Action=Add&NodeID=2&ModelID=2";
+        readonly Site m_Site;
+        readonly CookieContainer m_Admin = new CookieContainer();
+
+        public ProductPagesTests(Site site)
+        {
+            m_Site = site;
+            m_Site.SignIn(m_Admin, "admin", "secret", "/");
+        }
+
+        /// <summary>Adds a product (kind 0 正常, 1 特价) and gives its ID, which the success page is sent.</summary>
+        int AddProduct(string name, string price, string kind = "0")
+        {
+            SiteFixture.Reply saved = m_Site.PostForm(AddPage, m_Admin, "TxtProductName", name, "TxtPrice", price, "TxtStocks", "10", "RadlProductType", kind,
+                "BtnSave", "保存");
+            Match id = Regex.Match(saved.Location ?? string.Empty, @"^/Admin/Shop/ShowSuccess\.aspx\?Action=Add&NodeID=2&ModelID=2&ProductID=(\d+)$");
+            Assert.True(id.Success, saved.Location + saved.Body);
+            return int.Parse(id.Groups[1].Value);
+        }
+
+        string List(string query = "")
+        {
+            return m_Site.Send("/Admin/Shop/ProductManage.aspx" + query, m_Admin).Body;
+        }
+
+        [Fact]
+        public void ProductsOfTwoKindsAreAddedAndTheSpecialOffersAreListedApart()
+        {
+            int normal = AddProduct("普洱", "30");
+            int special = AddProduct("龙井", "20", "1");
+            Assert.Contains("添加商品成功", m_Site.Send("/Admin/Shop/ShowSuccess.aspx?Action=Add&NodeID=2&ModelID=2&ProductID=" + special, m_Admin).Body);
+            string list = List();
+            Assert.Matches(">普洱</a>(?:(?!</tr>).)*正常", list);
+            Assert.Matches(">龙井</a>(?:(?!</tr>).)*特价", list);
+
+            string offers = m_Site.PostForm("/Admin/Shop/ProductManage.aspx", m_Admin, "__EVENTTARGET", "LinkSpecialPrice").Body;
+            Assert.Contains(">龙井</a>", offers);
+            Assert.DoesNotContain(">普洱</a>", offers);
+            Assert.NotEqual(normal, special);
+        }
+
+        [Fact]
+        public void AProductIsModified()
+        {
+            int id = AddProduct("白茶", "15");
+            string modify = "/Admin/Shop/Product.aspx?Action=Modify&GeneralID=" + id + "&NodeID=2&ModelID=2";
+            Assert.Contains("ShowSuccess.aspx?Action=Modify", m_Site.PostForm(modify, m_Admin, "TxtProductName", "白毫银针", "TxtPrice", "88", "BtnSave", "保存").Location);
+            Assert.Matches("(?s)>白毫银针</a>(?:(?!</tr>).)*>88\\.00</th>", List());
+        }
+
+        [Fact]
+        public void AProductWithAnEmptyNameOrAWrongPriceIsRefused()
+        {
+            Assert.Contains("商品名称不能为空！", m_Site.PostForm(AddPage, m_Admin, "TxtProductName", "", "TxtPrice", "5", "BtnSave", "保存").Body);
+            Assert.Contains("零售价不正确！", m_Site.PostForm(AddPage, m_Admin, "TxtProductName", "黄茶", "TxtPrice", "abc", "BtnSave", "保存").Body);
+            Assert.DoesNotContain(">黄茶</a>", List());
+        }
+
+        [Fact]
+        public void ProductsAreSearchedInTheListAndMovedToAnotherNode()
+        {
+            int id = AddProduct("乌龙", "40");
+            AddProduct("红茶", "12");
+            string found = m_Site.PostForm("/Admin/Shop/ProductManage.aspx", m_Admin, "DropSearchField", "ProductName", "TxtKeyword", "乌", "BtnSearch", "搜索").Body;
+            Assert.Contains(">乌龙</a>", found);
+            Assert.DoesNotContain(">红茶</a>", found);
+
+            Assert.Contains("批量移动成功！", m_Site.PostForm("/Admin/Shop/ProductBatchMove.aspx?GeneralIdList=" + id, m_Admin, "LstNode", "3",
+                "EBtnBacthMove", "执行批处理").Body);
+            Assert.Contains(">乌龙</a>", List("?NodeID=3"));
+            Assert.DoesNotContain(">乌龙</a>", List("?NodeID=2"));
+        }
+
+        [Fact]
+        public void ADeletedProductIsRestoredFromTheRecycleBinThenDeletedForGood()
+        {
+            int id = AddProduct("黑茶", "25");
+            Assert.Contains("成功删除", Delete(id));
+            Assert.DoesNotContain(">黑茶</a>", List());
+
+            const string recycle = "/Admin/Shop/ProductRecycle.aspx";
+            string bin = m_Site.Send(recycle, m_Admin).Body;
+            Assert.Contains(">黑茶</a>", bin);
+            Assert.Contains("还原成功", m_Site.PostForm(recycle, m_Admin, "__EVENTTARGET", RowButton(bin, "黑茶", "LbtnRestore")).Body);
+            Assert.Contains(">黑茶</a>", List());
+            Assert.DoesNotContain(">黑茶</a>", m_Site.Send(recycle, m_Admin).Body);
+
+            Delete(id);
+            Assert.Contains("删除成功", m_Site.PostForm(recycle, m_Admin, "__EVENTTARGET", RowButton(m_Site.Send(recycle, m_Admin).Body, "黑茶", "LbtnDelete")).Body);
+            Assert.DoesNotContain(">黑茶</a>", m_Site.Send(recycle, m_Admin).Body);
+            Assert.DoesNotContain(">黑茶</a>", List());
+        }
+
+        /// <summary>Ticks the product's row in the list and deletes it (into the recycle bin).</summary>
+        string Delete(int id)
+        {
+            string box = Regex.Match(List(), "GdvProductList\\$ctl\\d+\\$CheckBoxButton(?=\" /></td><td>" + id + "</td>)").Value;
+            return m_Site.PostForm("/Admin/Shop/ProductManage.aspx", m_Admin, box, "on", "BtnDelete", "删除").Body;
+        }
+
+        /// <summary>The postback target of a button in the recycle bin's row of the named product.</summary>
+        static string RowButton(string page, string name, string button)
+        {
+            return Regex.Match(page, ">" + name + "</a>.*?(EgvContentRecycle\\$ctl\\d+\\$" + button + ")", RegexOptions.Singleline).Groups[1].Value;
+        }
+
+        [Fact]
+        public void TheFrontSearchFindsASavedProductByNameAndPrice()
+        {
+            AddProduct("茉莉花茶", "9");
+            AddProduct("茉莉香片", "60");
+            string found = m_Site.PostForm("/Shop/AdvancedSearch.aspx", m_Admin, "TxtProductName", "茉莉", "TxtLowprice", "50", "IbtnSubmit.x", "1", "IbtnSubmit.y", "1").Body;
+            Assert.Contains(">茉莉香片</a>", found);
+            Assert.DoesNotContain("茉莉花茶", found);
+            Assert.Contains("没有找到符合条件的商品！", m_Site.PostForm("/Shop/AdvancedSearch.aspx", m_Admin, "TxtProductName", "咖啡", "IbtnSubmit.x", "1",
+                "IbtnSubmit.y", "1").Body);
+        }
+
+        public sealed class Site : SiteFixture
+        {
+            public Site()
+            {
+                Execute("INSERT INTO PE_Nodes (NodeID, NodeName, NodeType, NodeDir, NodeIdentifier, ParentID, ParentPath, ParentDir, Depth, RootID, ArrChildID, OrderID, "
+                    + "WorkFlowID, ListPageHtmlRule, ContentPageHtmlRule, ListPagePostFix) VALUES (3, N'茶叶', 0, N'Tea', N'Tea', 0, N'0', N'/', 0, 3, N'3', 3, -1, "
+                    + "N'index{$pageid}.html', N'{$infoid}.html', N'.html')");
+                Execute("INSERT INTO PE_Nodes_Model_Template (NodeID, ModelID, DefaultTemplateFile) VALUES (3, 2, N'')");
+            }
+        }
+    }
+}
