@@ -147,7 +147,7 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Shop
                 // TableName to tell gifts apart.
                 if (sTemp[3] == "1")
                 {
-                    PresentInfo present = Present.GetPresentById(id);
+                    PresentInfo present = Bll.Shop.Present.GetPresentById(id);
                     if (!present.IsNull)
                     {
                         StockItemInfo stockItemInfo = new StockItemInfo();
@@ -416,7 +416,7 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Shop
                 //赠品
                 if (string.IsNullOrEmpty(st.TableName))
                 {
-                    Present.AddStocks(st.ProductId, op * st.Amount);
+                    Bll.Shop.Present.AddStocks(st.ProductId, op * st.Amount);
                 }
                 //常规商品
                 else
@@ -447,7 +447,7 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Shop
                 }
                 else if (string.IsNullOrEmpty(item.TableName))
                 {
-                    var present = Present.GetPresentById(item.ProductId);
+                    var present = Bll.Shop.Present.GetPresentById(item.ProductId);
                     if (present.PresentType == PresentType.Integral)
                     {
                         LblProductName.Text = item.ProductName + "（积分商品）";
