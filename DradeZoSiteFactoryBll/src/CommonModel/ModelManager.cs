@@ -236,7 +236,7 @@ namespace DradeZo.SiteFactory.Bll.CommonModel
         }
 
         /// <summary>
-        /// 栏目绑定的内容模型的表（ModelId、ModelName、ItemName、ItemUnit、ItemIcon、TableName、AddInfoFilePath、ManageInfoFilePath 列）
+        /// 栏目绑定的内容模型的表（ModelId、ModelName、ItemName、ItemUnit、ItemIcon、TableName、AddInfoFilePath、ManageInfoFilePath、ModelType 列）
         /// </summary>
         /// <param name="nodeId">栏目ID</param>
         /// <param name="onlyEnabled">是否只含启用的模型</param>
@@ -346,7 +346,7 @@ namespace DradeZo.SiteFactory.Bll.CommonModel
         private static DataTable GetModelTableByNodeId(int nodeId, bool onlyEnabled, ModelType modelType)
         {
             var table = new DataTable();
-            foreach (string column in new[] { "ModelId", "ModelName", "ItemName", "ItemUnit", "ItemIcon", "TableName", "AddInfoFilePath", "ManageInfoFilePath" })
+            foreach (string column in new[] { "ModelId", "ModelName", "ItemName", "ItemUnit", "ItemIcon", "TableName", "AddInfoFilePath", "ManageInfoFilePath", "ModelType" })
             {
                 table.Columns.Add(column, column == "ModelId" ? typeof(int) : typeof(string));
             }
@@ -357,7 +357,7 @@ namespace DradeZo.SiteFactory.Bll.CommonModel
                 {
                     continue;
                 }
-                table.Rows.Add(m.ModelId, m.ModelName, m.ItemName, m.ItemUnit, m.ItemIcon, m.TableName, m.AddInfoFilePath, m.ManageInfoFilePath);
+                table.Rows.Add(m.ModelId, m.ModelName, m.ItemName, m.ItemUnit, m.ItemIcon, m.TableName, m.AddInfoFilePath, m.ManageInfoFilePath, (int)m.ModelType);
             }
             return table;
         }
