@@ -24,6 +24,11 @@ namespace DradeZo.Framework.Components
         public string IncomeLogMessage { get; set; }
 
         /// <summary>
+        /// 短信平台的发送地址
+        /// </summary>
+        public string SendUrl { get; set; }
+
+        /// <summary>
         /// 短信平台用户名
         /// </summary>
         public string UserName { get; set; }
