@@ -107,7 +107,19 @@ namespace DradeZo.SiteFactory.Bll.SiteGroup
         private static void AddSharingDataCallBack(IAsyncResult Ar)
         {
             var dataService = new SiteGroupShareDataSoapClient();
-            WebServiceResult result = dataService.EndAddSharingData(Ar);
+            WebServiceResult result;
+            try
+            {
+                result = dataService.EndAddSharingData(Ar);
+            }
+            catch (Exception ex)
+            {
+                // A hub that cannot be reached is logged as an unsuccessful result (thrown here, on a pool
+                // thread, it would end the site's process).
+                result = new WebServiceResult();
+                result.IsSuccess = false;
+                result.ErrorMsg = ex.Message;
+            }
             // Only unsuccessful results are logged. User and IP fields are left empty.
             if (!result.IsSuccess) //失败则建立日志
             {

@@ -51,11 +51,11 @@ namespace DradeZo.SiteFactory.Bll.SiteGroup
             {
                 if (Purview)
                 {
-                    SiteFactory.Bll.UserManage.RoleMembers.AddMemberToRoles(AdminInfo.AdminId, "0");
+                    SiteFactory.Bll.UserManage.RoleMembers.AddMemberToRoles(adminInfo.AdminId, "0");
                 }
                 else
                 {
-                    SiteFactory.Bll.UserManage.RoleMembers.AddMemberToRoles(AdminInfo.AdminId, BelongToRole);
+                    SiteFactory.Bll.UserManage.RoleMembers.AddMemberToRoles(adminInfo.AdminId, BelongToRole);
                 }
                 return true;
             }

@@ -6,6 +6,7 @@ using DradeZo.Framework.Common;
 using DradeZo.Framework.Components;
 using DradeZo.Framework.Database;
 using DradeZo.SiteFactory.Bll.CommonModel;
+using DradeZo.SiteFactory.Bll.SiteGroup;
 using DradeZo.SiteFactory.DalFactory;
 using DradeZo.SiteFactory.Enumerations;
 using DradeZo.SiteFactory.IDal.Contents;
@@ -27,16 +28,22 @@ namespace DradeZo.SiteFactory.Bll.Contents
         #region 增删改
 
         /// <summary>
-        /// 添加模型 modelId 的内容；成功后新内容的ID在内容数据的 GeneralId 字段中
+        /// 添加模型 modelId 的内容；成功后新内容的ID在内容数据的 GeneralId 字段中。开启站群时，内容交给站群共享
+        /// （是否共享由 ShareData.config 中栏目和模型的配置决定）
         /// </summary>
         public static bool Add(int modelId, DataTable contentData)
         {
             ModelInfo modelInfo = ModelManager.GetCacheModelById(modelId);
-            if (modelInfo == null)
+            if (modelInfo == null || !dal.Add(modelId, modelInfo.TableName, contentData))
             {
                 return false;
             }
-            return dal.Add(modelId, modelInfo.TableName, contentData);
+            if (SiteGroupSetting.GetConfig().SiteGroup_Enable)
+            {
+                DataRow[] node = contentData.Select("FieldName = 'NodeId'");
+                ShareData.AddSharingData(contentData, modelId, node.Length > 0 ? DataConverter.CLng(node[0]["FieldValue"]) : 0);
+            }
+            return true;
         }
 
         /// <summary>

@@ -193,6 +193,14 @@ namespace DradeZo.SiteFactory.DalFactory
         }
 
         /// <summary>
+        /// 生成管理员角色数据层的实例化对象
+        /// </summary>
+        public static IUserRole CreateUserRole()
+        {
+            return new SqlServerDal.UserManage.UserRole();
+        }
+
+        /// <summary>
         /// 生成会员数据层的实例化对象
         /// </summary>
         public static IUsers CreateUsers()

@@ -3,6 +3,8 @@
 // SiteGroupShareDataSoapClient (AddSharingData, GetShareDataList, GetShareDataByID, GetSiteURLByID, GetTotal)
 // from the articles it was sent, kept in memory while it runs; a data ID is the article's place in the order of
 // arrival, counted from 1. The member sites' addresses come from web.config (appSettings Site<ID>).
+// AddSiteAdmin, AddSiteUser and GetSiteSummaryStatInfo command a member site through its own endpoint
+// (SiteServiceClient) and answer what the site answered.
 using System;
 using System.Collections.Generic;
 using System.Configuration;
@@ -86,6 +88,24 @@ namespace SiteGroupHub
                 return new WebServiceResult<string> { IsSuccess = false, ErrorMsg = "没有此站点：" + SiteID };
             }
             return new WebServiceResult<string> { IsSuccess = true, Data = url };
+        }
+
+        [WebMethod]
+        public bool AddSiteAdmin(int SiteID, AdministratorTM AdminInfo, bool Purview, string BelongToRole, ref string ErrMess)
+        {
+            return new SiteServiceClient(SiteID).AddAdmin(AdminInfo, Purview, BelongToRole, ref ErrMess);
+        }
+
+        [WebMethod]
+        public bool AddSiteUser(int SiteID, string username, string password, string email, ref string Errmes)
+        {
+            return new SiteServiceClient(SiteID).AddUser(username, password, email, ref Errmes);
+        }
+
+        [WebMethod]
+        public SummaryStatInfoTM GetSiteSummaryStatInfo(int SiteID)
+        {
+            return new SiteServiceClient(SiteID).GetSummaryStatInfo();
         }
 
         [WebMethod, SoapHeader("AuthSoapHeader")]

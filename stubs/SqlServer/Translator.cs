@@ -1,8 +1,8 @@
 // Stand-in for SQL Server: turns one T-SQL statement into SQLite. Bracketed names and N'' strings, TOP,
 // ISNULL, @@IDENTITY/SCOPE_IDENTITY, CONVERT/CAST, the date parts of DATEADD/DATEDIFF/DATEPART, '+' on
 // strings, DELETE t / INSERT t without FROM/INTO, SELECT ... INTO #t, the column types of CREATE TABLE and
-// ALTER TABLE ... ADD, and sys.tables (every table in the schema dbo). The functions it calls (getdate, tsql_add,
-// tsql_convert, charindex, quotename, ...) are made by Functions in Values.cs.
+// ALTER TABLE ... ADD, sys.tables (every table in the schema dbo) and the select items name = value. The
+// functions it calls (getdate, tsql_add, tsql_convert, charindex, quotename, ...) are made by Functions in Values.cs.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -110,6 +110,10 @@ namespace SqlServerStandIn
             for (int i = 0; i < nodes.Count; i++)
             {
                 Node n = nodes[i];
+                if (n.Is("SELECT"))
+                {
+                    SelectAliases(nodes, i + 1);
+                }
                 Node next = i + 1 < nodes.Count ? nodes[i + 1] : null;
                 bool call = next != null && next.IsGroup;
                 if (n.Token != null && n.Token.Kind == Tk.Word && call)
@@ -179,6 +183,34 @@ namespace SqlServerStandIn
             }
             Top(nodes);
             Plus(nodes);
+        }
+
+        /// <summary>The items name = value of a select list (T-SQL's name before the value) become value AS name.</summary>
+        static void SelectAliases(List<Node> nodes, int at)
+        {
+            int start = at;
+            for (int i = at; i <= nodes.Count; i++)
+            {
+                bool end = i == nodes.Count || nodes[i].Is("FROM") || nodes[i].Is("WHERE") || nodes[i].Is("INTO") || nodes[i].Is("UNION")
+                    || nodes[i].Is("GROUP") || nodes[i].Is("ORDER");
+                if (!end && !nodes[i].IsOp(","))
+                {
+                    continue;
+                }
+                if (i - start > 2 && nodes[start + 1].IsOp("=") && nodes[start].Token != null
+                    && (nodes[start].Token.Kind == Tk.Word || nodes[start].Token.Kind == Tk.Quoted))
+                {
+                    Node name = nodes[start];
+                    nodes.RemoveRange(start, 2);
+                    nodes.Insert(i - 2, Node.Keyword("AS"));
+                    nodes.Insert(i - 1, name);
+                }
+                if (end)
+                {
+                    return;
+                }
+                start = i + 1;
+            }
         }
 
         /// <summary>CONVERT(type, x[, style]) and CAST(x AS type) become tsql_convert('type', x[, style]).</summary>

@@ -23,7 +23,7 @@ namespace DradeZo.Tests
         /// Posts a page back: its hidden fields, its checked radio buttons, the fields given (name and value in turn; a name is matched as the end of
         /// the control's name) and the button.
         /// </summary>
-        static string Form(string page, params string[] fields)
+        internal static string Form(string page, params string[] fields)
         {
             string form = "";
             foreach (Match hidden in Regex.Matches(page, "<input type=\"hidden\" name=\"([^\"]*)\" id=\"[^\"]*\" value=\"([^\"]*)\""))
@@ -165,20 +165,6 @@ namespace DradeZo.Tests
                 Execute("INSERT INTO PE_RoleNodePermissions (RoleID, IdType, NodeID, OperateCode) VALUES (2, 1, 1, 'PublicInfo')");
                 Execute("INSERT INTO PE_Source (Type, Name, Passed) VALUES ('', @Value, 1)", "新华社");
                 Execute("INSERT INTO PE_Comment (CommentID, GeneralID, CommentTitle, Content, UpdateDateTime, UserID, UserName) VALUES (1, 100, '评论', '写得好', GETDATE(), 1, 'alice')");
-            }
-
-            /// <summary>
-            /// The first value of a query on the site's database, with @Value for a value.
-            /// </summary>
-            public int Scalar(string sql, string value)
-            {
-                using (var conn = new System.Data.SqlClient.SqlConnection("Data Source=127.0.0.1,14330;Initial Catalog=DradeZo;User ID=sa;Password=sa;Pooling=false"))
-                using (var command = new System.Data.SqlClient.SqlCommand(sql, conn))
-                {
-                    conn.Open();
-                    command.Parameters.Add("@Value", System.Data.SqlDbType.NVarChar).Value = value;
-                    return System.Convert.ToInt32(command.ExecuteScalar());
-                }
             }
         }
     }

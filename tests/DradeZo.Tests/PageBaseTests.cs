@@ -118,6 +118,20 @@ namespace DradeZo.Tests
         }
 
         /// <summary>
+        /// The first value of a query on the site's database, with @Value for a value.
+        /// </summary>
+        public int Scalar(string sql, string value)
+        {
+            using (var conn = new SqlConnection("Data Source=127.0.0.1,14330;Initial Catalog=DradeZo;User ID=sa;Password=sa;Pooling=false"))
+            using (var command = new SqlCommand(sql, conn))
+            {
+                conn.Open();
+                command.Parameters.Add("@Value", SqlDbType.NVarChar).Value = value;
+                return Convert.ToInt32(command.ExecuteScalar());
+            }
+        }
+
+        /// <summary>
         /// A request without redirects: the status, the path of the Location and the body.
         /// </summary>
         public Reply Send(string path, CookieContainer cookies, string form = null)

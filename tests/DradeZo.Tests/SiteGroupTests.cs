@@ -3,16 +3,19 @@ using System.Diagnostics;
 using System.IO;
 using System.Net;
 using System.Net.Sockets;
+using System.Security;
 using System.Text;
 using System.Threading;
 using System.Xml;
+using DradeZo.SiteGroup.WebService.Common;
 using Xunit;
 
 namespace DradeZo.Tests
 {
     /// <summary>
     /// The site group: articles pushed to the hub (stubs/SiteGroupHub on SiteGroup.config's 127.0.0.1:14332) by
-    /// ShareData, mapped by ShareData.config, and read back from the hub.
+    /// ShareData when they are saved, mapped by ShareData.config, and read back from the hub; the hub's signed calls into
+    /// the site's WebServices/SiteGroupService.asmx.
     /// </summary>
     public class SiteGroupTests : IClassFixture<SiteGroupTests.Site>
     {
@@ -24,18 +27,57 @@ namespace DradeZo.Tests
         }
 
         [Fact]
-        public void AnArticleOfASharedNodeReachesTheHub_MappedByShareDataConfig()
+        public void AnArticleAMemberSavesInASharedNodeReachesTheHub_MappedByShareDataConfig()
         {
-            var cookies = new CookieContainer();
-            m_Site.SignIn(cookies, "admin", "secret", "/");
+            var member = new CookieContainer();
+            m_Site.SignInMember(member, "alice", "secret");
             int before = Site.HubTotal();
-            Assert.Contains("shared: True", m_Site.Send("/ShareArticle.aspx?NodeID=1&Title=Hello", cookies).Body);
+            const string add = "/User/Contents/Content.aspx?Action=Add&ModelID=1&NodeID=1";
+            string page = m_Site.Send(add, member).Body;
+            Assert.Contains("成功", m_Site.Send(add, member, ContentsTests.Form(page, "Field$DradeZo2007$TxtSingleLine", "共享的文章", "ctl04$Field$DradeZo2007$TxtContent", "<p>正文</p>", "BtnSave", "保存")).Body);
             XmlElement article = Site.HubArticle(before + 1);
-            Assert.Equal("Hello", article["Title"].InnerText);
-            Assert.Equal("Wang", article["Author"].InnerText);
-            Assert.Equal("Short", article["Intro"].InnerText);
-            Assert.Equal("<p>Body</p>", article["Content"].InnerText);
-            Assert.StartsWith("2010-05-01T00:00:00", article["DateCreate"].InnerText);
+            Assert.Equal("共享的文章", article["Title"].InnerText);
+            Assert.Equal("<p>正文</p>", article["Content"].InnerText);
+        }
+
+        [Fact]
+        public void TheHubAddsAMemberAndAnAdministratorOfARoleAndReadsTheCounts_WhoThenSignsIn()
+        {
+            string error = "";
+            Assert.True(Site.HubCommand("AddSiteUser", "<username>hubuser</username><password>secret</password><email>hubuser@example.com</email><Errmes />", ref error), error);
+            Assert.False(Site.HubCommand("AddSiteUser", "<username>hubuser</username><password>secret</password><email>other@example.com</email><Errmes />", ref error));
+            Assert.Equal("用户名已经存在!", error);
+
+            string admin = "<AdminInfo><AdminName>hubadmin</AdminName><AdminPassword>5ebe2294ecd0e0f08eab7690d2a6ee69</AdminPassword><UserName>hubuser</UserName>"
+                + "<EnableModifyPassword>true</EnableModifyPassword><EnableMultiLogOn>false</EnableMultiLogOn><IsLock>false</IsLock></AdminInfo>";
+            Assert.True(Site.HubCommand("AddSiteAdmin", admin + "<Purview>false</Purview><BelongToRole>5</BelongToRole><ErrMess />", ref error), error);
+            Assert.False(Site.HubCommand("AddSiteAdmin", admin + "<Purview>false</Purview><BelongToRole>5</BelongToRole><ErrMess />", ref error));
+            Assert.Equal("已经存在同样的管理员名！", error);
+            Assert.Equal(1, m_Site.Scalar("SELECT COUNT(*) FROM PE_RoleMembers m JOIN PE_Admin a ON a.AdminID = m.AdminID WHERE a.AdminName = @Value AND m.RoleID = 5", "hubadmin"));
+
+            XmlElement counts = Site.Hub("GetSiteSummaryStatInfo", "<SiteID>1</SiteID>");
+            Assert.Equal(m_Site.Scalar("SELECT COUNT(*) FROM PE_Users WHERE UserName <> @Value", ""), int.Parse(counts["UsersCount"].InnerText));
+            Assert.Equal(m_Site.Scalar("SELECT COUNT(*) FROM PE_CommonModel WHERE Title <> @Value", ""), int.Parse(counts["ArticleCount"].InnerText));
+
+            Assert.Equal("/Admin/Default.aspx", m_Site.SignIn(new CookieContainer(), "hubadmin", "secret", "/Admin/Default.aspx").Location);
+        }
+
+        [Fact]
+        public void ACallSignedWithAnotherKeyIsRefused()
+        {
+            var info = new AuthenticationInfo { Appid = 1, Username = "SiteGroupHub", UserIp = "", Method = "AddUser" };
+            string header = "<soap:Header><AuthSoapHeader xmlns=\"http://tempuri.org/\"><AuthString>" + SecurityElement.Escape(SignHelper.FormatAuthKey(info, "AnotherKey"))
+                + "</AuthString></AuthSoapHeader></soap:Header>";
+            string envelope = "<?xml version=\"1.0\" encoding=\"utf-8\"?><soap:Envelope xmlns:soap=\"http://schemas.xmlsoap.org/soap/envelope/\">" + header
+                + "<soap:Body><AddUser xmlns=\"http://tempuri.org/\"><username>intruder</username><password>x</password><email>intruder@example.com</email></AddUser></soap:Body></soap:Envelope>";
+            using (var client = new WebClient { Encoding = Encoding.UTF8 })
+            {
+                client.Headers["Content-Type"] = "text/xml; charset=utf-8";
+                client.Headers["SOAPAction"] = "\"http://tempuri.org/AddUser\"";
+                var refused = Assert.Throws<WebException>(() => client.UploadString("http://127.0.0.1:" + m_Site.Port + "/WebServices/SiteGroupService.asmx", envelope));
+                Assert.Contains("站群认证失败", new StreamReader(refused.Response.GetResponseStream()).ReadToEnd());
+            }
+            Assert.Equal(0, m_Site.Scalar("SELECT COUNT(*) FROM PE_Users WHERE UserName = @Value", "intruder"));
         }
 
         [Fact]
@@ -54,7 +96,8 @@ namespace DradeZo.Tests
         /// <summary>
         /// The site with the site group on (a Config folder of links to the site's settings beside its own
         /// SiteGroup.config and ShareData.config), ShareArticle.aspx, which hands a content row to ShareData as the
-        /// content's save does, and the hub stand-in.
+        /// content's save does, the member alice (password secret) who may publish in node 1, and the hub stand-in,
+        /// served from a folder of links beside a web.config that names this site as its site 1.
         /// </summary>
         public sealed class Site : SiteFixture, IDisposable
         {
@@ -91,6 +134,7 @@ namespace DradeZo.Tests
 </ShareData>";
 
             readonly Process m_Hub;
+            readonly string m_HubRoot = Path.Combine(Path.GetTempPath(), "dradezo-hub-" + Guid.NewGuid().ToString("N"));
 
             public Site() : base("ShareArticle.aspx", Page)
             {
@@ -111,9 +155,14 @@ namespace DradeZo.Tests
                     .Replace("<SiteGroup_Enable>false</SiteGroup_Enable>", "<SiteGroup_Enable>true</SiteGroup_Enable>"));
                 File.Delete(Path.Combine(config, "ShareData.config"));
                 File.WriteAllText(Path.Combine(config, "ShareData.config"), ShareDataConfig);
+                Execute("INSERT INTO PE_Users (UserID, GroupID, UserName, UserPassword, LastPassword, Email) VALUES (1, 1, 'alice', '5ebe2294ecd0e0f08eab7690d2a6ee69', 'pw', 'alice@example.com')");
+                Execute("INSERT INTO PE_RoleNodePermissions (RoleID, IdType, NodeID, OperateCode) VALUES (1, 1, 1, 'PublicInfo')");
                 string hub = Path.Combine(top, "stubs", "SiteGroupHub");
                 Run("bash", "\"" + Path.Combine(top, "stubs", "Xsp", "build-xsp4.sh") + "\" \"" + Path.Combine(hub, "bin") + "\"");
-                var start = new ProcessStartInfo("mono", "bin/xsp4.exe --address 127.0.0.1 --port 14332 --root . --nonstop") { WorkingDirectory = hub, UseShellExecute = false, RedirectStandardOutput = true };
+                Directory.CreateDirectory(m_HubRoot);
+                Run("ln", "-s \"" + Path.Combine(hub, "bin") + "\" \"" + Path.Combine(hub, "ShareData.asmx") + "\" \"" + m_HubRoot + "\"");
+                File.WriteAllText(Path.Combine(m_HubRoot, "web.config"), File.ReadAllText(Path.Combine(hub, "web.config")).Replace("http://127.0.0.1:8080/", "http://127.0.0.1:" + Port + "/"));
+                var start = new ProcessStartInfo("mono", "bin/xsp4.exe --address 127.0.0.1 --port 14332 --root . --nonstop") { WorkingDirectory = m_HubRoot, UseShellExecute = false, RedirectStandardOutput = true };
                 m_Hub = Process.Start(start);
                 while (!m_Hub.StandardOutput.ReadLine().Contains("Listening on port"))
                 {
@@ -143,6 +192,16 @@ namespace DradeZo.Tests
                 }
             }
 
+            /// <summary>
+            /// A call of the hub that commands this site (site 1), with the value of its ref parameter (the error) after it.
+            /// </summary>
+            public static bool HubCommand(string method, string body, ref string error)
+            {
+                XmlElement result = Hub(method, "<SiteID>1</SiteID>" + body);
+                error = result.NextSibling == null ? "" : result.NextSibling.InnerText;
+                return result.InnerText == "true";
+            }
+
             public static int HubTotal()
             {
                 return int.Parse(Hub("GetTotal", "")["Data"].InnerText);
@@ -167,6 +226,7 @@ namespace DradeZo.Tests
                     m_Hub.Kill();
                 }
                 m_Hub.WaitForExit();
+                Directory.Delete(m_HubRoot, true);
                 base.Dispose();
             }
         }

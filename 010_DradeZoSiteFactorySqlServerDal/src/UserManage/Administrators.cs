@@ -15,33 +15,35 @@ namespace DradeZo.SiteFactory.SqlServerDal.UserManage
 
         public AdministratorInfo GetAdministratorByAdminName(string adminName)
         {
-            string sql = "SELECT * FROM PE_Admin WHERE AdminName = @AdminName";
-            using (NullableDataReader rdr = DBHelper.ExecuteReaderSql(sql, new Parameters("@AdminName", DbType.String, adminName)))
-            {
-                if (rdr.Read())
-                {
-                    return AdministratorFromrdr(rdr);
-                }
-            }
-            return new AdministratorInfo(true);
+            return GetAdministrator("SELECT * FROM PE_Admin WHERE AdminName = @AdminName", new Parameters("@AdminName", DbType.String, adminName));
+        }
+
+        public AdministratorInfo GetAdministratorByAdminId(int adminId)
+        {
+            return GetAdministrator("SELECT * FROM PE_Admin WHERE AdminID = @AdminID", new Parameters("@AdminID", DbType.Int32, adminId));
+        }
+
+        public AdministratorInfo GetAdministratorByUserName(string userName)
+        {
+            return GetAdministrator("SELECT * FROM PE_Admin WHERE UserName = @UserName", new Parameters("@UserName", DbType.String, userName));
+        }
+
+        public bool Add(AdministratorInfo administratorInfo)
+        {
+            administratorInfo.AdminId = DBHelper.GetMaxId("PE_Admin", "AdminID") + 1;
+            return DBHelper.ExecuteSql("INSERT INTO PE_Admin (AdminName, AdminPassword, UserName, EnableMultiLogin, RndPassword, LoginTimes, LastLoginIP, LastLoginTime, IsLock, Hash, EnableModifyPassword, AdminID)"
+                + " VALUES (@AdminName, @AdminPassword, @UserName, @EnableMultiLogin, @RndPassword, @LoginTimes, @LastLoginIP, @LastLoginTime, @IsLock, @Hash, @EnableModifyPassword, @AdminID)", GetParameters(administratorInfo));
+        }
+
+        public bool Delete(int adminId)
+        {
+            return DBHelper.ExecuteSql("DELETE FROM PE_RoleMembers WHERE AdminID = @AdminID; DELETE FROM PE_Admin WHERE AdminID = @AdminID", new Parameters("@AdminID", DbType.Int32, adminId));
         }
 
         public bool Update(AdministratorInfo administratorInfo)
         {
-            string sql = "UPDATE PE_Admin SET AdminName = @AdminName, AdminPassword = @AdminPassword, UserName = @UserName, EnableMultiLogin = @EnableMultiLogin, RndPassword = @RndPassword, LoginTimes = @LoginTimes, LastLoginIP = @LastLoginIP, LastLoginTime = @LastLoginTime, IsLock = @IsLock, Hash = @Hash WHERE AdminID = @AdminID";
-            Parameters parameters = new Parameters();
-            parameters.AddInParameter("@AdminName", DbType.String, administratorInfo.AdminName);
-            parameters.AddInParameter("@AdminPassword", DbType.String, administratorInfo.AdminPassword);
-            parameters.AddInParameter("@UserName", DbType.String, administratorInfo.UserName);
-            parameters.AddInParameter("@EnableMultiLogin", DbType.Boolean, administratorInfo.EnableMultiLogOn);
-            parameters.AddInParameter("@RndPassword", DbType.String, administratorInfo.RndPassword);
-            parameters.AddInParameter("@LoginTimes", DbType.Int32, administratorInfo.LoginTimes);
-            parameters.AddInParameter("@LastLoginIP", DbType.String, administratorInfo.LastLogOnIP);
-            parameters.AddInParameter("@LastLoginTime", DbType.DateTime, administratorInfo.LastLogOnTime);
-            parameters.AddInParameter("@IsLock", DbType.Boolean, administratorInfo.IsLock);
-            parameters.AddInParameter("@Hash", DbType.String, administratorInfo.Hash);
-            parameters.AddInParameter("@AdminID", DbType.Int32, administratorInfo.AdminId);
-            return DBHelper.ExecuteSql(sql, parameters);
+            string sql = "UPDATE PE_Admin SET AdminName = @AdminName, AdminPassword = @AdminPassword, UserName = @UserName, EnableMultiLogin = @EnableMultiLogin, RndPassword = @RndPassword, LoginTimes = @LoginTimes, LastLoginIP = @LastLoginIP, LastLoginTime = @LastLoginTime, IsLock = @IsLock, Hash = @Hash, EnableModifyPassword = @EnableModifyPassword WHERE AdminID = @AdminID";
+            return DBHelper.ExecuteSql(sql, GetParameters(administratorInfo));
         }
 
         public IList<AdministratorInfo> GetAdminList(string keyword)
@@ -124,6 +126,36 @@ namespace DradeZo.SiteFactory.SqlServerDal.UserManage
             return list;
         }
 
+        private static AdministratorInfo GetAdministrator(string sql, Parameters parameters)
+        {
+            using (NullableDataReader rdr = DBHelper.ExecuteReaderSql(sql, parameters))
+            {
+                if (rdr.Read())
+                {
+                    return AdministratorFromrdr(rdr);
+                }
+            }
+            return new AdministratorInfo(true);
+        }
+
+        private static Parameters GetParameters(AdministratorInfo administratorInfo)
+        {
+            Parameters parameters = new Parameters();
+            parameters.AddInParameter("@AdminName", DbType.String, administratorInfo.AdminName);
+            parameters.AddInParameter("@AdminPassword", DbType.String, administratorInfo.AdminPassword);
+            parameters.AddInParameter("@UserName", DbType.String, administratorInfo.UserName);
+            parameters.AddInParameter("@EnableMultiLogin", DbType.Boolean, administratorInfo.EnableMultiLogOn);
+            parameters.AddInParameter("@RndPassword", DbType.String, administratorInfo.RndPassword);
+            parameters.AddInParameter("@LoginTimes", DbType.Int32, administratorInfo.LoginTimes);
+            parameters.AddInParameter("@LastLoginIP", DbType.String, administratorInfo.LastLogOnIP);
+            parameters.AddInParameter("@LastLoginTime", DbType.DateTime, administratorInfo.LastLogOnTime);
+            parameters.AddInParameter("@IsLock", DbType.Boolean, administratorInfo.IsLock);
+            parameters.AddInParameter("@Hash", DbType.String, administratorInfo.Hash);
+            parameters.AddInParameter("@EnableModifyPassword", DbType.Boolean, administratorInfo.EnableModifyPassword);
+            parameters.AddInParameter("@AdminID", DbType.Int32, administratorInfo.AdminId);
+            return parameters;
+        }
+
         private static Parameters GetShortCutContentParameters(AdminShortCutContentInfo info)
         {
             Parameters parameters = new Parameters("@AdminName", DbType.String, info.AdminName);
@@ -145,6 +177,8 @@ namespace DradeZo.SiteFactory.SqlServerDal.UserManage
             info.LastLogOnTime = rdr.GetNullableDateTime("LastLoginTime");
             info.IsLock = rdr.GetBoolean("IsLock");
             info.Hash = rdr.GetString("Hash");
+            info.EnableModifyPassword = rdr.GetBoolean("EnableModifyPassword");
+            info.LastLogOffTime = rdr.GetNullableDateTime("LastLogoutTime");
             return info;
         }
     }

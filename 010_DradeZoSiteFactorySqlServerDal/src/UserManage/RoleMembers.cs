@@ -26,6 +26,26 @@ namespace DradeZo.SiteFactory.SqlServerDal.UserManage
             return string.Join(",", roleIds.ToArray());
         }
 
+        public bool AddMemberToRoles(int adminId, string roleIds)
+        {
+            string sql = "DELETE FROM PE_RoleMembers WHERE AdminID = @AdminID AND RoleID = @RoleID; INSERT INTO PE_RoleMembers (RoleID, AdminID) VALUES (@RoleID, @AdminID)";
+            foreach (string item in (roleIds ?? string.Empty).Split(','))
+            {
+                int roleId;
+                if (!int.TryParse(item.Trim(), out roleId))
+                {
+                    continue;
+                }
+                Parameters parameters = new Parameters("@AdminID", DbType.Int32, adminId);
+                parameters.AddInParameter("@RoleID", DbType.Int32, roleId);
+                if (!DBHelper.ExecuteSql(sql, parameters))
+                {
+                    return false;
+                }
+            }
+            return true;
+        }
+
         #endregion
     }
 }

@@ -26,6 +26,55 @@ namespace DradeZo.SiteFactory.Bll.UserManage
         }
 
         /// <summary>
+        /// 根据管理员ID获取管理员，没有时 IsNull 为 true
+        /// </summary>
+        public static AdministratorInfo GetAdministratorByAdminId(int adminId)
+        {
+            return dal.GetAdministratorByAdminId(adminId);
+        }
+
+        /// <summary>
+        /// 根据对应的前台会员名获取管理员，没有时 IsNull 为 true
+        /// </summary>
+        public static AdministratorInfo GetAdministratorByUserName(string userName)
+        {
+            return dal.GetAdministratorByUserName(userName);
+        }
+
+        /// <summary>
+        /// 是否已有此管理员名
+        /// </summary>
+        public static bool IsExist(string adminName)
+        {
+            return !dal.GetAdministratorByAdminName(adminName).IsNull;
+        }
+
+        /// <summary>
+        /// 添加管理员，新管理员的ID写回 AdminId
+        /// </summary>
+        public static bool Add(AdministratorInfo administratorInfo)
+        {
+            return dal.Add(administratorInfo);
+        }
+
+        /// <summary>
+        /// 删除管理员及其所属角色
+        /// </summary>
+        public static bool Delete(int adminId)
+        {
+            return dal.Delete(adminId);
+        }
+
+        /// <summary>
+        /// ID最小的超级管理员（角色 0 的成员）的ID，没有时为 0
+        /// </summary>
+        public static int GetOneSuperAdminID()
+        {
+            IList<AdministratorInfo> superAdmins = dal.GetAdminListByRoleId(0, string.Empty);
+            return superAdmins.Count > 0 ? superAdmins[0].AdminId : 0;
+        }
+
+        /// <summary>
         /// 更新管理员
         /// </summary>
         public static bool Update(AdministratorInfo administratorInfo)
@@ -47,6 +96,53 @@ namespace DradeZo.SiteFactory.Bll.UserManage
         public static IList<AdministratorInfo> AdminList(int startRowIndexId, int maxNumberRows, int roleId, string keyword)
         {
             return ListPage.GetPage(dal.GetAdminListByRoleId(roleId, keyword), startRowIndexId, maxNumberRows);
+        }
+
+        /// <summary>
+        /// 分页取得所有管理员
+        /// </summary>
+        public static IList<AdministratorInfo> AdminList(int startRowIndexId, int maxNumberRows)
+        {
+            return GetAdminList(startRowIndexId, maxNumberRows, string.Empty);
+        }
+
+        /// <summary>
+        /// 分页取得管理员：listType 为 0 时为所有管理员，否则为属于角色 roleId 的管理员；
+        /// 关键字在 type 为 0 时查管理员名，为 1 时查对应的前台会员名
+        /// </summary>
+        public static IList<AdministratorInfo> AdminList(int startRowIndexId, int maxNumberRows, int roleId, int listType, string keyword, int type)
+        {
+            IList<AdministratorInfo> list = listType == 0 ? dal.GetAdminList(string.Empty) : dal.GetAdminListByRoleId(roleId, string.Empty);
+            List<AdministratorInfo> found = new List<AdministratorInfo>();
+            foreach (AdministratorInfo info in list)
+            {
+                if (((type == 1 ? info.UserName : info.AdminName) ?? string.Empty).Contains(keyword ?? string.Empty))
+                {
+                    found.Add(info);
+                }
+            }
+            return ListPage.GetPage(found, startRowIndexId, maxNumberRows);
+        }
+
+        /// <summary>
+        /// 所有管理员名
+        /// </summary>
+        public static IList<string> GetAdminNameList()
+        {
+            return GetAdminNameList(0, 0, string.Empty);
+        }
+
+        /// <summary>
+        /// 分页取得管理员名含有关键字的管理员名
+        /// </summary>
+        public static IList<string> GetAdminNameList(int startRowIndexId, int maxNumberRows, string keyword)
+        {
+            List<string> names = new List<string>();
+            foreach (AdministratorInfo info in GetAdminList(startRowIndexId, maxNumberRows, keyword))
+            {
+                names.Add(info.AdminName);
+            }
+            return names;
         }
 
         /// <summary>

@@ -19,5 +19,13 @@ namespace DradeZo.SiteFactory.Bll.UserManage
         {
             return dal.GetRoleIdListByAdminId(adminId);
         }
+
+        /// <summary>
+        /// 把管理员加入角色，roleIds 以逗号分隔，如 "0" 或 "3,5"
+        /// </summary>
+        public static bool AddMemberToRoles(int adminId, string roleIds)
+        {
+            return dal.AddMemberToRoles(adminId, roleIds);
+        }
     }
 }

@@ -19,6 +19,26 @@ namespace DradeZo.SiteFactory.IDal.UserManage
         bool Update(AdministratorInfo administratorInfo);
 
         /// <summary>
+        /// 根据管理员ID获取管理员，没有时 IsNull 为 true
+        /// </summary>
+        AdministratorInfo GetAdministratorByAdminId(int adminId);
+
+        /// <summary>
+        /// 根据对应的前台会员名获取管理员，没有时 IsNull 为 true
+        /// </summary>
+        AdministratorInfo GetAdministratorByUserName(string userName);
+
+        /// <summary>
+        /// 添加管理员，新管理员的ID写回 AdminId
+        /// </summary>
+        bool Add(AdministratorInfo administratorInfo);
+
+        /// <summary>
+        /// 删除管理员及其所属角色
+        /// </summary>
+        bool Delete(int adminId);
+
+        /// <summary>
         /// 管理员名含有关键字（为空时为所有管理员）的管理员，按管理员ID排序，带所属角色的名称
         /// </summary>
         IList<AdministratorInfo> GetAdminList(string keyword);

@@ -133,6 +133,26 @@ namespace DradeZo.SiteFactory.Model.UserManage
             set { m_IsLock = value; }
         }
 
+        private bool m_EnableModifyPassword;
+        /// <summary>
+        /// 是否允许修改自己的密码
+        /// </summary>
+        public bool EnableModifyPassword
+        {
+            get { return m_EnableModifyPassword; }
+            set { m_EnableModifyPassword = value; }
+        }
+
+        private DateTime? m_LastLogOffTime;
+        /// <summary>
+        /// 最后退出时间
+        /// </summary>
+        public DateTime? LastLogOffTime
+        {
+            get { return m_LastLogOffTime; }
+            set { m_LastLogOffTime = value; }
+        }
+
         private string m_Hash;
         /// <summary>
         /// 密码校验值，见 Administrators.GetAuthenticatePassHash

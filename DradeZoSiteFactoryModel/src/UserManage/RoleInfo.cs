@@ -20,6 +20,26 @@ namespace DradeZo.SiteFactory.Model.UserManage
             set { m_RoleId = value; }
         }
 
+        private string m_RoleName;
+        /// <summary>
+        /// 角色名
+        /// </summary>
+        public string RoleName
+        {
+            get { return m_RoleName; }
+            set { m_RoleName = value; }
+        }
+
+        private string m_Description;
+        /// <summary>
+        /// 角色说明
+        /// </summary>
+        public string Description
+        {
+            get { return m_Description; }
+            set { m_Description = value; }
+        }
+
         #endregion
     }
 }
