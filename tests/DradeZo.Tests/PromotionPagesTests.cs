@@ -10,7 +10,7 @@ namespace DradeZo.Tests
     /// The promotion pages on the site (Config/PromotionConfig.config: minimum 10, sign-up commission 5 after the
     /// administrator's approval, one sign-up per IP a day): the promoter alice, bob who signed up through her link
     /// (not yet approved) and bought two of product 5 (order 1, 10% commission each: the rows the shop's order
-    /// writes), carol who has no account yet and erin.
+    /// writes), the product on promotion (相机 in the node 数码), carol who has no account yet and erin.
     /// </summary>
     public class PromotionPagesTests : IClassFixture<PromotionPagesTests.Site>
     {
@@ -93,6 +93,17 @@ namespace DradeZo.Tests
         }
 
         [Fact]
+        public void APromoterSeesThePromotedProductsWithTheirCommission()
+        {
+            CookieContainer bob = Member("bob");
+            Post("/User/Promotion/Account.aspx", bob, "TxtBankName=工商银行", "TxtOpeningBank=北京分行", "TxtHolderName=鲍勃", "TxtAccount=6222", "TxtCardNum=", "BtnUpdate=保存");
+            string page = m_Site.Send("/User/Promotion/PromotionProduct.aspx", bob).Body;
+            Assert.Contains(">[数码]<", page);
+            Assert.Contains("PromotionShow.aspx?PromotionId=1\">相机<", page);
+            Assert.Contains("LblRate_0\">10.00%<", page);
+        }
+
+        [Fact]
         public void ASignUpIsCreditedOnceAndNotTwiceFromOneAddressWithinTheInterval()
         {
             Assert.Equal("2", m_Site.Send("/Refer.aspx?UserName=dave&Referrer=erin", new CookieContainer()).Body);
@@ -170,6 +181,9 @@ namespace DradeZo.Tests
                 Execute("INSERT INTO PE_Orders (OrderID, OrderNum, UserName, MoneyTotal, MoneyReceipt, Status, DeliverStatus, InputTime) VALUES (1, 'D001', 'bob', 200, 200, 1, 0, GETDATE())");
                 Execute("INSERT INTO PE_OrderItem (ItemID, OrderID, ProductID, ProductName, Property, Price, Amount) VALUES (1, 1, 5, N'推广商品', '', 100, 2)");
                 Execute("INSERT INTO PE_PM_Promotion (ID, ProductId, CommissionType, Rate) VALUES (1, 5, 0, 10)");
+                Execute("INSERT INTO PE_Nodes (NodeID, NodeName) VALUES (7, N'数码')");
+                Execute("INSERT INTO PE_CommonModel (GeneralID, NodeID, ModelID, ItemID, TableName, Title, LinkType, Status) VALUES (30, 7, 1, 5, 'PE_U_Article', N'相机', 0, 99)");
+                Execute("INSERT INTO PE_CommonProduct (ProductID, TableName, ProductName, Price, Price_Market, Price_Member, Price_Agent) VALUES (5, 'PE_U_Article', N'相机', 100, 120, 0, 0)");
                 Execute("INSERT INTO PE_PM_PromotionOrder (ID, OrderId, UserName) VALUES (1, 1, 'alice')");
                 Execute("INSERT INTO PE_PM_RegisterPromotion (ID, UserName, RegisterUserName, RegisterIP, RegisterTime, Commission, State, GatheringID) VALUES (1, 'alice', 'bob', '10.1.1.1', GETDATE(), 0, 0, 0)");
                 Execute("INSERT INTO PE_PM_CommissionDetail (ID, OrderID, ProductID, Property, UserName, Commission, Amount, CommissionType, Rate, CreateTime, GatheringID) VALUES (1, 1, 5, '', 'alice', 10, 2, 0, 10, GETDATE(), 0)");

@@ -53,7 +53,7 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Work
                     {
                         // This is set in OnInit so the template is in place before DataBind runs
                         // in Page_Load. The template is looked up for the current UI culture.
-                        string FieldTemplate = Template.GetTemplateContent(CFormInfo.TemplateOfAdminView, Thread.CurrentThread.CurrentUICulture.Name);
+                        string FieldTemplate = Bll.Templates.Template.GetTemplateContent(CFormInfo.TemplateOfAdminView, Thread.CurrentThread.CurrentUICulture.Name);
                         RepModel.FieldTemplate = FieldTemplate;
                     }
                 }
