@@ -9,7 +9,8 @@ namespace DradeZo.Tests
 {
     /// <summary>
     /// The Admin/Crm and User/Crm pages on the site: client 1 甲公司 with its contacter 张三, member alice (group 1,
-    /// which Config/Question.Config lets ask) with her question 1 that the administrator has answered.
+    /// which Config/Question.Config lets ask) with her question 1 that the administrator has answered, members bob and
+    /// carol (100 points each) and carol's open question 2 of the type 1 安装问题.
     /// </summary>
     public class CrmPagesTests : IClassFixture<CrmPagesTests.Site>
     {
@@ -95,8 +96,43 @@ namespace DradeZo.Tests
             Assert.Contains("回复会员：alice", page);
         }
 
+        [Fact]
+        public void AMemberAsksAQuestionOfAType()
+        {
+            var cookies = new CookieContainer();
+            m_Site.SignInMember(cookies, "bob", "secret");
+            Assert.Contains("添加信息成功！", Post("/User/Crm/Question.aspx", cookies, "DropProductVersion=1.0", "DropDBType=Access", "DropSystemType=Windows XP",
+                "DropQuestionType=1", "TxtUrl=http://example.com/", "TxtQuestionTitle=页面打不开", "DropQuestionDiff=0", "TxtQuestionContent=打开首页报错", "ButSubmit=提交").Body);
+            Assert.Equal(1, m_Site.Scalar("SELECT COUNT(*) FROM PE_SC_Question WHERE QuestionCreator = @Value AND TypeID = 1 AND QuestionTitle = N'页面打不开'", "bob"));
+        }
+
+        [Fact]
+        public void SolvingAQuestionTakesItsScoreFromTheAsker_ReopeningItGivesItBack()
+        {
+            CookieContainer cookies = Admin();
+            const string reply = "/Admin/Crm/ReplyQuestion.aspx?ID=2";
+            Assert.Contains("请重新下载", Post(reply, cookies, "TxtQuestionContent=请重新下载", "ChkIsSolved=on", "DropScore=10", "BtnReply=回复").Body);
+            Assert.Equal(90, m_Site.Scalar("SELECT UserPoint FROM PE_Users WHERE UserName = @Value", "carol"));
+            Assert.Equal(1, m_Site.Scalar("SELECT COUNT(*) FROM PE_UserPointLog WHERE UserName = @Value AND Point = 10 AND IncomePayOut = 2 AND Inputer = 'admin'", "carol"));
+
+            Assert.Contains("问题设置成功！", Post(reply, cookies, "DropQuestionType=1", "DropScore=10", "BtnSaveSetting=保存").Body);
+            Assert.Equal(100, m_Site.Scalar("SELECT UserPoint FROM PE_Users WHERE UserName = @Value", "carol"));
+        }
+
+        [Fact]
+        public void AQuestionTypeIsAllottedToTheAdministratorChosenFirst()
+        {
+            CookieContainer cookies = Admin();
+            const string allot = "/Admin/Crm/ServiceCenter/QuestionAllot.aspx";
+            string page = Post(allot, cookies, "__EVENTTARGET=LstAdmin", "LstAdmin=1").Body;
+            var form = Regex.Matches(page, "<input type=\"hidden\" name=\"([^\"]*)\" id=\"[^\"]*\" value=\"([^\"]*)\"").Cast<Match>()
+                .Select(m => HttpUtility.UrlEncode(m.Groups[1].Value) + "=" + HttpUtility.UrlEncode(HttpUtility.HtmlDecode(m.Groups[2].Value)));
+            page = m_Site.Send(allot, cookies, string.Join("&", form) + "&LstAdmin=1&LstQuestionType=1&BtnSave=" + HttpUtility.UrlEncode("分配")).Body;
+            Assert.Contains("<td>admin</td><td>安装问题</td>", Regex.Replace(page, "\\s+", ""));
+        }
+
         /// <summary>
-        /// The site with the rows above; alice's password is "secret".
+        /// The site with the rows above; the members' password is "secret".
         /// </summary>
         public sealed class Site : SiteFixture
         {
@@ -107,6 +143,10 @@ namespace DradeZo.Tests
                 Execute("INSERT INTO PE_Users (UserID, GroupID, UserName, UserPassword, LastPassword, UserPoint) VALUES (1, 1, 'alice', '5ebe2294ecd0e0f08eab7690d2a6ee69', 'pw', 100)");
                 Execute("INSERT INTO PE_SC_Question (ID, TypeID, QuestionTitle, QuestionContent, QuestionCreator, QuestionCreateTime, Score, IsPublic, IsReply, ReplyCreator, ReplyTime, LastUpdateTime) VALUES (1, 0, N'无法安装', N'安装时报错', 'alice', GETDATE(), 10, 1, 1, 'admin', GETDATE(), GETDATE())");
                 Execute("INSERT INTO PE_SC_Reply (ID, QuestionID, ReplyCreator, ReplyTime, ReplyContent) VALUES (1, 1, 'admin', GETDATE(), N'请先重启服务')");
+                Execute("INSERT INTO PE_Users (UserID, GroupID, UserName, UserPassword, LastPassword, UserPoint) VALUES (2, 1, 'bob', '5ebe2294ecd0e0f08eab7690d2a6ee69', 'pw', 100)");
+                Execute("INSERT INTO PE_Users (UserID, GroupID, UserName, UserPassword, LastPassword, UserPoint) VALUES (3, 1, 'carol', '5ebe2294ecd0e0f08eab7690d2a6ee69', 'pw', 100)");
+                Execute("INSERT INTO PE_SC_QuestionType (TypeID, TypeName) VALUES (1, N'安装问题')");
+                Execute("INSERT INTO PE_SC_Question (ID, TypeID, QuestionTitle, QuestionContent, QuestionCreator, QuestionCreateTime, Score, IsPublic, IsReply, LastUpdateTime) VALUES (2, 1, N'无法登录', N'登录时报错', 'carol', GETDATE(), 10, 1, 0, GETDATE())");
             }
         }
     }

@@ -188,6 +188,15 @@ namespace DradeZo.Tests
         }
 
         [Fact]
+        public void ACollectionItemIsShownWithItsNodeAndModel()
+        {
+            m_Site.Execute("INSERT INTO PE_CollectionItem (ItemID, ItemName, NodeID, ModelID, Url, Detection) VALUES (1, N'新闻采集', 1, 1, 'http://example.com/news', 1)");
+            string page = m_Site.Send("/Admin/Collection/ShowSuccess.aspx?ItemId=1", m_Admin).Body;
+            Assert.Contains("新闻中心", page);
+            Assert.Contains("文章模型", page);
+        }
+
+        [Fact]
         public void QuickLinksShowTheMenusDefaults_UntilTheAdministratorSavesAnOrder()
         {
             Assert.Matches("Links_MyWorktable.*Links_ModifyShortCutContent.*Links_UserExpLog", m_Site.Send("/Admin/Profile/QuickLinksSort.aspx", m_Admin).Body.Replace("\n", " "));

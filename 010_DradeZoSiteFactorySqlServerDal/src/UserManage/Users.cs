@@ -124,6 +124,14 @@ namespace DradeZo.SiteFactory.SqlServerDal.UserManage
             return DBHelper.ExecuteSql("UPDATE PE_Users SET QAPoint = ISNULL(QAPoint, 0) + @Point WHERE UserName = @UserName", parms);
         }
 
+        public bool AddPoint(int point, string userName)
+        {
+            Parameters parms = new Parameters();
+            parms.AddInParameter("@Point", DbType.Int32, point);
+            parms.AddInParameter("@UserName", DbType.String, userName);
+            return DBHelper.ExecuteSql("UPDATE PE_Users SET UserPoint = ISNULL(UserPoint, 0) + @Point WHERE UserName = @UserName", parms);
+        }
+
         private static IList<UserInfo> GetUsers(string sql, Parameters parms)
         {
             IList<UserInfo> list = new List<UserInfo>();

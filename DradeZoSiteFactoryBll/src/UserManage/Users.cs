@@ -136,6 +136,14 @@ namespace DradeZo.SiteFactory.Bll.UserManage
         }
 
         /// <summary>
+        /// 增减会员的点券（point 为负时减少）
+        /// </summary>
+        public static bool AddPoint(int point, string userName)
+        {
+            return dal.AddPoint(point, userName);
+        }
+
+        /// <summary>
         /// 记一笔会员积分的收支（IncomePayout 1 为收入，2 为支出）并改会员的积分
         /// </summary>
         public static bool UpdateUserExp(UserExpLogInfo userExpLogInfo)

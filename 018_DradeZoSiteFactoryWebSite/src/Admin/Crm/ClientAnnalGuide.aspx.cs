@@ -16,7 +16,6 @@ using DradeZo.SiteFactory.Model.UserManage;
 using DradeZo.SiteFactory.Web;
 using DradeZo.SiteFactory.Web.UI;
 using DradeZo.SiteFactory.Model.Crm;
-using DradeZo.SiteFactory.Api.Other.Baidu;
 using DradeZo.TemplateEngine;
 using DradeZo.Framework.Components;
 using DradeZo.SiteFactory.Enumerations;

@@ -6,7 +6,6 @@ using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
 using System.Web.UI.HtmlControls;
 using DradeZo.SiteFactory;
-using DradeZo.SiteFactory.Api;
 using DradeZo.SiteFactory.Web.UI;
 
 namespace DradeZo.SiteFactory.WebSite.Admin.Survey
