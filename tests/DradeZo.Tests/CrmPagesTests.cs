@@ -97,6 +97,29 @@ namespace DradeZo.Tests
         }
 
         [Fact]
+        public void AContacterIsAddedToAClient_OneWithoutANameIsRefused()
+        {
+            CookieContainer cookies = Admin();
+            const string add = "/Admin/Crm/Contacter.aspx?Action=Add&ClientID=1";
+            Assert.Contains("真实姓名不能为空！", Post(add, cookies, "TxtTrueName=", "RadlUserType=2", "BtnSave=保存联系人").Body);
+            Assert.Contains("保存联系人信息成功！", Post(add, cookies, "TxtTrueName=李四", "TxtTitle=经理", "RadlUserType=2", "BtnSave=保存联系人").Body);
+            int id = m_Site.Scalar("SELECT ContacterID FROM PE_Contacter WHERE ClientID = 1 AND TrueName = @Value", "李四");
+            string shown = m_Site.Send("/Admin/Crm/ContacterShow.aspx?ContacterID=" + id, cookies).Body;
+            Assert.Contains("甲公司", shown);
+            Assert.Contains("经理", shown);
+        }
+
+        [Fact]
+        public void AnIncomeOfAClientRaisesItsBalanceAndIsBooked()
+        {
+            CookieContainer cookies = Admin();
+            int before = m_Site.Scalar("SELECT Balance FROM PE_Client WHERE ClientID = 1 AND ClientName <> @Value", "");
+            Assert.Contains("添加客户其它收入成功！", Post("/Admin/Crm/AddIncome.aspx?ClientID=1", cookies, "TxtMoney=100", "TxtRemark=服务费", "BtnSave=保存").Body);
+            Assert.Equal(before + 100, m_Site.Scalar("SELECT Balance FROM PE_Client WHERE ClientID = 1 AND ClientName <> @Value", ""));
+            Assert.Equal(1, m_Site.Scalar("SELECT COUNT(*) FROM PE_BankrollItem WHERE ClientID = 1 AND Money = 100 AND Remark = @Value", "服务费"));
+        }
+
+        [Fact]
         public void AMemberAsksAQuestionOfAType()
         {
             var cookies = new CookieContainer();
