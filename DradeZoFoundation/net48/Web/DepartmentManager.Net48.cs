@@ -8,7 +8,7 @@ using DradeZo.Modules.Common.Models;
 namespace DradeZo.Foundation.Web
 {
     /// <summary>
-    /// 部门（.NET Framework 版）：部门经 <see cref="IDepartmentProvider"/> 读出，构成以 ParentId 相连的树
+    /// 部门（.NET Framework 版）：部门经 <see cref="IDepartmentProvider"/> 读出，构成嵌套集合（Left/Right）表示的树
     /// </summary>
     public static class DepartmentManager
     {
@@ -20,9 +20,18 @@ namespace DradeZo.Foundation.Web
         /// <summary>
         /// 站点的部门树；siteId 为 null 时为所有部门
         /// </summary>
+        /// <summary>
+        /// 上级部门：嵌套集合中包含该部门的最内层部门
+        /// </summary>
+        private static GlobalDepartment ParentOf(IEnumerable<GlobalDepartment> all, GlobalDepartment department)
+        {
+            return all.Where(p => p.Left < department.Left && p.Right > department.Right).OrderByDescending(p => p.Left).FirstOrDefault();
+        }
+
         public static IEnumerable<TreeParentNode> GetUserDepartments(int? siteId)
         {
-            return Departments(siteId).Select(d => new TreeParentNode { TreeParentNodeId = d.DepartmentId, ParentId = d.ParentId ?? 0, Name = d.DepartmentName, Enable = d.Enabled }).ToList();
+            var all = Departments(siteId).ToList();
+            return all.Select(d => new TreeParentNode { TreeParentNodeId = d.DepartmentId, ParentId = ParentOf(all, d)?.DepartmentId ?? 0, Name = d.DepartmentName, Enable = d.Enabled }).ToList();
         }
 
         public static string GetDepartmentNameById(int departmentId)
@@ -42,7 +51,7 @@ namespace DradeZo.Foundation.Web
             {
                 int id = next.Dequeue();
                 ids.Add(id);
-                foreach (GlobalDepartment child in all.Where(d => d.ParentId == id && !ids.Contains(d.DepartmentId)))
+                foreach (GlobalDepartment child in all.Where(d => ParentOf(all, d)?.DepartmentId == id && !ids.Contains(d.DepartmentId)))
                 {
                     next.Enqueue(child.DepartmentId);
                 }
