@@ -1195,5 +1195,33 @@ namespace DradeZo.SiteFactory.DalFactory
         }
 
         #endregion
+
+        #region Orders
+
+        /// <summary>
+        /// 生成订单数据层的实例化对象
+        /// </summary>
+        public static IOrder CreateOrder()
+        {
+            return new SqlServerDal.Shop.Order();
+        }
+
+        /// <summary>
+        /// 生成订单操作历史数据层的实例化对象
+        /// </summary>
+        public static IOrderHistory CreateOrderHistory()
+        {
+            return new SqlServerDal.Shop.OrderHistory();
+        }
+
+        /// <summary>
+        /// 生成收货地址数据层的实例化对象
+        /// </summary>
+        public static IAddress CreateAddress()
+        {
+            return new SqlServerDal.Crm.Address();
+        }
+
+        #endregion
     }
 }

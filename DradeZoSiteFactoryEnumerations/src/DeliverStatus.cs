@@ -10,6 +10,7 @@ namespace DradeZo.SiteFactory.Enumerations
     {
         NoNeedSend = -1,
         NoDeliver = 0,
+        Exist = 0,
         Default = 0,
         UnShipped = 0,
         UnDeliver = 0,
@@ -32,7 +33,6 @@ namespace DradeZo.SiteFactory.Enumerations
         SignIn = 5,
         OrderDealing = 6,
         Returned = 7,
-        Exist = 8,
         Return = 9,
         Change = 10,
         PartiallyDelivered = 11,

@@ -2637,3 +2637,55 @@ CREATE TABLE [dbo].[PE_WorkNextProcessRoles] (
     CONSTRAINT [PK_PE_WorkNextProcessRoles] PRIMARY KEY ([WorkID], [RoleID])
 )
 GO
+
+-- 订单（Admin/Shop 的订单、付款、发货、发票、退款与销售统计）：PE_Orders、PE_OrderItem、PE_Address、PE_DeliverItem 等表见上文
+-- （数据库升级程序也写入它们），这里加上订单代码读写的列与表；列与参数取自 010 SqlServerDal/Shop 与 Crm/Address。
+-- 订单：AdminName 录入订单的管理员，Functionary 跟单员，CouponID 使用的优惠券，PrintState 已打印，IsDeleted 已删除（可恢复）。
+ALTER TABLE [dbo].[PE_Orders] ADD [AdminName] [nvarchar](50) NULL
+GO
+ALTER TABLE [dbo].[PE_Orders] ADD [Functionary] [nvarchar](50) NULL
+GO
+ALTER TABLE [dbo].[PE_Orders] ADD [CouponID] [int] NULL
+GO
+ALTER TABLE [dbo].[PE_Orders] ADD [PrintState] [bit] NULL
+GO
+ALTER TABLE [dbo].[PE_Orders] ADD [PrintTime] [datetime] NULL
+GO
+ALTER TABLE [dbo].[PE_Orders] ADD [IsDeleted] [bit] NULL
+GO
+-- 收货地址的区县
+ALTER TABLE [dbo].[PE_Address] ADD [Area] [nvarchar](50) NULL
+GO
+-- 订单操作历史（以订单编号关联）与修改订单时各字段的新旧值
+CREATE TABLE [dbo].[PE_OrderHistory] (
+    [OrderHistoryID] [int] NOT NULL,
+    [OrderNum] [nvarchar](50) NULL,
+    [ActionName] [nvarchar](100) NULL,
+    [ActionTime] [datetime] NULL,
+    [UserIP] [nvarchar](50) NULL,
+    [UserName] [nvarchar](50) NULL,
+    [Remark] [ntext] NULL,
+    CONSTRAINT [PK_PE_OrderHistory] PRIMARY KEY ([OrderHistoryID])
+)
+GO
+CREATE TABLE [dbo].[PE_OrderHistoryItem] (
+    [ItemID] [int] NOT NULL,
+    [OrderHistoryID] [int] NOT NULL,
+    [FieldName] [nvarchar](100) NULL,
+    [OldValue] [ntext] NULL,
+    [NewValue] [ntext] NULL,
+    CONSTRAINT [PK_PE_OrderHistoryItem] PRIMARY KEY ([ItemID])
+)
+GO
+CREATE PROCEDURE [PR_Shop_OrderHistory_Add]
+    @OrderHistoryID int, @Ordernum nvarchar(50), @Actionname nvarchar(100), @ActionTime datetime, @UserIp nvarchar(50), @Username nvarchar(50), @Remark ntext
+AS
+INSERT INTO [PE_OrderHistory] ([OrderHistoryID], [OrderNum], [ActionName], [ActionTime], [UserIP], [UserName], [Remark])
+VALUES (@OrderHistoryID, @Ordernum, @Actionname, @ActionTime, @UserIp, @Username, @Remark)
+GO
+CREATE PROCEDURE [PR_Shop_OrderHistoryItem_Add]
+    @ItemID int, @OrderHistoryID int, @FieldName nvarchar(100), @OldValue ntext, @NewValue ntext
+AS
+INSERT INTO [PE_OrderHistoryItem] ([ItemID], [OrderHistoryID], [FieldName], [OldValue], [NewValue])
+VALUES (@ItemID, @OrderHistoryID, @FieldName, @OldValue, @NewValue)
+GO

@@ -1,3 +1,6 @@
+using System.Collections.Generic;
+using DradeZo.SiteFactory.Model.Shop;
+
 namespace DradeZo.SiteFactory.IDal.Shop
 {
     /// <summary>
@@ -14,5 +17,35 @@ namespace DradeZo.SiteFactory.IDal.Shop
         /// 促销商品（没有模型表）presentId 是否已在订单中
         /// </summary>
         bool ExistsPresent(int presentId);
+
+        /// <summary>
+        /// 添加订单中的商品（ItemId 为最大值加一）
+        /// </summary>
+        bool Add(OrderItemInfo orderItemInfo);
+
+        /// <summary>
+        /// 修改订单中的商品
+        /// </summary>
+        bool Update(OrderItemInfo orderItemInfo);
+
+        /// <summary>
+        /// 删除订单的所有商品
+        /// </summary>
+        bool Delete(int orderId);
+
+        /// <summary>
+        /// 删除订单中的一项商品
+        /// </summary>
+        bool DeleteByItemId(int itemId);
+
+        /// <summary>
+        /// 按ID取得订单中的商品，没有时 IsNull 为 true
+        /// </summary>
+        OrderItemInfo GetInfoByItemId(int itemId);
+
+        /// <summary>
+        /// 订单的商品
+        /// </summary>
+        IList<OrderItemInfo> GetInfoListByOrderId(int orderId);
     }
 }

@@ -1,0 +1,84 @@
+using System.Collections.Generic;
+using DradeZo.SiteFactory.DalFactory;
+using DradeZo.SiteFactory.IDal.Crm;
+using DradeZo.SiteFactory.Model.Crm;
+
+namespace DradeZo.SiteFactory.Bll.Crm
+{
+    /// <summary>
+    /// 会员的收货地址：每个会员至多一个默认地址
+    /// </summary>
+    public sealed class Address
+    {
+        private static readonly IAddress dal = DataAccess.CreateAddress();
+
+        private Address()
+        {
+        }
+
+        /// <summary>
+        /// 添加收货地址；设为默认时，会员的其他地址不再是默认地址
+        /// </summary>
+        public static bool Add(AddressInfo addressInfo)
+        {
+            bool result = dal.Add(addressInfo);
+            if (result && addressInfo.IsDefault)
+            {
+                dal.ClearDefault(addressInfo.UserName, addressInfo.AddressId);
+            }
+            return result;
+        }
+
+        /// <summary>
+        /// 修改收货地址；设为默认时，会员的其他地址不再是默认地址
+        /// </summary>
+        public static bool Update(AddressInfo addressInfo)
+        {
+            bool result = dal.Update(addressInfo);
+            if (result && addressInfo.IsDefault)
+            {
+                dal.ClearDefault(GetAddressById(addressInfo.AddressId).UserName, addressInfo.AddressId);
+            }
+            return result;
+        }
+
+        /// <summary>
+        /// 删除收货地址
+        /// </summary>
+        public static bool DeleteById(int addressId)
+        {
+            return dal.DeleteById(addressId);
+        }
+
+        /// <summary>
+        /// 按ID取得收货地址，没有时 IsNull 为 true
+        /// </summary>
+        public static AddressInfo GetAddressById(int addressId)
+        {
+            return dal.GetAddressById(addressId);
+        }
+
+        /// <summary>
+        /// 会员的收货地址，默认地址在前
+        /// </summary>
+        public static IList<AddressInfo> GetAddressListByUserName(string userName)
+        {
+            return dal.GetAddressListByUserName(userName);
+        }
+
+        /// <summary>
+        /// 会员的默认收货地址，没有时 IsNull 为 true
+        /// </summary>
+        public static AddressInfo GetDefaultAddressByUserName(string userName)
+        {
+            foreach (AddressInfo addressInfo in dal.GetAddressListByUserName(userName))
+            {
+                if (addressInfo.IsDefault)
+                {
+                    return addressInfo;
+                }
+            }
+            return new AddressInfo(true);
+        }
+    }
+}
