@@ -19,7 +19,7 @@ namespace DradeZo.Foundation.Mvc
         {
             var list = attributes.ToList();
             ModelMetadata metadata = base.CreateMetadata(list, containerType, modelAccessor, modelType, propertyName);
-            BaseAttribute field = list.OfType<BaseAttribute>().FirstOrDefault();
+            BaseAttribute field = list.OfType<BaseAttribute>().FirstOrDefault(a => !(a is LegendAttribute));
             if (field != null)
             {
                 metadata.DisplayName = metadata.DisplayName ?? field.DisplayName;
