@@ -9,7 +9,7 @@ namespace DradeZo.Infrastructure.ExtendMold
     /// <summary>
     /// 前台使用的扩展字段服务
     /// </summary>
-    public class BaseExtendFieldService<TField, TMold, TContext> : BaseService<TField, TContext>
+    public class BaseExtendFieldService<TField, TMold, TContext> : BaseService<TField, GenericRepository<TField, TContext>>
         where TField : BaseExtendField<TMold>
         where TMold : class
         where TContext : DbContext

@@ -18,5 +18,7 @@ namespace DradeZo.Modules.Common.Data
         public DbSet<Administrator> Administrators { get; set; }
 
         public DbSet<ExternalSite> ExternalSites { get; set; }
+
+        public DbSet<TemplatePartialRelation> TemplatePartialRelations { get; set; }
     }
 }

@@ -10,7 +10,7 @@ namespace DradeZo.Modules.DepartmentManage.Services
     /// <summary>
     /// 前台使用的部门服务
     /// </summary>
-    public class GlobalDepartmentService : BaseService<GlobalDepartment, CommonDbContext>, IInjectedService
+    public class GlobalDepartmentService : BaseService<GlobalDepartment, GenericRepository<GlobalDepartment, CommonDbContext>>, IInjectedService
     {
         public GlobalDepartmentService(GenericRepository<GlobalDepartment, CommonDbContext> repository) : base(repository)
         {

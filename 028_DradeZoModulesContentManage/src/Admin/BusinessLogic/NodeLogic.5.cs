@@ -405,7 +405,7 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
                             }
                             //判断是否包含在全站模板中
                             if (templatePartialRelationLogic.Exists(x =>
-                                x.TemplateNodeId == 0 && x.TemplateSiteId == referenceNode.SiteId && x.PartialIdentifier == referenceNode.Identifier && x.PartialModule == PartialModule.Node))
+                                x.TemplateNodeId == 0 && x.TemplateSiteId == referenceNode.SiteId && x.PartialIdentifier == referenceNode.Identifier && x.PartialModule == PartialModule.ContentManage))
                             {
                                 if (includeDataBaseOutputCache)
                                 {
@@ -430,7 +430,7 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
                     }
                     //判断是否包含在模板中，包含则清除缓存
                     var relatedTemplates = templatePartialRelationLogic.GetMany(x =>
-                        x.PartialIdentifier == node.Identifier && x.PartialModule == PartialModule.Node);
+                        x.PartialIdentifier == node.Identifier && x.PartialModule == PartialModule.ContentManage);
                     foreach (var item in relatedTemplates)
                     {
                         if (includeDataBaseOutputCache)
@@ -444,7 +444,7 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
                     // True when the node or any ancestor is used as a partial in a site-wide
                     // template (TemplateNodeId 0) of this site. That case also needs the site
                     // index cleared below.
-                    hasPartial = templatePartialRelationLogic.Exists(x => x.TemplateNodeId == 0 && partialIdentifiers.Contains(x.PartialIdentifier) && x.TemplateSiteId == siteId && x.PartialModule == PartialModule.Node);
+                    hasPartial = templatePartialRelationLogic.Exists(x => x.TemplateNodeId == 0 && partialIdentifiers.Contains(x.PartialIdentifier) && x.TemplateSiteId == siteId && x.PartialModule == PartialModule.ContentManage);
                 }
                 // With no nodeId, siteId stays 0, so the site-wide index and file caches below are
                 // cleared for siteId 0.

@@ -94,7 +94,7 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
 
                         //局部页模板与节点参照关联关系：影响到参照了编辑节点的节点，编辑节点与参照节点归属站点的首页
                         //                  模板编辑节点与参照了编辑节点的节点归属站点首页发生局部页关联关系，
-                        if (templatePartialRelationLogic.Exists(x => x.TemplateNodeId == 0 && x.TemplateSiteId == referenceNode.SiteId && x.PartialIdentifier == referenceNode.Identifier && x.PartialModule == PartialModule.ContentModule)/*制空引用节点的所属站点首页的生成缓存*/)
+                        if (templatePartialRelationLogic.Exists(x => x.TemplateNodeId == 0 && x.TemplateSiteId == referenceNode.SiteId && x.PartialIdentifier == referenceNode.Identifier && x.PartialModule == PartialModule.ContentManage)/*制空引用节点的所属站点首页的生成缓存*/)
                         {
                             if (includeDataBaseOutputCache)
                             {
@@ -130,7 +130,7 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
                 #region 更新关联部件
                 // Only relations bound to a node template (TemplateNodeId not 0) are handled here.
                 // Site-level ones are checked through partialIdentifiers below.
-                var templatePartialRelations = templatePartialRelationLogic.GetMany(x => x.TemplateNodeId != 0 && x.PartialIdentifier == node.Identifier && x.PartialModule == PartialModule.ContentModule);
+                var templatePartialRelations = templatePartialRelationLogic.GetMany(x => x.TemplateNodeId != 0 && x.PartialIdentifier == node.Identifier && x.PartialModule == PartialModule.ContentManage);
                 foreach (var templatePartialRelation in templatePartialRelations)
                 {
                     if (includeDataBaseOutputCache)
@@ -150,7 +150,7 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
                 var partialIdentifiers = new List<string> { node.Identifier };
                 partialIdentifiers.AddRange(GetParentNodes(nodeId.Value).Select(n => n.Identifier).Distinct());
                 //局部页模板与节点关联关系：影响到关联栏目的路由Url和更新关联部件
-                exitsPartialRelation = templatePartialRelationLogic.Exists(x => x.TemplateNodeId == 0 && partialIdentifiers.Contains(x.PartialIdentifier) && x.TemplateSiteId == siteId && x.PartialModule == PartialModule.ContentModule);
+                exitsPartialRelation = templatePartialRelationLogic.Exists(x => x.TemplateNodeId == 0 && partialIdentifiers.Contains(x.PartialIdentifier) && x.TemplateSiteId == siteId && x.PartialModule == PartialModule.ContentManage);
                 #endregion
             }
 

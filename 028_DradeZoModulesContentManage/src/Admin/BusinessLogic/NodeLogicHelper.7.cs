@@ -64,7 +64,7 @@ public partial class NodeLogicHelper : IInjectedService
 
                 // Templates that embed this node as a partial are matched by identifier and
                 // module, and their cached pages are cleared as well.
-                var templatePartialRelationList = templatePartialRelationLogic.GetMany(x => x.PartialIdentifier == node.Identifier && x.PartialModule == Module.ContentManage);
+                var templatePartialRelationList = templatePartialRelationLogic.GetMany(x => x.PartialIdentifier == node.Identifier && x.PartialModule == PartialModule.ContentManage);
                 foreach (var value in templatePartialRelationList)
                 {
                     urlCacheKeyProvider.ClearFileCache(value.TemplateRouteUrl, value.TemplateSiteId);
