@@ -25,6 +25,7 @@ using DradeZo.Modules.DataCenter.Admin.BusinessLogic;
 using DradeZo.Modules.DepartmentManage.Admin.BusinessLogic;
 using DradeZo.Foundation.Power;
 using DradeZo.Foundation.Utilities;
+using static DradeZo.Modules.ContentManage.Admin.ViewModels.PushTargetInfoModel;
 
 namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
 {

@@ -30,6 +30,7 @@ using DradeZo.Modules.Administration.Admin.BusinessLogic;
 using Microsoft.Extensions.DependencyInjection;
 using Microsoft.Extensions.Logging;
 using DradeZo.Modules.DepartmentManage.Admin.BusinessLogic;
+using static DradeZo.Modules.ContentManage.Admin.ViewModels.PushTargetInfoModel;
 
 namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
 {

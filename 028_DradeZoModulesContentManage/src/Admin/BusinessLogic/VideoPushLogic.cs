@@ -30,6 +30,7 @@ using DradeZo.Modules.ContentManage.Data;
 using DradeZo.Foundation.IPLimit;
 using DradeZo.Foundation.Mvc;
 using DradeZo.Foundation.Compatible;
+using static DradeZo.Modules.ContentManage.Admin.ViewModels.PushTargetInfoModel;
 
 namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
 {

@@ -15,7 +15,7 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
     [LicensedModule("ContentManage")]
     [ControllerActionLog("修改内容管理消息提醒配置", "Config", HttpVerbs.Post)]
     [Area("ContentManage")]
-    public class ContentManageNoticeRemindConfigController : ConfigController<ContentManageNoticeRemindConfig>
+    public class ContentManageNoticeRemindConfigController : ConfigController<ContentNoticeConfig>
     {
         /// <summary>
         /// 构造
