@@ -20,6 +20,15 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
         #region 审核人绩效统计
         #region 私有类型
 
+        /// <summary>
+        /// One grouped count. A null SourceSiteId means own-site content.
+        /// </summary>
+        private class AdminAuditStepCount
+        {
+            public int AdministratorId { get; set; }
+            public int? SourceSiteId { get; set; }
+            public int Count { get; set; }
+        }
         private partial class ScoreByApproveDataCountTempViewModel
         {
             public int UserId { get; set; }

@@ -1,3 +1,15 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Threading.Tasks;
+using Microsoft.AspNetCore.Mvc;
+using Newtonsoft.Json;
+using DradeZo.Foundation.Logging;
+using DradeZo.Foundation.Mvc;
+using DradeZo.Foundation.Web;
+using DradeZo.Modules.ContentManage.Admin.BusinessLogic;
+using DradeZo.Modules.ContentManage.Models;
+
 namespace DradeZo.Modules.ContentManage.Admin.Controllers;
 
 public abstract partial class BaseContentPushController<TModel, TLogic, TBaseContentLogic>

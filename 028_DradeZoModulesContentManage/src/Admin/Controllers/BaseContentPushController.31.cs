@@ -11,6 +11,9 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
     /// <summary>
     /// 内容推送相关功能控制器
     /// </summary>
+    [LicensedModule(nameof(ContentManage))]
+    [AdminAuthorize("BaseContentPush", "Manage")]
+    [Area(nameof(ContentManage))]
     public abstract partial class BaseContentPushController<TModel, TLogic, TBaseContentLogic> :
         AdminSubordinateController<TModel, TLogic>,
         ICustomSiteConstraint<TModel>, ICustomSourceSiteIdConstraint<TModel>
@@ -24,12 +27,12 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
         {
             switch (editState)
             {
-                case EditState.Create:
+                case EditState.Add:
                     //只有站点管理员拥有添加权限
                     if (CurrentAdmin.Privilege.RoleName != "Administrator")
                         ModelState.AddModelError("", "权限不足，请联系管理员");
                     break;
-                case EditState.Modify:
+                case EditState.Edit:
                     //编辑功能锁定为“分配我推送的信息”
                     ModelState.AddModelError("", "权限不足，请联系管理员");
                     break;

@@ -29,6 +29,9 @@ using DradeZo.Modules.DataCenter.Models;
 
 namespace DradeZo.Modules.ContentManage.Admin.Controllers
 {
+    [LicensedModule("ContentManage")]
+    [Area("ContentManage")]
+    [AdminAuthorize("TController", "Manage")]
     public partial class BaseInformationCenterController<TModel, TViewModel, TLogic> : AdminController<TModel, TLogic>
         where TModel : class, IContent, new()
         where TViewModel : class, IInformationCenter, new()
