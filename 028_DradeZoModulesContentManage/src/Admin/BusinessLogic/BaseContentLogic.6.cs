@@ -16,6 +16,11 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
     public partial class BaseContentLogic<T> : BaseLogic<T, GenericRepository<T, ContentManageDbContext>>, IContentLogic where T : class, IContent, new()
     {
         /// <summary>
+        /// 外部站点处理同步的服务类（当前业务逻辑类的全名）
+        /// </summary>
+        protected string handleServiceClasssNameSpace => GetType().FullName;
+
+        /// <summary>
         /// 获取内容不通过理由列表，显示最近3条
         /// </summary>
         /// <param name="model"></param>

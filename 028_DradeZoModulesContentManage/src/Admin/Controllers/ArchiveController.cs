@@ -1017,7 +1017,7 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
         {
             // An account counts only if it is authorized, belongs to the current site, has an
             // unexpired token and is in the Allow state.
-            Expression<Func<WeiboAccount, bool>> expression = x => x.IsAuthorize && x.SiteId == SiteContext.Current.SiteId && x.AccessTokenExpiresDate.Value > DateTime.Now && (x.WeiboAccountState == EnumWeiboAccountState.Allow);
+            Expression<Func<WeiboAccount, bool>> expression = x => x.IsAuthorize && x.SiteId == SiteContext.Current.SiteId && x.AccessTokenExpiresDate.Value > DateTime.Now && (x.WeiboAccountState == WeiboAccountState.Normal);
             var weiboAccountIds = weiboAccountRelationLogic.GetAuthorizedWeiboAccountIds();
             //限定为已授权的微博账号
             if (weiboAccountIds != null)

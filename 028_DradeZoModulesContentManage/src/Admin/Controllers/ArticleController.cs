@@ -1413,7 +1413,7 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
         /// <returns>有推送微博权限返回True，无权限则返回False</returns>
         private bool IsAuthorizePushWeibo()
         {
-            Expression<Func<WeiboAccount, bool>> predicate = x => x.IsAuthorize && x.SiteId == SiteContext.Current.SiteId && x.AccessTokenExpiresDate.Value > DateTime.Now && x.WeiboAccountState == WeiboAccountState.Enable;
+            Expression<Func<WeiboAccount, bool>> predicate = x => x.IsAuthorize && x.SiteId == SiteContext.Current.SiteId && x.AccessTokenExpiresDate.Value > DateTime.Now && x.WeiboAccountState == WeiboAccountState.Normal;
             var authorizedWeiboAccountIds = weiboAccountRelationLogic.GetAuthorizedWeiboAccountIds();
             if (authorizedWeiboAccountIds != null)
             {

@@ -241,7 +241,7 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
             // and its access token expires after the current local time. An expired token
             // therefore blocks pushing even while IsAuthorize is still true.
             Expression<Func<Weibo.Models.WeiboAccount, bool>> predicateWeibo =
-                x => x.IsAuthorize && x.SiteId == siteId && x.AccessTokenExpiresDate.Value > DateTime.Now && x.WeiboAccountState == Weibo.Models.WeiboAccountState.正常;
+                x => x.IsAuthorize && x.SiteId == siteId && x.AccessTokenExpiresDate.Value > DateTime.Now && x.WeiboAccountState == Weibo.Models.WeiboAccountState.Normal;
 
             // A null result adds no restriction, so any account matching the base predicate
             // counts. A non-null list keeps only accounts whose ID is in it, and an empty list

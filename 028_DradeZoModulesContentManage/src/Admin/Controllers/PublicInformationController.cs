@@ -1120,7 +1120,7 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
             // unexpired token and is not locked.
             Expression<Func<WeiboAccount, bool>> rule = x =>
                 x.IsAuthorize && x.SiteId == SiteContext.Current.SiteId &&
-                x.AccessTokenExpiresDate.Value > DateTime.Now && x.WeiboAccountState == WeiboAccountState.NoLock;
+                x.AccessTokenExpiresDate.Value > DateTime.Now && x.WeiboAccountState == WeiboAccountState.Normal;
 
             var weiboAccountIds = weiboAccountRelationLogic.GetAuthorizedWeiboAccountIds();
             // Null means no administrator authorisation is required. A non-null but empty list
