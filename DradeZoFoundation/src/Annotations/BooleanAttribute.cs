@@ -11,6 +11,18 @@ namespace DradeZo.Foundation.Annotations
         {
         }
 
+        public BooleanAttribute()
+        {
+        }
+
+        /// <summary>
+        /// trueText 为勾选框旁的说明文字
+        /// </summary>
+        public BooleanAttribute(string displayName, string trueText) : base(displayName)
+        {
+            TrueText = trueText;
+        }
+
         public BooleanAttribute(string displayName, string trueText, string falseText) : base(displayName)
         {
             TrueText = trueText;

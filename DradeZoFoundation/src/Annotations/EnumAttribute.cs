@@ -10,6 +10,9 @@ namespace DradeZo.Foundation.Annotations
         public EnumAttribute(string displayName) : base(displayName)
         {
         }
+        public EnumAttribute()
+        {
+        }
 
         public EnumAttribute(string displayName, SelectUIType uiType) : base(displayName)
         {
@@ -20,5 +23,9 @@ namespace DradeZo.Foundation.Annotations
         /// 界面类型
         /// </summary>
         public SelectUIType UIType { get; set; }
+        /// <summary>
+        /// 默认值
+        /// </summary>
+        public object DefaultValue { get; set; }
     }
 }

@@ -10,5 +10,13 @@ namespace DradeZo.Foundation.Annotations
         public EnumFlagsAttribute(string displayName) : base(displayName)
         {
         }
+        public EnumFlagsAttribute(string displayName, MultipleSelectUIType uiType) : base(displayName)
+        {
+            UIType = uiType;
+        }
+        /// <summary>
+        /// 界面类型
+        /// </summary>
+        public MultipleSelectUIType UIType { get; set; }
     }
 }

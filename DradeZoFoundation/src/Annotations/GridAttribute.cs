@@ -8,6 +8,15 @@ namespace DradeZo.Foundation.Annotations
     [AttributeUsage(AttributeTargets.Class, AllowMultiple = false)]
     public class GridAttribute : Attribute
     {
+        public GridAttribute()
+        {
+        }
+
+        public GridAttribute(SortOrder sortOrder)
+        {
+            SortOrder = sortOrder;
+        }
+
         /// <summary>
         /// 是否有子表格
         /// </summary>

@@ -10,6 +10,14 @@ namespace DradeZo.Foundation.Annotations
         public IntegerMultipleSelectAttribute(string displayName) : base(displayName)
         {
         }
+        public IntegerMultipleSelectAttribute(string displayName, MultipleSelectUIType uiType) : base(displayName)
+        {
+            UIType = uiType;
+        }
+        /// <summary>
+        /// 界面类型
+        /// </summary>
+        public MultipleSelectUIType UIType { get; set; }
 
         /// <summary>
         /// 绑定的属性名

@@ -10,5 +10,13 @@ namespace DradeZo.Foundation.Annotations
         public TextSelectAttribute(string displayName) : base(displayName)
         {
         }
+        public TextSelectAttribute(string displayName, SelectUIType uiType) : base(displayName)
+        {
+            UIType = uiType;
+        }
+        /// <summary>
+        /// 界面类型
+        /// </summary>
+        public SelectUIType UIType { get; set; }
     }
 }

@@ -5,14 +5,14 @@ using DradeZo.Foundation.Annotations;
 namespace DradeZo.Infrastructure.ExtendMold
 {
     /// <summary>
-    /// 有扩展字段的内容的基类：扩展字段值以 JSON 存在 ExtendContent 中
+    /// 有扩展字段的内容的基类：扩展字段值以 XML 存在 ExtendContent 中
     /// </summary>
     public abstract class BaseExtendContent : IExtendContent
     {
         private ExtendContent extendContentObject;
 
         /// <summary>
-        /// 扩展内容（JSON）
+        /// 扩展内容（XML）
         /// </summary>
         [ExtendContentField, ScaffoldColumn(false), ExcludeExport]
         public string ExtendContent { get; set; }

@@ -4,7 +4,7 @@ using DradeZo.Foundation.Annotations;
 namespace DradeZo.Infrastructure.ExtendMold
 {
     /// <summary>
-    /// 模型的扩展字段：值以 JSON 存在内容的 ExtendContent 中，键为字段名
+    /// 模型的扩展字段：值存在内容的 ExtendContent（XML）中，元素名为字段名
     /// </summary>
     public abstract class BaseExtendField
     {

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
+using System.Xml.Linq;
 
 namespace DradeZo.Infrastructure.ExtendMold
 {
@@ -25,33 +26,39 @@ namespace DradeZo.Infrastructure.ExtendMold
         }
 
         /// <summary>
-        /// 按字段清单读入 JSON：每个字段一个值，多选与表格字段为其 JSON 结构，缺少的字段取默认值
+        /// 按字段清单读入扩展内容 XML（根元素 ExtendContent，每个字段一个子元素，文字为值）：
+        /// 表格与多选字段的值为 JSON，读成其结构；缺少的字段取默认值
         /// </summary>
         public void InitExtendContent<TField>(IEnumerable<TField> extendFields, string extendContent) where TField : BaseExtendField
         {
             Clear();
-            var values = string.IsNullOrWhiteSpace(extendContent) ? new JObject() : JObject.Parse(extendContent);
+            var root = string.IsNullOrWhiteSpace(extendContent) ? new XElement("ExtendContent") : XElement.Parse(extendContent);
             foreach (var field in extendFields ?? Enumerable.Empty<TField>())
             {
-                var token = values.GetValue(field.ExtendFieldName, StringComparison.OrdinalIgnoreCase);
-                if (token == null || token.Type == JTokenType.Null)
+                var element = root.Element(field.ExtendFieldName);
+                if (element == null)
                 {
                     base[field.ExtendFieldName] = field.DefaultValue;
                 }
-                else if (token.Type == JTokenType.Array || token.Type == JTokenType.Object)
+                else if ((field.ExtendFieldType == ExtendFieldType.GridView || field.ExtendFieldType == ExtendFieldType.MultipleSelection)
+                    && (element.Value.StartsWith("[") || element.Value.StartsWith("{")))
                 {
-                    base[field.ExtendFieldName] = token.ToObject<object>();
+                    base[field.ExtendFieldName] = JToken.Parse(element.Value);
                 }
                 else
                 {
-                    base[field.ExtendFieldName] = ((JValue)token).Value;
+                    base[field.ExtendFieldName] = element.Value;
                 }
             }
         }
 
+        /// <summary>
+        /// 扩展内容 XML
+        /// </summary>
         public override string ToString()
         {
-            return JsonConvert.SerializeObject(this);
+            return new XElement("ExtendContent", this.Select(p => new XElement(p.Key,
+                p.Value is JToken token ? token.ToString(Formatting.None) : Convert.ToString(p.Value)))).ToString(SaveOptions.DisableFormatting);
         }
     }
 }

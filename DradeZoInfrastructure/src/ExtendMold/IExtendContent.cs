@@ -6,7 +6,7 @@ namespace DradeZo.Infrastructure.ExtendMold
     public interface IExtendContent
     {
         /// <summary>
-        /// 扩展字段值的 JSON
+        /// 扩展字段值的 XML
         /// </summary>
         string ExtendContent { get; set; }
 

@@ -67,29 +67,29 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
             // The tuple order (All, PendingAudit, Audit, ApproveWait, TimedPublish, Approve) is
             // the order the tabs are returned in.
             var resultList = new List<Tuple<StatusBarType, string, int, string>> { };
-            var fullName = EnumHelper.GetDisplayName(StatusBarType.All) ?? "";
+            var fullName = StatusBarType.All.GetDisplayName() ?? "";
             var allModel = new Tuple<StatusBarType, string, int, string>(StatusBarType.All, fullName, all, "badge-lightgray");
             resultList.Add(allModel);
 
-            var pendingAuditName = EnumHelper.GetDisplayName(StatusBarType.PendingAudit) ?? "";
+            var pendingAuditName = StatusBarType.PendingAudit.GetDisplayName() ?? "";
             var pendingAudit = new Tuple<StatusBarType, string, int, string>(StatusBarType.PendingAudit,
                     pendingAuditName, groups.Where(x => x.Status == Status.PendingAudit).Select(x => x.Count).FirstOrDefault(), "badge-show");
             resultList.Add(pendingAudit);
 
-            var auditName = EnumHelper.GetDisplayName(StatusBarType.Audit) ?? "";
+            var auditName = StatusBarType.Audit.GetDisplayName() ?? "";
             var audit = new Tuple<StatusBarType, string, int, string>(StatusBarType.Audit, auditName,
                     groups.Where(x => x.Status == Status.Audit).Select(x => x.Count).FirstOrDefault(), "badge-yellow");
             resultList.Add(audit);
 
-            var approveWaitName = EnumHelper.GetDisplayName(StatusBarType.ApproveWait) ?? "";
+            var approveWaitName = StatusBarType.ApproveWait.GetDisplayName() ?? "";
             var approveWait = new Tuple<StatusBarType, string, int, string>(StatusBarType.ApproveWait, approveWaitName, groups.Where(x => x.Status == Status.ApproveWait).Select(x => x.Count).FirstOrDefault(), "badge-blue");
             resultList.Add(approveWait);
 
-            var timedPublishName = EnumHelper.GetDisplayName(StatusBarType.TimedPublish) ?? "";
+            var timedPublishName = StatusBarType.TimedPublish.GetDisplayName() ?? "";
             var timedPublishModel = new Tuple<StatusBarType, string, int, string>(StatusBarType.TimedPublish, timedPublishName, timedPublish, "badge-gray");
             resultList.Add(timedPublishModel);
 
-            var approveName = EnumHelper.GetDisplayName(StatusBarType.Approve) ?? "";
+            var approveName = StatusBarType.Approve.GetDisplayName() ?? "";
             var approve = new Tuple<StatusBarType, string, int, string>(StatusBarType.Approve, approveName,
                     groups.Where(x => x.Status == Status.Approve).Select(x => x.Count).FirstOrDefault(), "badge-green");
             resultList.Add(approve);

@@ -256,9 +256,9 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
                     if (boxStatusBarType == StatusBarType.TimedPublish)
                     {
                         // Timed publish means a scheduled time is set and the status is not
-                        // AfterPublish. The integer comparison assumes both enums share that
-                        // value.
-                        newExpression = x => x.TimedPublishTime != null && (int)x.Status != (int)StatusBarType.AfterPublish;
+                        // Approve (published). The integer comparison assumes both enums share
+                        // that value.
+                        newExpression = x => x.TimedPublishTime != null && (int)x.Status != (int)StatusBarType.Approve;
                     }
                     else
                     {

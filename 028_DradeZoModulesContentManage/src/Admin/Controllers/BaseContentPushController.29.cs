@@ -9,6 +9,7 @@ using DradeZo.Foundation.Mvc;
 using DradeZo.Foundation.Web;
 using DradeZo.Modules.ContentManage.Admin.BusinessLogic;
 using DradeZo.Modules.ContentManage.Models;
+using DradeZo.Modules.ContentManage.ViewModel;
 
 namespace DradeZo.Modules.ContentManage.Admin.Controllers;
 
