@@ -6,6 +6,7 @@ using System.Linq;
 using System.Linq.Expressions;
 using DradeZo.Foundation.Search;
 using DradeZo.Foundation.Web;
+using DradeZo.Foundation.WebGrid;
 using Microsoft.AspNetCore.Mvc;
 using Microsoft.AspNetCore.Mvc.Rendering;
 using Microsoft.Extensions.Logging;
@@ -119,6 +120,47 @@ namespace DradeZo.Foundation.Mvc
             var result = new GridResult { Purviews = gridActionPurviews };
             result.SetDataSource(list);
             return result;
+        }
+
+        /// <summary>
+        /// 列表各行的操作权限；没有请求操作权限时为 null
+        /// </summary>
+        protected IList<PageGridActionPurview> GetOperateColumnPurviews(IEnumerable<TModel> list, ICollection<string> gridActionPurviews)
+        {
+            if (gridActionPurviews == null || gridActionPurviews.Count == 0 || !list.Any())
+            {
+                return null;
+            }
+            return AuthorizeGridActionPurview(list, gridActionPurviews);
+        }
+
+        /// <summary>
+        /// 验证各行的操作权限：默认为当前管理员在本控制器上有权限的操作，对每一行都允许
+        /// </summary>
+        protected virtual List<PageGridActionPurview> AuthorizeGridActionPurview(IEnumerable<TModel> list, ICollection<string> gridActionPurviews)
+        {
+            var area = RouteData.Values["area"] as string;
+            var controller = RouteData.Values["controller"] as string;
+            var allowed = gridActionPurviews.Where(p => User.IsInRole(AdminAuthorizeAttribute.SuperAdminRole)
+                || AdminAuthorizeAttribute.HasPurview(User, area, controller, p)).ToList();
+            return CreateTruePurview(list, allowed);
+        }
+
+        /// <summary>
+        /// 每一行都允许给出的操作
+        /// </summary>
+        protected List<PageGridActionPurview> CreateTruePurview(IEnumerable<TModel> list, ICollection<string> purviews)
+        {
+            var key = EntityMetadata.GetKeyProperty(typeof(TModel));
+            return list.Select(m =>
+            {
+                var dictionary = new GridActionPurviewDictionary();
+                foreach (var purview in purviews)
+                {
+                    dictionary[purview] = true;
+                }
+                return new PageGridActionPurview { Id = Convert.ToInt32(key.GetValue(m)), PurviewDictionary = dictionary };
+            }).ToList();
         }
 
         #endregion

@@ -18,7 +18,7 @@ using DradeZo.Modules.ContentManage.Models;
 
 namespace DradeZo.Modules.ContentManage.Admin.Controllers
 {
-    [LicensedModule(ModuleFeatureBase.ContentManage)]
+    [LicensedModule("ContentManage")]
     [Area("ContentManage")]
     public class ArchiveHistoryController : AdminHistoryController<ArchiveHistory, ArchiveHistoryLogic>
     {
@@ -47,7 +47,7 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
             this.purviewHelper = purviewHelper;
             this.nodeInformationPermissionHelper = nodeInformationPermissionHelper;
         }
-        [HttpGet, AdminAuthorize(Operator.BaseContent, Operator.Manage)]
+        [HttpGet, AdminAuthorize("BaseContent", "Manage")]
         public override ActionResult HistoryList(int id)
         {
             // The permission helper checks a list of content ids, so the single id is wrapped in
@@ -62,7 +62,7 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
             switch (entity.Status)
             {
                 case Status.Deleted:
-                    if (!purviewHelper.SiteAuthorize("ContentManage", Operator.BaseContent, "DeletedList"))
+                    if (!purviewHelper.SiteAuthorize("ContentManage", "BaseContent", "DeletedList"))
                     {
                         return Error(NodePermissionErrorMessage);
                     }
@@ -71,7 +71,7 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
                     // 如果是从我的工作台进入
                     if (pageSourceType == pageSourceTypeMyWorkbench)
                     {
-                        if (!nodeInformationPermissionHelper.AuthorizeByContentIds<Archive>(model, PermissionOperator.History))
+                        if (!nodeInformationPermissionHelper.AuthorizeByContentIds<Archive>(model, "History"))
                         {
                             return Error(NodePermissionErrorMessage);
                         }
@@ -80,7 +80,7 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
                     else
                     {
                         // 如果有审核权限
-                        if (purviewHelper.SiteAuthorize("ContentManage", Operator.BaseContent, "NotApproveList"))
+                        if (purviewHelper.SiteAuthorize("ContentManage", "BaseContent", "NotApproveList"))
                         {
                             // Holders of the review-list right pass only when coming from the
                             // ContentRejection list; a missing or different managelisttype is
@@ -91,14 +91,14 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
                                 return Error(NodePermissionErrorMessage);
                             }
                         }
-                        else if (!nodeInformationPermissionHelper.AuthorizeByContentIds<Archive>(model, PermissionOperator.History))
+                        else if (!nodeInformationPermissionHelper.AuthorizeByContentIds<Archive>(model, "History"))
                         {
                             return Error(NodePermissionErrorMessage);
                         }
                     }
                     break;
                 default:
-                    if (!nodeInformationPermissionHelper.AuthorizeByContentIds<Archive>(model, PermissionOperator.History))
+                    if (!nodeInformationPermissionHelper.AuthorizeByContentIds<Archive>(model, "History"))
                     {
                         return Error(NodePermissionErrorMessage);
                     }
@@ -165,7 +165,7 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
                 IUser user = userProvider.GetUserById(model.UserId);
                 string nickName = user != null
                     ? user.NickName
-                    : DynamicSettingModelProperty.ModuleDisplayName(ModuleFeatureBase.UserManage, "会员") ?? "";
+                    : DynamicSettingModelProperty.ModuleDisplayName("UserManage", "会员") ?? "";
                 ViewBag.BeginText = nickName + " 于 " + createTime + txt;
             }
             else

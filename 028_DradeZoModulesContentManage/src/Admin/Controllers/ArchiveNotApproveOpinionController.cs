@@ -12,7 +12,7 @@ using DradeZo.Modules.ContentManage.Models;
 
 namespace DradeZo.Modules.ContentManage.Admin.Controllers
 {
-    [LicensedModule(ModuleFeatureBase.ContentManage)]
+    [LicensedModule("ContentManage")]
     [Area("ContentManage")]
     public class ArchiveNotApproveOpinionController : BaseNotApproveOpinionController<ArchiveNotApproveOpinion, ArchiveNotApproveOpinionLogic>
     {

@@ -16,7 +16,7 @@ using DradeZo.Modules.ContentManage.Models;
 
 namespace DradeZo.Modules.ContentManage.Admin.Controllers
 {
-    [LicensedModule(ApplicationKeys.ContentManage)]
+    [LicensedModule("ContentManage")]
     [Area("ContentManage")]
     public class ArticleHistoryController : AdminHistoryController<ArticleHistory, ArticleHistoryLogic>
     {
@@ -47,7 +47,7 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
             this.nodeInformationPermissionHelper = nodeInformationPermissionHelper;
         }
 
-        [AdminAuthorize(ManageGroupKeys.BaseContent, ManageKeys.Manage)]
+        [AdminAuthorize("BaseContent", "Manage")]
         [HttpGet]
         public override ActionResult HistoryList(int id)
         {
@@ -63,7 +63,7 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
             switch (info.Status)
             {
                 case Status.Deleted:
-                    if (!this.purviewHelper.SiteAuthorize(ApplicationKeys.ContentManage, ManageGroupKeys.BaseContent, ManageKeys.DeletedList))
+                    if (!this.purviewHelper.SiteAuthorize("ContentManage", "BaseContent", "DeletedList"))
                     {
                         return Error(NodePermissionErrorMessage);
                     }
@@ -71,7 +71,7 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
                 case Status.NotApprove:
                     if (pageSource == myPageSource)
                     {
-                        if (!nodeInformationPermissionHelper.AuthorizeByContentIds<Article>(ids, ManageKeys.History))
+                        if (!nodeInformationPermissionHelper.AuthorizeByContentIds<Article>(ids, "History"))
                         {
                             return Error(NodePermissionErrorMessage);
                         }
@@ -81,15 +81,15 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
                         // A holder of the site-wide not-approved-list right gets through only when
                         // the request names the content-rejection list. Without that right, the
                         // node-level History right decides.
-                        if (this.purviewHelper.SiteAuthorize(ApplicationKeys.ContentManage, ManageGroupKeys.BaseContent, ManageKeys.NotApproveList))
+                        if (this.purviewHelper.SiteAuthorize("ContentManage", "BaseContent", "NotApproveList"))
                         {
                             var managelisttype = Request.Get("managelisttype");
-                            if (string.IsNullOrEmpty(managelisttype) || managelisttype != ArticleListTypeKeys.ContentRejection)
+                            if (string.IsNullOrEmpty(managelisttype) || managelisttype != "ContentRejection")
                             {
                                 return Error(NodePermissionErrorMessage);
                             }
                         }
-                        else if (!nodeInformationPermissionHelper.AuthorizeByContentIds<Article>(ids, ManageKeys.History))
+                        else if (!nodeInformationPermissionHelper.AuthorizeByContentIds<Article>(ids, "History"))
                         {
                             return Error(NodePermissionErrorMessage);
                         }
@@ -97,7 +97,7 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
                     }
                     break;
                 default:
-                    if (!nodeInformationPermissionHelper.AuthorizeByContentIds<Article>(ids, ManageKeys.History))
+                    if (!nodeInformationPermissionHelper.AuthorizeByContentIds<Article>(ids, "History"))
                     {
                         return Error(NodePermissionErrorMessage);
                     }

@@ -15,9 +15,9 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
     /// Tag editing for articles. Each tag change also drops the cached article content so readers
     /// see the new tags.
     /// </summary>
-    [LicensedModule(ModuleNames.ContentManage)]    
-    [AdminAuthorize(ModuleNames.ContentManage, EntityNamesOfContent.BaseContent, EntityNamesOfContent.Manage)]
-    [Area(AreaInfo.ContentManage)]
+    [LicensedModule("ContentManage")]    
+    [AdminAuthorize("ContentManage", "BaseContent", "Manage")]
+    [Area("ContentManage")]
     public class ArticleTagController : TagControllerBase<ArticleTag, Article, ArticleTagRelation, ArticleTagLogic>
     {
         private readonly ArticleLogic articleLogic;

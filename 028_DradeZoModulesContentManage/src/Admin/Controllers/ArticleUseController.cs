@@ -14,9 +14,9 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
     /// Access is checked against the information-center article entity under the "Information"
     /// module, not against ContentManage like the tag controller.
     /// </summary>
-    [LicensedModule(ModuleNames.ContentManage)]
-    [Area(AreaInfo.ContentManage)]
-    [AdminAuthorize("Information", EntityNamesOfContent.InformationCenterArticle, EntityNamesOfContent.Use)]
+    [LicensedModule("ContentManage")]
+    [Area("ContentManage")]
+    [AdminAuthorize("Information", "InformationCenterArticle", "Use")]
     public class ArticleUseController : BaseContentUseController<Article, ArticleUseLogic>
     {
         /// <summary>

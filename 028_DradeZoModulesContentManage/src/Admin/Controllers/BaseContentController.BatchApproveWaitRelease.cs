@@ -22,7 +22,7 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
         /// </summary>
         [HttpPost]
         [ValidateAntiForgeryToken]
-        [NodePermissionSetPermission("ids", Purview = ContentPermission.Audit)]
+        [NodePermissionSetPermission("ids", Purview = "Audit")]
         public ActionResult BatchApproveWaitRelease(ICollection<int> ids)
         {
             // FilterReleaseIds fills releaseIds with only the ids inside the admin's node content

@@ -20,7 +20,7 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
         /// </summary>
         [ValidateAntiForgeryToken]
         [HttpPost]
-        [NodePermissionSetPermission("id", Purview = ContentPermission.Recycle)]
+        [NodePermissionSetPermission("id", Purview = "Recycle")]
         public ActionResult CancelFilingOnDetails(int id, PageSourceType? pageSourceType, bool redirectToDetails = false)
         {
             var model = Logic.GetEntity(id);

@@ -33,7 +33,7 @@ using DradeZo.Modules.Weibo.Admin.BusinessLogic;
 namespace DradeZo.Modules.ContentManage.Admin.Controllers;
 
 [LicensedModule("ContentManage")]
-[AdminAuthorize(ControllerName = FoundationConsts.AdminControllerName.InformationCenterArticle, OperationName = FoundationConsts.AdminPurviewOperateName.Manage)]
+[AdminAuthorize(ControllerName = "InformationCenterArticle", OperationName = "Manage")]
 [Area("ContentManage")]
 public class InformationCenterArticleController
     : BaseInformationCenterController<Article, InformationCenterArticleViewModel, ArticleLogic>
@@ -93,7 +93,7 @@ public class InformationCenterArticleController
     }
 
 
-    [AdminAuthorize(ControllerName = FoundationConsts.AdminControllerName.InformationCenterArticle, OperationName = FoundationConsts.AdminPurviewOperateName.Manage)]
+    [AdminAuthorize(ControllerName = "InformationCenterArticle", OperationName = "Manage")]
     [HttpPost]
     [ValidateAntiForgeryToken]
     public override ActionResult GetList([IoCParameter] PageSearchParameters searchParameters)
@@ -134,7 +134,7 @@ public class InformationCenterArticleController
         // running when the success message is shown.
         Thread.Sleep(1000);
 
-        return this.SuccessMessage("重新统计内容文章字数成功！", Url.AdminAction(ControllerConsts.Manage));
+        return this.SuccessMessage("重新统计内容文章字数成功！", Url.AdminAction("Manage"));
     }
 
     /// <summary>
@@ -145,7 +145,7 @@ public class InformationCenterArticleController
     {
         var article = Logic.GetEntity(articleId);
         // The status argument, "99" unless given, is carried into the approve link.
-        ViewBag.ApproveUrl = Url.AdminAction(ControllerConsts.Approve, new { status = status });
+        ViewBag.ApproveUrl = Url.AdminAction("Approve", new { status = status });
         ViewBag.ArticleId = articleId;
         ViewBag.ActualContentId = article.ActualContentId;
         ViewBag.IsShowTimedPublishModal = Request.Get<string>("isshowtimedpublishmodal");
@@ -156,7 +156,7 @@ public class InformationCenterArticleController
 
     [HttpPost]
     [ValidateAntiForgeryToken]
-    [AdminAuthorize(ControllerName = FoundationConsts.AdminControllerName.TController, PurviewType = typeof(PurviewOperation))]
+    [AdminAuthorize(ControllerName = "TController", PurviewType = typeof(PurviewOperation))]
     public override ActionResult Delete(int id)
     {
         var article = Logic.GetEntity(id); //得到Entity

@@ -224,7 +224,7 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
         /// <returns></returns>
         [HttpPost]
         [ValidateAntiForgeryToken]
-        [AdminAuthorize(Acts.Manage)]
+        [AdminAuthorize("Manage")]
         [NotSiteConstraintDataPurview]
         public override ActionResult GetList(TreeGridParameters treeGridParameters)
         {
@@ -273,7 +273,7 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
         /// <returns></returns>
         [HttpPost]
         [ValidateAntiForgeryToken]
-        [AdminAuthorize(Acts.Edit)]
+        [AdminAuthorize("Edit")]
         public ActionResult Archived(int id, bool isClose = false)
         {
             var nodeInfo = Logic.GetEntity(id);
@@ -313,7 +313,7 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
         /// <returns></returns>
         [HttpPost]
         [ValidateAntiForgeryToken]
-        [AdminAuthorize(Acts.Edit)]
+        [AdminAuthorize("Edit")]
         public ActionResult NodeStatusOpen(int id)
         {
             // The node cache is dropped before the node is reloaded and saved.

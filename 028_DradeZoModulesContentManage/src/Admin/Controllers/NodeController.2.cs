@@ -30,7 +30,7 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
     /// </summary>
     public partial class NodeController : AdminTreeSubordinateController<Node, NodeLogic>
     {
-        [AdminAuthorizeAttribute(ArticleOperationPurviewType.Edit)]
+        [AdminAuthorizeAttribute("Edit")]
         [NotSiteConstraintDataPurview]
         [HttpGet]
         public ActionResult CreateNode(int parentId, int? addType, int? limitLevel)
@@ -98,7 +98,7 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
         [ModifyAction]
         [HttpPost]
         [ValidateAntiForgeryToken]
-        [AdminAuthorizeAttribute(ArticleOperationPurviewType.Edit)]
+        [AdminAuthorizeAttribute("Edit")]
         [NotSiteConstraintDataPurview]
         public ActionResult SaveNode(Node node, int? parentId, int nodeType, int? addType, int? limitLevel)
         {
@@ -244,7 +244,7 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
             return CreateSuccessMessage(model);
         }
 
-        [AdminAuthorizeAttribute(ArticleOperationPurviewType.Edit)]
+        [AdminAuthorizeAttribute("Edit")]
         [HttpGet]
         public override ActionResult Modify(int id)
         {

@@ -88,7 +88,7 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
 
         #region 修改节点类型
 
-        [AdminAuthorize(AdminPermission.Edit), HttpGet]
+        [AdminAuthorize("Edit"), HttpGet]
         public ActionResult ChangeNodeType(Int32 id)
         {
             var node = Logic.GetEntity(c => c.NodeId == id);
@@ -98,7 +98,7 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
 
         #region 编辑获取节点数据
 
-        [AdminAuthorize(AdminPermission.Edit), HttpGet]
+        [AdminAuthorize("Edit"), HttpGet]
         public ActionResult NodeTypeModify(Int32 nodeId, NodeType nodeType)
         {
             ViewBag.EditState = EditState.Modify;
@@ -165,7 +165,7 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
             return View(node);
         }
 
-        [HttpPost, ValidateAntiForgeryToken, AdminAuthorize(AdminPermission.Edit)]
+        [HttpPost, ValidateAntiForgeryToken, AdminAuthorize("Edit")]
         public ActionResult NodeTypeModify(Node node)
         {
             var nodeBeforeModify = Logic.GetEntity(node.NodeId);

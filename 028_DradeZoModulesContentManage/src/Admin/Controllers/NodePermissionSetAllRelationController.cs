@@ -15,7 +15,7 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
     /// 节点权限组权限配置
     /// </summary>
     [LicensedModule("ContentManage")]
-    [AdminAuthorize(ConstPower.MenuName.Node, "NodePurviewManage")]
+    [AdminAuthorize("Node", "NodePurviewManage")]
     [Area("ContentManage")]
     public class NodePermissionSetAllRelationController : AdminSubordinateController<NodePermissionSetAllRelation, NodePermissionSetAllRelationLogic>
     {
@@ -44,7 +44,7 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
 
             // Only permission sets that grant Manage over base content in content management are
             // offered as administrators.
-            var sitePermissionIds = siteProvider.GetSitePermissionSetIds(ConstPower.ModeName.ContentManage, ConstPower.GroupName.BaseContent, ConstPower.AuthorityCategory.Manage);
+            var sitePermissionIds = siteProvider.GetSitePermissionSetIds("ContentManage", "BaseContent", "Manage");
             var administrator = managerProvider.InjectAdministratorData(sitePermissionIds, SuperordinateId);
             ViewData["Administrator"] = administrator;
 

@@ -19,8 +19,8 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
     /// <summary>
     /// Settings page for one site's content options, looked up by the superordinate site id.
     /// </summary>
-    [LicensedModule(ModuleSD.ContentManage)]
-    [Area(ModuleSD.ContentManage)]
+    [LicensedModule("ContentManage")]
+    [Area("ContentManage")]
     public class SiteContentManageConfigController : AdminSubordinateController<SiteContentManageConfig, SiteContentManageConfigLogic>
     {
         private readonly SiteLogic siteLogic;

@@ -15,8 +15,8 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
     /// Shares articles with the data hub. Listing, sharing and indexing all come from the base
     /// controller. This class only fixes the entity, view model and logic types.
     /// </summary>
-    [LicensedModule(ModuleSD.ContentManage)]
-    [Area(ModuleSD.ContentManage)]
+    [LicensedModule("ContentManage")]
+    [Area("ContentManage")]
     public class SiteDataCenterArticleController : BaseSiteDataCenterController<Article, ShareArticleViewModel, ArticleLogic>
     {
 

@@ -15,8 +15,8 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
     /// Shares general content with the data hub. All behaviour comes from the base controller. This
     /// class only binds Content, its view model and ContentLogic.
     /// </summary>
-    [LicensedModule(ModuleSD.ContentManage)]
-    [Area(ModuleSD.ContentManage)]
+    [LicensedModule("ContentManage")]
+    [Area("ContentManage")]
     public class SiteDataCenterContentController : BaseSiteDataCenterController<Content, ShareContentViewModel, ContentLogic>
     {
 

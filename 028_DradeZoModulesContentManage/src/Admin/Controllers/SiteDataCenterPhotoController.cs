@@ -17,8 +17,8 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
     /// Shares photos with the data hub. All listing, sharing and indexing is inherited. This class
     /// only binds Photo, SharePhotoViewModel and PhotoLogic.
     /// </summary>
-    [LicensedModule(ModuleSD.ContentManage)]
-    [Area(ModuleSD.ContentManage)]
+    [LicensedModule("ContentManage")]
+    [Area("ContentManage")]
     public class SiteDataCenterPhotoController : BaseSiteDataCenterController<Photo, SharePhotoViewModel, PhotoLogic>
     {
 

@@ -15,8 +15,8 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
     /// Shares videos with the data hub. Behaviour is inherited from the base controller. This class
     /// only binds Video, ShareVideoViewModel and VideoLogic.
     /// </summary>
-    [LicensedModule(ModuleSD.ContentManage)]
-    [Area(ModuleSD.ContentManage)]
+    [LicensedModule("ContentManage")]
+    [Area("ContentManage")]
     public class SiteDataCenterVideoController : BaseSiteDataCenterController<Video, ShareVideoViewModel, VideoLogic>
     {
 

@@ -68,7 +68,7 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
         /// on this id.
         /// </summary>
         [HttpGet]
-        [AdminAuthorize(DradeZoKeys.Manager.BaseContent, DradeZoKeys.Manager.Manage)]
+        [AdminAuthorize("BaseContent", "Manage")]
         public override ActionResult HistoryList(int id)
         {
             var ids = new List<int>();
@@ -83,7 +83,7 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
             switch (modeldata.Status)
             {
                 case Status.Deleted:
-                    if (!purviewHelper.SiteAuthorize(DradeZoKeys.Manager.ContentManage, DradeZoKeys.Manager.BaseContent, DradeZoKeys.Manager.DeletedList))
+                    if (!purviewHelper.SiteAuthorize("ContentManage", "BaseContent", "DeletedList"))
                     {
                         return Error(NodePermissionErrorMessage);
                     }
@@ -95,7 +95,7 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
                 case Status.NotApprove:
                     if (pagesourcetype == workbenchsourcevalue)
                     {
-                        if (!nodeInformationPermissionHelper.AuthorizeByContentIds<Video>(ids, DradeZoKeys.NodePermission.History))
+                        if (!nodeInformationPermissionHelper.AuthorizeByContentIds<Video>(ids, "History"))
                         {
                             return Error(NodePermissionErrorMessage);
                         }
@@ -103,7 +103,7 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
                     }
                     else
                     {
-                        if (purviewHelper.SiteAuthorize(DradeZoKeys.Manager.ContentManage, DradeZoKeys.Manager.BaseContent, DradeZoKeys.Manager.NotApproveList))
+                        if (purviewHelper.SiteAuthorize("ContentManage", "BaseContent", "NotApproveList"))
                         {
                             var managelisttype = Request.Get("managelisttype");
                             if (string.IsNullOrEmpty(managelisttype) || managelisttype != "ContentRejection")
@@ -112,14 +112,14 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
                             }
 
                         }
-                        else if (!nodeInformationPermissionHelper.AuthorizeByContentIds<Video>(ids, DradeZoKeys.NodePermission.History))
+                        else if (!nodeInformationPermissionHelper.AuthorizeByContentIds<Video>(ids, "History"))
                         {
                             return Error(NodePermissionErrorMessage);
                         }
                         break;
                     }
                 default:
-                    if (!nodeInformationPermissionHelper.AuthorizeByContentIds<Video>(ids, DradeZoKeys.NodePermission.History))
+                    if (!nodeInformationPermissionHelper.AuthorizeByContentIds<Video>(ids, "History"))
                     {
                         return Error(NodePermissionErrorMessage);
                     }
@@ -184,7 +184,7 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
 
                 // If the user id has no user, the member module name is shown, or an empty string
                 // if that name is null.
-                var userNickName = user != null ? user.NickName : DynamicSettingModelProperty.ModuleDisplayName(DradeZoKeys.Module.UserManage, "会员") ?? "";
+                var userNickName = user != null ? user.NickName : DynamicSettingModelProperty.ModuleDisplayName("UserManage", "会员") ?? "";
                 ViewBag.BeginText = userNickName + " 于 " + createtime + addState;
             }
             else
@@ -202,35 +202,35 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
                     // OldData must also carry Status, step status and IsNotApprove, or parsing
                     // throws.
                     var historyDetailsData = JsonConvert.DeserializeObject<Dictionary<string, Dictionary<string, object>>>(historyData.Details);
-                    var newData = historyDetailsData[DradeZoKeys.VersionKey.NewData];
-                    var oldData = historyDetailsData[DradeZoKeys.VersionKey.OldData];
+                    var newData = historyDetailsData["NewData"];
+                    var oldData = historyDetailsData["OldData"];
                         //判断历史中是否有包含的信息
-                    if (newData.ContainsKey(DradeZoKeys.RequestKey.AuditProcessStepStatus))
+                    if (newData.ContainsKey("AuditProcessStepStatus"))
                     {
                         //这里不要显示出“审核步骤状态”字段只要显示出ToolTip文本即可
                         var newStatusDisplayText = auditProcessStepLogic.GetAuditProcessStepStatusDisplayText(node.AuditProcessId.Value,
-                            (Status)Enum.Parse(typeof(Status), newData[DradeZoKeys.RequestKey.Status].ToString()),
-                            int.Parse(newData[DradeZoKeys.RequestKey.AuditProcessStepStatus].ToString()),
-                            (bool)newData[DradeZoKeys.RequestKey.IsNotApprove]);
+                            (Status)Enum.Parse(typeof(Status), newData["Status"].ToString()),
+                            int.Parse(newData["AuditProcessStepStatus"].ToString()),
+                            (bool)newData["IsNotApprove"]);
                         // The raw step fields are dropped so the view shows only the display text.
-                        newData.Remove(DradeZoKeys.RequestKey.AuditProcessStepStatus);
-                        newData.Remove(DradeZoKeys.RequestKey.IsNotApprove);
+                        newData.Remove("AuditProcessStepStatus");
+                        newData.Remove("IsNotApprove");
                         // A stored non-empty display text wins. The computed text fills in only
                         // when that key is missing, null or empty.
-                        if (!(newData.ContainsKey(DradeZoKeys.RequestKey.AuditProcessStepStatusDisplayText) && newData[DradeZoKeys.RequestKey.AuditProcessStepStatusDisplayText] != null) || string.IsNullOrEmpty(newData[DradeZoKeys.RequestKey.AuditProcessStepStatusDisplayText].ToString()))
+                        if (!(newData.ContainsKey("AuditProcessStepStatusDisplayText") && newData["AuditProcessStepStatusDisplayText"] != null) || string.IsNullOrEmpty(newData["AuditProcessStepStatusDisplayText"].ToString()))
                         {
-                            newData[DradeZoKeys.RequestKey.AuditProcessStepStatusDisplayText] = newStatusDisplayText;
+                            newData["AuditProcessStepStatusDisplayText"] = newStatusDisplayText;
                         }
 
                         var oldStatusDisplayText = auditProcessStepLogic.GetAuditProcessStepStatusDisplayText(node.AuditProcessId.Value,
-                           (Status)Enum.Parse(typeof(Status), oldData[DradeZoKeys.RequestKey.Status].ToString()),
-                           int.Parse(oldData[DradeZoKeys.RequestKey.AuditProcessStepStatus].ToString()),
-                           (bool)oldData[DradeZoKeys.RequestKey.IsNotApprove]);
-                        oldData.Remove(DradeZoKeys.RequestKey.AuditProcessStepStatus);
-                        oldData.Remove(DradeZoKeys.RequestKey.IsNotApprove);
-                        if (!(oldData.ContainsKey(DradeZoKeys.RequestKey.AuditProcessStepStatusDisplayText) && oldData[DradeZoKeys.RequestKey.AuditProcessStepStatusDisplayText] != null) || string.IsNullOrEmpty(oldData[DradeZoKeys.RequestKey.AuditProcessStepStatusDisplayText].ToString()))
+                           (Status)Enum.Parse(typeof(Status), oldData["Status"].ToString()),
+                           int.Parse(oldData["AuditProcessStepStatus"].ToString()),
+                           (bool)oldData["IsNotApprove"]);
+                        oldData.Remove("AuditProcessStepStatus");
+                        oldData.Remove("IsNotApprove");
+                        if (!(oldData.ContainsKey("AuditProcessStepStatusDisplayText") && oldData["AuditProcessStepStatusDisplayText"] != null) || string.IsNullOrEmpty(oldData["AuditProcessStepStatusDisplayText"].ToString()))
                         {
-                            oldData[DradeZoKeys.RequestKey.AuditProcessStepStatusDisplayText] = oldStatusDisplayText;
+                            oldData["AuditProcessStepStatusDisplayText"] = oldStatusDisplayText;
                         }
 
                         // The details are written back so the view reads the rewritten text.
