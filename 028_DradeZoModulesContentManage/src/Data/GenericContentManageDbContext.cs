@@ -1,4 +1,9 @@
 using Microsoft.EntityFrameworkCore;
+using Microsoft.EntityFrameworkCore.Metadata.Builders;
+using Newtonsoft.Json;
+using DradeZo.Foundation.EChart;
+using DradeZo.Foundation.Search;
+using DradeZo.Foundation.WebChart;
 using Microsoft.Extensions.Configuration;
 using DradeZo.Foundation.Data;
 using DradeZo.Foundation.Data.Entity.EntityConfiguration;
@@ -524,6 +529,16 @@ namespace DradeZo.Modules.ContentManage.Data
         {
             public ContentManageStatisticConfiguration()
             {
+            }
+
+            /// <summary>
+            /// 图表配置、筛选条件与系列以 JSON 文本保存
+            /// </summary>
+            public void Configure(EntityTypeBuilder<ContentManageStatistic> builder)
+            {
+                builder.Property(s => s.Option).HasConversion(o => JsonConvert.SerializeObject(o), s => JsonConvert.DeserializeObject<Option>(s) ?? new Option());
+                builder.Property(s => s.SearchConstraint).HasConversion(c => c.Serialized, s => SearchConstraint.Create(s));
+                builder.Property(s => s.SeriesConstraint).HasConversion(c => c.Serialized, s => SeriesConstraint.Create(s));
             }
         }
     }

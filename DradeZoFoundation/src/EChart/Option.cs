@@ -17,6 +17,9 @@ namespace DradeZo.Foundation.EChart
         [JsonProperty("toolbox", NullValueHandling = NullValueHandling.Ignore)]
         public Toolbox Toolbox { get; set; }
 
+        [JsonProperty("grid", NullValueHandling = NullValueHandling.Ignore)]
+        public Grid Grid { get; set; }
+
         [JsonProperty("animation")]
         public bool Animation { get; set; }
 
@@ -31,5 +34,19 @@ namespace DradeZo.Foundation.EChart
 
         [JsonProperty("series", NullValueHandling = NullValueHandling.Ignore)]
         public List<object> Series { get; set; }
+
+        /// <summary>
+        /// 新图表的默认配置：显示标题、提示框与工具栏，绘图区含坐标轴标签
+        /// </summary>
+        public static Option InitOption()
+        {
+            return new Option
+            {
+                Title = new Title { Show = true },
+                Tooltip = new Tooltip { Show = true, Trigger = "axis" },
+                Toolbox = new Toolbox { Show = true, Feature = new Feature() },
+                Grid = new Grid()
+            };
+        }
     }
 }

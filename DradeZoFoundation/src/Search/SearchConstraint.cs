@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using Newtonsoft.Json;
 
 namespace DradeZo.Foundation.Search
 {
@@ -12,5 +13,19 @@ namespace DradeZo.Foundation.Search
         public List<ConstraintRule> Rules { get; set; } = new List<ConstraintRule>();
 
         public List<SearchConstraint> Groups { get; set; } = new List<SearchConstraint>();
+
+        /// <summary>
+        /// 序列化后的文本（JSON）
+        /// </summary>
+        [JsonIgnore]
+        public string Serialized => JsonConvert.SerializeObject(this);
+
+        /// <summary>
+        /// 由序列化的文本还原；为空时没有条件
+        /// </summary>
+        public static SearchConstraint Create(string serialized)
+        {
+            return string.IsNullOrWhiteSpace(serialized) ? new SearchConstraint() : JsonConvert.DeserializeObject<SearchConstraint>(serialized) ?? new SearchConstraint();
+        }
     }
 }
