@@ -272,7 +272,7 @@ namespace DradeZo.Modules.ContentManage.Api
         public IActionResult MyCommentList(int siteId, int outputCount, int pageId = 1, string orderBy = "CreateTime desc", string title = "")
         {
             var userId = WeixinMiniProgramContext.Current.User.Id;
-            var comments = articleCommentService.MyCommentList(outputCount, pageId, userId, siteId, orderBy, title);
+            var comments = articleCommentService.GetMyCommentList(outputCount, pageId, userId, siteId, orderBy, title);
 
             var totalItemCount = comments.TotalItemCount;
             var pageCount = comments.PageCount;

@@ -43,6 +43,22 @@ namespace DradeZo.Foundation.Mvc
             return new MessageResult(MessageType.Error, message, detailsMessage, url, false);
         }
 
+        /// <summary>
+        /// 成功或失败的提示，带详细说明，之后转到 url
+        /// </summary>
+        protected MessageResult Message(bool success, string message, string detailsMessage, string url)
+        {
+            return new MessageResult(success ? MessageType.Success : MessageType.Error, message, detailsMessage, url, success);
+        }
+
+        /// <summary>
+        /// 由页面执行的脚本
+        /// </summary>
+        protected ContentResult JavaScript(string script)
+        {
+            return Content(script, "text/javascript; charset=utf-8");
+        }
+
         protected ErrorResult Error(string message)
         {
             return new ErrorResult(message);

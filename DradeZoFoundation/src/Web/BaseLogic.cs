@@ -3,7 +3,9 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Linq.Expressions;
 using DradeZo.Foundation.Data;
+using DradeZo.Foundation.Compatible;
 using DradeZo.Foundation.Search;
+using Microsoft.AspNetCore.Routing;
 using Microsoft.AspNetCore.Mvc.Rendering;
 
 namespace DradeZo.Foundation.Web
@@ -75,9 +77,34 @@ namespace DradeZo.Foundation.Web
             return Repository.GetPagedList(searchParameters, where);
         }
 
-        public virtual IPagedList<TModel> GetPagedList(int pageIndex, int pageSize, Expression<Func<TModel, bool>> where, string orderBy)
+        /// <summary>
+        /// 第 pageIndex 页（每页 outputCount 条）
+        /// </summary>
+        public virtual IPagedList<TModel> GetPagedList(int outputCount, int pageIndex, Expression<Func<TModel, bool>> where, string orderBy)
         {
-            return Repository.GetPagedList(pageIndex, pageSize, where, orderBy);
+            return Repository.GetPagedList(pageIndex, outputCount, where, orderBy);
+        }
+
+        /// <summary>
+        /// 按条件和排序取前 outputCount 条
+        /// </summary>
+        public virtual IList<TModel> GetList(int outputCount, Expression<Func<TModel, bool>> where, string orderBy)
+        {
+            return Repository.GetMany(where, orderBy).Take(outputCount).ToList();
+        }
+
+        /// <summary>
+        /// 当前请求的页码：查询参数 pageid，其次路由值 pageid，都没有时为 1
+        /// </summary>
+        public int GetIndex()
+        {
+            var context = HttpContextTemp.Current;
+            var pageId = context?.Request.Query["pageid"].ToString();
+            if (string.IsNullOrEmpty(pageId))
+            {
+                pageId = context?.GetRouteData().Values["pageid"]?.ToString();
+            }
+            return int.TryParse(pageId, out var index) && index > 0 ? index : 1;
         }
 
         public virtual bool Exists(Expression<Func<TModel, bool>> where)

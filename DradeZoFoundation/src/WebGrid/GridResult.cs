@@ -3,10 +3,10 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
 using DradeZo.Foundation.Data;
-using DradeZo.Foundation.WebGrid;
+using DradeZo.Foundation.Mvc;
 using Microsoft.AspNetCore.Mvc;
 
-namespace DradeZo.Foundation.Mvc
+namespace DradeZo.Foundation.WebGrid
 {
     /// <summary>
     /// 表格数据：一页的行及分页信息，以 JSON（rows、page、total、records、purviews、rowPurviews）返回
