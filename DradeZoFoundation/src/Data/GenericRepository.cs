@@ -194,6 +194,11 @@ namespace DradeZo.Foundation.Data
             return new PagedList<TEntity>((where == null ? DbSet : DbSet.Where(where)).OrderByDescending(orderByDescending), pageIndex, pageSize);
         }
 
+        public virtual IPagedList<TEntity> GetPagedList(int pageIndex, int pageSize, Expression<Func<TEntity, bool>> where, IOrderByExpression<TEntity> orderBy)
+        {
+            return new PagedList<TEntity>(orderBy.ApplyOrderBy(where == null ? DbSet : DbSet.Where(where)), pageIndex, pageSize);
+        }
+
         public virtual bool Exists(Expression<Func<TEntity, bool>> where)
         {
             return where == null ? DbSet.Any() : DbSet.Any(where);

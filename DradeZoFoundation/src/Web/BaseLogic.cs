@@ -86,6 +86,14 @@ namespace DradeZo.Foundation.Web
         }
 
         /// <summary>
+        /// 当前请求页码（<see cref="GetIndex"/>）的一页（每页 outputCount 条）
+        /// </summary>
+        public virtual IPagedList<TModel> GetPagedList(int outputCount, Expression<Func<TModel, bool>> where, IOrderByExpression<TModel> orderBy)
+        {
+            return new PagedList<TModel>(orderBy.ApplyOrderBy(where == null ? Repository.GetAll() : Repository.GetMany(where)), GetIndex(), outputCount);
+        }
+
+        /// <summary>
         /// 按条件和排序取前 outputCount 条
         /// </summary>
         public virtual IList<TModel> GetList(int outputCount, Expression<Func<TModel, bool>> where, string orderBy)

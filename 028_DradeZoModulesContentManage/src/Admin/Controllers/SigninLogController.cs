@@ -100,7 +100,7 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
             {
                 // The section check applies only to a saved article; requests keyed by Guid alone
                 // are not checked against a section.
-                if (!nodeInformationPermissionHelper.AuthorizeByContentId<Article>(contentId, Purview.Edit))
+                if (!nodeInformationPermissionHelper.AuthorizeByContentId<Article>(contentId, "Edit"))
                 {
                     return ErrorMessage("当前请求未授权！");
                 }
@@ -198,7 +198,7 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
             if (val != null && val.ContentId.HasValue)
             {
                 //检查编辑内容时是否有当前节点的相应权限
-                if (!nodeInformationPermissionHelper.AuthorizeByContentId<Article>(val.ContentId.Value, Purview.Edit))
+                if (!nodeInformationPermissionHelper.AuthorizeByContentId<Article>(val.ContentId.Value, "Edit"))
                 {
                     return ErrorMessage("当前请求未授权！");
                 }
@@ -229,7 +229,7 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
                 // Guid add nothing, and an empty selection skips the check.
                 var passList = list.Where(pi => pi.ContentId != null).Select(v => v.ContentId.Value).ToList();
                 //检查编辑内容时是否有当前节点的相应权限
-                if (!nodeInformationPermissionHelper.AuthorizeByContentIds<Article>(passList, Purview.Edit))
+                if (!nodeInformationPermissionHelper.AuthorizeByContentIds<Article>(passList, "Edit"))
                 {
                     return ErrorMessage("当前请求未授权！");
                 }
@@ -267,7 +267,7 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
                 // run against 0.
                 int.TryParse(contentId, out articleId);
                 //检查编辑内容时是否有当前节点的相应权限
-                if (!nodeInformationPermissionHelper.AuthorizeByContentId<Article>(articleId, Purview.Edit))
+                if (!nodeInformationPermissionHelper.AuthorizeByContentId<Article>(articleId, "Edit"))
                 {
                     return ErrorMessage("当前请求未授权！");
                 }
@@ -305,7 +305,7 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
 
             if (contentId > 0)
             {
-                if (!nodeInformationPermissionHelper.AuthorizeByContentId<Article>(contentId, Purview.Edit))
+                if (!nodeInformationPermissionHelper.AuthorizeByContentId<Article>(contentId, "Edit"))
                 {
                     // An unauthorized request gets an empty string, not a JSON list.
                     return string.Empty;
@@ -335,7 +335,7 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
         {
             if (contentId > 0)
             {
-                if (!nodeInformationPermissionHelper.AuthorizeByContentId<Article>(contentId, Purview.Edit))
+                if (!nodeInformationPermissionHelper.AuthorizeByContentId<Article>(contentId, "Edit"))
                 {
                     return ErrorMessage("当前请求未授权！");
                 }
@@ -361,7 +361,7 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
         {
             if (contentId > 0)
             {
-                if (!nodeInformationPermissionHelper.AuthorizeByContentId<Article>(contentId, Purview.Edit))
+                if (!nodeInformationPermissionHelper.AuthorizeByContentId<Article>(contentId, "Edit"))
                 {
                     return ErrorMessage("当前请求未授权！");
                 }
@@ -385,7 +385,7 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
         {
             if (contentId > 0)
             {
-                if (!nodeInformationPermissionHelper.AuthorizeByContentId<Article>(contentId, Purview.Edit))
+                if (!nodeInformationPermissionHelper.AuthorizeByContentId<Article>(contentId, "Edit"))
                 {
                     return ErrorMessage("当前请求未授权！");
                 }
@@ -422,7 +422,7 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
             int.TryParse(Request.Get("ContentId"), out var listContentId);
             if (listContentId > 0)
             {
-                if (!nodeInformationPermissionHelper.AuthorizeByContentId<Article>(listContentId, Purview.Edit))
+                if (!nodeInformationPermissionHelper.AuthorizeByContentId<Article>(listContentId, "Edit"))
                 {
                     return ErrorMessage("当前请求未授权！");
                 }
