@@ -22,6 +22,7 @@ using System.Linq;
 using System.Collections.Generic;
 using DradeZo.Modules.ContentManage.Serivces;
 using DradeZo.Foundation.Security.Services;
+using DradeZo.Foundation.Power;
 
 namespace DradeZo.Modules.ContentManage.Controllers
 {

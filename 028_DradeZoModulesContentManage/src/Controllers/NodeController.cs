@@ -17,6 +17,7 @@ using DradeZo.Modules.ContentManage.Models;
 using DradeZo.Modules.ContentManage.Route;
 using DradeZo.Modules.ContentManage.Services;
 using DradeZo.Modules.ContentManage.ViewModel;
+using DradeZo.Foundation.Power;
 
 namespace DradeZo.Modules.ContentManage.Controllers
 {

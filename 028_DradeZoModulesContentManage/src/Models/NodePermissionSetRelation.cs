@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.ComponentModel.DataAnnotations;
+using DradeZo.Modules.Common.Models;
 
 namespace DradeZo.Modules.ContentManage.Models
 {

@@ -1,3 +1,4 @@
+using System.Linq;
 using DradeZo.Foundation.Data;
 
 namespace DradeZo.Foundation.Web
@@ -12,5 +13,10 @@ namespace DradeZo.Foundation.Web
         public BaseService(TRepository repository) : base(repository)
         {
         }
+
+        /// <summary>
+        /// 实体集合（查询）
+        /// </summary>
+        protected IQueryable<TModel> DbSet => Repository.DbSet;
     }
 }

@@ -10,6 +10,7 @@ using DradeZo.Foundation.Utilities;
 using DradeZo.Foundation.Web;
 using DradeZo.Foundation.WebGrid;
 using DradeZo.Modules.ContentManage.Models;
+using DradeZo.Foundation.Mail;
 
 namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
 {

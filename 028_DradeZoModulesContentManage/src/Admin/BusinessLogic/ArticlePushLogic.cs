@@ -45,6 +45,7 @@ using DradeZo.Foundation.WebGrid;
 using DradeZo.Foundation.Search;
 using DradeZo.Foundation.Power;
 using DradeZo.Foundation.Html;
+using DradeZo.Modules.Common.Admin.BusinessLogic;
 using static DradeZo.Modules.ContentManage.Admin.ViewModels.PushTargetInfoModel;
 
 namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic

@@ -4,6 +4,7 @@ using DradeZo.Foundation.Abstractions;
 using DradeZo.Foundation.Provider;
 using DradeZo.Foundation.Utilities;
 using DradeZo.Modules.ContentManage.Models;
+using DradeZo.Modules.Common.Models;
 
 namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic;
 

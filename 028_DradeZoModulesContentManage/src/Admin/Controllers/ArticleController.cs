@@ -49,6 +49,7 @@ using System.IO;
 using System.Linq;
 using System.Linq.Expressions;
 using System.Text;
+using DradeZo.Modules.Administration.Admin.BusinessLogic;
 namespace DradeZo.Modules.ContentManage.Admin.Controllers
 {
     /// <summary>

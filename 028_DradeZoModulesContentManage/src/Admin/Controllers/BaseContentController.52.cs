@@ -16,6 +16,7 @@ using DradeZo.Foundation.Mvc;
 using DradeZo.Foundation.Principal;
 using DradeZo.Foundation.Security;
 using DradeZo.Foundation.Web;
+using DradeZo.Modules.Common.Models;
 
 namespace DradeZo.Modules.ContentManage.Admin.Controllers
 {

@@ -10,6 +10,7 @@ using DradeZo.Modules.Common.Admin.BusinessLogic;
 using DradeZo.Modules.ContentManage.Admin.BusinessLogic;
 using DradeZo.Modules.ContentManage.Models;
 using System;
+using DradeZo.Modules.Common.Models;
 
 namespace DradeZo.Modules.ContentManage.Admin.Controllers
 {

@@ -15,6 +15,7 @@ using DradeZo.Modules.ContentManage.Admin.ViewModels;
 using DradeZo.Modules.ContentManage.Models;
 using DradeZo.Modules.ContentManage.ViewModel;
 using DradeZo.Modules.DepartmentManage.Admin.BusinessLogic;
+using DradeZo.Modules.Common.Models;
 
 namespace DradeZo.Modules.ContentManage.Admin.Controllers
 {
