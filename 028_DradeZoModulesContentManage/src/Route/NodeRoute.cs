@@ -63,7 +63,7 @@ namespace DradeZo.Modules.ContentManage.Route
             }
             // The page suffix is removed before the node lookup, so every page of a column
             // resolves to the same node.
-            var nodeRouteUrl = Regex.Replace(path, DradeZo.Foundation.Mvc.PowerRouteBase.ReplacePageIdRegex, string.Empty);
+            var nodeRouteUrl = Regex.Replace(path, Business.NodeProvider.ReplacePageIdRegex, string.Empty);
             var entity = httpContext.RequestServices.GetService<NodeLogic>().GetEntity(x => x.SiteId == siteId && (x.NodeRouteUrl == nodeRouteUrl || x.NodeRouteUrl == nodeRouteUrl + "/"));
             if (entity != null)
             {
@@ -78,7 +78,7 @@ namespace DradeZo.Modules.ContentManage.Route
                     {
                         // The node does not use department directories, so the first segment is
                         // part of the node path. The lookup is retried on the original path.
-                        nodeRouteUrl = Regex.Replace(orgurlpath, DradeZo.Foundation.Mvc.PowerRouteBase.ReplacePageIdRegex, string.Empty);
+                        nodeRouteUrl = Regex.Replace(orgurlpath, Business.NodeProvider.ReplacePageIdRegex, string.Empty);
                         entity = httpContext.RequestServices.GetService<NodeLogic>().GetEntity(x => x.SiteId == siteId && (x.NodeRouteUrl == nodeRouteUrl || x.NodeRouteUrl == nodeRouteUrl + "/"));
                         if (entity == null)
                         {

@@ -43,7 +43,7 @@ namespace DradeZo.Modules.ContentManage.Route
                 // Removes the page suffix and every occurrence of the prefix followed by "/". For
                 // example, with prefix "zt", "zt/summer" looks up "summer", as long as the page
                 // pattern removes nothing.
-                var specialRouteUrl = Regex.Replace(path, DradeZo.Foundation.Mvc.PowerRouteBase.ReplacePageIdRegex, string.Empty).Replace(specialRoutePrefix.ToLower() + "/", string.Empty);
+                var specialRouteUrl = Regex.Replace(path, Business.NodeProvider.ReplacePageIdRegex, string.Empty).Replace(specialRoutePrefix.ToLower() + "/", string.Empty);
                 var special = httpContext.RequestServices.GetService<SpecialLogic>().GetEntity(x => x.SiteId == siteId && x.SpecialRouteUrl == specialRouteUrl);
                 if (special != null)
                 {

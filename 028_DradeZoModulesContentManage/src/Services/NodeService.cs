@@ -4,6 +4,7 @@ using System.Linq;
 using System.Linq.Expressions;
 using DradeZo.Foundation.Data;
 using DradeZo.Foundation.EntityFrameworkCore;
+using Microsoft.EntityFrameworkCore;
 using DradeZo.Foundation.Principal;
 using DradeZo.Foundation.Web;
 using DradeZo.Foundation.Utilities;
@@ -1309,7 +1310,7 @@ namespace DradeZo.Modules.ContentManage.Services
                     from content in contentDb
                     where content.NodeId == node.NodeId
                           //最近更新内容的计算方式：今天减去最近发布时间是否小于设定的天数
-                          && DbFunctionsExtensions.DateDiffDay(EFX.Functions, content.PublishTime, DateTime.Today) < node.NodeUpdateCycle.CycleDays
+                          && SqlServerDbFunctionsExtensions.DateDiffDay(EF.Functions, content.PublishTime, DateTime.Today) < node.NodeUpdateCycle.CycleDays
                     select new { node, content })
                 .ToList()
                 .GroupBy(s => s.node.NodeId)

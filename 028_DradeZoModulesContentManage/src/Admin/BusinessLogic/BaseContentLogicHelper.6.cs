@@ -302,27 +302,27 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
             // to every row with that ContentId.
             switch (model.MoldId)
             {
-                case ((int)Mold.Article):
+                case ((int)MoldType.Article):
                     articleLogic.BatchUpdate(m => m.ContentId == model.ContentId,
                         m => new Article() { RelationCount = relationCount });
                     break;
-                case ((int)Mold.Photo):
+                case ((int)MoldType.Photo):
                     photoLogic.BatchUpdate(m => m.ContentId == model.ContentId,
                         m => new Photo() { RelationCount = relationCount });
                     break;
-                case ((int)Mold.Video):
+                case ((int)MoldType.Video):
                     videoLogic.BatchUpdate(m => m.ContentId == model.ContentId,
                         m => new Video() { RelationCount = relationCount });
                     break;
-                case ((int)Mold.Content):
+                case ((int)MoldType.Content):
                     this.contentLogic.BatchUpdate(m => m.ContentId == model.ContentId,
                         m => new Content() { RelationCount = relationCount });
                     break;
-                case ((int)Mold.PublicInformation):
+                case ((int)MoldType.PublicInformation):
                     publicInformationLogic.BatchUpdate(m => m.ContentId == model.ContentId,
                         m => new PublicInformation() { RelationCount = relationCount });
                     break;
-                case ((int)Mold.Archive):
+                case ((int)MoldType.Archive):
                     archiveLogic.BatchUpdate(m => m.ContentId == model.ContentId,
                         m => new Archive() { RelationCount = relationCount });
                     break;

@@ -163,14 +163,14 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
             return WarningMessage("修改" + displayName + "成功，部分外链图片下载失败，图片保留原地址！", DownloadImageExceptionMessage, retrunUrl, autoRedirect: false);
         }
 
-        private dynamic ConvertMoldList(IEnumerable<Mold> moldList)
+        private dynamic ConvertMoldList(IEnumerable<ContentMold> moldList)
         {
             // Null list gives null; otherwise Text/Value pairs with the id as a string.
             if (moldList != null)
             {
                 var list = moldList.Select(x => new
                 {
-                    Text = x.Name,
+                    Text = x.MoldName,
                     Value = x.MoldId.ToString()
                 }).ToList();
                 return list;

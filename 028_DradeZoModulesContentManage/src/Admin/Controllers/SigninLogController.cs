@@ -16,6 +16,7 @@ using DradeZo.Modules.ContentManage.Admin.BusinessLogic;
 using DradeZo.Modules.ContentManage.Models;
 using DradeZo.Foundation.Compatible;
 using DradeZo.Foundation.EntityFrameworkCore;
+using Microsoft.EntityFrameworkCore;
 using DradeZo.Modules.ContentManage.Business;
 
 namespace DradeZo.Modules.ContentManage.Admin.Controllers
@@ -502,7 +503,7 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
             // Records created before their article exists carry no ContentId and are removed once
             // DateDiffHour from CreateTime reaches 24, so a row created at 09:00 is deleted by the
             // first Manage view at or after 09:00 the next day.
-            Logic.BatchDelete(pi => (pi.ContentId == null || pi.ContentId == 0) && EFX.Functions.DateDiffHour(pi.CreateTime, nowTime) >= 24);
+            Logic.BatchDelete(pi => (pi.ContentId == null || pi.ContentId == 0) && EF.Functions.DateDiffHour(pi.CreateTime, nowTime) >= 24);
         }
 
     }
