@@ -16,6 +16,7 @@ using DradeZo.Modules.ContentManage.Admin.BusinessLogic;
 using DradeZo.Modules.ContentManage.Models;
 using DradeZo.Foundation.Compatible;
 using DradeZo.Foundation.EntityFrameworkCore;
+using Microsoft.EntityFrameworkCore;
 using DradeZo.Modules.ContentManage.Business;
 
 namespace DradeZo.Modules.ContentManage.Admin.Controllers
@@ -100,7 +101,7 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
             {
                 // The section check applies only to a saved article; requests keyed by Guid alone
                 // are not checked against a section.
-                if (!nodeInformationPermissionHelper.AuthorizeByContentId<Article>(contentId, Purview.Edit))
+                if (!nodeInformationPermissionHelper.AuthorizeByContentId<Article>(contentId, "Edit"))
                 {
                     return ErrorMessage("当前请求未授权！");
                 }
@@ -198,7 +199,7 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
             if (val != null && val.ContentId.HasValue)
             {
                 //检查编辑内容时是否有当前节点的相应权限
-                if (!nodeInformationPermissionHelper.AuthorizeByContentId<Article>(val.ContentId.Value, Purview.Edit))
+                if (!nodeInformationPermissionHelper.AuthorizeByContentId<Article>(val.ContentId.Value, "Edit"))
                 {
                     return ErrorMessage("当前请求未授权！");
                 }
@@ -229,7 +230,7 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
                 // Guid add nothing, and an empty selection skips the check.
                 var passList = list.Where(pi => pi.ContentId != null).Select(v => v.ContentId.Value).ToList();
                 //检查编辑内容时是否有当前节点的相应权限
-                if (!nodeInformationPermissionHelper.AuthorizeByContentIds<Article>(passList, Purview.Edit))
+                if (!nodeInformationPermissionHelper.AuthorizeByContentIds<Article>(passList, "Edit"))
                 {
                     return ErrorMessage("当前请求未授权！");
                 }
@@ -267,7 +268,7 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
                 // run against 0.
                 int.TryParse(contentId, out articleId);
                 //检查编辑内容时是否有当前节点的相应权限
-                if (!nodeInformationPermissionHelper.AuthorizeByContentId<Article>(articleId, Purview.Edit))
+                if (!nodeInformationPermissionHelper.AuthorizeByContentId<Article>(articleId, "Edit"))
                 {
                     return ErrorMessage("当前请求未授权！");
                 }
@@ -305,7 +306,7 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
 
             if (contentId > 0)
             {
-                if (!nodeInformationPermissionHelper.AuthorizeByContentId<Article>(contentId, Purview.Edit))
+                if (!nodeInformationPermissionHelper.AuthorizeByContentId<Article>(contentId, "Edit"))
                 {
                     // An unauthorized request gets an empty string, not a JSON list.
                     return string.Empty;
@@ -335,7 +336,7 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
         {
             if (contentId > 0)
             {
-                if (!nodeInformationPermissionHelper.AuthorizeByContentId<Article>(contentId, Purview.Edit))
+                if (!nodeInformationPermissionHelper.AuthorizeByContentId<Article>(contentId, "Edit"))
                 {
                     return ErrorMessage("当前请求未授权！");
                 }
@@ -361,7 +362,7 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
         {
             if (contentId > 0)
             {
-                if (!nodeInformationPermissionHelper.AuthorizeByContentId<Article>(contentId, Purview.Edit))
+                if (!nodeInformationPermissionHelper.AuthorizeByContentId<Article>(contentId, "Edit"))
                 {
                     return ErrorMessage("当前请求未授权！");
                 }
@@ -385,7 +386,7 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
         {
             if (contentId > 0)
             {
-                if (!nodeInformationPermissionHelper.AuthorizeByContentId<Article>(contentId, Purview.Edit))
+                if (!nodeInformationPermissionHelper.AuthorizeByContentId<Article>(contentId, "Edit"))
                 {
                     return ErrorMessage("当前请求未授权！");
                 }
@@ -422,7 +423,7 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
             int.TryParse(Request.Get("ContentId"), out var listContentId);
             if (listContentId > 0)
             {
-                if (!nodeInformationPermissionHelper.AuthorizeByContentId<Article>(listContentId, Purview.Edit))
+                if (!nodeInformationPermissionHelper.AuthorizeByContentId<Article>(listContentId, "Edit"))
                 {
                     return ErrorMessage("当前请求未授权！");
                 }
@@ -502,7 +503,7 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
             // Records created before their article exists carry no ContentId and are removed once
             // DateDiffHour from CreateTime reaches 24, so a row created at 09:00 is deleted by the
             // first Manage view at or after 09:00 the next day.
-            Logic.BatchDelete(pi => (pi.ContentId == null || pi.ContentId == 0) && EFX.Functions.DateDiffHour(pi.CreateTime, nowTime) >= 24);
+            Logic.BatchDelete(pi => (pi.ContentId == null || pi.ContentId == 0) && EF.Functions.DateDiffHour(pi.CreateTime, nowTime) >= 24);
         }
 
     }
