@@ -15,10 +15,6 @@ namespace DradeZo.Foundation.Annotations
         {
         }
 
-        public BooleanAttribute()
-        {
-        }
-
         /// <summary>
         /// trueText 为勾选框旁的说明文字
         /// </summary>

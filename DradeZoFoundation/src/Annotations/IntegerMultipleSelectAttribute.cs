@@ -14,15 +14,6 @@ namespace DradeZo.Foundation.Annotations
         {
             UIType = uiType;
         }
-        /// <summary>
-        /// 界面类型
-        /// </summary>
-        public MultipleSelectUIType UIType { get; set; }
-
-        public IntegerMultipleSelectAttribute(string displayName, MultipleSelectUIType uiType) : base(displayName)
-        {
-            UIType = uiType;
-        }
 
         /// <summary>
         /// 界面类型
