@@ -194,6 +194,14 @@ namespace DradeZo.SiteFactory.DalFactory
         }
 
         /// <summary>
+        /// 生成管理员角色数据层的实例化对象
+        /// </summary>
+        public static IUserRole CreateUserRole()
+        {
+            return new SqlServerDal.UserManage.UserRole();
+        }
+
+        /// <summary>
         /// 生成会员数据层的实例化对象
         /// </summary>
         public static IUsers CreateUsers()
@@ -1217,6 +1225,34 @@ namespace DradeZo.SiteFactory.DalFactory
         public static IWorkManage CreateWorkManage()
         {
             return new SqlServerDal.Work.WorkManage();
+        }
+
+        #endregion
+
+        #region Orders
+
+        /// <summary>
+        /// 生成订单数据层的实例化对象
+        /// </summary>
+        public static IOrder CreateOrder()
+        {
+            return new SqlServerDal.Shop.Order();
+        }
+
+        /// <summary>
+        /// 生成订单操作历史数据层的实例化对象
+        /// </summary>
+        public static IOrderHistory CreateOrderHistory()
+        {
+            return new SqlServerDal.Shop.OrderHistory();
+        }
+
+        /// <summary>
+        /// 生成收货地址数据层的实例化对象
+        /// </summary>
+        public static IAddress CreateAddress()
+        {
+            return new SqlServerDal.Crm.Address();
         }
 
         #endregion

@@ -1,3 +1,5 @@
+using System;
+
 namespace DradeZo.Foundation.Annotations
 {
     /// <summary>
@@ -8,5 +10,10 @@ namespace DradeZo.Foundation.Annotations
         public DateTimeAttribute(string displayName) : base(displayName)
         {
         }
+
+        /// <summary>
+        /// 默认值（Now 为当前时间）
+        /// </summary>
+        public string DefaultValue { get; set; }
     }
 }
