@@ -99,7 +99,7 @@ namespace DradeZo.TemplateEngine
             get
             {
                 // Recomputed on every read, so a changed LabelDir takes effect at once. The result
-                // always ends in a backslash.
+                // always ends in a path separator.
                 _labelPhyLibPath = GetPhyPath(_labelLibPath);
                 return _labelPhyLibPath;
             }
@@ -140,7 +140,7 @@ namespace DradeZo.TemplateEngine
             labelName = labelName.Replace(".", "");
             return LabelPhyLibPath
                    + GetCategory(labelName)
-                   + "\\" + labelName + ".config";
+                   + Path.DirectorySeparatorChar + labelName + ".config";
         }
 
         /// <summary>
@@ -195,14 +195,14 @@ namespace DradeZo.TemplateEngine
             //判断类型
             if (HttpContext.Current != null)
             {
-                // The trailing backslash lets callers append file names directly.
-                phyPath = HttpContext.Current.Server.MapPath("~/" + virtualPath) + "\\";
+                // The trailing path separator lets callers append file names directly.
+                phyPath = HttpContext.Current.Server.MapPath("~/" + virtualPath) + Path.DirectorySeparatorChar;
             }
             else
             {
                 // Outside a request there is no HttpContext, so the path is resolved against the
                 // application base folder.
-                phyPath = AppDomain.CurrentDomain.BaseDirectory + virtualPath + "\\";
+                phyPath = AppDomain.CurrentDomain.BaseDirectory + virtualPath + Path.DirectorySeparatorChar;
             }
             return phyPath;
         }
@@ -346,13 +346,13 @@ namespace DradeZo.TemplateEngine
                         //分类
                     }
                     //避免同名文件覆盖,如果有重名,就为重名文件后面加上ticks
-                    string labelname = File.Exists(pyh + "\\" + label.Name) ? label.Name.Replace(".config", "_" + DateTime.Now.Ticks + ".config") : label.Name;
+                    string labelname = File.Exists(pyh + Path.DirectorySeparatorChar + label.Name) ? label.Name.Replace(".config", "_" + DateTime.Now.Ticks + ".config") : label.Name;
                     // On a name clash, "_" plus the current ticks is inserted, e.g. news.config
                     // becomes news_<ticks>.config. If even that name exists, the file stays in the
                     // root.
-                    if (!File.Exists(pyh + "\\" + labelname))
+                    if (!File.Exists(pyh + Path.DirectorySeparatorChar + labelname))
                     {
-                        label.MoveTo(pyh + "\\" + labelname);
+                        label.MoveTo(pyh + Path.DirectorySeparatorChar + labelname);
                     }
                     #endregion
                 }

@@ -18,6 +18,7 @@ using DradeZo.SiteFactory.ModelControls;
 using DradeZo.SiteFactory.Bll.Templates;
 using DradeZo.SiteFactory.Web.UI;
 using DradeZo.TemplateEngine;
+using DradeZo.TemplateEngine.Model;
 
 namespace DradeZo.SiteFactory.WebSite
 {
@@ -195,7 +196,8 @@ namespace DradeZo.SiteFactory.WebSite
         /// <summary>
         /// Finds the FieldControl of each data row, either directly or inside one of the row's
         /// child controls. The child position found on the first row is cached in r_Index and
-        /// reused for later rows. The scan keeps the last child that holds one.
+        /// reused for later rows. The scan keeps the last child that holds one. The control found is
+        /// then bound to the row's field.
         /// </summary>
         protected void RepModel_OnItemDataBound(object sender, RepeaterItemEventArgs e)
         {
@@ -221,6 +223,7 @@ namespace DradeZo.SiteFactory.WebSite
                     else
                         fieldControl = (FieldControl)controls[r_Index].FindControl("Field");
                 }
+                RepeatItemUtility.ItemDataBind(action, null, fieldControl, (FieldInfo)e.Item.DataItem);
             }
         }
 

@@ -19,7 +19,7 @@ namespace DradeZo.Framework.Controls
         /// <summary>
         /// 会话里存放验证码的键
         /// </summary>
-        internal const string SessionKey = "DradeZo.Framework.Controls.ValidateCode";
+        internal const string SessionKey = "ValidateCodeSession";
 
         public ValidateCode() : base(HtmlTextWriterTag.Img)
         {

@@ -23,6 +23,7 @@ namespace DradeZo.SiteFactory.ExtendedControls
         private static readonly Dictionary<FieldType, string> s_ControlNames = new Dictionary<FieldType, string>
         {
             { FieldType.SingleLine, "TextType" },
+            { FieldType.Char, "TextType" },
             { FieldType.TxtArea, "ContentType" },
             { FieldType.Image, "PictureType" },
             { FieldType.ArticlePicChoose, "PictureType" },

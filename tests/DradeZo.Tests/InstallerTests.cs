@@ -125,10 +125,10 @@ namespace DradeZo.Tests
             html = m_Site.PostBack("Install/Default.aspx", refused, "WzdInstall$DropSqlVersion", "2005",
                 "WzdInstall$TxtConnectionString", InstallerSite.ConnectionString("Fresh"), "WzdInstall$BtnDataBaseNext", "创建数据库");
             Assert.Contains("WzdInstall$TxtAdminPassword", html);
-            var finished = Assert.Throws<WebException>(() => m_Site.PostBack("Install/Default.aspx", html, "WzdInstall$TxtSiteTitle", "新网站",
+            string home = m_Site.PostBack("Install/Default.aspx", html, "WzdInstall$TxtSiteTitle", "新网站",
                 "WzdInstall$TxtSiteUrl", "http://127.0.0.1", "WzdInstall$TxtManageDir", "Admin", "WzdInstall$TxtSiteManageCode", string.Empty,
-                "WzdInstall$TxtAdminName", "boss", "WzdInstall$TxtAdminPassword", "n3w-pass", "WzdInstall$BtnInstall", "完成安装"));
-            Assert.Equal("/", finished.Response.ResponseUri.AbsolutePath);
+                "WzdInstall$TxtAdminName", "boss", "WzdInstall$TxtAdminPassword", "n3w-pass", "WzdInstall$BtnInstall", "完成安装");
+            Assert.Contains("<title>新网站</title>", home);
 
             Assert.Equal(new[] { "2|9|0|0" }, m_Site.Rows("Fresh", "SELECT Major, Minor, Build, Revision FROM PE_Version"));
             string webConfig = m_Site.Read("web.config");

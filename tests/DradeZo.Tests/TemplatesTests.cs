@@ -46,6 +46,73 @@ namespace DradeZo.Tests
         }
 
         [Fact]
+        public void TheHomePage_ShowsTheSiteNameAndTheLatestPassedItemsOfANode()
+        {
+            string html = Get("/");
+            Assert.Contains("<h1>DradeZo SiteFactory</h1>", html);
+            Assert.Contains(">新闻中心</a></h2>", html);
+            Assert.Contains(">新闻25</a> <span>2024-05-25</span>", html);
+            Assert.Contains(">新闻16</a> <span>2024-05-16</span>", html);
+            Assert.DoesNotContain("新闻15<", html);
+            Assert.DoesNotContain("新闻26", html);
+            Assert.True(html.IndexOf("新闻25") < html.IndexOf("新闻24"));
+        }
+
+        [Fact]
+        public void TheCopyFromPage_ListsItsItemsPageByPage()
+        {
+            string second = Get("/ShowCopyFrom.aspx?copyfrom=" + HttpUtility.UrlEncode("新华社") + "&page=2");
+            Assert.Contains("<h1>来源：新华社</h1>", second);
+            Assert.Contains(">新闻5</a> <span>2024-05-05</span>", second);
+            Assert.Contains(">新闻1</a>", second);
+            Assert.DoesNotContain("新闻6<", second);
+            Assert.Contains("共 25 条信息", second);
+            Assert.Contains("<b>2</b>", second);
+        }
+
+        [Fact]
+        public void ModelTemplatesAndContentLabels_AreMadeForACustomModel_AndShowAnItem()
+        {
+            var cookies = new CookieContainer();
+            m_Site.SignIn(cookies, "admin", "secret", "/");
+            SiteFixture.Reply page = m_Site.Send("/Admin/Template/ModelTemplateCreate.aspx", cookies);
+            Assert.Contains("<option value=\"102\">文章二</option>", page.Body);
+            string check = Regex.Match(page.Body, "name=\"([^\"]*CheckBoxButton)\"[^>]*>\\s*</td><td>内容页.html").Groups[1].Value;
+            Assert.Contains("生成<font style='color:red'>文章二_内容页.html</font>成功！", m_Site.PostBack(page, "/Admin/Template/ModelTemplateCreate.aspx", cookies,
+                "LstModels", "102", check, "on", "TBtnBacthCreate", "生成").Body);
+            Assert.Contains("刷新<font style='color:red'>文章二_内容页</font>成功！", m_Site.PostBack("/Admin/Template/ModelTemplateCreate.aspx", cookies,
+                "LstModels", "102", "LBtnBacthCreate", "刷新").Body);
+
+            // The label library is watched: the new category folder is seen once its change arrives.
+            string html = Get("/Article.aspx?id=3");
+            for (int i = 0; i < 50 && html.Contains("[err:"); i++)
+            {
+                System.Threading.Thread.Sleep(100);
+                html = Get("/Article.aspx?id=3");
+            }
+            Assert.Contains("<h2>新闻3</h2>", html);
+            Assert.Contains("<p>作者：记者</p>", html);
+            Assert.Contains("<p>内容：正文3</p>", html);
+        }
+
+        [Fact]
+        public void AVisitorSubmitsTheFormBoundToAWorkCategory_WithTheCodeOfTheCaptcha()
+        {
+            var visitor = new CookieContainer();
+            const string form = "/WebForm.aspx?customformid=103&workcategoryid=1";
+            SiteFixture.Reply page = m_Site.Send(form, visitor);
+            Assert.Contains("事由：", page.Body);
+            m_Site.Send("/Controls/ValidateCodeImage2.aspx", visitor);
+            string code = m_Site.Send("/Code.aspx", visitor).Body;
+            Assert.Equal(4, code.Length);
+            Assert.Contains("验证码错误", m_Site.PostBack(page, form, visitor, "RepModel$ctl00$Field$DradeZo2007$TxtSingleLine", "有事",
+                "RepModel$ctl01$Field$DradeZo2007$TxtSingleLine", "请假", "TxtValCode", "X" + code, "BtnSubmit", "提交").Body);
+            Assert.Contains("提交表单信息成功", m_Site.PostBack(page, form, visitor, "RepModel$ctl00$Field$DradeZo2007$TxtSingleLine", "有事",
+                "RepModel$ctl01$Field$DradeZo2007$TxtSingleLine", "请假", "TxtValCode", code, "BtnSubmit", "提交").Body);
+            Assert.Equal("请假|有事", m_Site.Send("/Code.aspx?work=1", visitor).Body);
+        }
+
+        [Fact]
         public void Labels_TakeTheirParametersAndData_IntoXsltOrLoopTemplates_WithNestedLabelsAndSiteTags()
         {
             string html = Get("/Labels.aspx?id=3");
@@ -174,7 +241,10 @@ namespace DradeZo.Tests
             /// <summary>A template page whose template is the one the front template list gives for its file name.</summary>
             const string Page = "<%@ Page Language=\"C#\" Inherits=\"DradeZo.SiteFactory.WebSite.ShowCopyFromList\" %>";
 
-            public Site() : base("Labels.aspx", Page, "WrongLabels.aspx", Page, "Fields.aspx", Page, "AjaxLabel.aspx", Page,
+            public Site() : base("Labels.aspx", Page, "WrongLabels.aspx", Page, "Fields.aspx", Page, "AjaxLabel.aspx", Page, "Article.aspx", Page,
+                "Code.aspx", "<%@ Page Language=\"C#\" %><%@ Import Namespace=\"System.Data.SqlClient\" %><% if (Request.QueryString[\"work\"] == null) { Response.Write(Session[\"ValidateCodeSession\"]); } else { "
+                    + "using (var conn = new SqlConnection(ConfigurationManager.ConnectionStrings[\"Connection String\"].ConnectionString)) { conn.Open(); "
+                    + "Response.Write(new SqlCommand(\"SELECT w.WorkName + '|' + n.Reason FROM PE_Work w INNER JOIN PE_U_Note n ON n.ID = w.WorkID\", conn).ExecuteScalar()); } } %>",
                 "MakeIncludes.aspx", "<%@ Page Language=\"C#\" %><% DradeZo.SiteFactory.Bll.Templates.IncludeFile.CreateAllIncludeFile(); Response.Write(\"done\"); %>")
             {
                 string shipped = AppDomain.CurrentDomain.BaseDirectory;
@@ -186,9 +256,17 @@ namespace DradeZo.Tests
                 string web = Path.Combine(Root, "Template");
                 File.Delete(web);
                 Directory.CreateDirectory(Path.Combine(web, "标签库", "测试"));
-                Link(Path.Combine(shipped, "Template", "标签库", "列表类"), Path.Combine(web, "标签库"));
-                Link(Path.Combine(shipped, "Template", "分页标签库"), web);
-                Link(Path.Combine(shipped, "Template", "其他模板"), web);
+                foreach (string entry in Directory.GetFileSystemEntries(Path.Combine(shipped, "Template")))
+                {
+                    if (Path.GetFileName(entry) != "标签库")
+                    {
+                        Link(entry, web);
+                    }
+                }
+                foreach (string category in Directory.GetDirectories(Path.Combine(shipped, "Template", "标签库")))
+                {
+                    Link(category, Path.Combine(web, "标签库"));
+                }
                 for (int i = 0; i < Labels.Length; i += 2)
                 {
                     File.WriteAllText(Path.Combine(web, "标签库", "测试", Labels[i] + ".config"), Labels[i + 1]);
@@ -210,8 +288,15 @@ namespace DradeZo.Tests
                 File.WriteAllText(Path.Combine(config, "FrontTemplateList.config"), "<FrontTemplateList><zh-cn>"
                     + "<FrontTemplate Key=\"ShowAuthorList\" Value=\"/其他模板/作者列表.html\" /><FrontTemplate Key=\"Labels\" Value=\"/Labels.html\" />"
                     + "<FrontTemplate Key=\"WrongLabels\" Value=\"/Wrong.html\" /><FrontTemplate Key=\"Fields\" Value=\"/Fields.html\" />"
-                    + "<FrontTemplate Key=\"AjaxLabel\" Value=\"/Ajax.html\" /></zh-cn></FrontTemplateList>");
-                File.Delete(Path.Combine(Root, "CommonTemplate"));
+                    + "<FrontTemplate Key=\"AjaxLabel\" Value=\"/Ajax.html\" /><FrontTemplate Key=\"ShowCopyFrom\" Value=\"其他模板/来源信息页.html\" />"
+                    + "<FrontTemplate Key=\"Article\" Value=\"/文章二/文章二_内容页.html\" /></zh-cn></FrontTemplateList>");
+                string common = Path.Combine(Root, "CommonTemplate");
+                File.Delete(common);
+                Directory.CreateDirectory(common);
+                foreach (string file in Directory.GetFiles(Path.Combine(shipped, "CommonTemplate")))
+                {
+                    Link(file, common);
+                }
                 File.Delete(Path.Combine(Root, "Include"));
                 Directory.CreateDirectory(Path.Combine(web, "Include"));
                 File.WriteAllText(Path.Combine(web, "Include", "Footer.html"), "<p>{PE.SiteConfig.sitename/}</p>{PE.Label id=\"作者名单\" count=\"1\" /}");
@@ -220,6 +305,21 @@ namespace DradeZo.Tests
                     Execute("INSERT INTO PE_Author (Name, Passed, Hits) VALUES (@Value, 1, " + (i * 10) + ")", "作者" + i);
                 }
                 Execute("INSERT INTO PE_Author (Name, Passed, Hits) VALUES (N'作者26', 0, 0)");
+                for (int i = 1; i <= 26; i++)
+                {
+                    Execute("INSERT INTO PE_CommonModel (GeneralID, NodeID, ModelID, ItemID, TableName, Title, InputTime, UpdateTime, Status) VALUES ("
+                        + i + ", 1, 1, " + i + ", 'PE_U_Article', @Value, '2024-05-" + i.ToString("00") + " 10:00:00', '2024-05-" + i.ToString("00") + " 10:00:00', " + (i == 26 ? 0 : 99) + ")", "新闻" + i);
+                    Execute("INSERT INTO PE_U_Article (ID, Author, CopyFrom, Content) VALUES (" + i + ", N'记者', N'新华社', @Value)", "正文" + i);
+                }
+                Execute("INSERT INTO PE_Source (Name, Passed) VALUES (N'新华社', 1)");
+                Execute("INSERT INTO PE_Model (ModelID, ModelName, ModelType, TableName, Field) SELECT 102, N'文章二', ModelType, TableName, Field FROM PE_Model WHERE ModelID = 1");
+                Execute("INSERT INTO PE_Model (ModelID, ModelName, ModelType, TableName, ItemName, ItemUnit, ItemIcon, Disabled, Field) VALUES (103, N'留言单', 7, 'PE_U_Note', N'留言', N'份', 'Default.gif', 0, @Value)",
+                    "<?xml version=\"1.0\" encoding=\"utf-16\"?><ArrayOfFieldInfo><FieldInfo><Id>Reason</Id><FieldName>Reason</FieldName><FieldAlias>事由</FieldAlias><FieldType>SingleLine</FieldType>"
+                    + "<FieldLevel>1</FieldLevel><Settings><string>255</string><string>50</string><string>0</string></Settings><Description /><Tips></Tips><DefaultValue></DefaultValue>"
+                    + "<EnableNull>true</EnableNull><OrderId>1</OrderId><Disabled>false</Disabled><EnableShowOnSearchForm>false</EnableShowOnSearchForm><EnableFilter>true</EnableFilter></FieldInfo></ArrayOfFieldInfo>");
+                Execute("CREATE TABLE [PE_U_Note] ([ID] int NOT NULL PRIMARY KEY, [Reason] nvarchar(255) NULL)");
+                Execute("INSERT INTO PE_WorkCategory (ID, ParentID, OrderID, Name, FlowID) VALUES (1, 0, 0, N'留言', 1)");
+                Execute("INSERT INTO PE_WorkCategoryCustomForm (ID, WorkCategoryID, CustomFormID) VALUES (1, 1, 103)");
                 Execute("INSERT INTO PE_WordReplaceItem (ItemID, SourceWord, TargetWord, ReplaceType, IsEnabled, Priority) VALUES (1, N'甲', N'**', 0, 1, 0)");
                 Execute("INSERT INTO PE_WordReplaceItem (ItemID, SourceWord, TargetWord, ReplaceType, IsEnabled, Priority) VALUES (2, N'乙', N'**', 0, 0, 0)");
                 Execute("INSERT INTO PE_WordReplaceItem (ItemID, SourceWord, TargetWord, ReplaceType, IsEnabled, Priority) VALUES (3, N'丙', N'<a>丙</a>', 1, 1, 0)");

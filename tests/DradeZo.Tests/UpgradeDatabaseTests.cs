@@ -48,8 +48,8 @@ namespace DradeZo.Tests
         public void ChannelsClassesAndGuestbookKindsBecomeTheNodeTree()
         {
             // The highest old ClassID is 4: channel n becomes node 4 + n, its classes keep their IDs under it, and the
-            // guestbook kind follows the highest node.
-            Assert.Equal(new[] { "1 国内新闻 5", "2 国际新闻 5", "3 风景 8", "4 图书 6", "5 新闻中心 0", "6 网上商城 0", "7 留言板 0", "8 图片中心 0", "9 建议 7" },
+            // guestbook kind follows the highest node. Node -2, the home page, comes with the new database.
+            Assert.Equal(new[] { "-2 网站首页 0", "1 国内新闻 5", "2 国际新闻 5", "3 风景 8", "4 图书 6", "5 新闻中心 0", "6 网上商城 0", "7 留言板 0", "8 图片中心 0", "9 建议 7" },
                 Rows("SELECT NodeID, NodeName, ParentID FROM PE_Nodes ORDER BY NodeID"));
             Assert.Equal(new[] { "5,1,2", "7,9" }, Rows("SELECT arrChildID FROM PE_Nodes WHERE NodeID IN (5, 7) ORDER BY NodeID"));
         }

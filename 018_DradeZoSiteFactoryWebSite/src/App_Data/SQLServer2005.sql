@@ -2601,3 +2601,8 @@ CREATE TABLE [dbo].[PE_WorkNextProcessRoles] (
     CONSTRAINT [PK_PE_WorkNextProcessRoles] PRIMARY KEY ([WorkID], [RoleID])
 )
 GO
+
+-- 模板（Default.aspx、Bll.Templates）：网站首页是栏目 -2，它的栏目页模板是首页的模板。
+INSERT INTO [PE_Nodes] ([NodeID], [NodeName], [NodeType], [NodeDir], [ParentID], [ParentPath], [ParentDir], [Depth], [RootID], [ArrChildID], [OrderID], [DefaultTemplateFile])
+VALUES (-2, N'网站首页', 0, N'', 0, N'0', N'/', 0, -2, N'-2', 0, N'/首页.html')
+GO

@@ -1,5 +1,8 @@
 using System.Collections.Generic;
 using System.Data;
+using System.IO;
+using System.Text;
+using DradeZo.Framework.Common;
 using DradeZo.Framework.Components;
 using DradeZo.SiteFactory.Bll.Contents;
 using DradeZo.SiteFactory.DalFactory;
@@ -7,6 +10,7 @@ using DradeZo.SiteFactory.Enumerations;
 using DradeZo.SiteFactory.IDal.CommonModel;
 using DradeZo.SiteFactory.Model.CommonModel;
 using DradeZo.SiteFactory.Model.Contents;
+using DradeZo.TemplateEngine;
 
 namespace DradeZo.SiteFactory.Bll.CommonModel
 {
@@ -360,6 +364,46 @@ namespace DradeZo.SiteFactory.Bll.CommonModel
                 table.Rows.Add(m.ModelId, m.ModelName, m.ItemName, m.ItemUnit, m.ItemIcon, m.TableName, m.AddInfoFilePath, m.ManageInfoFilePath);
             }
             return table;
+        }
+
+        #endregion
+
+        #region 模型模板和内容页标签
+
+        /// <summary>
+        /// 由公共模板 ~/CommonTemplate/file 生成模型的模板：模板中的 {$ModelName} 换成模型名，保存为模板目录下的
+        /// 模型名/模型名_file
+        /// </summary>
+        public static void CreateIncludeModel(int modelId, string file)
+        {
+            ModelInfo modelInfo = GetCacheModelById(modelId);
+            string template = FileSystemObject.ReadFile(Utility.ServerMapPath("~/CommonTemplate/" + file));
+            FileSystemObject.WriteFile(Utility.ServerMapPath("~/" + SiteConfig.SiteOption.TemplateDir + "/" + modelInfo.ModelName + "/" + modelInfo.ModelName + "_" + file),
+                template.Replace("{$ModelName}", modelInfo.ModelName));
+        }
+
+        /// <summary>
+        /// 生成（刷新）模型的内容页标签“模型名_内容页”（商品模型为“模型名_商品_内容页”），放在标签库的“内容页”分类中：
+        /// 按参数 generalid 取一条内容的公共字段和模型表的字段，FieldTips 中列出模型的字段
+        /// </summary>
+        public static void CreateIncludeField(int modelId)
+        {
+            ModelInfo modelInfo = GetCacheModelById(modelId);
+            string labelName = modelInfo.ModelName + (modelInfo.ModelType == ModelType.Product ? "_商品_内容页" : "_内容页");
+            var fields = new StringBuilder();
+            var template = new StringBuilder();
+            foreach (FieldInfo field in GetFieldListByModelId(modelId))
+            {
+                fields.Append("<" + field.FieldName + ">" + DataSecurity.XmlEncode(field.FieldAlias) + "</" + field.FieldName + ">");
+                template.Append("<p>" + field.FieldAlias + "：{$" + field.FieldName + "/}</p>");
+            }
+            string label = "<?xml version=\"1.0\" encoding=\"utf-8\"?>\r\n<root>\r\n  <LabelType>内容页</LabelType>\r\n"
+                + "  <LabelIntro>" + DataSecurity.XmlEncode(modelInfo.ModelName) + "的一条内容</LabelIntro>\r\n  <LabelDataType>SqlQuery</LabelDataType>\r\n"
+                + "  <LabelSqlString><![CDATA[SELECT c.*, u.* FROM PE_CommonModel c INNER JOIN [" + modelInfo.TableName + "] u ON u.ID = c.ItemID WHERE c.GeneralID = @generalid]]></LabelSqlString>\r\n"
+                + "  <attributes>\r\n    <attribute name=\"generalid\" default=\"0\" type=\"sql.int\" intro=\"内容的 ID\" />\r\n  </attributes>\r\n"
+                + "  <!--FieldTipsStart-->" + fields + "<!--FieldTipsEnd-->\r\n"
+                + "  <LabelTemplate><![CDATA[" + template + "]]></LabelTemplate>\r\n</root>\r\n";
+            FileSystemObject.WriteFile(Path.Combine(EngineUtility.GetLabelPath(), "内容页", labelName + ".config"), label);
         }
 
         #endregion

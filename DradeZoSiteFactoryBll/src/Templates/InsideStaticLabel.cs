@@ -2,12 +2,15 @@ using System;
 using System.Drawing;
 using System.Drawing.Imaging;
 using System.IO;
+using System.Reflection;
 using System.Text;
 using System.Text.RegularExpressions;
 using System.Web;
 using DradeZo.Framework.Common;
 using DradeZo.Framework.Components;
 using DradeZo.SiteFactory.Bll.Accessories;
+using DradeZo.SiteFactory.Bll.Contents;
+using DradeZo.SiteFactory.Model.Contents;
 using DradeZo.TemplateEngine;
 
 namespace DradeZo.SiteFactory.Bll.Templates
@@ -391,11 +394,55 @@ namespace DradeZo.SiteFactory.Bll.Templates
             return Regex.Replace(a1 ?? string.Empty, "<[^>]*>", string.Empty);
         }
 
-        public string GetInfoPath(string id) { throw new NotImplementedException("TODO contents"); }
-        public string GetNode(string id, string meth) { throw new NotImplementedException("TODO contents"); }
-        public string GetNodePath(string id) { throw new NotImplementedException("TODO contents"); }
-        public string GetSpecial(string id, string meth) { throw new NotImplementedException("TODO contents"); }
-        public string GetSpecialPath(string id) { throw new NotImplementedException("TODO contents"); }
+        /// <summary>
+        /// 内容页的地址；id 为内容的 GeneralID
+        /// </summary>
+        public string GetInfoPath(string id)
+        {
+            CommonModelInfo info = ContentManage.GetCommonModelInfoById(DataConverter.CLng(id));
+            return PagePath.GetInfoPath(info.InputTime, info.GeneralId, info.PinyinTitle, Nodes.GetCacheNodeById(info.NodeId), false, string.Empty, false);
+        }
+
+        /// <summary>
+        /// 栏目的一项信息；meth 为 NodeInfo 的属性名，如 NodeName
+        /// </summary>
+        public string GetNode(string id, string meth)
+        {
+            return PropertyText(Nodes.GetCacheNodeById(DataConverter.CLng(id)), meth);
+        }
+
+        /// <summary>
+        /// 栏目页的地址
+        /// </summary>
+        public string GetNodePath(string id)
+        {
+            return PagePath.GetNodePath(Nodes.GetCacheNodeById(DataConverter.CLng(id)), false, false, string.Empty, false);
+        }
+
+        /// <summary>
+        /// 专题的一项信息；meth 为 SpecialInfo 的属性名，如 SpecialName
+        /// </summary>
+        public string GetSpecial(string id, string meth)
+        {
+            return PropertyText(Special.GetSpecialInfoById(DataConverter.CLng(id)), meth);
+        }
+
+        /// <summary>
+        /// 专题页的地址
+        /// </summary>
+        public string GetSpecialPath(string id)
+        {
+            return PagePath.GetSpecialPath(id);
+        }
+
+        /// <summary>
+        /// 对象的属性 name（不分大小写）的值，没有这个属性时为空
+        /// </summary>
+        private static string PropertyText(object info, string name)
+        {
+            PropertyInfo property = info.GetType().GetProperty(name ?? string.Empty, BindingFlags.Public | BindingFlags.Instance | BindingFlags.IgnoreCase);
+            return property == null ? string.Empty : Convert.ToString(property.GetValue(info, null));
+        }
 
         /// <summary>
         /// 当前时间

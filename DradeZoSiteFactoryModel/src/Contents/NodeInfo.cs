@@ -335,6 +335,16 @@ namespace DradeZo.SiteFactory.Model.Contents
             set { m_DefaultTemplateFile = value; }
         }
 
+        private string m_CultureName;
+        /// <summary>
+        /// 栏目页面的语言（如 zh-CN）；为空时用网站的语言
+        /// </summary>
+        public string CultureName
+        {
+            get { return m_CultureName; }
+            set { m_CultureName = value; }
+        }
+
         private NodeSettingInfo m_Settings = new NodeSettingInfo();
         /// <summary>
         /// 栏目的其他设置

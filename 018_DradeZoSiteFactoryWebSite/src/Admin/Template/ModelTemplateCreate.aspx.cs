@@ -181,8 +181,8 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Template
             else
             {
                 ModelInfo model;
-                //多个
-                if (templete.ToString().IndexOf(",", StringComparison.Ordinal) > 0)
+                //一个或多个
+                if (templete.Length > 0)
                 {
                     StringBuilder sb = new StringBuilder();
                     var arrTemplete = templete.ToString().Split(new[] { "," }, StringSplitOptions.RemoveEmptyEntries);

@@ -73,7 +73,7 @@ namespace DradeZo.SiteFactory.WebSite.Editor.Editor.dialog
 
                 if (fieldInfo != null)
                 {
-                    List<string> tempArr = fieldInfo.Settings;
+                    IList<string> tempArr = fieldInfo.Settings;
                     // Field settings are positional. Index 7 holds the size limit in KB, and it
                     // stays 0 when the list is shorter.
                     if (tempArr.Count > 7)
