@@ -9,7 +9,7 @@ using Xunit;
 namespace DradeZo.Tests
 {
     /// <summary>
-    /// The Admin/Work pages on the site, with the custom form 请假单 (model 2, table PE_U_Leave with its field 事由, Reason)
+    /// The Admin/Work pages on the site, with the custom form 请假单 (model 9, table PE_U_Leave with its field 事由, Reason)
     /// as its fields would be set up, and the review flow 1 of the script.
     /// </summary>
     public class WorkPagesTests : IClassFixture<WorkPagesTests.Site>
@@ -59,14 +59,14 @@ namespace DradeZo.Tests
                 "DropWorkFlow=1", "RepCustomFormTemplate$ctl00$ChkModel=on", "RepCustomFormTemplate$ctl00$FileCUserTemplate=",
                 "RepCustomFormTemplate$ctl00$FileCAdminTemplate=", "RepCustomFormTemplate$ctl00$FileCAdminViewTemplate=", "BtnSubmit=添加").Body);
             string tree = m_Site.Send("/Admin/Work/WorkTreeXml.aspx", admin).Body;
-            Match node = Regex.Match(tree, "text=\"" + name + "\"[^>]*nodeId=\"(\\d+)\" arrModelId=\"2\" arrModelName=\"请假\"");
+            Match node = Regex.Match(tree, "text=\"" + name + "\"[^>]*nodeId=\"(\\d+)\" arrModelId=\"9\" arrModelName=\"请假\"");
             Assert.True(node.Success, tree);
             return node.Groups[1].Value;
         }
 
         string AddWork(CookieContainer admin, string categoryId, string name, string reason)
         {
-            Assert.Contains("添加成功", Post("/Admin/Work/Work.aspx?action=add&workcategoryid=" + categoryId + "&customformid=2", admin,
+            Assert.Contains("添加成功", Post("/Admin/Work/Work.aspx?action=add&workcategoryid=" + categoryId + "&customformid=9", admin,
                 "TxtWorkName=" + name, "RepModel$ctl00$Field$DradeZo2007$TxtSingleLine=" + reason, "WorkStatus$RadlStatus=0", "BtnSubmit=添加").Body);
             return Regex.Match(m_Site.Send("/Admin/Work/WorkManage.aspx?cid=" + categoryId, admin).Body, "WorkView.aspx\\?WorkID=(\\d+)\">" + name + "<").Groups[1].Value;
         }
@@ -82,7 +82,7 @@ namespace DradeZo.Tests
             Assert.Contains("value=\"看病\"", view);
             Assert.Contains("value=\"张三请假\"", view);
 
-            string modify = "/Admin/Work/Work.aspx?Action=Modify&WorkID=" + work + "&customformid=2";
+            string modify = "/Admin/Work/Work.aspx?Action=Modify&WorkID=" + work + "&customformid=9";
             Assert.Contains("修改成功", Post(modify, admin, "TxtWorkName=张三请假两天", "RepModel$ctl00$Field$DradeZo2007$TxtSingleLine=看牙",
                 "WorkStatus$RadlStatus=99", "BtnSubmit=修改").Body);
             Assert.Contains("value=\"看牙\"", m_Site.Send("/Admin/Work/WorkView.aspx?WorkID=" + work, admin).Body);
@@ -132,7 +132,7 @@ namespace DradeZo.Tests
 
             public Site()
             {
-                Execute("INSERT INTO PE_Model (ModelID, ModelName, ModelType, TableName, ItemName, ItemUnit, ItemIcon, Disabled, Field) VALUES (2, N'请假单', 7, 'PE_U_Leave', N'请假', N'份', 'Default.gif', 0, @Value)", Fields);
+                Execute("INSERT INTO PE_Model (ModelID, ModelName, ModelType, TableName, ItemName, ItemUnit, ItemIcon, Disabled, Field) VALUES (9, N'请假单', 7, 'PE_U_Leave', N'请假', N'份', 'Default.gif', 0, @Value)", Fields);
                 Execute("CREATE TABLE [PE_U_Leave] ([ID] int NOT NULL PRIMARY KEY, [Reason] nvarchar(255) NULL)");
             }
         }

@@ -143,7 +143,7 @@ namespace DradeZo.SiteFactory.Bll.CommonModel
         }
 
         /// <summary>
-        /// 从缓存取得模型；没有时为 null
+        /// 从缓存取得模型；没有时 IsNull 为 true
         /// </summary>
         public static ModelInfo GetCacheModelById(int modelId)
         {
@@ -154,7 +154,7 @@ namespace DradeZo.SiteFactory.Bll.CommonModel
                     return modelInfo;
                 }
             }
-            return null;
+            return new ModelInfo(true);
         }
 
         /// <summary>
@@ -231,7 +231,7 @@ namespace DradeZo.SiteFactory.Bll.CommonModel
             foreach (int modelId in dal.GetModelIdListByNodeId(nodeId))
             {
                 ModelInfo modelInfo = GetCacheModelById(modelId);
-                if (modelInfo != null && !modelInfo.Disabled)
+                if (!modelInfo.IsNull && !modelInfo.Disabled)
                 {
                     list.Add(modelInfo);
                 }
@@ -240,7 +240,7 @@ namespace DradeZo.SiteFactory.Bll.CommonModel
         }
 
         /// <summary>
-        /// 栏目绑定的内容模型的表（ModelId、ModelName、ItemName、ItemUnit、ItemIcon、TableName、AddInfoFilePath、ManageInfoFilePath 列）
+        /// 栏目绑定的内容模型的表（ModelId、ModelName、ItemName、ItemUnit、ItemIcon、TableName、AddInfoFilePath、ManageInfoFilePath、ModelType 列）
         /// </summary>
         /// <param name="nodeId">栏目ID</param>
         /// <param name="onlyEnabled">是否只含启用的模型</param>
@@ -303,7 +303,7 @@ namespace DradeZo.SiteFactory.Bll.CommonModel
         public static bool GetISEnableVerificationCode(int modelId)
         {
             ModelInfo modelInfo = GetCacheModelById(modelId);
-            return modelInfo != null && modelInfo.EnableVerificationCode;
+            return !modelInfo.IsNull && modelInfo.EnableVerificationCode;
         }
 
         /// <summary>
@@ -350,18 +350,18 @@ namespace DradeZo.SiteFactory.Bll.CommonModel
         private static DataTable GetModelTableByNodeId(int nodeId, bool onlyEnabled, ModelType modelType)
         {
             var table = new DataTable();
-            foreach (string column in new[] { "ModelId", "ModelName", "ItemName", "ItemUnit", "ItemIcon", "TableName", "AddInfoFilePath", "ManageInfoFilePath" })
+            foreach (string column in new[] { "ModelId", "ModelName", "ItemName", "ItemUnit", "ItemIcon", "TableName", "AddInfoFilePath", "ManageInfoFilePath", "ModelType" })
             {
                 table.Columns.Add(column, column == "ModelId" ? typeof(int) : typeof(string));
             }
             foreach (int modelId in dal.GetModelIdListByNodeId(nodeId))
             {
                 ModelInfo m = GetCacheModelById(modelId);
-                if (m == null || (onlyEnabled && m.Disabled) || (modelType != ModelType.AllModel && m.ModelType != modelType))
+                if (m.IsNull || (onlyEnabled && m.Disabled) || (modelType != ModelType.AllModel && m.ModelType != modelType))
                 {
                     continue;
                 }
-                table.Rows.Add(m.ModelId, m.ModelName, m.ItemName, m.ItemUnit, m.ItemIcon, m.TableName, m.AddInfoFilePath, m.ManageInfoFilePath);
+                table.Rows.Add(m.ModelId, m.ModelName, m.ItemName, m.ItemUnit, m.ItemIcon, m.TableName, m.AddInfoFilePath, m.ManageInfoFilePath, (int)m.ModelType);
             }
             return table;
         }
