@@ -996,6 +996,22 @@ namespace DradeZo.SiteFactory.DalFactory
             return new SqlServerDal.Shop.OrderItem();
         }
 
+        /// <summary>
+        /// 生成优惠券规则数据层的实例化对象
+        /// </summary>
+        public static ICoupon CreateCoupon()
+        {
+            return new SqlServerDal.Shop.Coupon();
+        }
+
+        /// <summary>
+        /// 生成优惠券数据层的实例化对象
+        /// </summary>
+        public static ICouponItem CreateCouponItem()
+        {
+            return new SqlServerDal.Shop.CouponItem();
+        }
+
         #endregion
 
         #region Templates

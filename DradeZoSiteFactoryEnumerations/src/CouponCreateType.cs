@@ -3,22 +3,25 @@ namespace DradeZo.SiteFactory.Enumerations
     /// <summary>
     /// 优惠券的生成方式
     /// </summary>
+    /// <remarks>
+    /// 代码里并存几个版本的名称，同一方式的各个名称取同一个值（优惠券规则页的单选项 0 到 4）。
+    /// </remarks>
     public enum CouponCreateType
     {
         不生成优惠券 = 0,
+        AnyProduct = 0,
+        无限制 = 0,
         为指定模型生成 = 1,
+        Model = 1,
+        指定模型 = 1,
         为指定商品生成 = 2,
+        Product = 2,
+        指定商品 = 2,
         为指定订单生成 = 3,
+        RuleAmount = 3,
+        金额限制 = 3,
         同时生成所有优惠券 = 4,
-        AnyProduct = 5,
-        Model = 6,
-        Product = 7,
-        RuleAmount = 8,
-        NoLimit = 9,
-        无限制 = 10,
-        指定模型 = 11,
-        指定商品 = 12,
-        金额限制 = 13,
-        线上发放 = 14
+        NoLimit = 4,
+        线上发放 = 4
     }
 }

@@ -2347,6 +2347,22 @@ VALUES (2, N'商城', 0, N'Shop', N'Shop', 0, N'0', N'/', 0, 2, N'2', 2, -1, N'i
 GO
 INSERT INTO [PE_Nodes_Model_Template] ([NodeID], [ModelID], [DefaultTemplateFile]) VALUES (2, 2, N'')
 GO
+-- 商城的优惠券：规则（CouponCreateType、ProductLimitType 为同名枚举的值，State 1 启用）与各张优惠券（号码唯一；
+-- UserID 0 为未指定会员，OrderID 为生成它的订单）。
+CREATE TABLE [dbo].[PE_Coupon] (
+    [CouponID] [int] IDENTITY (1, 1) NOT NULL, [CouponName] [nvarchar](50) NOT NULL, [CouponNumPattern] [nvarchar](50) NULL, [Money] [money] NULL,
+    [State] [int] NULL, [BeginDate] [datetime] NULL, [EndDate] [datetime] NULL, [UseBeginDate] [datetime] NULL, [UseEndDate] [datetime] NULL,
+    [LimitNum] [int] NULL, [UserGroup] [nvarchar](255) NULL, [OrderTotalMoney] [money] NULL, [CouponCreateType] [int] NULL,
+    [CouponCreateContent] [ntext] NULL, [ProductLimitType] [int] NULL, [ProductLimitContent] [ntext] NULL, [CouponItemNum] [int] NULL,
+    CONSTRAINT [PK_PE_Coupon] PRIMARY KEY ([CouponID])
+)
+GO
+CREATE TABLE [dbo].[PE_CouponItem] (
+    [ItemID] [int] IDENTITY (1, 1) NOT NULL, [CouponID] [int] NOT NULL, [CouponNum] [nvarchar](50) NOT NULL, [UserID] [int] NULL, [OrderID] [int] NULL,
+    [UseTimes] [int] NULL, [CreateTime] [datetime] NULL,
+    CONSTRAINT [PK_PE_CouponItem] PRIMARY KEY ([ItemID])
+)
+GO
 -- 数据库升级程序（024_UpgradeDatabase）写入的表：列取自各升级步骤的插入语句。内容模型表（PE_U_Article、
 -- PE_U_Photo、PE_U_Soft、PE_U_Product 及频道自己的 PE_U_<目录>）由升级程序按字段列表建立。
 CREATE TABLE [dbo].[PE_U_RedirectLink] ([ID] [int] NOT NULL, [RedirectLink] [nvarchar](255) NULL, CONSTRAINT [PK_PE_U_RedirectLink] PRIMARY KEY ([ID]))

@@ -48,7 +48,7 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Shop
 
             if (!Page.IsPostBack)
             {
-                CouponInfo cInfo = Coupon.GetCouponInfoById(couponID);
+                CouponInfo cInfo = Bll.Shop.Coupon.GetCouponInfoById(couponID);
                 // The lookup returns an object flagged IsNull rather than null when nothing
                 // matches, so every label stays empty for an unknown id.
                 if (!cInfo.IsNull)

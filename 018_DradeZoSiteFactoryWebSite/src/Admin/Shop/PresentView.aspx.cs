@@ -71,7 +71,7 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Shop
                     WriteErrMsg("<li>没有找到对应ID的" + m_TypeName + "信息！</li>");
                     return;
                 }
-                var info = Present.GetPresentById(presentId);
+                var info = Bll.Shop.Present.GetPresentById(presentId);
 
                 // When no record matches, the labels are left unfilled.
                 if (!info.IsNull)

@@ -1,0 +1,40 @@
+<%@ Page Language="C#" AutoEventWireup="true" Inherits="DradeZo.SiteFactory.WebSite.Admin.Shop.PresentManager" %>
+<!DOCTYPE html>
+<html>
+<head runat="server">
+    <meta http-equiv="Content-Type" content="text/html; charset=utf-8" />
+    <title>促销商品管理</title>
+</head>
+<body>
+    <form id="form1" runat="server">
+        <pe:ExtendedSiteMapPath ID="SmpNavigator" runat="server" />
+        <pe:ExtendedGridView ID="EgvPresent" runat="server" DataSourceID="ObjPresent" DataKeyNames="PresentId,PresentName" AutoGenerateColumns="false"
+            AutoGenerateCheckBoxColumn="true" AllowPaging="true" PageSize="20" EmptyDataText="没有商品！" OnRowCommand="EgvPresent_RowCommand" OnRowDataBound="EgvPresent_RowDataBound">
+            <Columns>
+                <asp:BoundField DataField="PresentName" HeaderText="促销商品名称" />
+                <asp:BoundField DataField="PresentNum" HeaderText="编号" />
+                <asp:TemplateField HeaderText="价格"><ItemTemplate><asp:Label ID="LblPrice" runat="server" /></ItemTemplate></asp:TemplateField>
+                <asp:BoundField DataField="Stocks" HeaderText="库存" />
+                <asp:BoundField DataField="Unit" HeaderText="单位" />
+                <asp:TemplateField HeaderText="服务期限"><ItemTemplate><asp:Label ID="LblServiceTerm" runat="server" /></ItemTemplate></asp:TemplateField>
+                <asp:TemplateField HeaderText="已兑换" Visible="false"><ItemTemplate><asp:Label ID="LblProperty" runat="server" Text='<%# Eval("BuyTimes") %>' /></ItemTemplate></asp:TemplateField>
+                <asp:TemplateField HeaderText="操作">
+                    <ItemTemplate>
+                        <asp:LinkButton ID="LbtnModify" runat="server" CommandName="Modify" CommandArgument='<%# Eval("PresentId") %>'>修改</asp:LinkButton>
+                        <asp:LinkButton ID="LbtnDelete" runat="server" CommandName="Del" CommandArgument='<%# Eval("PresentId") %>' OnClientClick="return confirm('确定要删除吗？');">删除</asp:LinkButton>
+                        <a href='<%# "PresentView.aspx?Type=" + HdnPresentType.Value + "&presentId=" + Eval("PresentId") %>'>查看</a>
+                    </ItemTemplate>
+                </asp:TemplateField>
+            </Columns>
+        </pe:ExtendedGridView>
+        <asp:HiddenField ID="HdnPresentType" runat="server" />
+        <asp:HiddenField ID="HdnTypeName" runat="server" />
+        <asp:ObjectDataSource ID="ObjPresent" runat="server" TypeName="DradeZo.SiteFactory.Bll.Shop.Present" SelectMethod="GetList"
+            SelectCountMethod="GetTotalOfPresent" EnablePaging="true" StartRowIndexParameterName="startRowIndexId" MaximumRowsParameterName="maxNumberRows">
+            <SelectParameters><asp:ControlParameter Name="presentType" ControlID="HdnPresentType" PropertyName="Value" DefaultValue="0" Type="Int32" /></SelectParameters>
+        </asp:ObjectDataSource>
+        <p><asp:Button ID="BtnDelete" runat="server" Text="删除选择的促销商品" OnClick="BtnDelete_Click" OnClientClick="return confirm('确定要删除选中的商品吗？');" />
+            <a href='<%= "Present.aspx?Action=Add&Type=" + HdnPresentType.Value %>'>添加</a></p>
+    </form>
+</body>
+</html>
