@@ -194,6 +194,14 @@ namespace DradeZo.SiteFactory.DalFactory
         }
 
         /// <summary>
+        /// 生成管理员角色数据层的实例化对象
+        /// </summary>
+        public static IUserRole CreateUserRole()
+        {
+            return new SqlServerDal.UserManage.UserRole();
+        }
+
+        /// <summary>
         /// 生成会员数据层的实例化对象
         /// </summary>
         public static IUsers CreateUsers()
@@ -405,6 +413,31 @@ namespace DradeZo.SiteFactory.DalFactory
         public static ISource CreateSource()
         {
             return new SqlServerDal.Accessories.Source();
+        }
+
+        public static IBank CreateBank()
+        {
+            return new SqlServerDal.Accessories.Bank();
+        }
+
+        public static IBankrollItem CreateBankrollItem()
+        {
+            return new SqlServerDal.Accessories.BankrollItem();
+        }
+
+        public static ICards CreateCards()
+        {
+            return new SqlServerDal.Accessories.Cards();
+        }
+
+        public static IFavorite CreateFavorite()
+        {
+            return new SqlServerDal.Accessories.Favorite();
+        }
+
+        public static IPaymentLog CreatePaymentLog()
+        {
+            return new SqlServerDal.Accessories.PaymentLog();
         }
 
         /// <summary>
@@ -1208,6 +1241,34 @@ namespace DradeZo.SiteFactory.DalFactory
         public static IWorkManage CreateWorkManage()
         {
             return new SqlServerDal.Work.WorkManage();
+        }
+
+        #endregion
+
+        #region Orders
+
+        /// <summary>
+        /// 生成订单数据层的实例化对象
+        /// </summary>
+        public static IOrder CreateOrder()
+        {
+            return new SqlServerDal.Shop.Order();
+        }
+
+        /// <summary>
+        /// 生成订单操作历史数据层的实例化对象
+        /// </summary>
+        public static IOrderHistory CreateOrderHistory()
+        {
+            return new SqlServerDal.Shop.OrderHistory();
+        }
+
+        /// <summary>
+        /// 生成收货地址数据层的实例化对象
+        /// </summary>
+        public static IAddress CreateAddress()
+        {
+            return new SqlServerDal.Crm.Address();
         }
 
         #endregion

@@ -1688,6 +1688,52 @@ CREATE TABLE [dbo].[PE_InfoFilesRelation] (
 )
 GO
 
+-- 充值卡（Password 为 Base64；ValidUnit 0 点，1 天，2 月，3 年，4 元，5 会员组）、会员的收藏、在线支付记录
+-- （PlatformInfo 为支付平台的交易号）。资金明细 PE_BankrollItem 见客户关系管理一节，银行账户 PE_Bank 见升级程序一节。
+CREATE TABLE [dbo].[PE_Card] (
+    [CardID] [int] IDENTITY(1,1) NOT NULL,
+    [CardType] [int] NOT NULL DEFAULT (0),
+    [ProductID] [int] NOT NULL DEFAULT (0),
+    [TableName] [nvarchar](50) NULL,
+    [CardNum] [nvarchar](50) NOT NULL,
+    [Password] [nvarchar](100) NULL,
+    [Money] [money] NOT NULL DEFAULT (0),
+    [ValidNum] [int] NOT NULL DEFAULT (0),
+    [ValidUnit] [int] NOT NULL DEFAULT (0),
+    [EndDate] [datetime] NULL,
+    [UserName] [nvarchar](50) NULL,
+    [UseTime] [datetime] NULL,
+    [OrderItemID] [int] NOT NULL DEFAULT (0),
+    CONSTRAINT [PK_PE_Card] PRIMARY KEY ([CardID])
+)
+GO
+
+CREATE TABLE [dbo].[PE_Favorite] (
+    [FavoriteID] [int] IDENTITY(1,1) NOT NULL,
+    [UserID] [int] NOT NULL,
+    [InfoID] [int] NOT NULL,
+    [FavoriteTime] [datetime] NULL,
+    CONSTRAINT [PK_PE_Favorite] PRIMARY KEY ([FavoriteID])
+)
+GO
+
+CREATE TABLE [dbo].[PE_PaymentLog] (
+    [PaymentID] [int] NOT NULL,
+    [UserName] [nvarchar](50) NULL,
+    [OrderID] [int] NOT NULL DEFAULT (0),
+    [PaymentNum] [nvarchar](50) NULL,
+    [PlatformID] [int] NOT NULL DEFAULT (0),
+    [MoneyPay] [money] NOT NULL DEFAULT (0),
+    [MoneyTrue] [money] NOT NULL DEFAULT (0),
+    [PayTime] [datetime] NULL,
+    [SuccessTime] [datetime] NULL,
+    [Status] [int] NOT NULL DEFAULT (0),
+    [PlatformInfo] [nvarchar](100) NULL,
+    [Remark] [nvarchar](255) NULL,
+    CONSTRAINT [PK_PE_PaymentLog] PRIMARY KEY ([PaymentID])
+)
+GO
+
 -- Members and administrators: 管理员角色、快捷录入内容、个人设置（工作台布局和快捷菜单）。
 CREATE TABLE [dbo].[PE_Roles] (
     [RoleID] [int] NOT NULL,
@@ -2652,4 +2698,56 @@ CREATE TABLE [dbo].[PE_WorkNextProcessRoles] (
     [RoleID] [int] NOT NULL,
     CONSTRAINT [PK_PE_WorkNextProcessRoles] PRIMARY KEY ([WorkID], [RoleID])
 )
+GO
+
+-- 订单（Admin/Shop 的订单、付款、发货、发票、退款与销售统计）：PE_Orders、PE_OrderItem、PE_Address、PE_DeliverItem 等表见上文
+-- （数据库升级程序也写入它们），这里加上订单代码读写的列与表；列与参数取自 010 SqlServerDal/Shop 与 Crm/Address。
+-- 订单：AdminName 录入订单的管理员，Functionary 跟单员，CouponID 使用的优惠券，PrintState 已打印，IsDeleted 已删除（可恢复）。
+ALTER TABLE [dbo].[PE_Orders] ADD [AdminName] [nvarchar](50) NULL
+GO
+ALTER TABLE [dbo].[PE_Orders] ADD [Functionary] [nvarchar](50) NULL
+GO
+ALTER TABLE [dbo].[PE_Orders] ADD [CouponID] [int] NULL
+GO
+ALTER TABLE [dbo].[PE_Orders] ADD [PrintState] [bit] NULL
+GO
+ALTER TABLE [dbo].[PE_Orders] ADD [PrintTime] [datetime] NULL
+GO
+ALTER TABLE [dbo].[PE_Orders] ADD [IsDeleted] [bit] NULL
+GO
+-- 收货地址的区县
+ALTER TABLE [dbo].[PE_Address] ADD [Area] [nvarchar](50) NULL
+GO
+-- 订单操作历史（以订单编号关联）与修改订单时各字段的新旧值
+CREATE TABLE [dbo].[PE_OrderHistory] (
+    [OrderHistoryID] [int] NOT NULL,
+    [OrderNum] [nvarchar](50) NULL,
+    [ActionName] [nvarchar](100) NULL,
+    [ActionTime] [datetime] NULL,
+    [UserIP] [nvarchar](50) NULL,
+    [UserName] [nvarchar](50) NULL,
+    [Remark] [ntext] NULL,
+    CONSTRAINT [PK_PE_OrderHistory] PRIMARY KEY ([OrderHistoryID])
+)
+GO
+CREATE TABLE [dbo].[PE_OrderHistoryItem] (
+    [ItemID] [int] NOT NULL,
+    [OrderHistoryID] [int] NOT NULL,
+    [FieldName] [nvarchar](100) NULL,
+    [OldValue] [ntext] NULL,
+    [NewValue] [ntext] NULL,
+    CONSTRAINT [PK_PE_OrderHistoryItem] PRIMARY KEY ([ItemID])
+)
+GO
+CREATE PROCEDURE [PR_Shop_OrderHistory_Add]
+    @OrderHistoryID int, @Ordernum nvarchar(50), @Actionname nvarchar(100), @ActionTime datetime, @UserIp nvarchar(50), @Username nvarchar(50), @Remark ntext
+AS
+INSERT INTO [PE_OrderHistory] ([OrderHistoryID], [OrderNum], [ActionName], [ActionTime], [UserIP], [UserName], [Remark])
+VALUES (@OrderHistoryID, @Ordernum, @Actionname, @ActionTime, @UserIp, @Username, @Remark)
+GO
+CREATE PROCEDURE [PR_Shop_OrderHistoryItem_Add]
+    @ItemID int, @OrderHistoryID int, @FieldName nvarchar(100), @OldValue ntext, @NewValue ntext
+AS
+INSERT INTO [PE_OrderHistoryItem] ([ItemID], [OrderHistoryID], [FieldName], [OldValue], [NewValue])
+VALUES (@ItemID, @OrderHistoryID, @FieldName, @OldValue, @NewValue)
 GO
