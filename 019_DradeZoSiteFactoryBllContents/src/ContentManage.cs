@@ -290,7 +290,7 @@ namespace DradeZo.SiteFactory.Bll.Contents
         }
 
         /// <summary>
-        /// 会员录入的内容，分页
+        /// 会员录入的内容，分页；每条内容带其模型的类型
         /// </summary>
         /// <param name="status">状态，100 为除已删除外的所有状态</param>
         public static IList<CommonModelInfo> GetCommonModelInfoListByUserName(int startRowIndexId, int maxNumberRows, string userName, int nodeId, ContentSortType sortType, int status, string keyword)
@@ -298,7 +298,16 @@ namespace DradeZo.SiteFactory.Bll.Contents
             Parameters parameters = new Parameters();
             string filter = GetFilter(parameters, nodeId, 0, status, "Title", keyword) + " AND Inputer = @Inputer";
             parameters.AddInParameter("@Inputer", DbType.String, userName);
-            return dal.GetList(startRowIndexId, maxNumberRows, filter, parameters, GetSortColumn(sortType));
+            IList<CommonModelInfo> list = dal.GetList(startRowIndexId, maxNumberRows, filter, parameters, GetSortColumn(sortType));
+            foreach (CommonModelInfo info in list)
+            {
+                ModelInfo modelInfo = ModelManager.GetCacheModelById(info.ModelId);
+                if (modelInfo != null)
+                {
+                    info.ModelTypes = modelInfo.ModelType;
+                }
+            }
+            return list;
         }
 
         /// <summary>

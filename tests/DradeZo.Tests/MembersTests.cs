@@ -154,6 +154,22 @@ namespace DradeZo.Tests
         }
 
         [Fact]
+        public void TheContentWidgetIsEditedOnItsOwnForm_TheWelcomeWidgetGreetsTheAdministrator()
+        {
+            WorkTable("<type>ADD</type><widgetname>MyInformation</widgetname><prosion>left</prosion>");
+            WorkTable("<type>ADD</type><widgetname>Welcome</widgetname><prosion>left</prosion>");
+            string page = m_Site.Send("/Admin/Profile/MyWorktable.aspx", m_Admin).Body;
+            Assert.Contains("欢迎您，admin！", page);
+            string id = Regex.Match(page, "<div id=\"([^\"]+)\" class=\"widget\"((?!class=\"widget\").)*MyInformation-", RegexOptions.Singleline).Groups[1].Value;
+            string edit = "/Admin/Profile/WidgetEdit.aspx?widgetid=" + id;
+            string form = m_Site.Send(edit, m_Admin).Body;
+            Assert.Contains("新闻中心", form);
+            string prefix = Regex.Match(form, "name=\"([^\"]*)TXTTitle\"").Groups[1].Value;
+            Assert.Equal("/Admin/Profile/MyWorktable.aspx", PostBack(edit, m_Admin, prefix + "TXTTitle", "我的内容", prefix + "TxTPageSize", "5", prefix + "Button1", "保存").Location);
+            Assert.Contains("我的内容-", m_Site.Send("/Admin/Profile/MyWorktable.aspx", m_Admin).Body);
+        }
+
+        [Fact]
         public void TheSuperAdministratorSwitchesToAnotherAccount_AndReturnsOnlyWithTheirPassword()
         {
             var cookies = new CookieContainer();

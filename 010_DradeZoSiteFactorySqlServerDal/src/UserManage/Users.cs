@@ -124,6 +124,19 @@ namespace DradeZo.SiteFactory.SqlServerDal.UserManage
             return DBHelper.ExecuteSql("UPDATE PE_Users SET QAPoint = ISNULL(QAPoint, 0) + @Point WHERE UserName = @UserName", parms);
         }
 
+        public IList<string> GetTopUserNames(int topNum, string userName)
+        {
+            List<string> names = new List<string>();
+            using (NullableDataReader rdr = DBHelper.ExecuteReaderSql("SELECT TOP " + topNum + " UserName FROM PE_Users WHERE UserName <> @UserName ORDER BY UserID DESC", new Parameters("@UserName", DbType.String, userName ?? string.Empty)))
+            {
+                while (rdr.Read())
+                {
+                    names.Add(rdr.GetString("UserName"));
+                }
+            }
+            return names;
+        }
+
         public bool AddPoint(int point, string userName)
         {
             Parameters parms = new Parameters();

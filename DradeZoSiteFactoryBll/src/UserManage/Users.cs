@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Text.RegularExpressions;
 using DradeZo.Framework.Common;
 using DradeZo.Framework.Components;
@@ -133,6 +134,14 @@ namespace DradeZo.SiteFactory.Bll.UserManage
             }
             contacterInfo.UserName = userInfo.UserName;
             return DataAccess.CreateContacter().Add(contacterInfo);
+        }
+
+        /// <summary>
+        /// 最新注册的 topNum 个会员（不含 userName）的会员名，以“|”分隔，供选择会员的字段控件列出
+        /// </summary>
+        public static string GetStrArrayUsers(int topNum, string userName)
+        {
+            return string.Join("|", new List<string>(dal.GetTopUserNames(topNum, userName)).ToArray());
         }
 
         /// <summary>

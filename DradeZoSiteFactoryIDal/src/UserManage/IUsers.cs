@@ -45,6 +45,11 @@ namespace DradeZo.SiteFactory.IDal.UserManage
         /// </summary>
         bool AddPoint(int point, string userName);
 
+        /// <summary>
+        /// 最新注册的 topNum 个会员的会员名，不含 userName
+        /// </summary>
+        IList<string> GetTopUserNames(int topNum, string userName);
+
         #endregion
         /// <summary>
         /// 根据会员ID获取会员，没有时 IsNull 为 true

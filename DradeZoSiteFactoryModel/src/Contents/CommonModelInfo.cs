@@ -1,4 +1,5 @@
 using System;
+using DradeZo.SiteFactory.Enumerations;
 
 namespace DradeZo.SiteFactory.Model.Contents
 {
@@ -262,6 +263,16 @@ namespace DradeZo.SiteFactory.Model.Contents
         {
             get { return m_Status; }
             set { m_Status = value; }
+        }
+
+        private ModelType m_ModelTypes;
+        /// <summary>
+        /// 内容所属模型的类型（商城模型的内容在商品页编辑）
+        /// </summary>
+        public ModelType ModelTypes
+        {
+            get { return m_ModelTypes; }
+            set { m_ModelTypes = value; }
         }
 
         private int m_EliteLevel;
