@@ -40,6 +40,14 @@ namespace DradeZo.SiteFactory.Bll.Crm
         }
 
         /// <summary>
+        /// 企业资料，没有时 IsNull 为 true
+        /// </summary>
+        public static CompanyInfo GetCompanyById(int companyId)
+        {
+            return dal.GetCompanyById(companyId);
+        }
+
+        /// <summary>
         /// 别的企业是否已用此名称
         /// </summary>
         public static bool Exists(int companyId, string companyName)

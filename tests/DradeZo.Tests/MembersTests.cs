@@ -170,6 +170,18 @@ namespace DradeZo.Tests
         }
 
         [Fact]
+        public void ACompanyIsModified_ANameThatAnotherCompanyUsesIsRefused()
+        {
+            m_Site.Execute("INSERT INTO PE_Company (CompanyID, ClientID, CompanyName) VALUES (1, 0, N'甲公司')");
+            m_Site.Execute("INSERT INTO PE_Company (CompanyID, ClientID, CompanyName) VALUES (2, 0, N'乙公司')");
+            const string modify = "/Admin/User/CompanyModify.aspx?CompanyID=1";
+            Assert.Contains("value=\"甲公司\"", m_Site.Send(modify, m_Admin).Body);
+            Assert.Contains("企业名称已被使用，请重新输入！", PostBack(modify, m_Admin, "Company1$TxtCompanyName", "乙公司", "BtnSave", "保存").Body);
+            Assert.Contains("企业信息修改成功！", PostBack(modify, m_Admin, "Company1$TxtCompanyName", "甲股份公司", "Company1$TxtPhone", "010-1234", "BtnSave", "保存").Body);
+            Assert.Equal(1, m_Site.Scalar("SELECT COUNT(*) FROM PE_Company WHERE CompanyID = 1 AND Phone = '010-1234' AND CompanyName = @Value", "甲股份公司"));
+        }
+
+        [Fact]
         public void TheSuperAdministratorSwitchesToAnotherAccount_AndReturnsOnlyWithTheirPassword()
         {
             var cookies = new CookieContainer();

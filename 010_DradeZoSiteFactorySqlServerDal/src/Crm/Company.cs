@@ -49,7 +49,23 @@ namespace DradeZo.SiteFactory.SqlServerDal.Crm
         /// </summary>
         public CompanyInfo GetCompanyByClientId(int clientId)
         {
-            using (NullableDataReader rdr = DBHelper.ExecuteReaderSql("SELECT * FROM PE_Company WHERE ClientID = @ClientID", new Parameters("@ClientID", DbType.Int32, clientId)))
+            return GetCompany("SELECT * FROM PE_Company WHERE ClientID = @ClientID", new Parameters("@ClientID", DbType.Int32, clientId));
+        }
+
+        /// <summary>
+        /// 企业资料，没有时 IsNull 为 true
+        /// </summary>
+        public CompanyInfo GetCompanyById(int companyId)
+        {
+            return GetCompany("SELECT * FROM PE_Company WHERE CompanyID = @CompanyID", new Parameters("@CompanyID", DbType.Int32, companyId));
+        }
+
+        /// <summary>
+        /// 查询的第一条企业资料，没有时 IsNull 为 true
+        /// </summary>
+        private static CompanyInfo GetCompany(string strSql, Parameters parameters)
+        {
+            using (NullableDataReader rdr = DBHelper.ExecuteReaderSql(strSql, parameters))
             {
                 if (rdr.Read())
                 {

@@ -23,6 +23,11 @@ namespace DradeZo.SiteFactory.IDal.Crm
         CompanyInfo GetCompanyByClientId(int clientId);
 
         /// <summary>
+        /// 企业资料，没有时 IsNull 为 true
+        /// </summary>
+        CompanyInfo GetCompanyById(int companyId);
+
+        /// <summary>
         /// 别的企业是否已用此名称
         /// </summary>
         bool Exists(int companyId, string companyName);
