@@ -5,18 +5,13 @@ namespace DradeZo.Foundation.Annotations
     /// <summary>
     /// 标识符文本（字母、数字、下划线）
     /// </summary>
-    public class CharacterTextAttribute : BaseAttribute
+    public class CharacterTextAttribute : StringAttribute
     {
         public CharacterTextAttribute(string displayName, int maxLength, bool required) : base(displayName)
         {
             MaxLength = maxLength;
             Required = required;
         }
-
-        /// <summary>
-        /// 最大长度
-        /// </summary>
-        public int MaxLength { get; set; }
         /// <summary>
         /// 是否必填
         /// </summary>

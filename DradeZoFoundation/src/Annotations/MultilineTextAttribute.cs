@@ -5,7 +5,7 @@ namespace DradeZo.Foundation.Annotations
     /// <summary>
     /// 多行文本
     /// </summary>
-    public class MultilineTextAttribute : BaseAttribute
+    public class MultilineTextAttribute : StringAttribute
     {
         public MultilineTextAttribute(string displayName) : base(displayName)
         {
@@ -15,11 +15,6 @@ namespace DradeZo.Foundation.Annotations
         {
             MaxLength = maxLength;
         }
-
-        /// <summary>
-        /// 最大长度
-        /// </summary>
-        public int MaxLength { get; set; }
         /// <summary>
         /// 高度
         /// </summary>

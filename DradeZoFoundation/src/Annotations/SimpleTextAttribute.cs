@@ -5,7 +5,7 @@ namespace DradeZo.Foundation.Annotations
     /// <summary>
     /// 简单文本
     /// </summary>
-    public class SimpleTextAttribute : BaseAttribute
+    public class SimpleTextAttribute : StringAttribute
     {
         public SimpleTextAttribute(string displayName) : base(displayName)
         {

@@ -5,7 +5,7 @@ namespace DradeZo.Foundation.Annotations
     /// <summary>
     /// 单行文本
     /// </summary>
-    public class TextAttribute : BaseAttribute
+    public class TextAttribute : StringAttribute
     {
         public TextAttribute()
         {
@@ -24,11 +24,6 @@ namespace DradeZo.Foundation.Annotations
         {
             MultiLines = multiLines;
         }
-
-        /// <summary>
-        /// 最大长度
-        /// </summary>
-        public int MaxLength { get; set; }
         /// <summary>
         /// 是否多行
         /// </summary>

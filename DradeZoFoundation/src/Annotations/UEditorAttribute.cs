@@ -5,7 +5,7 @@ namespace DradeZo.Foundation.Annotations
     /// <summary>
     /// 富文本编辑器
     /// </summary>
-    public class UEditorAttribute : BaseAttribute
+    public class UEditorAttribute : StringAttribute
     {
         public UEditorAttribute()
         {
@@ -23,10 +23,6 @@ namespace DradeZo.Foundation.Annotations
         /// 高度
         /// </summary>
         public int Height { get; set; }
-        /// <summary>
-        /// 最大长度
-        /// </summary>
-        public int MaxLength { get; set; }
         /// <summary>
         /// 工具栏
         /// </summary>

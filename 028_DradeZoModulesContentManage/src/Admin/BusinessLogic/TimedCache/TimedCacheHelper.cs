@@ -162,5 +162,20 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic.TimedCache
         }
 
 
+
+        /// <summary>
+        /// 保存所有缓存
+        /// </summary>
+        public void SetCaches(List<TimedCacheModel> caches)
+        {
+            if (isRedis)
+            {
+                RedisHelper.SetObject(cacheKey, caches);
+            }
+            else
+            {
+                PowerCache.Set(cacheKey, caches);
+            }
+        }
     }
 }
