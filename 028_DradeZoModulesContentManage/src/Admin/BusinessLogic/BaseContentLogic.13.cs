@@ -251,7 +251,7 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
         {
             // Only published content with a route URL has linked content that can be sent back for
             // review.
-            if (model.Status == PublishStatus.Normal && !string.IsNullOrEmpty(model.ContentRouteUrl))
+            if (model.Status == Status.Approve && !string.IsNullOrEmpty(model.ContentRouteUrl))
             {
                 UpdateLinkContentToPendingAudit(model.ContentRouteUrl);
             }
@@ -265,7 +265,7 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
         {
             foreach (var item in modelList)
             {
-                if (item.Status == PublishStatus.Normal && !string.IsNullOrEmpty(item.ContentRouteUrl))
+                if (item.Status == Status.Approve && !string.IsNullOrEmpty(item.ContentRouteUrl))
                 {
                     UpdateLinkContentToPendingAudit(item.ContentRouteUrl);
                 }

@@ -255,7 +255,7 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
                             // Audit rights are looked up on the content's own NodeId, within the
                             // site of the node being looped over. The currentSiteId overload is
                             // used only when a site id is passed.
-                            var nodePermissionAdminIds = currentSiteId== null ? nodePermissionSetLogic.GetPermissionAdministratorIds(PermissionType.Audit.ToString(), siteId, new List<int?> { model.NodeId.Value }, currentAdministratorId): nodePermissionSetLogic.GetPermissionAdministratorIds(PermissionType.Audit.ToString(), siteId, new List<int?> { model.NodeId.Value }, currentAdministratorId, false, currentSiteId.Value);
+                            var nodePermissionAdminIds = currentSiteId== null ? nodePermissionSetLogic.GetPermissionAdministratorIds("Audit", siteId, new List<int?> { model.NodeId.Value }, currentAdministratorId): nodePermissionSetLogic.GetPermissionAdministratorIds("Audit", siteId, new List<int?> { model.NodeId.Value }, currentAdministratorId, false, currentSiteId.Value);
                             if (!nodePermissionAdminIds.Contains(administratorId))
                             {
                                 nodeIdsCount--;

@@ -12,6 +12,7 @@ using DradeZo.Foundation.Extended.Entity;
 using DradeZo.Modules.ContentManage.Admin.ViewModels;
 using MediatR;
 using DradeZo.Modules.ContentManage.Data.Migrations;
+using DradeZo.Modules.DataCenter.Models;
 
 namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
 {

@@ -161,5 +161,14 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
 		}
 
 
+		/// <summary>内容权限
+		/// 管理员在站点中对一种内容模型的栏目具有 managerType 权限的栏目（录入者为 Edit 权限）
+		/// </summary>
+		public List<int> GetPermissionNodeIdList(int siteId, MoldType moldType, ManagerType managerType, int adminId)
+		{
+			var permission = managerType == ManagerType.Contributor ? "Edit" : managerType.ToString();
+			var nodeIds = GetNodeIds(adminId, permission).Distinct().ToList();
+			return Repository.DbContext.Nodes.Where(n => nodeIds.Contains(n.NodeId) && n.SiteId == siteId && n.Mold.MoldType == moldType).Select(n => n.NodeId).ToList();
+		}
 	}
 }

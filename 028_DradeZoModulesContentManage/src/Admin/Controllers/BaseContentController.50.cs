@@ -122,7 +122,7 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
                         if (isPendingAuditNotify)
                         {
                             int[] administratorIds = nodePermissionSetLogic.GetPermissionAdministratorIds(
-                              ContentManagePermissionFlag.Audit.ToString(), currentNode.SiteId, new List<int?> { model.NodeId.Value }, SiteContext.Current.Admin.AdministratorInfo.AdministratorId);
+                              "Audit", currentNode.SiteId, new List<int?> { model.NodeId.Value }, SiteContext.Current.Admin.AdministratorInfo.AdministratorId);
                             // When the audit process is not step audit, the recipients are
                             // narrowed to the administrators assigned to the current audit step
                             // status. The result is the intersection of both id sets.
@@ -152,7 +152,7 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
                                 IAdministrator administrators = managerProvider.GetAdministratorByAdminName(model.Inputter);
 
                                 var nodeAdministrators = nodePermissionSetLogic.GetPermissionAdministratorIds(
-                                ContentManagePermissionFlag.Details.ToString(), sendMessageModel.Node.SiteId, new List<int?> { sendMessageModel.NodeId.Value }, administrators?.AdministratorId ?? 0);
+                                "Details", sendMessageModel.Node.SiteId, new List<int?> { sendMessageModel.NodeId.Value }, administrators?.AdministratorId ?? 0);
 
                                 // An inputter with no administrator record is checked as id 0.
                                 var nodeAdmin = nodeAdministrators != null && nodeAdministrators.Any()
@@ -258,7 +258,7 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
                         // (the third or the last). If that node has no audit administrators, the
                         // whole batch goes unsent, even when other items' nodes have some.
                         int[] administratorIds = nodePermissionSetLogic.GetPermissionAdministratorIds(
-                                ContentManagePermissionFlag.Audit.ToString(), currentNode.SiteId, new List<int?> { item.NodeId.Value }, SiteContext.Current.Admin.AdministratorInfo.AdministratorId);
+                                "Audit", currentNode.SiteId, new List<int?> { item.NodeId.Value }, SiteContext.Current.Admin.AdministratorInfo.AdministratorId);
                         if (administratorIds.Any())
                         {
                             // Batching rule: one notice goes out per call. With more than three
