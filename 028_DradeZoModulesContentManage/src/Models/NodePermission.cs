@@ -7,7 +7,7 @@ namespace DradeZo.Modules.ContentManage.Models
     /// <summary>
     /// 节点权限集合中的一项权限
     /// </summary>
-    public class NodePermission
+    public class NodePermission : DradeZo.Foundation.Web.IRoleActionPermission
     {
         /// <summary>
         /// Id
@@ -18,7 +18,7 @@ namespace DradeZo.Modules.ContentManage.Models
         /// <summary>
         /// 权限集合Id
         /// </summary>
-        public int NodePermissionSetId { get; set; }
+        public int PermissionSetId { get; set; }
 
         /// <summary>
         /// 权限

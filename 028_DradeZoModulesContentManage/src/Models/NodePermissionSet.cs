@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.ComponentModel.DataAnnotations;
+using System.ComponentModel.DataAnnotations.Schema;
 
 namespace DradeZo.Modules.ContentManage.Models
 {
@@ -38,6 +39,7 @@ namespace DradeZo.Modules.ContentManage.Models
         /// <summary>
         /// 权限
         /// </summary>
+        [ForeignKey(nameof(NodePermission.PermissionSetId))]
         public ICollection<NodePermission> NodePermissions { get; set; } = new List<NodePermission>();
 
         /// <summary>

@@ -757,7 +757,7 @@ namespace DradeZo.Modules.ContentManage.Models
                         // The PathHelper is looked up from the current request's services for each
                         // photo. Outside a request, or when none is registered, the URL stays
                         // exactly as stored in the JSON.
-                        var contentUrl = Compatible.HttpContextTemp.Current?.RequestServices.GetService(typeof(PathHelper)) as PathHelper;
+                        var contentUrl = Foundation.Compatible.HttpContextTemp.Current?.RequestServices.GetService(typeof(PathHelper)) as PathHelper;
                         if(contentUrl != null)
                         {
                             // The rewritten URL replaces the one read from the JSON. A list read

@@ -17,6 +17,8 @@ namespace DradeZo.Modules.Common.Data
 
         public DbSet<Administrator> Administrators { get; set; }
 
+        public DbSet<AdministratorSiteRelation> AdministratorSiteRelations { get; set; }
+
         public DbSet<ExternalSite> ExternalSites { get; set; }
 
         public DbSet<TemplatePartialRelation> TemplatePartialRelations { get; set; }

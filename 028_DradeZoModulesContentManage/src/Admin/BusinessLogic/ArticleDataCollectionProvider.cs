@@ -265,7 +265,7 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
                         "{\"NewData\":{\"CreateTime\":\"" + DateTime.Now.ToString("yyyy-MM-dd HH:mm") +
                         "\"},\"OldData\":{\"CreateTime\":\"null\"}}",
                     UserName = currentAdministratorName,
-                    IpAddress = NetHelper.Ip,
+                    IpAddress = IPHelper.GetClientIP(),
                     SubmitTime = DateTime.Now
                 };
                 _articleHistoryLogic.Add(articleHistory);

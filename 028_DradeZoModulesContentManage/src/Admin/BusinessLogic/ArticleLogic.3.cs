@@ -203,7 +203,7 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
             var predicate = PredicateBuilder.True<Article>();
             if (nodeId > 0)
             {
-                var authorizeByNodeId_Manage = nodeInformationPermissionHelper.AuthorizeByNodeId(nodeId, InformationPermissions.Manage);
+                var authorizeByNodeId_Manage = nodeInformationPermissionHelper.AuthorizeByNodeId(nodeId, "Manage");
                 if (!authorizeByNodeId_Manage)
                 {
                     // Without manage rights on the node the caller gets null, not an empty list.

@@ -157,7 +157,7 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
           }
 
           //清除引用当前节点的模板部件结果
-          var templatePartialRelationQuery = templatePartialRelationLogic.GetMany(x => x.TemplateNodeId != 0 && x.PartialIdentifier == node.Identifier && x.PartialModule == ContentModuleConst.ContentManageModuleIdentify); //关联当前节点的模板部件
+          var templatePartialRelationQuery = templatePartialRelationLogic.GetMany(x => x.TemplateNodeId != 0 && x.PartialIdentifier == node.Identifier && x.PartialModule == PartialModule.ContentManage); //关联当前节点的模板部件
           foreach (var item in templatePartialRelationQuery)
           {
             if (includeDataBaseOutputCache)
@@ -229,7 +229,7 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
 
         // This is only true when the node exists and a template part is placed in a shared area
         // (TemplateNodeId 0) of this same site. It triggers the site-wide clear below.
-        deletePartialRelationCache = node != null && templatePartialRelationLogic.Exists(x => x.TemplateNodeId == 0 && x.PartialIdentifier == node.Identifier && x.TemplateSiteId == siteId && x.PartialModule == ContentModuleConst.ContentManageModuleIdentify); //通用区域引用的模板部件
+        deletePartialRelationCache = node != null && templatePartialRelationLogic.Exists(x => x.TemplateNodeId == 0 && x.PartialIdentifier == node.Identifier && x.TemplateSiteId == siteId && x.PartialModule == PartialModule.ContentManage); //通用区域引用的模板部件
       }
 
       // siteId is only set when the node is found. While it stays 0, the site-wide index and

@@ -139,7 +139,7 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
             {
                 var actualContent = Logic.GetEntity(model.ActualContentId.Value);
                 var node = contentNodeLogic.GetEntity(c => c.NodeId == model.NodeId);
-                if (node.AuditProcessId.HasValue && (!SiteContext.Current.Admin.IsSuperAdmin && siteProvider.SiteAuthorize() != RolePermission.Deny))
+                if (node.AuditProcessId.HasValue && (!SiteContext.Current.Admin.IsSuperAdmin && siteProvider.SiteAuthorize() != SiteUserIdentity.网站管理员))
                 {
                     int level = node.AuditProcess.AuditProcessLevel;
                     // The next approval would be the final step (for example step 2 of level 3).

@@ -13,6 +13,7 @@ using DradeZo.Foundation.Web;
 using DradeZo.Foundation.WebGrid;
 using DradeZo.Modules.Common.Models;
 using DradeZo.Modules.ContentManage.Admin.BusinessLogic;
+using DradeZo.Modules.ContentManage.Business;
 using DradeZo.Modules.ContentManage.Admin.ViewModels;
 using DradeZo.Modules.ContentManage.Models;
 
