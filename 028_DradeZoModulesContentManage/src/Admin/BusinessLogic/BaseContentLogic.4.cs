@@ -24,7 +24,7 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
             var archiveCount = Count(m => m.Node.SiteId == siteId && permissionNodeIds.Contains(m.NodeId.Value) &&
                                           m.Archived);
             var recycleBinCount = Count(m => m.Node.SiteId == siteId && permissionNodeIds.Contains(m.NodeId.Value) &&
-                                             m.Status == (int)AuditStatus.Delete);
+                                             m.Status == Status.Deleted);
 
 
             return new { archiveCount = archiveCount, recycleBinCount = recycleBinCount };

@@ -67,7 +67,7 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
 
             // Only the information-center path, super admins and site-level super admins skip the
             // check; everyone else needs the "Recycle" node permission on the current site.
-            if (!isInformationCenter && !SiteContext.Current.Admin.IsSuperAdmin && siteProvider.SiteAuthorize() != SiteAuthorize.SuperAdmin)
+            if (!isInformationCenter && !SiteContext.Current.Admin.IsSuperAdmin && siteProvider.SiteAuthorize() != SiteUserIdentity.网站管理员)
             {
                 bool isHavePermission = nodePermissionSetAllRelationLogic.CheckNodePermissionSetAllRelation(SiteContext.Current.SiteId, adminId, "Recycle");
 

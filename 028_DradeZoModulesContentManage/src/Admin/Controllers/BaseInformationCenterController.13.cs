@@ -50,7 +50,7 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
                 sharedDataLogic.GetMany(s => excludeContentIds.Contains(s.DataId)).Select(c => c.CategoryId).ToList();
 
             var categoryIds =
-                categoryLogic.GetMany(c => c.ModuleName == AreaNames.ContentManage && !excludeCategoryIds.Contains(c.CategoryId))
+                categoryLogic.GetMany(c => c.ModuleName == "ContentManage" && !excludeCategoryIds.Contains(c.CategoryId))
                     .Select(e => e.CategoryId).ToList();
 
             var categoryRelationIds =

@@ -59,7 +59,7 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
                 expression = expression.And(n => n.Left > node.Left && n.Right < node.Right && n.Depth == node.Depth + 1 );
             }
 
-            if (SiteContext.Current.Admin.IsSuperAdmin || siteProvider.SiteAuthorize() == SiteAuthorizeMode.SuperAdmin)//当前站点或当前管理员是超级管理员不进行管控
+            if (SiteContext.Current.Admin.IsSuperAdmin || siteProvider.SiteAuthorize() == SiteUserIdentity.网站管理员)//当前站点或当前管理员是超级管理员不进行管控
             {
 
             }
