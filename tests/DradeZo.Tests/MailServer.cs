@@ -48,7 +48,8 @@ namespace DradeZo.Tests
         }
 
         /// <summary>
-        /// The mails delivered so far, oldest first, each as its raw text (headers and body).
+        /// The mails delivered so far, oldest first, each as its raw text (headers and body). A Maildir name doesn't sort
+        /// in delivery order (its parts aren't zero-padded), so they are ordered by the server's delivery count, Q&lt;n&gt;.
         /// </summary>
         public IList<string> Mails()
         {
@@ -57,7 +58,7 @@ namespace DradeZo.Tests
             {
                 return new List<string>();
             }
-            return new DirectoryInfo(folder).GetFiles().OrderBy(f => f.Name).Select(f => File.ReadAllText(f.FullName)).ToList();
+            return new DirectoryInfo(folder).GetFiles().OrderBy(f => int.Parse(System.Text.RegularExpressions.Regex.Match(f.Name, "Q(\\d+)").Groups[1].Value)).Select(f => File.ReadAllText(f.FullName)).ToList();
         }
 
         /// <summary>
