@@ -365,76 +365,121 @@ namespace DradeZo.SiteFactory.DalFactory
 
         #region Accessories
 
+        /// <summary>
+        /// 生成作者数据层的实例化对象
+        /// </summary>
         public static IAuthor CreateAuthor()
         {
             return new SqlServerDal.Accessories.Author();
         }
 
+        /// <summary>
+        /// 生成数据字典（选项集）数据层的实例化对象
+        /// </summary>
         public static IChoiceset CreateChoiceset()
         {
             return new SqlServerDal.Accessories.Choiceset();
         }
 
+        /// <summary>
+        /// 生成上传文件数据层的实例化对象
+        /// </summary>
         public static IFiles CreateFiles()
         {
             return new SqlServerDal.Accessories.Files();
         }
 
+        /// <summary>
+        /// 生成关键字数据层的实例化对象
+        /// </summary>
         public static IKeywords CreateKeywords()
         {
             return new SqlServerDal.Accessories.Keywords();
         }
 
+        /// <summary>
+        /// 生成邮件订阅数据层的实例化对象
+        /// </summary>
         public static IMailSubscribes CreateMailSubscribes()
         {
             return new SqlServerDal.Accessories.MailSubscribes();
         }
 
+        /// <summary>
+        /// 生成邮件订阅项目数据层的实例化对象
+        /// </summary>
         public static IMailSubscriptionItem CreateMailSubscriptionItem()
         {
             return new SqlServerDal.Accessories.MailSubscriptionItem();
         }
 
+        /// <summary>
+        /// 生成短消息数据层的实例化对象
+        /// </summary>
         public static IMessage CreateMessage()
         {
             return new SqlServerDal.Accessories.Message();
         }
 
+        /// <summary>
+        /// 生成在线支付平台数据层的实例化对象
+        /// </summary>
         public static IPayPlatform CreatePayPlatform()
         {
             return new SqlServerDal.Accessories.PayPlatform();
         }
 
+        /// <summary>
+        /// 生成地区数据层的实例化对象
+        /// </summary>
         public static IRegion CreateRegion()
         {
             return new SqlServerDal.Accessories.Region();
         }
 
+        /// <summary>
+        /// 生成来源数据层的实例化对象
+        /// </summary>
         public static ISource CreateSource()
         {
             return new SqlServerDal.Accessories.Source();
         }
 
+        /// <summary>
+        /// 生成银行账户数据层的实例化对象
+        /// </summary>
         public static IBank CreateBank()
         {
             return new SqlServerDal.Accessories.Bank();
         }
 
+        /// <summary>
+        /// 生成资金明细数据层的实例化对象
+        /// </summary>
         public static IBankrollItem CreateBankrollItem()
         {
             return new SqlServerDal.Accessories.BankrollItem();
         }
 
+        /// <summary>
+        /// 生成充值卡数据层的实例化对象
+        /// </summary>
         public static ICards CreateCards()
         {
             return new SqlServerDal.Accessories.Cards();
         }
 
+        /// <summary>
+        /// 生成收藏夹数据层的实例化对象
+        /// </summary>
         public static IFavorite CreateFavorite()
         {
             return new SqlServerDal.Accessories.Favorite();
         }
 
+        /// <summary>
+        /// 生成在线支付记录数据层的实例化对象
+        /// </summary>
         public static IPaymentLog CreatePaymentLog()
         {
             return new SqlServerDal.Accessories.PaymentLog();

@@ -11,6 +11,9 @@ namespace DradeZo.SiteFactory.SqlServerDal.Accessories
     {
         #region IAuthor 成员
 
+        /// <summary>
+        /// 已审核的作者中最常用的 topNum 个（固顶的在前）
+        /// </summary>
         public IList<string> GetTopAuthors(int topNum)
         {
             IList<string> list = new List<string>();

@@ -12,6 +12,9 @@ namespace DradeZo.SiteFactory.SqlServerDal.Accessories
     {
         #region IBank 成员
 
+        /// <summary>
+        /// 启用的银行账户，按排序
+        /// </summary>
         public IList<BankInfo> GetListByEnabled()
         {
             IList<BankInfo> list = new List<BankInfo>();

@@ -22,6 +22,9 @@ namespace DradeZo.SiteFactory.SqlServerDal.Accessories
 
         #region IBankrollItem 成员
 
+        /// <summary>
+        /// 添加资金明细；ItemId 为 0 时取最大ID加一并写回
+        /// </summary>
         public bool Add(BankrollItemInfo bankrollItemInfo)
         {
             if (bankrollItemInfo.ItemId <= 0)
@@ -31,12 +34,18 @@ namespace DradeZo.SiteFactory.SqlServerDal.Accessories
             return DBHelper.ExecuteSql("INSERT INTO PE_BankrollItem (ItemID, " + Columns + ") VALUES (@ItemID, @" + Columns.Replace(", ", ", @") + ")", GetParameters(bankrollItemInfo));
         }
 
+        /// <summary>
+        /// 修改资金明细
+        /// </summary>
         public bool Update(BankrollItemInfo bankrollItemInfo)
         {
             return DBHelper.ExecuteSql("UPDATE PE_BankrollItem SET " + string.Join(", ", Array.ConvertAll(Columns.Split(new[] { ", " }, StringSplitOptions.None), c => c + " = @" + c))
                 + " WHERE ItemID = @ItemID", GetParameters(bankrollItemInfo));
         }
 
+        /// <summary>
+        /// 按ID取得，没有时 IsNull 为 true
+        /// </summary>
         public BankrollItemInfo GetBankrollItemById(int itemId)
         {
             using (NullableDataReader rdr = DBHelper.ExecuteReaderSql("SELECT * FROM PE_BankrollItem WHERE ItemID = @ItemID", new Parameters("@ItemID", DbType.Int32, itemId)))
@@ -49,6 +58,9 @@ namespace DradeZo.SiteFactory.SqlServerDal.Accessories
             return new BankrollItemInfo(true);
         }
 
+        /// <summary>
+        /// 某订单的资金明细
+        /// </summary>
         public IList<BankrollItemInfo> GetListByOrderId(int orderId)
         {
             IList<BankrollItemInfo> list = new List<BankrollItemInfo>();
@@ -62,6 +74,9 @@ namespace DradeZo.SiteFactory.SqlServerDal.Accessories
             return list;
         }
 
+        /// <summary>
+        /// 分页取得满足条件 filter（拼入 SQL 的条件，可为空）的资金明细，按ID倒序
+        /// </summary>
         public IList<BankrollItemInfo> GetList(int startRowIndex, int maximumRows, string filter)
         {
             Database db = DatabaseFactory.CreateDatabase();
@@ -86,11 +101,17 @@ namespace DradeZo.SiteFactory.SqlServerDal.Accessories
             return list;
         }
 
+        /// <summary>
+        /// 上一次 GetList 的总数
+        /// </summary>
         public int GetTotalOfBankrollItem()
         {
             return m_Total;
         }
 
+        /// <summary>
+        /// 满足条件 filter 的资金明细中已通过或已确认的收入合计与支出合计：ArrayList(0=收入,1=支出)
+        /// </summary>
         public ArrayList GetTotalInComeAndPayOut(string filter)
         {
             string where = " WHERE Status IN (" + (int)BankrollItemStatus.Passed + ", " + (int)BankrollItemStatus.Confirmed + ")" + (string.IsNullOrEmpty(filter) ? "" : " AND (" + filter + ")");
@@ -100,6 +121,9 @@ namespace DradeZo.SiteFactory.SqlServerDal.Accessories
             return total;
         }
 
+        /// <summary>
+        /// 某订单是否有待确认的汇款
+        /// </summary>
         public bool ExistsConfirmRemittance(int orderId)
         {
             Parameters parms = new Parameters("@OrderID", DbType.Int32, orderId);

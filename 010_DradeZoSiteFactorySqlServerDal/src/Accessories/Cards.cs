@@ -14,12 +14,18 @@ namespace DradeZo.SiteFactory.SqlServerDal.Accessories
     {
         #region ICards 成员
 
+        /// <summary>
+        /// 按ID取得，没有时 IsNull 为 true
+        /// </summary>
         public CardInfo GetCardById(int cardId)
         {
             IList<CardInfo> cards = GetCards("SELECT * FROM PE_Card WHERE CardID = @CardID", new Parameters("@CardID", DbType.Int32, cardId));
             return cards.Count > 0 ? cards[0] : new CardInfo(true);
         }
 
+        /// <summary>
+        /// 按卡号和密码取得，没有时 IsNull 为 true
+        /// </summary>
         public CardInfo GetCardByNumAndPassword(string cardNum, string password)
         {
             Parameters parms = new Parameters("@CardNum", DbType.String, cardNum);
@@ -28,6 +34,9 @@ namespace DradeZo.SiteFactory.SqlServerDal.Accessories
             return cards.Count > 0 ? cards[0] : new CardInfo(true);
         }
 
+        /// <summary>
+        /// 某商品售给某订单项的卡
+        /// </summary>
         public IList<CardInfo> GetCardList(string tableName, int productId, int orderItemId)
         {
             Parameters parms = new Parameters("@TableName", DbType.String, tableName);
@@ -36,6 +45,9 @@ namespace DradeZo.SiteFactory.SqlServerDal.Accessories
             return GetCards("SELECT * FROM PE_Card WHERE TableName = @TableName AND ProductID = @ProductID AND OrderItemID = @OrderItemID ORDER BY CardID", parms);
         }
 
+        /// <summary>
+        /// 某商品未售、未用的卡中的前 amount 张
+        /// </summary>
         public IList<CardInfo> GetUnsoldCard(string tableName, int productId, int amount)
         {
             Parameters parms = new Parameters("@TableName", DbType.String, tableName);
@@ -43,6 +55,9 @@ namespace DradeZo.SiteFactory.SqlServerDal.Accessories
             return GetCards("SELECT TOP " + Math.Max(amount, 0) + " * FROM PE_Card WHERE TableName = @TableName AND ProductID = @ProductID AND OrderItemID = 0 AND ISNULL(UserName, '') = '' ORDER BY CardID", parms);
         }
 
+        /// <summary>
+        /// 修改卡
+        /// </summary>
         public bool Update(CardInfo cardInfo)
         {
             Parameters parms = new Parameters("@CardID", DbType.Int32, cardInfo.CardId);

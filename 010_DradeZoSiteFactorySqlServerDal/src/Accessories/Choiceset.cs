@@ -13,6 +13,9 @@ namespace DradeZo.SiteFactory.SqlServerDal.Accessories
     {
         #region IChoiceset 成员
 
+        /// <summary>
+        /// 所有选项集
+        /// </summary>
         public IList<ChoicesetInfo> GetChoicesetList()
         {
             IList<ChoicesetInfo> list = new List<ChoicesetInfo>();
@@ -26,6 +29,9 @@ namespace DradeZo.SiteFactory.SqlServerDal.Accessories
             return list;
         }
 
+        /// <summary>
+        /// 某表某字段的选项集，没有时 IsNull 为 true
+        /// </summary>
         public ChoicesetInfo GetChoicesetByName(string tableName, string fieldName)
         {
             Parameters parms = new Parameters("@TableName", DbType.String, tableName);

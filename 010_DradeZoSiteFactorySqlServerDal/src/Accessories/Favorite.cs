@@ -13,6 +13,9 @@ namespace DradeZo.SiteFactory.SqlServerDal.Accessories
     {
         #region IFavorite 成员
 
+        /// <summary>
+        /// 添加收藏
+        /// </summary>
         public bool Add(FavoriteInfo favoriteInfo)
         {
             Parameters parms = new Parameters("@UserID", DbType.Int32, favoriteInfo.UserId);
@@ -21,11 +24,17 @@ namespace DradeZo.SiteFactory.SqlServerDal.Accessories
             return DBHelper.ExecuteSql("INSERT INTO PE_Favorite (UserID, InfoID, FavoriteTime) VALUES (@UserID, @InfoID, @FavoriteTime)", parms);
         }
 
+        /// <summary>
+        /// 删除会员对这些信息（逗号分隔的信息ID）的收藏
+        /// </summary>
         public bool Delete(int userId, string infoIds)
         {
             return DBHelper.ExecuteSql("DELETE FROM PE_Favorite WHERE UserID = @UserID AND InfoID IN (" + DBHelper.ToValidId(infoIds) + ")", new Parameters("@UserID", DbType.Int32, userId));
         }
 
+        /// <summary>
+        /// 会员的收藏数
+        /// </summary>
         public int GetUserFavoiteCount(int userId)
         {
             return DBHelper.ObjectToInt32(DBHelper.ExecuteScalarSql("SELECT COUNT(*) FROM PE_Favorite WHERE UserID = @UserID", new Parameters("@UserID", DbType.Int32, userId)));

@@ -18,6 +18,9 @@ namespace DradeZo.SiteFactory.SqlServerDal.Accessories
 
         #region IFiles 成员
 
+        /// <summary>
+        /// 记下一个上传的文件，并把它的ID写回 fileInfo.Id
+        /// </summary>
         public bool Add(AttachFileInfo fileInfo)
         {
             Parameters parms = new Parameters("@Name", DbType.String, fileInfo.Name);
@@ -30,6 +33,9 @@ namespace DradeZo.SiteFactory.SqlServerDal.Accessories
             return fileInfo.Id > 0;
         }
 
+        /// <summary>
+        /// 分页取得上传的文件，按ID倒序；userName、fileType、keyword 为空时不按它筛选
+        /// </summary>
         public IList<AttachFileInfo> GetUserFiles(int startRowIndexId, int maxNumberRows, string userName, string fileType, string keyword)
         {
             List<string> filters = new List<string>();
@@ -75,11 +81,17 @@ namespace DradeZo.SiteFactory.SqlServerDal.Accessories
             return list;
         }
 
+        /// <summary>
+        /// 上一次 GetUserFiles 的文件总数
+        /// </summary>
         public int GetCountNumber()
         {
             return m_CountNumber;
         }
 
+        /// <summary>
+        /// 记下一个文件属于某信息
+        /// </summary>
         public bool AddInfoFilesRelation(int infoId, int relationType, string filePath)
         {
             Parameters parms = new Parameters("@InfoID", DbType.Int32, infoId);
@@ -92,6 +104,9 @@ namespace DradeZo.SiteFactory.SqlServerDal.Accessories
             return DBHelper.ExecuteSql("INSERT INTO PE_InfoFilesRelation(InfoID, RelationType, FilePath) VALUES(@InfoID, @RelationType, @FilePath)", parms);
         }
 
+        /// <summary>
+        /// 删除某信息的所有文件关系
+        /// </summary>
         public bool DeleteInfoFilesRelation(int infoId, int relationType)
         {
             Parameters parms = new Parameters("@InfoID", DbType.Int32, infoId);
@@ -99,6 +114,9 @@ namespace DradeZo.SiteFactory.SqlServerDal.Accessories
             return DBHelper.ExecuteSql("DELETE FROM PE_InfoFilesRelation WHERE InfoID=@InfoID AND RelationType=@RelationType", parms);
         }
 
+        /// <summary>
+        /// 某信息的文件
+        /// </summary>
         public IList<string> GetInfoFilesRelationList(int infoId, int relationType)
         {
             Parameters parms = new Parameters("@InfoID", DbType.Int32, infoId);

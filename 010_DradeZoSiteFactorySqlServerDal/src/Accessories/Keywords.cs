@@ -18,6 +18,9 @@ namespace DradeZo.SiteFactory.SqlServerDal.Accessories
 
         #region IKeywords 成员
 
+        /// <summary>
+        /// 添加关键字
+        /// </summary>
         public bool Add(KeywordInfo keywordInfo)
         {
             Parameters parms = new Parameters("@KeywordText", DbType.String, keywordInfo.KeywordText);
@@ -29,11 +32,17 @@ namespace DradeZo.SiteFactory.SqlServerDal.Accessories
             return DBHelper.ExecuteSql("INSERT INTO PE_Keywords(KeywordText, KeywordType, Priority, Hits, LastUseTime, QuoteTimes) VALUES(@KeywordText, @KeywordType, @Priority, @Hits, @LastUseTime, @QuoteTimes)", parms);
         }
 
+        /// <summary>
+        /// 关键字是否已有
+        /// </summary>
         public bool Exists(string keywordText)
         {
             return DBHelper.ExistsSql("SELECT KeywordID FROM PE_Keywords WHERE KeywordText=@KeywordText", new Parameters("@KeywordText", DbType.String, keywordText));
         }
 
+        /// <summary>
+        /// 关键字的引用次数加上 times
+        /// </summary>
         public bool UpdateQuoteTimes(string keywordText, int times)
         {
             Parameters parms = new Parameters("@KeywordText", DbType.String, keywordText);
@@ -42,6 +51,9 @@ namespace DradeZo.SiteFactory.SqlServerDal.Accessories
             return DBHelper.ExecuteSql("UPDATE PE_Keywords SET QuoteTimes=QuoteTimes+@Times, LastUseTime=@LastUseTime WHERE KeywordText=@KeywordText", parms);
         }
 
+        /// <summary>
+        /// 按关键字取得，没有时 IsNull 为 true
+        /// </summary>
         public KeywordInfo GetKeywordByKeywordName(string keywordText)
         {
             using (NullableDataReader rdr = DBHelper.ExecuteReaderSql("SELECT * FROM PE_Keywords WHERE KeywordText=@KeywordText", new Parameters("@KeywordText", DbType.String, keywordText)))
@@ -54,6 +66,9 @@ namespace DradeZo.SiteFactory.SqlServerDal.Accessories
             return new KeywordInfo(true);
         }
 
+        /// <summary>
+        /// 记下关键字与信息的关系
+        /// </summary>
         public bool AddToKeyworRelationShip(int keywordId, int generalId)
         {
             Parameters parms = new Parameters("@KeywordID", DbType.Int32, keywordId);
@@ -65,6 +80,9 @@ namespace DradeZo.SiteFactory.SqlServerDal.Accessories
             return DBHelper.ExecuteSql("INSERT INTO PE_KeywordRelationShip(KeywordID, GeneralID) VALUES(@KeywordID, @GeneralID)", parms);
         }
 
+        /// <summary>
+        /// 分页取得关键字：searchType 为 2 时只取含 keyword 的；listType 为 2 时按引用次数倒序，否则按ID倒序
+        /// </summary>
         public IList<KeywordInfo> GetList(int startRowIndexId, int maxNumberRows, int searchType, string keyword, int listType)
         {
             string filter = "";
@@ -96,11 +114,17 @@ namespace DradeZo.SiteFactory.SqlServerDal.Accessories
             return list;
         }
 
+        /// <summary>
+        /// 上一次 GetList 的关键字总数
+        /// </summary>
         public int GetTotalOfKeyword()
         {
             return m_TotalOfKeyword;
         }
 
+        /// <summary>
+        /// 最常用的 topNum 个关键字
+        /// </summary>
         public IList<string> GetTopKeywords(int topNum)
         {
             IList<string> list = new List<string>();

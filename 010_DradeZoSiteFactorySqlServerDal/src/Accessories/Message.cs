@@ -13,6 +13,9 @@ namespace DradeZo.SiteFactory.SqlServerDal.Accessories
     {
         #region IMessage 成员
 
+        /// <summary>
+        /// 添加短消息
+        /// </summary>
         public bool Add(MessageInfo messageInfo)
         {
             Parameters parms = new Parameters("@Title", DbType.String, messageInfo.Title);
@@ -25,6 +28,9 @@ namespace DradeZo.SiteFactory.SqlServerDal.Accessories
             return DBHelper.ExecuteSql("INSERT INTO PE_Message(Title, Content, Sender, Incept, SendTime, IsSend, IsRead) VALUES(@Title, @Content, @Sender, @Incept, @SendTime, @IsSend, @IsRead)", parms);
         }
 
+        /// <summary>
+        /// 某会员收到的已发送而未读的短消息数
+        /// </summary>
         public int UnreadMessageCount(string incept)
         {
             return DBHelper.ObjectToInt32(DBHelper.ExecuteScalarSql("SELECT COUNT(*) FROM PE_Message WHERE Incept=@Incept AND IsSend=1 AND IsRead=0", new Parameters("@Incept", DbType.String, incept)));

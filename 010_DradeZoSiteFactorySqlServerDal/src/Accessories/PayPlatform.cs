@@ -12,6 +12,9 @@ namespace DradeZo.SiteFactory.SqlServerDal.Accessories
     {
         #region IPayPlatform 成员
 
+        /// <summary>
+        /// 按ID取得支付平台，没有时 IsNull 为 true
+        /// </summary>
         public PayPlatformInfo GetPayPlatformById(int payPlatformId)
         {
             using (NullableDataReader rdr = DBHelper.ExecuteReaderSql("SELECT * FROM PE_PayPlatform WHERE PayPlatformID=@PayPlatformID", new Parameters("@PayPlatformID", DbType.Int32, payPlatformId)))

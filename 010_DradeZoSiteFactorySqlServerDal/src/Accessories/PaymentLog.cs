@@ -14,6 +14,9 @@ namespace DradeZo.SiteFactory.SqlServerDal.Accessories
     {
         #region IPaymentLog 成员
 
+        /// <summary>
+        /// 某订单的在线支付记录，按ID倒序
+        /// </summary>
         public IList<PaymentLogInfo> GetListByOrderId(int orderId)
         {
             IList<PaymentLogInfo> list = new List<PaymentLogInfo>();

@@ -12,21 +12,33 @@ namespace DradeZo.SiteFactory.SqlServerDal.Accessories
     {
         #region IRegion 成员
 
+        /// <summary>
+        /// 所有国家
+        /// </summary>
         public IList<string> GetCountryList()
         {
             return GetNames("SELECT DISTINCT Country FROM PE_Region ORDER BY Country", null);
         }
 
+        /// <summary>
+        /// 某国的省
+        /// </summary>
         public IList<string> GetProvinceListByCountry(string country)
         {
             return GetNames("SELECT DISTINCT Province FROM PE_Region WHERE Country=@Name ORDER BY Province", country);
         }
 
+        /// <summary>
+        /// 某省的市
+        /// </summary>
         public IList<string> GetCityListByProvince(string province)
         {
             return GetNames("SELECT DISTINCT City FROM PE_Region WHERE Province=@Name ORDER BY City", province);
         }
 
+        /// <summary>
+        /// 某市的区县
+        /// </summary>
         public IList<string> GetAreaListByCity(string city)
         {
             return GetNames("SELECT DISTINCT Area FROM PE_Region WHERE City=@Name ORDER BY Area", city);

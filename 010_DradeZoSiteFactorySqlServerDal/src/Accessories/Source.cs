@@ -12,11 +12,17 @@ namespace DradeZo.SiteFactory.SqlServerDal.Accessories
     {
         #region ISource 成员
 
+        /// <summary>
+        /// 是否有此名称且已审核的来源
+        /// </summary>
         public bool ExistsPassedSource(string sourceName)
         {
             return DBHelper.ExistsSql("SELECT ID FROM PE_Source WHERE Name=@Name AND Passed=1", new Parameters("@Name", DbType.String, sourceName));
         }
 
+        /// <summary>
+        /// 已审核的来源中最常用的 topNum 个（固顶的在前）
+        /// </summary>
         public IList<string> GetTopSources(int topNum)
         {
             IList<string> list = new List<string>();
