@@ -1,5 +1,4 @@
 using Microsoft.Extensions.DependencyInjection;
-using DradeZo.Foundation.Abstractions.Constants;
 using DradeZo.Foundation.AspNetCore.DependencyInjection;
 using DradeZo.Foundation.Logging;
 using DradeZo.Foundation.Observer;

@@ -5,13 +5,11 @@ using System.IO;
 using System.Linq;
 using Microsoft.AspNetCore.Mvc;
 using DradeZo.Foundation.Config;
-using DradeZo.Foundation.Http;
 using DradeZo.Modules.ContentManage.Admin.BusinessLogic;
 using DradeZo.Modules.ContentManage.Models;
 using DradeZo.Modules.ContentManage.ViewModel;
 using Microsoft.EntityFrameworkCore;
 using System.Web;
-using DradeZo.Foundation.Extensions;
 using System.Text.RegularExpressions;
 using Microsoft.AspNetCore.Hosting;
 using DradeZo.Foundation.Web;
@@ -24,7 +22,6 @@ using Microsoft.Extensions.Logging;
 using DradeZo.Modules.ContentManage.Data;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
-using DradeZo.Foundation.Mvc.Extensions;
 
 namespace DradeZo.Modules.ContentManage.Api
 {

@@ -30,11 +30,9 @@ using AutoMapper;
 using DradeZo.Foundation;
 using System.Net.Http.Headers;
 using System.ComponentModel.DataAnnotations;
-using DradeZo.Modules.DepartmentManage.Models;
 using DradeZo.Modules.DepartmentManage.Services;
 using DradeZo.Modules.Common.Models;
 using DradeZo.Modules.Common.Admin.BusinessLogic;
-using DradeZo.Modules.DepartmentManage.Business;
 using System.Net.Http;
 
 namespace DradeZo.Modules.ContentManage.Api

@@ -13,7 +13,6 @@ using DradeZo.Foundation.Data;
 using DradeZo.Foundation.Down;
 using DradeZo.Foundation.History;
 using DradeZo.Foundation.IPLimit;
-using DradeZo.Foundation.Log;
 using DradeZo.Foundation.Mvc;
 using DradeZo.Foundation.Power;
 using DradeZo.Foundation.Utilities;
@@ -22,11 +21,8 @@ using DradeZo.Modules.Common.Admin.BusinessLogic;
 using DradeZo.Modules.ContentManage.Admin.BusinessLogic;
 using DradeZo.Modules.ContentManage.Data;
 using DradeZo.Modules.ContentManage.Models;
-using DradeZo.Modules.ContentManage.Models.Channel;
 using DradeZo.Modules.ContentManage.Services;
 using DradeZo.Modules.ContentManage.ViewModel;
-using DradeZo.Modules.DataCenter.Admin.BusinessLogic.ViewExportBiz;
-using DradeZo.Modules.DataCenter.ViewModel;
 
 namespace DradeZo.Modules.ContentManage.Api
 {

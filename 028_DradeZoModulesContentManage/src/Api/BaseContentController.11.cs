@@ -3,26 +3,19 @@ using Microsoft.AspNetCore.Html;
 using Microsoft.AspNetCore.Mvc;
 using Microsoft.AspNetCore.SignalR;
 using DradeZo.Foundation.Data;
-using DradeZo.Foundation.Delegates;
 using DradeZo.Foundation.History;
 using DradeZo.Foundation.MediatR;
 using DradeZo.Foundation.Mvc;
-using DradeZo.Foundation.Tag.Services;
 using DradeZo.Foundation.Web;
-using DradeZo.Infrastructure.Helpers;
 using DradeZo.Modules.Common.Admin.BusinessLogic;
 using DradeZo.Modules.Common.Data;
-using DradeZo.Modules.Common.Events;
 using DradeZo.Modules.Common.Models;
-using DradeZo.Modules.ContentManage.Architecture.Search;
 using DradeZo.Modules.ContentManage.Admin.BusinessLogic;
 using DradeZo.Modules.ContentManage.Data;
 using DradeZo.Modules.ContentManage.Models;
 using DradeZo.Modules.ContentManage.Services;
 using DradeZo.Modules.DataCenter.Admin.BusinessLogic;
 using DradeZo.Modules.Weibo;
-using DradeZo.Modules.Weibo.Services;
-using DradeZo.Modules.Weibo.Services.Dto;
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -32,7 +25,6 @@ using System.Linq.Expressions;
 using System.Text.Json;
 using System.Web;
 using System.Xml;
-using Tag.TagSearch;
 
 namespace DradeZo.Modules.ContentManage.Api
 {

@@ -1,7 +1,6 @@
 using System;
 using Microsoft.AspNetCore.Mvc;
 using Microsoft.Extensions.Logging;
-using DradeZo.Foundation.Core.Extension;
 using DradeZo.Foundation.Logging;
 using DradeZo.Foundation.Mvc;
 using DradeZo.Foundation.Web;

@@ -2,7 +2,6 @@ using DradeZo.Foundation.Logging;
 using DradeZo.Foundation.Mvc;
 using DradeZo.Modules.ContentManage.Admin.BusinessLogic;
 using DradeZo.Modules.ContentManage.Models;
-using DradeZo.Modules.ContentManage.Resources;
 using DradeZo.Modules.DataCenter.Admin.BusinessLogic;
 using System;
 using System.Collections.Generic;

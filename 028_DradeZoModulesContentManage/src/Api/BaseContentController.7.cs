@@ -14,10 +14,8 @@ using System.Linq.Expressions;
 using Microsoft.AspNetCore.Http;
 using DradeZo.Modules.ContentManage.Services;
 using DradeZo.Modules.DataCenter.Admin.BusinessLogic;
-using DradeZo.Foundation.RedisCache.Admin.BusinessLogic;
 using DradeZo.Foundation.Logging;
 using Microsoft.Extensions.Logging;
-using DradeZo.Foundation.Caching;
 
 namespace DradeZo.Modules.ContentManage.Api
 {

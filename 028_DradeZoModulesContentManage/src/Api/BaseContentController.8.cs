@@ -13,7 +13,6 @@ using System.Linq;
 using DradeZo.Modules.ContentManage.ViewModel;
 using DradeZo.Modules.ContentManage.Data;
 using DradeZo.Foundation.History;
-using DradeZo.Foundation.Web.Extensions;
 using System.Linq.Expressions;
 
 namespace DradeZo.Modules.ContentManage.Api

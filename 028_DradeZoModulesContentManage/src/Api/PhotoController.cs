@@ -16,14 +16,11 @@ using DradeZo.Foundation.Provider;
 using DradeZo.Foundation.Upload;
 using DradeZo.Foundation.Utilities;
 using DradeZo.Foundation.Web;
-using DradeZo.Infrastructure.ExtendMold.DtoData;
-using DradeZo.Infrastructure.ExtendMold.DtoMapping;
 using DradeZo.Infrastructure.FulltextSearch.IndexManage;
 using DradeZo.Modules.Administration.Admin.BusinessLogic;
 using DradeZo.Modules.Common.Admin.BusinessLogic;
 using DradeZo.Modules.Common.Business;
 using DradeZo.Modules.ContentManage.Admin.BusinessLogic;
-using DradeZo.Modules.ContentManage.Admin.BusinessLogic.Collection.Url;
 using DradeZo.Modules.ContentManage.Business;
 using DradeZo.Modules.ContentManage.Models;
 using DradeZo.Modules.ContentManage.Services;
@@ -379,7 +376,7 @@ namespace DradeZo.Modules.ContentManage.Api
         /// <summary>
         /// 单条内容详情  服务库没有配置接口路径
         /// </summary>
-        [ApiContentCache(twoCacheParameters: "contentId")]
+        [ApiContentCache(idFieldName: "contentId")]
         [DisableValidateAntiForgeryToken]
         [ContentApiValidation]
         public IActionResult GetPhotoById(int contentId)

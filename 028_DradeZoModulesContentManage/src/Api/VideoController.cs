@@ -23,7 +23,6 @@ using DradeZo.Modules.ContentManage.Business;
 using DradeZo.Modules.ContentManage.Models;
 using DradeZo.Modules.ContentManage.Services;
 using DradeZo.Modules.DataCenter.Admin.BusinessLogic;
-using DradeZo.Modules.DataCenter.Business;
 using DradeZo.Infrastructure.FulltextSearch.IndexManage;
 
 namespace DradeZo.Modules.ContentManage.Api

@@ -1,6 +1,5 @@
 using DradeZo.Foundation.Abstractions;
 using DradeZo.Foundation.Utilities;
-using DradeZo.Foundation.Web.Config;
 using DradeZo.Modules.ContentManage.Admin.BusinessLogic;
 using Microsoft.Extensions.DependencyInjection;
 

@@ -1,11 +1,9 @@
-using DradeZo.Foundation.ExceptionLogging;
 using DradeZo.Foundation.Mvc;
 using DradeZo.Foundation.Provider;
 using System;
 using System.Collections.Generic;
 using System.Linq;
 using DradeZo.Modules.ContentManage.Admin.BusinessLogic;
-using DradeZo.Modules.ContentManage.Helpers;
 using DradeZo.Modules.ContentManage.Models;
 using DradeZo.Modules.ContentManage.Services;
 using DradeZo.Foundation.Web;

@@ -3,8 +3,6 @@ using DradeZo.Foundation.Utilities;
 using DradeZo.Foundation.Data;
 using DradeZo.Foundation.Web;
 using DradeZo.Foundation.Config;
-using DradeZo.Foundation.Extensions;
-using DradeZo.Foundation.Extensions.AspNetCore;
 using DradeZo.Foundation.Upload;
 using System;
 using System.Collections.Specialized;
@@ -13,7 +11,6 @@ using System.Globalization;
 using DradeZo.Modules.ContentManage.Models;
 using DradeZo.Modules.ContentManage.Data;
 using DradeZo.Modules.ContentManage.Admin.BusinessLogic;
-using DradeZo.Modules.ContentManage.Content;
 
 
 namespace DradeZo.Modules.ContentManage.Business

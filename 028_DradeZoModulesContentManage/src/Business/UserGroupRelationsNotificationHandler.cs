@@ -1,6 +1,5 @@
 using MediatR;
 
-using DradeZo.Foundation.Mediators;
 using DradeZo.Modules.Common.Business;
 using DradeZo.Modules.ContentManage.Admin.BusinessLogic;
 using DradeZo.Modules.ContentManage.Data;

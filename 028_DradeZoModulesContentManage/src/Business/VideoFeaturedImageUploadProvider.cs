@@ -1,7 +1,6 @@
 using DradeZo.Modules.ContentManage.Admin.BusinessLogic;
 using DradeZo.Foundation.Data;
 using DradeZo.Foundation.Web;
-using DradeZo.Foundation.Web.Mvc;
 using DradeZo.Foundation.Config;
 using DradeZo.Foundation.Upload;
 using DradeZo.Modules.ContentManage.Models;

@@ -16,7 +16,6 @@ using DradeZo.Modules.ContentManage.Admin.BusinessLogic;
 using DradeZo.Modules.ContentManage.Admin.ViewModels;
 using DradeZo.Modules.ContentManage.Data;
 using DradeZo.Modules.ContentManage.Models;
-using DradeZo.Modules.ContentManage.PathHelperExtension;
 using DradeZo.Modules.DataCenter.Models;
 using System;
 using System.Collections.Generic;

@@ -9,7 +9,6 @@ using DradeZo.Foundation.Data;
 using DradeZo.Foundation.Mvc;
 using DradeZo.Foundation.Observer;
 using DradeZo.Foundation.Provider;
-using DradeZo.Foundation.Web.Config;
 using DradeZo.Modules.Common.Admin.BusinessLogic;
 using DradeZo.Modules.Common.Business;
 using DradeZo.Modules.ContentManage.Admin.BusinessLogic;

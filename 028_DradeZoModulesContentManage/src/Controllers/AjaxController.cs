@@ -1,5 +1,4 @@
 using DradeZo.Foundation.Compatible;
-using DradeZo.Foundation.Html.Background;
 using DradeZo.Foundation.Mvc;
 using DradeZo.Foundation.Principal;
 using DradeZo.Foundation.AspNetCore;
@@ -12,7 +11,6 @@ using Microsoft.AspNetCore.Mvc.ViewFeatures;
 using Microsoft.AspNetCore.Mvc.ViewEngines;
 using Microsoft.EntityFrameworkCore;
 using Microsoft.Extensions.DependencyInjection;
-using DradeZo.Modules.ContentManage.Filters;
 using DradeZo.Modules.ContentManage.Models;
 using DradeZo.Modules.ContentManage.Services;
 using DradeZo.Foundation.Security;
@@ -20,8 +18,6 @@ using System;
 using System.IO;
 using System.Linq;
 using System.Collections.Generic;
-using DradeZo.Modules.ContentManage.Serivces;
-using DradeZo.Foundation.Security.Services;
 using DradeZo.Foundation.Power;
 
 namespace DradeZo.Modules.ContentManage.Controllers

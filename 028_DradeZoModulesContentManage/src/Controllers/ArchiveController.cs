@@ -14,7 +14,6 @@ using DradeZo.Foundation.Provider;
 using DradeZo.Foundation.Security;
 using DradeZo.Foundation.Utilities;
 using DradeZo.Foundation.Web;
-using DradeZo.Foundation.Web.Mvc;
 using DradeZo.Infrastructure.FulltextSearch.IndexManage;
 using DradeZo.Modules.Common.Admin.BusinessLogic;
 using DradeZo.Modules.Common.Business;

@@ -5,18 +5,12 @@ using Microsoft.AspNetCore.Http;
 using Microsoft.AspNetCore.Mvc;
 using DradeZo.Foundation.Compatible;
 using DradeZo.Foundation.Config;
-using DradeZo.Foundation.Helpers;
 using DradeZo.Foundation.Logging;
 using DradeZo.Foundation.Mvc;
-using DradeZo.Foundation.Mvc.ErrorQuery;
 using DradeZo.Foundation.Security;
-using DradeZo.Foundation.Validation;
 using DradeZo.Foundation.Web;
-using DradeZo.Foundation.Web.Helpers;
-using DradeZo.Modules.Administration.Services;
 using DradeZo.Modules.Common.Services;
 using DradeZo.Modules.ContentManage.Admin.BusinessLogic;
-using DradeZo.Modules.ContentManage.Helpers;
 using DradeZo.Modules.ContentManage.Models;
 using DradeZo.Modules.ContentManage.Services;
 

@@ -8,7 +8,6 @@ using DradeZo.Foundation;
 using DradeZo.Foundation.Security;
 using DradeZo.Foundation.Web;
 using DradeZo.Foundation.Mvc;
-using DradeZo.Foundation.Helper;
 using DradeZo.Foundation.Data;
 using DradeZo.Foundation.Principal;
 

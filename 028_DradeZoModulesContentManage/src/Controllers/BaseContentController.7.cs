@@ -5,7 +5,6 @@ using Microsoft.AspNetCore.Http.Extensions;
 
 using DradeZo.Foundation.Data;
 using Newtonsoft.Json;
-using DradeZo.Foundation.Services;
 using DradeZo.Foundation.Web;
 using DradeZo.Foundation.Security;
 using DradeZo.Foundation.Mvc;
@@ -15,7 +14,6 @@ using DradeZo.Foundation.Utilities;
 using Microsoft.AspNetCore.Mvc;
 using Microsoft.Extensions.Logging;
 
-using DradeZo.Foundation.Exceptions;
 using System.Linq.Expressions;
 using DradeZo.Modules.ContentManage.Models;
 using DradeZo.Modules.ContentManage.Admin.BusinessLogic;

@@ -14,7 +14,6 @@ using System.Linq;
 using System.Linq.Expressions;
 using System.Web;
 using NodeStatus = DradeZo.Modules.ContentManage.Models.NodeStatus;
-using DradeZo.Modules.ContentManage.Extensions;
 
 namespace DradeZo.Modules.ContentManage.Controllers
 {

@@ -1,16 +1,12 @@
 using Newtonsoft.Json;
-using DradeZo.Foundation.Extension;
-using DradeZo.Foundation.Html.Background;
 using DradeZo.Foundation.Mvc;
 using DradeZo.Foundation.Provider;
 using DradeZo.Foundation.Security;
 using DradeZo.Foundation.Web;
-using DradeZo.InputFilter;
 using DradeZo.Infrastructure;
 using DradeZo.Infrastructure.ExtendMold;
 using DradeZo.Modules.Common.Services;
 using DradeZo.Modules.ContentManage.Admin.BusinessLogic;
-using DradeZo.Modules.ContentManage.Extensions;
 using DradeZo.Modules.ContentManage.Models;
 using DradeZo.Modules.ContentManage.Services;
 using DradeZo.Modules.ContentManage.ViewModel;

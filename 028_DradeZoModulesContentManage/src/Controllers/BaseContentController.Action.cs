@@ -5,10 +5,8 @@ using DradeZo.Foundation.Web;
 using DradeZo.Foundation.Data;
 using DradeZo.Foundation.Utilities;
 using System.Collections.Generic;
-using DradeZo.Foundation.Extensions;
 using DradeZo.Modules.Common.Models;
 using DradeZo.Modules.ContentManage.Models;
-using DradeZo.Modules.ContentManage.Admin.Models;
 using DradeZo.Modules.ContentManage.Services;
 using Microsoft.AspNetCore.Authorization;
 

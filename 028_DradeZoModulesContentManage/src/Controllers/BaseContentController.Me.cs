@@ -11,7 +11,6 @@ using DradeZo.Foundation.Security;
 using DradeZo.Modules.ContentManage.Admin.ViewModels;
 using DradeZo.Modules.ContentManage.Models;
 using DradeZo.Modules.ContentManage.Services;
-using DradeZo.Modules.DepartmentManage.Models;
 
 #endregion
 

@@ -15,20 +15,14 @@ using DradeZo.Modules.ContentManage.Admin.BusinessLogic;
 using DradeZo.Modules.ContentManage.Models;
 using DradeZo.Modules.ContentManage.Services;
 using DradeZo.Modules.DepartmentManage.Services;
-using DradeZo.Modules.Administration.Services;
 using DradeZo.Foundation.Principal;
-using DradeZo.Foundation.Utility;
 using DradeZo.Infrastructure.FulltextSearch.IndexManage;
 using DradeZo.Modules.Common.Models;
 using DradeZo.Modules.ContentManage.Admin.ViewModels;
-using DradeZo.Modules.ContentManage.Ui.Utility;
 using DradeZo.Modules.Weibo;
 using ExtendedProperty = DradeZo.Modules.Common.ExtendedProperty;
 using Microsoft.Extensions.Logging;
-using DradeZo.Foundation.Extension;
 using DradeZo.Modules.Common.Admin.BusinessLogic;
-using DradeZo.Modules.Common.Models.RelatedContents;
-using DradeZo.Modules.ContentManage.Forms;
 
 namespace DradeZo.Modules.ContentManage.Controllers
 {

@@ -13,20 +13,17 @@ using DradeZo.Modules.ContentManage.Business;
 using DradeZo.Modules.ContentManage.Models;
 using DradeZo.Modules.ContentManage.Services;
 using DradeZo.Modules.ContentManage.ViewModel;
-using DradeZo.Foundation.Extensions;
 using DradeZo.Foundation.Config;
 using DradeZo.Foundation.Principal;
 using DradeZo.Foundation.Provider;
 using DradeZo.Foundation.Security;
 using DradeZo.Foundation.Utilities;
 using DradeZo.Foundation.Web;
-using DradeZo.Foundation.Web.IndexProvider;
 using DradeZo.Infrastructure;
 using DradeZo.Modules.Common.Admin.BusinessLogic;
 using DradeZo.Modules.Common.Business;
 using Newtonsoft.Json;
 using DradeZo.Foundation.Power;
-using DradeZo.Modules.ContentManage.Filters;
 
 namespace DradeZo.Modules.ContentManage.Controllers
 {

@@ -5,14 +5,11 @@ using Microsoft.Extensions.Logging;
 using DradeZo.Foundation.Mvc;
 using DradeZo.Foundation.Security;
 using DradeZo.Foundation.Web;
-using DradeZo.Modules.ContentManage.Entities;
 using DradeZo.Modules.ContentManage.Models;
 using DradeZo.Modules.ContentManage.Services;
 using MediatR;
-using DradeZo.Foundation.Modularity;
 using DradeZo.Foundation.Config;
 using Microsoft.Extensions.Caching.Memory;
-using DradeZo.Modules.Common.Entities.Banner;
 
 namespace DradeZo.Modules.ContentManage.Controllers
 {

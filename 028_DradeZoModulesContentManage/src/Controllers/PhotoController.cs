@@ -12,18 +12,15 @@ using DradeZo.Foundation.Web;
 using DradeZo.Infrastructure.FulltextSearch.IndexManage;
 using DradeZo.Modules.Common;
 using DradeZo.Modules.Common.Business;
-using DradeZo.Modules.Common.ViewModels;
 using DradeZo.Modules.ContentManage.Admin.BusinessLogic;
 using DradeZo.Modules.ContentManage.Business;
 using DradeZo.Modules.ContentManage.Services;
 using DradeZo.Modules.ContentManage.ViewModel;
-using DradeZo.Modules.DataCenter.Services;
 using DradeZo.Foundation.Config;
 using DradeZo.Foundation.Mvc;
 using DradeZo.Modules.ContentManage.Models;
 using DradeZo.Foundation.Power;
 using DradeZo.Foundation.Utilities;
-using DradeZo.Foundation.Ext;
 using System.Text.RegularExpressions;
 using DradeZo.Foundation.Data;
 using DradeZo.Foundation.Provider;
@@ -31,7 +28,6 @@ using DradeZo.Foundation.Security;
 using DradeZo.Foundation.Upload;
 using DradeZo.Modules.Common.Admin.BusinessLogic;
 using DradeZo.Modules.Common.Services;
-using DradeZo.Modules.DepartmentManage.Models;
 using Newtonsoft.Json;
 
 namespace DradeZo.Modules.ContentManage.Controllers

@@ -6,14 +6,11 @@ using DradeZo.Foundation.Search;
 using DradeZo.Foundation.WebChart;
 using Microsoft.Extensions.Configuration;
 using DradeZo.Foundation.Data;
-using DradeZo.Foundation.Data.Entity.EntityConfiguration;
-using DradeZo.Foundation.Domain.Models;
 using DradeZo.Modules.Common.Data;
 using DradeZo.Modules.Common.Models;
 using DradeZo.Modules.ContentManage.Models;
 using DradeZo.Modules.ContentManage.ViewModel;
 using DradeZo.Modules.DataCenter.Models;
-using DradeZo.Modules.DepartmentManage.Models;
 
 namespace DradeZo.Modules.ContentManage.Data
 {

@@ -12,7 +12,6 @@ using DradeZo.Foundation.IPLimit;
 using DradeZo.Infrastructure;
 using DradeZo.Modules.Common.Models;
 using DradeZo.Modules.ContentManage.Admin.ViewModels;
-using DradeZo.Modules.DynamicMetadata;
 using Microsoft.EntityFrameworkCore;
 
 namespace DradeZo.Modules.ContentManage.Models
@@ -628,7 +627,7 @@ namespace DradeZo.Modules.ContentManage.Models
         /// <summary>
         /// 获取或设置 稿费状态
         /// </summary>	
-        [Enum("稿费状态", SelectUIType.DropDownList, DefaultValue = RemunerationStatus.NoConfirm, ShowForEdit = false, ShowForDisplay = false)]
+        [Enum("稿费状态", SelectUIType.DropDownList, DefaultValue = RemunerationStatus.WithoutPay, ShowForEdit = false, ShowForDisplay = false)]
         public RemunerationStatus RemunerationStatus { get; set; }
 
         /// <summary>

@@ -1,6 +1,5 @@
 using System;
 using DradeZo.Modules.Common.Models;
-using DradeZo.Modules.ContentManage.BusinessLogic;
 
 
 namespace DradeZo.Modules.ContentManage.Models

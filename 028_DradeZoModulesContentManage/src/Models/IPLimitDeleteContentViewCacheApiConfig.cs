@@ -1,4 +1,3 @@
-using DradeZo.Foundation.ApiConstraint;
 using DradeZo.Foundation.Config;
 
 namespace DradeZo.Modules.ContentManage.Models

@@ -7,7 +7,6 @@ using DradeZo.Foundation.Upload;
 using DradeZo.Foundation.Utilities;
 using DradeZo.Infrastructure.ExtendMold;
 using DradeZo.Infrastructure.Tag;
-using DradeZo.Modules.Administration.Models;
 using DradeZo.Modules.Common.Models;
 using DradeZo.Modules.ContentManage.Admin.ViewModels;
 using DradeZo.Modules.ContentManage.Business;

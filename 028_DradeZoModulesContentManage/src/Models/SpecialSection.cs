@@ -4,7 +4,6 @@ using System.ComponentModel.DataAnnotations;
 using System.ComponentModel.DataAnnotations.Schema;
 using DradeZo.Foundation.Annotations;
 using DradeZo.Foundation.Web;
-using DradeZo.Modules.Administration.Models;
 using Toolbelt.ComponentModel.DataAnnotations.Schema.V5;
 
 namespace DradeZo.Modules.ContentManage.Models;

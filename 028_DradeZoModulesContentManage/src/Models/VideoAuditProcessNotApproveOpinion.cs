@@ -1,5 +1,4 @@
 using DradeZo.Foundation.Annotations;
-using DradeZo.Foundation.Models;
 using DradeZo.Modules.Common.Models;
 using System;
 using System.ComponentModel;

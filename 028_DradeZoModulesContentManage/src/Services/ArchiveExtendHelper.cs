@@ -5,7 +5,6 @@ using DradeZo.Foundation.Compatible;
 using DradeZo.Foundation.Config;
 using DradeZo.Foundation.Mvc;
 using DradeZo.Foundation.Power;
-using DradeZo.Foundation.Html.Background;
 using DradeZo.Modules.ContentManage.Models;
 using System.Collections.Generic;
 using System.Web;

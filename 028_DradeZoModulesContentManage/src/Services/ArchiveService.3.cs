@@ -1,7 +1,6 @@
 using System.Linq;
 using DradeZo.Infrastructure;
 using DradeZo.Modules.ContentManage.Models;
-using DradeZo.Foundation.Model;
 using System.Collections.Generic;
 
 namespace DradeZo.Modules.ContentManage.Services

@@ -5,7 +5,6 @@ using DradeZo.Foundation.Web;
 using DradeZo.Modules.ContentManage.Data;
 using DradeZo.Modules.ContentManage.Models;
 using DradeZo.Modules.DepartmentManage.Services;
-using DradeZo.Modules.Weibo.Services;
 using System;
 using System.Collections.Generic;
 using System.Globalization;

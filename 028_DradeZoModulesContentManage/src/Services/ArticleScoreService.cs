@@ -1,18 +1,14 @@
 using AutoMapper;
 using Microsoft.AspNetCore.Http;
 using DradeZo.Foundation.Data;
-using DradeZo.Foundation.Extensions;
 using DradeZo.Foundation.Web;
 using DradeZo.Modules.Common.Models;
-using DradeZo.Modules.Common.ViewModels;
 using DradeZo.Modules.ContentManage.Admin.BusinessLogic;
 using DradeZo.Modules.ContentManage.Admin.ViewModels;
-using DradeZo.Modules.ContentManage.Admin.ViewModels.Search;
 using DradeZo.Modules.ContentManage.Data;
 using DradeZo.Modules.ContentManage.Models;
 using DradeZo.Modules.ContentManage.ViewModel;
 using DradeZo.Modules.DepartmentManage.Admin.BusinessLogic;
-using DradeZo.Modules.DepartmentManage.Admin.ViewModels;
 
 namespace DradeZo.Modules.ContentManage.Services
 {

@@ -1,5 +1,4 @@
 using DradeZo.Modules.ContentManage.Models;
-using DradeZo.Modules.ContentManage.Services.Interfaces;
 using System.Collections.Generic;
 using System.Linq;
 

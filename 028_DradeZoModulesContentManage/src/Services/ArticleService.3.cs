@@ -1,8 +1,5 @@
 using Microsoft.AspNetCore.Http;
-using DradeZo.Infrastructure.Attribute;
 using DradeZo.Infrastructure.ExtendMold;
-using DradeZo.Infrastructure.Extensions;
-using DradeZo.Infrastructure.Packaging;
 using DradeZo.Modules.ContentManage.Models;
 using DradeZo.Modules.DepartmentManage.Services;
 using System;
@@ -17,7 +14,6 @@ using DradeZo.Foundation.Web;
 using DradeZo.Foundation.Compatible;
 using DradeZo.Foundation.Power;
 using DradeZo.Foundation.Principal;
-using DradeZo.Foundation.Web.ModelBinder;
 using DradeZo.Foundation.Data;
 
 namespace DradeZo.Modules.ContentManage.Services

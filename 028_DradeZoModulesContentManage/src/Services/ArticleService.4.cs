@@ -1,26 +1,19 @@
 using HtmlAgilityPack;
 using DradeZo.Foundation.Data;
 using DradeZo.Foundation.EChart;
-using DradeZo.Foundation.Page;
 using DradeZo.Foundation.Web;
 using DradeZo.Foundation.WebChart;
 using DradeZo.Infrastructure.FulltextSearch.IndexManage;
-using DradeZo.Modules.Administration.Services;
-using DradeZo.Modules.Common.Extensions;
 using DradeZo.Modules.Common.Models;
 using DradeZo.Modules.Common.Services;
 using DradeZo.Modules.ContentManage.Models;
-using DradeZo.Modules.DataCenter.Data.Entity;
 using DradeZo.Modules.DataCenter.Models;
-using DradeZo.Modules.DataCenter.Services;
 using DradeZo.Modules.DepartmentManage.Services;
 using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using System.Xml;
-using TemplateManage.BaseUtility;
-using UserManage.Models;
 
 namespace DradeZo.Modules.ContentManage.Services
 {

@@ -10,7 +10,6 @@ using DradeZo.Foundation.Abstractions;
 using DradeZo.Foundation.Compatible;
 using DradeZo.Foundation.Config;
 using DradeZo.Foundation.Data;
-using DradeZo.Foundation.Html.Background;
 using DradeZo.Foundation.Mvc;
 using DradeZo.Foundation.Power;
 using DradeZo.Foundation.Web;

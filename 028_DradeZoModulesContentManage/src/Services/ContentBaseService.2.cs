@@ -10,18 +10,15 @@ using DradeZo.Modules.ContentManage.Utilities;
 using DradeZo.Foundation.Web;
 using DradeZo.Foundation.Utilities;
 using DradeZo.Modules.ContentManage.Data;
-using DradeZo.Foundation.EntityFrameworkCore;
 using DradeZo.Foundation.Power;
 using Microsoft.EntityFrameworkCore;
 using Microsoft.Extensions.Logging;
 using DradeZo.Modules.DataCenter.Models;
-using DradeZo.Modules.DataCenter.Services;
 using DradeZo.Modules.DepartmentManage.Services;
 using DradeZo.Infrastructure.FulltextSearch.IndexManage;
 using DradeZo.Modules.Common.Models;
 using System.Collections.Concurrent;
 using DradeZo.Foundation.MediatR;
-using DradeZo.Modules.ContentManage.Notifications;
 using MediatR;
 
 namespace DradeZo.Modules.ContentManage.Services

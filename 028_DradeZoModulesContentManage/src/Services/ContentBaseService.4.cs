@@ -8,11 +8,8 @@ using DradeZo.Foundation.Web;
 using DradeZo.Modules.ContentManage.ViewModel;
 using System.Linq.Expressions;
 using DradeZo.Modules.Common.Models;
-using DradeZo.Foundation.EntityFrameworkCore;
-using DradeZo.Foundation.Helpers;
 using DradeZo.Modules.ContentManage.Business;
 using DradeZo.Infrastructure;
-using DradeZo.Modules.DepartmentManage.Models;
 
 namespace DradeZo.Modules.ContentManage.Services
 {

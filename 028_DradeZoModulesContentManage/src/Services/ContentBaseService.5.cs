@@ -2,7 +2,6 @@ using DradeZo.Foundation.Web;
 using DradeZo.Modules.ContentManage.Admin.BusinessLogic;
 using DradeZo.Modules.ContentManage.Admin.ViewModels;
 using DradeZo.Modules.ContentManage.Data;
-using DradeZo.Modules.ContentManage.FrontViewModels;
 using DradeZo.Modules.ContentManage.Models;
 using DradeZo.Foundation.Data;
 using DradeZo.Foundation.Power;

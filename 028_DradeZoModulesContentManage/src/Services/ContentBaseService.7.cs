@@ -12,8 +12,6 @@ using DradeZo.Modules.Common.Services;
 using DradeZo.Modules.ContentManage.Data;
 using DradeZo.Modules.ContentManage.Models;
 using DradeZo.Modules.DataCenter.Models;
-using DradeZo.Modules.DataCenter.Services;
-using DradeZo.Modules.DepartmentManage.Models;
 using DradeZo.Modules.DepartmentManage.Services;
 using DradeZo.Foundation.Power;
 using DradeZo.Foundation;

@@ -1,11 +1,9 @@
 using DradeZo.Foundation;
 using DradeZo.Foundation.Data;
-using DradeZo.Foundation.EntityFrameworkCore;
 using DradeZo.Foundation.Principal;
 using DradeZo.Foundation.Web;
 using DradeZo.Infrastructure;
 using DradeZo.Infrastructure.FulltextSearch.IndexManage;
-using DradeZo.Modules.Common.Extensions;
 using DradeZo.Modules.Common.Services;
 using DradeZo.Modules.ContentManage.Admin.BusinessLogic;
 using DradeZo.Modules.ContentManage.Business;

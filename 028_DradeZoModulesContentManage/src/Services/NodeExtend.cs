@@ -22,7 +22,6 @@ using DradeZo.Modules.ContentManage.Models;
 using DradeZo.Modules.ContentManage.Services;
 
 using DradeZo.Modules.DataCenter.Admin.BusinessLogic;
-using DradeZo.Modules.DataCenter.Admin.Services;
 using DradeZo.Modules.DataCenter.Models;
 using DradeZo.Modules.DepartmentManage.Services;
 

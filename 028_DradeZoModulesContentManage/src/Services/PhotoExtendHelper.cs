@@ -6,7 +6,6 @@ using Microsoft.Extensions.DependencyInjection;
 using DradeZo.Foundation.Compatible;
 using DradeZo.Foundation.Config;
 using DradeZo.Foundation.Data;
-using DradeZo.Foundation.Html.Background;
 using DradeZo.Foundation.Mvc;
 using DradeZo.Foundation.Power;
 using DradeZo.Foundation.Upload;

@@ -4,7 +4,6 @@ using Microsoft.Extensions.DependencyInjection;
 using DradeZo.Foundation.Config;
 using DradeZo.Foundation.Mvc;
 using DradeZo.Foundation.Power;
-using DradeZo.Foundation.Web.Mvc;
 using DradeZo.Modules.ContentManage.Models;
 using System.Collections.Generic;
 

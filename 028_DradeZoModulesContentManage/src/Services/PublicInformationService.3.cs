@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
 using DradeZo.Foundation;
-using DradeZo.Modules.Administration.Services;
 using DradeZo.Modules.ContentManage.Models;
 using DradeZo.Foundation.Web;
 

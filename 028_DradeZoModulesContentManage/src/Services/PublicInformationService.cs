@@ -10,7 +10,6 @@ using DradeZo.Foundation.Data;
 using DradeZo.Foundation.EChart;
 using DradeZo.Foundation.Power;
 using DradeZo.Foundation.Principal;
-using DradeZo.Foundation.Utility;
 using DradeZo.Foundation.Web;
 using DradeZo.Foundation.WebChart;
 using DradeZo.Modules.Common.Models;

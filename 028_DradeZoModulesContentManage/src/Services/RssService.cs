@@ -1,12 +1,9 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using DradeZo.Foundation.Extensions;
 using DradeZo.Foundation.Web;
-using DradeZo.Infrastructure.Constants;
 using DradeZo.Modules.ContentManage.Models;
 using DradeZo.Modules.ContentManage.ViewModel;
-using DradeZo.Modules.Weibo.Services;
 
 namespace DradeZo.Modules.ContentManage.Services
 {

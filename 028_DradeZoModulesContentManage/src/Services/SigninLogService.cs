@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using DradeZo.Foundation.Data;
-using DradeZo.Foundation.Extensions;
 using DradeZo.Foundation.Principal;
 using DradeZo.Foundation.Web;
 using DradeZo.Modules.ContentManage.Data;

@@ -5,7 +5,6 @@ using System.Linq.Expressions;
 using Microsoft.EntityFrameworkCore;
 using Microsoft.EntityFrameworkCore.Query.SqlExpressions;
 using DradeZo.Foundation.Data;
-using DradeZo.Foundation.Extension;
 using DradeZo.Foundation.Power;
 using DradeZo.Foundation.Principal;
 using DradeZo.Foundation.Utilities;

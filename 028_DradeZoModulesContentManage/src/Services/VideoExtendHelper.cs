@@ -5,7 +5,6 @@ using Microsoft.AspNetCore.Mvc.Routing;
 using Microsoft.Extensions.DependencyInjection;
 using DradeZo.Foundation.Compatible;
 using DradeZo.Foundation.Config;
-using DradeZo.Foundation.Html.Background;
 using DradeZo.Foundation.Mvc;
 using DradeZo.Foundation.Power;
 using DradeZo.Modules.ContentManage.Models;

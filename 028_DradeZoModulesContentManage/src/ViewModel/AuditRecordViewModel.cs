@@ -1,5 +1,4 @@
 using DradeZo.Foundation.Annotations;
-using DradeZo.Modules.DepartmentManage.Models;
 using DradeZo.Modules.ContentManage.Models;
 
 namespace DradeZo.Modules.ContentManage.ViewModel

@@ -7,6 +7,10 @@ namespace DradeZo.Foundation.Annotations
     /// </summary>
     public class DateTimeAttribute : BaseAttribute
     {
+        public DateTimeAttribute()
+        {
+        }
+
         public DateTimeAttribute(string displayName) : base(displayName)
         {
         }

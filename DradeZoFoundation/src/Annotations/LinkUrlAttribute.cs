@@ -7,6 +7,10 @@ namespace DradeZo.Foundation.Annotations
     /// </summary>
     public class LinkUrlAttribute : BaseAttribute
     {
+        public LinkUrlAttribute()
+        {
+        }
+
         public LinkUrlAttribute(string displayName) : base(displayName)
         {
         }

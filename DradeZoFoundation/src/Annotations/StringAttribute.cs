@@ -14,8 +14,19 @@ namespace DradeZo.Foundation.Annotations
         }
 
         /// <summary>
-        /// 最大长度（数据库列的长度）；0 为不限
+        /// 最大长度；0 为不限
         /// </summary>
         public int MaxLength { get; set; }
+
+        /// <summary>
+        /// 数据库列的长度；没有设置时同 <see cref="MaxLength"/>
+        /// </summary>
+        public int ColumnMaxLength
+        {
+            get => columnMaxLength ?? MaxLength;
+            set => columnMaxLength = value;
+        }
+
+        private int? columnMaxLength;
     }
 }

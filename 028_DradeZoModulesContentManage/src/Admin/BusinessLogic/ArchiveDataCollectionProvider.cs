@@ -12,7 +12,6 @@ using DradeZo.Foundation.Web;
 using DradeZo.Infrastructure.ExtendMold;
 using DradeZo.Infrastructure.FulltextSearch;
 using DradeZo.Infrastructure.FulltextSearch.IndexManage;
-using DradeZo.Infrastructure.Resource;
 using DradeZo.Modules.Common.Admin.BusinessLogic;
 using DradeZo.Modules.ContentManage.Models;
 using System;

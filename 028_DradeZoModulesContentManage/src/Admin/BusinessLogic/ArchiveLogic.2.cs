@@ -3,7 +3,6 @@ using System.Linq;
 using System.Linq.Expressions;
 using Microsoft.Extensions.DependencyInjection;
 using DradeZo.Modules.Common.Models;
-using DradeZo.Foundation.Data.Interface;
 using DradeZo.Foundation.Web;
 using DradeZo.Infrastructure;
 using DradeZo.Modules.ContentManage.Data;

@@ -16,7 +16,7 @@ using DradeZo.Infrastructure.FulltextSearch.IndexManage;
 using DradeZo.Modules.Administration.Admin.BusinessLogic;
 using DradeZo.Modules.Common.Admin.BusinessLogic;
 using DradeZo.Modules.Common.Business;
-using DradeZo.Modules.ContentManage.Admin.ViewModels.PushTargetInfoModel;
+using static DradeZo.Modules.ContentManage.Admin.ViewModels.PushTargetInfoModel;
 using DradeZo.Modules.ContentManage.Business;
 using DradeZo.Modules.ContentManage.Data;
 using DradeZo.Modules.ContentManage.Models;
@@ -25,7 +25,6 @@ using DradeZo.Modules.DataCenter.Admin.BusinessLogic;
 using DradeZo.Modules.DepartmentManage.Admin.BusinessLogic;
 using DradeZo.Foundation.Power;
 using DradeZo.Foundation.Utilities;
-using static DradeZo.Modules.ContentManage.Admin.ViewModels.PushTargetInfoModel;
 
 namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
 {

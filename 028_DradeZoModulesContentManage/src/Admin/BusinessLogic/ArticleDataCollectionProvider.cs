@@ -29,7 +29,6 @@ using DradeZo.Foundation.Provider;
 using DradeZo.Modules.Common.Models;
 using DradeZo.Modules.Common.Admin.BusinessLogic;
 using Microsoft.Extensions.Logging;
-using DradeZo.Foundation.Drawing;
 
 namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
 {

@@ -10,7 +10,6 @@ using DradeZo.Foundation.Data;
 using DradeZo.Foundation.Power;
 using DradeZo.Foundation.Provider;
 using DradeZo.Foundation.Security;
-using DradeZo.Foundation.Security.Abstractions.AccessControl;
 using DradeZo.Foundation.Search;
 using DradeZo.Foundation.Web;
 using DradeZo.Foundation.WebGrid;

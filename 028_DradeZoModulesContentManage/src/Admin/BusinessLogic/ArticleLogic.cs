@@ -7,8 +7,6 @@ using Microsoft.Extensions.Logging;
 using Newtonsoft.Json;
 using DradeZo.Foundation.Html;
 using DradeZo.Foundation.Data;
-using DradeZo.Foundation.Data.Extension;
-using DradeZo.Foundation.Http;
 using DradeZo.Foundation.IPLimit;
 using DradeZo.Foundation.Mail;
 using DradeZo.Foundation.Mvc;
@@ -28,8 +26,6 @@ using DradeZo.Modules.ContentManage.Data;
 using DradeZo.Modules.ContentManage.Models;
 using DradeZo.Modules.ContentManage.Utilities;
 using DradeZo.Foundation.RequestFiltering;
-using DradeZo.Foundation.Abstractions.Data;
-using DradeZo.Modules.Common.Extensions;
 using DradeZo.Modules.Common.Services;
 using DradeZo.Modules.DepartmentManage.Admin.BusinessLogic;
 

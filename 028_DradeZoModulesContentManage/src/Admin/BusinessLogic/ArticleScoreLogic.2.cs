@@ -7,7 +7,6 @@ using DradeZo.Foundation.Web;
 using DradeZo.Modules.Common.Models;
 using DradeZo.Modules.ContentManage.Admin.ViewModels;
 using DradeZo.Modules.ContentManage.Data;
-using DradeZo.Modules.ContentManage.Data.Extensions;
 using DradeZo.Modules.ContentManage.Models;
 
 // ReSharper disable once CheckNamespace

@@ -1,11 +1,9 @@
 using DradeZo.Foundation;
 using DradeZo.Foundation.Data;
 using DradeZo.Foundation.Web;
-using DradeZo.Modules.Administration.Models;
 using DradeZo.Modules.ContentManage.Data;
 using DradeZo.Modules.ContentManage.Models;
 using Microsoft.EntityFrameworkCore;
-using DradeZo.Modules.ContentManage.Areas.Admin.Models;
 using DradeZo.Modules.Weibo.Models;
 using Microsoft.AspNetCore.Http;
 

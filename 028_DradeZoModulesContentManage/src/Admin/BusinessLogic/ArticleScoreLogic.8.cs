@@ -3,14 +3,11 @@ using System.Linq;
 using System.Collections.Generic;
 using DradeZo.Foundation;
 using DradeZo.Foundation.Data;
-using DradeZo.Foundation.Filtering;
 using DradeZo.Foundation.Web;
 using DradeZo.Modules.ContentManage.Data;
 using DradeZo.Modules.ContentManage.Models;
 using DradeZo.Modules.ContentManage.Admin.ViewModels;
-using DradeZo.Modules.DepartmentManage.Models;
 using DradeZo.Modules.DataCenter.Models;
-using DradeZo.Modules.DataCenter.Resources;
 using DradeZo.Modules.Common.Models;
 using DradeZo.Modules.Weibo;
 

@@ -1,14 +1,10 @@
 using Microsoft.EntityFrameworkCore;
-using DradeZo.Foundation.Common;
 using DradeZo.Foundation.Data;
 using DradeZo.Foundation.Web;
-using DradeZo.Modules.ContentManage.Common;
 using DradeZo.Modules.ContentManage.Data;
 using DradeZo.Modules.ContentManage.Models;
 using DradeZo.Modules.DepartmentManage.Admin.BusinessLogic;
-using DradeZo.Foundation.Common.Enums;
 using DradeZo.Foundation.Principal;
-using DradeZo.Foundation.Common.Models;
 using System;
 
 namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic

@@ -1,11 +1,9 @@
 using System.Collections.Generic;
 using System.Linq;
 using DradeZo.Foundation.Data;
-using DradeZo.Foundation.Data.Queries;
 using DradeZo.Modules.ContentManage.Data;
 using DradeZo.Modules.ContentManage.Models;
 using DradeZo.Infrastructure.Tag;
-using DradeZo.Foundation.Queries;
 
 namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
 {

@@ -1,7 +1,5 @@
 using DradeZo.Foundation.Data;
-using DradeZo.Foundation.Extension;
 using DradeZo.Foundation.Web;
-using DradeZo.Foundation.Web.CustomException;
 using DradeZo.Modules.ContentManage.Data;
 using DradeZo.Modules.ContentManage.Models;
 using System;

@@ -3,15 +3,12 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
 using Microsoft.Extensions.DependencyInjection;
-using DradeZo.Foundation.Abstractions.Helpers;
 using DradeZo.Foundation.Data;
 using DradeZo.Foundation.Web;
 using DradeZo.Infrastructure.FulltextSearch.IndexManage;
 using DradeZo.Modules.ContentManage.Data;
 using DradeZo.Modules.ContentManage.Models;
 using DradeZo.Modules.DataCenter.Models;
-using DradeZo.Modules.DataCenter.Services;
-using DradeZo.Modules.Weibo.Services.Weibo;
 
 namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
 {

@@ -3,7 +3,6 @@ using Newtonsoft.Json;
 using DradeZo.Foundation;
 using DradeZo.Foundation.Config;
 using DradeZo.Foundation.Data;
-using DradeZo.Foundation.Html.Background;
 using DradeZo.Foundation.Mvc;
 using DradeZo.Foundation.Web;
 using DradeZo.Infrastructure.ExtendMold;

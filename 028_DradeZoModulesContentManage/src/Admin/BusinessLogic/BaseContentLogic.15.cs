@@ -10,18 +10,14 @@ using DradeZo.Foundation.Data;
 using DradeZo.Foundation.Principal;
 using DradeZo.Foundation.Provider;
 using DradeZo.Foundation.Search;
-using DradeZo.Foundation.Search.Providers;
 using DradeZo.Foundation.Utilities;
 using DradeZo.Foundation.Web;
-using DradeZo.Foundation.Html.Background;
 using DradeZo.Foundation.Power;
 using DradeZo.Modules.Common.Business;
 using DradeZo.Modules.Common.Models;
 using DradeZo.Modules.ContentManage.Business;
 using DradeZo.Modules.ContentManage.Data;
 using DradeZo.Modules.ContentManage.Models;
-using DradeZo.Modules.ContentManage.Providers;
-using DradeZo.Infrastructure.FulltextSearch.Data;
 using DradeZo.Infrastructure.FulltextSearch.IndexManage;
 using DradeZo.Modules.Common.Admin.BusinessLogic;
 

@@ -10,17 +10,14 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
     using Newtonsoft.Json;
     using DradeZo.Foundation.Config;
     using DradeZo.Foundation.Data;
-    using DradeZo.Foundation.Extension;
     using DradeZo.Foundation.RabbitMQ;
     using DradeZo.Foundation.Provider;
     using DradeZo.Foundation.Web;
     using DradeZo.Modules.Common.Models;
     using DradeZo.Modules.ContentManage.Admin.ViewModels;
-    using DradeZo.Modules.ContentManage.Common;
     using DradeZo.Modules.ContentManage.Data;
     using DradeZo.Modules.ContentManage.Models;
     using DradeZo.Modules.DataCenter.Admin.BusinessLogic;
-    using DradeZo.Modules.DepartmentManage.Admin.ViewModel;
     using DradeZo.Modules.DepartmentManage.Admin.BusinessLogic;
     using DradeZo.Modules.Common.Admin.BusinessLogic;
 

@@ -3,8 +3,6 @@ using DradeZo.Foundation.Abstractions;
 using DradeZo.Foundation.Annotations;
 using DradeZo.Foundation.Config;
 using DradeZo.Foundation.Data;
-using DradeZo.Foundation.Global;
-using DradeZo.Foundation.Html.Background;
 using DradeZo.Foundation.Mvc;
 using DradeZo.Foundation.Web;
 using System;
@@ -16,7 +14,6 @@ using DradeZo.Foundation.Principal;
 using DradeZo.Modules.Common.Admin.BusinessLogic;
 using DradeZo.Modules.ContentManage.Data;
 using DradeZo.Modules.ContentManage.Models;
-using DradeZo.Foundation.CacheAutoRefresh;
 using System.Reflection;
 
 namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic

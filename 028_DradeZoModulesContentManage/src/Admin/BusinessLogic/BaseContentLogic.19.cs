@@ -1,5 +1,4 @@
 using Microsoft.EntityFrameworkCore;
-using DradeZo.Infrastructure.Util;
 using DradeZo.Modules.Administration.Admin.BusinessLogic;
 using DradeZo.Modules.Common.Models;
 using DradeZo.Modules.ContentManage.Data;
@@ -11,7 +10,6 @@ using System.Linq;
 using System.Text.RegularExpressions;
 using System.Threading.Tasks;
 using DradeZo.Foundation.Data;
-using DradeZo.Modules.ContentManage.Admin.Services;
 
 namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
 {

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using DradeZo.Foundation.Logging;
 using DradeZo.Foundation.RabbitMQ;
-using DradeZo.Infrastructure.SelectGroup;
 using DradeZo.Foundation.Provider;
 using DradeZo.Foundation.Web;
 using DradeZo.Foundation.Data;
@@ -12,11 +11,8 @@ using DradeZo.Modules.ContentManage.Models;
 using DradeZo.Modules.Administration.Admin.BusinessLogic;
 using DradeZo.Modules.Common.Data;
 using DradeZo.Modules.ContentManage.Admin.ViewModels;
-using DradeZo.Modules.Administration.Data;
 using DradeZo.Modules.Common.Models;
 using DradeZo.Infrastructure;
-using DradeZo.Modules.Common.Admin.ViewModels;
-using DradeZo.Foundation.EntityFrameworkCore;
 using Microsoft.EntityFrameworkCore;
 
 namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic

@@ -8,17 +8,13 @@ using System.Net.Http;
 using System.Net.Http.Headers;
 using System.Net;
 using System.Linq;
-using DradeZo.Foundation.ExtensionMethod;
-using DradeZo.Foundation.Exceptions;
 using DradeZo.Foundation.Web;
 using DradeZo.Infrastructure;
 
 using DradeZo.Modules.DataCenter.Admin.BusinessLogic;
 using DradeZo.Modules.DataCenter.Models;
 using DradeZo.Modules.ContentManage.Data;
-using DradeZo.Modules.ContentManage.DataTransferObject;
 using DradeZo.Modules.ContentManage.Models;
-using DradeZo.Foundation.Extension;
 using DradeZo.Modules.Common.Models;
 
 namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic

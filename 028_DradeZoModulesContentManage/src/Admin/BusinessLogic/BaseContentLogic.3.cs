@@ -3,21 +3,16 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Linq.Expressions;
 
-using DradeZo.Foundation.Dynamic;
 using DradeZo.Foundation.Data;
-using DradeZo.Foundation.Extensions;
 using DradeZo.Foundation.Security;
 using DradeZo.Foundation.Web;
 using DradeZo.Foundation.Search;
-using DradeZo.Foundation.Collections;
 using DradeZo.Foundation;
 using DradeZo.Modules.ContentManage.Models;
 using DradeZo.Modules.ContentManage.Data;
 using DradeZo.Modules.ContentManage;
 using DradeZo.Modules.DepartmentManage;
-using DradeZo.Modules.DepartmentManage.Model;
 using DradeZo.Infrastructure;
-using DradeZo.Infrastructure.Services;
 using DradeZo.Infrastructure.FulltextSearch.IndexManage;
 
 namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic

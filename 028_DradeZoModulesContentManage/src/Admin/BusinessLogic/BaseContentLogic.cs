@@ -12,8 +12,6 @@ using DradeZo.Modules.ContentManage.Admin.BusinessLogic;
 using DradeZo.Modules.ContentManage.Business;
 using DradeZo.Modules.ContentManage.Data;
 using DradeZo.Modules.ContentManage.Models;
-using DradeZo.Modules.ContentManage.Models.Expression;
-using DradeZo.Modules.ContentManage.Models.Extend;
 using DradeZo.Modules.ContentManage.Utilities;
 using DradeZo.Modules.Common.Admin.BusinessLogic;
 using DradeZo.Modules.Common.Models;
@@ -25,7 +23,6 @@ using DradeZo.Foundation.Data;
 using DradeZo.Foundation.Principal;
 using DradeZo.Foundation.Utilities;
 using DradeZo.Infrastructure.FulltextSearch.IndexManage;
-using DradeZo.Modules.Common.Admin.Web.ViewModel;
 using Microsoft.EntityFrameworkCore;
 using DradeZo.Foundation.Logging;
 using DradeZo.Foundation.Mail;
@@ -33,8 +30,6 @@ using DradeZo.Foundation.Mvc;
 using DradeZo.Foundation.Power;
 using DradeZo.Foundation.Provider;
 using DradeZo.Foundation.RabbitMQ;
-using DradeZo.Modules.Common.Admin.Web.ViewModel.ProcessNotApproveOpinion;
-using DradeZo.Modules.ContentManage.Utilities.MergeContent;
 
 namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
 {

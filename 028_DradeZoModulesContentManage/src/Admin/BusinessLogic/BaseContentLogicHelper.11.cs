@@ -10,7 +10,6 @@ using System.Linq.Expressions;
 using DradeZo.Foundation.Data;
 using DradeZo.Modules.Common.Models;
 using System.Dynamic;
-using DradeZo.Foundation.Utils;
 
 namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
 {

@@ -1,5 +1,4 @@
 using DradeZo.Foundation.Web;
-using DradeZo.Infrastructure.Mvc;
 using DradeZo.Modules.ContentManage.Models;
 using System;
 using System.Collections.Generic;

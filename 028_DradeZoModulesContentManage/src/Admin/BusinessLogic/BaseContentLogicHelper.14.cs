@@ -7,11 +7,9 @@ using DradeZo.Foundation.Abstractions;
 using DradeZo.Foundation.Provider;
 using DradeZo.Foundation.RabbitMQ;
 using DradeZo.Foundation.Web;
-using DradeZo.Modules.Administration.Models;
 using DradeZo.Modules.Common.Models;
 using DradeZo.Modules.ContentManage.Admin.ViewModels;
 using DradeZo.Modules.ContentManage.Models;
-using DradeZo.Modules.DepartmentManage.Models;
 
 namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
 {

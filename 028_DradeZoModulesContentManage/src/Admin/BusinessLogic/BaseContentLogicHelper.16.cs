@@ -4,14 +4,9 @@ using Microsoft.AspNetCore.Mvc;
 using Microsoft.AspNetCore.Mvc.ModelBinding.Validation;
 using Microsoft.EntityFrameworkCore;
 using DradeZo.Foundation.Abstractions;
-using DradeZo.Modules.Administration.Interaction.Models;
-using DradeZo.Modules.Administration.Models;
-using DradeZo.Modules.Common.Admin.ViewData;
 using DradeZo.Modules.Common.Models;
 using DradeZo.Modules.Common.Services;
-using DradeZo.Modules.ContentManage.Controllers.Standard.Admin;
 using DradeZo.Modules.ContentManage.Models;
-using DradeZo.Modules.DepartmentManage.Models;
 
 namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
 {

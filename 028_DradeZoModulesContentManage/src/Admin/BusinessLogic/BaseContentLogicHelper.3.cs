@@ -5,19 +5,14 @@ using HtmlAgilityPack;
 using MediatR;
 using Microsoft.AspNetCore.Http.Extensions;
 using DradeZo.Foundation.Abstractions;
-using DradeZo.Foundation.Extend;
-using DradeZo.Foundation.Linq.Expressions;
-using DradeZo.Foundation.MediatR.Events;
 using DradeZo.Foundation.Provider;
 using DradeZo.Foundation.RabbitMQ;
 using DradeZo.Foundation.Web;
-using DradeZo.Modules.Common.Abstractions.Provider;
 using DradeZo.Modules.Common.Admin.BusinessLogic;
 using DradeZo.Modules.Common.Models;
 using DradeZo.Modules.ContentManage.Business;
 using DradeZo.Modules.ContentManage.Data;
 using DradeZo.Modules.ContentManage.Models;
-using DradeZo.Modules.DepartmentManage.Data;
 using NodeLogic = DradeZo.Modules.ContentManage.Admin.BusinessLogic.NodeLogic;
 
 namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic

@@ -6,7 +6,6 @@ using DradeZo.Foundation.Data;
 using DradeZo.Foundation.Principal;
 using DradeZo.Foundation.Web;
 using DradeZo.Infrastructure.FulltextSearch.IndexManage;
-using DradeZo.Modules.ContentManage.Admin.Tasks;
 using DradeZo.Modules.ContentManage.Models;
 using System;
 using System.Collections.Generic;

@@ -1,7 +1,6 @@
 using Microsoft.AspNetCore.Mvc;
 using Microsoft.Extensions.DependencyInjection;
 using DradeZo.Foundation.Data;
-using DradeZo.Foundation.Html.Background;
 using DradeZo.Foundation.Mvc;
 using DradeZo.Foundation.Principal;
 using DradeZo.Foundation.Provider;

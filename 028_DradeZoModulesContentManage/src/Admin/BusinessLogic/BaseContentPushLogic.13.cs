@@ -17,7 +17,6 @@ using DradeZo.Modules.Administration.Admin.BusinessLogic;
 using DradeZo.Modules.Common.Models;
 using DradeZo.Modules.Common.Data;
 using System.Linq.Expressions;
-using DradeZo.Modules.Common.Admin.ViewModel;
 
 namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
 {

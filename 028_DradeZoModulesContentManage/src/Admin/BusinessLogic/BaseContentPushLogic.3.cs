@@ -1,13 +1,10 @@
 using DradeZo.Foundation.Mvc;
 using DradeZo.Foundation.Data;
-using DradeZo.Foundation.EntityFrameworkCore;
 using DradeZo.Foundation.Utilities;
 using DradeZo.Foundation.Web;
 using DradeZo.Infrastructure;
 using DradeZo.Modules.Administration;
 using DradeZo.Modules.Administration.Business;
-using DradeZo.Modules.Administration.Models;
-using DradeZo.Modules.ContentManage.Admin.BusinessLogic.PageService;
 using DradeZo.Modules.ContentManage.Admin.ViewModels;
 using DradeZo.Modules.ContentManage.Business;
 using DradeZo.Modules.ContentManage.Data;

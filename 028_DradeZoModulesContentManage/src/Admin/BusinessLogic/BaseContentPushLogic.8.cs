@@ -2,15 +2,12 @@ using System;
 using DradeZo.Modules.ContentManage.Data;
 using DradeZo.Modules.ContentManage.Models;
 using DradeZo.Modules.ContentManage.Admin.ViewModels;
-using DradeZo.Modules.DepartmentManage.Models;
 using DradeZo.Foundation.AspNetCore;
 using DradeZo.Foundation.Data;
 using DradeZo.Foundation.Html;
 using DradeZo.Foundation.Utilities;
 using DradeZo.Foundation.Web;
-using DradeZo.Modules.Administration.InternalApi;
 using DradeZo.Modules.Common.Models;
-using DradeZo.Modules.ContentManage.Interface;
 
 namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
 {

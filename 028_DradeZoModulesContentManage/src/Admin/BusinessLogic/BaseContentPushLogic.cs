@@ -22,7 +22,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using DradeZo.Foundation;
-using DradeZo.Infrastructure.Extensions;
 
 namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
 {

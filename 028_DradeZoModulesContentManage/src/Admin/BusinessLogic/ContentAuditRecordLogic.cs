@@ -2,7 +2,6 @@ using DradeZo.Foundation.Data;
 using DradeZo.Foundation.Web;
 using DradeZo.Modules.ContentManage.Data;
 using DradeZo.Modules.ContentManage.Models;
-using DradeZo.Modules.ContentManage.Models.Security;
 using System.Linq.Expressions;
 
 namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic

@@ -2,9 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using DradeZo.Foundation.Data;
-using DradeZo.Foundation.Http;
 using MediatR;
-using DradeZo.Modules.ContentManage.Admin.BusinessLogics.TriggeredAction.EventArgs;
 using DradeZo.Modules.ContentManage.Data;
 using DradeZo.Modules.ContentManage.Models;
 using DradeZo.Modules.DataCenter.Admin.BusinessLogic;
@@ -19,14 +17,9 @@ using DradeZo.Foundation.Mvc;
 using DradeZo.Foundation.Provider;
 using DradeZo.Modules.Common.Admin.BusinessLogic;
 using DradeZo.Foundation.Power;
-using DradeZo.Foundation.Extend;
-using DradeZo.Foundation.Utility;
 using DradeZo.Foundation.RabbitMQ;
 using Microsoft.Extensions.Logging;
-using DradeZo.Modules.ContentManage.Admin.BusinessLogics.Content.MoveNode;
-using DradeZo.Modules.ContentManage.Admin.BusinessLogics.Content.Publish;
 using Microsoft.Extensions.DependencyInjection;
-using DradeZo.Modules.Common.Admin.BusinessLogic.Contract;
 using DradeZo.Modules.Common.Services;
 
 namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic

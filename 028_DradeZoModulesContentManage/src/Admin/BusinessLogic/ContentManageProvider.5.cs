@@ -7,10 +7,7 @@ using DradeZo.Foundation.Provider;
 using DradeZo.Foundation.Web;
 
 using DradeZo.Modules.Common.Admin.BusinessLogic;
-using DradeZo.Modules.Common.Constants;
-using DradeZo.Modules.Common.Extensions;
 using DradeZo.Modules.Common.Models;
-using DradeZo.Modules.ContentManage.Constants;
 using DradeZo.Modules.ContentManage.Models;
 using DradeZo.Modules.DataCenter.Admin.BusinessLogic;
 

@@ -14,13 +14,11 @@ using DradeZo.Foundation.Principal;
 using DradeZo.Infrastructure.FulltextSearch.IndexManage;
 using Microsoft.Extensions.DependencyInjection;
 using DradeZo.Foundation.Power;
-using DradeZo.Foundation.Admin.BusinessLogic;
 using DradeZo.Modules.Administration.Admin.BusinessLogic;
 using DradeZo.Modules.Common.Admin.BusinessLogic;
 using DradeZo.Modules.DepartmentManage.Admin.BusinessLogic;
 using DradeZo.Foundation.Logging;
 using DradeZo.Foundation.RabbitMQ;
-using DradeZo.Modules.ContentManage.Business.Index;
 using DradeZo.Foundation.Provider;
 using DradeZo.Foundation.Mvc;
 

@@ -7,10 +7,8 @@ using DradeZo.Foundation.Data;
 using DradeZo.Foundation.Web;
 using DradeZo.Modules.ContentManage.Admin;
 using DradeZo.Modules.ContentManage.Admin.ViewModels;
-using DradeZo.Modules.ContentManage.BusinessLogic;
 using DradeZo.Modules.ContentManage.Data;
 using DradeZo.Modules.ContentManage.Models;
-using DradeZo.Modules.ContentManage.Admin.Common;
 
 namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
 {

@@ -1,8 +1,6 @@
 using DradeZo.Foundation.Web;
-using DradeZo.Modules.ContentManage.BusinessLogic;
 using DradeZo.Modules.ContentManage.Data;
 using DradeZo.Modules.ContentManage.Models;
-using DradeZo.Modules.ContentManage.Admin.Common;
 
 namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
 {

@@ -3,7 +3,6 @@ using Microsoft.Extensions.Logging;
 using DradeZo.Foundation;
 using DradeZo.Foundation.Logging;
 using DradeZo.Modules.Common.Business;
-using DradeZo.Modules.ContentManage.BusinessLogic;
 using System;
 using System.Linq;
 using System.Threading;

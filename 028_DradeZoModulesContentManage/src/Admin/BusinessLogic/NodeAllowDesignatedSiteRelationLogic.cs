@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using System.Linq;
 using DradeZo.Foundation.Data;
 using DradeZo.Foundation.Web;
-using DradeZo.Modules.ContentManage.BusinessLogic;
 using DradeZo.Modules.ContentManage.Data;
 using DradeZo.Modules.ContentManage.Models;
 

@@ -11,7 +11,6 @@ using DradeZo.Modules.ContentManage.Data;
 using DradeZo.Modules.ContentManage.Models;
 using DradeZo.Modules.ContentManage.ViewModel;
 using DradeZo.Modules.DepartmentManage;
-using DradeZo.Modules.DepartmentManage.ViewModel;
 using System;
 using System.ComponentModel.DataAnnotations;
 using System.Runtime.CompilerServices;

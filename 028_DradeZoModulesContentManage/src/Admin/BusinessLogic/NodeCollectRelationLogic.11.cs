@@ -1,6 +1,5 @@
 using Microsoft.EntityFrameworkCore;
 using DradeZo.Foundation.Data;
-using DradeZo.Foundation.Util;
 using DradeZo.Foundation.Web;
 using DradeZo.Modules.ContentManage.Data;
 using DradeZo.Modules.ContentManage.Models;

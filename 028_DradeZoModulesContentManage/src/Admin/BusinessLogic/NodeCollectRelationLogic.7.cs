@@ -5,10 +5,7 @@ using DradeZo.Modules.ContentManage.Admin.ViewModels;
 using DradeZo.Modules.ContentManage.Models;
 using DradeZo.Modules.Common.Admin.BusinessLogic;
 using DradeZo.Modules.Common.Models;
-using DradeZo.Foundation.Extension;
-using DradeZo.Modules.Common.Admin.ViewModels;
 using DradeZo.Modules.DataCenter.Admin.BusinessLogic;
-using DradeZo.Modules.DataCenter.Admin.ViewModels;
 using DradeZo.Modules.DataCenter.Models;
 
 namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic

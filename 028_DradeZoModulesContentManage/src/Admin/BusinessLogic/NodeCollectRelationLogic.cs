@@ -4,33 +4,20 @@ using System.Linq;
 using AutoMapper.QueryableExtensions;
 using Microsoft.Extensions.DependencyInjection;
 using MediatR;
-using MediatR.Wrappers;
 using Newtonsoft.Json;
-using DradeZo.Foundation.AspNetCore.ModelValidation;
 using DradeZo.Foundation.Data;
-using DradeZo.Foundation.Domain.Messages;
 using DradeZo.Foundation.MediatR;
 using DradeZo.Foundation.Utilities;
 using DradeZo.Foundation.Web;
 using DradeZo.Modules.Common.Admin.BusinessLogic;
-using DradeZo.Modules.Common.Admin.Commands;
 using DradeZo.Modules.ContentManage.Data;
-using DradeZo.Modules.ContentManage.Dtos;
 using DradeZo.Modules.ContentManage.Models;
 using DradeZo.Modules.Administration.Admin.BusinessLogic;
-using DradeZo.Modules.ContentManage.Admin.Commands.Article;
 using DradeZo.Infrastructure;
 using DradeZo.Modules.DataCenter.Admin.BusinessLogic;
 using DradeZo.Modules.Weibo.Admin.BusinessLogic;
-using DradeZo.Modules.Weibo.Admin.Commands;
-using DradeZo.Foundation.Data.Exceptions;
 using DradeZo.Modules.DepartmentManage.Admin.BusinessLogic;
-using DradeZo.Modules.ContentManage.Common;
-using DradeZo.Modules.ContentManage.Models.ContentPlugins;
-using DradeZo.Modules.DataCenter.Admin.Commands;
-using DradeZo.Modules.ContentManage.Admin.BusinessLogic.StaticHtmlNodeHelpers;
 using HtmlAgilityPack;
-using DradeZo.Modules.DepartmentManage.Admin.Commands;
 
 namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
 {

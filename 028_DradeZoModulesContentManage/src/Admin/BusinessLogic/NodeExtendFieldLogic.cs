@@ -1,5 +1,4 @@
 using DradeZo.Foundation.Data;
-using DradeZo.Foundation.Util;
 using DradeZo.Foundation.Web;
 using DradeZo.Infrastructure.ExtendMold;
 using DradeZo.Modules.ContentManage.Data;

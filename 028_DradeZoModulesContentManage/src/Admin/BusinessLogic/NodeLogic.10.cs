@@ -7,9 +7,7 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
     using Foundation.Web;
     using Models;
     using DradeZo.Foundation.Data;
-    using DradeZo.Foundation.Web.Role;
     using DradeZo.Modules.Administration.Admin.BusinessLogic;
-    using DradeZo.Modules.Administration.ViewModels;
     using DradeZo.Modules.Common.Admin.BusinessLogic;
     using DradeZo.Modules.Common.Models;
     using DradeZo.Modules.ContentManage.Admin.ViewModels;

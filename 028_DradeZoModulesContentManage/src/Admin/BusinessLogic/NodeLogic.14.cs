@@ -12,16 +12,10 @@ using DradeZo.Foundation.RequestFiltering;
 using DradeZo.Foundation.Web;
 using DradeZo.Infrastructure;
 using System.Linq.Expressions;
-using DradeZo.Modules.ContentManage.Admin.Events.Node;
-using DradeZo.Modules.ContentManage.Admin.ViewModels.Node;
 using DradeZo.Modules.ContentManage.Data;
 using DradeZo.Modules.ContentManage.Models;
 using DradeZo.Modules.Common.Admin.BusinessLogic;
-using DradeZo.Modules.Common.Admin.IBusinessLogic;
-using DradeZo.Modules.Common.Admin.ViewModels;
-using DradeZo.Modules.Common.Extensions;
 using DradeZo.Modules.Common.Models;
-using DradeZo.Modules.ContentManage.Admin.ViewModels.Node.Api;
 
 namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
 {

@@ -8,19 +8,13 @@ using Microsoft.Extensions.Options;
 using DradeZo.Foundation.Data;
 using DradeZo.Foundation.Mvc;
 using DradeZo.Foundation.Web;
-using DradeZo.Infrastructure.Configuration.Options;
 using DradeZo.Modules.Administration.Admin.BusinessLogic;
 using DradeZo.Modules.Common.Models;
 using DradeZo.Modules.ContentManage.Admin.ViewModels;
 using DradeZo.Modules.ContentManage.Data;
-using DradeZo.Modules.ContentManage.Helpers;
 using DradeZo.Modules.ContentManage.Models;
 using DradeZo.Modules.ContentManage.ViewModel;
-using DradeZo.Modules.DepartmentManage.Admin.ViewModels;
-using DradeZo.Modules.DepartmentManage.BusinessLogic;
 using DradeZo.Modules.Common.Admin.BusinessLogic;
-using DradeZo.Modules.ContentManage.Admin.ViewModels.Node;
-using DradeZo.Modules.DepartmentManage.Models;
 using System.Linq.Expressions;
 
 namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Microsoft.EntityFrameworkCore;
-using DradeZo.Foundation.Core;
 using DradeZo.Foundation.Mvc;
 using DradeZo.Foundation.Web;
 using DradeZo.Modules.ContentManage.Admin.ViewModels;

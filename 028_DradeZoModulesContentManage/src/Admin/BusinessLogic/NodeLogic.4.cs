@@ -4,7 +4,6 @@ using System.Linq;
 using System.Linq.Expressions;
 using DradeZo.Foundation.Data;
 using DradeZo.Foundation.Web;
-using DradeZo.Foundation.Web.Config;
 using DradeZo.Modules.ContentManage.Admin.ViewModels;
 using DradeZo.Modules.ContentManage.Data;
 using DradeZo.Modules.ContentManage.Models;

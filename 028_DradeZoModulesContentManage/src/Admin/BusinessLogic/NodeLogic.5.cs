@@ -5,7 +5,6 @@ using System.Linq.Expressions;
 using System.Threading.Tasks;
 using Microsoft.EntityFrameworkCore;
 using Microsoft.Extensions.DependencyInjection;
-using DradeZo.Foundation.Cache;
 using DradeZo.Foundation.Mvc;
 using DradeZo.Foundation.Provider;
 using DradeZo.Foundation.Principal;

@@ -8,7 +8,6 @@ using DradeZo.Foundation.Provider;
 using DradeZo.Foundation.RabbitMQ;
 using DradeZo.Foundation.Utilities;
 using DradeZo.Foundation.Web;
-using DradeZo.Foundation.Web.Config;
 using DradeZo.Modules.Common.Admin.BusinessLogic;
 using DradeZo.Modules.Common.Data;
 using DradeZo.Modules.Common.Models;

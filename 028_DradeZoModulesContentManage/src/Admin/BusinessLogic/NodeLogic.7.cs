@@ -7,7 +7,6 @@ using DradeZo.Foundation.Web;
 using DradeZo.Modules.Common.Admin.BusinessLogic;
 using DradeZo.Modules.Common.Models;
 using DradeZo.Modules.DataCenter.Admin.BusinessLogic;
-using DradeZo.Modules.ContentManage.Admin.BusinessLogic.MediatRRequests;
 using DradeZo.Modules.ContentManage.Admin.ViewModels;
 using DradeZo.Modules.ContentManage.Data;
 using DradeZo.Modules.ContentManage.Models;

@@ -5,13 +5,9 @@ using DradeZo.Modules.ContentManage.Data;
 using DradeZo.Modules.ContentManage.Models;
 using DradeZo.Foundation.Web;
 using DradeZo.Modules.Common.Models;
-using DradeZo.Modules.Common.Extended;
 using DradeZo.Modules.DataCenter.Admin.BusinessLogic;
-using DradeZo.Modules.ContentManage.Extended;
-using DradeZo.Foundation.Extended.Entity;
 using DradeZo.Modules.ContentManage.Admin.ViewModels;
 using MediatR;
-using DradeZo.Modules.ContentManage.Data.Migrations;
 using DradeZo.Modules.DataCenter.Models;
 
 namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic

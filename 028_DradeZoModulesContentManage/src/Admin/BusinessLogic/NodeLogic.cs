@@ -14,8 +14,6 @@ using DradeZo.Foundation.Provider;
 using DradeZo.Foundation.RabbitMQ;
 using DradeZo.Foundation.RequestFiltering;
 using DradeZo.Foundation.Web;
-using DradeZo.Foundation.Web.Config;
-using DradeZo.Foundation.Web.Mvc;
 using DradeZo.Infrastructure.FulltextSearch.IndexManage;
 using DradeZo.Modules.Administration.Admin.BusinessLogic;
 using DradeZo.Modules.Common.Admin.BusinessLogic;

@@ -2,7 +2,6 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic;
 
 using DradeZo.Foundation.Abstractions;
 using DradeZo.Foundation.Compatible;
-using DradeZo.Foundation.Enums;
 using DradeZo.Foundation.Provider;
 using DradeZo.Foundation.Web;
 using DradeZo.Modules.Common.Admin.BusinessLogic;

@@ -5,7 +5,6 @@ using DradeZo.Foundation.Abstractions;
 using DradeZo.Foundation.Provider;
 using DradeZo.Modules.ContentManage.Models;
 using DradeZo.Modules.Common.Admin.BusinessLogic;
-using DradeZo.Modules.Common.Admin.ViewModels;
 using DradeZo.Modules.Common.Data;
 using DradeZo.Modules.Common.Models;
 using DradeZo.Modules.ContentManage.Admin.ViewModels;

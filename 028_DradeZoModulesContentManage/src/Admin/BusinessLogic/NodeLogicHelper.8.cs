@@ -12,7 +12,6 @@ using System.Linq.Expressions;
 using System.Threading;
 using System.Threading.Tasks;
 using DradeZo.Foundation.Abstractions;
-using DradeZo.Foundation.Configuration;
 using DradeZo.Foundation.RabbitMQ;
 using DradeZo.Foundation.Web;
 using DradeZo.Foundation.Data;
@@ -20,7 +19,6 @@ using DradeZo.Foundation.Provider;
 using DradeZo.Foundation.Utilities;
 using DradeZo.Modules.Common.Admin.BusinessLogic;
 using DradeZo.Modules.Common.Models;
-using DradeZo.Foundation.Extensions;
 using DradeZo.Foundation.Security;
 using DradeZo.Modules.ContentManage.Models;
 

@@ -2,8 +2,6 @@ using AutoMapper;
 using AutoMapper.QueryableExtensions;
 using System.ComponentModel.DataAnnotations;
 using DradeZo.Foundation.Abstractions;
-using DradeZo.Foundation.AspNetCore.Paging;
-using DradeZo.Infrastructure.Caching;
 using DradeZo.Modules.ContentManage.Admin.ViewModels;
 using DradeZo.Modules.ContentManage.Models;
 

@@ -4,7 +4,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using DradeZo.Foundation.Web;
-using DradeZo.Modules.DataCenter.Services;
 
 namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
 {

@@ -1,7 +1,6 @@
 using DradeZo.Modules.ContentManage.Data;
 using DradeZo.Modules.ContentManage.Models;
 using DradeZo.Foundation.Web;
-using DradeZo.Modules.DataCenter.Services;
 
 namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
 {

@@ -9,27 +9,15 @@ using AutoMapper.QueryableExtensions;
 using Microsoft.AspNetCore.Html;
 using Microsoft.AspNetCore.Mvc.Rendering;
 
-using DradeZo.Foundation.Core.Utilities;
 using DradeZo.Foundation.Data;
-using DradeZo.Foundation.Deployment;
 using DradeZo.Foundation.Html;
-using DradeZo.Foundation.Pagination;
 using DradeZo.Foundation.Principal;
-using DradeZo.Foundation.ViewModel;
 using DradeZo.Foundation.Web;
 
 using DradeZo.Modules.ContentManage.Data;
-using DradeZo.Modules.ContentManage.Entity;
-using DradeZo.Modules.ContentManage.Enumeration;
 using DradeZo.Modules.ContentManage.Models;
-using DradeZo.Modules.ContentManage.ViewModel.NodePermissionSet;
-using DradeZo.Modules.ContentManage.ViewModel.Permission;
-using DradeZo.Modules.DepartmentManage.BusinessLogic;
-using DradeZo.Modules.DepartmentManage.ViewModel;
 using DradeZo.Modules.Administration.Admin.BusinessLogic;
-using DradeZo.Modules.Administration.ViewModel;
 using DradeZo.Modules.Common.Admin.BusinessLogic;
-using DradeZo.Modules.Common.ViewModel;
 
 namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
 {

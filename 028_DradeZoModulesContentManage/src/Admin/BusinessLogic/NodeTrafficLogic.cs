@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Linq.Expressions;
 using DradeZo.Foundation.Data;
-using DradeZo.Foundation.Tool;
 using DradeZo.Foundation.Web;
 using DradeZo.Foundation.WebChart;
 using DradeZo.Modules.Common.Admin.BusinessLogic;

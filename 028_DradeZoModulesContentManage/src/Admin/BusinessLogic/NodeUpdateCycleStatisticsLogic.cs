@@ -3,7 +3,6 @@ using DradeZo.Modules.ContentManage.Data;
 using DradeZo.Modules.ContentManage.Models;
 using DradeZo.Modules.ContentManage.Services;
 using DradeZo.Modules.ContentManage.ViewModel;
-using DradeZo.Modules.DepartmentManage.Admin.Application.DepartmentAdmin.ModuleSynchronizations;
 using System;
 using System.Collections.Generic;
 using System.Linq;

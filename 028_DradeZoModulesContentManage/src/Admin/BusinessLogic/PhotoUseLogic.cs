@@ -1,7 +1,6 @@
 using AutoMapper;
 using Microsoft.Extensions.DependencyInjection;
 using Microsoft.Extensions.Logging;
-using DradeZo.Foundation.Configuration.Models;
 using DradeZo.Foundation.Data;
 using DradeZo.Foundation.Logging;
 using DradeZo.Foundation.Mvc;
@@ -17,7 +16,6 @@ using DradeZo.Modules.Common.Business;
 using DradeZo.Modules.Common.Models;
 using System.Linq.Expressions;
 using DradeZo.Foundation.Search;
-using DradeZo.Modules.Common.Admin.ViewModels;
 using DradeZo.Modules.ContentManage.Business;
 using DradeZo.Modules.ContentManage.Data;
 using DradeZo.Modules.ContentManage.Models;

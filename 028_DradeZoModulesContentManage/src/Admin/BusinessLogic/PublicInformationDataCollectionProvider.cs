@@ -6,7 +6,6 @@ using DradeZo.Foundation.Abstractions;
 using DradeZo.Foundation.Compatible;
 using DradeZo.Foundation.Config;
 using DradeZo.Foundation.Logging;
-using DradeZo.Foundation.MediatR.Providers;
 using DradeZo.Foundation.Provider;
 using DradeZo.Foundation.Utilities;
 using DradeZo.Foundation.Web;

@@ -10,14 +10,13 @@ using DradeZo.Foundation.IPLimit;
 using DradeZo.Foundation.Logging;
 using DradeZo.Foundation.Mvc;
 using DradeZo.Foundation.Power;
-using DradeZo.Foundation.Data.Pagination;
 using DradeZo.Foundation.Principal;
 using DradeZo.Foundation.Provider;
 using DradeZo.Foundation.Search;
 using DradeZo.Foundation.Utilities;
 using DradeZo.Foundation.Web;
 using DradeZo.Foundation.WebGrid;
-using DradeZo.Modules.ContentManage.Admin.ViewModels.PushTargetInfoModel;
+using static DradeZo.Modules.ContentManage.Admin.ViewModels.PushTargetInfoModel;
 using DradeZo.Modules.ContentManage.Business;
 using DradeZo.Modules.ContentManage.Data;
 using DradeZo.Modules.ContentManage.Models;
@@ -30,7 +29,6 @@ using DradeZo.Modules.Administration.Admin.BusinessLogic;
 using Microsoft.Extensions.DependencyInjection;
 using Microsoft.Extensions.Logging;
 using DradeZo.Modules.DepartmentManage.Admin.BusinessLogic;
-using static DradeZo.Modules.ContentManage.Admin.ViewModels.PushTargetInfoModel;
 
 namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
 {

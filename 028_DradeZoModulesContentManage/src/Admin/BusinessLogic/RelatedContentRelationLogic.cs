@@ -1,6 +1,4 @@
-using EntityFrameworkCore.Extensions;
 using Microsoft.EntityFrameworkCore;
-using DradeZo.Core;
 using DradeZo.Foundation.Data;
 using DradeZo.Foundation.Web;
 using DradeZo.Infrastructure;

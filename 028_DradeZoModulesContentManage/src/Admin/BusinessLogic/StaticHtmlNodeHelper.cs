@@ -1,8 +1,6 @@
 using DradeZo.Foundation.Abstractions;
 using DradeZo.Foundation.Logging;
-using DradeZo.Foundation.Model;
 using DradeZo.Foundation.Provider;
-using DradeZo.Foundation.Provider.CacheProvider.Generate;
 using DradeZo.Foundation.Web;
 using DradeZo.Modules.Common.Admin.BusinessLogic;
 using DradeZo.Modules.Common.Models;
@@ -12,17 +10,9 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
-using DradeZo.Foundation.Util;
 using DradeZo.Modules.Common.Data;
-using DradeZo.Foundation.Collections;
-using DradeZo.Modules.Common.Extension;
-using DradeZo.Foundation.EntityFramework;
-using DradeZo.Foundation.Database;
-using DradeZo.Foundation.Website;
 using Microsoft.Extensions.DependencyInjection;
 using Microsoft.Extensions.Logging;
-using DradeZo.Foundation.Provider.Logging;
-using DradeZo.Foundation.Data.Expand;
 namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
 {
     /// <summary>

@@ -3,21 +3,15 @@ using System.Collections.Generic;
 using System.Linq;
 using DradeZo.Foundation.Data;
 using DradeZo.Foundation.Web;
-using DradeZo.Foundation.Web.PowerTag;
 using DradeZo.Modules.Administration.Admin.BusinessLogic;
 using DradeZo.Modules.Common.Admin.BusinessLogic;
-using DradeZo.Modules.Common.Admin.ViewModel.Global;
 using DradeZo.Modules.Common.Data;
 using DradeZo.Modules.Common.Models;
-using DradeZo.Modules.ContentManage.Admin.ViewModel.StatisticalRecord;
 using DradeZo.Modules.ContentManage.Data;
 using DradeZo.Modules.ContentManage.Models;
 using DradeZo.Modules.DataCenter.Admin.BusinessLogic;
 using DradeZo.Modules.Weibo.Admin.BusinessLogic;
 using DradeZo.Modules.DepartmentManage.Admin.BusinessLogic;
-using DradeZo.Modules.DepartmentManage.Admin.ViewModel.GlobalDepartment;
-using DradeZo.Modules.DepartmentManage.Models;
-using DradeZo.Modules.ContentManage.PowerTag.Public.Abstraction;
 
 namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
 {

@@ -7,8 +7,6 @@ using AutoMapper;
 using DradeZo.Foundation.Web;
 using DradeZo.Foundation.Data;
 using DradeZo.Foundation.Config;
-using DradeZo.Foundation.Extensions.Linq;
-using DradeZo.Foundation.Caching;
 using DradeZo.Modules.ContentManage.Data;
 using DradeZo.Modules.ContentManage.Models;
 using DradeZo.Modules.Common.Models;

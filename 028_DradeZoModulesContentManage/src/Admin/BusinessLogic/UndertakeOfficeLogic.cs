@@ -2,9 +2,7 @@ using DradeZo.Foundation.Data;
 using DradeZo.Foundation.Web;
 using DradeZo.Modules.ContentManage.Data;
 using DradeZo.Modules.ContentManage.Models;
-using DradeZo.Modules.ContentManage.Public.Abstraction;
 using DradeZo.Modules.Common.Data;
-using DradeZo.Modules.Administration.Data;
 
 namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic {
     public class UndertakeOfficeLogic : CachedBaseLogic<UndertakeOffice, UndertakeOfficeRepository> {

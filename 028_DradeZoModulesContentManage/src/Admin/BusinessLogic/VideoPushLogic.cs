@@ -17,9 +17,8 @@ using DradeZo.Foundation.Web;
 using DradeZo.Infrastructure.FulltextSearch.IndexManage;
 using DradeZo.Foundation.Power;
 using Microsoft.Extensions.Logging;
-using DradeZo.Foundation.Data.Extensions;
 using DradeZo.Foundation.Principal;
-using DradeZo.Modules.ContentManage.Admin.ViewModels.PushTargetInfoModel;
+using static DradeZo.Modules.ContentManage.Admin.ViewModels.PushTargetInfoModel;
 using DradeZo.Modules.ContentManage.Models;
 using DradeZo.Modules.ContentManage.Utilities;
 using Microsoft.Extensions.DependencyInjection;
@@ -30,7 +29,6 @@ using DradeZo.Modules.ContentManage.Data;
 using DradeZo.Foundation.IPLimit;
 using DradeZo.Foundation.Mvc;
 using DradeZo.Foundation.Compatible;
-using static DradeZo.Modules.ContentManage.Admin.ViewModels.PushTargetInfoModel;
 
 namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
 {

@@ -9,18 +9,15 @@ using DradeZo.Foundation.Config;
 using DradeZo.Foundation.Data;
 using DradeZo.Foundation.History;
 using DradeZo.Foundation.Mvc;
-using DradeZo.Foundation.Util;
 using DradeZo.Foundation.Web;
 using DradeZo.Modules.Common;
 using DradeZo.Modules.Common.Admin.BusinessLogic;
 using DradeZo.Modules.Common.Data;
-using DradeZo.Modules.Common.Helpers;
 using DradeZo.Modules.Common.Models;
 using DradeZo.Modules.ContentManage.Admin.BusinessLogic;
 using DradeZo.Modules.ContentManage.Business;
 using DradeZo.Modules.ContentManage.Data;
 using DradeZo.Modules.ContentManage.Models;
-using DradeZo.Modules.ContentManage.Models.ViewModel;
 using DradeZo.Modules.DataCenter.Admin.BusinessLogic;
 using DradeZo.Modules.DepartmentManage.Admin.BusinessLogic;
 

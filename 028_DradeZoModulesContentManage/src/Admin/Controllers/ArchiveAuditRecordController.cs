@@ -8,7 +8,6 @@ using DradeZo.Foundation.Security;
 using DradeZo.Foundation.Web;
 using DradeZo.Modules.ContentManage.Admin.BusinessLogic;
 using DradeZo.Modules.ContentManage.Admin.ViewModels;
-using DradeZo.Modules.ContentManage.Extensions;
 using DradeZo.Modules.ContentManage.Models;
 
 namespace DradeZo.Modules.ContentManage.Admin.Controllers

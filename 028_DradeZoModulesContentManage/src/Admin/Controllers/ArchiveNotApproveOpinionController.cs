@@ -5,7 +5,6 @@ using DradeZo.Foundation;
 using DradeZo.Foundation.Compatible;
 using DradeZo.Foundation.Mvc;
 using DradeZo.Foundation.Security;
-using DradeZo.Foundation.Web.Serialization;
 using DradeZo.Modules.ContentManage.Admin.BusinessLogic;
 using DradeZo.Modules.ContentManage.Admin.Controllers;
 using DradeZo.Modules.ContentManage.Models;

@@ -5,7 +5,6 @@ using Microsoft.AspNetCore.Mvc;
 using Microsoft.Extensions.Logging;
 using Newtonsoft.Json;
 using DradeZo.Foundation.Compatible;
-using DradeZo.Foundation.Extension;
 using DradeZo.Foundation.Mvc;
 using DradeZo.Foundation.Principal;
 using DradeZo.Foundation.Security;

@@ -12,7 +12,6 @@ using DradeZo.Foundation.History;
 using DradeZo.Foundation.Mvc;
 using DradeZo.Foundation.Security;
 using DradeZo.Foundation.Web;
-using DradeZo.Modules.Common.Model;
 using System.Linq.Expressions;
 
 

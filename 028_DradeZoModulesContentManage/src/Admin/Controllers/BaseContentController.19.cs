@@ -12,7 +12,6 @@ using DradeZo.Foundation.Security;
 using DradeZo.Foundation.Web;
 using System;
 using DradeZo.Foundation.Compatible;
-using DradeZo.Modules.ContentManage.Admin.Models;
 using System.Linq.Expressions;
 using DradeZo.Modules.Common.Models;
 

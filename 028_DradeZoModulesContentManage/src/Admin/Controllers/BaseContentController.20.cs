@@ -14,7 +14,6 @@ using DradeZo.Modules.ContentManage.Admin.BusinessLogic;
 using DradeZo.Modules.ContentManage.Business;
 using DradeZo.Modules.ContentManage.Data;
 using DradeZo.Modules.ContentManage.Models;
-using DradeZo.Modules.ContentManage.ViewModels;
 
 namespace DradeZo.Modules.ContentManage.Admin.Controllers
 {

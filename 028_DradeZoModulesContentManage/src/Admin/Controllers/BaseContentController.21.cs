@@ -12,7 +12,6 @@ using DradeZo.Foundation.Logging;
 using DradeZo.Foundation.Mvc;
 using DradeZo.Foundation.Provider;
 using DradeZo.Foundation.Security;
-using DradeZo.Foundation.Utility;
 using DradeZo.Foundation.Web;
 using DradeZo.Infrastructure.FulltextSearch.IndexManage;
 using DradeZo.Modules.ContentManage.Admin.BusinessLogic;

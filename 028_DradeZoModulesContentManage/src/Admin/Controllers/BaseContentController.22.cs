@@ -6,7 +6,6 @@ using System.Threading.Tasks;
 using AutoMapper;
 using Microsoft.AspNetCore.Mvc;
 using Microsoft.Extensions.Logging;
-using DradeZo.Foundation.Core;
 using DradeZo.Foundation.History;
 using DradeZo.Foundation.Logging;
 using DradeZo.Foundation.Mvc;
@@ -17,7 +16,6 @@ using DradeZo.Modules.ContentManage.Admin.BusinessLogic;
 using DradeZo.Modules.ContentManage.Business;
 using DradeZo.Modules.ContentManage.Models;
 using DradeZo.Modules.DataCenter.Admin.BusinessLogic;
-using DradeZo.Modules.DataCenter.External;
 using DradeZo.Modules.DataCenter.Models;
 using AuditStatus = DradeZo.Modules.DataCenter.Models.AuditStatus;
 

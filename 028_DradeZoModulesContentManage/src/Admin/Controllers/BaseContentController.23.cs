@@ -15,8 +15,6 @@ using DradeZo.Foundation.Security;
 using DradeZo.Foundation.Compatible;
 using DradeZo.Infrastructure;
 using Microsoft.Extensions.Caching.Memory;
-using DradeZo.Infrastructure.Cache;
-using DradeZo.Foundation.Configuration;
 using DradeZo.Infrastructure.FulltextSearch.IndexManage;
 
 namespace DradeZo.Modules.ContentManage.Admin.Controllers

@@ -2,10 +2,8 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Microsoft.AspNetCore.Mvc;
-using DradeZo.Foundation.Core.Utility;
 using DradeZo.Foundation.Mvc;
 using DradeZo.Foundation.Web;
-using DradeZo.Foundation.Web.ActionOperateLog;
 using DradeZo.Infrastructure.FulltextSearch.IndexManage;
 using DradeZo.Modules.ContentManage.Admin.BusinessLogic;
 using DradeZo.Modules.ContentManage.Admin.BusinessLogic.TimedPublish;
@@ -13,7 +11,6 @@ using DradeZo.Modules.ContentManage.Business;
 using DradeZo.Modules.ContentManage.Data;
 using DradeZo.Modules.ContentManage.Models;
 using DradeZo.Modules.Common.Models;
-using DradeZo.Foundation.Expand;
 
 namespace DradeZo.Modules.ContentManage.Admin.Controllers
 {

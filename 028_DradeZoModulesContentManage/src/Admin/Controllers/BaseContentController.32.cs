@@ -1,12 +1,10 @@
 using Microsoft.AspNetCore.Mvc;
 using Newtonsoft.Json;
-using DradeZo.Foundation.Caching;
 using DradeZo.Foundation.Compatible;
 using DradeZo.Foundation.Data;
 using DradeZo.Foundation.Mvc;
 using DradeZo.Foundation.Security;
 using DradeZo.Foundation.Web;
-using DradeZo.Infrastructure.DependencyInjection;
 using DradeZo.Modules.ContentManage.Admin.BusinessLogic;
 using DradeZo.Modules.ContentManage.Models;
 using System;

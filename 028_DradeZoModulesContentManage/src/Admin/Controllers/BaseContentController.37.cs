@@ -11,7 +11,6 @@ using DradeZo.Foundation.Security;
 using DradeZo.Foundation.Web;
 using DradeZo.Modules.ContentManage.Admin.BusinessLogic;
 using DradeZo.Modules.ContentManage.Business;
-using DradeZo.Modules.ContentManage.Business.Mvc;
 using DradeZo.Modules.ContentManage.Data;
 using DradeZo.Foundation.Mvc;
 using DradeZo.Modules.ContentManage.Models;

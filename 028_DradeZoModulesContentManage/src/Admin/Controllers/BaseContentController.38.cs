@@ -8,8 +8,6 @@ using Newtonsoft.Json;
 using DradeZo.Foundation.Compatible;
 using DradeZo.Foundation.Config;
 using DradeZo.Foundation.Data;
-using DradeZo.Foundation.EntityModel.Pager;
-using DradeZo.Foundation.FileManager;
 using DradeZo.Foundation.History;
 using DradeZo.Foundation.Mvc;
 using DradeZo.Foundation.Web;
@@ -21,19 +19,10 @@ using DradeZo.Modules.ContentManage.Business;
 using DradeZo.Modules.ContentManage.Data;
 using DradeZo.Modules.ContentManage.Models;
 using System.Data.SqlClient;
-using DradeZo.Modules.ContentManage.Admin.BusinessLogic.Specials;
-using DradeZo.Modules.ContentManage.Admin.BusinessLogic.ContentManageRole;
-using DradeZo.Foundation.ExtensionMethod;
-using DradeZo.Foundation.Configuration;
-using DradeZo.Foundation.MessagePush.Filter;
 using CommonHelper = DradeZo.Foundation.Helper.CommonHelper;
 using HtmlAgilityPack;
 using DradeZo.Foundation.Security;
 using Microsoft.AspNetCore.SignalR;
-using DradeZo.Modules.ContentManage.Admin.Hubs;
-using DradeZo.Modules.ContentManage.Admin.BusinessLogic.Spiders;
-using DradeZo.Foundation.FileManager.ImageHandle;
-using DradeZo.Foundation.Filter;
 
 namespace DradeZo.Modules.ContentManage.Admin.Controllers;
 

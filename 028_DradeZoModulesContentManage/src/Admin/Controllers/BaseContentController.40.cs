@@ -8,18 +8,13 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Linq.Expressions;
-using DradeZo.Foundation.Collection;
 using DradeZo.Foundation.Data;
 using DradeZo.Foundation.History;
 using DradeZo.Foundation.Mvc;
 using DradeZo.Foundation.Security;
-using DradeZo.Foundation.Search.Rule;
 using DradeZo.Foundation.Web;
 using AutoMapper;
-using DradeZo.Foundation.Caching;
 using DradeZo.Foundation.Search;
-using DradeZo.Foundation.Search.Constraint;
-using DradeZo.Foundation.Utils;
 
 namespace DradeZo.Modules.ContentManage.Admin.Controllers
 {

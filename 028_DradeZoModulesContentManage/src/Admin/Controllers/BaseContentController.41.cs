@@ -1,7 +1,6 @@
 using Microsoft.AspNetCore.Mvc;
 using DradeZo.Foundation.Compatible;
 using DradeZo.Foundation.Config;
-using DradeZo.Foundation.Config.Abstractions;
 using DradeZo.Foundation.History;
 using DradeZo.Foundation.Mvc;
 using DradeZo.Foundation.Security;

@@ -1,26 +1,17 @@
 using System;
 using System.Diagnostics.CodeAnalysis;
 using Microsoft.AspNetCore.Http.Extensions;
-using DradeZo.Foundation.Data.Linq;
-using DradeZo.Foundation.FileServer;
 using DradeZo.Foundation.History;
 using DradeZo.Foundation.Mvc;
 using DradeZo.Foundation.Security;
-using DradeZo.Foundation.Security.Abstractions;
-using DradeZo.Foundation.ExceptionExtended;
 using DradeZo.Foundation.Web;
 using Microsoft.AspNetCore.Mvc;
 using DradeZo.Modules.ContentManage.Admin.BusinessLogic;
 using DradeZo.Modules.ContentManage.Data;
-using DradeZo.Modules.ContentManage.Helper;
 using DradeZo.Modules.ContentManage.Models;
-using DradeZo.Modules.ContentManage.ModuleServices;
 using DradeZo.Modules.DataCenter.Admin.BusinessLogic;
 using DradeZo.Modules.DataCenter.Models;
-using DradeZo.Modules.DataCenter.ModuleServices;
 using DradeZo.Modules.DepartmentManage.Admin.BusinessLogic;
-using DradeZo.Modules.DepartmentManage.MoudleServices;
-using DradeZo.Modules.Administration.ModuleServices;
 using DradeZo.Foundation.Compatible;
 
 namespace DradeZo.Modules.ContentManage.Admin.Controllers

@@ -6,25 +6,16 @@ using Microsoft.AspNetCore.Http.Features;
 using Microsoft.AspNetCore.Mvc;
 using Microsoft.AspNetCore.Routing;
 using Microsoft.Extensions.Logging;
-using DradeZo.Extensions;
-using DradeZo.Modules.Common.Content;
 using DradeZo.Modules.ContentManage.Admin.BusinessLogic;
 using DradeZo.Modules.ContentManage.Admin.ViewModels;
 using DradeZo.Modules.ContentManage.Data;
-using DradeZo.Modules.ContentManage.Helpers;
 using DradeZo.Modules.ContentManage.Models;
-using DradeZo.Modules.Administration.Admin.Services;
-using DradeZo.Modules.DepartmentManage.BusinessLogics;
 using DradeZo.Foundation.Annotations;
 using DradeZo.Foundation.History;
 using DradeZo.Foundation.Security;
-using DradeZo.Foundation.Validation;
 using DradeZo.Foundation.Web;
-using DradeZo.Foundation.Web.Messages;
 using DradeZo.Foundation.Mvc;
 using DradeZo.Foundation.Search;
-using DradeZo.Infrastructure.Data;
-using DradeZo.Infrastructure.Models;
 
 namespace DradeZo.Modules.ContentManage.Admin.Controllers
 {

@@ -3,18 +3,12 @@ using System.Linq.Expressions;
 using AutoMapper;
 using Microsoft.AspNetCore.Mvc;
 using Microsoft.Extensions.DependencyInjection;
-using DradeZo.Foundation.Mvc.Filters;
 using DradeZo.Foundation.Principal;
 using DradeZo.Foundation.Security;
 using DradeZo.Foundation.Web;
 using DradeZo.Modules.ContentManage.Admin.BusinessLogic;
-using DradeZo.Modules.ContentManage.Admin.Models;
-using DradeZo.Modules.ContentManage.Content.Models;
 using DradeZo.Modules.ContentManage.Data;
 using DradeZo.Modules.ContentManage.Models;
-using DradeZo.Modules.ContentManage.Node.Models;
-using DradeZo.Modules.ContentManage.WebFoundation.Models;
-using DradeZo.Foundation.AspNetCore.Web;
 using DradeZo.Foundation.Mvc;
 
 namespace DradeZo.Modules.ContentManage.Admin.Controllers

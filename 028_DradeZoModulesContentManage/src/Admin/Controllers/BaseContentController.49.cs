@@ -9,34 +9,21 @@ using DradeZo.Modules.ContentManage.Models;
 
 using System.Linq.Expressions;
 using DradeZo.Modules.Common.Admin.BusinessLogic;
-using DradeZo.Modules.Common.Admin.ViewModels;
 using DradeZo.Foundation.Web;
 using DradeZo.Foundation.Mvc;
-using DradeZo.Foundation.Membership;
 using DradeZo.Foundation.History;
 using DradeZo.Modules.Common.Models;
-using DradeZo.Foundation.Ue3;
 using DradeZo.Foundation;
 using HtmlAgilityPack;
 using DradeZo.Foundation.Provider;
-using DradeZo.Foundation.PlugIn;
 using DradeZo.Foundation.Security;
-using DradeZo.Foundation.DynamicSearch;
-using DradeZo.Modules.Common.Provider;
 using DradeZo.Foundation.Principal;
 using Microsoft.Extensions.DependencyInjection;
 using DradeZo.Foundation.Mail;
-using DradeZo.Foundation.MediatR.CacheExpirationPolicies;
 using DradeZo.Foundation.PhoneMessage;
-using DradeZo.Foundation.Model;
 using System.Threading.Tasks;
-using DradeZo.Foundation.Service;
 using DradeZo.Foundation.Config;
-using DradeZo.Foundation.Config.Manage;
-using DradeZo.Foundation.Security.Encrypt;
-using DradeZo.Foundation.Http.Extensions;
 using DradeZo.Foundation.Power;
-using DradeZo.Foundation.Html.Background;
 
 namespace DradeZo.Modules.ContentManage.Admin.Controllers
 {

@@ -3,7 +3,6 @@ using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using DradeZo.Foundation.History;
 using DradeZo.Foundation.Mvc;
-using DradeZo.Foundation.Paging;
 using DradeZo.Foundation.Principal;
 using DradeZo.Foundation.Security;
 using DradeZo.Foundation.Web;

@@ -16,7 +16,6 @@ using DradeZo.Modules.Common.Models;
 using DradeZo.Foundation.Compatible;
 using DradeZo.Foundation.IPLimit;
 using Microsoft.Extensions.DependencyInjection;
-using DradeZo.Foundation.Tasks;
 using DradeZo.Foundation.Upload;
 using System.Threading.Tasks;
 using DradeZo.Foundation.Principal;

@@ -12,14 +12,12 @@ using DradeZo.Modules.ContentManage.Data;
 using DradeZo.Modules.ContentManage.Models;
 using DradeZo.Foundation.Security;
 using DradeZo.Modules.ContentManage.Admin.BusinessLogic;
-using DradeZo.Modules.ContentManage.Admin.AjaxControllers;
 using Microsoft.AspNetCore.Mvc;
 using Microsoft.Extensions.DependencyInjection;
 using DradeZo.Foundation.Upload;
 using System.Linq.Expressions;
 using DradeZo.Foundation.Data;
 using DradeZo.Modules.Common.Admin.BusinessLogic;
-using DradeZo.Foundation.Exceptions;
 using DradeZo.Foundation.Principal;
 
 namespace DradeZo.Modules.ContentManage.Admin.Controllers

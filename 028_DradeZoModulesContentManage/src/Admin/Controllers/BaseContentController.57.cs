@@ -10,7 +10,6 @@ using DradeZo.Foundation.Web;
 using DradeZo.Foundation.History;
 using DradeZo.Foundation.Mvc;
 using DradeZo.Foundation.Security;
-using DradeZo.Foundation.Utility;
 using DradeZo.Modules.ContentManage.Admin.BusinessLogic;
 using DradeZo.Modules.ContentManage.Admin.ViewModels;
 using DradeZo.Modules.ContentManage.Data;

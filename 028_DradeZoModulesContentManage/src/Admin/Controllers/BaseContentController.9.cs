@@ -6,7 +6,6 @@ using Microsoft.AspNetCore.Mvc;
 using DradeZo.Foundation.Data;
 using DradeZo.Foundation.History;
 using DradeZo.Foundation.Logging;
-using DradeZo.Foundation.Media;
 using DradeZo.Foundation.Mvc;
 using DradeZo.Foundation.Search;
 using DradeZo.Foundation.Web;

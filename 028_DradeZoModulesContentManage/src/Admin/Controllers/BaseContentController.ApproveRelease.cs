@@ -1,12 +1,8 @@
 using Microsoft.AspNetCore.Mvc;
-using DradeZo.Foundation.Helpers;
-using DradeZo.Modules.ContentManage.Admin.BusinessLogic.CommunityCharacter;
-using DradeZo.Modules.ContentManage.Admin.Notify;
 using DradeZo.Modules.ContentManage.Business;
 using DradeZo.Modules.ContentManage.Models;
 using DradeZo.Foundation.Mvc;
 using DradeZo.Foundation.Web;
-using DradeZo.Modules.ContentManage.Admin.Controllers.BaseContentController;
 using DradeZo.Foundation.Compatible;
 
 namespace DradeZo.Modules.ContentManage.Admin.Controllers

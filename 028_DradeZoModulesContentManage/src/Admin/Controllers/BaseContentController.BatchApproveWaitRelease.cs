@@ -1,16 +1,10 @@
 using System.Collections.Generic;
 using System.Linq;
 using Microsoft.AspNetCore.Mvc;
-using DradeZo.Modules.ContentManage.Admin.BusinessLogic.CommunityCharacter;
-using DradeZo.Modules.ContentManage.Admin.Notify;
 using DradeZo.Modules.ContentManage.Models;
 using DradeZo.Foundation.Mvc;
 using DradeZo.Foundation.Web;
-using DradeZo.Infrastructure.EventBus;
-using DradeZo.Infrastructure.EventBus.ContentModule;
-using DradeZo.Modules.ContentManage.Admin.Models.View;
 using DradeZo.Modules.ContentManage.Business;
-using DradeZo.Modules.ContentManage.Admin.Controllers.BaseContentController;
 
 namespace DradeZo.Modules.ContentManage.Admin.Controllers
 {

@@ -3,7 +3,6 @@ using System.Linq;
 using System.Linq.Expressions;
 using Microsoft.AspNetCore.Mvc;
 using DradeZo.Foundation.Compatible;
-using DradeZo.Foundation.Extensions;
 using DradeZo.Foundation.Mvc;
 using DradeZo.Foundation.Utilities;
 using DradeZo.Foundation.Web;

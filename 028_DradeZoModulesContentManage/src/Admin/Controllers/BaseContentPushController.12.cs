@@ -5,7 +5,6 @@ using Microsoft.AspNetCore.Mvc;
 using DradeZo.Foundation.Mvc;
 using DradeZo.Foundation.Utilities;
 using DradeZo.Foundation.Web;
-using DradeZo.Modules.Common.Core.Content;
 using DradeZo.Modules.Common.Models;
 using DradeZo.Modules.ContentManage.Admin.BusinessLogic;
 using DradeZo.Modules.ContentManage.Admin.ViewModels;
@@ -23,9 +22,6 @@ using DradeZo.Foundation.Logging;
 using DradeZo.Foundation.Security;
 using DradeZo.Modules.ContentManage.Admin.Models;
 #else
-using DradeZo.Foundation.Security.Admin.Models;
-using DradeZo.Modules.ContentManage.Admin.Models.PushModels;
-using DradeZo.Modules.ContentManage.Entity;
 #endif
 
 namespace DradeZo.Modules.ContentManage.Admin.Controllers

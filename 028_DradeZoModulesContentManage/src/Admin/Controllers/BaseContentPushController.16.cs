@@ -4,7 +4,6 @@ using System.Linq;
 using Microsoft.AspNetCore.Mvc;
 using DradeZo.Foundation.Annotations;
 using DradeZo.Foundation.Compatible;
-using DradeZo.Foundation.Exceptions;
 using DradeZo.Foundation.Mvc;
 using DradeZo.Foundation.Search;
 using DradeZo.Foundation.Security;
@@ -12,12 +11,10 @@ using DradeZo.Foundation.Utilities;
 using DradeZo.Foundation.Web;
 using DradeZo.Modules.Common;
 using DradeZo.Modules.Common.Models;
-using DradeZo.Modules.Configuration.Models;
 using DradeZo.Modules.ContentManage.Admin.BusinessLogic;
 using DradeZo.Modules.ContentManage.Admin.ViewModels;
 using DradeZo.Modules.ContentManage.Models;
 using DradeZo.Modules.DataCenter.Admin.BusinessLogic;
-using DradeZo.Modules.DataCenter.ExternalSitePush.BusinessLogic;
 
 namespace DradeZo.Modules.ContentManage.Admin.Controllers
 {

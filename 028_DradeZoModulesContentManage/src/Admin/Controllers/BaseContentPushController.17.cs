@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using DradeZo.Foundation;
 using DradeZo.Foundation.Data;
-using DradeZo.Foundation.DataViewModel.ModelEditorViewModels;
 using DradeZo.Foundation.Mvc;
 using DradeZo.Foundation.Search;
 using DradeZo.Foundation.Security;

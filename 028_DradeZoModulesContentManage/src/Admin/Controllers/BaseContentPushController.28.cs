@@ -5,17 +5,14 @@ using Microsoft.AspNetCore.Html;
 using Microsoft.AspNetCore.Http;
 using Microsoft.AspNetCore.Mvc;
 using Microsoft.Extensions.Logging;
-using DradeZo.Foundation.AspNetCore.Extensions;
 using DradeZo.Foundation.Compatible;
 using DradeZo.Foundation.Logging;
 using DradeZo.Foundation.Mvc;
-using DradeZo.Foundation.Serialization;
 using DradeZo.Foundation.Utilities;
 using DradeZo.Foundation.Web;
 using DradeZo.Infrastructure;
 using DradeZo.Modules.Administration.Admin.BusinessLogic;
 using DradeZo.Modules.Common.Admin.BusinessLogic;
-using DradeZo.Modules.Common.Admin.BusinessLogicHelpers;
 using DradeZo.Modules.ContentManage.Admin.BusinessLogic;
 using DradeZo.Modules.ContentManage.Admin.ViewModels;
 using DradeZo.Modules.ContentManage.Data;
@@ -30,9 +27,7 @@ using System.Net.Http;
 using System.Threading;
 using System.Threading.Tasks;
 using DradeZo.Foundation.Security;
-using DradeZo.Foundation.Security.Permission;
 using System;
-using DradeZo.Modules.ContentManage.Entities;
 
 namespace DradeZo.Modules.ContentManage.Admin.Controllers
 {

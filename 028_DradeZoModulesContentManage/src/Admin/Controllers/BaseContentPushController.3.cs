@@ -5,7 +5,6 @@ using Microsoft.AspNetCore.Mvc;
 using DradeZo.Foundation.Mvc;
 using DradeZo.Foundation.Web;
 using System.Web;
-using DradeZo.Foundation.Html.Background;
 using DradeZo.Modules.ContentManage.Models;
 using DradeZo.Foundation.WebGrid;
 using DradeZo.Foundation.Data;

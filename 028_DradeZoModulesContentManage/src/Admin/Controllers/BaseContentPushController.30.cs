@@ -6,15 +6,12 @@ using Microsoft.AspNetCore.Hosting;
 using Microsoft.AspNetCore.Http;
 using Microsoft.AspNetCore.Mvc;
 using DradeZo.Foundation.Data;
-using DradeZo.Foundation.Env;
 using DradeZo.Modules.ContentManage.Admin.BusinessLogic;
 using DradeZo.Modules.ContentManage.Data;
-using DradeZo.Modules.ContentManage.Logic.Extensions;
 using DradeZo.Modules.ContentManage.Models;
 using DradeZo.Modules.ContentManage.ViewModel;
 using DradeZo.Foundation.Web;
 using DradeZo.Foundation.Mvc;
-using DradeZo.Modules.Administration.Admin.Controllers;
 using Newtonsoft.Json;
 
 namespace DradeZo.Modules.ContentManage.Admin.Controllers

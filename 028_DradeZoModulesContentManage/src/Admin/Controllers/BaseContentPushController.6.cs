@@ -4,7 +4,6 @@ using DradeZo.Foundation.Mvc;
 using DradeZo.Foundation.Security;
 using DradeZo.Foundation.Web;
 using DradeZo.Modules.ContentManage.Admin.BusinessLogic;
-using DradeZo.Modules.ContentManage.Admin.OperationLog;
 using DradeZo.Modules.ContentManage.Models;
 using System;
 

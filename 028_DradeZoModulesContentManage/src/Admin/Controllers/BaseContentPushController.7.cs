@@ -11,7 +11,6 @@ using DradeZo.Modules.Common.Admin.BusinessLogic;
 using DradeZo.Modules.Common.Models;
 using System.Web;
 
-using DradeZo.Foundation.Plugins;
 
 namespace DradeZo.Modules.ContentManage.Admin.Controllers {
     /// <summary>

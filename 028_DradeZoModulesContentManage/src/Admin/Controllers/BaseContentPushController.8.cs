@@ -3,7 +3,6 @@ using Microsoft.AspNetCore.Mvc;
 using Newtonsoft.Json;
 using DradeZo.Foundation.Compatible;
 using DradeZo.Foundation.Data;
-using DradeZo.Foundation.Extensions;
 using DradeZo.Foundation.Mvc;
 using DradeZo.Foundation.Utilities;
 using DradeZo.Foundation.Web;

@@ -7,12 +7,8 @@ using DradeZo.Modules.DataCenter.Admin.BusinessLogic;
 using DradeZo.Modules.DataCenter.Models;
 using DradeZo.Modules.ContentManage.Admin.BusinessLogic;
 using DradeZo.Foundation.Security;
-using DradeZo.Foundation.Caching;
-using DradeZo.Infrastructure._2017.FilesManage.Core.FilePath;
 using System;
 using DradeZo.Infrastructure.FulltextSearch.IndexManage;
-using DradeZo.Infrastructure.FulltextSearch.IndexManage.Models;
-using DradeZo.Infrastructure.FulltextSearch.IndexManage.Internal;
 
 namespace DradeZo.Modules.ContentManage.Admin.Controllers
 {

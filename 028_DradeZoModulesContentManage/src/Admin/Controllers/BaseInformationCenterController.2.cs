@@ -13,7 +13,6 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
     using Foundation.Provider;
     using DradeZo.Infrastructure.FulltextSearch.IndexManage;
     using DradeZo.Modules.ContentManage.Data;
-    using DradeZo.Modules.ContentManage.Models.News;
 
 
     /// <summary>

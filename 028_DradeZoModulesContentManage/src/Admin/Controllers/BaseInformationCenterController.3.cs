@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using Microsoft.AspNetCore.Mvc;
 using DradeZo.Modules.ContentManage.Models;
-using DradeZo.Foundation.Infrastructure.Data.Sorter;
 using DradeZo.Modules.ContentManage.Admin.BusinessLogic; 
 using DradeZo.Modules.ContentManage.Data;
 using DradeZo.Foundation.Data;

@@ -1,7 +1,6 @@
 using Microsoft.AspNetCore.Mvc;
 using Newtonsoft.Json;
 using DradeZo.Foundation.Compatible;
-using DradeZo.Infrastructure.Business;
 using DradeZo.Modules.ContentManage.Admin.BusinessLogic;
 using DradeZo.Modules.ContentManage.Models;
 using DradeZo.Modules.Common.Admin.BusinessLogic;

@@ -1,9 +1,7 @@
 using Microsoft.AspNetCore.Http.Extensions;
 using DradeZo.Foundation.Mvc;
 using DradeZo.Modules.ContentManage.Admin.BusinessLogic;
-using DradeZo.Modules.ContentManage.ViewModels;
 using DradeZo.Modules.ContentManage.Models;
-using DradeZo.Modules.Common.Html;
 using DradeZo.Foundation.Compatible;
 using DradeZo.Foundation.Security;
 using DradeZo.Foundation.Web;

@@ -17,13 +17,11 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
     using DradeZo.Foundation.Web;
     using DradeZo.Foundation.Data;
     using DradeZo.Foundation.Mvc;
-    using DradeZo.Foundation.Cache;
     using DradeZo.Modules.Common.Admin.BusinessLogic;
     using DradeZo.Modules.Common.Models;
     using DradeZo.Modules.ContentManage.Models;
     using DradeZo.Modules.ContentManage.Data;
     using Microsoft.AspNetCore.SignalR;
-    using DradeZo.Modules.Administration.Admin.Hubs;
     using System.Net.Http;
     using Newtonsoft.Json;
     using System.Text;

@@ -4,13 +4,11 @@ using DradeZo.Foundation.Search;
 using DradeZo.Foundation.Security;
 using DradeZo.Modules.Administration.Admin.BusinessLogic;
 using DradeZo.Modules.Common.Admin.BusinessLogic;
-using DradeZo.Modules.Common.Admin.ViewModels;
 using DradeZo.Modules.Common.Models;
 using DradeZo.Modules.ContentManage.Admin.BusinessLogic;
 using DradeZo.Modules.ContentManage.Admin.ViewModels;
 using DradeZo.Modules.ContentManage.Models;
 using DradeZo.Modules.DataCenter.Admin.BusinessLogic;
-using DradeZo.Modules.DataCenter.Admin.ViewModels;
 using DradeZo.Modules.DataCenter.Models;
 using System;
 using System.Data;
@@ -19,8 +17,6 @@ using System.Linq;
 using System.Linq.Expressions;
 using Newtonsoft.Json;
 using DradeZo.Foundation.Data;
-using DradeZo.Foundation.Helper;
-using DradeZo.Foundation.Mvc.Filters;
 using DradeZo.Foundation.Web;
 
 namespace DradeZo.Modules.ContentManage.Admin.Controllers

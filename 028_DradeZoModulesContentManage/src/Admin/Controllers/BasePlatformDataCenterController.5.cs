@@ -7,7 +7,6 @@ using Microsoft.AspNetCore.Mvc;
 using DradeZo.Foundation.WebChart;
 using DradeZo.Foundation.Web;
 using DradeZo.Modules.Common.Models;
-using DradeZo.Modules.ContentManage.Admin.Filters;
 using DradeZo.Foundation.Security;
 
 namespace DradeZo.Modules.ContentManage.Admin.Controllers

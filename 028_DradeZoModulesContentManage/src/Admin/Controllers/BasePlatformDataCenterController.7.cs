@@ -1,7 +1,6 @@
 using DradeZo.Foundation.Web;
 using System.Linq;
 using Microsoft.AspNetCore.Mvc;
-using DradeZo.Foundation.Query;
 using DradeZo.Foundation.Mvc;
 using DradeZo.Modules.ContentManage.Admin.BusinessLogic;
 using DradeZo.Modules.ContentManage.Admin.ViewModels;

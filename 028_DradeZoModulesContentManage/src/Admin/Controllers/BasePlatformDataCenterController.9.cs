@@ -8,6 +8,7 @@ using DradeZo.Modules.ContentManage.Models;
 using DradeZo.Modules.DataCenter.Admin.BusinessLogic;
 using DradeZo.Modules.DataCenter.Data;
 using DradeZo.Modules.DataCenter.Models;
+using DradeZo.Modules.ContentManage.Admin.ViewModels;
 
 namespace DradeZo.Modules.ContentManage.Admin.Controllers
 {

@@ -11,7 +11,6 @@ using DradeZo.Foundation.Web;
 using DradeZo.Modules.ContentManage.Admin.BusinessLogic;
 using DradeZo.Modules.ContentManage.Admin.ViewModels;
 using DradeZo.Modules.ContentManage.Business;
-using DradeZo.Modules.ContentManage.Admin.ViewModels.ContentMole;
 using DradeZo.Modules.ContentManage.Models;
 using Microsoft.AspNetCore.Http.Extensions;
 using DradeZo.Foundation.Compatible;

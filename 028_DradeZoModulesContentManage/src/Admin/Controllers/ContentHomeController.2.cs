@@ -5,7 +5,6 @@ using System.Web;
 using DradeZo.Foundation;
 using DradeZo.Foundation.Web;
 using DradeZo.Foundation.Mvc;
-using DradeZo.Foundation.Extensions;
 using System.Linq.Expressions;
 using DradeZo.Foundation.Data;
 using DradeZo.Modules.ContentManage.Admin.BusinessLogic;

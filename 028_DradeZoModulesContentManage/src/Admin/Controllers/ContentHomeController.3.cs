@@ -7,7 +7,6 @@ using DradeZo.Foundation.Data;
 using DradeZo.Foundation.Mvc;
 using DradeZo.Foundation.Security;
 using DradeZo.Foundation.Web;
-using DradeZo.Foundation.Web.Config;
 using DradeZo.Foundation.Compatible;
 using DradeZo.Foundation.Principal;
 using DradeZo.Modules.ContentManage.Admin.BusinessLogic;

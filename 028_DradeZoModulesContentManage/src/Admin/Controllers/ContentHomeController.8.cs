@@ -1,7 +1,6 @@
 using DradeZo.Foundation.Compatible;
 using DradeZo.Foundation.Data;
 using DradeZo.Foundation.Mvc;
-using DradeZo.Foundation.Pager;
 using DradeZo.Foundation.Web;
 using DradeZo.Modules.Common.Admin.BusinessLogic;
 using DradeZo.Modules.ContentManage.Admin.BusinessLogic;
@@ -11,7 +10,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Microsoft.AspNetCore.Mvc;
-using DradeZo.Foundation.Extensions;
 using Newtonsoft.Json;
 using DradeZo.Foundation.Security;
 using DradeZo.Foundation.Principal;

@@ -12,7 +12,6 @@ using DradeZo.Foundation.Search;
 using DradeZo.Foundation.Security;
 using DradeZo.Foundation.Utilities;
 using DradeZo.Foundation.WebChart;
-using DradeZo.Modules.Administration.Models;
 using DradeZo.Modules.Common.Admin.BusinessLogic;
 using DradeZo.Modules.Common.Models;
 using DradeZo.Modules.ContentManage.Admin.BusinessLogic;

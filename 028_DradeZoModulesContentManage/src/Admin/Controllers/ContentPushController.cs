@@ -3,7 +3,6 @@ using Microsoft.AspNetCore.Mvc;
 using Microsoft.Extensions.DependencyInjection;
 using Microsoft.Extensions.Logging;
 using DradeZo.Foundation.Compatible;
-using DradeZo.Foundation.Itn;
 using DradeZo.Foundation.Mvc;
 using DradeZo.Foundation.Principal;
 using DradeZo.Foundation.Security;

@@ -5,9 +5,7 @@ using Microsoft.Extensions.Logging;
 using DradeZo.Foundation.Mvc;
 using DradeZo.Foundation.Security;
 using DradeZo.Modules.ContentManage.Admin.BusinessLogic;
-using DradeZo.Modules.ContentManage.Admin.Filters;
 using DradeZo.Modules.ContentManage.Models;
-using DradeZo.Modules.DataCenter.Admin.Filters;
 
 namespace DradeZo.Modules.ContentManage.Admin.Controllers
 {

@@ -4,7 +4,6 @@ using Microsoft.Extensions.Logging;
 using DradeZo.Foundation;
 using DradeZo.Foundation.Mvc;
 using DradeZo.Foundation.Security;
-using DradeZo.Infrastructure.Common;
 using DradeZo.Modules.ContentManage.Admin.BusinessLogic;
 using DradeZo.Modules.ContentManage.Models;
 using System.Linq.Expressions;

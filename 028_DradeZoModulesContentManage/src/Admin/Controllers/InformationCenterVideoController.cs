@@ -3,8 +3,6 @@ using System.Linq.Expressions;
 using Microsoft.AspNetCore.Mvc;
 using Microsoft.Extensions.Logging;
 using DradeZo.Foundation.Config;
-using DradeZo.Foundation.Exceptions;
-using DradeZo.Foundation.Helper;
 using DradeZo.Foundation.Mvc;
 using DradeZo.Foundation.Principal;
 using DradeZo.Foundation.Search;

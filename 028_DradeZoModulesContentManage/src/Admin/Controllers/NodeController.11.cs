@@ -18,7 +18,6 @@ using DradeZo.Foundation.Web;
 using DradeZo.Modules.ContentManage.Business;
 using DradeZo.Modules.Administration.Admin.BusinessLogic;
 using DradeZo.Modules.Common.Models;
-using DradeZo.Modules.Administration.Models.EnumType;
 using AutoMapper;
 using DradeZo.Modules.ContentManage.Data;
 using DradeZo.Modules.ContentManage.Services;

@@ -9,7 +9,6 @@ using DradeZo.Foundation.Compatible;
 using DradeZo.Foundation.Mvc;
 using DradeZo.Foundation.Search;
 using DradeZo.Foundation.Security;
-using DradeZo.Foundation.Utility;
 using DradeZo.Foundation.Web;
 using DradeZo.Modules.ContentManage.Admin.BusinessLogic;
 using DradeZo.Modules.ContentManage.Business;

@@ -1,5 +1,4 @@
 using Microsoft.AspNetCore.Mvc;
-using DradeZo.Foundation.Extensions;
 using DradeZo.Foundation.Mvc;
 using DradeZo.Modules.ContentManage.Admin.BusinessLogic;
 using DradeZo.Modules.ContentManage.Business;

@@ -12,13 +12,10 @@ using DradeZo.Foundation.Compatible;
 using DradeZo.Foundation;
 
 using DradeZo.Foundation.Data;
-using DradeZo.Foundation.Ioc;
 using DradeZo.Foundation.Security;
 
 using DradeZo.Foundation.Web;
-using DradeZo.Foundation.Web.Serialization;
 using DradeZo.Foundation.Config;
-using DradeZo.Foundation.Configuration;
 
 
 using DradeZo.Modules.ContentManage;
@@ -26,8 +23,6 @@ using DradeZo.Modules.ContentManage;
 using DradeZo.Modules.ContentManage.Data;
 using DradeZo.Modules.ContentManage.Models;
 using DradeZo.Foundation.Principal;
-using DradeZo.Foundation.Action.Model;
-using DradeZo.Foundation.Action.Web;
 using DradeZo.Foundation.Mvc;
 using DradeZo.Modules.Administration;
 
@@ -35,23 +30,11 @@ using DradeZo.Modules.ContentManage.Admin.BusinessLogic;
 using DradeZo.Modules.Common;
 
 using DradeZo.Modules.Common.Admin.BusinessLogic;
-using DradeZo.Modules.ContentManage.Admin.ViewModels.Node;
 
 using DradeZo.Modules.Common.Models;
 using DradeZo.Modules.DataCenter.Admin.BusinessLogic;
 using DradeZo.Modules.DepartmentManage.Admin.BusinessLogic;
-using DradeZo.Foundation.Assist;
-using DradeZo.Foundation.Business.ContentManage;
-using DradeZo.Foundation.Business.DepartmentManage;
-using DradeZo.Foundation.Data.Relational;
-using DradeZo.Foundation.Exceptions;
-using DradeZo.Foundation.Infrastructure.Assist;
-using DradeZo.Foundation.Weibo.Account;
-using DradeZo.Modules.ContentManage.Admin.ActionResults.Node;
-using DradeZo.Modules.ContentManage.Admin.BusinessLogic.Sequence;
-using DradeZo.Modules.ContentManage.Admin.BusinessLogic.Site;
 using DradeZo.Modules.ContentManage.Business;
-using DradeZo.Modules.ContentManage.Data.NodePropertyMetadata;
 using DradeZo.Modules.Weibo.Admin.BusinessLogic;
 using DradeZo.Infrastructure.ExtendMold;
 

@@ -3,21 +3,16 @@ using System.Collections.Generic;
 using System.Linq;
 using Microsoft.AspNetCore.Mvc;
 using DradeZo.Foundation.Compatible;
-using DradeZo.Foundation.Configuration;
 using DradeZo.Foundation.Data;
 using DradeZo.Foundation.Mvc;
 using DradeZo.Foundation.Security;
-using DradeZo.Foundation.Web.Models;
 using DradeZo.Modules.Common.Models;
 using DradeZo.Modules.Common.Services;
 using DradeZo.Modules.ContentManage.Admin.BusinessLogic;
-using DradeZo.Modules.ContentManage.Admin.Models;
 using DradeZo.Modules.ContentManage.Models;
-using DradeZo.Modules.Weibo.Admin.Models;
 using System.Linq.Expressions;
 using System.Text.RegularExpressions;
 using DradeZo.Modules.Common.Admin.BusinessLogic;
-using DradeZo.Modules.ContentManage.Admin.WebComponents;
 using DradeZo.Modules.DepartmentManage.Admin.BusinessLogic;
 
 namespace DradeZo.Modules.ContentManage.Admin.Controllers

@@ -8,18 +8,14 @@ using Microsoft.EntityFrameworkCore;
 using Microsoft.Extensions.DependencyInjection;
 using DradeZo.Foundation.Annotations;
 using DradeZo.Foundation.Data;
-using DradeZo.Foundation.Exceptions;
 using DradeZo.Foundation.Mvc;
 using DradeZo.Foundation.Search;
 using DradeZo.Foundation.Security;
 using DradeZo.Foundation.Web;
 using DradeZo.Modules.ContentManage.Admin.BusinessLogic;
 using DradeZo.Modules.ContentManage.Admin.ViewModels;
-using DradeZo.Modules.ContentManage.Admin.ViewModels.Extensions;
 using DradeZo.Modules.ContentManage.Models;
-using DradeZo.Modules.ContentManage.Models.Extensions;
 using DradeZo.Modules.DepartmentManage.Admin.BusinessLogic;
-using DradeZo.Modules.DepartmentManage.Models;
 
 namespace DradeZo.Modules.ContentManage.Admin.Controllers
 {

@@ -84,7 +84,7 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
             var maxlength =
                 (((StringAttribute)
                     nodeNameProp.GetCustomAttributes(typeof(CharacterTextAttribute), false)[0])
-                    .MaxLength);
+                    .ColumnMaxLength);
             while (textreader.Peek() > 0)
             {
                 

@@ -13,11 +13,9 @@ using DradeZo.Foundation.Utilities;
 using DradeZo.Foundation.Web;
 using DradeZo.Modules.ContentManage.Admin.BusinessLogic;
 using DradeZo.Modules.ContentManage.Admin.ViewModels;
-using DradeZo.Modules.ContentManage.Helpers;
 using DradeZo.Modules.ContentManage.Models;
 using DradeZo.Modules.DataCenter.Admin.BusinessLogic;
 using DradeZo.Modules.DataCenter.Models;
-using DradeZo.Infrastructure.Common.Converter;
 
 namespace DradeZo.Modules.ContentManage.Admin.Controllers
 {

@@ -5,7 +5,6 @@ using Microsoft.EntityFrameworkCore;
 using DradeZo.Foundation.Data;
 using DradeZo.Foundation.Mvc;
 using DradeZo.Foundation.Web;
-using DradeZo.Foundation.Web.Config;
 using DradeZo.Modules.Common.Admin.BusinessLogic;
 using DradeZo.Modules.ContentManage.Admin.BusinessLogic;
 using DradeZo.Modules.ContentManage.Admin.ViewModels;

@@ -1,6 +1,5 @@
 using AutoMapper;
 using DradeZo.Foundation;
-using DradeZo.Foundation.Cache;
 using DradeZo.Foundation.Compatible;
 using DradeZo.Foundation.Data;
 using DradeZo.Foundation.IO;

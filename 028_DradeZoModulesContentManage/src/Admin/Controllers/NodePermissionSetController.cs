@@ -3,18 +3,12 @@ using Microsoft.AspNetCore.Mvc.Rendering;
 using Microsoft.AspNetCore.Mvc.Filters;
 using Microsoft.Extensions.Logging;
 using DradeZo.Foundation.Data;
-using DradeZo.Foundation.Dynamic.Helpers;
 using DradeZo.Foundation.Mvc;
 using DradeZo.Foundation.Search;
 using DradeZo.Foundation.Security;
 using DradeZo.Foundation.Web;
 using DradeZo.Modules.ContentManage.Admin.BusinessLogic;
-using DradeZo.Modules.ContentManage.Admin.Helpers;
-using DradeZo.Modules.ContentManage.Admin.ViewModels.AuditProcess;
-using DradeZo.Modules.ContentManage.Admin.ViewModels.NodePermissionSet;
 using DradeZo.Modules.ContentManage.Models;
-using DradeZo.Modules.DepartmentManage.Admin.ViewModels.SiteDepartment;
-using DradeZo.Modules.Weibo.Enums;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -25,8 +19,6 @@ using DradeZo.Foundation.Compatible;
 using static DradeZo.Foundation.Compatible.HttpRequestBaseExtension;
 #else
 using System.Web;
-using System.Web.Mvc;
-using DradeZo.Foundation.MVC;
 #endif
 
 namespace DradeZo.Modules.ContentManage.Admin.Controllers

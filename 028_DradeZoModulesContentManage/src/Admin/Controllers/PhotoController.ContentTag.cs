@@ -4,7 +4,6 @@ using Microsoft.AspNetCore.Mvc;
 using DradeZo.Foundation.Mvc;
 using DradeZo.Foundation.Security;
 using DradeZo.Foundation.Utilities;
-using DradeZo.Foundation.Validation;
 using DradeZo.Infrastructure.Tag;
 using DradeZo.Modules.ContentManage.Admin.BusinessLogic;
 using DradeZo.Modules.ContentManage.Business;

@@ -1,7 +1,6 @@
 using Microsoft.AspNetCore.Mvc;
 using Microsoft.Extensions.Logging;
 using Newtonsoft.Json;
-using DradeZo.Foundation.Abstractions.Helper;
 using DradeZo.Foundation.Compatible;
 using DradeZo.Foundation.Mvc;
 using DradeZo.Foundation.Principal;

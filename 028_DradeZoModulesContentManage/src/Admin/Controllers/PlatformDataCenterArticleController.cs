@@ -1,4 +1,3 @@
-using DotNetToolkit;
 using Microsoft.AspNetCore.Mvc;
 using Microsoft.Extensions.Logging;
 using Newtonsoft.Json;

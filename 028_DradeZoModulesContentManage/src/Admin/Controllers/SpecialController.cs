@@ -14,13 +14,11 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
     using Microsoft.AspNetCore.Mvc.Filters;
     using Microsoft.AspNetCore.Mvc.Rendering;
     using Microsoft.Extensions.Logging;
-    using Modules.Common.WebPortal;
     using Modules.ContentManage.Admin.BusinessLogic;
     using Modules.ContentManage.Admin.ViewModels;
     using Modules.ContentManage.Business;
     using Modules.ContentManage.Data;
     using Modules.ContentManage.Models;
-    using Modules.DepartmentManage.Models;
     using Newtonsoft.Json;
     using Newtonsoft.Json.Linq;
     using System;

@@ -1,7 +1,5 @@
 using Microsoft.AspNetCore.Mvc;
 using Microsoft.Extensions.Logging;
-using DradeZo.Foundation.Security.Authentication.Abstractions;
-using DradeZo.Foundation.Security.Principal.Abstractions;
 using DradeZo.Foundation.Security;
 using DradeZo.Infrastructure.ExtendMold;
 using DradeZo.Modules.ContentManage.Admin.BusinessLogic;

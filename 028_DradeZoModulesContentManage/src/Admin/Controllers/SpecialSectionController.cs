@@ -3,8 +3,6 @@ using System.Linq;
 using Microsoft.AspNetCore.Mvc;
 using Microsoft.Extensions.Logging;
 using DradeZo.Foundation.Compatible;
-using DradeZo.Foundation.Security.Authentication.Abstractions;
-using DradeZo.Foundation.Security.Principal.Abstractions;
 using DradeZo.Foundation.Security;
 using DradeZo.Foundation.Mvc;
 using DradeZo.Foundation.Search;
@@ -13,7 +11,6 @@ using DradeZo.Foundation.Web;
 using DradeZo.Modules.ContentManage.Admin.BusinessLogic;
 using DradeZo.Modules.ContentManage.Business;
 using DradeZo.Modules.ContentManage.Models;
-using DradeZo.Infrastructure.AuthDevelopment;
 
 
 namespace DradeZo.Modules.ContentManage.Admin.Controllers

@@ -1,4 +1,3 @@
-using DradeZo.Foundation.Entity;
 using DradeZo.Foundation.Logging;
 using DradeZo.Foundation.Principal;
 using DradeZo.Foundation.Provider;
@@ -36,7 +35,6 @@ using DradeZo.Foundation.Down;
 using Microsoft.Extensions.Logging;
 using MediatR;
 using Microsoft.Extensions.DependencyInjection;
-using DradeZo.Foundation.Web.Config;
 
 
 namespace DradeZo.Modules.ContentManage.Admin.Controllers

@@ -5,7 +5,6 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
     using System.Linq;
     using System.Runtime.CompilerServices;
     using Microsoft.AspNetCore.Mvc;
-    using DradeZo.Foundation.CollectionExtension;
     using DradeZo.Foundation.Compatible;
     using DradeZo.Foundation.Mvc;
     using DradeZo.Foundation.Security;

@@ -3,7 +3,6 @@ using System.ComponentModel;
 using System.ComponentModel.DataAnnotations;
 using DradeZo.Foundation;
 using DradeZo.Foundation.Annotations;
-using DradeZo.Foundation.ViewModels;
 using DradeZo.Modules.Common.Models;
 using DradeZo.Modules.ContentManage;
 using DradeZo.Modules.ContentManage.Models;

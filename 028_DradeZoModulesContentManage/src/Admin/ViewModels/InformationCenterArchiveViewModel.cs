@@ -1,10 +1,7 @@
 using Newtonsoft.Json;
 using DradeZo.Foundation;
 using DradeZo.Foundation.Annotations;
-using DradeZo.Foundation.AspNetCore.Models;
-using DradeZo.Foundation.Extensions;
 using DradeZo.Foundation.Html;
-using DradeZo.Modules.Administration.Models;
 using DradeZo.Modules.ContentManage.Models;
 using System;
 using System.Collections.Generic;

@@ -2,7 +2,6 @@ namespace DradeZo.Modules.ContentManage.Admin.ViewModels
 {
     using System.Collections.Generic;
     using Foundation.Annotations;
-    using DradeZo.Modules.ContentManage.Models.Association;
 
     /// <summary>
     /// 数据资源配置关联视图模型

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.ComponentModel.DataAnnotations;
 using System.ComponentModel.DataAnnotations.Schema;
 using DradeZo.Foundation.Annotations;
-using DradeZo.Foundation.Annotations.Validation;
 using DradeZo.Foundation.Compatible;
 using DradeZo.Foundation.Upload;
 using DradeZo.Foundation.Utilities;

@@ -5,7 +5,6 @@ using DradeZo.Infrastructure.ExtendMold;
 using DradeZo.Modules.DataCenter.Models;
 using DradeZo.Modules.Common.Models;
 using DradeZo.Modules.ContentManage.Models;
-using DradeZo.Foundation.Annotations.Validation;
 using System.ComponentModel;
 using System.ComponentModel.DataAnnotations.Schema;
 

@@ -7,7 +7,6 @@ using DradeZo.Foundation.Mvc;
 using DradeZo.Modules.ContentManage.Models;
 using DradeZo.Infrastructure.ExtendMold;
 using DradeZo.Infrastructure.StandardData;
-using DradeZo.Infrastructure.UEditor;
 
 namespace DradeZo.Modules.ContentManage.Admin.ViewModels
 {

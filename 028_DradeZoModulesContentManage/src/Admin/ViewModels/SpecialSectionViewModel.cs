@@ -1,7 +1,6 @@
 using DradeZo.Foundation.Mvc;
 using DradeZo.Foundation.Web;
 using DradeZo.Foundation.Security;
-using DradeZo.Foundation.Helper;
 using DradeZo.Foundation.Annotations;
 
 namespace DradeZo.Modules.ContentManage.Admin.ViewModels

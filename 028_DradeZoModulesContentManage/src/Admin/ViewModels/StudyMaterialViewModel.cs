@@ -3,10 +3,8 @@ using System.ComponentModel;
 using System.ComponentModel.DataAnnotations;
 using DradeZo.Foundation.Annotations;
 using DradeZo.Foundation.Web;
-using DradeZo.Modules.ContentManage.Extensions;
 using DradeZo.Infrastructure.StandardData;
 using DradeZo.Modules.ContentManage.Models;
-using DradeZo.Infrastructure.UEditor;
 using Toolbelt.ComponentModel.DataAnnotations.Schema.V5;
 
 namespace DradeZo.Modules.ContentManage.Admin.ViewModels

@@ -4,7 +4,6 @@ using DradeZo.Infrastructure.FulltextSearch.IndexManage;
 using DradeZo.Foundation.Logging;
 using DradeZo.Foundation.Principal;
 using DradeZo.Foundation.Web;
-using DradeZo.Foundation.Web.Configuration;
 using DradeZo.Modules.ContentManage.Models;
 using Microsoft.Extensions.Logging;
 

@@ -1,14 +1,6 @@
 using DradeZo.Foundation.Abstractions;
-using DradeZo.Infrastructure.Caching;
-using DradeZo.Modules.Administration.BusinessLogic;
-using DradeZo.Modules.Common.BusinessLogic;
-using DradeZo.Modules.Common.BusinessLogic.Routing;
 using DradeZo.Modules.ContentManage.Admin.ViewModels;
-using DradeZo.Modules.ContentManage.BusinessLogic;
-using DradeZo.Modules.ContentManage.BusinessLogic.Collection;
 using DradeZo.Modules.ContentManage.Models;
-using DradeZo.Modules.DataCenter.BusinessObjects;
-using DradeZo.Modules.Weibo.BusinessLogic;
 
 namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic.TimedApproveWait
 {

@@ -1,5 +1,4 @@
 using DradeZo.Foundation.Abstractions;
-using DradeZo.Foundation.DataCollection;
 using DradeZo.Foundation.Provider;
 using DradeZo.Foundation.Utilities;
 using DradeZo.Infrastructure.FulltextSearch.IndexManage;
