@@ -23,8 +23,6 @@ using DradeZo.Modules.DataCenter.Admin.BusinessLogic;
 using System.Collections.Generic;
 using System.Collections.Specialized;
 using System.Net.Http;
-using ArticleSearchModel = DradeZo.Modules.ContentManage.Admin.Models.ArticleSearchModel;
-using ArticleViewModel = DradeZo.Modules.ContentManage.Models.ArticleViewModel;
 
 namespace DradeZo.Modules.ContentManage.Api
 {

@@ -19,7 +19,6 @@ using DradeZo.Modules.ContentManage.Admin.BusinessLogic;
 using DradeZo.Modules.ContentManage.Models;
 using DradeZo.Modules.ContentManage.Services;
 using DradeZo.Modules.DepartmentManage.Admin.BusinessLogic;
-using Dos = DradeZo.Modules.ContentManage.Serialization.DeserializeObjectService;
 using DradeZo.Foundation.Data;
 using DradeZo.Modules.ContentManage.Data;
 using Microsoft.Extensions.DependencyInjection;

@@ -20,7 +20,6 @@ using DradeZo.Infrastructure.FulltextSearch.IndexManage;
 using DradeZo.Modules.Common.Models;
 using DradeZo.Modules.ContentManage.Admin.ViewModels;
 using DradeZo.Modules.Weibo;
-using ExtendedProperty = DradeZo.Modules.Common.ExtendedProperty;
 using Microsoft.Extensions.Logging;
 using DradeZo.Modules.Common.Admin.BusinessLogic;
 

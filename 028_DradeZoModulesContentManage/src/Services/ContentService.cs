@@ -9,7 +9,6 @@ using DradeZo.Modules.ContentManage.Business;
 using DradeZo.Modules.ContentManage.Data;
 using DradeZo.Modules.ContentManage.Models;
 using DradeZo.Modules.Common.Services;
-using IObject = DradeZo.Modules.ContentManage.Admin.BusinessLogic.IObject;
 using System;
 using System.Collections.Generic;
 using System.Linq;

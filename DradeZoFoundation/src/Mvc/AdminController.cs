@@ -310,7 +310,7 @@ namespace DradeZo.Foundation.Mvc
             return SuccessMessage("添加" + GetModelDisplayName(model) + "成功！", url ?? Url.AdminAction("Manage"), autoRedirect);
         }
 
-        protected virtual MessageResult ModifySuccessMessage(TModel model)
+        protected virtual ActionResult ModifySuccessMessage(TModel model)
         {
             return SuccessMessage("修改" + GetModelDisplayName(model) + "成功！", Url.AdminAction("Manage"));
         }

@@ -18,7 +18,7 @@ namespace DradeZo.Foundation.Mvc
         /// <summary>
         /// 上级数据的Id；请求没有时为 0
         /// </summary>
-        protected virtual int SuperordinateId
+        public virtual int SuperordinateId
         {
             get
             {

@@ -9,7 +9,6 @@ using DradeZo.Modules.ContentManage.Data;
 using DradeZo.Modules.ContentManage.Models;
 using DradeZo.Modules.Common.Models;
 using DradeZo.Modules.DepartmentManage.Admin.BusinessLogic;
-using IDepartmentEntity = DradeZo.Foundation.IDepartmentEntity;
 using Status = DradeZo.Modules.ContentManage.Models.Status;
 using DradeZo.Foundation.Data;
 

@@ -15,7 +15,6 @@ using System;
 using System.ComponentModel.DataAnnotations;
 using System.Runtime.CompilerServices;
 using System.Text.Json;
-using static DradeZo.Modules.ContentManage.Admin.ViewModels.BatchPushContentInputModel;
 
 namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
 {

@@ -36,6 +36,7 @@ using Site = DradeZo.Modules.Common.Admin.BusinessLogic.SiteLogic;
 using Newtonsoft;
 using HtmlAgilityPack;
 using System.IO;
+using DradeZo.Modules.ContentManage.Admin.ViewModels;
 
 namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
 {

@@ -17,7 +17,6 @@ using System.Linq;
 using static DradeZo.Foundation.Compatible.HttpRequestBaseExtension;
 using Microsoft.EntityFrameworkCore;
 using DradeZo.Infrastructure.FulltextSearch.IndexManage;
-using TagList = DradeZo.Modules.ContentManage.Models.TagList;
 using MediatR;
 using DradeZo.Foundation.MediatR;
 using DradeZo.Modules.ContentManage.Data;

@@ -17,7 +17,6 @@ using DradeZo.Modules.ContentManage.Admin.BusinessLogic.TimedPublish;
 using DradeZo.Modules.ContentManage.Admin.ViewModels;
 using DradeZo.Modules.ContentManage.Business;
 using DradeZo.Modules.ContentManage.Data;
-using DradeZo.Modules.ContentManage.Migrations;
 using DradeZo.Modules.ContentManage.Models;
 using DradeZo.Modules.ContentManage.Services;
 using DradeZo.Modules.Administration.Admin.BusinessLogic;

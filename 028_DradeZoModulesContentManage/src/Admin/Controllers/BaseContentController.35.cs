@@ -21,7 +21,6 @@ using System.Diagnostics.CodeAnalysis;
 using Microsoft.EntityFrameworkCore.Storage;
 using DradeZo.Foundation.Compatible;
 using DradeZo.Foundation.History;
-using ContentResultExtension = DradeZo.Foundation.Compatible.ContentResultExtension;
 
 namespace DradeZo.Modules.ContentManage.Admin.Controllers
 {

@@ -19,7 +19,6 @@ using DradeZo.Modules.ContentManage.Business;
 using DradeZo.Modules.ContentManage.Data;
 using DradeZo.Modules.ContentManage.Models;
 using System.Data.SqlClient;
-using CommonHelper = DradeZo.Foundation.Helper.CommonHelper;
 using HtmlAgilityPack;
 using DradeZo.Foundation.Security;
 using Microsoft.AspNetCore.SignalR;

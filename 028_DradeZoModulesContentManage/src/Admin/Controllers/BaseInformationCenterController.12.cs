@@ -21,7 +21,6 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
     using DradeZo.Modules.DataCenter.Admin.BusinessLogic;
     using DradeZo.Modules.ContentManage.Business;
     using DradeZo.Modules.ContentManage.Admin.BusinessLogic;
-    using SearchParameters = DradeZo.Modules.ContentManage.Dto.Search.ContentSearchParameters;
 
     public partial class BaseInformationCenterController<TModel, TViewModel, TLogic> : AdminController<TModel, TLogic>
         where TLogic : BaseContentLogic<TModel>

@@ -82,7 +82,7 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
         /// 初始化一个<see cref="BasePlatformDataCenterController{TModel, TViewModel, TLogic}"/>类型的实例。
         /// </summary>
         protected BasePlatformDataCenterController(TLogic logic, CategoryLogic categoryLogic, ExternalSiteLogic externalSiteLogic,
-            SharedDataLogic sharedDataLogic, SiteInterfaceLogic siteInterfaceLogic, CategoryRelationLogic categoryRelationLogic,
+            SharedDataLogic sharedDataLogic, DataExchangeInterfaceLogic siteInterfaceLogic, CategoryRelationLogic categoryRelationLogic,
             ExternalCategoryRelationLogic externalCategoryRelationLogic, AdministratorLogic administratorLogic, ContentMoldLogic contentMoldLogic, SiteLogic siteLogic,
             NodeLogic nodeLogic, ContentExtendFieldLogic contentExtendFieldLogic, IIndexInstructionProviderFactory indexInstructionProviderFactory,
             IPowerCache powerCache, ILogger<BasePlatformDataCenterController<TModel, TViewModel, TLogic>> logger, WebApiHelper webApiHelper)
@@ -114,7 +114,7 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
         /// <summary>
         /// 获取接口设置业务逻辑对象。
         /// </summary>
-        protected SiteInterfaceLogic SiteInterfaceLogic { get; }
+        protected DataExchangeInterfaceLogic SiteInterfaceLogic { get; }
 
         /// <summary>
         /// 获取内部栏目关系业务逻辑对象。

@@ -17,7 +17,6 @@ using DradeZo.Modules.Common.Models;
 using DradeZo.Modules.ContentManage.Admin.BusinessLogic;
 using DradeZo.Modules.ContentManage.Models;
 using DradeZo.Modules.DepartmentManage.Admin.BusinessLogic;
-using SortOrder = DradeZo.Foundation.Search.SortOrder;
 
 namespace DradeZo.Modules.ContentManage.Admin.Controllers
 {

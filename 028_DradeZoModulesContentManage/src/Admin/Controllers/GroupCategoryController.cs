@@ -14,7 +14,6 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Linq.Expressions;
-using TreeLogic = DradeZo.Foundation.Web.TreeLogic<DradeZo.Modules.ContentManage.Models.GroupCategory, DradeZo.Foundation.Data.GenericCachedTreeRepository<DradeZo.Modules.ContentManage.Models.GroupCategory, DradeZo.Modules.ContentManage.Data.ContentManageDbContext>>;
 
 namespace DradeZo.Modules.ContentManage.Admin.Controllers
 {

@@ -48,7 +48,6 @@ using DradeZo.Modules.ContentManage.Data;
 using DradeZo.Modules.DataCenter.Data;
 using DradeZo.Modules.Weibo.Data;
 using DradeZo.Foundation.MediatR;
-using static DradeZo.Foundation.Mvc.VerificationCodeEnum;
 using Administrator = DradeZo.Modules.Common.Models.Administrator;
 using GlobalDepartment = DradeZo.Modules.Common.Models.GlobalDepartment;
 using NodePermissionSetAllRelation = DradeZo.Modules.ContentManage.Models.NodePermissionSetAllRelation;

@@ -1,4 +1,5 @@
 using Microsoft.EntityFrameworkCore.Migrations;
+using Oracle.EntityFrameworkCore.Metadata;
 using DradeZo.Modules.ContentManage.Data;
 
 namespace DradeZo.Modules.ContentManage.Migrations.OracleMigrations
