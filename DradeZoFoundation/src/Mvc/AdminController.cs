@@ -171,6 +171,7 @@ namespace DradeZo.Foundation.Mvc
         public virtual ActionResult Create()
         {
             var model = new TModel();
+            OnCreateExecuting(model);
             OnEditExecuting(model);
             ViewBag.PageTitle = GetModifyPageTitle("Create");
             return View(model);
@@ -183,7 +184,7 @@ namespace DradeZo.Foundation.Mvc
             {
                 return ValidationErrorResult();
             }
-            BeforeModelSave(model);
+            BeforeModelSave(model, Request.HasFormContentType ? Request.Form["EnableImageDown"].ToString() : null);
             Logic.Add(model);
             AfterModelSaved(model);
             return CreateSuccessMessage(model);
@@ -214,7 +215,7 @@ namespace DradeZo.Foundation.Mvc
             {
                 return ErrorMessage("您无权限执行此操作！");
             }
-            BeforeModelSave(model);
+            BeforeModelSave(model, Request.HasFormContentType ? Request.Form["EnableImageDown"].ToString() : null);
             Logic.Modify(model);
             AfterModelSaved(model);
             return ModifySuccessMessage(model);
@@ -243,6 +244,21 @@ namespace DradeZo.Foundation.Mvc
 
         protected virtual void OnDetailsExecuting(TModel model)
         {
+        }
+
+        /// <summary>
+        /// 新建页面打开前
+        /// </summary>
+        protected virtual void OnCreateExecuting(TModel model)
+        {
+        }
+
+        /// <summary>
+        /// 保存前；enableImageDown 为表单中“下载远程图片”的值
+        /// </summary>
+        protected virtual void BeforeModelSave(TModel model, string enableImageDown)
+        {
+            BeforeModelSave(model);
         }
 
         protected virtual void BeforeModelSave(TModel model)
@@ -301,9 +317,97 @@ namespace DradeZo.Foundation.Mvc
             return BatchDeleteSuccessMessage();
         }
 
+        /// <summary>
+        /// 删除当前站点（或上级数据）下的全部数据
+        /// </summary>
+        [HttpPost, DataChanged]
+        public virtual ActionResult DeleteAll()
+        {
+            var ids = Logic.GetMany(SetListRules(new PageSearchParameters()) ?? (m => true)).ToList()
+                .Where(CheckSiteConstraint).Select(m => Convert.ToInt32(EntityMetadata.GetKeyProperty(typeof(TModel)).GetValue(m))).ToList();
+            Logic.BatchDelete(ids);
+            return DeleteAllSuccessMessage();
+        }
+
+        /// <summary>
+        /// 按排序设置（JSON：[{ "Id": 主键, "Order": 序号 }]）保存排序
+        /// </summary>
+        [HttpPost, DataChanged]
+        public virtual ActionResult Sort(string sortJson)
+        {
+            var orderProperty = typeof(TModel).GetProperty("Order") ?? typeof(TModel).GetProperty("Sort");
+            if (orderProperty == null || string.IsNullOrEmpty(sortJson))
+            {
+                return ErrorMessage("没有可排序的数据！");
+            }
+            foreach (var item in Newtonsoft.Json.Linq.JArray.Parse(sortJson))
+            {
+                var model = Logic.GetEntity((int)item["Id"]);
+                if (model == null || !CheckSiteConstraint(model)) continue;
+                orderProperty.SetValue(model, Convert.ChangeType((int)item["Order"], Nullable.GetUnderlyingType(orderProperty.PropertyType) ?? orderProperty.PropertyType));
+                Logic.Modify(model);
+            }
+            return SuccessMessage("排序成功！");
+        }
+
+        /// <summary>
+        /// 远程验证：属性值是否已被其他数据使用（已使用时返回提示文字）
+        /// </summary>
+        [HttpPost]
+        public virtual ActionResult Exists(TModel model, string propertyName)
+        {
+            var property = typeof(TModel).GetProperty(propertyName ?? string.Empty);
+            if (property == null)
+            {
+                return Json(true);
+            }
+            var key = EntityMetadata.GetKeyProperty(typeof(TModel));
+            var value = property.GetValue(model);
+            var id = key.GetValue(model);
+            var exists = Logic.GetMany(null).AsEnumerable().Any(m => Equals(property.GetValue(m), value) && !Equals(key.GetValue(m), id));
+            return Json(exists ? (object)("已存在相同的" + (property.Name) + "！") : true);
+        }
+
+        /// <summary>
+        /// 导出列表为 Excel
+        /// </summary>
+        [HttpGet]
+        public virtual ActionResult ExportExcel()
+        {
+            var list = Logic.GetMany(SetListRules(new PageSearchParameters()) ?? (m => true)).ToList();
+            return DradeZo.Foundation.Utilities.ExportHelper.ToExcel(Logger, MetadataProvider, list, ModelDisplayName);
+        }
+
+        /// <summary>
+        /// 导入的数据保存前
+        /// </summary>
+        protected virtual void OnImportExecuting(IEnumerable<TModel> models)
+        {
+        }
+
+        /// <summary>
+        /// 导入的数据保存后
+        /// </summary>
+        protected virtual void OnImportExecuted()
+        {
+        }
+
+        /// <summary>
+        /// 检查导入的数据，返回错误
+        /// </summary>
+        protected virtual List<object> ImportIsValid(IEnumerable<TModel> models)
+        {
+            return new List<object>();
+        }
+
         #endregion
 
         #region 提示
+
+        protected virtual ActionResult CreateSuccessMessage(TModel model)
+        {
+            return CreateSuccessMessage(model, null);
+        }
 
         protected MessageResult CreateSuccessMessage(TModel model = null, string url = null, bool autoRedirect = true)
         {

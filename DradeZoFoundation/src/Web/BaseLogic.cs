@@ -86,6 +86,66 @@ namespace DradeZo.Foundation.Web
         }
 
         /// <summary>
+        /// 列表中显示的数据：默认为数据本身，派生类可只取列表需要的字段
+        /// </summary>
+        public virtual IEnumerable<TModel> ConvertToSimpleModelList(IQueryable<TModel> list)
+        {
+            return list;
+        }
+
+        /// <summary>
+        /// 按搜索参数（含子条件组）与条件表达式查询一页，并加载 includes 指定的关联数据
+        /// </summary>
+        public virtual IPagedList<TModel> GetSimpleModePagedList(PageSearchParameters searchParameters, Expression<Func<TModel, bool>> expression, params Expression<Func<TModel, object>>[] includes)
+        {
+            searchParameters = searchParameters ?? new PageSearchParameters();
+            var seeker = new Seeker<TModel>(searchParameters);
+            var filter = seeker.GetComplexFilterConstraint(out var values, ref expression);
+            var query = Repository.GetAll();
+            foreach (var include in includes ?? new Expression<Func<TModel, object>>[0])
+            {
+                query = Microsoft.EntityFrameworkCore.EntityFrameworkQueryableExtensions.Include(query, include);
+            }
+            query = System.Linq.Dynamic.Core.DynamicQueryableExtensions.Where(query, filter, values);
+            if (expression != null)
+            {
+                query = query.Where(expression);
+            }
+            query = System.Linq.Dynamic.Core.DynamicQueryableExtensions.OrderBy(query, seeker.GetOrderConstraint());
+            return searchParameters.NotPage ? new PagedList<TModel>(query, 1, int.MaxValue) : new PagedList<TModel>(query, searchParameters.PageIndex, searchParameters.PageSize);
+        }
+
+        public virtual IPagedList<TModel> GetSimpleModePagedList(PageSearchParameters searchParameters, Expression<Func<TModel, bool>> expression)
+        {
+            return GetSimpleModePagedList(searchParameters, expression, new Expression<Func<TModel, object>>[0]);
+        }
+
+        /// <summary>
+        /// 按搜索参数（含子条件组）与条件表达式查询一页
+        /// </summary>
+        public virtual IPagedList<TModel> GetPagedListByComplexFilter(PageSearchParameters searchParameters, Expression<Func<TModel, bool>> expression, params Expression<Func<TModel, object>>[] includes)
+        {
+            return GetSimpleModePagedList(searchParameters, expression, includes);
+        }
+
+        public virtual IPagedList<TModel> GetPagedListByComplexFilter(PageSearchParameters searchParameters, Expression<Func<TModel, bool>> expression)
+        {
+            return GetPagedListByComplexFilter(searchParameters, expression, new Expression<Func<TModel, object>>[0]);
+        }
+
+        /// <summary>
+        /// 远程验证：其他数据是否已使用 entity 的 propertyName 属性值
+        /// </summary>
+        public virtual bool RemoteExists(TModel entity, string propertyName)
+        {
+            var property = typeof(TModel).GetProperty(propertyName);
+            var key = EntityMetadata.GetKeyProperty(typeof(TModel));
+            var value = property.GetValue(entity);
+            var id = key.GetValue(entity);
+            return Repository.GetAll().AsEnumerable().Any(m => Equals(property.GetValue(m), value) && !Equals(key.GetValue(m), id));
+        }
+
+        /// <summary>
         /// 当前请求页码（<see cref="GetIndex"/>）的一页（每页 outputCount 条）
         /// </summary>
         public virtual IPagedList<TModel> GetPagedList(int outputCount, Expression<Func<TModel, bool>> where, IOrderByExpression<TModel> orderBy)

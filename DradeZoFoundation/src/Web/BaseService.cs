@@ -1,4 +1,6 @@
+using System;
 using System.Linq;
+using System.Linq.Expressions;
 using DradeZo.Foundation.Data;
 
 namespace DradeZo.Foundation.Web
@@ -18,5 +20,13 @@ namespace DradeZo.Foundation.Web
         /// 实体集合（查询）
         /// </summary>
         protected IQueryable<TModel> DbSet => Repository.DbSet;
+
+        /// <summary>
+        /// “我的”数据（如当前会员的记录）的条件；默认为全部
+        /// </summary>
+        public virtual Expression<Func<TModel, bool>> GetMyInfoFilter()
+        {
+            return m => true;
+        }
     }
 }

@@ -280,6 +280,22 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
             base.Delete(id);
         }
 
-    }
+    
+        /// <summary>
+        /// 内容的历史记录；默认没有
+        /// </summary>
+        protected virtual IEnumerable<DradeZo.Foundation.History.BaseHistory> GetHistoriesById(int contentId)
+        {
+            return new List<DradeZo.Foundation.History.BaseHistory>();
+        }
+
+        /// <summary>
+        /// 删除记录的类型：默认为与内容模型同名的类型，没有时为 Content
+        /// </summary>
+        protected virtual DeletedRecordType GetDeletedRecordType()
+        {
+            return Enum.TryParse<DeletedRecordType>(typeof(T).Name, out var type) ? type : DeletedRecordType.Content;
+        }
+}
 
 }
