@@ -207,7 +207,7 @@ namespace DradeZo.Modules.ContentManage.Api
 
             // The list is always scoped to the signed-in mini-program user, never to a user id
             // taken from the request.
-            var useid = WeixinMiniProgramContext.Current.User.Id;
+            var useid = WeixinMiniProgramContext.Current.User.UserId;
             var data = articleCommentService.GetReplyPageListByUserId(outputCount, pageId, replyId, useid, orderBy);
             // A null page yields a plain empty list, so the client gets no page or total counts in
             // that case.
@@ -271,7 +271,7 @@ namespace DradeZo.Modules.ContentManage.Api
         [ContentApiValidation]
         public IActionResult MyCommentList(int siteId, int outputCount, int pageId = 1, string orderBy = "CreateTime desc", string title = "")
         {
-            var userId = WeixinMiniProgramContext.Current.User.Id;
+            var userId = WeixinMiniProgramContext.Current.User.UserId;
             var comments = articleCommentService.GetMyCommentList(outputCount, pageId, userId, siteId, orderBy, title);
 
             var totalItemCount = comments.TotalItemCount;
@@ -307,12 +307,12 @@ namespace DradeZo.Modules.ContentManage.Api
             if (com == null)
                 return JsonFailedResult(WebApiStatusCode.QueryFailed);
             // Only the author of the parent comment may read its replies.
-            if (com.UserId != WeixinMiniProgramContext.Current.User.Id)
+            if (com.UserId != WeixinMiniProgramContext.Current.User.UserId)
             {
                 return this.JsonFailedResult(WebApiStatusCode.CommentPermissionDenied);
             }
 
-            var userId = WeixinMiniProgramContext.Current.User.Id;
+            var userId = WeixinMiniProgramContext.Current.User.UserId;
             // A zero ReplyCount skips the query and returns an empty paged result. Note that the
             // non-empty branch returns a plain list with no paging fields.
             if (com.ReplyCount > 0)
@@ -355,7 +355,7 @@ namespace DradeZo.Modules.ContentManage.Api
             if (letterComment == null)
                 return JsonFailedResult(WebApiStatusCode.QueryFailed);
 
-            int userid = WeixinMiniProgramContext.Current.User.Id;
+            int userid = WeixinMiniProgramContext.Current.User.UserId;
             // Users can delete only their own comments.
             if (letterComment.UserId != userid)
                 return JsonFailedResult(WebApiStatusCode.PermissionDenied);

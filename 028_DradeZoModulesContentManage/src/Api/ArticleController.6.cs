@@ -58,7 +58,7 @@ namespace DradeZo.Modules.ContentManage.Api
                 return JsonFailedResult(WebApiStatusCode.ServerError_130407);
             }
             var articleComment = new ArticleComment();
-            var userId = WeixinMiniProgramContext.Current.User.Id;
+            var userId = WeixinMiniProgramContext.Current.User.UserId;
 
             // Whitespace-only content is rejected, but the stored Content keeps the untrimmed
             // text.
@@ -145,7 +145,7 @@ namespace DradeZo.Modules.ContentManage.Api
                 return JsonFailedResult(WebApiStatusCode.ServerError_100202);
             }
 
-            var userId = WeixinMiniProgramContext.Current.User.Id;
+            var userId = WeixinMiniProgramContext.Current.User.UserId;
             var userNodeSubscribeService = this.UserNodeSubscribeService;
             var nodeIds = userNodeSubscribeService.GetUserSubscribeList(userId).Select(x => x.Node.Identifier);
             var nodeIdsStr = string.Join(",", nodeIds);

@@ -113,7 +113,7 @@ namespace DradeZo.Modules.ContentManage.Api
             int siteId=1,
             string orderBy = "CreateTime Desc")
         {
-            int userId = WeixinMiniProgramContext.Current.User.Id;
+            int userId = WeixinMiniProgramContext.Current.User.UserId;
             var TypeName = typeof(TModel).Name;
             var method = new Func<UserBrowseRecord, TModel, ContentRecordViewModel>((r,x) => new ContentRecordViewModel
             {

@@ -30,7 +30,7 @@ namespace DradeZo.Modules.ContentManage.Api
         [ContentApiValidation]
         public virtual IActionResult GetUserLikeRecordList(int pageIndex, int pageSize, string title = "", string keyword = "", int siteId = 1, string orderBy = "CreateTime Desc")
         {
-            int userId = WeixinMiniProgramContext.Current.User.Id;
+            int userId = WeixinMiniProgramContext.Current.User.UserId;
 
             var type = typeof(TModel).Name;
 
@@ -81,7 +81,7 @@ namespace DradeZo.Modules.ContentManage.Api
         [ContentApiValidation]
         public virtual IActionResult GetUserFavoriteRecordList(int pageIndex, int pageSize, string title = "", string keyword = "", int siteId = 1, string orderBy = "CreateTime Desc")
         {
-            int userId = WeixinMiniProgramContext.Current.User.Id;
+            int userId = WeixinMiniProgramContext.Current.User.UserId;
             var type = typeof(TModel).Name;
             Enum.TryParse<MoldType>(type, out var moldType);
             var reSql = PredicateBuilder.True<UserFavoritesRecord>();
@@ -123,7 +123,7 @@ namespace DradeZo.Modules.ContentManage.Api
             {
                 return JsonFailedResult(WebApiStatusCode.UserContentRecordEmpty);
             }
-            var userId = WeixinMiniProgramContext.Current.User.Id;
+            var userId = WeixinMiniProgramContext.Current.User.UserId;
             var user = userProvider.GetUserByUserId(userId);
 
             if (user != null)
@@ -176,7 +176,7 @@ namespace DradeZo.Modules.ContentManage.Api
             {
                 return JsonFailedResult(WebApiStatusCode.UserContentRecordEmpty);
             }
-            var userId = WeixinMiniProgramContext.Current.User.Id;
+            var userId = WeixinMiniProgramContext.Current.User.UserId;
             var user = userProvider.GetUserByUserId(userId);
             if (user != null)
             {

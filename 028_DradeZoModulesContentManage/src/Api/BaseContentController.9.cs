@@ -50,7 +50,7 @@ namespace DradeZo.Modules.ContentManage.Api
             {
                 return JsonFailedResult(WebApiStatusCode.FavoritesArticleInvalid);//文章相关信息没有获得
             }
-            int userId = WeixinMiniProgramContext.Current.User.Id;
+            int userId = WeixinMiniProgramContext.Current.User.UserId;
             IUser userInfo =userProvider.GetUserByUserId(userId);
             if (userInfo == null)
             {
@@ -130,7 +130,7 @@ namespace DradeZo.Modules.ContentManage.Api
             {
                 return JsonFailedResult(siteIdResult.StatusCode, siteIdResult.Message);
             }
-            int userId = WeixinMiniProgramContext.Current.User.Id;
+            int userId = WeixinMiniProgramContext.Current.User.UserId;
             AesHelper aesHelper = new AesHelper();
             string moldName = typeof(TModel).Name;
             MoldType.TryParse(moldName, out MoldType moldType);
@@ -164,7 +164,7 @@ namespace DradeZo.Modules.ContentManage.Api
             {
                 return JsonFailedResult(WebApiStatusCode.ContentInvalidCount);//数量参数无效
             }
-            int userId = WeixinMiniProgramContext.Current.User.Id;
+            int userId = WeixinMiniProgramContext.Current.User.UserId;
            UserNodeSubscribeService userNodeSubscribeService= UserNodeSubscribeService;
            var result = userNodeSubscribeService.GetUserSubscribeList(userId).Select(x => x.Node.Identifier);
            string nodeIdentifier  = string.Join(",", result);

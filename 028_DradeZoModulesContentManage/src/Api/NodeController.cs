@@ -248,7 +248,7 @@ namespace DradeZo.Modules.ContentManage.Api
         [DisableValidateAntiForgeryToken]
         public IActionResult GetSubscribeNodeList()
         {
-            int userId = WeixinMiniProgramContext.Current.User.Id;
+            int userId = WeixinMiniProgramContext.Current.User.UserId;
             // Only open, subscription-enabled nodes of site 1 are offered, whatever site the user
             // came from.
             NodeService nodeService = this.nodeService;
@@ -334,7 +334,7 @@ namespace DradeZo.Modules.ContentManage.Api
             {
                 return JsonFailedResult(check.StatusCode, check.Message);
             }
-            int userId = WeixinMiniProgramContext.Current.User.Id;
+            int userId = WeixinMiniProgramContext.Current.User.UserId;
 
             UserNodeSubscribeService userNodeSubscribeService = this.userNodeSubscribeService;
             bool result;

@@ -440,7 +440,7 @@ namespace DradeZo.Modules.ContentManage.Api
         public override IActionResult GetUserBrowseRecordList(int pageIndex, int pageSize, string title = "", string keyword = "", int siteId = 1, string orderBy = "CreateTime Desc")
         {
             //获取当前用户ID
-            var userId = WeixinMiniProgramContext.Current.User.Id;
+            var userId = WeixinMiniProgramContext.Current.User.UserId;
             //获取浏览记录
             Expression<Func<UserBrowseRecord, bool>> predicate = PredicateBuilder.True<UserBrowseRecord>();
             // Records are limited to the signed-in user, the given site and the photo mold type.
@@ -507,7 +507,7 @@ namespace DradeZo.Modules.ContentManage.Api
         public override IActionResult GetUserLikeRecordList(int pageIndex, int pageSize, string title = "", string keyword = "", int siteId = 1, string orderBy = "CreateTime Desc")
         {
             //获取当前用户ID
-            var userId = WeixinMiniProgramContext.Current.User.Id;
+            var userId = WeixinMiniProgramContext.Current.User.UserId;
             //获取喜欢记录
             Expression<Func<UserLikesRecord, bool>> predicate = PredicateBuilder.True<UserLikesRecord>();
             predicate = predicate.And(x => x.SiteId == siteId && x.UserId == userId && x.MoldType == MoldType.Photo);
@@ -563,7 +563,7 @@ namespace DradeZo.Modules.ContentManage.Api
         public override IActionResult GetUserFavoriteRecordList(int pageIndex, int pageSize, string title = "", string keyword = "", int siteId = 1, string orderBy = "CreateTime Desc")
         {
             //获取当前用户ID
-            var userId = WeixinMiniProgramContext.Current.User.Id;
+            var userId = WeixinMiniProgramContext.Current.User.UserId;
             //获取收藏记录
             Expression<Func<UserFavoritesRecord, bool>> predicate = PredicateBuilder.True<UserFavoritesRecord>();
             predicate = predicate.And(x => x.SiteId == siteId && x.UserId == userId && x.MoldType == MoldType.Photo);
@@ -628,7 +628,7 @@ namespace DradeZo.Modules.ContentManage.Api
                 return JsonFailedResult(WebApiStatusCode.ParameterInvalid);
             }
             //获取当前用户ID
-            var userId = WeixinMiniProgramContext.Current.User.Id;
+            var userId = WeixinMiniProgramContext.Current.User.UserId;
             //得到用户订阅的栏目
             var userNodeSubscribe = UserNodeSubscribeService.GetUserSubscribeList(userId);
 

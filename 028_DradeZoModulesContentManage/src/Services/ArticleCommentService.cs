@@ -141,7 +141,7 @@ namespace DradeZo.Modules.ContentManage.Services
             {
                 foreach (var item in list)
                 {
-                    item.NickName = userList.First(n => n.Id == item.UserId).NickName;
+                    item.NickName = userList.First(n => n.UserId == item.UserId).NickName;
                 }
             }
             return list;
@@ -157,7 +157,7 @@ namespace DradeZo.Modules.ContentManage.Services
             {
                 foreach (var item in sublist)
                 {
-                    item.NickName = userList.First(n => n.Id == item.UserId).NickName;
+                    item.NickName = userList.First(n => n.UserId == item.UserId).NickName;
                 }
             }
             return sublist;

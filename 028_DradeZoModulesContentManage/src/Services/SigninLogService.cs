@@ -59,7 +59,7 @@ namespace DradeZo.Modules.ContentManage.Services
             var users = userProvider.GetUsersByUserIds(userIds);
             foreach (var item in list)
             {
-                var user = users.FirstOrDefault(n => n.Id == item.UserId);
+                var user = users.FirstOrDefault(n => n.UserId == item.UserId);
                 if (user == null)
                     continue;
                 item.UserName = user.NickName;

@@ -72,7 +72,7 @@ namespace DradeZo.Foundation.Compatible
         /// </summary>
         public static bool IsAjaxRequest(this HttpRequest request)
         {
-            return request?.Headers["X-Requested-With"] == "XMLHttpRequest";
+            return request?.Headers["X-Requested-With"].ToString() == "XMLHttpRequest";
         }
     }
 }

@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using System.Collections.Generic;
 using System.Linq.Expressions;
 using DradeZo.Foundation.Data;
@@ -12,6 +13,8 @@ namespace DradeZo.Foundation.Web
     public interface IBaseLogic<TModel> where TModel : class
     {
         TModel GetEntity(int id);
+
+        IQueryable<TModel> GetMany(Expression<Func<TModel, bool>> where);
 
         IPagedList<TModel> GetPagedList(PageSearchParameters searchParameters, Expression<Func<TModel, bool>> where);
 

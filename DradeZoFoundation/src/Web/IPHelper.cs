@@ -107,5 +107,21 @@ namespace DradeZo.Foundation.Web
         {
             return string.Join(".", new[] { (value >> 24) & 255, (value >> 16) & 255, (value >> 8) & 255, value & 255 });
         }
+
+        /// <summary>
+        /// 读出保存的 IP 访问限定（JSON）；为空时为 T 的默认值（不限定）
+        /// </summary>
+        public static T DeserializeIPLimit<T>(string ipLimit) where T : new()
+        {
+            return string.IsNullOrWhiteSpace(ipLimit) ? new T() : Newtonsoft.Json.JsonConvert.DeserializeObject<T>(ipLimit) ?? new T();
+        }
+
+        /// <summary>
+        /// 保存 IP 访问限定为 JSON
+        /// </summary>
+        public static string SerializeIPLimit<T>(T ipLimit)
+        {
+            return ipLimit == null ? null : Newtonsoft.Json.JsonConvert.SerializeObject(ipLimit);
+        }
     }
 }

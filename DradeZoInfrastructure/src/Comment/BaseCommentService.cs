@@ -91,7 +91,7 @@ namespace DradeZo.Infrastructure.Comment
             var users = userProvider.GetUsersByUserIds(list.Select(c => c.UserId).Distinct().ToArray()).ToList();
             foreach (var comment in list)
             {
-                comment.NickName = users.FirstOrDefault(u => u.Id == comment.UserId)?.NickName;
+                comment.NickName = users.FirstOrDefault(u => u.UserId == comment.UserId)?.NickName;
             }
         }
     }

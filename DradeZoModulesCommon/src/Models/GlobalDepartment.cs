@@ -23,6 +23,21 @@ namespace DradeZo.Modules.Common.Models
         public string DepartmentName { get; set; }
 
         /// <summary>
+        /// 部门标识符
+        /// </summary>
+        public string Identifier { get; set; }
+
+        /// <summary>
+        /// 组织机构代码
+        /// </summary>
+        public string OrganizationCode { get; set; }
+
+        /// <summary>
+        /// 已用的最大流水号（“年-序号”，生成索引号时递增）
+        /// </summary>
+        public string MaxSerialNumber { get; set; }
+
+        /// <summary>
         /// 所属站点Id
         /// </summary>
         public int SiteId { get; set; }

@@ -103,13 +103,13 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
                         {
                             // When another inputter name belongs to the same user, the name is
                             // joined to that user's entry with a comma and no new entry is added.
-                            if (statistics.Any(n => n.UserId == user.Id))
+                            if (statistics.Any(n => n.UserId == user.UserId))
                             {
-                                statistics.First(n => n.UserId == user.Id).Inputter += "," + item.Inputter;
+                                statistics.First(n => n.UserId == user.UserId).Inputter += "," + item.Inputter;
                                 isUpdate = true;
                             }
 
-                            s.UserId = user.Id;
+                            s.UserId = user.UserId;
                             s.IsUser = true;
                         }
                     }

@@ -274,7 +274,7 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
             var userlist = userProvider.GetUsersByUserIds(hashSet.ToArray()).ToArray();
             while (hashSet.TryPop(out var userid))
             {
-                var user = userlist.FirstOrDefault(x => x.Id == userid);
+                var user = userlist.FirstOrDefault(x => x.UserId == userid);
                 if (user == null)
                     continue;
 

@@ -142,7 +142,7 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
                 if (userIds != null && userIds.Count > 0)
                 {
                     // ToDictionary throws if the provider returns the same Id twice.
-                    var userNickNameDictionary = userProvider.GetUsersByUserIds(userIds.ToArray()).ToDictionary(u => u.Id, u => u.NickName);
+                    var userNickNameDictionary = userProvider.GetUsersByUserIds(userIds.ToArray()).ToDictionary(u => u.UserId, u => u.NickName);
                     foreach (var model in list)
                     {
                         if (model.UserId > 0 && userNickNameDictionary.ContainsKey(model.UserId))

@@ -127,7 +127,7 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
                     List<int> userList = new List<int>();
                     userList.Add(model.UserId);
                     var users = userProvider.GetUsersByUserIds(userList.ToArray())?.ToList();
-                    var user = users?.FirstOrDefault(n => n.Id == model.UserId);
+                    var user = users?.FirstOrDefault(n => n.UserId == model.UserId);
                     // Nothing is sent when the author cannot be found by UserId.
                     if (users != null && users.Any()  && user != null)
                     {

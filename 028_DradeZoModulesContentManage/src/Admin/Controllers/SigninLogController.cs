@@ -322,7 +322,7 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
             var userIds = resultList.Select(v => v.UserId).ToArray();
             var userList = userProvider.GetUsersByUserIds(userIds);
 
-            var result = userList.Select(pi => new { id = pi.Id, nickName = pi.NickName });
+            var result = userList.Select(pi => new { id = pi.UserId, nickName = pi.NickName });
             return result.SerializeObject();
         }
 
@@ -437,7 +437,7 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
             {
                 // UserName is replaced with the member's nickname for display; it becomes null
                 // when no member is found for the id.
-                item.UserName = userList.Where(x => x.Id == item.UserId).FirstOrDefault()?.NickName;
+                item.UserName = userList.Where(x => x.UserId == item.UserId).FirstOrDefault()?.NickName;
             }
             gridResult.SetDataSource(list);
             gridResult.PageCount = list.PageCount;
