@@ -43,13 +43,13 @@ public class BaseContentManageStatisticLogic<T>
     {
         // 栏目名称
         {
-            ContentManageGroupByType.NodeName,
+            ContentManageGroupByType.ContentMold,
             new ChartStatisticConstraint<T>(x => x.Node!.Mold!.MoldName
                 , x => x.Node!.Mold! != null)
         },
         // 入库站点
         {
-            ContentManageGroupByType.BelongSiteId,
+            ContentManageGroupByType.BelongSite,
             new ChartStatisticConstraint<T>(x => x.BelongSiteId!.Value.ToString()
                 , x => x.BelongSiteId != 0 && x.BelongSiteId != null
                 ,(Func<string,string>?)(x=>contentManageProvider.GetSiteName(int.Parse(x)))
@@ -57,7 +57,7 @@ public class BaseContentManageStatisticLogic<T>
         },
         // 来源站点
         {
-            ContentManageGroupByType.SourceSiteId,
+            ContentManageGroupByType.SourceSite,
             new ChartStatisticConstraint<T>(x => x.SourceSiteId!.Value.ToString()
                 , x => x.SourceSiteId != 0 && x.SourceSiteId != null
                 ,(Func<string,string>?)(x=>contentManageProvider.GetSiteName(int.Parse(x)))
@@ -65,7 +65,7 @@ public class BaseContentManageStatisticLogic<T>
         },
         // 栏目ID
         {
-            ContentManageGroupByType.NodeId,
+            ContentManageGroupByType.Node,
             new ChartStatisticConstraint<T>(x => x.NodeId!.Value.ToString()
                 , x => x.NodeId != 0 && x.NodeId != null)
         },
@@ -78,19 +78,19 @@ public class BaseContentManageStatisticLogic<T>
         },
         // 发布年份
         {
-            ContentManageGroupByType.PublishTime_Year,
+            ContentManageGroupByType.Year,
             new ChartStatisticConstraint<T>(x => x.PublishTime!.Value.Year.ToString()
                 , null!, unit: "年")
         },
         // 发布月份
         {
-            ContentManageGroupByType.PublishTime_Month,
+            ContentManageGroupByType.Month,
             new ChartStatisticConstraint<T>(x => x.PublishTime!.Value.Month.ToString(),
                 null!, unit: "月")
         },
         // 发布天
         {
-            ContentManageGroupByType.PublishTime_Day,
+            ContentManageGroupByType.Day,
             new ChartStatisticConstraint<T>(x => x.PublishTime!.Value.Day.ToString(),
                 null!, unit: "日")
         }
