@@ -2750,6 +2750,7 @@ CREATE PROCEDURE [PR_Shop_OrderHistoryItem_Add]
 AS
 INSERT INTO [PE_OrderHistoryItem] ([ItemID], [OrderHistoryID], [FieldName], [OldValue], [NewValue])
 VALUES (@ItemID, @OrderHistoryID, @FieldName, @OldValue, @NewValue)
+GO
 
 -- 模板（Default.aspx、Bll.Templates）：网站首页是栏目 -2，它的栏目页模板是首页的模板。
 INSERT INTO [PE_Nodes] ([NodeID], [NodeName], [NodeType], [NodeDir], [ParentID], [ParentPath], [ParentDir], [Depth], [RootID], [ArrChildID], [OrderID], [DefaultTemplateFile])
