@@ -23,6 +23,7 @@ namespace DradeZo.SiteFactory.ExtendedControls
         private static readonly Dictionary<FieldType, string> s_ControlNames = new Dictionary<FieldType, string>
         {
             { FieldType.SingleLine, "TextType" },
+            { FieldType.Char, "TextType" },
             { FieldType.TxtArea, "ContentType" },
             { FieldType.Image, "PictureType" },
             { FieldType.ArticlePicChoose, "PictureType" },
@@ -215,6 +216,7 @@ namespace DradeZo.SiteFactory.ExtendedControls
             m_Field.Settings = Settings;
             m_Field.EnableNull = EnableNull;
             m_Field.Description = Description;
+            m_Field.FieldAlias = FieldAlias;
             if (ViewState["IsAdminManage"] is bool)
             {
                 m_Field.IsAdminManage = IsAdminManage;

@@ -217,6 +217,11 @@ namespace DradeZo.SiteFactory.Enumerations
         HiddenField = 209,
         DropDownQuestionnaryList = 210,
         MultipleTextType = 211,
-        ListBoxType = 212
+        ListBoxType = 212,
+
+        /// <summary>
+        /// 验证码（前台录入表单的最后一项，不保存）
+        /// </summary>
+        ValidateCode = 213
     }
 }

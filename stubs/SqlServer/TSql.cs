@@ -72,6 +72,14 @@ namespace SqlServerStandIn
                 {
                     tokens.Add(new Token(Tk.Quoted, Quoted(sql, ref i, c, c == '[' ? ']' : '"'), start));
                 }
+                else if (c == '0' && (At(sql, i + 1) == 'x' || At(sql, i + 1) == 'X'))
+                {
+                    // A binary constant, 0x1F8B...: SQLite writes it X'1F8B...'.
+                    i += 2;
+                    while (i < sql.Length && Uri.IsHexDigit(sql[i])) i++;
+                    string hex = sql.Substring(start + 2, i - start - 2);
+                    tokens.Add(new Token(Tk.Raw, "X'" + (hex.Length % 2 == 1 ? "0" : "") + hex + "'", start));
+                }
                 else if (char.IsDigit(c) || c == '.' && char.IsDigit(At(sql, i + 1)))
                 {
                     while (i < sql.Length && (char.IsDigit(sql[i]) || sql[i] == '.')) i++;
@@ -140,6 +148,9 @@ namespace SqlServerStandIn
 
     sealed class BlockStmt : Stmt { public List<Stmt> Body = new List<Stmt>(); }
     sealed class IfStmt : Stmt { public List<Token> Condition; public Stmt Then, Else; }
+    sealed class WhileStmt : Stmt { public List<Token> Condition; public Stmt Body; }
+    /// <summary>DECLARE @t TABLE (...): its column definitions, with the brackets.</summary>
+    sealed class DeclareTableStmt : Stmt { public string Name; public List<Token> Columns; }
     sealed class DeclareStmt : Stmt { public List<Param> Variables = new List<Param>(); }
     sealed class SetStmt : Stmt { public string Variable, Option; public List<Token> Value; }
     sealed class ReturnStmt : Stmt { public List<Token> Value; }
@@ -329,7 +340,24 @@ namespace SqlServerStandIn
                         stmt.Else = Statement();
                     }
                     return stmt;
+                case "WHILE":
+                    var loop = new WhileStmt { Condition = Until(false) };
+                    SkipSemicolons();
+                    loop.Body = Statement();
+                    return loop;
                 case "DECLARE":
+                    if (Peek() != null && Peek().Kind == Tk.Var && Peek(1) != null && Peek(1).Is("TABLE"))
+                    {
+                        var table = new DeclareTableStmt { Name = Next().Text, Columns = new List<Token>() };
+                        Next();
+                        for (int depth = 0; Peek() != null && (table.Columns.Count == 0 || depth > 0); )
+                        {
+                            Token c = Next();
+                            depth += c.IsOp("(") ? 1 : c.IsOp(")") ? -1 : 0;
+                            table.Columns.Add(c);
+                        }
+                        return table;
+                    }
                     return new DeclareStmt { Variables = Params(AtStart) };
                 case "SET":
                     if (Peek().Kind == Tk.Var)
@@ -430,7 +458,9 @@ namespace SqlServerStandIn
                 if (depth == 0 && cases == 0 && list.Count > 0 || depth == 0 && cases == 0 && !sql)
                 {
                     if (t.IsOp(";")) break;
-                    bool start = t.Kind == Tk.Word && Starts.Contains(t.Text) && !(sql && list.Count == 0);
+                    // ... REFERENCES t (k) ON DELETE CASCADE: DELETE and UPDATE after ON start no statement.
+                    bool start = t.Kind == Tk.Word && Starts.Contains(t.Text) && !(sql && list.Count == 0)
+                        && !(list.Count > 0 && list[list.Count - 1].Is("ON") && (t.Is("DELETE") || t.Is("UPDATE")));
                     if (start && sql && t.Is("SET") && first.Is("UPDATE") && !setSeen)
                     {
                         setSeen = true;

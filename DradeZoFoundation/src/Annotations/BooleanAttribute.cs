@@ -7,11 +7,11 @@ namespace DradeZo.Foundation.Annotations
     /// </summary>
     public class BooleanAttribute : BaseAttribute
     {
-        public BooleanAttribute(string displayName) : base(displayName)
+        public BooleanAttribute()
         {
         }
 
-        public BooleanAttribute()
+        public BooleanAttribute(string displayName) : base(displayName)
         {
         }
 

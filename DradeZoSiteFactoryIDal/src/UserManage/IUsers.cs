@@ -40,6 +40,16 @@ namespace DradeZo.SiteFactory.IDal.UserManage
         /// </summary>
         bool AddQAPoint(int point, string userName);
 
+        /// <summary>
+        /// 增减会员的点券（point 为负时减少）
+        /// </summary>
+        bool AddPoint(int point, string userName);
+
+        /// <summary>
+        /// 最新注册的 topNum 个会员的会员名，不含 userName
+        /// </summary>
+        IList<string> GetTopUserNames(int topNum, string userName);
+
         #endregion
         /// <summary>
         /// 根据会员ID获取会员，没有时 IsNull 为 true
@@ -55,5 +65,25 @@ namespace DradeZo.SiteFactory.IDal.UserManage
         /// 保存会员自己的权限设置（UserPurviewInfo 的 XML 序列化）
         /// </summary>
         bool SaveUserPurview(string userSetting, int userId);
+
+        /// <summary>
+        /// 添加会员；UserId 为 0 时取最大ID加一并写回
+        /// </summary>
+        bool Add(UserInfo userInfo);
+
+        /// <summary>
+        /// 是否已有此会员名
+        /// </summary>
+        bool Exists(string userName);
+
+        /// <summary>
+        /// 以此邮箱注册的会员，没有时 IsNull 为 true
+        /// </summary>
+        UserInfo GetUsersByEmail(string email);
+
+        /// <summary>
+        /// 会员的积分加上 expNum（可为负数）
+        /// </summary>
+        bool UpdateUserExp(string userName, int expNum);
     }
 }

@@ -2,12 +2,10 @@ using AutoMapper;
 using DradeZo.Foundation.Compatible;
 using DradeZo.Foundation.Data;
 using DradeZo.Foundation.Mvc;
-using DradeZo.Foundation.Plugin.Email;
 using DradeZo.Foundation.Search;
 using DradeZo.Foundation.Utilities;
 using DradeZo.Foundation.Web;
 using DradeZo.Modules.Common.Models;
-using DradeZo.Modules.PhoneMessageManage.Admin.BusinessLogic;
 using DradeZo.Modules.UserManage.Admin.BusinessLogic;
 using DradeZo.Modules.UserManage.Admin.ViewModels;
 using DradeZo.Modules.UserManage.ViewModels;
@@ -323,6 +321,7 @@ namespace DradeZo.Modules.UserManage.Admin.Controllers
             //如果添加成功之后，如果有会员组ID，则添加到对应的会员组
             if (Logic.Add(user, model.Password))
             {
+                Foundation.Web.UserManage.AddUserSiteRelation(user.Id, SiteContext.Current.SiteId);
                 user.UserGroups = userGroups;
                 Logic.UpdateUserRelationUserGroup(user);
 
