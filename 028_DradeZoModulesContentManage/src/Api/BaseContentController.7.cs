@@ -14,10 +14,8 @@ using System.Linq.Expressions;
 using Microsoft.AspNetCore.Http;
 using DradeZo.Modules.ContentManage.Services;
 using DradeZo.Modules.DataCenter.Admin.BusinessLogic;
-using DradeZo.Foundation.RedisCache.Admin.BusinessLogic;
 using DradeZo.Foundation.Logging;
 using Microsoft.Extensions.Logging;
-using DradeZo.Foundation.Caching;
 
 namespace DradeZo.Modules.ContentManage.Api
 {
@@ -115,7 +113,7 @@ namespace DradeZo.Modules.ContentManage.Api
             int siteId=1,
             string orderBy = "CreateTime Desc")
         {
-            int userId = WeixinMiniProgramContext.Current.User.Id;
+            int userId = WeixinMiniProgramContext.Current.User.UserId;
             var TypeName = typeof(TModel).Name;
             var method = new Func<UserBrowseRecord, TModel, ContentRecordViewModel>((r,x) => new ContentRecordViewModel
             {
