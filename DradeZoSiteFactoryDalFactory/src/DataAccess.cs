@@ -1222,6 +1222,46 @@ namespace DradeZo.SiteFactory.DalFactory
             return new SqlServerDal.Crm.Address();
         }
 
+        /// <summary>
+        /// 生成发货退货记录数据层的实例化对象
+        /// </summary>
+        public static IDeliverItem CreateDeliverItem()
+        {
+            return new SqlServerDal.Shop.DeliverItem();
+        }
+
+        /// <summary>
+        /// 生成发票数据层的实例化对象
+        /// </summary>
+        public static IInvoice CreateInvoice()
+        {
+            return new SqlServerDal.Shop.Invoice();
+        }
+
+        /// <summary>
+        /// 生成订单过户记录数据层的实例化对象
+        /// </summary>
+        public static ITransferLog CreateTransferLog()
+        {
+            return new SqlServerDal.Shop.TransferLog();
+        }
+
+        /// <summary>
+        /// 生成订单留言数据层的实例化对象
+        /// </summary>
+        public static IOrderFeedback CreateOrderFeedback()
+        {
+            return new SqlServerDal.Shop.OrderFeedback();
+        }
+
+        /// <summary>
+        /// 生成销售统计数据层的实例化对象
+        /// </summary>
+        public static ISaleStatistics CreateSaleStatistics()
+        {
+            return new SqlServerDal.Shop.SaleStatistics();
+        }
+
         #endregion
     }
 }

@@ -5,7 +5,7 @@ namespace DradeZo.SiteFactory.Enumerations
     /// </summary>
     public enum SearchType
     {
-        SaleSearch = 0,
+        SaleSearch = 11,
         TendencyOfSale = 1
     }
 }

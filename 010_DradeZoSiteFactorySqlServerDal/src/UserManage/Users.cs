@@ -232,6 +232,7 @@ namespace DradeZo.SiteFactory.SqlServerDal.UserManage
             info.EndTime = rdr.GetNullableDateTime("EndTime");
             info.UserPoint = rdr.GetInt32("UserPoint");
             info.Balance = rdr.GetDecimal("Balance");
+            info.ClientId = rdr.GetInt32("ClientID");
             info.UserFace = rdr.GetString("UserFace");
             info.FaceWidth = rdr.GetInt32("FaceWidth");
             info.FaceHeight = rdr.GetInt32("FaceHeight");

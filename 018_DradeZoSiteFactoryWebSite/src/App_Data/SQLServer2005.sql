@@ -2689,3 +2689,21 @@ AS
 INSERT INTO [PE_OrderHistoryItem] ([ItemID], [OrderHistoryID], [FieldName], [OldValue], [NewValue])
 VALUES (@ItemID, @OrderHistoryID, @FieldName, @OldValue, @NewValue)
 GO
+-- 发货退货记录：DeliverDirection 1 发货，2 退货；Received 已签收
+ALTER TABLE [dbo].[PE_DeliverItem] ADD [OrderNum] [nvarchar](50) NULL
+GO
+ALTER TABLE [dbo].[PE_DeliverItem] ADD [Received] [bit] NULL
+GO
+-- 订单留言：会员对订单的留言与管理员的回复
+CREATE TABLE [dbo].[PE_OrderFeedback] (
+    [ID] [int] NOT NULL,
+    [OrderID] [int] NOT NULL,
+    [UserName] [nvarchar](50) NULL,
+    [Content] [ntext] NULL,
+    [WriteTime] [datetime] NULL,
+    [ReplyName] [nvarchar](50) NULL,
+    [ReplyContent] [ntext] NULL,
+    [ReplyTime] [datetime] NULL,
+    CONSTRAINT [PK_PE_OrderFeedback] PRIMARY KEY ([ID])
+)
+GO

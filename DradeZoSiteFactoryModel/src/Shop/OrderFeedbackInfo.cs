@@ -34,14 +34,14 @@ namespace DradeZo.SiteFactory.Model.Shop
             get { return m_IsNull; }
         }
 
-        private int m_FeedbackId;
+        private int m_Id;
         /// <summary>
         /// 留言ID
         /// </summary>
-        public int FeedbackId
+        public int Id
         {
-            get { return m_FeedbackId; }
-            set { m_FeedbackId = value; }
+            get { return m_Id; }
+            set { m_Id = value; }
         }
 
         private int m_OrderId;

@@ -265,6 +265,16 @@ namespace DradeZo.SiteFactory.Model.UserManage
             set { m_Balance = value; }
         }
 
+        private int m_ClientId;
+        /// <summary>
+        /// 会员所属的客户ID（PE_Client），0 为不是客户
+        /// </summary>
+        public int ClientId
+        {
+            get { return m_ClientId; }
+            set { m_ClientId = value; }
+        }
+
         private string m_UserFace;
         /// <summary>
         /// 头像地址

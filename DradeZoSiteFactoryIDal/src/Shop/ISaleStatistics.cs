@@ -1,0 +1,38 @@
+using System;
+using System.Collections.Generic;
+using DradeZo.Framework.Database;
+using DradeZo.SiteFactory.Model.Shop;
+
+namespace DradeZo.SiteFactory.IDal.Shop
+{
+    /// <summary>
+    /// 销售统计数据访问接口：统计的订单是没有删除、没有作废的订单
+    /// </summary>
+    public interface ISaleStatistics
+    {
+        /// <summary>
+        /// 销售明细：订单中的商品及其订单；where 为以 i.（PE_OrderItem）、o.（PE_Orders）、c.（PE_Client）为别名的条件
+        /// </summary>
+        IList<SaleListInfo> GetSaleList(int startRowIndexId, int maxNumberRows, string where, Parameters parameters, out int total);
+
+        /// <summary>
+        /// 时间段 [beginDate, endDate) 内每个订单的下单时间与金额
+        /// </summary>
+        IList<KeyValuePair<DateTime, decimal>> GetOrderMoney(DateTime beginDate, DateTime endDate);
+
+        /// <summary>
+        /// 时间段内下过订单的不同会员数
+        /// </summary>
+        int GetMemberCountOfOrder(DateTime beginDate, DateTime endDate);
+
+        /// <summary>
+        /// 会员总数
+        /// </summary>
+        int GetMemberCount();
+
+        /// <summary>
+        /// 所有商品的点击数之和
+        /// </summary>
+        int GetProductHits();
+    }
+}
