@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using System.Data;
 using DradeZo.Framework.Database;
@@ -30,6 +31,18 @@ namespace DradeZo.SiteFactory.SqlServerDal.Accessories
         public IList<string> GetAreaListByCity(string city)
         {
             return GetNames("SELECT DISTINCT Area FROM PE_Region WHERE City=@Name ORDER BY Area", city);
+        }
+
+        /// <summary>
+        /// 地区的邮政编码（区县没有时取城市的），没有时为空
+        /// </summary>
+        public string GetPostCode(string province, string city, string area)
+        {
+            Parameters parameters = new Parameters("@Province", DbType.String, province ?? string.Empty);
+            parameters.AddInParameter("@City", DbType.String, city ?? string.Empty);
+            parameters.AddInParameter("@Area", DbType.String, area ?? string.Empty);
+            object postCode = DBHelper.ExecuteScalarSql("SELECT TOP 1 PostCode FROM PE_Region WHERE Province = @Province AND City = @City AND (@Area = '' OR Area = @Area) ORDER BY RegionID", parameters);
+            return postCode == null || postCode == DBNull.Value ? string.Empty : postCode.ToString();
         }
 
         #endregion

@@ -218,6 +218,34 @@ namespace DradeZo.SiteFactory.SqlServerDal.Shop
         }
 
         /// <summary>
+        /// 商品（及其属性组合 property）的已订购数量加上 num
+        /// </summary>
+        public bool AddOrderNum(int productId, string tableName, string property, int num)
+        {
+            Parameters parameters = GetCountParameters(productId, tableName, property, num);
+            DBHelper.ExecuteSql("UPDATE PE_ProductData SET OrderNum = ISNULL(OrderNum, 0) + @Num WHERE ProductID = @ProductID AND TableName = @TableName AND PropertyValue = @Property", parameters);
+            return DBHelper.ExecuteSql("UPDATE PE_CommonProduct SET OrderNum = ISNULL(OrderNum, 0) + @Num WHERE ProductID = @ProductID AND TableName = @TableName", parameters);
+        }
+
+        /// <summary>
+        /// 商品的购买次数加上 num
+        /// </summary>
+        public bool AddBuyTimes(int productId, string tableName, string property, int num)
+        {
+            return DBHelper.ExecuteSql("UPDATE PE_CommonProduct SET BuyTimes = ISNULL(BuyTimes, 0) + @Num WHERE ProductID = @ProductID AND TableName = @TableName",
+                GetCountParameters(productId, tableName, property, num));
+        }
+
+        private static Parameters GetCountParameters(int productId, string tableName, string property, int num)
+        {
+            Parameters parameters = new Parameters("@ProductID", DbType.Int32, productId);
+            parameters.AddInParameter("@TableName", DbType.String, tableName ?? string.Empty);
+            parameters.AddInParameter("@Property", DbType.String, property ?? string.Empty);
+            parameters.AddInParameter("@Num", DbType.Int32, num);
+            return parameters;
+        }
+
+        /// <summary>
         /// 属性组合为 property 的子商品的库存
         /// </summary>
         public int GetStockByProperty(int productId, string property)

@@ -44,5 +44,13 @@ namespace DradeZo.SiteFactory.Bll.Accessories
         {
             return dal.GetAreaListByCity(city);
         }
+
+        /// <summary>
+        /// 地区的邮政编码（区县为空时取城市的），没有时为空
+        /// </summary>
+        public static string GetPostCode(string province, string city, string area)
+        {
+            return dal.GetPostCode(province, city, area);
+        }
     }
 }

@@ -5,6 +5,7 @@ using System.Linq;
 using DradeZo.Framework.Components;
 using DradeZo.SiteFactory.Bll.Accessories;
 using DradeZo.SiteFactory.DalFactory;
+using DradeZo.SiteFactory.Enumerations;
 using DradeZo.SiteFactory.IDal.Shop;
 using DradeZo.SiteFactory.Model.Shop;
 
@@ -117,5 +118,82 @@ namespace DradeZo.SiteFactory.Bll.Shop
             provinceList.Remove(SiteConfig.ShopConfig.Province);
             return provinceList;
         }
-}
+
+        /// <summary>
+        /// 送货方式 deliverTypeId 送 totalWeight 重、金额 goodsMoney 的商品的运费。ChargeType 0 免费，1 按重量（其他地区的运费：
+        /// 首重 WeightMin 内 ChargeMin，之后每 WeightPerUnit 加 ChargePerUnit，最多 ChargeMax），2 按商品金额的百分比
+        /// （在 ChargeMin 与 ChargeMax 之间），3 固定运费 MinMoney1。减免（ReleaseType，固定运费除外）：1 金额满 MinMoney1
+        /// 减 ReleaseCharge，2 金额满 MinMoney2 最多收 MaxCharge，3 金额满 MinMoney3 免运费。价格不含税而要发票时加税。
+        /// zipCode 为收货地的邮政编码
+        /// </summary>
+        public static decimal GetDeliverCharge(int deliverTypeId, double totalWeight, string zipCode, decimal goodsMoney, bool needInvoice)
+        {
+            DeliverTypeInfo deliverType = DeliverType.GetDeliverTypeById(deliverTypeId);
+            if (deliverType.IsNull || deliverType.ChargeType == 0)
+            {
+                return 0;
+            }
+            if (deliverType.ChargeType == 3)
+            {
+                return deliverType.MinMoney1;
+            }
+            decimal charge = 0;
+            if (deliverType.ChargeType == 2)
+            {
+                charge = goodsMoney * deliverType.ChargePercent / 100;
+                charge = Math.Max(charge, deliverType.ChargeMin);
+                if (deliverType.ChargeMax > 0)
+                {
+                    charge = Math.Min(charge, deliverType.ChargeMax);
+                }
+            }
+            else
+            {
+                IList<DeliverChargeInfo> charges = GetDeliverChargeListByAreaType(deliverTypeId, 3);
+                if (charges.Count == 0)
+                {
+                    charges = GetDeliverChargeListByTypeId(deliverTypeId);
+                }
+                if (charges.Count > 0)
+                {
+                    DeliverChargeInfo info = charges[0];
+                    charge = info.ChargeMin;
+                    if (totalWeight > info.WeightMin && info.WeightPerUnit > 0)
+                    {
+                        charge += (decimal)Math.Ceiling((totalWeight - info.WeightMin) / info.WeightPerUnit) * info.ChargePerUnit;
+                    }
+                    if (info.ChargeMax > 0)
+                    {
+                        charge = Math.Min(charge, info.ChargeMax);
+                    }
+                }
+            }
+            switch (deliverType.ReleaseType)
+            {
+                case 1:
+                    if (goodsMoney >= deliverType.MinMoney1)
+                    {
+                        charge = Math.Max(0, charge - deliverType.ReleaseCharge);
+                    }
+                    break;
+                case 2:
+                    if (goodsMoney >= deliverType.MinMoney2)
+                    {
+                        charge = Math.Min(charge, deliverType.MaxCharge);
+                    }
+                    break;
+                case 3:
+                    if (goodsMoney >= deliverType.MinMoney3)
+                    {
+                        charge = 0;
+                    }
+                    break;
+            }
+            if (needInvoice && deliverType.IncludeTax == TaxRateType.BarringTaxNeedInvoiceAddTax)
+            {
+                charge = Math.Round(charge * (decimal)(1 + deliverType.TaxRate / 100), 2);
+            }
+            return charge;
+        }
+    }
 }

@@ -520,5 +520,55 @@ namespace DradeZo.SiteFactory.Bll.Shop
                 Special.AddContentToSpecialInfoByGeneralId(generalId, special[0]["FieldValue"].ToString());
             }
         }
+
+        /// <summary>
+        /// 商品的已订购数量加上 num
+        /// </summary>
+        public static bool AddOrderNum(int productId, string tableName, int num)
+        {
+            return dal.AddOrderNum(productId, tableName, string.Empty, num);
+        }
+
+        /// <summary>
+        /// 商品及其属性组合 property 的已订购数量加上 num（发货时为负）
+        /// </summary>
+        public static bool AddOrderNum(int productId, string tableName, string property, int num)
+        {
+            return dal.AddOrderNum(productId, tableName, property, num);
+        }
+
+        /// <summary>
+        /// 商品的购买次数加一
+        /// </summary>
+        public static bool AddBuyTimes(int productId, string tableName, string property)
+        {
+            return dal.AddBuyTimes(productId, tableName, property, 1);
+        }
+
+        /// <summary>
+        /// 商品的购买次数减一（退货）
+        /// </summary>
+        public static bool MinusBuyTimes(int productId, string tableName, string property)
+        {
+            return dal.AddBuyTimes(productId, tableName, property, -1);
+        }
+
+        /// <summary>
+        /// 订单中商品的销售类型的说明：2 促销赠品，3 满额换购，4 批发，其余（正常销售）为空
+        /// </summary>
+        public static string ShowProductType(int saleType)
+        {
+            switch (saleType)
+            {
+                case 2:
+                    return "（赠品）";
+                case 3:
+                    return "（换购）";
+                case 4:
+                    return "（批发）";
+                default:
+                    return string.Empty;
+            }
+        }
     }
 }

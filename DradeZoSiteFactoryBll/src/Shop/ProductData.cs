@@ -30,5 +30,20 @@ namespace DradeZo.SiteFactory.Bll.Shop
             }
             return stocks;
         }
+
+        /// <summary>
+        /// 商品的一种属性组合，没有时为 null
+        /// </summary>
+        public static ProductDataInfo GetProductDataByPropertyValue(int productId, string tableName, string propertyValue)
+        {
+            foreach (ProductDataInfo dataInfo in dal.GetProductDataList(productId, tableName))
+            {
+                if ((dataInfo.PropertyValue ?? string.Empty) == (propertyValue ?? string.Empty))
+                {
+                    return dataInfo;
+                }
+            }
+            return null;
+        }
     }
 }

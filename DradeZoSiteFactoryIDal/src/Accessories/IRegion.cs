@@ -26,5 +26,10 @@ namespace DradeZo.SiteFactory.IDal.Accessories
         /// 某市的区县
         /// </summary>
         IList<string> GetAreaListByCity(string city);
+
+        /// <summary>
+        /// 地区的邮政编码，没有时为空
+        /// </summary>
+        string GetPostCode(string province, string city, string area);
     }
 }

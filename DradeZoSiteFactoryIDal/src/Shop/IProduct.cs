@@ -98,5 +98,15 @@ namespace DradeZo.SiteFactory.IDal.Shop
         /// 需补货的商品：searchType 0 为库存少于已订购数的子商品，1 为库存达到报警下限的子商品
         /// </summary>
         IList<FillProductInfo> GetFillProductList(int startRowIndexId, int maxNumberRows, int searchType);
+
+        /// <summary>
+        /// 商品（及其属性组合 property）的已订购数量加上 num
+        /// </summary>
+        bool AddOrderNum(int productId, string tableName, string property, int num);
+
+        /// <summary>
+        /// 商品（及其属性组合 property）的购买次数加上 num
+        /// </summary>
+        bool AddBuyTimes(int productId, string tableName, string property, int num);
     }
 }

@@ -27,6 +27,14 @@ namespace DradeZo.SiteFactory.Model.Shop
             set { m_Price = value; }
         }
 
+        /// <summary>
+        /// 实价：不按会员、批发调整时的售价，即零售价格
+        /// </summary>
+        public decimal TruePrice
+        {
+            get { return m_Price; }
+        }
+
         private decimal m_PriceMember;
         /// <summary>
         /// 会员价格（-1 为按会员组定价，0 为按会员组的折扣率）

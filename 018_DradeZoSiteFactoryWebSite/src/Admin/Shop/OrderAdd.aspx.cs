@@ -69,7 +69,7 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Shop
                     FdAddress.LoadUrl = BasePath + "Shop/AddressList.aspx?ShowOptions=1&UserName=" + DataSecurity.UrlEncode(username);
                 }
 
-                ModelManager.GetModelInfoByModelType(ModelType.ShopModel).ModelId.ToString();
+                ModelManager.GetModelInfoByModelType(ModelType.OrderModule).ModelId.ToString();
             }
 
             // An address picked from the list takes priority over prefilling from the member's
@@ -96,7 +96,7 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Shop
                 TxtUserName.Text = username;
                 InitializePage();
                 FdSelectUser.BackControlId = TxtUserName.ClientID;
-                var modelId = ModelManager.GetModelInfoByModelType(ModelType.ShopModel).ModelId;
+                var modelId = ModelManager.GetModelInfoByModelType(ModelType.OrderModule).ModelId;
                 RepModel.DataSource = Field.GetFieldList(modelId, false);
                 RepModel.DataBind();
                 //调整积分商品订单。
@@ -405,7 +405,7 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Shop
                 {
                     //商铺订单自定义字段
                     orderFlowInfo.OrderId = orderInfo.OrderId;
-                    ModelInfo orderModel = ModelManager.GetModelInfoByModelType(ModelType.ShopModel);
+                    ModelInfo orderModel = ModelManager.GetModelInfoByModelType(ModelType.OrderModule);
                     string orderTableName = orderModel.TableName;
                     Order.AddOrderOption(orderTableName, orderFlowInfo);
 
