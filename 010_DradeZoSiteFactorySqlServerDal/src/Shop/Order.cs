@@ -20,7 +20,7 @@ namespace DradeZo.SiteFactory.SqlServerDal.Shop
 
         private const string Columns = "OrderID, OrderNum, UserName, AgentName, ClientID, MoneyTotal, MoneyGoods, NeedInvoice, InvoiceContent, Invoiced, MoneyReceipt, BeginDate, "
             + "InputTime, ContacterName, Address, ZipCode, Mobile, Phone, Email, PaymentType, DeliverType, Status, DeliverStatus, EnableDownload, PresentMoney, PresentPoint, "
-            + "PresentExp, Discount_Payment, Charge_Deliver, Memo, OrderKind, AdminName, Functionary, CouponID, PrintState, PrintTime";
+            + "PresentExp, Discount_Payment, Charge_Deliver, Memo, OrderKind, AdminName, Functionary, CouponID, PrintState, PrintTime, OrderType";
 
         #region IOrder 成员
 
@@ -303,6 +303,7 @@ namespace DradeZo.SiteFactory.SqlServerDal.Shop
             parameters.AddInParameter("@Functionary", DbType.String, orderInfo.Functionary);
             parameters.AddInParameter("@CouponID", DbType.Int32, orderInfo.CouponId);
             parameters.AddInParameter("@PrintState", DbType.Boolean, orderInfo.PrintState);
+            parameters.AddInParameter("@OrderType", DbType.Int32, orderInfo.OrderType);
             parameters.AddInParameter("@PrintTime", DbType.DateTime, orderInfo.PrintTime == DateTime.MinValue ? (object)DBNull.Value : orderInfo.PrintTime);
             return parameters;
         }
@@ -350,6 +351,7 @@ namespace DradeZo.SiteFactory.SqlServerDal.Shop
             orderInfo.CouponId = rdr.GetInt32("CouponID");
             orderInfo.PrintState = rdr.GetBoolean("PrintState");
             orderInfo.PrintTime = rdr.GetNullableDateTime("PrintTime") ?? DateTime.MinValue;
+            orderInfo.OrderType = rdr.GetInt32("OrderType");
             return orderInfo;
         }
     }

@@ -116,6 +116,19 @@ namespace DradeZo.SiteFactory.SqlServerDal.UserManage
             return page;
         }
 
+        /// <summary>
+        /// 会员的点券加上 point（为负时减少）
+        /// </summary>
+        public bool AddPoint(int point, string userName)
+        {
+            Parameters parameters = new Parameters("@Point", DbType.Int32, point);
+            parameters.AddInParameter("@UserName", DbType.String, userName);
+            return DBHelper.ExecuteSql("UPDATE PE_Users SET UserPoint = ISNULL(UserPoint, 0) + @Point WHERE UserName = @UserName", parameters);
+        }
+
+        /// <summary>
+        /// 会员的问答积分加上 point
+        /// </summary>
         public bool AddQAPoint(int point, string userName)
         {
             Parameters parms = new Parameters();

@@ -2707,3 +2707,6 @@ CREATE TABLE [dbo].[PE_OrderFeedback] (
     CONSTRAINT [PK_PE_OrderFeedback] PRIMARY KEY ([ID])
 )
 GO
+-- 订单类别：数据字典 PE_Orders.OrderType 的选项值
+ALTER TABLE [dbo].[PE_Orders] ADD [OrderType] [int] NULL
+GO

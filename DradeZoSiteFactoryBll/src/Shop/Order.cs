@@ -71,10 +71,13 @@ namespace DradeZo.SiteFactory.Bll.Shop
         }
 
         /// <summary>
-        /// 修改订单的自定义字段（还没有时添加）
+        /// 修改订单的自定义字段（orderInfo.Fields；还没有时添加）
         /// </summary>
-        public static bool UpdateOrderOption(string tableName, OrderFlowInfo orderFlowInfo)
+        public static bool UpdateOrderOption(string tableName, OrderInfo orderInfo)
         {
+            OrderFlowInfo orderFlowInfo = new OrderFlowInfo();
+            orderFlowInfo.OrderId = orderInfo.OrderId;
+            orderFlowInfo.Fields = orderInfo.Fields;
             return dal.SaveOrderOption(tableName, orderFlowInfo, true);
         }
 

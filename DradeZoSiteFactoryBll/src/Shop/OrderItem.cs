@@ -114,9 +114,9 @@ namespace DradeZo.SiteFactory.Bll.Shop
         /// <summary>
         /// 订单的商品
         /// </summary>
-        public static IList<OrderItemInfo> GetInfoListByOrderId(int orderId)
+        public static List<OrderItemInfo> GetInfoListByOrderId(int orderId)
         {
-            return dal.GetInfoListByOrderId(orderId);
+            return new List<OrderItemInfo>(dal.GetInfoListByOrderId(orderId));
         }
     }
 }

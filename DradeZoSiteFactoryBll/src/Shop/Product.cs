@@ -229,6 +229,14 @@ namespace DradeZo.SiteFactory.Bll.Shop
         }
 
         /// <summary>
+        /// 没有属性的商品的库存增加 num（可为负）
+        /// </summary>
+        public static bool AddStocks(int productId, int num)
+        {
+            return dal.AddStocks(productId, num, string.Empty);
+        }
+
+        /// <summary>
         /// 商品与其属性组合为 property 的子商品的库存增加 num（可为负）
         /// </summary>
         public static bool AddStocks(int productId, int num, string property)

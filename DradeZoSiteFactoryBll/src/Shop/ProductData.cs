@@ -32,6 +32,23 @@ namespace DradeZo.SiteFactory.Bll.Shop
         }
 
         /// <summary>
+        /// 商品（按ID，不论模型）的一种属性组合，没有时为 null
+        /// </summary>
+        public static ProductDataInfo GetProductDataByPropertyValue(int productId, string propertyValue)
+        {
+            ProductInfo productInfo = dal.GetProductById(productId, null);
+            return productInfo.IsNull ? null : GetProductDataByPropertyValue(productId, productInfo.TableName, propertyValue);
+        }
+
+        /// <summary>
+        /// 商品的各属性组合
+        /// </summary>
+        public static IList<string> GetProperties(int productId)
+        {
+            return new List<string>(GetStocksDictionary(productId).Keys);
+        }
+
+        /// <summary>
         /// 商品的一种属性组合，没有时为 null
         /// </summary>
         public static ProductDataInfo GetProductDataByPropertyValue(int productId, string tableName, string propertyValue)

@@ -4,21 +4,19 @@ using DradeZo.SiteFactory.Model.Shop;
 namespace DradeZo.SiteFactory.Bll.Shop
 {
     /// <summary>
-    /// 收款的通知（模板为商城设置的 EmailOfReceiptMoney；标签 {$Money} 收款金额、{$Bank} 银行、{$Remark} 备注）
+    /// 收款的通知（模板为商城设置的 EmailOfReceiptMoney；标签 {$Money} 收款金额、{$Bank} 银行）
     /// </summary>
     public class ReceiptMoney : AbstractOperationOfOrder
     {
-        private readonly string m_Remark;
         private readonly string m_Bank;
         private readonly decimal m_Money;
 
         /// <summary>
         /// 订单 order 的收款通知，orderDetail 为订单详情的 HTML
         /// </summary>
-        public ReceiptMoney(OrderInfo order, string orderDetail, string remark, string bank, decimal money)
+        public ReceiptMoney(OrderInfo order, string orderDetail, string bank, decimal money)
             : base(order, orderDetail)
         {
-            m_Remark = remark;
             m_Bank = bank;
             m_Money = money;
         }
@@ -40,13 +38,12 @@ namespace DradeZo.SiteFactory.Bll.Shop
         }
 
         /// <summary>
-        /// 替换收款金额、银行与备注
+        /// 替换收款金额与银行
         /// </summary>
         protected override void ReplaceLabels(StringBuilder content)
         {
             content.Replace("{$Money}", m_Money.ToString("0.00"));
             content.Replace("{$Bank}", m_Bank);
-            content.Replace("{$Remark}", m_Remark);
         }
     }
 }

@@ -30,6 +30,14 @@ namespace DradeZo.SiteFactory.Bll.UserManage
         #region 问答积分
 
         /// <summary>
+        /// 增加会员的点券（point 为负时减少）
+        /// </summary>
+        public static bool AddPoint(int point, string userName)
+        {
+            return dal.AddPoint(point, userName);
+        }
+
+        /// <summary>
         /// 增加会员的问答积分
         /// </summary>
         public static bool AddQAPoint(int point, string userName)

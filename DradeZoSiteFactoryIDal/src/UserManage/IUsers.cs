@@ -40,6 +40,11 @@ namespace DradeZo.SiteFactory.IDal.UserManage
         /// </summary>
         bool AddQAPoint(int point, string userName);
 
+        /// <summary>
+        /// 会员的点券加上 point（为负时减少）
+        /// </summary>
+        bool AddPoint(int point, string userName);
+
         #endregion
         /// <summary>
         /// 根据会员ID获取会员，没有时 IsNull 为 true

@@ -1,4 +1,5 @@
 using System;
+using System.Data;
 using DradeZo.SiteFactory.Enumerations;
 
 namespace DradeZo.SiteFactory.Model.Shop
@@ -403,6 +404,26 @@ namespace DradeZo.SiteFactory.Model.Shop
         {
             get { return m_PrintTime; }
             set { m_PrintTime = value; }
+        }
+
+        private int m_OrderType;
+        /// <summary>
+        /// 订单类别（数据字典 PE_Orders.OrderType 的选项值）
+        /// </summary>
+        public int OrderType
+        {
+            get { return m_OrderType; }
+            set { m_OrderType = value; }
+        }
+
+        private DataTable m_Fields;
+        /// <summary>
+        /// 订单的自定义字段（FieldName、FieldValue、FieldType、FieldLevel），订单模型的表中 ID 为订单ID的行
+        /// </summary>
+        public DataTable Fields
+        {
+            get { return m_Fields; }
+            set { m_Fields = value; }
         }
 
         #endregion

@@ -34,6 +34,15 @@ namespace DradeZo.SiteFactory.Model.UserManage
             m_IsConsume = isConsume;
         }
 
+        /// <summary>
+        /// 订单 orderId 引起的一条积分收支
+        /// </summary>
+        public UserExpLogInfo(int orderId, int expNum, int incomePayout, string userName, string remark, bool isConsume)
+            : this(expNum, incomePayout, userName, remark, isConsume)
+        {
+            m_OrderId = orderId;
+        }
+
         #region 属性
 
         private bool m_IsNull;

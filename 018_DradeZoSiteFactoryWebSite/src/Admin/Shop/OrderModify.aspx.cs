@@ -487,7 +487,7 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Shop
                         // missing or 0 value means no gift item is added.
                         if (presentProjectInfo.PresentContent.Contains("1") && DataConverter.CLng(Request.Form["RdbPresentId"]) > 0)
                         {
-                            var presentInfo = Present.GetPresentById(DataConverter.CLng(Request.Form["RdbPresentId"]));
+                            var presentInfo = Bll.Shop.Present.GetPresentById(DataConverter.CLng(Request.Form["RdbPresentId"]));
                             if (!presentInfo.IsNull)
                             {
                                 //满额送赠品
@@ -687,7 +687,7 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Shop
                 }
                 else
                 {
-                    var presentinfo = Present.GetPresentById(info.ProductId);
+                    var presentinfo = Bll.Shop.Present.GetPresentById(info.ProductId);
                     ltrStock.Text = presentinfo.Stocks.ToString();
                     lblStockState.Text = GetStockState(presentinfo.Stocks, info.Amount, presentinfo.AlarmNum);
                 }
@@ -874,7 +874,7 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Shop
                 foreach (var presentStr in presentArr)
                 {
                     var prsentId = DataConverter.CLng(presentStr);
-                    var tPresentinfo = Present.GetPresentById(prsentId);
+                    var tPresentinfo = Bll.Shop.Present.GetPresentById(prsentId);
                     if (!tPresentinfo.IsNull)
                     {
                         var presentItem = new ConcretePresentProject(prsentId, presentProjectInfo);
@@ -1079,7 +1079,7 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Shop
                     var presentArr = projectInfo.PresentId.Split(',');
                     foreach (var s in presentArr)
                     {
-                        presentInfoList.Add(Present.GetPresentById(DataConverter.CLng(s)));
+                        presentInfoList.Add(Bll.Shop.Present.GetPresentById(DataConverter.CLng(s)));
                     }
                     RptPresentList.DataSource = presentInfoList;
                     RptPresentList.DataBind();
@@ -1106,7 +1106,7 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Shop
                 var lblStockState = e.Item.FindControl("LblStockState") as Label;
                 var txtAmount = e.Item.FindControl("TxtAmount") as TextBox;
 
-                var productInfo = Present.GetPresentById(info.ProductId);
+                var productInfo = Bll.Shop.Present.GetPresentById(info.ProductId);
 
                 lblStock.Text = productInfo.Stocks.ToString();
                 lblStockState.Text = GetStockState(productInfo.Stocks, info.Amount, productInfo.AlarmNum);
@@ -1266,7 +1266,7 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Shop
                 {
                     foreach (var orderItemInfo in orderItemInfoList)
                     {
-                        Present.AddOrderNum(orderItemInfo.ProductId, orderItemInfo.Amount);
+                        Bll.Shop.Present.AddOrderNum(orderItemInfo.ProductId, orderItemInfo.Amount);
                     }
                 }
 

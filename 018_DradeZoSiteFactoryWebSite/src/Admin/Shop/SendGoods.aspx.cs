@@ -195,8 +195,8 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Shop
                             //赠品
                             if (String.IsNullOrEmpty(orderItem.TableName))
                             {
-                                Present.AddStocks(orderItem.ProductId, intMinusSNumber);
-                                Present.AddOrderNum(orderItem.ProductId, intMinusSNumber);
+                                Bll.Shop.Present.AddStocks(orderItem.ProductId, intMinusSNumber);
+                                Bll.Shop.Present.AddOrderNum(orderItem.ProductId, intMinusSNumber);
                                 //增加积分商品的经验值
                                 if (orderItem.SaleType == (int)SaleType.CreditProduct)
                                 {
@@ -206,7 +206,7 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Shop
                                 }
                                 // Buy times are raised only on the first shipment of this item,
                                 // when nothing has been sent before.
-                                if (intOldBuyTimes == 0) Present.UpdateBuyTimes(orderItem.ProductId, 1);
+                                if (intOldBuyTimes == 0) Bll.Shop.Present.UpdateBuyTimes(orderItem.ProductId, 1);
                             }
                             else //普通商品
                             {
@@ -219,7 +219,7 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Shop
                             // that at least one row shipped.
                             if (isExecuteAddStockManage)
                             {
-                                intStockId = StockManage.GetMaxId() + 1;
+                                intStockId = Bll.Shop.StockManage.GetMaxId() + 1;
                                 isExecuteAddStockManage = false;
                             }
 
@@ -275,7 +275,7 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Shop
                                };
                         // The line items are saved only after the stock header is added, under the
                         // same StockId.
-                        if (StockManage.Add(stockInfo))
+                        if (Bll.Shop.StockManage.Add(stockInfo))
                         {
                             StockItem.Add(stockItemInfoList, stockInfo.StockId);
                         }
@@ -505,7 +505,7 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Shop
                 Label labStocks = (e.Item.FindControl("LabStocks") as Label);
                 if (String.IsNullOrEmpty(info.TableName))
                 {
-                    labStocks.Text = Present.GetPresentById(info.ProductId).Stocks.ToString();
+                    labStocks.Text = Bll.Shop.Present.GetPresentById(info.ProductId).Stocks.ToString();
                 }
                 else
                 {
