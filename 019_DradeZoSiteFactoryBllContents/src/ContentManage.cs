@@ -6,6 +6,7 @@ using DradeZo.Framework.Common;
 using DradeZo.Framework.Components;
 using DradeZo.Framework.Database;
 using DradeZo.SiteFactory.Bll.CommonModel;
+using DradeZo.SiteFactory.Bll.SiteGroup;
 using DradeZo.SiteFactory.DalFactory;
 using DradeZo.SiteFactory.Enumerations;
 using DradeZo.SiteFactory.IDal.Contents;
@@ -27,16 +28,22 @@ namespace DradeZo.SiteFactory.Bll.Contents
         #region 增删改
 
         /// <summary>
-        /// 添加模型 modelId 的内容；成功后新内容的ID在内容数据的 GeneralId 字段中
+        /// 添加模型 modelId 的内容；成功后新内容的ID在内容数据的 GeneralId 字段中。开启站群时，内容交给站群共享
+        /// （是否共享由 ShareData.config 中栏目和模型的配置决定）
         /// </summary>
         public static bool Add(int modelId, DataTable contentData)
         {
             ModelInfo modelInfo = ModelManager.GetCacheModelById(modelId);
-            if (modelInfo.IsNull)
+            if (modelInfo.IsNull || !dal.Add(modelId, modelInfo.TableName, contentData))
             {
                 return false;
             }
-            return dal.Add(modelId, modelInfo.TableName, contentData);
+            if (SiteGroupSetting.GetConfig().SiteGroup_Enable)
+            {
+                DataRow[] node = contentData.Select("FieldName = 'NodeId'");
+                ShareData.AddSharingData(contentData, modelId, node.Length > 0 ? DataConverter.CLng(node[0]["FieldValue"]) : 0);
+            }
+            return true;
         }
 
         /// <summary>
@@ -283,7 +290,7 @@ namespace DradeZo.SiteFactory.Bll.Contents
         }
 
         /// <summary>
-        /// 会员录入的内容，分页
+        /// 会员录入的内容，分页；每条内容带其模型的类型
         /// </summary>
         /// <param name="status">状态，100 为除已删除外的所有状态</param>
         public static IList<CommonModelInfo> GetCommonModelInfoListByUserName(int startRowIndexId, int maxNumberRows, string userName, int nodeId, ContentSortType sortType, int status, string keyword)
@@ -291,7 +298,16 @@ namespace DradeZo.SiteFactory.Bll.Contents
             Parameters parameters = new Parameters();
             string filter = GetFilter(parameters, nodeId, 0, status, "Title", keyword) + " AND Inputer = @Inputer";
             parameters.AddInParameter("@Inputer", DbType.String, userName);
-            return dal.GetList(startRowIndexId, maxNumberRows, filter, parameters, GetSortColumn(sortType));
+            IList<CommonModelInfo> list = dal.GetList(startRowIndexId, maxNumberRows, filter, parameters, GetSortColumn(sortType));
+            foreach (CommonModelInfo info in list)
+            {
+                ModelInfo modelInfo = ModelManager.GetCacheModelById(info.ModelId);
+                if (modelInfo != null)
+                {
+                    info.ModelTypes = modelInfo.ModelType;
+                }
+            }
+            return list;
         }
 
         /// <summary>

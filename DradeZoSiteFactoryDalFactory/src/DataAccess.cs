@@ -194,6 +194,14 @@ namespace DradeZo.SiteFactory.DalFactory
         }
 
         /// <summary>
+        /// 生成管理员角色数据层的实例化对象
+        /// </summary>
+        public static IUserRole CreateUserRole()
+        {
+            return new SqlServerDal.UserManage.UserRole();
+        }
+
+        /// <summary>
         /// 生成会员数据层的实例化对象
         /// </summary>
         public static IUsers CreateUsers()
@@ -405,6 +413,31 @@ namespace DradeZo.SiteFactory.DalFactory
         public static ISource CreateSource()
         {
             return new SqlServerDal.Accessories.Source();
+        }
+
+        public static IBank CreateBank()
+        {
+            return new SqlServerDal.Accessories.Bank();
+        }
+
+        public static IBankrollItem CreateBankrollItem()
+        {
+            return new SqlServerDal.Accessories.BankrollItem();
+        }
+
+        public static ICards CreateCards()
+        {
+            return new SqlServerDal.Accessories.Cards();
+        }
+
+        public static IFavorite CreateFavorite()
+        {
+            return new SqlServerDal.Accessories.Favorite();
+        }
+
+        public static IPaymentLog CreatePaymentLog()
+        {
+            return new SqlServerDal.Accessories.PaymentLog();
         }
 
         /// <summary>
@@ -994,6 +1027,22 @@ namespace DradeZo.SiteFactory.DalFactory
         public static IOrderItem CreateOrderItem()
         {
             return new SqlServerDal.Shop.OrderItem();
+        }
+
+        /// <summary>
+        /// 生成优惠券规则数据层的实例化对象
+        /// </summary>
+        public static ICoupon CreateCoupon()
+        {
+            return new SqlServerDal.Shop.Coupon();
+        }
+
+        /// <summary>
+        /// 生成优惠券数据层的实例化对象
+        /// </summary>
+        public static ICouponItem CreateCouponItem()
+        {
+            return new SqlServerDal.Shop.CouponItem();
         }
 
         #endregion

@@ -117,6 +117,34 @@ namespace DradeZo.Tests
         }
 
         [Fact]
+        public void TheContentWidgetIsEditedOnItsOwnForm_TheWelcomeWidgetGreetsTheAdministrator()
+        {
+            WorkTable("<type>ADD</type><widgetname>MyInformation</widgetname><prosion>left</prosion>");
+            WorkTable("<type>ADD</type><widgetname>Welcome</widgetname><prosion>left</prosion>");
+            string page = m_Site.Send("/Admin/Profile/MyWorktable.aspx", m_Admin).Body;
+            Assert.Contains("欢迎您，admin！", page);
+            string id = Regex.Match(page, "<div id=\"([^\"]+)\" class=\"widget\"((?!class=\"widget\").)*MyInformation-", RegexOptions.Singleline).Groups[1].Value;
+            string edit = "/Admin/Profile/WidgetEdit.aspx?widgetid=" + id;
+            string form = m_Site.Send(edit, m_Admin).Body;
+            Assert.Contains("新闻中心", form);
+            string prefix = Regex.Match(form, "name=\"([^\"]*)TXTTitle\"").Groups[1].Value;
+            Assert.Equal("/Admin/Profile/MyWorktable.aspx", PostBack(edit, m_Admin, prefix + "TXTTitle", "我的内容", prefix + "TxTPageSize", "5", prefix + "Button1", "保存").Location);
+            Assert.Contains("我的内容-", m_Site.Send("/Admin/Profile/MyWorktable.aspx", m_Admin).Body);
+        }
+
+        [Fact]
+        public void ACompanyIsModified_ANameThatAnotherCompanyUsesIsRefused()
+        {
+            m_Site.Execute("INSERT INTO PE_Company (CompanyID, ClientID, CompanyName) VALUES (1, 0, N'甲公司')");
+            m_Site.Execute("INSERT INTO PE_Company (CompanyID, ClientID, CompanyName) VALUES (2, 0, N'乙公司')");
+            const string modify = "/Admin/User/CompanyModify.aspx?CompanyID=1";
+            Assert.Contains("value=\"甲公司\"", m_Site.Send(modify, m_Admin).Body);
+            Assert.Contains("企业名称已被使用，请重新输入！", PostBack(modify, m_Admin, "Company1$TxtCompanyName", "乙公司", "BtnSave", "保存").Body);
+            Assert.Contains("企业信息修改成功！", PostBack(modify, m_Admin, "Company1$TxtCompanyName", "甲股份公司", "Company1$TxtPhone", "010-1234", "BtnSave", "保存").Body);
+            Assert.Equal(1, m_Site.Scalar("SELECT COUNT(*) FROM PE_Company WHERE CompanyID = 1 AND Phone = '010-1234' AND CompanyName = @Value", "甲股份公司"));
+        }
+
+        [Fact]
         public void TheSuperAdministratorSwitchesToAnotherAccount_AndReturnsOnlyWithTheirPassword()
         {
             var cookies = new CookieContainer();
@@ -148,6 +176,15 @@ namespace DradeZo.Tests
             string page = m_Site.Send("/Admin/Survey/ShowCountData.aspx?SurveyID=5", m_Admin).Body;
             Assert.Contains("<td>alice</td>", page);
             Assert.Contains(">红<br />蓝</td><td>是</td>", page);
+        }
+
+        [Fact]
+        public void ACollectionItemIsShownWithItsNodeAndModel()
+        {
+            m_Site.Execute("INSERT INTO PE_CollectionItem (ItemID, ItemName, NodeID, ModelID, Url, Detection) VALUES (1, N'新闻采集', 1, 1, 'http://example.com/news', 1)");
+            string page = m_Site.Send("/Admin/Collection/ShowSuccess.aspx?ItemId=1", m_Admin).Body;
+            Assert.Contains("新闻中心", page);
+            Assert.Contains("文章模型", page);
         }
 
         [Fact]

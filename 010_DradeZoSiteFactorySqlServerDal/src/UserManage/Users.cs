@@ -116,25 +116,33 @@ namespace DradeZo.SiteFactory.SqlServerDal.UserManage
             return page;
         }
 
-        /// <summary>
-        /// 会员的点券加上 point（为负时减少）
-        /// </summary>
-        public bool AddPoint(int point, string userName)
-        {
-            Parameters parameters = new Parameters("@Point", DbType.Int32, point);
-            parameters.AddInParameter("@UserName", DbType.String, userName);
-            return DBHelper.ExecuteSql("UPDATE PE_Users SET UserPoint = ISNULL(UserPoint, 0) + @Point WHERE UserName = @UserName", parameters);
-        }
-
-        /// <summary>
-        /// 会员的问答积分加上 point
-        /// </summary>
         public bool AddQAPoint(int point, string userName)
         {
             Parameters parms = new Parameters();
             parms.AddInParameter("@Point", DbType.Int32, point);
             parms.AddInParameter("@UserName", DbType.String, userName);
             return DBHelper.ExecuteSql("UPDATE PE_Users SET QAPoint = ISNULL(QAPoint, 0) + @Point WHERE UserName = @UserName", parms);
+        }
+
+        public IList<string> GetTopUserNames(int topNum, string userName)
+        {
+            List<string> names = new List<string>();
+            using (NullableDataReader rdr = DBHelper.ExecuteReaderSql("SELECT TOP " + topNum + " UserName FROM PE_Users WHERE UserName <> @UserName ORDER BY UserID DESC", new Parameters("@UserName", DbType.String, userName ?? string.Empty)))
+            {
+                while (rdr.Read())
+                {
+                    names.Add(rdr.GetString("UserName"));
+                }
+            }
+            return names;
+        }
+
+        public bool AddPoint(int point, string userName)
+        {
+            Parameters parms = new Parameters();
+            parms.AddInParameter("@Point", DbType.Int32, point);
+            parms.AddInParameter("@UserName", DbType.String, userName);
+            return DBHelper.ExecuteSql("UPDATE PE_Users SET UserPoint = ISNULL(UserPoint, 0) + @Point WHERE UserName = @UserName", parms);
         }
 
         private static IList<UserInfo> GetUsers(string sql, Parameters parms)

@@ -1688,6 +1688,52 @@ CREATE TABLE [dbo].[PE_InfoFilesRelation] (
 )
 GO
 
+-- 充值卡（Password 为 Base64；ValidUnit 0 点，1 天，2 月，3 年，4 元，5 会员组）、会员的收藏、在线支付记录
+-- （PlatformInfo 为支付平台的交易号）。资金明细 PE_BankrollItem 见客户关系管理一节，银行账户 PE_Bank 见升级程序一节。
+CREATE TABLE [dbo].[PE_Card] (
+    [CardID] [int] IDENTITY(1,1) NOT NULL,
+    [CardType] [int] NOT NULL DEFAULT (0),
+    [ProductID] [int] NOT NULL DEFAULT (0),
+    [TableName] [nvarchar](50) NULL,
+    [CardNum] [nvarchar](50) NOT NULL,
+    [Password] [nvarchar](100) NULL,
+    [Money] [money] NOT NULL DEFAULT (0),
+    [ValidNum] [int] NOT NULL DEFAULT (0),
+    [ValidUnit] [int] NOT NULL DEFAULT (0),
+    [EndDate] [datetime] NULL,
+    [UserName] [nvarchar](50) NULL,
+    [UseTime] [datetime] NULL,
+    [OrderItemID] [int] NOT NULL DEFAULT (0),
+    CONSTRAINT [PK_PE_Card] PRIMARY KEY ([CardID])
+)
+GO
+
+CREATE TABLE [dbo].[PE_Favorite] (
+    [FavoriteID] [int] IDENTITY(1,1) NOT NULL,
+    [UserID] [int] NOT NULL,
+    [InfoID] [int] NOT NULL,
+    [FavoriteTime] [datetime] NULL,
+    CONSTRAINT [PK_PE_Favorite] PRIMARY KEY ([FavoriteID])
+)
+GO
+
+CREATE TABLE [dbo].[PE_PaymentLog] (
+    [PaymentID] [int] NOT NULL,
+    [UserName] [nvarchar](50) NULL,
+    [OrderID] [int] NOT NULL DEFAULT (0),
+    [PaymentNum] [nvarchar](50) NULL,
+    [PlatformID] [int] NOT NULL DEFAULT (0),
+    [MoneyPay] [money] NOT NULL DEFAULT (0),
+    [MoneyTrue] [money] NOT NULL DEFAULT (0),
+    [PayTime] [datetime] NULL,
+    [SuccessTime] [datetime] NULL,
+    [Status] [int] NOT NULL DEFAULT (0),
+    [PlatformInfo] [nvarchar](100) NULL,
+    [Remark] [nvarchar](255) NULL,
+    CONSTRAINT [PK_PE_PaymentLog] PRIMARY KEY ([PaymentID])
+)
+GO
+
 -- Members and administrators: 管理员角色、快捷录入内容、个人设置（工作台布局和快捷菜单）。
 CREATE TABLE [dbo].[PE_Roles] (
     [RoleID] [int] NOT NULL,
@@ -2347,6 +2393,22 @@ VALUES (2, N'商城', 0, N'Shop', N'Shop', 0, N'0', N'/', 0, 2, N'2', 2, -1, N'i
 GO
 INSERT INTO [PE_Nodes_Model_Template] ([NodeID], [ModelID], [DefaultTemplateFile]) VALUES (2, 2, N'')
 GO
+-- 商城的优惠券：规则（CouponCreateType、ProductLimitType 为同名枚举的值，State 1 启用）与各张优惠券（号码唯一；
+-- UserID 0 为未指定会员，OrderID 为生成它的订单）。
+CREATE TABLE [dbo].[PE_Coupon] (
+    [CouponID] [int] IDENTITY (1, 1) NOT NULL, [CouponName] [nvarchar](50) NOT NULL, [CouponNumPattern] [nvarchar](50) NULL, [Money] [money] NULL,
+    [State] [int] NULL, [BeginDate] [datetime] NULL, [EndDate] [datetime] NULL, [UseBeginDate] [datetime] NULL, [UseEndDate] [datetime] NULL,
+    [LimitNum] [int] NULL, [UserGroup] [nvarchar](255) NULL, [OrderTotalMoney] [money] NULL, [CouponCreateType] [int] NULL,
+    [CouponCreateContent] [ntext] NULL, [ProductLimitType] [int] NULL, [ProductLimitContent] [ntext] NULL, [CouponItemNum] [int] NULL,
+    CONSTRAINT [PK_PE_Coupon] PRIMARY KEY ([CouponID])
+)
+GO
+CREATE TABLE [dbo].[PE_CouponItem] (
+    [ItemID] [int] IDENTITY (1, 1) NOT NULL, [CouponID] [int] NOT NULL, [CouponNum] [nvarchar](50) NOT NULL, [UserID] [int] NULL, [OrderID] [int] NULL,
+    [UseTimes] [int] NULL, [CreateTime] [datetime] NULL,
+    CONSTRAINT [PK_PE_CouponItem] PRIMARY KEY ([ItemID])
+)
+GO
 -- 数据库升级程序（024_UpgradeDatabase）写入的表：列取自各升级步骤的插入语句。内容模型表（PE_U_Article、
 -- PE_U_Photo、PE_U_Soft、PE_U_Product 及频道自己的 PE_U_<目录>）由升级程序按字段列表建立。
 CREATE TABLE [dbo].[PE_U_RedirectLink] ([ID] [int] NOT NULL, [RedirectLink] [nvarchar](255) NULL, CONSTRAINT [PK_PE_U_RedirectLink] PRIMARY KEY ([ID]))
@@ -2709,4 +2771,9 @@ CREATE TABLE [dbo].[PE_OrderFeedback] (
 GO
 -- 订单类别：数据字典 PE_Orders.OrderType 的选项值
 ALTER TABLE [dbo].[PE_Orders] ADD [OrderType] [int] NULL
+GO
+
+-- 模板（Default.aspx、Bll.Templates）：网站首页是栏目 -2，它的栏目页模板是首页的模板。
+INSERT INTO [PE_Nodes] ([NodeID], [NodeName], [NodeType], [NodeDir], [ParentID], [ParentPath], [ParentDir], [Depth], [RootID], [ArrChildID], [OrderID], [DefaultTemplateFile])
+VALUES (-2, N'网站首页', 0, N'', 0, N'0', N'/', 0, -2, N'-2', 0, N'/首页.html')
 GO

@@ -10,30 +10,20 @@ using DradeZo.Foundation.AspNetCore;
 using DradeZo.Foundation.Data;
 using DradeZo.Foundation.History;
 using DradeZo.Foundation.Mvc;
-using DradeZo.Foundation.Mvc.Areas;
 using DradeZo.Foundation.Power;
 using DradeZo.Foundation.Principal;
 using DradeZo.Foundation.Utilities;
 using DradeZo.Foundation.Web;
-using DradeZo.Modules.Administration.Data;
-using DradeZo.Modules.Administration.Repositories;
-using DradeZo.Modules.Administration.Services;
 using DradeZo.Modules.Common.Data;
 using DradeZo.Modules.Common.Models;
-using DradeZo.Modules.Common.Models.Vo;
 using DradeZo.Modules.Common.Services;
 using DradeZo.Modules.ContentManage.Admin.BusinessLogic;
 using DradeZo.Modules.ContentManage.Business;
-using DradeZo.Modules.ContentManage.Business.Filters;
 using DradeZo.Modules.ContentManage.Data;
 using DradeZo.Modules.ContentManage.Models;
-using DradeZo.Modules.ContentManage.Repositories;
 using DradeZo.Modules.ContentManage.Services;
-using DradeZo.Modules.ContentManage.Services.Image;
 using DradeZo.Modules.ContentManage.ViewModel;
 using DradeZo.Modules.DataCenter.Admin.BusinessLogic;
-using DradeZo.Modules.DataCenter.Admin.ViewModel;
-using DradeZo.Modules.DepartmentManage.Data;
 using static DradeZo.Modules.ContentManage.Business.ContentApiValidationHelper;
 
 namespace DradeZo.Modules.ContentManage.Api
@@ -60,7 +50,7 @@ namespace DradeZo.Modules.ContentManage.Api
             {
                 return JsonFailedResult(WebApiStatusCode.FavoritesArticleInvalid);//文章相关信息没有获得
             }
-            int userId = WeixinMiniProgramContext.Current.User.Id;
+            int userId = WeixinMiniProgramContext.Current.User.UserId;
             IUser userInfo =userProvider.GetUserByUserId(userId);
             if (userInfo == null)
             {
@@ -140,7 +130,7 @@ namespace DradeZo.Modules.ContentManage.Api
             {
                 return JsonFailedResult(siteIdResult.StatusCode, siteIdResult.Message);
             }
-            int userId = WeixinMiniProgramContext.Current.User.Id;
+            int userId = WeixinMiniProgramContext.Current.User.UserId;
             AesHelper aesHelper = new AesHelper();
             string moldName = typeof(TModel).Name;
             MoldType.TryParse(moldName, out MoldType moldType);
@@ -174,7 +164,7 @@ namespace DradeZo.Modules.ContentManage.Api
             {
                 return JsonFailedResult(WebApiStatusCode.ContentInvalidCount);//数量参数无效
             }
-            int userId = WeixinMiniProgramContext.Current.User.Id;
+            int userId = WeixinMiniProgramContext.Current.User.UserId;
            UserNodeSubscribeService userNodeSubscribeService= UserNodeSubscribeService;
            var result = userNodeSubscribeService.GetUserSubscribeList(userId).Select(x => x.Node.Identifier);
            string nodeIdentifier  = string.Join(",", result);

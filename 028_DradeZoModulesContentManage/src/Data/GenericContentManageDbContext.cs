@@ -1,14 +1,16 @@
 using Microsoft.EntityFrameworkCore;
+using Microsoft.EntityFrameworkCore.Metadata.Builders;
+using Newtonsoft.Json;
+using DradeZo.Foundation.EChart;
+using DradeZo.Foundation.Search;
+using DradeZo.Foundation.WebChart;
 using Microsoft.Extensions.Configuration;
 using DradeZo.Foundation.Data;
-using DradeZo.Foundation.Data.Entity.EntityConfiguration;
-using DradeZo.Foundation.Domain.Models;
 using DradeZo.Modules.Common.Data;
 using DradeZo.Modules.Common.Models;
 using DradeZo.Modules.ContentManage.Models;
 using DradeZo.Modules.ContentManage.ViewModel;
 using DradeZo.Modules.DataCenter.Models;
-using DradeZo.Modules.DepartmentManage.Models;
 
 namespace DradeZo.Modules.ContentManage.Data
 {
@@ -524,6 +526,16 @@ namespace DradeZo.Modules.ContentManage.Data
         {
             public ContentManageStatisticConfiguration()
             {
+            }
+
+            /// <summary>
+            /// 图表配置、筛选条件与系列以 JSON 文本保存
+            /// </summary>
+            public void Configure(EntityTypeBuilder<ContentManageStatistic> builder)
+            {
+                builder.Property(s => s.Option).HasConversion(o => JsonConvert.SerializeObject(o), s => JsonConvert.DeserializeObject<Option>(s) ?? new Option());
+                builder.Property(s => s.SearchConstraint).HasConversion(c => c.Serialized, s => SearchConstraint.Create(s));
+                builder.Property(s => s.SeriesConstraint).HasConversion(c => c.Serialized, s => SeriesConstraint.Create(s));
             }
         }
     }

@@ -10,7 +10,6 @@ namespace DradeZo.Foundation.Annotations
         public IntegerMultipleSelectAttribute(string displayName) : base(displayName)
         {
         }
-
         public IntegerMultipleSelectAttribute(string displayName, MultipleSelectUIType uiType) : base(displayName)
         {
             UIType = uiType;

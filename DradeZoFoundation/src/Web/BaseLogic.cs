@@ -3,7 +3,9 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Linq.Expressions;
 using DradeZo.Foundation.Data;
+using DradeZo.Foundation.Compatible;
 using DradeZo.Foundation.Search;
+using Microsoft.AspNetCore.Routing;
 using Microsoft.AspNetCore.Mvc.Rendering;
 
 namespace DradeZo.Foundation.Web
@@ -75,9 +77,102 @@ namespace DradeZo.Foundation.Web
             return Repository.GetPagedList(searchParameters, where);
         }
 
-        public virtual IPagedList<TModel> GetPagedList(int pageIndex, int pageSize, Expression<Func<TModel, bool>> where, string orderBy)
+        /// <summary>
+        /// 第 pageIndex 页（每页 outputCount 条）
+        /// </summary>
+        public virtual IPagedList<TModel> GetPagedList(int outputCount, int pageIndex, Expression<Func<TModel, bool>> where, string orderBy)
         {
-            return Repository.GetPagedList(pageIndex, pageSize, where, orderBy);
+            return Repository.GetPagedList(pageIndex, outputCount, where, orderBy);
+        }
+
+        /// <summary>
+        /// 列表中显示的数据：默认为数据本身，派生类可只取列表需要的字段
+        /// </summary>
+        public virtual IEnumerable<TModel> ConvertToSimpleModelList(IQueryable<TModel> list)
+        {
+            return list;
+        }
+
+        /// <summary>
+        /// 按搜索参数（含子条件组）与条件表达式查询一页，并加载 includes 指定的关联数据
+        /// </summary>
+        public virtual IPagedList<TModel> GetSimpleModePagedList(PageSearchParameters searchParameters, Expression<Func<TModel, bool>> expression, params Expression<Func<TModel, object>>[] includes)
+        {
+            searchParameters = searchParameters ?? new PageSearchParameters();
+            var seeker = new Seeker<TModel>(searchParameters);
+            var filter = seeker.GetComplexFilterConstraint(out var values, ref expression);
+            var query = Repository.GetAll();
+            foreach (var include in includes ?? new Expression<Func<TModel, object>>[0])
+            {
+                query = Microsoft.EntityFrameworkCore.EntityFrameworkQueryableExtensions.Include(query, include);
+            }
+            query = System.Linq.Dynamic.Core.DynamicQueryableExtensions.Where(query, filter, values);
+            if (expression != null)
+            {
+                query = query.Where(expression);
+            }
+            query = System.Linq.Dynamic.Core.DynamicQueryableExtensions.OrderBy(query, seeker.GetOrderConstraint());
+            return searchParameters.NotPage ? new PagedList<TModel>(query, 1, int.MaxValue) : new PagedList<TModel>(query, searchParameters.PageIndex, searchParameters.PageSize);
+        }
+
+        public virtual IPagedList<TModel> GetSimpleModePagedList(PageSearchParameters searchParameters, Expression<Func<TModel, bool>> expression)
+        {
+            return GetSimpleModePagedList(searchParameters, expression, new Expression<Func<TModel, object>>[0]);
+        }
+
+        /// <summary>
+        /// 按搜索参数（含子条件组）与条件表达式查询一页
+        /// </summary>
+        public virtual IPagedList<TModel> GetPagedListByComplexFilter(PageSearchParameters searchParameters, Expression<Func<TModel, bool>> expression, params Expression<Func<TModel, object>>[] includes)
+        {
+            return GetSimpleModePagedList(searchParameters, expression, includes);
+        }
+
+        public virtual IPagedList<TModel> GetPagedListByComplexFilter(PageSearchParameters searchParameters, Expression<Func<TModel, bool>> expression)
+        {
+            return GetPagedListByComplexFilter(searchParameters, expression, new Expression<Func<TModel, object>>[0]);
+        }
+
+        /// <summary>
+        /// 远程验证：其他数据是否已使用 entity 的 propertyName 属性值
+        /// </summary>
+        public virtual bool RemoteExists(TModel entity, string propertyName)
+        {
+            var property = typeof(TModel).GetProperty(propertyName);
+            var key = EntityMetadata.GetKeyProperty(typeof(TModel));
+            var value = property.GetValue(entity);
+            var id = key.GetValue(entity);
+            return Repository.GetAll().AsEnumerable().Any(m => Equals(property.GetValue(m), value) && !Equals(key.GetValue(m), id));
+        }
+
+        /// <summary>
+        /// 当前请求页码（<see cref="GetIndex"/>）的一页（每页 outputCount 条）
+        /// </summary>
+        public virtual IPagedList<TModel> GetPagedList(int outputCount, Expression<Func<TModel, bool>> where, IOrderByExpression<TModel> orderBy)
+        {
+            return new PagedList<TModel>(orderBy.ApplyOrderBy(where == null ? Repository.GetAll() : Repository.GetMany(where)), GetIndex(), outputCount);
+        }
+
+        /// <summary>
+        /// 按条件和排序取前 outputCount 条
+        /// </summary>
+        public virtual IList<TModel> GetList(int outputCount, Expression<Func<TModel, bool>> where, string orderBy)
+        {
+            return Repository.GetMany(where, orderBy).Take(outputCount).ToList();
+        }
+
+        /// <summary>
+        /// 当前请求的页码：查询参数 pageid，其次路由值 pageid，都没有时为 1
+        /// </summary>
+        public int GetIndex()
+        {
+            var context = HttpContextTemp.Current;
+            var pageId = context?.Request.Query["pageid"].ToString();
+            if (string.IsNullOrEmpty(pageId))
+            {
+                pageId = context?.GetRouteData().Values["pageid"]?.ToString();
+            }
+            return int.TryParse(pageId, out var index) && index > 0 ? index : 1;
         }
 
         public virtual bool Exists(Expression<Func<TModel, bool>> where)

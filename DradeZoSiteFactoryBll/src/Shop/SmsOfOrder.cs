@@ -52,8 +52,15 @@ namespace DradeZo.SiteFactory.Bll.Shop
                 return;
             }
             string content = Regex.Replace(Implementor.GetContent(), "<[^>]*>", string.Empty);
-            SmsMessage.SendMessage(m_Sender, content, "0", DateTime.Now.ToString(), m_Mobile);
-            AddSuccess("已给" + m_Mobile + "发送短信：" + Implementor.SuccessMessage);
+            try
+            {
+                SmsMessage.SendMessage(m_Mobile, content, "0", DateTime.Now.ToString(), m_Sender);
+                AddSuccess("已给" + m_Mobile + "发送短信：" + Implementor.SuccessMessage);
+            }
+            catch (Exception ex)
+            {
+                AddError("给" + m_Mobile + "发送短信失败：" + ex.Message);
+            }
         }
     }
 }

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Text.RegularExpressions;
 using DradeZo.Framework.Common;
 using DradeZo.Framework.Components;
@@ -28,14 +29,6 @@ namespace DradeZo.SiteFactory.Bll.UserManage
         }
 
         #region 问答积分
-
-        /// <summary>
-        /// 增加会员的点券（point 为负时减少）
-        /// </summary>
-        public static bool AddPoint(int point, string userName)
-        {
-            return dal.AddPoint(point, userName);
-        }
 
         /// <summary>
         /// 增加会员的问答积分
@@ -141,6 +134,22 @@ namespace DradeZo.SiteFactory.Bll.UserManage
             }
             contacterInfo.UserName = userInfo.UserName;
             return DataAccess.CreateContacter().Add(contacterInfo);
+        }
+
+        /// <summary>
+        /// 最新注册的 topNum 个会员（不含 userName）的会员名，以“|”分隔，供选择会员的字段控件列出
+        /// </summary>
+        public static string GetStrArrayUsers(int topNum, string userName)
+        {
+            return string.Join("|", new List<string>(dal.GetTopUserNames(topNum, userName)).ToArray());
+        }
+
+        /// <summary>
+        /// 增减会员的点券（point 为负时减少）
+        /// </summary>
+        public static bool AddPoint(int point, string userName)
+        {
+            return dal.AddPoint(point, userName);
         }
 
         /// <summary>

@@ -41,9 +41,14 @@ namespace DradeZo.SiteFactory.IDal.UserManage
         bool AddQAPoint(int point, string userName);
 
         /// <summary>
-        /// 会员的点券加上 point（为负时减少）
+        /// 增减会员的点券（point 为负时减少）
         /// </summary>
         bool AddPoint(int point, string userName);
+
+        /// <summary>
+        /// 最新注册的 topNum 个会员的会员名，不含 userName
+        /// </summary>
+        IList<string> GetTopUserNames(int topNum, string userName);
 
         #endregion
         /// <summary>

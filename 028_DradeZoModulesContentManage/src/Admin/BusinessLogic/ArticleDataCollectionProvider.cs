@@ -29,7 +29,6 @@ using DradeZo.Foundation.Provider;
 using DradeZo.Modules.Common.Models;
 using DradeZo.Modules.Common.Admin.BusinessLogic;
 using Microsoft.Extensions.Logging;
-using DradeZo.Foundation.Drawing;
 
 namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
 {
@@ -265,7 +264,7 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
                         "{\"NewData\":{\"CreateTime\":\"" + DateTime.Now.ToString("yyyy-MM-dd HH:mm") +
                         "\"},\"OldData\":{\"CreateTime\":\"null\"}}",
                     UserName = currentAdministratorName,
-                    IpAddress = NetHelper.Ip,
+                    IpAddress = IPHelper.GetClientIP(),
                     SubmitTime = DateTime.Now
                 };
                 _articleHistoryLogic.Add(articleHistory);

@@ -10,7 +10,6 @@ using DradeZo.Foundation.Data;
 using DradeZo.Foundation.Power;
 using DradeZo.Foundation.Provider;
 using DradeZo.Foundation.Security;
-using DradeZo.Foundation.Security.Abstractions.AccessControl;
 using DradeZo.Foundation.Search;
 using DradeZo.Foundation.Web;
 using DradeZo.Foundation.WebGrid;
@@ -203,7 +202,7 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
             var predicate = PredicateBuilder.True<Article>();
             if (nodeId > 0)
             {
-                var authorizeByNodeId_Manage = nodeInformationPermissionHelper.AuthorizeByNodeId(nodeId, InformationPermissions.Manage);
+                var authorizeByNodeId_Manage = nodeInformationPermissionHelper.AuthorizeByNodeId(nodeId, "Manage");
                 if (!authorizeByNodeId_Manage)
                 {
                     // Without manage rights on the node the caller gets null, not an empty list.

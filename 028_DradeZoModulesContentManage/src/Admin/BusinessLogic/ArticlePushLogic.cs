@@ -10,9 +10,7 @@ using Newtonsoft;
 using DradeZo.Foundation.Mvc;
 using Newtonsoft.Json;
 using DradeZo.Foundation.Upload;
-using DradeZo.Modules.ContentManage.Admin.ViewModels.ModelContentPush;
-using DradeZo.Modules.ContentManage.Admin.ViewModels.PushTargetInfoModel;
-using DradeZo.Foundation.SeoOptimize;
+using static DradeZo.Modules.ContentManage.Admin.ViewModels.PushTargetInfoModel;
 using DradeZo.Foundation.Principal;
 using DradeZo.Modules.ContentManage.Admin.BusinessLogic;
 using DradeZo.Foundation.Web;
@@ -25,26 +23,19 @@ using DradeZo.Foundation.IPLimit;
 using DradeZo.Foundation.Logging;
 using DradeZo.Modules.DepartmentManage.Admin.BusinessLogic;
 using DradeZo.Foundation.Compatible;
-using DradeZo.Foundation.MessageQueue;
 using AutoMapper;
 using DradeZo.Foundation.RabbitMQ;
-using DradeZo.Modules.ContentManage.Admin.Models;
-using DradeZo.Modules.ContentManage.Admin.BusinessLogic.ContentClientCache;
 using DradeZo.Infrastructure.FulltextSearch.IndexManage;
-using DradeZo.Foundation.CallContext;
 using DradeZo.Modules.Administration.Admin.BusinessLogic;
-using DradeZo.Foundation.Web.Attribute;
 using Microsoft.Extensions.Logging;
-using DradeZo.Modules.ContentManage.Admin.IBusinessLogic;
-using DradeZo.Modules.ContentManage.ViewModels.ClactingModel;
 using DradeZo.Modules.DataCenter.Admin.BusinessLogic;
 using System.Net.Http;
 using Microsoft.Extensions.DependencyInjection;
-using DradeZo.Modules.Administration.ViewModels;
 using DradeZo.Foundation.WebGrid;
 using DradeZo.Foundation.Search;
 using DradeZo.Foundation.Power;
 using DradeZo.Foundation.Html;
+using DradeZo.Modules.Common.Admin.BusinessLogic;
 
 namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
 {

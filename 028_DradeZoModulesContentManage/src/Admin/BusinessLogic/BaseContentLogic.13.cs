@@ -16,13 +16,10 @@ using DradeZo.Modules.Common.Models;
 using DradeZo.Modules.ContentManage.Data;
 using DradeZo.Modules.ContentManage.Models;
 using DradeZo.Modules.DataCenter.Admin.BusinessLogic;
-using DradeZo.Foundation.Helper;
-using DradeZo.Foundation.HtmlAgilityPackExt;
 using Microsoft.AspNetCore.Http;
 using Microsoft.Extensions.Configuration;
 using DradeZo.Modules.ContentManage.Admin.BusinessLogic;
 using DradeZo.Foundation;
-using DradeZo.Foundation.Http;
 using System.Net.Http;
 using DradeZo.Foundation.Power;
 using DradeZo.Modules.Common.Services;
@@ -251,7 +248,7 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
         {
             // Only published content with a route URL has linked content that can be sent back for
             // review.
-            if (model.Status == PublishStatus.Normal && !string.IsNullOrEmpty(model.ContentRouteUrl))
+            if (model.Status == Status.Approve && !string.IsNullOrEmpty(model.ContentRouteUrl))
             {
                 UpdateLinkContentToPendingAudit(model.ContentRouteUrl);
             }
@@ -265,7 +262,7 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
         {
             foreach (var item in modelList)
             {
-                if (item.Status == PublishStatus.Normal && !string.IsNullOrEmpty(item.ContentRouteUrl))
+                if (item.Status == Status.Approve && !string.IsNullOrEmpty(item.ContentRouteUrl))
                 {
                     UpdateLinkContentToPendingAudit(item.ContentRouteUrl);
                 }

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using DradeZo.Foundation.Data;
-using DradeZo.Foundation.Utility;
 using DradeZo.Foundation.Web;
 using DradeZo.Modules.ContentManage.Models;
 using DradeZo.Modules.ContentManage.Data;
@@ -15,6 +14,11 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
     /// </summary>
     public partial class BaseContentLogic<T> : BaseLogic<T, GenericRepository<T, ContentManageDbContext>>, IContentLogic where T : class, IContent, new()
     {
+        /// <summary>
+        /// 外部站点处理同步的服务类（当前业务逻辑类的全名）
+        /// </summary>
+        protected string handleServiceClasssNameSpace => GetType().FullName;
+
         /// <summary>
         /// 获取内容不通过理由列表，显示最近3条
         /// </summary>

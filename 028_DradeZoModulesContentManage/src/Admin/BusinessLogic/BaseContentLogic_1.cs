@@ -15,7 +15,6 @@ using DradeZo.Foundation;
 using DradeZo.Foundation.Config;
 using DradeZo.Foundation.Data;
 using DradeZo.Foundation.Search;
-using DradeZo.Foundation.Utility;
 using DradeZo.Foundation.Web;
 using DradeZo.Modules.Common.Admin.BusinessLogic;
 using DradeZo.Modules.Common.Data;
@@ -26,7 +25,6 @@ using DradeZo.Modules.ContentManage.Models;
 using DradeZo.Modules.DepartmentManage.Admin.BusinessLogic;
 using DradeZo.Modules.Administration.Admin.BusinessLogic;
 using Node = DradeZo.Modules.ContentManage.Models.Node;
-using DradeZo.Modules.DepartmentManage.Models;
 using Administrator = DradeZo.Modules.Common.Models.Administrator;
 using DradeZo.Foundation.Logging;
 using Newtonsoft.Json;
@@ -256,9 +254,9 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
                     if (boxStatusBarType == StatusBarType.TimedPublish)
                     {
                         // Timed publish means a scheduled time is set and the status is not
-                        // AfterPublish. The integer comparison assumes both enums share that
-                        // value.
-                        newExpression = x => x.TimedPublishTime != null && (int)x.Status != (int)StatusBarType.AfterPublish;
+                        // Approve (published). The integer comparison assumes both enums share
+                        // that value.
+                        newExpression = x => x.TimedPublishTime != null && (int)x.Status != (int)StatusBarType.Approve;
                     }
                     else
                     {

@@ -15,13 +15,9 @@ using DradeZo.Foundation.Principal;
 using DradeZo.Foundation.Provider;
 using DradeZo.Foundation.Security;
 using DradeZo.Foundation.Utilities;
-using DradeZo.Foundation.Validator;
 using DradeZo.Foundation.Web;
-using DradeZo.Foundation.Web.Config;
-using DradeZo.Foundation.Web.Json;
 using DradeZo.Infrastructure.FulltextSearch.IndexManage;
 using DradeZo.Modules.Administration.Admin.BusinessLogic;
-using DradeZo.Modules.Administration.Admin.ViewModels;
 using DradeZo.Modules.Common.Admin.BusinessLogic;
 using DradeZo.Modules.Common.Business;
 using DradeZo.Modules.Common.Models;
@@ -29,11 +25,7 @@ using DradeZo.Modules.Common.PetitionPush;
 using DradeZo.Modules.ContentManage.Admin.BusinessLogic;
 using DradeZo.Modules.ContentManage.Admin.BusinessLogic.TimedApproveWait;
 using DradeZo.Modules.ContentManage.Admin.BusinessLogic.TimedPublish;
-using DradeZo.Modules.ContentManage.Admin.Helpers;
 using DradeZo.Modules.ContentManage.Admin.ViewModels;
-using DradeZo.Modules.ContentManage.Admin.ViewModels.Archive;
-using DradeZo.Modules.ContentManage.Admin.ViewModels.Audit;
-using DradeZo.Modules.ContentManage.Admin.ViewModels.Delimit;
 using DradeZo.Modules.ContentManage.Business;
 using DradeZo.Modules.ContentManage.Models;
 using DradeZo.Modules.ContentManage.Services;
@@ -1017,7 +1009,7 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
         {
             // An account counts only if it is authorized, belongs to the current site, has an
             // unexpired token and is in the Allow state.
-            Expression<Func<WeiboAccount, bool>> expression = x => x.IsAuthorize && x.SiteId == SiteContext.Current.SiteId && x.AccessTokenExpiresDate.Value > DateTime.Now && (x.WeiboAccountState == EnumWeiboAccountState.Allow);
+            Expression<Func<WeiboAccount, bool>> expression = x => x.IsAuthorize && x.SiteId == SiteContext.Current.SiteId && x.AccessTokenExpiresDate.Value > DateTime.Now && (x.WeiboAccountState == WeiboAccountState.Normal);
             var weiboAccountIds = weiboAccountRelationLogic.GetAuthorizedWeiboAccountIds();
             //限定为已授权的微博账号
             if (weiboAccountIds != null)

@@ -4,17 +4,16 @@ using AutoMapper;
 using Microsoft.AspNetCore.Authorization;
 using Microsoft.AspNetCore.Mvc;
 using DradeZo.Foundation;
-using DradeZo.Foundation.Core;
 using DradeZo.Foundation.Mvc;
 using DradeZo.Foundation.Security;
 using DradeZo.Foundation.Web;
 using DradeZo.Modules.Common.Admin.BusinessLogic;
-using DradeZo.Modules.Common.ViewModel;
 using DradeZo.Modules.ContentManage.Admin.BusinessLogic;
 using DradeZo.Modules.ContentManage.Admin.ViewModels;
 using DradeZo.Modules.ContentManage.Models;
 using DradeZo.Modules.ContentManage.ViewModel;
 using DradeZo.Modules.DepartmentManage.Admin.BusinessLogic;
+using DradeZo.Modules.Common.Models;
 
 namespace DradeZo.Modules.ContentManage.Admin.Controllers
 {

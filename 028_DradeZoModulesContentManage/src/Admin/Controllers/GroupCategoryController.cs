@@ -5,7 +5,6 @@ using Microsoft.Extensions.Logging;
 using DradeZo.Foundation;
 using DradeZo.Foundation.Mvc;
 using DradeZo.Foundation.Security;
-using DradeZo.Infrastructure.Common;
 using DradeZo.Modules.ContentManage.Admin.BusinessLogic;
 using DradeZo.Modules.ContentManage.Admin.ViewModels;
 using DradeZo.Modules.ContentManage.Models;
@@ -15,7 +14,6 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Linq.Expressions;
-using TreeLogic = DradeZo.Foundation.Web.TreeLogic<DradeZo.Modules.ContentManage.Models.GroupCategory, DradeZo.Foundation.Data.GenericCachedTreeRepository<DradeZo.Modules.ContentManage.Models.GroupCategory, DradeZo.Modules.ContentManage.Data.ContentManageDbContext>>;
 
 namespace DradeZo.Modules.ContentManage.Admin.Controllers
 {

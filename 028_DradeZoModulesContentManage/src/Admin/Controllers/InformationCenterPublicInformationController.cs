@@ -9,7 +9,6 @@ using Microsoft.Extensions.Logging;
 using DradeZo.Foundation.Compatible;
 using DradeZo.Foundation.Config;
 using DradeZo.Foundation.Data;
-using DradeZo.Foundation.Extensions;
 using DradeZo.Foundation.Mvc;
 using DradeZo.Foundation.Principal;
 using DradeZo.Foundation.Provider;
@@ -19,7 +18,6 @@ using DradeZo.Foundation.Web;
 using DradeZo.Modules.Administration.Admin.BusinessLogic;
 using DradeZo.Modules.Common;
 using DradeZo.Modules.Common.Admin.BusinessLogic;
-using DradeZo.Modules.Common.Admin.ViewModels;
 using DradeZo.Modules.Common.Business;
 using DradeZo.Modules.ContentManage.Admin.BusinessLogic;
 using DradeZo.Modules.ContentManage.Admin.BusinessLogic.TimedPublish;
@@ -241,7 +239,7 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
             // and its access token expires after the current local time. An expired token
             // therefore blocks pushing even while IsAuthorize is still true.
             Expression<Func<Weibo.Models.WeiboAccount, bool>> predicateWeibo =
-                x => x.IsAuthorize && x.SiteId == siteId && x.AccessTokenExpiresDate.Value > DateTime.Now && x.WeiboAccountState == Weibo.Models.WeiboAccountState.正常;
+                x => x.IsAuthorize && x.SiteId == siteId && x.AccessTokenExpiresDate.Value > DateTime.Now && x.WeiboAccountState == Weibo.Models.WeiboAccountState.Normal;
 
             // A null result adds no restriction, so any account matching the base predicate
             // counts. A non-null list keeps only accounts whose ID is in it, and an empty list

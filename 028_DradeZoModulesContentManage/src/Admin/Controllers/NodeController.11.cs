@@ -18,7 +18,6 @@ using DradeZo.Foundation.Web;
 using DradeZo.Modules.ContentManage.Business;
 using DradeZo.Modules.Administration.Admin.BusinessLogic;
 using DradeZo.Modules.Common.Models;
-using DradeZo.Modules.Administration.Models.EnumType;
 using AutoMapper;
 using DradeZo.Modules.ContentManage.Data;
 using DradeZo.Modules.ContentManage.Services;
@@ -224,7 +223,7 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
         /// <returns></returns>
         [HttpPost]
         [ValidateAntiForgeryToken]
-        [AdminAuthorize(Acts.Manage)]
+        [AdminAuthorize("Manage")]
         [NotSiteConstraintDataPurview]
         public override ActionResult GetList(TreeGridParameters treeGridParameters)
         {
@@ -273,7 +272,7 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
         /// <returns></returns>
         [HttpPost]
         [ValidateAntiForgeryToken]
-        [AdminAuthorize(Acts.Edit)]
+        [AdminAuthorize("Edit")]
         public ActionResult Archived(int id, bool isClose = false)
         {
             var nodeInfo = Logic.GetEntity(id);
@@ -313,7 +312,7 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
         /// <returns></returns>
         [HttpPost]
         [ValidateAntiForgeryToken]
-        [AdminAuthorize(Acts.Edit)]
+        [AdminAuthorize("Edit")]
         public ActionResult NodeStatusOpen(int id)
         {
             // The node cache is dropped before the node is reloaded and saved.

@@ -2,21 +2,17 @@ using AutoMapper;
 using Newtonsoft.Json;
 using DradeZo.Foundation.Annotations;
 using DradeZo.Foundation.Compatible;
-using DradeZo.Foundation.Core;
 using DradeZo.Foundation.Data;
-using DradeZo.Foundation.Extensions;
 using DradeZo.Foundation.Mvc;
 using DradeZo.Foundation.Security;
 using DradeZo.Foundation.Utilities;
 using DradeZo.Foundation.Web;
-using DradeZo.Modules.Administration.Models;
 using DradeZo.Modules.ContentManage.Admin.BusinessLogic;
 using DradeZo.Modules.ContentManage.Admin.ViewModels;
 using DradeZo.Modules.ContentManage.Business;
 using DradeZo.Modules.ContentManage.Data;
 using DradeZo.Modules.ContentManage.Models;
 using DradeZo.Modules.ContentManage.Services;
-using DradeZo.Modules.Departments.Model;
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -30,7 +26,7 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
     /// </summary>
     public partial class NodeController : AdminTreeSubordinateController<Node, NodeLogic>
     {
-        [AdminAuthorizeAttribute(ArticleOperationPurviewType.Edit)]
+        [AdminAuthorizeAttribute("Edit")]
         [NotSiteConstraintDataPurview]
         [HttpGet]
         public ActionResult CreateNode(int parentId, int? addType, int? limitLevel)
@@ -98,7 +94,7 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
         [ModifyAction]
         [HttpPost]
         [ValidateAntiForgeryToken]
-        [AdminAuthorizeAttribute(ArticleOperationPurviewType.Edit)]
+        [AdminAuthorizeAttribute("Edit")]
         [NotSiteConstraintDataPurview]
         public ActionResult SaveNode(Node node, int? parentId, int nodeType, int? addType, int? limitLevel)
         {
@@ -244,7 +240,7 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
             return CreateSuccessMessage(model);
         }
 
-        [AdminAuthorizeAttribute(ArticleOperationPurviewType.Edit)]
+        [AdminAuthorizeAttribute("Edit")]
         [HttpGet]
         public override ActionResult Modify(int id)
         {

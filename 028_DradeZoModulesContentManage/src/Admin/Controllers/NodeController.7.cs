@@ -13,11 +13,9 @@ using DradeZo.Foundation.Utilities;
 using DradeZo.Foundation.Web;
 using DradeZo.Modules.ContentManage.Admin.BusinessLogic;
 using DradeZo.Modules.ContentManage.Admin.ViewModels;
-using DradeZo.Modules.ContentManage.Helpers;
 using DradeZo.Modules.ContentManage.Models;
 using DradeZo.Modules.DataCenter.Admin.BusinessLogic;
 using DradeZo.Modules.DataCenter.Models;
-using DradeZo.Infrastructure.Common.Converter;
 
 namespace DradeZo.Modules.ContentManage.Admin.Controllers
 {
@@ -88,7 +86,7 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
 
         #region 修改节点类型
 
-        [AdminAuthorize(AdminPermission.Edit), HttpGet]
+        [AdminAuthorize("Edit"), HttpGet]
         public ActionResult ChangeNodeType(Int32 id)
         {
             var node = Logic.GetEntity(c => c.NodeId == id);
@@ -98,7 +96,7 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
 
         #region 编辑获取节点数据
 
-        [AdminAuthorize(AdminPermission.Edit), HttpGet]
+        [AdminAuthorize("Edit"), HttpGet]
         public ActionResult NodeTypeModify(Int32 nodeId, NodeType nodeType)
         {
             ViewBag.EditState = EditState.Modify;
@@ -165,7 +163,7 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
             return View(node);
         }
 
-        [HttpPost, ValidateAntiForgeryToken, AdminAuthorize(AdminPermission.Edit)]
+        [HttpPost, ValidateAntiForgeryToken, AdminAuthorize("Edit")]
         public ActionResult NodeTypeModify(Node node)
         {
             var nodeBeforeModify = Logic.GetEntity(node.NodeId);

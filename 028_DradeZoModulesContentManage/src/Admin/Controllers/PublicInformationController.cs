@@ -23,7 +23,6 @@ using DradeZo.Modules.Common.Business;
 using DradeZo.Foundation.WebGrid;
 using DradeZo.Modules.DepartmentManage.Admin.BusinessLogic;
 using DradeZo.Infrastructure;
-using DradeZo.Modules.DataCenter.Business;
 using DradeZo.Foundation.IPLimit;
 using DradeZo.Foundation.Web;
 using MediatR;
@@ -31,36 +30,24 @@ using Microsoft.Extensions.DependencyInjection;
 using Microsoft.Extensions.Logging;
 using Newtonsoft.Json;
 using DradeZo.Foundation.Config;
-using DradeZo.Foundation.Web.Config;
 using DradeZo.Infrastructure.FulltextSearch.IndexManage;
-using DradeZo.Modules.Administration.Framework.MediatR.Requests;
-using DradeZo.Modules.Common.Kernel.Configuration;
-using DradeZo.Modules.Common.Kernel.Models.RequestAndResponse.SiteManage;
-using DradeZo.Modules.Common.Kernel.MulSiteConstraintDataPurview;
 using DradeZo.Modules.Common.Models;
 using DradeZo.Modules.Common.PetitionPush;
-using DradeZo.Modules.ContentManage.Framework.MediatR.Requests.Management;
 using DradeZo.Modules.Weibo.Admin.BusinessLogic;
 using DradeZo.Modules.Weibo.Admin.Business;
 using DradeZo.Modules.Weibo.Admin.ViewModels;
 using DradeZo.Foundation.Compatible;
 using DradeZo.Foundation.Security;
-using DradeZo.Foundation.UEditorNetCore;
 using DradeZo.Foundation.Utilities;
-using DradeZo.Modules.ContentManage.Framework.MediatR.Requests.Migration;
 using DradeZo.Modules.ContentManage.Services;
-using DradeZo.Modules.Weibo.Admin.BusinessLogic.Common;
 using DradeZo.Modules.Weibo.Models;
-using DradeZo.Modules.Administration.Data;
 using DradeZo.Modules.Common.Data;
 using DradeZo.Modules.ContentManage.Admin.BusinessLogic.TimedApproveWait;
 using DradeZo.Modules.ContentManage.Admin.BusinessLogic.TimedPublish;
 using DradeZo.Modules.ContentManage.Data;
 using DradeZo.Modules.DataCenter.Data;
-using DradeZo.Modules.DepartmentManage.Data;
 using DradeZo.Modules.Weibo.Data;
 using DradeZo.Foundation.MediatR;
-using static DradeZo.Foundation.Mvc.VerificationCodeEnum;
 using Administrator = DradeZo.Modules.Common.Models.Administrator;
 using GlobalDepartment = DradeZo.Modules.Common.Models.GlobalDepartment;
 using NodePermissionSetAllRelation = DradeZo.Modules.ContentManage.Models.NodePermissionSetAllRelation;
@@ -1120,7 +1107,7 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
             // unexpired token and is not locked.
             Expression<Func<WeiboAccount, bool>> rule = x =>
                 x.IsAuthorize && x.SiteId == SiteContext.Current.SiteId &&
-                x.AccessTokenExpiresDate.Value > DateTime.Now && x.WeiboAccountState == WeiboAccountState.NoLock;
+                x.AccessTokenExpiresDate.Value > DateTime.Now && x.WeiboAccountState == WeiboAccountState.Normal;
 
             var weiboAccountIds = weiboAccountRelationLogic.GetAuthorizedWeiboAccountIds();
             // Null means no administrator authorisation is required. A non-null but empty list
