@@ -2753,6 +2753,27 @@ AS
 INSERT INTO [PE_OrderHistoryItem] ([ItemID], [OrderHistoryID], [FieldName], [OldValue], [NewValue])
 VALUES (@ItemID, @OrderHistoryID, @FieldName, @OldValue, @NewValue)
 GO
+-- 发货退货记录：DeliverDirection 1 发货，2 退货；Received 已签收
+ALTER TABLE [dbo].[PE_DeliverItem] ADD [OrderNum] [nvarchar](50) NULL
+GO
+ALTER TABLE [dbo].[PE_DeliverItem] ADD [Received] [bit] NULL
+GO
+-- 订单留言：会员对订单的留言与管理员的回复
+CREATE TABLE [dbo].[PE_OrderFeedback] (
+    [ID] [int] NOT NULL,
+    [OrderID] [int] NOT NULL,
+    [UserName] [nvarchar](50) NULL,
+    [Content] [ntext] NULL,
+    [WriteTime] [datetime] NULL,
+    [ReplyName] [nvarchar](50) NULL,
+    [ReplyContent] [ntext] NULL,
+    [ReplyTime] [datetime] NULL,
+    CONSTRAINT [PK_PE_OrderFeedback] PRIMARY KEY ([ID])
+)
+GO
+-- 订单类别：数据字典 PE_Orders.OrderType 的选项值
+ALTER TABLE [dbo].[PE_Orders] ADD [OrderType] [int] NULL
+GO
 
 -- 模板（Default.aspx、Bll.Templates）：网站首页是栏目 -2，它的栏目页模板是首页的模板。
 INSERT INTO [PE_Nodes] ([NodeID], [NodeName], [NodeType], [NodeDir], [ParentID], [ParentPath], [ParentDir], [Depth], [RootID], [ArrChildID], [OrderID], [DefaultTemplateFile])
