@@ -33,7 +33,8 @@ namespace DradeZo.Tests
         }
 
         /// <summary>
-        /// With pages (name and markup in turn): serves a web root of links to the site's entries beside those pages.
+        /// With pages (name and markup in turn): serves a web root of links to the site's entries beside those pages; a
+        /// folder named with null markup is a copy of the site's (such as Config, which settings pages write).
         /// </summary>
         protected SiteFixture(params string[] pages)
         {
@@ -62,6 +63,12 @@ namespace DradeZo.Tests
                 }
                 for (int i = 0; i < pages.Length; i += 2)
                 {
+                    if (pages[i + 1] == null)
+                    {
+                        Start("rm", "\"" + Path.Combine(served, pages[i]) + "\"", root, null).WaitForExit();
+                        Start("cp", "-r \"" + Path.Combine(root, pages[i]) + "\" \"" + served + "\"", root, null).WaitForExit();
+                        continue;
+                    }
                     File.WriteAllText(Path.Combine(served, pages[i]), pages[i + 1]);
                 }
             }

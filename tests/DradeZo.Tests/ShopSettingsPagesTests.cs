@@ -1,3 +1,4 @@
+using System.IO;
 using System.Linq;
 using System.Net;
 using System.Text.RegularExpressions;
@@ -8,7 +9,7 @@ namespace DradeZo.Tests
 {
     /// <summary>
     /// The Admin/Shop pages of coupons, presents, delivery and the shop's settings on the site, signed in as the
-    /// administrator; the present 旧杯 (ID 1) is in the present project 满百送杯.
+    /// administrator; the present 旧杯 (ID 1) is in the present project 满百送杯, the trademark 月牌 (ID 1) is of type 2.
     /// </summary>
     public class ShopSettingsPagesTests : IClassFixture<ShopSettingsPagesTests.Site>
     {
@@ -40,6 +41,13 @@ namespace DradeZo.Tests
         SiteFixture.Reply Post(string path, CookieContainer cookies, params string[] fields)
         {
             return PostOn(m_Site.Send(path, cookies), path, cookies, fields);
+        }
+
+        /// <summary>The value of the page's input of that name.</summary>
+        static string Value(string page, string name)
+        {
+            Match input = Regex.Matches(page, "<input [^>]*>").Cast<Match>().Single(m => m.Value.Contains("name=\"" + name + "\""));
+            return Regex.Match(input.Value, "value=\"([^\"]*)\"").Groups[1].Value;
         }
 
         static string Text(SiteFixture.Reply reply)
@@ -100,13 +108,85 @@ namespace DradeZo.Tests
             Assert.Contains("旧杯", m_Site.Send("/Admin/Shop/PresentManager.aspx", cookies).Body);
         }
 
+        [Fact]
+        public void TheShopSettingsAreSavedIntoItsConfigAndReadBack_AndAnEmptyProductLimitIsRefused()
+        {
+            CookieContainer cookies = Admin();
+            const string path = "/Admin/Shop/ShopConfig.aspx";
+            Assert.Contains("商店参数配置成功", m_Site.PostForm(path, cookies, "RadlEnableCoupon", "true", "TxtPrefixOrderFormNum", "SO", "EnablePartPay", "RadlEnablePartPay1",
+                "txtAge", "3", "TaxRateTypeSet$RadlTaxRateType", "5", "Region1$DropProvince", "北京市", "BtnSubmit", "保存设置").Body);
+            Assert.Contains("<PrefixOrderFormNum>SO</PrefixOrderFormNum>", File.ReadAllText(Path.Combine(m_Site.Folder, "Config", "ShopConfig.config")));
+            string page = m_Site.Send(path, cookies).Body;
+            Assert.Matches("value=\"true\" checked=\"checked\"[^>]*/><label for=\"RadlEnableCoupon_0\"", page);
+            Assert.Equal("SO", Value(page, "TxtPrefixOrderFormNum"));
+            Assert.Contains("value=\"RadlEnablePartPay1\" checked=\"checked\"", page);
+            Assert.Equal("3", Value(page, "txtAge"));
+            Assert.Contains("<option selected=\"selected\" value=\"北京市\">", page);
+
+            Assert.Contains("商品数上限不能为空！", m_Site.PostForm(path, cookies, "txtOrderProductNumber", "", "BtnSubmit", "保存设置").Body);
+        }
+
+        [Fact]
+        public void TheShopTemplatesAreSavedAndReadBack()
+        {
+            CookieContainer cookies = Admin();
+            const string path = "/Admin/Shop/TemplateConfig.aspx";
+            Assert.Contains("商店模板配置成功", m_Site.PostForm(path, cookies, "TxtEmailOfDeliver", "订单{$OrderFormNum}已发货", "fcEditorFillProduct", "<p>补货{$ProductName}</p>",
+                "BtnSubmit", "保存设置").Body);
+            string page = m_Site.Send(path, cookies).Body;
+            Assert.Matches("name=\"TxtEmailOfDeliver\"[^>]*>\\s*订单\\{\\$OrderFormNum}已发货</textarea>", page);
+            Assert.Contains("&lt;p&gt;补货{$ProductName}&lt;/p&gt;", page);
+        }
+
+        [Fact]
+        public void ADeliveryTypeByWeightKeepsItsAreaCharges_TakesProvinceCharges_AndRefusesAWrongNumber()
+        {
+            CookieContainer cookies = Admin();
+            const string add = "/Admin/Shop/DeliverTypeUI.aspx?Action=Add";
+            SiteFixture.Reply byWeight = Post(add, cookies, "__EVENTTARGET", "RadlChargeType$1", "RadlChargeType", "1");
+            Assert.Contains("添加送货方式失败", PostOn(byWeight, add, cookies, "RadlChargeType", "1", "TxtTypeName", "快递", "TxtCharge_Min1", "八元", "BtnSave", "保存").Body);
+            Assert.Equal("/Admin/Shop/DeliverTypeManage.aspx", PostOn(byWeight, add, cookies, "RadlChargeType", "1", "TxtTypeName", "快递", "TxtCharge_Min1", "8",
+                "TxtWeight_Min1", "1", "TxtCharge_Min3", "12", "HdnArrArea", "上海市", "BtnSave", "保存").Location);
+
+            const string charge = "/Admin/Shop/DeliverCharge.aspx?DeliverTypeId=1&Action=Add";
+            string[] fields = { "TxtChargeMin", "6", "TxtWeightMin", "1", "TxtWeightPerUnit", "1", "TxtChargePerUnit", "1.5", "TxtChargeMax", "20", "BtnSave", "保存" };
+            Assert.Contains("请指定省份！", Post(charge, cookies, fields).Body);
+            Assert.Contains("__doPostBack('DeliverCharge_PostBack'", Post(charge, cookies, fields.Concat(new[] { "LstArrArea", "北京市" }).ToArray()).Body);
+
+            string modify = m_Site.Send("/Admin/Shop/DeliverTypeUI.aspx?Action=Modify&TypeId=1", cookies).Body;
+            Assert.Equal(new[] { "8.00", "12.00", "上海市" }, new[] { Value(modify, "TxtCharge_Min1"), Value(modify, "TxtCharge_Min3"), Value(modify, "TxtarrArea") });
+            Assert.Contains("<td>北京市</td><td>6.00</td>", modify);
+            Assert.DoesNotContain("北京市", Regex.Match(modify, "id=\"LblChargeMsg2\">([^<]*)<").Groups[1].Value);
+        }
+
+        [Fact]
+        public void AProducerIsAddedOnce_AndATrademarkModifiedKeepsItsType()
+        {
+            CookieContainer cookies = Admin();
+            Assert.Contains("添加厂商成功！", m_Site.PostForm("/Admin/Shop/ProducerAdd.aspx", cookies, "TxtProducerName", "丙厂", "BtnSubmit", "保存").Body);
+            Assert.Contains("数据库中已经存在此厂商！", m_Site.PostForm("/Admin/Shop/ProducerAdd.aspx", cookies, "TxtProducerName", "丙厂", "BtnSubmit", "保存").Body);
+
+            const string path = "/Admin/Shop/TrademarkModify.aspx?TrademarkId=1";
+            Assert.Contains("修改品牌成功！", m_Site.PostForm(path, cookies, "TxtTrademarkName", "新月牌", "BtnSubmit", "保存").Body);
+            string page = m_Site.Send(path, cookies).Body;
+            Assert.Contains("value=\"新月牌\"", page);
+            Assert.Contains("value=\"2\" checked=\"checked\"", page);
+        }
+
         public sealed class Site : SiteFixture
         {
-            public Site()
+            /// <summary>With a Config folder of its own, which the settings pages write.</summary>
+            public Site() : base("Config", null)
             {
                 Execute("INSERT INTO PE_Present (PresentID, PresentName, PresentNum, PresentType, Price, Price_Market, Stocks, InputTime) VALUES (1, @Value, 'JB-01', 0, 5, 8, 3, '2024-01-01')", "旧杯");
                 Execute("INSERT INTO PE_PresentProject (ProjectName, BeginDate, EndDate, MinMoney, MaxMoney, PresentContent, PresentID, Disabled) "
                     + "VALUES (@Value, '2024-01-01', '2099-01-01', 100, 1000, '1', '1', 0)", "满百送杯");
+                Execute("INSERT INTO PE_Trademark (TrademarkType, ProducerID, TrademarkName, Passed, OnTop, IsElite, Hits) VALUES (2, 0, @Value, 0, 0, 0, 0)", "月牌");
+            }
+
+            public string Folder
+            {
+                get { return Root; }
             }
         }
     }

@@ -108,6 +108,7 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Shop
                 item.Value = "0";
                 item.Text  = "";
                 DropProducerId.Items.Insert(0, item);
+                Choiceset.DropDownListDataBind("PE_Trademark", "TrademarkType", RadlTrademarkType);
 
                 TrademarkInfo modelTrademark = Trademark.GetTrademarkById(trademarkId); //根据品牌ID获取品牌设置
 
