@@ -109,6 +109,19 @@ namespace DradeZo.Tests
         }
 
         [Fact]
+        public void APresentProjectWhoseMoneyRangeOverlapsAnotherIsRefused_AndOneExchangingAPresentListsIt()
+        {
+            CookieContainer cookies = Admin();
+            const string path = "/Admin/Shop/PresentProject.aspx?Action=Add";
+            Assert.Contains("已经存在此价格区间的促销方案", m_Site.PostForm(path, cookies, "TxtProjectName", "满五百赠分", "TxtMinMoney", "500", "TxtMaxMoney", "2000",
+                "ChkPresentContent1", null, "ChkPresentContent3", "on", "TxtPresentExp", "10", "BtnSubmit", "保存").Body);
+            Assert.Equal("/Admin/Shop/PresentProjectManage.aspx", m_Site.PostForm(path, cookies, "TxtProjectName", "满千换购", "TxtMinMoney", "1000", "TxtMaxMoney", "2000",
+                "HdnPresent", "1", "BtnSubmit", "保存").Location);
+            Assert.Contains("满千换购", m_Site.Send("/Admin/Shop/PresentProjectManage.aspx", cookies).Body);
+            Assert.Contains("<option value=\"1\">旧杯</option>", m_Site.Send("/Admin/Shop/PresentProject.aspx?Action=Modify&ProjectId=2", cookies).Body);
+        }
+
+        [Fact]
         public void TheShopSettingsAreSavedIntoItsConfigAndReadBack_AndAnEmptyProductLimitIsRefused()
         {
             CookieContainer cookies = Admin();

@@ -1,4 +1,4 @@
-<%@ Page Language="C#" AutoEventWireup="true" Inherits="DradeZo.SiteFactory.WebSite.Admin.Shop.PresentProject" %>
+<%@ Page Language="C#" AutoEventWireup="true" Inherits="DradeZo.SiteFactory.WebSite.Admin.Shop.PresentProjectUI" %>
 <!DOCTYPE html>
 <html>
 <head runat="server">
@@ -20,7 +20,17 @@
             <asp:CompareValidator ID="CompareValidator2" runat="server" ControlToValidate="TxtMaxMoney" ControlToCompare="TxtMinMoney" Type="Double" Operator="GreaterThanEqual" Display="Dynamic" ErrorMessage="订单金额上限不能小于下限！" EnableClientScript="false" />
             <asp:Label ID="LblMsg1" runat="server" /></p>
         <p><asp:CheckBox ID="ChkPresentContent1" runat="server" Text="换购" />：换购价 <asp:TextBox ID="TxtPrice" runat="server" /> 元，换购商品
-            <asp:ListBox ID="LstPresent" runat="server" DataTextField="PresentName" DataValueField="PresentId" /><asp:HiddenField ID="HdnPresent" runat="server" /></p>
+            <asp:ListBox ID="LstPresent" runat="server" DataTextField="PresentName" DataValueField="PresentId" /><asp:HiddenField ID="HdnPresent" runat="server" />
+            <input type="button" value="选择促销商品" onclick="window.open('PresentList.aspx?ReturnFunction=AddPresent', 'PresentList', 'width=640,height=480')" /></p>
+        <script type="text/javascript">
+            // 促销商品选择页（PresentList.aspx）选中的商品加入换购商品
+            function AddPresent(name, id) {
+                var hdn = document.getElementById('HdnPresent');
+                if ((',' + hdn.value + ',').indexOf(',' + id + ',') >= 0) return;
+                hdn.value += (hdn.value ? ',' : '') + id;
+                document.getElementById('LstPresent').options.add(new Option(name, id));
+            }
+        </script>
         <p><asp:CheckBox ID="ChkPresentContent2" runat="server" Text="返还现金券" />：<asp:TextBox ID="TxtCash" runat="server" /> 元</p>
         <p><asp:CheckBox ID="ChkPresentContent3" runat="server" Text="赠送积分" />：<asp:TextBox ID="TxtPresentExp" runat="server" /> 分</p>
         <p><asp:CheckBox ID="ChkPresentContent4" runat="server" Text="赠送点券" />：<asp:TextBox ID="TxtPresentPoint" runat="server" /> <%= PointUnit %><%= PointName %></p>
