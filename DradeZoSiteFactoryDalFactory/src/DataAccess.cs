@@ -1194,6 +1194,14 @@ namespace DradeZo.SiteFactory.DalFactory
             return new SqlServerDal.CommonModel.ModelDal();
         }
 
+        /// <summary>
+        /// 生成模型模板数据层的实例化对象
+        /// </summary>
+        public static IModelTemplate CreateModelTemplate()
+        {
+            return new SqlServerDal.CommonModel.ModelTemplate();
+        }
+
         #endregion
 
         #region WorkFlow

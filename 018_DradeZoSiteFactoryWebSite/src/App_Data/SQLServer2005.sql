@@ -2756,3 +2756,12 @@ GO
 INSERT INTO [PE_Nodes] ([NodeID], [NodeName], [NodeType], [NodeDir], [ParentID], [ParentPath], [ParentDir], [Depth], [RootID], [ArrChildID], [OrderID], [DefaultTemplateFile])
 VALUES (-2, N'网站首页', 0, N'', 0, N'0', N'/', 0, -2, N'-2', 0, N'/首页.html')
 GO
+
+-- 商城（商品的其余部分）：模型模板，添加商品模型时可选的底本（ModelType 为模型类型）。
+CREATE TABLE [dbo].[PE_ModelTemplates] (
+    [TemplateID] [int] NOT NULL,
+    [TemplateName] [nvarchar](50) NULL,
+    [ModelType] [int] NOT NULL,
+    CONSTRAINT [PK_PE_ModelTemplates] PRIMARY KEY ([TemplateID])
+)
+GO
