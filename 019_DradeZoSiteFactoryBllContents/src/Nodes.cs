@@ -62,6 +62,19 @@ namespace DradeZo.SiteFactory.Bll.Contents
         }
 
         /// <summary>
+        /// 所有栏目，前面是表示所有栏目的一行（NodeId -1，名称“所有栏目”），供权限设置的栏目列表用
+        /// </summary>
+        public static IList<NodeInfo> GetNodesListWithAll()
+        {
+            var all = new NodeInfo();
+            all.NodeId = -1;
+            all.NodeName = "所有栏目";
+            var list = new List<NodeInfo> { all };
+            list.AddRange(GetNodesList());
+            return list;
+        }
+
+        /// <summary>
         /// 父栏目下的子栏目
         /// </summary>
         public static IList<NodeInfo> GetNodesListByParentId(int parentId)

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using DradeZo.SiteFactory.DalFactory;
+using DradeZo.SiteFactory.Enumerations;
 using DradeZo.SiteFactory.IDal.Contents;
 using DradeZo.SiteFactory.Model.Contents;
 
@@ -37,6 +38,53 @@ namespace DradeZo.SiteFactory.Bll.Contents
         public static IList<SpecialInfo> GetSpecialList()
         {
             return dal.GetSpecialList();
+        }
+
+        /// <summary>
+        /// 专题树：先是所有专题（Id -1），然后每个专题类别后跟它的专题
+        /// </summary>
+        public static IList<SpecialTree> GetSpecialTree()
+        {
+            List<SpecialTree> tree = new List<SpecialTree>();
+            SpecialTree all = new SpecialTree();
+            all.Id = -1;
+            all.Name = "所有专题";
+            tree.Add(all);
+            IList<SpecialInfo> specials = dal.GetSpecialList();
+            for (int i = 0; i < specials.Count; i++)
+            {
+                if (i == 0 || specials[i - 1].SpecialCategoryId != specials[i].SpecialCategoryId)
+                {
+                    SpecialTree category = new SpecialTree();
+                    category.Id = specials[i].SpecialCategoryId;
+                    category.Name = dal.GetSpecialCategoryInfoById(specials[i].SpecialCategoryId).SpecialCategoryName;
+                    category.IsSpecialCategory = true;
+                    tree.Add(category);
+                }
+                SpecialTree special = new SpecialTree();
+                special.Id = specials[i].SpecialId;
+                special.Name = specials[i].SpecialName;
+                bool isLast = i == specials.Count - 1 || specials[i + 1].SpecialCategoryId != specials[i].SpecialCategoryId;
+                special.TreeLineType = isLast ? TreeLineType.Last : TreeLineType.Middle;
+                tree.Add(special);
+            }
+            return tree;
+        }
+
+        /// <summary>
+        /// 专题树中一行的树形线条（专题缩进一级）
+        /// </summary>
+        public static string TreeLine(TreeLineType treeLineType)
+        {
+            switch (treeLineType)
+            {
+                case TreeLineType.Middle:
+                    return "&nbsp;&nbsp;&nbsp;├";
+                case TreeLineType.Last:
+                    return "&nbsp;&nbsp;&nbsp;└";
+                default:
+                    return string.Empty;
+            }
         }
 
         /// <summary>

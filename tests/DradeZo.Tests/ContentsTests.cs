@@ -161,8 +161,8 @@ namespace DradeZo.Tests
             {
                 Execute("INSERT INTO PE_Users (UserID, GroupID, UserName, UserPassword, LastPassword, Email) VALUES (1, 1, 'alice', '5ebe2294ecd0e0f08eab7690d2a6ee69', 'pw', 'alice@example.com')");
                 Execute("INSERT INTO PE_Users (UserID, GroupID, UserName, UserPassword, LastPassword) VALUES (2, 2, 'bob', '5ebe2294ecd0e0f08eab7690d2a6ee69', 'pw')");
-                Execute("INSERT INTO PE_RoleNodePermissions (RoleID, IdType, NodeID, OperateCode) VALUES (1, 1, 1, 'PublicInfo')");
-                Execute("INSERT INTO PE_RoleNodePermissions (RoleID, IdType, NodeID, OperateCode) VALUES (2, 1, 1, 'PublicInfo')");
+                Execute("INSERT INTO PE_RoleNodePermissions (RoleID, IdType, NodeID, OperateCode) VALUES (1, 1, 1, N'微会员_发布信息')");
+                Execute("INSERT INTO PE_RoleNodePermissions (RoleID, IdType, NodeID, OperateCode) VALUES (2, 1, 1, N'微会员_发布信息')");
                 Execute("INSERT INTO PE_Source (Type, Name, Passed) VALUES ('', @Value, 1)", "新华社");
                 Execute("INSERT INTO PE_Comment (CommentID, GeneralID, CommentTitle, Content, UpdateDateTime, UserID, UserName) VALUES (1, 100, '评论', '写得好', GETDATE(), 1, 'alice')");
             }

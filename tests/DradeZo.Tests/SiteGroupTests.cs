@@ -156,7 +156,7 @@ namespace DradeZo.Tests
                 File.Delete(Path.Combine(config, "ShareData.config"));
                 File.WriteAllText(Path.Combine(config, "ShareData.config"), ShareDataConfig);
                 Execute("INSERT INTO PE_Users (UserID, GroupID, UserName, UserPassword, LastPassword, Email) VALUES (1, 1, 'alice', '5ebe2294ecd0e0f08eab7690d2a6ee69', 'pw', 'alice@example.com')");
-                Execute("INSERT INTO PE_RoleNodePermissions (RoleID, IdType, NodeID, OperateCode) VALUES (1, 1, 1, 'PublicInfo')");
+                Execute("INSERT INTO PE_RoleNodePermissions (RoleID, IdType, NodeID, OperateCode) VALUES (1, 1, 1, N'微会员_发布信息')");
                 string hub = Path.Combine(top, "stubs", "SiteGroupHub");
                 Run("bash", "\"" + Path.Combine(top, "stubs", "Xsp", "build-xsp4.sh") + "\" \"" + Path.Combine(hub, "bin") + "\"");
                 Directory.CreateDirectory(m_HubRoot);

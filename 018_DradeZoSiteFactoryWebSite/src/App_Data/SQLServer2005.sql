@@ -117,6 +117,27 @@ CREATE TABLE [dbo].[PE_RoleNodePermissions] (
 )
 GO
 
+-- 字段权限：RoleID 按 IdType 为会员（0）或会员组（1）的ID，可以操作模型 ModelID 的字段 FieldName。
+CREATE TABLE [dbo].[PE_RoleFieldPermissions] (
+    [RoleID] [int] NOT NULL,
+    [IdType] [int] NOT NULL,
+    [ModelID] [int] NOT NULL,
+    [FieldName] [nvarchar](50) NOT NULL,
+    [OperateCode] [nvarchar](100) NOT NULL,
+    CONSTRAINT [PK_PE_RoleFieldPermissions] PRIMARY KEY ([RoleID], [IdType], [ModelID], [FieldName], [OperateCode])
+)
+GO
+
+-- 专题权限：RoleID 按 IdType 为会员（0）、会员组（1）或管理员角色（2）的ID；SpecialID -1 为所有专题。
+CREATE TABLE [dbo].[PE_RoleSpecialPermissions] (
+    [RoleID] [int] NOT NULL,
+    [IdType] [int] NOT NULL,
+    [SpecialID] [int] NOT NULL,
+    [OperateCode] [nvarchar](100) NOT NULL,
+    CONSTRAINT [PK_PE_RoleSpecialPermissions] PRIMARY KEY ([RoleID], [IdType], [SpecialID], [OperateCode])
+)
+GO
+
 -- 会员组：GroupType 为会员组类型（GroupType 枚举：0 注册会员组，1 代理商组，2 系统组），
 -- GroupSetting 为会员组的权限设置（UserPurviewInfo 的 XML 序列化）。
 CREATE TABLE [dbo].[PE_UserGroups] (

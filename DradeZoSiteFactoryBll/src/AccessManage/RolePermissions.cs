@@ -1,10 +1,14 @@
+using System.Collections.Generic;
 using DradeZo.Framework.Common;
 using DradeZo.Framework.Components;
 using DradeZo.Framework.Components.Enumerations;
 using DradeZo.SiteFactory.DalFactory;
 using DradeZo.SiteFactory.Enumerations;
+using DradeZo.SiteFactory.Bll.UserManage;
 using DradeZo.SiteFactory.IDal.AccessManage;
+using DradeZo.SiteFactory.Model.AccessManage;
 using DradeZo.SiteFactory.Model.Contents;
+using DradeZo.SiteFactory.Model.UserManage;
 
 namespace DradeZo.SiteFactory.Bll.AccessManage
 {
@@ -82,6 +86,40 @@ namespace DradeZo.SiteFactory.Bll.AccessManage
                 nodeIds = nodeIds + "," + nodeInfo.ParentPath;
             }
             return StringHelper.FoundCharInArr(roleNodeIds, nodeIds);
+        }
+
+        /// <summary>
+        /// 此管理员是否有此操作权限（超级管理员有所有权限）
+        /// </summary>
+        public static bool AccessCheck(OperateCode operateCode, string adminName)
+        {
+            string roles = GetRolesByAdminName(adminName);
+            return StringHelper.FoundCharInArr(roles, "0") || dal.AccessCheck(roles, operateCode.ToString());
+        }
+
+        /// <summary>
+        /// 此管理员的各角色在各栏目的栏目权限
+        /// </summary>
+        public static IList<RoleNodePermissionsInfo> GetAllNodePermissionsByAdminName(string adminName)
+        {
+            return dal.GetNodePermissions(GetRolesByAdminName(adminName), -2, RoleIdType);
+        }
+
+        /// <summary>
+        /// 此管理员的各角色在各专题的专题权限
+        /// </summary>
+        public static IList<RoleSpecialPermissionsInfo> GetSpecialPermssionByAdminName(string adminName)
+        {
+            return dal.GetSpecialPermissions(GetRolesByAdminName(adminName), -2, RoleIdType);
+        }
+
+        /// <summary>
+        /// 管理员所属角色的ID，以逗号分隔
+        /// </summary>
+        private static string GetRolesByAdminName(string adminName)
+        {
+            AdministratorInfo adminInfo = Administrators.GetAdministratorByAdminName(adminName);
+            return adminInfo.IsNull ? string.Empty : RoleMembers.GetRoleIdListByAdminId(adminInfo.AdminId);
         }
     }
 }

@@ -1,9 +1,11 @@
 using System;
+using System.Collections.Generic;
 using DradeZo.Framework.Common;
 using DradeZo.Framework.Components;
 using DradeZo.SiteFactory.DalFactory;
 using DradeZo.SiteFactory.Enumerations;
 using DradeZo.SiteFactory.IDal.AccessManage;
+using DradeZo.SiteFactory.Model.AccessManage;
 using DradeZo.SiteFactory.Model.UserManage;
 
 namespace DradeZo.SiteFactory.Bll.AccessManage
@@ -77,6 +79,62 @@ namespace DradeZo.SiteFactory.Bll.AccessManage
         public static bool DeleteNodePermissions(int roleId, OperateCode operateCode, int idType)
         {
             return dal.DeleteNodePermissions(roleId, operateCode.ToString(), idType);
+        }
+
+        /// <summary>
+        /// 会员或会员组在此栏目（nodeId 为 -2 时为所有栏目）的栏目权限
+        /// </summary>
+        public static IList<RoleNodePermissionsInfo> GetNodePermissionsById(int roleId, int nodeId, int idType)
+        {
+            return dal.GetNodePermissions(roleId.ToString(), nodeId, idType);
+        }
+
+        /// <summary>
+        /// 会员或会员组的字段权限
+        /// </summary>
+        public static IList<RoleFieldPermissionsInfo> GetFieldPermissionsByGroupId(int roleId, int idType)
+        {
+            return dal.GetFieldPermissions(roleId, idType);
+        }
+
+        /// <summary>
+        /// 为会员或会员组添加字段权限，modelIds 与 fieldNames 以逗号分隔且一一对应
+        /// </summary>
+        public static bool AddFieldPermissions(int roleId, string modelIds, string fieldNames, OperateCode operateCode, int idType)
+        {
+            return dal.AddFieldPermissions(roleId, modelIds, fieldNames, operateCode.ToString(), idType);
+        }
+
+        /// <summary>
+        /// 删除会员或会员组的全部字段权限
+        /// </summary>
+        public static bool DeleteFieldPermissions(int roleId, int idType)
+        {
+            return dal.DeleteFieldPermissions(roleId, idType);
+        }
+
+        /// <summary>
+        /// 此专题（-1 为所有专题）给会员或会员组（按 idType）的专题权限
+        /// </summary>
+        public static IList<RoleSpecialPermissionsInfo> GetSpecialPermissionsBySpecialId(int specialId, int idType)
+        {
+            return dal.GetSpecialPermissions(null, specialId, idType);
+        }
+
+        /// <summary>
+        /// 为会员或会员组添加以逗号分隔的各专题的操作权限
+        /// </summary>
+        public static bool AddSpecialPermissions(int roleId, OperateCode operateCode, string specialIds, int idType)
+        {
+            return dal.AddSpecialPermissions(roleId, operateCode.ToString(), specialIds, idType);
+        }
+
+        /// <summary>
+        /// 删除会员或会员组的全部专题权限
+        /// </summary>
+        public static bool DeleteSpecialPermissions(int roleId, int idType)
+        {
+            return dal.DeleteSpecialPermissions(roleId, idType);
         }
     }
 }

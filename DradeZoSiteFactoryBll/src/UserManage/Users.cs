@@ -52,7 +52,12 @@ namespace DradeZo.SiteFactory.Bll.UserManage
         /// </summary>
         public static UserInfo GetUserById(int userId)
         {
-            return dal.GetUserById(userId);
+            UserInfo userInfo = dal.GetUserById(userId);
+            if (!userInfo.IsNull)
+            {
+                userInfo.GroupName = UserGroups.GetUserGroupById(userInfo.GroupId).GroupName;
+            }
+            return userInfo;
         }
 
         /// <summary>

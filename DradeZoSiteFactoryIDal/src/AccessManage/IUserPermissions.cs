@@ -1,3 +1,6 @@
+using System.Collections.Generic;
+using DradeZo.SiteFactory.Model.AccessManage;
+
 namespace DradeZo.SiteFactory.IDal.AccessManage
 {
     /// <summary>
@@ -25,5 +28,40 @@ namespace DradeZo.SiteFactory.IDal.AccessManage
         /// 删除角色（或会员组、会员）在各栏目的此操作权限
         /// </summary>
         bool DeleteNodePermissions(int roleId, string operateCode, int idType);
+
+        /// <summary>
+        /// 以逗号分隔的 ID（为 null 时不限）在此栏目（nodeId 为 -2 时不限）的栏目权限
+        /// </summary>
+        IList<RoleNodePermissionsInfo> GetNodePermissions(string roleIds, int nodeId, int idType);
+
+        /// <summary>
+        /// 会员或会员组的字段权限
+        /// </summary>
+        IList<RoleFieldPermissionsInfo> GetFieldPermissions(int roleId, int idType);
+
+        /// <summary>
+        /// 添加字段权限，modelIds 与 fieldNames 以逗号分隔且一一对应
+        /// </summary>
+        bool AddFieldPermissions(int roleId, string modelIds, string fieldNames, string operateCode, int idType);
+
+        /// <summary>
+        /// 删除会员或会员组的全部字段权限
+        /// </summary>
+        bool DeleteFieldPermissions(int roleId, int idType);
+
+        /// <summary>
+        /// 以逗号分隔的 ID（为 null 时不限）在此专题（specialId 为 -2 时不限）的专题权限
+        /// </summary>
+        IList<RoleSpecialPermissionsInfo> GetSpecialPermissions(string roleIds, int specialId, int idType);
+
+        /// <summary>
+        /// 为以逗号分隔的各专题添加此操作权限
+        /// </summary>
+        bool AddSpecialPermissions(int roleId, string operateCode, string specialIds, int idType);
+
+        /// <summary>
+        /// 删除全部专题权限
+        /// </summary>
+        bool DeleteSpecialPermissions(int roleId, int idType);
     }
 }

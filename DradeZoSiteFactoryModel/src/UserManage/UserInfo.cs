@@ -54,6 +54,16 @@ namespace DradeZo.SiteFactory.Model.UserManage
             set { m_GroupId = value; }
         }
 
+        private string m_GroupName;
+        /// <summary>
+        /// 会员组名称（Users.GetUserById 取得）
+        /// </summary>
+        public string GroupName
+        {
+            get { return m_GroupName; }
+            set { m_GroupName = value; }
+        }
+
         private string m_UserName;
         /// <summary>
         /// 会员名

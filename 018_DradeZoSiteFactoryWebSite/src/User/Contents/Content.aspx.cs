@@ -76,9 +76,9 @@ namespace DradeZo.SiteFactory.WebSite.User.Contents
             m_User = Users.GetUsersByUserName(PEContext.Current.User.UserName);
             m_NodeInput = Nodes.CheckNodePermission(m_NodeId);
             m_ManageSelfPublicInfo =
-                UserPermissions.AccessCheck(OperateCode.ManageSelfPublicInfo, m_NodeId);
+                UserPermissions.AccessCheck(OperateCode.微会员_管理自身信息, m_NodeId);
             m_NoNeedCheck =
-                Nodes.IsNodePurview(m_NodeId, OperateCode.PublicInfoNoNeedCheck);
+                Nodes.IsNodePurview(m_NodeId, OperateCode.微会员_无需审核);
             if (!m_NodeInput)
             {
                 DynamicPage.WriteUserErrMsg(DynamicPageResources.User_Content_ErrNodeMsg,
@@ -98,7 +98,7 @@ namespace DradeZo.SiteFactory.WebSite.User.Contents
             }
             else
             {
-				if (!UserPermissions.AccessCheck(OperateCode.PublicInfo, m_NodeId))
+				if (!UserPermissions.AccessCheck(OperateCode.微会员_发布信息, m_NodeId))
                 {
                     DynamicPage.WriteUserErrMsg(DynamicPageResources.User_Content_NavContent_ErrNodePurview,
                         AppendUrl("ContentManage.aspx"));

@@ -1,0 +1,105 @@
+using System.Net;
+using Xunit;
+
+namespace DradeZo.Tests
+{
+    /// <summary>
+    /// Members' permissions set by the administrator: a group's publish and front (browse) rights in the nodes, its own
+    /// rights and field rights, a member's rights of their own, and an administrator's rights overview.
+    /// </summary>
+    public class PermissionsTests : IClassFixture<PermissionsTests.Site>
+    {
+        readonly Site m_Site;
+        readonly CookieContainer m_Admin = new CookieContainer();
+
+        public PermissionsTests(Site site)
+        {
+            m_Site = site;
+            m_Site.SignIn(m_Admin, "admin", "secret", "/");
+        }
+
+        /// <summary>Posts the page back as ContentsTests.Form does; a given field replaces the page's field of that name.</summary>
+        SiteFixture.Reply Post(string path, params string[] fields)
+        {
+            return PostOn(m_Site.Send(path, m_Admin).Body, path, fields);
+        }
+
+        SiteFixture.Reply PostOn(string page, string path, params string[] fields)
+        {
+            var values = new System.Collections.Generic.List<string>(ContentsTests.Form(page, fields).Split('&'));
+            for (int i = values.Count - 1; i >= 0; i--)
+            {
+                string name = values[i].Substring(0, values[i].IndexOf('=') + 1);
+                if (values.FindLastIndex(v => v.StartsWith(name)) != i)
+                {
+                    values.RemoveAt(i);
+                }
+            }
+            return m_Site.Send(path, m_Admin, string.Join("&", values));
+        }
+
+        [Fact]
+        public void AGroupsPublishRightInANodeLetsItsMembersAddContentThere()
+        {
+            var carol = new CookieContainer();
+            m_Site.SignInMember(carol, "carol", "secret");
+            const string add = "/User/Contents/Content.aspx?Action=Add&ModelID=1&NodeID=1";
+            Assert.Contains("节点权限", m_Site.Send(add, carol).Body);
+            Post("/Admin/User/PublishPermissions.aspx?Id=2&IdType=1", "ctl03$ChkNodeInput", "on", "BtnSubmit", "保存设置");
+            Assert.Contains("添加内容", m_Site.Send(add, carol).Body);
+        }
+
+        [Fact]
+        public void AGroupsFieldRightsAndAMembersOwnAreKeptApart_AndTheMemberInheritsAgain()
+        {
+            Assert.Contains("会员组权限成功！", Post("/Admin/User/UserGroupPermissions.aspx?GroupID=2&TypeId=1",
+                "RptModelList2$ctl00$RptFieldList$ctl01$ChkFieldPurview", "on", "UserIndividuation$TxtFileUploadSize", "500", "BtnSubmit", "保存设置").Body);
+            Assert.Equal(1, m_Site.Scalar("SELECT COUNT(*) FROM PE_RoleFieldPermissions WHERE RoleID = 2 AND IdType = 1 AND FieldName = @Value", "Author"));
+            Assert.Equal(1, m_Site.Scalar("SELECT COUNT(*) FROM PE_UserGroups WHERE GroupID = 2 AND GroupSetting LIKE @Value", "%<UploadSize>500</UploadSize>%"));
+
+            const string modify = "/Admin/User/ModifyPurview.aspx?UserID=2&TypeId=0";
+            string page = Post(modify, "__EVENTTARGET", "RadlIsInheritGroupRole$1", "RadlIsInheritGroupRole", "False").Body;
+            Assert.Contains("修改会员权限成功！", PostOn(page, modify, "RptModelList2$ctl00$RptFieldList$ctl03$ChkFieldPurview", "on", "BtnSubmit", "保存设置").Body);
+            Assert.Equal(1, m_Site.Scalar("SELECT COUNT(*) FROM PE_RoleFieldPermissions WHERE RoleID = 2 AND IdType = 0 AND FieldName = @Value", "Keyword"));
+            Assert.Equal(1, m_Site.Scalar("SELECT COUNT(*) FROM PE_RoleFieldPermissions WHERE RoleID = 2 AND IdType = 1 AND FieldName = @Value", "Author"));
+            Assert.Equal(0, m_Site.Scalar("SELECT COUNT(*) FROM PE_Users WHERE UserName = @Value AND IsInheritGroupRole = 1", "carol"));
+
+            Assert.Contains("修改会员权限成功！", Post(modify, "RadlIsInheritGroupRole", "True", "BtnSubmit", "保存设置").Body);
+            Assert.Equal(1, m_Site.Scalar("SELECT COUNT(*) FROM PE_Users WHERE UserName = @Value AND IsInheritGroupRole = 1", "carol"));
+        }
+
+        [Fact]
+        public void AGroupMayBrowseAMembersOnlyNode_AnOpenNodeIsAlwaysBrowsed()
+        {
+            Post("/Admin/User/UserFrontPermissions.aspx?Id=1&IdType=1", "ctl03$ChkNodeSkim", "on", "BtnSubmit", "保存设置");
+            Assert.Equal(1, m_Site.Scalar("SELECT COUNT(*) FROM PE_RoleNodePermissions WHERE RoleID = 1 AND IdType = 1 AND NodeID = 1 AND OperateCode = @Value", "浏览栏目"));
+            Assert.Equal(0, m_Site.Scalar("SELECT COUNT(*) FROM PE_RoleNodePermissions WHERE RoleID = 1 AND IdType = 1 AND NodeID = 1 AND OperateCode = @Value", "栏目预览"));
+            Assert.Contains("checked=\"checked\"", System.Text.RegularExpressions.Regex.Match(m_Site.Send("/Admin/User/UserFrontPermissions.aspx?Id=1&IdType=1", m_Admin).Body, "<input[^>]*ctl04\\$ChkNodePreview[^>]*>").Value);
+        }
+
+        [Fact]
+        public void TheRightsOverviewListsAnAdministratorsMenus_ASuperAdministratorHasAll()
+        {
+            Assert.Contains("超级管理员拥有所有权限", m_Site.Send("/Admin/User/ShowPayPassword.aspx?AdminName=admin", m_Admin).Body);
+            string editor = m_Site.Send("/Admin/User/ShowPayPassword.aspx?AdminName=editor", m_Admin).Body;
+            Assert.Contains("_links_PointLog", editor);
+            Assert.DoesNotContain("超级管理员拥有所有权限", editor);
+        }
+
+        /// <summary>
+        /// The site with member carol (password secret) in group 2, node 1 open to members only, and the administrator
+        /// editor of role 2, which may manage the members' logs.
+        /// </summary>
+        public sealed class Site : SiteFixture
+        {
+            public Site()
+            {
+                Execute("INSERT INTO PE_Users (UserID, GroupID, UserName, UserPassword, LastPassword, IsInheritGroupRole) VALUES (2, 2, 'carol', '5ebe2294ecd0e0f08eab7690d2a6ee69', 'pw', 1)");
+                Execute("INSERT INTO PE_Admin (AdminID, AdminName, AdminPassword, UserName) VALUES (3, 'editor', 'x', 'editor')");
+                Execute("INSERT INTO PE_RoleMembers (RoleID, AdminID) VALUES (2, 3)");
+                Execute("INSERT INTO PE_RolePermissions (RoleID, OperateCode) VALUES (2, 'MemberManageOperateCode')");
+                Execute("UPDATE PE_Nodes SET PurviewType = 2 WHERE NodeID = 1");
+            }
+        }
+    }
+}
