@@ -415,6 +415,31 @@ namespace DradeZo.SiteFactory.DalFactory
             return new SqlServerDal.Accessories.Source();
         }
 
+        public static IBank CreateBank()
+        {
+            return new SqlServerDal.Accessories.Bank();
+        }
+
+        public static IBankrollItem CreateBankrollItem()
+        {
+            return new SqlServerDal.Accessories.BankrollItem();
+        }
+
+        public static ICards CreateCards()
+        {
+            return new SqlServerDal.Accessories.Cards();
+        }
+
+        public static IFavorite CreateFavorite()
+        {
+            return new SqlServerDal.Accessories.Favorite();
+        }
+
+        public static IPaymentLog CreatePaymentLog()
+        {
+            return new SqlServerDal.Accessories.PaymentLog();
+        }
+
         /// <summary>
         /// 生成字符过滤数据层的实例化对象
         /// </summary>
@@ -1004,6 +1029,22 @@ namespace DradeZo.SiteFactory.DalFactory
             return new SqlServerDal.Shop.OrderItem();
         }
 
+        /// <summary>
+        /// 生成优惠券规则数据层的实例化对象
+        /// </summary>
+        public static ICoupon CreateCoupon()
+        {
+            return new SqlServerDal.Shop.Coupon();
+        }
+
+        /// <summary>
+        /// 生成优惠券数据层的实例化对象
+        /// </summary>
+        public static ICouponItem CreateCouponItem()
+        {
+            return new SqlServerDal.Shop.CouponItem();
+        }
+
         #endregion
 
         #region Templates
@@ -1200,6 +1241,34 @@ namespace DradeZo.SiteFactory.DalFactory
         public static IWorkManage CreateWorkManage()
         {
             return new SqlServerDal.Work.WorkManage();
+        }
+
+        #endregion
+
+        #region Orders
+
+        /// <summary>
+        /// 生成订单数据层的实例化对象
+        /// </summary>
+        public static IOrder CreateOrder()
+        {
+            return new SqlServerDal.Shop.Order();
+        }
+
+        /// <summary>
+        /// 生成订单操作历史数据层的实例化对象
+        /// </summary>
+        public static IOrderHistory CreateOrderHistory()
+        {
+            return new SqlServerDal.Shop.OrderHistory();
+        }
+
+        /// <summary>
+        /// 生成收货地址数据层的实例化对象
+        /// </summary>
+        public static IAddress CreateAddress()
+        {
+            return new SqlServerDal.Crm.Address();
         }
 
         #endregion

@@ -1,4 +1,5 @@
 using System.Net;
+using System.Text.RegularExpressions;
 using Xunit;
 
 namespace DradeZo.Tests
@@ -24,6 +25,13 @@ namespace DradeZo.Tests
             return PostOn(m_Site.Send(path, m_Admin).Body, path, fields);
         }
 
+        /// <summary>The name of a control in the grid row of the node (its first cell is the node's ID).</summary>
+        static string NodeRowField(string page, int nodeId, string control)
+        {
+            return Regex.Match(page, "<td>" + nodeId + "</td>((?!</tr>).)*?name=\"([^\"]*\\$" + control + ")\"",
+                RegexOptions.Singleline).Groups[2].Value;
+        }
+
         SiteFixture.Reply PostOn(string page, string path, params string[] fields)
         {
             var values = new System.Collections.Generic.List<string>(ContentsTests.Form(page, fields).Split('&'));
@@ -45,7 +53,9 @@ namespace DradeZo.Tests
             m_Site.SignInMember(carol, "carol", "secret");
             const string add = "/User/Contents/Content.aspx?Action=Add&ModelID=1&NodeID=1";
             Assert.Contains("节点权限", m_Site.Send(add, carol).Body);
-            Post("/Admin/User/PublishPermissions.aspx?Id=2&IdType=1", "ctl03$ChkNodeInput", "on", "BtnSubmit", "保存设置");
+            const string publish = "/Admin/User/PublishPermissions.aspx?Id=2&IdType=1";
+            string page = m_Site.Send(publish, m_Admin).Body;
+            PostOn(page, publish, NodeRowField(page, 1, "ChkNodeInput"), "on", "BtnSubmit", "保存设置");
             Assert.Contains("添加内容", m_Site.Send(add, carol).Body);
         }
 
@@ -71,10 +81,13 @@ namespace DradeZo.Tests
         [Fact]
         public void AGroupMayBrowseAMembersOnlyNode_AnOpenNodeIsAlwaysBrowsed()
         {
-            Post("/Admin/User/UserFrontPermissions.aspx?Id=1&IdType=1", "ctl03$ChkNodeSkim", "on", "BtnSubmit", "保存设置");
+            const string front = "/Admin/User/UserFrontPermissions.aspx?Id=1&IdType=1";
+            string page = m_Site.Send(front, m_Admin).Body;
+            PostOn(page, front, NodeRowField(page, 1, "ChkNodeSkim"), "on", "BtnSubmit", "保存设置");
             Assert.Equal(1, m_Site.Scalar("SELECT COUNT(*) FROM PE_RoleNodePermissions WHERE RoleID = 1 AND IdType = 1 AND NodeID = 1 AND OperateCode = @Value", "浏览栏目"));
             Assert.Equal(0, m_Site.Scalar("SELECT COUNT(*) FROM PE_RoleNodePermissions WHERE RoleID = 1 AND IdType = 1 AND NodeID = 1 AND OperateCode = @Value", "栏目预览"));
-            Assert.Contains("checked=\"checked\"", System.Text.RegularExpressions.Regex.Match(m_Site.Send("/Admin/User/UserFrontPermissions.aspx?Id=1&IdType=1", m_Admin).Body, "<input[^>]*ctl04\\$ChkNodePreview[^>]*>").Value);
+            page = m_Site.Send(front, m_Admin).Body;
+            Assert.Contains("checked=\"checked\"", Regex.Match(page, "<input[^>]*" + Regex.Escape(NodeRowField(page, 2, "ChkNodePreview")) + "[^>]*>").Value);
         }
 
         [Fact]

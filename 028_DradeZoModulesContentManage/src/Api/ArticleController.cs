@@ -2,9 +2,7 @@ using HtmlAgilityPack;
 using Microsoft.AspNetCore.Mvc;
 using Microsoft.Extensions.Logging;
 using Newtonsoft.Json;
-using DradeZo.Foundation.Contract;
 using DradeZo.Foundation.Down;
-using DradeZo.Foundation.Drawing;
 using DradeZo.Foundation.Logging;
 using DradeZo.Foundation.Mvc;
 using DradeZo.Foundation.Power;
@@ -15,24 +13,16 @@ using DradeZo.Foundation.Utilities;
 using DradeZo.Foundation.Web;
 using DradeZo.Infrastructure.FulltextSearch.IndexManage;
 using DradeZo.Modules.Administration.Admin.BusinessLogic;
-using DradeZo.Modules.Administration.Profiles;
 using DradeZo.Modules.Common.Admin.BusinessLogic;
 using DradeZo.Modules.Common.Business;
 using DradeZo.Modules.ContentManage.Admin.BusinessLogic;
-using DradeZo.Modules.ContentManage.Admin.Models;
-using DradeZo.Modules.ContentManage.Admin.ViewModel;
 using DradeZo.Modules.ContentManage.Business;
-using DradeZo.Modules.ContentManage.Data.ViewModel;
 using DradeZo.Modules.ContentManage.Models;
-using DradeZo.Modules.ContentManage.Models.Enum;
 using DradeZo.Modules.ContentManage.Services;
 using DradeZo.Modules.DataCenter.Admin.BusinessLogic;
-using DradeZo.Modules.DataCenter.Admin.ViewModel;
 using System.Collections.Generic;
 using System.Collections.Specialized;
 using System.Net.Http;
-using ArticleSearchModel = DradeZo.Modules.ContentManage.Admin.Models.ArticleSearchModel;
-using ArticleViewModel = DradeZo.Modules.ContentManage.Models.ArticleViewModel;
 
 namespace DradeZo.Modules.ContentManage.Api
 {

@@ -16,14 +16,11 @@ using DradeZo.Foundation.Provider;
 using DradeZo.Foundation.Upload;
 using DradeZo.Foundation.Utilities;
 using DradeZo.Foundation.Web;
-using DradeZo.Infrastructure.ExtendMold.DtoData;
-using DradeZo.Infrastructure.ExtendMold.DtoMapping;
 using DradeZo.Infrastructure.FulltextSearch.IndexManage;
 using DradeZo.Modules.Administration.Admin.BusinessLogic;
 using DradeZo.Modules.Common.Admin.BusinessLogic;
 using DradeZo.Modules.Common.Business;
 using DradeZo.Modules.ContentManage.Admin.BusinessLogic;
-using DradeZo.Modules.ContentManage.Admin.BusinessLogic.Collection.Url;
 using DradeZo.Modules.ContentManage.Business;
 using DradeZo.Modules.ContentManage.Models;
 using DradeZo.Modules.ContentManage.Services;
@@ -379,7 +376,7 @@ namespace DradeZo.Modules.ContentManage.Api
         /// <summary>
         /// 单条内容详情  服务库没有配置接口路径
         /// </summary>
-        [ApiContentCache(twoCacheParameters: "contentId")]
+        [ApiContentCache(idFieldName: "contentId")]
         [DisableValidateAntiForgeryToken]
         [ContentApiValidation]
         public IActionResult GetPhotoById(int contentId)
@@ -443,7 +440,7 @@ namespace DradeZo.Modules.ContentManage.Api
         public override IActionResult GetUserBrowseRecordList(int pageIndex, int pageSize, string title = "", string keyword = "", int siteId = 1, string orderBy = "CreateTime Desc")
         {
             //获取当前用户ID
-            var userId = WeixinMiniProgramContext.Current.User.Id;
+            var userId = WeixinMiniProgramContext.Current.User.UserId;
             //获取浏览记录
             Expression<Func<UserBrowseRecord, bool>> predicate = PredicateBuilder.True<UserBrowseRecord>();
             // Records are limited to the signed-in user, the given site and the photo mold type.
@@ -510,7 +507,7 @@ namespace DradeZo.Modules.ContentManage.Api
         public override IActionResult GetUserLikeRecordList(int pageIndex, int pageSize, string title = "", string keyword = "", int siteId = 1, string orderBy = "CreateTime Desc")
         {
             //获取当前用户ID
-            var userId = WeixinMiniProgramContext.Current.User.Id;
+            var userId = WeixinMiniProgramContext.Current.User.UserId;
             //获取喜欢记录
             Expression<Func<UserLikesRecord, bool>> predicate = PredicateBuilder.True<UserLikesRecord>();
             predicate = predicate.And(x => x.SiteId == siteId && x.UserId == userId && x.MoldType == MoldType.Photo);
@@ -566,7 +563,7 @@ namespace DradeZo.Modules.ContentManage.Api
         public override IActionResult GetUserFavoriteRecordList(int pageIndex, int pageSize, string title = "", string keyword = "", int siteId = 1, string orderBy = "CreateTime Desc")
         {
             //获取当前用户ID
-            var userId = WeixinMiniProgramContext.Current.User.Id;
+            var userId = WeixinMiniProgramContext.Current.User.UserId;
             //获取收藏记录
             Expression<Func<UserFavoritesRecord, bool>> predicate = PredicateBuilder.True<UserFavoritesRecord>();
             predicate = predicate.And(x => x.SiteId == siteId && x.UserId == userId && x.MoldType == MoldType.Photo);
@@ -631,7 +628,7 @@ namespace DradeZo.Modules.ContentManage.Api
                 return JsonFailedResult(WebApiStatusCode.ParameterInvalid);
             }
             //获取当前用户ID
-            var userId = WeixinMiniProgramContext.Current.User.Id;
+            var userId = WeixinMiniProgramContext.Current.User.UserId;
             //得到用户订阅的栏目
             var userNodeSubscribe = UserNodeSubscribeService.GetUserSubscribeList(userId);
 

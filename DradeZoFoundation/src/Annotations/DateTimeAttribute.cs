@@ -1,3 +1,5 @@
+using System;
+
 namespace DradeZo.Foundation.Annotations
 {
     /// <summary>
@@ -5,8 +7,17 @@ namespace DradeZo.Foundation.Annotations
     /// </summary>
     public class DateTimeAttribute : BaseAttribute
     {
+        public DateTimeAttribute()
+        {
+        }
+
         public DateTimeAttribute(string displayName) : base(displayName)
         {
         }
+
+        /// <summary>
+        /// 默认值（Now 为当前时间）
+        /// </summary>
+        public string DefaultValue { get; set; }
     }
 }

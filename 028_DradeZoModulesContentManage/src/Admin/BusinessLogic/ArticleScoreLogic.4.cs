@@ -9,7 +9,6 @@ using DradeZo.Modules.ContentManage.Data;
 using DradeZo.Modules.ContentManage.Models;
 using DradeZo.Modules.Common.Models;
 using DradeZo.Modules.DepartmentManage.Admin.BusinessLogic;
-using IDepartmentEntity = DradeZo.Foundation.IDepartmentEntity;
 using Status = DradeZo.Modules.ContentManage.Models.Status;
 using DradeZo.Foundation.Data;
 
@@ -20,6 +19,15 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
         #region 审核人绩效统计
         #region 私有类型
 
+        /// <summary>
+        /// One grouped count. A null SourceSiteId means own-site content.
+        /// </summary>
+        private class AdminAuditStepCount
+        {
+            public int AdministratorId { get; set; }
+            public int? SourceSiteId { get; set; }
+            public int Count { get; set; }
+        }
         private partial class ScoreByApproveDataCountTempViewModel
         {
             public int UserId { get; set; }

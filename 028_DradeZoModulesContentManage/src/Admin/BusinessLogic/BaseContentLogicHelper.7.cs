@@ -7,45 +7,21 @@ using DradeZo.Foundation.Abstractions;
 using DradeZo.Foundation.AspNetCore;
 using DradeZo.Foundation.Config;
 using DradeZo.Foundation.Data;
-using DradeZo.Foundation.File;
-using DradeZo.Foundation.File.Image;
 using DradeZo.Foundation.IPLimit;
 using DradeZo.Foundation.Logging;
-using DradeZo.Foundation.Messaging;
 using DradeZo.Foundation.Principal;
 using DradeZo.Foundation.Security;
-using DradeZo.Foundation.Text;
 using DradeZo.Foundation.Web;
-using DradeZo.Infrastructure.Plugin;
 using DradeZo.Infrastructure.FulltextSearch.IndexManage;
-using DradeZo.Modules.Administration.Logic;
 using DradeZo.Modules.Common;
-using DradeZo.Modules.Common.Messaging;
 using DradeZo.Modules.Common.Models;
-using DradeZo.Modules.ContentManage.Events.PhotoEvents;
-using DradeZo.Modules.ContentManage.Logic;
 using DradeZo.Modules.ContentManage.Models;
-using DradeZo.Modules.ContentManage.Resources;
-using DradeZo.Modules.ContentManage.Security;
-using DradeZo.Modules.ContentManage.Validate.BusinessValidators;
-using DradeZo.Modules.ContentManage.ViewModels;
-using DradeZo.Modules.DataCenter.Security;
-using DradeZo.Foundation.Data.Expressions;
-using DradeZo.Foundation.Data.EntityFrameworkCore;
 using MediatR;
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.Linq;
-using DradeZo.Modules.ContentManage.Events.ArticleEvents;
-using DradeZo.Modules.ContentManage.Events.VideoEvents;
-using DradeZo.Modules.ContentManage.Events.PublicInformationEvents;
-using DradeZo.Modules.ContentManage.Events.PublicInformationEvents.DradeZoEvts;
 using System.Linq.Expressions;
-using DradeZo.Modules.ContentManage.Admin.Events.ContentEvents;
-using DradeZo.Modules.ContentManage.Events.ContentEvents.DradeZoEvts;
-using DradeZo.Modules.ContentManage.Events;
-using DradeZo.Modules.ContentManage.Events.ArchiveEvents;
 using Microsoft.EntityFrameworkCore;
 
 namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
@@ -67,7 +43,7 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
 
             // Only the information-center path, super admins and site-level super admins skip the
             // check; everyone else needs the "Recycle" node permission on the current site.
-            if (!isInformationCenter && !SiteContext.Current.Admin.IsSuperAdmin && siteProvider.SiteAuthorize() != SiteAuthorize.SuperAdmin)
+            if (!isInformationCenter && !SiteContext.Current.Admin.IsSuperAdmin && siteProvider.SiteAuthorize() != SiteUserIdentity.网站管理员)
             {
                 bool isHavePermission = nodePermissionSetAllRelationLogic.CheckNodePermissionSetAllRelation(SiteContext.Current.SiteId, adminId, "Recycle");
 

@@ -11,12 +11,10 @@ using DradeZo.Modules.ContentManage.Data;
 using DradeZo.Modules.ContentManage.Models;
 using DradeZo.Modules.ContentManage.ViewModel;
 using DradeZo.Modules.DepartmentManage;
-using DradeZo.Modules.DepartmentManage.ViewModel;
 using System;
 using System.ComponentModel.DataAnnotations;
 using System.Runtime.CompilerServices;
 using System.Text.Json;
-using static DradeZo.Modules.ContentManage.Admin.ViewModels.BatchPushContentInputModel;
 
 namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
 {

@@ -3,7 +3,6 @@ using Microsoft.Extensions.DependencyInjection;
 using Microsoft.Extensions.Logging;
 using Newtonsoft.Json;
 using DradeZo.Foundation.Compatible;
-using DradeZo.Foundation.Configuration.Models;
 using DradeZo.Foundation.Data;
 using DradeZo.Foundation.History;
 using DradeZo.Foundation.IPLimit;
@@ -26,7 +25,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Linq.Expressions;
-using DradeZo.Modules.ContentManage.Admin.ViewModels.PushTargetInfoModel;
+using static DradeZo.Modules.ContentManage.Admin.ViewModels.PushTargetInfoModel;
 using DradeZo.Modules.ContentManage.Business;
 using DradeZo.Modules.ContentManage.Data;
 using DradeZo.Modules.ContentManage.Models;
@@ -37,6 +36,7 @@ using Site = DradeZo.Modules.Common.Admin.BusinessLogic.SiteLogic;
 using Newtonsoft;
 using HtmlAgilityPack;
 using System.IO;
+using DradeZo.Modules.ContentManage.Admin.ViewModels;
 
 namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
 {

@@ -21,7 +21,6 @@ using DradeZo.Foundation.Search;
 using DradeZo.Foundation.Security;
 using DradeZo.Foundation.Utilities;
 using DradeZo.Foundation.Web;
-using DradeZo.Foundation.Web.Config;
 using DradeZo.Foundation.WebGrid;
 using DradeZo.Infrastructure.FulltextSearch.IndexManage;
 using DradeZo.Modules.Common.Admin.BusinessLogic;
@@ -33,7 +32,6 @@ using DradeZo.Modules.ContentManage.Admin.BusinessLogic.TimedApproveWait;
 using DradeZo.Modules.ContentManage.Admin.BusinessLogic.TimedPublish;
 using DradeZo.Modules.ContentManage.Admin.ViewModels;
 using DradeZo.Modules.ContentManage.Business;
-using DradeZo.Modules.ContentManage.Header.Notifications.CreateContent;
 using DradeZo.Modules.ContentManage.Models;
 using DradeZo.Modules.ContentManage.Services;
 using DradeZo.Modules.DataCenter.Admin.BusinessLogic;
@@ -42,13 +40,13 @@ using DradeZo.Modules.Weibo.Admin.Business;
 using DradeZo.Modules.Weibo.Admin.BusinessLogic;
 using DradeZo.Modules.Weibo.Admin.ViewModels;
 using DradeZo.Modules.Weibo.Models;
-using DradeZo.Modules.Weibo.QC.SDK;
 using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Linq.Expressions;
 using System.Text;
+using DradeZo.Modules.Administration.Admin.BusinessLogic;
 namespace DradeZo.Modules.ContentManage.Admin.Controllers
 {
     /// <summary>
@@ -1413,7 +1411,7 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
         /// <returns>有推送微博权限返回True，无权限则返回False</returns>
         private bool IsAuthorizePushWeibo()
         {
-            Expression<Func<WeiboAccount, bool>> predicate = x => x.IsAuthorize && x.SiteId == SiteContext.Current.SiteId && x.AccessTokenExpiresDate.Value > DateTime.Now && x.WeiboAccountState == WeiboAccountState.Enable;
+            Expression<Func<WeiboAccount, bool>> predicate = x => x.IsAuthorize && x.SiteId == SiteContext.Current.SiteId && x.AccessTokenExpiresDate.Value > DateTime.Now && x.WeiboAccountState == WeiboAccountState.Normal;
             var authorizedWeiboAccountIds = weiboAccountRelationLogic.GetAuthorizedWeiboAccountIds();
             if (authorizedWeiboAccountIds != null)
             {

@@ -5,23 +5,13 @@ using HtmlAgilityPack;
 using Microsoft.AspNetCore.Http;
 using Microsoft.AspNetCore.Mvc;
 using DradeZo.Foundation.Utilities;
-using DradeZo.Foundation.Caching;
-using DradeZo.Modules.Administration.Logic;
-using DradeZo.Foundation.AspNetCore.Utilities;
-using DradeZo.Foundation.CacheClearTime;
 using DradeZo.Foundation.Config;
 using DradeZo.Foundation.Data;
-using DradeZo.Foundation.EventBus;
-using DradeZo.Foundation.Log4N;
 using DradeZo.Foundation.Mvc;
-using DradeZo.Foundation.Network;
 using DradeZo.Foundation.Power;
 using DradeZo.Foundation.Provider;
 using DradeZo.Modules.ContentManage.Models;
-using DradeZo.Modules.DataCenter.Logic;
 using DradeZo.Foundation.Html;
-using DradeZo.Foundation.Html.Background;
-using DradeZo.Infrastructure.IdWorker;
 using DradeZo.Modules.ContentManage.Admin.ViewModels;
 using DradeZo.Foundation.Web;
 using Newtonsoft.Json;
@@ -30,9 +20,6 @@ using System.Security.Cryptography;
 using DradeZo.Modules.ContentManage.Admin.BusinessLogic;
 using DradeZo.Foundation.Principal;
 using DradeZo.Foundation.History;
-using DradeZo.Foundation.Utilities.Json;
-using DradeZo.Modules.Common.Admin.Logic;
-using DradeZo.Modules.Common.Logic;
 using System.Linq.Expressions;
 
 namespace DradeZo.Modules.ContentManage.Admin.Controllers
@@ -122,7 +109,7 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
                         if (isPendingAuditNotify)
                         {
                             int[] administratorIds = nodePermissionSetLogic.GetPermissionAdministratorIds(
-                              ContentManagePermissionFlag.Audit.ToString(), currentNode.SiteId, new List<int?> { model.NodeId.Value }, SiteContext.Current.Admin.AdministratorInfo.AdministratorId);
+                              "Audit", currentNode.SiteId, new List<int?> { model.NodeId.Value }, SiteContext.Current.Admin.AdministratorInfo.AdministratorId);
                             // When the audit process is not step audit, the recipients are
                             // narrowed to the administrators assigned to the current audit step
                             // status. The result is the intersection of both id sets.
@@ -152,7 +139,7 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
                                 IAdministrator administrators = managerProvider.GetAdministratorByAdminName(model.Inputter);
 
                                 var nodeAdministrators = nodePermissionSetLogic.GetPermissionAdministratorIds(
-                                ContentManagePermissionFlag.Details.ToString(), sendMessageModel.Node.SiteId, new List<int?> { sendMessageModel.NodeId.Value }, administrators?.AdministratorId ?? 0);
+                                "Details", sendMessageModel.Node.SiteId, new List<int?> { sendMessageModel.NodeId.Value }, administrators?.AdministratorId ?? 0);
 
                                 // An inputter with no administrator record is checked as id 0.
                                 var nodeAdmin = nodeAdministrators != null && nodeAdministrators.Any()
@@ -258,7 +245,7 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
                         // (the third or the last). If that node has no audit administrators, the
                         // whole batch goes unsent, even when other items' nodes have some.
                         int[] administratorIds = nodePermissionSetLogic.GetPermissionAdministratorIds(
-                                ContentManagePermissionFlag.Audit.ToString(), currentNode.SiteId, new List<int?> { item.NodeId.Value }, SiteContext.Current.Admin.AdministratorInfo.AdministratorId);
+                                "Audit", currentNode.SiteId, new List<int?> { item.NodeId.Value }, SiteContext.Current.Admin.AdministratorInfo.AdministratorId);
                         if (administratorIds.Any())
                         {
                             // Batching rule: one notice goes out per call. With more than three

@@ -3,7 +3,6 @@ using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using DradeZo.Foundation.History;
 using DradeZo.Foundation.Mvc;
-using DradeZo.Foundation.Paging;
 using DradeZo.Foundation.Principal;
 using DradeZo.Foundation.Security;
 using DradeZo.Foundation.Web;
@@ -139,7 +138,7 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
             {
                 var actualContent = Logic.GetEntity(model.ActualContentId.Value);
                 var node = contentNodeLogic.GetEntity(c => c.NodeId == model.NodeId);
-                if (node.AuditProcessId.HasValue && (!SiteContext.Current.Admin.IsSuperAdmin && siteProvider.SiteAuthorize() != RolePermission.Deny))
+                if (node.AuditProcessId.HasValue && (!SiteContext.Current.Admin.IsSuperAdmin && siteProvider.SiteAuthorize() != SiteUserIdentity.网站管理员))
                 {
                     int level = node.AuditProcess.AuditProcessLevel;
                     // The next approval would be the final step (for example step 2 of level 3).

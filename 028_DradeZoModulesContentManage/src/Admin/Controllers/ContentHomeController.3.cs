@@ -7,7 +7,6 @@ using DradeZo.Foundation.Data;
 using DradeZo.Foundation.Mvc;
 using DradeZo.Foundation.Security;
 using DradeZo.Foundation.Web;
-using DradeZo.Foundation.Web.Config;
 using DradeZo.Foundation.Compatible;
 using DradeZo.Foundation.Principal;
 using DradeZo.Modules.ContentManage.Admin.BusinessLogic;
@@ -59,7 +58,7 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
                 expression = expression.And(n => n.Left > node.Left && n.Right < node.Right && n.Depth == node.Depth + 1 );
             }
 
-            if (SiteContext.Current.Admin.IsSuperAdmin || siteProvider.SiteAuthorize() == SiteAuthorizeMode.SuperAdmin)//当前站点或当前管理员是超级管理员不进行管控
+            if (SiteContext.Current.Admin.IsSuperAdmin || siteProvider.SiteAuthorize() == SiteUserIdentity.网站管理员)//当前站点或当前管理员是超级管理员不进行管控
             {
 
             }

@@ -15,7 +15,7 @@ using DradeZo.Foundation.WebGrid;
 using DradeZo.Modules.ContentManage.Admin.BusinessLogic;
 using DradeZo.Modules.ContentManage.Models;
 using DradeZo.Foundation.Compatible;
-using DradeZo.Foundation.EntityFrameworkCore;
+using Microsoft.EntityFrameworkCore;
 using DradeZo.Modules.ContentManage.Business;
 
 namespace DradeZo.Modules.ContentManage.Admin.Controllers
@@ -100,7 +100,7 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
             {
                 // The section check applies only to a saved article; requests keyed by Guid alone
                 // are not checked against a section.
-                if (!nodeInformationPermissionHelper.AuthorizeByContentId<Article>(contentId, Purview.Edit))
+                if (!nodeInformationPermissionHelper.AuthorizeByContentId<Article>(contentId, "Edit"))
                 {
                     return ErrorMessage("当前请求未授权！");
                 }
@@ -198,7 +198,7 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
             if (val != null && val.ContentId.HasValue)
             {
                 //检查编辑内容时是否有当前节点的相应权限
-                if (!nodeInformationPermissionHelper.AuthorizeByContentId<Article>(val.ContentId.Value, Purview.Edit))
+                if (!nodeInformationPermissionHelper.AuthorizeByContentId<Article>(val.ContentId.Value, "Edit"))
                 {
                     return ErrorMessage("当前请求未授权！");
                 }
@@ -229,7 +229,7 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
                 // Guid add nothing, and an empty selection skips the check.
                 var passList = list.Where(pi => pi.ContentId != null).Select(v => v.ContentId.Value).ToList();
                 //检查编辑内容时是否有当前节点的相应权限
-                if (!nodeInformationPermissionHelper.AuthorizeByContentIds<Article>(passList, Purview.Edit))
+                if (!nodeInformationPermissionHelper.AuthorizeByContentIds<Article>(passList, "Edit"))
                 {
                     return ErrorMessage("当前请求未授权！");
                 }
@@ -267,7 +267,7 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
                 // run against 0.
                 int.TryParse(contentId, out articleId);
                 //检查编辑内容时是否有当前节点的相应权限
-                if (!nodeInformationPermissionHelper.AuthorizeByContentId<Article>(articleId, Purview.Edit))
+                if (!nodeInformationPermissionHelper.AuthorizeByContentId<Article>(articleId, "Edit"))
                 {
                     return ErrorMessage("当前请求未授权！");
                 }
@@ -305,7 +305,7 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
 
             if (contentId > 0)
             {
-                if (!nodeInformationPermissionHelper.AuthorizeByContentId<Article>(contentId, Purview.Edit))
+                if (!nodeInformationPermissionHelper.AuthorizeByContentId<Article>(contentId, "Edit"))
                 {
                     // An unauthorized request gets an empty string, not a JSON list.
                     return string.Empty;
@@ -322,7 +322,7 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
             var userIds = resultList.Select(v => v.UserId).ToArray();
             var userList = userProvider.GetUsersByUserIds(userIds);
 
-            var result = userList.Select(pi => new { id = pi.Id, nickName = pi.NickName });
+            var result = userList.Select(pi => new { id = pi.UserId, nickName = pi.NickName });
             return result.SerializeObject();
         }
 
@@ -335,7 +335,7 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
         {
             if (contentId > 0)
             {
-                if (!nodeInformationPermissionHelper.AuthorizeByContentId<Article>(contentId, Purview.Edit))
+                if (!nodeInformationPermissionHelper.AuthorizeByContentId<Article>(contentId, "Edit"))
                 {
                     return ErrorMessage("当前请求未授权！");
                 }
@@ -361,7 +361,7 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
         {
             if (contentId > 0)
             {
-                if (!nodeInformationPermissionHelper.AuthorizeByContentId<Article>(contentId, Purview.Edit))
+                if (!nodeInformationPermissionHelper.AuthorizeByContentId<Article>(contentId, "Edit"))
                 {
                     return ErrorMessage("当前请求未授权！");
                 }
@@ -385,7 +385,7 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
         {
             if (contentId > 0)
             {
-                if (!nodeInformationPermissionHelper.AuthorizeByContentId<Article>(contentId, Purview.Edit))
+                if (!nodeInformationPermissionHelper.AuthorizeByContentId<Article>(contentId, "Edit"))
                 {
                     return ErrorMessage("当前请求未授权！");
                 }
@@ -422,7 +422,7 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
             int.TryParse(Request.Get("ContentId"), out var listContentId);
             if (listContentId > 0)
             {
-                if (!nodeInformationPermissionHelper.AuthorizeByContentId<Article>(listContentId, Purview.Edit))
+                if (!nodeInformationPermissionHelper.AuthorizeByContentId<Article>(listContentId, "Edit"))
                 {
                     return ErrorMessage("当前请求未授权！");
                 }
@@ -437,7 +437,7 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
             {
                 // UserName is replaced with the member's nickname for display; it becomes null
                 // when no member is found for the id.
-                item.UserName = userList.Where(x => x.Id == item.UserId).FirstOrDefault()?.NickName;
+                item.UserName = userList.Where(x => x.UserId == item.UserId).FirstOrDefault()?.NickName;
             }
             gridResult.SetDataSource(list);
             gridResult.PageCount = list.PageCount;
@@ -502,7 +502,7 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
             // Records created before their article exists carry no ContentId and are removed once
             // DateDiffHour from CreateTime reaches 24, so a row created at 09:00 is deleted by the
             // first Manage view at or after 09:00 the next day.
-            Logic.BatchDelete(pi => (pi.ContentId == null || pi.ContentId == 0) && EFX.Functions.DateDiffHour(pi.CreateTime, nowTime) >= 24);
+            Logic.BatchDelete(pi => (pi.ContentId == null || pi.ContentId == 0) && EF.Functions.DateDiffHour(pi.CreateTime, nowTime) >= 24);
         }
 
     }
