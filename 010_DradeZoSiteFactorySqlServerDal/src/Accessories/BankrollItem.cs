@@ -114,7 +114,7 @@ namespace DradeZo.SiteFactory.SqlServerDal.Accessories
             Parameters parms = new Parameters("@ItemID", DbType.Int32, info.ItemId);
             parms.AddInParameter("@UserName", DbType.String, info.UserName);
             parms.AddInParameter("@ClientID", DbType.Int32, info.ClientId);
-            parms.AddInParameter("@DateAndTime", DbType.DateTime, info.DateAndTime == DateTime.MinValue ? DateTime.Now : info.DateAndTime);
+            parms.AddInParameter("@DateAndTime", DbType.DateTime, info.DateAndTime ?? DateTime.Now);
             parms.AddInParameter("@Money", DbType.Decimal, info.Money);
             parms.AddInParameter("@MoneyType", DbType.Int32, info.MoneyType);
             parms.AddInParameter("@CurrencyType", DbType.Int32, info.CurrencyType);
@@ -137,7 +137,7 @@ namespace DradeZo.SiteFactory.SqlServerDal.Accessories
             info.ItemId = rdr.GetInt32("ItemID");
             info.UserName = rdr.GetString("UserName");
             info.ClientId = rdr.GetInt32("ClientID");
-            info.DateAndTime = rdr.GetNullableDateTime("DateAndTime") ?? DateTime.MinValue;
+            info.DateAndTime = rdr.GetNullableDateTime("DateAndTime");
             info.Money = rdr.GetDecimal("Money");
             info.MoneyType = rdr.GetInt32("MoneyType");
             info.CurrencyType = rdr.GetInt32("CurrencyType");

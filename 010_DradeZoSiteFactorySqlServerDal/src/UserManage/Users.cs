@@ -53,8 +53,9 @@ namespace DradeZo.SiteFactory.SqlServerDal.UserManage
             parameters.AddInParameter("@UserSetting", DbType.String, userInfo.UserSetting);
             parameters.AddInParameter("@GetPasswordSid", DbType.String, userInfo.GetPasswordSid);
             parameters.AddInParameter("@GetPasswordTime", DbType.DateTime, userInfo.GetPasswordTime);
+            parameters.AddInParameter("@ConsumeMoney", DbType.Currency, userInfo.ConsumeMoney);
             AddAccountParameters(parameters, userInfo);
-            return DBHelper.ExecuteSql("UPDATE PE_Users SET GroupID = @GroupID, UserName = @UserName, LastPassword = @LastPassword, UserExp = @UserExp, IsInheritGroupRole = @IsInheritGroupRole, UserSetting = @UserSetting, GetPasswordSid = @GetPasswordSid, GetPasswordTime = @GetPasswordTime, "
+            return DBHelper.ExecuteSql("UPDATE PE_Users SET GroupID = @GroupID, ConsumeMoney = @ConsumeMoney, UserName = @UserName, LastPassword = @LastPassword, UserExp = @UserExp, IsInheritGroupRole = @IsInheritGroupRole, UserSetting = @UserSetting, GetPasswordSid = @GetPasswordSid, GetPasswordTime = @GetPasswordTime, "
                 + "UserPassword = @UserPassword, PayPassword = @PayPassword, Email = @Email, Question = @Question, Answer = @Answer, Status = @Status, CheckNum = @CheckNum WHERE UserID = @UserID", parameters);
         }
 
@@ -143,6 +144,16 @@ namespace DradeZo.SiteFactory.SqlServerDal.UserManage
             parms.AddInParameter("@Point", DbType.Int32, point);
             parms.AddInParameter("@UserName", DbType.String, userName);
             return DBHelper.ExecuteSql("UPDATE PE_Users SET UserPoint = ISNULL(UserPoint, 0) + @Point WHERE UserName = @UserName", parms);
+        }
+
+        /// <summary>
+        /// 增减会员的资金余额（money 为负时减少）
+        /// </summary>
+        public bool AddBalance(decimal money, string userName)
+        {
+            Parameters parms = new Parameters("@Money", DbType.Currency, money);
+            parms.AddInParameter("@UserName", DbType.String, userName);
+            return DBHelper.ExecuteSql("UPDATE PE_Users SET Balance = ISNULL(Balance, 0) + @Money WHERE UserName = @UserName", parms);
         }
 
         private static IList<UserInfo> GetUsers(string sql, Parameters parms)
@@ -254,6 +265,7 @@ namespace DradeZo.SiteFactory.SqlServerDal.UserManage
             info.UserPoint = rdr.GetInt32("UserPoint");
             info.Balance = rdr.GetDecimal("Balance");
             info.ClientId = rdr.GetInt32("ClientID");
+            info.ConsumeMoney = rdr.GetDecimal("ConsumeMoney");
             info.UserFace = rdr.GetString("UserFace");
             info.FaceWidth = rdr.GetInt32("FaceWidth");
             info.FaceHeight = rdr.GetInt32("FaceHeight");

@@ -5,6 +5,8 @@ using System.Data;
 using System.Text;
 using DradeZo.Framework.Components;
 using DradeZo.Framework.Database;
+using DradeZo.SiteFactory.Bll.Accessories;
+using DradeZo.SiteFactory.Model.Accessories;
 using DradeZo.SiteFactory.DalFactory;
 using DradeZo.SiteFactory.Enumerations;
 using DradeZo.SiteFactory.IDal.Shop;
@@ -29,6 +31,17 @@ namespace DradeZo.SiteFactory.Bll.Shop
 
         [ThreadStatic]
         private static Parameters s_LastParameters;
+
+        [ThreadStatic]
+        private static string s_MessgeOrMailContentOfCard;
+
+        /// <summary>
+        /// 最近一次 SendCard 交付的充值卡（卡号与密码），用于通知的正文
+        /// </summary>
+        public static string MessgeOrMailContentOfCard
+        {
+            get { return s_MessgeOrMailContentOfCard; }
+        }
 
         /// <summary>
         /// 订单ID的最大值
@@ -348,6 +361,40 @@ namespace DradeZo.SiteFactory.Bll.Shop
                 return GetTotalofMoneyAndReceipt();
             }
             return new ArrayList(dal.GetTotalOfMoneyAndReceipt(s_LastWhere, s_LastParameters));
+        }
+
+        /// <summary>
+        /// 交付充值卡：为订单中每项充值卡商品取出同样数量的未售的卡，记为已售给该项；还没交付过的项才取。
+        /// 某项的卡不够时什么也不交付，返回 false
+        /// </summary>
+        public static bool SendCard(int orderId)
+        {
+            var cards = new List<KeyValuePair<OrderItemInfo, IList<CardInfo>>>();
+            foreach (OrderItemInfo item in OrderItem.GetInfoListByOrderId(orderId))
+            {
+                if ((item.ProductCharacter & ProductCharacter.Card) != ProductCharacter.Card || Cards.GetCardList(item.TableName, item.ProductId, item.ItemId).Count > 0)
+                {
+                    continue;
+                }
+                IList<CardInfo> unsold = Cards.GetUnsoldCard(item.TableName, item.ProductId, item.Amount);
+                if (unsold.Count < item.Amount)
+                {
+                    return false;
+                }
+                cards.Add(new KeyValuePair<OrderItemInfo, IList<CardInfo>>(item, unsold));
+            }
+            StringBuilder content = new StringBuilder();
+            foreach (KeyValuePair<OrderItemInfo, IList<CardInfo>> pair in cards)
+            {
+                foreach (CardInfo card in pair.Value)
+                {
+                    card.OrderItemId = pair.Key.ItemId;
+                    Cards.Update(card);
+                    content.Append(pair.Key.ProductName + " 卡号：" + card.CardNum + " 密码：" + card.Password + "<br />");
+                }
+            }
+            s_MessgeOrMailContentOfCard = content.ToString();
+            return true;
         }
 
         private static readonly string[] SearchFields = { "OrderNum", "UserName", "ContacterName", "ClientName", "AgentName", "Functionary", "Address" };

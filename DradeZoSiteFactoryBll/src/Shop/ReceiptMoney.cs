@@ -9,12 +9,12 @@ namespace DradeZo.SiteFactory.Bll.Shop
     public class ReceiptMoney : AbstractOperationOfOrder
     {
         private readonly string m_Bank;
-        private readonly decimal m_Money;
+        private readonly string m_Money;
 
         /// <summary>
         /// 订单 order 的收款通知，orderDetail 为订单详情的 HTML
         /// </summary>
-        public ReceiptMoney(OrderInfo order, string orderDetail, string bank, decimal money)
+        public ReceiptMoney(OrderInfo order, string orderDetail, string bank, string money)
             : base(order, orderDetail)
         {
             m_Bank = bank;
@@ -42,7 +42,7 @@ namespace DradeZo.SiteFactory.Bll.Shop
         /// </summary>
         protected override void ReplaceLabels(StringBuilder content)
         {
-            content.Replace("{$Money}", m_Money.ToString("0.00"));
+            content.Replace("{$Money}", m_Money);
             content.Replace("{$Bank}", m_Bank);
         }
     }

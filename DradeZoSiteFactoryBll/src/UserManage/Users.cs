@@ -4,6 +4,8 @@ using System.Text.RegularExpressions;
 using DradeZo.Framework.Common;
 using DradeZo.Framework.Components;
 using DradeZo.Framework.Components.Enumerations;
+using DradeZo.SiteFactory.Bll.Accessories;
+using DradeZo.SiteFactory.Bll.Crm;
 using DradeZo.SiteFactory.DalFactory;
 using DradeZo.SiteFactory.IDal.UserManage;
 using DradeZo.SiteFactory.Model.Crm;
@@ -153,6 +155,14 @@ namespace DradeZo.SiteFactory.Bll.UserManage
         }
 
         /// <summary>
+        /// 增减会员的资金余额（money 为负时减少）
+        /// </summary>
+        public static bool AddBalance(decimal money, string userName)
+        {
+            return dal.AddBalance(money, userName);
+        }
+
+        /// <summary>
         /// 记一笔会员积分的收支（IncomePayout 1 为收入，2 为支出）并改会员的积分
         /// </summary>
         public static bool UpdateUserExp(UserExpLogInfo userExpLogInfo)
@@ -170,5 +180,27 @@ namespace DradeZo.SiteFactory.Bll.UserManage
         }
 
         #endregion
+
+        /// <summary>
+        /// 给会员（其联系资料中的手机）发短信，返回发送结果的提示（&lt;li&gt; 项）
+        /// </summary>
+        public static string SendMessageToUser(UserInfo userInfo, string content)
+        {
+            ContacterInfo contacter = Contacter.GetContacterByUserName(userInfo.UserName);
+            string mobile = contacter == null ? string.Empty : contacter.Mobile;
+            if (string.IsNullOrEmpty(mobile))
+            {
+                return "<li>会员" + userInfo.UserName + "没有手机号码，没有发送短信！</li>";
+            }
+            try
+            {
+                SmsMessage.SendMessage(mobile, content, "0", DateTime.Now.ToString(), PEContext.Current.Admin.AdminName);
+                return "<li>已发送短信给会员" + userInfo.UserName + "！</li>";
+            }
+            catch (Exception ex)
+            {
+                return "<li>发送短信给会员" + userInfo.UserName + "失败：" + ex.Message + "</li>";
+            }
+        }
     }
 }

@@ -46,6 +46,11 @@ namespace DradeZo.SiteFactory.IDal.UserManage
         bool AddPoint(int point, string userName);
 
         /// <summary>
+        /// 增减会员的资金余额（money 为负时减少）
+        /// </summary>
+        bool AddBalance(decimal money, string userName);
+
+        /// <summary>
         /// 最新注册的 topNum 个会员的会员名，不含 userName
         /// </summary>
         IList<string> GetTopUserNames(int topNum, string userName);

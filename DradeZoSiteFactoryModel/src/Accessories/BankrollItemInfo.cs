@@ -75,11 +75,11 @@ namespace DradeZo.SiteFactory.Model.Accessories
             set { m_ClientName = value; }
         }
 
-        private DateTime m_DateAndTime;
+        private DateTime? m_DateAndTime;
         /// <summary>
         /// 交易时间
         /// </summary>
-        public DateTime DateAndTime
+        public DateTime? DateAndTime
         {
             get { return m_DateAndTime; }
             set { m_DateAndTime = value; }

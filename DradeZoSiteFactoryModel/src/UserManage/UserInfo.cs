@@ -265,6 +265,16 @@ namespace DradeZo.SiteFactory.Model.UserManage
             set { m_Balance = value; }
         }
 
+        private decimal m_ConsumeMoney;
+        /// <summary>
+        /// 累计消费金额
+        /// </summary>
+        public decimal ConsumeMoney
+        {
+            get { return m_ConsumeMoney; }
+            set { m_ConsumeMoney = value; }
+        }
+
         private int m_ClientId;
         /// <summary>
         /// 会员所属的客户ID（PE_Client），0 为不是客户

@@ -563,7 +563,7 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Shop
                     // 0, and a delivery charge of 10 makes the total 10.
                     if (maxCouponid > 0)
                     {
-                        CouponInfo couponinfo = Coupon.GetCouponInfoById(maxCouponid);
+                        CouponInfo couponinfo = Bll.Shop.Coupon.GetCouponInfoById(maxCouponid);
                         if (!couponinfo.IsNull)
                         {
                             oi_subTotal -= couponinfo.Money;
