@@ -94,6 +94,29 @@ namespace DradeZo.SiteFactory.SqlServerDal.Shop
         }
 
         /// <summary>
+        /// 要发货（退货）的订单的客户、收货人、金额与送货方式，没有此订单时 IsNull 为 true
+        /// </summary>
+        public DeliverItemInfo GetOrderOfDeliver(int orderId)
+        {
+            int total;
+            IList<DeliverItemInfo> list = PagedQuery.GetList("SELECT o.OrderID, o.OrderNum, o.UserName, o.ContacterName, o.Email, o.MoneyTotal, o.MoneyReceipt, c.ClientName, t.TypeName AS DeliverTypeName "
+                + "FROM PE_Orders o LEFT JOIN PE_Client c ON o.ClientID = c.ClientID LEFT JOIN PE_DeliverType t ON o.DeliverType = t.TypeID WHERE o.OrderID = @OrderID",
+                new Parameters("@OrderID", DbType.Int32, orderId), 0, 1, rdr => new DeliverItemInfo
+                {
+                    OrderId = rdr.GetInt32("OrderID"),
+                    OrderNum = rdr.GetString("OrderNum"),
+                    UserName = rdr.GetString("UserName"),
+                    ContacterName = rdr.GetString("ContacterName"),
+                    Email = rdr.GetString("Email"),
+                    MoneyTotal = rdr.GetDecimal("MoneyTotal"),
+                    MoneyReceipt = rdr.GetDecimal("MoneyReceipt"),
+                    ClientName = rdr.GetString("ClientName"),
+                    DeliverTypeName = rdr.GetString("DeliverTypeName")
+                }, out total);
+            return list.Count > 0 ? list[0] : new DeliverItemInfo(true);
+        }
+
+        /// <summary>
         /// 订单的各次发货退货的商品数量
         /// </summary>
         public IList<DeliverItemDetailsInfo> GetDeliverItemDetails(int orderId)

@@ -51,19 +51,21 @@ namespace DradeZo.SiteFactory.Bll.Shop
         }
 
         /// <summary>
-        /// 订单最新的一条发货或退货记录，没有时 IsNull 为 true
+        /// 要发货（退货）的订单：订单的客户、收货人、金额与送货方式，以及最近一次发货或退货的记录（有时）；
+        /// 没有此订单时 IsNull 为 true
         /// </summary>
         public static DeliverItemInfo GetDeliverItemByOrderId(int orderId)
         {
-            return dal.GetDeliverItemByOrderId(orderId, 0);
+            return GetDeliverItemByOrderId(orderId, 0);
         }
 
         /// <summary>
-        /// 订单最新的一条方向为 direction（1 发货，2 退货，0 不分）的记录，没有时 IsNull 为 true
+        /// 要发货（退货）的订单，带最近一次方向为 direction（1 发货，2 退货，0 不分）的记录（有时）；没有此订单时 IsNull 为 true
         /// </summary>
         public static DeliverItemInfo GetDeliverItemByOrderId(int orderId, int direction)
         {
-            return dal.GetDeliverItemByOrderId(orderId, direction);
+            DeliverItemInfo deliverItem = dal.GetDeliverItemByOrderId(orderId, direction);
+            return deliverItem.IsNull ? dal.GetOrderOfDeliver(orderId) : deliverItem;
         }
 
         /// <summary>

@@ -34,6 +34,11 @@ namespace DradeZo.SiteFactory.IDal.Shop
         DeliverItemInfo GetDeliverItemByOrderId(int orderId, int direction);
 
         /// <summary>
+        /// 要发货（退货）的订单的客户、收货人、金额与送货方式，没有此订单时 IsNull 为 true
+        /// </summary>
+        DeliverItemInfo GetOrderOfDeliver(int orderId);
+
+        /// <summary>
         /// 订单的各次发货退货的商品数量
         /// </summary>
         IList<DeliverItemDetailsInfo> GetDeliverItemDetails(int orderId);

@@ -6,6 +6,7 @@ namespace DradeZo.SiteFactory.Model.UserManage
     /// <summary>
     /// 会员（PE_Users）
     /// </summary>
+    [Serializable]
     public class UserInfo
     {
         /// <summary>

@@ -3,6 +3,7 @@ namespace DradeZo.SiteFactory.Model.UserManage
     /// <summary>
     /// 会员或会员组的权限设置，以 XML 序列化后保存在 PE_Users.UserSetting 或 PE_UserGroups.GroupSetting 中
     /// </summary>
+    [System.Serializable]
     public class UserPurviewInfo : IUserPurviewInfo
     {
         /// <summary>
