@@ -6,6 +6,7 @@ namespace DradeZo.SiteFactory.Model.UserManage
     /// <summary>
     /// 会员（PE_Users）
     /// </summary>
+    [Serializable]
     public class UserInfo
     {
         /// <summary>
@@ -273,6 +274,16 @@ namespace DradeZo.SiteFactory.Model.UserManage
         {
             get { return m_Balance; }
             set { m_Balance = value; }
+        }
+
+        private decimal m_ConsumeMoney;
+        /// <summary>
+        /// 累计消费金额
+        /// </summary>
+        public decimal ConsumeMoney
+        {
+            get { return m_ConsumeMoney; }
+            set { m_ConsumeMoney = value; }
         }
 
         private int m_ClientId;
