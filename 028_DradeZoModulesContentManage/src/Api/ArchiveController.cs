@@ -181,10 +181,10 @@ namespace DradeZo.Modules.ContentManage.Api
                 // The base update runs after the files are processed, so it stores the record with
                 // the references the helper left in place.
                 var result = base.UpdatePush(cs, targetDataExchangeInterfaceId, submittingPerson);
-                if(cs.Status <Status.Recycling &&model.Status>=Status.Recycling)
+                if(cs.Status <Status.Deleted &&model.Status>=Status.Deleted)
                 {
                      Logic.ContentManageNotify(cs, true, base.Url, false);
-                     Logic.SendNoticeRemindActualAndVirtual(cs, (int)PushType.ModifiedContentPushedToSiteGroup, false);
+                     Logic.SendNoticeRemindActualAndVirtual(cs, (int)PushType.ExternalStation, false);
                 }
                 return result;
             }

@@ -134,12 +134,12 @@ namespace DradeZo.Modules.ContentManage.Api
                 }
 
                 // Non-normal section types stay checkable but are disabled.
-                if (nodes.Exists(n => n.NodeId == treeParentNode.TreeParentNodeId && n.NodeType != NodeType.Normal))//是外链栏目，则禁用掉
+                if (nodes.Exists(n => n.NodeId == treeParentNode.TreeParentNodeId && n.NodeType != NodeType.Content))//是外链栏目，则禁用掉
                 {
                     treeParentNode.Enable = false;
                 }
 
-                if (nodes.Exists(n => n.NodeId == treeParentNode.TreeParentNodeId && n.NodeType == NodeType.Normal && n.IsParentAndContentChangeless))//父栏目
+                if (nodes.Exists(n => n.NodeId == treeParentNode.TreeParentNodeId && n.NodeType == NodeType.Content && n.IsParentAndContentChangeless))//父栏目
                 {
                     treeParentNode.Enable = false;
                     treeParentNode.nocheck = true;

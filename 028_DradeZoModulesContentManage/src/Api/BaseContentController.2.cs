@@ -84,7 +84,7 @@ namespace DradeZo.Modules.ContentManage.Api
                         // A node without auto-audit receives a draft copy, which the IsApprove
                         // check below leaves unindexed.
                         model.Status = cr.AutoAudit
-                            ? Status.Published
+                            ? Status.Approve
                             : Status.Draft;
                         model.ContentViewPath = null;
                         Logic.Add(model);

@@ -50,7 +50,7 @@ namespace DradeZo.Modules.ContentManage.Api
                 var format = model.AutoMapTo<TModel, TModel>();
                 // The copy is used only for change detection. With AllowPush it keeps the stored
                 // status, otherwise it is treated as Normal.
-                format.Status = (Status)(dataExchangeInterface.AllowPush ? oldModel.Status : Status.Normal);
+                format.Status = (Status)(dataExchangeInterface.AllowPush ? oldModel.Status : Status.PendingAudit);
                 format.ContentId = oldModel.ContentId;
                 format.NodeId = oldModel.NodeId;
                 Logic.ResetExtendData(format);
@@ -93,7 +93,7 @@ namespace DradeZo.Modules.ContentManage.Api
             // && binds tighter than ||, so the designated-site check applies only to
             // AllowDesignatedSiteSend. Relations with SiteOrInterface 2 match this interface's id.
             // Any failed condition ends in false.
-            if (node.Archived == false && node.NodeStatus != NodeStatus.Disable && (node.SendPermissionType == SendPermissionType.AllowAllSiteSend || node.SendPermissionType == SendPermissionType.AllowDesignatedSiteSend && isNodeAllowDesignatedSiteSend) && !node.IsParentAndContentChangeless)
+            if (node.Archived == false && node.NodeStatus != NodeStatus.Close && (node.SendPermissionType == SendPermissionType.AllowAllSiteSend || node.SendPermissionType == SendPermissionType.AllowDesignatedSiteSend && isNodeAllowDesignatedSiteSend) && !node.IsParentAndContentChangeless)
             {
                 {
                     model.DepartmentId = node.DepartmentId;

@@ -433,7 +433,7 @@ namespace DradeZo.Modules.ContentManage.Business
         public Boolean IsPublicNodeRoute(Node node)
         {
             //检查信息
-            if (node.NodeStatus != NodeStatus.Open || node.PurviewType != PurviewType.Inherit ||
+            if (node.NodeStatus != NodeStatus.Open || node.PurviewType != PurviewType.Open ||
                 node.NodeType == NodeType.Link)
                 return false;
 

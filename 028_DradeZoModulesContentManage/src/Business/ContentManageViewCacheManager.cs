@@ -25,6 +25,16 @@ namespace DradeZo.Modules.ContentManage.Business
             }
         }
 
+        public void ClearViewCachesByNodeId(int nodeId, Func<int, IList<Node>> getAffectedNodes)
+        {
+            // The node's caches go with those of every node its change affects.
+            var nodeIds = getAffectedNodes(nodeId).Select(x => x.NodeId).Append(nodeId).Distinct();
+            foreach (var cacheName in viewCaches.GetCacheNameByNodeIds(nodeIds))
+            {
+                powerCache.Remove(cacheName);
+            }
+        }
+
         /// <summary>
         /// Caches the result for each combination of parameters. The name is tied to every node id
         /// so that clearing by node can find it.

@@ -54,7 +54,7 @@ namespace DradeZo.Modules.ContentManage.Business
             // items that are no longer approved are removed too.
             if (!request.IsDelete)
             {
-                where = where.And(x => (int)x.Status == (int)Status.Approved);
+                where = where.And(x => (int)x.Status == (int)Status.Approve);
             }
 
             var baseContentHandler = baseContentLogicHelper.GetBaseContentLogic<T>(null);

@@ -58,7 +58,7 @@ namespace DradeZo.Modules.ContentManage.Controllers
             model.CreateTime = DateTime.Now;
             model.PublishTime = DateTime.Now;
             model.BelongSiteId = siteId;
-            model.SourceType = SourceType.UserSubmit;
+            model.SourceType = SourceType.Submit;
             // Encoded angle brackets become full-width characters, so restored title text cannot
             // form HTML tags. Title is dereferenced without a null check, so a missing title
             // throws here.
@@ -74,13 +74,13 @@ namespace DradeZo.Modules.ContentManage.Controllers
             model.UserId = userProvider.GetCurrentUserId();
             // Any client-sent status other than Save or Draft is forced to PendingAudit, so a
             // submitter cannot self-approve.
-            if (model.Status != Status.Save && model.Status != Status.Draft)
+            if (model.Status != Status.PendingAudit && model.Status != Status.Draft)
             {
                 model.Status = Status.PendingAudit;
             }
             // Only Save is promoted to Approve. Draft stays a draft even when auto-approve applies
             // to the node or the user.
-            if (model.Status == Status.Save && (node.UserContributeAutoApprove || userProvider.CheckUserContributeAutoApprove(userProvider.GetCurrentUserId())))
+            if (model.Status == Status.PendingAudit && (node.UserContributeAutoApprove || userProvider.CheckUserContributeAutoApprove(userProvider.GetCurrentUserId())))
             {
                 model.Status = Status.Approve;
                 model.StatusUpdateTime = DateTime.Now;

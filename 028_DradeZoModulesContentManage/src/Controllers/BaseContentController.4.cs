@@ -55,7 +55,7 @@ namespace DradeZo.Modules.ContentManage.Controllers
             // rows whose ActualContentId is set (null or 0 means unset) are left out.
             Expression<Func<TModel, bool>> conditions = x => x.BelongSiteId == siteId
                 && x.UserId == userId
-                && x.Status != Status.UserDelete
+                && x.Status != Status.Deleted
                 && (x.ActualContentId == null || x.ActualContentId == 0);
             if (!string.IsNullOrEmpty(title)) conditions = conditions.And(x => x.Title.Contains(title));
             // -99 is the "all statuses" default; any greater value is cast to Status and filters
@@ -94,7 +94,7 @@ namespace DradeZo.Modules.ContentManage.Controllers
             // both Deleted and UserDelete items are excluded.
             var data = ContentBaseLogic.GetUserSubmissionPagedList(5, pageId, x => x.Node.SiteId == siteId && x.UserId == userId
                      && x.Status != Status.Deleted
-                     && x.Status != Status.UserDelete, string.Empty, string.Empty).ToList();
+                     && x.Status != Status.Deleted, string.Empty, string.Empty).ToList();
             // IsFixed is true only for a non-Normal item already linked to content
             // (ActualContentId not null or 0); ShowMolditem marks NotAudited or NotThrough items.
             var result = data.Select(m => new
@@ -104,10 +104,10 @@ namespace DradeZo.Modules.ContentManage.Controllers
                 Summary = m.GetSummary(),
                 m.UserName,
                 SubmissionTime = m.SubmissionTime.ToString("yyyy年MM月dd"),
-                ShowMolditem = m.Status == Status.NotAudited || m.Status == Status.NotThrough,
+                ShowMolditem = m.Status == Status.PendingAudit || m.Status == Status.NotApprove,
                 m.ActualContentId,
                 Status = (int)m.Status,
-                IsFixed = (m.Status != Status.Normal) && !(m.ActualContentId == null || m.ActualContentId == 0),
+                IsFixed = (m.Status != Status.Approve) && !(m.ActualContentId == null || m.ActualContentId == 0),
             });
             return Json(result);
         }

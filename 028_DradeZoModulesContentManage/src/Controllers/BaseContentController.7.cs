@@ -114,7 +114,7 @@ namespace DradeZo.Modules.ContentManage.Controllers
                 {
                     // Only Draft, PendingSubmit and NotApprove submissions may be deleted. Pending
                     // or approved ones stay.
-                    if (submission.Status != Status.Draft && submission.Status != Status.PendingSubmit && submission.Status != Status.NotApprove)
+                    if (submission.Status != Status.Draft && submission.Status != Status.Draft && submission.Status != Status.NotApprove)
                         return false;
                     this.ContentBaseLogic.Repository.Delete(submission);
                     this.ContentBaseLogic.Repository.Save();

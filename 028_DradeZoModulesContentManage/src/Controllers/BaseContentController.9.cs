@@ -28,7 +28,7 @@ namespace DradeZo.Modules.ContentManage.Controllers {
             int userId = userProvider.GetCurrentUserId();
             var list = new List<StatusViewModel>();
             //所有稿件
-            int allCount = ContentBaseLogic.Count(x => x.BelongSiteId == siteId && x.UserId == userId && x.Status != Status.Recycle && (x.ActualContentId == null || x.ActualContentId == 0));
+            int allCount = ContentBaseLogic.Count(x => x.BelongSiteId == siteId && x.UserId == userId && x.Status != Status.Deleted && (x.ActualContentId == null || x.ActualContentId == 0));
             // The order of entries added to the list is the order in which they are returned.
             list.Add(new StatusViewModel {
                 Status = Status.All,
@@ -39,7 +39,7 @@ namespace DradeZo.Modules.ContentManage.Controllers {
             // This filter must stay identical to the one used for allCount, so that the total and
             // the per-status counts describe the same rows. Rows with a non-zero ActualContentId
             // and recycled rows are left out.
-            var countDictionary = ContentBaseLogic.GetAll().Where(x => x.BelongSiteId == siteId && x.UserId == userId && x.Status != Status.Recycle && (x.ActualContentId == null || x.ActualContentId == 0)).GroupBy(x => x.Status).Select(x => new { x.Key, ItemCount = x.Count() }).ToList();
+            var countDictionary = ContentBaseLogic.GetAll().Where(x => x.BelongSiteId == siteId && x.UserId == userId && x.Status != Status.Deleted && (x.ActualContentId == null || x.ActualContentId == 0)).GroupBy(x => x.Status).Select(x => new { x.Key, ItemCount = x.Count() }).ToList();
             // FirstOrDefault yields 0 when no row has this status, so every status is listed even
             // when empty.
             var draft = countDictionary.Where(x => x.Key == Status.Draft).Select(x => x.ItemCount).FirstOrDefault();

@@ -763,7 +763,7 @@ namespace DradeZo.Modules.ContentManage.Models
                         // point of view. This differs from ShowOnFront and IsApprove, which accept
                         // Approve alone.
                         case Status.Approve:
-                        case Status.OverdueNotRelease:
+                        case Status.ApproveWait:
                             status = Models.PushStatus.Approve; break;
                         // An item in the middle of review is not told apart from one still
                         // waiting; both report PendingAudit.

@@ -318,7 +318,7 @@ namespace DradeZo.Modules.ContentManage.Models
                         // Publish is folded into Approve, so the item's state after approval and
                         // after publishing shows the same way to the sending side.
                         case Models.Status.Approve:
-                        case Models.Status.Publish:
+                        case Models.Status.ApproveWait:
                             pushStatus = Models.PushStatus.Approve;
                             break;
                         // Audit is grouped with PendingAudit, so review that is in progress shows

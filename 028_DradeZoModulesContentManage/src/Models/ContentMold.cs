@@ -36,6 +36,41 @@ namespace DradeZo.Modules.ContentManage.Models
         public bool AllowCrossMoldPush { get; set; }
 
         /// <summary>
+        /// 默认列表页模板
+        /// </summary>
+        public string DefaultListViewPath { get; set; }
+
+        /// <summary>
+        /// 默认内容页模板
+        /// </summary>
+        public string DefaultContentViewPath { get; set; }
+
+        /// <summary>
+        /// 高级搜索页模板
+        /// </summary>
+        public string AdvancedSearchViewPath { get; set; }
+
+        /// <summary>
+        /// 后台管理页视图
+        /// </summary>
+        public string ManageViewPath { get; set; }
+
+        /// <summary>
+        /// 后台添加页视图
+        /// </summary>
+        public string CreateViewPath { get; set; }
+
+        /// <summary>
+        /// 后台修改页视图
+        /// </summary>
+        public string ModifyViewPath { get; set; }
+
+        /// <summary>
+        /// 后台查看页视图
+        /// </summary>
+        public string DetailsViewPath { get; set; }
+
+        /// <summary>
         /// 扩展字段
         /// </summary>
         public ICollection<ContentExtendField> ExtendFields { get; set; } = new List<ContentExtendField>();

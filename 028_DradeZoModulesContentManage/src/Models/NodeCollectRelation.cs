@@ -33,12 +33,12 @@ namespace DradeZo.Modules.ContentManage.Models
         /// <summary>
         /// 数据交换接口Id
         /// </summary>
-        public int? DataExchangeInterfaceId { get; set; }
+        public int DataExchangeInterfaceId { get; set; }
 
         /// <summary>
         /// 接口目标节点Id
         /// </summary>
-        public int? SiteInterfaceTargetNodeId { get; set; }
+        public int SiteInterfaceTargetNodeId { get; set; }
 
         /// <summary>
         /// 接口目标节点名称
@@ -53,7 +53,7 @@ namespace DradeZo.Modules.ContentManage.Models
         /// <summary>
         /// 接口目标站点Id
         /// </summary>
-        public int? SiteInterfaceTargetSiteId { get; set; }
+        public int SiteInterfaceTargetSiteId { get; set; }
 
         /// <summary>
         /// 接口目标站点名称

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.ComponentModel.DataAnnotations;
+using DradeZo.Modules.Common.Models;
 
 namespace DradeZo.Modules.ContentManage.Models
 {
@@ -31,8 +32,18 @@ namespace DradeZo.Modules.ContentManage.Models
         public int? AdministratorId { get; set; }
 
         /// <summary>
+        /// 管理员
+        /// </summary>
+        public Administrator Administrator { get; set; }
+
+        /// <summary>
         /// 管理员组Id
         /// </summary>
         public int? AdministratorGroupId { get; set; }
+
+        /// <summary>
+        /// 管理员组
+        /// </summary>
+        public AdministratorGroup AdministratorGroup { get; set; }
     }
 }

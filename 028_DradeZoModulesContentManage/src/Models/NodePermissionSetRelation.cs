@@ -32,6 +32,11 @@ namespace DradeZo.Modules.ContentManage.Models
         public int NodeId { get; set; }
 
         /// <summary>
+        /// 节点
+        /// </summary>
+        public Node Node { get; set; }
+
+        /// <summary>
         /// 管理员Id
         /// </summary>
         public int? AdministratorId { get; set; }

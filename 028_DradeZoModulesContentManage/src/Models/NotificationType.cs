@@ -11,6 +11,10 @@ namespace DradeZo.Modules.ContentManage.Models
     public enum NotificationType
     {
         /// <summary>
+        /// 不通知
+        /// </summary>
+        [Display(Name = "不通知")] None = 0,
+        /// <summary>
         /// 短消息通知
         /// </summary>
         [Display(Name = "短消息通知")] ShortMessage = 1,

@@ -608,7 +608,7 @@ namespace DradeZo.Modules.ContentManage.Models
                         // below accept only Status.Approve, so a SubmittedAndApprove row counts as
                         // approved here but not for front display.
                         case Status.Approve:
-                        case Status.SubmittedAndApprove:
+                        case Status.ApproveWait:
                             result = PushStatus.Approve;
                             break;
                         // A rejected review is reported as a rejected push.

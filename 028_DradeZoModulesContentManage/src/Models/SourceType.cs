@@ -41,6 +41,12 @@ namespace DradeZo.Modules.ContentManage.Models
         /// 数据采集
         /// </summary>
         [Display(Name = "数据采集")]
-        DataCollection = 5
+        DataCollection = 5,
+
+        /// <summary>
+        /// 自定义项目
+        /// </summary>
+        [Display(Name = "自定义项目")]
+        CustomProject = 6
     }
 }

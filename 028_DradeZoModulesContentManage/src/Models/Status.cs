@@ -8,6 +8,12 @@ namespace DradeZo.Modules.ContentManage.Models
     public enum Status
     {
         /// <summary>
+        /// 所有（仅用于筛选，不存入内容）
+        /// </summary>
+        [Display(Name = "所有")]
+        All = -99,
+
+        /// <summary>
         /// 已删除（回收站）
         /// </summary>
         [Display(Name = "已删除")]

@@ -83,7 +83,7 @@ namespace DradeZo.Modules.ContentManage.Route
                 node = httpContext.RequestServices.GetService<NodeLogic>().GetEntity(x => x.SiteId == siteId && (x.NodeRouteUrl == nodeRouteUrl || x.NodeRouteUrl == nodeRouteUrl + "/"));
                 // Returning false lets non-internal nodes and unknown paths fall through to the
                 // other routes.
-                if (node == null || node.NodeType != NodeType.Internal)
+                if (node == null || node.NodeType != NodeType.Content)
                 {
                     return false; //这里必须返回false，交给自身控制器处理
                 }

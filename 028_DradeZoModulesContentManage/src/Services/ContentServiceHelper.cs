@@ -224,7 +224,7 @@ namespace DradeZo.Modules.ContentManage.Services
 
                     // Archive targets are matched on Archived status instead, and only when
                     // ActualContentId is null or 0.
-                    Archive archiveModel = archiveService.GetEntityAsNoTracking(x => x.ContentId == relateContentId && x.Status == Status.Archived && (x.ActualContentId == null || x.ActualContentId == 0));
+                    Archive archiveModel = archiveService.GetEntityAsNoTracking(x => x.ContentId == relateContentId && x.Status == Status.Filing && (x.ActualContentId == null || x.ActualContentId == 0));
                     if (archiveModel != null)
                     {
                         relatedContentViewModel = archiveModel.MapTo<RelatedContentViewModel>();

@@ -8,7 +8,7 @@ namespace DradeZo.Modules.ContentManage.ViewModel
         /// <summary>
         /// 状态
         /// </summary>
-        public int Status { get; set; }
+        public Models.Status Status { get; set; }
         /// <summary>
         /// 状态名称
         /// </summary>

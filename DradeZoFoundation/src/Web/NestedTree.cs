@@ -27,5 +27,11 @@ namespace DradeZo.Foundation.Web
         /// 层级
         /// </summary>
         public int Depth { get; set; }
+
+        /// <summary>
+        /// 是否叶子节点（没有子节点：右值紧接左值）
+        /// </summary>
+        [NotMapped]
+        public bool IsLeaf => Right - Left == 1;
     }
 }

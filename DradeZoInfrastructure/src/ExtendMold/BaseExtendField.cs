@@ -63,7 +63,18 @@ namespace DradeZo.Infrastructure.ExtendMold
         /// <summary>
         /// 排序
         /// </summary>
-        public int Priority { get; set; }
+        public int Order { get; set; }
+
+        /// <summary>
+        /// 字段设置（XML；下拉、多选字段的选项为 ListItems 元素中的 JSON 对象：值 → 显示文字）
+        /// </summary>
+        public string Setting { get; set; }
+
+        /// <summary>
+        /// 选项（由 InjectExtendFieldList 从 Setting 读出）
+        /// </summary>
+        [System.ComponentModel.DataAnnotations.Schema.NotMapped]
+        public System.Collections.Generic.IDictionary<string, string> ListItems { get; set; }
 
         /// <summary>
         /// 上传设置（图片、文件字段），JSON

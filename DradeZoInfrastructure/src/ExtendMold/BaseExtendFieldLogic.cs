@@ -25,7 +25,23 @@ namespace DradeZo.Infrastructure.ExtendMold
         /// </summary>
         public virtual IEnumerable<TField> GetExtendFields(int moldId)
         {
-            return GetMany(f => f.MoldId == moldId).OrderBy(f => f.Priority).ToList();
+            return GetMany(f => f.MoldId == moldId).OrderBy(f => f.Order).ToList();
+        }
+
+        /// <summary>
+        /// 读出字段的选项
+        /// </summary>
+        public void InjectExtendFieldList(IEnumerable<TField> extendFields, Microsoft.AspNetCore.Http.HttpContext httpContext = null)
+        {
+            ExtendFieldInjection.InjectExtendFieldList(extendFields);
+        }
+
+        /// <summary>
+        /// 字段的选项作为视图的下拉数据源
+        /// </summary>
+        public void InjectExtendFieldAttributeList(Microsoft.AspNetCore.Mvc.ViewFeatures.ViewDataDictionary viewData, IEnumerable<TField> extendFields)
+        {
+            ExtendFieldInjection.InjectExtendFieldAttributeList(viewData, extendFields);
         }
 
         /// <summary>
@@ -55,7 +71,23 @@ namespace DradeZo.Infrastructure.ExtendMold
         /// </summary>
         public virtual IEnumerable<TField> GetExtendFields(int moldId)
         {
-            return GetMany(f => f.MoldId == moldId).OrderBy(f => f.Priority).ToList();
+            return GetMany(f => f.MoldId == moldId).OrderBy(f => f.Order).ToList();
+        }
+
+        /// <summary>
+        /// 读出字段的选项
+        /// </summary>
+        public void InjectExtendFieldList(IEnumerable<TField> extendFields, Microsoft.AspNetCore.Http.HttpContext httpContext = null)
+        {
+            ExtendFieldInjection.InjectExtendFieldList(extendFields);
+        }
+
+        /// <summary>
+        /// 字段的选项作为视图的下拉数据源
+        /// </summary>
+        public void InjectExtendFieldAttributeList(Microsoft.AspNetCore.Mvc.ViewFeatures.ViewDataDictionary viewData, IEnumerable<TField> extendFields)
+        {
+            ExtendFieldInjection.InjectExtendFieldAttributeList(viewData, extendFields);
         }
 
         /// <summary>

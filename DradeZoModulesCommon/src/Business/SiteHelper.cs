@@ -12,12 +12,11 @@ namespace DradeZo.Modules.Common.Business
     public static class SiteHelper
     {
         /// <summary>
-        /// 默认站点的地址；withScheme 为 false 时不含协议
+        /// 默认站点的域名（不含协议）；withPort 为 true 时含前台端口
         /// </summary>
-        public static string GetDefaultDomain(bool withScheme = true)
+        public static string GetDefaultDomain(bool withPort = true)
         {
-            var domain = SiteConfig.Instance.DefaultDomain + SiteConfig.Instance.GetForegroundPort();
-            return withScheme ? SiteConfig.Instance.GetForegroundScheme() + "://" + domain : domain;
+            return SiteConfig.Instance.DefaultDomain + (withPort ? SiteConfig.Instance.GetForegroundPort() : string.Empty);
         }
 
         /// <summary>
@@ -26,7 +25,7 @@ namespace DradeZo.Modules.Common.Business
         public static string GetDefaultSiteUrl(Func<Site> getDefaultSite)
         {
             var domain = FirstDomain(getDefaultSite?.Invoke());
-            return domain == null ? GetDefaultDomain() : SiteConfig.Instance.GetForegroundScheme() + "://" + domain + SiteConfig.Instance.GetForegroundPort();
+            return domain == null ? SiteConfig.Instance.GetDefaultSiteUrl() : SiteConfig.Instance.GetForegroundScheme() + "://" + domain + SiteConfig.Instance.GetForegroundPort();
         }
 
         /// <summary>
@@ -76,7 +75,7 @@ namespace DradeZo.Modules.Common.Business
         /// <summary>
         /// 页面 meta 中的站点域名
         /// </summary>
-        public static string GetSiteDomainForMeta(Site site, SiteService siteService)
+        public static string GetSiteDomainForMeta(this Site site, SiteService siteService)
         {
             return GetSiteUrl(site, false, siteService.GetSiteByDefaultSiteId);
         }

@@ -44,5 +44,10 @@ namespace DradeZo.Modules.Common.Models
         /// 是否启用
         /// </summary>
         public bool Enable { get; set; }
+
+        /// <summary>
+        /// 推送到外部站群的内容审核通过后是否允许修改
+        /// </summary>
+        public bool PushToOutSiteApproveAllowModify { get; set; }
     }
 }

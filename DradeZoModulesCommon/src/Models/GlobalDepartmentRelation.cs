@@ -5,7 +5,7 @@ using System.ComponentModel.DataAnnotations;
 namespace DradeZo.Modules.Common.Models
 {
     /// <summary>
-    /// 部门与站点的关系
+    /// 部门与站点、管理员的关系
     /// </summary>
     public class GlobalDepartmentRelation
     {
@@ -24,5 +24,10 @@ namespace DradeZo.Modules.Common.Models
         /// 站点Id
         /// </summary>
         public int SiteId { get; set; }
+
+        /// <summary>
+        /// 管理员Id
+        /// </summary>
+        public int? AdministratorId { get; set; }
     }
 }

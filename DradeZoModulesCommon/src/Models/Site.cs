@@ -99,5 +99,38 @@ namespace DradeZo.Modules.Common.Models
         /// 所属部门Id
         /// </summary>
         public int? DepartmentId { get; set; }
+
+        /// <summary>
+        /// 站点分类Id
+        /// </summary>
+        public int? CategoryId { get; set; }
+
+        /// <summary>
+        /// 站点管理员Id
+        /// </summary>
+        public int AdministratorId { get; set; }
+
+        /// <summary>
+        /// 是否允许推送到其他站点
+        /// </summary>
+        public bool AllowSendToOtherSite { get; set; }
+
+        /// <summary>
+        /// IP访问限制（序列化的设置）
+        /// </summary>
+        public string IPLimit { get; set; }
+
+        /// <summary>
+        /// 允许推送的指定站点（接口）
+        /// </summary>
+        public virtual ICollection<SiteAllowDesignatedSiteRelation> SiteAllowDesignatedSiteRelations { get; set; }
+
+        /// <summary>
+        /// 子域名；appendSeparator 为 true 时后接分隔符（没有子域名时为空）
+        /// </summary>
+        public string GetSubdomain(bool appendSeparator = false, string separator = ".")
+        {
+            return string.IsNullOrEmpty(Subdomain) ? string.Empty : appendSeparator ? Subdomain + separator : Subdomain;
+        }
     }
 }

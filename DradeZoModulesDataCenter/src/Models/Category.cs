@@ -39,5 +39,10 @@ namespace DradeZo.Modules.DataCenter.Models
         /// 排序
         /// </summary>
         public int Order { get; set; }
+
+        /// <summary>
+        /// 有效天数；0 为长期有效
+        /// </summary>
+        public int EffectiveDays { get; set; }
     }
 }

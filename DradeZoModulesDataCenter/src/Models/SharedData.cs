@@ -13,7 +13,7 @@ namespace DradeZo.Modules.DataCenter.Models
         /// Id
         /// </summary>
         [Key]
-        public int SharedDataId { get; set; }
+        public int Id { get; set; }
 
         /// <summary>
         /// 站点Id
@@ -24,6 +24,11 @@ namespace DradeZo.Modules.DataCenter.Models
         /// 分类Id
         /// </summary>
         public int CategoryId { get; set; }
+
+        /// <summary>
+        /// 分类
+        /// </summary>
+        public virtual Category Category { get; set; }
 
         /// <summary>
         /// 内容Id

@@ -114,7 +114,7 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
             {
                 var cont = _articleLogic.GetEntityAsNoTracking(contentId.Value);
 
-                if (cont != null && cont.Status >= Status.ApprovePass)
+                if (cont != null && cont.Status >= Status.Approve)
                 {
                     errorMessage = "此条内容是审核通过状态，当更新采集设置为只更新尚未审核通过的文章时，不会被更新采集。";
                     return 0;

@@ -132,7 +132,7 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
                     var permissionAdministratorIds = nodePermissionSetLogic.GetPermissionAdministratorIds(
                         "Audit", contentNode.SiteId, new List<int?>() { contentInfo.NodeId.Value });
                     //审核
-                    if ((model.Status == Status.Normal || model.Status == Status.Audit) &&
+                    if ((model.Status == Status.PendingAudit || model.Status == Status.Audit) &&
                         contentNode.AuditProcess != null && !contentNode.AuditProcess.IsStepAudit)
                     {
                         // For Normal or Audit status under a non-step audit process, recipients

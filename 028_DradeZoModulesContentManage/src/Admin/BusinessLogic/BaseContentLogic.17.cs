@@ -61,7 +61,7 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
             // holds approve permission on the node.
             if (auditProcess == null)
             {
-                result = model.Status == Status.Pending && contentNodeLogic.HasNodeApprovePermission(model.NodeId.Value);
+                result = model.Status == Status.PendingAudit && contentNodeLogic.HasNodeApprovePermission(model.NodeId.Value);
             }
             else
             {
@@ -73,7 +73,7 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
                     // counts and step 3 does not.
                     if (auditProcess.IsStepAudit)
                     {
-                        result = model.Status == Status.Pending || (model.Status == Status.Audit && model.AuditProcessStepStatus <= processStepList.Max());
+                        result = model.Status == Status.PendingAudit || (model.Status == Status.Audit && model.AuditProcessStepStatus <= processStepList.Max());
                     }
                     else
                     {
@@ -84,7 +84,7 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
                         result = !isNotApprove
                                  &&
                                  ((model.Status == Status.Audit && processStepList.Contains(model.AuditProcessStepStatus)) ||
-                                  (model.Status == Status.Pending && processStepList.Contains(model.AuditProcessStepStatus) &&
+                                  (model.Status == Status.PendingAudit && processStepList.Contains(model.AuditProcessStepStatus) &&
                                    model.AuditProcessStepStatus == 0));
                     }
                 }
@@ -232,7 +232,7 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
                 // the same text.
                 switch (model.Status)
                 {
-                    case Status.Pending:
+                    case Status.PendingAudit:
                         noticeText = isPendingAuditNotify ? "待审核" : "取消审核";
                         break;
                     case Status.NotApprove:
@@ -257,7 +257,7 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
                     var permissionAdmins = nodePermissionSetLogic.GetPermissionAdministratorIds("Audit", node.SiteId, new List<int?>() { model.NodeId.Value }, DradeZo.Foundation.Web.SiteContext.Current.Admin.AdministratorInfo.AdministratorId);
                     // For non-step audit processes, only admins who hold Audit permission on the
                     // node and are also assigned to the item's current step are notified.
-                    if ((model.Status == Status.Pending || model.Status == Status.Audit) && node.AuditProcess != null && !node.AuditProcess.IsStepAudit)
+                    if ((model.Status == Status.PendingAudit || model.Status == Status.Audit) && node.AuditProcess != null && !node.AuditProcess.IsStepAudit)
                     {
                         var arr = nodePermissionSetLogic.GetAuditAdministratorIds(node.AuditProcess.AuditProcessId,
                             model.AuditProcessStepStatus, node.NodeId, node.SiteId);

@@ -84,7 +84,7 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
         {
             // This is the status reached when the last level approves: Release when publishing,
             // otherwise Normal.
-            var status = isRelease ? Status.Release : Status.Normal;
+            var status = isRelease ? Status.Approve : Status.ApproveWait;
             var hasPermission = false;
             var levelList = auditProcessStepLogic.GetAuditProcessStepStatus(model.NodeId.Value);
             // A node with no audit steps leaves the model unchanged.

@@ -190,7 +190,7 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
 
             // This runs after BatchUpdate, so the Status filter sees any status set by
             // updateExpression. Only copies left in Normal status are queued for reindexing.
-            List<int> ids = GetMany(x => syncIds.Contains(x.ContentId) && x.Status == Status.Normal).Select(x => x.ContentId).ToList();
+            List<int> ids = GetMany(x => syncIds.Contains(x.ContentId) && x.Status == Status.Approve).Select(x => x.ContentId).ToList();
 
             if (ids.Any())
             {
@@ -225,7 +225,7 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
             var permissionNodeIds = contentNodeLogic.GetNodeIds(nodeId, moldId);
             // The count covers only the current site and the node ids from GetNodeIds, and leaves
             // out archived and logically deleted items.
-            var count = Count(a => a.Node!.MoldId == moldId && a.Node!.SiteId == siteId && permissionNodeIds.Contains(a.NodeId!.Value) && a.Archived == false && a.Status != Status.LogicDelete);
+            var count = Count(a => a.Node!.MoldId == moldId && a.Node!.SiteId == siteId && permissionNodeIds.Contains(a.NodeId!.Value) && a.Archived == false && a.Status != Status.Deleted);
             return count;
         }
         #endregion

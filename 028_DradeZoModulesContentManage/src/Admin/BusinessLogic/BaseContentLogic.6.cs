@@ -136,7 +136,7 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
                 // AggregateException from Wait, is discarded, so a failed sync never fails the
                 // review action. A missing interface entry skips the push silently.
                 if (externalSite != null)//有外部站
-                    try { System.Threading.Tasks.Task.Run(async () => { await DradeZo.Weibo.Api.GenerateSyncWebContentRequest(webBaseUrl: externalSite.InterfaceUrl, interfaceToken: externalSite.InterfaceToken, contentId: model.ContentId, serviceClasssNameSpace: this.handleServiceClasssNameSpace).SyncStatus(); }).Wait(); } catch { }
+                    try { System.Threading.Tasks.Task.Run(async () => { await DradeZo.Weibo.Api.GenerateSyncWebContentRequest(webBaseUrl: externalSite.TargetInterfaceDomain, interfaceToken: externalSite.SecretKey, contentId: model.ContentId, serviceClasssNameSpace: this.handleServiceClasssNameSpace).SyncStatus(); }).Wait(); } catch { }
             }
         }
 
@@ -151,7 +151,7 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
             {
                 var externalSite = this.dataExchangeInterfaceLogic.GetEntity(x => x.DataExchangeInterfaceId == model.ExternalSiteId);
                 if (externalSite != null)//有外部站
-                    try { System.Threading.Tasks.Task.Run(async () => { await DradeZo.Weibo.Api.GenerateSyncWebContentRequest(webBaseUrl: externalSite.InterfaceUrl, interfaceToken: externalSite.InterfaceToken, contentId: model.ContentId, serviceClasssNameSpace: this.handleServiceClasssNameSpace).SyncPendingAuditStatus(); }).Wait(); } catch { }
+                    try { System.Threading.Tasks.Task.Run(async () => { await DradeZo.Weibo.Api.GenerateSyncWebContentRequest(webBaseUrl: externalSite.TargetInterfaceDomain, interfaceToken: externalSite.SecretKey, contentId: model.ContentId, serviceClasssNameSpace: this.handleServiceClasssNameSpace).SyncPendingAuditStatus(); }).Wait(); } catch { }
             }
         }
 
@@ -168,7 +168,7 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
             {
                 var externalSite = this.dataExchangeInterfaceLogic.GetEntity(x => x.DataExchangeInterfaceId == model.ExternalSiteId);
                 if (externalSite != null)//有外部站
-                    try { System.Threading.Tasks.Task.Run(async () => { await DradeZo.Weibo.Api.GenerateSyncWebContentRequest(webBaseUrl: externalSite.InterfaceUrl, interfaceToken: externalSite.InterfaceToken, contentId: model.ContentId, serviceClasssNameSpace: this.handleServiceClasssNameSpace).SyncNotApproveStatus(iContentNotApproveOpinion); }).Wait(); } catch { }
+                    try { System.Threading.Tasks.Task.Run(async () => { await DradeZo.Weibo.Api.GenerateSyncWebContentRequest(webBaseUrl: externalSite.TargetInterfaceDomain, interfaceToken: externalSite.SecretKey, contentId: model.ContentId, serviceClasssNameSpace: this.handleServiceClasssNameSpace).SyncNotApproveStatus(iContentNotApproveOpinion); }).Wait(); } catch { }
             }
         }
     }

@@ -40,7 +40,7 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
             // The ".html" suffix stays only when the site front end is enabled, the node has no
             // purview type, the node is open, and neither the node nor the content has an IP
             // limit. An empty IP limit, or JSON starting with IPLimitType 0, counts as no limit.
-            if (!(contentNode.Site.FrontEnable && contentNode.PurviewType == PurviewType.None && contentNode.NodeStatus == NodeStatus.Open) ||
+            if (!(contentNode.Site.FrontEnable && contentNode.PurviewType == PurviewType.Open && contentNode.NodeStatus == NodeStatus.Open) ||
                 (!string.IsNullOrEmpty(contentNode.IPLimit) &&
                  !contentNode.IPLimit.StartsWith("{\"IPLimitType\":0,")) ||
                 (!string.IsNullOrEmpty(content.IPLimit) && !content.IPLimit.StartsWith("{\"IPLimitType\":0,")))
@@ -133,21 +133,21 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
                     {
                         // NotificationType is a set of flags, so site message, text message and
                         // e-mail are each chosen on their own and can all be sent together.
-                        if ((BaseConfig<ContentNoticeConfig>.Instance.NotificationType & NotificationType.Site) > 0)
+                        if ((BaseConfig<ContentNoticeConfig>.Instance.NotificationType & NotificationType.ShortMessage) > 0)
                         {
                             messageManagerProvider.SystemSendMessage(user?.UserName, notifyTitle, notifyContents);
                         }
 
                         // Text messages and e-mails are skipped for users without a phone number
                         // or e-mail address.
-                        if ((BaseConfig<ContentNoticeConfig>.Instance.NotificationType & NotificationType.Phone) > 0 && !string.IsNullOrEmpty(user.PhoneNumber))
+                        if ((BaseConfig<ContentNoticeConfig>.Instance.NotificationType & NotificationType.PhoneMessage) > 0 && !string.IsNullOrEmpty(user.PhoneNumber))
                         {
                             phoneMessageHandleProvider.Add(user.PhoneNumber,
                                 notifyTitle + "，标题：" + model.Title, ModuleName, SiteContext.Current.SiteId,
                                 PhoneMessageModule.IndividualAudit);
                         }
 
-                        if ((BaseConfig<ContentNoticeConfig>.Instance.NotificationType & NotificationType.Mail) > 0 && !string.IsNullOrEmpty(user.Email))
+                        if ((BaseConfig<ContentNoticeConfig>.Instance.NotificationType & NotificationType.EmailNotification) > 0 && !string.IsNullOrEmpty(user.Email))
                         {
                             // The mail is sent on the thread pool, and this method returns without
                             // waiting for it.
@@ -169,7 +169,7 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
             var site = siteLogic.GetEntity(s => s.SiteId == node.SiteId);
             // The site and node checks are the same for every item in the list, so they are worked
             // out once. Inside the loop only each content's own IP limit is checked.
-            bool disableOrNoOpen = !(site.FrontEnable && node.PurviewType == PurviewType.None && node.NodeStatus == NodeStatus.Open) ||
+            bool disableOrNoOpen = !(site.FrontEnable && node.PurviewType == PurviewType.Open && node.NodeStatus == NodeStatus.Open) ||
                 (!string.IsNullOrEmpty(node.IPLimit) && !node.IPLimit.StartsWith("{\"IPLimitType\":0,"));
 
             foreach (var content in contents)

@@ -72,7 +72,7 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
                 // changed.
                 if (isRelease)
                 {
-                    where = where.And(c => c.Status == Status.Normal);
+                    where = where.And(c => c.Status == Status.ApproveWait);
                 }
 
                 // An empty ids list, or no match (e.g. all requested contents not Normal), returns

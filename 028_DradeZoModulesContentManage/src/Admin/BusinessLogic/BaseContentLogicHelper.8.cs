@@ -65,7 +65,7 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
             {
                 // A content with no section is treated as section 0, so it matches only when 0 is
                 // requested. Contents in sections whose status is not Normal are never archived.
-                Expression<Func<T, bool>> predicate = m => nodeIds.Contains(m.NodeId ?? 0) && (m.Node.NodeStatus == NodeStatus.Normal);
+                Expression<Func<T, bool>> predicate = m => nodeIds.Contains(m.NodeId ?? 0) && (m.Node.NodeStatus == NodeStatus.Open);
                 // A type of 1 filters on creation time, and any other value filters on publish
                 // time. Both bounds are exclusive, so a content stamped exactly at startDate or
                 // endDate is skipped.

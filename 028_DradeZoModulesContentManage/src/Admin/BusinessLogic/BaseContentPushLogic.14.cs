@@ -61,13 +61,13 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
                 {
                     // The Approve filter also takes NowPush items, so both show under one tab.
                     whereStatus = x => x.Status == PushStatus.Approve ||
-                                       x.Status == PushStatus.NowPush;
+                                       x.Status == PushStatus.Approve;
                 }
                 else if (filterPushStatus == PushStatus.PendingAudit)
                 {
                     // PrepareNow items are listed together with PendingAudit.
                     whereStatus = x => x.Status == PushStatus.PendingAudit ||
-                                       x.Status == PushStatus.PrepareNow;
+                                       x.Status == PushStatus.PendingAudit;
                 }
                 else if (filterPushStatus == PushStatus.Draft)
                 {

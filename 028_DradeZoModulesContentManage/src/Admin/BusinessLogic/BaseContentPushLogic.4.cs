@@ -29,10 +29,10 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
             
             // Each status bucket is a separate Count query against the same base filter. "all"
             // covers NotApprove and IsEnabled together; Delete and Recycle share one bucket.
-            int all = Count(PredicateBuilder.And(where1, x => x.Status == Status.NotApprove || x.Status == Status.IsEnabled));
-            int del = Count(PredicateBuilder.And(where1, x => x.Status == Status.Delete || x.Status == Status.Recycle));
+            int all = Count(PredicateBuilder.And(where1, x => x.Status == Status.NotApprove || x.Status == Status.Approve));
+            int del = Count(PredicateBuilder.And(where1, x => x.Status == Status.Deleted || x.Status == Status.Deleted));
             int dr = Count(PredicateBuilder.And(where1, x => x.Status == Status.Draft));
-            int ud = Count(PredicateBuilder.And(where1, x => x.Status == Status.Unapproved));
+            int ud = Count(PredicateBuilder.And(where1, x => x.Status == Status.NotApprove));
 
             // Statuses outside the four buckets are not counted, so sum can be lower than the
             // total number of matching rows. Example: all=3, del=1, dr=0, ud=2 gives sum=6.

@@ -127,7 +127,7 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
                 {
                     //获取推送源目录
                     var sourceNodeDirectory = baseLogic.GetPushSourceNodeDirectory(model.NodeId.Value);
-                    model.SourceType = sourceType = (targetInfo.IsAutoPush ? SourceType.AutoPush : SourceType.Push);
+                    model.SourceType = sourceType = (targetInfo.IsAutoPush ? SourceType.Push : SourceType.Push);
                     var dataExchangeInterfaceLogic = serviceProvider != null ? serviceProvider.GetService(this.dataExchangeInterfaceLogic.GetType()) as DataExchangeInterfaceLogic : this.dataExchangeInterfaceLogic;
                     #region 区分当前网站推送
                     // Copies the previous target's model into a new instance, so the object
@@ -156,7 +156,7 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
                                     mapperModel.PushState = PushState.Doing;
                                     // Auto-pushed content is approved at once, while a manual push
                                     // arrives unreviewed.
-                                    mapperModel.Status = targetInfo.IsAutoPush ? Status.AuditSuccess : Status.None;//（自动推送的内容，自动审核通过）
+                                    mapperModel.Status = targetInfo.IsAutoPush ? Status.Approve : Status.PendingAudit;//（自动推送的内容，自动审核通过）
                                     mapperModel.AutoSync = true;
                                     mapperModel.SourceType = mapperModel.SourceType;
                                     {

@@ -135,5 +135,21 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
                 ClearCache();
             }
         }
+
+        /// <summary>
+        /// 删除本栏目与一个外部接口的推送关系
+        /// </summary>
+        /// <param name="nodeId">本栏目的栏目ID</param>
+        /// <param name="collectNodeId">采集（推送来源）栏目ID</param>
+        /// <param name="dataExchangeInterfaceId">接口ID</param>
+        public void DeleteNodeCollectRelation(int nodeId, int collectNodeId, int dataExchangeInterfaceId)
+        {
+            var ids = GetMany(r => r.CollectNodeId == collectNodeId && r.DataExchangeInterfaceId == dataExchangeInterfaceId).Select(s => s.Id).ToList();
+            if (ids.Any())
+            {
+                BatchDelete(ids);
+                ClearCache();
+            }
+        }
     }
 }

@@ -22,7 +22,7 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
         {
 
             var node = nodeLogic.GetEntity(nodeId);
-            if (node != null && node.NodeType == NodeType.Normal && node.MoldId.HasValue && node.NodeCollectedByCount > 0)
+            if (node != null && node.NodeType == NodeType.Content && node.MoldId.HasValue && node.NodeCollectedByCount > 0)
             {
                 var contentMold = contentMoldLogic.GetEntity(node.MoldId.Value);
                 if (contentMold != null)

@@ -146,7 +146,7 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
             // example "[12,40]". It is "[]" when none do.
             nodeAssociationViewModel.IsAutoApproveNodeIdsStr = JsonConvert.SerializeObject(
                 collectRelations
-                .Where(c => c.AutoApprove)
+                .Where(c => c.IsAutoPush)
                 .Select(c => c.CollectNodeId)
                 .ToList()
             );
@@ -198,7 +198,7 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
                             n.SiteId,
                             s.SiteName,
                             IsAutoApproveName = collectedByNodes.Where(nc => nc.NodeId == n.NodeId)
-                                .Select(c => c.AutoApprove)
+                                .Select(c => c.IsAutoPush)
                                 .FirstOrDefault(),
                         };
                     nodeAssociationViewModel.CollectedByNodeDisplay = 
@@ -206,7 +206,7 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
 
                     // This reads the collecting section's name through the relation's Node
                     // navigation, so the list holds names rather than ids.
-                    collectedByNodeNamesList = collectedByNodes.Where(c => c.AutoApprove)
+                    collectedByNodeNamesList = collectedByNodes.Where(c => c.IsAutoPush)
                         .Select(c => c.Node.NodeName)
                         ?.ToList();
                 }
@@ -232,10 +232,11 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
                         (i, r) => new ExternalInterfaceTargetInfo
                         {
                             DataExchangeInterfaceId = i.DataExchangeInterfaceId,
-                            InterfaceName = i.InterfaceName,
-                            SynSetTypeEnum = i.SynSetTypeEnum,
-                            TransTypeEnum = i.TransTypeEnum,
-                            AutoApprove = r.AutoApprove,
+                            DataExchangeInterfaceName = i.DataExchangeInterfaceName,
+                            CollectNodeId = r.CollectNodeId,
+                            SiteInterfaceTargetNodeId = r.SiteInterfaceTargetNodeId,
+                            SiteInterfaceTargetSiteId = r.SiteInterfaceTargetSiteId,
+                            IsAutoPush = r.IsAutoPush,
                         }).ToList();
 
                     nodeAssociationViewModel.ExternalInterfaceTargetInfos = collectedByInterfaces;
@@ -243,7 +244,7 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
                     // Names come from the relation's Node, as in the section-to-section block
                     // above.
                     var collectedByInterfaceNamesList = 
-                        collectedByInterfaceRelationList.Where(c => c.AutoApprove).Select(c => c.Node.NodeName)?.ToList();
+                        collectedByInterfaceRelationList.Where(c => c.IsAutoPush).Select(c => c.Node.NodeName)?.ToList();
 
                     // Names from section relations come first, then names from interface
                     // relations. Duplicates are kept. For example, ["A"] joined with ["A","B"]

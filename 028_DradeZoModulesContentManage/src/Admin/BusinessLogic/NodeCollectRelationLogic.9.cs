@@ -103,7 +103,7 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
                 }
 
                 // Only container nodes can be selected.
-                if (nodes.Exists(n => n.NodeId == result.TreeParentNodeId && n.NodeType != NodeType.Container))
+                if (nodes.Exists(n => n.NodeId == result.TreeParentNodeId && n.NodeType != NodeType.Content))
                 {
                     result.Enable = false;
                 }

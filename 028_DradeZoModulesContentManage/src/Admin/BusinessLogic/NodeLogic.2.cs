@@ -164,7 +164,7 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
 
                 // Nodes that are not Normal, or that are IsParentAndContentChangeless, stay in the
                 // tree for structure but are disabled as targets.
-                if (nodes.Any(n => n.NodeId == parentNode.TreeParentNodeId && n.NodeType!=NodeType.Normal)
+                if (nodes.Any(n => n.NodeId == parentNode.TreeParentNodeId && n.NodeType!=NodeType.Content)
                     ||
                     nodes.Any(n => n.NodeId == parentNode.TreeParentNodeId && n.IsParentAndContentChangeless))
                 {

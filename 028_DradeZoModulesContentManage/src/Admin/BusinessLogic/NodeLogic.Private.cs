@@ -90,7 +90,7 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
         private IEnumerable<ExternalTreeParentNode> SetReferenceNodeTreeParentNodes(IGrouping<int, Node> nodeGroup, string moldType)
         {
             var moldIds = contentMoldLogic.GetMany(x => x.MoldType.ToString() == moldType).Select(x => x.MoldId);
-            List<Node> nodes = nodeGroup.Where(n => n.NodeType == NodeType.Class && n.MoldId.HasValue && moldIds.Contains(n.MoldId.Value)).ToList();
+            List<Node> nodes = nodeGroup.Where(n => n.NodeType == NodeType.Content && n.MoldId.HasValue && moldIds.Contains(n.MoldId.Value)).ToList();
             List<ContentMold> allMold = contentMoldLogic.GetAll().ToList();
             var treeParentNodes = nodeGroup.BuildTreeParentList(m => m.NodeName, m => m.NodeId).ToList();
             var mapper = new AutoMapper.MapperConfiguration(cfg =>

@@ -266,7 +266,7 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
         public void UpdateDataByNewNode(Node oldNode, Node newNode)
         {
             //内容模型改变但片断模型未改变时需要改变旧模型内容的ModelId                
-            if (oldNode.NodeType == NodeType.ColumnMain && oldNode.MoldId != null)
+            if (oldNode.NodeType == NodeType.Content && oldNode.MoldId != null)
             {
                 // Only ColumnMain nodes that have a mold move their content. The mold type picks
                 // which content logic does the move.

@@ -41,8 +41,8 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
                            ContentTitle = a.Title,
                            SourceSiteId = a.SourceSiteId ?? 0,
                            SubmitTime = a.CreateTime,
-                           IsAdopt = PublicInformationDb.Any(x => x.SourceId == a.ContentId && x.BelongSiteId == defaultSiteId && x.Status == Status.Normal),
-                           UsedTime = PublicInformationDb.FirstOrDefault(x => x.SourceId == a.ContentId && x.BelongSiteId == defaultSiteId && x.Status == Status.Normal).CreateTime
+                           IsAdopt = PublicInformationDb.Any(x => x.SourceId == a.ContentId && x.BelongSiteId == defaultSiteId && x.Status == Status.Approve),
+                           UsedTime = PublicInformationDb.FirstOrDefault(x => x.SourceId == a.ContentId && x.BelongSiteId == defaultSiteId && x.Status == Status.Approve).CreateTime
                        };
             return data;
         }
@@ -68,8 +68,8 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
                            ContentTitle = a.Title,
                            SourceSiteId = a.SourceSiteId ?? 0,
                            SubmitTime = a.CreateTime,
-                           IsAdopt = ArchiveDb.Any(x => x.SourceId == a.ContentId && x.BelongSiteId == defaultSiteId && x.Status == Status.Normal),
-                           UsedTime = ArchiveDb.FirstOrDefault(x => x.SourceId == a.ContentId && x.BelongSiteId == defaultSiteId && x.Status == Status.Normal).CreateTime
+                           IsAdopt = ArchiveDb.Any(x => x.SourceId == a.ContentId && x.BelongSiteId == defaultSiteId && x.Status == Status.Approve),
+                           UsedTime = ArchiveDb.FirstOrDefault(x => x.SourceId == a.ContentId && x.BelongSiteId == defaultSiteId && x.Status == Status.Approve).CreateTime
                        };
             return data;
         }

@@ -42,7 +42,7 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
         {
             Node node = contentNodeLogic.GetEntity(nodeId);
             // Only internal nodes have a content type; every other node type returns null.
-            if (node.NodeType != NodeType.内部栏目)
+            if (node.NodeType != NodeType.Content)
             {
                 return null;
             }

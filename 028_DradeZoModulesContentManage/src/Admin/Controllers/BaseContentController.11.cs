@@ -186,7 +186,7 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
                 // Notification goes out only in the half-open range from PendingAudit up to, but
                 // not including, Approved, so a direct publish by a super admin sends nothing
                 // here.
-                if (currentmodel.Status >= Status.PendingAudit && currentmodel.Status < Status.Approved) //只有待审、审核中状态才发送通知
+                if (currentmodel.Status >= Status.PendingAudit && currentmodel.Status < Status.Approve) //只有待审、审核中状态才发送通知
                 {
                     Logic.ContentManageNotify(currentmodel, currentmodel.Status == Status.PendingAudit, Url);
                 }

@@ -101,7 +101,7 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
 			var oldStatus = ((BaseContentLogic<TModel>) Logic).GetOldStatusByCurrentAdmin(oldArticle);
 			// The final status once the last audit level passes: Release, or ApproveNotPass when
 			// isRelease is false.
-			var status = isRelease ? Status.Release : Status.ApproveNotPass;
+			var status = isRelease ? Status.Approve : Status.ApproveWait;
 			content.AutoSync = ((BaseContentLogic<TModel>)Logic).SetAutoSync(content);
 			var result = (ActionResult)null;
 			ComputeElementQuantity(content);

@@ -158,7 +158,7 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
         [HttpPost]
         public ActionResult BatchPublish(ICollection<int> ids)
         {
-            var items = Logic.GetMany(c => ids.Contains(c.ContentId) && c.Node.NodeStatus == NodeStatus.Normal).ToList();
+            var items = Logic.GetMany(c => ids.Contains(c.ContentId) && c.Node.NodeStatus == NodeStatus.Open).ToList();
             // The id list is rebuilt from the loaded items, so ids that were not found, or whose
             // node status is not Normal, drop out here.
             ids = items.Select(m => m.ContentId).ToList();

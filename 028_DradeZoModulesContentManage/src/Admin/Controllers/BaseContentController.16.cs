@@ -50,7 +50,7 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
                 if (Convert.ToBoolean(Request.Get("manageMywork")))
                 {
                     ids =
-                        Logic.GetMany(pi => ids.Contains(pi.ContentId) && pi.Status == Status.WaitingForAudit)
+                        Logic.GetMany(pi => ids.Contains(pi.ContentId) && pi.Status == Status.PendingAudit)
                             .Select(c => c.ContentId)
                             .ToList();
                     if (!ids.Any())
@@ -72,7 +72,7 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
             }
 
             bool isNotApproveData = false;
-            if (status == (int)Status.BePutOnFile)
+            if (status == (int)Status.Filing)
             {
                 foreach (int id in ids)
                 {
@@ -85,9 +85,9 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
                 }
             }
 
-            if (status != (int)Status.DisApproval)
+            if (status != (int)Status.NotApprove)
             {
-                if (status != (int)Status.BePutOnFile && status != (int)Status.Deleted)
+                if (status != (int)Status.Filing && status != (int)Status.Deleted)
                 {
                     if (!nodeInformationPermissionHelper.AuthorizeByContentIds<TModel>(ids, "Delete"))
                     {
@@ -213,9 +213,9 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
 
             #region 从回收站物理删除（DeletedList.cshtml）
 
-            if (status != (int)Status.Deleted && status != (int)Status.DisApproval &&
-                status != (int)Status.Published &&
-                status != (int)Status.BePutOnFile)
+            if (status != (int)Status.Deleted && status != (int)Status.NotApprove &&
+                status != (int)Status.Approve &&
+                status != (int)Status.Filing)
             {
                 var deleteAbles = new List<int>();
                 bool isArticle = false;

@@ -111,14 +111,14 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
                         CategoryId = category.CategoryId,
                         DataId = model.ContentId,
                         SiteId = currentSiteId,
-                        AuditStatus = category.AutoAudit ? AuditStatus.审核通过 : AuditStatus.等待审核,
+                        AuditStatus = category.AutoAudit ? AuditStatus.Audited : AuditStatus.Unaudited,
                         SyncTime = DateTime.Now,
                         SubmittingPerson = SiteContext.Current.Admin.AdministratorName
                     };
                     sharedDataLogic.Add(sharedData);
 
                     //共享到外部站群
-                    if (sharedData.AuditStatus == AuditStatus.审核通过)
+                    if (sharedData.AuditStatus == AuditStatus.Audited)
                     {
                         var relations = externalCategoryRelationLogic.GetMany(c => c.CategoryId == category.CategoryId);
                         foreach (var item in relations)
@@ -149,7 +149,7 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
                     }
                     
                     //共享到订阅该分类的其他站点节点，并自动生成新的Url
-                    if (sharedData.AuditStatus == AuditStatus.审核通过)
+                    if (sharedData.AuditStatus == AuditStatus.Audited)
                     {
                         var siteNodeIds = contentNodeLogic.GetMany(c => c.SiteId == currentSiteId).Select(c => c.NodeId).ToList();
                         // Only subscribing nodes that belong to other sites receive a copy. The
@@ -167,7 +167,7 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
                             model.BelongSiteId = contentNodeLogic.GetEntity(relation.NodeId).SiteId;
                             // Each copy's status follows the subscribing relation's own AutoAudit,
                             // not the category's.
-                            model.Status = relation.AutoAudit ? DradeZo.Modules.ContentManage.Models.Status.审核通过 : DradeZo.Modules.ContentManage.Models.Status.待审核;
+                            model.Status = relation.AutoAudit ? DradeZo.Modules.ContentManage.Models.Status.Approve : DradeZo.Modules.ContentManage.Models.Status.PendingAudit;
                             Logic.Add(model);
 
                             //清除目标新闻节点缓存

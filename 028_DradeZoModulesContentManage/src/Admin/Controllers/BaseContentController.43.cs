@@ -140,7 +140,7 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
                 {
                     InjectPropertyDynamicMetadata(n => n.StatusUpdateTime, new DynamicPropertySetting { DisplayName = "退稿时间" });
                 }
-                else if (model.Status >= Status.AwaitingReview)
+                else if (model.Status >= Status.PendingAudit)
                 {
                     InjectPropertyDynamicMetadata(n => n.StatusUpdateTime, new DynamicPropertySetting { DisplayName = "审核时间" });
                 }

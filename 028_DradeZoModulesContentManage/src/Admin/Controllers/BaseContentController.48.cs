@@ -97,7 +97,7 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
                 // Moving an item back to Initial from a lower status needs Edit on the category.
                 // The one exception is a NotApprove item when the editor may open the site-wide
                 // NotApproveList.
-                if (modifiedStatus == Status.Initial && status < modifiedStatus && !nodeInformationPermissionHelper.AuthorizeByNodeId(nodeId, "Edit"))
+                if (modifiedStatus == Status.Draft && status < modifiedStatus && !nodeInformationPermissionHelper.AuthorizeByNodeId(nodeId, "Edit"))
                 {
                     if (status == Status.NotApprove && purviewHelper.SiteAuthorize(ModuleName, "BaseContent", "NotApproveList"))
                     {
@@ -110,7 +110,7 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
                 }
 
                 // Moving back to Initial from a higher status needs Audit instead.
-                if (modifiedStatus == Status.Initial && status > modifiedStatus && !nodeInformationPermissionHelper.AuthorizeByNodeId(nodeId, "Audit"))
+                if (modifiedStatus == Status.Draft && status > modifiedStatus && !nodeInformationPermissionHelper.AuthorizeByNodeId(nodeId, "Audit"))
                     return false;
                 // Moving down to Approve or ApproveWait from a higher status needs Recycle. The
                 // Audit rule below still applies afterwards.

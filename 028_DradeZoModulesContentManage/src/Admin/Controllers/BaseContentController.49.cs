@@ -87,7 +87,7 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
                 string statusName;
                 switch (model.Status) //更新后的状态
                 {
-                    case DradeZo.Modules.ContentManage.Models.Status.Content:
+                    case DradeZo.Modules.ContentManage.Models.Status.PendingAudit:
                         // Status.Content means either a fresh submission for review or a withdrawn
                         // review. Only isPendingAuditNotify tells the two apart.
                         statusName = isPendingAuditNotify ? "待审核" : "取消审核";
@@ -140,7 +140,7 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
                         // NotificationType is a flag set, so site message, text message and e-mail
                         // are each tested and sent independently. A config with several flags
                         // sends on every chosen channel.
-                        if ((ContentNoticeConfig.Instance.NotificationType & NotificationType.Message) >
+                        if ((ContentNoticeConfig.Instance.NotificationType & NotificationType.ShortMessage) >
                             NotificationType.None)
                         {
                             // This fires only on the step into an approved status. Moving between
@@ -222,7 +222,7 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
                         }
 
                         // E-mail also needs a non-empty address.
-                        if ((ContentNoticeConfig.Instance.NotificationType & NotificationType.Mail) >
+                        if ((ContentNoticeConfig.Instance.NotificationType & NotificationType.EmailNotification) >
                             NotificationType.None && !string.IsNullOrEmpty(user.Email))
                         {
                             // Mailer comes from a new scope because the send runs on a background
@@ -274,7 +274,7 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
                     // When a node's audit process is not step-based, the recipients are narrowed
                     // to the editors who are both permitted on the node and assigned to the
                     // current audit step. The list can become empty, and then no one is alerted.
-                    if ((model.Status == DradeZo.Modules.ContentManage.Models.Status.Content ||
+                    if ((model.Status == DradeZo.Modules.ContentManage.Models.Status.PendingAudit ||
                          model.Status == DradeZo.Modules.ContentManage.Models.Status.Audit)
                         && node.AuditProcess != null &&
                         !node.AuditProcess.IsStepAudit)

@@ -32,7 +32,7 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
             // source site equals the current site, the current site would otherwise notify itself.
             if (model.SourceId > 0
                      && (model.SourceType == SourceType.Push || model.SourceType == SourceType.Submit)
-                     && model.SourceType != SourceType.Copy
+                     && model.SourceType != SourceType.Adoptanother
                      && model.SourceSiteId.HasValue
                      && model.SourceSiteId > 0 && model.SourceSiteId != SiteContext.Current.SiteId)//避免原位置推送时向当前站点发送消息通知，原位置与当前站点相同
             {

@@ -34,7 +34,7 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
         private bool AuditProcessPermission(int id, bool isRelease = false)
         {
             // isRelease picks which final status the last step produces.
-            var releaseStatus = isRelease ? Status.Release : Status.ApprovedRelease;
+            var releaseStatus = isRelease ? Status.Approve : Status.ApproveWait;
 
             var model = Logic.GetEntity(id);
             // This is the status before review; the cache check at the end compares against it.

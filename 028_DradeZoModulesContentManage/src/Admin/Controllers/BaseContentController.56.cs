@@ -159,7 +159,7 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
                 if (!auditPermission && (auditProcessStepStatus == null || maxAuditProcessStepStatus == null))
                 {
                     //如果是无权限审核也无法发布的角色，则将其变成待审核
-                    if (model.Status >= Status.Publish && model.Status <= Status.Complete)
+                    if (model.Status >= Status.ApproveWait && model.Status <= Status.Approve)
                     {
                         model.Status = Status.PendingAudit;
                     }

@@ -266,7 +266,7 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
 		public JsonResult GetAllowReceiveSiteList(string moldType, int dataExchangeInterfaceId, int contentId, int sourceType)
 		{
 			List<ExternalTreeParentNode> noTipNode = new List<ExternalTreeParentNode>() { new ExternalTreeParentNode() { Enable = false, Name = "没有可选的节点", ParentId = null, TreeParentNodeId = -1, DisabledClick = true, nocheck = true, IconSkin = "pushsite" } };
-			if(SiteContext.Current.SiteId == 1 && sourceType == (int)SourceType.Local && dataExchangeInterfaceId <= 0)//如果最高站点时 送稿类型仅在本站群的时候不判断权限 其余的为判断权限。  处理本站群tab的报送接收站群列表的权限逻辑
+			if(SiteContext.Current.SiteId == 1 && sourceType == (int)SourceType.HomeStation && dataExchangeInterfaceId <= 0)//如果最高站点时 送稿类型仅在本站群的时候不判断权限 其余的为判断权限。  处理本站群tab的报送接收站群列表的权限逻辑
 			{
 				return Json(noTipNode);
 			}

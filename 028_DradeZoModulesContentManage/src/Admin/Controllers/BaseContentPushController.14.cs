@@ -156,7 +156,7 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
                     }
                     // Only interfaces with EnablePush are offered for push. Submit offers every
                     // interface left after the relation filter.
-                    var dtl = dataExchangeInterfaces?.Where(x => x.EnablePush)?.ToList();
+                    var dtl = dataExchangeInterfaces?.Where(x => x.AllowPush)?.ToList();
                     foreach (var item in dtl)
                     {
                         var interfaceName = item.DataExchangeInterfaceName;

@@ -125,7 +125,7 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
                 }
 
                 //判断节点是否可以选择,外部栏目、单页、外部单页不可选
-                if (nodes.Exists(n => n.NodeId == treeParentNode.TreeParentNodeId &&n.NodeType!=NodeType.ContentNodeType ))
+                if (nodes.Exists(n => n.NodeId == treeParentNode.TreeParentNodeId &&n.NodeType!=NodeType.Content ))
                 {
                     var currentNode = nodes.Where(n=>n.NodeId== treeParentNode.TreeParentNodeId).FirstOrDefault();
                     if (currentNode != null)
@@ -141,7 +141,7 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
                                && !n.Archived && n.NodeStatus == NodeStatus.Open
                                && n.MoldId != null
                                && n.Left > currentNode.Left && n.Right < currentNode.Right
-                               && n.NodeType == NodeType.ContentNodeType);
+                               && n.NodeType == NodeType.Content);
                         }
 
                         treeParentNode.Enable = enable;

@@ -148,7 +148,7 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
                     exTreeNode.nocheck = true;
                 }
                 // Non-normal channel types remain checkable but are shown disabled.
-                if (nodes.Exists(n => n.NodeId == exTreeNode.TreeParentNodeId && n.NodeType != NodeType.Normal))
+                if (nodes.Exists(n => n.NodeId == exTreeNode.TreeParentNodeId && n.NodeType != NodeType.Content))
                 {
                     exTreeNode.Enable = false;
                 }

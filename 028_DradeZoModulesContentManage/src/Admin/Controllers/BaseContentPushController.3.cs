@@ -59,17 +59,17 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
 					case (int)Status.NotApprove:
 						predicate = predicate.And(x => x.Status == Status.NotApprove);
 						break;
-					case (int)Status.PlanPublish:
-						predicate = predicate.And(x => x.Status == Status.PlanPublish);
+					case (int)Status.ApproveWait:
+						predicate = predicate.And(x => x.Status == Status.ApproveWait);
 						break;
-					case (int)Status.Normal:
-						predicate = predicate.And(x => x.Status == Status.Normal || x.Status == Status.Always);
+					case (int)Status.Approve:
+						predicate = predicate.And(x => x.Status == Status.Approve || x.Status == Status.Approve);
 						break;
 					case (int)SourceNodeStatus.SourceWait:
-						predicate = predicate.And(x => x.Status == Status.Wait || x.Status == Status.WaitCooperations);
+						predicate = predicate.And(x => x.Status == Status.PendingAudit || x.Status == Status.Audit);
 						break;
 					case (int)SourceNodeStatus.SourceRefused:
-						predicate = predicate.And(x => x.Status == Status.UnApprove || x.Status == Status.UnApproveCooperations);
+						predicate = predicate.And(x => x.Status == Status.NotApprove || x.Status == Status.NotApprove);
 						break;
 				}
 			}

@@ -176,7 +176,7 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
                 }
                 var isSuccess = Task.Run(async () =>
                 {
-                    var url = externalSite.HttpInterfaceUrl + BaseContentPushLogic<TModel>.SendContentMethod;
+                    var url = externalSite.TargetInterfaceDomain + BaseContentPushLogic<TModel>.SendContentMethod;
                     return await ExternalSite.DoDeleteAsync(url, new List<KeyValuePair<string, string>>()
                     {
                         new KeyValuePair<string, string>("id", model.SourceId.ToString()),

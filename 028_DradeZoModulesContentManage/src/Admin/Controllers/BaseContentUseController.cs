@@ -407,7 +407,7 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
                     parent.Enable = false;
                     parent.nocheck = true;
                 }
-                if (nodeList.Exists(n => n.NodeId == parent.TreeParentNodeId && n.NodeType != NodeType.HasContentOutsiteNode))
+                if (nodeList.Exists(n => n.NodeId == parent.TreeParentNodeId && n.NodeType != NodeType.Content))
                 {
                     parent.Enable = false;
                 }

@@ -92,7 +92,7 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
                     DataId = model.ContentId,
                     SiteId = currentSiteId,
                     AuditStatus =
-                        plan_Category.AutoAudit ? AuditStatus.Approved : AuditStatus.Unaudited,
+                        plan_Category.AutoAudit ? AuditStatus.Audited : AuditStatus.Unaudited,
                     SyncTime = DateTime.Now,
                     SubmittingPerson = SiteContext.Current.Admin.AdministratorName
                 };
@@ -104,7 +104,7 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
 
                 #region 新增加栏目内容
 
-                if (currentSharedData.AuditStatus == AuditStatus.Approved)
+                if (currentSharedData.AuditStatus == AuditStatus.Audited)
                 {
                     // The source node is skipped so a subscribing section does not receive a copy
                     // of its own content.
@@ -120,7 +120,7 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
                         model.BelongSiteId = nodeLogic.GetEntity(categoryRelation.NodeId).SiteId;
                         model.NodeId = categoryRelation.NodeId;
                         model.SourceId = targetDataId;
-                        model.Status = categoryRelation.AutoAudit ? Status.审核通过 : Status.草稿;
+                        model.Status = categoryRelation.AutoAudit ? Status.Approve : Status.Draft;
                         model.ContentViewPath = null;
 
                         Logic.Add(model);

@@ -84,7 +84,7 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
             }
 
             //状态不符合发布条件
-            List<TModel> query2 = Logic.GetMany(m => opennodecontentiss.Contains(m.ContentId) && m.Status >= Status.Pass).ToList();
+            List<TModel> query2 = Logic.GetMany(m => opennodecontentiss.Contains(m.ContentId) && m.Status >= Status.Approve).ToList();
             if (!query2.Any())
             {
                 return ErrorMessage("只有终审通过待发布的内容才能批量发布！");

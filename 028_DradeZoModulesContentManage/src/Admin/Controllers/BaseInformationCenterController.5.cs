@@ -54,7 +54,7 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
             var contents =
                 Logic.GetMany(
                     m =>
-                        opennodecontentiss.Contains(m.ContentId) && m.Status == Status.Release).ToList();
+                        opennodecontentiss.Contains(m.ContentId) && m.Status == Status.Approve).ToList();
             if (!contents.Any()) return ErrorMessage("只有终审通过并发布的内容才能批量取消发布！");
             // This is a deferred query over the in-memory list. It is enumerated again at each
             // use, always giving the same ids.

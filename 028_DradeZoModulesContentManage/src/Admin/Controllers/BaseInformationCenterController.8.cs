@@ -45,7 +45,7 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
             if (!permission)
             {
                 // Without the ManageContent right, only approved items are listed.
-                rule = PredicateBuilder.And<TModel>(rule, n => n.Status == Status.Approved);
+                rule = PredicateBuilder.And<TModel>(rule, n => n.Status == Status.Approve);
             }
             // searchParameters is passed by ref, so the paging calls below use whatever this call
             // leaves in it.

@@ -39,28 +39,28 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers {
 
             // The posted JSON must carry the target site's id, so this swaps it in before
             // serializing and puts the item's own id back at the end.
-            content.ExternalSiteId = siteInterface.ExternalSiteId;
+            content.ExternalSiteId = siteInterface.TargetDataExchangeInterfaceId;
             // Throws if ApiUrl is not an absolute URI.
-            var url = new Uri(siteInterface.ApiUrl).AbsoluteUri;
+            var url = new Uri(siteInterface.TargetInterfaceDomain).AbsoluteUri;
             // 获取访问token
-            var externalSiteId = siteInterface.ExternalSiteId.ToString();
+            var externalSiteId = siteInterface.TargetDataExchangeInterfaceId.ToString();
             var accessToken = siteInterface.SecretKey;
-            var token = await api.GetApiToken(externalSiteId, accessToken, siteInterface.ApiUrl);
+            var token = await api.GetApiToken(externalSiteId, accessToken, siteInterface.TargetInterfaceDomain);
             var message = JsonConvert.SerializeObject(content);
             var byteArray = Encoding.UTF8.GetBytes(message);
             var content2 = new ByteArrayContent(byteArray);
             content2.Headers.ContentType = new System.Net.Http.Headers.MediaTypeHeaderValue(mediaType: "application/json");
-            var response = await api.PostRequest(token, url ?? "", $"/ContentManage/{type}/Save?categoryId={externalCategoryRelation.ExternalCategoryId}&externalSiteId={siteInterface.ExternalSiteId}&submittingPerson={content.SubmittingPerson}", content2);
+            var response = await api.PostRequest(token, url ?? "", $"/ContentManage/{type}/Save?categoryId={externalCategoryRelation.ExternalCategoryId}&externalSiteId={siteInterface.TargetDataExchangeInterfaceId}&submittingPerson={content.SubmittingPerson}", content2);
             // Any status other than 200, including other 2xx codes, causes one retry with a fresh
             // token.
             if (response.StatusCode != System.Net.HttpStatusCode.OK) {
                 powerCache.Remove($"{externalSiteId}_{accessToken}_AccessToken");
-                token = await api.GetApiToken(externalSiteId, accessToken, siteInterface.ApiUrl);
+                token = await api.GetApiToken(externalSiteId, accessToken, siteInterface.TargetInterfaceDomain);
                 // The retry builds a new content object from the same bytes, so the body is
                 // identical.
                 var content3 = new ByteArrayContent(byteArray);
                 content3.Headers.ContentType = new System.Net.Http.Headers.MediaTypeHeaderValue(mediaType: "application/json");
-                await api.PostRequest(token, url ?? "", $"/ContentManage/{type}/Save?categoryId={externalCategoryRelation.ExternalCategoryId}&externalSiteId={siteInterface.ExternalSiteId}&submittingPerson={content.SubmittingPerson}", content3);
+                await api.PostRequest(token, url ?? "", $"/ContentManage/{type}/Save?categoryId={externalCategoryRelation.ExternalCategoryId}&externalSiteId={siteInterface.TargetDataExchangeInterfaceId}&submittingPerson={content.SubmittingPerson}", content3);
             }
             content.ExternalSiteId = relationId;
         }

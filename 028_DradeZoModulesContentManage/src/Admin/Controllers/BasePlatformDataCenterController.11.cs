@@ -46,17 +46,17 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
             var siteInterfaceLogic = SiteInterfaceLogic;
             var siteInterface = siteInterfaceLogic.GetEntity(externalCategoryRelation.SiteInterfaceId);
             // This is set before serialization so the posted JSON carries the external site id.
-            model.ExternalSiteId = siteInterface.ExternalSiteId;
+            model.ExternalSiteId = siteInterface.TargetDataExchangeInterfaceId;
             string? token;
-            var url = new Uri(siteInterface.ApiUrl).AbsoluteUri;
-            var externalSiteId = siteInterface.ExternalSiteId.ToString();
+            var url = new Uri(siteInterface.TargetInterfaceDomain).AbsoluteUri;
+            var externalSiteId = siteInterface.TargetDataExchangeInterfaceId.ToString();
             var secretKey = siteInterface.SecretKey;
-            token = await webApiHelper.GetApiToken(externalSiteId, secretKey, siteInterface.ApiUrl!);
+            token = await webApiHelper.GetApiToken(externalSiteId, secretKey, siteInterface.TargetInterfaceDomain!);
             var str = JsonConvert.SerializeObject(model);
             var byteArray = Encoding.UTF8.GetBytes(str);
             var content = new ByteArrayContent(byteArray);
             content.Headers.ContentType = new System.Net.Http.Headers.MediaTypeHeaderValue("application/json");
-            HttpResponseMessage httpResponseMessage = await webApiHelper.PostRequest(token!, url!, $"/ContentManage/{moldType}/UpdateByDataCenter?categoryId={externalCategoryRelation.ExternalCategoryId}&externalSiteId={siteInterface.ExternalSiteId}", content);
+            HttpResponseMessage httpResponseMessage = await webApiHelper.PostRequest(token!, url!, $"/ContentManage/{moldType}/UpdateByDataCenter?categoryId={externalCategoryRelation.ExternalCategoryId}&externalSiteId={siteInterface.TargetDataExchangeInterfaceId}", content);
 
             // Any status other than 200, including other 2xx codes, counts as a failure. The retry
             // happens only once, and its response is not checked.
@@ -65,13 +65,13 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
                 // Clearing this cache entry makes the next GetApiToken call fetch a new token. The
                 // key must match the form the token cache uses, or the retry reuses the old token.
                 powerCache.Remove($"{externalSiteId}_{secretKey}_AccessToken");
-                token = await webApiHelper.GetApiToken(externalSiteId, secretKey, siteInterface.ApiUrl!);
+                token = await webApiHelper.GetApiToken(externalSiteId, secretKey, siteInterface.TargetInterfaceDomain!);
 
                 // The retry builds a new content object from the same serialized bytes instead of
                 // reusing the one already sent, so both attempts post the same payload.
                 content = new ByteArrayContent(byteArray);
                 content.Headers.ContentType = new System.Net.Http.Headers.MediaTypeHeaderValue("application/json");
-                await webApiHelper.PostRequest(token!, url!, $"/ContentManage/{moldType}/UpdateByDataCenter?categoryId={externalCategoryRelation.ExternalCategoryId}&externalSiteId={siteInterface.ExternalSiteId}", content);
+                await webApiHelper.PostRequest(token!, url!, $"/ContentManage/{moldType}/UpdateByDataCenter?categoryId={externalCategoryRelation.ExternalCategoryId}&externalSiteId={siteInterface.TargetDataExchangeInterfaceId}", content);
             }
         }
     }

@@ -88,7 +88,7 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
             }
 
             // True only while the record is waiting for audit.
-            ViewBag.AuditStatus = sharedData.AuditStatus == AuditStatus.ToAudit;
+            ViewBag.AuditStatus = sharedData.AuditStatus == AuditStatus.Unaudited;
             ViewBag.ModelId = id;
 
             var dataCenterAdmin = administratorLogic.GetEntity(a=>a.AdministratorName == model.Inputter);

@@ -149,7 +149,7 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
             var categoryId = SharedDataLogic.GetEntity(c => c.DataId == viewModel.ContentId).CategoryId;
             // External categories are updated only when the shared item has passed audit; items
             // still pending or rejected are saved locally only.
-            if (shareData.AuditStatus == AuditStatus.Passed)
+            if (shareData.AuditStatus == AuditStatus.Audited)
             {
                 IQueryable<ExternalCategoryRelation> many = ExternalCategoryRelationLogic.GetMany(c => c.CategoryId == categoryId);
                 foreach (ExternalCategoryRelation item in many)

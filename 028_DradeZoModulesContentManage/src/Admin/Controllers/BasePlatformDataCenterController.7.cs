@@ -96,7 +96,7 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
         public ActionResult Audit(int id)
         {
             var sharedData = SharedDataLogic.GetEntity(c => c.Id == id);
-            sharedData.AuditStatus = AuditStatus.已审核;
+            sharedData.AuditStatus = AuditStatus.Audited;
             SharedDataLogic.Modify(sharedData);
             var model = Logic.GetEntity(sharedData.DataId);
             // Records the approving admin as the submitter before the item is pushed.
@@ -131,7 +131,7 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
         public ActionResult CancelAudit(int id)
         {
             var sharedData = SharedDataLogic.GetEntity(c => c.Id == id);
-            sharedData.AuditStatus = AuditStatus.未审核;
+            sharedData.AuditStatus = AuditStatus.Unaudited;
             SharedDataLogic.Modify(sharedData);
             var model = Logic.GetEntity(sharedData.DataId);
             // Withdrawing approval also switches off AutoSync on the shared content.
@@ -149,7 +149,7 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
         public ActionResult AuditInDetail(int id)
         {
             var sharedData = SharedDataLogic.GetEntity(c => c.Id == id);
-            sharedData.AuditStatus = AuditStatus.已审核;
+            sharedData.AuditStatus = AuditStatus.Audited;
             SharedDataLogic.Modify(sharedData);
             var model = Logic.GetEntity(sharedData.DataId);
             model.SubmittingPerson = SiteContext.Current.Admin.AdministratorName;
@@ -181,7 +181,7 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
         public ActionResult CancelAuditInDetail(int id)
         {
             var sharedData = SharedDataLogic.GetEntity(c => c.Id == id);
-            sharedData.AuditStatus = AuditStatus.未审核;
+            sharedData.AuditStatus = AuditStatus.Unaudited;
             SharedDataLogic.Modify(sharedData);
             var model = Logic.GetEntity(sharedData.DataId);
             model.AutoSync = false;

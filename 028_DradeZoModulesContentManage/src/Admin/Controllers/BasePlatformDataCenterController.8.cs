@@ -42,7 +42,7 @@ public partial class BasePlatformDataCenterController<TModel, TViewModel, TLogic
 
         SharedDataLogic.BatchUpdate(c => ids.Contains(c.Id), x => new SharedData
         {
-            AuditStatus = AuditStatus.已审核
+            AuditStatus = AuditStatus.Audited
         });
 
         var contents = Logic.GetMany(x => dataIds.Contains(x.ContentId)).ToList();
@@ -51,7 +51,7 @@ public partial class BasePlatformDataCenterController<TModel, TViewModel, TLogic
             var content = contents.FirstOrDefault(x => x.ContentId == data.DataId);
             // Only items that were pending before this request go to subscribed categories; items
             // already approved skip dispatch but are still pushed to sites.
-            if (data.AuditStatus == AuditStatus.待审核)
+            if (data.AuditStatus == AuditStatus.Unaudited)
             {
                 //分发到订阅栏目
                 var dist = ExternalCategoryRelationLogic.GetMany(c => c.CategoryId == data.CategoryId);
@@ -83,7 +83,7 @@ public partial class BasePlatformDataCenterController<TModel, TViewModel, TLogic
     {
         SharedDataLogic.BatchUpdate(c => ids.Contains(c.Id), x => new SharedData
         {
-            AuditStatus = AuditStatus.待审核
+            AuditStatus = AuditStatus.Unaudited
         });
         // The update above changes only the audit status, so the same ids still find these rows to
         // collect their content ids.

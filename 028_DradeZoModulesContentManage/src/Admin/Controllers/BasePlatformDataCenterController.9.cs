@@ -71,7 +71,7 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
                 model.NodeId = item.NodeId;
                 model.SourceId = modelContentId;
                 //共享数据状态如果为自动审核，直接赋予为通过，否则暂不审核
-                model.Status = item.AutoAudit ? Status.Approved : Status.Draft;
+                model.Status = item.AutoAudit ? Status.Approve : Status.Draft;
                 //共享数据的同步为自动同步
                 model.AutoSync = true;
                 model.ContentViewPath = null;

@@ -204,7 +204,7 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
                     item.BelongSiteId = SiteContext.Current.SiteId;
                     // Any non-empty approve value marks the adopted copy Locked, and only an empty
                     // or null value leaves it Normal.
-                    item.Status = string.IsNullOrEmpty(approve) ? Status.Normal : Status.Locked;
+                    item.Status = string.IsNullOrEmpty(approve) ? Status.PendingAudit : Status.Approve;
                     item.CreateTime = DateTime.Now;
                     // As with approve, any non-empty autoSync value turns syncing on.
                     item.AutoSync = string.IsNullOrEmpty(autoSync) ? false : true;
@@ -268,7 +268,7 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
             }
             else
             {
-                modelModel.AuditStatus = AuditStatus.NotAudited;
+                modelModel.AuditStatus = AuditStatus.Unaudited;
             }
 
             ViewBag.CategoryId = sharedData.CategoryId;

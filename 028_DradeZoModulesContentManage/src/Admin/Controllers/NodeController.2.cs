@@ -50,7 +50,7 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
                 node.SiteId = SuperordinateId;
                 // With a parent, a missing NodeType defaults to Column. Enum.Parse throws on a
                 // name or number that is not defined.
-                node.NodeType = !string.IsNullOrEmpty(nodeType) ? (NodeType)Enum.Parse(typeof(NodeType), nodeType) : NodeType.Column;
+                node.NodeType = !string.IsNullOrEmpty(nodeType) ? (NodeType)Enum.Parse(typeof(NodeType), nodeType) : NodeType.Content;
                 node.ParentId = parentId;
                 node.NodeName = null;
                 node.Identifier = null;
@@ -193,7 +193,7 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
 
             // The steps below use model.NodeId, so they must run after the insert.
             Logic.Add(parentId, addType, limitLevel, SuperordinateId, model);
-            if (model.NodeType == NodeType.Column && !string.IsNullOrWhiteSpace(model.NodeReferenceRelation))
+            if (model.NodeType == NodeType.Content && !string.IsNullOrWhiteSpace(model.NodeReferenceRelation))
             {
                 nodeReferenceRelationLogic.AddNodeReferenceRelation(model);
             }
@@ -228,7 +228,7 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
             {
                 staticHtmlNodeHelper.Add(siteId, model.NodeId, creator, "创建节点", true, true);
                 // A node that inherits purview needs no permission cache entry of its own.
-                if (model.PurviewType != PurviewType.Inherit)
+                if (model.PurviewType != PurviewType.Open)
                 {
                     var omodel = Logic.GetEntity(n => n.NodeId == model.NodeId);
                     Logic.SetNodePermissionCache(omodel);

@@ -49,6 +49,11 @@ namespace DradeZo.Modules.ContentManage.Admin.ViewModels
         /// </summary>
         public bool IsAutoPush { get; set; }
 
+        /// <summary>
+        /// 采集（推送来源）栏目Id
+        /// </summary>
+        public int CollectNodeId { get; set; }
+
         #region 构造函数
 
         /// <summary>

@@ -385,7 +385,7 @@ namespace DradeZo.Modules.ContentManage.Admin.ViewModels
                         case Status.Draft:
                             pushStatus = PushStatus.Draft; break;
                         // WaitPublish is reported the same as Approve.
-                        case Status.WaitPublish:
+                        case Status.ApproveWait:
                         case Status.Approve:
                             pushStatus = PushStatus.Approve; break;
                     }
