@@ -8,6 +8,7 @@ using DradeZo.Foundation.Web;
 using DradeZo.Modules.ContentManage.ViewModel;
 using System.Linq.Expressions;
 using DradeZo.Modules.Common.Models;
+using DradeZo.Foundation.EntityFrameworkCore;
 using DradeZo.Modules.ContentManage.Business;
 using DradeZo.Infrastructure;
 

@@ -1,5 +1,6 @@
 using DradeZo.Foundation;
 using DradeZo.Foundation.Data;
+using DradeZo.Foundation.EntityFrameworkCore;
 using DradeZo.Foundation.Principal;
 using DradeZo.Foundation.Web;
 using DradeZo.Infrastructure;
@@ -15,6 +16,7 @@ using System.Collections.Generic;
 using System.Linq.Expressions;
 using System.Linq;
 using Microsoft.EntityFrameworkCore;
+using MySql.EntityFrameworkCore.Extensions;
 using System;
 
 namespace DradeZo.Modules.ContentManage.Services

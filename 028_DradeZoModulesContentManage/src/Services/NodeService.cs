@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Linq.Expressions;
 using DradeZo.Foundation.Data;
+using DradeZo.Foundation.EntityFrameworkCore;
 using Microsoft.EntityFrameworkCore;
 using DradeZo.Foundation.Principal;
 using DradeZo.Foundation.Web;

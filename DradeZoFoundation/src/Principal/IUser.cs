@@ -10,5 +10,11 @@ namespace DradeZo.Foundation.Principal
         string UserName { get; }
 
         string NickName { get; }
+
+        string Email { get; }
+
+        string PhoneNumber { get; }
+
+        int? DepartmentId { get; }
     }
 }

@@ -1,24 +1,34 @@
+using Microsoft.AspNetCore.Mvc.Rendering;
+
 namespace DradeZo.Foundation.Web
 {
     /// <summary>
-    /// 树形选择控件的一个节点
+    /// 树形选择控件的一个节点，也是下拉框的一个选项（值为节点Id，文字为名称）
     /// </summary>
-    public class TreeParentNode
+    public class TreeParentNode : SelectListItem
     {
         /// <summary>
         /// 节点Id
         /// </summary>
-        public int TreeParentNodeId { get; set; }
+        public int TreeParentNodeId
+        {
+            get => int.TryParse(Value, out var id) ? id : 0;
+            set => Value = value.ToString();
+        }
 
         /// <summary>
-        /// 父节点Id，根节点为 null
+        /// 父节点Id，根节点为 0 或 null
         /// </summary>
         public int? ParentId { get; set; }
 
         /// <summary>
         /// 显示名称
         /// </summary>
-        public string Name { get; set; }
+        public string Name
+        {
+            get => Text;
+            set => Text = value;
+        }
 
         /// <summary>
         /// 是否叶子节点

@@ -1,7 +1,7 @@
 namespace DradeZo.Foundation.Web
 {
     /// <summary>
-    /// 由嵌套集合树生成的树节点（带层级）
+    /// 树形下拉框的选项：由嵌套集合树生成，带层级
     /// </summary>
     public class TreeSetNode : TreeParentNode
     {

@@ -38,7 +38,17 @@ namespace DradeZo.Modules.Common.Models
         /// <summary>
         /// 手机号码
         /// </summary>
-        public string Mobile { get; set; }
+        public string PhoneNumber { get; set; }
+
+        /// <summary>
+        /// 头像
+        /// </summary>
+        public string Avatar { get; set; }
+
+        /// <summary>
+        /// 所属部门Id
+        /// </summary>
+        public int? DepartmentId { get; set; }
 
         /// <summary>
         /// 状态

@@ -48,7 +48,7 @@ namespace DradeZo.Modules.DataCenter.Models
         /// <summary>
         /// 同步时间
         /// </summary>
-        public DateTime SyncTime { get; set; }
+        public DateTime? SyncTime { get; set; }
 
         /// <summary>
         /// 提交人

@@ -1,5 +1,6 @@
 using Microsoft.AspNetCore.Mvc;
 using Microsoft.EntityFrameworkCore;
+using MySql.EntityFrameworkCore.Extensions;
 using DradeZo.Foundation.WebGrid;
 using DradeZo.Modules.Common.Models;
 using DradeZo.Modules.ContentManage.Models;

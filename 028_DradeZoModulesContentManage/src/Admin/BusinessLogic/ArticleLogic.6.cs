@@ -78,7 +78,7 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
                             // The send is started but not awaited, so the user is counted as soon
                             // as it starts. Errors raised inside the send do not reach the catch
                             // below.
-                            updateSigninUserList.Add(user.Id);
+                            updateSigninUserList.Add(user.UserId);
                         }
 
                     }
@@ -101,7 +101,7 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
                             phoneMessageHandleProvider
                                 .Add(kv.PhoneNumber, template, ModuleName, SiteContext.Current.SiteId,
                                     PhoneMessageModule.Signin, DateTime.Now.AddMinutes(15));
-                            updateSigninUserList.Add(kv.Id);
+                            updateSigninUserList.Add(kv.UserId);
                         }
                     }
                     catch (Exception ex)

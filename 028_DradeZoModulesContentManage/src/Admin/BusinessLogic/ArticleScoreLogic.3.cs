@@ -282,14 +282,14 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
                 {
                     AdministratorName = user.UserName,
                     NickName = user.NickName,
-                    DataCount = temp.Where(x => x.UserId == user.Id && x.ArticleStatus != Status.Draft).Count(), //不含草稿
-                    ApproveDataCount = temp.Where(x => x.UserId == user.Id && x.ArticleStatus == Status.Approve)
+                    DataCount = temp.Where(x => x.UserId == user.UserId && x.ArticleStatus != Status.Draft).Count(), //不含草稿
+                    ApproveDataCount = temp.Where(x => x.UserId == user.UserId && x.ArticleStatus == Status.Approve)
                         .Count(),
                     PendingDataCount = temp.Where(x =>
-                            x.UserId == user.Id && (x.ArticleStatus == Status.PendingAudit ||
+                            x.UserId == user.UserId && (x.ArticleStatus == Status.PendingAudit ||
                                                     x.ArticleStatus == Status.Audit))
                         .Count(),
-                    NotApproveDataCount = temp.Where(x => x.UserId == user.Id && x.ArticleStatus == Status.NotApprove)
+                    NotApproveDataCount = temp.Where(x => x.UserId == user.UserId && x.ArticleStatus == Status.NotApprove)
                         .Count(),
                     Source = "用户投稿",
                     Id = id++

@@ -13,6 +13,7 @@ using DradeZo.Modules.Common.Data;
 using DradeZo.Modules.ContentManage.Admin.ViewModels;
 using DradeZo.Modules.Common.Models;
 using DradeZo.Infrastructure;
+using DradeZo.Foundation.EntityFrameworkCore;
 using Microsoft.EntityFrameworkCore;
 
 namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic

@@ -3,6 +3,7 @@ using System.Linq;
 using Microsoft.EntityFrameworkCore;
 using DradeZo.Foundation.Config;
 using DradeZo.Foundation.Data;
+using DradeZo.Foundation.EntityFrameworkCore;
 using DradeZo.Foundation.Mail;
 using DradeZo.Foundation.PhoneMessage;
 using DradeZo.Foundation.Principal;

@@ -162,7 +162,7 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
             return result;
         }
 
-        private BaseContentLogic<TContentModel> GetBaseContentLogic<TContentModel>()
+        internal BaseContentLogic<TContentModel> GetBaseContentLogic<TContentModel>()
             where TContentModel : class, IContent, new()
         {
             return GetBaseContentLogic<TContentModel>((IContent)null);

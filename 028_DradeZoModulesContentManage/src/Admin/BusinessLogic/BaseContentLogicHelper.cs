@@ -292,5 +292,73 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
         /// </summary>
         private readonly RequestFilteringCacheHelper<ContentIPLimitCacheModel> contentIPLimitCacheModelHelper;
         #endregion
+
+        /// <summary>
+        /// 内容类型对应的业务逻辑；model 为实现 IArticle 的内容时取文章的业务逻辑，其他类型为 null
+        /// </summary>
+        private BaseContentLogic<TContentModel> GetBaseContentLogic<TContentModel>(IContent model)
+            where TContentModel : class, IContent, new()
+        {
+            var type = model?.GetType() ?? typeof(TContentModel);
+            if (type == typeof(Article) || typeof(DradeZo.Infrastructure.StandardData.IArticle).IsAssignableFrom(type))
+            {
+                return articleLogic as BaseContentLogic<TContentModel>;
+            }
+            if (type == typeof(Photo))
+            {
+                return photoLogic as BaseContentLogic<TContentModel>;
+            }
+            if (type == typeof(Content))
+            {
+                return contentLogic as BaseContentLogic<TContentModel>;
+            }
+            if (type == typeof(Video))
+            {
+                return videoLogic as BaseContentLogic<TContentModel>;
+            }
+            if (type == typeof(PublicInformation))
+            {
+                return publicInformationLogic as BaseContentLogic<TContentModel>;
+            }
+            return type == typeof(Archive) ? archiveLogic as BaseContentLogic<TContentModel> : null;
+        }
+
+        /// <summary>
+        /// 源内容修改后，把与修改前不同的字段同步到自动同步的内容（推送、采用的副本）；
+        /// 副本自己的节点、状态、来源与归档不随源内容变化
+        /// </summary>
+        public void AutoSyncPushContent<T>(T model, T oldModel) where T : class, IContent, new()
+        {
+            var logic = GetBaseContentLogic<T>();
+            if (logic == null || model == null || oldModel == null)
+            {
+                return;
+            }
+            var parameter = System.Linq.Expressions.Expression.Parameter(typeof(T), "x");
+            var bindings = new List<System.Linq.Expressions.MemberBinding>();
+            foreach (var property in typeof(T).GetProperties().Where(p => p.CanRead && p.CanWrite && IsSyncProperty(p)))
+            {
+                var value = property.GetValue(model);
+                if (!Equals(value, property.GetValue(oldModel)))
+                {
+                    bindings.Add(System.Linq.Expressions.Expression.Bind(property, System.Linq.Expressions.Expression.Constant(value, property.PropertyType)));
+                }
+            }
+            if (bindings.Any())
+            {
+                var update = System.Linq.Expressions.Expression.Lambda<Func<T, T>>(
+                    System.Linq.Expressions.Expression.MemberInit(System.Linq.Expressions.Expression.New(typeof(T)), bindings), parameter);
+                logic.AutoSyncContent(model, update);
+            }
+        }
+
+        private static bool IsSyncProperty(System.Reflection.PropertyInfo property)
+        {
+            var type = Nullable.GetUnderlyingType(property.PropertyType) ?? property.PropertyType;
+            return (type.IsPrimitive || type.IsEnum || type == typeof(string) || type == typeof(decimal) || type == typeof(DateTime))
+                && !property.IsDefined(typeof(System.ComponentModel.DataAnnotations.KeyAttribute), true)
+                && !property.IsDefined(typeof(System.ComponentModel.DataAnnotations.Schema.NotMappedAttribute), true)
+                && !new[] { "NodeId", "Status", "AutoSync", "Archived", "ArchivedTime", "SourceId", "SourceType", "BelongSiteId", "SourceSiteId", "ExternalSiteId", "SiteInterfaceId" }.Contains(property.Name);
+        }
     }
 }

@@ -79,19 +79,19 @@ public class BaseContentManageStatisticLogic<T>
         // 发布年份
         {
             ContentManageGroupByType.Year,
-            new ChartStatisticConstraint<T>(x => x.PublishTime!.Value.Year.ToString()
+            new ChartStatisticConstraint<T>(x => x.PublishTime.Year.ToString()
                 , null!, unit: "年")
         },
         // 发布月份
         {
             ContentManageGroupByType.Month,
-            new ChartStatisticConstraint<T>(x => x.PublishTime!.Value.Month.ToString(),
+            new ChartStatisticConstraint<T>(x => x.PublishTime.Month.ToString(),
                 null!, unit: "月")
         },
         // 发布天
         {
             ContentManageGroupByType.Day,
-            new ChartStatisticConstraint<T>(x => x.PublishTime!.Value.Day.ToString(),
+            new ChartStatisticConstraint<T>(x => x.PublishTime.Day.ToString(),
                 null!, unit: "日")
         }
     };

@@ -1,5 +1,6 @@
 using DradeZo.Foundation.Mvc;
 using DradeZo.Foundation.Data;
+using DradeZo.Foundation.EntityFrameworkCore;
 using DradeZo.Foundation.Utilities;
 using DradeZo.Foundation.Web;
 using DradeZo.Infrastructure;

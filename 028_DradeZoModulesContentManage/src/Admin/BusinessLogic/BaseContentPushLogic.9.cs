@@ -3,6 +3,7 @@ using Newtonsoft.Json;
 using DradeZo.Foundation.Compatible;
 using DradeZo.Foundation.Config;
 using DradeZo.Foundation.Data;
+using DradeZo.Foundation.EntityFrameworkCore;
 using DradeZo.Foundation.Mvc;
 using DradeZo.Foundation.Power;
 using DradeZo.Foundation.Web;

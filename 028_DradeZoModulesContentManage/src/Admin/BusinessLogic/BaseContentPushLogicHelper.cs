@@ -10,6 +10,7 @@ using Microsoft.Extensions.DependencyInjection;
 using Microsoft.Extensions.Logging;
 using DradeZo.Foundation.Abstractions;
 using DradeZo.Foundation.Config;
+using DradeZo.Foundation.EntityFrameworkCore;
 using DradeZo.Foundation.Logging;
 using DradeZo.Foundation.Utilities;
 using DradeZo.Foundation.Web;

@@ -1,3 +1,5 @@
+using System.Collections.Generic;
+using System;
 using DradeZo.Foundation.Data;
 using DradeZo.Foundation.Web;
 using DradeZo.Modules.ContentManage.Data;
@@ -14,6 +16,14 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
         public CustomerCategoryLogic(GenericCachedTreeRepository<CustomerCategory, ContentManageDbContext> repository)
             : base(repository)
         {
+        }
+
+        /// <summary>
+        /// 树形下拉框选项；selected 为 true 的项选中
+        /// </summary>
+        public IEnumerable<TreeSetNode> GetTreeListItems(Func<CustomerCategory, bool> selected = null)
+        {
+            return GetAll().BuildTreeSetList(c => c.CustomerCategoryName, c => c.CustomerCategoryId, selected);
         }
     }
 }

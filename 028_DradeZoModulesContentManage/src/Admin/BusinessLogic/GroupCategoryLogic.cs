@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using DradeZo.Foundation.Data;
 using DradeZo.Foundation.Web;
@@ -31,6 +32,14 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
             // Clears the cache after the base update so cached trees do not keep the old order.
             base.BatchUpdatePosition(models);
             ClearCache();
+        }
+
+        /// <summary>
+        /// 树形下拉框选项；selected 为 true 的项选中
+        /// </summary>
+        public IEnumerable<TreeSetNode> GetTreeListItems(Func<GroupCategory, bool> selected = null)
+        {
+            return GetAll().BuildTreeSetList(c => c.GroupCategoryName, c => c.GroupCategoryId, selected);
         }
     }
 }

@@ -106,7 +106,7 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
                 info.MergeAttribute("data-trigger", "tooltip");
                 info.MergeAttribute("data-position", "ne");
                 return new HtmlContentBuilder().AppendHtml(info)
-                    .AppendHtml("<span> </span>").RenderString();
+                    .AppendHtml("<span> </span>").ToHtmlString();
             }
 
             else
@@ -505,6 +505,24 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
             if (supperIds.Any())
             {
                 result.AddRange(supperIds);
+            }
+            return result.Distinct().ToArray();
+        }
+
+        /// <summary>
+        /// 获取审核流程某一审核步骤的管理员ID：持有关联到该步骤的权限集（在站点全部节点或此节点上）的管理员；
+        /// includeSuperAdmins 为 true 时加上站点的超级管理员
+        /// </summary>
+        public int[] GetAuditAdministratorIds(int auditProcessId, int auditProcessStepStatus, int nodeId, int siteId, bool includeSuperAdmins = true)
+        {
+            var dbContext = Repository.DbContext;
+            var stepIds = dbContext.AuditProcessSteps.Where(s => s.AuditProcessId == auditProcessId && s.AuditProcessStepStatus == auditProcessStepStatus).Select(s => s.AuditProcessStepId).ToList();
+            var setIds = dbContext.NodePermissionSetAuditProcessSteps.Where(s => stepIds.Contains(s.AuditProcessStepId)).Select(s => s.NodePermissionSetId).Distinct().ToArray();
+            var result = nodePermissionSetAllRelationLogic.GetPermissionAdministratorIds(siteId, setIds)
+                .Union(nodePermissionSetRelationLogic.GetPermissionAdministratorIds(nodeId, setIds));
+            if (includeSuperAdmins)
+            {
+                result = result.Union(siteProvider.GetSiteSupperAdminIds(siteId));
             }
             return result.Distinct().ToArray();
         }

@@ -1,4 +1,5 @@
 using Microsoft.EntityFrameworkCore;
+using MySql.EntityFrameworkCore.Extensions;
 using Microsoft.Extensions.DependencyInjection;
 using DradeZo.Foundation.Data;
 using DradeZo.Foundation.History;

@@ -11,6 +11,7 @@ using Microsoft.Extensions.Logging.Abstractions;
 using DradeZo.Modules.ContentManage.Business;
 using DradeZo.Foundation;
 using DradeZo.Foundation.Data;
+using DradeZo.Foundation.EntityFrameworkCore;
 using DradeZo.Foundation.Logging;
 using DradeZo.Foundation.Search;
 using DradeZo.Foundation.Web;

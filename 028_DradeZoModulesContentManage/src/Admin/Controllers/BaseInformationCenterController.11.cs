@@ -7,6 +7,7 @@ using Microsoft.AspNetCore.Mvc.Controllers;
 using DradeZo.Foundation.Compatible;
 using DradeZo.Foundation.Config;
 using DradeZo.Foundation.Mvc;
+using DradeZo.Foundation.Web;
 using DradeZo.Foundation.Security;
 using DradeZo.Modules.Administration.Admin.BusinessLogic;
 using DradeZo.Modules.Common.Models;

@@ -15,6 +15,7 @@ using DradeZo.Foundation.WebGrid;
 using DradeZo.Modules.ContentManage.Admin.BusinessLogic;
 using DradeZo.Modules.ContentManage.Models;
 using DradeZo.Foundation.Compatible;
+using DradeZo.Foundation.EntityFrameworkCore;
 using Microsoft.EntityFrameworkCore;
 using DradeZo.Modules.ContentManage.Business;
 

@@ -2,7 +2,7 @@ using System.IO;
 using System.Text.Encodings.Web;
 using Microsoft.AspNetCore.Html;
 
-namespace DradeZo.Foundation.Compatible
+namespace DradeZo.Foundation.Web
 {
     /// <summary>
     /// IHtmlContent 转为字符串
