@@ -46,7 +46,7 @@ namespace DradeZo.Tests
         CookieContainer Member(string userName)
         {
             var cookies = new CookieContainer();
-            m_Site.Send("/MemberSignIn.aspx?UserName=" + userName, cookies);
+            m_Site.SignInMember(cookies, userName, "secret");
             return cookies;
         }
 
@@ -106,11 +106,20 @@ namespace DradeZo.Tests
         [Fact]
         public void ASignUpIsCreditedOnceAndNotTwiceFromOneAddressWithinTheInterval()
         {
-            Assert.Equal("2", m_Site.Send("/Refer.aspx?UserName=dave&Referrer=erin", new CookieContainer()).Body);
-            Assert.Equal("0", m_Site.Send("/Refer.aspx?UserName=dave&Referrer=alice", new CookieContainer()).Body);
+            Register("/Register.aspx?userId=14", "dave");
+            Assert.Equal(1, m_Site.Scalar("SELECT COUNT(*) FROM PE_PM_RegisterPromotion WHERE UserName = 'erin' AND RegisterUserName = @Value", "dave"));
             // The window ends at the present second, so the sign-up above lies in it from the next second on.
             System.Threading.Thread.Sleep(1000);
-            Assert.Equal("1", m_Site.Send("/Refer.aspx?UserName=frank&Referrer=erin", new CookieContainer()).Body);
+            Register("/Register.aspx?userId=11", "frank");
+            Assert.Equal(1, m_Site.Scalar("SELECT COUNT(*) FROM PE_Users WHERE UserName = @Value", "frank"));
+            Assert.Equal(0, m_Site.Scalar("SELECT COUNT(*) FROM PE_PM_RegisterPromotion WHERE RegisterUserName = @Value", "frank"));
+        }
+
+        /// <summary>Registers a new member through the promoter's sign-up link.</summary>
+        void Register(string path, string userName)
+        {
+            Assert.Contains("注册成功！", m_Site.PostBack(path, new CookieContainer(), "TxtRegUserName", userName, "TxtRegPassword", "secret1", "TxtPwdConfirm", "secret1",
+                "TxtQuestion", "q", "TxtAnswer", "a", "TxtEmail", userName + "@example.com", "BtnRegStep2", "同意协议并注册").Body);
         }
 
         [Fact]
@@ -141,42 +150,16 @@ namespace DradeZo.Tests
         }
 
         /// <summary>
-        /// The site with MemberSignIn.aspx, which signs a member in as UserLogOn.aspx does, and Refer.aspx, which
-        /// credits a sign-up to its referrer as Register.aspx (out of the build until the content model comes) does
-        /// after the new member is saved.
+        /// The site with the members (password "secret"), bob's order and sign-up and the promotion's rows.
         /// </summary>
         public sealed class Site : SiteFixture
         {
-            const string SignIn = @"<%@ Page Language=""C#"" %>
-<%@ Import Namespace=""System.Web.Security"" %>
-<%@ Import Namespace=""DradeZo.Framework.Components"" %>
-<%@ Import Namespace=""DradeZo.SiteFactory.Bll.UserManage"" %>
-<script runat=""server"">
-    protected void Page_Load(object sender, EventArgs e)
-    {
-        var userInfo = Users.GetUsersByUserName(Request.QueryString[""UserName""]);
-        var principal = new UserPrincipal { UserName = userInfo.UserName, LastPassword = userInfo.LastPassword };
-        var ticket = new FormsAuthenticationTicket(1, userInfo.UserName, DateTime.Now, DateTime.MaxValue, false, principal.SerializeToString());
-        ManageCookies.CreateUserCookie(ticket, false, DateTime.Now);
-    }
-</script>";
-
-            const string Refer = @"<%@ Page Language=""C#"" %>
-<%@ Import Namespace=""DradeZo.SiteFactory.Bll.Promotion"" %>
-<script runat=""server"">
-    protected void Page_Load(object sender, EventArgs e)
-    {
-        Response.Write(RegisterPromotionManage.Add(Request.QueryString[""UserName""], Request.QueryString[""Referrer""], Request.UserHostAddress));
-        Response.End();
-    }
-</script>";
-
-            public Site() : base("MemberSignIn.aspx", SignIn, "Refer.aspx", Refer)
+            public Site()
             {
                 string[] members = { "alice", "bob", "carol", "erin" };
                 for (int i = 0; i < members.Length; i++)
                 {
-                    Execute("INSERT INTO PE_Users (UserID, GroupID, UserName, LastPassword, UserPoint) VALUES (" + (11 + i) + ", 1, '" + members[i] + "', 'pw', 0)");
+                    Execute("INSERT INTO PE_Users (UserID, GroupID, UserName, UserPassword, LastPassword, UserPoint) VALUES (" + (11 + i) + ", 1, '" + members[i] + "', '5ebe2294ecd0e0f08eab7690d2a6ee69', 'pw', 0)");
                 }
                 Execute("INSERT INTO PE_Orders (OrderID, OrderNum, UserName, MoneyTotal, MoneyReceipt, Status, DeliverStatus, InputTime) VALUES (1, 'D001', 'bob', 200, 200, 1, 0, GETDATE())");
                 Execute("INSERT INTO PE_OrderItem (ItemID, OrderID, ProductID, ProductName, Property, Price, Amount) VALUES (1, 1, 5, N'推广商品', '', 100, 2)");

@@ -5,7 +5,9 @@ using DradeZo.Framework.Common;
 using DradeZo.Framework.Components.Enumerations;
 using DradeZo.Framework.Database;
 using DradeZo.SiteFactory.IDal.UserManage;
+using DradeZo.SiteFactory.Model.Crm;
 using DradeZo.SiteFactory.Model.UserManage;
+using DradeZo.SiteFactory.SqlServerDal.Contents;
 
 namespace DradeZo.SiteFactory.SqlServerDal.UserManage
 {
@@ -156,6 +158,16 @@ namespace DradeZo.SiteFactory.SqlServerDal.UserManage
             return DBHelper.ExecuteSql("UPDATE PE_Users SET Balance = ISNULL(Balance, 0) + @Money WHERE UserName = @UserName", parms);
         }
 
+        /// <summary>
+        /// 改会员的有效期截止时间
+        /// </summary>
+        public bool UpdateEndTime(DateTime endTime, string userName)
+        {
+            Parameters parms = new Parameters("@EndTime", DbType.DateTime, endTime);
+            parms.AddInParameter("@UserName", DbType.String, userName);
+            return DBHelper.ExecuteSql("UPDATE PE_Users SET EndTime = @EndTime WHERE UserName = @UserName", parms);
+        }
+
         private static IList<UserInfo> GetUsers(string sql, Parameters parms)
         {
             IList<UserInfo> list = new List<UserInfo>();
@@ -218,6 +230,23 @@ namespace DradeZo.SiteFactory.SqlServerDal.UserManage
             Parameters parameters = new Parameters("@UserName", DbType.String, userName);
             parameters.AddInParameter("@ExpNum", DbType.Int32, expNum);
             return DBHelper.ExecuteSql("UPDATE PE_Users SET UserExp = ISNULL(UserExp, 0) + @ExpNum WHERE UserName = @UserName", parameters);
+        }
+
+        /// <summary>
+        /// 把联系人的自定义字段（FieldLevel 1）写入会员模型表 tableName（ID 为联系人ID）
+        /// </summary>
+        public bool AddUserOption(string tableName, ContacterInfo contacterInfo)
+        {
+            if (contacterInfo.Fields == null || string.IsNullOrEmpty(tableName))
+            {
+                return false;
+            }
+            DataRow[] fields = Query.GetDataRows(contacterInfo.Fields, "FieldLevel = 1");
+            Parameters parameters = Query.GetParameters(contacterInfo.Fields, "FieldLevel = 1");
+            parameters.AddInParameter("@ID", DbType.Int32, contacterInfo.ContacterId);
+            string fieldList = Query.GetFieldSting(fields);
+            string parameterList = Query.GetParametersString(fields);
+            return DBHelper.ExecuteSql(Query.GetInsertTableSql(tableName, fieldList.Length == 0 ? "[ID]" : "[ID], " + fieldList, parameterList.Length == 0 ? "@ID" : "@ID, " + parameterList), parameters);
         }
 
         /// <summary>

@@ -168,6 +168,22 @@ namespace DradeZo.SiteFactory.Bll.UserManage
         }
 
         /// <summary>
+        /// 改会员的有效期截止时间
+        /// </summary>
+        public static bool UpdateEndTime(DateTime endTime, string userName)
+        {
+            return dal.UpdateEndTime(endTime, userName);
+        }
+
+        /// <summary>
+        /// 把联系人（会员注册时填写）的自定义字段写入会员模型表 tableName
+        /// </summary>
+        public static bool AddUserOption(string tableName, ContacterInfo contacterInfo)
+        {
+            return dal.AddUserOption(tableName, contacterInfo);
+        }
+
+        /// <summary>
         /// 记一笔会员积分的收支（IncomePayout 1 为收入，2 为支出）并改会员的积分
         /// </summary>
         public static bool UpdateUserExp(UserExpLogInfo userExpLogInfo)

@@ -1,4 +1,6 @@
+using System;
 using System.Collections.Generic;
+using DradeZo.SiteFactory.Model.Crm;
 using DradeZo.SiteFactory.Model.UserManage;
 
 namespace DradeZo.SiteFactory.IDal.UserManage
@@ -51,6 +53,11 @@ namespace DradeZo.SiteFactory.IDal.UserManage
         bool AddBalance(decimal money, string userName);
 
         /// <summary>
+        /// 改会员的有效期截止时间
+        /// </summary>
+        bool UpdateEndTime(DateTime endTime, string userName);
+
+        /// <summary>
         /// 最新注册的 topNum 个会员的会员名，不含 userName
         /// </summary>
         IList<string> GetTopUserNames(int topNum, string userName);
@@ -90,5 +97,10 @@ namespace DradeZo.SiteFactory.IDal.UserManage
         /// 会员的积分加上 expNum（可为负数）
         /// </summary>
         bool UpdateUserExp(string userName, int expNum);
+
+        /// <summary>
+        /// 把联系人的自定义字段（FieldLevel 1）写入会员模型表 tableName（ID 为联系人ID）
+        /// </summary>
+        bool AddUserOption(string tableName, ContacterInfo contacterInfo);
     }
 }

@@ -1,4 +1,5 @@
 using System;
+using System.Data;
 using DradeZo.SiteFactory.Enumerations;
 using DradeZo.Framework.Components.Enumerations;
 
@@ -524,6 +525,16 @@ namespace DradeZo.SiteFactory.Model.Crm
         {
             get { return m_ShortedForm; }
             set { m_ShortedForm = value; }
+        }
+
+        private DataTable m_Fields;
+        /// <summary>
+        /// 会员模型的自定义字段（FieldName、FieldValue、FieldType、FieldLevel）
+        /// </summary>
+        public DataTable Fields
+        {
+            get { return m_Fields; }
+            set { m_Fields = value; }
         }
 
         #endregion
