@@ -9,7 +9,9 @@ namespace DradeZo.Tests
 {
     /// <summary>
     /// The Admin/Shop pages of coupons, presents, delivery and the shop's settings on the site, signed in as the
-    /// administrator; the present 旧杯 (ID 1) is in the present project 满百送杯, the trademark 月牌 (ID 1) is of type 2.
+    /// administrator; the present 旧杯 (ID 1) is in the present project 满百送杯, the trademark 月牌 (ID 1) is of type 2;
+    /// the member bob (ID 5, password secret) holds the code BOB-0001 of the coupon rule 会员券 (10 yuan, two uses),
+    /// another member EVE-0001; bob's order 1 comes to 100 yuan.
     /// </summary>
     public class ShopSettingsPagesTests : IClassFixture<ShopSettingsPagesTests.Site>
     {
@@ -87,6 +89,29 @@ namespace DradeZo.Tests
             string box = Regex.Match(Regex.Split(list.Body, "<tr").Single(r => r.Contains("周末券")), "name=\"([^\"]*CheckBoxButton)\"").Groups[1].Value;
             Assert.Contains("删除优惠券成功", PostOn(list, path, cookies, box, "on", "BtnDelete", "删除").Body);
             Assert.DoesNotContain("周末券", m_Site.Send(path, cookies).Body);
+        }
+
+        [Fact]
+        public void AMemberSeesOnlyTheirOwnCoupons()
+        {
+            var cookies = new CookieContainer();
+            m_Site.SignInMember(cookies, "bob", "secret");
+            string list = m_Site.Send("/User/Shop/CouponList.aspx", cookies).Body;
+            Assert.Contains("<td>BOB-0001</td>", list);
+            Assert.DoesNotContain("EVE-0001", list);
+        }
+
+        [Fact]
+        public void AMemberTakesTheirCouponOffAnOrderOnce_AndNotAnotherMembersCode()
+        {
+            var cookies = new CookieContainer();
+            m_Site.SignInMember(cookies, "bob", "secret");
+            const string path = "/Shop/UserCoupon.aspx?OrderID=1";
+            Assert.Contains("没有此优惠券", m_Site.PostForm(path, cookies, "TxtCouponNum", "EVE-0001", "BtnCoupon", "使用").Body);
+            Assert.Contains("成功使用优惠卷，金额为：10.00", m_Site.PostForm(path, cookies, "TxtCouponNum", "BOB-0001", "BtnCoupon", "使用").Body);
+            Assert.Contains("此订单已使用过优惠券", m_Site.PostForm(path, cookies, "TxtCouponNum", "BOB-0001", "BtnCoupon", "使用").Body);
+            string used = Regex.Split(m_Site.Send("/Admin/Shop/CouponList.aspx", Admin()).Body, "<tr").Single(r => r.Contains("BOB-0001"));
+            Assert.Contains("<td>1/2</td>", used);
         }
 
         [Fact]
@@ -194,6 +219,13 @@ namespace DradeZo.Tests
                 Execute("INSERT INTO PE_Present (PresentID, PresentName, PresentNum, PresentType, Price, Price_Market, Stocks, InputTime) VALUES (1, @Value, 'JB-01', 0, 5, 8, 3, '2024-01-01')", "旧杯");
                 Execute("INSERT INTO PE_PresentProject (ProjectName, BeginDate, EndDate, MinMoney, MaxMoney, PresentContent, PresentID, Disabled) "
                     + "VALUES (@Value, '2024-01-01', '2099-01-01', 100, 1000, '1', '1', 0)", "满百送杯");
+                Execute("INSERT INTO PE_Users (UserID, GroupID, UserName, UserPassword, Email, Status) VALUES (5, 1, @Value, '5ebe2294ecd0e0f08eab7690d2a6ee69', 'bob@example.com', 0)", "bob");
+                Execute("INSERT INTO PE_Coupon (CouponName, Money, State, BeginDate, EndDate, UseBeginDate, UseEndDate, LimitNum, CouponCreateType, ProductLimitType) "
+                    + "VALUES (@Value, 10, 1, '2024-01-01', '2099-01-01', '2024-01-01', '2099-01-01', 2, 2, 0)", "会员券");
+                Execute("INSERT INTO PE_CouponItem (CouponID, CouponNum, UserID, OrderID, UseTimes, CreateTime) VALUES (1, 'BOB-0001', 5, 0, 0, '2024-01-01')");
+                Execute("INSERT INTO PE_CouponItem (CouponID, CouponNum, UserID, OrderID, UseTimes, CreateTime) VALUES (1, 'EVE-0001', 6, 0, 0, '2024-01-01')");
+                Execute("INSERT INTO PE_Orders (OrderID, OrderNum, UserName, MoneyTotal, MoneyGoods, Charge_Deliver, CouponID, Status, BeginDate, InputTime) "
+                    + "VALUES (1, 'DD1', @Value, 100, 90, 10, 0, 0, '2024-01-01', '2024-01-01')", "bob");
                 Execute("INSERT INTO PE_Trademark (TrademarkType, ProducerID, TrademarkName, Passed, OnTop, IsElite, Hits) VALUES (2, 0, @Value, 0, 0, 0, 0)", "月牌");
             }
 
