@@ -8,34 +8,23 @@ using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using DradeZo.Foundation.Config;
 using DradeZo.Foundation.Data;
-using DradeZo.Foundation.Data.Linq;
-using DradeZo.Foundation.Data.Paging;
 using DradeZo.Foundation.Down;
-using DradeZo.Foundation.Drawing;
 using DradeZo.Foundation.IO;
 using DradeZo.Foundation.Logging;
 using DradeZo.Foundation.Mvc;
 using DradeZo.Foundation.Power;
-using DradeZo.Foundation.Power.BaseWeb;
 using DradeZo.Foundation.Provider;
 using DradeZo.Foundation.Upload;
 using DradeZo.Foundation.Utilities;
 using DradeZo.Foundation.Web;
-using DradeZo.Foundation.Web.Context;
 using DradeZo.Infrastructure;
-using DradeZo.Infrastructure.Abstractions.Config;
-using DradeZo.Modules.Common.BusinessLogic;
 using DradeZo.Modules.Common.Models;
 using DradeZo.Modules.ContentManage.Admin.BusinessLogic;
 using DradeZo.Modules.ContentManage.Business;
 using DradeZo.Modules.ContentManage.Data;
-using DradeZo.Modules.ContentManage.Helper;
 using DradeZo.Modules.ContentManage.Models;
 using DradeZo.Modules.ContentManage.Services;
-using DradeZo.Modules.ContentManage.Validation;
 using DradeZo.Modules.ContentManage.ViewModel;
-using DradeZo.Modules.ContentManage.Weixins;
-using DradeZo.Modules.DataCenter.BusinessLogic;
 using DradeZo.Modules.DataCenter.Models;
 using System;
 using System.Collections;
@@ -47,7 +36,6 @@ using System.Linq;
 using System.Linq.Expressions;
 using System.Net.Http;
 using System.Web;
-using DradeZo.Modules.DepartmentManage.BusinessLogic;
 using OkResult = Microsoft.AspNetCore.Mvc.OkResult;
 
 namespace DradeZo.Modules.ContentManage.Api
@@ -70,7 +58,7 @@ namespace DradeZo.Modules.ContentManage.Api
                 return JsonFailedResult(WebApiStatusCode.ServerError_130407);
             }
             var articleComment = new ArticleComment();
-            var userId = WeixinMiniProgramContext.Current.User.Id;
+            var userId = WeixinMiniProgramContext.Current.User.UserId;
 
             // Whitespace-only content is rejected, but the stored Content keeps the untrimmed
             // text.
@@ -157,7 +145,7 @@ namespace DradeZo.Modules.ContentManage.Api
                 return JsonFailedResult(WebApiStatusCode.ServerError_100202);
             }
 
-            var userId = WeixinMiniProgramContext.Current.User.Id;
+            var userId = WeixinMiniProgramContext.Current.User.UserId;
             var userNodeSubscribeService = this.UserNodeSubscribeService;
             var nodeIds = userNodeSubscribeService.GetUserSubscribeList(userId).Select(x => x.Node.Identifier);
             var nodeIdsStr = string.Join(",", nodeIds);

@@ -3,15 +3,12 @@ using System.Linq;
 using Microsoft.EntityFrameworkCore;
 using DradeZo.Foundation.Config;
 using DradeZo.Foundation.Data;
-using DradeZo.Foundation.EntityFrameworkCore;
-using DradeZo.Foundation.Html.Background;
 using DradeZo.Foundation.Mail;
 using DradeZo.Foundation.PhoneMessage;
 using DradeZo.Foundation.Principal;
 using DradeZo.Foundation.Provider;
 using DradeZo.Foundation.Web;
 using DradeZo.Modules.Common.Business;
-using DradeZo.Modules.Common.Constant;
 using DradeZo.Modules.Common.Models;
 using DradeZo.Modules.ContentManage.Business;
 using DradeZo.Modules.ContentManage.Data;
@@ -130,7 +127,7 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
                     List<int> userList = new List<int>();
                     userList.Add(model.UserId);
                     var users = userProvider.GetUsersByUserIds(userList.ToArray())?.ToList();
-                    var user = users?.FirstOrDefault(n => n.Id == model.UserId);
+                    var user = users?.FirstOrDefault(n => n.UserId == model.UserId);
                     // Nothing is sent when the author cannot be found by UserId.
                     if (users != null && users.Any()  && user != null)
                     {
