@@ -29,16 +29,24 @@ namespace DradeZo.Tests
         }
 
         /// <summary>
-        /// Posts an XML request of the work table to WidSeting.aspx as the administrator.
+        /// Posts a body of the given type to the page as the administrator and returns the answer.
         /// </summary>
-        string WorkTable(string request)
+        string Upload(string path, string contentType, string body)
         {
             using (var client = new WebClient { Encoding = Encoding.UTF8 })
             {
                 client.Headers[HttpRequestHeader.Cookie] = m_Admin.GetCookieHeader(new System.Uri("http://127.0.0.1:" + m_Site.Port + "/"));
-                client.Headers[HttpRequestHeader.ContentType] = "text/xml";
-                return client.UploadString("http://127.0.0.1:" + m_Site.Port + "/Admin/Profile/WidSeting.aspx", "<root>" + request + "</root>");
+                client.Headers[HttpRequestHeader.ContentType] = contentType;
+                return client.UploadString("http://127.0.0.1:" + m_Site.Port + path, body);
             }
+        }
+
+        /// <summary>
+        /// Posts an XML request of the work table to WidSeting.aspx as the administrator.
+        /// </summary>
+        string WorkTable(string request)
+        {
+            return Upload("/Admin/Profile/WidSeting.aspx", "text/xml", "<root>" + request + "</root>");
         }
 
         [Fact]
@@ -191,12 +199,7 @@ namespace DradeZo.Tests
         public void QuickLinksShowTheMenusDefaults_UntilTheAdministratorSavesAnOrder()
         {
             Assert.Matches("Links_MyWorktable.*Links_ModifyShortCutContent.*Links_UserExpLog", m_Site.Send("/Admin/Profile/QuickLinksSort.aspx", m_Admin).Body.Replace("\n", " "));
-            using (var client = new WebClient { Encoding = Encoding.UTF8 })
-            {
-                client.Headers[HttpRequestHeader.Cookie] = m_Admin.GetCookieHeader(new System.Uri("http://127.0.0.1:" + m_Site.Port + "/"));
-                client.Headers[HttpRequestHeader.ContentType] = "application/json; charset=utf-8";
-                Assert.Equal("{\"d\":true}", client.UploadString("http://127.0.0.1:" + m_Site.Port + "/Admin/Profile/QuickLinks.asmx/Save", "{\"order\":\"ValidLog,MyWorktable\"}"));
-            }
+            Assert.Equal("{\"d\":true}", Upload("/Admin/Profile/QuickLinks.asmx/Save", "application/json; charset=utf-8", "{\"order\":\"ValidLog,MyWorktable\"}"));
             string page = m_Site.Send("/Admin/Profile/QuickLinksSort.aspx", m_Admin).Body;
             Assert.Matches("Links_ValidLog.*Links_MyWorktable", page.Replace("\n", " "));
             Assert.DoesNotContain("Links_UserExpLog", page);
