@@ -42,6 +42,7 @@ namespace DradeZo.Tests
             Assert.Equal(HttpStatusCode.Found, signedIn.Status);
             Assert.EndsWith("/Admin/Shop/PriceHelp.aspx", signedIn.Location);
             Assert.Equal(HttpStatusCode.OK, m_Migration.Send("/Admin/Shop/PriceHelp.aspx", cookies).Status);
+            Assert.Contains("旧站的第一篇新闻", m_Migration.Send("/", new CookieContainer()).Body);
         }
 
         [Fact]
