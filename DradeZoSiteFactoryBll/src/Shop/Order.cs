@@ -397,6 +397,57 @@ namespace DradeZo.SiteFactory.Bll.Shop
             return true;
         }
 
+        /// <summary>
+        /// 订单是否还能合并：没有收款、没有发货、还没有确认
+        /// </summary>
+        public static bool CanMerge(OrderInfo orderInfo)
+        {
+            return !orderInfo.IsNull && orderInfo.MoneyReceipt == 0 && orderInfo.DeliverStatus <= DeliverStatus.Sending && orderInfo.DeliverStatus >= DeliverStatus.UnDeliver
+                && orderInfo.Status == OrderStatus.WaitForConfirm && orderInfo.OrderKind == OrderKind.Normal;
+        }
+
+        /// <summary>
+        /// 会员 userName 的其他还能合并的订单（不含 exceptOrderNum）
+        /// </summary>
+        public static IList<OrderInfo> GetMergeableOrders(string userName, string exceptOrderNum)
+        {
+            return new List<OrderInfo>(dal.GetNoPaymentOrderByUserName(userName)).FindAll(o => o.OrderNum != exceptOrderNum && CanMerge(o));
+        }
+
+        /// <summary>
+        /// 把从订单 subordinateOrderId 的商品并入主订单 mainOrderId，主订单的商品金额与订单金额随之增加，从订单删除。
+        /// 两个订单须属于同一会员且都还能合并：0 成功，1 订单不存在，2 不是同一会员的订单，3 有订单已不能合并
+        /// </summary>
+        public static int Merge(int mainOrderId, int subordinateOrderId)
+        {
+            OrderInfo main = GetOrderById(mainOrderId);
+            OrderInfo subordinate = GetOrderById(subordinateOrderId);
+            if (main.IsNull || subordinate.IsNull || mainOrderId == subordinateOrderId)
+            {
+                return 1;
+            }
+            if (!string.Equals(main.UserName, subordinate.UserName, StringComparison.OrdinalIgnoreCase))
+            {
+                return 2;
+            }
+            if (!CanMerge(main) || !CanMerge(subordinate))
+            {
+                return 3;
+            }
+            decimal goods = 0;
+            foreach (OrderItemInfo item in OrderItem.GetInfoListByOrderId(subordinateOrderId))
+            {
+                item.OrderId = mainOrderId;
+                OrderItem.Update(item);
+                goods += item.SubTotal;
+            }
+            main.MoneyGoods += goods;
+            main.MoneyTotal += goods;
+            dal.Update(main);
+            dal.DeleteTrue(subordinateOrderId.ToString());
+            return 0;
+        }
+
         private static readonly string[] SearchFields = { "OrderNum", "UserName", "ContacterName", "ClientName", "AgentName", "Functionary", "Address" };
 
         private static string GetWhere(int searchType, int range, string field, string keyword, string action, out Parameters parameters)

@@ -1,15 +1,17 @@
 using System;
 using System.Collections.Generic;
+using DradeZo.SiteFactory.Bll.Accessories;
 using DradeZo.SiteFactory.Bll.UserManage;
 using DradeZo.SiteFactory.DalFactory;
 using DradeZo.SiteFactory.IDal.Shop;
+using DradeZo.SiteFactory.Model.Accessories;
 using DradeZo.SiteFactory.Model.Shop;
 using DradeZo.SiteFactory.Model.UserManage;
 
 namespace DradeZo.SiteFactory.Bll.Shop
 {
     /// <summary>
-    /// 订单过户：订单转给另一个会员，手续费由原会员（PayerUserName 为 "1"）或接收人（"2"）从资金余额中支付
+    /// 订单过户：订单转给另一个会员，手续费由原会员（PayerUserName 为 "1"）或接收人（"2"）从资金余额中支付（记入资金明细）
     /// </summary>
     public sealed class TransferLog
     {
@@ -68,6 +70,20 @@ namespace DradeZo.SiteFactory.Bll.Shop
             {
                 s_ErrMsg = "<li>" + payer + "的资金余额不足以支付手续费！</li>";
                 return false;
+            }
+            if (transferLogInfo.Poundage > 0)
+            {
+                BankrollItemInfo item = new BankrollItemInfo();
+                item.UserName = payer;
+                item.OrderId = orderInfo.OrderId;
+                item.Money = -transferLogInfo.Poundage;
+                item.MoneyType = 4;
+                item.CurrencyType = 1;
+                item.DateAndTime = transferLogInfo.TransferTime;
+                item.LogTime = DateTime.Now;
+                item.Inputer = transferLogInfo.Inputer;
+                item.Remark = "订单过户手续费，订单号：" + orderInfo.OrderNum;
+                BankrollItem.Add(item);
             }
             orderInfo.UserName = target.UserName;
             orderInfo.ClientId = target.ClientId;

@@ -39,7 +39,7 @@
                                 <asp:ListItem Value="0">换货</asp:ListItem><asp:ListItem Value="1" Selected="True">退货</asp:ListItem></asp:RadioButtonList>
                             <asp:DropDownList ID="DropProperty" runat="server" /></td>
                         <td><asp:TextBox ID="TxtReturnNum" runat="server" Columns="5" />
-                            <asp:RangeValidator ID="VSReturnNum" runat="server" ControlToValidate="TxtReturnNum" Type="Integer" MinimumValue="0" MaximumValue='<%# Eval("Amount") %>' Display="Dynamic" ErrorMessage="数量不正确！" /></td></tr>
+                            <asp:RegularExpressionValidator ID="VSReturnNum" runat="server" ControlToValidate="TxtReturnNum" ValidationExpression="^\d+$" Display="Dynamic" ErrorMessage="数量不正确！" /></td></tr>
                 </ItemTemplate></asp:Repeater>
             </table>
         </ContentTemplate></asp:UpdatePanel>
