@@ -77,6 +77,36 @@ namespace DradeZo.SiteFactory.SqlServerDal.Shop
             return DataConverter.CLng(DBHelper.ExecuteScalarSql("SELECT SUM(m.Hits) FROM PE_CommonModel m INNER JOIN PE_CommonProduct p ON m.ItemID = p.ProductID AND m.TableName = p.TableName"));
         }
 
+        /// <summary>
+        /// 各商品在时间段 [beginDate, endDate) 内的销售：ProductName、Hits、Amount、OrderNumber、Money（没有卖出的商品也列出）
+        /// </summary>
+        public DataTable GetProductStatistics(DateTime beginDate, DateTime endDate)
+        {
+            return DBHelper.ExecuteDataSetSql("SELECT p.ProductName, MAX(m.Hits) AS Hits, SUM(ISNULL(s.Amount, 0)) AS Amount, COUNT(s.OrderID) AS OrderNumber, SUM(ISNULL(s.SubTotal, 0)) AS Money "
+                + "FROM PE_CommonProduct p INNER JOIN PE_CommonModel m ON m.ItemID = p.ProductID AND m.TableName = p.TableName LEFT JOIN (SELECT i.ProductID, i.TableName, i.Amount, i.SubTotal, o.OrderID "
+                + "FROM PE_OrderItem i INNER JOIN PE_Orders o ON i.OrderID = o.OrderID WHERE " + ValidOrder + " AND o.InputTime >= @BeginDate AND o.InputTime < @EndDate) s "
+                + "ON s.ProductID = p.ProductID AND s.TableName = p.TableName GROUP BY p.ProductID, p.ProductName", GetDateParameters(beginDate, endDate)).Tables[0];
+        }
+
+        /// <summary>
+        /// 各会员在时间段内的订单：UserName、OrderNumber、Money
+        /// </summary>
+        public DataTable GetMemberStatistics(DateTime beginDate, DateTime endDate)
+        {
+            return DBHelper.ExecuteDataSetSql("SELECT o.UserName, COUNT(*) AS OrderNumber, SUM(o.MoneyTotal) AS Money FROM PE_Orders o WHERE " + ValidOrder
+                + " AND ISNULL(o.UserName, '') <> '' AND o.InputTime >= @BeginDate AND o.InputTime < @EndDate GROUP BY o.UserName", GetDateParameters(beginDate, endDate)).Tables[0];
+        }
+
+        /// <summary>
+        /// 各栏目（商品类别）在时间段内的销售：NodeName、Amount、Money
+        /// </summary>
+        public DataTable GetCategoryStatistics(DateTime beginDate, DateTime endDate)
+        {
+            return DBHelper.ExecuteDataSetSql("SELECT n.NodeName, SUM(i.Amount) AS Amount, SUM(i.SubTotal) AS Money FROM PE_OrderItem i INNER JOIN PE_Orders o ON i.OrderID = o.OrderID "
+                + "INNER JOIN PE_CommonModel m ON m.ItemID = i.ProductID AND m.TableName = i.TableName INNER JOIN PE_Nodes n ON m.NodeID = n.NodeID WHERE " + ValidOrder
+                + " AND o.InputTime >= @BeginDate AND o.InputTime < @EndDate GROUP BY n.NodeID, n.NodeName", GetDateParameters(beginDate, endDate)).Tables[0];
+        }
+
         #endregion
 
         private static Parameters GetDateParameters(DateTime beginDate, DateTime endDate)

@@ -61,16 +61,8 @@ namespace DradeZo.SiteFactory.WebSite.Controls
         protected void BtnMerge_Click(object sender, EventArgs e)
         {
             BasePage page = (BasePage)Page;
-            OrderInfo subordinate = null;
-            foreach (OrderInfo orderInfo in Order.GetNoPaymentOrderByUserName(OrderUserName, true))
-            {
-                if (orderInfo.OrderNum == SubordinateOrderNum)
-                {
-                    subordinate = orderInfo;
-                }
-            }
             int mainOrderId = DataConverter.CLng(DropMainOrder.SelectedValue);
-            int result = subordinate == null ? 1 : Order.Merge(mainOrderId, subordinate.OrderId);
+            int result = Order.Merge(mainOrderId, SubordinateOrderNum);
             string returnUrl = IsAdminPage ? "OrderManage.aspx?OrderID=" + mainOrderId : "OrderList.aspx";
             switch (result)
             {

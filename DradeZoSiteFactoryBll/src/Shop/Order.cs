@@ -411,7 +411,20 @@ namespace DradeZo.SiteFactory.Bll.Shop
         /// </summary>
         public static IList<OrderInfo> GetMergeableOrders(string userName, string exceptOrderNum)
         {
-            return new List<OrderInfo>(dal.GetNoPaymentOrderByUserName(userName)).FindAll(o => o.OrderNum != exceptOrderNum && CanMerge(o));
+            Parameters parameters = new Parameters("@UserName", DbType.String, userName);
+            parameters.AddInParameter("@OrderNum", DbType.String, exceptOrderNum);
+            int total;
+            return new List<OrderInfo>(dal.GetList(0, 0, "o.UserName = @UserName AND o.OrderNum <> @OrderNum AND ISNULL(o.IsDeleted, 0) = 0", parameters, out total)).FindAll(CanMerge);
+        }
+
+        /// <summary>
+        /// 把编号为 subordinateOrderNum 的从订单并入主订单 mainOrderId，返回值同 Merge(int, int)
+        /// </summary>
+        public static int Merge(int mainOrderId, string subordinateOrderNum)
+        {
+            int total;
+            IList<OrderInfo> list = dal.GetList(0, 1, "o.OrderNum = @OrderNum", new Parameters("@OrderNum", DbType.String, subordinateOrderNum), out total);
+            return list.Count == 0 ? 1 : Merge(mainOrderId, list[0].OrderId);
         }
 
         /// <summary>

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Data;
 using DradeZo.Framework.Database;
 using DradeZo.SiteFactory.Model.Shop;
 
@@ -34,5 +35,20 @@ namespace DradeZo.SiteFactory.IDal.Shop
         /// 所有商品的点击数之和
         /// </summary>
         int GetProductHits();
+
+        /// <summary>
+        /// 各商品在时间段 [beginDate, endDate) 内的销售：ProductName、Hits（点击数）、Amount（数量）、OrderNumber（订单数）、Money（金额）
+        /// </summary>
+        DataTable GetProductStatistics(DateTime beginDate, DateTime endDate);
+
+        /// <summary>
+        /// 各会员在时间段内的订单：UserName、OrderNumber（订单数）、Money（金额）
+        /// </summary>
+        DataTable GetMemberStatistics(DateTime beginDate, DateTime endDate);
+
+        /// <summary>
+        /// 各栏目（商品类别）在时间段内的销售：NodeName、Amount（数量）、Money（金额）
+        /// </summary>
+        DataTable GetCategoryStatistics(DateTime beginDate, DateTime endDate);
     }
 }
