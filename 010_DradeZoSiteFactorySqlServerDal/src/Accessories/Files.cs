@@ -18,6 +18,9 @@ namespace DradeZo.SiteFactory.SqlServerDal.Accessories
 
         #region IFiles 成员
 
+        /// <summary>
+        /// 记下一个上传的文件，并把它的ID写回 fileInfo.Id
+        /// </summary>
         public bool Add(AttachFileInfo fileInfo)
         {
             Parameters parms = new Parameters("@Name", DbType.String, fileInfo.Name);
@@ -26,9 +29,13 @@ namespace DradeZo.SiteFactory.SqlServerDal.Accessories
             parms.AddInParameter("@UserName", DbType.String, fileInfo.UserName);
             parms.AddInParameter("@FileType", DbType.String, fileInfo.FileType);
             parms.AddInParameter("@UploadTime", DbType.DateTime, fileInfo.UploadTime == DateTime.MinValue ? DateTime.Now : fileInfo.UploadTime);
-            return DBHelper.ExecuteSql("INSERT INTO PE_Files(Name, Path, Size, UserName, FileType, UploadTime) VALUES(@Name, @Path, @Size, @UserName, @FileType, @UploadTime)", parms);
+            fileInfo.Id = DBHelper.ObjectToInt32(DBHelper.ExecuteScalarSql("INSERT INTO PE_Files(Name, Path, Size, UserName, FileType, UploadTime) VALUES(@Name, @Path, @Size, @UserName, @FileType, @UploadTime) SELECT @@IDENTITY", parms));
+            return fileInfo.Id > 0;
         }
 
+        /// <summary>
+        /// 分页取得上传的文件，按ID倒序；userName、fileType、keyword 为空时不按它筛选
+        /// </summary>
         public IList<AttachFileInfo> GetUserFiles(int startRowIndexId, int maxNumberRows, string userName, string fileType, string keyword)
         {
             List<string> filters = new List<string>();
@@ -74,11 +81,17 @@ namespace DradeZo.SiteFactory.SqlServerDal.Accessories
             return list;
         }
 
+        /// <summary>
+        /// 上一次 GetUserFiles 的文件总数
+        /// </summary>
         public int GetCountNumber()
         {
             return m_CountNumber;
         }
 
+        /// <summary>
+        /// 记下一个文件属于某信息
+        /// </summary>
         public bool AddInfoFilesRelation(int infoId, int relationType, string filePath)
         {
             Parameters parms = new Parameters("@InfoID", DbType.Int32, infoId);
@@ -91,6 +104,9 @@ namespace DradeZo.SiteFactory.SqlServerDal.Accessories
             return DBHelper.ExecuteSql("INSERT INTO PE_InfoFilesRelation(InfoID, RelationType, FilePath) VALUES(@InfoID, @RelationType, @FilePath)", parms);
         }
 
+        /// <summary>
+        /// 删除某信息的所有文件关系
+        /// </summary>
         public bool DeleteInfoFilesRelation(int infoId, int relationType)
         {
             Parameters parms = new Parameters("@InfoID", DbType.Int32, infoId);
@@ -98,6 +114,9 @@ namespace DradeZo.SiteFactory.SqlServerDal.Accessories
             return DBHelper.ExecuteSql("DELETE FROM PE_InfoFilesRelation WHERE InfoID=@InfoID AND RelationType=@RelationType", parms);
         }
 
+        /// <summary>
+        /// 某信息的文件
+        /// </summary>
         public IList<string> GetInfoFilesRelationList(int infoId, int relationType)
         {
             Parameters parms = new Parameters("@InfoID", DbType.Int32, infoId);
