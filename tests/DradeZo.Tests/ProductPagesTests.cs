@@ -1,12 +1,14 @@
 using System.Net;
+using System.Text;
 using System.Text.RegularExpressions;
+using System.Web;
 using Xunit;
 
 namespace DradeZo.Tests
 {
     /// <summary>
     /// Products of the seeded product model (2) on the site, signed in as the administrator: the product page, the list,
-    /// the batch move, the recycle bin and the front search; node 3 茶叶 is a second shop node.
+    /// the batch move, the recycle bin, the front search and the stock slips; node 3 茶叶 is a second shop node.
     /// </summary>
     public class ProductPagesTests : IClassFixture<ProductPagesTests.Site>
     {
@@ -128,14 +130,88 @@ namespace DradeZo.Tests
                 "IbtnSubmit.y", "1").Body);
         }
 
+        [Fact]
+        public void AStockInRaisesTheStockAndNotifiesTheOutOfStockRegistrations()
+        {
+            int id = AddProduct("岩茶", "50");
+            var visitor = new CookieContainer();
+            string code = m_Site.Captcha(visitor);
+            Assert.Contains("缺货登记成功！", m_Site.PostForm("/OutOfStockLogs.aspx?productId=" + id, visitor, "TxtEmail", "buyer@example.com", "txtNum", "2",
+                "TxtValidateCode", code, "btnOutOfStockLog", "登记").Body);
+
+            string stockIn = "/Admin/Shop/Stock.aspx?Action=Replenishment&IDList=" + id + ",,,0,5";
+            string saved = m_Site.PostForm(stockIn, m_Admin, "TxtInpter", "admin", "chkEmail", "on", "BtnSave", "保存").Body;
+            Assert.Contains("添加入库单成功！<br/>商品：岩茶缺货登记信息发送：<br/>成功发送了：1封邮件", saved);
+            Assert.Contains(m_Site.Mail.Mails(), mail => mail.Contains("X-RcptTo: buyer@example.com"));
+            Assert.Matches("LblStock[^>]*>15<", m_Site.Send(stockIn, m_Admin).Body);
+        }
+
+        [Fact]
+        public void AShipmentOfTheProductsPickedLowersTheStock_ASlipWithoutProductsIsRefused()
+        {
+            int id = AddProduct("铁观音", "45");
+            const string shipment = "/Admin/Shop/Stock.aspx?Action=Shipment";
+            string items = m_Site.PostForm(shipment, m_Admin, "ScriptManager1", "UpdatePanel1|UpdatePanel1", "__EVENTTARGET", "UpdatePanel1",
+                "__EVENTARGUMENT", id + ",铁观音,,0", "__ASYNCPOST", "true").Body;
+            Assert.Matches("LblStock[^>]*>10<", items);
+
+            var panel = new SiteFixture.Reply { Body = HiddenFields(items) };
+            Assert.Contains("添加出库单成功！", m_Site.PostBack(panel, shipment, m_Admin, "TxtInpter", "admin", "DpkInputTime", "2024-01-01 10:00:00",
+                "EgvStockItem$ctl02$TxtPrice", "45", "EgvStockItem$ctl02$TxtAmount", "3", "BtnSave", "保存").Body);
+            Assert.Matches("LblStock[^>]*>7<", m_Site.Send("/Admin/Shop/Stock.aspx?Action=Replenishment&IDList=" + id + ",,,0,1", m_Admin).Body);
+
+            Assert.Contains("单据不能没有商品！", m_Site.PostForm(shipment, m_Admin, "TxtInpter", "admin", "BtnSave", "保存").Body);
+        }
+
+        /// <summary>The hidden fields of an async postback's answer (its "hiddenField" entries) as inputs of a page.</summary>
+        static string HiddenFields(string delta)
+        {
+            var inputs = new StringBuilder();
+            foreach (Match field in Regex.Matches(delta, @"\|hiddenField\|([^|]*)\|([^|]*)\|"))
+            {
+                inputs.Append("<input type=\"hidden\" name=\"" + field.Groups[1].Value + "\" id=\"" + field.Groups[1].Value + "\" value=\""
+                    + HttpUtility.HtmlAttributeEncode(field.Groups[2].Value) + "\" />");
+            }
+            return inputs.ToString();
+        }
+
+        /// <summary>
+        /// The site with Captcha.aspx (the validation code that the last code image put into the session) and the SMTP server.
+        /// </summary>
         public sealed class Site : SiteFixture
         {
-            public Site()
+            const string CaptchaPage = @"<%@ Page Language=""C#"" EnableSessionState=""True"" %>
+<script runat=""server"">
+    protected void Page_Load(object sender, EventArgs e)
+    {
+        Response.Write(Session[""ValidateCodeSession""]);
+    }
+</script>";
+
+            public Site() : base("Captcha.aspx", CaptchaPage)
             {
+                Mail = new MailServer();
                 Execute("INSERT INTO PE_Nodes (NodeID, NodeName, NodeType, NodeDir, NodeIdentifier, ParentID, ParentPath, ParentDir, Depth, RootID, ArrChildID, OrderID, "
                     + "WorkFlowID, ListPageHtmlRule, ContentPageHtmlRule, ListPagePostFix) VALUES (3, N'茶叶', 0, N'Tea', N'Tea', 0, N'0', N'/', 0, 3, N'3', 3, -1, "
                     + "N'index{$pageid}.html', N'{$infoid}.html', N'.html')");
                 Execute("INSERT INTO PE_Nodes_Model_Template (NodeID, ModelID, DefaultTemplateFile) VALUES (3, 2, N'')");
+            }
+
+            public MailServer Mail { get; private set; }
+
+            /// <summary>
+            /// Shows the code image once and reads the code it put into the session.
+            /// </summary>
+            public string Captcha(CookieContainer cookies)
+            {
+                Send("/Controls/ValidateCodeImage2.aspx", cookies);
+                return Send("/Captcha.aspx", cookies).Body;
+            }
+
+            public override void Dispose()
+            {
+                Mail.Dispose();
+                base.Dispose();
             }
         }
     }

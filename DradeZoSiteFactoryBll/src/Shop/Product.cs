@@ -374,6 +374,38 @@ namespace DradeZo.SiteFactory.Bll.Shop
             return dal.GetFillProductList(startRowIndexId, maxNumberRows, searchType);
         }
 
+        /// <summary>
+        /// 选择商品时的列表：模型 modelId（0 为所有模型）中回收站外、名称含 productName 的商品，
+        /// productType 为商品类型的值（以逗号分隔，为空时不限）；之后 GetTotalOfProducts 为总数
+        /// </summary>
+        public static IList<ProductInfo> GetProductInfoList(int modelId, int startRowIndexId, int maxNumberRows, string productName, string productType)
+        {
+            Parameters parameters = new Parameters();
+            StringBuilder filter = new StringBuilder("C.Status > -3");
+            if (modelId > 0)
+            {
+                filter.Append(" AND C.ModelID = ").Append(modelId);
+            }
+            if (!string.IsNullOrEmpty(productName))
+            {
+                filter.Append(" AND P.ProductName LIKE @ProductName");
+                parameters.AddInParameter("@ProductName", DbType.String, "%" + productName + "%");
+            }
+            if (!string.IsNullOrEmpty(productType) && DataValidator.IsValidId(productType))
+            {
+                filter.Append(" AND P.ProductType IN (").Append(productType).Append(")");
+            }
+            return new List<ProductInfo>(dal.GetProductsList(startRowIndexId, maxNumberRows, filter.ToString(), parameters));
+        }
+
+        /// <summary>
+        /// 选择商品时的列表：所有模型中回收站外、名称含 productName 的商品
+        /// </summary>
+        public static IList<ProductInfo> GetProductInfoList(int startRowIndexId, int maxNumberRows, string productName, string productType)
+        {
+            return GetProductInfoList(0, startRowIndexId, maxNumberRows, productName, productType);
+        }
+
         #endregion
 
         #region 商品性质与属性
