@@ -1022,6 +1022,14 @@ namespace DradeZo.SiteFactory.DalFactory
         }
 
         /// <summary>
+        /// 生成商品公共查询数据层的实例化对象
+        /// </summary>
+        public static IProductCommon CreateProductCommon()
+        {
+            return new SqlServerDal.Shop.ProductCommon();
+        }
+
+        /// <summary>
         /// 生成订单商品数据层的实例化对象
         /// </summary>
         public static IOrderItem CreateOrderItem()

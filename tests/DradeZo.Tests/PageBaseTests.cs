@@ -235,7 +235,15 @@ namespace DradeZo.Tests
         /// </summary>
         public Reply PostForm(string path, CookieContainer cookies, params string[] fields)
         {
-            string page = Send(path, cookies).Body;
+            return PostForm(Send(path, cookies), path, cookies, fields);
+        }
+
+        /// <summary>
+        /// Posts a page's last answer back as PostForm does, with the given fields changed.
+        /// </summary>
+        public Reply PostForm(Reply answer, string path, CookieContainer cookies, params string[] fields)
+        {
+            string page = answer.Body;
             var values = new Dictionary<string, string>();
             foreach (Match input in Regex.Matches(page, "<input [^>]*>"))
             {

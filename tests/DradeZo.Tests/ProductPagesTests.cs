@@ -163,6 +163,64 @@ namespace DradeZo.Tests
             Assert.Contains("单据不能没有商品！", m_Site.PostForm(shipment, m_Admin, "TxtInpter", "admin", "BtnSave", "保存").Body);
         }
 
+        [Fact]
+        public void TheProductViewShowsThePromotionsPresentAndSetsTheProductHot()
+        {
+            int id = AddProduct("凤凰单丛", "70");
+            m_Site.Execute("INSERT INTO PE_Present (PresentID, PresentName, PresentNum, PresentType, Stocks, InputTime) VALUES (7, N'茶杯', N'P7', 0, 5, GETDATE())");
+            m_Site.Execute("UPDATE PE_CommonProduct SET SalePromotionType = 2, MinNumber = 3, PresentNumber = 1, PresentID = 7 WHERE ProductID = " + id);
+            string view = "/Admin/Shop/ProductView.aspx?GeneralID=" + id;
+            Assert.Contains("买3送1 茶杯", m_Site.Send(view, m_Admin).Body);
+
+            Assert.Contains("操作成功！", m_Site.PostForm(view, m_Admin, "BtnSetHot", "设为热卖").Body);
+            Assert.Matches("LblPropertySetting\">热销", m_Site.Send(view, m_Admin).Body);
+        }
+
+        [Fact]
+        public void TheProductsPickedForABatchModifyGetTheNewPrice_OthersKeepTheirs()
+        {
+            int picked1 = AddProduct("碧螺春", "10");
+            int picked2 = AddProduct("六安瓜片", "12");
+            int other = AddProduct("君山银针", "14");
+            const string page = "/Admin/Shop/ProductBatchModify.aspx";
+            const string wizard = "WzdProductBachModify$";
+            SiteFixture.Reply step = m_Site.PostForm(page, m_Admin, "__EVENTTARGET", wizard + "DropProductModel", wizard + "DropProductModel", "2");
+            step = m_Site.PostForm(step, page, m_Admin, wizard + "LstSourceProduct", picked1.ToString(), wizard + "BtnChoose", "选择 >>");
+            step = m_Site.PostForm(step, page, m_Admin, wizard + "LstSourceProduct", picked2.ToString(), wizard + "BtnChoose", "选择 >>");
+            step = m_Site.PostForm(step, page, m_Admin, wizard + "LstField", "Price", wizard + "StartNavigationTemplateContainerID$StartNextButton", "下一步");
+            Assert.Contains("六安瓜片", step.Body);
+            Assert.Contains("批量编辑成功！", m_Site.PostForm(step, page, m_Admin, wizard + "TxtPrice", "99",
+                wizard + "FinishNavigationTemplateContainerID$FinishButton", "执行批量修改").Body);
+
+            Assert.Contains("LblPrice\">99.00<", m_Site.Send("/Admin/Shop/ProductView.aspx?GeneralID=" + picked1, m_Admin).Body);
+            Assert.Contains("LblPrice\">99.00<", m_Site.Send("/Admin/Shop/ProductView.aspx?GeneralID=" + picked2, m_Admin).Body);
+            Assert.Contains("LblPrice\">14.00<", m_Site.Send("/Admin/Shop/ProductView.aspx?GeneralID=" + other, m_Admin).Body);
+        }
+
+        [Fact]
+        public void ABatchSetChangesTheTickedAttributeOfTheProductsOfANode_WithoutProductsItIsRefused()
+        {
+            int tea = AddProduct("祁门红茶", "20");
+            const string page = "/Admin/Shop/ProductBatchSet.aspx";
+            Assert.Contains("对不起，您还没指定要批量设置属性的商品的ID！", m_Site.PostForm(page, m_Admin, "ChkWeight", "on", "TxtWeight", "2.5", "BtnBacthSet", "执行批处理").Body);
+            Assert.Contains("批量编辑成功！", m_Site.PostForm(page, m_Admin, "Range", "RadNode", "LstNodes", "2", "ChkWeight", "on", "TxtWeight", "2.5",
+                "TxtPrice", "1", "BtnBacthSet", "执行批处理").Body);
+            string view = m_Site.Send("/Admin/Shop/ProductView.aspx?GeneralID=" + tea, m_Admin).Body;
+            Assert.Contains("LblWeight\">2.5<", view);
+            Assert.Contains("LblPrice\">20.00<", view);
+        }
+
+        [Fact]
+        public void AProductModelIsAddedWithItsTable_ANameInUseIsRefused()
+        {
+            const string page = "/Admin/Shop/ProductModel.aspx";
+            Assert.Contains("添加商品模型成功", m_Site.PostForm(page, m_Admin, "TxtModelName", "图书", "TxtTableName", "Book", "TxtItemName", "图书",
+                "TxtItemUnit", "本", "EBtnSubmit", "保存").Body);
+            Assert.Contains("<td>PE_U_Book</td>", m_Site.Send("/Admin/Shop/ProductModelManage.aspx", m_Admin).Body);
+            Assert.Contains("数据库中已经存在此模型名称！", m_Site.PostForm(page, m_Admin, "TxtModelName", "图书", "TxtTableName", "Book2", "TxtItemName", "图书",
+                "TxtItemUnit", "本", "EBtnSubmit", "保存").Body);
+        }
+
         /// <summary>The hidden fields of an async postback's answer (its "hiddenField" entries) as inputs of a page.</summary>
         static string HiddenFields(string delta)
         {

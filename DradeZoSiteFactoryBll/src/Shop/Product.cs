@@ -399,6 +399,40 @@ namespace DradeZo.SiteFactory.Bll.Shop
         }
 
         /// <summary>
+        /// 批量修改时可选的商品（内容ID与名称）：模型 modelId 中回收站外的商品，searchType 1 为名称含 keyword，
+        /// 2 为内容ID在 keyword 与 keyword2 之间，3 为零售价在 keyword 与 keyword2 之间，4 为编号含 keyword，其他为全部
+        /// </summary>
+        public static IDictionary<int, string> GetProductList(int modelId, int searchType, string keyword, string keyword2)
+        {
+            Parameters parameters = new Parameters();
+            StringBuilder filter = new StringBuilder("C.Status > -3 AND C.LinkType = 0 AND C.ModelID = ").Append(modelId);
+            switch (searchType)
+            {
+                case 1:
+                case 4:
+                    filter.Append(searchType == 1 ? " AND P.ProductName LIKE @Keyword" : " AND P.ProductNum LIKE @Keyword");
+                    parameters.AddInParameter("@Keyword", DbType.String, "%" + keyword + "%");
+                    break;
+                case 2:
+                    filter.Append(" AND C.GeneralID BETWEEN @Low AND @High");
+                    parameters.AddInParameter("@Low", DbType.Int32, DataConverter.CLng(keyword));
+                    parameters.AddInParameter("@High", DbType.Int32, DataConverter.CLng(keyword2));
+                    break;
+                case 3:
+                    filter.Append(" AND P.Price BETWEEN @Low AND @High");
+                    parameters.AddInParameter("@Low", DbType.Currency, DataConverter.CDecimal(keyword));
+                    parameters.AddInParameter("@High", DbType.Currency, DataConverter.CDecimal(keyword2));
+                    break;
+            }
+            IDictionary<int, string> products = new Dictionary<int, string>();
+            foreach (ProductDetailInfo detailInfo in dal.GetProductsList(0, 0, filter.ToString(), parameters))
+            {
+                products[detailInfo.GeneralId] = detailInfo.ProductName;
+            }
+            return products;
+        }
+
+        /// <summary>
         /// 选择商品时的列表：所有模型中回收站外、名称含 productName 的商品
         /// </summary>
         public static IList<ProductInfo> GetProductInfoList(int startRowIndexId, int maxNumberRows, string productName, string productType)

@@ -549,9 +549,9 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Shop
         /// </summary>        
         private string GetPresent(string productNum)
         {
-            // The argument is the present number, looked up by number and not by id. Without a
-            // thumbnail, nopic.gif is taken from the upload folder.
-            PresentInfo presentInfo = Present.GetPresentByPresentNum(productNum);
+            // The argument is the present's ID. Without a thumbnail, nopic.gif is taken from the
+            // upload folder.
+            PresentInfo presentInfo = Bll.Shop.Present.GetPresentById(DataConverter.CLng(productNum));
             if (!presentInfo.IsNull)
             {
                 string result = presentInfo.PresentName;
