@@ -13,12 +13,7 @@ using DradeZo.Foundation.Mvc;
 using DradeZo.Foundation.Power;
 using DradeZo.Foundation.Principal;
 using DradeZo.Foundation.Provider;
-using DradeZo.Foundation.Provider.DataExchange;
-using DradeZo.Foundation.Provider.FulltextSearchBusiness;
 using DradeZo.Foundation.Web;
-using DradeZo.Foundation.Provider.Down;
-using DradeZo.Foundation.Provider.PublishPoint;
-using DradeZo.Foundation.Mvc.Extension;
 using DradeZo.Infrastructure.FulltextSearch.IndexManage;
 using DradeZo.Modules.Administration.Admin.BusinessLogic;
 using DradeZo.Modules.ContentManage.Admin.BusinessLogic;
@@ -30,15 +25,12 @@ using DradeZo.Modules.DataCenter.Admin.BusinessLogic;
 using DradeZo.Modules.Weibo.Admin.BusinessLogic;
 using DradeZo.Modules.Common.Admin.BusinessLogic;
 using DradeZo.Modules.Common.Models;
-using DradeZo.Infrastructure.FulltextSearch.Search;
 using HtmlAgilityPack;
 using Microsoft.AspNetCore.Http;
 using Microsoft.Extensions.Logging;
 using Newtonsoft.Json.Linq;
 using DradeZo.Foundation.Down;
 using DradeZo.Foundation.Utilities;
-using DradeZo.Modules.ContentManage.Admin.BusinessLogic.TopicGroup;
-using DradeZo.Modules.ContentManage.Admin.BusinessLogic.TopicGroupCategory;
 using DradeZo.Modules.DepartmentManage.Admin.BusinessLogic;
 using System.Text.RegularExpressions;
 using DradeZo.Modules.Common.Business;
@@ -189,10 +181,10 @@ namespace DradeZo.Modules.ContentManage.Api
                 // The base update runs after the files are processed, so it stores the record with
                 // the references the helper left in place.
                 var result = base.UpdatePush(cs, targetDataExchangeInterfaceId, submittingPerson);
-                if(cs.Status <Status.Recycling &&model.Status>=Status.Recycling)
+                if(cs.Status <Status.Deleted &&model.Status>=Status.Deleted)
                 {
                      Logic.ContentManageNotify(cs, true, base.Url, false);
-                     Logic.SendNoticeRemindActualAndVirtual(cs, (int)PushType.ModifiedContentPushedToSiteGroup, false);
+                     Logic.SendNoticeRemindActualAndVirtual(cs, (int)PushType.ExternalStation, false);
                 }
                 return result;
             }

@@ -5,7 +5,6 @@ using DradeZo.Foundation.Principal;
 using DradeZo.Foundation.Web;
 using DradeZo.Infrastructure;
 using DradeZo.Infrastructure.FulltextSearch.IndexManage;
-using DradeZo.Modules.Common.Extensions;
 using DradeZo.Modules.Common.Services;
 using DradeZo.Modules.ContentManage.Admin.BusinessLogic;
 using DradeZo.Modules.ContentManage.Business;
@@ -17,6 +16,7 @@ using System.Collections.Generic;
 using System.Linq.Expressions;
 using System.Linq;
 using Microsoft.EntityFrameworkCore;
+using MySql.EntityFrameworkCore.Extensions;
 using System;
 
 namespace DradeZo.Modules.ContentManage.Services

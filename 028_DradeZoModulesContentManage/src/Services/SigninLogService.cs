@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using DradeZo.Foundation.Data;
-using DradeZo.Foundation.Extensions;
 using DradeZo.Foundation.Principal;
 using DradeZo.Foundation.Web;
 using DradeZo.Modules.ContentManage.Data;
@@ -60,7 +59,7 @@ namespace DradeZo.Modules.ContentManage.Services
             var users = userProvider.GetUsersByUserIds(userIds);
             foreach (var item in list)
             {
-                var user = users.FirstOrDefault(n => n.Id == item.UserId);
+                var user = users.FirstOrDefault(n => n.UserId == item.UserId);
                 if (user == null)
                     continue;
                 item.UserName = user.NickName;

@@ -5,31 +5,54 @@
     <meta http-equiv="Content-Type" content="text/html; charset=utf-8" />
     <title>选择商品</title>
     <script type="text/javascript">
-        // Each chosen item is kept as "id,name,property,isPresent"; the list goes to the parent page's function, items joined by "$".
-        function AddItem(text, value) { var list = document.getElementById('LstChosen'); list.options[list.options.length] = new Option(text, value); }
-        // ProductList gives "name$$$id|property" (the property only where the product has one).
-        function AddProduct(value) {
-            var parts = value.split('$$$'), idProperty = parts[1].split('|');
-            AddItem(parts[0], idProperty[0] + ',' + parts[0].replace(/[,$]/g, ' ') + ',' + (idProperty.length > 1 ? idProperty[1] : '') + ',0');
-        }
-        function AddPresent(text, value) { AddItem(text, value + ',' + text.replace(/[,$]/g, ' ') + ',,1'); }
-        function RemoveItems() {
-            var list = document.getElementById('LstChosen');
-            for (var i = list.options.length - 1; i >= 0; i--) { if (list.options[i].selected) { list.remove(i); } }
-        }
-        function ReturnItems() {
-            var list = document.getElementById('LstChosen'), items = [];
-            for (var i = 0; i < list.options.length; i++) { items.push(list.options[i].value); }
-            parent['<%= HttpUtility.JavaScriptStringEncode(m_ReturnJsFunction) %>'](items.join('$'));
+        // Each picked item is "id,name,property,isPresent"; the items go to the parent page's function joined by "$".
+        function ReturnProducts() {
+            var boxes = document.getElementsByName('PickedProduct'), picked = [];
+            for (var i = 0; i < boxes.length; i++) { if (boxes[i].checked) { picked.push(boxes[i].value); } }
+            var target = window.parent || window;
+            target['<%= HttpUtility.JavaScriptStringEncode(m_ReturnJsFunction) %>'](picked.join('$'));
         }
     </script>
 </head>
 <body>
     <form id="form1" runat="server">
-        <p><% if (m_ShowType != 2) { %><a href="javascript:" onclick="window.open('ProductList.aspx?FunctionName=AddProduct', 'ProductList', 'width=700,height=500,scrollbars=yes');">选择商品</a> <% } %>
-            <a href="javascript:" onclick="window.open('PresentList.aspx?ReturnFunction=AddPresent', 'PresentList', 'width=700,height=500,scrollbars=yes');">选择促销商品</a></p>
-        <p><select id="LstChosen" multiple="multiple" size="10" style="width:300px"></select></p>
-        <p><input type="button" value="移除选中的" onclick="RemoveItems();" /> <input type="button" value="确定" onclick="ReturnItems();" /></p>
+        <table>
+            <tr><th></th><th>商品名称</th><th>零售价</th><th>库存</th></tr>
+            <% if (m_ShowType != 2) { %>
+            <asp:Repeater ID="RptProduct" runat="server" DataSourceID="OdsProduct"><ItemTemplate>
+                <tr><td><input type="checkbox" name="PickedProduct" value='<%# Eval("ProductId") + "," + HttpUtility.HtmlAttributeEncode(Eval("ProductName").ToString().Replace(",", "").Replace("$", "")) + ",,0" %>' /></td>
+                    <td><%# HttpUtility.HtmlEncode(Eval("ProductName")) %></td><td><%# Eval("PriceInfo.Price", "{0:N2}") %></td><td><%# Eval("Stocks") %></td></tr>
+            </ItemTemplate></asp:Repeater>
+            <% } if (m_ShowType != 0) { %>
+            <asp:Repeater ID="RptPresent" runat="server" DataSourceID="OdsPresent"><ItemTemplate>
+                <tr><td><input type="checkbox" name="PickedProduct" value='<%# Eval("PresentId") + "," + HttpUtility.HtmlAttributeEncode(Eval("PresentName").ToString().Replace(",", "").Replace("$", "")) + ",,1" %>' /></td>
+                    <td><%# HttpUtility.HtmlEncode(Eval("PresentName")) %>（促销商品）</td><td><%# Eval("Price", "{0:N2}") %></td><td><%# Eval("Stocks") %></td></tr>
+            </ItemTemplate></asp:Repeater>
+            <% } %>
+        </table>
+        <asp:ObjectDataSource ID="OdsProduct" runat="server" TypeName="DradeZo.SiteFactory.Bll.Shop.Product" SelectMethod="GetProductsList">
+            <SelectParameters>
+                <asp:Parameter Name="startRowIndexId" DefaultValue="0" Type="Int32" />
+                <asp:Parameter Name="maxNumberRows" DefaultValue="0" Type="Int32" />
+                <asp:Parameter Name="searchType" DefaultValue="" Type="String" />
+                <asp:Parameter Name="keyword" DefaultValue="" Type="String" />
+                <asp:Parameter Name="nodeId" DefaultValue="0" Type="Int32" />
+                <asp:Parameter Name="modelId" DefaultValue="0" Type="Int32" />
+                <asp:Parameter Name="listType" DefaultValue="0" Type="Int32" />
+                <asp:Parameter Name="status" DefaultValue="100" Type="Int32" />
+                <asp:Parameter Name="productType" DefaultValue="0" Type="Int32" />
+                <asp:Parameter Name="productStatus" DefaultValue="0" Type="Int32" />
+            </SelectParameters>
+        </asp:ObjectDataSource>
+        <asp:ObjectDataSource ID="OdsPresent" runat="server" TypeName="DradeZo.SiteFactory.Bll.Shop.Present" SelectMethod="GetPresentList">
+            <SelectParameters>
+                <asp:Parameter Name="startRowIndexId" DefaultValue="0" Type="Int32" />
+                <asp:Parameter Name="maxNumberRows" DefaultValue="0" Type="Int32" />
+                <asp:Parameter Name="searchType" DefaultValue="0" Type="Int32" />
+                <asp:Parameter Name="keyword" DefaultValue="" Type="String" />
+            </SelectParameters>
+        </asp:ObjectDataSource>
+        <p><input type="button" value="添加选中的商品" onclick="ReturnProducts()" /></p>
     </form>
 </body>
 </html>

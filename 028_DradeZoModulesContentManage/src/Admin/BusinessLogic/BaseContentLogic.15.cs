@@ -10,18 +10,14 @@ using DradeZo.Foundation.Data;
 using DradeZo.Foundation.Principal;
 using DradeZo.Foundation.Provider;
 using DradeZo.Foundation.Search;
-using DradeZo.Foundation.Search.Providers;
 using DradeZo.Foundation.Utilities;
 using DradeZo.Foundation.Web;
-using DradeZo.Foundation.Html.Background;
 using DradeZo.Foundation.Power;
 using DradeZo.Modules.Common.Business;
 using DradeZo.Modules.Common.Models;
 using DradeZo.Modules.ContentManage.Business;
 using DradeZo.Modules.ContentManage.Data;
 using DradeZo.Modules.ContentManage.Models;
-using DradeZo.Modules.ContentManage.Providers;
-using DradeZo.Infrastructure.FulltextSearch.Data;
 using DradeZo.Infrastructure.FulltextSearch.IndexManage;
 using DradeZo.Modules.Common.Admin.BusinessLogic;
 
@@ -136,7 +132,7 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
                     var permissionAdministratorIds = nodePermissionSetLogic.GetPermissionAdministratorIds(
                         "Audit", contentNode.SiteId, new List<int?>() { contentInfo.NodeId.Value });
                     //审核
-                    if ((model.Status == Status.Normal || model.Status == Status.Audit) &&
+                    if ((model.Status == Status.PendingAudit || model.Status == Status.Audit) &&
                         contentNode.AuditProcess != null && !contentNode.AuditProcess.IsStepAudit)
                     {
                         // For Normal or Audit status under a non-step audit process, recipients

@@ -4,14 +4,12 @@ using Microsoft.EntityFrameworkCore;
 using DradeZo.Foundation.Config;
 using DradeZo.Foundation.Data;
 using DradeZo.Foundation.EntityFrameworkCore;
-using DradeZo.Foundation.Html.Background;
 using DradeZo.Foundation.Mail;
 using DradeZo.Foundation.PhoneMessage;
 using DradeZo.Foundation.Principal;
 using DradeZo.Foundation.Provider;
 using DradeZo.Foundation.Web;
 using DradeZo.Modules.Common.Business;
-using DradeZo.Modules.Common.Constant;
 using DradeZo.Modules.Common.Models;
 using DradeZo.Modules.ContentManage.Business;
 using DradeZo.Modules.ContentManage.Data;
@@ -43,7 +41,7 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
             // The ".html" suffix stays only when the site front end is enabled, the node has no
             // purview type, the node is open, and neither the node nor the content has an IP
             // limit. An empty IP limit, or JSON starting with IPLimitType 0, counts as no limit.
-            if (!(contentNode.Site.FrontEnable && contentNode.PurviewType == PurviewType.None && contentNode.NodeStatus == NodeStatus.Open) ||
+            if (!(contentNode.Site.FrontEnable && contentNode.PurviewType == PurviewType.Open && contentNode.NodeStatus == NodeStatus.Open) ||
                 (!string.IsNullOrEmpty(contentNode.IPLimit) &&
                  !contentNode.IPLimit.StartsWith("{\"IPLimitType\":0,")) ||
                 (!string.IsNullOrEmpty(content.IPLimit) && !content.IPLimit.StartsWith("{\"IPLimitType\":0,")))
@@ -130,27 +128,27 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
                     List<int> userList = new List<int>();
                     userList.Add(model.UserId);
                     var users = userProvider.GetUsersByUserIds(userList.ToArray())?.ToList();
-                    var user = users?.FirstOrDefault(n => n.Id == model.UserId);
+                    var user = users?.FirstOrDefault(n => n.UserId == model.UserId);
                     // Nothing is sent when the author cannot be found by UserId.
                     if (users != null && users.Any()  && user != null)
                     {
                         // NotificationType is a set of flags, so site message, text message and
                         // e-mail are each chosen on their own and can all be sent together.
-                        if ((BaseConfig<ContentNoticeConfig>.Instance.NotificationType & NotificationType.Site) > 0)
+                        if ((BaseConfig<ContentNoticeConfig>.Instance.NotificationType & NotificationType.ShortMessage) > 0)
                         {
                             messageManagerProvider.SystemSendMessage(user?.UserName, notifyTitle, notifyContents);
                         }
 
                         // Text messages and e-mails are skipped for users without a phone number
                         // or e-mail address.
-                        if ((BaseConfig<ContentNoticeConfig>.Instance.NotificationType & NotificationType.Phone) > 0 && !string.IsNullOrEmpty(user.PhoneNumber))
+                        if ((BaseConfig<ContentNoticeConfig>.Instance.NotificationType & NotificationType.PhoneMessage) > 0 && !string.IsNullOrEmpty(user.PhoneNumber))
                         {
                             phoneMessageHandleProvider.Add(user.PhoneNumber,
                                 notifyTitle + "，标题：" + model.Title, ModuleName, SiteContext.Current.SiteId,
                                 PhoneMessageModule.IndividualAudit);
                         }
 
-                        if ((BaseConfig<ContentNoticeConfig>.Instance.NotificationType & NotificationType.Mail) > 0 && !string.IsNullOrEmpty(user.Email))
+                        if ((BaseConfig<ContentNoticeConfig>.Instance.NotificationType & NotificationType.EmailNotification) > 0 && !string.IsNullOrEmpty(user.Email))
                         {
                             // The mail is sent on the thread pool, and this method returns without
                             // waiting for it.
@@ -172,7 +170,7 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
             var site = siteLogic.GetEntity(s => s.SiteId == node.SiteId);
             // The site and node checks are the same for every item in the list, so they are worked
             // out once. Inside the loop only each content's own IP limit is checked.
-            bool disableOrNoOpen = !(site.FrontEnable && node.PurviewType == PurviewType.None && node.NodeStatus == NodeStatus.Open) ||
+            bool disableOrNoOpen = !(site.FrontEnable && node.PurviewType == PurviewType.Open && node.NodeStatus == NodeStatus.Open) ||
                 (!string.IsNullOrEmpty(node.IPLimit) && !node.IPLimit.StartsWith("{\"IPLimitType\":0,"));
 
             foreach (var content in contents)

@@ -6,8 +6,6 @@ using DradeZo.Foundation.Web;
 using DradeZo.Infrastructure;
 using DradeZo.Modules.Administration;
 using DradeZo.Modules.Administration.Business;
-using DradeZo.Modules.Administration.Models;
-using DradeZo.Modules.ContentManage.Admin.BusinessLogic.PageService;
 using DradeZo.Modules.ContentManage.Admin.ViewModels;
 using DradeZo.Modules.ContentManage.Business;
 using DradeZo.Modules.ContentManage.Data;

@@ -12,7 +12,6 @@ using System.Linq.Expressions;
 using System.Threading;
 using System.Threading.Tasks;
 using DradeZo.Foundation.Abstractions;
-using DradeZo.Foundation.Configuration;
 using DradeZo.Foundation.RabbitMQ;
 using DradeZo.Foundation.Web;
 using DradeZo.Foundation.Data;
@@ -20,7 +19,6 @@ using DradeZo.Foundation.Provider;
 using DradeZo.Foundation.Utilities;
 using DradeZo.Modules.Common.Admin.BusinessLogic;
 using DradeZo.Modules.Common.Models;
-using DradeZo.Foundation.Extensions;
 using DradeZo.Foundation.Security;
 using DradeZo.Modules.ContentManage.Models;
 
@@ -268,7 +266,7 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
         public void UpdateDataByNewNode(Node oldNode, Node newNode)
         {
             //内容模型改变但片断模型未改变时需要改变旧模型内容的ModelId                
-            if (oldNode.NodeType == NodeType.ColumnMain && oldNode.MoldId != null)
+            if (oldNode.NodeType == NodeType.Content && oldNode.MoldId != null)
             {
                 // Only ColumnMain nodes that have a mold move their content. The mold type picks
                 // which content logic does the move.

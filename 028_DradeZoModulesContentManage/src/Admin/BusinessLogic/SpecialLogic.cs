@@ -10,7 +10,6 @@ using Microsoft.Extensions.Logging;
 using Microsoft.Extensions.Logging.Abstractions;
 using DradeZo.Modules.ContentManage.Business;
 using DradeZo.Foundation;
-using DradeZo.Foundation.Configuration;
 using DradeZo.Foundation.Data;
 using DradeZo.Foundation.EntityFrameworkCore;
 using DradeZo.Foundation.Logging;

@@ -1,69 +1,28 @@
 using HtmlAgilityPack;
 using Microsoft.AspNetCore.Mvc;
-using DradeZo.Foundation.Authorize;
-using DradeZo.Foundation.Class;
-using DradeZo.Foundation.Command;
 using DradeZo.Foundation.Compatible;
 using DradeZo.Foundation.History;
 using DradeZo.Foundation.Mvc;
-using DradeZo.Foundation.Mvc.Action;
-using DradeZo.Foundation.Mvc.Authorize;
-using DradeZo.Foundation.Mvc.Extension.Action;
 using DradeZo.Foundation.Principal;
 using DradeZo.Foundation.Provider;
 using DradeZo.Foundation.Security;
-using DradeZo.Foundation.Utility;
-using DradeZo.Foundation.Utility.Input;
 using DradeZo.Foundation.Web;
 using DradeZo.Modules.Common.Business;
 using DradeZo.Modules.ContentManage.Admin.BusinessLogic;
 using DradeZo.Modules.ContentManage.Business;
-using DradeZo.Modules.ContentManage.DataContract;
 using DradeZo.Modules.ContentManage.Models;
-using DradeZo.Modules.ContentManage.Models.Extensions;
-using DradeZo.Modules.ContentManage.Shared;
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using DradeZo.Foundation.Abstractions.Query.Filter.Condition;
-using DradeZo.Foundation.Abstractions.Query.Sort;
-using DradeZo.Foundation.Class.Query;
-using DradeZo.Foundation.Compatible.HttpRequestBaseExtension;
-using DradeZo.Foundation.Query.Filter.Condition;
-using DradeZo.Foundation.Query.Sort;
-using DradeZo.Foundation.Mvc.Action.Upload;
-using DradeZo.Foundation.Abstractions.Data;
-using DradeZo.Foundation.Utils;
-using DradeZo.Modules.ContentManage.Admin.Models;
-using DradeZo.Foundation.DataCenter;
-using DradeZo.Foundation.Exceptions.Extensions;
-using DradeZo.Foundation.Exceptions.Models;
+using static DradeZo.Foundation.Compatible.HttpRequestBaseExtension;
 using Microsoft.EntityFrameworkCore;
-using DradeZo.Foundation.Collection;
-using DradeZo.Foundation.History.Servers;
-using DradeZo.Foundation.Web.ViewModel;
 using DradeZo.Infrastructure.FulltextSearch.IndexManage;
-using DradeZo.Infrastructure.FulltextSearch.IndexManage.Models;
-using DradeZo.Infrastructure.FulltextSearch.IndexManage.Shared;
-using TagList = DradeZo.Modules.ContentManage.Models.TagList;
-using DradeZo.Modules.ContentManage.Admin.BusinessLogic.ContentSourceView;
 using MediatR;
 using DradeZo.Foundation.MediatR;
 using DradeZo.Modules.ContentManage.Data;
-using DradeZo.Modules.DepartmentManage.Business;
 using DradeZo.Modules.Common.Models;
-using DradeZo.Modules.ContentManage.Shared.ViewModels;
-using DradeZo.Foundation.Utility.Filter;
 using DradeZo.Foundation.Data;
-using DradeZo.Foundation.Management.Security;
 using DradeZo.Modules.Administration.Business;
-using DradeZo.Modules.ContentManage.BusinessShared;
-using DradeZo.Modules.ContentManage.Admin.Controllers.Publication;
-using DradeZo.Modules.ContentManage.Models.Validate;
-using DradeZo.Modules.Administration.Models;
-using DradeZo.Modules.Administration.DataContract;
-using DradeZo.Modules.ContentManage.Admin.ViewModel;
-using DradeZo.Modules.DepartmentManage.Models;
 
 namespace DradeZo.Modules.ContentManage.Admin.Controllers
 {
@@ -91,7 +50,7 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
                 if (Convert.ToBoolean(Request.Get("manageMywork")))
                 {
                     ids =
-                        Logic.GetMany(pi => ids.Contains(pi.ContentId) && pi.Status == Status.WaitingForAudit)
+                        Logic.GetMany(pi => ids.Contains(pi.ContentId) && pi.Status == Status.PendingAudit)
                             .Select(c => c.ContentId)
                             .ToList();
                     if (!ids.Any())
@@ -113,7 +72,7 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
             }
 
             bool isNotApproveData = false;
-            if (status == (int)Status.BePutOnFile)
+            if (status == (int)Status.Filing)
             {
                 foreach (int id in ids)
                 {
@@ -126,9 +85,9 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
                 }
             }
 
-            if (status != (int)Status.DisApproval)
+            if (status != (int)Status.NotApprove)
             {
-                if (status != (int)Status.BePutOnFile && status != (int)Status.Deleted)
+                if (status != (int)Status.Filing && status != (int)Status.Deleted)
                 {
                     if (!nodeInformationPermissionHelper.AuthorizeByContentIds<TModel>(ids, "Delete"))
                     {
@@ -254,9 +213,9 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
 
             #region 从回收站物理删除（DeletedList.cshtml）
 
-            if (status != (int)Status.Deleted && status != (int)Status.DisApproval &&
-                status != (int)Status.Published &&
-                status != (int)Status.BePutOnFile)
+            if (status != (int)Status.Deleted && status != (int)Status.NotApprove &&
+                status != (int)Status.Approve &&
+                status != (int)Status.Filing)
             {
                 var deleteAbles = new List<int>();
                 bool isArticle = false;

@@ -5,23 +5,13 @@ using Microsoft.Extensions.Caching.Memory;
 using DradeZo.Foundation.Data;
 using DradeZo.Foundation.IPLimit;
 using DradeZo.Foundation.Mvc;
-using DradeZo.Foundation.Mvc.Filter;
 using DradeZo.Foundation.Security;
 using DradeZo.Foundation.Web;
-using DradeZo.Infrastructure.FulltextSearch.Contracts;
 using DradeZo.Infrastructure.FulltextSearch.IndexManage;
-using DradeZo.Modules.Administration.Manage.Managers;
 using DradeZo.Modules.ContentManage.Admin.BusinessLogic;
-using DradeZo.Modules.ContentManage.Admin.LuceneIndex;
-using DradeZo.Modules.ContentManage.Admin.ViewModel;
 using DradeZo.Modules.ContentManage.Business;
-using DradeZo.Modules.ContentManage.Catalog;
 using DradeZo.Modules.ContentManage.Data;
-using DradeZo.Modules.ContentManage.LuceneIndex.Criterias.Searchs;
 using DradeZo.Modules.ContentManage.Models;
-using DradeZo.Modules.ContentManage.Properties;
-using DradeZo.Modules.Common.Security;
-using DradeZo.Modules.DataCenter.Business;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -31,7 +21,6 @@ using System.Diagnostics.CodeAnalysis;
 using Microsoft.EntityFrameworkCore.Storage;
 using DradeZo.Foundation.Compatible;
 using DradeZo.Foundation.History;
-using ContentResultExtension = DradeZo.Foundation.Compatible.ContentResultExtension;
 
 namespace DradeZo.Modules.ContentManage.Admin.Controllers
 {

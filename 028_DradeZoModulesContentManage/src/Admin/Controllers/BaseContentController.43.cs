@@ -11,7 +11,6 @@ using DradeZo.Foundation.Security;
 using DradeZo.Foundation.Web;
 using DradeZo.Modules.ContentManage.Admin.BusinessLogic;
 using DradeZo.Modules.ContentManage.Admin.ViewModels;
-using DradeZo.Modules.ContentManage.Auth.Models;
 using DradeZo.Modules.ContentManage.Data;
 using DradeZo.Modules.ContentManage.Models;
 using DradeZo.Modules.Administration.Admin.BusinessLogic;
@@ -141,7 +140,7 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
                 {
                     InjectPropertyDynamicMetadata(n => n.StatusUpdateTime, new DynamicPropertySetting { DisplayName = "退稿时间" });
                 }
-                else if (model.Status >= Status.AwaitingReview)
+                else if (model.Status >= Status.PendingAudit)
                 {
                     InjectPropertyDynamicMetadata(n => n.StatusUpdateTime, new DynamicPropertySetting { DisplayName = "审核时间" });
                 }

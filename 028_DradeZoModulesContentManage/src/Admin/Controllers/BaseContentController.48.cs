@@ -3,18 +3,12 @@ using System.Linq.Expressions;
 using AutoMapper;
 using Microsoft.AspNetCore.Mvc;
 using Microsoft.Extensions.DependencyInjection;
-using DradeZo.Foundation.Mvc.Filters;
 using DradeZo.Foundation.Principal;
 using DradeZo.Foundation.Security;
 using DradeZo.Foundation.Web;
 using DradeZo.Modules.ContentManage.Admin.BusinessLogic;
-using DradeZo.Modules.ContentManage.Admin.Models;
-using DradeZo.Modules.ContentManage.Content.Models;
 using DradeZo.Modules.ContentManage.Data;
 using DradeZo.Modules.ContentManage.Models;
-using DradeZo.Modules.ContentManage.Node.Models;
-using DradeZo.Modules.ContentManage.WebFoundation.Models;
-using DradeZo.Foundation.AspNetCore.Web;
 using DradeZo.Foundation.Mvc;
 
 namespace DradeZo.Modules.ContentManage.Admin.Controllers
@@ -103,7 +97,7 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
                 // Moving an item back to Initial from a lower status needs Edit on the category.
                 // The one exception is a NotApprove item when the editor may open the site-wide
                 // NotApproveList.
-                if (modifiedStatus == Status.Initial && status < modifiedStatus && !nodeInformationPermissionHelper.AuthorizeByNodeId(nodeId, "Edit"))
+                if (modifiedStatus == Status.Draft && status < modifiedStatus && !nodeInformationPermissionHelper.AuthorizeByNodeId(nodeId, "Edit"))
                 {
                     if (status == Status.NotApprove && purviewHelper.SiteAuthorize(ModuleName, "BaseContent", "NotApproveList"))
                     {
@@ -116,7 +110,7 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
                 }
 
                 // Moving back to Initial from a higher status needs Audit instead.
-                if (modifiedStatus == Status.Initial && status > modifiedStatus && !nodeInformationPermissionHelper.AuthorizeByNodeId(nodeId, "Audit"))
+                if (modifiedStatus == Status.Draft && status > modifiedStatus && !nodeInformationPermissionHelper.AuthorizeByNodeId(nodeId, "Audit"))
                     return false;
                 // Moving down to Approve or ApproveWait from a higher status needs Recycle. The
                 // Audit rule below still applies afterwards.

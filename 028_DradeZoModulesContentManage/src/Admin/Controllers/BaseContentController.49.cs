@@ -9,34 +9,21 @@ using DradeZo.Modules.ContentManage.Models;
 
 using System.Linq.Expressions;
 using DradeZo.Modules.Common.Admin.BusinessLogic;
-using DradeZo.Modules.Common.Admin.ViewModels;
 using DradeZo.Foundation.Web;
 using DradeZo.Foundation.Mvc;
-using DradeZo.Foundation.Membership;
 using DradeZo.Foundation.History;
 using DradeZo.Modules.Common.Models;
-using DradeZo.Foundation.Ue3;
 using DradeZo.Foundation;
 using HtmlAgilityPack;
 using DradeZo.Foundation.Provider;
-using DradeZo.Foundation.PlugIn;
 using DradeZo.Foundation.Security;
-using DradeZo.Foundation.DynamicSearch;
-using DradeZo.Modules.Common.Provider;
 using DradeZo.Foundation.Principal;
 using Microsoft.Extensions.DependencyInjection;
 using DradeZo.Foundation.Mail;
-using DradeZo.Foundation.MediatR.CacheExpirationPolicies;
 using DradeZo.Foundation.PhoneMessage;
-using DradeZo.Foundation.Model;
 using System.Threading.Tasks;
-using DradeZo.Foundation.Service;
 using DradeZo.Foundation.Config;
-using DradeZo.Foundation.Config.Manage;
-using DradeZo.Foundation.Security.Encrypt;
-using DradeZo.Foundation.Http.Extensions;
 using DradeZo.Foundation.Power;
-using DradeZo.Foundation.Html.Background;
 
 namespace DradeZo.Modules.ContentManage.Admin.Controllers
 {
@@ -100,7 +87,7 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
                 string statusName;
                 switch (model.Status) //更新后的状态
                 {
-                    case DradeZo.Modules.ContentManage.Models.Status.Content:
+                    case DradeZo.Modules.ContentManage.Models.Status.PendingAudit:
                         // Status.Content means either a fresh submission for review or a withdrawn
                         // review. Only isPendingAuditNotify tells the two apart.
                         statusName = isPendingAuditNotify ? "待审核" : "取消审核";
@@ -153,7 +140,7 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
                         // NotificationType is a flag set, so site message, text message and e-mail
                         // are each tested and sent independently. A config with several flags
                         // sends on every chosen channel.
-                        if ((ContentNoticeConfig.Instance.NotificationType & NotificationType.Message) >
+                        if ((ContentNoticeConfig.Instance.NotificationType & NotificationType.ShortMessage) >
                             NotificationType.None)
                         {
                             // This fires only on the step into an approved status. Moving between
@@ -235,7 +222,7 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
                         }
 
                         // E-mail also needs a non-empty address.
-                        if ((ContentNoticeConfig.Instance.NotificationType & NotificationType.Mail) >
+                        if ((ContentNoticeConfig.Instance.NotificationType & NotificationType.EmailNotification) >
                             NotificationType.None && !string.IsNullOrEmpty(user.Email))
                         {
                             // Mailer comes from a new scope because the send runs on a background
@@ -287,7 +274,7 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
                     // When a node's audit process is not step-based, the recipients are narrowed
                     // to the editors who are both permitted on the node and assigned to the
                     // current audit step. The list can become empty, and then no one is alerted.
-                    if ((model.Status == DradeZo.Modules.ContentManage.Models.Status.Content ||
+                    if ((model.Status == DradeZo.Modules.ContentManage.Models.Status.PendingAudit ||
                          model.Status == DradeZo.Modules.ContentManage.Models.Status.Audit)
                         && node.AuditProcess != null &&
                         !node.AuditProcess.IsStepAudit)

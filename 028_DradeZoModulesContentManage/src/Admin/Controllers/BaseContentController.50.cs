@@ -5,23 +5,13 @@ using HtmlAgilityPack;
 using Microsoft.AspNetCore.Http;
 using Microsoft.AspNetCore.Mvc;
 using DradeZo.Foundation.Utilities;
-using DradeZo.Foundation.Caching;
-using DradeZo.Modules.Administration.Logic;
-using DradeZo.Foundation.AspNetCore.Utilities;
-using DradeZo.Foundation.CacheClearTime;
 using DradeZo.Foundation.Config;
 using DradeZo.Foundation.Data;
-using DradeZo.Foundation.EventBus;
-using DradeZo.Foundation.Log4N;
 using DradeZo.Foundation.Mvc;
-using DradeZo.Foundation.Network;
 using DradeZo.Foundation.Power;
 using DradeZo.Foundation.Provider;
 using DradeZo.Modules.ContentManage.Models;
-using DradeZo.Modules.DataCenter.Logic;
 using DradeZo.Foundation.Html;
-using DradeZo.Foundation.Html.Background;
-using DradeZo.Infrastructure.IdWorker;
 using DradeZo.Modules.ContentManage.Admin.ViewModels;
 using DradeZo.Foundation.Web;
 using Newtonsoft.Json;
@@ -30,9 +20,6 @@ using System.Security.Cryptography;
 using DradeZo.Modules.ContentManage.Admin.BusinessLogic;
 using DradeZo.Foundation.Principal;
 using DradeZo.Foundation.History;
-using DradeZo.Foundation.Utilities.Json;
-using DradeZo.Modules.Common.Admin.Logic;
-using DradeZo.Modules.Common.Logic;
 using System.Linq.Expressions;
 
 namespace DradeZo.Modules.ContentManage.Admin.Controllers
@@ -45,7 +32,7 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
             // source site equals the current site, the current site would otherwise notify itself.
             if (model.SourceId > 0
                      && (model.SourceType == SourceType.Push || model.SourceType == SourceType.Submit)
-                     && model.SourceType != SourceType.Copy
+                     && model.SourceType != SourceType.Adoptanother
                      && model.SourceSiteId.HasValue
                      && model.SourceSiteId > 0 && model.SourceSiteId != SiteContext.Current.SiteId)//避免原位置推送时向当前站点发送消息通知，原位置与当前站点相同
             {

@@ -12,14 +12,12 @@ using DradeZo.Modules.ContentManage.Data;
 using DradeZo.Modules.ContentManage.Models;
 using DradeZo.Foundation.Security;
 using DradeZo.Modules.ContentManage.Admin.BusinessLogic;
-using DradeZo.Modules.ContentManage.Admin.AjaxControllers;
 using Microsoft.AspNetCore.Mvc;
 using Microsoft.Extensions.DependencyInjection;
 using DradeZo.Foundation.Upload;
 using System.Linq.Expressions;
 using DradeZo.Foundation.Data;
 using DradeZo.Modules.Common.Admin.BusinessLogic;
-using DradeZo.Foundation.Exceptions;
 using DradeZo.Foundation.Principal;
 
 namespace DradeZo.Modules.ContentManage.Admin.Controllers
@@ -161,7 +159,7 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
                 if (!auditPermission && (auditProcessStepStatus == null || maxAuditProcessStepStatus == null))
                 {
                     //如果是无权限审核也无法发布的角色，则将其变成待审核
-                    if (model.Status >= Status.Publish && model.Status <= Status.Complete)
+                    if (model.Status >= Status.ApproveWait && model.Status <= Status.Approve)
                     {
                         model.Status = Status.PendingAudit;
                     }

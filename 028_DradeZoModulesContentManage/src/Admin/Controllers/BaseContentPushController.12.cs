@@ -5,7 +5,6 @@ using Microsoft.AspNetCore.Mvc;
 using DradeZo.Foundation.Mvc;
 using DradeZo.Foundation.Utilities;
 using DradeZo.Foundation.Web;
-using DradeZo.Modules.Common.Core.Content;
 using DradeZo.Modules.Common.Models;
 using DradeZo.Modules.ContentManage.Admin.BusinessLogic;
 using DradeZo.Modules.ContentManage.Admin.ViewModels;
@@ -23,9 +22,6 @@ using DradeZo.Foundation.Logging;
 using DradeZo.Foundation.Security;
 using DradeZo.Modules.ContentManage.Admin.Models;
 #else
-using DradeZo.Foundation.Security.Admin.Models;
-using DradeZo.Modules.ContentManage.Admin.Models.PushModels;
-using DradeZo.Modules.ContentManage.Entity;
 #endif
 
 namespace DradeZo.Modules.ContentManage.Admin.Controllers
@@ -270,7 +266,7 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
 		public JsonResult GetAllowReceiveSiteList(string moldType, int dataExchangeInterfaceId, int contentId, int sourceType)
 		{
 			List<ExternalTreeParentNode> noTipNode = new List<ExternalTreeParentNode>() { new ExternalTreeParentNode() { Enable = false, Name = "没有可选的节点", ParentId = null, TreeParentNodeId = -1, DisabledClick = true, nocheck = true, IconSkin = "pushsite" } };
-			if(SiteContext.Current.SiteId == 1 && sourceType == (int)SourceType.Local && dataExchangeInterfaceId <= 0)//如果最高站点时 送稿类型仅在本站群的时候不判断权限 其余的为判断权限。  处理本站群tab的报送接收站群列表的权限逻辑
+			if(SiteContext.Current.SiteId == 1 && sourceType == (int)SourceType.HomeStation && dataExchangeInterfaceId <= 0)//如果最高站点时 送稿类型仅在本站群的时候不判断权限 其余的为判断权限。  处理本站群tab的报送接收站群列表的权限逻辑
 			{
 				return Json(noTipNode);
 			}

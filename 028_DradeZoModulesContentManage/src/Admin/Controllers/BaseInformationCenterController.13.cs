@@ -7,12 +7,8 @@ using DradeZo.Modules.DataCenter.Admin.BusinessLogic;
 using DradeZo.Modules.DataCenter.Models;
 using DradeZo.Modules.ContentManage.Admin.BusinessLogic;
 using DradeZo.Foundation.Security;
-using DradeZo.Foundation.Caching;
-using DradeZo.Infrastructure._2017.FilesManage.Core.FilePath;
 using System;
 using DradeZo.Infrastructure.FulltextSearch.IndexManage;
-using DradeZo.Infrastructure.FulltextSearch.IndexManage.Models;
-using DradeZo.Infrastructure.FulltextSearch.IndexManage.Internal;
 
 namespace DradeZo.Modules.ContentManage.Admin.Controllers
 {
@@ -96,7 +92,7 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
                     DataId = model.ContentId,
                     SiteId = currentSiteId,
                     AuditStatus =
-                        plan_Category.AutoAudit ? AuditStatus.Approved : AuditStatus.Unaudited,
+                        plan_Category.AutoAudit ? AuditStatus.Audited : AuditStatus.Unaudited,
                     SyncTime = DateTime.Now,
                     SubmittingPerson = SiteContext.Current.Admin.AdministratorName
                 };
@@ -108,7 +104,7 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
 
                 #region 新增加栏目内容
 
-                if (currentSharedData.AuditStatus == AuditStatus.Approved)
+                if (currentSharedData.AuditStatus == AuditStatus.Audited)
                 {
                     // The source node is skipped so a subscribing section does not receive a copy
                     // of its own content.
@@ -124,7 +120,7 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
                         model.BelongSiteId = nodeLogic.GetEntity(categoryRelation.NodeId).SiteId;
                         model.NodeId = categoryRelation.NodeId;
                         model.SourceId = targetDataId;
-                        model.Status = categoryRelation.AutoAudit ? Status.审核通过 : Status.草稿;
+                        model.Status = categoryRelation.AutoAudit ? Status.Approve : Status.Draft;
                         model.ContentViewPath = null;
 
                         Logic.Add(model);

@@ -12,13 +12,11 @@ using DradeZo.Foundation.Search;
 using DradeZo.Foundation.Security;
 using DradeZo.Foundation.Utilities;
 using DradeZo.Foundation.WebChart;
-using DradeZo.Modules.Administration.Models;
 using DradeZo.Modules.Common.Admin.BusinessLogic;
 using DradeZo.Modules.Common.Models;
 using DradeZo.Modules.ContentManage.Admin.BusinessLogic;
 using DradeZo.Modules.ContentManage.Models;
 using DradeZo.Modules.DepartmentManage.Admin.BusinessLogic;
-using SortOrder = DradeZo.Foundation.Search.SortOrder;
 
 namespace DradeZo.Modules.ContentManage.Admin.Controllers
 {

@@ -2,21 +2,17 @@ using AutoMapper;
 using Newtonsoft.Json;
 using DradeZo.Foundation.Annotations;
 using DradeZo.Foundation.Compatible;
-using DradeZo.Foundation.Core;
 using DradeZo.Foundation.Data;
-using DradeZo.Foundation.Extensions;
 using DradeZo.Foundation.Mvc;
 using DradeZo.Foundation.Security;
 using DradeZo.Foundation.Utilities;
 using DradeZo.Foundation.Web;
-using DradeZo.Modules.Administration.Models;
 using DradeZo.Modules.ContentManage.Admin.BusinessLogic;
 using DradeZo.Modules.ContentManage.Admin.ViewModels;
 using DradeZo.Modules.ContentManage.Business;
 using DradeZo.Modules.ContentManage.Data;
 using DradeZo.Modules.ContentManage.Models;
 using DradeZo.Modules.ContentManage.Services;
-using DradeZo.Modules.Departments.Model;
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -54,7 +50,7 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
                 node.SiteId = SuperordinateId;
                 // With a parent, a missing NodeType defaults to Column. Enum.Parse throws on a
                 // name or number that is not defined.
-                node.NodeType = !string.IsNullOrEmpty(nodeType) ? (NodeType)Enum.Parse(typeof(NodeType), nodeType) : NodeType.Column;
+                node.NodeType = !string.IsNullOrEmpty(nodeType) ? (NodeType)Enum.Parse(typeof(NodeType), nodeType) : NodeType.Content;
                 node.ParentId = parentId;
                 node.NodeName = null;
                 node.Identifier = null;
@@ -197,7 +193,7 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
 
             // The steps below use model.NodeId, so they must run after the insert.
             Logic.Add(parentId, addType, limitLevel, SuperordinateId, model);
-            if (model.NodeType == NodeType.Column && !string.IsNullOrWhiteSpace(model.NodeReferenceRelation))
+            if (model.NodeType == NodeType.Content && !string.IsNullOrWhiteSpace(model.NodeReferenceRelation))
             {
                 nodeReferenceRelationLogic.AddNodeReferenceRelation(model);
             }
@@ -232,7 +228,7 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
             {
                 staticHtmlNodeHelper.Add(siteId, model.NodeId, creator, "创建节点", true, true);
                 // A node that inherits purview needs no permission cache entry of its own.
-                if (model.PurviewType != PurviewType.Inherit)
+                if (model.PurviewType != PurviewType.Open)
                 {
                     var omodel = Logic.GetEntity(n => n.NodeId == model.NodeId);
                     Logic.SetNodePermissionCache(omodel);
