@@ -111,7 +111,15 @@ namespace DradeZo.SiteFactory.Bll.Contents
         /// <summary>
         /// 把各内容（generalIds 以逗号分隔）加入各专题（specialIds 以逗号分隔）
         /// </summary>
-        public static bool AddContentToSpecialInfos(string generalIds, string specialIds)
+        public static bool AddContentToSpecialInfoByGeneralId(string specialIds, string generalIds)
+        {
+            return AddContentToSpecialInfos(specialIds, generalIds);
+        }
+
+        /// <summary>
+        /// 把各内容（generalIds 以逗号分隔）加入各专题（specialIds 以逗号分隔）
+        /// </summary>
+        public static bool AddContentToSpecialInfos(string specialIds, string generalIds)
         {
             bool result = true;
             foreach (string generalId in generalIds.Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries))

@@ -221,6 +221,40 @@ namespace DradeZo.Tests
                 "TxtItemUnit", "本", "EBtnSubmit", "保存").Body);
         }
 
+        [Fact]
+        public void AProductsStaticPageIsWrittenUnderTheWebRootByItsTemplate_ThenDeleted()
+        {
+            int id = AddProduct("大红袍", "80");
+            m_Site.Execute("UPDATE PE_CommonModel SET TemplateFile = N'商品.html' WHERE GeneralID = " + id);
+            const string page = "/Admin/Shop/ProductHtml.aspx?NodeID=2";
+            string list = m_Site.Send(page, m_Admin).Body;
+            string create = Regex.Match(list, ">大红袍</a>.*?(EgvContents\\$ctl\\d+\\$LnkCreateHtml)", RegexOptions.Singleline).Groups[1].Value;
+            Match work = Regex.Match(m_Site.PostForm(page, m_Admin, "__EVENTTARGET", create).Location ?? string.Empty, @"CreateHtmlProgress\.aspx\?workId=\w+$");
+            Assert.True(work.Success);
+            Assert.Contains("共 1 个页面，已生成 1 个，未能生成 0 个。生成完成！", m_Site.Send("/Admin/Shop/" + work.Value, m_Admin).Body);
+            string html = m_Site.Served("Html/" + id + ".html");
+            Assert.Matches("^<h1>商品页 [^{]+</h1>$", System.IO.File.ReadAllText(html));
+
+            list = m_Site.Send(page, m_Admin).Body;
+            Assert.Matches("(?s)>大红袍</a>(?:(?!</tr>).)*<b>√</b>", list);
+            string delete = Regex.Match(list, ">大红袍</a>.*?(EgvContents\\$ctl\\d+\\$LnkDeleteHtml)", RegexOptions.Singleline).Groups[1].Value;
+            Assert.Matches("(?s)>大红袍</a>(?:(?!</tr>).)*×", m_Site.PostForm(page, m_Admin, "__EVENTTARGET", delete).Body);
+            Assert.False(System.IO.File.Exists(html));
+        }
+
+        [Fact]
+        public void TheProductsPickedInTheListGoIntoTheTickedSpecials()
+        {
+            int tea = AddProduct("安吉白茶", "35");
+            int cup = AddProduct("盖碗", "18");
+            m_Site.Execute("INSERT INTO PE_Specials (SpecialID, SpecialName) VALUES (5, N'春茶')");
+            m_Site.Execute("INSERT INTO PE_Specials (SpecialID, SpecialName) VALUES (6, N'茶具')");
+            Assert.Contains("添加成功！", m_Site.PostForm("/Admin/Shop/AddProductToSpecial.aspx?Action=Shop&ID=" + tea + "," + cup, m_Admin, "LstSpecial", "6",
+                "EBtnBacthSet", "执行批处理").Body);
+            Assert.Equal(2, m_Site.Scalar("SELECT COUNT(*) FROM PE_SpecialInfos WHERE SpecialID = 6 AND GeneralID IN (" + tea + ", " + cup + ")", string.Empty));
+            Assert.Equal(0, m_Site.Scalar("SELECT COUNT(*) FROM PE_SpecialInfos WHERE SpecialID = 5", string.Empty));
+        }
+
         /// <summary>The hidden fields of an async postback's answer (its "hiddenField" entries) as inputs of a page.</summary>
         static string HiddenFields(string delta)
         {
@@ -246,8 +280,9 @@ namespace DradeZo.Tests
     }
 </script>";
 
-            public Site() : base("Captcha.aspx", CaptchaPage)
+            public Site() : base("Captcha.aspx", CaptchaPage, "Template", null)
             {
+                System.IO.File.WriteAllText(Served("Template/商品.html"), "<h1>商品页 {PE.SiteConfig.sitename/}</h1>");
                 Mail = new MailServer();
                 Execute("INSERT INTO PE_Nodes (NodeID, NodeName, NodeType, NodeDir, NodeIdentifier, ParentID, ParentPath, ParentDir, Depth, RootID, ArrChildID, OrderID, "
                     + "WorkFlowID, ListPageHtmlRule, ContentPageHtmlRule, ListPagePostFix) VALUES (3, N'茶叶', 0, N'Tea', N'Tea', 0, N'0', N'/', 0, 3, N'3', 3, -1, "
@@ -256,6 +291,12 @@ namespace DradeZo.Tests
             }
 
             public MailServer Mail { get; private set; }
+
+            /// <summary>The file of the served web root at the path.</summary>
+            public string Served(string path)
+            {
+                return System.IO.Path.Combine(Root, path);
+            }
 
             /// <summary>
             /// Shows the code image once and reads the code it put into the session.

@@ -18,7 +18,7 @@ namespace DradeZo.SiteFactory.Bll.StaticHtml
 {
     /// <summary>
     /// 内容页的静态化：以内容的模板（内容自己的模板，否则为模型的模板）生成 HTML，
-    /// 写到网站根下的生成目录（SiteOption.CreateHtmlPath）/栏目目录/内容页的文件名规则（{$infoid} 为内容ID）。
+    /// 写到网站根下的生成目录（SiteOption.CreateHtmlPath）/栏目的内容页规则（PagePath.ContentHtmlName）。
     /// 每次生成有一个 CreateId，生成的进度按它记下，供进度页查看。
     /// </summary>
     public class HtmlContent
@@ -103,14 +103,12 @@ namespace DradeZo.SiteFactory.Bll.StaticHtml
         }
 
         /// <summary>
-        /// 内容的静态页的虚拟路径（网站根下）
+        /// 内容的静态页的虚拟路径：生成目录下按栏目的内容页规则（PagePath.ContentHtmlName，删除静态页时也按它找文件）
         /// </summary>
         public static string GetContentPagePath(CommonModelInfo commonModelInfo)
         {
             NodeInfo nodeInfo = Nodes.GetCacheNodeById(commonModelInfo.NodeId);
-            string rule = string.IsNullOrEmpty(nodeInfo.ContentPageHtmlRule) ? "{$infoid}.html" : nodeInfo.ContentPageHtmlRule;
-            string fileName = rule.Replace("{$infoid}", commonModelInfo.GeneralId.ToString()).Replace("{$InfoID}", commonModelInfo.GeneralId.ToString());
-            return "~/" + VirtualPathUtility.AppendTrailingSlash(SiteConfig.SiteOption.CreateHtmlPath ?? string.Empty) + (string.IsNullOrEmpty(nodeInfo.NodeDir) ? string.Empty : nodeInfo.NodeDir + "/") + fileName;
+            return "~/" + VirtualPathUtility.AppendTrailingSlash(SiteConfig.SiteOption.CreateHtmlPath ?? string.Empty) + PagePath.ContentHtmlName(commonModelInfo, nodeInfo, 0);
         }
 
         private IList<CommonModelInfo> GetContents()
