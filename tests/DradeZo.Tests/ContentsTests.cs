@@ -152,8 +152,31 @@ namespace DradeZo.Tests
             Assert.Contains("不存在的信息", m_Site.Send("/ShowComment.aspx?id=99999", visitor).Body);
         }
 
+        [Fact]
+        public void AVisitorPostsAnArticleIntoTheRequestedNode()
+        {
+            var visitor = new CookieContainer();
+            const string url = "/Common/GuestWrite.aspx?modelId=1&id=1";
+            string page = m_Site.Send(url, visitor).Body;
+            string saved = m_Site.Send(url, visitor, Form(page, "Field$DradeZo2007$TxtSingleLine", "访客的文章", "$TxtContent", "访客正文", "EBtnSubmit", "提交")).Body;
+            Assert.Equal(1, m_Site.Scalar("SELECT COUNT(*) FROM PE_CommonModel WHERE Title = @Value AND NodeID = 1 AND Inputer = 'Anonymous' AND Status = 99", "访客的文章"));
+        }
+
+        [Fact]
+        public void TheAdministratorViewsASoftwareWithItsSigners()
+        {
+            var admin = new CookieContainer();
+            m_Site.SignIn(admin, "admin", "secret", "/");
+            string page = m_Site.Send("/Admin/Contents/SoftPreview.aspx?GeneralID=300", admin).Body;
+            Assert.Contains("播放器", page);
+            Assert.Contains("2 MB", page);
+            Assert.Matches("alice</td><td>已签收", page);
+            Assert.Matches("bob</td><td>未签收", page);
+        }
+
         /// <summary>
-        /// The site with members alice (who may publish in node 1) and bob, alice's comment 1, the copy-from 新华社. Both sign in at UserLogOn.aspx with the password secret.
+        /// The site with members alice (who may publish in node 1) and bob, alice's comment 1, the copy-from 新华社, the software 300 (a soft model of its own) that alice
+        /// has signed and bob not. Both sign in at UserLogOn.aspx with the password secret.
         /// </summary>
         public sealed class Site : SiteFixture
         {
@@ -165,6 +188,12 @@ namespace DradeZo.Tests
                 Execute("INSERT INTO PE_RoleNodePermissions (RoleID, IdType, NodeID, OperateCode) VALUES (2, 1, 1, N'微会员_发布信息')");
                 Execute("INSERT INTO PE_Source (Type, Name, Passed) VALUES ('', @Value, 1)", "新华社");
                 Execute("INSERT INTO PE_Comment (CommentID, GeneralID, CommentTitle, Content, UpdateDateTime, UserID, UserName) VALUES (1, 100, '评论', '写得好', GETDATE(), 1, 'alice')");
+                Execute("INSERT INTO PE_Model (ModelID, ModelName, ModelType, TableName, PreviewInfoFilePath) VALUES (3, '软件模型', 1, 'PE_U_Soft', 'SoftPreview.aspx')");
+                Execute("CREATE TABLE PE_U_Soft (ID int NOT NULL PRIMARY KEY, SoftSize nvarchar(50) NULL, SoftIntro ntext NULL)");
+                Execute("INSERT INTO PE_U_Soft (ID, SoftSize, SoftIntro) VALUES (300, '2 MB', '一个播放器')");
+                Execute("INSERT INTO PE_CommonModel (GeneralID, NodeID, ModelID, ItemID, TableName, Title, Inputer, Status) VALUES (300, 1, 3, 300, 'PE_U_Soft', @Value, 'alice', 99)", "播放器");
+                Execute("INSERT INTO PE_SigninLog (GeneralID, UserName, IsSignin, SigninTime, IP) VALUES (300, 'alice', 1, GETDATE(), '127.0.0.1')");
+                Execute("INSERT INTO PE_SigninLog (GeneralID, UserName, IsSignin, SigninTime, IP) VALUES (300, 'bob', 0, GETDATE(), '')");
             }
         }
     }

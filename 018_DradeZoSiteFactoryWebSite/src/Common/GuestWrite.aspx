@@ -14,7 +14,9 @@
                 <ItemTemplate>
                     <tr class="tdbg">
                         <td class="tdbgleft"><%# Eval("FieldAlias") %>：</td>
-                        <td><pec:FieldControl ID="Field" runat="server" /></td>
+                        <td><pec:FieldControl ID="Field" runat="server" FieldName='<%# Eval("FieldName") %>' FieldAlias='<%# Eval("FieldAlias") %>'
+                            FieldLevel='<%# Eval("FieldLevel") %>' Settings='<%# Eval("Settings") %>' EnableNull='<%# Eval("EnableNull") %>'
+                            Description='<%# Eval("Description") %>' Value='<%# Eval("DefaultValue") %>' ControlType='<%# Eval("FieldType") %>' /> <%# Eval("Tips") %></td>
                     </tr>
                 </ItemTemplate>
             </pec:ExtendedRepeater>

@@ -68,6 +68,10 @@ namespace DradeZo.SiteFactory.WebSite.Common
             {
                 m_NodeId = DataConverter.CLng(dtContent.Select("FieldName = 'nodeid'")[0]["FieldValue"]);
             }
+            else
+            {
+                dtContent.Rows.Add("NodeId", m_NodeId, FieldType.NodeType, 0); //表单中没有栏目时，内容存入请求的栏目
+            }
             if (m_NodeId == 0) this.WriteErrMsg(Resources.DynamicPageResources.Common_GuestWrite_NoNoteID);
 
             NodeInfo NInfo = Nodes.GetCacheNodeById(m_NodeId);//取得节点属性
