@@ -96,7 +96,7 @@ namespace DradeZo.Framework.Common
         }
 
         /// <summary>
-        /// 把连续的 oldChar 换成一个 newChar，并去掉首尾的分隔，如 "a||b|" 换 '|' 为 ' ' 得到 "a b"。
+        /// 把连续的 oldChar 换成一个 newChar，首尾的也保留一个，如 "a||b|" 换 '|' 为 ' ' 得到 "a b "，"//News//" 得到 "/News/"。
         /// </summary>
         public static string ReplaceDoubleChar(string source, char oldChar, char newChar)
         {
@@ -104,7 +104,7 @@ namespace DradeZo.Framework.Common
             {
                 return string.Empty;
             }
-            return string.Join(newChar.ToString(), source.Split(new[] { oldChar }, StringSplitOptions.RemoveEmptyEntries));
+            return Regex.Replace(source, Regex.Escape(oldChar.ToString()) + "+", newChar.ToString().Replace("$", "$$"));
         }
 
         /// <summary>

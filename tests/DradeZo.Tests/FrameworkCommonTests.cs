@@ -92,7 +92,7 @@ namespace DradeZo.Tests
             Assert.Equal("1,2", sb.ToString());
             Assert.Equal("abc...", StringHelper.SubString("abcdef", 3, "..."));
             Assert.Equal("ab", StringHelper.SubString("ab", 3, "..."));
-            Assert.Equal("a b c", StringHelper.ReplaceDoubleChar("|a||b|c", '|', ' '));
+            Assert.Equal("/News/12.html", StringHelper.ReplaceDoubleChar("//News//12.html", '/', '/'));
             Assert.Equal("x-Y-x", StringHelper.ReplaceIgnoreCase("xAbYaBx", "ab", "-"));
             Assert.True(DataValidator.IsValidId("3,,5"));
             Assert.False(DataValidator.IsValidId("3;5") || DataValidator.IsValidId(","));

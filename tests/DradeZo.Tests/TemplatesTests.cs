@@ -50,8 +50,8 @@ namespace DradeZo.Tests
         {
             string html = Get("/");
             Assert.Contains("<h1>DradeZo SiteFactory</h1>", html);
-            Assert.Contains(">新闻中心</a></h2>", html);
-            Assert.Contains(">新闻25</a> <span>2024-05-25</span>", html);
+            Assert.Contains("<a href=\"/Category_1/index.aspx\">新闻中心</a></h2>", html);
+            Assert.Contains("<a href=\"/Item/25.aspx\">新闻25</a> <span>2024-05-25</span>", html);
             Assert.Contains(">新闻16</a> <span>2024-05-16</span>", html);
             Assert.DoesNotContain("新闻15<", html);
             Assert.DoesNotContain("新闻26", html);
