@@ -148,7 +148,12 @@ namespace DradeZo.Tests
             var member = new CookieContainer();
             m_Site.SignInMember(member, "alice", "secret");
             int generalId = AddArticle(member, "有评论的");
-            Assert.Contains("<h1>评论</h1>", m_Site.Send("/ShowComment.aspx?id=" + generalId, visitor).Body);
+            m_Site.Execute("INSERT INTO PE_Comment (CommentID, GeneralID, CommentTitle, Content, UpdateDateTime, UserName, Status) VALUES (2, "
+                + generalId + ", '好文', @Value, GETDATE(), 'alice', 1)", "支持一下");
+            string comments = m_Site.Send("/ShowComment.aspx?id=" + generalId, visitor).Body;
+            Assert.Contains("<h1>评论</h1>", comments);
+            Assert.Contains("<h3>好文</h3>", comments);
+            Assert.Contains("<p>支持一下</p>", comments);
             Assert.Contains("不存在的信息", m_Site.Send("/ShowComment.aspx?id=99999", visitor).Body);
         }
 
@@ -160,6 +165,28 @@ namespace DradeZo.Tests
             string page = m_Site.Send(url, visitor).Body;
             string saved = m_Site.Send(url, visitor, Form(page, "Field$DradeZo2007$TxtSingleLine", "访客的文章", "$TxtContent", "访客正文", "EBtnSubmit", "提交")).Body;
             Assert.Equal(1, m_Site.Scalar("SELECT COUNT(*) FROM PE_CommonModel WHERE Title = @Value AND NodeID = 1 AND Inputer = 'Anonymous' AND Status = 99", "访客的文章"));
+        }
+
+        [Fact]
+        public void AMemberPicksARegionLevelByLevelAndItIsSaved()
+        {
+            var member = new CookieContainer();
+            m_Site.SignInMember(member, "alice", "secret");
+            const string add = "/User/Contents/Content.aspx?Action=Add&ModelID=4&NodeID=1";
+            string page = m_Site.Send(add, member).Body;
+            string[] levels = { "DropCountry", "中华人民共和国", "DropProvince", "广东省", "DropCity", "广州市" };
+            var picked = new System.Collections.Generic.List<string> { "Field$DradeZo2007$TxtSingleLine", "广州的店" };
+            for (int i = 0; i < levels.Length; i += 2)
+            {
+                Assert.Contains("<option value=\"" + levels[i + 1] + "\">", page);
+                picked.Add(levels[i]);
+                picked.Add(levels[i + 1]);
+                string target = Regex.Match(page, "name=\"([^\"]*" + levels[i] + ")\"").Groups[1].Value;
+                page = m_Site.Send(add, member, Regex.Replace(Form(page, picked.ToArray()), "__EVENTTARGET=[^&]*", "__EVENTTARGET=" + HttpUtility.UrlEncode(target))).Body;
+            }
+            picked.AddRange(new[] { "DropArea", "天河区", "BtnSave", "保存" });
+            Assert.Contains("成功", m_Site.Send(add, member, Form(page, picked.ToArray())).Body);
+            Assert.Equal(1, m_Site.Scalar("SELECT COUNT(*) FROM PE_U_Shop WHERE Place = @Value", "中华人民共和国,广东省,广州市,天河区"));
         }
 
         [Fact]
@@ -176,7 +203,7 @@ namespace DradeZo.Tests
 
         /// <summary>
         /// The site with members alice (who may publish in node 1) and bob, alice's comment 1, the copy-from 新华社, the software 300 (a soft model of its own) that alice
-        /// has signed and bob not. Both sign in at UserLogOn.aspx with the password secret.
+        /// has signed and bob not, a shop model (model 4, bound to node 1) with a region field. Both sign in at UserLogOn.aspx with the password secret.
         /// </summary>
         public sealed class Site : SiteFixture
         {
@@ -188,6 +215,13 @@ namespace DradeZo.Tests
                 Execute("INSERT INTO PE_RoleNodePermissions (RoleID, IdType, NodeID, OperateCode) VALUES (2, 1, 1, N'微会员_发布信息')");
                 Execute("INSERT INTO PE_Source (Type, Name, Passed) VALUES ('', @Value, 1)", "新华社");
                 Execute("INSERT INTO PE_Comment (CommentID, GeneralID, CommentTitle, Content, UpdateDateTime, UserID, UserName) VALUES (1, 100, '评论', '写得好', GETDATE(), 1, 'alice')");
+                Execute("INSERT INTO PE_Model (ModelID, ModelName, ModelType, TableName, Field) VALUES (4, '店铺模型', 1, 'PE_U_Shop', @Value)",
+                    "<?xml version=\"1.0\" encoding=\"utf-16\"?><ArrayOfFieldInfo>"
+                    + "<FieldInfo><Id>Title</Id><FieldName>Title</FieldName><FieldAlias>标题</FieldAlias><FieldType>SingleLine</FieldType><FieldLevel>0</FieldLevel><Settings><string>255</string><string>50</string><string>0</string></Settings><DefaultValue></DefaultValue><EnableNull>true</EnableNull><OrderId>1</OrderId><Disabled>false</Disabled></FieldInfo>"
+                    + "<FieldInfo><Id>Place</Id><FieldName>Place</FieldName><FieldAlias>地区</FieldAlias><FieldType>SiteRegion</FieldType><FieldLevel>1</FieldLevel><Settings><string>false</string><string>3</string><string></string><string>true</string></Settings><DefaultValue></DefaultValue><EnableNull>false</EnableNull><OrderId>2</OrderId><Disabled>false</Disabled></FieldInfo>"
+                    + "</ArrayOfFieldInfo>");
+                Execute("CREATE TABLE PE_U_Shop (ID int NOT NULL PRIMARY KEY, Place nvarchar(255) NULL)");
+                Execute("INSERT INTO PE_Nodes_Model_Template (NodeID, ModelID, DefaultTemplateFile) VALUES (1, 4, '')");
                 Execute("INSERT INTO PE_Model (ModelID, ModelName, ModelType, TableName, PreviewInfoFilePath) VALUES (3, '软件模型', 1, 'PE_U_Soft', 'SoftPreview.aspx')");
                 Execute("CREATE TABLE PE_U_Soft (ID int NOT NULL PRIMARY KEY, SoftSize nvarchar(50) NULL, SoftIntro ntext NULL)");
                 Execute("INSERT INTO PE_U_Soft (ID, SoftSize, SoftIntro) VALUES (300, '2 MB', '一个播放器')");
