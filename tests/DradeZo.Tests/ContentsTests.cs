@@ -168,7 +168,7 @@ namespace DradeZo.Tests
         }
 
         [Fact]
-        public void AMemberPicksARegionLevelByLevelAndItIsSaved()
+        public void AMemberPicksARegionLevelByLevelAndATemplate_BothAreSaved()
         {
             var member = new CookieContainer();
             m_Site.SignInMember(member, "alice", "secret");
@@ -184,9 +184,9 @@ namespace DradeZo.Tests
                 string target = Regex.Match(page, "name=\"([^\"]*" + levels[i] + ")\"").Groups[1].Value;
                 page = m_Site.Send(add, member, Regex.Replace(Form(page, picked.ToArray()), "__EVENTTARGET=[^&]*", "__EVENTTARGET=" + HttpUtility.UrlEncode(target))).Body;
             }
-            picked.AddRange(new[] { "DropArea", "天河区", "BtnSave", "保存" });
+            picked.AddRange(new[] { "DropArea", "天河区", "FscTemplate$TxtTemplate", "内容页/店铺.html", "BtnSave", "保存" });
             Assert.Contains("成功", m_Site.Send(add, member, Form(page, picked.ToArray())).Body);
-            Assert.Equal(1, m_Site.Scalar("SELECT COUNT(*) FROM PE_U_Shop WHERE Place = @Value", "中华人民共和国,广东省,广州市,天河区"));
+            Assert.Equal(1, m_Site.Scalar("SELECT COUNT(*) FROM PE_U_Shop WHERE Tpl = '内容页/店铺.html' AND Place = @Value", "中华人民共和国,广东省,广州市,天河区"));
         }
 
         [Fact]
@@ -203,7 +203,7 @@ namespace DradeZo.Tests
 
         /// <summary>
         /// The site with members alice (who may publish in node 1) and bob, alice's comment 1, the copy-from 新华社, the software 300 (a soft model of its own) that alice
-        /// has signed and bob not, a shop model (model 4, bound to node 1) with a region field. Both sign in at UserLogOn.aspx with the password secret.
+        /// has signed and bob not, a shop model (model 4, bound to node 1) with a region and a template field. Both sign in at UserLogOn.aspx with the password secret.
         /// </summary>
         public sealed class Site : SiteFixture
         {
@@ -219,8 +219,9 @@ namespace DradeZo.Tests
                     "<?xml version=\"1.0\" encoding=\"utf-16\"?><ArrayOfFieldInfo>"
                     + "<FieldInfo><Id>Title</Id><FieldName>Title</FieldName><FieldAlias>标题</FieldAlias><FieldType>SingleLine</FieldType><FieldLevel>0</FieldLevel><Settings><string>255</string><string>50</string><string>0</string></Settings><DefaultValue></DefaultValue><EnableNull>true</EnableNull><OrderId>1</OrderId><Disabled>false</Disabled></FieldInfo>"
                     + "<FieldInfo><Id>Place</Id><FieldName>Place</FieldName><FieldAlias>地区</FieldAlias><FieldType>SiteRegion</FieldType><FieldLevel>1</FieldLevel><Settings><string>false</string><string>3</string><string></string><string>true</string></Settings><DefaultValue></DefaultValue><EnableNull>false</EnableNull><OrderId>2</OrderId><Disabled>false</Disabled></FieldInfo>"
+                    + "<FieldInfo><Id>Tpl</Id><FieldName>Tpl</FieldName><FieldAlias>模板</FieldAlias><FieldType>Template</FieldType><FieldLevel>1</FieldLevel><Settings /><DefaultValue></DefaultValue><EnableNull>true</EnableNull><OrderId>3</OrderId><Disabled>false</Disabled></FieldInfo>"
                     + "</ArrayOfFieldInfo>");
-                Execute("CREATE TABLE PE_U_Shop (ID int NOT NULL PRIMARY KEY, Place nvarchar(255) NULL)");
+                Execute("CREATE TABLE PE_U_Shop (ID int NOT NULL PRIMARY KEY, Place nvarchar(255) NULL, Tpl nvarchar(255) NULL)");
                 Execute("INSERT INTO PE_Nodes_Model_Template (NodeID, ModelID, DefaultTemplateFile) VALUES (1, 4, '')");
                 Execute("INSERT INTO PE_Model (ModelID, ModelName, ModelType, TableName, PreviewInfoFilePath) VALUES (3, '软件模型', 1, 'PE_U_Soft', 'SoftPreview.aspx')");
                 Execute("CREATE TABLE PE_U_Soft (ID int NOT NULL PRIMARY KEY, SoftSize nvarchar(50) NULL, SoftIntro ntext NULL)");
