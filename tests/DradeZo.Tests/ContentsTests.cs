@@ -190,7 +190,7 @@ namespace DradeZo.Tests
         }
 
         [Fact]
-        public void TheAdministratorViewsASoftwareWithItsSigners()
+        public void TheAdministratorViewsASoftwareWithItsSignersAndWithdrawsItsApproval()
         {
             var admin = new CookieContainer();
             m_Site.SignIn(admin, "admin", "secret", "/");
@@ -199,6 +199,8 @@ namespace DradeZo.Tests
             Assert.Contains("2 MB", page);
             Assert.Matches("alice</td><td>已签收", page);
             Assert.Matches("bob</td><td>未签收", page);
+            Assert.Contains("审核操作成功", m_Site.Send("/Admin/Contents/SoftPreview.aspx?GeneralID=300", admin, Form(page, "EBtnCheck", "取消审核")).Body);
+            Assert.Equal(0, m_Site.Scalar("SELECT Status FROM PE_CommonModel WHERE GeneralID = @Value", "300"));
         }
 
         /// <summary>
