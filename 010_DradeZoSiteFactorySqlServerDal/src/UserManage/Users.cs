@@ -54,8 +54,9 @@ namespace DradeZo.SiteFactory.SqlServerDal.UserManage
             parameters.AddInParameter("@GetPasswordSid", DbType.String, userInfo.GetPasswordSid);
             parameters.AddInParameter("@GetPasswordTime", DbType.DateTime, userInfo.GetPasswordTime);
             parameters.AddInParameter("@ConsumeMoney", DbType.Currency, userInfo.ConsumeMoney);
+            parameters.AddInParameter("@Balance", DbType.Currency, userInfo.Balance);
             AddAccountParameters(parameters, userInfo);
-            return DBHelper.ExecuteSql("UPDATE PE_Users SET GroupID = @GroupID, ConsumeMoney = @ConsumeMoney, UserName = @UserName, LastPassword = @LastPassword, UserExp = @UserExp, IsInheritGroupRole = @IsInheritGroupRole, UserSetting = @UserSetting, GetPasswordSid = @GetPasswordSid, GetPasswordTime = @GetPasswordTime, "
+            return DBHelper.ExecuteSql("UPDATE PE_Users SET GroupID = @GroupID, ConsumeMoney = @ConsumeMoney, Balance = @Balance, UserName = @UserName, LastPassword = @LastPassword, UserExp = @UserExp, IsInheritGroupRole = @IsInheritGroupRole, UserSetting = @UserSetting, GetPasswordSid = @GetPasswordSid, GetPasswordTime = @GetPasswordTime, "
                 + "UserPassword = @UserPassword, PayPassword = @PayPassword, Email = @Email, Question = @Question, Answer = @Answer, Status = @Status, CheckNum = @CheckNum WHERE UserID = @UserID", parameters);
         }
 

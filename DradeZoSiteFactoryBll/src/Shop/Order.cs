@@ -318,7 +318,7 @@ namespace DradeZo.SiteFactory.Bll.Shop
         /// 订单列表（新订单在前）。searchType 为订单列表的分类（4 待确认，5 待付款，6 已付部分款项，7 待发货，8 已发货未签收，
         /// 9 未开发票，11 未结清，12 已结清，13 已发货，14 已签收，16 作废，17 暂停，19 已删除，21 部分发货，其余为全部）；
         /// range 为时间范围（1 今天，2 最近10天，3 最近一个月，20 今日有到款）；field 与 keyword 为按字段查找
-        /// （OrderNum、UserName、ContacterName、ClientName、AgentName、Functionary、Address 中含 keyword）；
+        /// （OrderNum、UserName、ContacterName、ClientName、AgentName、Functionary、Address 中含 keyword，RealUserName 为会员名就是 keyword）；
         /// action 为 CreditProduct 时为积分商品订单，否则为普通商品订单
         /// </summary>
         public static IList<OrderInfo> GetList(int startRowIndexId, int maxNumberRows, int searchType, int range, string field, string keyword, string action)
@@ -361,6 +361,49 @@ namespace DradeZo.SiteFactory.Bll.Shop
                 return GetTotalofMoneyAndReceipt();
             }
             return new ArrayList(dal.GetTotalOfMoneyAndReceipt(s_LastWhere, s_LastParameters));
+        }
+
+        /// <summary>
+        /// 会员 userName 的订单的金额合计与已收款合计
+        /// </summary>
+        public static ArrayList GetTotalofMoneyAndReceiptByUserName(string userName)
+        {
+            return new ArrayList(dal.GetTotalOfMoneyAndReceipt("ISNULL(o.IsDeleted, 0) = 0 AND o.UserName = @UserName", new Parameters("@UserName", DbType.String, userName)));
+        }
+
+        /// <summary>
+        /// 代理商 agentName 代理的订单的金额合计与已收款合计
+        /// </summary>
+        public static ArrayList GetTotalofMoneyAndReceiptByAgentName(string agentName)
+        {
+            return new ArrayList(dal.GetTotalOfMoneyAndReceipt("ISNULL(o.IsDeleted, 0) = 0 AND o.AgentName = @AgentName", new Parameters("@AgentName", DbType.String, agentName)));
+        }
+
+        /// <summary>
+        /// 会员 userName 自己的订单，不是他的订单时 IsNull 为 true
+        /// </summary>
+        public static OrderInfo GetMyOrderById(int orderId, string userName)
+        {
+            OrderInfo orderInfo = GetOrderById(orderId);
+            return string.Equals(orderInfo.UserName, userName, StringComparison.OrdinalIgnoreCase) ? orderInfo : new OrderInfo(true);
+        }
+
+        /// <summary>
+        /// 把交付充值卡的订单项记入出库单 stockId
+        /// </summary>
+        public static bool AddStockItemBySendCard(int stockId, OrderItemInfo orderItemInfo)
+        {
+            var stockItemInfo = new StockItemInfo
+            {
+                ProductId = orderItemInfo.ProductId,
+                TableName = orderItemInfo.TableName,
+                ProductName = orderItemInfo.ProductName,
+                Unit = orderItemInfo.Unit,
+                Property = orderItemInfo.Property,
+                Amount = orderItemInfo.Amount,
+                Price = orderItemInfo.TruePrice
+            };
+            return StockItem.Add(new List<StockItemInfo> { stockItemInfo }, stockId);
         }
 
         /// <summary>
@@ -428,7 +471,12 @@ namespace DradeZo.SiteFactory.Bll.Shop
                 case 3: where.Append(" AND DATEDIFF(dd, o.InputTime, GETDATE()) < 31"); break;
                 case 20: where.Append(" AND o.OrderID IN (SELECT OrderID FROM PE_BankrollItem WHERE DATEDIFF(dd, DateAndTime, GETDATE()) = 0)"); break;
             }
-            if (!string.IsNullOrEmpty(keyword) && Array.IndexOf(SearchFields, field) >= 0)
+            if (field == "RealUserName")
+            {
+                where.Append(" AND o.UserName = @Keyword");
+                parameters.AddInParameter("@Keyword", DbType.String, keyword);
+            }
+            else if (!string.IsNullOrEmpty(keyword) && Array.IndexOf(SearchFields, field) >= 0)
             {
                 where.Append(field == "ClientName" ? " AND c.ClientName LIKE @Keyword" : " AND o." + field + " LIKE @Keyword");
                 parameters.AddInParameter("@Keyword", DbType.String, "%" + keyword + "%");
