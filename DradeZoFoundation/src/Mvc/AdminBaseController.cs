@@ -38,9 +38,9 @@ namespace DradeZo.Foundation.Mvc
             return new MessageResult(MessageType.Warning, message, detailsMessage, url, autoRedirect);
         }
 
-        protected MessageResult ErrorMessage(string message, string detailsMessage = "", string url = "")
+        protected MessageResult ErrorMessage(string message, string detailsMessage = "", string redirectUrl = "", bool autoRedirect = false)
         {
-            return new MessageResult(MessageType.Error, message, detailsMessage, url, false);
+            return new MessageResult(MessageType.Error, message, detailsMessage, redirectUrl, autoRedirect);
         }
 
         /// <summary>

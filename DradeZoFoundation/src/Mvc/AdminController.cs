@@ -318,6 +318,15 @@ namespace DradeZo.Foundation.Mvc
         }
 
         /// <summary>
+        /// 按条件批量修改（update 为成员初始化表达式，只改它列出的属性），返回成功消息
+        /// </summary>
+        protected ActionResult BatchUpdate(Expression<Func<TModel, bool>> where, Expression<Func<TModel, TModel>> update, string successMessage = null, string url = null)
+        {
+            Logic.BatchUpdate(where, update);
+            return SuccessMessage(successMessage ?? "批量修改" + ModelDisplayName + "成功！", url ?? Url.AdminAction("Manage"));
+        }
+
+        /// <summary>
         /// 删除当前站点（或上级数据）下的全部数据
         /// </summary>
         [HttpPost, DataChanged]

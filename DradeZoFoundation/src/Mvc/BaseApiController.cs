@@ -9,11 +9,11 @@ namespace DradeZo.Foundation.Mvc
     public class BaseApiController : Controller
     {
         /// <summary>
-        /// 成功，内容为 data
+        /// 成功，内容为 data；msg 为空时为成功的默认提示
         /// </summary>
-        protected JsonResult JsonSuccessResult(object data = null)
+        protected JsonResult JsonSuccessResult(object data = null, string msg = null)
         {
-            return Json(new WebApiResult { Code = (int)WebApiStatusCode.Success, Message = WebApiCheckResult.GetMessage(WebApiStatusCode.Success), ResultContent = data ?? new object() });
+            return Json(new WebApiResult { Code = (int)WebApiStatusCode.Success, Message = string.IsNullOrEmpty(msg) ? WebApiCheckResult.GetMessage(WebApiStatusCode.Success) : msg, ResultContent = data ?? new object() });
         }
 
         /// <summary>

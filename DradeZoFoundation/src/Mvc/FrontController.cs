@@ -1,5 +1,10 @@
 using System;
+using System.IO;
+using DradeZo.Foundation.Power;
 using Microsoft.AspNetCore.Mvc;
+using Microsoft.AspNetCore.Mvc.Rendering;
+using Microsoft.AspNetCore.Mvc.ViewFeatures;
+using Microsoft.Extensions.DependencyInjection;
 
 namespace DradeZo.Foundation.Mvc
 {
@@ -25,6 +30,17 @@ namespace DradeZo.Foundation.Mvc
                 path = path.Substring(0, path.Length - ".cshtml".Length) + "." + device + ".cshtml";
             }
             return View(path, model);
+        }
+
+        /// <summary>
+        /// 当前请求的前台模板帮助（不呈现视图的上下文，HtmlHelper 绑定到控制器的 ViewData）
+        /// </summary>
+        protected PowerHelper GetPowerHelper()
+        {
+            var viewContext = new ViewContext(ControllerContext, new FakeView(null), ViewData, TempData, TextWriter.Null, new HtmlHelperOptions());
+            var htmlHelper = HttpContext.RequestServices.GetRequiredService<IHtmlHelper>();
+            (htmlHelper as IViewContextAware)?.Contextualize(viewContext);
+            return new PowerHelper(viewContext, htmlHelper, Url);
         }
 
         /// <summary>

@@ -27,5 +27,7 @@ namespace DradeZo.Foundation.Web
         void Delete(int id);
 
         void BatchDelete(ICollection<int> ids);
+
+        int BatchUpdate(Expression<Func<TModel, bool>> where, Expression<Func<TModel, TModel>> update);
     }
 }

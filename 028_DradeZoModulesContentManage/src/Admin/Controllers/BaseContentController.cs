@@ -52,6 +52,11 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
         /// </summary>
         protected THistoryLogic HistoryLogic { get; set; }
         protected ContentMoldLogic ContentMoldLogic { get; set; }
+
+        /// <summary>
+        /// 保存时外链图片下载失败的说明；为空时都已下载
+        /// </summary>
+        protected string DownloadImageExceptionMessage { get; set; }
         protected ArticleHistoryLogic ArticleHistoryLogic { get; set; }
         protected ContentHistoryLogic ContentHistoryLogic { get; set; }
 

@@ -125,7 +125,7 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
             }
             else
             {
-                return ErrorMessage("采用" + type + "失败", returnUrl: GetInformationCenterReturnUrl(dataExchangeInterfaceId,
+                return ErrorMessage("采用" + type + "失败", redirectUrl: GetInformationCenterReturnUrl(dataExchangeInterfaceId,
                      externalSiteId, belongSiteId, nodeId), isNotShowReturnUrl: false);
             }
         }
@@ -184,7 +184,7 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
             else
             {
                 return WarningMessage("操作完成，但存在错误！",
-                    detailMessage:"存在错误，详情：" +  illegalMessage, returnUrl : GetInformationCenterReturnUrl(dataExchangeInterfaceId, externalSiteId, belongSiteId, nodeId), isNotShowReturnUrl: false);
+                    detailsMessage:"存在错误，详情：" +  illegalMessage, url : GetInformationCenterReturnUrl(dataExchangeInterfaceId, externalSiteId, belongSiteId, nodeId));
             }
         }
 

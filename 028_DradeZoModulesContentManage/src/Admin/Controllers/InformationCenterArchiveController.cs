@@ -165,8 +165,8 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
             // started, not that it finished.
             System.Threading.Thread.Sleep(1000);
 
-            return SuccessMessage(msg: "重新统计档案内容字数成功！",
-                actionUrl: Url.AdminAction(nameof(Manage)));
+            return SuccessMessage(message: "重新统计档案内容字数成功！",
+                url: Url.AdminAction(nameof(Manage)));
         }
 
         /// <summary>
