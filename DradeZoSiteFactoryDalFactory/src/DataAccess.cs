@@ -365,76 +365,121 @@ namespace DradeZo.SiteFactory.DalFactory
 
         #region Accessories
 
+        /// <summary>
+        /// 生成作者数据层的实例化对象
+        /// </summary>
         public static IAuthor CreateAuthor()
         {
             return new SqlServerDal.Accessories.Author();
         }
 
+        /// <summary>
+        /// 生成数据字典（选项集）数据层的实例化对象
+        /// </summary>
         public static IChoiceset CreateChoiceset()
         {
             return new SqlServerDal.Accessories.Choiceset();
         }
 
+        /// <summary>
+        /// 生成上传文件数据层的实例化对象
+        /// </summary>
         public static IFiles CreateFiles()
         {
             return new SqlServerDal.Accessories.Files();
         }
 
+        /// <summary>
+        /// 生成关键字数据层的实例化对象
+        /// </summary>
         public static IKeywords CreateKeywords()
         {
             return new SqlServerDal.Accessories.Keywords();
         }
 
+        /// <summary>
+        /// 生成邮件订阅数据层的实例化对象
+        /// </summary>
         public static IMailSubscribes CreateMailSubscribes()
         {
             return new SqlServerDal.Accessories.MailSubscribes();
         }
 
+        /// <summary>
+        /// 生成邮件订阅项目数据层的实例化对象
+        /// </summary>
         public static IMailSubscriptionItem CreateMailSubscriptionItem()
         {
             return new SqlServerDal.Accessories.MailSubscriptionItem();
         }
 
+        /// <summary>
+        /// 生成短消息数据层的实例化对象
+        /// </summary>
         public static IMessage CreateMessage()
         {
             return new SqlServerDal.Accessories.Message();
         }
 
+        /// <summary>
+        /// 生成在线支付平台数据层的实例化对象
+        /// </summary>
         public static IPayPlatform CreatePayPlatform()
         {
             return new SqlServerDal.Accessories.PayPlatform();
         }
 
+        /// <summary>
+        /// 生成地区数据层的实例化对象
+        /// </summary>
         public static IRegion CreateRegion()
         {
             return new SqlServerDal.Accessories.Region();
         }
 
+        /// <summary>
+        /// 生成来源数据层的实例化对象
+        /// </summary>
         public static ISource CreateSource()
         {
             return new SqlServerDal.Accessories.Source();
         }
 
+        /// <summary>
+        /// 生成银行账户数据层的实例化对象
+        /// </summary>
         public static IBank CreateBank()
         {
             return new SqlServerDal.Accessories.Bank();
         }
 
+        /// <summary>
+        /// 生成资金明细数据层的实例化对象
+        /// </summary>
         public static IBankrollItem CreateBankrollItem()
         {
             return new SqlServerDal.Accessories.BankrollItem();
         }
 
+        /// <summary>
+        /// 生成充值卡数据层的实例化对象
+        /// </summary>
         public static ICards CreateCards()
         {
             return new SqlServerDal.Accessories.Cards();
         }
 
+        /// <summary>
+        /// 生成收藏夹数据层的实例化对象
+        /// </summary>
         public static IFavorite CreateFavorite()
         {
             return new SqlServerDal.Accessories.Favorite();
         }
 
+        /// <summary>
+        /// 生成在线支付记录数据层的实例化对象
+        /// </summary>
         public static IPaymentLog CreatePaymentLog()
         {
             return new SqlServerDal.Accessories.PaymentLog();
@@ -1194,6 +1239,14 @@ namespace DradeZo.SiteFactory.DalFactory
             return new SqlServerDal.CommonModel.ModelDal();
         }
 
+        /// <summary>
+        /// 生成模型模板数据层的实例化对象
+        /// </summary>
+        public static IModelTemplate CreateModelTemplate()
+        {
+            return new SqlServerDal.CommonModel.ModelTemplate();
+        }
+
         #endregion
 
         #region WorkFlow
@@ -1269,6 +1322,46 @@ namespace DradeZo.SiteFactory.DalFactory
         public static IAddress CreateAddress()
         {
             return new SqlServerDal.Crm.Address();
+        }
+
+        /// <summary>
+        /// 生成发货退货记录数据层的实例化对象
+        /// </summary>
+        public static IDeliverItem CreateDeliverItem()
+        {
+            return new SqlServerDal.Shop.DeliverItem();
+        }
+
+        /// <summary>
+        /// 生成发票数据层的实例化对象
+        /// </summary>
+        public static IInvoice CreateInvoice()
+        {
+            return new SqlServerDal.Shop.Invoice();
+        }
+
+        /// <summary>
+        /// 生成订单过户记录数据层的实例化对象
+        /// </summary>
+        public static ITransferLog CreateTransferLog()
+        {
+            return new SqlServerDal.Shop.TransferLog();
+        }
+
+        /// <summary>
+        /// 生成订单留言数据层的实例化对象
+        /// </summary>
+        public static IOrderFeedback CreateOrderFeedback()
+        {
+            return new SqlServerDal.Shop.OrderFeedback();
+        }
+
+        /// <summary>
+        /// 生成销售统计数据层的实例化对象
+        /// </summary>
+        public static ISaleStatistics CreateSaleStatistics()
+        {
+            return new SqlServerDal.Shop.SaleStatistics();
         }
 
         #endregion

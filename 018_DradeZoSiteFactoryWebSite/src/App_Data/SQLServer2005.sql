@@ -117,6 +117,27 @@ CREATE TABLE [dbo].[PE_RoleNodePermissions] (
 )
 GO
 
+-- 字段权限：RoleID 按 IdType 为会员（0）或会员组（1）的ID，可以操作模型 ModelID 的字段 FieldName。
+CREATE TABLE [dbo].[PE_RoleFieldPermissions] (
+    [RoleID] [int] NOT NULL,
+    [IdType] [int] NOT NULL,
+    [ModelID] [int] NOT NULL,
+    [FieldName] [nvarchar](50) NOT NULL,
+    [OperateCode] [nvarchar](100) NOT NULL,
+    CONSTRAINT [PK_PE_RoleFieldPermissions] PRIMARY KEY ([RoleID], [IdType], [ModelID], [FieldName], [OperateCode])
+)
+GO
+
+-- 专题权限：RoleID 按 IdType 为会员（0）、会员组（1）或管理员角色（2）的ID；SpecialID -1 为所有专题。
+CREATE TABLE [dbo].[PE_RoleSpecialPermissions] (
+    [RoleID] [int] NOT NULL,
+    [IdType] [int] NOT NULL,
+    [SpecialID] [int] NOT NULL,
+    [OperateCode] [nvarchar](100) NOT NULL,
+    CONSTRAINT [PK_PE_RoleSpecialPermissions] PRIMARY KEY ([RoleID], [IdType], [SpecialID], [OperateCode])
+)
+GO
+
 -- 会员组：GroupType 为会员组类型（GroupType 枚举：0 注册会员组，1 代理商组，2 系统组），
 -- GroupSetting 为会员组的权限设置（UserPurviewInfo 的 XML 序列化）。
 CREATE TABLE [dbo].[PE_UserGroups] (
@@ -1483,6 +1504,8 @@ INSERT INTO [PE_WorkFlows] ([FlowID], [FlowName], [Description]) VALUES (1, N'�
 INSERT INTO [PE_FlowProcess] ([FlowID], [ProcessID], [ProcessName], [Description], [PassActionName], [PassActionStatus], [RejectActionName], [RejectActionStatus])
 VALUES (1, 1, N'编辑审核', N'', N'审核通过', 99, N'退稿', -2)
 INSERT INTO [PE_ProcessStatusCode] ([FlowID], [ProcessID], [StatusCode]) VALUES (1, 1, 0)
+GO
+
 -- Accessories：邮件订阅、数据字典（选项集）、地区、关键字、来源、作者、短消息、在线支付平台、上传文件。
 -- 列取自 010 SqlServerDal/Accessories 与升级程序写入的列。
 
@@ -2751,8 +2774,38 @@ AS
 INSERT INTO [PE_OrderHistoryItem] ([ItemID], [OrderHistoryID], [FieldName], [OldValue], [NewValue])
 VALUES (@ItemID, @OrderHistoryID, @FieldName, @OldValue, @NewValue)
 GO
+-- 发货退货记录：DeliverDirection 1 发货，2 退货；Received 已签收
+ALTER TABLE [dbo].[PE_DeliverItem] ADD [OrderNum] [nvarchar](50) NULL
+GO
+ALTER TABLE [dbo].[PE_DeliverItem] ADD [Received] [bit] NULL
+GO
+-- 订单留言：会员对订单的留言与管理员的回复
+CREATE TABLE [dbo].[PE_OrderFeedback] (
+    [ID] [int] NOT NULL,
+    [OrderID] [int] NOT NULL,
+    [UserName] [nvarchar](50) NULL,
+    [Content] [ntext] NULL,
+    [WriteTime] [datetime] NULL,
+    [ReplyName] [nvarchar](50) NULL,
+    [ReplyContent] [ntext] NULL,
+    [ReplyTime] [datetime] NULL,
+    CONSTRAINT [PK_PE_OrderFeedback] PRIMARY KEY ([ID])
+)
+GO
+-- 订单类别：数据字典 PE_Orders.OrderType 的选项值
+ALTER TABLE [dbo].[PE_Orders] ADD [OrderType] [int] NULL
+GO
 
 -- 模板（Default.aspx、Bll.Templates）：网站首页是栏目 -2，它的栏目页模板是首页的模板。
 INSERT INTO [PE_Nodes] ([NodeID], [NodeName], [NodeType], [NodeDir], [ParentID], [ParentPath], [ParentDir], [Depth], [RootID], [ArrChildID], [OrderID], [DefaultTemplateFile])
 VALUES (-2, N'网站首页', 0, N'', 0, N'0', N'/', 0, -2, N'-2', 0, N'/首页.html')
+GO
+
+-- 商城（商品的其余部分）：模型模板，添加商品模型时可选的底本（ModelType 为模型类型）。
+CREATE TABLE [dbo].[PE_ModelTemplates] (
+    [TemplateID] [int] NOT NULL,
+    [TemplateName] [nvarchar](50) NULL,
+    [ModelType] [int] NOT NULL,
+    CONSTRAINT [PK_PE_ModelTemplates] PRIMARY KEY ([TemplateID])
+)
 GO
