@@ -35,7 +35,7 @@ namespace DradeZo.Modules.ContentManage.Business
         /// </summary>
         public bool IsAccept()
         {
-            string clientIp = DradeZo.Foundation.IPLimit.IPHelper.GetClientIP();
+            string clientIp = DradeZo.Foundation.Web.IPHelper.GetClientIP();
             if (string.IsNullOrEmpty(clientIp))
             {
                 return false;

@@ -58,7 +58,7 @@ namespace DradeZo.Modules.ContentManage.Controllers
             model.CreateTime = DateTime.Now;
             model.PublishTime = DateTime.Now;
             model.BelongSiteId = siteId;
-            model.SourceType = SourceType.Submit;
+            model.SourceType = SourceType.UserSubmit;
             // Encoded angle brackets become full-width characters, so restored title text cannot
             // form HTML tags. Title is dereferenced without a null check, so a missing title
             // throws here.

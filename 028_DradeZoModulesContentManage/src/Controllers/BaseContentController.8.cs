@@ -197,7 +197,7 @@ namespace DradeZo.Modules.ContentManage.Controllers
         public JsonResult DeleteViewCache(int contentId)
         {
             //访问删除缓存api 的 
-            string ip = Foundation.IPLimit.IPHelper.GetClientIP();
+            string ip = Foundation.Web.IPHelper.GetClientIP();
             string whiteIP = Foundation.Config.BaseConfig<IPLimitDeleteContentViewCacheApiConfig>.Instance.IPWhiteList;
             // The whitelist is compared as one address by exact string equality. An empty setting
             // rejects every caller.

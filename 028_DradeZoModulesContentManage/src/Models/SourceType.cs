@@ -47,6 +47,12 @@ namespace DradeZo.Modules.ContentManage.Models
         /// 自定义项目
         /// </summary>
         [Display(Name = "自定义项目")]
-        CustomProject = 6
+        CustomProject = 6,
+
+        /// <summary>
+        /// 会员在前台投稿
+        /// </summary>
+        [Display(Name = "会员投稿")]
+        UserSubmit = 7
     }
 }

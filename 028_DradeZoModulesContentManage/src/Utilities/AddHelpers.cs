@@ -6,7 +6,7 @@ using System.Linq.Expressions;
 
 namespace DradeZo.Modules.ContentManage.Utilities
 {
-    public class AddHelpers
+    public static class AddHelpers
     {
         /// <summary>
         /// 获得当前最大主键值加一
@@ -16,7 +16,7 @@ namespace DradeZo.Modules.ContentManage.Utilities
         /// <param name="where">条件表达式</param>
         /// <param name="select">返回表达式</param>
         /// <returns>TKey</returns>
-        public static int GetCurrentMaxPrimaryKey<TModel>(IRepository<TModel> repository, Expression<Func<TModel,bool>> where, Expression<Func<TModel,int>> select) where TModel : class
+        public static int GetCurrentMaxPrimaryKey<TModel>(this IRepository<TModel> repository, Expression<Func<TModel,bool>> where, Expression<Func<TModel,int>> select) where TModel : class
         {
             int maxPrimaryKey;     // 当前最大的键值
             if (where == null)

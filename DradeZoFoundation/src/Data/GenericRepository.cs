@@ -39,6 +39,14 @@ namespace DradeZo.Foundation.Data
         IQueryable<TEntity> IRepository<TEntity>.DbSet => DbSet;
 
         /// <summary>
+        /// 本实体的集合
+        /// </summary>
+        public DbSet<TEntity> Set()
+        {
+            return DbSet;
+        }
+
+        /// <summary>
         /// 其他实体的集合
         /// </summary>
         public DbSet<T> Set<T>() where T : class

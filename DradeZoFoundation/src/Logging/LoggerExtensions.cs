@@ -53,6 +53,14 @@ namespace DradeZo.Foundation.Logging
             Task.Run(() => AddFileLog(logger, exception, message));
         }
 
+        /// <summary>
+        /// 最内层异常的消息
+        /// </summary>
+        public static string GetBaseExceptionMessage(this Exception exception)
+        {
+            return exception.GetBaseException().Message;
+        }
+
         private static void Write(Exception exception, string message, string category, HttpContext httpContext)
         {
             var text = new StringBuilder();

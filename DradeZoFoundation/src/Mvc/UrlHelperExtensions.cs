@@ -1,4 +1,7 @@
+using Microsoft.AspNetCore.Http;
 using Microsoft.AspNetCore.Mvc;
+using Microsoft.AspNetCore.Mvc.Abstractions;
+using Microsoft.AspNetCore.Mvc.Routing;
 using Microsoft.AspNetCore.Routing;
 
 namespace DradeZo.Foundation.Mvc
@@ -42,6 +45,34 @@ namespace DradeZo.Foundation.Mvc
                 result = request.Scheme + "://" + request.Host + result;
             }
             return result;
+        }
+
+        /// <summary>
+        /// 当前请求下的管理后台地址（没有 IUrlHelper 时，如业务逻辑中）
+        /// </summary>
+        public static string AdminAction(this string action, object routeValues)
+        {
+            return AdminAction(action, null, null, routeValues, false);
+        }
+
+        /// <summary>
+        /// 当前请求下指定区域、控制器的管理后台地址
+        /// </summary>
+        public static string AdminAction(this string action, string controller, string area, bool absolute)
+        {
+            return AdminAction(action, controller, area, null, absolute);
+        }
+
+        private static string AdminAction(string action, string controller, string area, object routeValues, bool absolute)
+        {
+            var httpContext = Compatible.HttpContextTemp.Current;
+            var url = new UrlHelper(new ActionContext(httpContext, httpContext.GetRouteData(), new ActionDescriptor()));
+            var values = new RouteValueDictionary(routeValues);
+            if (area != null)
+            {
+                values["area"] = area;
+            }
+            return url.AdminAction(action, controller, values, absolute);
         }
     }
 }

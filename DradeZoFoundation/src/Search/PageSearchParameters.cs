@@ -28,6 +28,16 @@ namespace DradeZo.Foundation.Search
         public bool NotPage { get; set; }
 
         /// <summary>
+        /// 树形表格查询的层级
+        /// </summary>
+        public int QueryLevel { get; set; }
+
+        /// <summary>
+        /// 树形表格展开的层级
+        /// </summary>
+        public int ExpandLevel { get; set; }
+
+        /// <summary>
         /// 搜索条件
         /// </summary>
         public SearchConstraint Where { get; set; }

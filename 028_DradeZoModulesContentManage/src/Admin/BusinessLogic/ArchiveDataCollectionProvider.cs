@@ -347,7 +347,7 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
 
         protected static ModelMetadata GetPropertyMetadata(Type type, string propertyName)
         {
-            return ModelMetadataProviderExtensions.GetMetadataForProperty(ModelMetadataProviders.Current, null, type, propertyName);
+            return ModelMetadataProviders.Current.GetMetadataForProperty(null, type, propertyName);
         }
 
         /// <summary>

@@ -79,7 +79,7 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
             lock (Locker)
             {
                 //基类不知道ContentId字段，必须自行赋值
-                entity.ContentId = AddHelpers.GetCurrentMaxPrimaryKey(Repository, o => o.ContentId);
+                entity.ContentId = AddHelpers.GetCurrentMaxPrimaryKey(Repository, null, o => o.ContentId);
                 base.Add(entity);
             }
             // This runs after base.Add, outside the lock, and uses the ContentId assigned above as
@@ -91,7 +91,7 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
                 SourceId = entity.ContentId,
                 Details = "{\"NewData\":{\"CreateTime\":\"" + DateTime.Now.ToString("yyyy-MM-dd HH:mm") + "\"},\"OldData\":{\"CreateTime\":\"null\"}}",
                 UserName = entity.Inputter,
-                IpAddress = HttpContextTemp.Current == null ? "127.0.0.1" : Foundation.IPLimit.IPHelper.GetClientIP(),
+                IpAddress = HttpContextTemp.Current == null ? "127.0.0.1" : Foundation.Web.IPHelper.GetClientIP(),
                 SubmitTime = DateTime.Now,
             };
 

@@ -64,7 +64,7 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
             lock (Locker)
             {
                 //基类不知道ContentId字段，必须自行赋值
-                entity.ContentId = AddHelpers.GetCurrentMaxPrimaryKey(Repository, o => o.ContentId);
+                entity.ContentId = AddHelpers.GetCurrentMaxPrimaryKey(Repository, null, o => o.ContentId);
                 base.Add(entity);
             }
         }

@@ -93,9 +93,9 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
                 var s = new RemunerationStatisticsViewModel { Inputter = item.Inputter };
 
                 var isUpdate = false;
-                if (p.Any(n => n.AdminName.Equals(item.Inputter, StringComparison.OrdinalIgnoreCase)))
+                if (p.Any(n => n.AdministratorName.Equals(item.Inputter, StringComparison.OrdinalIgnoreCase)))
                 {
-                    var a = p.First(n => n.AdminName.Equals(item.Inputter, StringComparison.OrdinalIgnoreCase));
+                    var a = p.First(n => n.AdministratorName.Equals(item.Inputter, StringComparison.OrdinalIgnoreCase));
                     if (!string.IsNullOrEmpty(a.UserName))
                     {
                         var user = userProvider.GetUserByUserName(a.UserName);

@@ -79,7 +79,7 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
             {
                 foreach (var searchRuleSet in gridParameters.Where.Groups)
                 {
-                    if (string.Equals(searchRuleSet.Rules[0].Field, nameof(IAuditRecord.PublishTime), StringComparison.OrdinalIgnoreCase))
+                    if (string.Equals(searchRuleSet.Rules[0].Field, nameof(IContent.PublishTime), StringComparison.OrdinalIgnoreCase))
                     {
                         // A PublishTime group is read as two rules, from and to. If a value fails
                         // to parse, TryParse leaves DateTime.MinValue rather than the bound set
@@ -105,8 +105,8 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
             }
             #endregion 查询参数
 
-            var adminCount = Repository.DbContext.Administrators.Count(n => n.Activated);
-            var adminQuery = Repository.DbContext.Administrators.Where(n => n.Activated);
+            var adminCount = Repository.DbContext.Administrators.Count(n => n.Enable);
+            var adminQuery = Repository.DbContext.Administrators.Where(n => n.Enable);
 
 
 
@@ -160,9 +160,9 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
                 // reviewer can yield several rows per content kind. A null SourceSiteId marks
                 // own-site content.
                 var query = from c in dbSet
-                            join adr in auditRecords on c.Id equals adr.ContentId
+                            join adr in auditRecords on c.ContentId equals adr.ContentId
                             where expressionDelegate(adr)
-                            group adr by new { adr.AdministratorId, adr.AuditStep, c.SourceSiteId }
+                            group adr by new { adr.AdministratorId, adr.AuditProcessSteps, c.SourceSiteId }
                                 into grouping
                             select new AdminAuditStepCount
                             {

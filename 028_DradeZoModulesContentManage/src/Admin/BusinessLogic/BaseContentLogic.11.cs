@@ -121,7 +121,7 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
                 {
                     // A fresh scope from the factory resolves the index provider independently of
                     // the caller's scope and disposes it once the instructions are added.
-                    var instructionProvider = scope.ServiceProvider.GetService<IIndexInstructionProviderFactory>().CreateProvider(IndexInstructionProviderImplementationType.SqlTable);
+                    var instructionProvider = scope.ServiceProvider.GetService<IIndexInstructionProviderFactory>().CreateProvider(IndexInstructionProviderImplementationType.Database);
                     instructionProvider.BatchAddUpdateInstruction(GetIndexContentProviderName(), contentIds);
                 }
             }

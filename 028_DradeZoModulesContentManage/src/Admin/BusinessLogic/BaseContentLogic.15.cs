@@ -89,7 +89,7 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
                 }
 
                 var port = string.Empty;
-                var sitePort = SiteConfig.Instance.GetForegroundPort();
+                var sitePort = SiteConfig.Instance.ForegroundPort;
                 if (sitePort > 0 && sitePort != 80 && sitePort != 443)
                 {
                     port = ":" + sitePort;
@@ -231,7 +231,7 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
             var mSite = siteLogic.GetEntity(x => x.SiteId == contentNode.SiteId);
             var linkUrl = ContentRouteUrlHelper.ContentUrlAsync(entity);
             var url = this.pathHelper.ReplaceSiteUrl(linkUrl,
-            relatedToRoot: true, department: entity.GlobalDepartment?.Identifier);
+            absolute: false, department: entity.GlobalDepartment?.Identifier);
             // A leading "$" stands for the upload directory. For example, "$/a.jpg" with directory
             // "upload" becomes "/upload/a.jpg". Every "$" in the URL is replaced.
             if (url.StartsWith("$"))
@@ -255,7 +255,7 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
                 }
 
                 url = SiteHelper.GetAbsoluteUrl(mSite, siteLogic.GetSiteByDefaultSiteId, url,
-                                      relatedToRoot: true,
+                                      domainToDefaultSiteId: true,
                                       department: department);
             }
 

@@ -389,7 +389,7 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
                 case SourceType.DataCollection:
                     createTimeName = "采集时间";
                     break;
-                case SourceType.Submit:
+                case SourceType.UserSubmit:
                     createTimeName = "投稿时间";
                     break;
                 case SourceType.APIImport:

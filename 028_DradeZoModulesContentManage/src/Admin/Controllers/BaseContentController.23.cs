@@ -16,6 +16,7 @@ using DradeZo.Foundation.Compatible;
 using DradeZo.Infrastructure;
 using Microsoft.Extensions.Caching.Memory;
 using DradeZo.Infrastructure.FulltextSearch.IndexManage;
+using DradeZo.Foundation.Data;
 
 namespace DradeZo.Modules.ContentManage.Admin.Controllers
 {

@@ -21,6 +21,7 @@ using System.Diagnostics.CodeAnalysis;
 using Microsoft.EntityFrameworkCore.Storage;
 using DradeZo.Foundation.Compatible;
 using DradeZo.Foundation.History;
+using DradeZo.Foundation.Utilities;
 
 namespace DradeZo.Modules.ContentManage.Admin.Controllers
 {

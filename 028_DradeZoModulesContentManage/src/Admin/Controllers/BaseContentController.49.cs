@@ -48,7 +48,7 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
         /// <param name="oldStatus">更新前的状态</param>
         /// <param name="isPendingAuditNotify">标识是否为待审核的通知</param>
         private void ContentManageNotify(TModel model, DradeZo.Modules.ContentManage.Models.Status oldStatus,
-            bool isPendingAuditNotify)
+            bool isPendingAuditNotify = false)
         {
             var node = contentNodeLogic.GetEntity(model.NodeId!.Value);
             // Notices go out only for nodes of the site in the current context. Content whose node

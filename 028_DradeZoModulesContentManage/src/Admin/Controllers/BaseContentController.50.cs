@@ -26,7 +26,7 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
 {
     public abstract partial class BaseContentController<TModel, TLogic, THistory, THistoryLogic> : DradeZo.Foundation.Mvc.AdminSubordinateController<TModel, TLogic>, ICustomSiteConstraint<TModel> where TModel : class, IContent, new() where TLogic : BaseContentLogic<TModel> where THistory : DradeZo.Foundation.History.BaseHistory, new() where THistoryLogic : BaseHistoryLogic<THistory, TModel, Data.ContentManageDbContext>
     {
-        private void ContentManageNotifySource(TModel model, bool isPendingAuditNotify)
+        private void ContentManageNotifySource(TModel model, bool isPendingAuditNotify = false)
         {
             // Only pushed or submitted items whose source site is another site qualify. If the
             // source site equals the current site, the current site would otherwise notify itself.

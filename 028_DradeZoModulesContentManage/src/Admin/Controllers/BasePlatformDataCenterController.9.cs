@@ -9,6 +9,7 @@ using DradeZo.Modules.DataCenter.Admin.BusinessLogic;
 using DradeZo.Modules.DataCenter.Data;
 using DradeZo.Modules.DataCenter.Models;
 using DradeZo.Modules.ContentManage.Admin.ViewModels;
+using DradeZo.Foundation.Data;
 
 namespace DradeZo.Modules.ContentManage.Admin.Controllers
 {

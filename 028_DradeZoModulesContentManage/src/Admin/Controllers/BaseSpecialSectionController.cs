@@ -17,6 +17,7 @@ using DradeZo.Foundation.WebGrid;
 using DradeZo.Modules.ContentManage.Admin.BusinessLogic;
 using DradeZo.Modules.ContentManage.Admin.ViewModels;
 using DradeZo.Modules.ContentManage.Models;
+using DradeZo.Foundation.Data;
 
 namespace DradeZo.Modules.ContentManage.Admin.Controllers
 {

@@ -128,7 +128,7 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
             var model = publicInformationLogic.GetEntity(id);
 
             var inputterName = managerProvider.GetAdministratorNickNameByAdminName(model.Inputter, false);
-            ViewBag.MetaData = DradeZo.Foundation.Compatible.ModelMetadataProviderExtensions.GetMetadataForType(DradeZo.Foundation.Compatible.ModelMetadataProviders.Current, null, typeof(PublicInformation));
+            ViewBag.MetaData = DradeZo.Foundation.Compatible.ModelMetadataProviders.Current.GetMetadataForType(null, typeof(PublicInformation));
             ViewBag.Title = model.Title;
             var node = model.NodeId.HasValue ? nodeLogic.GetEntity(x => x.NodeId == model.NodeId.Value) : null;
             // Without a node, the mold id comes from the entity's base type name parsed as a

@@ -14,6 +14,12 @@ namespace DradeZo.Modules.ContentManage.Admin.ViewModels
         public int? DepartmentId { get; set; }
 
         /// <summary>
+        /// 来源站点
+        /// </summary>
+        [ExcludeExport]
+        public int? SourceSiteId { get; set; }
+
+        /// <summary>
         /// DepartmentName, not DepartmentId, is the grid's row key, so each row needs a distinct
         /// name.
         /// </summary>
