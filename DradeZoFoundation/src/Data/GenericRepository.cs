@@ -162,7 +162,7 @@ namespace DradeZo.Foundation.Data
         /// <summary>
         /// 按条件字符串（System.Linq.Dynamic.Core，参数 @0…）、条件表达式和排序字符串查询（未执行）
         /// </summary>
-        public virtual IQueryable<TEntity> GetMany(string filter, object[] args, Expression<Func<TEntity, bool>> where, string orderBy)
+        public virtual IQueryable<TEntity> GetMany(string filter, object[] args, Expression<Func<TEntity, bool>> where, string orderBy = null)
         {
             IQueryable<TEntity> query = DbSet;
             if (!string.IsNullOrWhiteSpace(filter))

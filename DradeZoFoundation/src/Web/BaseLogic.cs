@@ -154,6 +154,14 @@ namespace DradeZo.Foundation.Web
         }
 
         /// <summary>
+        /// 按条件和排序取前 outputCount 条的查询（未执行）
+        /// </summary>
+        public virtual IQueryable<TModel> GetMany(int outputCount, Expression<Func<TModel, bool>> where, string orderBy)
+        {
+            return Repository.GetMany(where, orderBy).Take(outputCount);
+        }
+
+        /// <summary>
         /// 按条件和排序取前 outputCount 条
         /// </summary>
         public virtual IList<TModel> GetList(int outputCount, Expression<Func<TModel, bool>> where, string orderBy)

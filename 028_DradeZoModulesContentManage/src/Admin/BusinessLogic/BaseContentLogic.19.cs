@@ -134,7 +134,7 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
         /// <param name="model">保存的内容</param>
         /// <param name="node">新节点</param>
         /// <param name="oldModel"></param>
-        public void SetNodeExistsPendingAudit(T model, Node node, T oldModel)
+        public void SetNodeExistsPendingAudit(T model, Node node, T oldModel = null)
         {
             /*查询节点及父节点id*/
             var ids = contentNodeLogic.GetNodeLevelDirectory(node).Select(x => x.NodeId).OrderByDescending(m => m).ToList();

@@ -118,7 +118,7 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
         /// </summary>
         /// <param name="list"></param>
         /// <returns></returns>
-        private List<ContentAuditProcessNotApproveOpinionViewModel> GetContentAuditProcessNotApproveOpinionList(IEnumerable<IContentAuditProcessNotApproveOpinion> list)
+        public List<ContentAuditProcessNotApproveOpinionViewModel> GetContentAuditProcessNotApproveOpinionList(IEnumerable<IContentAuditProcessNotApproveOpinion> list)
         {
             List<ContentAuditProcessNotApproveOpinionViewModel> result = new List<ContentAuditProcessNotApproveOpinionViewModel>();
             foreach (var v in list)
@@ -140,7 +140,7 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
         /// </summary>
         /// <param name="list"></param>
         /// <returns></returns>
-        private List<ContentNotApproveOpinionViewModel> GetContentNotApproveOpinionList(IEnumerable<IContentNotApproveOpinion> list)
+        public List<ContentNotApproveOpinionViewModel> GetContentNotApproveOpinionList(IEnumerable<IContentNotApproveOpinion> list)
         {
             List<ContentNotApproveOpinionViewModel> result = new List<ContentNotApproveOpinionViewModel>();
             foreach (var v in list)
@@ -187,6 +187,14 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
                     }
                 }
             }
+        }
+
+        /// <summary>
+        /// 获取推送、投稿或采用的源内容；没有源时为 null
+        /// </summary>
+        public T GetSourceModel(T model)
+        {
+            return model.SourceId > 0 ? GetEntity(model.SourceId) : null;
         }
 
         /// <summary>

@@ -86,7 +86,7 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
             var moldType = contentMoldLogicHelper.GetEntity(x => x.MoldId == node.MoldId.Value).MoldType;//获取内容推送的目标站点可能是自定义栏目，当作内容来处理，栏目需要自定义模型。
             var httpRequest = webApiHelper;
             //获取目标站相关接口信息
-            var dataExchangeInterface = dataExchangeInterfaceLogic.GetEntity(externalCategoryRelation.SiteInterfaceId);
+            var dataExchangeInterface = dataExchangeInterfaceLogic.GetEntity(externalCategoryRelation.SiteInterfaceId.GetValueOrDefault());
             // Stays 0 when the model has no ExternalSiteId.
             int? externalSiteId = 0;//存储在数据源端的内容ExternalSiteId，临时保存。
             if (model.ExternalSiteId.HasValue)

@@ -499,6 +499,14 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
         }
 
         /// <summary>
+        /// 是否为栏目下的内容（有所属栏目）
+        /// </summary>
+        private static bool IsNodeEntitySubmit(T entity)
+        {
+            return entity.NodeId.HasValue;
+        }
+
+        /// <summary>
         /// 更新实体模型
         /// </summary>
         /// <param name="entity"></param>

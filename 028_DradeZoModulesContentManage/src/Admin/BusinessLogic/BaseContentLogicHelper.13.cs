@@ -48,7 +48,7 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
             }
             else
             {//执行审核流程权限审核
-                administratorIds = nodePermissionSetLogic.GetAuditAdministratorIds(node.AuditProcessId.Value, model.AuditProcessStepStatus, node.NodeId, node.SiteId);
+                administratorIds = nodePermissionSetLogic.GetAuditAdministratorIds(node.AuditProcessId.Value, model.AuditProcessStepStatus, node.NodeId, node.SiteId).ToList();
             }
 
             // When the content came from another site or through a site interface, the
@@ -70,7 +70,7 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
                     {
                         nodeNames.Add(nodeName);
                     }
-                    var sourceModel = GetSourceModel(model);
+                    var sourceModel = logic.GetSourceModel(model);
                     if (sourceModel != null)
                     {
                         nodeName = contentNodeLogic.GetEntity(c => c.NodeId == sourceModel.NodeId)?.NodeName;

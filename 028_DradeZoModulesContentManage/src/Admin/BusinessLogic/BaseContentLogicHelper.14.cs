@@ -52,6 +52,26 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
         }
 
         /// <summary>
+        /// 删除内容的（存储的）关联内容的缓存
+        /// </summary>
+        private void DeleteRelatedContentCacheByModel<T>(T model, bool includeDataBaseOutputCache = true, bool sendUrlMessage = false)
+            where T : class, IContent, new()
+        {
+            if (model == null)
+            {
+                return;
+            }
+            MoldType moldType = (MoldType)Enum.Parse(typeof(MoldType), typeof(T).Name);
+            var relations = relatedContentRelationLogic.GetMany(x => x.RelateContentId.HasValue && x.ContentId == model.ContentId && x.MoldId == (int)moldType).ToList();
+            DeleteRelatedContentCacheByRelation<Article>(relations, false, includeDataBaseOutputCache, sendUrlMessage);
+            DeleteRelatedContentCacheByRelation<Content>(relations, false, includeDataBaseOutputCache, sendUrlMessage);
+            DeleteRelatedContentCacheByRelation<Photo>(relations, false, includeDataBaseOutputCache, sendUrlMessage);
+            DeleteRelatedContentCacheByRelation<Video>(relations, false, includeDataBaseOutputCache, sendUrlMessage);
+            DeleteRelatedContentCacheByRelation<PublicInformation>(relations, false, includeDataBaseOutputCache, sendUrlMessage);
+            DeleteRelatedContentCacheByRelation<Archive>(relations, false, includeDataBaseOutputCache, sendUrlMessage);
+        }
+
+        /// <summary>
         /// 设置归档信息
         /// </summary>
         /// <typeparam name="T"></typeparam>

@@ -22,27 +22,27 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
 				case MoldType.Article:
 					// Newest three rejection notes by NotApproveTime, fewer if fewer exist.
 					var caaop = articleAuditProcessNotApproveOpinionLogic.GetMany(c => c.ContentId == model.ContentId).OrderByDescending(c => c.NotApproveTime).Take(3);
-					list = GetContentAuditProcessNotApproveOpinionList(caaop);
+					list = GetBaseContentLogic<T>().GetContentAuditProcessNotApproveOpinionList(caaop);
 					break;
 				case MoldType.Content:
 					var caop = contentAuditProcessNotApproveOpinionLogic.GetMany(c => c.ContentId == model.ContentId).OrderByDescending(c => c.NotApproveTime).Take(3);
-					list = GetContentAuditProcessNotApproveOpinionList(caop);
+					list = GetBaseContentLogic<T>().GetContentAuditProcessNotApproveOpinionList(caop);
 					break;
 				case MoldType.Photo:
 					var paop = photoAuditProcessNotApproveOpinionLogic.GetMany(c => c.ContentId == model.ContentId).OrderByDescending(c => c.NotApproveTime).Take(3);
-					list = GetContentAuditProcessNotApproveOpinionList(paop);
+					list = GetBaseContentLogic<T>().GetContentAuditProcessNotApproveOpinionList(paop);
 					break;
 				case MoldType.Video:
 					var vaop = videoAuditProcessNotApproveOpinionLogic.GetMany(c => c.ContentId == model.ContentId).OrderByDescending(c => c.NotApproveTime).Take(3);
-					list = GetContentAuditProcessNotApproveOpinionList(vaop);
+					list = GetBaseContentLogic<T>().GetContentAuditProcessNotApproveOpinionList(vaop);
 					break;
 				case MoldType.PublicInformation:
 					var piaop = publicInformationAuditProcessNotApproveOpinionLogic.GetMany(c => c.ContentId == model.ContentId).OrderByDescending(c => c.NotApproveTime).Take(3);
-					list = GetContentAuditProcessNotApproveOpinionList(piaop);
+					list = GetBaseContentLogic<T>().GetContentAuditProcessNotApproveOpinionList(piaop);
 					break;
 				case MoldType.Archive:
 					var aaop = archiveAuditProcessNotApproveOpinionLogic.GetMany(c => c.ContentId == model.ContentId).OrderByDescending(c => c.NotApproveTime).Take(3);
-					list = GetContentAuditProcessNotApproveOpinionList(aaop);
+					list = GetBaseContentLogic<T>().GetContentAuditProcessNotApproveOpinionList(aaop);
 					break;
 			}
 			return list;

@@ -176,7 +176,7 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
                             // AutoPushStatus is compared as an ordered status. At or above the
                             // site threshold the copy is indexed and pushed. Below it, the copy is
                             // removed from the index.
-                            if (site.AutoPushStatus <= model.Status)
+                            if (site.AutoPushStatus <= (int)model.Status)
                             {
                                 indexInstructionProvider.AddUpdateInstruction(baseLogic.GetIndexContentProviderName(), model.ContentId);
                                 nodeCollectRelationLogic.AutoPushContentOnContentReleased<T>(model, null, SiteContext.Current.Admin.AdministratorInfo.AdministratorId, SiteContext.Current.Admin.AdministratorInfo.AdministratorName);
@@ -540,7 +540,7 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
                     // ModifyVirtualContent runs before Modify, which persists the copy.
                     baseLogic.ModifyVirtualContent(virtualModel, model);
                     baseLogic.Modify(virtualModel);
-                    if (site.AutoPushStatus <= virtualModel.Status)
+                    if (site.AutoPushStatus <= (int)virtualModel.Status)
                     {
                         // Filed copies are never auto-pushed, even when their status meets the
                         // threshold.

@@ -24,7 +24,7 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
 
             //友链推送信息中的站点以及对应用户栏目推送栏目
             if (Exists(c =>
-                 (c.SourceType == 2 || c.SourceType == 1) && c.SourceId > 0 &&
+                 ((int)c.SourceType == 2 || (int)c.SourceType == 1) && c.SourceId > 0 &&
                  //来源站点是本站
                  c.SourceSiteId == SiteContext.Current.SiteId &&
                  //没有推送接口
@@ -37,7 +37,7 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
                 // This predicate must stay identical to the Exists check above and the query
                 // below. Otherwise sites and columns would come from different row sets.
                 var sites = GetMany(c =>
-                    (c.SourceType == 2 || c.SourceType == 1) && c.SourceId > 0 &&
+                    ((int)c.SourceType == 2 || (int)c.SourceType == 1) && c.SourceId > 0 &&
                     //来源站点是本站
                     c.SourceSiteId == SiteContext.Current.SiteId &&
                     //没有推送接口
@@ -55,7 +55,7 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
                 // for the same column are therefore reduced to one.
                 var linkedNodeInfo =
                     GetMany(c =>
-                        (c.SourceType == 2 || c.SourceType == 1) && c.SourceId > 0 &&
+                        ((int)c.SourceType == 2 || (int)c.SourceType == 1) && c.SourceId > 0 &&
                         //来源站点是本站
                         c.SourceSiteId == SiteContext.Current.SiteId &&
                         //没有推送接口
@@ -122,7 +122,7 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
 
             //友链推送信息中的站点以及对应远程栏目推送栏目
             if (Exists(c =>
-                    (c.SourceType == 2 || c.SourceType == 1) && c.SourceId > 0 &&
+                    ((int)c.SourceType == 2 || (int)c.SourceType == 1) && c.SourceId > 0 &&
                     //外链的关联站点是本站
                     c.ExternalSourceSiteId == SiteContext.Current.SiteId &&
                     //推送的站点ID大于0
@@ -131,7 +131,7 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
                 // These interface ids limit which exchange interfaces are loaded and shown. An
                 // interface with no matching push rows never appears.
                 var siteInterfaceIds = GetMany(c =>
-                    (c.SourceType == 2 || c.SourceType == 1) && c.SourceId > 0 &&
+                    ((int)c.SourceType == 2 || (int)c.SourceType == 1) && c.SourceId > 0 &&
                     //外链的关联站点是本站
                     c.ExternalSourceSiteId == SiteContext.Current.SiteId &&
                     //推送的站点ID大于0
@@ -143,7 +143,7 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
                 
                 var linkedNodeInfo =
                     GetMany(c =>
-                        (c.SourceType == 2 || c.SourceType == 1) && c.SourceId > 0 &&
+                        ((int)c.SourceType == 2 || (int)c.SourceType == 1) && c.SourceId > 0 &&
                         //外链的关联站点是本站
                         c.ExternalSourceSiteId == SiteContext.Current.SiteId &&
                         //推送的站点ID大于0

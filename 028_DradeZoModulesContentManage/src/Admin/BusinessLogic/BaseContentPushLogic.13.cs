@@ -307,12 +307,28 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
         }
 
         /// <summary>
+        /// ids 栏目中是否有 contentId 之外、状态为 0 的内容；ids 为空时为 false
+        /// </summary>
+        private bool GetisExists(List<int> ids, int contentId)
+        {
+            return Exists(x => ids.Contains(x.NodeId.Value) && x.Status == 0 && x.ContentId != contentId);
+        }
+
+        /// <summary>
+        /// 获取推送、投稿或采用的源内容；没有源时为 null
+        /// </summary>
+        public T GetSourceModel(T model)
+        {
+            return model.SourceId > 0 ? GetEntity(model.SourceId) : null;
+        }
+
+        /// <summary>
         /// 站点推送时修改栏目是否有待审核内容
         /// </summary>
         /// <param name="model">model</param>
         /// <param name="node">node</param>
         /// <param name="oldModel">oldModel内</param>
-        public void SetNodeExistsPendingAudit(T model, Node node, T oldModel)
+        public void SetNodeExistsPendingAudit(T model, Node node, T oldModel = null)
         {
             // These are the ids of the node's level directory, highest id first.
             var nodeIds = contentNodeLogic.GetNodeLevelDirectory(node).Select(x => x.NodeId).OrderByDescending(m=>m).ToList();

@@ -60,22 +60,22 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
                 if (filterPushStatus == PushStatus.Approve)
                 {
                     // The Approve filter also takes NowPush items, so both show under one tab.
-                    whereStatus = x => x.Status == PushStatus.Approve ||
-                                       x.Status == PushStatus.Approve;
+                    whereStatus = x => x.Status == Status.Approve ||
+                                       x.Status == Status.Approve;
                 }
                 else if (filterPushStatus == PushStatus.PendingAudit)
                 {
                     // PrepareNow items are listed together with PendingAudit.
-                    whereStatus = x => x.Status == PushStatus.PendingAudit ||
-                                       x.Status == PushStatus.PendingAudit;
+                    whereStatus = x => x.Status == Status.PendingAudit ||
+                                       x.Status == Status.PendingAudit;
                 }
                 else if (filterPushStatus == PushStatus.Draft)
                 {
-                    whereStatus = x => x.Status == PushStatus.Draft;
+                    whereStatus = x => x.Status == Status.Draft;
                 }
                 else if (filterPushStatus == PushStatus.NotApprove)
                 {
-                    whereStatus = x => x.Status == PushStatus.NotApprove;
+                    whereStatus = x => x.Status == Status.NotApprove;
                 }
             }
 

@@ -41,37 +41,37 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
                     // by NotApproveTime.
                     var articleNotApproveOpinionList = articleNotApproveOpinionLogic
                     .GetMany(c => c.ContentId == model.ContentId).OrderByDescending(c => c.NotApproveTime).Take(3);
-                    list = GetContentNotApproveOpinionList(articleNotApproveOpinionList);
+                    list = baseContentLogicT.GetContentNotApproveOpinionList(articleNotApproveOpinionList);
                     break;
 
                 case "photo":
                     var photoApproveOpinionList = photoNotApproveOpinionLogic
                     .GetMany(c => c.ContentId == model.ContentId).OrderByDescending(c => c.NotApproveTime).Take(3);
-                    list = GetContentNotApproveOpinionList(photoApproveOpinionList);
+                    list = baseContentLogicT.GetContentNotApproveOpinionList(photoApproveOpinionList);
                     break;
 
                 case "video":
                     var videoApproveOpinionList = videoNotApproveOpinionLogic
                     .GetMany(c => c.ContentId == model.ContentId).OrderByDescending(c => c.NotApproveTime).Take(3);
-                    list = GetContentNotApproveOpinionList(videoApproveOpinionList);
+                    list = baseContentLogicT.GetContentNotApproveOpinionList(videoApproveOpinionList);
                     break;
 
                 case "content":
                     var contentNotApproveReasonList = contentNotApproveOpinionLogic
                     .GetMany(c => c.ContentId == model.ContentId).OrderByDescending(c => c.NotApproveTime).Take(3);
-                    list = GetContentNotApproveOpinionList(contentNotApproveReasonList);
+                    list = baseContentLogicT.GetContentNotApproveOpinionList(contentNotApproveReasonList);
                     break;
 
                 case "publicinformation":
                     var publicInformationNotApproveOpinionList = publicInformationNotApproveOpinionLogic
                     .GetMany(c => c.ContentId == model.ContentId).OrderByDescending(c => c.NotApproveTime).Take(3);
-                    list = GetContentNotApproveOpinionList(publicInformationNotApproveOpinionList);
+                    list = baseContentLogicT.GetContentNotApproveOpinionList(publicInformationNotApproveOpinionList);
                     break;
 
                 case "archive":
                     var archiveNotApproveOpinionList = archiveNotApproveOpinionLogic
                     .GetMany(c => c.ContentId == model.ContentId).OrderByDescending(c => c.NotApproveTime).Take(3);
-                    list = GetContentNotApproveOpinionList(archiveNotApproveOpinionList);
+                    list = baseContentLogicT.GetContentNotApproveOpinionList(archiveNotApproveOpinionList);
                     break;
             }
             return list;
@@ -117,7 +117,7 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
             }
             else
             {
-                administratorIds = nodePermissionSetLogic.GetAuditAdministratorIds(node.AuditProcessId.Value, model.AuditProcessStepStatus, node.NodeId, node.SiteId, false);
+                administratorIds = nodePermissionSetLogic.GetAuditAdministratorIds(node.AuditProcessId.Value, model.AuditProcessStepStatus, node.NodeId, node.SiteId, false).ToList();
             }
 
             #endregion 获取内容审核人员ID集合

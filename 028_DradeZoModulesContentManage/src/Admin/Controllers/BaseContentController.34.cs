@@ -177,7 +177,7 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
             // Pushing and static page generation depend on the Status enum order: they happen only
             // once the content has reached the site's AutoPushStatus threshold, and never for
             // Filing.
-            if (site.AutoPushStatus <= entity.Status && entity.Status != Status.Filing)
+            if (site.AutoPushStatus <= (int)entity.Status && entity.Status != Status.Filing)
             {
                 nodeCollectRelationLogic.AutoPushContentOnContentReleased(entity, Url, SiteContext.Current.Admin.AdministratorInfo.AdministratorId,SiteContext.Current.Admin.AdministratorInfo.AdministratorName);
                 //如果站点设置了生成静态页面-当内容达到某状态时
