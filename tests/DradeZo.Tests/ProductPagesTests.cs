@@ -1,12 +1,14 @@
 using System.Net;
+using System.Text;
 using System.Text.RegularExpressions;
+using System.Web;
 using Xunit;
 
 namespace DradeZo.Tests
 {
     /// <summary>
     /// Products of the seeded product model (2) on the site, signed in as the administrator: the product page, the list,
-    /// the batch move, the recycle bin and the front search; node 3 茶叶 is a second shop node.
+    /// the batch move, the recycle bin, the front search and the stock slips; node 3 茶叶 is a second shop node.
     /// </summary>
     public class ProductPagesTests : IClassFixture<ProductPagesTests.Site>
     {
@@ -128,14 +130,187 @@ namespace DradeZo.Tests
                 "IbtnSubmit.y", "1").Body);
         }
 
+        [Fact]
+        public void AStockInRaisesTheStockAndNotifiesTheOutOfStockRegistrations()
+        {
+            int id = AddProduct("岩茶", "50");
+            var visitor = new CookieContainer();
+            string code = m_Site.Captcha(visitor);
+            Assert.Contains("缺货登记成功！", m_Site.PostForm("/OutOfStockLogs.aspx?productId=" + id, visitor, "TxtEmail", "buyer@example.com", "txtNum", "2",
+                "TxtValidateCode", code, "btnOutOfStockLog", "登记").Body);
+
+            string stockIn = "/Admin/Shop/Stock.aspx?Action=Replenishment&IDList=" + id + ",,,0,5";
+            string saved = m_Site.PostForm(stockIn, m_Admin, "TxtInpter", "admin", "chkEmail", "on", "BtnSave", "保存").Body;
+            Assert.Contains("添加入库单成功！<br/>商品：岩茶缺货登记信息发送：<br/>成功发送了：1封邮件", saved);
+            Assert.Contains(m_Site.Mail.Mails(), mail => mail.Contains("X-RcptTo: buyer@example.com"));
+            Assert.Matches("LblStock[^>]*>15<", m_Site.Send(stockIn, m_Admin).Body);
+        }
+
+        [Fact]
+        public void AShipmentOfTheProductsPickedLowersTheStock_ASlipWithoutProductsIsRefused()
+        {
+            int id = AddProduct("铁观音", "45");
+            const string shipment = "/Admin/Shop/Stock.aspx?Action=Shipment";
+            string items = m_Site.PostForm(shipment, m_Admin, "ScriptManager1", "UpdatePanel1|UpdatePanel1", "__EVENTTARGET", "UpdatePanel1",
+                "__EVENTARGUMENT", id + ",铁观音,,0", "__ASYNCPOST", "true").Body;
+            Assert.Matches("LblStock[^>]*>10<", items);
+
+            var panel = new SiteFixture.Reply { Body = HiddenFields(items) };
+            Assert.Contains("添加出库单成功！", m_Site.PostBack(panel, shipment, m_Admin, "TxtInpter", "admin", "DpkInputTime", "2024-01-01 10:00:00",
+                "EgvStockItem$ctl02$TxtPrice", "45", "EgvStockItem$ctl02$TxtAmount", "3", "BtnSave", "保存").Body);
+            Assert.Matches("LblStock[^>]*>7<", m_Site.Send("/Admin/Shop/Stock.aspx?Action=Replenishment&IDList=" + id + ",,,0,1", m_Admin).Body);
+
+            Assert.Contains("单据不能没有商品！", m_Site.PostForm(shipment, m_Admin, "TxtInpter", "admin", "BtnSave", "保存").Body);
+        }
+
+        [Fact]
+        public void TheProductViewShowsThePromotionsPresentAndSetsTheProductHot()
+        {
+            int id = AddProduct("凤凰单丛", "70");
+            m_Site.Execute("INSERT INTO PE_Present (PresentID, PresentName, PresentNum, PresentType, Stocks, InputTime) VALUES (7, N'茶杯', N'P7', 0, 5, GETDATE())");
+            m_Site.Execute("UPDATE PE_CommonProduct SET SalePromotionType = 2, MinNumber = 3, PresentNumber = 1, PresentID = 7 WHERE ProductID = " + id);
+            string view = "/Admin/Shop/ProductView.aspx?GeneralID=" + id;
+            Assert.Contains("买3送1 茶杯", m_Site.Send(view, m_Admin).Body);
+
+            Assert.Contains("操作成功！", m_Site.PostForm(view, m_Admin, "BtnSetHot", "设为热卖").Body);
+            Assert.Matches("LblPropertySetting\">热销", m_Site.Send(view, m_Admin).Body);
+        }
+
+        [Fact]
+        public void TheProductsPickedForABatchModifyGetTheNewPrice_OthersKeepTheirs()
+        {
+            int picked1 = AddProduct("碧螺春", "10");
+            int picked2 = AddProduct("六安瓜片", "12");
+            int other = AddProduct("君山银针", "14");
+            const string page = "/Admin/Shop/ProductBatchModify.aspx";
+            const string wizard = "WzdProductBachModify$";
+            SiteFixture.Reply step = m_Site.PostForm(page, m_Admin, "__EVENTTARGET", wizard + "DropProductModel", wizard + "DropProductModel", "2");
+            step = m_Site.PostForm(step, page, m_Admin, wizard + "LstSourceProduct", picked1.ToString(), wizard + "BtnChoose", "选择 >>");
+            step = m_Site.PostForm(step, page, m_Admin, wizard + "LstSourceProduct", picked2.ToString(), wizard + "BtnChoose", "选择 >>");
+            step = m_Site.PostForm(step, page, m_Admin, wizard + "LstField", "Price", wizard + "StartNavigationTemplateContainerID$StartNextButton", "下一步");
+            Assert.Contains("六安瓜片", step.Body);
+            Assert.Contains("批量编辑成功！", m_Site.PostForm(step, page, m_Admin, wizard + "TxtPrice", "99",
+                wizard + "FinishNavigationTemplateContainerID$FinishButton", "执行批量修改").Body);
+
+            Assert.Contains("LblPrice\">99.00<", m_Site.Send("/Admin/Shop/ProductView.aspx?GeneralID=" + picked1, m_Admin).Body);
+            Assert.Contains("LblPrice\">99.00<", m_Site.Send("/Admin/Shop/ProductView.aspx?GeneralID=" + picked2, m_Admin).Body);
+            Assert.Contains("LblPrice\">14.00<", m_Site.Send("/Admin/Shop/ProductView.aspx?GeneralID=" + other, m_Admin).Body);
+        }
+
+        [Fact]
+        public void ABatchSetChangesTheTickedAttributeOfTheProductsOfANode_WithoutProductsItIsRefused()
+        {
+            int tea = AddProduct("祁门红茶", "20");
+            const string page = "/Admin/Shop/ProductBatchSet.aspx";
+            Assert.Contains("对不起，您还没指定要批量设置属性的商品的ID！", m_Site.PostForm(page, m_Admin, "ChkWeight", "on", "TxtWeight", "2.5", "BtnBacthSet", "执行批处理").Body);
+            Assert.Contains("批量编辑成功！", m_Site.PostForm(page, m_Admin, "Range", "RadNode", "LstNodes", "2", "ChkWeight", "on", "TxtWeight", "2.5",
+                "TxtPrice", "1", "BtnBacthSet", "执行批处理").Body);
+            string view = m_Site.Send("/Admin/Shop/ProductView.aspx?GeneralID=" + tea, m_Admin).Body;
+            Assert.Contains("LblWeight\">2.5<", view);
+            Assert.Contains("LblPrice\">20.00<", view);
+        }
+
+        [Fact]
+        public void AProductModelIsAddedWithItsTable_ANameInUseIsRefused()
+        {
+            const string page = "/Admin/Shop/ProductModel.aspx";
+            Assert.Contains("添加商品模型成功", m_Site.PostForm(page, m_Admin, "TxtModelName", "图书", "TxtTableName", "Book", "TxtItemName", "图书",
+                "TxtItemUnit", "本", "EBtnSubmit", "保存").Body);
+            Assert.Contains("<td>PE_U_Book</td>", m_Site.Send("/Admin/Shop/ProductModelManage.aspx", m_Admin).Body);
+            Assert.Contains("数据库中已经存在此模型名称！", m_Site.PostForm(page, m_Admin, "TxtModelName", "图书", "TxtTableName", "Book2", "TxtItemName", "图书",
+                "TxtItemUnit", "本", "EBtnSubmit", "保存").Body);
+        }
+
+        [Fact]
+        public void AProductsStaticPageIsWrittenUnderTheWebRootByItsTemplate_ThenDeleted()
+        {
+            int id = AddProduct("大红袍", "80");
+            m_Site.Execute("UPDATE PE_CommonModel SET TemplateFile = N'商品.html' WHERE GeneralID = " + id);
+            const string page = "/Admin/Shop/ProductHtml.aspx?NodeID=2";
+            string list = m_Site.Send(page, m_Admin).Body;
+            string create = Regex.Match(list, ">大红袍</a>.*?(EgvContents\\$ctl\\d+\\$LnkCreateHtml)", RegexOptions.Singleline).Groups[1].Value;
+            Match work = Regex.Match(m_Site.PostForm(page, m_Admin, "__EVENTTARGET", create).Location ?? string.Empty, @"CreateHtmlProgress\.aspx\?workId=\w+$");
+            Assert.True(work.Success);
+            Assert.Contains("共 1 个页面，已生成 1 个，未能生成 0 个。生成完成！", m_Site.Send("/Admin/Shop/" + work.Value, m_Admin).Body);
+            string html = m_Site.Served("Html/" + id + ".html");
+            Assert.Matches("^<h1>商品页 [^{]+</h1>$", System.IO.File.ReadAllText(html));
+
+            list = m_Site.Send(page, m_Admin).Body;
+            Assert.Matches("(?s)>大红袍</a>(?:(?!</tr>).)*<b>√</b>", list);
+            string delete = Regex.Match(list, ">大红袍</a>.*?(EgvContents\\$ctl\\d+\\$LnkDeleteHtml)", RegexOptions.Singleline).Groups[1].Value;
+            Assert.Matches("(?s)>大红袍</a>(?:(?!</tr>).)*×", m_Site.PostForm(page, m_Admin, "__EVENTTARGET", delete).Body);
+            Assert.False(System.IO.File.Exists(html));
+        }
+
+        [Fact]
+        public void TheProductsPickedInTheListGoIntoTheTickedSpecials()
+        {
+            int tea = AddProduct("安吉白茶", "35");
+            int cup = AddProduct("盖碗", "18");
+            m_Site.Execute("INSERT INTO PE_Specials (SpecialID, SpecialName) VALUES (5, N'春茶')");
+            m_Site.Execute("INSERT INTO PE_Specials (SpecialID, SpecialName) VALUES (6, N'茶具')");
+            Assert.Contains("添加成功！", m_Site.PostForm("/Admin/Shop/AddProductToSpecial.aspx?Action=Shop&ID=" + tea + "," + cup, m_Admin, "LstSpecial", "6",
+                "EBtnBacthSet", "执行批处理").Body);
+            Assert.Equal(2, m_Site.Scalar("SELECT COUNT(*) FROM PE_SpecialInfos WHERE SpecialID = 6 AND GeneralID IN (" + tea + ", " + cup + ")", string.Empty));
+            Assert.Equal(0, m_Site.Scalar("SELECT COUNT(*) FROM PE_SpecialInfos WHERE SpecialID = 5", string.Empty));
+        }
+
+        /// <summary>The hidden fields of an async postback's answer (its "hiddenField" entries) as inputs of a page.</summary>
+        static string HiddenFields(string delta)
+        {
+            var inputs = new StringBuilder();
+            foreach (Match field in Regex.Matches(delta, @"\|hiddenField\|([^|]*)\|([^|]*)\|"))
+            {
+                inputs.Append("<input type=\"hidden\" name=\"" + field.Groups[1].Value + "\" id=\"" + field.Groups[1].Value + "\" value=\""
+                    + HttpUtility.HtmlAttributeEncode(field.Groups[2].Value) + "\" />");
+            }
+            return inputs.ToString();
+        }
+
+        /// <summary>
+        /// The site with Captcha.aspx (the validation code that the last code image put into the session) and the SMTP server.
+        /// </summary>
         public sealed class Site : SiteFixture
         {
-            public Site()
+            const string CaptchaPage = @"<%@ Page Language=""C#"" EnableSessionState=""True"" %>
+<script runat=""server"">
+    protected void Page_Load(object sender, EventArgs e)
+    {
+        Response.Write(Session[""ValidateCodeSession""]);
+    }
+</script>";
+
+            public Site() : base("Captcha.aspx", CaptchaPage, "Template", null)
             {
+                System.IO.File.WriteAllText(Served("Template/商品.html"), "<h1>商品页 {PE.SiteConfig.sitename/}</h1>");
+                Mail = new MailServer();
                 Execute("INSERT INTO PE_Nodes (NodeID, NodeName, NodeType, NodeDir, NodeIdentifier, ParentID, ParentPath, ParentDir, Depth, RootID, ArrChildID, OrderID, "
                     + "WorkFlowID, ListPageHtmlRule, ContentPageHtmlRule, ListPagePostFix) VALUES (3, N'茶叶', 0, N'Tea', N'Tea', 0, N'0', N'/', 0, 3, N'3', 3, -1, "
                     + "N'index{$pageid}.html', N'{$infoid}.html', N'.html')");
                 Execute("INSERT INTO PE_Nodes_Model_Template (NodeID, ModelID, DefaultTemplateFile) VALUES (3, 2, N'')");
+            }
+
+            public MailServer Mail { get; private set; }
+
+            /// <summary>The file of the served web root at the path.</summary>
+            public string Served(string path)
+            {
+                return System.IO.Path.Combine(Root, path);
+            }
+
+            /// <summary>
+            /// Shows the code image once and reads the code it put into the session.
+            /// </summary>
+            public string Captcha(CookieContainer cookies)
+            {
+                Send("/Controls/ValidateCodeImage2.aspx", cookies);
+                return Send("/Captcha.aspx", cookies).Body;
+            }
+
+            public override void Dispose()
+            {
+                Mail.Dispose();
+                base.Dispose();
             }
         }
     }
