@@ -1,7 +1,5 @@
 using System;
-using System.Text;
 using System.Web.UI.WebControls;
-using DradeZo.Framework.Common;
 using DradeZo.SiteFactory.ExtendedControls;
 
 namespace DradeZo.SiteFactory.WebSite.Controls.FieldControl
@@ -28,23 +26,12 @@ namespace DradeZo.SiteFactory.WebSite.Controls.FieldControl
         public string ModelId { get; set; }
 
         /// <summary>
-        /// 字段值：各行的 "名称|地址" 以 $$$ 相连，空行略去
+        /// 字段值：各行的 "名称|地址"（只写地址时名称取文件名）以 $$$ 相连，空行略去
         /// </summary>
         public override string FieldValue
         {
-            get
-            {
-                StringBuilder value = new StringBuilder();
-                foreach (string line in TxtPhotos.Text.Split(new[] { '\r', '\n' }, StringSplitOptions.RemoveEmptyEntries))
-                {
-                    StringHelper.AppendString(value, line.Trim(), "$$$");
-                }
-                return value.ToString();
-            }
-            set
-            {
-                TxtPhotos.Text = (value ?? string.Empty).Replace("$$$", Environment.NewLine);
-            }
+            get { return FileType.ToFieldValue(TxtPhotos.Text); }
+            set { TxtPhotos.Text = FileType.ToLines(value); }
         }
     }
 }
