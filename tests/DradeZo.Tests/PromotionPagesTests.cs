@@ -140,6 +140,50 @@ namespace DradeZo.Tests
             Assert.Contains("请先选择佣金！", PostOn(page, "/Admin/Promotion/PaymentAction.aspx?Id=0", admin, "TxtUserName=alice", "BtnUpdate=确认").Body);
         }
 
+        [Fact]
+        public void TheAdministratorSeesThePromotedOrdersWithTheirCommissionByTheOrdersState()
+        {
+            CookieContainer admin = Admin();
+            string page = m_Site.Send("/Admin/Promotion/PromotionOrder.aspx", admin).Body;
+            Assert.Contains("<td>D001</td><td>alice</td>", page);
+            Assert.Contains("<td>200.00<br />200.00</td><td>20.00<br />20.00</td>", page);
+            string unconfirmed = PostOn(page, "/Admin/Promotion/PromotionOrder.aspx", admin, "__EVENTTARGET=LinkUnSureOrder").Body;
+            Assert.Contains("<li id=\"current\"><a id=\"LinkUnSureOrder\"", unconfirmed);
+            Assert.Contains("没有推广订单", unconfirmed);
+            string unsent = PostOn(unconfirmed, "/Admin/Promotion/PromotionOrder.aspx", admin, "__EVENTTARGET=LinkUnSend").Body;
+            Assert.Contains("LblOrderMoney_0\">200.00<", unsent);
+        }
+
+        [Fact]
+        public void TheAdministratorAddsAProductToThePromotionSetsItsCommissionAndRemovesIt()
+        {
+            CookieContainer admin = Admin();
+            const string path = "/Admin/Promotion/PromotionProduct.aspx";
+            string list = m_Site.Send(path, admin).Body;
+            Assert.Contains("商品：镜头 添加成功！", PostOn(list, path, admin, "__EVENTTARGET=AddProductButton", "__EVENTARGUMENT=6,镜头,").Body);
+            Assert.Contains("该商品已经是推广商品", PostOn(list, path, admin, "__EVENTTARGET=AddProductButton", "__EVENTARGUMENT=6,镜头,").Body);
+            string id = Regex.Match(m_Site.Send(path, admin).Body, @"title=""镜头"".*?SavePromotion\('(\d+)'", RegexOptions.Singleline).Groups[1].Value;
+            Assert.Contains("佣金设置不能为负数", m_Site.Send(path + "?Action=Save&ID=" + id + "&CommissionType=1&Rate=-3", admin).Body);
+            Assert.Contains("更新指定的记录成功", m_Site.Send(path + "?Action=Save&ID=" + id + "&CommissionType=1&Rate=8", admin).Body);
+            Assert.Matches(@"title=""镜头"".*?<option selected=""selected"" value=""1"">.*?value=""8.00""", m_Site.Send(path, admin).Body.Replace("\n", " "));
+            Assert.Contains("删除指定的记录成功", m_Site.Send(path + "?Action=Delete&ID=" + id, admin).Body);
+            Assert.DoesNotContain("镜头", m_Site.Send(path, admin).Body);
+        }
+
+        [Fact]
+        public void APromotersLinkForAProductKeepsThemAsTheVisitorsPromoter()
+        {
+            CookieContainer hank = Member("hank");
+            Post("/User/Promotion/Account.aspx", hank, "TxtBankName=工商银行", "TxtOpeningBank=北京分行", "TxtHolderName=汉克", "TxtAccount=6222", "TxtCardNum=", "BtnUpdate=保存");
+            string page = m_Site.Send("/User/Promotion/PromotionShow.aspx?PromotionId=1", hank).Body;
+            Assert.Contains("每件佣金：<span style='color:red'>10.00</span>", page);
+            string link = Regex.Match(page, "<textarea id=\"getCode\"[^>]*>http://[^/]+(/[^<]*)<").Groups[1].Value;
+            Assert.Equal("/Promotion.aspx?id=5&userId=15", link);
+            var visitor = new CookieContainer();
+            m_Site.Send(link, visitor);
+            Assert.Equal("15", visitor.GetCookies(new System.Uri("http://127.0.0.1:" + m_Site.Port + "/"))["Promotion_UserID"].Value);
+        }
+
         /// <summary>
         /// The site with MemberSignIn.aspx, which signs a member in as UserLogOn.aspx does, and Refer.aspx, which
         /// credits a sign-up to its referrer as Register.aspx (out of the build until the content model comes) does
@@ -173,7 +217,7 @@ namespace DradeZo.Tests
 
             public Site() : base("MemberSignIn.aspx", SignIn, "Refer.aspx", Refer)
             {
-                string[] members = { "alice", "bob", "carol", "erin" };
+                string[] members = { "alice", "bob", "carol", "erin", "hank" };
                 for (int i = 0; i < members.Length; i++)
                 {
                     Execute("INSERT INTO PE_Users (UserID, GroupID, UserName, LastPassword, UserPoint) VALUES (" + (11 + i) + ", 1, '" + members[i] + "', 'pw', 0)");
@@ -184,6 +228,8 @@ namespace DradeZo.Tests
                 Execute("INSERT INTO PE_Nodes (NodeID, NodeName) VALUES (7, N'数码')");
                 Execute("INSERT INTO PE_CommonModel (GeneralID, NodeID, ModelID, ItemID, TableName, Title, LinkType, Status) VALUES (30, 7, 1, 5, 'PE_U_Article', N'相机', 0, 99)");
                 Execute("INSERT INTO PE_CommonProduct (ProductID, TableName, ProductName, Price, Price_Market, Price_Member, Price_Agent) VALUES (5, 'PE_U_Article', N'相机', 100, 120, 0, 0)");
+                Execute("INSERT INTO PE_CommonProduct (ProductID, TableName, ProductName, Price, Price_Market, Price_Member, Price_Agent) VALUES (6, 'PE_U_Article', N'镜头', 300, 320, 0, 0)");
+                Execute("INSERT INTO PE_CommonModel (GeneralID, NodeID, ModelID, ItemID, TableName, Title, LinkType, Status) VALUES (31, 7, 1, 6, 'PE_U_Article', N'镜头', 0, 99)");
                 Execute("INSERT INTO PE_PM_PromotionOrder (ID, OrderId, UserName) VALUES (1, 1, 'alice')");
                 Execute("INSERT INTO PE_PM_RegisterPromotion (ID, UserName, RegisterUserName, RegisterIP, RegisterTime, Commission, State, GatheringID) VALUES (1, 'alice', 'bob', '10.1.1.1', GETDATE(), 0, 0, 0)");
                 Execute("INSERT INTO PE_PM_CommissionDetail (ID, OrderID, ProductID, Property, UserName, Commission, Amount, CommissionType, Rate, CreateTime, GatheringID) VALUES (1, 1, 5, '', 'alice', 10, 2, 0, 10, GETDATE(), 0)");

@@ -45,11 +45,11 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Promotion
                         // the grid's selection, so a single id is passed as text.
                         if (Bll.Promotion.Promotion.Delete(id.ToString()))
                         {
-                            WriteSuccessMsg("<li>删除指定的记录成功！</li>", "PromotionManage.aspx");
+                            WriteSuccessMsg("<li>删除指定的记录成功！</li>", "PromotionProduct.aspx");
                         }
                         else
                         {
-                            WriteErrMsg("<li>删除指定的记录失败！</li>", "PromotionManage.aspx");
+                            WriteErrMsg("<li>删除指定的记录失败！</li>", "PromotionProduct.aspx");
                         }
                         break;
                     case "Save":
@@ -61,15 +61,15 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Promotion
                             promotionInfo.Rate = DataConverter.CDecimal(RequestString("Rate"));
                             if (promotionInfo.Rate < 0)
                             {
-                                WriteErrMsg("<li>指定记录的佣金设置不能为负数！</li>", "PromotionManage.aspx");
+                                WriteErrMsg("<li>指定记录的佣金设置不能为负数！</li>", "PromotionProduct.aspx");
                             }
                             if (Bll.Promotion.Promotion.Update(promotionInfo))
                             {
-                                WriteSuccessMsg("<li>更新指定的记录成功！</li>", "PromotionManage.aspx");
+                                WriteSuccessMsg("<li>更新指定的记录成功！</li>", "PromotionProduct.aspx");
                             }
                             else
                             {
-                                WriteErrMsg("<li>更新指定的记录失败！</li>", "PromotionManage.aspx");
+                                WriteErrMsg("<li>更新指定的记录失败！</li>", "PromotionProduct.aspx");
                             }
 
                         }
@@ -207,11 +207,11 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Promotion
             // that failure stay saved.
             if (isSuccess)
             {
-                WriteSuccessMsg(resultInfo.ToString(), "PromotionManage.aspx");
+                WriteSuccessMsg(resultInfo.ToString(), "PromotionProduct.aspx");
             }
             else
             {
-                WriteErrMsg(resultInfo.ToString(), "PromotionManage.aspx");
+                WriteErrMsg(resultInfo.ToString(), "PromotionProduct.aspx");
             }
         }
 
@@ -226,11 +226,11 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Promotion
             bool bl = Bll.Promotion.Promotion.Delete(selectList.ToString());
             if (bl)
             {
-                WriteSuccessMsg("<li>删除选中的推广商品操作成功！</li>", "PromotionManage.aspx?ListType=" + this.m_ListType + "&KeyWord=" + this.m_KeyWord);
+                WriteSuccessMsg("<li>删除选中的推广商品操作成功！</li>", "PromotionProduct.aspx?ListType=" + this.m_ListType + "&KeyWord=" + this.m_KeyWord);
             }
             else
             {
-                WriteErrMsg("<li>删除失败！</li>", "PromotionManage.aspx");
+                WriteErrMsg("<li>删除失败！</li>", "PromotionProduct.aspx");
             }
         }
 
@@ -292,11 +292,11 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Promotion
             }
             if (isSuccess)
             {
-                WriteSuccessMsg(resultInfo.ToString(), "PromotionManage.aspx?ListType=" + this.m_ListType + "&KeyWord=" + this.m_KeyWord);
+                WriteSuccessMsg(resultInfo.ToString(), "PromotionProduct.aspx?ListType=" + this.m_ListType + "&KeyWord=" + this.m_KeyWord);
             }
             else
             {
-                WriteErrMsg(resultInfo.ToString(), "PromotionManage.aspx");
+                WriteErrMsg(resultInfo.ToString(), "PromotionProduct.aspx");
             }
         }
 

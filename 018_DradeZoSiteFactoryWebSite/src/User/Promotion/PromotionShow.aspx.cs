@@ -135,7 +135,7 @@ namespace DradeZo.SiteFactory.WebSite.User.Promotion
             // the first '/' is cut off and the rest is joined to FullBasePath, so
             // "~/Promotion/12/34.aspx" becomes FullBasePath + "Promotion/12/34.aspx".
             if (string.IsNullOrEmpty(sLink))
-            { sLink = FullBasePath + "Common/Promotion.aspx?id=" + Model.ProductId.ToString() + "&userId=" + PEContext.Current.User.UserId; } else { sLink = sLink.Substring(sLink.IndexOf('/') + 1); sLink = FullBasePath + sLink; }
+            { sLink = FullBasePath + "Promotion.aspx?id=" + Model.ProductId.ToString() + "&userId=" + PEContext.Current.User.UserId; } else { sLink = sLink.Substring(sLink.IndexOf('/') + 1); sLink = FullBasePath + sLink; }
 
             LitGetCode.Text = sLink;
         }
