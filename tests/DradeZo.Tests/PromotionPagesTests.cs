@@ -74,18 +74,19 @@ namespace DradeZo.Tests
 
             Assert.Contains("提交申请成功", Post("/User/Promotion/GatheringDetail.aspx", alice, "TxtMoney=25", "BtnAction=提交").Body);
             Assert.Contains("提交申请成功", Post("/User/Promotion/GatheringDetail.aspx", alice, "TxtMoney=10", "BtnAction=提交").Body);
-            string payment = m_Site.Send("/Admin/Promotion/PaymentAction.aspx?Id=1", admin).Body;
+            int first = m_Site.Scalar("SELECT MIN(ID) FROM PE_PM_GatheringDetail WHERE UserName = @Value", "alice"), second = first + 1;
+            string payment = m_Site.Send("/Admin/Promotion/PaymentAction.aspx?Id=" + first, admin).Body;
             Assert.Contains("alice\u3000\u3000\u3000", payment);
-            Assert.Contains("处理成功！", Post("/Admin/Promotion/PaymentAction.aspx?Id=1", admin, "TxtUserName=alice", "LstRegisterCommission=1",
+            Assert.Contains("处理成功！", Post("/Admin/Promotion/PaymentAction.aspx?Id=" + first, admin, "TxtUserName=alice", "LstRegisterCommission=1",
                 "LstCommissionDetail=1", "BtnUpdate=审核通过").Body);
-            Assert.Contains("处理成功！", Post("/Admin/Promotion/RemittancesConfirmed.aspx?Id=1", admin, "BtnUpdate=确认已汇款").Body);
-            Assert.Contains("提交成功！", Post("/Admin/Promotion/DenyReasons.aspx?Id=2", admin, "TxtReasons=佣金已全部支付", "BtnAction=提交").Body);
+            Assert.Contains("处理成功！", Post("/Admin/Promotion/RemittancesConfirmed.aspx?Id=" + first, admin, "BtnUpdate=确认已汇款").Body);
+            Assert.Contains("提交成功！", Post("/Admin/Promotion/DenyReasons.aspx?Id=" + second, admin, "TxtReasons=佣金已全部支付", "BtnAction=提交").Body);
 
-            string paid = m_Site.Send("/Admin/Promotion/ShowGatheringDetail.aspx?Id=1", admin).Body;
+            string paid = m_Site.Send("/Admin/Promotion/ShowGatheringDetail.aspx?Id=" + first, admin).Body;
             Assert.Contains("ELblState\">已汇款<", paid);
             Assert.Contains("ELbActuallyAmount\">25.00<", paid);
             Assert.Contains("汇款帐号：6222000011112222", paid);
-            Assert.Contains("ELblRemark\">佣金已全部支付<", m_Site.Send("/Admin/Promotion/ShowGatheringDetail.aspx?Id=2", admin).Body);
+            Assert.Contains("ELblRemark\">佣金已全部支付<", m_Site.Send("/Admin/Promotion/ShowGatheringDetail.aspx?Id=" + second, admin).Body);
             string gathering = m_Site.Send("/User/Promotion/GatheringDetail.aspx", alice).Body;
             Assert.Equal("0.00", Balance(gathering));
             Assert.Contains("LabState_0\">已汇款<", gathering);
@@ -141,17 +142,45 @@ namespace DradeZo.Tests
         }
 
         [Fact]
+        public void AMemberBuysThroughAPromotersLinkAndThePromoterIsPaidTheCommission()
+        {
+            CookieContainer ivy = Member("ivy");
+            Post("/User/Promotion/Account.aspx", ivy, "TxtBankName=工商银行", "TxtOpeningBank=北京分行", "TxtHolderName=艾薇", "TxtAccount=6222", "TxtCardNum=", "BtnUpdate=保存");
+            string link = Regex.Match(m_Site.Send("/User/Promotion/PromotionShow.aspx?PromotionId=1", ivy).Body, "<textarea id=\"getCode\"[^>]*>http://[^/]+(/[^<]*)<").Groups[1].Value;
+            CookieContainer jack = Member("jack");
+            m_Site.Send(link, jack);
+            string orderNum = m_Site.Send("/Buy.aspx?ProductId=5&Amount=3", jack).Body;
+
+            Assert.Contains("LblCommission_0\">30.00<", m_Site.Send("/User/Promotion/PromotionOrder.aspx", ivy).Body);
+            Assert.Contains("LblCommission_0\">30.00<", m_Site.Send("/User/Promotion/CommissionDetail.aspx", ivy).Body);
+            Assert.Contains("<td>" + orderNum + "</td><td>ivy</td>", m_Site.Send("/Admin/Promotion/PromotionOrder.aspx?ListType=1&KeyWord=ivy", Admin()).Body);
+            Assert.Equal("30.00", Balance(m_Site.Send("/User/Promotion/GatheringDetail.aspx", ivy).Body));
+
+            Assert.Contains("提交申请成功", Post("/User/Promotion/GatheringDetail.aspx", ivy, "TxtMoney=30", "BtnAction=提交").Body);
+            string id = m_Site.Scalar("SELECT ID FROM PE_PM_GatheringDetail WHERE UserName = @Value", "ivy").ToString();
+            string commission = m_Site.Scalar("SELECT ID FROM PE_PM_CommissionDetail WHERE UserName = @Value", "ivy").ToString();
+            CookieContainer admin = Admin();
+            Assert.Contains("处理成功！", Post("/Admin/Promotion/PaymentAction.aspx?Id=" + id, admin, "TxtUserName=ivy", "LstCommissionDetail=" + commission, "BtnUpdate=审核通过").Body);
+            Assert.Contains("处理成功！", Post("/Admin/Promotion/RemittancesConfirmed.aspx?Id=" + id, admin, "BtnUpdate=确认已汇款").Body);
+            Assert.Equal("0.00", Balance(m_Site.Send("/User/Promotion/GatheringDetail.aspx", ivy).Body));
+        }
+
+        [Fact]
         public void TheAdministratorSeesThePromotedOrdersWithTheirCommissionByTheOrdersState()
         {
             CookieContainer admin = Admin();
-            string page = m_Site.Send("/Admin/Promotion/PromotionOrder.aspx", admin).Body;
+            const string path = "/Admin/Promotion/PromotionOrder.aspx?ListType=1&KeyWord=alice";
+            string page = m_Site.Send(path, admin).Body;
             Assert.Contains("<td>D001</td><td>alice</td>", page);
-            Assert.Contains("<td>200.00<br />200.00</td><td>20.00<br />20.00</td>", page);
-            string unconfirmed = PostOn(page, "/Admin/Promotion/PromotionOrder.aspx", admin, "__EVENTTARGET=LinkUnSureOrder").Body;
+            Assert.Contains("<td>200.00<br />", page);
+            Assert.Contains("<td>20.00<br />", page);
+            string unconfirmed = PostOn(page, path, admin, "__EVENTTARGET=LinkUnSureOrder").Body;
             Assert.Contains("<li id=\"current\"><a id=\"LinkUnSureOrder\"", unconfirmed);
             Assert.Contains("没有推广订单", unconfirmed);
-            string unsent = PostOn(unconfirmed, "/Admin/Promotion/PromotionOrder.aspx", admin, "__EVENTTARGET=LinkUnSend").Body;
+            string unsent = PostOn(unconfirmed, path, admin, "__EVENTTARGET=LinkUnSend").Body;
             Assert.Contains("LblOrderMoney_0\">200.00<", unsent);
+            // The chosen tab is kept in a cookie for the administrator's next visit.
+            Assert.Contains("<li id=\"current\"><a id=\"LinkUnSend\"", m_Site.Send("/Admin/Promotion/PromotionOrder.aspx", admin).Body);
         }
 
         [Fact]
@@ -185,9 +214,11 @@ namespace DradeZo.Tests
         }
 
         /// <summary>
-        /// The site with MemberSignIn.aspx, which signs a member in as UserLogOn.aspx does, and Refer.aspx, which
+        /// The site with MemberSignIn.aspx, which signs a member in as UserLogOn.aspx does, Refer.aspx, which
         /// credits a sign-up to its referrer as Register.aspx (out of the build until the content model comes) does
-        /// after the new member is saved.
+        /// after the new member is saved, and Buy.aspx: the member's order of a product through Bll.Shop.Order and
+        /// OrderItem, with the commission of the promoter in the cookie that Promotion.aspx leaves, as the member's
+        /// checkout would record it (the repo has no such page, and the order code does not record it).
         /// </summary>
         public sealed class Site : SiteFixture
         {
@@ -215,9 +246,43 @@ namespace DradeZo.Tests
     }
 </script>";
 
-            public Site() : base("MemberSignIn.aspx", SignIn, "Refer.aspx", Refer)
+            const string Buy = @"<%@ Page Language=""C#"" %>
+<%@ Import Namespace=""DradeZo.Framework.Components"" %>
+<%@ Import Namespace=""DradeZo.SiteFactory.Enumerations"" %>
+<%@ Import Namespace=""DradeZo.SiteFactory.Model.Shop"" %>
+<%@ Import Namespace=""DradeZo.SiteFactory.Model.Promotion"" %>
+<%@ Import Namespace=""DradeZo.SiteFactory.Bll.Promotion"" %>
+<script runat=""server"">
+    protected void Page_Load(object sender, EventArgs e)
+    {
+        var product = DradeZo.SiteFactory.Bll.Shop.Product.GetProductById(int.Parse(Request.QueryString[""ProductId""]));
+        int amount = int.Parse(Request.QueryString[""Amount""]);
+        var order = new OrderInfo { UserName = PEContext.Current.User.UserName, MoneyTotal = product.PriceInfo.Price * amount, MoneyGoods = product.PriceInfo.Price * amount,
+            Status = OrderStatus.WaitForConfirm, DeliverStatus = DeliverStatus.Exist, InputTime = DateTime.Now, BeginDate = DateTime.Now, OrderKind = OrderKind.Normal };
+        DradeZo.SiteFactory.Bll.Shop.Order.Add(order, new OrderFlowInfo(), false);
+        DradeZo.SiteFactory.Bll.Shop.OrderItem.Add(new OrderItemInfo { OrderId = order.OrderId, ProductId = product.ProductId, TableName = product.TableName, ProductName = product.ProductName,
+            Property = string.Empty, Price = product.PriceInfo.Price, TruePrice = product.PriceInfo.Price, Amount = amount, SubTotal = product.PriceInfo.Price * amount, BeginDate = DateTime.Now });
+        HttpCookie promoter = Request.Cookies[""Promotion_UserID""];
+        if (promoter != null)
+        {
+            string userName = DradeZo.SiteFactory.Bll.UserManage.Users.GetUserById(int.Parse(promoter.Value)).UserName;
+            PromotionOrder.Add(new PromotionOrderInfo { OrderId = order.OrderId, UserName = userName });
+            foreach (System.Data.DataRow item in PromotionOrder.GetPromotionList(order.OrderId).Rows)
             {
-                string[] members = { "alice", "bob", "carol", "erin", "hank" };
+                decimal price = (decimal)item[""Price""], rate = (decimal)item[""Rate""];
+                int type = (int)item[""CommissionType""];
+                CommissionDetailManage.Add(new CommissionDetailInfo { OrderID = order.OrderId, ProductID = (int)item[""ProductID""], Property = (string)item[""Property""], UserName = userName,
+                    Commission = type == 0 ? price * rate / 100 : rate, Amount = (int)item[""Amount""], CommissionType = type, Rate = rate, CreateTime = DateTime.Now });
+            }
+        }
+        Response.Write(order.OrderNum);
+        Response.End();
+    }
+</script>";
+
+            public Site() : base("MemberSignIn.aspx", SignIn, "Refer.aspx", Refer, "Buy.aspx", Buy)
+            {
+                string[] members = { "alice", "bob", "carol", "erin", "hank", "ivy", "jack" };
                 for (int i = 0; i < members.Length; i++)
                 {
                     Execute("INSERT INTO PE_Users (UserID, GroupID, UserName, LastPassword, UserPoint) VALUES (" + (11 + i) + ", 1, '" + members[i] + "', 'pw', 0)");

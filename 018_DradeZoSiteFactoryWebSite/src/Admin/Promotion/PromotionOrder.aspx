@@ -22,7 +22,7 @@
             <pec:ExtendedLiteral ID="Ltrzf" runat="server" BeginTag="<li " />><asp:LinkButton ID="Linkzf" runat="server" CommandArgument="16" OnClick="ShowBookmarks">已作废</asp:LinkButton></li>
             <pec:ExtendedLiteral ID="LtrStop" runat="server" BeginTag="<li " />><asp:LinkButton ID="LinkStop" runat="server" CommandArgument="17" OnClick="ShowBookmarks">已暂停</asp:LinkButton></li>
         </ul>
-        <pe:ExtendedGridView ID="GdvPromotionOrder" runat="server" DataSourceID="OdsOrder" DataKeyNames="OrderId" AutoGenerateColumns="false" AllowPaging="true"
+        <pe:ExtendedGridView ID="GdvPromotionOrder" runat="server" DataSourceID="OdsOrder" AutoGenerateColumns="false" AllowPaging="true"
             PageSize="20" ShowFooter="true" EmptyDataText="没有推广订单" OnRowDataBound="GdvPromotionOrder_RowDataBound" OnDataBound="GdvPromotionOrder_DataBound">
             <Columns>
                 <asp:BoundField HeaderText="订单编号" DataField="OrderNum" />
