@@ -155,7 +155,10 @@ namespace DradeZo.Tests
         {
             CookieContainer ivy = Member("ivy");
             Post("/User/Promotion/Account.aspx", ivy, "TxtBankName=工商银行", "TxtOpeningBank=北京分行", "TxtHolderName=艾薇", "TxtAccount=6222", "TxtCardNum=", "BtnUpdate=保存");
-            string link = Regex.Match(m_Site.Send("/User/Promotion/PromotionShow.aspx?PromotionId=1", ivy).Body, "<textarea id=\"getCode\"[^>]*>http://[^/]+(/[^<]*)<").Groups[1].Value;
+            string code = m_Site.Send("/User/Promotion/PromotionShow.aspx?PromotionId=1", ivy).Body;
+            Assert.Contains("每件佣金：<span style='color:red'>10.00</span>", code);
+            string link = Regex.Match(code, "<textarea id=\"getCode\"[^>]*>http://[^/]+(/[^<]*)<").Groups[1].Value;
+            Assert.Equal("/Promotion.aspx?id=5&userId=15", link);
             var jack = new CookieContainer();
             m_Site.Send(link, jack);
             Assert.Contains("注册成功！", m_Site.PostBack("/Register.aspx", jack, "TxtRegUserName", "jack", "TxtRegPassword", "secret1", "TxtPwdConfirm", "secret1",
@@ -211,20 +214,6 @@ namespace DradeZo.Tests
             Assert.DoesNotContain("镜头", m_Site.Send(path, admin).Body);
         }
 
-        [Fact]
-        public void APromotersLinkForAProductKeepsThemAsTheVisitorsPromoter()
-        {
-            CookieContainer hank = Member("hank");
-            Post("/User/Promotion/Account.aspx", hank, "TxtBankName=工商银行", "TxtOpeningBank=北京分行", "TxtHolderName=汉克", "TxtAccount=6222", "TxtCardNum=", "BtnUpdate=保存");
-            string page = m_Site.Send("/User/Promotion/PromotionShow.aspx?PromotionId=1", hank).Body;
-            Assert.Contains("每件佣金：<span style='color:red'>10.00</span>", page);
-            string link = Regex.Match(page, "<textarea id=\"getCode\"[^>]*>http://[^/]+(/[^<]*)<").Groups[1].Value;
-            Assert.Equal("/Promotion.aspx?id=5&userId=15", link);
-            var visitor = new CookieContainer();
-            m_Site.Send(link, visitor);
-            Assert.Equal("15", visitor.GetCookies(new System.Uri("http://127.0.0.1:" + m_Site.Port + "/"))["Promotion_UserID"].Value);
-        }
-
         /// <summary>
         /// The site with the members (password "secret"), bob's order and sign-up and the promotion's rows, and
         /// Buy.aspx: the member's order of a product through Bll.Shop.Order and OrderItem, with the commission of the
@@ -269,7 +258,7 @@ namespace DradeZo.Tests
 
             public Site() : base("Buy.aspx", Buy)
             {
-                string[] members = { "alice", "bob", "carol", "erin", "hank", "ivy" };
+                string[] members = { "alice", "bob", "carol", "erin", "ivy" };
                 for (int i = 0; i < members.Length; i++)
                 {
                     Execute("INSERT INTO PE_Users (UserID, GroupID, UserName, UserPassword, LastPassword, UserPoint) VALUES (" + (11 + i) + ", 1, '" + members[i] + "', '5ebe2294ecd0e0f08eab7690d2a6ee69', 'pw', 0)");
