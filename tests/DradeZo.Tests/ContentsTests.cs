@@ -190,6 +190,18 @@ namespace DradeZo.Tests
         }
 
         [Fact]
+        public void TheTitleIndexIsRebuiltForItemsWithoutOne()
+        {
+            m_Site.Execute("UPDATE PE_CommonModel SET TitleHashKey = NULL WHERE GeneralID = 300");
+            string reply = m_Site.Send("/Admin/Contents/GetHashKeyProgressService.asmx/UpdateProgress", new CookieContainer(),
+                "startRowIndexId=0&completed=0&count=100&isStop=false&isBeingHase=true").Body;
+            Assert.Contains("<Status>2</Status>", reply);
+            Assert.Contains("播放器】 更新成功", HttpUtility.HtmlDecode(reply));
+            string hash = DradeZo.Framework.Common.StringHelper.GetHashKey("播放器", DradeZo.Framework.Common.FilterOptions.All).ToString();
+            Assert.Equal(1, m_Site.Scalar("SELECT COUNT(*) FROM PE_CommonModel WHERE GeneralID = 300 AND TitleHashKey = @Value", hash));
+        }
+
+        [Fact]
         public void TheAdministratorViewsASoftwareWithItsSignersAndWithdrawsItsApproval()
         {
             var admin = new CookieContainer();
