@@ -190,6 +190,17 @@ namespace DradeZo.Tests
         }
 
         [Fact]
+        public void TheAdministratorFindsItemsByTitle()
+        {
+            var admin = new CookieContainer();
+            m_Site.SignIn(admin, "admin", "secret", "/");
+            const string url = "/Admin/Contents/ContentList.aspx";
+            string found = m_Site.Send(url, admin, Form(m_Site.Send(url, admin).Body, "TxtKeyword", "播放", "btnSearch", "搜索")).Body;
+            Assert.Contains("<td>300</td><td>播放器</td><td>alice</td>", found);
+            Assert.Contains("没有内容", m_Site.Send(url, admin, Form(found, "TxtKeyword", "没有这个标题", "btnSearch", "搜索")).Body);
+        }
+
+        [Fact]
         public void TheTitleIndexIsRebuiltForItemsWithoutOne()
         {
             m_Site.Execute("UPDATE PE_CommonModel SET TitleHashKey = NULL WHERE GeneralID = 300");
