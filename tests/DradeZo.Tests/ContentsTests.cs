@@ -201,6 +201,15 @@ namespace DradeZo.Tests
         }
 
         [Fact]
+        public void EachVisitCountsAndShowsTheItemsBrowseTimes()
+        {
+            var visitor = new CookieContainer();
+            int times = m_Site.Scalar("SELECT BrowseTimes FROM PE_CommonModel WHERE GeneralID = @Value", "300");
+            Assert.Equal("document.write(" + (times + 1) + ")", m_Site.Send("/Common/GetBrowseTimes.aspx?id=300", visitor).Body);
+            Assert.Equal("document.write(" + (times + 2) + ")", m_Site.Send("/Common/GetBrowseTimes.aspx?id=300", visitor).Body);
+        }
+
+        [Fact]
         public void TheTitleIndexIsRebuiltForItemsWithoutOne()
         {
             m_Site.Execute("UPDATE PE_CommonModel SET TitleHashKey = NULL WHERE GeneralID = 300");
