@@ -171,6 +171,10 @@ namespace DradeZo.SiteFactory.Bll.Contents
         {
             foreach (FieldInfo fieldInfo in fieldList)
             {
+                if (fieldInfo.FieldType == FieldType.RegionType)
+                {
+                    continue; //地区字段在内容数据中分为 _Country、_Province、_City、_Area 四个字段（ModelUtility），表中没有字段名本身
+                }
                 DataRow[] rows = contentData.Select("FieldName = '" + fieldInfo.FieldName.Replace("'", "''") + "'");
                 if (rows.Length == 0)
                 {

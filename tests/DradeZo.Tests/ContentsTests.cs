@@ -168,7 +168,7 @@ namespace DradeZo.Tests
         }
 
         [Fact]
-        public void AMemberPicksARegionLevelByLevelAndATemplate_BothAreSaved()
+        public void AMemberPicksARegionLevelByLevelAndATemplate_BothAreSavedAndTheRegionIsShown()
         {
             var member = new CookieContainer();
             m_Site.SignInMember(member, "alice", "secret");
@@ -186,7 +186,12 @@ namespace DradeZo.Tests
             }
             picked.AddRange(new[] { "DropArea", "天河区", "FscTemplate$TxtTemplate", "内容页/店铺.html", "BtnSave", "保存" });
             Assert.Contains("成功", m_Site.Send(add, member, Form(page, picked.ToArray())).Body);
-            Assert.Equal(1, m_Site.Scalar("SELECT COUNT(*) FROM PE_U_Shop WHERE Tpl = '内容页/店铺.html' AND Place = @Value", "中华人民共和国,广东省,广州市,天河区"));
+            Assert.Equal(1, m_Site.Scalar("SELECT COUNT(*) FROM PE_U_Shop WHERE Tpl = '内容页/店铺.html' AND Place_Country = N'中华人民共和国' AND Place_Province = N'广东省' AND Place_City = N'广州市' AND Place_Area = @Value", "天河区"));
+
+            var admin = new CookieContainer();
+            m_Site.SignIn(admin, "admin", "secret", "/");
+            int generalId = m_Site.Scalar("SELECT MAX(GeneralID) FROM PE_CommonModel WHERE Title = @Value", "广州的店");
+            Assert.Contains("广东省", m_Site.Send("/Admin/Contents/ContentView.aspx?GeneralID=" + generalId, admin).Body);
         }
 
         [Fact]
@@ -229,6 +234,7 @@ namespace DradeZo.Tests
             string page = m_Site.Send("/Admin/Contents/SoftPreview.aspx?GeneralID=300", admin).Body;
             Assert.Contains("播放器", page);
             Assert.Contains("2 MB", page);
+            Assert.Contains("终审通过", page);
             Assert.Matches("alice</td><td>已签收", page);
             Assert.Matches("bob</td><td>未签收", page);
             Assert.Contains("审核操作成功", m_Site.Send("/Admin/Contents/SoftPreview.aspx?GeneralID=300", admin, Form(page, "EBtnCheck", "取消审核")).Body);
@@ -236,7 +242,7 @@ namespace DradeZo.Tests
         }
 
         /// <summary>
-        /// The site with members alice (who may publish in node 1) and bob, alice's comment 1, the copy-from 新华社, the software 300 (a soft model of its own) that alice
+        /// The site with members alice (who may publish in node 1) and bob, alice's comment 1, the copy-from 新华社, the software 300 (a soft model of its own, with a status field) that alice
         /// has signed and bob not, a shop model (model 4, bound to node 1) with a region and a template field. Both sign in at UserLogOn.aspx with the password secret.
         /// </summary>
         public sealed class Site : SiteFixture
@@ -252,12 +258,13 @@ namespace DradeZo.Tests
                 Execute("INSERT INTO PE_Model (ModelID, ModelName, ModelType, TableName, Field) VALUES (4, '店铺模型', 1, 'PE_U_Shop', @Value)",
                     "<?xml version=\"1.0\" encoding=\"utf-16\"?><ArrayOfFieldInfo>"
                     + "<FieldInfo><Id>Title</Id><FieldName>Title</FieldName><FieldAlias>标题</FieldAlias><FieldType>SingleLine</FieldType><FieldLevel>0</FieldLevel><Settings><string>255</string><string>50</string><string>0</string></Settings><DefaultValue></DefaultValue><EnableNull>true</EnableNull><OrderId>1</OrderId><Disabled>false</Disabled></FieldInfo>"
-                    + "<FieldInfo><Id>Place</Id><FieldName>Place</FieldName><FieldAlias>地区</FieldAlias><FieldType>SiteRegion</FieldType><FieldLevel>1</FieldLevel><Settings><string>false</string><string>3</string><string></string><string>true</string></Settings><DefaultValue></DefaultValue><EnableNull>false</EnableNull><OrderId>2</OrderId><Disabled>false</Disabled></FieldInfo>"
+                    + "<FieldInfo><Id>Place</Id><FieldName>Place</FieldName><FieldAlias>地区</FieldAlias><FieldType>RegionType</FieldType><FieldLevel>1</FieldLevel><Settings><string>false</string><string>3</string><string></string><string>true</string></Settings><DefaultValue></DefaultValue><EnableNull>false</EnableNull><OrderId>2</OrderId><Disabled>false</Disabled></FieldInfo>"
                     + "<FieldInfo><Id>Tpl</Id><FieldName>Tpl</FieldName><FieldAlias>模板</FieldAlias><FieldType>Template</FieldType><FieldLevel>1</FieldLevel><Settings /><DefaultValue></DefaultValue><EnableNull>true</EnableNull><OrderId>3</OrderId><Disabled>false</Disabled></FieldInfo>"
                     + "</ArrayOfFieldInfo>");
-                Execute("CREATE TABLE PE_U_Shop (ID int NOT NULL PRIMARY KEY, Place nvarchar(255) NULL, Tpl nvarchar(255) NULL)");
+                Execute("CREATE TABLE PE_U_Shop (ID int NOT NULL PRIMARY KEY, Place_Country nvarchar(50) NULL, Place_Province nvarchar(50) NULL, Place_City nvarchar(50) NULL, Place_Area nvarchar(50) NULL, Tpl nvarchar(255) NULL)");
                 Execute("INSERT INTO PE_Nodes_Model_Template (NodeID, ModelID, DefaultTemplateFile) VALUES (1, 4, '')");
-                Execute("INSERT INTO PE_Model (ModelID, ModelName, ModelType, TableName, PreviewInfoFilePath) VALUES (3, '软件模型', 1, 'PE_U_Soft', 'SoftPreview.aspx')");
+                Execute("INSERT INTO PE_Model (ModelID, ModelName, ModelType, TableName, PreviewInfoFilePath, Field) VALUES (3, '软件模型', 1, 'PE_U_Soft', 'SoftPreview.aspx', @Value)",
+                    "<?xml version=\"1.0\" encoding=\"utf-16\"?><ArrayOfFieldInfo><FieldInfo><Id>Status</Id><FieldName>Status</FieldName><FieldAlias>状态</FieldAlias><FieldType>StatusType</FieldType><FieldLevel>0</FieldLevel><Settings /><DefaultValue>0</DefaultValue><EnableNull>false</EnableNull><OrderId>1</OrderId><Disabled>false</Disabled></FieldInfo></ArrayOfFieldInfo>");
                 Execute("CREATE TABLE PE_U_Soft (ID int NOT NULL PRIMARY KEY, SoftSize nvarchar(50) NULL, SoftIntro ntext NULL)");
                 Execute("INSERT INTO PE_U_Soft (ID, SoftSize, SoftIntro) VALUES (300, '2 MB', '一个播放器')");
                 Execute("INSERT INTO PE_CommonModel (GeneralID, NodeID, ModelID, ItemID, TableName, Title, Inputer, Status) VALUES (300, 1, 3, 300, 'PE_U_Soft', @Value, 'alice', 99)", "播放器");

@@ -276,7 +276,7 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Contents
 				Panel PnlContent = e.Item.FindControl("PnlContent") as Panel;
 				#region 初始化不同种类的控件值
 				string fieldValue = "";
-				if (fieldInfo.FieldType == FieldType.地区选择器)
+				if (fieldInfo.FieldType == FieldType.RegionType)
 				{
 					string regionType = contentDataTable.Rows[0][fieldInfo.FieldName + "_Country"] + "," + contentDataTable.Rows[0][fieldInfo.FieldName + "_Province"] + "," + contentDataTable.Rows[0][fieldInfo.FieldName + "_City"] + "," + contentDataTable.Rows[0][fieldInfo.FieldName + "_Area"];
 					fieldValue = InitRegionTypeValue(regionType, DataConverter.CLng(fieldInfo.Settings[1], 3));
@@ -294,7 +294,7 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Contents
 					case FieldType.编辑器:
 						LitContent.BeginTag = fieldValue;
 						break;
-					case FieldType.复选框:
+					case FieldType.YesNo:
 						if (DataConverter.CBoolean(fieldValue))
 						{
 							LitContent.Text = "是";
@@ -304,14 +304,14 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Contents
 							LitContent.Text = "否";
 						}
 						break;
-					case FieldType.节点IDComboBox:
+					case FieldType.NodeTreeType:
 						LitContent.BeginTag = Nodes.ShowNodeNavigation(DataConverter.CLng(fieldValue));
 
 						break;
 					case FieldType.内容链接:
 						LitContent.BeginTag = @"<iframe marginwidth='0' marginheight='0' frameborder='0' name='ContentPreview' width='650px' height='500px' src='" + "ContentPreview.aspx?GeneralID=" + m_GeneralId + "&fieldName=" + Server.UrlEncode(fieldInfo.FieldName) + "'></iframe>";
 						break;
-					case FieldType.专题选择:
+					case FieldType.SpecialType:
 						Literal specialLit = new Literal();
 						StringBuilder specialSB = new StringBuilder();
 						if (m_GeneralId > 0)
@@ -331,7 +331,7 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Contents
 						LitContent.BeginTag = "<div style=\"margin: 0; padding: 0; float: left;\">" + specialSB + "</div>";
 						PnlContent.Controls.Add(specialLit);
 						break;
-					case FieldType.同时显示其它节点:
+					case FieldType.GeneralTreeType:
 						Literal nodeLit = new Literal();
 						StringBuilder sb = new StringBuilder();
 						if (m_GeneralId > 0)
@@ -350,7 +350,7 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Contents
 						LitContent.BeginTag = "<div style=\"margin: 0; padding: 0; float: left;\">" + sb + "</div>";
 						PnlContent.Controls.Add(nodeLit);
 						break;
-					case FieldType.状态下拉框:
+					case FieldType.StatusType:
 						LitContent.Text = Status.GetStatusNameByStatusCode(DataConverter.CLng(fieldValue));
 						break;
 					default:
