@@ -2,6 +2,7 @@ using System.Data;
 using System.Web.UI;
 using System.Web.UI.HtmlControls;
 using DradeZo.SiteFactory.Model.CommonModel;
+using DradeZo.SiteFactory.Enumerations;
 
 namespace DradeZo.SiteFactory.ExtendedControls
 {
@@ -67,7 +68,14 @@ namespace DradeZo.SiteFactory.ExtendedControls
             fieldControl.Settings = fieldInfo.Settings;
             if (action == "modify")
             {
-                if (contentData != null && contentData.Rows.Count > 0)
+                if (contentData != null && contentData.Rows.Count > 0 && fieldInfo.FieldType == FieldType.RegionType)
+                {
+                    //地区字段的值分在四个字段中，合为"国家,省,市,区"
+                    DataRow row = contentData.Rows[0];
+                    string name = fieldInfo.FieldName;
+                    fieldControl.Value = row[name + "_Country"] + "," + row[name + "_Province"] + "," + row[name + "_City"] + "," + row[name + "_Area"];
+                }
+                else if (contentData != null && contentData.Rows.Count > 0)
                 {
                     fieldControl.Value = contentData.Rows[0][fieldInfo.FieldName].ToString();
                 }

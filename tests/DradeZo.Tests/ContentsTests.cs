@@ -168,7 +168,7 @@ namespace DradeZo.Tests
         }
 
         [Fact]
-        public void AMemberPicksARegionLevelByLevelAndATemplate_BothAreSavedAndTheRegionIsShown()
+        public void AMemberPicksARegionLevelByLevelAndATemplate_BothAreSavedAndTheRegionIsShownAndOfferedAgain()
         {
             var member = new CookieContainer();
             m_Site.SignInMember(member, "alice", "secret");
@@ -192,6 +192,8 @@ namespace DradeZo.Tests
             m_Site.SignIn(admin, "admin", "secret", "/");
             int generalId = m_Site.Scalar("SELECT MAX(GeneralID) FROM PE_CommonModel WHERE Title = @Value", "广州的店");
             Assert.Contains("广东省", m_Site.Send("/Admin/Contents/ContentView.aspx?GeneralID=" + generalId, admin).Body);
+            string modify = m_Site.Send("/User/Contents/Content.aspx?Action=Modify&ModelID=4&NodeID=1&GeneralID=" + generalId, member).Body;
+            Assert.Contains("<option selected=\"selected\" value=\"天河区\">", modify);
         }
 
         [Fact]
