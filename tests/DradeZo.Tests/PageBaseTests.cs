@@ -250,6 +250,60 @@ namespace DradeZo.Tests
         /// </summary>
         public Reply PostForm(Reply answer, string path, CookieContainer cookies, params string[] fields)
         {
+            var form = new StringBuilder();
+            foreach (KeyValuePair<string, string> value in FormValues(answer, fields))
+            {
+                form.Append(form.Length == 0 ? "" : "&").Append(HttpUtility.UrlEncode(value.Key)).Append('=').Append(HttpUtility.UrlEncode(value.Value));
+            }
+            return Send(path, cookies, form.ToString());
+        }
+
+        /// <summary>
+        /// Posts a page's last answer back as PostForm does, as multipart/form-data with a file in the named file field.
+        /// </summary>
+        public Reply PostFile(Reply answer, string path, CookieContainer cookies, string fileField, string fileName, byte[] content, params string[] fields)
+        {
+            string boundary = "----" + Guid.NewGuid().ToString("N");
+            var body = new MemoryStream();
+            Action<string> write = text => { byte[] bytes = Encoding.UTF8.GetBytes(text); body.Write(bytes, 0, bytes.Length); };
+            foreach (KeyValuePair<string, string> value in FormValues(answer, fields))
+            {
+                write("--" + boundary + "\r\nContent-Disposition: form-data; name=\"" + value.Key + "\"\r\n\r\n" + value.Value + "\r\n");
+            }
+            write("--" + boundary + "\r\nContent-Disposition: form-data; name=\"" + fileField + "\"; filename=\"" + fileName + "\"\r\nContent-Type: application/octet-stream\r\n\r\n");
+            body.Write(content, 0, content.Length);
+            write("\r\n--" + boundary + "--\r\n");
+            var request = (HttpWebRequest)WebRequest.Create("http://127.0.0.1:" + Port + path);
+            request.AllowAutoRedirect = false;
+            request.CookieContainer = cookies;
+            request.Method = "POST";
+            request.ContentType = "multipart/form-data; boundary=" + boundary;
+            using (Stream stream = request.GetRequestStream())
+            {
+                body.WriteTo(stream);
+            }
+            HttpWebResponse response;
+            try
+            {
+                response = (HttpWebResponse)request.GetResponse();
+            }
+            catch (WebException ex) when (ex.Response != null)
+            {
+                response = (HttpWebResponse)ex.Response;
+            }
+            using (response)
+            using (var reader = new StreamReader(response.GetResponseStream(), Encoding.UTF8))
+            {
+                return new Reply { Status = response.StatusCode, Location = response.Headers["Location"], Body = reader.ReadToEnd() };
+            }
+        }
+
+        /// <summary>
+        /// The hidden fields, text boxes, checked boxes and selected options of a page's answer, with the given fields
+        /// changed (a null value leaves the field out).
+        /// </summary>
+        static Dictionary<string, string> FormValues(Reply answer, string[] fields)
+        {
             string page = answer.Body;
             var values = new Dictionary<string, string>();
             foreach (Match input in Regex.Matches(page, "<input [^>]*>"))
@@ -286,12 +340,7 @@ namespace DradeZo.Tests
                     values[fields[i]] = fields[i + 1];
                 }
             }
-            var form = new StringBuilder();
-            foreach (KeyValuePair<string, string> value in values)
-            {
-                form.Append(form.Length == 0 ? "" : "&").Append(HttpUtility.UrlEncode(value.Key)).Append('=').Append(HttpUtility.UrlEncode(value.Value));
-            }
-            return Send(path, cookies, form.ToString());
+            return values;
         }
 
         /// <summary>

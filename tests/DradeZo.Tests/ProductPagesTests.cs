@@ -255,6 +255,22 @@ namespace DradeZo.Tests
             Assert.Equal(0, m_Site.Scalar("SELECT COUNT(*) FROM PE_SpecialInfos WHERE SpecialID = 5", string.Empty));
         }
 
+        [Fact]
+        public void ProductsAreImportedFromACsvFileByTheColumnsMatched_ARowWithoutANameIsReported()
+        {
+            const string page = "/Admin/Shop/ProductImport.aspx";
+            const string wizard = "WzdProductImport$";
+            byte[] csv = Encoding.Default.GetBytes("商品名称,零售价,库存数量,型号\n铁罗汉,66,8,TLH-1\n,5,1,");
+            SiteFixture.Reply step = m_Site.PostFile(m_Site.Send(page, m_Admin), page, m_Admin, wizard + "UpExcellFile", "tea.csv", csv, wizard + "dropFileType", "0",
+                wizard + "StartNavigationTemplateContainerID$StartNextButton", "下一步");
+            Assert.Matches("(?s)库存数量</td><td><select[^>]*>.*?<option selected=\"selected\" value=\"2\">库存数量<", step.Body);
+            string done = m_Site.PostForm(step, page, m_Admin, wizard + "FinishNavigationTemplateContainerID$FinishButton", "导入").Body;
+            Assert.Contains("成功导入商品1个！<li>第2条商品没有商品名称，未导入！</li>", done);
+            Assert.Equal(8, m_Site.Scalar("SELECT Stocks FROM PE_CommonProduct WHERE ProductName = @Value AND Price = 66", "铁罗汉"));
+            Assert.Equal(1, m_Site.Scalar("SELECT COUNT(*) FROM PE_U_Product U JOIN PE_CommonModel C ON C.ItemID = U.ID WHERE U.ProductModel = @Value AND C.NodeID = 2",
+                "TLH-1"));
+        }
+
         /// <summary>The hidden fields of an async postback's answer (its "hiddenField" entries) as inputs of a page.</summary>
         static string HiddenFields(string delta)
         {
@@ -280,7 +296,7 @@ namespace DradeZo.Tests
     }
 </script>";
 
-            public Site() : base("Captcha.aspx", CaptchaPage, "Template", null)
+            public Site() : base("Captcha.aspx", CaptchaPage, "Template", null, "Temp", null)
             {
                 System.IO.File.WriteAllText(Served("Template/商品.html"), "<h1>商品页 {PE.SiteConfig.sitename/}</h1>");
                 Mail = new MailServer();

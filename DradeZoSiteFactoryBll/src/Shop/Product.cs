@@ -1,8 +1,12 @@
 using System;
+using System.Collections;
 using System.Collections.Generic;
 using System.Data;
+using System.Data.OleDb;
+using System.IO;
 using System.Text;
 using DradeZo.Framework.Common;
+using DradeZo.Framework.Components;
 using DradeZo.Framework.Database;
 using DradeZo.SiteFactory.Bll.CommonModel;
 using DradeZo.SiteFactory.Bll.Contents;
@@ -644,5 +648,233 @@ namespace DradeZo.SiteFactory.Bll.Shop
                     return string.Empty;
             }
         }
+
+        #region 导入
+
+        private static string s_MessgeOfBatchImport = string.Empty;
+
+        /// <summary>
+        /// 上一次批量导入中未能导入的商品的说明
+        /// </summary>
+        public static string MessgeOfBatchImport
+        {
+            get { return s_MessgeOfBatchImport; }
+        }
+
+        /// <summary>
+        /// 获取Excel标题：第一项为"不导入此项"，其后为工作表 sheet1 的列名；读不出的文件只有第一项
+        /// （Jet 的 Excel 8.0 只读 .xls 工作簿，其他文件不去打开）
+        /// </summary>
+        public static ArrayList GetExcelFields(string excelSource)
+        {
+            ArrayList listFile = new ArrayList();
+            listFile.Add("不导入此项");
+            DataTable sheet = string.Compare(Path.GetExtension(excelSource), ".xls", StringComparison.OrdinalIgnoreCase) == 0 ? ReadExcelSheet(excelSource) : null;
+            if (sheet != null)
+            {
+                foreach (DataColumn column in sheet.Columns)
+                {
+                    listFile.Add(column.ColumnName);
+                }
+            }
+            return listFile;
+        }
+
+        /// <summary>
+        /// 批量导入商品：文件的每一行存为栏目 nodeId 中模型 modelId 的一件商品（销售中，加入专题 specialIds），返回导入的个数；
+        /// 未能导入的行记在 MessgeOfBatchImport。fileType 为 xls 时读工作表 sheet1（首行为列名），否则为文本：
+        /// fileFormat 2 为 Unicode 的制表符分隔，其余为系统默认编码的逗号分隔，首行为标题。
+        /// headersTable 的每行为一个字段：FieldValueName 为列（xls 为列名，文本为列序号；-1 或"不导入此项"为不导入），
+        /// FieldName 为商品字段名，模型字段为其字段名加 _F
+        /// </summary>
+        public static int BatchImport(DataTable headersTable, string filePath, string specialIds, int nodeId, int modelId, string fileType, string fileFormat)
+        {
+            StringBuilder message = new StringBuilder();
+            DataTable rows = fileType == "xls" ? ReadExcelSheet(filePath) : ReadTextFile(filePath, fileFormat);
+            if (rows == null)
+            {
+                s_MessgeOfBatchImport = "<li>获取Excel文件信息数据失败，请检查路径是否正确！</li>";
+                return 0;
+            }
+            IList<FieldInfo> fieldList = Field.GetFieldList(modelId, false);
+            int count = 0;
+            for (int i = 0; i < rows.Rows.Count; i++)
+            {
+                ProductInfo productInfo = new ProductInfo();
+                productInfo.EnableSale = true;
+                productInfo.EnableSingleSell = true;
+                ProductDataInfo productDataInfo = new ProductDataInfo();
+                DataTable contentData = new DataTable();
+                contentData.Columns.Add("FieldName");
+                contentData.Columns.Add("FieldValue");
+                contentData.Columns.Add("FieldType");
+                contentData.Columns.Add("FieldLevel");
+                foreach (DataRow header in headersTable.Rows)
+                {
+                    string column = header["FieldValueName"].ToString();
+                    string fieldName = header["FieldName"].ToString();
+                    if (column == "-1" || column == "不导入此项" || string.IsNullOrEmpty(fieldName))
+                    {
+                        continue;
+                    }
+                    object cell = fileType == "xls" ? rows.Rows[i][column] : rows.Rows[i][DataConverter.CLng(column)];
+                    string value = cell.ToString().Trim();
+                    if (fieldName.EndsWith("_F", StringComparison.Ordinal))
+                    {
+                        foreach (FieldInfo fieldInfo in fieldList)
+                        {
+                            if (fieldInfo.FieldName + "_F" == fieldName)
+                            {
+                                AddContentRow(contentData, fieldInfo.FieldName, value, fieldInfo.FieldType, fieldInfo.FieldLevel);
+                            }
+                        }
+                        continue;
+                    }
+                    SetImportField(productInfo, productDataInfo, fieldName, value);
+                }
+                if (string.IsNullOrEmpty(productInfo.ProductName))
+                {
+                    message.Append("<li>第" + (i + 1) + "条商品没有商品名称，未导入！</li>");
+                    continue;
+                }
+                AddContentRow(contentData, "NodeId", nodeId.ToString(), FieldType.NodeType, 0);
+                AddContentRow(contentData, "Title", productInfo.ProductName, FieldType.Title, 0);
+                AddContentRow(contentData, "Status", "99", FieldType.Status, 0);
+                AddContentRow(contentData, "SpecialId", specialIds, FieldType.SpecialType, 0);
+                AddContentRow(contentData, "Inputer", PEContext.Current.Admin.UserName, FieldType.Text, 0);
+                productInfo.Fields = ContentManage.GetNewContentData(contentData);
+                if (Add(modelId, productInfo, new List<ProductDataInfo> { productDataInfo }, null))
+                {
+                    count++;
+                }
+                else
+                {
+                    message.Append("<li>第" + (i + 1) + "条商品" + productInfo.ProductName + "导入失败！</li>");
+                }
+            }
+            s_MessgeOfBatchImport = message.ToString();
+            return count;
+        }
+
+        /// <summary>
+        /// 导入的一个商品字段的值
+        /// </summary>
+        private static void SetImportField(ProductInfo productInfo, ProductDataInfo productDataInfo, string fieldName, string value)
+        {
+            switch (fieldName)
+            {
+                case "ProductName":
+                    productInfo.ProductName = value;
+                    break;
+                case "ProductNum":
+                    productInfo.ProductNum = value;
+                    break;
+                case "Unit":
+                    productInfo.Unit = value;
+                    break;
+                case "Price":
+                    productInfo.PriceInfo.Price = DataConverter.CDecimal(value);
+                    break;
+                case "PriceMember":
+                    productInfo.PriceInfo.PriceMember = DataConverter.CDecimal(value);
+                    break;
+                case "PriceAgent":
+                    productInfo.PriceInfo.PriceAgent = DataConverter.CDecimal(value);
+                    break;
+                case "Price_Market":
+                    productInfo.PriceMarket = DataConverter.CDecimal(value);
+                    break;
+                case "Weight":
+                    productInfo.Weight = DataConverter.CDouble(value);
+                    break;
+                case "Stocks":
+                    productDataInfo.Stocks = DataConverter.CLng(value);
+                    break;
+                case "AlarmNum":
+                    productDataInfo.AlarmNum = DataConverter.CLng(value);
+                    break;
+                case "ProducerName":
+                    productInfo.ProducerName = value;
+                    break;
+                case "TrademarkName":
+                    productInfo.TrademarkName = value;
+                    break;
+                case "BarCode":
+                    productInfo.BarCode = value;
+                    break;
+                case "ProductIntro":
+                    productInfo.ProductIntro = value;
+                    break;
+                case "ProductExplain":
+                    productInfo.ProductExplain = value;
+                    break;
+                case "Stars":
+                    productInfo.Stars = DataConverter.CLng(value);
+                    break;
+            }
+        }
+
+        private static void AddContentRow(DataTable contentData, string fieldName, string fieldValue, FieldType fieldType, int fieldLevel)
+        {
+            DataRow row = contentData.NewRow();
+            row["FieldName"] = fieldName;
+            row["FieldValue"] = fieldValue;
+            row["FieldType"] = fieldType;
+            row["FieldLevel"] = fieldLevel;
+            contentData.Rows.Add(row);
+        }
+
+        /// <summary>
+        /// Excel 文件的工作表 sheet1（首行为列名，混合类型的列读为文本）；读不出时为 null
+        /// </summary>
+        private static DataTable ReadExcelSheet(string excelSource)
+        {
+            string cns = "Provider=Microsoft.Jet.OLEDB.4.0;Data Source=" + excelSource + ";Extended Properties=\"Excel 8.0;HDR=Yes;IMEX=1\"";
+            using (OleDbConnection conn = new OleDbConnection(cns))
+            using (OleDbDataAdapter cmd = new OleDbDataAdapter("select * from [sheet1$]", conn))
+            {
+                DataSet ds = new DataSet();
+                try
+                {
+                    cmd.Fill(ds, "ss");
+                }
+                catch (OleDbException)
+                {
+                    return null;
+                }
+                return ds.Tables[0];
+            }
+        }
+
+        /// <summary>
+        /// 文本文件中标题行以下的各行，各列去掉引号：fileFormat 2 为 Unicode 的制表符分隔，其余为系统默认编码的逗号分隔
+        /// </summary>
+        private static DataTable ReadTextFile(string filePath, string fileFormat)
+        {
+            char separator = fileFormat == "2" ? '\t' : ',';
+            string[] lines = File.ReadAllText(filePath, fileFormat == "2" ? Encoding.Unicode : Encoding.Default).Split('\n');
+            DataTable table = new DataTable();
+            foreach (string header in lines[0].Split(separator))
+            {
+                table.Columns.Add();
+            }
+            for (int i = 1; i < lines.Length; i++)
+            {
+                if (lines[i].Trim().Length == 0)
+                {
+                    continue;
+                }
+                DataRow row = table.NewRow();
+                string[] cells = lines[i].TrimEnd('\r').Split(separator);
+                for (int j = 0; j < cells.Length && j < table.Columns.Count; j++)
+                {
+                    row[j] = cells[j].Replace("\"", "");
+                }
+                table.Rows.Add(row);
+            }
+            return table;
+        }
+
+        #endregion
     }
 }
