@@ -152,14 +152,18 @@ namespace DradeZo.Tests
         /// </summary>
         public static Reply Send(string site, string path, CookieContainer cookies, string form = null)
         {
+            return Send(site, path, cookies, "application/x-www-form-urlencoded", form == null ? null : Encoding.UTF8.GetBytes(form));
+        }
+
+        static Reply Send(string site, string path, CookieContainer cookies, string contentType, byte[] body)
+        {
             var request = (HttpWebRequest)WebRequest.Create(site + path);
             request.AllowAutoRedirect = false;
             request.CookieContainer = cookies;
-            if (form != null)
+            if (body != null)
             {
-                byte[] body = Encoding.UTF8.GetBytes(form);
                 request.Method = "POST";
-                request.ContentType = "application/x-www-form-urlencoded";
+                request.ContentType = contentType;
                 using (Stream stream = request.GetRequestStream())
                 {
                     stream.Write(body, 0, body.Length);
@@ -273,29 +277,7 @@ namespace DradeZo.Tests
             write("--" + boundary + "\r\nContent-Disposition: form-data; name=\"" + fileField + "\"; filename=\"" + fileName + "\"\r\nContent-Type: application/octet-stream\r\n\r\n");
             body.Write(content, 0, content.Length);
             write("\r\n--" + boundary + "--\r\n");
-            var request = (HttpWebRequest)WebRequest.Create("http://127.0.0.1:" + Port + path);
-            request.AllowAutoRedirect = false;
-            request.CookieContainer = cookies;
-            request.Method = "POST";
-            request.ContentType = "multipart/form-data; boundary=" + boundary;
-            using (Stream stream = request.GetRequestStream())
-            {
-                body.WriteTo(stream);
-            }
-            HttpWebResponse response;
-            try
-            {
-                response = (HttpWebResponse)request.GetResponse();
-            }
-            catch (WebException ex) when (ex.Response != null)
-            {
-                response = (HttpWebResponse)ex.Response;
-            }
-            using (response)
-            using (var reader = new StreamReader(response.GetResponseStream(), Encoding.UTF8))
-            {
-                return new Reply { Status = response.StatusCode, Location = response.Headers["Location"], Body = reader.ReadToEnd() };
-            }
+            return Send("http://127.0.0.1:" + Port, path, cookies, "multipart/form-data; boundary=" + boundary, body.ToArray());
         }
 
         /// <summary>

@@ -271,6 +271,18 @@ namespace DradeZo.Tests
                 "TLH-1"));
         }
 
+        [Fact]
+        public void TheFirstSheetOfAnExcelWorkbookIsImportedByItsColumnNames()
+        {
+            const string page = "/Admin/Shop/ProductImport.aspx";
+            const string wizard = "WzdProductImport$";
+            byte[] workbook = System.IO.File.ReadAllBytes(System.IO.Path.Combine(System.AppDomain.CurrentDomain.BaseDirectory, "Products.xls"));
+            SiteFixture.Reply step = m_Site.PostFile(m_Site.Send(page, m_Admin), page, m_Admin, wizard + "UpExcellFile", "tea.xls", workbook, wizard + "dropFileType", "1",
+                wizard + "StartNavigationTemplateContainerID$StartNextButton", "下一步");
+            Assert.Contains("成功导入商品1个！", m_Site.PostForm(step, page, m_Admin, wizard + "FinishNavigationTemplateContainerID$FinishButton", "导入").Body);
+            Assert.Equal(6, m_Site.Scalar("SELECT Stocks FROM PE_CommonProduct WHERE ProductName = @Value AND Price = 120", "金骏眉"));
+        }
+
         /// <summary>The hidden fields of an async postback's answer (its "hiddenField" entries) as inputs of a page.</summary>
         static string HiddenFields(string delta)
         {

@@ -56,9 +56,11 @@ namespace DradeZo.SiteFactory.SqlServerDal.UserManage
             parameters.AddInParameter("@GetPasswordSid", DbType.String, userInfo.GetPasswordSid);
             parameters.AddInParameter("@GetPasswordTime", DbType.DateTime, userInfo.GetPasswordTime);
             parameters.AddInParameter("@ConsumeMoney", DbType.Currency, userInfo.ConsumeMoney);
+            parameters.AddInParameter("@PostItems", DbType.Int32, userInfo.PostItems);
+            parameters.AddInParameter("@PassedItems", DbType.Int32, userInfo.PassedItems);
             parameters.AddInParameter("@Balance", DbType.Currency, userInfo.Balance);
             AddAccountParameters(parameters, userInfo);
-            return DBHelper.ExecuteSql("UPDATE PE_Users SET GroupID = @GroupID, ConsumeMoney = @ConsumeMoney, Balance = @Balance, UserName = @UserName, LastPassword = @LastPassword, UserExp = @UserExp, IsInheritGroupRole = @IsInheritGroupRole, UserSetting = @UserSetting, GetPasswordSid = @GetPasswordSid, GetPasswordTime = @GetPasswordTime, "
+            return DBHelper.ExecuteSql("UPDATE PE_Users SET GroupID = @GroupID, ConsumeMoney = @ConsumeMoney, PostItems = @PostItems, PassedItems = @PassedItems, Balance = @Balance, UserName = @UserName, LastPassword = @LastPassword, UserExp = @UserExp, IsInheritGroupRole = @IsInheritGroupRole, UserSetting = @UserSetting, GetPasswordSid = @GetPasswordSid, GetPasswordTime = @GetPasswordTime, "
                 + "UserPassword = @UserPassword, PayPassword = @PayPassword, Email = @Email, Question = @Question, Answer = @Answer, Status = @Status, CheckNum = @CheckNum WHERE UserID = @UserID", parameters);
         }
 
@@ -296,6 +298,8 @@ namespace DradeZo.SiteFactory.SqlServerDal.UserManage
             info.Balance = rdr.GetDecimal("Balance");
             info.ClientId = rdr.GetInt32("ClientID");
             info.ConsumeMoney = rdr.GetDecimal("ConsumeMoney");
+            info.PostItems = rdr.GetInt32("PostItems");
+            info.PassedItems = rdr.GetInt32("PassedItems");
             info.UserFace = rdr.GetString("UserFace");
             info.FaceWidth = rdr.GetInt32("FaceWidth");
             info.FaceHeight = rdr.GetInt32("FaceHeight");

@@ -2,7 +2,6 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Data;
-using System.Data.OleDb;
 using System.IO;
 using System.Text;
 using DradeZo.Framework.Common;
@@ -17,6 +16,8 @@ using DradeZo.SiteFactory.IDal.Shop;
 using DradeZo.SiteFactory.Model.CommonModel;
 using DradeZo.SiteFactory.Model.Contents;
 using DradeZo.SiteFactory.Model.Shop;
+using ExcelDataReader;
+using ExcelDataReader.Exceptions;
 
 namespace DradeZo.SiteFactory.Bll.Shop
 {
@@ -662,8 +663,7 @@ namespace DradeZo.SiteFactory.Bll.Shop
         }
 
         /// <summary>
-        /// 获取Excel标题：第一项为"不导入此项"，其后为工作表 sheet1 的列名；读不出的文件只有第一项
-        /// （Jet 的 Excel 8.0 只读 .xls 工作簿，其他文件不去打开）
+        /// 获取Excel标题：第一项为"不导入此项"，其后为工作表 sheet1 的列名；读不出的文件只有第一项（只读 .xls 工作簿）
         /// </summary>
         public static ArrayList GetExcelFields(string excelSource)
         {
@@ -825,24 +825,47 @@ namespace DradeZo.SiteFactory.Bll.Shop
         }
 
         /// <summary>
-        /// Excel 文件的工作表 sheet1（首行为列名，混合类型的列读为文本）；读不出时为 null
+        /// Excel 文件（.xls 工作簿）的工作表 sheet1，首行为列名，各格读为文本；读不出时为 null。
+        /// Mono 没有 OleDb（Jet 的 Excel 驱动），工作簿由 ExcelDataReader 读出
         /// </summary>
         private static DataTable ReadExcelSheet(string excelSource)
         {
-            string cns = "Provider=Microsoft.Jet.OLEDB.4.0;Data Source=" + excelSource + ";Extended Properties=\"Excel 8.0;HDR=Yes;IMEX=1\"";
-            using (OleDbConnection conn = new OleDbConnection(cns))
-            using (OleDbDataAdapter cmd = new OleDbDataAdapter("select * from [sheet1$]", conn))
+            try
             {
-                DataSet ds = new DataSet();
-                try
+                using (FileStream stream = File.OpenRead(excelSource))
+                using (IExcelDataReader reader = ExcelReaderFactory.CreateBinaryReader(stream))
                 {
-                    cmd.Fill(ds, "ss");
+                    while (string.Compare(reader.Name, "sheet1", StringComparison.OrdinalIgnoreCase) != 0)
+                    {
+                        if (!reader.NextResult())
+                        {
+                            return null;
+                        }
+                    }
+                    DataTable table = new DataTable();
+                    while (reader.Read())
+                    {
+                        if (table.Columns.Count == 0)
+                        {
+                            for (int i = 0; i < reader.FieldCount; i++)
+                            {
+                                table.Columns.Add(Convert.ToString(reader.GetValue(i)));
+                            }
+                            continue;
+                        }
+                        DataRow row = table.NewRow();
+                        for (int i = 0; i < table.Columns.Count; i++)
+                        {
+                            row[i] = Convert.ToString(reader.GetValue(i));
+                        }
+                        table.Rows.Add(row);
+                    }
+                    return table;
                 }
-                catch (OleDbException)
-                {
-                    return null;
-                }
-                return ds.Tables[0];
+            }
+            catch (ExcelReaderException)
+            {
+                return null;
             }
         }
 

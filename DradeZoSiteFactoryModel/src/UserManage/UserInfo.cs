@@ -286,6 +286,26 @@ namespace DradeZo.SiteFactory.Model.UserManage
             set { m_ConsumeMoney = value; }
         }
 
+        private int m_PostItems;
+        /// <summary>
+        /// 发表的信息数
+        /// </summary>
+        public int PostItems
+        {
+            get { return m_PostItems; }
+            set { m_PostItems = value; }
+        }
+
+        private int m_PassedItems;
+        /// <summary>
+        /// 已通过审核的信息数
+        /// </summary>
+        public int PassedItems
+        {
+            get { return m_PassedItems; }
+            set { m_PassedItems = value; }
+        }
+
         private int m_ClientId;
         /// <summary>
         /// 会员所属的客户ID（PE_Client），0 为不是客户
