@@ -222,9 +222,10 @@ namespace DradeZo.Tests
         }
 
         [Fact]
-        public void AProductsStaticPageIsWrittenUnderTheWebRootByItsTemplate_ThenDeleted()
+        public void AProductsStaticPageIsWrittenUnderTheWebRootByItsTemplate_ListedAsGenerated_DeletedAndWrittenAgainWithTheNode()
         {
             int id = AddProduct("大红袍", "80");
+            AddProduct("水仙", "45");
             m_Site.Execute("UPDATE PE_CommonModel SET TemplateFile = N'商品.html' WHERE GeneralID = " + id);
             const string page = "/Admin/Shop/ProductHtml.aspx?NodeID=2";
             string list = m_Site.Send(page, m_Admin).Body;
@@ -235,11 +236,19 @@ namespace DradeZo.Tests
             string html = m_Site.Served("Html/" + id + ".html");
             Assert.Matches("^<h1>商品页 [^{]+</h1>$", System.IO.File.ReadAllText(html));
 
-            list = m_Site.Send(page, m_Admin).Body;
-            Assert.Matches("(?s)>大红袍</a>(?:(?!</tr>).)*<b>√</b>", list);
-            string delete = Regex.Match(list, ">大红袍</a>.*?(EgvContents\\$ctl\\d+\\$LnkDeleteHtml)", RegexOptions.Singleline).Groups[1].Value;
-            Assert.Matches("(?s)>大红袍</a>(?:(?!</tr>).)*×", m_Site.PostForm(page, m_Admin, "__EVENTTARGET", delete).Body);
+            string generated = m_Site.PostForm(page, m_Admin, "__EVENTTARGET", "LinkDraft").Body;
+            Assert.Matches("(?s)>大红袍</a>(?:(?!</tr>).)*<b>√</b>", generated);
+            Assert.DoesNotContain(">水仙</a>", generated);
+            Assert.DoesNotContain(">大红袍</a>", m_Site.PostForm(page, m_Admin, "__EVENTTARGET", "LinkPending").Body);
+
+            string delete = Regex.Match(generated, ">大红袍</a>.*?(EgvContents\\$ctl\\d+\\$LnkDeleteHtml)", RegexOptions.Singleline).Groups[1].Value;
+            Assert.DoesNotContain(">大红袍</a>", m_Site.PostForm(m_Site.PostForm(page, m_Admin, "__EVENTTARGET", "LinkDraft"), page, m_Admin, "__EVENTTARGET", delete).Body);
             Assert.False(System.IO.File.Exists(html));
+            Assert.Matches("(?s)>大红袍</a>(?:(?!</tr>).)*×", m_Site.PostForm(page, m_Admin, "__EVENTTARGET", "LinkPending").Body);
+
+            work = Regex.Match(m_Site.PostForm(page, m_Admin, "BtnCreateAll", "生成本栏目所有商品").Location ?? string.Empty, @"CreateHtmlProgress\.aspx\?workId=\w+$");
+            Assert.Matches("共 \\d+ 个页面，已生成 1 个", m_Site.Send("/Admin/Shop/" + work.Value, m_Admin).Body);
+            Assert.True(System.IO.File.Exists(html));
         }
 
         [Fact]

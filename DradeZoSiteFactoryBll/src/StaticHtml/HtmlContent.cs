@@ -111,6 +111,33 @@ namespace DradeZo.SiteFactory.Bll.StaticHtml
             return "~/" + VirtualPathUtility.AppendTrailingSlash(SiteConfig.SiteOption.CreateHtmlPath ?? string.Empty) + PagePath.ContentHtmlName(commonModelInfo, nodeInfo, 0);
         }
 
+        /// <summary>
+        /// 静态页管理的列表：栏目（含子栏目，0 为所有栏目）中终审通过的内容，按字段搜索（见 ContentManage.GetSearchContentList）；
+        /// created 为 1 时只列已生成的（生成时间晚于更新时间），为 2 时只列未生成的；days 大于 0 时只列此天数内更新的
+        /// </summary>
+        public static IList<CommonModelInfo> GetContentList(int startRowIndexId, int maxNumberRows, int nodeId, int created, int days, string searchType, string keyword)
+        {
+            List<CommonModelInfo> list = new List<CommonModelInfo>();
+            foreach (CommonModelInfo commonModelInfo in ContentManage.GetSearchContentList(0, int.MaxValue, nodeId, 0, ContentSortType.OrderByDate, 99, searchType, keyword, true, 0))
+            {
+                bool isCreated = commonModelInfo.CreateTime != null && commonModelInfo.CreateTime.Value > commonModelInfo.UpdateTime;
+                if ((created == 1 && !isCreated) || (created == 2 && isCreated) || (days > 0 && commonModelInfo.UpdateTime < DateTime.Today.AddDays(1 - days)))
+                {
+                    continue;
+                }
+                list.Add(commonModelInfo);
+            }
+            return list.GetRange(Math.Min(startRowIndexId, list.Count), Math.Min(maxNumberRows, list.Count - Math.Min(startRowIndexId, list.Count)));
+        }
+
+        /// <summary>
+        /// GetContentList 的记录总数，参数与它相同
+        /// </summary>
+        public static int GetTotalOfContentList(int nodeId, int created, int days, string searchType, string keyword)
+        {
+            return GetContentList(0, int.MaxValue, nodeId, created, days, searchType, keyword).Count;
+        }
+
         private IList<CommonModelInfo> GetContents()
         {
             if (CreateMethod == CreateContentType.ContentSelect || CreateMethod == CreateContentType.GeneralIdArray)
@@ -136,7 +163,7 @@ namespace DradeZo.SiteFactory.Bll.StaticHtml
                 {
                     continue;
                 }
-                foreach (CommonModelInfo commonModelInfo in ContentManage.GetSearchContentList(0, 0, nodeInfo.NodeId, 0, ContentSortType.OrderByDate, 99, null, null, false, 0))
+                foreach (CommonModelInfo commonModelInfo in ContentManage.GetSearchContentList(0, int.MaxValue, nodeInfo.NodeId, 0, ContentSortType.OrderByDate, 99, null, null, false, 0))
                 {
                     contents.Add(commonModelInfo);
                 }

@@ -46,17 +46,14 @@
         <asp:HiddenField ID="HdnListType" runat="server" />
         <asp:HiddenField ID="HdnSearchType" runat="server" />
         <asp:HiddenField ID="HdnSearchKeyword" runat="server" />
-        <asp:ObjectDataSource ID="OdsContents" runat="server" TypeName="DradeZo.SiteFactory.Bll.Contents.ContentManage" SelectMethod="GetSearchContentList"
-            SelectCountMethod="GetTotalOfCommonModelInfo" EnablePaging="true" StartRowIndexParameterName="startRowIndexId" MaximumRowsParameterName="maxNumberRows">
+        <asp:ObjectDataSource ID="OdsContents" runat="server" TypeName="DradeZo.SiteFactory.Bll.StaticHtml.HtmlContent" SelectMethod="GetContentList"
+            SelectCountMethod="GetTotalOfContentList" EnablePaging="true" StartRowIndexParameterName="startRowIndexId" MaximumRowsParameterName="maxNumberRows">
             <SelectParameters>
                 <asp:QueryStringParameter Name="nodeId" QueryStringField="NodeID" DefaultValue="0" Type="Int32" />
-                <asp:Parameter Name="modelId" DefaultValue="0" Type="Int32" />
-                <asp:Parameter Name="sortType" Type="Int32" DefaultValue="0" />
-                <asp:Parameter Name="status" DefaultValue="99" Type="Int32" />
+                <asp:ControlParameter Name="created" ControlID="HdnCreated" PropertyName="Value" DefaultValue="0" Type="Int32" />
+                <asp:ControlParameter Name="days" ControlID="HdnListType" PropertyName="Value" DefaultValue="0" Type="Int32" />
                 <asp:ControlParameter Name="searchType" ControlID="HdnSearchType" PropertyName="Value" Type="String" />
                 <asp:ControlParameter Name="keyword" ControlID="HdnSearchKeyword" PropertyName="Value" Type="String" />
-                <asp:Parameter Name="isIncludeChild" DefaultValue="true" Type="Boolean" />
-                <asp:Parameter Name="specialId" DefaultValue="0" Type="Int32" />
             </SelectParameters>
         </asp:ObjectDataSource>
         <p>
