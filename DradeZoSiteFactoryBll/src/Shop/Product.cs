@@ -663,13 +663,13 @@ namespace DradeZo.SiteFactory.Bll.Shop
         }
 
         /// <summary>
-        /// 获取Excel标题：第一项为"不导入此项"，其后为工作表 sheet1 的列名；读不出的文件只有第一项（只读 .xls 工作簿）
+        /// 获取Excel标题：第一项为"不导入此项"，其后为工作表 sheet1 的列名；读不出的文件（不是 .xls 工作簿）只有第一项
         /// </summary>
         public static ArrayList GetExcelFields(string excelSource)
         {
             ArrayList listFile = new ArrayList();
             listFile.Add("不导入此项");
-            DataTable sheet = string.Compare(Path.GetExtension(excelSource), ".xls", StringComparison.OrdinalIgnoreCase) == 0 ? ReadExcelSheet(excelSource) : null;
+            DataTable sheet = ReadExcelSheet(excelSource);
             if (sheet != null)
             {
                 foreach (DataColumn column in sheet.Columns)
