@@ -9,9 +9,9 @@ namespace DradeZo.Framework.Common
     public static class DataConverter
     {
         /// <summary>
-        /// 转换为整数，失败时为 0。
+        /// 转换为整数，失败时为 0（也作扩展方法 str.CLng() 调用）。
         /// </summary>
-        public static int CLng(object input)
+        public static int CLng(this object input)
         {
             return CLng(input, 0);
         }

@@ -6,7 +6,7 @@ namespace DradeZo.Tests
 {
     /// <summary>
     /// The Admin/Shop order side on the site, signed in as the administrator. Products 相机 (5) and 镜头 (6) of node 数码;
-    /// bob's order D001 (2 相机, 1 镜头: 250), carol's void order D002 (1 相机), carol's D003 of May 2020 (3 镜头: 150),
+    /// client 乙公司 (2) with an order D007 of no member or functionary; bob's order D001 (2 相机, 1 镜头: 250), carol's void order D002 (1 相机), carol's D003 of May 2020 (3 镜头: 150),
     /// dave's unconfirmed orders D004 (1 相机: 100) and D005 (1 镜头: 50) and his paid D006 (1 相机).
     /// </summary>
     public class OrdersPagesTests : IClassFixture<OrdersPagesTests.Site>
@@ -66,6 +66,18 @@ namespace DradeZo.Tests
             Assert.Equal(0, m_Site.Scalar("SELECT COUNT(*) FROM PE_Orders WHERE OrderNum = @Value", "D005"));
         }
 
+        [Fact]
+        public void ClientsMovedToAnAdministratorBringTheirOrdersWithoutAFunctionary()
+        {
+            SiteFixture.Reply list = m_Site.Send("/Admin/Crm/ClientManage.aspx", m_Admin);
+            string box = Regex.Match(list.Body, "name=\"(EgvClient\\$ctl\\d+\\$CheckBoxButton)\"").Groups[1].Value;
+            SiteFixture.Reply move = m_Site.PostBack(list, "/Admin/Crm/ClientManage.aspx", m_Admin, box, "on", "EBtnBatchMove", "批量设置所有者");
+            Assert.Contains("乙公司", move.Body);
+            Assert.Contains("已成功关联", m_Site.PostBack(move, "/Admin/Crm/ClientBatchMove.aspx", m_Admin, "LstAdmin", "admin", "EBtnBatchMove", "确定").Body);
+            Assert.Equal(1, m_Site.Scalar("SELECT COUNT(*) FROM PE_Orders WHERE OrderNum = 'D007' AND Functionary = @Value", "admin"));
+            Assert.Equal(1, m_Site.Scalar("SELECT COUNT(*) FROM PE_Client WHERE ClientID = 2 AND Owner = @Value", "admin"));
+        }
+
         public sealed class Site : SiteFixture
         {
             public Site()
@@ -82,6 +94,8 @@ namespace DradeZo.Tests
                     Execute("INSERT INTO PE_Orders (OrderID, OrderNum, UserName, MoneyTotal, MoneyReceipt, Status, InputTime, MoneyGoods, DeliverStatus, OrderKind) VALUES ("
                         + order + ", 0, 0, 0)");
                 }
+                Execute("INSERT INTO PE_Client (ClientID, ClientName, ShortedForm, ClientType, CreateTime, UpdateTime, LastContactedTime, Owner) VALUES (2, N'乙公司', N'乙', 0, GETDATE(), GETDATE(), GETDATE(), '')");
+                Execute("INSERT INTO PE_Orders (OrderID, OrderNum, UserName, ClientID, MoneyTotal, MoneyReceipt, Status, InputTime, DeliverStatus, OrderKind) VALUES (7, 'D007', '', 2, 0, 0, 0, GETDATE(), 0, 0)");
                 Execute("UPDATE PE_Orders SET MoneyGoods = MoneyTotal, BeginDate = InputTime");
                 string[] items = { "1, 1, 5, N'相机', 2, 200", "2, 1, 6, N'镜头', 1, 50", "3, 2, 5, N'相机', 1, 100", "4, 3, 6, N'镜头', 3, 150",
                     "5, 4, 5, N'相机', 1, 100", "6, 5, 6, N'镜头', 1, 50", "7, 6, 5, N'相机', 1, 100" };

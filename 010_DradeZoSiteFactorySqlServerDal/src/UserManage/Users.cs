@@ -207,6 +207,14 @@ namespace DradeZo.SiteFactory.SqlServerDal.UserManage
             return DBHelper.ExistsSql("SELECT UserID FROM PE_Users WHERE UserName = @UserName", new Parameters("@UserName", DbType.String, userName));
         }
 
+        /// <summary>
+        /// 是否有属于客户 clientId 的会员
+        /// </summary>
+        public bool ExistsUserByClientId(int clientId)
+        {
+            return DBHelper.ExistsSql("SELECT UserID FROM PE_Users WHERE ClientID = @ClientID", new Parameters("@ClientID", DbType.Int32, clientId));
+        }
+
         public UserInfo GetUsersByEmail(string email)
         {
             IList<UserInfo> users = GetUsers("SELECT " + UserColumns + " WHERE u.Email = @Email", new Parameters("@Email", DbType.String, email));

@@ -123,6 +123,14 @@ namespace DradeZo.SiteFactory.Bll.UserManage
         }
 
         /// <summary>
+        /// 是否有属于客户 clientId 的会员
+        /// </summary>
+        public static bool ExistsUserByClientId(int clientId)
+        {
+            return dal.ExistsUserByClientId(clientId);
+        }
+
+        /// <summary>
         /// 以此邮箱注册的会员，没有时 IsNull 为 true
         /// </summary>
         public static UserInfo GetUsersByEmail(string email)

@@ -82,6 +82,11 @@ namespace DradeZo.SiteFactory.IDal.UserManage
         bool Exists(string userName);
 
         /// <summary>
+        /// 是否有属于客户 clientId 的会员
+        /// </summary>
+        bool ExistsUserByClientId(int clientId);
+
+        /// <summary>
         /// 以此邮箱注册的会员，没有时 IsNull 为 true
         /// </summary>
         UserInfo GetUsersByEmail(string email);
