@@ -6,7 +6,7 @@ namespace DradeZo.Tests
 {
     /// <summary>
     /// The Admin/Shop order side on the site, signed in as the administrator. Products 相机 (5) and 镜头 (6) of node 数码;
-    /// client 乙公司 (2) with an order D007 of no member or functionary; bob's order D001 (2 相机, 1 镜头: 250), carol's void order D002 (1 相机), carol's D003 of May 2020 (3 镜头: 150),
+    /// client 乙公司 (2) with its member erin and an order D007 of no member or functionary; bob's order D001 (2 相机, 1 镜头: 250), carol's void order D002 (1 相机), carol's D003 of May 2020 (3 镜头: 150),
     /// dave's unconfirmed orders D004 (1 相机: 100) and D005 (1 镜头: 50) and his paid D006 (1 相机).
     /// </summary>
     public class OrdersPagesTests : IClassFixture<OrdersPagesTests.Site>
@@ -78,6 +78,20 @@ namespace DradeZo.Tests
             Assert.Equal(1, m_Site.Scalar("SELECT COUNT(*) FROM PE_Client WHERE ClientID = 2 AND Owner = @Value", "admin"));
         }
 
+        [Fact]
+        public void TheClientsPageListsTheClientsOrdersAndMembers()
+        {
+            Assert.Contains("乙公司", m_Site.Send("/Admin/Crm/ClientShow.aspx?ClientID=2", m_Admin).Body);
+            string orders = m_Site.Send("/Admin/Crm/ClientShow.aspx?ClientID=2&InfoType=2", m_Admin).Body;
+            Assert.Contains(">D007</a>", orders);
+            Assert.DoesNotContain(">D001</a>", orders);
+            Assert.Contains(">erin</a>", m_Site.Send("/Admin/Crm/ClientShow.aspx?ClientID=2&InfoType=1", m_Admin).Body);
+            for (int tab = 3; tab <= 9; tab++)
+            {
+                Assert.Equal(HttpStatusCode.OK, m_Site.Send("/Admin/Crm/ClientShow.aspx?ClientID=2&InfoType=" + tab, m_Admin).Status);
+            }
+        }
+
         public sealed class Site : SiteFixture
         {
             public Site()
@@ -95,6 +109,7 @@ namespace DradeZo.Tests
                         + order + ", 0, 0, 0)");
                 }
                 Execute("INSERT INTO PE_Client (ClientID, ClientName, ShortedForm, ClientType, CreateTime, UpdateTime, LastContactedTime, Owner) VALUES (2, N'乙公司', N'乙', 0, GETDATE(), GETDATE(), GETDATE(), '')");
+                Execute("INSERT INTO PE_Users (UserID, GroupID, UserName, LastPassword, UserPoint, ClientID) VALUES (5, 1, 'erin', 'pw', 0, 2)");
                 Execute("INSERT INTO PE_Orders (OrderID, OrderNum, UserName, ClientID, MoneyTotal, MoneyReceipt, Status, InputTime, DeliverStatus, OrderKind) VALUES (7, 'D007', '', 2, 0, 0, 0, GETDATE(), 0, 0)");
                 Execute("UPDATE PE_Orders SET MoneyGoods = MoneyTotal, BeginDate = InputTime");
                 string[] items = { "1, 1, 5, N'相机', 2, 200", "2, 1, 6, N'镜头', 1, 50", "3, 2, 5, N'相机', 1, 100", "4, 3, 6, N'镜头', 3, 150",

@@ -215,6 +215,14 @@ namespace DradeZo.SiteFactory.SqlServerDal.UserManage
             return DBHelper.ExistsSql("SELECT UserID FROM PE_Users WHERE ClientID = @ClientID", new Parameters("@ClientID", DbType.Int32, clientId));
         }
 
+        /// <summary>
+        /// 属于客户 clientId 的会员的会员名，没有时为空字符串
+        /// </summary>
+        public string GetUserNameByClientId(int clientId)
+        {
+            return Convert.ToString(DBHelper.ExecuteScalarSql("SELECT TOP 1 UserName FROM PE_Users WHERE ClientID = @ClientID ORDER BY UserID", new Parameters("@ClientID", DbType.Int32, clientId)));
+        }
+
         public UserInfo GetUsersByEmail(string email)
         {
             IList<UserInfo> users = GetUsers("SELECT " + UserColumns + " WHERE u.Email = @Email", new Parameters("@Email", DbType.String, email));

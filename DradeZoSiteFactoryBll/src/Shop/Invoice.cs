@@ -1,4 +1,6 @@
+using System;
 using System.Collections.Generic;
+using DradeZo.Framework.Common;
 using DradeZo.SiteFactory.DalFactory;
 using DradeZo.SiteFactory.IDal.Shop;
 using DradeZo.SiteFactory.Model.Shop;
@@ -88,6 +90,28 @@ namespace DradeZo.SiteFactory.Bll.Shop
             int total;
             dal.GetList(0, 1, ToInvoiceType(type), field, keyword, out total);
             return total;
+        }
+
+        /// <summary>
+        /// 发票列表（客户页的调用）：searchType 4 为客户 keyword（客户ID）的发票，其余为全部；type 同 GetList 的书签；quickSearch 不用
+        /// </summary>
+        public static IList<InvoiceInfo> GetList(int startRowIndexId, int maxNumberRows, int searchType, string keyword, string quickSearch, int type)
+        {
+            int total;
+            List<InvoiceInfo> list = new List<InvoiceInfo>(dal.GetList(0, 0, ToInvoiceType(type), string.Empty, string.Empty, out total));
+            if (searchType == 4)
+            {
+                list = list.FindAll(i => i.ClientId == DataConverter.CLng(keyword));
+            }
+            return maxNumberRows > 0 ? list.GetRange(Math.Min(startRowIndexId, list.Count), Math.Min(maxNumberRows, list.Count - Math.Min(startRowIndexId, list.Count))) : list;
+        }
+
+        /// <summary>
+        /// 符合客户页的 GetList 条件的发票数
+        /// </summary>
+        public static int GetTotalOfInvoiceItem(int searchType, string keyword, string quickSearch, int type)
+        {
+            return GetList(0, 0, searchType, keyword, quickSearch, type).Count;
         }
 
         private static int ToInvoiceType(int type)

@@ -3,6 +3,7 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Data;
 using System.Text;
+using DradeZo.Framework.Common;
 using DradeZo.Framework.Components;
 using DradeZo.Framework.Database;
 using DradeZo.SiteFactory.Bll.Accessories;
@@ -332,6 +333,39 @@ namespace DradeZo.SiteFactory.Bll.Shop
         }
 
         /// <summary>
+        /// 订单列表（客户页的调用）：searchType 同 GetList（15 为客户 keyword（客户ID）的订单），不限时间；orderTypes 为订单类别，0 为所有类别
+        /// </summary>
+        public static IList<OrderInfo> GetList(int startRowIndexId, int maxNumberRows, int searchType, string field, string keyword, string action, int orderTypes)
+        {
+            Parameters parameters;
+            string where = GetWhere(searchType, 0, field, keyword, action, out parameters) + GetOrderTypeWhere(orderTypes, parameters);
+            int total;
+            return dal.GetList(startRowIndexId, maxNumberRows, where, parameters, out total);
+        }
+
+        /// <summary>
+        /// 符合客户页的 GetList 条件的订单数
+        /// </summary>
+        public static int GetTotalOfOrder(int searchType, string field, string keyword, string action, int orderTypes)
+        {
+            Parameters parameters;
+            string where = GetWhere(searchType, 0, field, keyword, action, out parameters) + GetOrderTypeWhere(orderTypes, parameters);
+            int total;
+            dal.GetList(0, 1, where, parameters, out total);
+            return total;
+        }
+
+        private static string GetOrderTypeWhere(int orderTypes, Parameters parameters)
+        {
+            if (orderTypes <= 0)
+            {
+                return string.Empty;
+            }
+            parameters.AddInParameter("@OrderType", DbType.Int32, orderTypes);
+            return " AND o.OrderType = @OrderType";
+        }
+
+        /// <summary>
         /// 符合 GetList 条件的订单数
         /// </summary>
         public static int GetTotalOfOrders(int searchType, int range, string field, string keyword, string action)
@@ -484,6 +518,10 @@ namespace DradeZo.SiteFactory.Bll.Shop
                 case 16: where.Append(" AND o.Status = 3"); break;
                 case 17: where.Append(" AND o.Status = 4"); break;
                 case 21: where.Append(" AND o.DeliverStatus = 11"); break;
+                case 15:
+                    where.Append(" AND o.ClientID = @ClientID");
+                    parameters.AddInParameter("@ClientID", DbType.Int32, DataConverter.CLng(keyword));
+                    break;
             }
             switch (range)
             {

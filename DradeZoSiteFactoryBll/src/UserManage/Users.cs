@@ -123,11 +123,47 @@ namespace DradeZo.SiteFactory.Bll.UserManage
         }
 
         /// <summary>
+        /// 会员列表：groupId 大于 0 时只列该组的会员；listType 50 为属于客户 keyword（客户ID）的会员
+        /// </summary>
+        public static IList<UserInfo> GetAllUsers(int startRowIndexId, int maxNumberRows, int groupId, string keyword, int listType)
+        {
+            return dal.GetAllUsers(startRowIndexId, maxNumberRows, groupId, keyword, listType);
+        }
+
+        /// <summary>
+        /// 符合 GetAllUsers 条件的会员数
+        /// </summary>
+        public static int GetNumberOfUsersOnline(int groupId, string keyword, int listType)
+        {
+            return dal.GetAllUsers(0, 0, groupId, keyword, listType).Count;
+        }
+
+        /// <summary>
         /// 是否有属于客户 clientId 的会员
         /// </summary>
         public static bool ExistsUserByClientId(int clientId)
         {
             return dal.ExistsUserByClientId(clientId);
+        }
+
+        /// <summary>
+        /// 属于客户 clientId 的会员的会员名，没有时为空字符串
+        /// </summary>
+        public static string GetUserNameByClientId(int clientId)
+        {
+            return dal.GetUserNameByClientId(clientId);
+        }
+
+        /// <summary>
+        /// 有效期的显示：还剩的天数，已过期或没有截止时间时说明之
+        /// </summary>
+        public static string GetValidNum(int endDays)
+        {
+            if (endDays == int.MaxValue)
+            {
+                return "无限期";
+            }
+            return endDays < 0 ? "已过期" : endDays + "天";
         }
 
         /// <summary>

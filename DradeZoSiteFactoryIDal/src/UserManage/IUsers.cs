@@ -87,6 +87,11 @@ namespace DradeZo.SiteFactory.IDal.UserManage
         bool ExistsUserByClientId(int clientId);
 
         /// <summary>
+        /// 属于客户 clientId 的会员的会员名，没有时为空字符串
+        /// </summary>
+        string GetUserNameByClientId(int clientId);
+
+        /// <summary>
         /// 以此邮箱注册的会员，没有时 IsNull 为 true
         /// </summary>
         UserInfo GetUsersByEmail(string email);

@@ -256,6 +256,14 @@ namespace DradeZo.SiteFactory.Model.UserManage
             set { m_EndTime = value; }
         }
 
+        /// <summary>
+        /// 有效期还剩的天数（今天截止为 0，已过期为负数）；没有截止时间时为 int.MaxValue
+        /// </summary>
+        public int EndDays
+        {
+            get { return m_EndTime.HasValue ? (m_EndTime.Value.Date - DateTime.Today).Days : int.MaxValue; }
+        }
+
         private int m_UserPoint;
         /// <summary>
         /// 点券
