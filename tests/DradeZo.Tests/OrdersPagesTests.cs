@@ -51,6 +51,14 @@ namespace DradeZo.Tests
         }
 
         [Fact]
+        public void TheSaleroomOfAMonthIsDrawn()
+        {
+            SiteFixture.Reply chart = m_Site.Send("/Admin/Shop/Saleroom.aspx?Year=2020&Month=5", m_Admin);
+            Assert.Equal(HttpStatusCode.OK, chart.Status);
+            Assert.Contains("src=\"data:image/png;base64,", chart.Body);
+        }
+
+        [Fact]
         public void AnOrderIsMergedOnlyIntoAnUnpaidOrderOfTheSameMember()
         {
             string page = m_Site.Send("/Admin/Shop/MergeOrder.aspx?OrderID=5", m_Admin).Body;
