@@ -6,7 +6,7 @@ namespace DradeZo.Tests
 {
     /// <summary>
     /// The Admin/Shop order side on the site, signed in as the administrator. Products 相机 (5) and 镜头 (6) of node 数码;
-    /// client 乙公司 (2) with its member erin and an order D007 of no member or functionary; bob's order D001 (2 相机, 1 镜头: 250), carol's void order D002 (1 相机), carol's D003 of May 2020 (3 镜头: 150),
+    /// client 乙公司 (2) with its member erin and an order D007 of no member or functionary and its VAT invoice FP-7 (bob's D001 has FP-1, a delivery KD-1 and a return KD-2); bob's order D001 (2 相机, 1 镜头: 250), carol's void order D002 (1 相机), carol's D003 of May 2020 (3 镜头: 150),
     /// dave's unconfirmed orders D004 (1 相机: 100) and D005 (1 镜头: 50) and his paid D006 (1 相机).
     /// </summary>
     public class OrdersPagesTests : IClassFixture<OrdersPagesTests.Site>
@@ -48,6 +48,41 @@ namespace DradeZo.Tests
             Assert.Contains("<td>相机</td><td>0</td><td>0</td>", Row(may, "相机"));
             Assert.Contains("<td>carol</td><td>1</td><td>150.00</td>", Row(m_Site.Send("/Admin/Shop/MemberOrders.aspx?Year=2020&Month=5", m_Admin).Body, "carol"));
             Assert.DoesNotContain("<td>bob</td>", m_Site.Send("/Admin/Shop/MemberOrders.aspx?Year=2020&Month=5", m_Admin).Body);
+        }
+
+        [Fact]
+        public void ThePeriodsTotalsAndSaleListCountOnlyItsOrders()
+        {
+            string totals = m_Site.PostForm("/Admin/Shop/TotalSale.aspx", m_Admin, "DpkBeginDate", "2020-05-01", "DpkEndDate", "2020-05-31", "BtnSearch", "统计").Body;
+            Assert.Contains("LblTotalMoney\">150.00<", totals);
+            Assert.Contains("LblTotalOrder\">1<", totals);
+
+            string list = m_Site.Send("/Admin/Shop/SaleList.aspx?SearchType=11&KeyWord=" + WebUtility.UrlEncode("||2020-05-01|2020-05-31||||"), m_Admin).Body;
+            Assert.Contains("<td>D003</td>", list);
+            Assert.DoesNotContain("<td>D001</td>", list);
+            Assert.Contains(">150.00</td>", list);
+        }
+
+        [Fact]
+        public void InvoicesAreListedByTheirType()
+        {
+            string list = m_Site.Send("/Admin/Shop/InvoiceItemList.aspx", m_Admin).Body;
+            Assert.Contains("<td>FP-7</td>", list);
+            Assert.Contains("<td>FP-1</td>", list);
+            string vat = m_Site.PostForm("/Admin/Shop/InvoiceItemList.aspx", m_Admin, "__EVENTTARGET", "Linkzf").Body;
+            Assert.Contains("<td>FP-7</td>", vat);
+            Assert.DoesNotContain("<td>FP-1</td>", vat);
+        }
+
+        [Fact]
+        public void DeliveriesAndReturnsAreListedApart()
+        {
+            string list = m_Site.Send("/Admin/Shop/DeliverItemList.aspx", m_Admin).Body;
+            Assert.Contains("<td>KD-1</td>", list);
+            Assert.Contains("<td>KD-2</td>", list);
+            string returns = m_Site.PostForm("/Admin/Shop/DeliverItemList.aspx", m_Admin, "__EVENTTARGET", "LinkHandBack").Body;
+            Assert.Contains("<td>KD-2</td>", returns);
+            Assert.DoesNotContain("<td>KD-1</td>", returns);
         }
 
         [Fact]
@@ -94,7 +129,8 @@ namespace DradeZo.Tests
             Assert.Contains(">D007</a>", orders);
             Assert.DoesNotContain(">D001</a>", orders);
             Assert.Contains(">erin</a>", m_Site.Send("/Admin/Crm/ClientShow.aspx?ClientID=2&InfoType=1", m_Admin).Body);
-            for (int tab = 3; tab <= 9; tab++)
+            Assert.Contains("<td>FP-7</td>", m_Site.Send("/Admin/Crm/ClientShow.aspx?ClientID=2&InfoType=4", m_Admin).Body);
+            for (int tab = 5; tab <= 9; tab++)
             {
                 Assert.Equal(HttpStatusCode.OK, m_Site.Send("/Admin/Crm/ClientShow.aspx?ClientID=2&InfoType=" + tab, m_Admin).Status);
             }
@@ -128,6 +164,10 @@ namespace DradeZo.Tests
                         + ", 'PE_U_Product', 0, 0)");
                 }
                 Execute("UPDATE PE_OrderItem SET BeginDate = GETDATE()");
+                Execute("INSERT INTO PE_DeliverItem (DeliverID, OrderID, OrderNum, DeliverDate, DeliverDirection, HandlerName, ExpressNumber, CourierID) VALUES (1, 1, 'D001', GETDATE(), 1, 'admin', 'KD-1', 0)");
+                Execute("INSERT INTO PE_DeliverItem (DeliverID, OrderID, OrderNum, DeliverDate, DeliverDirection, HandlerName, ExpressNumber, CourierID) VALUES (2, 1, 'D001', GETDATE(), 2, 'admin', 'KD-2', 0)");
+                Execute("INSERT INTO PE_InvoiceItem (ClientID, UserName, OrderID, InvoiceType, InvoiceNum, InvoiceTitle, InvoiceDate, TotalMoney) VALUES (2, '', 7, 2, 'FP-7', N'乙公司', GETDATE(), 0)");
+                Execute("INSERT INTO PE_InvoiceItem (ClientID, UserName, OrderID, InvoiceType, InvoiceNum, InvoiceTitle, InvoiceDate, TotalMoney) VALUES (0, 'bob', 1, 0, 'FP-1', N'bob', GETDATE(), 250)");
             }
         }
     }
