@@ -63,26 +63,27 @@ namespace DradeZo.Tests
             Assert.Contains(">150.00</td>", list);
         }
 
+        /// <summary>The list shows both rows; its bookmark shows only the row kept.</summary>
+        void AssertBookmark(string path, string bookmark, string kept, string dropped)
+        {
+            string list = m_Site.Send(path, m_Admin).Body;
+            Assert.Contains("<td>" + kept + "</td>", list);
+            Assert.Contains("<td>" + dropped + "</td>", list);
+            string marked = m_Site.PostForm(path, m_Admin, "__EVENTTARGET", bookmark).Body;
+            Assert.Contains("<td>" + kept + "</td>", marked);
+            Assert.DoesNotContain("<td>" + dropped + "</td>", marked);
+        }
+
         [Fact]
         public void InvoicesAreListedByTheirType()
         {
-            string list = m_Site.Send("/Admin/Shop/InvoiceItemList.aspx", m_Admin).Body;
-            Assert.Contains("<td>FP-7</td>", list);
-            Assert.Contains("<td>FP-1</td>", list);
-            string vat = m_Site.PostForm("/Admin/Shop/InvoiceItemList.aspx", m_Admin, "__EVENTTARGET", "Linkzf").Body;
-            Assert.Contains("<td>FP-7</td>", vat);
-            Assert.DoesNotContain("<td>FP-1</td>", vat);
+            AssertBookmark("/Admin/Shop/InvoiceItemList.aspx", "Linkzf", "FP-7", "FP-1");
         }
 
         [Fact]
         public void DeliveriesAndReturnsAreListedApart()
         {
-            string list = m_Site.Send("/Admin/Shop/DeliverItemList.aspx", m_Admin).Body;
-            Assert.Contains("<td>KD-1</td>", list);
-            Assert.Contains("<td>KD-2</td>", list);
-            string returns = m_Site.PostForm("/Admin/Shop/DeliverItemList.aspx", m_Admin, "__EVENTTARGET", "LinkHandBack").Body;
-            Assert.Contains("<td>KD-2</td>", returns);
-            Assert.DoesNotContain("<td>KD-1</td>", returns);
+            AssertBookmark("/Admin/Shop/DeliverItemList.aspx", "LinkHandBack", "KD-2", "KD-1");
         }
 
         [Fact]

@@ -103,7 +103,8 @@ namespace DradeZo.SiteFactory.Bll.Shop
             {
                 list = list.FindAll(i => i.ClientId == DataConverter.CLng(keyword));
             }
-            return maxNumberRows > 0 ? list.GetRange(Math.Min(startRowIndexId, list.Count), Math.Min(maxNumberRows, list.Count - Math.Min(startRowIndexId, list.Count))) : list;
+            int start = Math.Min(startRowIndexId, list.Count);
+            return maxNumberRows > 0 ? list.GetRange(start, Math.Min(maxNumberRows, list.Count - start)) : list;
         }
 
         /// <summary>
