@@ -87,6 +87,18 @@ namespace DradeZo.Tests
         }
 
         [Fact]
+        public void ACashPaymentIsBookedInTheOrderTheMembersFundsAndTheHistory_ANoughtIsRefused()
+        {
+            const string path = "/Admin/Shop/MoneyPayment.aspx?OrderID=1";
+            Assert.Contains("请输入正确的收款金额", m_Site.PostForm(path, m_Admin, "TxtMoney", "0", "BtnAddPayment", "保存").Body);
+            Assert.Contains("对订单进行现金支付成功", m_Site.PostForm(path, m_Admin, "TxtMoney", "100", "BtnAddPayment", "保存").Body);
+            Assert.Equal(100, m_Site.Scalar("SELECT MoneyReceipt FROM PE_Orders WHERE OrderNum = @Value", "D001"));
+            Assert.Equal(1, m_Site.Scalar("SELECT COUNT(*) FROM PE_BankrollItem WHERE UserName = @Value AND Money = 100 AND MoneyType = 1", "bob"));
+            Assert.Equal(1, m_Site.Scalar("SELECT COUNT(*) FROM PE_BankrollItem WHERE UserName = @Value AND Money = -100 AND MoneyType = 4 AND OrderID = 1", "bob"));
+            Assert.Equal(1, m_Site.Scalar("SELECT COUNT(*) FROM PE_OrderHistory WHERE OrderNum = @Value AND ActionName = N'现金支付订单'", "D001"));
+        }
+
+        [Fact]
         public void TheSaleroomOfAMonthIsDrawn()
         {
             SiteFixture.Reply chart = m_Site.Send("/Admin/Shop/Saleroom.aspx?Year=2020&Month=5", m_Admin);
