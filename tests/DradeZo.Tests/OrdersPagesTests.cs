@@ -67,23 +67,25 @@ namespace DradeZo.Tests
         void AssertBookmark(string path, string bookmark, string kept, string dropped)
         {
             string list = m_Site.Send(path, m_Admin).Body;
-            Assert.Contains("<td>" + kept + "</td>", list);
-            Assert.Contains("<td>" + dropped + "</td>", list);
+            Assert.Contains(">" + kept + "</a>", list);
+            Assert.Contains(">" + dropped + "</a>", list);
             string marked = m_Site.PostForm(path, m_Admin, "__EVENTTARGET", bookmark).Body;
-            Assert.Contains("<td>" + kept + "</td>", marked);
-            Assert.DoesNotContain("<td>" + dropped + "</td>", marked);
+            Assert.Contains(">" + kept + "</a>", marked);
+            Assert.DoesNotContain(">" + dropped + "</a>", marked);
         }
 
         [Fact]
         public void InvoicesAreListedByTheirType()
         {
             AssertBookmark("/Admin/Shop/InvoiceItemList.aspx", "Linkzf", "FP-7", "FP-1");
+            Assert.Contains("LblInvoiceType\">增值税发票<", m_Site.Send("/Admin/Shop/InvoiceItemDetail.aspx?InvoiceID=1", m_Admin).Body);
         }
 
         [Fact]
         public void DeliveriesAndReturnsAreListedApart()
         {
             AssertBookmark("/Admin/Shop/DeliverItemList.aspx", "LinkHandBack", "KD-2", "KD-1");
+            Assert.Contains("LblDeliverDirection\">退货<", m_Site.Send("/Admin/Shop/DeliverItemDetail.aspx?DeliverItemID=2", m_Admin).Body);
         }
 
         [Fact]

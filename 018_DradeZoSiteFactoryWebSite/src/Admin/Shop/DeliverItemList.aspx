@@ -23,7 +23,7 @@
                 <asp:TemplateField HeaderText="方向"><ItemTemplate><%# (int)Eval("DeliverDirection") == 2 ? "退货" : "发货" %></ItemTemplate></asp:TemplateField>
                 <asp:BoundField DataField="HandlerName" HeaderText="经手人" />
                 <asp:TemplateField HeaderText="快递公司"><ItemTemplate><asp:Literal ID="LitExpressCompany" runat="server" /></ItemTemplate></asp:TemplateField>
-                <asp:BoundField DataField="ExpressNumber" HeaderText="快递单号" />
+                <asp:HyperLinkField DataTextField="ExpressNumber" HeaderText="快递单号" DataNavigateUrlFields="DeliverId" DataNavigateUrlFormatString="DeliverItemDetail.aspx?DeliverItemID={0}" />
                 <asp:BoundField DataField="Inputer" HeaderText="录入者" />
             </Columns>
         </pe:ExtendedGridView>

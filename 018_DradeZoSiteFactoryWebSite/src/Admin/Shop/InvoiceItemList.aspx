@@ -20,7 +20,7 @@
                 <asp:BoundField DataField="ClientName" HeaderText="客户名称" />
                 <asp:BoundField DataField="UserName" HeaderText="用户名" />
                 <asp:TemplateField HeaderText="发票类型"><ItemTemplate><%# GetInvoiceType((int)Eval("InvoiceType")) %></ItemTemplate></asp:TemplateField>
-                <asp:BoundField DataField="InvoiceNum" HeaderText="发票号码" />
+                <asp:HyperLinkField DataTextField="InvoiceNum" HeaderText="发票号码" DataNavigateUrlFields="InvoiceId" DataNavigateUrlFormatString="InvoiceItemDetail.aspx?InvoiceID={0}" />
                 <asp:BoundField DataField="InvoiceTitle" HeaderText="发票抬头" />
                 <asp:BoundField DataField="TotalMoney" HeaderText="发票金额" DataFormatString="{0:N2}" />
                 <asp:BoundField DataField="InvoiceDate" HeaderText="开票日期" DataFormatString="{0:yyyy-MM-dd}" />
