@@ -6,7 +6,7 @@ namespace DradeZo.Tests
 {
     /// <summary>
     /// The Admin/Shop order side on the site, signed in as the administrator. Products 相机 (5) and 镜头 (6) of node 数码;
-    /// client 乙公司 (2) with its member erin and an order D007 of no member or functionary and its VAT invoice FP-7 (bob's D001 has FP-1, a delivery KD-1 and a return KD-2); bob's order D001 (2 相机, 1 镜头: 250), carol's void order D002 (1 相机), carol's D003 of May 2020 (3 镜头: 150),
+    /// client 乙公司 (2) with its member erin and an order D007 of no member or functionary and its VAT invoice FP-7 (bob's D001 has FP-1, a delivery KD-1 of 2 相机 and a return KD-2 of one); bob's order D001 (2 相机, 1 镜头: 250), carol's void order D002 (1 相机), carol's D003 of May 2020 (3 镜头: 150),
     /// dave's unconfirmed orders D004 (1 相机: 100) and D005 (1 镜头: 50) and his paid D006 (1 相机).
     /// </summary>
     public class OrdersPagesTests : IClassFixture<OrdersPagesTests.Site>
@@ -86,6 +86,10 @@ namespace DradeZo.Tests
         {
             AssertBookmark("/Admin/Shop/DeliverItemList.aspx", "LinkHandBack", "KD-2", "KD-1");
             Assert.Contains("LblDeliverDirection\">退货<", m_Site.Send("/Admin/Shop/DeliverItemDetail.aspx?DeliverItemID=2", m_Admin).Body);
+            string details = Regex.Replace(m_Site.Send("/Admin/Shop/ShowDeliverItemDetails.aspx?OrderID=1", m_Admin).Body, "\\s+", "");
+            Assert.Contains(">相机</span>", details);
+            Assert.Contains(">2</span></td><td><fontcolor=green>发货</font>", details);
+            Assert.Contains(">1</span></td><td><fontcolor=red>退货</font>", details);
         }
 
         [Fact]
@@ -181,6 +185,8 @@ namespace DradeZo.Tests
                 Execute("UPDATE PE_OrderItem SET BeginDate = GETDATE()");
                 Execute("INSERT INTO PE_DeliverItem (DeliverID, OrderID, OrderNum, DeliverDate, DeliverDirection, HandlerName, ExpressNumber, CourierID) VALUES (1, 1, 'D001', GETDATE(), 1, 'admin', 'KD-1', 0)");
                 Execute("INSERT INTO PE_DeliverItem (DeliverID, OrderID, OrderNum, DeliverDate, DeliverDirection, HandlerName, ExpressNumber, CourierID) VALUES (2, 1, 'D001', GETDATE(), 2, 'admin', 'KD-2', 0)");
+                Execute("INSERT INTO PE_DeliverItemDetails (DeliverItemDetailsID, DeliverID, ProductID, OrderID, ProductNum, Property) VALUES (1, 1, 5, 1, 2, '')");
+                Execute("INSERT INTO PE_DeliverItemDetails (DeliverItemDetailsID, DeliverID, ProductID, OrderID, ProductNum, Property) VALUES (2, 2, 5, 1, -1, '')");
                 Execute("INSERT INTO PE_InvoiceItem (ClientID, UserName, OrderID, InvoiceType, InvoiceNum, InvoiceTitle, InvoiceDate, TotalMoney) VALUES (2, '', 7, 2, 'FP-7', N'乙公司', GETDATE(), 0)");
                 Execute("INSERT INTO PE_InvoiceItem (ClientID, UserName, OrderID, InvoiceType, InvoiceNum, InvoiceTitle, InvoiceDate, TotalMoney) VALUES (0, 'bob', 1, 0, 'FP-1', N'bob', GETDATE(), 250)");
             }
