@@ -86,6 +86,7 @@ namespace DradeZo.Tests
         {
             AssertBookmark("/Admin/Shop/DeliverItemList.aspx", "LinkHandBack", "KD-2", "KD-1");
             Assert.Contains("LblDeliverDirection\">退货<", m_Site.Send("/Admin/Shop/DeliverItemDetail.aspx?DeliverItemID=2", m_Admin).Body);
+            Assert.Contains(">D001</a>", m_Site.Send("/Admin/Shop/ConsignmentList.aspx", m_Admin).Body);
             string details = Regex.Replace(m_Site.Send("/Admin/Shop/ShowDeliverItemDetails.aspx?OrderID=1", m_Admin).Body, "\\s+", "");
             Assert.Contains(">相机</span>", details);
             Assert.Contains(">2</span></td><td><fontcolor=green>发货</font>", details);
