@@ -6,7 +6,7 @@ namespace DradeZo.Tests
 {
     /// <summary>
     /// The Admin/Shop order side on the site, signed in as the administrator. Products 相机 (5) and 镜头 (6) of node 数码;
-    /// bob's order D001 (2 相机, 1 镜头: 250), carol's void order D002 (1 相机), carol's D003 of May 2020 (3 镜头: 150),
+    /// client 乙公司 (2) with its member erin and an order D007 of no member or functionary and its VAT invoice FP-7 (bob's D001 has FP-1, a delivery KD-1 of 2 相机 and a return KD-2 of one); bob's order D001 (2 相机, 1 镜头: 250), carol's void order D002 (1 相机), carol's D003 of May 2020 (3 镜头: 150),
     /// dave's unconfirmed orders D004 (1 相机: 100) and D005 (1 镜头: 50) and his paid D006 (1 相机).
     /// </summary>
     public class OrdersPagesTests : IClassFixture<OrdersPagesTests.Site>
@@ -51,6 +51,69 @@ namespace DradeZo.Tests
         }
 
         [Fact]
+        public void ThePeriodsTotalsAndSaleListCountOnlyItsOrders()
+        {
+            string totals = m_Site.PostForm("/Admin/Shop/TotalSale.aspx", m_Admin, "DpkBeginDate", "2020-05-01", "DpkEndDate", "2020-05-31", "BtnSearch", "统计").Body;
+            Assert.Contains("LblTotalMoney\">150.00<", totals);
+            Assert.Contains("LblTotalOrder\">1<", totals);
+
+            string list = m_Site.Send("/Admin/Shop/SaleList.aspx?SearchType=11&KeyWord=" + WebUtility.UrlEncode("||2020-05-01|2020-05-31||||"), m_Admin).Body;
+            Assert.Contains("<td>D003</td>", list);
+            Assert.DoesNotContain("<td>D001</td>", list);
+            Assert.Contains(">150.00</td>", list);
+        }
+
+        /// <summary>The list shows both rows; its bookmark shows only the row kept.</summary>
+        void AssertBookmark(string path, string bookmark, string kept, string dropped)
+        {
+            string list = m_Site.Send(path, m_Admin).Body;
+            Assert.Contains(">" + kept + "</a>", list);
+            Assert.Contains(">" + dropped + "</a>", list);
+            string marked = m_Site.PostForm(path, m_Admin, "__EVENTTARGET", bookmark).Body;
+            Assert.Contains(">" + kept + "</a>", marked);
+            Assert.DoesNotContain(">" + dropped + "</a>", marked);
+        }
+
+        [Fact]
+        public void InvoicesAreListedByTheirType()
+        {
+            AssertBookmark("/Admin/Shop/InvoiceItemList.aspx", "Linkzf", "FP-7", "FP-1");
+            Assert.Contains("LblInvoiceType\">增值税发票<", m_Site.Send("/Admin/Shop/InvoiceItemDetail.aspx?InvoiceID=1", m_Admin).Body);
+        }
+
+        [Fact]
+        public void DeliveriesAndReturnsAreListedApart()
+        {
+            AssertBookmark("/Admin/Shop/DeliverItemList.aspx", "LinkHandBack", "KD-2", "KD-1");
+            Assert.Contains("LblDeliverDirection\">退货<", m_Site.Send("/Admin/Shop/DeliverItemDetail.aspx?DeliverItemID=2", m_Admin).Body);
+            Assert.Contains(">D001</a>", m_Site.Send("/Admin/Shop/ConsignmentList.aspx", m_Admin).Body);
+            string details = Regex.Replace(m_Site.Send("/Admin/Shop/ShowDeliverItemDetails.aspx?OrderID=1", m_Admin).Body, "\\s+", "");
+            Assert.Contains(">相机</span>", details);
+            Assert.Contains(">2</span></td><td><fontcolor=green>发货</font>", details);
+            Assert.Contains(">1</span></td><td><fontcolor=red>退货</font>", details);
+        }
+
+        [Fact]
+        public void ACashPaymentIsBookedInTheOrderTheMembersFundsAndTheHistory_ANoughtIsRefused()
+        {
+            const string path = "/Admin/Shop/MoneyPayment.aspx?OrderID=1";
+            Assert.Contains("请输入正确的收款金额", m_Site.PostForm(path, m_Admin, "TxtMoney", "0", "BtnAddPayment", "保存").Body);
+            Assert.Contains("对订单进行现金支付成功", m_Site.PostForm(path, m_Admin, "TxtMoney", "100", "BtnAddPayment", "保存").Body);
+            Assert.Equal(100, m_Site.Scalar("SELECT MoneyReceipt FROM PE_Orders WHERE OrderNum = @Value", "D001"));
+            Assert.Equal(1, m_Site.Scalar("SELECT COUNT(*) FROM PE_BankrollItem WHERE UserName = @Value AND Money = 100 AND MoneyType = 1", "bob"));
+            Assert.Equal(1, m_Site.Scalar("SELECT COUNT(*) FROM PE_BankrollItem WHERE UserName = @Value AND Money = -100 AND MoneyType = 4 AND OrderID = 1", "bob"));
+            Assert.Equal(1, m_Site.Scalar("SELECT COUNT(*) FROM PE_OrderHistory WHERE OrderNum = @Value AND ActionName = N'现金支付订单'", "D001"));
+        }
+
+        [Fact]
+        public void TheSaleroomOfAMonthIsDrawn()
+        {
+            SiteFixture.Reply chart = m_Site.Send("/Admin/Shop/Saleroom.aspx?Year=2020&Month=5", m_Admin);
+            Assert.Equal(HttpStatusCode.OK, chart.Status);
+            Assert.Contains("src=\"data:image/png;base64,", chart.Body);
+        }
+
+        [Fact]
         public void AnOrderIsMergedOnlyIntoAnUnpaidOrderOfTheSameMember()
         {
             string page = m_Site.Send("/Admin/Shop/MergeOrder.aspx?OrderID=5", m_Admin).Body;
@@ -64,6 +127,33 @@ namespace DradeZo.Tests
             Assert.Equal(150, m_Site.Scalar("SELECT MoneyTotal FROM PE_Orders WHERE OrderNum = @Value", "D004"));
             Assert.Equal(2, m_Site.Scalar("SELECT COUNT(*) FROM PE_OrderItem WHERE OrderID = @Value", "4"));
             Assert.Equal(0, m_Site.Scalar("SELECT COUNT(*) FROM PE_Orders WHERE OrderNum = @Value", "D005"));
+        }
+
+        [Fact]
+        public void ClientsMovedToAnAdministratorBringTheirOrdersWithoutAFunctionary()
+        {
+            SiteFixture.Reply list = m_Site.Send("/Admin/Crm/ClientManage.aspx", m_Admin);
+            string box = Regex.Match(list.Body, "name=\"(EgvClient\\$ctl\\d+\\$CheckBoxButton)\"").Groups[1].Value;
+            SiteFixture.Reply move = m_Site.PostBack(list, "/Admin/Crm/ClientManage.aspx", m_Admin, box, "on", "EBtnBatchMove", "批量设置所有者");
+            Assert.Contains("乙公司", move.Body);
+            Assert.Contains("已成功关联", m_Site.PostBack(move, "/Admin/Crm/ClientBatchMove.aspx", m_Admin, "LstAdmin", "admin", "EBtnBatchMove", "确定").Body);
+            Assert.Equal(1, m_Site.Scalar("SELECT COUNT(*) FROM PE_Orders WHERE OrderNum = 'D007' AND Functionary = @Value", "admin"));
+            Assert.Equal(1, m_Site.Scalar("SELECT COUNT(*) FROM PE_Client WHERE ClientID = 2 AND Owner = @Value", "admin"));
+        }
+
+        [Fact]
+        public void TheClientsPageListsTheClientsOrdersAndMembers()
+        {
+            Assert.Contains("乙公司", m_Site.Send("/Admin/Crm/ClientShow.aspx?ClientID=2", m_Admin).Body);
+            string orders = m_Site.Send("/Admin/Crm/ClientShow.aspx?ClientID=2&InfoType=2", m_Admin).Body;
+            Assert.Contains(">D007</a>", orders);
+            Assert.DoesNotContain(">D001</a>", orders);
+            Assert.Contains(">erin</a>", m_Site.Send("/Admin/Crm/ClientShow.aspx?ClientID=2&InfoType=1", m_Admin).Body);
+            Assert.Contains("<td>FP-7</td>", m_Site.Send("/Admin/Crm/ClientShow.aspx?ClientID=2&InfoType=4", m_Admin).Body);
+            for (int tab = 5; tab <= 9; tab++)
+            {
+                Assert.Equal(HttpStatusCode.OK, m_Site.Send("/Admin/Crm/ClientShow.aspx?ClientID=2&InfoType=" + tab, m_Admin).Status);
+            }
         }
 
         public sealed class Site : SiteFixture
@@ -82,6 +172,9 @@ namespace DradeZo.Tests
                     Execute("INSERT INTO PE_Orders (OrderID, OrderNum, UserName, MoneyTotal, MoneyReceipt, Status, InputTime, MoneyGoods, DeliverStatus, OrderKind) VALUES ("
                         + order + ", 0, 0, 0)");
                 }
+                Execute("INSERT INTO PE_Client (ClientID, ClientName, ShortedForm, ClientType, CreateTime, UpdateTime, LastContactedTime, Owner) VALUES (2, N'乙公司', N'乙', 0, GETDATE(), GETDATE(), GETDATE(), '')");
+                Execute("INSERT INTO PE_Users (UserID, GroupID, UserName, LastPassword, UserPoint, ClientID) VALUES (5, 1, 'erin', 'pw', 0, 2)");
+                Execute("INSERT INTO PE_Orders (OrderID, OrderNum, UserName, ClientID, MoneyTotal, MoneyReceipt, Status, InputTime, DeliverStatus, OrderKind) VALUES (7, 'D007', '', 2, 0, 0, 0, GETDATE(), 0, 0)");
                 Execute("UPDATE PE_Orders SET MoneyGoods = MoneyTotal, BeginDate = InputTime");
                 string[] items = { "1, 1, 5, N'相机', 2, 200", "2, 1, 6, N'镜头', 1, 50", "3, 2, 5, N'相机', 1, 100", "4, 3, 6, N'镜头', 3, 150",
                     "5, 4, 5, N'相机', 1, 100", "6, 5, 6, N'镜头', 1, 50", "7, 6, 5, N'相机', 1, 100" };
@@ -91,6 +184,12 @@ namespace DradeZo.Tests
                         + ", 'PE_U_Product', 0, 0)");
                 }
                 Execute("UPDATE PE_OrderItem SET BeginDate = GETDATE()");
+                Execute("INSERT INTO PE_DeliverItem (DeliverID, OrderID, OrderNum, DeliverDate, DeliverDirection, HandlerName, ExpressNumber, CourierID) VALUES (1, 1, 'D001', GETDATE(), 1, 'admin', 'KD-1', 0)");
+                Execute("INSERT INTO PE_DeliverItem (DeliverID, OrderID, OrderNum, DeliverDate, DeliverDirection, HandlerName, ExpressNumber, CourierID) VALUES (2, 1, 'D001', GETDATE(), 2, 'admin', 'KD-2', 0)");
+                Execute("INSERT INTO PE_DeliverItemDetails (DeliverItemDetailsID, DeliverID, ProductID, OrderID, ProductNum, Property) VALUES (1, 1, 5, 1, 2, '')");
+                Execute("INSERT INTO PE_DeliverItemDetails (DeliverItemDetailsID, DeliverID, ProductID, OrderID, ProductNum, Property) VALUES (2, 2, 5, 1, -1, '')");
+                Execute("INSERT INTO PE_InvoiceItem (ClientID, UserName, OrderID, InvoiceType, InvoiceNum, InvoiceTitle, InvoiceDate, TotalMoney) VALUES (2, '', 7, 2, 'FP-7', N'乙公司', GETDATE(), 0)");
+                Execute("INSERT INTO PE_InvoiceItem (ClientID, UserName, OrderID, InvoiceType, InvoiceNum, InvoiceTitle, InvoiceDate, TotalMoney) VALUES (0, 'bob', 1, 0, 'FP-1', N'bob', GETDATE(), 250)");
             }
         }
     }
