@@ -101,6 +101,28 @@ namespace DradeZo.Tests
             Assert.Equal(50, m_Site.Scalar("SELECT Money FROM PE_BankrollItem WHERE OrderID = 4 AND Bank = @Value", "工行"));
         }
 
+        [Fact]
+        public void AMemberModifiesTheirOrderAndTheDeliveryChargeIsWorkedOutAgain_AnotherMembersOrderIsNotFound()
+        {
+            CookieContainer mike = Member("mike");
+            Assert.Contains("订单修改成功！", Post("/User/Shop/OrderModify.aspx?OrderID=6", mike, "TxtAddress=北京海淀", "TxtZipCode=100080",
+                "TxtEmail=mike@example.com", "DropDeliverType=1", "BtnOrderModify=保存修改").Body);
+            Assert.Equal(1, m_Site.Scalar("SELECT COUNT(*) FROM PE_Orders WHERE OrderID = 6 AND MoneyTotal = 99 AND Address = @Value", "北京海淀"));
+            Assert.Contains("北京海淀", m_Site.Send("/User/Shop/ShowOrder.aspx?OrderID=6", mike).Body);
+            Assert.Contains("不查找", m_Site.Send("/User/Shop/OrderModify.aspx?OrderID=6", Member("nina")).Body);
+        }
+
+        [Fact]
+        public void ACouponTakesItsMoneyOffTheOrderOnce_AUsedCouponIsRefusedWithThePagesMessage()
+        {
+            CookieContainer mike = Member("mike");
+            Assert.Contains("此优惠券已达可使用的次数", Post("/Shop/ShoppingSuccess.aspx?OrderID=7", mike, "TxtCouponNum=USED-1", "BtnCoupon=使用").Body);
+            string page = Post("/Shop/ShoppingSuccess.aspx?OrderID=7", mike, "TxtCouponNum=MIKE-1", "BtnCoupon=使用").Body;
+            Assert.Contains("已使用优惠券“满减券”，优惠10.00元", page);
+            Assert.Contains("LblTotolMoney\">90.00<", page);
+            Assert.Equal(1, m_Site.Scalar("SELECT UseTimes FROM PE_CouponItem WHERE CouponNum = @Value", "MIKE-1"));
+        }
+
         /// <summary>
         /// The site with MemberSignIn.aspx, which signs a member in as UserLogOn.aspx does.
         /// </summary>
@@ -120,8 +142,11 @@ namespace DradeZo.Tests
     }
 </script>";
 
-            public Site() : base("MemberSignIn.aspx", SignIn)
+            /// <summary>With a Config folder of its own, where coupons are on.</summary>
+            public Site() : base("MemberSignIn.aspx", SignIn, "Config", null)
             {
+                string config = System.IO.Path.Combine(Root, "Config", "ShopConfig.config");
+                System.IO.File.WriteAllText(config, System.IO.File.ReadAllText(config).Replace("<EnableCoupon>false<", "<EnableCoupon>true<"));
                 Execute("INSERT INTO PE_UserGroups (GroupID, GroupName, GroupSetting) VALUES (5, N'买家', @Value)",
                     new Serialize<UserPurviewInfo>().SerializeField(new UserPurviewInfo { AllCheckCode = (int)CheckCode.User_Shop_OrderList + "," }));
                 Execute("INSERT INTO PE_Users (UserID, GroupID, UserName, LastPassword, UserPoint, Balance) VALUES (21, 5, 'mike', 'pw', 0, 500)");
@@ -132,6 +157,15 @@ namespace DradeZo.Tests
                 Execute("INSERT INTO PE_OrderItem (ItemID, OrderID, ProductID, TableName, ProductName, Unit, Property, ProductCharacter, Price, TruePrice, Amount, SubTotal) VALUES (1, 1, 5, 'PE_U_Product', N'相机', N'台', '', 1, 60, 60, 2, 120)");
                 Execute("INSERT INTO PE_Orders (OrderID, OrderNum, UserName, AgentName, ClientID, MoneyTotal, MoneyGoods, MoneyReceipt, Status, DeliverStatus, PaymentType, BeginDate, InputTime, ContacterName, Address, OrderKind) VALUES (2, 'D002', 'nina', '', 0, 80, 80, 0, 0, 0, 2, GETDATE(), GETDATE(), N'妮娜', N'上海', 0)");
                 Execute("INSERT INTO PE_Orders (OrderID, OrderNum, UserName, AgentName, ClientID, MoneyTotal, MoneyGoods, MoneyReceipt, Status, DeliverStatus, PaymentType, BeginDate, InputTime, ContacterName, Address, Email, OrderKind) VALUES (4, 'D004', '', '', 0, 50, 50, 0, 0, 0, 3, GETDATE(), GETDATE(), N'路人', N'广州', 'guest@example.com', 0)");
+                Execute("INSERT INTO PE_PaymentType (TypeID, TypeName, OrderID, IsDefault, IsDisabled) VALUES (2, N'预付款', 1, 1, 0)");
+                Execute("INSERT INTO PE_DeliverType (TypeID, TypeName, ChargeType, IsDefault, IsDisabled, OrderID, ReleaseType, Charge_Min, Charge_Max, Charge_Percent) VALUES (1, N'快递', 2, 1, 0, 1, 0, 0, 0, 10)");
+                Execute("INSERT INTO PE_Orders (OrderID, OrderNum, UserName, AgentName, ClientID, MoneyTotal, MoneyGoods, Charge_Deliver, MoneyReceipt, Status, DeliverStatus, PaymentType, DeliverType, BeginDate, InputTime, ContacterName, Address, OrderKind) VALUES (6, 'D006', 'mike', '', 0, 90, 90, 0, 0, 0, 0, 2, 1, GETDATE(), GETDATE(), N'迈克', N'北京', 0)");
+                Execute("INSERT INTO PE_OrderItem (ItemID, OrderID, ProductID, TableName, ProductName, Unit, Property, ProductCharacter, Weight, Price, TruePrice, Amount, SubTotal) VALUES (6, 6, 5, 'PE_U_Product', N'相机', N'台', '', 1, 1, 45, 45, 2, 90)");
+                Execute("INSERT INTO PE_Orders (OrderID, OrderNum, UserName, AgentName, ClientID, MoneyTotal, MoneyGoods, Charge_Deliver, CouponID, MoneyReceipt, Status, DeliverStatus, PaymentType, BeginDate, InputTime, ContacterName, Address, OrderKind) VALUES (7, 'D007', 'mike', '', 0, 100, 95, 5, 0, 0, 0, 0, 2, GETDATE(), GETDATE(), N'迈克', N'北京', 0)");
+                Execute("INSERT INTO PE_Coupon (CouponName, Money, State, BeginDate, EndDate, UseBeginDate, UseEndDate, LimitNum, CouponCreateType, ProductLimitType, OrderTotalMoney) "
+                    + "VALUES (@Value, 10, 1, '2024-01-01', '2099-01-01', '2024-01-01', '2099-01-01', 1, 2, 0, 0)", "满减券");
+                Execute("INSERT INTO PE_CouponItem (CouponID, CouponNum, UserID, OrderID, UseTimes, CreateTime) VALUES (1, 'MIKE-1', 21, 0, 0, '2024-01-01')");
+                Execute("INSERT INTO PE_CouponItem (CouponID, CouponNum, UserID, OrderID, UseTimes, CreateTime) VALUES (1, 'USED-1', 21, 0, 1, '2024-01-01')");
                 Execute("INSERT INTO PE_Bank (BankID, BankShortName, BankName, OrderID, IsDefault, IsDisabled) VALUES (1, N'工行', N'工商银行', 1, 1, 0)");
             }
         }

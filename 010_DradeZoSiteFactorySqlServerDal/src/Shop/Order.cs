@@ -95,6 +95,15 @@ namespace DradeZo.SiteFactory.SqlServerDal.Shop
         }
 
         /// <summary>
+        /// 订单商品的总重量与商品金额合计（一行两列）
+        /// </summary>
+        public DataTable GetWeightPriceByOrderId(int orderId)
+        {
+            return DBHelper.ExecuteDataSetSql("SELECT ISNULL(SUM(Weight * Amount), 0) AS TotalWeight, ISNULL(SUM(SubTotal), 0) AS GoodsMoney FROM PE_OrderItem WHERE OrderID = @OrderID",
+                new Parameters("@OrderID", DbType.Int32, orderId)).Tables[0];
+        }
+
+        /// <summary>
         /// 修改订单状态
         /// </summary>
         public bool UpdateStatus(int orderId, OrderStatus status)

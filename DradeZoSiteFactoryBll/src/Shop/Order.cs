@@ -380,6 +380,14 @@ namespace DradeZo.SiteFactory.Bll.Shop
         }
 
         /// <summary>
+        /// 订单商品的总重量（第一列）与商品金额合计（第二列），供重算运费
+        /// </summary>
+        public static DataTable GetWeightPriceByOrderID(int orderId)
+        {
+            return dal.GetWeightPriceByOrderId(orderId);
+        }
+
+        /// <summary>
         /// 会员 userName 自己的订单，不是他的订单时 IsNull 为 true
         /// </summary>
         public static OrderInfo GetMyOrderById(int orderId, string userName)

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Data;
 using System.Reflection;
 using DradeZo.Framework.Components;
@@ -61,6 +62,17 @@ namespace DradeZo.SiteFactory.Bll.Shop
                     item.NewValue = newValue;
                     dal.InsertModifyItem(item);
                 }
+            }
+        }
+
+        /// <summary>
+        /// 把修改项记入操作历史
+        /// </summary>
+        public static void InsertModifyItem(IList<OrderHistoryItemInfo> items)
+        {
+            foreach (OrderHistoryItemInfo item in items)
+            {
+                dal.InsertModifyItem(item);
             }
         }
 

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Data;
 using DradeZo.Framework.Database;
 using DradeZo.SiteFactory.Enumerations;
 using DradeZo.SiteFactory.Model.Shop;
@@ -40,6 +41,11 @@ namespace DradeZo.SiteFactory.IDal.Shop
         /// 符合条件的订单的金额合计与已收款合计
         /// </summary>
         decimal[] GetTotalOfMoneyAndReceipt(string where, Parameters parameters);
+
+        /// <summary>
+        /// 订单商品的总重量与商品金额合计（一行两列）
+        /// </summary>
+        DataTable GetWeightPriceByOrderId(int orderId);
 
         /// <summary>
         /// 修改订单状态
