@@ -12,7 +12,7 @@ namespace DradeZo.Tests
     /// <summary>
     /// The member's shop centre (User/Shop) and the front shop pages: the group 5 may list its orders, mike (balance 500)
     /// has order 1 (120.00 to pay from his funds) and order 3 (a download item, paid), nina (no funds) order 2, and
-    /// order 4 was placed without an account.
+    /// order 4 was placed without an account; order 6 is mike's to modify, order 7 his to take a coupon off.
     /// </summary>
     public class ShopCentreTests : IClassFixture<ShopCentreTests.Site>
     {
@@ -123,6 +123,17 @@ namespace DradeZo.Tests
             Assert.Equal(1, m_Site.Scalar("SELECT UseTimes FROM PE_CouponItem WHERE CouponNum = @Value", "MIKE-1"));
         }
 
+        [Fact]
+        public void AMemberDownloadsABoughtDownloadItem_AnotherMemberCannot()
+        {
+            CookieContainer mike = Member("mike");
+            string list = m_Site.Send("/User/Shop/DownList.aspx", mike).Body;
+            Assert.Contains("href=\"DownloadUrl.aspx?id=3\"", list);
+            Assert.Contains("安装说明", list);
+            Assert.Equal("手册正文", m_Site.Send("/User/Shop/DownloadUrl.aspx?id=3", mike).Body);
+            Assert.Contains("不存在", m_Site.Send("/User/Shop/DownloadUrl.aspx?id=3", Member("nina")).Body);
+        }
+
         /// <summary>
         /// The site with MemberSignIn.aspx, which signs a member in as UserLogOn.aspx does.
         /// </summary>
@@ -143,7 +154,7 @@ namespace DradeZo.Tests
 </script>";
 
             /// <summary>With a Config folder of its own, where coupons are on.</summary>
-            public Site() : base("MemberSignIn.aspx", SignIn, "Config", null)
+            public Site() : base("MemberSignIn.aspx", SignIn, "Config", null, "manual.txt", "手册正文")
             {
                 string config = System.IO.Path.Combine(Root, "Config", "ShopConfig.config");
                 System.IO.File.WriteAllText(config, System.IO.File.ReadAllText(config).Replace("<EnableCoupon>false<", "<EnableCoupon>true<"));
@@ -166,6 +177,9 @@ namespace DradeZo.Tests
                     + "VALUES (@Value, 10, 1, '2024-01-01', '2099-01-01', '2024-01-01', '2099-01-01', 1, 2, 0, 0)", "满减券");
                 Execute("INSERT INTO PE_CouponItem (CouponID, CouponNum, UserID, OrderID, UseTimes, CreateTime) VALUES (1, 'MIKE-1', 21, 0, 0, '2024-01-01')");
                 Execute("INSERT INTO PE_CouponItem (CouponID, CouponNum, UserID, OrderID, UseTimes, CreateTime) VALUES (1, 'USED-1', 21, 0, 1, '2024-01-01')");
+                Execute("INSERT INTO PE_Orders (OrderID, OrderNum, UserName, AgentName, ClientID, MoneyTotal, MoneyGoods, MoneyReceipt, Status, DeliverStatus, PaymentType, EnableDownload, BeginDate, InputTime, ContacterName, Address, OrderKind) VALUES (3, 'D003', 'mike', '', 0, 30, 30, 30, 1, 0, 2, 1, GETDATE(), GETDATE(), N'迈克', N'北京', 0)");
+                Execute("INSERT INTO PE_OrderItem (ItemID, OrderID, ProductID, TableName, ProductName, Unit, Property, ProductCharacter, Price, TruePrice, Amount, SubTotal, BeginDate, ServiceTerm, ServiceTermUnit) VALUES (3, 3, 9, 'PE_U_Soft', N'软件', N'套', '', 4, 30, 30, 1, 30, GETDATE(), 0, 0)");
+                Execute("INSERT INTO PE_CommonProduct (ProductID, TableName, ProductName, Price, DownloadUrl, Remark) VALUES (9, 'PE_U_Soft', N'软件', 30, 'manual.txt', N'安装说明')");
                 Execute("INSERT INTO PE_Bank (BankID, BankShortName, BankName, OrderID, IsDefault, IsDisabled) VALUES (1, N'工行', N'工商银行', 1, 1, 0)");
             }
         }

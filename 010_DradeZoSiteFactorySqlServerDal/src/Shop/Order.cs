@@ -104,6 +104,38 @@ namespace DradeZo.SiteFactory.SqlServerDal.Shop
         }
 
         /// <summary>
+        /// 会员 userName 的订单中商品特性含 character 的订单项；onlyDownloadable 为 true 时只要已允许下载的订单的
+        /// </summary>
+        public IList<UserOrderCommonInfo> GetUserOrderItems(string userName, ProductCharacter character, bool onlyDownloadable)
+        {
+            Parameters parameters = new Parameters("@UserName", DbType.String, userName);
+            parameters.AddInParameter("@Character", DbType.Int32, (int)character);
+            IList<UserOrderCommonInfo> list = new List<UserOrderCommonInfo>();
+            using (NullableDataReader rdr = DBHelper.ExecuteReaderSql("SELECT i.ItemID, i.OrderID, o.OrderNum, i.ProductID, i.TableName, i.ProductName, i.BeginDate, i.ServiceTerm, i.ServiceTermUnit, p.Remark, p.DownloadUrl "
+                + "FROM PE_OrderItem i INNER JOIN PE_Orders o ON i.OrderID = o.OrderID LEFT JOIN PE_CommonProduct p ON i.ProductID = p.ProductID AND i.TableName = p.TableName "
+                + "WHERE o.UserName = @UserName AND (i.ProductCharacter & @Character) = @Character" + (onlyDownloadable ? " AND o.EnableDownload = 1" : "") + " ORDER BY i.ItemID DESC", parameters))
+            {
+                while (rdr.Read())
+                {
+                    UserOrderCommonInfo info = new UserOrderCommonInfo();
+                    info.OrderItemId = rdr.GetInt32("ItemID");
+                    info.OrderId = rdr.GetInt32("OrderID");
+                    info.OrderNum = rdr.GetString("OrderNum");
+                    info.ProductId = rdr.GetInt32("ProductID");
+                    info.TableName = rdr.GetString("TableName");
+                    info.ProductName = rdr.GetString("ProductName");
+                    info.BeginDate = rdr.GetDateTime("BeginDate");
+                    info.ServiceTerm = rdr.GetInt32("ServiceTerm");
+                    info.ServiceTermUnit = (ServiceTermUnit)rdr.GetInt32("ServiceTermUnit");
+                    info.Remark = rdr.GetString("Remark");
+                    info.DownloadUrl = rdr.GetString("DownloadUrl");
+                    list.Add(info);
+                }
+            }
+            return list;
+        }
+
+        /// <summary>
         /// 修改订单状态
         /// </summary>
         public bool UpdateStatus(int orderId, OrderStatus status)

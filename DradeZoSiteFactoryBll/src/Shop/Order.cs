@@ -388,6 +388,37 @@ namespace DradeZo.SiteFactory.Bll.Shop
         }
 
         /// <summary>
+        /// 会员 userName 已付清的订单中可下载的商品
+        /// </summary>
+        public static IList<UserOrderCommonInfo> GetDownloadList(string userName)
+        {
+            return dal.GetUserOrderItems(userName, ProductCharacter.Download, true);
+        }
+
+        /// <summary>
+        /// 会员 userName 可下载的订单项 orderItemId，不是他的或不能下载时 IsNull 为 true
+        /// </summary>
+        public static UserOrderCommonInfo GetDownloadInfo(string userName, int orderItemId)
+        {
+            foreach (UserOrderCommonInfo info in GetDownloadList(userName))
+            {
+                if (info.OrderItemId == orderItemId)
+                {
+                    return info;
+                }
+            }
+            return new UserOrderCommonInfo(true);
+        }
+
+        /// <summary>
+        /// 会员 userName 的订单中的充值卡商品
+        /// </summary>
+        public static IList<UserOrderCommonInfo> GetCardList(string userName)
+        {
+            return dal.GetUserOrderItems(userName, ProductCharacter.Card, false);
+        }
+
+        /// <summary>
         /// 会员 userName 自己的订单，不是他的订单时 IsNull 为 true
         /// </summary>
         public static OrderInfo GetMyOrderById(int orderId, string userName)

@@ -48,6 +48,11 @@ namespace DradeZo.SiteFactory.IDal.Shop
         DataTable GetWeightPriceByOrderId(int orderId);
 
         /// <summary>
+        /// 会员 userName 的订单中商品特性含 character 的订单项；onlyDownloadable 为 true 时只要已允许下载的订单的
+        /// </summary>
+        IList<UserOrderCommonInfo> GetUserOrderItems(string userName, ProductCharacter character, bool onlyDownloadable);
+
+        /// <summary>
         /// 修改订单状态
         /// </summary>
         bool UpdateStatus(int orderId, OrderStatus status);
