@@ -12,7 +12,7 @@ namespace DradeZo.Tests
     /// <summary>
     /// The member's shop centre (User/Shop) and the front shop pages: the group 5 may list its orders, mike (balance 500)
     /// has order 1 (120.00 to pay from his funds) and order 3 (a download item, paid), nina (no funds) order 2, and
-    /// order 4 was placed without an account; order 6 is mike's to modify, order 7 his to take a coupon off.
+    /// order 4 was placed without an account; order 6 is mike's to modify, order 7 his to take a coupon off; pete bought a card of 50 in order 8.
     /// </summary>
     public class ShopCentreTests : IClassFixture<ShopCentreTests.Site>
     {
@@ -134,6 +134,19 @@ namespace DradeZo.Tests
             Assert.Contains("不存在", m_Site.Send("/User/Shop/DownloadUrl.aspx?id=3", Member("nina")).Body);
         }
 
+        [Fact]
+        public void AMemberSeesTheCardsOfTheirOrdersAndPutsOneOnTheirBalance()
+        {
+            CookieContainer pete = Member("pete");
+            string page = m_Site.Send("/User/Info/CardList.aspx", pete).Body;
+            Assert.Contains("<td>C-001</td><td>pw1</td>", page);
+            string redeem = Regex.Match(page, @"__doPostBack\(&#39;(EgvCardList\$ctl\d+\$lbtnSubmit)&#39;").Groups[1].Value;
+            PostOn(page, "/User/Info/CardList.aspx", pete, "__EVENTTARGET=" + redeem);
+            Assert.Equal(50, m_Site.Scalar("SELECT Balance FROM PE_Users WHERE UserName = @Value", "pete"));
+            Assert.Equal(1, m_Site.Scalar("SELECT COUNT(*) FROM PE_Card WHERE CardNum = 'C-001' AND UserName = @Value", "pete"));
+            Assert.DoesNotContain("C-001", m_Site.Send("/User/Info/CardList.aspx", pete).Body);
+        }
+
         /// <summary>
         /// The site with MemberSignIn.aspx, which signs a member in as UserLogOn.aspx does.
         /// </summary>
@@ -180,6 +193,10 @@ namespace DradeZo.Tests
                 Execute("INSERT INTO PE_Orders (OrderID, OrderNum, UserName, AgentName, ClientID, MoneyTotal, MoneyGoods, MoneyReceipt, Status, DeliverStatus, PaymentType, EnableDownload, BeginDate, InputTime, ContacterName, Address, OrderKind) VALUES (3, 'D003', 'mike', '', 0, 30, 30, 30, 1, 0, 2, 1, GETDATE(), GETDATE(), N'迈克', N'北京', 0)");
                 Execute("INSERT INTO PE_OrderItem (ItemID, OrderID, ProductID, TableName, ProductName, Unit, Property, ProductCharacter, Price, TruePrice, Amount, SubTotal, BeginDate, ServiceTerm, ServiceTermUnit) VALUES (3, 3, 9, 'PE_U_Soft', N'软件', N'套', '', 4, 30, 30, 1, 30, GETDATE(), 0, 0)");
                 Execute("INSERT INTO PE_CommonProduct (ProductID, TableName, ProductName, Price, DownloadUrl, Remark) VALUES (9, 'PE_U_Soft', N'软件', 30, 'manual.txt', N'安装说明')");
+                Execute("INSERT INTO PE_Users (UserID, GroupID, UserName, LastPassword, UserPoint, Balance) VALUES (24, 5, 'pete', 'pw', 0, 0)");
+                Execute("INSERT INTO PE_Orders (OrderID, OrderNum, UserName, AgentName, ClientID, MoneyTotal, MoneyGoods, MoneyReceipt, Status, DeliverStatus, PaymentType, BeginDate, InputTime, ContacterName, Address, OrderKind) VALUES (8, 'D008', 'pete', '', 0, 50, 50, 50, 1, 0, 2, GETDATE(), GETDATE(), N'皮特', N'北京', 0)");
+                Execute("INSERT INTO PE_OrderItem (ItemID, OrderID, ProductID, TableName, ProductName, Unit, Property, ProductCharacter, Price, TruePrice, Amount, SubTotal) VALUES (8, 8, 10, 'PE_U_Card', N'充值卡', N'张', '', 8, 50, 50, 1, 50)");
+                Execute("INSERT INTO PE_Card (CardType, ProductID, TableName, CardNum, Password, Money, ValidNum, ValidUnit, EndDate, OrderItemID) VALUES (0, 10, 'PE_U_Card', 'C-001', 'cHcx', 50, 50, 4, '2099-01-01', 8)");
                 Execute("INSERT INTO PE_Bank (BankID, BankShortName, BankName, OrderID, IsDefault, IsDisabled) VALUES (1, N'工行', N'工商银行', 1, 1, 0)");
             }
         }

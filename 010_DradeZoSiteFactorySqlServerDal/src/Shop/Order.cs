@@ -124,7 +124,7 @@ namespace DradeZo.SiteFactory.SqlServerDal.Shop
                     info.ProductId = rdr.GetInt32("ProductID");
                     info.TableName = rdr.GetString("TableName");
                     info.ProductName = rdr.GetString("ProductName");
-                    info.BeginDate = rdr.GetDateTime("BeginDate");
+                    info.BeginDate = rdr.GetNullableDateTime("BeginDate") ?? DateTime.MinValue;
                     info.ServiceTerm = rdr.GetInt32("ServiceTerm");
                     info.ServiceTermUnit = (ServiceTermUnit)rdr.GetInt32("ServiceTermUnit");
                     info.Remark = rdr.GetString("Remark");
