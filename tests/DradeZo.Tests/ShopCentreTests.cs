@@ -92,6 +92,29 @@ namespace DradeZo.Tests
         }
 
         [Fact]
+        public void AMemberReportsARemittanceForTheirUnpaidOrder()
+        {
+            CookieContainer nina = Member("nina");
+            string page = m_Site.Send("/User/Shop/ConfirmRemittance.aspx?OrderID=2", nina).Body;
+            Assert.Equal("80.00", Value(page, "TxtMoney"));
+            string check = Regex.Match(page, "name=\"(EgvOrders\\$ctl\\d+\\$CheckBoxButton)\"").Groups[1].Value;
+            Assert.Contains("信息确认", PostOn(page, "/User/Shop/ConfirmRemittance.aspx?OrderID=2", nina, check + "=on", "DropBank=工商银行",
+                "BtnConfirmRemittance=确认").Body);
+            Assert.Equal(80, m_Site.Scalar("SELECT Money FROM PE_BankrollItem WHERE OrderID = 2 AND UserName = @Value", "nina"));
+        }
+
+        [Fact]
+        public void AMemberFavouritesProductsUpToTheLimitOfTheirGroup()
+        {
+            CookieContainer mike = Member("mike");
+            Assert.Contains("收藏成功！", m_Site.Send("/User/Shop/FavoriteProduct.aspx?Action=Add&Id=30", mike).Body);
+            Assert.Contains("超过收藏信息", m_Site.Send("/User/Shop/FavoriteProduct.aspx?Action=Add&Id=31", mike).Body);
+            string list = m_Site.Send("/User/Shop/FavoriteProduct.aspx", mike).Body;
+            Assert.Contains(">相机<", list);
+            Assert.DoesNotContain("镜头", list);
+        }
+
+        [Fact]
         public void ABuyerWithoutAnAccountConfirmsARemittance()
         {
             string page = m_Site.Send("/Shop/AnonymousConfirmRemittance.aspx?OrderID=4", new CookieContainer()).Body;
@@ -172,14 +195,14 @@ namespace DradeZo.Tests
                 string config = System.IO.Path.Combine(Root, "Config", "ShopConfig.config");
                 System.IO.File.WriteAllText(config, System.IO.File.ReadAllText(config).Replace("<EnableCoupon>false<", "<EnableCoupon>true<"));
                 Execute("INSERT INTO PE_UserGroups (GroupID, GroupName, GroupSetting) VALUES (5, N'买家', @Value)",
-                    new Serialize<UserPurviewInfo>().SerializeField(new UserPurviewInfo { AllCheckCode = (int)CheckCode.User_Shop_OrderList + "," }));
+                    new Serialize<UserPurviewInfo>().SerializeField(new UserPurviewInfo { AllCheckCode = (int)CheckCode.User_Shop_OrderList + "," + (int)CheckCode.权限点_前台_PC_会员达成汇款 + ",", MaxSaveInfos = 1 }));
                 Execute("INSERT INTO PE_Users (UserID, GroupID, UserName, LastPassword, UserPoint, Balance) VALUES (21, 5, 'mike', 'pw', 0, 500)");
-                Execute("INSERT INTO PE_Users (UserID, GroupID, UserName, LastPassword, UserPoint, Balance) VALUES (22, 5, 'nina', 'pw', 0, 0)");
+                Execute("INSERT INTO PE_Users (UserID, GroupID, UserName, LastPassword, UserPoint, Balance, Email) VALUES (22, 5, 'nina', 'pw', 0, 0, 'nina@example.com')");
                 Execute("INSERT INTO PE_Users (UserID, GroupID, UserName, LastPassword, UserPoint, Balance) VALUES (23, 5, 'olga', 'pw', 0, 60)");
                 Execute("INSERT INTO PE_Orders (OrderID, OrderNum, UserName, AgentName, ClientID, MoneyTotal, MoneyGoods, MoneyReceipt, Status, DeliverStatus, PaymentType, BeginDate, InputTime, ContacterName, Address, OrderKind) VALUES (5, 'D005', 'olga', '', 0, 90, 90, 0, 0, 0, 2, GETDATE(), GETDATE(), N'奥尔加', N'天津', 0)");
                 Execute("INSERT INTO PE_Orders (OrderID, OrderNum, UserName, AgentName, ClientID, MoneyTotal, MoneyGoods, MoneyReceipt, Status, DeliverStatus, PaymentType, BeginDate, InputTime, ContacterName, Address, OrderKind) VALUES (1, 'D001', 'mike', '', 0, 120, 120, 0, 0, 0, 2, GETDATE(), GETDATE(), N'迈克', N'北京', 0)");
                 Execute("INSERT INTO PE_OrderItem (ItemID, OrderID, ProductID, TableName, ProductName, Unit, Property, ProductCharacter, Price, TruePrice, Amount, SubTotal) VALUES (1, 1, 5, 'PE_U_Product', N'相机', N'台', '', 1, 60, 60, 2, 120)");
-                Execute("INSERT INTO PE_Orders (OrderID, OrderNum, UserName, AgentName, ClientID, MoneyTotal, MoneyGoods, MoneyReceipt, Status, DeliverStatus, PaymentType, BeginDate, InputTime, ContacterName, Address, OrderKind) VALUES (2, 'D002', 'nina', '', 0, 80, 80, 0, 0, 0, 2, GETDATE(), GETDATE(), N'妮娜', N'上海', 0)");
+                Execute("INSERT INTO PE_Orders (OrderID, OrderNum, UserName, AgentName, ClientID, MoneyTotal, MoneyGoods, MoneyReceipt, Status, DeliverStatus, PaymentType, BeginDate, InputTime, ContacterName, Address, OrderKind) VALUES (2, 'D002', 'nina', '', 0, 80, 80, 0, 1, 0, 2, GETDATE(), GETDATE(), N'妮娜', N'上海', 0)");
                 Execute("INSERT INTO PE_Orders (OrderID, OrderNum, UserName, AgentName, ClientID, MoneyTotal, MoneyGoods, MoneyReceipt, Status, DeliverStatus, PaymentType, BeginDate, InputTime, ContacterName, Address, Email, OrderKind) VALUES (4, 'D004', '', '', 0, 50, 50, 0, 0, 0, 3, GETDATE(), GETDATE(), N'路人', N'广州', 'guest@example.com', 0)");
                 Execute("INSERT INTO PE_PaymentType (TypeID, TypeName, OrderID, IsDefault, IsDisabled) VALUES (2, N'预付款', 1, 1, 0)");
                 Execute("INSERT INTO PE_DeliverType (TypeID, TypeName, ChargeType, IsDefault, IsDisabled, OrderID, ReleaseType, Charge_Min, Charge_Max, Charge_Percent) VALUES (1, N'快递', 2, 1, 0, 1, 0, 0, 0, 10)");
@@ -197,6 +220,8 @@ namespace DradeZo.Tests
                 Execute("INSERT INTO PE_Orders (OrderID, OrderNum, UserName, AgentName, ClientID, MoneyTotal, MoneyGoods, MoneyReceipt, Status, DeliverStatus, PaymentType, BeginDate, InputTime, ContacterName, Address, OrderKind) VALUES (8, 'D008', 'pete', '', 0, 50, 50, 50, 1, 0, 2, GETDATE(), GETDATE(), N'皮特', N'北京', 0)");
                 Execute("INSERT INTO PE_OrderItem (ItemID, OrderID, ProductID, TableName, ProductName, Unit, Property, ProductCharacter, Price, TruePrice, Amount, SubTotal) VALUES (8, 8, 10, 'PE_U_Card', N'充值卡', N'张', '', 8, 50, 50, 1, 50)");
                 Execute("INSERT INTO PE_Card (CardType, ProductID, TableName, CardNum, Password, Money, ValidNum, ValidUnit, EndDate, OrderItemID) VALUES (0, 10, 'PE_U_Card', 'C-001', 'cHcx', 50, 50, 4, '2099-01-01', 8)");
+                Execute("INSERT INTO PE_CommonModel (GeneralID, NodeID, ModelID, ItemID, TableName, Title, LinkType, Status) VALUES (30, 2, 2, 5, 'PE_U_Product', N'相机', 0, 99)");
+                Execute("INSERT INTO PE_CommonModel (GeneralID, NodeID, ModelID, ItemID, TableName, Title, LinkType, Status) VALUES (31, 2, 2, 6, 'PE_U_Product', N'镜头', 0, 99)");
                 Execute("INSERT INTO PE_Bank (BankID, BankShortName, BankName, OrderID, IsDefault, IsDisabled) VALUES (1, N'工行', N'工商银行', 1, 1, 0)");
             }
         }

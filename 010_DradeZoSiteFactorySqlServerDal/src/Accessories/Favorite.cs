@@ -1,8 +1,11 @@
 using System;
+using System.Collections.Generic;
 using System.Data;
 using DradeZo.Framework.Database;
 using DradeZo.SiteFactory.IDal.Accessories;
 using DradeZo.SiteFactory.Model.Accessories;
+using DradeZo.SiteFactory.Model.Contents;
+using DradeZo.SiteFactory.SqlServerDal.Contents;
 
 namespace DradeZo.SiteFactory.SqlServerDal.Accessories
 {
@@ -38,6 +41,23 @@ namespace DradeZo.SiteFactory.SqlServerDal.Accessories
         public int GetUserFavoiteCount(int userId)
         {
             return DBHelper.ObjectToInt32(DBHelper.ExecuteScalarSql("SELECT COUNT(*) FROM PE_Favorite WHERE UserID = @UserID", new Parameters("@UserID", DbType.Int32, userId)));
+        }
+
+        /// <summary>
+        /// 会员收藏的信息，新收藏的在前
+        /// </summary>
+        public IList<CommonModelInfo> GetFavoriteList(int userId)
+        {
+            IList<CommonModelInfo> list = new List<CommonModelInfo>();
+            using (NullableDataReader rdr = DBHelper.ExecuteReaderSql("SELECT m.* FROM PE_Favorite f INNER JOIN PE_CommonModel m ON f.InfoID = m.GeneralID WHERE f.UserID = @UserID ORDER BY f.FavoriteTime DESC",
+                new Parameters("@UserID", DbType.Int32, userId)))
+            {
+                while (rdr.Read())
+                {
+                    list.Add(ContentManage.GetInfoFromRdr(rdr));
+                }
+            }
+            return list;
         }
 
         #endregion

@@ -329,7 +329,7 @@ namespace DradeZo.SiteFactory.SqlServerDal.Contents
             return list;
         }
 
-        private static CommonModelInfo GetInfoFromRdr(NullableDataReader rdr)
+        internal static CommonModelInfo GetInfoFromRdr(NullableDataReader rdr)
         {
             var info = new CommonModelInfo();
             info.GeneralId = rdr.GetInt32("GeneralID");

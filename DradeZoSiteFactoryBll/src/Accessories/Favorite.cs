@@ -1,6 +1,8 @@
+using System.Collections.Generic;
 using DradeZo.SiteFactory.DalFactory;
 using DradeZo.SiteFactory.IDal.Accessories;
 using DradeZo.SiteFactory.Model.Accessories;
+using DradeZo.SiteFactory.Model.Contents;
 
 namespace DradeZo.SiteFactory.Bll.Accessories
 {
@@ -43,6 +45,14 @@ namespace DradeZo.SiteFactory.Bll.Accessories
         public static int GetUserFavoiteCount(int userId)
         {
             return dal.GetUserFavoiteCount(userId);
+        }
+
+        /// <summary>
+        /// 会员收藏的信息，新收藏的在前
+        /// </summary>
+        public static IList<CommonModelInfo> GetFavoriteList(int userId)
+        {
+            return dal.GetFavoriteList(userId);
         }
     }
 }

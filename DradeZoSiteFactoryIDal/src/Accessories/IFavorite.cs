@@ -1,4 +1,6 @@
+using System.Collections.Generic;
 using DradeZo.SiteFactory.Model.Accessories;
+using DradeZo.SiteFactory.Model.Contents;
 
 namespace DradeZo.SiteFactory.IDal.Accessories
 {
@@ -21,5 +23,10 @@ namespace DradeZo.SiteFactory.IDal.Accessories
         /// 会员的收藏数
         /// </summary>
         int GetUserFavoiteCount(int userId);
+
+        /// <summary>
+        /// 会员收藏的信息，新收藏的在前
+        /// </summary>
+        IList<CommonModelInfo> GetFavoriteList(int userId);
     }
 }
