@@ -7,7 +7,6 @@ using System.Web.UI.HtmlControls;
 using System.Web.UI.WebControls;
 using DradeZo.Framework.Common;
 using DradeZo.Framework.Components;
-using DradeZo.Framework.Configuration;
 using DradeZo.SiteFactory.Bll;
 using DradeZo.SiteFactory.Web.UI;
 using DradeZo.SiteFactory.ExtendedControls;
