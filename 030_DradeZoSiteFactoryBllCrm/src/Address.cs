@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using DradeZo.Framework.Common;
 using DradeZo.SiteFactory.DalFactory;
 using DradeZo.SiteFactory.IDal.Crm;
 using DradeZo.SiteFactory.Model.Crm;
@@ -38,6 +39,42 @@ namespace DradeZo.SiteFactory.Bll.Crm
             if (result && addressInfo.IsDefault)
             {
                 dal.ClearDefault(GetAddressById(addressInfo.AddressId).UserName, addressInfo.AddressId);
+            }
+            return result;
+        }
+
+        /// <summary>
+        /// 最大的收货地址ID
+        /// </summary>
+        public static int GetMaxId()
+        {
+            return dal.GetMaxId();
+        }
+
+        /// <summary>
+        /// 把会员 userName 的收货地址 addressId 设为默认地址；不是他的地址时为 false
+        /// </summary>
+        public static bool SetDefault(int addressId, string userName)
+        {
+            AddressInfo addressInfo = GetAddressById(addressId);
+            if (addressInfo.IsNull || addressInfo.UserName != userName)
+            {
+                return false;
+            }
+            addressInfo.IsDefault = true;
+            return Update(addressInfo);
+        }
+
+        /// <summary>
+        /// 删除会员 userName 的这些收货地址（逗号分隔的ID）；有不是他的地址时不删它并返回 false
+        /// </summary>
+        public static bool Delete(string addressIds, string userName)
+        {
+            bool result = true;
+            foreach (string id in addressIds.Split(','))
+            {
+                AddressInfo addressInfo = GetAddressById(DataConverter.CLng(id));
+                result = !addressInfo.IsNull && addressInfo.UserName == userName && DeleteById(addressInfo.AddressId) && result;
             }
             return result;
         }

@@ -115,6 +115,18 @@ namespace DradeZo.Tests
         }
 
         [Fact]
+        public void AMemberKeepsTheirAddresses_AnAddressWithoutConsigneeIsRefusedWithThePagesMessage()
+        {
+            CookieContainer pete = Member("pete");
+            string added = Post("/User/Shop/AddressManager.aspx", pete, "TxtConsigneeName=皮特", "AddressPick$TxtAddress=长安街1号", "TxtZipCode=100000",
+                "TxtPhone=010-12345678", "BtnSave=添 加").Body;
+            Assert.Contains("长安街1号", added);
+            Assert.Contains("收货人不能为空！", Post("/User/Shop/AddressManager.aspx", pete, "TxtConsigneeName=", "AddressPick$TxtAddress=西单2号",
+                "TxtZipCode=100000", "TxtPhone=010-12345678", "BtnSave=添 加").Body);
+            Assert.Equal(1, m_Site.Scalar("SELECT COUNT(*) FROM PE_Address WHERE UserName = @Value", "pete"));
+        }
+
+        [Fact]
         public void ABuyerWithoutAnAccountConfirmsARemittance()
         {
             string page = m_Site.Send("/Shop/AnonymousConfirmRemittance.aspx?OrderID=4", new CookieContainer()).Body;

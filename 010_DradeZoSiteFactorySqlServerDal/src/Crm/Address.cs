@@ -76,6 +76,14 @@ namespace DradeZo.SiteFactory.SqlServerDal.Crm
             return DBHelper.ExecuteSql("UPDATE PE_Address SET IsDefault = 0 WHERE UserName = @UserName AND AddressID <> @AddressID", parameters);
         }
 
+        /// <summary>
+        /// 最大的收货地址ID
+        /// </summary>
+        public int GetMaxId()
+        {
+            return DBHelper.GetMaxId("PE_Address", "AddressID");
+        }
+
         #endregion
 
         /// <summary>

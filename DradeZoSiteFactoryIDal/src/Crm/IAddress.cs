@@ -37,5 +37,10 @@ namespace DradeZo.SiteFactory.IDal.Crm
         /// 把会员的其他收货地址设为非默认
         /// </summary>
         bool ClearDefault(string userName, int exceptAddressId);
+
+        /// <summary>
+        /// 最大的收货地址ID
+        /// </summary>
+        int GetMaxId();
     }
 }

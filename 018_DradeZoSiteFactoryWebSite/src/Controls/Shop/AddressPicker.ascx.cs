@@ -93,6 +93,15 @@ namespace DradeZo.SiteFactory.WebSite.Controls.Shop
             Bind(DropArea, Region.GetAreaListByCity(DropCity.SelectedValue), area);
         }
 
+        /// <summary>
+        /// 回到初始状态：地区选第一个，详细地址清空
+        /// </summary>
+        public void Reset()
+        {
+            SelectRegion(null, null, null, null);
+            TxtAddress.Text = string.Empty;
+        }
+
         protected void DropCountry_SelectedIndexChanged(object sender, EventArgs e)
         {
             SelectRegion(Country, null, null, null);
