@@ -127,6 +127,16 @@ namespace DradeZo.Tests
         }
 
         [Fact]
+        public void AMemberRechargesWithACardOfThisSite_AWrongPasswordIsRefused()
+        {
+            CookieContainer olga = Member("olga");
+            Assert.Contains("操作失败！", Post("/User/Info/Recharge.aspx", olga, "TxtCardNum=C-002", "TxtPassword=nope", "BtnSave=充值").Body);
+            Assert.Contains("充值成功！", Post("/User/Info/Recharge.aspx", olga, "TxtCardNum=C-002", "TxtPassword=pw2", "BtnSave=充值").Body);
+            Assert.Equal(30, m_Site.Scalar("SELECT UserPoint FROM PE_Users WHERE UserName = @Value", "olga"));
+            Assert.Equal(1, m_Site.Scalar("SELECT COUNT(*) FROM PE_Card WHERE CardNum = 'C-002' AND UserName = @Value", "olga"));
+        }
+
+        [Fact]
         public void ABuyerWithoutAnAccountConfirmsARemittance()
         {
             string page = m_Site.Send("/Shop/AnonymousConfirmRemittance.aspx?OrderID=4", new CookieContainer()).Body;
@@ -234,6 +244,7 @@ namespace DradeZo.Tests
                 Execute("INSERT INTO PE_Card (CardType, ProductID, TableName, CardNum, Password, Money, ValidNum, ValidUnit, EndDate, OrderItemID) VALUES (0, 10, 'PE_U_Card', 'C-001', 'cHcx', 50, 50, 4, '2099-01-01', 8)");
                 Execute("INSERT INTO PE_CommonModel (GeneralID, NodeID, ModelID, ItemID, TableName, Title, LinkType, Status) VALUES (30, 2, 2, 5, 'PE_U_Product', N'相机', 0, 99)");
                 Execute("INSERT INTO PE_CommonModel (GeneralID, NodeID, ModelID, ItemID, TableName, Title, LinkType, Status) VALUES (31, 2, 2, 6, 'PE_U_Product', N'镜头', 0, 99)");
+                Execute("INSERT INTO PE_Card (CardType, ProductID, TableName, CardNum, Password, Money, ValidNum, ValidUnit, EndDate, OrderItemID) VALUES (0, 10, 'PE_U_Card', 'C-002', 'cHcy', 30, 30, 0, '2099-01-01', 0)");
                 Execute("INSERT INTO PE_Bank (BankID, BankShortName, BankName, OrderID, IsDefault, IsDisabled) VALUES (1, N'工行', N'工商银行', 1, 1, 0)");
             }
         }
