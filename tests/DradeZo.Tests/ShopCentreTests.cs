@@ -73,6 +73,15 @@ namespace DradeZo.Tests
         }
 
         [Fact]
+        public void AMembersCreditsProductOrdersAreListedApartFromTheOtherOrders()
+        {
+            CookieContainer mike = Member("mike");
+            Assert.Contains(">D009<", m_Site.Send("/User/Shop/CreditsProductOrderList.aspx?OrderType=0", mike).Body);
+            Assert.DoesNotContain("D009", m_Site.Send("/User/Shop/OrderList.aspx?OrderType=0", mike).Body);
+            Assert.Contains("积分杯", m_Site.Send("/User/Shop/ShowCreditsProductOrder.aspx?OrderID=9", mike).Body);
+        }
+
+        [Fact]
         public void AMemberWithoutFundsOrPayingMoreThanTheyHaveIsRefused()
         {
             Assert.Contains("错误：找到信息：", m_Site.Send("/User/Shop/AddPayment.aspx?OrderID=2", Member("nina")).Body);
@@ -217,7 +226,7 @@ namespace DradeZo.Tests
                 string config = System.IO.Path.Combine(Root, "Config", "ShopConfig.config");
                 System.IO.File.WriteAllText(config, System.IO.File.ReadAllText(config).Replace("<EnableCoupon>false<", "<EnableCoupon>true<"));
                 Execute("INSERT INTO PE_UserGroups (GroupID, GroupName, GroupSetting) VALUES (5, N'买家', @Value)",
-                    new Serialize<UserPurviewInfo>().SerializeField(new UserPurviewInfo { AllCheckCode = (int)CheckCode.User_Shop_OrderList + "," + (int)CheckCode.权限点_前台_PC_会员达成汇款 + ",", MaxSaveInfos = 1 }));
+                    new Serialize<UserPurviewInfo>().SerializeField(new UserPurviewInfo { AllCheckCode = (int)CheckCode.User_Shop_OrderList + "," + (int)CheckCode.权限点_前台_PC_会员达成汇款 + "," + (int)CheckCode._101001011 + ",", MaxSaveInfos = 1 }));
                 Execute("INSERT INTO PE_Users (UserID, GroupID, UserName, LastPassword, UserPoint, Balance) VALUES (21, 5, 'mike', 'pw', 0, 500)");
                 Execute("INSERT INTO PE_Users (UserID, GroupID, UserName, LastPassword, UserPoint, Balance, Email) VALUES (22, 5, 'nina', 'pw', 0, 0, 'nina@example.com')");
                 Execute("INSERT INTO PE_Users (UserID, GroupID, UserName, LastPassword, UserPoint, Balance) VALUES (23, 5, 'olga', 'pw', 0, 60)");
@@ -245,6 +254,8 @@ namespace DradeZo.Tests
                 Execute("INSERT INTO PE_CommonModel (GeneralID, NodeID, ModelID, ItemID, TableName, Title, LinkType, Status) VALUES (30, 2, 2, 5, 'PE_U_Product', N'相机', 0, 99)");
                 Execute("INSERT INTO PE_CommonModel (GeneralID, NodeID, ModelID, ItemID, TableName, Title, LinkType, Status) VALUES (31, 2, 2, 6, 'PE_U_Product', N'镜头', 0, 99)");
                 Execute("INSERT INTO PE_Card (CardType, ProductID, TableName, CardNum, Password, Money, ValidNum, ValidUnit, EndDate, OrderItemID) VALUES (0, 10, 'PE_U_Card', 'C-002', 'cHcy', 30, 30, 0, '2099-01-01', 0)");
+                Execute("INSERT INTO PE_Orders (OrderID, OrderNum, UserName, AgentName, ClientID, MoneyTotal, MoneyGoods, MoneyReceipt, Status, DeliverStatus, PaymentType, BeginDate, InputTime, ContacterName, Address, OrderKind) VALUES (9, 'D009', 'mike', '', 0, 0, 0, 0, 1, 0, 2, GETDATE(), GETDATE(), N'迈克', N'北京', 1)");
+                Execute("INSERT INTO PE_OrderItem (ItemID, OrderID, ProductID, TableName, ProductName, Unit, Property, ProductCharacter, Price, TruePrice, Amount, SubTotal) VALUES (9, 9, 1, '', N'积分杯', N'个', '', 1, 0, 0, 1, 0)");
                 Execute("INSERT INTO PE_Bank (BankID, BankShortName, BankName, OrderID, IsDefault, IsDisabled) VALUES (1, N'工行', N'工商银行', 1, 1, 0)");
             }
         }
