@@ -10,9 +10,11 @@ using Xunit;
 namespace DradeZo.Tests
 {
     /// <summary>
-    /// The member's shop centre (User/Shop) and the front shop pages: the group 5 may list its orders, mike (balance 500)
-    /// has order 1 (120.00 to pay from his funds) and order 3 (a download item, paid), nina (no funds) order 2, and
-    /// order 4 was placed without an account; order 6 is mike's to modify, order 7 his to take a coupon off; pete bought a card of 50 in order 8.
+    /// The member's shop centre (User/Shop) and the front shop pages: the group 5 may list its orders and credits
+    /// orders, report remittances and keep one favourite; mike (balance 500) has order 1 (120.00 to pay from his funds),
+    /// order 3 (a download item, paid), order 6 to modify, order 7 to take a coupon off and the credits order 9; nina (no
+    /// funds) has order 2, olga (60) order 5 of 90; pete bought a card of 50 in order 8; order 4 was placed without an
+    /// account; card C-002 is unsold.
     /// </summary>
     public class ShopCentreTests : IClassFixture<ShopCentreTests.Site>
     {
@@ -110,6 +112,16 @@ namespace DradeZo.Tests
             Assert.Contains("信息确认", PostOn(page, "/User/Shop/ConfirmRemittance.aspx?OrderID=2", nina, check + "=on", "DropBank=工商银行",
                 "BtnConfirmRemittance=确认").Body);
             Assert.Equal(80, m_Site.Scalar("SELECT Money FROM PE_BankrollItem WHERE OrderID = 2 AND UserName = @Value", "nina"));
+        }
+
+        [Fact]
+        public void AMemberSeesTheProductsTheyBrowsedThatStillExist()
+        {
+            CookieContainer mike = Member("mike");
+            mike.Add(new Cookie("ViewProductLog", "9%2C77%2C5", "/", "127.0.0.1"));
+            string page = m_Site.Send("/User/Shop/BrowseManager.aspx", mike).Body;
+            Assert.Matches("(?s)<td>软件</td>.*<td>相机</td>", page);
+            Assert.Contains(">60.00<", page);
         }
 
         [Fact]
@@ -256,6 +268,7 @@ namespace DradeZo.Tests
                 Execute("INSERT INTO PE_Card (CardType, ProductID, TableName, CardNum, Password, Money, ValidNum, ValidUnit, EndDate, OrderItemID) VALUES (0, 10, 'PE_U_Card', 'C-002', 'cHcy', 30, 30, 0, '2099-01-01', 0)");
                 Execute("INSERT INTO PE_Orders (OrderID, OrderNum, UserName, AgentName, ClientID, MoneyTotal, MoneyGoods, MoneyReceipt, Status, DeliverStatus, PaymentType, BeginDate, InputTime, ContacterName, Address, OrderKind) VALUES (9, 'D009', 'mike', '', 0, 0, 0, 0, 1, 0, 2, GETDATE(), GETDATE(), N'迈克', N'北京', 1)");
                 Execute("INSERT INTO PE_OrderItem (ItemID, OrderID, ProductID, TableName, ProductName, Unit, Property, ProductCharacter, Price, TruePrice, Amount, SubTotal) VALUES (9, 9, 1, '', N'积分杯', N'个', '', 1, 0, 0, 1, 0)");
+                Execute("INSERT INTO PE_CommonProduct (ProductID, TableName, ProductName, Price) VALUES (5, 'PE_U_Product', N'相机', 60)");
                 Execute("INSERT INTO PE_Bank (BankID, BankShortName, BankName, OrderID, IsDefault, IsDisabled) VALUES (1, N'工行', N'工商银行', 1, 1, 0)");
             }
         }

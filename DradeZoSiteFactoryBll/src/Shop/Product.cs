@@ -265,6 +265,23 @@ namespace DradeZo.SiteFactory.Bll.Shop
         }
 
         /// <summary>
+        /// 浏览记录（以逗号分隔的商品ID）中还在的商品，按记录的顺序
+        /// </summary>
+        public static IList<ProductInfo> GetListByViewProductLog(string productIds)
+        {
+            IList<ProductInfo> list = new List<ProductInfo>();
+            foreach (string id in (productIds ?? string.Empty).Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries))
+            {
+                ProductInfo productInfo = GetProductById(DataConverter.CLng(id));
+                if (!productInfo.IsNull)
+                {
+                    list.Add(productInfo);
+                }
+            }
+            return list;
+        }
+
+        /// <summary>
         /// 是否已有此编号的商品
         /// </summary>
         public static bool IsExistSameProductNum(string productNum)
