@@ -72,6 +72,11 @@ namespace DradeZo.Tests
             Assert.Contains("使用预付款支付订单", order);
             Assert.Equal(380, m_Site.Scalar("SELECT Balance FROM PE_Users WHERE UserName = @Value", "mike"));
             Assert.Equal(-120, m_Site.Scalar("SELECT Money FROM PE_BankrollItem WHERE OrderID = 1 AND UserName = @Value", "mike"));
+            var admin = new CookieContainer();
+            m_Site.SignIn(admin, "admin", "secret", "/");
+            string managed = m_Site.Send("/Admin/Shop/OrderManage.aspx?OrderID=1", admin).Body;
+            Assert.Contains("已付清", managed);
+            Assert.Contains("使用预付款支付订单", managed);
         }
 
         [Fact]
