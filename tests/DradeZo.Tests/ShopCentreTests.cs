@@ -153,6 +153,14 @@ namespace DradeZo.Tests
         }
 
         [Fact]
+        public void TheCheckoutsAddressListOffersTheMembersAddresses()
+        {
+            string page = m_Site.Send("/Shop/AddressList.aspx", Member("mike")).Body;
+            Assert.Contains("中国，北京，北京，朝阳，建国路3号", page);
+            Assert.Contains("parent.__doPostBack(\"AddressList_PostBack\",\"中国$$$北京$$$北京$$$朝阳$$$100020$$$建国路3号$$$迈克", page);
+        }
+
+        [Fact]
         public void AMemberRechargesWithACardOfThisSite_AWrongPasswordIsRefused()
         {
             CookieContainer olga = Member("olga");
@@ -274,6 +282,7 @@ namespace DradeZo.Tests
                 Execute("INSERT INTO PE_Orders (OrderID, OrderNum, UserName, AgentName, ClientID, MoneyTotal, MoneyGoods, MoneyReceipt, Status, DeliverStatus, PaymentType, BeginDate, InputTime, ContacterName, Address, OrderKind) VALUES (9, 'D009', 'mike', '', 0, 0, 0, 0, 1, 0, 2, GETDATE(), GETDATE(), N'迈克', N'北京', 1)");
                 Execute("INSERT INTO PE_OrderItem (ItemID, OrderID, ProductID, TableName, ProductName, Unit, Property, ProductCharacter, Price, TruePrice, Amount, SubTotal) VALUES (9, 9, 1, '', N'积分杯', N'个', '', 1, 0, 0, 1, 0)");
                 Execute("INSERT INTO PE_CommonProduct (ProductID, TableName, ProductName, Price) VALUES (5, 'PE_U_Product', N'相机', 60)");
+                Execute("INSERT INTO PE_Address (AddressID, UserName, ConsigneeName, HomePhone, Mobile, Country, Province, City, Area, Address, ZipCode, IsDefault) VALUES (7, 'mike', N'迈克', '010-66668888', '', N'中国', N'北京', N'北京', N'朝阳', N'建国路3号', '100020', 1)");
                 Execute("INSERT INTO PE_Bank (BankID, BankShortName, BankName, OrderID, IsDefault, IsDisabled) VALUES (1, N'工行', N'工商银行', 1, 1, 0)");
             }
         }
