@@ -161,6 +161,19 @@ namespace DradeZo.Tests
         }
 
         [Fact]
+        public void TheCreditsShopListsTheCreditProductsAndKnowsTheSignedInMember()
+        {
+            CookieContainer mike = Member("mike");
+            string list = m_Site.Send("/Shop/CreditsProductAjaxHandler.aspx", mike, "action=loadCreditProductList&currentPage=0&pageSize=10").Body;
+            Assert.Contains("<ProductName>积分杯</ProductName>", list);
+            Assert.Contains("<NeedCredits>200</NeedCredits>", list);
+            Assert.DoesNotContain("赠品", list);
+            Assert.Contains("<UserName>mike</UserName>", m_Site.Send("/Shop/CreditsProductAjaxHandler.aspx", mike, "action=checkLogin").Body);
+            Assert.Contains("<status>false</status>", m_Site.Send("/Shop/CreditsProductAjaxHandler.aspx", new CookieContainer(), "action=checkLogin").Body);
+            Assert.Contains("没有相关信息！", m_Site.Send("/Shop/CreditsProductItem.aspx?id=99", mike).Body);
+        }
+
+        [Fact]
         public void AMemberRechargesWithACardOfThisSite_AWrongPasswordIsRefused()
         {
             CookieContainer olga = Member("olga");
@@ -283,6 +296,8 @@ namespace DradeZo.Tests
                 Execute("INSERT INTO PE_OrderItem (ItemID, OrderID, ProductID, TableName, ProductName, Unit, Property, ProductCharacter, Price, TruePrice, Amount, SubTotal) VALUES (9, 9, 1, '', N'积分杯', N'个', '', 1, 0, 0, 1, 0)");
                 Execute("INSERT INTO PE_CommonProduct (ProductID, TableName, ProductName, Price) VALUES (5, 'PE_U_Product', N'相机', 60)");
                 Execute("INSERT INTO PE_Address (AddressID, UserName, ConsigneeName, HomePhone, Mobile, Country, Province, City, Area, Address, ZipCode, IsDefault) VALUES (7, 'mike', N'迈克', '010-66668888', '', N'中国', N'北京', N'北京', N'朝阳', N'建国路3号', '100020', 1)");
+                Execute("INSERT INTO PE_Present (PresentID, PresentName, PresentNum, PresentType, NeedCredits, Stocks, InputTime) VALUES (1, N'积分杯', 'JF-1', 1, 200, 5, GETDATE())");
+                Execute("INSERT INTO PE_Present (PresentID, PresentName, PresentNum, PresentType, NeedCredits, Stocks, InputTime) VALUES (2, N'赠品', 'ZP-1', 0, 0, 5, GETDATE())");
                 Execute("INSERT INTO PE_Bank (BankID, BankShortName, BankName, OrderID, IsDefault, IsDisabled) VALUES (1, N'工行', N'工商银行', 1, 1, 0)");
             }
         }
