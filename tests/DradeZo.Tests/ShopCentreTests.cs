@@ -72,6 +72,7 @@ namespace DradeZo.Tests
             Assert.Contains("使用预付款支付订单", order);
             Assert.Equal(380, m_Site.Scalar("SELECT Balance FROM PE_Users WHERE UserName = @Value", "mike"));
             Assert.Equal(-120, m_Site.Scalar("SELECT Money FROM PE_BankrollItem WHERE OrderID = 1 AND UserName = @Value", "mike"));
+            Assert.Contains("LblPayoutMoney_0\">120.00<", m_Site.Send("/User/Shop/Bill.aspx", mike).Body);
             var admin = new CookieContainer();
             m_Site.SignIn(admin, "admin", "secret", "/");
             string managed = m_Site.Send("/Admin/Shop/OrderManage.aspx?OrderID=1", admin).Body;

@@ -122,6 +122,15 @@ namespace DradeZo.SiteFactory.SqlServerDal.Accessories
         }
 
         /// <summary>
+        /// 某会员的资金明细，新的在前
+        /// </summary>
+        public DataTable GetListByUserName(string userName)
+        {
+            return DBHelper.ExecuteDataSetSql("SELECT * FROM PE_BankrollItem WHERE UserName = @UserName ORDER BY ItemID DESC",
+                new Parameters("@UserName", DbType.String, userName)).Tables[0];
+        }
+
+        /// <summary>
         /// 某订单是否有待确认的汇款
         /// </summary>
         public bool ExistsConfirmRemittance(int orderId)

@@ -1,6 +1,8 @@
 using System.Collections;
 using System.Collections.Generic;
+using System.Data;
 using DradeZo.Framework.Common;
+using DradeZo.Framework.Components;
 using DradeZo.SiteFactory.DalFactory;
 using DradeZo.SiteFactory.IDal.Accessories;
 using DradeZo.SiteFactory.Model.Accessories;
@@ -79,6 +81,14 @@ namespace DradeZo.SiteFactory.Bll.Accessories
         public static ArrayList GetTotalInComeAndPayOutAll(string userName)
         {
             return dal.GetTotalInComeAndPayOut("UserName = '" + (userName ?? string.Empty).Replace("'", "''") + "'");
+        }
+
+        /// <summary>
+        /// 当前会员的资金明细，新的在前（会员中心的账单列表用）
+        /// </summary>
+        public static DataTable GetListOfCurrentUser()
+        {
+            return dal.GetListByUserName(PEContext.Current.User.UserName);
         }
 
         /// <summary>

@@ -1,5 +1,6 @@
 using System.Collections;
 using System.Collections.Generic;
+using System.Data;
 using DradeZo.SiteFactory.Model.Accessories;
 
 namespace DradeZo.SiteFactory.IDal.Accessories
@@ -48,5 +49,10 @@ namespace DradeZo.SiteFactory.IDal.Accessories
         /// 某订单是否有待确认的汇款
         /// </summary>
         bool ExistsConfirmRemittance(int orderId);
+
+        /// <summary>
+        /// 某会员的资金明细，新的在前
+        /// </summary>
+        DataTable GetListByUserName(string userName);
     }
 }
