@@ -131,6 +131,14 @@ namespace DradeZo.Tests
         }
 
         [Fact]
+        public void AMemberSeesEachProductTheyBoughtOnce()
+        {
+            string page = m_Site.Send("/User/Shop/BuyList.aspx", Member("mike")).Body;
+            Assert.Single(Regex.Matches(page, "<td>相机</td>").Cast<Match>());
+            Assert.Contains("<td>软件</td>", page);
+        }
+
+        [Fact]
         public void AMemberFavouritesProductsUpToTheLimitOfTheirGroup()
         {
             CookieContainer mike = Member("mike");

@@ -411,6 +411,14 @@ namespace DradeZo.SiteFactory.Bll.Shop
         }
 
         /// <summary>
+        /// 会员 userName 的订单中的全部订单项
+        /// </summary>
+        public static IList<UserOrderCommonInfo> GetOrderItemList(string userName)
+        {
+            return dal.GetUserOrderItems(userName, 0, false);
+        }
+
+        /// <summary>
         /// 会员 userName 的订单中的充值卡商品
         /// </summary>
         public static IList<UserOrderCommonInfo> GetCardList(string userName)

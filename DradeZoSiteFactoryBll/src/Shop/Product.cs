@@ -265,6 +265,27 @@ namespace DradeZo.SiteFactory.Bll.Shop
         }
 
         /// <summary>
+        /// 会员 userName 买过的还在的商品，新买的在前，每种一次
+        /// </summary>
+        public static IList<ProductInfo> GetBuyListByUserName(string userName)
+        {
+            IList<ProductInfo> list = new List<ProductInfo>();
+            var seen = new HashSet<string>();
+            foreach (UserOrderCommonInfo item in Order.GetOrderItemList(userName))
+            {
+                if (!string.IsNullOrEmpty(item.TableName) && seen.Add(item.TableName + "," + item.ProductId))
+                {
+                    ProductInfo productInfo = GetProductById(item.ProductId, item.TableName);
+                    if (!productInfo.IsNull)
+                    {
+                        list.Add(productInfo);
+                    }
+                }
+            }
+            return list;
+        }
+
+        /// <summary>
         /// 浏览记录（以逗号分隔的商品ID）中还在的商品，按记录的顺序
         /// </summary>
         public static IList<ProductInfo> GetListByViewProductLog(string productIds)
