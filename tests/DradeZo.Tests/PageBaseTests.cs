@@ -152,14 +152,18 @@ namespace DradeZo.Tests
         /// </summary>
         public static Reply Send(string site, string path, CookieContainer cookies, string form = null)
         {
+            return Send(site, path, cookies, "application/x-www-form-urlencoded", form == null ? null : Encoding.UTF8.GetBytes(form));
+        }
+
+        static Reply Send(string site, string path, CookieContainer cookies, string contentType, byte[] body)
+        {
             var request = (HttpWebRequest)WebRequest.Create(site + path);
             request.AllowAutoRedirect = false;
             request.CookieContainer = cookies;
-            if (form != null)
+            if (body != null)
             {
-                byte[] body = Encoding.UTF8.GetBytes(form);
                 request.Method = "POST";
-                request.ContentType = "application/x-www-form-urlencoded";
+                request.ContentType = contentType;
                 using (Stream stream = request.GetRequestStream())
                 {
                     stream.Write(body, 0, body.Length);
@@ -250,6 +254,38 @@ namespace DradeZo.Tests
         /// </summary>
         public Reply PostForm(Reply answer, string path, CookieContainer cookies, params string[] fields)
         {
+            var form = new StringBuilder();
+            foreach (KeyValuePair<string, string> value in FormValues(answer, fields))
+            {
+                form.Append(form.Length == 0 ? "" : "&").Append(HttpUtility.UrlEncode(value.Key)).Append('=').Append(HttpUtility.UrlEncode(value.Value));
+            }
+            return Send(path, cookies, form.ToString());
+        }
+
+        /// <summary>
+        /// Posts a page's last answer back as PostForm does, as multipart/form-data with a file in the named file field.
+        /// </summary>
+        public Reply PostFile(Reply answer, string path, CookieContainer cookies, string fileField, string fileName, byte[] content, params string[] fields)
+        {
+            string boundary = "----" + Guid.NewGuid().ToString("N");
+            var body = new MemoryStream();
+            Action<string> write = text => { byte[] bytes = Encoding.UTF8.GetBytes(text); body.Write(bytes, 0, bytes.Length); };
+            foreach (KeyValuePair<string, string> value in FormValues(answer, fields))
+            {
+                write("--" + boundary + "\r\nContent-Disposition: form-data; name=\"" + value.Key + "\"\r\n\r\n" + value.Value + "\r\n");
+            }
+            write("--" + boundary + "\r\nContent-Disposition: form-data; name=\"" + fileField + "\"; filename=\"" + fileName + "\"\r\nContent-Type: application/octet-stream\r\n\r\n");
+            body.Write(content, 0, content.Length);
+            write("\r\n--" + boundary + "--\r\n");
+            return Send("http://127.0.0.1:" + Port, path, cookies, "multipart/form-data; boundary=" + boundary, body.ToArray());
+        }
+
+        /// <summary>
+        /// The hidden fields, text boxes, checked boxes and selected options of a page's answer, with the given fields
+        /// changed (a null value leaves the field out).
+        /// </summary>
+        static Dictionary<string, string> FormValues(Reply answer, string[] fields)
+        {
             string page = answer.Body;
             var values = new Dictionary<string, string>();
             foreach (Match input in Regex.Matches(page, "<input [^>]*>"))
@@ -286,12 +322,7 @@ namespace DradeZo.Tests
                     values[fields[i]] = fields[i + 1];
                 }
             }
-            var form = new StringBuilder();
-            foreach (KeyValuePair<string, string> value in values)
-            {
-                form.Append(form.Length == 0 ? "" : "&").Append(HttpUtility.UrlEncode(value.Key)).Append('=').Append(HttpUtility.UrlEncode(value.Value));
-            }
-            return Send(path, cookies, form.ToString());
+            return values;
         }
 
         /// <summary>
