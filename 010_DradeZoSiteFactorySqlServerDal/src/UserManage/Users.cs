@@ -162,6 +162,16 @@ namespace DradeZo.SiteFactory.SqlServerDal.UserManage
         }
 
         /// <summary>
+        /// 把会员移到会员组 groupId
+        /// </summary>
+        public bool ChangeGroupByUserName(string userName, int groupId)
+        {
+            Parameters parms = new Parameters("@GroupID", DbType.Int32, groupId);
+            parms.AddInParameter("@UserName", DbType.String, userName);
+            return DBHelper.ExecuteSql("UPDATE PE_Users SET GroupID = @GroupID WHERE UserName = @UserName", parms);
+        }
+
+        /// <summary>
         /// 改会员的有效期截止时间
         /// </summary>
         public bool UpdateEndTime(DateTime endTime, string userName)

@@ -212,6 +212,14 @@ namespace DradeZo.SiteFactory.Bll.UserManage
         }
 
         /// <summary>
+        /// 把会员移到会员组 groupId
+        /// </summary>
+        public static bool ChangeGroupByUserName(string userName, int groupId)
+        {
+            return dal.ChangeGroupByUserName(userName, groupId);
+        }
+
+        /// <summary>
         /// 改会员的有效期截止时间
         /// </summary>
         public static bool UpdateEndTime(DateTime endTime, string userName)

@@ -58,6 +58,11 @@ namespace DradeZo.SiteFactory.IDal.UserManage
         bool UpdateEndTime(DateTime endTime, string userName);
 
         /// <summary>
+        /// 把会员移到会员组 groupId
+        /// </summary>
+        bool ChangeGroupByUserName(string userName, int groupId);
+
+        /// <summary>
         /// 最新注册的 topNum 个会员的会员名，不含 userName
         /// </summary>
         IList<string> GetTopUserNames(int topNum, string userName);
