@@ -58,9 +58,9 @@ namespace DradeZo.Modules.ContentManage.Api
             // order of the record sequence, so the orderBy sort survives. Records whose item is
             // filtered out are dropped.
             var dataList = Logic.GetMany(sql).ToList();
-            // A record without a Node gives a null NodeName instead of throwing.
+            // An item without a Node gives a null NodeName instead of throwing.
             var baseService = userLikesRecordService.GetMany(reSql, orderBy).AsEnumerable().Join(dataList, records => records.ContentId, articles => articles.ContentId,
-                         (records, articles) => new ContentRecordViewModel { ContentId = articles.ContentId, Title = articles.Title, CreateTime = records.CreateTime, ContentRouteUrl = articles.ContentRouteUrl, LinkUrl = articles.LinkUrl, MoldId = records.MoldId, NodeName = records.Node?.NodeName ,FeaturedImage = articles.FeaturedImage}
+                         (records, articles) => new ContentRecordViewModel { ContentId = articles.ContentId, Title = articles.Title, CreateTime = records.CreateTime, ContentRouteUrl = articles.ContentRouteUrl, LinkUrl = articles.LinkUrl, MoldId = articles.Node?.MoldId, NodeName = articles.Node?.NodeName ,FeaturedImage = articles.FeaturedImage}
                          );
 
             // Count() runs the whole join once and paging runs it again. The total counts joined
@@ -100,7 +100,7 @@ namespace DradeZo.Modules.ContentManage.Api
             }
             var dataList = Logic.GetMany(sql).ToList();
             var baseService = userFavoriteService.GetMany(reSql, orderBy).AsEnumerable().Join(dataList, records => records.ContentId, articles => articles.ContentId,
-                        (records, articles) => new ContentRecordViewModel { ContentId = articles.ContentId, Title = articles.Title, CreateTime = records.CreateTime, ContentRouteUrl = articles.ContentRouteUrl, LinkUrl = articles.LinkUrl, MoldId = records.MoldId, NodeName = records.Node?.NodeName, FeaturedImage = articles.FeaturedImage}
+                        (records, articles) => new ContentRecordViewModel { ContentId = articles.ContentId, Title = articles.Title, CreateTime = records.CreateTime, ContentRouteUrl = articles.ContentRouteUrl, LinkUrl = articles.LinkUrl, MoldId = articles.Node?.MoldId, NodeName = articles.Node?.NodeName, FeaturedImage = articles.FeaturedImage}
                         );
 
             var t = new PagedList<ContentRecordViewModel>(baseService.AsQueryable(), pageIndex, pageSize, baseService.Count());

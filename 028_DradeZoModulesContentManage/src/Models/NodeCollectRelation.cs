@@ -21,6 +21,11 @@ namespace DradeZo.Modules.ContentManage.Models
         public int NodeId { get; set; }
 
         /// <summary>
+        /// 栏目
+        /// </summary>
+        public virtual Node Node { get; set; }
+
+        /// <summary>
         /// 采集到的节点Id
         /// </summary>
         public int CollectNodeId { get; set; }

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.ComponentModel.DataAnnotations;
+using DradeZo.Modules.Common.Models;
 
 namespace DradeZo.Modules.ContentManage.Models
 {
@@ -21,9 +22,19 @@ namespace DradeZo.Modules.ContentManage.Models
         public int? NodeId { get; set; }
 
         /// <summary>
+        /// 栏目
+        /// </summary>
+        public virtual Node Node { get; set; }
+
+        /// <summary>
         /// 会员组Id
         /// </summary>
         public int? UserGroupId { get; set; }
+
+        /// <summary>
+        /// 会员组
+        /// </summary>
+        public virtual UserGroup UserGroup { get; set; }
 
         /// <summary>
         /// 浏览列表

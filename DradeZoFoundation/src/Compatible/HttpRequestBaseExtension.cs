@@ -19,6 +19,15 @@ namespace DradeZo.Foundation.Compatible
         }
 
         /// <summary>
+        /// 表单字段（多个值以逗号连接）；没有时为 null
+        /// </summary>
+        public static string Get(this IFormCollection form, string key)
+        {
+            var value = form[key];
+            return value.Count == 0 ? null : value.ToString();
+        }
+
+        /// <summary>
         /// 参数：依次取查询字符串、表单、路由值；没有时为 defaultValue
         /// </summary>
         public static string Get(this HttpRequest request, string key, string defaultValue = null)

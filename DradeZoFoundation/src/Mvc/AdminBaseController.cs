@@ -59,9 +59,9 @@ namespace DradeZo.Foundation.Mvc
             return Content(script, "text/javascript; charset=utf-8");
         }
 
-        protected ErrorResult Error(string message)
+        protected ErrorResult Error(string message, string url = "")
         {
-            return new ErrorResult(message);
+            return new ErrorResult(message, url);
         }
 
         /// <summary>

@@ -286,7 +286,22 @@ namespace DradeZo.Foundation.Mvc
                 return ErrorMessage("您无权限执行此操作！");
             }
             Logic.Delete(id);
+            AfterDelete(id);
             return DeleteSuccessMessage();
+        }
+
+        /// <summary>
+        /// 删除一条数据之后
+        /// </summary>
+        protected virtual void AfterDelete(int id)
+        {
+        }
+
+        /// <summary>
+        /// 批量删除之后
+        /// </summary>
+        protected virtual void AfterBatchDelete(ICollection<int> ids)
+        {
         }
 
         [HttpPost, DataChanged]
@@ -314,6 +329,7 @@ namespace DradeZo.Foundation.Mvc
                 return ErrorMessage("您无权限执行此操作！");
             }
             Logic.BatchDelete(ids);
+            AfterBatchDelete(ids);
             return BatchDeleteSuccessMessage();
         }
 
@@ -423,6 +439,11 @@ namespace DradeZo.Foundation.Mvc
             return SuccessMessage("添加" + GetModelDisplayName(model) + "成功！", url ?? Url.AdminAction("Manage"), autoRedirect);
         }
 
+        protected MessageResult CreateSuccessMessage(string displayName, string url = null, bool autoRedirect = true)
+        {
+            return SuccessMessage("添加" + displayName + "成功！", url ?? Url.AdminAction("Manage"), autoRedirect);
+        }
+
         protected virtual ActionResult ModifySuccessMessage(TModel model)
         {
             return SuccessMessage("修改" + GetModelDisplayName(model) + "成功！", Url.AdminAction("Manage"));
@@ -480,11 +501,23 @@ namespace DradeZo.Foundation.Mvc
         /// </summary>
         protected void InjectPropertyDynamicMetadata<TProperty>(Expression<Func<TModel, TProperty>> property, DynamicPropertySetting setting)
         {
+            InjectPropertyDynamicMetadata(PropertyName(property), setting);
+        }
+
+        protected void InjectPropertyDynamicMetadata<TProperty>(Expression<Func<TModel, TProperty>> property, Action<DynamicPropertySetting> configure)
+        {
+            var setting = new DynamicPropertySetting();
+            configure(setting);
+            InjectPropertyDynamicMetadata(PropertyName(property), setting);
+        }
+
+        protected void InjectPropertyDynamicMetadata(string propertyName, DynamicPropertySetting setting)
+        {
             if (!(ViewData[DynamicMetadataKey] is Dictionary<string, DynamicPropertySetting> settings))
             {
                 ViewData[DynamicMetadataKey] = settings = new Dictionary<string, DynamicPropertySetting>();
             }
-            settings[PropertyName(property)] = setting;
+            settings[propertyName] = setting;
         }
 
         protected void InjectTypeDynamicMetadata(DynamicTypeSetting setting)

@@ -48,6 +48,24 @@ namespace DradeZo.Foundation.Mvc
         }
 
         /// <summary>
+        /// 指定区域（模块）、控制器的管理后台地址
+        /// </summary>
+        public static string AdminAction(this IUrlHelper url, string action, string controller, string area, object routeValues, bool absolute = false)
+        {
+            var values = new RouteValueDictionary(routeValues);
+            values["area"] = area;
+            return AdminAction(url, action, controller, values, absolute);
+        }
+
+        /// <summary>
+        /// 匿名对象的属性作为路由值
+        /// </summary>
+        public static RouteValueDictionary ToRouteValueDictionary(this object values)
+        {
+            return new RouteValueDictionary(values);
+        }
+
+        /// <summary>
         /// 当前请求下的管理后台地址（没有 IUrlHelper 时，如业务逻辑中）
         /// </summary>
         public static string AdminAction(this string action, object routeValues)

@@ -25,9 +25,9 @@ namespace DradeZo.Foundation.Principal
         int[] GetSitePermissionSetIds(string moduleName, string controllerName, string operationName);
 
         /// <summary>
-        /// 站点中拥有这些权限集合的管理员Id
+        /// 站点中这些权限集合与管理员的关系
         /// </summary>
-        IEnumerable<int> GetSitePermissionSetRelationList(int[] sitePermissionSetIds, int siteId);
+        IEnumerable<ISitePermissionSetRelation> GetSitePermissionSetRelationList(int[] sitePermissionSetIds, int siteId);
 
         /// <summary>
         /// 当前管理员在当前站点的身份

@@ -1,3 +1,4 @@
+using Microsoft.EntityFrameworkCore;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -40,6 +41,14 @@ namespace DradeZo.Foundation.Web
         public virtual TModel GetEntity(Expression<Func<TModel, bool>> where)
         {
             return Repository.Get(where);
+        }
+
+        /// <summary>
+        /// 不跟踪的全部数据的查询（未执行）
+        /// </summary>
+        public IQueryable<TModel> AsNoTracking()
+        {
+            return Repository.DbSet.AsNoTracking();
         }
 
         public virtual TModel GetEntityAsNoTracking(int id)

@@ -5,6 +5,7 @@ using DradeZo.Foundation.Provider;
 using DradeZo.Foundation.Utilities;
 using DradeZo.Modules.ContentManage.Models;
 using DradeZo.Modules.Common.Models;
+using DradeZo.Foundation.Web;
 
 namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic;
 

@@ -505,7 +505,7 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
                     var node = contentNodeLogic.GetEntity(entity.NodeId.Value);//站点ID
 
                     var site = siteLogic.GetEntity(x => x.SiteId == node.SiteId);
-                    contentUrl = siteHelperBusiness.GetSiteUrl(site) + contentUrl;
+                    contentUrl = siteHelperBusiness.GetSiteUrl(site.SiteId) + contentUrl;
                     if (!string.IsNullOrEmpty(siteSubdomain))
                     {
                         if (site.ForegroundAccessMode == ForegroundAccessMode.Path)

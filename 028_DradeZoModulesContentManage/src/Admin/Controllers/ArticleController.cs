@@ -772,7 +772,7 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
                     }
                     var node = contentNodeLogic.GetEntity((int)model.NodeId);
                     var site = siteLogic.GetEntity(node.SiteId);
-                    url = siteHelperBusiness.GetSiteUrl(site) + url;
+                    url = siteHelperBusiness.GetSiteUrl(site.SiteId) + url;
                     if (!string.IsNullOrEmpty(subDomain))
                     {
                         if (site.ForegroundAccessMode == ForegroundAccessMode.Path)

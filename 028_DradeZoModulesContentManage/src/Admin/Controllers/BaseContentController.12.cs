@@ -132,7 +132,7 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
                 var nodes = contentNodeLogic.GetMany(x => model.VirtualNodeIds.Contains(x.NodeId))?.ToList();
                 nodes.ForEach(node =>
                 {
-                    var site = siteLogic.Get(node.SiteId);
+                    var site = siteLogic.GetEntity(node.SiteId);
                     if (site != null)
                         virtualNodeIdsDirectory.Add(node.NodeId, string.Format("{0}/{1}", site.SiteName, node.NodeName));
                 });

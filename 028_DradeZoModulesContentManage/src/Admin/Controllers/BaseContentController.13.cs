@@ -308,7 +308,7 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
 
                 if (virtualIds.Any())
                 {
-                    staticHtmlContentHelper.BatchAdd(SiteContext.Current.SiteId, SiteContext.Current.Admin.AdministratorName, virtualIds, "添加{MoldName}到其他节点");
+                    staticHtmlContentHelper.BatchAdd<TModel>(SiteContext.Current.SiteId, SiteContext.Current.Admin.AdministratorName, virtualIds, "添加{MoldName}到其他节点");
                 }
             }
 

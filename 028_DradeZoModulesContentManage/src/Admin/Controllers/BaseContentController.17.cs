@@ -74,7 +74,7 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
             var sourceNode = contentNodeLogic.GetEntity(nodeId);
             // Only items whose category model matches moldType are loaded; selected ids of another
             // type are never moved.
-            var contents = from m in Logic.GetMany(m => ids.Contains(m.ContentId) && m.Node.Mold.MoldType == (int)type)
+            var contents = from m in Logic.GetMany(m => ids.Contains(m.ContentId) && (int)m.Node.Mold.MoldType == (int)type)
                            select m;
             string otherMessage = string.Empty;
             // The items are materialized first because each one is modified and saved inside the

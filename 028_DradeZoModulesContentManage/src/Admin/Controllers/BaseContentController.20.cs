@@ -198,7 +198,7 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
         [HttpPost, ValidateAntiForgeryToken]
         public ActionResult BatchDeleteFileCache(ICollection<int> ids)
         {
-            var entities = Logic.GetMany(pi => ids.Contains(pi.ContentId) && pi.Node.NodeStatus == 1).Select(c => c.ContentId); //批量操作权限
+            var entities = Logic.GetMany(pi => ids.Contains(pi.ContentId) && (int)pi.Node.NodeStatus == 1).Select(c => c.ContentId); //批量操作权限
             var actualIds = entities.ToList();
             if (actualIds.Count() <= 0)
             {

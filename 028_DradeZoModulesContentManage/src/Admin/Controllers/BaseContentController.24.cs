@@ -300,7 +300,7 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
                 {
                     // Reads the node's mold type for CleanRelationCount. This throws if the node's
                     // mold cannot be found.
-                    int moldType = ContentMoldLogic.GetEntity(c => c.MoldId == node.MoldId).MoldType;
+                    int moldType = (int)ContentMoldLogic.GetEntity(c => c.MoldId == node.MoldId).MoldType;
                     model.Status = Status.NotApprove;
                     model.AuditProcessStepStatus = 0;
                     //退稿，设置引用次数为0

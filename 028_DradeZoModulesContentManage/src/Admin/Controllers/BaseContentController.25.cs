@@ -184,7 +184,7 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
             ContentManageNotify(contents, false);
 
             //清除对应的"purge/contentcache/contentid"文件
-            baseContentLogicHelper.DeleteContentCache(ids);
+            baseContentLogicHelper.DeleteContentCache<TModel>(ids);
             // 静态化
             staticHtmlContentHelper.BatchAdd<TModel>(SiteContext.Current.SiteId, SiteContext.Current.Admin.AdministratorName, ids?.ToList(), "批量审核通过{MoldName}");
             return SuccessMessage("已批量将审核状态设置成审核通过！");

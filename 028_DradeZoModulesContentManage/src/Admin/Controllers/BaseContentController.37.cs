@@ -261,8 +261,8 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
                 // Unlike the single-item actions, there is no IsKeepApprove check. The cache is
                 // cleared and static pages are queued for every key.
                 Logic.BatchlotSetPriority(priorityDic);
-                baseContentLogicHelper.DeleteContentCache(priorityDic.Keys.ToList());
-                staticHtmlContentHelper.BatchAdd(SiteContext.Current.SiteId, SiteContext.Current.Admin.AdministratorName, priorityDic.Keys.ToList(), "批量设置{MoldName}优先级");
+                baseContentLogicHelper.DeleteContentCache<TModel>(priorityDic.Keys.ToList());
+                staticHtmlContentHelper.BatchAdd<TModel>(SiteContext.Current.SiteId, SiteContext.Current.Admin.AdministratorName, priorityDic.Keys.ToList(), "批量设置{MoldName}优先级");
             }
             catch (Exception ex)
             {
