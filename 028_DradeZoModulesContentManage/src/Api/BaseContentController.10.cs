@@ -313,11 +313,11 @@ namespace DradeZo.Modules.ContentManage.Api
             if (conditionExpression == null)
             {
                 // Only content with status 99 is returned.
-                conditionExpression = x => x.Status == 99;
+                conditionExpression = x => (int)x.Status == 99;
             }
             else
             {
-                conditionExpression = conditionExpression.And(x => x.Status == 99);
+                conditionExpression = conditionExpression.And(x => (int)x.Status == 99);
             }
             //不根据config设置过滤归档内容
             if (!BaseConfig<ContentManageConfig>.Instance.ShowArchivedContent)

@@ -88,7 +88,7 @@ namespace DradeZo.Modules.ContentManage.Api
             }
             var node = nodeLogic.GetEntity(x => x.NodeId == model.NodeId);
             var isNodeAllowDesignatedSiteSend = nodeAllowDesignatedSiteRelationLogic.Exists(x =>
-                x.NodeId == model.NodeId && x.SiteOrInterface == 2 &&
+                x.NodeId == model.NodeId && (int)x.SiteOrInterface == 2 &&
                 x.DesignatedSiteId == targetDataExchangeInterfaceId);
             // && binds tighter than ||, so the designated-site check applies only to
             // AllowDesignatedSiteSend. Relations with SiteOrInterface 2 match this interface's id.

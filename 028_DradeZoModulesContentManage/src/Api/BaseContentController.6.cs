@@ -80,7 +80,7 @@ namespace DradeZo.Modules.ContentManage.Api
                     // 6:20}, content with SourceId 5 in node 20 also matches. Content pushed with
                     // SourceType 1 or 2 from this interface and no SourceSiteId matches whatever
                     // its node is.
-                    var pushContents = Logic.GetMany(x => sourceIds.Contains(x.SourceId) && (nodeIds.Contains(x.NodeId.Value) || ((x.SourceType == 2 || x.SourceType == 1) && x.ExternalSiteId == siteInterface.DataExchangeInterfaceId && x.SourceSiteId == null)))?.Select(x => x.ContentId)?.ToList();
+                    var pushContents = Logic.GetMany(x => sourceIds.Contains(x.SourceId) && (nodeIds.Contains(x.NodeId.Value) || (((int)x.SourceType == 2 || (int)x.SourceType == 1) && x.ExternalSiteId == siteInterface.DataExchangeInterfaceId && x.SourceSiteId == null)))?.Select(x => x.ContentId)?.ToList();
                     if (pushContents != null && pushContents.Any())
                     {
                         // Only SourceNodeDirectory and ExternalSourceNodeId are copied from the

@@ -1,4 +1,5 @@
 using System;
+using Microsoft.Extensions.Logging;
 using System.ComponentModel;
 using System.Linq;
 using System.Reflection;
@@ -19,6 +20,88 @@ namespace DradeZo.Foundation.Mvc
         /// 模块名（区域名）
         /// </summary>
         protected string AreaName => RouteData?.Values["area"] as string;
+
+        protected AdminBaseController(ILogger logger = null)
+        {
+            Logger = logger;
+        }
+
+        protected ILogger Logger { get; }
+
+        /// <summary>
+        /// 模型的显示名称
+        /// </summary>
+        protected string ModelDisplayName => GetModelDisplayName();
+
+        protected virtual string GetModelDisplayName()
+        {
+            return string.Empty;
+        }
+
+        protected string GetManagePageTitle(string displayName)
+        {
+            return displayName + "管理";
+        }
+
+        protected string GetCreatePageTitle(string displayName)
+        {
+            return "添加" + displayName;
+        }
+
+        protected string GetDetailsPageTitle(string displayName)
+        {
+            return "查看" + displayName;
+        }
+
+        protected string GetModifyPageTitle(string displayName)
+        {
+            return "修改" + displayName;
+        }
+
+        protected MessageResult CreateSuccessMessage(string displayName, string url = null, bool autoRedirect = true)
+        {
+            return SuccessMessage("添加" + displayName + "成功！", url ?? Url.AdminAction("Manage"), autoRedirect);
+        }
+
+        protected MessageResult ModifySuccessMessage(string displayName, string url = "", bool autoRedirect = true)
+        {
+            return SuccessMessage("修改" + displayName + "成功！", url, autoRedirect);
+        }
+
+        protected MessageResult SaveSuccessMessage(string displayName, string url = "", bool autoRedirect = true)
+        {
+            return SuccessMessage("保存" + displayName + "成功！", url, autoRedirect);
+        }
+
+        protected MessageResult DeleteSuccessMessage(string displayName = null, string url = null, bool autoRedirect = true)
+        {
+            return SuccessMessage("删除" + (displayName ?? ModelDisplayName) + "成功！", url ?? Url.AdminAction("Manage"), autoRedirect);
+        }
+
+        protected MessageResult BatchDeleteSuccessMessage(string displayName = null, string url = null, bool autoRedirect = true)
+        {
+            return SuccessMessage("批量删除" + (displayName ?? ModelDisplayName) + "成功！", url ?? Url.AdminAction("Manage"), autoRedirect);
+        }
+
+        protected MessageResult DeleteAllSuccessMessage(string displayName = null, string url = null, bool autoRedirect = true)
+        {
+            return SuccessMessage("删除全部" + (displayName ?? ModelDisplayName) + "成功！", url ?? Url.AdminAction("Manage"), autoRedirect);
+        }
+
+        protected MessageResult CopySuccessMessage(string displayName = null, string url = null, bool autoRedirect = true)
+        {
+            return SuccessMessage("复制" + (displayName ?? ModelDisplayName) + "成功！", url ?? Url.AdminAction("Manage"), autoRedirect);
+        }
+
+        protected MessageResult MoveSuccessMessage(string displayName = null, string url = null, bool autoRedirect = true)
+        {
+            return SuccessMessage("移动" + (displayName ?? ModelDisplayName) + "成功！", url ?? Url.AdminAction("Manage"), autoRedirect);
+        }
+
+        protected MessageResult SwapSiblingSuccessMessage(string displayName = null, string url = null, bool autoRedirect = true)
+        {
+            return SuccessMessage("调整" + (displayName ?? ModelDisplayName) + "顺序成功！", url ?? Url.AdminAction("Manage"), autoRedirect);
+        }
 
         /// <summary>
         /// 类型的显示名称：[DisplayName] 或类型名

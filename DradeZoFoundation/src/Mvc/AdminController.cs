@@ -31,10 +31,9 @@ namespace DradeZo.Foundation.Mvc
         /// </summary>
         public const string DynamicTypeMetadataKey = "DynamicTypeMetadata";
 
-        protected AdminController(TLogic logic, ILogger logger = null)
+        protected AdminController(TLogic logic, ILogger logger = null) : base(logger)
         {
             Logic = logic;
-            Logger = logger;
         }
 
         /// <summary>
@@ -43,18 +42,21 @@ namespace DradeZo.Foundation.Mvc
         protected TLogic Logic { get; }
 
         /// <summary>
+        /// 数据权限对应的控制器名（派生的控制器共用一个权限项时设置）
+        /// </summary>
+        protected string DataPurviewControllerName { get; set; }
+
+        /// <summary>
+        /// 数据权限对应的操作名
+        /// </summary>
+        protected string DataPurviewActionName { get; set; }
+
+        /// <summary>
         /// 模型的主键、上级Id与显示列
         /// </summary>
         protected ModelTypeData<TModel> ModelTypeData { get; } = new ModelTypeData<TModel>();
 
-        protected ILogger Logger { get; }
-
-        /// <summary>
-        /// 模型的显示名称
-        /// </summary>
-        protected string ModelDisplayName => GetModelDisplayName();
-
-        protected virtual string GetModelDisplayName()
+        protected override string GetModelDisplayName()
         {
             return GetModelDisplayName(typeof(TModel));
         }
@@ -66,17 +68,22 @@ namespace DradeZo.Foundation.Mvc
 
         protected virtual string GetManagePageTitle()
         {
-            return ModelDisplayName + "管理";
+            return GetManagePageTitle(ModelDisplayName);
         }
 
         protected virtual string GetDetailsPageTitle()
         {
-            return "查看" + ModelDisplayName;
+            return GetDetailsPageTitle(ModelDisplayName);
         }
 
-        protected virtual string GetModifyPageTitle(string action = "Modify")
+        protected virtual string GetCreatePageTitle()
         {
-            return (action == "Create" ? "添加" : "修改") + ModelDisplayName;
+            return GetCreatePageTitle(ModelDisplayName);
+        }
+
+        protected virtual string GetModifyPageTitle()
+        {
+            return GetModifyPageTitle(ModelDisplayName);
         }
 
         protected virtual string GetImportPageTitle()
@@ -173,7 +180,7 @@ namespace DradeZo.Foundation.Mvc
             var model = new TModel();
             OnCreateExecuting(model);
             OnEditExecuting(model);
-            ViewBag.PageTitle = GetModifyPageTitle("Create");
+            ViewBag.PageTitle = GetCreatePageTitle();
             return View(model);
         }
 
@@ -439,44 +446,9 @@ namespace DradeZo.Foundation.Mvc
             return SuccessMessage("添加" + GetModelDisplayName(model) + "成功！", url ?? Url.AdminAction("Manage"), autoRedirect);
         }
 
-        protected MessageResult CreateSuccessMessage(string displayName, string url = null, bool autoRedirect = true)
-        {
-            return SuccessMessage("添加" + displayName + "成功！", url ?? Url.AdminAction("Manage"), autoRedirect);
-        }
-
         protected virtual ActionResult ModifySuccessMessage(TModel model)
         {
             return SuccessMessage("修改" + GetModelDisplayName(model) + "成功！", Url.AdminAction("Manage"));
-        }
-
-        protected MessageResult ModifySuccessMessage(string displayName, string url = "", bool autoRedirect = true)
-        {
-            return SuccessMessage("修改" + displayName + "成功！", url, autoRedirect);
-        }
-
-        protected MessageResult SaveSuccessMessage(string displayName, string url = "", bool autoRedirect = true)
-        {
-            return SuccessMessage("保存" + displayName + "成功！", url, autoRedirect);
-        }
-
-        protected MessageResult DeleteSuccessMessage(string displayName = null, string url = null, bool autoRedirect = true)
-        {
-            return SuccessMessage("删除" + (displayName ?? ModelDisplayName) + "成功！", url ?? Url.AdminAction("Manage"), autoRedirect);
-        }
-
-        protected MessageResult BatchDeleteSuccessMessage(string displayName = null, string url = null, bool autoRedirect = true)
-        {
-            return SuccessMessage("批量删除" + (displayName ?? ModelDisplayName) + "成功！", url ?? Url.AdminAction("Manage"), autoRedirect);
-        }
-
-        protected MessageResult DeleteAllSuccessMessage(string displayName = null, string url = null, bool autoRedirect = true)
-        {
-            return SuccessMessage("删除全部" + (displayName ?? ModelDisplayName) + "成功！", url ?? Url.AdminAction("Manage"), autoRedirect);
-        }
-
-        protected MessageResult CopySuccessMessage(string displayName = null, string url = null, bool autoRedirect = true)
-        {
-            return SuccessMessage("复制" + (displayName ?? ModelDisplayName) + "成功！", url ?? Url.AdminAction("Manage"), autoRedirect);
         }
 
         #endregion

@@ -43,5 +43,10 @@ namespace DradeZo.Foundation.Principal
         /// 管理员在站点中的身份
         /// </summary>
         SiteUserIdentity SiteAuthorize(string administratorName, int siteId);
+
+        /// <summary>
+        /// 管理员在当前站点是否有 "模块/控制器/操作" 的权限
+        /// </summary>
+        bool SiteAuthorize(string administratorName, string moduleName, string controllerName, string operationName);
     }
 }

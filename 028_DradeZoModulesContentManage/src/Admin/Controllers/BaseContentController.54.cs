@@ -239,12 +239,12 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
             {
                 // Existing forward relations are replaced. Rows in other items that point back
                 // here are removed one by one, and each owner's count is refreshed.
-                relatedContentRelationLogic.BatchDelete(n => n.ContentId == contentId && n.MoldId == moldId);
+                relatedContentRelationLogic.BatchDelete(n => n.ContentId == contentId && n.MoldId == (int)moldId);
 
-                var existRelatedContents = relatedContentRelationLogic.GetMany(n => n.RelateMoldId.Value == moldId && n.RelateContentId.Value == contentId).ToList();
+                var existRelatedContents = relatedContentRelationLogic.GetMany(n => n.RelateMoldId.Value == (int)moldId && n.RelateContentId.Value == contentId).ToList();
                 foreach (var item in existRelatedContents)
                 {
-                    var relate = relatedContentRelationLogic.GetEntity(n => n.ContentId == item.ContentId && n.MoldId == item.MoldId && n.RelateMoldId.Value == moldId && n.RelateContentId.Value == contentId);
+                    var relate = relatedContentRelationLogic.GetEntity(n => n.ContentId == item.ContentId && n.MoldId == item.MoldId && n.RelateMoldId.Value == (int)moldId && n.RelateContentId.Value == contentId);
                     relatedContentRelationLogic.Delete(relate.RelatedContentRelationId);
                     var count = relatedContentRelationLogic.Count(n => n.MoldId == item.MoldId && n.ContentId == item.ContentId);
                     ModifyReverseListRelationCount(item, count);

@@ -92,7 +92,7 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
                 permissionNodeIds = permissionNodeIds.Where(id => permittedNodeIds.Contains(id)).ToList();
             }
 
-            Expression<Func<TModel, bool>> predicate01 = x => x.Status == (int)status;
+            Expression<Func<TModel, bool>> predicate01 = x => (int)x.Status == (int)status;
             // SetInputterRule takes the parameters by ref and may change them, so it runs before
             // the timeout is set and before the query uses them; a null result adds no extra
             // condition.
@@ -158,7 +158,7 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
             var siteId = SiteContext.Current.SiteId;
             ((BaseContentLogic<TModel>)Logic).SetTimeoutForSearchContent(searchParameters);
             var list = Logic.GetPagedListByComplexFilter(searchParameters
-                                                         , x => x.Status == (int)status
+                                                         , x => (int)x.Status == (int)status
                                                                 && x.BelongSiteId == siteId
                                                                 && x.Archived==false
                                                                 && x.Inputter == DradeZo.Foundation.Web.SiteContext.Current.Admin.AdministratorName
@@ -215,8 +215,8 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
             var list = Logic.GetPagedListByComplexFilter(searchParameters
                                                          , x =>
                                                            //排除归档废弃和彻底归档情况
-                                                           x.Status != -3 && x.Status != -2 &&
-                                                           x.Status != -1 &&
+                                                           (int)x.Status != -3 && (int)x.Status != -2 &&
+                                                           (int)x.Status != -1 &&
                                                            x.BelongSiteId == SiteContext.Current.SiteId
                                                            && x.Inputter == DradeZo.Foundation.Web.SiteContext.Current.Admin.AdministratorName 
                        );        

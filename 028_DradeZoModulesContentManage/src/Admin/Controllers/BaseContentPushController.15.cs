@@ -38,7 +38,7 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
             // interface that could be disabled. The last clause keeps content whose source or
             // external source is the current site.
             var query = baseContentLogicTModel.GetMany(x => x.SourceId > 0 && x.SentToTargetNodeDirectory != "" && x.SentToTargetNodeDirectory != null
-                                                            && x.SourceType == (int)sourceType
+                                                            && (int)x.SourceType == (int)sourceType
                                                             && (enableInterfaceIdList.Contains(x.SiteInterfaceId.Value) || x.SiteInterfaceId == null  || x.SiteInterfaceId == 0)
                                                             && (x.SourceSiteId == siteId||x.ExternalSourceSiteId == siteId));
 

@@ -41,7 +41,7 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
                 // Checked once per site, not per channel: an AppointSite channel passes if any
                 // channel of this site names the current site as a push target.
                 var nodeAllowDesignatedSiteRelationExists = nodeAllowDesignatedSiteRelationLogic.Exists(a => a.Node != null && a.Node.SiteId == siteId && a.SiteOrInterface == PushedFilter.Site && a.DesignatedSiteId == SiteContext.Current.SiteId);
-                Expression<Func<Node, bool>> pre = a => (a.SendPermissionType == (int)SendPermissionType.AllowAllSiteSend || (a.SendPermissionType == (int)SendPermissionType.AllowDesignatedSiteSend && nodeAllowDesignatedSiteRelationExists)) && a.SiteId == siteId && a.MoldId != null && a.Archived == false &&
+                Expression<Func<Node, bool>> pre = a => ((int)a.SendPermissionType == (int)SendPermissionType.AllowAllSiteSend || ((int)a.SendPermissionType == (int)SendPermissionType.AllowDesignatedSiteSend && nodeAllowDesignatedSiteRelationExists)) && a.SiteId == siteId && a.MoldId != null && a.Archived == false &&
                                                                                                           a.NodeStatus == NodeStatus.Open;
                 if (currentContentMold == null)
                 {

@@ -77,7 +77,7 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
 
 
             //判断所属节点是否被关闭
-            IQueryable<int> opennodecontentiss = Logic.GetMany(m => releaseIds.Contains(m.ContentId) && m.Node!.NodeStatus == 1).Select(m => m.ContentId);
+            IQueryable<int> opennodecontentiss = Logic.GetMany(m => releaseIds.Contains(m.ContentId) && (int)m.Node!.NodeStatus == 1).Select(m => m.ContentId);
             if (!opennodecontentiss.Any())
             {
                 return ErrorMessage("节点已关闭，无法执行此操作！");

@@ -47,7 +47,7 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
             if (!releaseIds.Any()) return ErrorMessage("您无权限执行此操作！");
             // Items whose node has NodeStatus other than 1 are dropped without a message. The
             // error is returned only when none are left.
-            var opennodecontentiss = Logic.GetMany(m => releaseIds.Contains(m.ContentId) && m.Node.NodeStatus == 1).Select(m => m.ContentId);
+            var opennodecontentiss = Logic.GetMany(m => releaseIds.Contains(m.ContentId) && (int)m.Node.NodeStatus == 1).Select(m => m.ContentId);
             if (!opennodecontentiss.Any()) return ErrorMessage("节点已关闭，无法执行此操作！");
             // Only items still in Release status go on. Others in the batch are skipped without a
             // message.
