@@ -1,5 +1,6 @@
 using DradeZo.Foundation.Config;
 using Microsoft.AspNetCore.Mvc;
+using Microsoft.Extensions.Logging;
 
 namespace DradeZo.Foundation.Mvc
 {
@@ -8,10 +9,17 @@ namespace DradeZo.Foundation.Mvc
     /// </summary>
     public abstract class ConfigController<TConfig> : AdminBaseController where TConfig : BaseConfig<TConfig>, new()
     {
+        protected ConfigController(ILogger logger = null) : base(logger)
+        {
+        }
+
         /// <summary>
         /// 配置的显示名称
         /// </summary>
-        protected string ModelDisplayName => GetModelDisplayName(typeof(TConfig));
+        protected override string GetModelDisplayName()
+        {
+            return GetModelDisplayName(typeof(TConfig));
+        }
 
         [HttpGet]
         public virtual ActionResult Config()

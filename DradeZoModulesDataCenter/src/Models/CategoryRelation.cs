@@ -39,5 +39,10 @@ namespace DradeZo.Modules.DataCenter.Models
         /// 推送到栏目的内容是否自动通过审核
         /// </summary>
         public bool AutoAudit { get; set; }
+
+        /// <summary>
+        /// 栏目内容是否自动共享到类别
+        /// </summary>
+        public bool AutoShare { get; set; }
     }
 }

@@ -44,5 +44,15 @@ namespace DradeZo.Modules.DataCenter.Models
         /// 提交的数据是否自动通过审核
         /// </summary>
         public bool AutoAudit { get; set; }
+
+        /// <summary>
+        /// 站点是否可向此类别报送
+        /// </summary>
+        public bool AllowSubmit { get; set; }
+
+        /// <summary>
+        /// 站点是否可采用此类别的数据
+        /// </summary>
+        public bool AllowedAdopt { get; set; }
     }
 }

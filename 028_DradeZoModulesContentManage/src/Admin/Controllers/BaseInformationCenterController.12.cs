@@ -179,14 +179,14 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
         /// </summary>
         private void FormatsearchParameters(PageSearchParameters searchParameters)
         {
-            if (!string.IsNullOrEmpty(searchParameters.SortColumn) && searchParameters.SortColumn == nameof(Content.PublishedStatus)) {
-                searchParameters.SortColumn = nameof(Content.Status);
+            if (!string.IsNullOrEmpty(searchParameters.SortColumn) && searchParameters.SortColumn == nameof(DradeZo.Modules.ContentManage.Models.Content.PublishedStatus)) {
+                searchParameters.SortColumn = nameof(DradeZo.Modules.ContentManage.Models.Content.Status);
             }
             if (searchParameters.Where != null && searchParameters.Where.Groups.Any()) {
                 foreach (var consraint in searchParameters.Where.Groups) {
                     // FindAll returns a separate list, so adding rules to the group while looping
                     // over this result does not disturb the enumeration.
-                    var contentStatuss = consraint.Rules.FindAll(c => c.Field.Equals(nameof(Content.Status), StringComparison.CurrentCultureIgnoreCase));
+                    var contentStatuss = consraint.Rules.FindAll(c => c.Field.Equals(nameof(DradeZo.Modules.ContentManage.Models.Content.Status), StringComparison.CurrentCultureIgnoreCase));
                     if (contentStatuss.Any()) {
                         foreach (var contentstatus in contentStatuss) {
                             // A Status filter of 99 gets an extra Status = 98 rule in the same
@@ -194,7 +194,7 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
                             if (contentstatus.Data == "99") {
                                 var constraintrule = new ConstraintRule
                                 {
-                                    Field = nameof(Content.Status),
+                                    Field = nameof(DradeZo.Modules.ContentManage.Models.Content.Status),
                                     Data = "98",
                                     Operator = ConditionalOperator.Equal
                                 };
@@ -204,11 +204,11 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
                     }
                     // This runs after the 99 check, so a PublishedStatus rule of 99 is renamed to
                     // Status but gets no extra 98 rule.
-                    var contentPublishStatuss = consraint.Rules.FindAll(c => c.Field.Equals(nameof(Content.PublishedStatus),
+                    var contentPublishStatuss = consraint.Rules.FindAll(c => c.Field.Equals(nameof(DradeZo.Modules.ContentManage.Models.Content.PublishedStatus),
                         StringComparison.CurrentCultureIgnoreCase));
                     if (contentPublishStatuss.Any()) {
                         foreach (var contentpublishstatus in contentPublishStatuss) {
-                            contentpublishstatus.Field = nameof(Content.Status);
+                            contentpublishstatus.Field = nameof(DradeZo.Modules.ContentManage.Models.Content.Status);
                         }
                     }
 
@@ -219,11 +219,11 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
                             // SourceSiteId = "5" and "5|1" becomes ExternalSiteId = "5"; values
                             // with neither suffix stay as PushSource.
                             if (contentpushsource.Data.Contains("|0")) {
-                                contentpushsource.Field = nameof(Content.SourceSiteId);
+                                contentpushsource.Field = nameof(DradeZo.Modules.ContentManage.Models.Content.SourceSiteId);
                                 contentpushsource.Data = contentpushsource.Data.Replace("|0", string.Empty);
                             }
                             else if (contentpushsource.Data.Contains("|1")) {
-                                contentpushsource.Field = nameof(Content.ExternalSiteId);
+                                contentpushsource.Field = nameof(DradeZo.Modules.ContentManage.Models.Content.ExternalSiteId);
                                 contentpushsource.Data = contentpushsource.Data.Replace("|1", string.Empty);
                             }
                         }

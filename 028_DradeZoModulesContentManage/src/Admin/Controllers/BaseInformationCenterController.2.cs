@@ -201,7 +201,7 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
 
             //批量删除静态页面    -- 信息中心 --
             entities.GroupBy(entity => entity.BelongSiteId).Select(modelGroup => new { SiteId = modelGroup.Key, ContentIds = modelGroup.Select(m => m.ContentId).ToList() }).ToList()
-                .ForEach(s => staticHtmlContentHelper.BatchDelete(s.SiteId.Value, SiteContext.Current.Admin.AdministratorName, s.ContentIds, "批量删除{MoldName}"));
+                .ForEach(s => staticHtmlContentHelper.BatchDelete<TModel>(s.SiteId.Value, SiteContext.Current.Admin.AdministratorName, s.ContentIds, "批量删除{MoldName}"));
 
             // Only IDs with ActualContentId > 0 count as virtual. A negative ActualContentId is
             // neither real nor virtual.

@@ -140,7 +140,7 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
             // The trailing '/' is trimmed because the content URL is appended directly after it.
             // For example, "site/" plus "/news/5.html" becomes "site/news/5.html" instead of
             // "site//news/5.html".
-            quotationUrl = siteHelperBusiness.GetSiteUrl(site).TrimEnd('/') + quotationUrl;
+            quotationUrl = siteHelperBusiness.GetSiteUrl(site.SiteId).TrimEnd('/') + quotationUrl;
 
             //已发布的内容直接跳转
             if (model.IsApprove())

@@ -30,7 +30,7 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers {
             MoldType? type = node.MoldId.HasValue ? this.contentMoldLogic.GetEntity(node.MoldId.Value)?.MoldType : null;
             var api = this.webApiHelper;
             var siteInterfaceLogic = this.SiteInterfaceLogic;
-            var siteInterface = siteInterfaceLogic.GetEntity(externalCategoryRelation.SiteInterfaceId);
+            var siteInterface = siteInterfaceLogic.GetEntity(externalCategoryRelation.SiteInterfaceId.GetValueOrDefault());
             // Stays 0 when the item had no site id, so an item that started with null ends with 0.
             var relationId = 0;
             if (content.ExternalSiteId.HasValue) {

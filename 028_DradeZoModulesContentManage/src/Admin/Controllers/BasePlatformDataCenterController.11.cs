@@ -44,7 +44,7 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
             var moldType = contentMoldLogic.GetEntity((int)node.MoldId!).MoldType;
             var webApiHelper = this.webApiHelper;
             var siteInterfaceLogic = SiteInterfaceLogic;
-            var siteInterface = siteInterfaceLogic.GetEntity(externalCategoryRelation.SiteInterfaceId);
+            var siteInterface = siteInterfaceLogic.GetEntity(externalCategoryRelation.SiteInterfaceId.GetValueOrDefault());
             // This is set before serialization so the posted JSON carries the external site id.
             model.ExternalSiteId = siteInterface.TargetDataExchangeInterfaceId;
             string? token;
