@@ -15,11 +15,11 @@ namespace DradeZo.Modules.ContentManage.Business
         public static readonly string[] Keywords = { "admin", "api", "content", "uploadfiles", "token", "contentmanage", "home", "ajax", "node", "special" };
 
         /// <summary>
-        /// 标识符是否为路由保留字（不区分大小写）
+        /// 标识符与之相同的路由保留字（不区分大小写）；不是保留字时为 null
         /// </summary>
-        public bool CheckKeywordOfIdentifier(string identifier)
+        public string CheckKeywordOfIdentifier(string identifier)
         {
-            return !string.IsNullOrEmpty(identifier) && Keywords.Contains(identifier, StringComparer.OrdinalIgnoreCase);
+            return string.IsNullOrEmpty(identifier) ? null : Keywords.FirstOrDefault(k => string.Equals(k, identifier, StringComparison.OrdinalIgnoreCase));
         }
     }
 }

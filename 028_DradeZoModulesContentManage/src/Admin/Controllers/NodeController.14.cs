@@ -85,9 +85,9 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
                 // 同步文章，档案，内容，图片，视频，信息公开中排序后根节点变化的数据表中的数据
                 foreach (var id in idListToBeSync)
                 {
-                    var nodeId = id.nodeId;
-                    var rootNodeId = id.rootNodeID;
-                    var masterNodeId = id.masterNodeID;
+                    var nodeId = id.id;
+                    var rootNodeId = id.rootNodeId;
+                    var masterNodeId = id.masterNodeId;
                     // Each of the six updates is filtered by node and by site, so rows of other
                     // sites sharing a node id are left untouched.
                     articleLogic.BatchUpdate(x=>x.NodeId==nodeId && x.BelongSiteId==siteId, x=>new Article

@@ -32,17 +32,17 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
             // Sections are bucketed by the type of their content model. A section whose model
             // matches none of the six types is not restored.
             int[] articleMoldIds = contentMoldLogic.GetMany(x => x.MoldType == MoldType.Article).Select(x => x.MoldId).ToArray();
-            var articleNodeIds = nocloseList.Where(pi => articleMoldIds.Contains(pi.MoldId)).Select(pi => pi.NodeId).ToList();
+            var articleNodeIds = nocloseList.Where(pi => pi.MoldId.HasValue && articleMoldIds.Contains(pi.MoldId.Value)).Select(pi => pi.NodeId).ToList();
             int[] contentMoldIds = contentMoldLogic.GetMany(x => x.MoldType == MoldType.Content).Select(x => x.MoldId).ToArray();
-            var contentNodeIds = nocloseList.Where(pi => contentMoldIds.Contains(pi.MoldId)).Select(pi => pi.NodeId).ToArray();
+            var contentNodeIds = nocloseList.Where(pi => pi.MoldId.HasValue && contentMoldIds.Contains(pi.MoldId.Value)).Select(pi => pi.NodeId).ToArray();
             int[] photoMoldIds = contentMoldLogic.GetMany(x => x.MoldType == MoldType.Photo).Select(x => x.MoldId).ToArray();
-            var photoNodeIds = nocloseList.Where(pi => photoMoldIds.Contains(pi.MoldId)).Select(pi => pi.NodeId).ToArray();
+            var photoNodeIds = nocloseList.Where(pi => pi.MoldId.HasValue && photoMoldIds.Contains(pi.MoldId.Value)).Select(pi => pi.NodeId).ToArray();
             int[] videoMoldIds = contentMoldLogic.GetMany(x => x.MoldType == MoldType.Video).Select(x => x.MoldId).ToArray();
-            var videoNodeIds = nocloseList.Where(pi => videoMoldIds.Contains(pi.MoldId)).Select(pi => pi.NodeId).ToArray();
+            var videoNodeIds = nocloseList.Where(pi => pi.MoldId.HasValue && videoMoldIds.Contains(pi.MoldId.Value)).Select(pi => pi.NodeId).ToArray();
             int[] publicInformationMoldIds = contentMoldLogic.GetMany(x => x.MoldType == MoldType.PublicInformation).Select(x => x.MoldId).ToArray();
-            var publicInformationNodeIds = nocloseList.Where(pi => publicInformationMoldIds.Contains(pi.MoldId)).Select(pi => pi.NodeId).ToArray();
+            var publicInformationNodeIds = nocloseList.Where(pi => pi.MoldId.HasValue && publicInformationMoldIds.Contains(pi.MoldId.Value)).Select(pi => pi.NodeId).ToArray();
             int[] archiveMoldIds = contentMoldLogic.GetMany(x => x.MoldType == MoldType.Archive).Select(x => x.MoldId).ToArray();
-            var archiveNodeIds = nocloseList.Where(pi => archiveMoldIds.Contains(pi.MoldId)).Select(pi => pi.NodeId).ToArray();
+            var archiveNodeIds = nocloseList.Where(pi => pi.MoldId.HasValue && archiveMoldIds.Contains(pi.MoldId.Value)).Select(pi => pi.NodeId).ToArray();
 
             // The content lists above must be built before these updates. The second update clears
             // LastNodeStatus, which would change the subtree filter if it ran first. Here,

@@ -83,22 +83,22 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
             switch (mold.MoldType)
             {
                 case MoldType.Content:
-                    count = baseContentLogicContent.GetNodeContentCount(moldId, nodeId);
+                    count = baseContentLogicContent.GetNodeContentSum(moldId, nodeId);
                     break;
                 case MoldType.Photo:
-                    count = baseContentLogicPhoto.GetNodeContentCount(moldId, nodeId);
+                    count = baseContentLogicPhoto.GetNodeContentSum(moldId, nodeId);
                     break;
                 case MoldType.Video:
-                    count = baseContentLogicVideo.GetNodeContentCount(moldId, nodeId);
+                    count = baseContentLogicVideo.GetNodeContentSum(moldId, nodeId);
                     break;
                 case MoldType.PublicInformation:
-                    count = baseContentLogicPublicInformation.GetNodeContentCount(moldId, nodeId);
+                    count = baseContentLogicPublicInformation.GetNodeContentSum(moldId, nodeId);
                     break;
                 case MoldType.Archive:
-                    count = baseContentLogicArchive.GetNodeContentCount(moldId, nodeId);
+                    count = baseContentLogicArchive.GetNodeContentSum(moldId, nodeId);
                     break;
                 default:
-                    count = baseContentLogicArticle.GetNodeContentCount(moldId, nodeId);
+                    count = baseContentLogicArticle.GetNodeContentSum(moldId, nodeId);
                     break;
             }
             return JsonNet(count);

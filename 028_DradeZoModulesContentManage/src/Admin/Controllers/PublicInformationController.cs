@@ -714,7 +714,7 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
                     }
                     var node = contentNodeLogic.GetEntity(article.NodeId.Value);
                     var site = siteLogic.GetEntity(node.SiteId);
-                    url = siteHelperBusiness.GetSiteUrl(site) + url;
+                    url = siteHelperBusiness.GetSiteUrl(site.SiteId) + url;
                     // In path mode the site URL alone is relative, so the
                     // foreground scheme and default domain are prefixed as well.
                     if (!string.IsNullOrEmpty(subdomain) && site.ForegroundAccessMode == ForegroundAccessMode.Path)
