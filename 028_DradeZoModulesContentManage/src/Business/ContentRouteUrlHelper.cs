@@ -11,7 +11,7 @@ namespace DradeZo.Modules.ContentManage.Business
         public static Boolean UpgradeContentManageRoute { get; set; }
         public static Boolean UpgradeContentManageStatistics { get; set; }
         public const string ReferenceNodeRouteSeparator = "__";
-        public static string ContentUrlAsync(IContent model)
+        public static string ContentUrlAsync(this IContent model)
         {
             // An explicit link overrides the route-built address.
             return String.IsNullOrEmpty(model.LinkUrl) ? PathHelper.GetContentUrlAsync(model.ContentRouteUrl) : model.LinkUrl;

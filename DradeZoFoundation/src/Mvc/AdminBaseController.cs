@@ -160,8 +160,7 @@ namespace DradeZo.Foundation.Mvc
         /// </summary>
         protected MessageResult ValidationErrorResult()
         {
-            var errors = ModelState.Values.SelectMany(v => v.Errors).Select(e => string.IsNullOrEmpty(e.ErrorMessage) ? e.Exception?.Message : e.ErrorMessage).Where(e => !string.IsNullOrEmpty(e)).ToList();
-            return new MessageResult(MessageType.Error, errors.FirstOrDefault() ?? "提交的数据不正确。", string.Join("\n", errors), string.Empty, false);
+            return MessageResult.ValidationError(ModelState);
         }
 
         protected JsonNetResult JsonNet(object data, JsonSerializerSettings settings = null)

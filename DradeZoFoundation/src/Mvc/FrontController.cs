@@ -1,6 +1,9 @@
 using System;
 using System.IO;
 using DradeZo.Foundation.Power;
+using DradeZo.Foundation.Web;
+using Microsoft.AspNetCore.Http;
+using Microsoft.Extensions.Logging;
 using Microsoft.AspNetCore.Mvc;
 using Microsoft.AspNetCore.Mvc.Rendering;
 using Microsoft.AspNetCore.Mvc.ViewFeatures;
@@ -17,6 +20,27 @@ namespace DradeZo.Foundation.Mvc
         /// 站点模板的根目录（虚拟路径）
         /// </summary>
         public const string TemplateRoot = "~/Views/Templates/";
+
+        protected FrontController(IPowerCache powerCache = null, ILogger logger = null)
+        {
+            PowerCache = powerCache;
+            Logger = logger;
+        }
+
+        /// <summary>
+        /// 前台模板的数据缓存
+        /// </summary>
+        protected IPowerCache PowerCache { get; }
+
+        protected ILogger Logger { get; }
+
+        /// <summary>
+        /// 模型验证失败：提示第一条错误
+        /// </summary>
+        protected MessageResult ValidationErrorResult()
+        {
+            return MessageResult.ValidationError(ModelState);
+        }
 
         /// <summary>
         /// 用站点模板呈现
@@ -46,9 +70,9 @@ namespace DradeZo.Foundation.Mvc
         /// <summary>
         /// 不在服务器端缓存此页面
         /// </summary>
-        protected void SetNoServerCaching()
+        protected void SetNoServerCaching(HttpContext httpContext = null)
         {
-            Response.Headers["Cache-Control"] = "no-cache, no-store";
+            (httpContext ?? HttpContext).Response.Headers["Cache-Control"] = "no-cache, no-store";
         }
 
         private static string DeviceOf(string userAgent)

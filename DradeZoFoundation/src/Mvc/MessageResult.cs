@@ -1,3 +1,5 @@
+using Microsoft.AspNetCore.Mvc.ModelBinding;
+using System.Linq;
 using System.Threading.Tasks;
 using Microsoft.AspNetCore.Mvc;
 
@@ -34,6 +36,15 @@ namespace DradeZo.Foundation.Mvc
         /// 同 <see cref="Message"/>
         /// </summary>
         public string ErrorMessage => Message;
+
+        /// <summary>
+        /// 模型验证失败：提示第一条错误
+        /// </summary>
+        public static MessageResult ValidationError(ModelStateDictionary modelState)
+        {
+            var errors = modelState.Values.SelectMany(v => v.Errors).Select(e => string.IsNullOrEmpty(e.ErrorMessage) ? e.Exception?.Message : e.ErrorMessage).Where(e => !string.IsNullOrEmpty(e)).ToList();
+            return new MessageResult(MessageType.Error, errors.FirstOrDefault() ?? "提交的数据不正确。", string.Join("\n", errors), string.Empty, false);
+        }
 
         public override Task ExecuteResultAsync(ActionContext context)
         {

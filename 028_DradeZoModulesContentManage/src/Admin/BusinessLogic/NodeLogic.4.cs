@@ -198,7 +198,7 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
         /// 获取指定类型的所有站点节点ID列表
         /// </summary>
         /// <param name="moldId">模型ID</param>
-        public int[] GetAllSitesNodeList(int moldId, MoldType? moldType)
+        public int[] GetAllSitesNodeList(int moldId, MoldType? moldType = null)
         {
             // This always-true seed lets the filters be chained with And. Without a mold filter,
             // every node on every site is returned.
