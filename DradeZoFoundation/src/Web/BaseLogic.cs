@@ -171,6 +171,22 @@ namespace DradeZo.Foundation.Web
         }
 
         /// <summary>
+        /// 当前请求页码（<see cref="GetIndex"/>）的一页，按排序字符串排序
+        /// </summary>
+        public virtual IPagedList<TModel> GetPagedList(int outputCount, Expression<Func<TModel, bool>> where, string orderBy)
+        {
+            return new PagedList<TModel>(Repository.GetMany(where, orderBy), GetIndex(), outputCount);
+        }
+
+        /// <summary>
+        /// 按条件和排序取前 outputCount 条，同时加载 includes 列出的导航属性
+        /// </summary>
+        public virtual IList<TModel> GetList(int outputCount, Expression<Func<TModel, bool>> where, string orderBy, params Expression<Func<TModel, object>>[] includes)
+        {
+            return Repository.GetMany(where, orderBy).Include(includes).Take(outputCount).ToList();
+        }
+
+        /// <summary>
         /// 按条件和排序取前 outputCount 条
         /// </summary>
         public virtual IList<TModel> GetList(int outputCount, Expression<Func<TModel, bool>> where, string orderBy)
