@@ -146,7 +146,7 @@ namespace DradeZo.Modules.ContentManage.Services
 
             // Leading spaces and "&nbsp;" are removed before cutting, so they do not count toward
             // length.
-            return intro.TrimStart().TrimStarString("&nbsp;").CutText(length, substitute, clearSpacesDemand);
+            return new HtmlString(intro.TrimStart().TrimStarString("&nbsp;").CutText(length, substitute, clearSpacesDemand));
         }
 
 

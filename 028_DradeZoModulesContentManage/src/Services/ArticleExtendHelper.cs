@@ -128,7 +128,7 @@ namespace DradeZo.Modules.ContentManage.Services
             }
 
             return intro != null
-                ? intro.TrimStart().TrimStarString().CutText(length, substitute, clearSpacesDemand)
+                ? new HtmlString(intro.TrimStart().TrimStarString().CutText(length, substitute, clearSpacesDemand))
                 : HtmlString.Empty;
         }
 

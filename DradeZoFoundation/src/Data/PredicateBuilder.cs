@@ -9,6 +9,14 @@ namespace DradeZo.Foundation.Data
     /// </summary>
     public static class PredicateBuilder
     {
+        /// <summary>
+        /// 以 predicate 开始的条件
+        /// </summary>
+        public static Expression<Func<T, bool>> Create<T>(Expression<Func<T, bool>> predicate)
+        {
+            return predicate;
+        }
+
         public static Expression<Func<T, bool>> True<T>()
         {
             return x => true;

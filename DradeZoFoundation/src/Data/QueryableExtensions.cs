@@ -18,5 +18,13 @@ namespace DradeZo.Foundation.Data
             }
             return query;
         }
+
+        /// <summary>
+        /// 只取出 selector 选定的值（在数据库中投影）
+        /// </summary>
+        public static IQueryable<TResult> TakeValue<T, TResult>(this IQueryable<T> query, Expression<Func<T, TResult>> selector)
+        {
+            return query.Select(selector);
+        }
     }
 }

@@ -2,6 +2,7 @@ using System;
 using System.Linq;
 using System.Linq.Expressions;
 using DradeZo.Foundation.Data;
+using Microsoft.EntityFrameworkCore;
 
 namespace DradeZo.Foundation.Web
 {
@@ -17,9 +18,9 @@ namespace DradeZo.Foundation.Web
         }
 
         /// <summary>
-        /// 实体集合（查询）
+        /// 实体集合（仓储都是 EF Core 的 DbSet）
         /// </summary>
-        protected IQueryable<TModel> DbSet => Repository.DbSet;
+        protected DbSet<TModel> DbSet => (DbSet<TModel>)Repository.DbSet;
 
         /// <summary>
         /// “我的”数据（如当前会员的记录）的条件；默认为全部

@@ -46,5 +46,14 @@ namespace DradeZo.Foundation.Web
         {
             return Repository.GetChildrenNodes(node);
         }
+
+        /// <summary>
+        /// 所有子孙节点
+        /// </summary>
+        public virtual IEnumerable<TModel> GetChildrenNodes(int id)
+        {
+            var node = Repository.Get(id);
+            return node == null ? Enumerable.Empty<TModel>() : NestedTreeHelper<TModel>.GetDescendantNodes(GetMany(TreeScope<TModel>.SameScope(TreeScope<TModel>.GetSuperordinateId(node))), node);
+        }
     }
 }
