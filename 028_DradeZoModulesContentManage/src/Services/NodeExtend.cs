@@ -127,7 +127,7 @@ namespace DradeZo.Modules.ContentManage.Services
             if (!string.IsNullOrEmpty(url) && !Regex.IsMatch(url, "(http|https)://.*"))
             {
                 var site = siteService.GetEntity(n => n.SiteId == node.SiteId);
-                var siteUrl = siteHelperBusiness.GetSiteUrl(site);
+                var siteUrl = siteHelperBusiness.GetSiteUrl(site.SiteId);
                 //根据站点的访问方式，和全局配置模式
                 if (site.ForegroundAccessMode == ForegroundAccessMode.Path)
                 {
@@ -163,7 +163,7 @@ namespace DradeZo.Modules.ContentManage.Services
             if (!string.IsNullOrEmpty(url) && !Regex.IsMatch(url, "(http|https)://.*"))
             {
                 var site = siteService.GetEntity(n => n.SiteId == node.SiteId);
-                var siteUrl = siteHelperBusiness.GetSiteUrl(site);
+                var siteUrl = siteHelperBusiness.GetSiteUrl(site.SiteId);
                 //根据站点的访问方式，和全局配置模式
                 if (site.ForegroundAccessMode == ForegroundAccessMode.Path)
                 {

@@ -1,5 +1,6 @@
 using HtmlAgilityPack;
 using Microsoft.AspNetCore.Html;
+using Microsoft.AspNetCore.Mvc;
 using Microsoft.Extensions.DependencyInjection;
 using DradeZo.Foundation.Config;
 using DradeZo.Foundation.Mvc;
@@ -126,7 +127,7 @@ namespace DradeZo.Modules.ContentManage.Services
             }
             // Trimming happens before cutting, so leading whitespace does not use up any of the
             // length budget.
-            return intro?.TrimStart().TrimStarString("&nbsp;", string.Empty).CutText(length, substitute, clearSpacesDemand) ?? HtmlString.Empty;
+            return intro == null ? HtmlString.Empty : new HtmlString(intro.TrimStart().TrimStarString("&nbsp;", string.Empty).CutText(length, substitute, clearSpacesDemand));
         }
 
 

@@ -21,7 +21,7 @@ namespace DradeZo.Foundation.Principal
 
         string GetUserNickName(int userId);
 
-        IEnumerable<int> GetUserGroupIds(int userId);
+        List<int> GetUserGroupIds(int userId);
 
         IEnumerable<IUserGroup> GetCurrentSiteUserGroups();
 

@@ -118,6 +118,14 @@ namespace DradeZo.Foundation.Utilities
         }
 
         /// <summary>
+        /// 启用了目录域名时为默认站点下的绝对地址，否则为站内地址（department 为部门目录）
+        /// </summary>
+        public string GetCatalogDomainContentUrl(string url, string department = null)
+        {
+            return GetCatalogDomainContentUrl(null, url, department);
+        }
+
+        /// <summary>
         /// 应用内路径转为站点根相对路径；absolute 为 true 时为默认站点下的绝对地址（department 为部门目录）
         /// </summary>
         public string GetContentUrl(string url, string department = null, bool absolute = false, string query = null)

@@ -6,7 +6,7 @@ namespace DradeZo.Foundation.Web
     /// <summary>
     /// 带缓存的服务
     /// </summary>
-    public class CachedBaseService<TModel, TContext> : BaseLogic<TModel, GenericCachedRepository<TModel, TContext>>
+    public class CachedBaseService<TModel, TContext> : BaseService<TModel, GenericCachedRepository<TModel, TContext>>
         where TModel : class
         where TContext : DbContext
     {
@@ -17,7 +17,7 @@ namespace DradeZo.Foundation.Web
 
         protected IPowerCache PowerCache { get; }
 
-        public DbSet<TModel> DbSet => Repository.DbSet;
+        public new DbSet<TModel> DbSet => Repository.DbSet;
 
         public override void Save()
         {
