@@ -9,6 +9,8 @@ using DradeZo.Modules.ContentManage.Data;
 
 namespace DradeZo.Modules.ContentManage.Business.UploadProviders
 {
+    using UploadProviders = DradeZo.Foundation.Upload.UploadProviders;
+
     /// <summary> 内容管理模块 上传提供类根工厂 。</summary>
     public class ContentManageUploadProviderFactory : BaseUploadProviderFactory, IUploadProviderFactory
     {
