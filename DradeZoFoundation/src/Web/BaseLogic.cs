@@ -3,6 +3,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Linq.Expressions;
+using System.Linq.Dynamic.Core;
 using DradeZo.Foundation.Data;
 using DradeZo.Foundation.Compatible;
 using DradeZo.Foundation.Search;
@@ -69,6 +70,27 @@ namespace DradeZo.Foundation.Web
         public virtual IQueryable<TModel> GetMany(Expression<Func<TModel, bool>> where)
         {
             return Repository.GetMany(where);
+        }
+
+        /// <summary>
+        /// 按搜索参数的条件与排序查询（未执行）
+        /// </summary>
+        public virtual IQueryable<TModel> GetMany(ISearchParameters searchParameters)
+        {
+            Expression<Func<TModel, bool>> custom = null;
+            var seeker = new Seeker<TModel>(searchParameters);
+            var filter = seeker.GetComplexFilterConstraint(out var args, ref custom);
+            var query = Repository.DbSet;
+            if (!string.IsNullOrWhiteSpace(filter))
+            {
+                query = query.Where(filter, args ?? new object[0]);
+            }
+            if (custom != null)
+            {
+                query = query.Where(custom);
+            }
+            var orderBy = seeker.GetOrderConstraint();
+            return string.IsNullOrWhiteSpace(orderBy) ? query : query.OrderBy(orderBy);
         }
 
         public virtual IQueryable<TModel> GetMany(Expression<Func<TModel, bool>> where, string orderBy)

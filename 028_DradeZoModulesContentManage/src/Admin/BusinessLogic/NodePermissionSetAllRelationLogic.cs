@@ -64,7 +64,7 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
         /// <param name="administratorId"></param>
         /// <param name="nodePermissionSetId"></param>
         /// <returns></returns>
-        public bool CheckNodePermissionSetAllRelation(int siteId, int administratorId, int nodePermissionSetId)
+        public bool CheckNodePermissionSetAllRelation(int siteId, int administratorId, int nodePermissionSetId = 0)
         {
             var query = GetMany(c => c.SiteId == siteId && c.AdministratorId == administratorId);
             // Zero acts as a wildcard: any link on the site is enough.
