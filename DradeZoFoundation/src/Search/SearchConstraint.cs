@@ -1,3 +1,6 @@
+using DradeZo.Foundation.Annotations;
+using System.Globalization;
+using System;
 using System.Collections.Generic;
 using Newtonsoft.Json;
 
@@ -19,6 +22,14 @@ namespace DradeZo.Foundation.Search
         /// </summary>
         [JsonIgnore]
         public string Serialized => JsonConvert.SerializeObject(this);
+
+        /// <summary>
+        /// 加一条规则：field 与 value 按 conditionalOperator 比较
+        /// </summary>
+        public void AddRule(string field, object value, ConditionalOperator conditionalOperator = ConditionalOperator.Equal)
+        {
+            Rules.Add(new ConstraintRule { Field = field, Operator = conditionalOperator, Data = Convert.ToString(value, CultureInfo.InvariantCulture) });
+        }
 
         /// <summary>
         /// 由序列化的文本还原；为空时没有条件

@@ -1,5 +1,3 @@
-using System;
-using System.Globalization;
 using DradeZo.Foundation.Annotations;
 
 namespace DradeZo.Foundation.Search
@@ -21,7 +19,7 @@ namespace DradeZo.Foundation.Search
         public static SearchParameters CreateByRule(string field, object value, ConditionalOperator conditionalOperator = ConditionalOperator.Equal)
         {
             var parameters = new SearchParameters();
-            parameters.Where.Rules.Add(new ConstraintRule { Field = field, Operator = conditionalOperator, Data = Convert.ToString(value, CultureInfo.InvariantCulture) });
+            parameters.Where.AddRule(field, value, conditionalOperator);
             return parameters;
         }
     }

@@ -10,7 +10,7 @@ namespace DradeZo.Foundation.Utilities
         /// <summary>
         /// 序列化；indented 为 true 时缩进
         /// </summary>
-        public static string SerializeObject(object value, bool indented = true)
+        public static string SerializeObject(this object value, bool indented = true)
         {
             return JsonConvert.SerializeObject(value, indented ? Formatting.Indented : Formatting.None);
         }
