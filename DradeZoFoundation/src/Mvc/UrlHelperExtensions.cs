@@ -50,10 +50,13 @@ namespace DradeZo.Foundation.Mvc
         /// <summary>
         /// 指定区域（模块）、控制器的管理后台地址
         /// </summary>
-        public static string AdminAction(this IUrlHelper url, string action, string controller, string area, object routeValues, bool absolute = false)
+        public static string AdminAction(this IUrlHelper url, string action, string controller, string area, object routeValues = null, bool absolute = false)
         {
             var values = new RouteValueDictionary(routeValues);
-            values["area"] = area;
+            if (area != null)
+            {
+                values["area"] = area;
+            }
             return AdminAction(url, action, controller, values, absolute);
         }
 

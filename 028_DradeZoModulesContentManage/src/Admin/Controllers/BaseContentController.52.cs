@@ -41,7 +41,7 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
             var status = model.Status;
             // This is captured before any change so that SendVirtualContent can compare against
             // the prior state. It is -99 when the item is outside this admin's content range.
-            var oldstatus = Logic.IsPermissionContentRange(model, null) ? Logic.GetOldStatusByCurrentAdmin(model) : -99;
+            var oldstatus = Logic.IsPermissionContentRange(model, null) ? Logic.GetOldStatusByCurrentAdmin(model) : (Status)(-99);
             bool permission = false;
             // Convert.ToDateTime throws on an unparsable value, so a bad field aborts the review.
             string timedpublishtime = Request.Get("timedpublishtime");

@@ -289,7 +289,7 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
                     }
                     RelatedContentRelation relatedContent = new RelatedContentRelation()
                     {
-                        MoldId = moldId,
+                        MoldId = (int)moldId,
                         ContentId = contentId,
                         RelateMoldId = nullMoldId,
                         RelateContentId = nullContentId,
@@ -307,7 +307,7 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
                         {
                             MoldId = relateMoldId,
                             ContentId = relateContentId,
-                            RelateMoldId = moldId,
+                            RelateMoldId = (int)moldId,
                             RelateContentId = contentId,
                             Order = Convert.ToInt32(item["order"].ToString()),
                             Title = title,

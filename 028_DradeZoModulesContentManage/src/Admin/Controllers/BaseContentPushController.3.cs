@@ -26,6 +26,11 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
 		where TLogic : BaseContentPushLogic<TModel>
 		where TBaseContentLogic :BaseContentLogic<TModel>
 	{
+		/// <summary>
+		/// 待审核提醒（最近一次发送的）
+		/// </summary>
+		private DradeZo.Foundation.Mvc.NoticeRemindModel NoticeRemindModel { get; set; }
+
 		#region Admin
 
 		/// <summary>
