@@ -615,7 +615,7 @@ namespace DradeZo.Modules.ContentManage.Api
 
                 // File.Copy is called without overwrite, so it throws if a file appears at
                 // savePath after the loop.
-                File.Copy(fullUrl, savePath);
+                System.IO.File.Copy(fullUrl, savePath);
 
 
                 // A featured image returns a "$/"-prefixed relative upload path with forward

@@ -661,7 +661,7 @@ namespace DradeZo.Modules.ContentManage.Api
 
             var fileClass = VerifyFileExtensionNameByHex();
             // A signature match overrides the text fallback.
-            if (fileClass.ContainsKey(fileCode) || fileClass.Keys.IndexOf(fileCode) >= 0)
+            if (fileClass.ContainsKey(fileCode) || fileClass.Keys.ToList().IndexOf(fileCode) >= 0)
             {
                 fileType = fileClass[fileCode].ToLower();//验证东西
             }

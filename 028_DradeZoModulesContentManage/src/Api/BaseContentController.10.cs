@@ -130,11 +130,11 @@ namespace DradeZo.Modules.ContentManage.Api
                     // than None, neither action happens.
                     if (site.IsStaticHtmlGeneration)
                     {
-                        staticHtmlContentHelper.BatchAdd(site.SiteId, "外部程序", contentIdsForDelContentCache, "外部程序的内容更新后续处理（如转码工具）");
+                        staticHtmlContentHelper.BatchAdd<TModel>(site.SiteId, "外部程序", contentIdsForDelContentCache, "外部程序的内容更新后续处理（如转码工具）");
                     }
                     else
                     {
-                        baseContentLogicHelper.DeleteContentCache(contentIdsForDelContentCache);
+                        baseContentLogicHelper.DeleteContentCache<TModel>(contentIdsForDelContentCache);
                     }
                 }
             }

@@ -103,7 +103,7 @@ namespace DradeZo.Modules.ContentManage.Controllers
                 m.Title,
                 Summary = m.GetSummary(),
                 m.UserName,
-                SubmissionTime = m.SubmissionTime.ToString("yyyy年MM月dd"),
+                SubmissionTime = m.SubmissionTime?.ToString("yyyy年MM月dd"),
                 ShowMolditem = m.Status == Status.PendingAudit || m.Status == Status.NotApprove,
                 m.ActualContentId,
                 Status = (int)m.Status,

@@ -126,7 +126,7 @@ namespace DradeZo.Modules.ContentManage.Controllers
                 || HasEditPermission(currentContent) == false)
             {
                 Response.WriteAsync("<script>alert('您无权限执行此操作!');window.location.href='/user/" + typeof(TModel).Name + "/" + pos + "';</script>");
-                return pos.ToLower() == @"mysubmissionlist" ? MySubmissionList() : (ActionResult)MyDraftList();
+                return pos.ToLower() == @"mysubmissionlist" ? MySubmissionList(null) : (ActionResult)MyDraftList(null);
             }
 
             #endregion 增加权限控制
@@ -182,12 +182,12 @@ namespace DradeZo.Modules.ContentManage.Controllers
                 if (CheckUserGroupSubmission(curNode) == false)
                 {
                     Response.WriteAsync("<script>alert('该节点已关闭投稿功能，无法投稿!');window.location.href='/user/" + typeof(TModel).Name + "/" + pos + "';</script>");
-                    return pos.ToLower() == @"mysubmissionlist" ? MySubmissionList() : (ActionResult)MyDraftList();
+                    return pos.ToLower() == @"mysubmissionlist" ? MySubmissionList(null) : (ActionResult)MyDraftList(null);
                 }
 
                 model.SubmissionTime = DateTime.Now;
                 ContentBaseLogic.Modify(model);
-                ContentManageNotify(model);
+                ContentManageNotify(model, true);
             }
             else
             {
