@@ -1,4 +1,4 @@
-using Microsoft.AspNetCore.Mvc;
+using Newtonsoft.Json;
 
 namespace DradeZo.Foundation.Mvc
 {
@@ -11,9 +11,12 @@ namespace DradeZo.Foundation.Mvc
 
         public string Message { get; set; }
 
-        public static JsonResult FailedJson(string message)
+        /// <summary>
+        /// 失败应答的 JSON 文本
+        /// </summary>
+        public static string FailedJson(string message)
         {
-            return new JsonResult(new ResponseModel { Succeed = false, Message = message });
+            return JsonConvert.SerializeObject(new ResponseModel { Succeed = false, Message = message });
         }
     }
 }

@@ -1,4 +1,4 @@
-using Microsoft.AspNetCore.Mvc;
+using Newtonsoft.Json;
 
 namespace DradeZo.Foundation.Mvc
 {
@@ -9,9 +9,12 @@ namespace DradeZo.Foundation.Mvc
     {
         public T Data { get; set; }
 
-        public static JsonResult SucceedJson(T data)
+        /// <summary>
+        /// 成功应答的 JSON 文本
+        /// </summary>
+        public static string SucceedJson(T data)
         {
-            return new JsonResult(new ResponseModel<T> { Succeed = true, Data = data });
+            return JsonConvert.SerializeObject(new ResponseModel<T> { Succeed = true, Data = data });
         }
     }
 }
