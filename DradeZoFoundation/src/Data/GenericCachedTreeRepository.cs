@@ -142,7 +142,7 @@ namespace DradeZo.Foundation.Data
         /// <summary>
         /// 新的不重复标识符
         /// </summary>
-        protected string GetNewIdentifier(string identifier, ICollection<string> oldIdentifiers)
+        public string GetNewIdentifier(string identifier, ICollection<string> oldIdentifiers)
         {
             return NestedTreeHelper<TEntity>.GetNewIdentifier(identifier, oldIdentifiers);
         }

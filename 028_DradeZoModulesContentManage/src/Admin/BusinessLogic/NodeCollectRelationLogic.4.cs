@@ -9,6 +9,7 @@ using DradeZo.Foundation.Web;
 using DradeZo.Modules.ContentManage.Admin.ViewModels;
 using DradeZo.Modules.ContentManage.Data;
 using DradeZo.Modules.ContentManage.Models;
+using DradeZo.Foundation.Utilities;
 
 
 namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic

@@ -8,6 +8,7 @@ using DradeZo.Modules.ContentManage.Models;
 using Microsoft.Extensions.DependencyInjection;
 using DradeZo.Modules.ContentManage.Admin.ViewModels;
 using System.Threading.Tasks;
+using DradeZo.Foundation.Utilities;
 
 namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
 {

@@ -122,7 +122,7 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
                     // Mirrors are looked up by the section id and IsSiteOrNode false, not by
                     // interface id.
                     var interfaceDeleteIds = deleteNodeRelations.Where(x => x.SiteOrInterface == PushedFilter.SiteInterface).Select(x => x.NodeId).ToList();
-                    var ids = intlogic.GetMany(x => interfaceDeleteIds.Contains(x.DesignatedSiteId) && !x.IsSiteOrNode).Select(x => x.InterfaceAllowDesignatedSiteRelationId).ToList();
+                    var ids = intlogic.GetMany(x => interfaceDeleteIds.Contains(x.DesignatedSiteId) && !x.IsSiteOrNode).Select(x => x.Id).ToList();
 
                     if (ids.Count > 2000)
                     {

@@ -14,6 +14,7 @@ using DradeZo.Modules.ContentManage.Business;
 using DradeZo.Modules.ContentManage.Models;
 using Microsoft.AspNetCore.Http.Extensions;
 using DradeZo.Foundation.Compatible;
+using DradeZo.Foundation.Utilities;
 
 namespace DradeZo.Modules.ContentManage.Admin.Controllers
 {

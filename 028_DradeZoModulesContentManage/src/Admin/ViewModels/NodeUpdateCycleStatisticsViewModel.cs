@@ -15,6 +15,11 @@ namespace DradeZo.Modules.ContentManage.Admin.ViewModels
     public class NodeUpdateCycleStatisticsViewModel : NestedTree
     {
         /// <summary>
+        /// 树形表格中是否展开（有子节点时）
+        /// </summary>
+        public bool Expanded { get; set; }
+
+        /// <summary>
         /// 节点Id
         /// </summary>
         [GridSearch]

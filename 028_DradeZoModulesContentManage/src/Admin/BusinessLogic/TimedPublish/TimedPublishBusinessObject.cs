@@ -204,7 +204,7 @@ public class TimedPublishBusinessObject<T, THistory> where T : class, IContent, 
         // Route URL, notification, cache removal, static page, collection push and index update
         // all run only after Update has been called.
         Logic.UpdateContentRouteUrl(model);
-        Logic.ContentManageNotify(model);
+        Logic.TimedContentManageNotify(model);
         //删除内容缓存
         baseContentLogicHelper.DeleteContentCache<T>(model);
         //创建静态化
