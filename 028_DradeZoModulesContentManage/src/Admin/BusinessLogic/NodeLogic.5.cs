@@ -1,3 +1,4 @@
+using DradeZo.Foundation.Search;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -54,6 +55,22 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
             return tree;
         }
         
+        /// <summary>
+        /// 符合条件的节点（按 Left 排序）作为树形列表项；checkedSelector 为勾选的节点
+        /// </summary>
+        public IEnumerable<TreeParentNode> GetTreeListItems(Expression<Func<Node, bool>> where, Func<Node, bool> checkedSelector = null)
+        {
+            return GetMany(where, "Left").ToList().BuildTreeParentList(n => n.NodeName, n => n.NodeId, checkedSelector);
+        }
+
+        /// <summary>
+        /// 符合搜索参数的节点（按 Left 排序）作为树形列表项
+        /// </summary>
+        public IEnumerable<TreeParentNode> GetTreeListItems(ISearchParameters searchParameters)
+        {
+            return GetMany(searchParameters).OrderBy(n => n.Left).ToList().BuildTreeParentList(n => n.NodeName, n => n.NodeId);
+        }
+
         /// <summary>
         /// 得到下级节点列表
         /// </summary>
