@@ -130,10 +130,10 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
         {
             lock (Locker)
             {
-                // Passes 0 as siteId and reads nodes with GetAllSiteFilterTreeList, so the tree
+                // Passes 0 as siteId and reads nodes with the unscoped GetFilterTreeList, so the tree
                 // spans all sites. Site names are included in the result.
                 var expressionOut = GetNodeCombinationExpression(keyValue, 0, moldIds, expression);
-                var nodes = GetAllSiteFilterTreeList(expressionOut);
+                var nodes = GetFilterTreeList(expressionOut);
                 return BuildTreeNodeNodesList(nodes, isNodeNameIndexUrl, true);
             }
         }

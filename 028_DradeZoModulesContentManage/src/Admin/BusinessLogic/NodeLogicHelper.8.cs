@@ -228,6 +228,15 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
                 }
         }
         /// <summary>
+        /// 在这些节点中的内容
+        /// </summary>
+        private static Expression<Func<T, bool>> CreatePredicate<T>(IEnumerable<int> nodeIds) where T : class, IContent, new()
+        {
+            var ids = nodeIds.ToList();
+            return x => x.NodeId.HasValue && ids.Contains(x.NodeId.Value);
+        }
+
+        /// <summary>
         /// 清除引用节点的内容页缓存不再清除导航缓存，暂时保留方法
         /// </summary>
         /// <param name="currentNode">当前节点</param>
