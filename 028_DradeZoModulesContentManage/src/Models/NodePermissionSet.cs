@@ -48,8 +48,9 @@ namespace DradeZo.Modules.ContentManage.Models
         public ICollection<NodePermissionSetRelation> NodePermissionSetRelations { get; set; } = new List<NodePermissionSetRelation>();
 
         /// <summary>
-        /// 自定义审核步骤
+        /// 自定义审核步骤（所选审核步骤的Id，随表单提交；关系存于 NodePermissionSetAuditProcessStep）
         /// </summary>
-        public ICollection<NodePermissionSetAuditProcessStep> AuditProcessSteps { get; set; } = new List<NodePermissionSetAuditProcessStep>();
+        [NotMapped]
+        public List<int> AuditProcessSteps { get; set; } = new List<int>();
     }
 }

@@ -13,7 +13,7 @@ namespace DradeZo.Modules.ContentManage.Models
         /// Id
         /// </summary>
         [Key]
-        public int Id { get; set; }
+        public int NodePermissionSetAuditProcessStepId { get; set; }
 
         /// <summary>
         /// 权限集合Id

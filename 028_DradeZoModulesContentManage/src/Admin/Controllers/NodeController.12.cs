@@ -134,7 +134,7 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
 
             // The last argument is the text recorded for this delete, together with the admin
             // name.
-            var result = staticHtmlNodeHelper.Delete(SiteContext.Current.SiteId, id, SiteContext.Current.Admin.AdministratorName, "关闭节点");
+            staticHtmlNodeHelper.Delete(SiteContext.Current.SiteId, id, SiteContext.Current.Admin.AdministratorName, "关闭节点");
 
             #endregion
 

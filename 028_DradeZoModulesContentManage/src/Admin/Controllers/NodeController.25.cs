@@ -37,7 +37,7 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
             if ((node.ParentId is null or <= 0) && nodeList != null && nodeList.Any())
             {
                 var siteId = nodeList[0].SiteId;
-                var maxNodesLeft = GenericRepository.AsNoTracking<Node>(c => c.SiteId == siteId && c.Left < node.Left)
+                var maxNodesLeft = Logic.AsNoTracking().Where(c => c.SiteId == siteId && c.Left < node.Left)
                                                     .Max(c => c.Left);
                 // Lowest Left in the subtree. When the difference from maxNodesLeft is exactly 2,
                 // the positions are left untouched.

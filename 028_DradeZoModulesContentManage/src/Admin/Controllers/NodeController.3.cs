@@ -60,7 +60,7 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
                 var repeatNode = GetRepeatNode(node.NodeCode, node.NodeId);
                 // The result is materialised once so Any does not enumerate the query a second
                 // time.
-                var enumerable = repeatNode as Node[] ?? repeatNode.ToArray();
+                var enumerable = repeatNode.ToArray();
                 if (enumerable.Any())
                 {
                     return WarningMessage("当前节点编码已被使用！");
