@@ -159,7 +159,7 @@ namespace DradeZo.Foundation.Web
             return GetSimpleModePagedList(searchParameters, expression, includes);
         }
 
-        public virtual IPagedList<TModel> GetPagedListByComplexFilter(PageSearchParameters searchParameters, Expression<Func<TModel, bool>> expression)
+        public virtual IPagedList<TModel> GetPagedListByComplexFilter(PageSearchParameters searchParameters, Expression<Func<TModel, bool>> expression = null)
         {
             return GetPagedListByComplexFilter(searchParameters, expression, new Expression<Func<TModel, object>>[0]);
         }

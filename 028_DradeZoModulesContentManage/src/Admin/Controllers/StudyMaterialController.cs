@@ -267,7 +267,7 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
                 PageCount = models.PageCount,
                 PageIndex = models.PageIndex,
                 TotalItemCount = models.TotalItemCount,
-                Purviews = operatePurviews
+                RowPurviews = operatePurviews
             };
             return gr;
         }
