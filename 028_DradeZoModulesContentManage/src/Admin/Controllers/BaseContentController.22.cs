@@ -143,7 +143,7 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
                                 logger.AddFileLogByAsync("共享到外部站群出现异常：" + s);
                                 // An interface that fails for several articles or categories is
                                 // listed once per failure, so the message can repeat an Id.
-                                messages.Add(item.SiteInterfaceId);
+                                messages.Add(item.SiteInterfaceId.GetValueOrDefault());
                             }
                         }
                     }

@@ -194,7 +194,7 @@ public abstract partial class BaseContentController<TModel, TLogic, THistory, TH
         var sourceType = Request.Get("pageSourceType");
         var moldid = Request.Get("moldid");
         //这里需要对工作管理分开跳转
-        if (sourceType == PageSourceType.ManageMywork.ToString())
+        if (sourceType == PageSourceType.MyWorkbench.ToString())
             pageSourceTypeName = "ManageMywork";
 
         return ModifySuccessMessage(GetModelDisplayName(typeof(TModel)),

@@ -143,7 +143,7 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
                           SharedData=t.d,
                           ContentData=t.c,
                           Site=null,
-                          SiteId=t.d.SiteId,
+                          SiteId=t.d.SiteId.GetValueOrDefault(),
                           AuditStatus=t.d.AuditStatus,
                           AutoSync=t.c.AutoSync,
                           ExternalSiteId=t.c.ExternalSiteId,
