@@ -193,7 +193,7 @@ namespace DradeZo.Modules.ContentManage.Services
         }
 
 
-        public IEnumerable<T> GetList(string nodeIdentifier, int siteId, int count, bool includeChildNodes = true, bool initExtendContent = false, string orderBy = "", bool cached = true, Expression<Func<T, bool>> where = null, bool useSimpleModelList = true)
+        public IEnumerable<T> GetList(string nodeIdentifier, int siteId, int count, bool includeChildNodes = true, bool initExtendContent = false, string orderBy = "", bool useCachedData = true, Expression<Func<T, bool>> where = null, bool useSimpleModelList = true)
         {
             var tempNodes = GetNodesByNodeIdentifiers(nodeIdentifier, siteId).ToList();
 
@@ -214,11 +214,11 @@ namespace DradeZo.Modules.ContentManage.Services
                 var node = tempNodes.FirstOrDefault();
                 if ((node != null) && (node.NodeReferenceCount > 0))
                 {
-                    return GetReferenceList(node, count, includeChildNodes, initExtendContent, orderBy, cached, where);
+                    return GetReferenceList(node, count, includeChildNodes, initExtendContent, orderBy, useCachedData, where);
                 }
             }
 
-            return GetList(tempNodes, count, includeChildNodes, initExtendContent, orderBy, cached, where, useSimpleModelList);
+            return GetList(tempNodes, count, includeChildNodes, initExtendContent, orderBy, useCachedData, where, useSimpleModelList);
         }
 
 
