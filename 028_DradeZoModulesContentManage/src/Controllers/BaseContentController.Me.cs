@@ -1,5 +1,6 @@
 #region
 
+using DradeZo.Foundation.Web;
 using System;
 using System.Collections.Generic;
 using System.Linq;

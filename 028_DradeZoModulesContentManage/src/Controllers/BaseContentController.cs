@@ -290,7 +290,7 @@ namespace DradeZo.Modules.ContentManage.Controllers
             // Public-information molds are not loaded here. So a node whose mold is public
             // information gets no Mold below and is dropped by the Mold != null check.
             var moldListData = contentMoldService.GetMany(m => moldIds.Contains(m.MoldId));
-            nodes.Where(n => n.MoldId.HasValue)
+            nodes.Where(n => n.MoldId.HasValue).ToList()
                 .ForEach(n =>
                 {
                     // FirstOrDefault leaves Mold null when the node's MoldId is not among the

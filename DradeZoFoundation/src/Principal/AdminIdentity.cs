@@ -16,7 +16,7 @@ namespace DradeZo.Foundation.Principal
         /// <summary>
         /// 管理员信息
         /// </summary>
-        public IAdministrator AdministratorInfo { get; }
+        public IAdministrator AdministratorInfo { get; set; }
 
         public int Id => AdministratorInfo?.AdministratorId ?? 0;
 
@@ -29,7 +29,7 @@ namespace DradeZo.Foundation.Principal
         /// <summary>
         /// 是否超级管理员
         /// </summary>
-        public bool IsSuperAdmin { get; }
+        public bool IsSuperAdmin { get; set; }
 
         /// <summary>
         /// 所属角色（管理员组）Id
