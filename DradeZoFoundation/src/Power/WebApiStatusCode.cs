@@ -245,6 +245,24 @@ namespace DradeZo.Foundation.Power
         /// 服务器错误（130408）
         /// </summary>
         [Display(Name = "服务器错误（130408）")]
-        ServerError_130408 = 40039
+        ServerError_130408 = 40039,
+
+        /// <summary>
+        /// 栏目Api栏目模型Id无效
+        /// </summary>
+        [Display(Name = "栏目Api栏目模型Id无效")]
+        栏目Api栏目模型Id无效 = 40040,
+
+        /// <summary>
+        /// 请求操作的站点Id与栏目本身的Id不一致
+        /// </summary>
+        [Display(Name = "请求操作的站点Id与栏目本身的Id不一致")]
+        请求操作的站点Id与栏目本身的Id不一致 = 40041,
+
+        /// <summary>
+        /// 评论内容发布间隔时间过短
+        /// </summary>
+        [Display(Name = "评论内容发布间隔时间过短")]
+        评论内容发布间隔时间过短 = 40042
     }
 }
