@@ -373,7 +373,7 @@ namespace DradeZo.Modules.ContentManage.Controllers
             var userId = userProvider.GetCurrentUserId();
             var pageId = GetPageId();
             ViewBag.Title = title;
-            ViewBag.Mold = ContentMoldService.GetEntity(n => n.MoldType.ToString() == typeof(Photo).Name);
+            ViewBag.Mold = contentMoldService.GetEntity(n => n.MoldType.ToString() == typeof(Photo).Name);
 
             var where = PredicateBuilder.True<Photo>();
             where = where.And(x => x.BelongSiteId == siteId && x.UserId == userId && x.Status != Status.Deleted

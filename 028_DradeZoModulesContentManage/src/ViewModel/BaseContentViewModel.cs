@@ -1,3 +1,4 @@
+using AutoMapper;
 using Microsoft.AspNetCore.Html;
 using DradeZo.Foundation.Web;
 using DradeZo.Modules.ContentManage.Models;
@@ -13,6 +14,18 @@ namespace DradeZo.Modules.ContentManage.ViewModel
     /// </summary>
     public class BaseContentViewModel
     {
+        public BaseContentViewModel()
+        {
+        }
+
+        /// <summary>
+        /// 由内容复制同名属性
+        /// </summary>
+        public BaseContentViewModel(IContent content)
+        {
+            new MapperConfiguration(cfg => cfg.CreateMap(content.GetType(), typeof(BaseContentViewModel))).CreateMapper().Map(content, this, content.GetType(), typeof(BaseContentViewModel));
+        }
+
         /// <summary>
         /// 内容ID
         /// </summary>
