@@ -42,6 +42,14 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
         #region 辅助方法
 
         /// <summary>
+        /// 模板中的 {UserName} 换为会员名（没有会员时为空）
+        /// </summary>
+        private static string ReplaceUserContent(string content, IUser user)
+        {
+            return content?.Replace("{UserName}", user?.UserName ?? string.Empty);
+        }
+
+        /// <summary>
         /// 发送通知
         /// </summary>
         /// <param name="model">内容实体</param>
