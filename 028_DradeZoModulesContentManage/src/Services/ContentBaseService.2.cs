@@ -269,14 +269,14 @@ namespace DradeZo.Modules.ContentManage.Services
             contentList = contentList.Where(ContentStatusHelper<T>.GetShowOnFrontExpression());
 
             //判断站点ID状态
-            IEnumerable<Int32> siteIdList = AnalyzeSite(parameterDictionary);
+            List<Int32> siteIdList = AnalyzeSite(parameterDictionary);
             //获取是否有节点ID
             Node node = null;
             Boolean hasNodeId = false;
             List<Node> nodes = new List<Node>();
             // Each Analyze step returns null when its parameter is absent, and the query then
             // stays as it was. Filters run before sorting and sorting before paging.
-            var tempContentList = AnalyzeNode(parameterDictionary, contentList, siteIdList, out node, out hasNodeId, out nodes);
+            var tempContentList = AnalyzeNode(parameterDictionary, contentList, siteIdList, ref node, ref hasNodeId, ref nodes);
             if (tempContentList != null)
             {
                 contentList = tempContentList;
