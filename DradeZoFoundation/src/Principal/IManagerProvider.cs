@@ -28,7 +28,10 @@ namespace DradeZo.Foundation.Principal
         /// </summary>
         IEnumerable<IAdministrator> ExcludeLockedAdministratorList(int[] administratorIds);
 
-        IEnumerable<SelectListItem> GetAdministratorSelectListItems(int selectedAdministratorId);
+        /// <summary>
+        /// 这些管理员的下拉列表项
+        /// </summary>
+        IEnumerable<SelectListItem> GetAdministratorSelectListItems(IEnumerable<int> administratorIds);
 
         IEnumerable<SelectListItem> GetCurrentSiteAdministratorSelectListItems();
 

@@ -116,7 +116,7 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
 				var node = new Node
 				{
 					NodeId = item.NodeId,
-					NodeAllowDesignatedSiteRelations = model.NodeAllowDesignatedSiteRelations,
+					NodeAllowDesignatedSiteRelations = model.NodeAllowDesignatedSiteRelations?.ToList(),
 					SendPermissionType = model.SendPermissionType,
 				};
 
