@@ -35,6 +35,14 @@ namespace DradeZo.Foundation.Mvc
         protected ILogger Logger { get; }
 
         /// <summary>
+        /// 转到任意地址（含其他域名）
+        /// </summary>
+        protected RedirectResult RedirectNotCheckSameDomain(string url)
+        {
+            return Redirect(url);
+        }
+
+        /// <summary>
         /// 模型验证失败：提示第一条错误
         /// </summary>
         protected MessageResult ValidationErrorResult()

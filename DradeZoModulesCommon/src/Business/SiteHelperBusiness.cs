@@ -27,7 +27,7 @@ namespace DradeZo.Modules.Common.Business
         /// <summary>
         /// 站点的前台访问地址：站点设置了访问地址时用它，否则为站点地址
         /// </summary>
-        public string GetForegroundAccessUrl(Site site, bool withScheme, bool catalogDomain = true)
+        public string GetForegroundAccessUrl(Site site, bool withScheme = true, bool catalogDomain = true)
         {
             if (!string.IsNullOrEmpty(site?.ForegroundAccessUrl))
             {
