@@ -42,7 +42,7 @@ namespace DradeZo.Modules.ContentManage.Services
         {
             // Upload paths are rewritten before sanitizing, and the result is emitted without HTML
             // encoding.
-            return new HtmlString(node.Description.ReplaceUploadPath().Sanitize());
+            return new HtmlString(PathHelper.ReplaceUploadPath(node.Description).Sanitize());
         }
     }
 }

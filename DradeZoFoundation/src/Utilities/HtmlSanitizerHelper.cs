@@ -11,7 +11,7 @@ namespace DradeZo.Foundation.Utilities
     {
         private static readonly string[] DangerousElements = { "script", "style", "iframe", "object", "embed", "form", "link", "meta" };
 
-        public static string Sanitize(string html)
+        public static string Sanitize(this string html)
         {
             if (string.IsNullOrEmpty(html))
             {
