@@ -74,7 +74,7 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
             var externalResult = from d in externalSharedDataList
                                  join c in externalDataList on d.DataId equals c.ContentId
                                  join s in externalSites on d.SiteId equals s.ExternalSiteId
-                                 select new { id = c.ContentId, title = c.Title, siteName = s.SiteName, d.SyncTime, link = url };
+                                 select new { id = c.ContentId, title = c.Title, siteName = s.ExternalSiteName, d.SyncTime, link = url };
             // Sorting descending puts items with a null SyncTime last.
             result = result.Concat(externalResult).OrderByDescending(d => d.SyncTime);
             var json = JsonConvert.SerializeObject(result);
