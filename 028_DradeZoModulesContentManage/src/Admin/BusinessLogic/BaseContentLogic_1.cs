@@ -38,6 +38,14 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
         where T : class, IContent, new()
     {
         /// <summary>
+        /// Id 以逗号连接（查询字符串用）
+        /// </summary>
+        private static string IntArrayToString(int[] ids)
+        {
+            return string.Join(",", ids);
+        }
+
+        /// <summary>
         ///     获得访问量前n的内容
         /// </summary>
         /// <param name="nodeId">内容节点Id</param>

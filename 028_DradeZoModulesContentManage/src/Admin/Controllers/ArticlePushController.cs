@@ -150,7 +150,7 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
                 var id = ids.ToList()[0];
                 // True only if this id is archived, not approved, or deleted. An id that matches
                 // no article gives false and is still redirected.
-                var result = Logic.Exists(c => (c.Archived || c.Status != Status.Approve || c.IsDel) && c.ContentId == id);
+                var result = Logic.Exists(c => (c.Archived || c.Status != Status.Approve || c.Status == Status.Deleted) && c.ContentId == id);
                 if (result)
                     return Error("选择了已归档或未" + Status.Approve.GetDisplayName() + "的文章！");
                 // Convert.ToInt32 turns a missing value into 0 and throws FormatException on
