@@ -19,6 +19,11 @@ public class SpecialTag : TagBase
     public virtual Site Site { get; set; }
 
     /// <summary>
+    /// 标记颜色（创建时生成）
+    /// </summary>
+    public string Color { get; set; }
+
+    /// <summary>
     /// 专题
     /// </summary>
     [IgnoreValidation]

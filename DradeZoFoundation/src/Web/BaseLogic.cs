@@ -159,6 +159,16 @@ namespace DradeZo.Foundation.Web
             return GetSimpleModePagedList(searchParameters, expression, includes);
         }
 
+        /// <summary>
+        /// 按搜索参数与条件的全部数据（不分页）
+        /// </summary>
+        public virtual IList<TModel> GetListByComplexFilter(PageSearchParameters searchParameters, Expression<Func<TModel, bool>> expression = null)
+        {
+            searchParameters = searchParameters ?? new PageSearchParameters();
+            searchParameters.NotPage = true;
+            return GetSimpleModePagedList(searchParameters, expression).ToList();
+        }
+
         public virtual IPagedList<TModel> GetPagedListByComplexFilter(PageSearchParameters searchParameters, Expression<Func<TModel, bool>> expression = null)
         {
             return GetPagedListByComplexFilter(searchParameters, expression, new Expression<Func<TModel, object>>[0]);
