@@ -260,6 +260,24 @@ namespace DradeZo.Foundation.Web
             return GetMany(where).Select(m => new SelectListItem(Convert.ToString(name.GetValue(m)), Convert.ToString(key.GetValue(m)))).ToList();
         }
 
+        /// <summary>
+        /// 保存排序：按主键把每个模型的 Order 写回
+        /// </summary>
+        public virtual void BatchUpdateSort(IEnumerable<TModel> models)
+        {
+            var key = EntityMetadata.GetKeyProperty(typeof(TModel));
+            var order = typeof(TModel).GetProperty("Order");
+            foreach (var model in models)
+            {
+                var entity = GetEntity(Convert.ToInt32(key.GetValue(model)));
+                if (entity != null)
+                {
+                    order.SetValue(entity, order.GetValue(model));
+                    Update(entity);
+                }
+            }
+        }
+
         public virtual void Add(TModel entity)
         {
             Repository.Add(entity);
