@@ -272,7 +272,7 @@ namespace DradeZo.Foundation.Mvc
         {
         }
 
-        protected virtual void AfterModelSaved(TModel model)
+        protected virtual void AfterModelSaved(TModel model = null)
         {
         }
 
