@@ -1,3 +1,4 @@
+using DradeZo.Foundation.Utilities;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -28,6 +29,14 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
         where TViewModel : class, IInformationCenter, new()
         where TLogic : BaseContentLogic<TModel>
     {
+        /// <summary>
+        /// 列表行：内容复制为视图模型（同名属性）
+        /// </summary>
+        protected virtual TViewModel ConvertToViewModel(TModel model)
+        {
+            return model.MapTo<TViewModel>();
+        }
+
         /// <summary>
         /// 获取列表数据
         /// </summary>
