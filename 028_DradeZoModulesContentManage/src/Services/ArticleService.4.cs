@@ -26,7 +26,7 @@ namespace DradeZo.Modules.ContentManage.Services
         /// Type selects the bucket: 1 daily, 2 weekly, 3 monthly, 4 yearly; any other value yields
         /// a chart with no points. A siteId of 0 covers all sites.
         /// </summary>
-        public string GetPublishedStatisticsForEchart(int siteId, DateTime startDate,DateTime endDate, int type)
+        public string GetPublishedStatisticsForEchart(int siteId, DateTime startDate,DateTime endDate, int type = 1)
         {
 
             var format = "yyyy-MM-dd";
