@@ -64,7 +64,7 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
                     {
                         // New rows start with auto-push off. The batch updates below switch them
                         // on, so these inserts must run first.
-                        Insert(new NodeCollectRelation { IsAutoPush = false, CollectNodeId = node.NodeId, SiteInterfaceTargetNodeId = d.SiteInterfaceTargetNodeId, SiteInterfaceTargetSiteId = d.SiteInterfaceTargetSiteId, DataExchangeInterfaceId = d.DataExchangeInterfaceId });
+                        Add(new NodeCollectRelation { IsAutoPush = false, CollectNodeId = node.NodeId, SiteInterfaceTargetNodeId = d.SiteInterfaceTargetNodeId, SiteInterfaceTargetSiteId = d.SiteInterfaceTargetSiteId, DataExchangeInterfaceId = d.DataExchangeInterfaceId });
                     }
                 });
 

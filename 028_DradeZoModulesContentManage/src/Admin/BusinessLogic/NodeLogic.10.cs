@@ -128,7 +128,7 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
         /// <param name="moldId"></param>
         /// <param name="searchValue"></param>
         /// <returns></returns>
-        public IEnumerable<Node> GetPublicInformationNode(int departmentId,int? moldId,string searchValue)
+        public IEnumerable<Node> GetPublicInformationNode(int departmentId, int? moldId = null, string searchValue = null)
         {
             var publicInformationMoldIds = contentMoldLogic.GetMany(m => m.MoldType == MoldType.PublicInformation).Select(m => m.MoldId).ToList();
 
@@ -173,7 +173,7 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
         #endregion
 
         #region 权限管理 公共信息树(一般模型（非拥有审核权限），一般用户（审核权限）-->获取内容管理权限节点树)
-        public IEnumerable<Node> GetPermissionPublicInformationNodeTree(int administratorId,int departmentId, int? moldId, string searchValue)
+        public IEnumerable<Node> GetPermissionPublicInformationNodeTree(int administratorId, int departmentId, int? moldId = null, string searchValue = null)
         {
 
             var publicInformationMoldIds = contentMoldLogic.Repository.GetMany(m => m.MoldType == MoldType.PublicInformation).Select(m => m.MoldId).ToList();
