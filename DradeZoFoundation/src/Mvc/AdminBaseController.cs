@@ -173,6 +173,14 @@ namespace DradeZo.Foundation.Mvc
             return Redirect(Url.AdminAction(action, routeValues));
         }
 
+        /// <summary>
+        /// 转到指定区域（模块）、控制器的管理后台操作
+        /// </summary>
+        protected RedirectResult RedirectToAdminAction(string action, string controller, string area, object routeValues = null)
+        {
+            return Redirect(Url.AdminAction(action, controller, area, routeValues));
+        }
+
         protected RedirectResult RedirectToAdminAction(string action, string controller, object routeValues)
         {
             return Redirect(Url.AdminAction(action, controller, routeValues));

@@ -152,7 +152,7 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
             var siteId = SiteContext.Current.SiteId;
             // The default site configuration is looked up for the site in the current request
             // context and becomes the page model.
-            var siteConfig = siteLogic.GetDefaultSite(siteId);
+            var siteConfig = siteLogic.GetEntity(siteId);
             return View(siteConfig);
         }
 
