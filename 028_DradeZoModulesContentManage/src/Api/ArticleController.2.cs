@@ -174,7 +174,7 @@ namespace DradeZo.Modules.ContentManage.Api
                             var hasContentRoleAuthorize = true;
                             if (authorize == SiteUserIdentity.栏目管理员)
                             {
-                                hasContentRoleAuthorize = Logic.RoleAuthorize(siteId, nameof(ContentManage), nameof(BaseContent), "Manage", administrator.AdministratorName);
+                                hasContentRoleAuthorize = Logic.RoleAuthorize(siteId, "ContentManage", "BaseContent", "Manage", administrator.AdministratorName);
                                 hasNodeRoleAuthorize = nodeInformationPermission.AuthorizeByNodeId((int)article.NodeId, "Edit", administrator.AdministratorId, siteId);
                             }
                             //判断权限.

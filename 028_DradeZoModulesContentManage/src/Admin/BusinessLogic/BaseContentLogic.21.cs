@@ -190,6 +190,17 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
         }
 
         /// <summary>
+        /// 管理员在站点中是否经站点权限集合拥有 "模块/控制器/操作" 的权限
+        /// </summary>
+        public bool RoleAuthorize(int siteId, string moduleName, string controllerName, string actionName, string administratorName)
+        {
+            var permissionSetIds = siteProvider.GetSitePermissionSetIds(moduleName, controllerName, actionName);
+            var administratorIds = siteProvider.GetSitePermissionSetRelationList(permissionSetIds, siteId).Where(x => x.AdministratorId.HasValue).Select(x => x.AdministratorId.Value).ToList();
+            var administrator = managerProvider.GetAdministratorByAdminName(administratorName);
+            return administrator != null && administratorIds.Contains(administrator.AdministratorId);
+        }
+
+        /// <summary>
         /// 获取推送、投稿或采用的源内容；没有源时为 null
         /// </summary>
         public T GetSourceModel(T model)
