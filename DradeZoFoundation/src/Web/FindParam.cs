@@ -1,5 +1,6 @@
 using System;
 using System.Linq.Expressions;
+using DradeZo.Foundation.Data;
 
 namespace DradeZo.Foundation.Web
 {
@@ -13,6 +14,14 @@ namespace DradeZo.Foundation.Web
             Where = where;
         }
 
-        public Expression<Func<T, bool>> Where { get; }
+        public Expression<Func<T, bool>> Where { get; private set; }
+
+        /// <summary>
+        /// 再加一个同时成立的条件
+        /// </summary>
+        public void And(Expression<Func<T, bool>> where)
+        {
+            Where = Where == null ? where : Where.And(where);
+        }
     }
 }
