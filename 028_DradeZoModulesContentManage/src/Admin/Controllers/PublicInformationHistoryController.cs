@@ -77,7 +77,7 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
             switch (entity.Status)
             {
                 case Status.Deleted:
-                    if (!purviewHelper.SiteAuthorize("ContentManage", "BaseContent", nameof(PublicInformationController.DeletedList)))
+                    if (!purviewHelper.SiteAuthorize("ContentManage", "BaseContent", "DeletedList"))
                     {
                         return Error(NodePermissionErrorMessage);
                     }
@@ -87,14 +87,14 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
                     // History, not the site-level rejected-list permission.
                     if (pagesourcetype == pagesourcetypework)
                     {
-                        if (!nodeInformationPermissionHelper.AuthorizeByContentIds<PublicInformation>(ids, nameof(PublicInformationController.History)))
+                        if (!nodeInformationPermissionHelper.AuthorizeByContentIds<PublicInformation>(ids, "History"))
                         {
                             return Error(NodePermissionErrorMessage);
                         }
                     }
                     else
                     {
-                        if (!purviewHelper.SiteAuthorize("ContentManage", "BaseContent", nameof(PublicInformationController.NotApproveList)))
+                        if (!purviewHelper.SiteAuthorize("ContentManage", "BaseContent", "NotApproveList"))
                         {
                             // Without the site-level right, access is allowed only from the
                             // content-rejection list, and only if node rights for History also
@@ -105,7 +105,7 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
                                 return Error(NodePermissionErrorMessage);
                             }
 
-                            if (!nodeInformationPermissionHelper.AuthorizeByContentIds<PublicInformation>(ids, nameof(PublicInformationController.History)))
+                            if (!nodeInformationPermissionHelper.AuthorizeByContentIds<PublicInformation>(ids, "History"))
                             {
                                 return Error(NodePermissionErrorMessage);
                             }
@@ -113,7 +113,7 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
                     }
                     break;
                 default:
-                    if (!nodeInformationPermissionHelper.AuthorizeByContentIds<PublicInformation>(ids, nameof(PublicInformationController.History)))
+                    if (!nodeInformationPermissionHelper.AuthorizeByContentIds<PublicInformation>(ids, "History"))
                     {
                         return Error(NodePermissionErrorMessage);
                     }
