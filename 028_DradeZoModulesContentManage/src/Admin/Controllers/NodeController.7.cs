@@ -21,6 +21,14 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
 {
     public partial class NodeController : AdminTreeSubordinateController<Node, NodeLogic>
     {
+        /// <summary>
+        /// 父节点的 Id；根节点为 null
+        /// </summary>
+        private int? GetParentId(int nodeId)
+        {
+            return Logic.GetParentNode(nodeId)?.NodeId;
+        }
+
         [HttpPost, ValidateAntiForgeryToken, NotSiteConstraintDataPurview]
         public ActionResult SaveNodePurviewManager(NodePermissionSetManagerViewModel nodePermissionSetManagers)
         {
