@@ -57,7 +57,7 @@ namespace DradeZo.Modules.ContentManage.Business
                 where = where.And(x => (int)x.Status == (int)Status.Approve);
             }
 
-            var baseContentHandler = baseContentLogicHelper.GetBaseContentLogic<T>(null);
+            var baseContentHandler = baseContentLogicHelper.GetBaseContentLogic<T>();
             var recordCount = baseContentHandler.Count(where);
             // Pages hold at most 100 items. With 250 records, pages 1 to 3 are read, of size 100
             // each.

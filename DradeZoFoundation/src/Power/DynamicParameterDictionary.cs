@@ -12,7 +12,7 @@ namespace DradeZo.Foundation.Power
         /// <summary>
         /// 匿名对象（或字典）的属性转为不分大小写的字典；null 为空字典
         /// </summary>
-        public static Dictionary<string, object> GetParameterDictionary(object parameters)
+        public static Dictionary<string, object> GetParameterDictionary(this object parameters)
         {
             var result = new Dictionary<string, object>(StringComparer.OrdinalIgnoreCase);
             if (parameters is IDictionary<string, object> dictionary)
