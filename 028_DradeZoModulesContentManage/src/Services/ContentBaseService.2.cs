@@ -163,9 +163,9 @@ namespace DradeZo.Modules.ContentManage.Services
 
         public IEnumerable<T> GetPrioritizedList(int count, IList<Node> nodes, bool includeChildNodes) => GetList(nodes, count, includeChildNodes, false, "Priority desc");
 
-        public IEnumerable<T> GetNewBySiteId(int count, int siteId) => GetList(count, x => x.Node.SiteId == siteId && x.Status == 99, "PublishTime desc", x => x.Node).ToList();
+        public IEnumerable<T> GetNewBySiteId(int count, int siteId) => GetList(count, x => x.Node.SiteId == siteId && (int)x.Status == 99, "PublishTime desc", x => x.Node).ToList();
 
-        public IEnumerable<T> GetHotBySiteId(int count, int siteId) => GetList(count, x => x.Node.SiteId == siteId && x.Status == 99, "Hits desc", x => x.Node).ToList();
+        public IEnumerable<T> GetHotBySiteId(int count, int siteId) => GetList(count, x => x.Node.SiteId == siteId && (int)x.Status == 99, "Hits desc", x => x.Node).ToList();
         /// <summary>
         /// 全文检索（相关的内信息）
         /// </summary>
@@ -193,7 +193,7 @@ namespace DradeZo.Modules.ContentManage.Services
         }
 
 
-        public IEnumerable<T> GetList(string nodeIdentifier, int siteId, int count, bool includeChildNodes = true, bool initExtendContent = false, string orderBy = "", bool cached = true, Expression<Func<T, bool>> where = null, bool useSimpleModelList = true)
+        public IEnumerable<T> GetList(string nodeIdentifier, int siteId, int count, bool includeChildNodes = true, bool initExtendContent = false, string orderBy = "", bool useCachedData = true, Expression<Func<T, bool>> where = null, bool useSimpleModelList = true)
         {
             var tempNodes = GetNodesByNodeIdentifiers(nodeIdentifier, siteId).ToList();
 
@@ -214,11 +214,11 @@ namespace DradeZo.Modules.ContentManage.Services
                 var node = tempNodes.FirstOrDefault();
                 if ((node != null) && (node.NodeReferenceCount > 0))
                 {
-                    return GetReferenceList(node, count, includeChildNodes, initExtendContent, orderBy, cached, where);
+                    return GetReferenceList(node, count, includeChildNodes, initExtendContent, orderBy, useCachedData, where);
                 }
             }
 
-            return GetList(tempNodes, count, includeChildNodes, initExtendContent, orderBy, cached, where, useSimpleModelList);
+            return GetList(tempNodes, count, includeChildNodes, initExtendContent, orderBy, useCachedData, where, useSimpleModelList);
         }
 
 
@@ -269,14 +269,14 @@ namespace DradeZo.Modules.ContentManage.Services
             contentList = contentList.Where(ContentStatusHelper<T>.GetShowOnFrontExpression());
 
             //判断站点ID状态
-            IEnumerable<Int32> siteIdList = AnalyzeSite(parameterDictionary);
+            List<Int32> siteIdList = AnalyzeSite(parameterDictionary);
             //获取是否有节点ID
             Node node = null;
             Boolean hasNodeId = false;
             List<Node> nodes = new List<Node>();
             // Each Analyze step returns null when its parameter is absent, and the query then
             // stays as it was. Filters run before sorting and sorting before paging.
-            var tempContentList = AnalyzeNode(parameterDictionary, contentList, siteIdList, out node, out hasNodeId, out nodes);
+            var tempContentList = AnalyzeNode(parameterDictionary, contentList, siteIdList, ref node, ref hasNodeId, ref nodes);
             if (tempContentList != null)
             {
                 contentList = tempContentList;

@@ -1,4 +1,5 @@
 using System;
+using Microsoft.Extensions.Logging;
 using System.ComponentModel;
 using System.Linq;
 using System.Reflection;
@@ -19,6 +20,88 @@ namespace DradeZo.Foundation.Mvc
         /// 模块名（区域名）
         /// </summary>
         protected string AreaName => RouteData?.Values["area"] as string;
+
+        protected AdminBaseController(ILogger logger = null)
+        {
+            Logger = logger;
+        }
+
+        protected ILogger Logger { get; }
+
+        /// <summary>
+        /// 模型的显示名称
+        /// </summary>
+        protected string ModelDisplayName => GetModelDisplayName();
+
+        protected virtual string GetModelDisplayName()
+        {
+            return string.Empty;
+        }
+
+        protected string GetManagePageTitle(string displayName)
+        {
+            return displayName + "管理";
+        }
+
+        protected string GetCreatePageTitle(string displayName)
+        {
+            return "添加" + displayName;
+        }
+
+        protected string GetDetailsPageTitle(string displayName)
+        {
+            return "查看" + displayName;
+        }
+
+        protected string GetModifyPageTitle(string displayName)
+        {
+            return "修改" + displayName;
+        }
+
+        protected MessageResult CreateSuccessMessage(string displayName, string url = null, bool autoRedirect = true)
+        {
+            return SuccessMessage("添加" + displayName + "成功！", url ?? Url.AdminAction("Manage"), autoRedirect);
+        }
+
+        protected MessageResult ModifySuccessMessage(string displayName, string url = "", bool autoRedirect = true)
+        {
+            return SuccessMessage("修改" + displayName + "成功！", url, autoRedirect);
+        }
+
+        protected MessageResult SaveSuccessMessage(string displayName, string url = "", bool autoRedirect = true)
+        {
+            return SuccessMessage("保存" + displayName + "成功！", url, autoRedirect);
+        }
+
+        protected MessageResult DeleteSuccessMessage(string displayName = null, string url = null, bool autoRedirect = true)
+        {
+            return SuccessMessage("删除" + (displayName ?? ModelDisplayName) + "成功！", url ?? Url.AdminAction("Manage"), autoRedirect);
+        }
+
+        protected MessageResult BatchDeleteSuccessMessage(string displayName = null, string url = null, bool autoRedirect = true)
+        {
+            return SuccessMessage("批量删除" + (displayName ?? ModelDisplayName) + "成功！", url ?? Url.AdminAction("Manage"), autoRedirect);
+        }
+
+        protected MessageResult DeleteAllSuccessMessage(string displayName = null, string url = null, bool autoRedirect = true)
+        {
+            return SuccessMessage("删除全部" + (displayName ?? ModelDisplayName) + "成功！", url ?? Url.AdminAction("Manage"), autoRedirect);
+        }
+
+        protected MessageResult CopySuccessMessage(string displayName = null, string url = null, bool autoRedirect = true)
+        {
+            return SuccessMessage("复制" + (displayName ?? ModelDisplayName) + "成功！", url ?? Url.AdminAction("Manage"), autoRedirect);
+        }
+
+        protected MessageResult MoveSuccessMessage(string displayName = null, string url = null, bool autoRedirect = true)
+        {
+            return SuccessMessage("移动" + (displayName ?? ModelDisplayName) + "成功！", url ?? Url.AdminAction("Manage"), autoRedirect);
+        }
+
+        protected MessageResult SwapSiblingSuccessMessage(string displayName = null, string url = null, bool autoRedirect = true)
+        {
+            return SuccessMessage("调整" + (displayName ?? ModelDisplayName) + "顺序成功！", url ?? Url.AdminAction("Manage"), autoRedirect);
+        }
 
         /// <summary>
         /// 类型的显示名称：[DisplayName] 或类型名
@@ -59,9 +142,9 @@ namespace DradeZo.Foundation.Mvc
             return Content(script, "text/javascript; charset=utf-8");
         }
 
-        protected ErrorResult Error(string message)
+        protected ErrorResult Error(string message, string url = "")
         {
-            return new ErrorResult(message);
+            return new ErrorResult(message, url);
         }
 
         /// <summary>
@@ -77,8 +160,7 @@ namespace DradeZo.Foundation.Mvc
         /// </summary>
         protected MessageResult ValidationErrorResult()
         {
-            var errors = ModelState.Values.SelectMany(v => v.Errors).Select(e => string.IsNullOrEmpty(e.ErrorMessage) ? e.Exception?.Message : e.ErrorMessage).Where(e => !string.IsNullOrEmpty(e)).ToList();
-            return new MessageResult(MessageType.Error, errors.FirstOrDefault() ?? "提交的数据不正确。", string.Join("\n", errors), string.Empty, false);
+            return MessageResult.ValidationError(ModelState);
         }
 
         protected JsonNetResult JsonNet(object data, JsonSerializerSettings settings = null)
@@ -89,6 +171,14 @@ namespace DradeZo.Foundation.Mvc
         protected RedirectResult RedirectToAdminAction(string action, object routeValues = null)
         {
             return Redirect(Url.AdminAction(action, routeValues));
+        }
+
+        /// <summary>
+        /// 转到指定区域（模块）、控制器的管理后台操作
+        /// </summary>
+        protected RedirectResult RedirectToAdminAction(string action, string controller, string area, object routeValues = null)
+        {
+            return Redirect(Url.AdminAction(action, controller, area, routeValues));
         }
 
         protected RedirectResult RedirectToAdminAction(string action, string controller, object routeValues)

@@ -1,7 +1,9 @@
+using Microsoft.EntityFrameworkCore;
 using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Linq.Expressions;
+using System.Linq.Dynamic.Core;
 using DradeZo.Foundation.Data;
 using DradeZo.Foundation.Compatible;
 using DradeZo.Foundation.Search;
@@ -42,6 +44,14 @@ namespace DradeZo.Foundation.Web
             return Repository.Get(where);
         }
 
+        /// <summary>
+        /// 不跟踪的全部数据的查询（未执行）
+        /// </summary>
+        public IQueryable<TModel> AsNoTracking()
+        {
+            return Repository.DbSet.AsNoTracking();
+        }
+
         public virtual TModel GetEntityAsNoTracking(int id)
         {
             return Repository.GetEntityAsNoTracking(id);
@@ -60,6 +70,27 @@ namespace DradeZo.Foundation.Web
         public virtual IQueryable<TModel> GetMany(Expression<Func<TModel, bool>> where)
         {
             return Repository.GetMany(where);
+        }
+
+        /// <summary>
+        /// 按搜索参数的条件与排序查询（未执行）
+        /// </summary>
+        public virtual IQueryable<TModel> GetMany(ISearchParameters searchParameters)
+        {
+            Expression<Func<TModel, bool>> custom = null;
+            var seeker = new Seeker<TModel>(searchParameters);
+            var filter = seeker.GetComplexFilterConstraint(out var args, ref custom);
+            var query = Repository.DbSet;
+            if (!string.IsNullOrWhiteSpace(filter))
+            {
+                query = query.Where(filter, args ?? new object[0]);
+            }
+            if (custom != null)
+            {
+                query = query.Where(custom);
+            }
+            var orderBy = seeker.GetOrderConstraint();
+            return string.IsNullOrWhiteSpace(orderBy) ? query : query.OrderBy(orderBy);
         }
 
         public virtual IQueryable<TModel> GetMany(Expression<Func<TModel, bool>> where, string orderBy)
@@ -128,7 +159,17 @@ namespace DradeZo.Foundation.Web
             return GetSimpleModePagedList(searchParameters, expression, includes);
         }
 
-        public virtual IPagedList<TModel> GetPagedListByComplexFilter(PageSearchParameters searchParameters, Expression<Func<TModel, bool>> expression)
+        /// <summary>
+        /// 按搜索参数与条件的全部数据（不分页）
+        /// </summary>
+        public virtual IList<TModel> GetListByComplexFilter(PageSearchParameters searchParameters, Expression<Func<TModel, bool>> expression = null)
+        {
+            searchParameters = searchParameters ?? new PageSearchParameters();
+            searchParameters.NotPage = true;
+            return GetSimpleModePagedList(searchParameters, expression).ToList();
+        }
+
+        public virtual IPagedList<TModel> GetPagedListByComplexFilter(PageSearchParameters searchParameters, Expression<Func<TModel, bool>> expression = null)
         {
             return GetPagedListByComplexFilter(searchParameters, expression, new Expression<Func<TModel, object>>[0]);
         }
@@ -159,6 +200,22 @@ namespace DradeZo.Foundation.Web
         public virtual IQueryable<TModel> GetMany(int outputCount, Expression<Func<TModel, bool>> where, string orderBy)
         {
             return Repository.GetMany(where, orderBy).Take(outputCount);
+        }
+
+        /// <summary>
+        /// 当前请求页码（<see cref="GetIndex"/>）的一页，按排序字符串排序
+        /// </summary>
+        public virtual IPagedList<TModel> GetPagedList(int outputCount, Expression<Func<TModel, bool>> where, string orderBy)
+        {
+            return new PagedList<TModel>(Repository.GetMany(where, orderBy), GetIndex(), outputCount);
+        }
+
+        /// <summary>
+        /// 按条件和排序取前 outputCount 条，同时加载 includes 列出的导航属性
+        /// </summary>
+        public virtual IList<TModel> GetList(int outputCount, Expression<Func<TModel, bool>> where, string orderBy, params Expression<Func<TModel, object>>[] includes)
+        {
+            return Repository.GetMany(where, orderBy).Include(includes).Take(outputCount).ToList();
         }
 
         /// <summary>
@@ -201,6 +258,24 @@ namespace DradeZo.Foundation.Web
             var key = EntityMetadata.GetKeyProperty(typeof(TModel));
             var name = EntityMetadata.GetNameProperty(typeof(TModel)) ?? key;
             return GetMany(where).Select(m => new SelectListItem(Convert.ToString(name.GetValue(m)), Convert.ToString(key.GetValue(m)))).ToList();
+        }
+
+        /// <summary>
+        /// 保存排序：按主键把每个模型的 Order 写回
+        /// </summary>
+        public virtual void BatchUpdateSort(IEnumerable<TModel> models)
+        {
+            var key = EntityMetadata.GetKeyProperty(typeof(TModel));
+            var order = typeof(TModel).GetProperty("Order");
+            foreach (var model in models)
+            {
+                var entity = GetEntity(Convert.ToInt32(key.GetValue(model)));
+                if (entity != null)
+                {
+                    order.SetValue(entity, order.GetValue(model));
+                    Update(entity);
+                }
+            }
         }
 
         public virtual void Add(TModel entity)

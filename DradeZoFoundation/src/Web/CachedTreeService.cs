@@ -1,3 +1,4 @@
+using System.Linq;
 using System.Collections.Generic;
 using DradeZo.Foundation.Data;
 using Microsoft.EntityFrameworkCore;
@@ -45,6 +46,15 @@ namespace DradeZo.Foundation.Web
         public virtual IEnumerable<TModel> GetChildrenNodes(TModel node)
         {
             return Repository.GetChildrenNodes(node);
+        }
+
+        /// <summary>
+        /// 所有子孙节点
+        /// </summary>
+        public virtual IEnumerable<TModel> GetChildrenNodes(int id)
+        {
+            var node = Repository.Get(id);
+            return node == null ? Enumerable.Empty<TModel>() : NestedTreeHelper<TModel>.GetDescendantNodes(GetMany(TreeScope<TModel>.SameScope(TreeScope<TModel>.GetSuperordinateId(node))), node);
         }
     }
 }

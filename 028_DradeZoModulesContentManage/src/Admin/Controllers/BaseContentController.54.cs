@@ -239,12 +239,12 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
             {
                 // Existing forward relations are replaced. Rows in other items that point back
                 // here are removed one by one, and each owner's count is refreshed.
-                relatedContentRelationLogic.BatchDelete(n => n.ContentId == contentId && n.MoldId == moldId);
+                relatedContentRelationLogic.BatchDelete(n => n.ContentId == contentId && n.MoldId == (int)moldId);
 
-                var existRelatedContents = relatedContentRelationLogic.GetMany(n => n.RelateMoldId.Value == moldId && n.RelateContentId.Value == contentId).ToList();
+                var existRelatedContents = relatedContentRelationLogic.GetMany(n => n.RelateMoldId.Value == (int)moldId && n.RelateContentId.Value == contentId).ToList();
                 foreach (var item in existRelatedContents)
                 {
-                    var relate = relatedContentRelationLogic.GetEntity(n => n.ContentId == item.ContentId && n.MoldId == item.MoldId && n.RelateMoldId.Value == moldId && n.RelateContentId.Value == contentId);
+                    var relate = relatedContentRelationLogic.GetEntity(n => n.ContentId == item.ContentId && n.MoldId == item.MoldId && n.RelateMoldId.Value == (int)moldId && n.RelateContentId.Value == contentId);
                     relatedContentRelationLogic.Delete(relate.RelatedContentRelationId);
                     var count = relatedContentRelationLogic.Count(n => n.MoldId == item.MoldId && n.ContentId == item.ContentId);
                     ModifyReverseListRelationCount(item, count);
@@ -289,7 +289,7 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
                     }
                     RelatedContentRelation relatedContent = new RelatedContentRelation()
                     {
-                        MoldId = moldId,
+                        MoldId = (int)moldId,
                         ContentId = contentId,
                         RelateMoldId = nullMoldId,
                         RelateContentId = nullContentId,
@@ -307,7 +307,7 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
                         {
                             MoldId = relateMoldId,
                             ContentId = relateContentId,
-                            RelateMoldId = moldId,
+                            RelateMoldId = (int)moldId,
                             RelateContentId = contentId,
                             Order = Convert.ToInt32(item["order"].ToString()),
                             Title = title,
