@@ -1,6 +1,8 @@
 using System;
+using System.Threading;
 using System.Web;
 using System.Web.Caching;
+using DradeZo.Framework.Components.Logging;
 
 namespace DradeZo.SiteFactory.Bll.Crm
 {
@@ -63,11 +65,24 @@ namespace DradeZo.SiteFactory.Bll.Crm
             now = DateTime.Now;
             m_RemindRemovedFromCache = true;
 
-            RemindItem.SendInfo();
+            // Mono calls this inside its cache's lock, which a re-add from the same thread releases twice and so ends
+            // the process; the sending and the re-add run on the thread pool, and a failed sending is logged as the
+            // cache logs a failing callback.
+            ThreadPool.QueueUserWorkItem(delegate
+            {
+                try
+                {
+                    RemindItem.SendInfo();
+                }
+                catch (Exception ex)
+                {
+                    LogFactory.CreateLog().Add(new LogInfo { Category = LogCategory.Other, Timestamp = DateTime.Now, Title = "发送联系提醒失败！", Message = ex.Message });
+                }
 
-            // Re-adding the entry keeps the timer alive; without it reminders would stop after the
-            // first expiry.
-            CacheRemind();
+                // Re-adding the entry keeps the timer alive; without it reminders would stop after the
+                // first expiry.
+                CacheRemind();
+            });
         }
     }
 }

@@ -154,6 +154,22 @@ namespace DradeZo.Tests
             Assert.Contains("<td>admin</td><td>安装问题</td>", Regex.Replace(page, "\\s+", ""));
         }
 
+        [Fact]
+        public void ADueRemindItemIsShownOnTheWorkTable_AndSetDoneThroughTheWidgetsCallback()
+        {
+            CookieContainer cookies = Admin();
+            m_Site.Execute("INSERT INTO PE_RemindItem (RemindId, Creater, CreateTime, RemindTime, RemindContent, CorrelativeClient) VALUES (1, 'admin', GETDATE(), DATEADD(hh, -1, GETDATE()), N'回访甲公司', 1)");
+            MembersTests.WorkTable(m_Site, cookies, "<type>ADD</type><widgetname>DayRemindItems</widgetname><prosion>left</prosion>");
+            string page = m_Site.Send("/Admin/Profile/MyWorktable.aspx", cookies).Body;
+            Assert.Contains("回访甲公司", page);
+            string control = Regex.Match(page, "WebForm_DoCallback\\('([^']*)'").Groups[1].Value;
+            var form = Regex.Matches(page, "<input type=\"hidden\" name=\"([^\"]*)\" id=\"[^\"]*\" value=\"([^\"]*)\"").Cast<Match>()
+                .Select(m => HttpUtility.UrlEncode(m.Groups[1].Value) + "=" + HttpUtility.UrlEncode(HttpUtility.HtmlDecode(m.Groups[2].Value)));
+            Assert.Contains("OK", m_Site.Send("/Admin/Profile/MyWorktable.aspx", cookies, string.Join("&", form) + "&__CALLBACKID=" + HttpUtility.UrlEncode(control) + "&__CALLBACKPARAM=1").Body);
+            Assert.Equal(1, m_Site.Scalar("SELECT COUNT(*) FROM PE_RemindItem WHERE RemindId = 1 AND Status = 1 AND Creater = @Value", "admin"));
+            Assert.DoesNotContain("回访甲公司", m_Site.Send("/Admin/Profile/MyWorktable.aspx", cookies).Body);
+        }
+
         /// <summary>
         /// The site with the rows above; the members' password is "secret".
         /// </summary>

@@ -33,11 +33,16 @@ namespace DradeZo.Tests
         /// </summary>
         string WorkTable(string request)
         {
+            return WorkTable(m_Site, m_Admin, request);
+        }
+
+        internal static string WorkTable(SiteFixture site, CookieContainer admin, string request)
+        {
             using (var client = new WebClient { Encoding = Encoding.UTF8 })
             {
-                client.Headers[HttpRequestHeader.Cookie] = m_Admin.GetCookieHeader(new System.Uri("http://127.0.0.1:" + m_Site.Port + "/"));
+                client.Headers[HttpRequestHeader.Cookie] = admin.GetCookieHeader(new System.Uri("http://127.0.0.1:" + site.Port + "/"));
                 client.Headers[HttpRequestHeader.ContentType] = "text/xml";
-                return client.UploadString("http://127.0.0.1:" + m_Site.Port + "/Admin/Profile/WidSeting.aspx", "<root>" + request + "</root>");
+                return client.UploadString("http://127.0.0.1:" + site.Port + "/Admin/Profile/WidSeting.aspx", "<root>" + request + "</root>");
             }
         }
 

@@ -1,6 +1,7 @@
 using System;
 using System.Web;
 using DradeZo.Framework.Components;
+using DradeZo.SiteFactory.Bll.Crm;
 using DradeZo.SiteFactory.Bll.StaticHtml;
 
 #pragma warning disable 1591
@@ -31,6 +32,8 @@ namespace DradeZo.SiteFactory.Web.HttpModule
             context.PreRequestHandlerExecute += moduleController.ExecutePreRequestHandler;
             WebSystemDiagnostics.WatchSessions(context);
             Jobs.Instance().Start();            
+            // The contact reminders' recurring timer (a cache entry that sends the due reminders when it expires).
+            RemindManager.CacheRemind();
         }
 
         public void Dispose()
