@@ -5,6 +5,8 @@ using System.Data;
 using System.Text;
 using DradeZo.Framework.Components;
 using DradeZo.Framework.Database;
+using DradeZo.SiteFactory.Bll.Accessories;
+using DradeZo.SiteFactory.Model.Accessories;
 using DradeZo.SiteFactory.DalFactory;
 using DradeZo.SiteFactory.Enumerations;
 using DradeZo.SiteFactory.IDal.Shop;
@@ -29,6 +31,17 @@ namespace DradeZo.SiteFactory.Bll.Shop
 
         [ThreadStatic]
         private static Parameters s_LastParameters;
+
+        [ThreadStatic]
+        private static string s_MessgeOrMailContentOfCard;
+
+        /// <summary>
+        /// 最近一次 SendCard 交付的充值卡（卡号与密码），用于通知的正文
+        /// </summary>
+        public static string MessgeOrMailContentOfCard
+        {
+            get { return s_MessgeOrMailContentOfCard; }
+        }
 
         /// <summary>
         /// 订单ID的最大值
@@ -71,10 +84,13 @@ namespace DradeZo.SiteFactory.Bll.Shop
         }
 
         /// <summary>
-        /// 修改订单的自定义字段（还没有时添加）
+        /// 修改订单的自定义字段（orderInfo.Fields；还没有时添加）
         /// </summary>
-        public static bool UpdateOrderOption(string tableName, OrderFlowInfo orderFlowInfo)
+        public static bool UpdateOrderOption(string tableName, OrderInfo orderInfo)
         {
+            OrderFlowInfo orderFlowInfo = new OrderFlowInfo();
+            orderFlowInfo.OrderId = orderInfo.OrderId;
+            orderFlowInfo.Fields = orderInfo.Fields;
             return dal.SaveOrderOption(tableName, orderFlowInfo, true);
         }
 
@@ -302,7 +318,7 @@ namespace DradeZo.SiteFactory.Bll.Shop
         /// 订单列表（新订单在前）。searchType 为订单列表的分类（4 待确认，5 待付款，6 已付部分款项，7 待发货，8 已发货未签收，
         /// 9 未开发票，11 未结清，12 已结清，13 已发货，14 已签收，16 作废，17 暂停，19 已删除，21 部分发货，其余为全部）；
         /// range 为时间范围（1 今天，2 最近10天，3 最近一个月，20 今日有到款）；field 与 keyword 为按字段查找
-        /// （OrderNum、UserName、ContacterName、ClientName、AgentName、Functionary、Address 中含 keyword）；
+        /// （OrderNum、UserName、ContacterName、ClientName、AgentName、Functionary、Address 中含 keyword，RealUserName 为会员名就是 keyword）；
         /// action 为 CreditProduct 时为积分商品订单，否则为普通商品订单
         /// </summary>
         public static IList<OrderInfo> GetList(int startRowIndexId, int maxNumberRows, int searchType, int range, string field, string keyword, string action)
@@ -347,6 +363,147 @@ namespace DradeZo.SiteFactory.Bll.Shop
             return new ArrayList(dal.GetTotalOfMoneyAndReceipt(s_LastWhere, s_LastParameters));
         }
 
+        /// <summary>
+        /// 会员 userName 的订单的金额合计与已收款合计
+        /// </summary>
+        public static ArrayList GetTotalofMoneyAndReceiptByUserName(string userName)
+        {
+            return new ArrayList(dal.GetTotalOfMoneyAndReceipt("ISNULL(o.IsDeleted, 0) = 0 AND o.UserName = @UserName", new Parameters("@UserName", DbType.String, userName)));
+        }
+
+        /// <summary>
+        /// 代理商 agentName 代理的订单的金额合计与已收款合计
+        /// </summary>
+        public static ArrayList GetTotalofMoneyAndReceiptByAgentName(string agentName)
+        {
+            return new ArrayList(dal.GetTotalOfMoneyAndReceipt("ISNULL(o.IsDeleted, 0) = 0 AND o.AgentName = @AgentName", new Parameters("@AgentName", DbType.String, agentName)));
+        }
+
+        /// <summary>
+        /// 会员 userName 自己的订单，不是他的订单时 IsNull 为 true
+        /// </summary>
+        public static OrderInfo GetMyOrderById(int orderId, string userName)
+        {
+            OrderInfo orderInfo = GetOrderById(orderId);
+            return string.Equals(orderInfo.UserName, userName, StringComparison.OrdinalIgnoreCase) ? orderInfo : new OrderInfo(true);
+        }
+
+        /// <summary>
+        /// 把交付充值卡的订单项记入出库单 stockId
+        /// </summary>
+        public static bool AddStockItemBySendCard(int stockId, OrderItemInfo orderItemInfo)
+        {
+            var stockItemInfo = new StockItemInfo
+            {
+                ProductId = orderItemInfo.ProductId,
+                TableName = orderItemInfo.TableName,
+                ProductName = orderItemInfo.ProductName,
+                Unit = orderItemInfo.Unit,
+                Property = orderItemInfo.Property,
+                Amount = orderItemInfo.Amount,
+                Price = orderItemInfo.TruePrice
+            };
+            return StockItem.Add(new List<StockItemInfo> { stockItemInfo }, stockId);
+        }
+
+        /// <summary>
+        /// 交付充值卡：为订单中每项充值卡商品取出同样数量的未售的卡，记为已售给该项；还没交付过的项才取。
+        /// 某项的卡不够时什么也不交付，返回 false
+        /// </summary>
+        public static bool SendCard(int orderId)
+        {
+            var cards = new List<KeyValuePair<OrderItemInfo, IList<CardInfo>>>();
+            foreach (OrderItemInfo item in OrderItem.GetInfoListByOrderId(orderId))
+            {
+                if ((item.ProductCharacter & ProductCharacter.Card) != ProductCharacter.Card || Cards.GetCardList(item.TableName, item.ProductId, item.ItemId).Count > 0)
+                {
+                    continue;
+                }
+                IList<CardInfo> unsold = Cards.GetUnsoldCard(item.TableName, item.ProductId, item.Amount);
+                if (unsold.Count < item.Amount)
+                {
+                    return false;
+                }
+                cards.Add(new KeyValuePair<OrderItemInfo, IList<CardInfo>>(item, unsold));
+            }
+            StringBuilder content = new StringBuilder();
+            foreach (KeyValuePair<OrderItemInfo, IList<CardInfo>> pair in cards)
+            {
+                foreach (CardInfo card in pair.Value)
+                {
+                    card.OrderItemId = pair.Key.ItemId;
+                    Cards.Update(card);
+                    content.Append(pair.Key.ProductName + " 卡号：" + card.CardNum + " 密码：" + card.Password + "<br />");
+                }
+            }
+            s_MessgeOrMailContentOfCard = content.ToString();
+            return true;
+        }
+
+        /// <summary>
+        /// 订单是否还能合并：没有收款、没有发货、还没有确认
+        /// </summary>
+        public static bool CanMerge(OrderInfo orderInfo)
+        {
+            return !orderInfo.IsNull && orderInfo.MoneyReceipt == 0 && orderInfo.DeliverStatus <= DeliverStatus.Sending && orderInfo.DeliverStatus >= DeliverStatus.UnDeliver
+                && orderInfo.Status == OrderStatus.WaitForConfirm && orderInfo.OrderKind == OrderKind.Normal;
+        }
+
+        /// <summary>
+        /// 会员 userName 的其他还能合并的订单（不含 exceptOrderNum）
+        /// </summary>
+        public static IList<OrderInfo> GetMergeableOrders(string userName, string exceptOrderNum)
+        {
+            Parameters parameters = new Parameters("@UserName", DbType.String, userName);
+            parameters.AddInParameter("@OrderNum", DbType.String, exceptOrderNum);
+            int total;
+            return new List<OrderInfo>(dal.GetList(0, 0, "o.UserName = @UserName AND o.OrderNum <> @OrderNum AND ISNULL(o.IsDeleted, 0) = 0", parameters, out total)).FindAll(CanMerge);
+        }
+
+        /// <summary>
+        /// 把编号为 subordinateOrderNum 的从订单并入主订单 mainOrderId，返回值同 Merge(int, int)
+        /// </summary>
+        public static int Merge(int mainOrderId, string subordinateOrderNum)
+        {
+            int total;
+            IList<OrderInfo> list = dal.GetList(0, 1, "o.OrderNum = @OrderNum", new Parameters("@OrderNum", DbType.String, subordinateOrderNum), out total);
+            return list.Count == 0 ? 1 : Merge(mainOrderId, list[0].OrderId);
+        }
+
+        /// <summary>
+        /// 把从订单 subordinateOrderId 的商品并入主订单 mainOrderId，主订单的商品金额与订单金额随之增加，从订单删除。
+        /// 两个订单须属于同一会员且都还能合并：0 成功，1 订单不存在，2 不是同一会员的订单，3 有订单已不能合并
+        /// </summary>
+        public static int Merge(int mainOrderId, int subordinateOrderId)
+        {
+            OrderInfo main = GetOrderById(mainOrderId);
+            OrderInfo subordinate = GetOrderById(subordinateOrderId);
+            if (main.IsNull || subordinate.IsNull || mainOrderId == subordinateOrderId)
+            {
+                return 1;
+            }
+            if (!string.Equals(main.UserName, subordinate.UserName, StringComparison.OrdinalIgnoreCase))
+            {
+                return 2;
+            }
+            if (!CanMerge(main) || !CanMerge(subordinate))
+            {
+                return 3;
+            }
+            decimal goods = 0;
+            foreach (OrderItemInfo item in OrderItem.GetInfoListByOrderId(subordinateOrderId))
+            {
+                item.OrderId = mainOrderId;
+                OrderItem.Update(item);
+                goods += item.SubTotal;
+            }
+            main.MoneyGoods += goods;
+            main.MoneyTotal += goods;
+            dal.Update(main);
+            dal.DeleteTrue(subordinateOrderId.ToString());
+            return 0;
+        }
+
         private static readonly string[] SearchFields = { "OrderNum", "UserName", "ContacterName", "ClientName", "AgentName", "Functionary", "Address" };
 
         private static string GetWhere(int searchType, int range, string field, string keyword, string action, out Parameters parameters)
@@ -378,7 +535,12 @@ namespace DradeZo.SiteFactory.Bll.Shop
                 case 3: where.Append(" AND DATEDIFF(dd, o.InputTime, GETDATE()) < 31"); break;
                 case 20: where.Append(" AND o.OrderID IN (SELECT OrderID FROM PE_BankrollItem WHERE DATEDIFF(dd, DateAndTime, GETDATE()) = 0)"); break;
             }
-            if (!string.IsNullOrEmpty(keyword) && Array.IndexOf(SearchFields, field) >= 0)
+            if (field == "RealUserName")
+            {
+                where.Append(" AND o.UserName = @Keyword");
+                parameters.AddInParameter("@Keyword", DbType.String, keyword);
+            }
+            else if (!string.IsNullOrEmpty(keyword) && Array.IndexOf(SearchFields, field) >= 0)
             {
                 where.Append(field == "ClientName" ? " AND c.ClientName LIKE @Keyword" : " AND o." + field + " LIKE @Keyword");
                 parameters.AddInParameter("@Keyword", DbType.String, "%" + keyword + "%");

@@ -229,6 +229,14 @@ namespace DradeZo.SiteFactory.Bll.Shop
         }
 
         /// <summary>
+        /// 没有属性的商品的库存增加 num（可为负）
+        /// </summary>
+        public static bool AddStocks(int productId, int num)
+        {
+            return dal.AddStocks(productId, num, string.Empty);
+        }
+
+        /// <summary>
         /// 商品与其属性组合为 property 的子商品的库存增加 num（可为负）
         /// </summary>
         public static bool AddStocks(int productId, int num, string property)
@@ -372,6 +380,72 @@ namespace DradeZo.SiteFactory.Bll.Shop
         public static IList<FillProductInfo> GetFillProducdtList(int startRowIndexId, int maxNumberRows, int searchType)
         {
             return dal.GetFillProductList(startRowIndexId, maxNumberRows, searchType);
+        }
+
+        /// <summary>
+        /// 选择商品时的列表：模型 modelId（0 为所有模型）中回收站外、名称含 productName 的商品，
+        /// productType 为商品类型的值（以逗号分隔，为空时不限）；之后 GetTotalOfProducts 为总数
+        /// </summary>
+        public static IList<ProductInfo> GetProductInfoList(int modelId, int startRowIndexId, int maxNumberRows, string productName, string productType)
+        {
+            Parameters parameters = new Parameters();
+            StringBuilder filter = new StringBuilder("C.Status > -3");
+            if (modelId > 0)
+            {
+                filter.Append(" AND C.ModelID = ").Append(modelId);
+            }
+            if (!string.IsNullOrEmpty(productName))
+            {
+                filter.Append(" AND P.ProductName LIKE @ProductName");
+                parameters.AddInParameter("@ProductName", DbType.String, "%" + productName + "%");
+            }
+            if (!string.IsNullOrEmpty(productType) && DataValidator.IsValidId(productType))
+            {
+                filter.Append(" AND P.ProductType IN (").Append(productType).Append(")");
+            }
+            return new List<ProductInfo>(dal.GetProductsList(startRowIndexId, maxNumberRows, filter.ToString(), parameters));
+        }
+
+        /// <summary>
+        /// 批量修改时可选的商品（内容ID与名称）：模型 modelId 中回收站外的商品，searchType 1 为名称含 keyword，
+        /// 2 为内容ID在 keyword 与 keyword2 之间，3 为零售价在 keyword 与 keyword2 之间，4 为编号含 keyword，其他为全部
+        /// </summary>
+        public static IDictionary<int, string> GetProductList(int modelId, int searchType, string keyword, string keyword2)
+        {
+            Parameters parameters = new Parameters();
+            StringBuilder filter = new StringBuilder("C.Status > -3 AND C.LinkType = 0 AND C.ModelID = ").Append(modelId);
+            switch (searchType)
+            {
+                case 1:
+                case 4:
+                    filter.Append(searchType == 1 ? " AND P.ProductName LIKE @Keyword" : " AND P.ProductNum LIKE @Keyword");
+                    parameters.AddInParameter("@Keyword", DbType.String, "%" + keyword + "%");
+                    break;
+                case 2:
+                    filter.Append(" AND C.GeneralID BETWEEN @Low AND @High");
+                    parameters.AddInParameter("@Low", DbType.Int32, DataConverter.CLng(keyword));
+                    parameters.AddInParameter("@High", DbType.Int32, DataConverter.CLng(keyword2));
+                    break;
+                case 3:
+                    filter.Append(" AND P.Price BETWEEN @Low AND @High");
+                    parameters.AddInParameter("@Low", DbType.Currency, DataConverter.CDecimal(keyword));
+                    parameters.AddInParameter("@High", DbType.Currency, DataConverter.CDecimal(keyword2));
+                    break;
+            }
+            IDictionary<int, string> products = new Dictionary<int, string>();
+            foreach (ProductDetailInfo detailInfo in dal.GetProductsList(0, 0, filter.ToString(), parameters))
+            {
+                products[detailInfo.GeneralId] = detailInfo.ProductName;
+            }
+            return products;
+        }
+
+        /// <summary>
+        /// 选择商品时的列表：所有模型中回收站外、名称含 productName 的商品
+        /// </summary>
+        public static IList<ProductInfo> GetProductInfoList(int startRowIndexId, int maxNumberRows, string productName, string productType)
+        {
+            return GetProductInfoList(0, startRowIndexId, maxNumberRows, productName, productType);
         }
 
         #endregion
@@ -518,6 +592,56 @@ namespace DradeZo.SiteFactory.Bll.Shop
             if (special.Length > 0 && !string.IsNullOrEmpty(special[0]["FieldValue"].ToString()))
             {
                 Special.AddContentToSpecialInfoByGeneralId(generalId, special[0]["FieldValue"].ToString());
+            }
+        }
+
+        /// <summary>
+        /// 商品的已订购数量加上 num
+        /// </summary>
+        public static bool AddOrderNum(int productId, string tableName, int num)
+        {
+            return dal.AddOrderNum(productId, tableName, string.Empty, num);
+        }
+
+        /// <summary>
+        /// 商品及其属性组合 property 的已订购数量加上 num（发货时为负）
+        /// </summary>
+        public static bool AddOrderNum(int productId, string tableName, string property, int num)
+        {
+            return dal.AddOrderNum(productId, tableName, property, num);
+        }
+
+        /// <summary>
+        /// 商品的购买次数加一
+        /// </summary>
+        public static bool AddBuyTimes(int productId, string tableName, string property)
+        {
+            return dal.AddBuyTimes(productId, tableName, property, 1);
+        }
+
+        /// <summary>
+        /// 商品的购买次数减一（退货）
+        /// </summary>
+        public static bool MinusBuyTimes(int productId, string tableName, string property)
+        {
+            return dal.AddBuyTimes(productId, tableName, property, -1);
+        }
+
+        /// <summary>
+        /// 订单中商品的销售类型的说明：2 促销赠品，3 满额换购，4 批发，其余（正常销售）为空
+        /// </summary>
+        public static string ShowProductType(int saleType)
+        {
+            switch (saleType)
+            {
+                case 2:
+                    return "（赠品）";
+                case 3:
+                    return "（换购）";
+                case 4:
+                    return "（批发）";
+                default:
+                    return string.Empty;
             }
         }
     }

@@ -26,13 +26,13 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
 {
     public abstract partial class BaseContentController<TModel, TLogic, THistory, THistoryLogic> : DradeZo.Foundation.Mvc.AdminSubordinateController<TModel, TLogic>, ICustomSiteConstraint<TModel> where TModel : class, IContent, new() where TLogic : BaseContentLogic<TModel> where THistory : DradeZo.Foundation.History.BaseHistory, new() where THistoryLogic : BaseHistoryLogic<THistory, TModel, Data.ContentManageDbContext>
     {
-        private void ContentManageNotifySource(TModel model, bool isPendingAuditNotify)
+        private void ContentManageNotifySource(TModel model, bool isPendingAuditNotify = false)
         {
             // Only pushed or submitted items whose source site is another site qualify. If the
             // source site equals the current site, the current site would otherwise notify itself.
             if (model.SourceId > 0
                      && (model.SourceType == SourceType.Push || model.SourceType == SourceType.Submit)
-                     && model.SourceType != SourceType.Copy
+                     && model.SourceType != SourceType.Adoptanother
                      && model.SourceSiteId.HasValue
                      && model.SourceSiteId > 0 && model.SourceSiteId != SiteContext.Current.SiteId)//避免原位置推送时向当前站点发送消息通知，原位置与当前站点相同
             {

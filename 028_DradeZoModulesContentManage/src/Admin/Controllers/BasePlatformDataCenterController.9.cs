@@ -9,6 +9,7 @@ using DradeZo.Modules.DataCenter.Admin.BusinessLogic;
 using DradeZo.Modules.DataCenter.Data;
 using DradeZo.Modules.DataCenter.Models;
 using DradeZo.Modules.ContentManage.Admin.ViewModels;
+using DradeZo.Foundation.Data;
 
 namespace DradeZo.Modules.ContentManage.Admin.Controllers
 {
@@ -71,7 +72,7 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
                 model.NodeId = item.NodeId;
                 model.SourceId = modelContentId;
                 //共享数据状态如果为自动审核，直接赋予为通过，否则暂不审核
-                model.Status = item.AutoAudit ? Status.Approved : Status.Draft;
+                model.Status = item.AutoAudit ? Status.Approve : Status.Draft;
                 //共享数据的同步为自动同步
                 model.AutoSync = true;
                 model.ContentViewPath = null;
