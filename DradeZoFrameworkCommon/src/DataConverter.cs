@@ -11,7 +11,7 @@ namespace DradeZo.Framework.Common
         /// <summary>
         /// 转换为整数，失败时为 0。
         /// </summary>
-        public static int CLng(object input)
+        public static int CLng(this object input)
         {
             return CLng(input, 0);
         }

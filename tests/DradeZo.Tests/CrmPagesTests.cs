@@ -170,6 +170,38 @@ namespace DradeZo.Tests
             Assert.DoesNotContain("回访甲公司", m_Site.Send("/Admin/Profile/MyWorktable.aspx", cookies).Body);
         }
 
+        [Fact]
+        public void ACompanyWithItsMainContacterAndAPersonAreAddedAsClients_OneWithoutANameIsRefused()
+        {
+            CookieContainer cookies = Admin();
+            const string add = "/Admin/Crm/Client.aspx?Action=Add";
+            string page = m_Site.Send(add, cookies).Body;
+            Assert.Contains("客户名称不能为空！", m_Site.Send(add, cookies, ContentsTests.Form(page, "TxtShortedForm", "乙", "BtnSave", "保存客户资料")).Body);
+            Assert.Contains("请先执行主联系人添加操作！", m_Site.Send(add, cookies, ContentsTests.Form(page, "TxtClientName", "乙公司", "TxtShortedForm", "乙", "BtnSave", "保存客户资料")).Body);
+
+            page = m_Site.Send(add, cookies, ContentsTests.Form(page, "txtTrueName", "李四", "txtMobile", "13800000000", "BtnAddContacter", "新增")).Body;
+            Assert.Contains("添加客户资料成功！", m_Site.Send(add, cookies, ContentsTests.Form(page, "TxtClientName", "乙公司", "TxtShortedForm", "乙", "BtnSave", "保存客户资料")).Body);
+            Assert.Equal(1, m_Site.Scalar("SELECT COUNT(*) FROM PE_Client C INNER JOIN PE_Company M ON M.ClientID = C.ClientID INNER JOIN PE_Contacter P ON P.ClientID = C.ClientID WHERE C.ClientType = 0 AND P.TrueName = @Value", "李四"));
+
+            page = m_Site.Send(add + "&ClientType=1", cookies).Body;
+            Assert.Contains("请在联络信息选项卡中至少填入", m_Site.Send(add, cookies, ContentsTests.Form(page, "TxtClientName", "王五", "TxtShortedForm", "王", "BtnSave", "保存客户资料")).Body);
+            Assert.Contains("添加客户资料成功！", m_Site.Send(add, cookies, ContentsTests.Form(page, "TxtClientName", "王五", "TxtShortedForm", "王", "TxtQQ", "12345", "BtnSave", "保存客户资料")).Body);
+            Assert.Equal(1, m_Site.Scalar("SELECT COUNT(*) FROM PE_Client C INNER JOIN PE_Contacter P ON P.ClientID = C.ClientID WHERE C.ClientType = 1 AND P.QQ = @Value", "12345"));
+        }
+
+        [Fact]
+        public void ClientsChosenInTheListAreMovedToAnAdministrator()
+        {
+            CookieContainer cookies = Admin();
+            m_Site.Execute("INSERT INTO PE_Client (ClientID, ClientName, ShortedForm, ClientType, CreateTime, UpdateTime, LastContactedTime, Owner) VALUES (9, N'公共客户', N'公', 0, GETDATE(), GETDATE(), GETDATE(), '')");
+            string list = m_Site.Send("/Admin/Crm/ClientManage.aspx", cookies).Body;
+            string name = Regex.Match(list, "name=\"([^\"]*CheckBoxButton)\" /></td><td>9</td>").Groups[1].Value;
+            string moving = m_Site.Send("/Admin/Crm/ClientManage.aspx", cookies, ContentsTests.Form(list, name, "on", "EBtnBatchMove", "批量设置所有者")).Body;
+            Assert.Contains("<option value=\"公共客户\">公共客户</option>", moving);
+            m_Site.Send("/Admin/Crm/ClientBatchMove.aspx", cookies, ContentsTests.Form(moving, "LstAdmin", "admin", "EBtnBatchMove", "确定"));
+            Assert.Equal(1, m_Site.Scalar("SELECT COUNT(*) FROM PE_Client WHERE ClientID = 9 AND Owner = @Value", "admin"));
+        }
+
         /// <summary>
         /// The site with the rows above; the members' password is "secret".
         /// </summary>

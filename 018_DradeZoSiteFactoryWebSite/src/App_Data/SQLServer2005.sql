@@ -1948,6 +1948,16 @@ CREATE TABLE [dbo].[PE_Company] (
 )
 GO
 
+-- 企业资料的模型（ModelType 4）：企业客户的自定义字段存于 PE_U_Company（ID 为企业资料的 CompanyID），系统不带自定义字段。
+CREATE TABLE [dbo].[PE_U_Company] (
+    [ID] [int] NOT NULL,
+    CONSTRAINT [PK_PE_U_Company] PRIMARY KEY ([ID])
+)
+GO
+INSERT INTO [PE_Model] ([ModelID], [ModelName], [ModelType], [Description], [TableName], [Field])
+VALUES (5, N'企业资料模型', 4, N'企业客户的自定义字段', N'PE_U_Company', N'<ArrayOfFieldInfo />')
+GO
+
 -- 联系记录：Contacter 为联系人ID，RelationType 为联系方式的选项值。
 CREATE TABLE [dbo].[PE_ClientAnnal] (
     [ClientAnnalID] [int] NOT NULL,

@@ -19,10 +19,10 @@ using DradeZo.SiteFactory.Bll.Crm;
 using DradeZo.SiteFactory.ExtendedControls;
 using DradeZo.SiteFactory.Model.Crm;
 using DradeZo.SiteFactory.Model.CommonModel;
-using Accessories = DradeZo.SiteFactory.Bll.Accessories;
-
 namespace DradeZo.SiteFactory.WebSite.Admin.Crm
 {
+    using Accessories = DradeZo.SiteFactory.Bll.Accessories;
+
     public class ClientUI : AdminPage
     {
         protected DataTable contentDataTable;
