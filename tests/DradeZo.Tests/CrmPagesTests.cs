@@ -202,6 +202,24 @@ namespace DradeZo.Tests
             Assert.Equal(1, m_Site.Scalar("SELECT COUNT(*) FROM PE_Client WHERE ClientID = 9 AND Owner = @Value", "admin"));
         }
 
+        [Fact]
+        public void TheClientsPageShowsItsCompanyAndContacters_ItsRemindItemsAndMembersOnTheirTabs()
+        {
+            CookieContainer cookies = Admin();
+            m_Site.Execute("INSERT INTO PE_Company (CompanyID, ClientID, CompanyName, Phone) VALUES (50, 1, N'甲公司', '020-12345678')");
+            m_Site.Execute("INSERT INTO PE_RemindItem (RemindId, Creater, CreateTime, RemindTime, RemindContent, CorrelativeClient, CorrelativeContacter) VALUES (50, 'admin', GETDATE(), GETDATE(), N'寄样品', 1, '1')");
+            string page = m_Site.Send("/Admin/Crm/ClientShow.aspx?ClientID=1", cookies).Body;
+            Assert.Contains("020-12345678", page);
+            Assert.Contains(">张三</a>", page);
+            Assert.DoesNotContain("寄样品", page);
+            page = m_Site.Send("/Admin/Crm/ClientShow.aspx?InfoType=8&ClientID=1", cookies).Body;
+            Assert.Contains("寄样品", page);
+            Assert.Contains(">张三</a>", page);
+
+            m_Site.Execute("INSERT INTO PE_Users (UserID, GroupID, UserName, UserPassword, LastPassword, ClientID, EndTime) VALUES (51, 1, 'dave', 'x', 'pw', 1, DATEADD(d, 30, GETDATE()))");
+            Assert.Matches("<td>dave</td>.*<span[^>]*>30天</span>", Regex.Replace(m_Site.Send("/Admin/Crm/ClientShow.aspx?InfoType=1&ClientID=1", cookies).Body, "\\s+", " "));
+        }
+
         /// <summary>
         /// The site with the rows above; the members' password is "secret".
         /// </summary>

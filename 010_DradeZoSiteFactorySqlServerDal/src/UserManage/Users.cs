@@ -220,6 +220,22 @@ namespace DradeZo.SiteFactory.SqlServerDal.UserManage
             return DBHelper.ExistsSql("SELECT UserID FROM PE_Users WHERE UserName = @UserName", new Parameters("@UserName", DbType.String, userName));
         }
 
+        /// <summary>
+        /// 是否有会员属于此客户
+        /// </summary>
+        public bool ExistsUserByClientId(int clientId)
+        {
+            return DBHelper.ExistsSql("SELECT UserID FROM PE_Users WHERE ClientID = @ClientID", new Parameters("@ClientID", DbType.Int32, clientId));
+        }
+
+        /// <summary>
+        /// 属于此客户的会员名，没有时为空字符串
+        /// </summary>
+        public string GetUserNameByClientId(int clientId)
+        {
+            return Convert.ToString(DBHelper.ExecuteScalarSql("SELECT TOP 1 UserName FROM PE_Users WHERE ClientID = @ClientID", new Parameters("@ClientID", DbType.Int32, clientId)));
+        }
+
         public UserInfo GetUsersByEmail(string email)
         {
             IList<UserInfo> users = GetUsers("SELECT " + UserColumns + " WHERE u.Email = @Email", new Parameters("@Email", DbType.String, email));

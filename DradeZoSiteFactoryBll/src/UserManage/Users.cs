@@ -123,6 +123,46 @@ namespace DradeZo.SiteFactory.Bll.UserManage
         }
 
         /// <summary>
+        /// 是否有会员属于此客户
+        /// </summary>
+        public static bool ExistsUserByClientId(int clientId)
+        {
+            return dal.ExistsUserByClientId(clientId);
+        }
+
+        /// <summary>
+        /// 属于此客户的会员名，没有时为空字符串
+        /// </summary>
+        public static string GetUserNameByClientId(int clientId)
+        {
+            return dal.GetUserNameByClientId(clientId);
+        }
+
+        /// <summary>
+        /// 有效期的剩余天数的文字，如“30天”；已过期时为“已过期”
+        /// </summary>
+        public static string GetValidNum(int endDays)
+        {
+            return endDays > 0 ? endDays + "天" : "已过期";
+        }
+
+        /// <summary>
+        /// 会员列表（groupId 大于 0 时为该组；listType 50 时为 keyword 所指客户的会员）的一页
+        /// </summary>
+        public static IList<UserInfo> GetAllUsers(int startRowIndexId, int maxNumberRows, int groupId, string keyword, int listType)
+        {
+            return dal.GetAllUsers(startRowIndexId, maxNumberRows, groupId, keyword, listType);
+        }
+
+        /// <summary>
+        /// GetAllUsers 所列会员的总数
+        /// </summary>
+        public static int GetNumberOfUsersOnline(int groupId, string keyword, int listType)
+        {
+            return dal.GetAllUsers(0, 0, groupId, keyword, listType).Count;
+        }
+
+        /// <summary>
         /// 以此邮箱注册的会员，没有时 IsNull 为 true
         /// </summary>
         public static UserInfo GetUsersByEmail(string email)

@@ -89,6 +89,16 @@ namespace DradeZo.SiteFactory.IDal.UserManage
         bool Exists(string userName);
 
         /// <summary>
+        /// 是否有会员属于此客户
+        /// </summary>
+        bool ExistsUserByClientId(int clientId);
+
+        /// <summary>
+        /// 属于此客户的会员名，没有时为空字符串
+        /// </summary>
+        string GetUserNameByClientId(int clientId);
+
+        /// <summary>
         /// 以此邮箱注册的会员，没有时 IsNull 为 true
         /// </summary>
         UserInfo GetUsersByEmail(string email);

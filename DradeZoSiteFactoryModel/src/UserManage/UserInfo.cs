@@ -256,6 +256,14 @@ namespace DradeZo.SiteFactory.Model.UserManage
             set { m_EndTime = value; }
         }
 
+        /// <summary>
+        /// 距有效期截止的整天数，已过期或没有截止时间时不大于 0
+        /// </summary>
+        public int EndDays
+        {
+            get { return m_EndTime.HasValue ? (m_EndTime.Value.Date - DateTime.Today).Days : 0; }
+        }
+
         private int m_UserPoint;
         /// <summary>
         /// 点券
