@@ -31,13 +31,13 @@ namespace DradeZo.Tests
         /// <summary>
         /// Posts a body of the given type to the page as the administrator and returns the answer.
         /// </summary>
-        string Upload(string path, string contentType, string body)
+        static string Upload(SiteFixture site, CookieContainer admin, string path, string contentType, string body)
         {
             using (var client = new WebClient { Encoding = Encoding.UTF8 })
             {
-                client.Headers[HttpRequestHeader.Cookie] = m_Admin.GetCookieHeader(new System.Uri("http://127.0.0.1:" + m_Site.Port + "/"));
+                client.Headers[HttpRequestHeader.Cookie] = admin.GetCookieHeader(new System.Uri("http://127.0.0.1:" + site.Port + "/"));
                 client.Headers[HttpRequestHeader.ContentType] = contentType;
-                return client.UploadString("http://127.0.0.1:" + m_Site.Port + path, body);
+                return client.UploadString("http://127.0.0.1:" + site.Port + path, body);
             }
         }
 
@@ -46,7 +46,12 @@ namespace DradeZo.Tests
         /// </summary>
         string WorkTable(string request)
         {
-            return Upload("/Admin/Profile/WidSeting.aspx", "text/xml", "<root>" + request + "</root>");
+            return WorkTable(m_Site, m_Admin, request);
+        }
+
+        internal static string WorkTable(SiteFixture site, CookieContainer admin, string request)
+        {
+            return Upload(site, admin, "/Admin/Profile/WidSeting.aspx", "text/xml", "<root>" + request + "</root>");
         }
 
         [Fact]
@@ -199,7 +204,7 @@ namespace DradeZo.Tests
         public void QuickLinksShowTheMenusDefaults_UntilTheAdministratorSavesAnOrder()
         {
             Assert.Matches("Links_MyWorktable.*Links_ModifyShortCutContent.*Links_UserExpLog", m_Site.Send("/Admin/Profile/QuickLinksSort.aspx", m_Admin).Body.Replace("\n", " "));
-            Assert.Equal("{\"d\":true}", Upload("/Admin/Profile/QuickLinks.asmx/Save", "application/json; charset=utf-8", "{\"order\":\"ValidLog,MyWorktable\"}"));
+            Assert.Equal("{\"d\":true}", Upload(m_Site, m_Admin, "/Admin/Profile/QuickLinks.asmx/Save", "application/json; charset=utf-8", "{\"order\":\"ValidLog,MyWorktable\"}"));
             string page = m_Site.Send("/Admin/Profile/QuickLinksSort.aspx", m_Admin).Body;
             Assert.Matches("Links_ValidLog.*Links_MyWorktable", page.Replace("\n", " "));
             Assert.DoesNotContain("Links_UserExpLog", page);
