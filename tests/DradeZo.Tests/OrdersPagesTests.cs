@@ -106,6 +106,15 @@ namespace DradeZo.Tests
         }
 
         [Fact]
+        public void AnOrderIsPrintedWithItsItems_ItsOptionsComeFromTheOrderModel()
+        {
+            SiteFixture.Reply print = m_Site.Send("/Admin/Shop/PrintOrder.aspx?OrderID=1", m_Admin);
+            Assert.Equal(HttpStatusCode.OK, print.Status);
+            Assert.Contains("会员：bob", print.Body);
+            Assert.Contains("相机", print.Body);
+        }
+
+        [Fact]
         public void TheSaleroomOfAMonthIsDrawn()
         {
             SiteFixture.Reply chart = m_Site.Send("/Admin/Shop/Saleroom.aspx?Year=2020&Month=5", m_Admin);

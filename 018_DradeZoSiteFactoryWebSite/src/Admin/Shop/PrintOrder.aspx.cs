@@ -192,10 +192,10 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Shop
             {
                 WriteErrMsg("<li>请确认打印模板中的订单选项模块被&lt;!--orderoptionforeachstart--&gt;与&lt;!--orderoptionforeachend--&gt;标签包括</li>", "OrderManage.aspx?OrderID=" + RequestInt32("OrderID"));
             }
-            ModelInfo orderModel = ModelManager.GetModelInfoByModelType(ModelType.Shop);
+            ModelInfo orderModel = ModelManager.GetModelInfoByModelType(ModelType.OrderModule);
             var fieldList = Field.GetFieldList(orderModel.ModelId, false);
             var orderOptionFieldValue = string.Empty;
-            DataTable orderOptionFieldValueDataTable = ContentManage.GetModelTypeContentDataById(ModelType.Shop, orderId); //获取自定义字段值
+            DataTable orderOptionFieldValueDataTable = ContentManage.GetModelTypeContentDataById(ModelType.OrderModule, orderId); //获取自定义字段值
             int i = 0;
             foreach (var fieldInfo in fieldList)
             {
