@@ -890,6 +890,14 @@ namespace DradeZo.SiteFactory.DalFactory
         }
 
         /// <summary>
+        /// 生成政务公开信息数据层的实例化对象
+        /// </summary>
+        public static IPublicInformation CreatePublicInformation()
+        {
+            return new SqlServerDal.Government.PublicInformation();
+        }
+
+        /// <summary>
         /// 生成答复函数据层的实例化对象
         /// </summary>
         public static IReplyLetter CreateReplyLetter()

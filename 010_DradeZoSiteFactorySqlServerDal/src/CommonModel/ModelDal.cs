@@ -25,6 +25,18 @@ namespace DradeZo.SiteFactory.SqlServerDal.CommonModel
             }
         }
 
+        /// <summary>
+        /// 某类型的第一个模型；没有时 IsNull 为 true
+        /// </summary>
+        public ModelInfo GetModelInfoByModeType(ModelType modelType)
+        {
+            using (NullableDataReader rdr = DBHelper.ExecuteReaderSql("SELECT TOP 1 * FROM PE_Model WHERE ModelType = @ModelType ORDER BY ModelID",
+                new Parameters("@ModelType", DbType.Int32, (int)modelType)))
+            {
+                return rdr.Read() ? GetInfoFromRdr(rdr) : new ModelInfo(true);
+            }
+        }
+
         public IList<ModelInfo> GetModelList()
         {
             IList<ModelInfo> list = new List<ModelInfo>();
