@@ -12,6 +12,9 @@ namespace DradeZo.SiteFactory.SqlServerDal.UserManage
     {
         #region IAdminProfile 成员
 
+        /// <summary>
+        /// 获取管理员的个人设置
+        /// </summary>
         public AdminProfileInfo GetAdminProfile(string adminName)
         {
             string sql = "SELECT AdminName, WebPartSetting, QuickLinksConfig FROM PE_AdminProfile WHERE AdminName = @AdminName";
@@ -31,11 +34,17 @@ namespace DradeZo.SiteFactory.SqlServerDal.UserManage
             return nullInfo;
         }
 
+        /// <summary>
+        /// 增加一条记录
+        /// </summary>
         public bool Add(AdminProfileInfo info)
         {
             return DBHelper.ExecuteSql("INSERT INTO PE_AdminProfile (AdminName, WebPartSetting, QuickLinksConfig) VALUES (@AdminName, @WebPartSetting, @QuickLinksConfig)", GetParameters(info));
         }
 
+        /// <summary>
+        /// 更新记录
+        /// </summary>
         public bool Update(AdminProfileInfo info)
         {
             return DBHelper.ExecuteSql("UPDATE PE_AdminProfile SET WebPartSetting = @WebPartSetting, QuickLinksConfig = @QuickLinksConfig WHERE AdminName = @AdminName", GetParameters(info));

@@ -13,21 +13,33 @@ namespace DradeZo.SiteFactory.SqlServerDal.UserManage
     {
         #region IAdministrators 成员
 
+        /// <summary>
+        /// 按管理员名获取管理员
+        /// </summary>
         public AdministratorInfo GetAdministratorByAdminName(string adminName)
         {
             return GetAdministrator("SELECT * FROM PE_Admin WHERE AdminName = @AdminName", new Parameters("@AdminName", DbType.String, adminName));
         }
 
+        /// <summary>
+        /// 按管理员ID获取管理员
+        /// </summary>
         public AdministratorInfo GetAdministratorByAdminId(int adminId)
         {
             return GetAdministrator("SELECT * FROM PE_Admin WHERE AdminID = @AdminID", new Parameters("@AdminID", DbType.Int32, adminId));
         }
 
+        /// <summary>
+        /// 按前台会员名获取管理员
+        /// </summary>
         public AdministratorInfo GetAdministratorByUserName(string userName)
         {
             return GetAdministrator("SELECT * FROM PE_Admin WHERE UserName = @UserName", new Parameters("@UserName", DbType.String, userName));
         }
 
+        /// <summary>
+        /// 增加一条记录
+        /// </summary>
         public bool Add(AdministratorInfo administratorInfo)
         {
             administratorInfo.AdminId = DBHelper.GetMaxId("PE_Admin", "AdminID") + 1;
@@ -35,22 +47,34 @@ namespace DradeZo.SiteFactory.SqlServerDal.UserManage
                 + " VALUES (@AdminName, @AdminPassword, @UserName, @EnableMultiLogin, @RndPassword, @LoginTimes, @LastLoginIP, @LastLoginTime, @IsLock, @Hash, @EnableModifyPassword, @AdminID)", GetParameters(administratorInfo));
         }
 
+        /// <summary>
+        /// 删除记录
+        /// </summary>
         public bool Delete(int adminId)
         {
             return DBHelper.ExecuteSql("DELETE FROM PE_RoleMembers WHERE AdminID = @AdminID; DELETE FROM PE_Admin WHERE AdminID = @AdminID", new Parameters("@AdminID", DbType.Int32, adminId));
         }
 
+        /// <summary>
+        /// 更新记录
+        /// </summary>
         public bool Update(AdministratorInfo administratorInfo)
         {
             string sql = "UPDATE PE_Admin SET AdminName = @AdminName, AdminPassword = @AdminPassword, UserName = @UserName, EnableMultiLogin = @EnableMultiLogin, RndPassword = @RndPassword, LoginTimes = @LoginTimes, LastLoginIP = @LastLoginIP, LastLoginTime = @LastLoginTime, IsLock = @IsLock, Hash = @Hash, EnableModifyPassword = @EnableModifyPassword WHERE AdminID = @AdminID";
             return DBHelper.ExecuteSql(sql, GetParameters(administratorInfo));
         }
 
+        /// <summary>
+        /// 按关键字获取管理员列表
+        /// </summary>
         public IList<AdministratorInfo> GetAdminList(string keyword)
         {
             return GetAdminsWithRoles(string.Empty, new Parameters("@Keyword", DbType.String, "%" + keyword + "%"));
         }
 
+        /// <summary>
+        /// 获取某角色中的管理员列表
+        /// </summary>
         public IList<AdministratorInfo> GetAdminListByRoleId(int roleId, string keyword)
         {
             Parameters parameters = new Parameters("@Keyword", DbType.String, "%" + keyword + "%");
@@ -58,16 +82,25 @@ namespace DradeZo.SiteFactory.SqlServerDal.UserManage
             return GetAdminsWithRoles(" AND a.AdminID IN (SELECT AdminID FROM PE_RoleMembers WHERE RoleID = @RoleID)", parameters);
         }
 
+        /// <summary>
+        /// 获取管理员总数
+        /// </summary>
         public int GetTotalOfAdmin()
         {
             return DBHelper.ObjectToInt32(DBHelper.ExecuteScalarSql("SELECT COUNT(*) FROM PE_Admin"));
         }
 
+        /// <summary>
+        /// 管理员的快捷内容是否存在
+        /// </summary>
         public bool ExistShortCutContent(string adminName)
         {
             return DBHelper.ExistsSql("SELECT COUNT(*) FROM PE_AdminShortCutContent WHERE AdminName = @AdminName", new Parameters("@AdminName", DbType.String, adminName));
         }
 
+        /// <summary>
+        /// 获取管理员的快捷内容
+        /// </summary>
         public AdminShortCutContentInfo GetAdminShortCutContentInfoByAdminName(string adminName)
         {
             string sql = "SELECT AdminName, Content FROM PE_AdminShortCutContent WHERE AdminName = @AdminName";
@@ -84,11 +117,17 @@ namespace DradeZo.SiteFactory.SqlServerDal.UserManage
             return new AdminShortCutContentInfo(true);
         }
 
+        /// <summary>
+        /// 增加管理员的快捷内容
+        /// </summary>
         public bool AddShortCutContent(AdminShortCutContentInfo info)
         {
             return DBHelper.ExecuteSql("INSERT INTO PE_AdminShortCutContent (AdminName, Content) VALUES (@AdminName, @Content)", GetShortCutContentParameters(info));
         }
 
+        /// <summary>
+        /// 更新管理员的快捷内容
+        /// </summary>
         public bool UpdateShortCutContent(AdminShortCutContentInfo info)
         {
             return DBHelper.ExecuteSql("UPDATE PE_AdminShortCutContent SET Content = @Content WHERE AdminName = @AdminName", GetShortCutContentParameters(info));

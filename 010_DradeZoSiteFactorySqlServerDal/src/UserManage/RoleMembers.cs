@@ -12,6 +12,9 @@ namespace DradeZo.SiteFactory.SqlServerDal.UserManage
     {
         #region IRoleMembers 成员
 
+        /// <summary>
+        /// 获取管理员所属角色的ID列表
+        /// </summary>
         public string GetRoleIdListByAdminId(int adminId)
         {
             List<string> roleIds = new List<string>();
@@ -26,6 +29,9 @@ namespace DradeZo.SiteFactory.SqlServerDal.UserManage
             return string.Join(",", roleIds.ToArray());
         }
 
+        /// <summary>
+        /// 把管理员加入多个角色
+        /// </summary>
         public bool AddMemberToRoles(int adminId, string roleIds)
         {
             string sql = "DELETE FROM PE_RoleMembers WHERE AdminID = @AdminID AND RoleID = @RoleID; INSERT INTO PE_RoleMembers (RoleID, AdminID) VALUES (@RoleID, @AdminID)";

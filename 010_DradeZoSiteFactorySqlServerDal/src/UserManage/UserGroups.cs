@@ -14,6 +14,9 @@ namespace DradeZo.SiteFactory.SqlServerDal.UserManage
     {
         #region IUserGroups 成员
 
+        /// <summary>
+        /// 按会员组ID获取会员组
+        /// </summary>
         public UserGroupsInfo GetUserGroupById(int groupId)
         {
             string sql = "SELECT * FROM PE_UserGroups WHERE GroupID = @GroupID";
@@ -27,6 +30,9 @@ namespace DradeZo.SiteFactory.SqlServerDal.UserManage
             return new UserGroupsInfo(true);
         }
 
+        /// <summary>
+        /// 获取会员组列表
+        /// </summary>
         public IList<UserGroupsInfo> GetUserGroupList()
         {
             List<UserGroupsInfo> list = new List<UserGroupsInfo>();
@@ -40,6 +46,9 @@ namespace DradeZo.SiteFactory.SqlServerDal.UserManage
             return list;
         }
 
+        /// <summary>
+        /// 更新记录
+        /// </summary>
         public bool Update(UserGroupsInfo userGroupsInfo)
         {
             Parameters parameters = new Parameters("@GroupID", DbType.Int32, userGroupsInfo.GroupId);

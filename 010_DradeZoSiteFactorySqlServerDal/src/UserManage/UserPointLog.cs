@@ -13,6 +13,9 @@ namespace DradeZo.SiteFactory.SqlServerDal.UserManage
     {
         #region IUserPointLog 成员
 
+        /// <summary>
+        /// 增加一条记录
+        /// </summary>
         public bool Add(UserPointLogInfo info)
         {
             Parameters parameters = new Parameters("@LogID", DbType.Int32, DBHelper.GetMaxId("PE_UserPointLog", "LogID") + 1);
@@ -27,6 +30,9 @@ namespace DradeZo.SiteFactory.SqlServerDal.UserManage
             return DBHelper.ExecuteSql("INSERT INTO PE_UserPointLog (LogID, UserName, Point, IncomePayOut, LogTime, Remark, IP, Inputer, Memo) VALUES (@LogID, @UserName, @Point, @IncomePayOut, @LogTime, @Remark, @IP, @Inputer, @Memo)", parameters);
         }
 
+        /// <summary>
+        /// 按条件获取日志列表
+        /// </summary>
         public IList<UserPointLogInfo> GetList(int searchType, int field, string keyword, int incomePayOut)
         {
             Parameters parameters = new Parameters();

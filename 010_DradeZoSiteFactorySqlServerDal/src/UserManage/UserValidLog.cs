@@ -14,6 +14,9 @@ namespace DradeZo.SiteFactory.SqlServerDal.UserManage
     {
         #region IUserValidLog 成员
 
+        /// <summary>
+        /// 增加一条记录
+        /// </summary>
         public bool Add(UserValidLogInfo info)
         {
             Parameters parameters = new Parameters("@LogID", DbType.Int32, DBHelper.GetMaxId("PE_UserValidLog", "LogID") + 1);
@@ -28,6 +31,9 @@ namespace DradeZo.SiteFactory.SqlServerDal.UserManage
             return DBHelper.ExecuteSql("INSERT INTO PE_UserValidLog (LogID, UserName, ValidNum, IncomePayOut, LogTime, Remark, IP, Inputer, Memo) VALUES (@LogID, @UserName, @ValidNum, @IncomePayOut, @LogTime, @Remark, @IP, @Inputer, @Memo)", parameters);
         }
 
+        /// <summary>
+        /// 按条件获取日志列表
+        /// </summary>
         public IList<UserValidLogInfo> GetList(int searchType, int field, string keyword, int incomePayOut)
         {
             Parameters parameters = new Parameters();
@@ -53,6 +59,9 @@ namespace DradeZo.SiteFactory.SqlServerDal.UserManage
             return list;
         }
 
+        /// <summary>
+        /// 删除某时间之前的日志
+        /// </summary>
         public bool Delete(DateTime beforeTime)
         {
             return DBHelper.ExecuteSql("DELETE FROM PE_UserValidLog WHERE LogTime < @LogTime", new Parameters("@LogTime", DbType.DateTime, beforeTime));
