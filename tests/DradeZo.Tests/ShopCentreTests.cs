@@ -248,6 +248,24 @@ namespace DradeZo.Tests
             Assert.DoesNotContain("C-001", m_Site.Send("/User/Info/CardList.aspx", pete).Body);
         }
 
+        [Fact]
+        public void APlatformsSignInReturnIsCheckedAgainstTheKey_NoOneIsSignedInWithoutTheKeyOrWithAWrongSign()
+        {
+            string query = "?user_id=2088001&real_name=alipayer&email=a%40example.com&notify_id=n1&sign_type=MD5&sign=0123456789abcdef0123456789abcdef";
+            Assert.Contains("本站没有开通支付宝会员通行证！", m_Site.Send("/Shop/Alipay_UserShare.aspx" + query, new CookieContainer()).Body);
+            m_Site.Execute("UPDATE PE_PayPlatform SET MD5 = 'secretkey|2088000', IsDisabled = 0 WHERE PayPlatformID = 8");
+            try
+            {
+                Assert.Contains("支付宝返回的签名验证失败！", m_Site.Send("/Shop/Alipay_UserShare.aspx" + query, new CookieContainer()).Body);
+                Assert.Contains("支付宝返回的签名验证失败！", m_Site.Send("/Shop/Alipay_UserShareToPayment.aspx" + query, new CookieContainer()).Body);
+                Assert.Equal(0, m_Site.Scalar("SELECT COUNT(*) FROM PE_Users WHERE AlipayUserID = @Value", "2088001"));
+            }
+            finally
+            {
+                m_Site.Execute("UPDATE PE_PayPlatform SET MD5 = NULL, IsDisabled = 1 WHERE PayPlatformID = 8");
+            }
+        }
+
         /// <summary>
         /// The site with MemberSignIn.aspx, which signs a member in as UserLogOn.aspx does.
         /// </summary>

@@ -162,6 +162,15 @@ namespace DradeZo.SiteFactory.SqlServerDal.UserManage
         }
 
         /// <summary>
+        /// 绑定了此支付宝用户ID的会员，没有时 IsNull 为 true
+        /// </summary>
+        public UserInfo GetByAlipayUserId(string alipayUserId)
+        {
+            IList<UserInfo> users = GetUsers("SELECT " + UserColumns + " WHERE u.AlipayUserID = @AlipayUserID", new Parameters("@AlipayUserID", DbType.String, alipayUserId));
+            return users.Count > 0 ? users[0] : new UserInfo(true);
+        }
+
+        /// <summary>
         /// 把会员移到会员组 groupId
         /// </summary>
         public bool ChangeGroupByUserName(string userName, int groupId)
@@ -222,9 +231,10 @@ namespace DradeZo.SiteFactory.SqlServerDal.UserManage
             parameters.AddInParameter("@Sign", DbType.String, userInfo.Sign);
             parameters.AddInParameter("@PrivacySetting", DbType.Int32, userInfo.PrivacySetting);
             AddAccountParameters(parameters, userInfo);
+            parameters.AddInParameter("@AlipayUserID", DbType.String, userInfo.AlipayUserID);
             return DBHelper.ExecuteSql("INSERT INTO PE_Users (UserID, GroupID, UserName, LastPassword, UserExp, IsInheritGroupRole, RegTime, JoinTime, EndTime, UserPoint, Balance, UserFace, FaceWidth, FaceHeight, Sign, PrivacySetting, LoginTimes, "
-                + "UserPassword, PayPassword, Email, Question, Answer, Status, CheckNum) VALUES (@UserID, @GroupID, @UserName, @LastPassword, @UserExp, @IsInheritGroupRole, @RegTime, @JoinTime, @EndTime, @UserPoint, @Balance, @UserFace, @FaceWidth, @FaceHeight, @Sign, @PrivacySetting, 0, "
-                + "@UserPassword, @PayPassword, @Email, @Question, @Answer, @Status, @CheckNum)", parameters);
+                + "UserPassword, PayPassword, Email, Question, Answer, Status, CheckNum, AlipayUserID) VALUES (@UserID, @GroupID, @UserName, @LastPassword, @UserExp, @IsInheritGroupRole, @RegTime, @JoinTime, @EndTime, @UserPoint, @Balance, @UserFace, @FaceWidth, @FaceHeight, @Sign, @PrivacySetting, 0, "
+                + "@UserPassword, @PayPassword, @Email, @Question, @Answer, @Status, @CheckNum, @AlipayUserID)", parameters);
         }
 
         public bool Exists(string userName)
@@ -320,6 +330,7 @@ namespace DradeZo.SiteFactory.SqlServerDal.UserManage
             info.RegTime = rdr.GetNullableDateTime("RegTime") ?? DateTime.MinValue;
             info.JoinTime = rdr.GetNullableDateTime("JoinTime") ?? DateTime.MinValue;
             info.EndTime = rdr.GetNullableDateTime("EndTime");
+            info.AlipayUserID = rdr.GetString("AlipayUserID");
             info.UserPoint = rdr.GetInt32("UserPoint");
             info.Balance = rdr.GetDecimal("Balance");
             info.ClientId = rdr.GetInt32("ClientID");

@@ -2809,3 +2809,7 @@ CREATE TABLE [dbo].[PE_ModelTemplates] (
     CONSTRAINT [PK_PE_ModelTemplates] PRIMARY KEY ([TemplateID])
 )
 GO
+
+-- 会员中心与前台商城（User/Shop、Shop/）：会员绑定的支付宝用户ID（支付宝用户一站式登录）
+ALTER TABLE [dbo].[PE_Users] ADD [AlipayUserID] [nvarchar](50) NULL
+GO

@@ -212,6 +212,22 @@ namespace DradeZo.SiteFactory.Bll.UserManage
         }
 
         /// <summary>
+        /// 是否有会员绑定了此支付宝用户ID
+        /// </summary>
+        public static bool ExistsAlipayUserID(string alipayUserId)
+        {
+            return !string.IsNullOrEmpty(alipayUserId) && !dal.GetByAlipayUserId(alipayUserId).IsNull;
+        }
+
+        /// <summary>
+        /// 绑定了此支付宝用户ID的会员，没有时 IsNull 为 true
+        /// </summary>
+        public static UserInfo GetByAliapyUserID(string alipayUserId)
+        {
+            return dal.GetByAlipayUserId(alipayUserId);
+        }
+
+        /// <summary>
         /// 把会员移到会员组 groupId
         /// </summary>
         public static bool ChangeGroupByUserName(string userName, int groupId)

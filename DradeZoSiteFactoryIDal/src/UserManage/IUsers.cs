@@ -58,6 +58,11 @@ namespace DradeZo.SiteFactory.IDal.UserManage
         bool UpdateEndTime(DateTime endTime, string userName);
 
         /// <summary>
+        /// 绑定了此支付宝用户ID的会员，没有时 IsNull 为 true
+        /// </summary>
+        UserInfo GetByAlipayUserId(string alipayUserId);
+
+        /// <summary>
         /// 把会员移到会员组 groupId
         /// </summary>
         bool ChangeGroupByUserName(string userName, int groupId);

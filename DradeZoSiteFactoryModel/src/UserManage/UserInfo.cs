@@ -246,6 +246,16 @@ namespace DradeZo.SiteFactory.Model.UserManage
             set { m_JoinTime = value; }
         }
 
+        private string m_AlipayUserID;
+        /// <summary>
+        /// 会员绑定的支付宝用户ID（支付宝用户一站式登录）
+        /// </summary>
+        public string AlipayUserID
+        {
+            get { return m_AlipayUserID; }
+            set { m_AlipayUserID = value; }
+        }
+
         private DateTime? m_EndTime;
         /// <summary>
         /// 有效期截止时间
