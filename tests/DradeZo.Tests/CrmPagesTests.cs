@@ -154,6 +154,72 @@ namespace DradeZo.Tests
             Assert.Contains("<td>admin</td><td>安装问题</td>", Regex.Replace(page, "\\s+", ""));
         }
 
+        [Fact]
+        public void ADueRemindItemIsShownOnTheWorkTable_AndSetDoneThroughTheWidgetsCallback()
+        {
+            CookieContainer cookies = Admin();
+            m_Site.Execute("INSERT INTO PE_RemindItem (RemindId, Creater, CreateTime, RemindTime, RemindContent, CorrelativeClient) VALUES (1, 'admin', GETDATE(), DATEADD(hh, -1, GETDATE()), N'回访甲公司', 1)");
+            MembersTests.WorkTable(m_Site, cookies, "<type>ADD</type><widgetname>DayRemindItems</widgetname><prosion>left</prosion>");
+            string page = m_Site.Send("/Admin/Profile/MyWorktable.aspx", cookies).Body;
+            Assert.Contains("回访甲公司", page);
+            string control = Regex.Match(page, "WebForm_DoCallback\\('([^']*)'").Groups[1].Value;
+            var form = Regex.Matches(page, "<input type=\"hidden\" name=\"([^\"]*)\" id=\"[^\"]*\" value=\"([^\"]*)\"").Cast<Match>()
+                .Select(m => HttpUtility.UrlEncode(m.Groups[1].Value) + "=" + HttpUtility.UrlEncode(HttpUtility.HtmlDecode(m.Groups[2].Value)));
+            Assert.Contains("OK", m_Site.Send("/Admin/Profile/MyWorktable.aspx", cookies, string.Join("&", form) + "&__CALLBACKID=" + HttpUtility.UrlEncode(control) + "&__CALLBACKPARAM=1").Body);
+            Assert.Equal(1, m_Site.Scalar("SELECT COUNT(*) FROM PE_RemindItem WHERE RemindId = 1 AND Status = 1 AND Creater = @Value", "admin"));
+            Assert.DoesNotContain("回访甲公司", m_Site.Send("/Admin/Profile/MyWorktable.aspx", cookies).Body);
+        }
+
+        [Fact]
+        public void ACompanyWithItsMainContacterAndAPersonAreAddedAsClients_OneWithoutANameIsRefused()
+        {
+            CookieContainer cookies = Admin();
+            const string add = "/Admin/Crm/Client.aspx?Action=Add";
+            string page = m_Site.Send(add, cookies).Body;
+            Assert.Contains("客户名称不能为空！", m_Site.Send(add, cookies, ContentsTests.Form(page, "TxtShortedForm", "乙", "BtnSave", "保存客户资料")).Body);
+            Assert.Contains("请先执行主联系人添加操作！", m_Site.Send(add, cookies, ContentsTests.Form(page, "TxtClientName", "乙公司", "TxtShortedForm", "乙", "BtnSave", "保存客户资料")).Body);
+
+            page = m_Site.Send(add, cookies, ContentsTests.Form(page, "txtTrueName", "李四", "txtMobile", "13800000000", "BtnAddContacter", "新增")).Body;
+            Assert.Contains("添加客户资料成功！", m_Site.Send(add, cookies, ContentsTests.Form(page, "TxtClientName", "乙公司", "TxtShortedForm", "乙", "BtnSave", "保存客户资料")).Body);
+            Assert.Equal(1, m_Site.Scalar("SELECT COUNT(*) FROM PE_Client C INNER JOIN PE_Company M ON M.ClientID = C.ClientID INNER JOIN PE_Contacter P ON P.ClientID = C.ClientID WHERE C.ClientType = 0 AND P.TrueName = @Value", "李四"));
+
+            page = m_Site.Send(add + "&ClientType=1", cookies).Body;
+            Assert.Contains("请在联络信息选项卡中至少填入", m_Site.Send(add, cookies, ContentsTests.Form(page, "TxtClientName", "王五", "TxtShortedForm", "王", "BtnSave", "保存客户资料")).Body);
+            Assert.Contains("添加客户资料成功！", m_Site.Send(add, cookies, ContentsTests.Form(page, "TxtClientName", "王五", "TxtShortedForm", "王", "TxtQQ", "12345", "BtnSave", "保存客户资料")).Body);
+            Assert.Equal(1, m_Site.Scalar("SELECT COUNT(*) FROM PE_Client C INNER JOIN PE_Contacter P ON P.ClientID = C.ClientID WHERE C.ClientType = 1 AND P.QQ = @Value", "12345"));
+        }
+
+        [Fact]
+        public void ClientsChosenInTheListAreMovedToAnAdministrator()
+        {
+            CookieContainer cookies = Admin();
+            m_Site.Execute("INSERT INTO PE_Client (ClientID, ClientName, ShortedForm, ClientType, CreateTime, UpdateTime, LastContactedTime, Owner) VALUES (9, N'公共客户', N'公', 0, GETDATE(), GETDATE(), GETDATE(), '')");
+            string list = m_Site.Send("/Admin/Crm/ClientManage.aspx", cookies).Body;
+            string name = Regex.Match(list, "name=\"([^\"]*CheckBoxButton)\" /></td><td>9</td>").Groups[1].Value;
+            string moving = m_Site.Send("/Admin/Crm/ClientManage.aspx", cookies, ContentsTests.Form(list, name, "on", "EBtnBatchMove", "批量设置所有者")).Body;
+            Assert.Contains("<option value=\"公共客户\">公共客户</option>", moving);
+            m_Site.Send("/Admin/Crm/ClientBatchMove.aspx", cookies, ContentsTests.Form(moving, "LstAdmin", "admin", "EBtnBatchMove", "确定"));
+            Assert.Equal(1, m_Site.Scalar("SELECT COUNT(*) FROM PE_Client WHERE ClientID = 9 AND Owner = @Value", "admin"));
+        }
+
+        [Fact]
+        public void TheClientsPageShowsItsCompanyAndContacters_ItsRemindItemsAndMembersOnTheirTabs()
+        {
+            CookieContainer cookies = Admin();
+            m_Site.Execute("INSERT INTO PE_Company (CompanyID, ClientID, CompanyName, Phone) VALUES (50, 1, N'甲公司', '020-12345678')");
+            m_Site.Execute("INSERT INTO PE_RemindItem (RemindId, Creater, CreateTime, RemindTime, RemindContent, CorrelativeClient, CorrelativeContacter) VALUES (50, 'admin', GETDATE(), GETDATE(), N'寄样品', 1, '1')");
+            string page = m_Site.Send("/Admin/Crm/ClientShow.aspx?ClientID=1", cookies).Body;
+            Assert.Contains("020-12345678", page);
+            Assert.Contains(">张三</a>", page);
+            Assert.DoesNotContain("寄样品", page);
+            page = m_Site.Send("/Admin/Crm/ClientShow.aspx?InfoType=8&ClientID=1", cookies).Body;
+            Assert.Contains("寄样品", page);
+            Assert.Contains(">张三</a>", page);
+
+            m_Site.Execute("INSERT INTO PE_Users (UserID, GroupID, UserName, UserPassword, LastPassword, ClientID, EndTime) VALUES (51, 1, 'dave', 'x', 'pw', 1, DATEADD(d, 30, GETDATE()))");
+            Assert.Matches(">dave</a>.*<span[^>]*>30天</span>", Regex.Replace(m_Site.Send("/Admin/Crm/ClientShow.aspx?InfoType=1&ClientID=1", cookies).Body, "\\s+", " "));
+        }
+
         /// <summary>
         /// The site with the rows above; the members' password is "secret".
         /// </summary>
