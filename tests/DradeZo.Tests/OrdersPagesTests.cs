@@ -7,7 +7,7 @@ namespace DradeZo.Tests
     /// <summary>
     /// The Admin/Shop order side on the site, signed in as the administrator. Products 相机 (5) and 镜头 (6) of node 数码;
     /// client 乙公司 (2) with its member erin and an order D007 of no member or functionary and its VAT invoice FP-7 (bob's D001 has FP-1, a delivery KD-1 of 2 相机 and a return KD-2 of one); bob's order D001 (2 相机, 1 镜头: 250), carol's void order D002 (1 相机), carol's D003 of May 2020 (3 镜头: 150),
-    /// dave's unconfirmed orders D004 (1 相机: 100) and D005 (1 镜头: 50) and his paid D006 (1 相机).
+    /// dave's unconfirmed orders D004 (1 相机: 100) and D005 (1 镜头: 50) and his paid D006 (1 相机); bob's feedback 1 on D001.
     /// </summary>
     public class OrdersPagesTests : IClassFixture<OrdersPagesTests.Site>
     {
@@ -165,6 +165,32 @@ namespace DradeZo.Tests
             }
         }
 
+        [Fact]
+        public void FeedbackIsRepliedAndThenListedAsReplied()
+        {
+            Assert.Contains(">回复</a>", m_Site.Send("/Admin/Shop/OrderFeedbackManage.aspx", m_Admin).Body);
+            const string path = "/Admin/Shop/OrderFeedbackModify.aspx?ReturnUrl=OrderFeedbackManage.aspx&Action=ReplyContent&ID=1";
+            Assert.Contains("回复信息成功", m_Site.PostForm(path, m_Admin, "TxtReply", "已发出", "BtnSubmit", "保存").Body);
+            Assert.Equal(1, m_Site.Scalar("SELECT COUNT(*) FROM PE_OrderFeedback WHERE ID = 1 AND ReplyName = @Value AND ReplyContent LIKE N'已发出'", "admin"));
+            string list = m_Site.Send("/Admin/Shop/OrderFeedbackManage.aspx", m_Admin).Body;
+            Assert.Contains("√", list);
+            Assert.DoesNotContain(">回复</a>", list);
+            Assert.Contains("已发出", m_Site.Send("/Admin/Shop/OrderFeedbackDetail.aspx?ID=1", m_Admin).Body);
+        }
+
+        [Fact]
+        public void ARefundGoesToTheMembersFundsAndLowersThePaidSum_WithItsChargeNotMoreThanWasPaid()
+        {
+            const string path = "/Admin/Shop/RefundUI.aspx?OrderID=6";
+            SiteFixture.Reply charged = m_Site.PostForm(path, m_Admin, "TxtHandlingCharge", "5", "__EVENTTARGET", "TxtHandlingCharge");
+            Assert.Contains("value=\"95.00\" name=\"TxtMoney\"", charged.Body);
+            Assert.Contains("不能大于订单已付款", m_Site.PostForm(charged, path, m_Admin, "TxtMoney", "96", "BtnSaveRefund", "保存").Body);
+            Assert.Contains("保存退款信息成功", m_Site.PostForm(charged, path, m_Admin, "TxtMoney", "45", "BtnSaveRefund", "保存").Body);
+            Assert.Equal(50, m_Site.Scalar("SELECT MoneyReceipt FROM PE_Orders WHERE OrderNum = @Value", "D006"));
+            Assert.Equal(45, m_Site.Scalar("SELECT Balance FROM PE_Users WHERE UserName = @Value", "dave"));
+            Assert.Equal(1, m_Site.Scalar("SELECT COUNT(*) FROM PE_BankrollItem WHERE UserName = @Value AND Money = 45 AND OrderID = 6", "dave"));
+        }
+
         public sealed class Site : SiteFixture
         {
             public Site()
@@ -185,6 +211,8 @@ namespace DradeZo.Tests
                 Execute("INSERT INTO PE_Users (UserID, GroupID, UserName, LastPassword, UserPoint, ClientID) VALUES (5, 1, 'erin', 'pw', 0, 2)");
                 Execute("INSERT INTO PE_Orders (OrderID, OrderNum, UserName, ClientID, MoneyTotal, MoneyReceipt, Status, InputTime, DeliverStatus, OrderKind) VALUES (7, 'D007', '', 2, 0, 0, 0, GETDATE(), 0, 0)");
                 Execute("UPDATE PE_Orders SET MoneyGoods = MoneyTotal, BeginDate = InputTime");
+                Execute("INSERT INTO PE_Users (UserID, GroupID, UserName, LastPassword, UserPoint, Balance, ConsumeMoney) VALUES (6, 1, 'dave', 'pw', 0, 0, 100)");
+                Execute("INSERT INTO PE_OrderFeedback (ID, OrderID, UserName, Content, WriteTime) VALUES (1, 1, 'bob', N'何时发货？', GETDATE())");
                 string[] items = { "1, 1, 5, N'相机', 2, 200", "2, 1, 6, N'镜头', 1, 50", "3, 2, 5, N'相机', 1, 100", "4, 3, 6, N'镜头', 3, 150",
                     "5, 4, 5, N'相机', 1, 100", "6, 5, 6, N'镜头', 1, 50", "7, 6, 5, N'相机', 1, 100" };
                 foreach (string item in items)
