@@ -191,6 +191,17 @@ namespace DradeZo.Tests
             Assert.Equal(1, m_Site.Scalar("SELECT COUNT(*) FROM PE_BankrollItem WHERE UserName = @Value AND Money = 45 AND OrderID = 6", "dave"));
         }
 
+        [Fact]
+        public void AnOrderIsTransferredOnlyToAMemberThatExists_TheTransferIsListed()
+        {
+            const string path = "/Admin/Shop/TransferLog.aspx?OrderID=2";
+            Assert.Contains("接收人nobody不存在", m_Site.PostForm(path, m_Admin, "TxtTargetUserName", "nobody", "BtnSave", "保存").Body);
+            Assert.Contains("订单D002已过户到dave", m_Site.PostForm(path, m_Admin, "TxtTargetUserName", "dave", "BtnSave", "保存").Body);
+            string list = Row(m_Site.Send("/Admin/Shop/TransferLogManage.aspx", m_Admin).Body, "[^<]*");
+            Assert.Contains("<td>D002</td><td>carol</td><td>dave</td>", list);
+            Assert.Contains("LblOwnerUserName\">carol<", m_Site.Send("/Admin/Shop/TransferLogDetail.aspx?" + Regex.Match(list, "TransferLogID=\\d+").Value, m_Admin).Body);
+        }
+
         public sealed class Site : SiteFixture
         {
             public Site()
