@@ -1,0 +1,12 @@
+<%@ Page Language="C#" AutoEventWireup="true" Inherits="DradeZo.SiteFactory.WebSite.Admin.Shop.Profit" %>
+<!DOCTYPE html>
+<html>
+<head runat="server">
+    <meta http-equiv="Content-Type" content="text/html; charset=utf-8" />
+    <title>利润统计</title>
+</head>
+<body>
+    <form id="form1" runat="server">
+    </form>
+</body>
+</html>
