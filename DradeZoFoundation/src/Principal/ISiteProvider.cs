@@ -25,6 +25,11 @@ namespace DradeZo.Foundation.Principal
         int[] GetSitePermissionSetIds(string moduleName, string controllerName, string operationName);
 
         /// <summary>
+        /// 站点的标识符（目录名）
+        /// </summary>
+        string GetSiteIdentifier(int siteId);
+
+        /// <summary>
         /// 站点中这些权限集合与管理员的关系
         /// </summary>
         IEnumerable<ISitePermissionSetRelation> GetSitePermissionSetRelationList(int[] sitePermissionSetIds, int siteId);

@@ -1,3 +1,4 @@
+using DradeZo.Modules.ContentManage.Business;
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -368,6 +369,18 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
                 };
             }
             return templateViewModel;
+        }
+
+        /// <summary>
+        /// 以源站点标识符开头的模板路径改为目标站点的；其他路径（如 _Common 下的）不变
+        /// </summary>
+        public string ChangePath(string viewPath, string targetIdentifier, string sourceIdentifier)
+        {
+            if (string.IsNullOrEmpty(viewPath) || string.IsNullOrEmpty(sourceIdentifier) || !viewPath.StartsWith(sourceIdentifier + "/", StringComparison.OrdinalIgnoreCase))
+            {
+                return viewPath;
+            }
+            return targetIdentifier + viewPath.Substring(sourceIdentifier.Length);
         }
 
         /// <summary>
