@@ -105,7 +105,7 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
         /// <param name="expression">过滤条件</param>
         /// <param name="isNodeNameIndexUrl">是否是栏目名称IndexUrl</param>
         /// <param name="moldTypeId">分类Id</param>
-        public IEnumerable<MenuNodeViewModel> GetFilterTreeListItems(string keyValue, int siteId, IEnumerable<int> moldIds, Expression<Func<Node, bool>> expression = null, bool isNodeNameIndexUrl = false, int? moldTypeId = null)
+        public IEnumerable<MenuNodeViewModel> GetFilterTreeListItems(string keyValue, int siteId, IEnumerable<int> moldIds = null, Expression<Func<Node, bool>> expression = null, bool isNodeNameIndexUrl = false, int? moldTypeId = null)
         {
             // Holds the same Locker as BatchAdd and BatchCreate, so this tree is not built while
             // they assign IDs and save.
