@@ -37,8 +37,8 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
             asyncHelper.RunAsync<NodeLogic>((logic, provider) =>
             {
                 // Services come from the provider handed to the delegate, not from the controller.
-                var cacheProvider = provider.GetService<DataBaseOutputCacheProvider>();
-                var urlProvider = provider.GetService<UrlCacheKeyProvider>();
+                var cacheProvider = provider.GetService<IDataBaseOutputCacheProvider>();
+                var urlProvider = provider.GetService<IUrlCacheKeyProvider>();
                 var rabbitMqHelper = provider.GetService<RabbitMQHelper>();
 
                 var staticHtmlProvider = provider.GetService<IStaticHtmlProvider>();
@@ -49,9 +49,9 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
                 var urlCacheKeys = logic.Repository.GetMany(c => c.SiteId == siteId && c.NodeRouteUrl != null)
                                         .Select(c => c.NodeRouteUrl).ToList();
                 urlProvider.ClearFileCache(urlCacheKeys, siteId);
-                // The queue name is the type name. The body joins NodeViewCache.All and the site
-                // id with an underscore.
-                rabbitMqHelper.Send(nameof(NodeViewCache), $"{NodeViewCache.All}_{siteId}");
+                // The queue is the node view cache's; the body "All_{siteId}" clears every routed
+                // node of the site.
+                rabbitMqHelper.Send("NodeViewCache", $"All_{siteId}");
                 // Regeneration is queued last, after every cache for the site has been cleared.
                 staticHtmlProvider.AddNodeTask(siteId, creator, isSuperAdmin, administratorId);
             });
