@@ -64,27 +64,27 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
 
             #region 注入
 
-            InjectPropertyDynamicMetadata(nameof(IContent.AlreadyCollection), new DynamicPropertySetting { ShowForEdit = false });
+            InjectPropertyDynamicMetadata("AlreadyCollection", new DynamicPropertySetting { ShowForEdit = false });
 
             //采集内容是申请的外链且还未更换正式内容
             bool islink = Convert.ToBoolean(Request.Get("islink")) || !string.IsNullOrEmpty(model.LinkUrl);
             if (islink)
             {
-                InjectPropertyDynamicMetadata(nameof(IContent.Content), new DynamicPropertySetting { ShowForEdit = false });
+                InjectPropertyDynamicMetadata("Content", new DynamicPropertySetting { ShowForEdit = false });
                 InjectPropertyDynamicMetadata(nameof(IContent.LinkUrl), new DynamicPropertySetting { IsRequired = true });
-                InjectPropertyDynamicMetadata(nameof(IContent.Photos), new DynamicPropertySetting { ShowForEdit = true, IsRequired = true, DisplayName = "封面图片" });
-                InjectPropertyDynamicMetadata(nameof(IContent.VideoUrl), new DynamicPropertySetting { ShowForEdit = false });
+                InjectPropertyDynamicMetadata("Photos", new DynamicPropertySetting { ShowForEdit = true, IsRequired = true, DisplayName = "封面图片" });
+                InjectPropertyDynamicMetadata("VideoUrl", new DynamicPropertySetting { ShowForEdit = false });
             }
             else
             {
                 InjectPropertyDynamicMetadata(nameof(IContent.LinkUrl), new DynamicPropertySetting { ShowForEdit = false });
-                InjectPropertyDynamicMetadata(nameof(IContent.Content), new DynamicPropertySetting { IsRequired = true });
-                InjectPropertyDynamicMetadata(nameof(IContent.Photos), new DynamicPropertySetting { IsRequired = true });
-                InjectPropertyDynamicMetadata(nameof(IContent.VideoUrl), new DynamicPropertySetting { IsRequired = true });
+                InjectPropertyDynamicMetadata("Content", new DynamicPropertySetting { IsRequired = true });
+                InjectPropertyDynamicMetadata("Photos", new DynamicPropertySetting { IsRequired = true });
+                InjectPropertyDynamicMetadata("VideoUrl", new DynamicPropertySetting { IsRequired = true });
             }
 
-            InjectPropertyDynamicMetadata(nameof(IContent.CopyFrom), new DynamicPropertySetting { IsRequired = BaseConfig<ContentManageConfig>.Instance.ContentSourceRequired });
-            InjectPropertyDynamicMetadata(nameof(IContent.Author), new DynamicPropertySetting { IsRequired = BaseConfig<ContentManageConfig>.Instance.ContentAuthorRequired });
+            InjectPropertyDynamicMetadata("CopyFrom", new DynamicPropertySetting { IsRequired = BaseConfig<ContentManageConfig>.Instance.ContentSourceRequired });
+            InjectPropertyDynamicMetadata("Author", new DynamicPropertySetting { IsRequired = BaseConfig<ContentManageConfig>.Instance.ContentAuthorRequired });
 
             // For a local site the name comes from the site list; for an external site a missing
             // site record shows its id instead.
