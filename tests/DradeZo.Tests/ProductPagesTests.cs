@@ -222,9 +222,10 @@ namespace DradeZo.Tests
         }
 
         [Fact]
-        public void AProductsStaticPageIsWrittenUnderTheWebRootByItsTemplate_ThenDeleted()
+        public void AProductsStaticPageIsWrittenUnderTheWebRootByItsTemplate_ListedAsGenerated_DeletedAndWrittenAgainWithTheNode()
         {
             int id = AddProduct("大红袍", "80");
+            AddProduct("水仙", "45");
             m_Site.Execute("UPDATE PE_CommonModel SET TemplateFile = N'商品.html' WHERE GeneralID = " + id);
             const string page = "/Admin/Shop/ProductHtml.aspx?NodeID=2";
             string list = m_Site.Send(page, m_Admin).Body;
@@ -235,11 +236,19 @@ namespace DradeZo.Tests
             string html = m_Site.Served("Html/" + id + ".html");
             Assert.Matches("^<h1>商品页 [^{]+</h1>$", System.IO.File.ReadAllText(html));
 
-            list = m_Site.Send(page, m_Admin).Body;
-            Assert.Matches("(?s)>大红袍</a>(?:(?!</tr>).)*<b>√</b>", list);
-            string delete = Regex.Match(list, ">大红袍</a>.*?(EgvContents\\$ctl\\d+\\$LnkDeleteHtml)", RegexOptions.Singleline).Groups[1].Value;
-            Assert.Matches("(?s)>大红袍</a>(?:(?!</tr>).)*×", m_Site.PostForm(page, m_Admin, "__EVENTTARGET", delete).Body);
+            string generated = m_Site.PostForm(page, m_Admin, "__EVENTTARGET", "LinkDraft").Body;
+            Assert.Matches("(?s)>大红袍</a>(?:(?!</tr>).)*<b>√</b>", generated);
+            Assert.DoesNotContain(">水仙</a>", generated);
+            Assert.DoesNotContain(">大红袍</a>", m_Site.PostForm(page, m_Admin, "__EVENTTARGET", "LinkPending").Body);
+
+            string delete = Regex.Match(generated, ">大红袍</a>.*?(EgvContents\\$ctl\\d+\\$LnkDeleteHtml)", RegexOptions.Singleline).Groups[1].Value;
+            Assert.DoesNotContain(">大红袍</a>", m_Site.PostForm(m_Site.PostForm(page, m_Admin, "__EVENTTARGET", "LinkDraft"), page, m_Admin, "__EVENTTARGET", delete).Body);
             Assert.False(System.IO.File.Exists(html));
+            Assert.Matches("(?s)>大红袍</a>(?:(?!</tr>).)*×", m_Site.PostForm(page, m_Admin, "__EVENTTARGET", "LinkPending").Body);
+
+            work = Regex.Match(m_Site.PostForm(page, m_Admin, "BtnCreateAll", "生成本栏目所有商品").Location ?? string.Empty, @"CreateHtmlProgress\.aspx\?workId=\w+$");
+            Assert.Matches("共 \\d+ 个页面，已生成 1 个", m_Site.Send("/Admin/Shop/" + work.Value, m_Admin).Body);
+            Assert.True(System.IO.File.Exists(html));
         }
 
         [Fact]
@@ -253,6 +262,34 @@ namespace DradeZo.Tests
                 "EBtnBacthSet", "执行批处理").Body);
             Assert.Equal(2, m_Site.Scalar("SELECT COUNT(*) FROM PE_SpecialInfos WHERE SpecialID = 6 AND GeneralID IN (" + tea + ", " + cup + ")", string.Empty));
             Assert.Equal(0, m_Site.Scalar("SELECT COUNT(*) FROM PE_SpecialInfos WHERE SpecialID = 5", string.Empty));
+        }
+
+        [Fact]
+        public void ProductsAreImportedFromACsvFileByTheColumnsMatched_ARowWithoutANameIsReported()
+        {
+            const string page = "/Admin/Shop/ProductImport.aspx";
+            const string wizard = "WzdProductImport$";
+            byte[] csv = Encoding.Default.GetBytes("商品名称,零售价,库存数量,型号\n铁罗汉,66,8,TLH-1\n,5,1,");
+            SiteFixture.Reply step = m_Site.PostFile(m_Site.Send(page, m_Admin), page, m_Admin, wizard + "UpExcellFile", "tea.csv", csv, wizard + "dropFileType", "0",
+                wizard + "StartNavigationTemplateContainerID$StartNextButton", "下一步");
+            Assert.Matches("(?s)库存数量</td><td><select[^>]*>.*?<option selected=\"selected\" value=\"2\">库存数量<", step.Body);
+            string done = m_Site.PostForm(step, page, m_Admin, wizard + "FinishNavigationTemplateContainerID$FinishButton", "导入").Body;
+            Assert.Contains("成功导入商品1个！<li>第2条商品没有商品名称，未导入！</li>", done);
+            Assert.Equal(8, m_Site.Scalar("SELECT Stocks FROM PE_CommonProduct WHERE ProductName = @Value AND Price = 66", "铁罗汉"));
+            Assert.Equal(1, m_Site.Scalar("SELECT COUNT(*) FROM PE_U_Product U JOIN PE_CommonModel C ON C.ItemID = U.ID WHERE U.ProductModel = @Value AND C.NodeID = 2",
+                "TLH-1"));
+        }
+
+        [Fact]
+        public void TheFirstSheetOfAnExcelWorkbookIsImportedByItsColumnNames()
+        {
+            const string page = "/Admin/Shop/ProductImport.aspx";
+            const string wizard = "WzdProductImport$";
+            byte[] workbook = System.IO.File.ReadAllBytes(System.IO.Path.Combine(System.AppDomain.CurrentDomain.BaseDirectory, "Products.xls"));
+            SiteFixture.Reply step = m_Site.PostFile(m_Site.Send(page, m_Admin), page, m_Admin, wizard + "UpExcellFile", "tea.xls", workbook, wizard + "dropFileType", "1",
+                wizard + "StartNavigationTemplateContainerID$StartNextButton", "下一步");
+            Assert.Contains("成功导入商品1个！", m_Site.PostForm(step, page, m_Admin, wizard + "FinishNavigationTemplateContainerID$FinishButton", "导入").Body);
+            Assert.Equal(6, m_Site.Scalar("SELECT Stocks FROM PE_CommonProduct WHERE ProductName = @Value AND Price = 120", "金骏眉"));
         }
 
         /// <summary>The hidden fields of an async postback's answer (its "hiddenField" entries) as inputs of a page.</summary>
@@ -280,7 +317,7 @@ namespace DradeZo.Tests
     }
 </script>";
 
-            public Site() : base("Captcha.aspx", CaptchaPage, "Template", null)
+            public Site() : base("Captcha.aspx", CaptchaPage, "Template", null, "Temp", null)
             {
                 System.IO.File.WriteAllText(Served("Template/商品.html"), "<h1>商品页 {PE.SiteConfig.sitename/}</h1>");
                 Mail = new MailServer();

@@ -10,9 +10,11 @@ using Xunit;
 namespace DradeZo.Tests
 {
     /// <summary>
-    /// The member's shop centre (User/Shop) and the front shop pages: the group 5 may list its orders, mike (balance 500)
-    /// has order 1 (120.00 to pay from his funds) and order 3 (a download item, paid), nina (no funds) order 2, and
-    /// order 4 was placed without an account.
+    /// The member's shop centre (User/Shop) and the front shop pages: the group 5 may list its orders and credits
+    /// orders, report remittances and keep one favourite; mike (balance 500) has order 1 (120.00 to pay from his funds),
+    /// order 3 (a download item, paid), order 6 to modify, order 7 to take a coupon off and the credits order 9; nina (no
+    /// funds) has order 2, olga (60) order 5 of 90; pete bought a card of 50 in order 8; order 4 was placed without an
+    /// account; card C-002 is unsold.
     /// </summary>
     public class ShopCentreTests : IClassFixture<ShopCentreTests.Site>
     {
@@ -70,6 +72,21 @@ namespace DradeZo.Tests
             Assert.Contains("使用预付款支付订单", order);
             Assert.Equal(380, m_Site.Scalar("SELECT Balance FROM PE_Users WHERE UserName = @Value", "mike"));
             Assert.Equal(-120, m_Site.Scalar("SELECT Money FROM PE_BankrollItem WHERE OrderID = 1 AND UserName = @Value", "mike"));
+            Assert.Contains("LblPayoutMoney_0\">120.00<", m_Site.Send("/User/Shop/Bill.aspx", mike).Body);
+            var admin = new CookieContainer();
+            m_Site.SignIn(admin, "admin", "secret", "/");
+            string managed = m_Site.Send("/Admin/Shop/OrderManage.aspx?OrderID=1", admin).Body;
+            Assert.Contains("已付清", managed);
+            Assert.Contains("使用预付款支付订单", managed);
+        }
+
+        [Fact]
+        public void AMembersCreditsProductOrdersAreListedApartFromTheOtherOrders()
+        {
+            CookieContainer mike = Member("mike");
+            Assert.Contains(">D009<", m_Site.Send("/User/Shop/CreditsProductOrderList.aspx?OrderType=0", mike).Body);
+            Assert.DoesNotContain("D009", m_Site.Send("/User/Shop/OrderList.aspx?OrderType=0", mike).Body);
+            Assert.Contains("积分杯", m_Site.Send("/User/Shop/ShowCreditsProductOrder.aspx?OrderID=9", mike).Body);
         }
 
         [Fact]
@@ -92,6 +109,90 @@ namespace DradeZo.Tests
         }
 
         [Fact]
+        public void AMemberReportsARemittanceForTheirUnpaidOrder()
+        {
+            CookieContainer nina = Member("nina");
+            string page = m_Site.Send("/User/Shop/ConfirmRemittance.aspx?OrderID=2", nina).Body;
+            Assert.Equal("80.00", Value(page, "TxtMoney"));
+            string check = Regex.Match(page, "name=\"(EgvOrders\\$ctl\\d+\\$CheckBoxButton)\"").Groups[1].Value;
+            Assert.Contains("信息确认", PostOn(page, "/User/Shop/ConfirmRemittance.aspx?OrderID=2", nina, check + "=on", "DropBank=工商银行",
+                "BtnConfirmRemittance=确认").Body);
+            Assert.Equal(80, m_Site.Scalar("SELECT Money FROM PE_BankrollItem WHERE OrderID = 2 AND UserName = @Value", "nina"));
+        }
+
+        [Fact]
+        public void AMemberSeesTheProductsTheyBrowsedThatStillExist()
+        {
+            CookieContainer mike = Member("mike");
+            mike.Add(new Cookie("ViewProductLog", "9%2C77%2C5", "/", "127.0.0.1"));
+            string page = m_Site.Send("/User/Shop/BrowseManager.aspx", mike).Body;
+            Assert.Matches("(?s)<td>软件</td>.*<td>相机</td>", page);
+            Assert.Contains(">60.00<", page);
+        }
+
+        [Fact]
+        public void AMemberSeesEachProductTheyBoughtOnce()
+        {
+            string page = m_Site.Send("/User/Shop/BuyList.aspx", Member("mike")).Body;
+            Assert.Single(Regex.Matches(page, "<td>相机</td>").Cast<Match>());
+            Assert.Contains("<td>软件</td>", page);
+        }
+
+        [Fact]
+        public void AMemberFavouritesProductsUpToTheLimitOfTheirGroup()
+        {
+            CookieContainer mike = Member("mike");
+            Assert.Contains("收藏成功！", m_Site.Send("/User/Shop/FavoriteProduct.aspx?Action=Add&Id=30", mike).Body);
+            Assert.Contains("超过收藏信息", m_Site.Send("/User/Shop/FavoriteProduct.aspx?Action=Add&Id=31", mike).Body);
+            string list = m_Site.Send("/User/Shop/FavoriteProduct.aspx", mike).Body;
+            Assert.Contains(">相机<", list);
+            Assert.DoesNotContain("镜头", list);
+        }
+
+        [Fact]
+        public void AMemberKeepsTheirAddresses_AnAddressWithoutConsigneeIsRefusedWithThePagesMessage()
+        {
+            CookieContainer pete = Member("pete");
+            string added = Post("/User/Shop/AddressManager.aspx", pete, "TxtConsigneeName=皮特", "AddressPick$TxtAddress=长安街1号", "TxtZipCode=100000",
+                "TxtPhone=010-12345678", "BtnSave=添 加").Body;
+            Assert.Contains("长安街1号", added);
+            Assert.Contains("收货人不能为空！", Post("/User/Shop/AddressManager.aspx", pete, "TxtConsigneeName=", "AddressPick$TxtAddress=西单2号",
+                "TxtZipCode=100000", "TxtPhone=010-12345678", "BtnSave=添 加").Body);
+            Assert.Equal(1, m_Site.Scalar("SELECT COUNT(*) FROM PE_Address WHERE UserName = @Value", "pete"));
+        }
+
+        [Fact]
+        public void TheCheckoutsAddressListOffersTheMembersAddresses()
+        {
+            string page = m_Site.Send("/Shop/AddressList.aspx", Member("mike")).Body;
+            Assert.Contains("中国，北京，北京，朝阳，建国路3号", page);
+            Assert.Contains("parent.__doPostBack(\"AddressList_PostBack\",\"中国$$$北京$$$北京$$$朝阳$$$100020$$$建国路3号$$$迈克", page);
+        }
+
+        [Fact]
+        public void TheCreditsShopListsTheCreditProductsAndKnowsTheSignedInMember()
+        {
+            CookieContainer mike = Member("mike");
+            string list = m_Site.Send("/Shop/CreditsProductAjaxHandler.aspx", mike, "action=loadCreditProductList&currentPage=0&pageSize=10").Body;
+            Assert.Contains("<ProductName>积分杯</ProductName>", list);
+            Assert.Contains("<NeedCredits>200</NeedCredits>", list);
+            Assert.DoesNotContain("赠品", list);
+            Assert.Contains("<UserName>mike</UserName>", m_Site.Send("/Shop/CreditsProductAjaxHandler.aspx", mike, "action=checkLogin").Body);
+            Assert.Contains("<status>false</status>", m_Site.Send("/Shop/CreditsProductAjaxHandler.aspx", new CookieContainer(), "action=checkLogin").Body);
+            Assert.Contains("没有相关信息！", m_Site.Send("/Shop/CreditsProductItem.aspx?id=99", mike).Body);
+        }
+
+        [Fact]
+        public void AMemberRechargesWithACardOfThisSite_AWrongPasswordIsRefused()
+        {
+            CookieContainer olga = Member("olga");
+            Assert.Contains("操作失败！", Post("/User/Info/Recharge.aspx", olga, "TxtCardNum=C-002", "TxtPassword=nope", "BtnSave=充值").Body);
+            Assert.Contains("充值成功！", Post("/User/Info/Recharge.aspx", olga, "TxtCardNum=C-002", "TxtPassword=pw2", "BtnSave=充值").Body);
+            Assert.Equal(30, m_Site.Scalar("SELECT UserPoint FROM PE_Users WHERE UserName = @Value", "olga"));
+            Assert.Equal(1, m_Site.Scalar("SELECT COUNT(*) FROM PE_Card WHERE CardNum = 'C-002' AND UserName = @Value", "olga"));
+        }
+
+        [Fact]
         public void ABuyerWithoutAnAccountConfirmsARemittance()
         {
             string page = m_Site.Send("/Shop/AnonymousConfirmRemittance.aspx?OrderID=4", new CookieContainer()).Body;
@@ -99,6 +200,52 @@ namespace DradeZo.Tests
             Assert.Contains("信息确认", PostOn(page, "/Shop/AnonymousConfirmRemittance.aspx?OrderID=4", new CookieContainer(), "DpkRemittanceDate=2026-12-01",
                 "TxtMoney=50.00", "DropBank=工行", "TxtRemark=已汇", "BtnConfirmRemittance=确认").Body);
             Assert.Equal(50, m_Site.Scalar("SELECT Money FROM PE_BankrollItem WHERE OrderID = 4 AND Bank = @Value", "工行"));
+        }
+
+        [Fact]
+        public void AMemberModifiesTheirOrderAndTheDeliveryChargeIsWorkedOutAgain_AnotherMembersOrderIsNotFound()
+        {
+            CookieContainer mike = Member("mike");
+            Assert.Contains("订单修改成功！", Post("/User/Shop/OrderModify.aspx?OrderID=6", mike, "TxtAddress=北京海淀", "TxtZipCode=100080",
+                "TxtEmail=mike@example.com", "DropDeliverType=1", "BtnOrderModify=保存修改").Body);
+            Assert.Equal(1, m_Site.Scalar("SELECT COUNT(*) FROM PE_Orders WHERE OrderID = 6 AND MoneyTotal = 99 AND Address = @Value", "北京海淀"));
+            Assert.Contains("北京海淀", m_Site.Send("/User/Shop/ShowOrder.aspx?OrderID=6", mike).Body);
+            Assert.Contains("不查找", m_Site.Send("/User/Shop/OrderModify.aspx?OrderID=6", Member("nina")).Body);
+        }
+
+        [Fact]
+        public void ACouponTakesItsMoneyOffTheOrderOnce_AUsedCouponIsRefusedWithThePagesMessage()
+        {
+            CookieContainer mike = Member("mike");
+            Assert.Contains("此优惠券已达可使用的次数", Post("/Shop/ShoppingSuccess.aspx?OrderID=7", mike, "TxtCouponNum=USED-1", "BtnCoupon=使用").Body);
+            string page = Post("/Shop/ShoppingSuccess.aspx?OrderID=7", mike, "TxtCouponNum=MIKE-1", "BtnCoupon=使用").Body;
+            Assert.Contains("已使用优惠券“满减券”，优惠10.00元", page);
+            Assert.Contains("LblTotolMoney\">90.00<", page);
+            Assert.Equal(1, m_Site.Scalar("SELECT UseTimes FROM PE_CouponItem WHERE CouponNum = @Value", "MIKE-1"));
+        }
+
+        [Fact]
+        public void AMemberDownloadsABoughtDownloadItem_AnotherMemberCannot()
+        {
+            CookieContainer mike = Member("mike");
+            string list = m_Site.Send("/User/Shop/DownList.aspx", mike).Body;
+            Assert.Contains("href=\"DownloadUrl.aspx?id=3\"", list);
+            Assert.Contains("安装说明", list);
+            Assert.Equal("手册正文", m_Site.Send("/User/Shop/DownloadUrl.aspx?id=3", mike).Body);
+            Assert.Contains("不存在", m_Site.Send("/User/Shop/DownloadUrl.aspx?id=3", Member("nina")).Body);
+        }
+
+        [Fact]
+        public void AMemberSeesTheCardsOfTheirOrdersAndPutsOneOnTheirBalance()
+        {
+            CookieContainer pete = Member("pete");
+            string page = m_Site.Send("/User/Info/CardList.aspx", pete).Body;
+            Assert.Contains("<td>C-001</td><td>pw1</td>", page);
+            string redeem = Regex.Match(page, @"__doPostBack\(&#39;(EgvCardList\$ctl\d+\$lbtnSubmit)&#39;").Groups[1].Value;
+            PostOn(page, "/User/Info/CardList.aspx", pete, "__EVENTTARGET=" + redeem);
+            Assert.Equal(50, m_Site.Scalar("SELECT Balance FROM PE_Users WHERE UserName = @Value", "pete"));
+            Assert.Equal(1, m_Site.Scalar("SELECT COUNT(*) FROM PE_Card WHERE CardNum = 'C-001' AND UserName = @Value", "pete"));
+            Assert.DoesNotContain("C-001", m_Site.Send("/User/Info/CardList.aspx", pete).Body);
         }
 
         /// <summary>
@@ -120,18 +267,46 @@ namespace DradeZo.Tests
     }
 </script>";
 
-            public Site() : base("MemberSignIn.aspx", SignIn)
+            /// <summary>With a Config folder of its own, where coupons are on.</summary>
+            public Site() : base("MemberSignIn.aspx", SignIn, "Config", null, "manual.txt", "手册正文")
             {
+                string config = System.IO.Path.Combine(Root, "Config", "ShopConfig.config");
+                System.IO.File.WriteAllText(config, System.IO.File.ReadAllText(config).Replace("<EnableCoupon>false<", "<EnableCoupon>true<"));
                 Execute("INSERT INTO PE_UserGroups (GroupID, GroupName, GroupSetting) VALUES (5, N'买家', @Value)",
-                    new Serialize<UserPurviewInfo>().SerializeField(new UserPurviewInfo { AllCheckCode = (int)CheckCode.User_Shop_OrderList + "," }));
+                    new Serialize<UserPurviewInfo>().SerializeField(new UserPurviewInfo { AllCheckCode = (int)CheckCode.User_Shop_OrderList + "," + (int)CheckCode.权限点_前台_PC_会员达成汇款 + "," + (int)CheckCode._101001011 + ",", MaxSaveInfos = 1 }));
                 Execute("INSERT INTO PE_Users (UserID, GroupID, UserName, LastPassword, UserPoint, Balance) VALUES (21, 5, 'mike', 'pw', 0, 500)");
-                Execute("INSERT INTO PE_Users (UserID, GroupID, UserName, LastPassword, UserPoint, Balance) VALUES (22, 5, 'nina', 'pw', 0, 0)");
+                Execute("INSERT INTO PE_Users (UserID, GroupID, UserName, LastPassword, UserPoint, Balance, Email) VALUES (22, 5, 'nina', 'pw', 0, 0, 'nina@example.com')");
                 Execute("INSERT INTO PE_Users (UserID, GroupID, UserName, LastPassword, UserPoint, Balance) VALUES (23, 5, 'olga', 'pw', 0, 60)");
                 Execute("INSERT INTO PE_Orders (OrderID, OrderNum, UserName, AgentName, ClientID, MoneyTotal, MoneyGoods, MoneyReceipt, Status, DeliverStatus, PaymentType, BeginDate, InputTime, ContacterName, Address, OrderKind) VALUES (5, 'D005', 'olga', '', 0, 90, 90, 0, 0, 0, 2, GETDATE(), GETDATE(), N'奥尔加', N'天津', 0)");
                 Execute("INSERT INTO PE_Orders (OrderID, OrderNum, UserName, AgentName, ClientID, MoneyTotal, MoneyGoods, MoneyReceipt, Status, DeliverStatus, PaymentType, BeginDate, InputTime, ContacterName, Address, OrderKind) VALUES (1, 'D001', 'mike', '', 0, 120, 120, 0, 0, 0, 2, GETDATE(), GETDATE(), N'迈克', N'北京', 0)");
                 Execute("INSERT INTO PE_OrderItem (ItemID, OrderID, ProductID, TableName, ProductName, Unit, Property, ProductCharacter, Price, TruePrice, Amount, SubTotal) VALUES (1, 1, 5, 'PE_U_Product', N'相机', N'台', '', 1, 60, 60, 2, 120)");
-                Execute("INSERT INTO PE_Orders (OrderID, OrderNum, UserName, AgentName, ClientID, MoneyTotal, MoneyGoods, MoneyReceipt, Status, DeliverStatus, PaymentType, BeginDate, InputTime, ContacterName, Address, OrderKind) VALUES (2, 'D002', 'nina', '', 0, 80, 80, 0, 0, 0, 2, GETDATE(), GETDATE(), N'妮娜', N'上海', 0)");
+                Execute("INSERT INTO PE_Orders (OrderID, OrderNum, UserName, AgentName, ClientID, MoneyTotal, MoneyGoods, MoneyReceipt, Status, DeliverStatus, PaymentType, BeginDate, InputTime, ContacterName, Address, OrderKind) VALUES (2, 'D002', 'nina', '', 0, 80, 80, 0, 1, 0, 2, GETDATE(), GETDATE(), N'妮娜', N'上海', 0)");
                 Execute("INSERT INTO PE_Orders (OrderID, OrderNum, UserName, AgentName, ClientID, MoneyTotal, MoneyGoods, MoneyReceipt, Status, DeliverStatus, PaymentType, BeginDate, InputTime, ContacterName, Address, Email, OrderKind) VALUES (4, 'D004', '', '', 0, 50, 50, 0, 0, 0, 3, GETDATE(), GETDATE(), N'路人', N'广州', 'guest@example.com', 0)");
+                Execute("INSERT INTO PE_PaymentType (TypeID, TypeName, OrderID, IsDefault, IsDisabled) VALUES (2, N'预付款', 1, 1, 0)");
+                Execute("INSERT INTO PE_DeliverType (TypeID, TypeName, ChargeType, IsDefault, IsDisabled, OrderID, ReleaseType, Charge_Min, Charge_Max, Charge_Percent) VALUES (1, N'快递', 2, 1, 0, 1, 0, 0, 0, 10)");
+                Execute("INSERT INTO PE_Orders (OrderID, OrderNum, UserName, AgentName, ClientID, MoneyTotal, MoneyGoods, Charge_Deliver, MoneyReceipt, Status, DeliverStatus, PaymentType, DeliverType, BeginDate, InputTime, ContacterName, Address, OrderKind) VALUES (6, 'D006', 'mike', '', 0, 90, 90, 0, 0, 0, 0, 2, 1, GETDATE(), GETDATE(), N'迈克', N'北京', 0)");
+                Execute("INSERT INTO PE_OrderItem (ItemID, OrderID, ProductID, TableName, ProductName, Unit, Property, ProductCharacter, Weight, Price, TruePrice, Amount, SubTotal) VALUES (6, 6, 5, 'PE_U_Product', N'相机', N'台', '', 1, 1, 45, 45, 2, 90)");
+                Execute("INSERT INTO PE_Orders (OrderID, OrderNum, UserName, AgentName, ClientID, MoneyTotal, MoneyGoods, Charge_Deliver, CouponID, MoneyReceipt, Status, DeliverStatus, PaymentType, BeginDate, InputTime, ContacterName, Address, OrderKind) VALUES (7, 'D007', 'mike', '', 0, 100, 95, 5, 0, 0, 0, 0, 2, GETDATE(), GETDATE(), N'迈克', N'北京', 0)");
+                Execute("INSERT INTO PE_Coupon (CouponName, Money, State, BeginDate, EndDate, UseBeginDate, UseEndDate, LimitNum, CouponCreateType, ProductLimitType, OrderTotalMoney) "
+                    + "VALUES (@Value, 10, 1, '2024-01-01', '2099-01-01', '2024-01-01', '2099-01-01', 1, 2, 0, 0)", "满减券");
+                Execute("INSERT INTO PE_CouponItem (CouponID, CouponNum, UserID, OrderID, UseTimes, CreateTime) VALUES (1, 'MIKE-1', 21, 0, 0, '2024-01-01')");
+                Execute("INSERT INTO PE_CouponItem (CouponID, CouponNum, UserID, OrderID, UseTimes, CreateTime) VALUES (1, 'USED-1', 21, 0, 1, '2024-01-01')");
+                Execute("INSERT INTO PE_Orders (OrderID, OrderNum, UserName, AgentName, ClientID, MoneyTotal, MoneyGoods, MoneyReceipt, Status, DeliverStatus, PaymentType, EnableDownload, BeginDate, InputTime, ContacterName, Address, OrderKind) VALUES (3, 'D003', 'mike', '', 0, 30, 30, 30, 1, 0, 2, 1, GETDATE(), GETDATE(), N'迈克', N'北京', 0)");
+                Execute("INSERT INTO PE_OrderItem (ItemID, OrderID, ProductID, TableName, ProductName, Unit, Property, ProductCharacter, Price, TruePrice, Amount, SubTotal, BeginDate, ServiceTerm, ServiceTermUnit) VALUES (3, 3, 9, 'PE_U_Soft', N'软件', N'套', '', 4, 30, 30, 1, 30, GETDATE(), 0, 0)");
+                Execute("INSERT INTO PE_CommonProduct (ProductID, TableName, ProductName, Price, DownloadUrl, Remark) VALUES (9, 'PE_U_Soft', N'软件', 30, 'manual.txt', N'安装说明')");
+                Execute("INSERT INTO PE_Users (UserID, GroupID, UserName, LastPassword, UserPoint, Balance) VALUES (24, 5, 'pete', 'pw', 0, 0)");
+                Execute("INSERT INTO PE_Orders (OrderID, OrderNum, UserName, AgentName, ClientID, MoneyTotal, MoneyGoods, MoneyReceipt, Status, DeliverStatus, PaymentType, BeginDate, InputTime, ContacterName, Address, OrderKind) VALUES (8, 'D008', 'pete', '', 0, 50, 50, 50, 1, 0, 2, GETDATE(), GETDATE(), N'皮特', N'北京', 0)");
+                Execute("INSERT INTO PE_OrderItem (ItemID, OrderID, ProductID, TableName, ProductName, Unit, Property, ProductCharacter, Price, TruePrice, Amount, SubTotal) VALUES (8, 8, 10, 'PE_U_Card', N'充值卡', N'张', '', 8, 50, 50, 1, 50)");
+                Execute("INSERT INTO PE_Card (CardType, ProductID, TableName, CardNum, Password, Money, ValidNum, ValidUnit, EndDate, OrderItemID) VALUES (0, 10, 'PE_U_Card', 'C-001', 'cHcx', 50, 50, 4, '2099-01-01', 8)");
+                Execute("INSERT INTO PE_CommonModel (GeneralID, NodeID, ModelID, ItemID, TableName, Title, LinkType, Status) VALUES (30, 2, 2, 5, 'PE_U_Product', N'相机', 0, 99)");
+                Execute("INSERT INTO PE_CommonModel (GeneralID, NodeID, ModelID, ItemID, TableName, Title, LinkType, Status) VALUES (31, 2, 2, 6, 'PE_U_Product', N'镜头', 0, 99)");
+                Execute("INSERT INTO PE_Card (CardType, ProductID, TableName, CardNum, Password, Money, ValidNum, ValidUnit, EndDate, OrderItemID) VALUES (0, 10, 'PE_U_Card', 'C-002', 'cHcy', 30, 30, 0, '2099-01-01', 0)");
+                Execute("INSERT INTO PE_Orders (OrderID, OrderNum, UserName, AgentName, ClientID, MoneyTotal, MoneyGoods, MoneyReceipt, Status, DeliverStatus, PaymentType, BeginDate, InputTime, ContacterName, Address, OrderKind) VALUES (9, 'D009', 'mike', '', 0, 0, 0, 0, 1, 0, 2, GETDATE(), GETDATE(), N'迈克', N'北京', 1)");
+                Execute("INSERT INTO PE_OrderItem (ItemID, OrderID, ProductID, TableName, ProductName, Unit, Property, ProductCharacter, Price, TruePrice, Amount, SubTotal) VALUES (9, 9, 1, '', N'积分杯', N'个', '', 1, 0, 0, 1, 0)");
+                Execute("INSERT INTO PE_CommonProduct (ProductID, TableName, ProductName, Price) VALUES (5, 'PE_U_Product', N'相机', 60)");
+                Execute("INSERT INTO PE_Address (AddressID, UserName, ConsigneeName, HomePhone, Mobile, Country, Province, City, Area, Address, ZipCode, IsDefault) VALUES (7, 'mike', N'迈克', '010-66668888', '', N'中国', N'北京', N'北京', N'朝阳', N'建国路3号', '100020', 1)");
+                Execute("INSERT INTO PE_Present (PresentID, PresentName, PresentNum, PresentType, NeedCredits, Stocks, InputTime) VALUES (1, N'积分杯', 'JF-1', 1, 200, 5, GETDATE())");
+                Execute("INSERT INTO PE_Present (PresentID, PresentName, PresentNum, PresentType, NeedCredits, Stocks, InputTime) VALUES (2, N'赠品', 'ZP-1', 0, 0, 5, GETDATE())");
                 Execute("INSERT INTO PE_Bank (BankID, BankShortName, BankName, OrderID, IsDefault, IsDisabled) VALUES (1, N'工行', N'工商银行', 1, 1, 0)");
             }
         }

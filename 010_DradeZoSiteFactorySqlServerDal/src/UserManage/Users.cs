@@ -56,9 +56,11 @@ namespace DradeZo.SiteFactory.SqlServerDal.UserManage
             parameters.AddInParameter("@GetPasswordSid", DbType.String, userInfo.GetPasswordSid);
             parameters.AddInParameter("@GetPasswordTime", DbType.DateTime, userInfo.GetPasswordTime);
             parameters.AddInParameter("@ConsumeMoney", DbType.Currency, userInfo.ConsumeMoney);
+            parameters.AddInParameter("@PostItems", DbType.Int32, userInfo.PostItems);
+            parameters.AddInParameter("@PassedItems", DbType.Int32, userInfo.PassedItems);
             parameters.AddInParameter("@Balance", DbType.Currency, userInfo.Balance);
             AddAccountParameters(parameters, userInfo);
-            return DBHelper.ExecuteSql("UPDATE PE_Users SET GroupID = @GroupID, ConsumeMoney = @ConsumeMoney, Balance = @Balance, UserName = @UserName, LastPassword = @LastPassword, UserExp = @UserExp, IsInheritGroupRole = @IsInheritGroupRole, UserSetting = @UserSetting, GetPasswordSid = @GetPasswordSid, GetPasswordTime = @GetPasswordTime, "
+            return DBHelper.ExecuteSql("UPDATE PE_Users SET GroupID = @GroupID, ConsumeMoney = @ConsumeMoney, PostItems = @PostItems, PassedItems = @PassedItems, Balance = @Balance, UserName = @UserName, LastPassword = @LastPassword, UserExp = @UserExp, IsInheritGroupRole = @IsInheritGroupRole, UserSetting = @UserSetting, GetPasswordSid = @GetPasswordSid, GetPasswordTime = @GetPasswordTime, "
                 + "UserPassword = @UserPassword, PayPassword = @PayPassword, Email = @Email, Question = @Question, Answer = @Answer, Status = @Status, CheckNum = @CheckNum WHERE UserID = @UserID", parameters);
         }
 
@@ -160,6 +162,16 @@ namespace DradeZo.SiteFactory.SqlServerDal.UserManage
         }
 
         /// <summary>
+        /// 把会员移到会员组 groupId
+        /// </summary>
+        public bool ChangeGroupByUserName(string userName, int groupId)
+        {
+            Parameters parms = new Parameters("@GroupID", DbType.Int32, groupId);
+            parms.AddInParameter("@UserName", DbType.String, userName);
+            return DBHelper.ExecuteSql("UPDATE PE_Users SET GroupID = @GroupID WHERE UserName = @UserName", parms);
+        }
+
+        /// <summary>
         /// 改会员的有效期截止时间
         /// </summary>
         public bool UpdateEndTime(DateTime endTime, string userName)
@@ -218,6 +230,22 @@ namespace DradeZo.SiteFactory.SqlServerDal.UserManage
         public bool Exists(string userName)
         {
             return DBHelper.ExistsSql("SELECT UserID FROM PE_Users WHERE UserName = @UserName", new Parameters("@UserName", DbType.String, userName));
+        }
+
+        /// <summary>
+        /// 是否有属于客户 clientId 的会员
+        /// </summary>
+        public bool ExistsUserByClientId(int clientId)
+        {
+            return DBHelper.ExistsSql("SELECT UserID FROM PE_Users WHERE ClientID = @ClientID", new Parameters("@ClientID", DbType.Int32, clientId));
+        }
+
+        /// <summary>
+        /// 属于客户 clientId 的会员的会员名，没有时为空字符串
+        /// </summary>
+        public string GetUserNameByClientId(int clientId)
+        {
+            return Convert.ToString(DBHelper.ExecuteScalarSql("SELECT TOP 1 UserName FROM PE_Users WHERE ClientID = @ClientID ORDER BY UserID", new Parameters("@ClientID", DbType.Int32, clientId)));
         }
 
         public UserInfo GetUsersByEmail(string email)
@@ -296,6 +324,8 @@ namespace DradeZo.SiteFactory.SqlServerDal.UserManage
             info.Balance = rdr.GetDecimal("Balance");
             info.ClientId = rdr.GetInt32("ClientID");
             info.ConsumeMoney = rdr.GetDecimal("ConsumeMoney");
+            info.PostItems = rdr.GetInt32("PostItems");
+            info.PassedItems = rdr.GetInt32("PassedItems");
             info.UserFace = rdr.GetString("UserFace");
             info.FaceWidth = rdr.GetInt32("FaceWidth");
             info.FaceHeight = rdr.GetInt32("FaceHeight");

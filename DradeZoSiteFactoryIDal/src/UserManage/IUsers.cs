@@ -58,6 +58,11 @@ namespace DradeZo.SiteFactory.IDal.UserManage
         bool UpdateEndTime(DateTime endTime, string userName);
 
         /// <summary>
+        /// 把会员移到会员组 groupId
+        /// </summary>
+        bool ChangeGroupByUserName(string userName, int groupId);
+
+        /// <summary>
         /// 最新注册的 topNum 个会员的会员名，不含 userName
         /// </summary>
         IList<string> GetTopUserNames(int topNum, string userName);
@@ -87,6 +92,16 @@ namespace DradeZo.SiteFactory.IDal.UserManage
         /// 是否已有此会员名
         /// </summary>
         bool Exists(string userName);
+
+        /// <summary>
+        /// 是否有属于客户 clientId 的会员
+        /// </summary>
+        bool ExistsUserByClientId(int clientId);
+
+        /// <summary>
+        /// 属于客户 clientId 的会员的会员名，没有时为空字符串
+        /// </summary>
+        string GetUserNameByClientId(int clientId);
 
         /// <summary>
         /// 以此邮箱注册的会员，没有时 IsNull 为 true

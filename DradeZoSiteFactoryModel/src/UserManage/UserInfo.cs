@@ -256,6 +256,14 @@ namespace DradeZo.SiteFactory.Model.UserManage
             set { m_EndTime = value; }
         }
 
+        /// <summary>
+        /// 有效期还剩的天数（今天截止为 0，已过期为负数）；没有截止时间时为 int.MaxValue
+        /// </summary>
+        public int EndDays
+        {
+            get { return m_EndTime.HasValue ? (m_EndTime.Value.Date - DateTime.Today).Days : int.MaxValue; }
+        }
+
         private int m_UserPoint;
         /// <summary>
         /// 点券
@@ -284,6 +292,26 @@ namespace DradeZo.SiteFactory.Model.UserManage
         {
             get { return m_ConsumeMoney; }
             set { m_ConsumeMoney = value; }
+        }
+
+        private int m_PostItems;
+        /// <summary>
+        /// 发表的信息数
+        /// </summary>
+        public int PostItems
+        {
+            get { return m_PostItems; }
+            set { m_PostItems = value; }
+        }
+
+        private int m_PassedItems;
+        /// <summary>
+        /// 已通过审核的信息数
+        /// </summary>
+        public int PassedItems
+        {
+            get { return m_PassedItems; }
+            set { m_PassedItems = value; }
         }
 
         private int m_ClientId;
