@@ -9,7 +9,7 @@ namespace DradeZo.Modules.Common.Models
     /// <summary>
     /// 部门（机构）
     /// </summary>
-    public class GlobalDepartment : NestedTree
+    public partial class GlobalDepartment : NestedTree
     {
         /// <summary>
         /// 部门Id

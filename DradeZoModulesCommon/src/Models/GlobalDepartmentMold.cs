@@ -19,5 +19,10 @@ namespace DradeZo.Modules.Common.Models
         /// 模型名称
         /// </summary>
         public string MoldName { get; set; }
+
+        /// <summary>
+        /// 扩展字段
+        /// </summary>
+        public ICollection<GlobalDepartmentExtendField> ExtendFields { get; set; } = new List<GlobalDepartmentExtendField>();
     }
 }
