@@ -143,7 +143,7 @@ namespace DradeZo.Modules.ContentManage.Api
                     if (isSendNoticeRemind ?? true)
                     {
                         Logic.ContentManageNotify(example, true, Url, true);
-                        Logic.SendNoticeRemindActualAndVirtual(example);
+                        Logic.SendNoticeRemindActualAndVirtual(example, 1);
                     }
 
                     if (model.IsApprove())

@@ -318,7 +318,7 @@ namespace DradeZo.Modules.ContentManage.Api
                 if (entity.Status < 0 && model.Status >= 0)
                 {
                     Logic.ContentManageNotify(entity, true, Url, false);// 发布通知
-                    Logic.SendNoticeRemindActualAndVirtual(entity);
+                    Logic.SendNoticeRemindActualAndVirtual(entity, 1);
                 }
                 return result;
             }

@@ -191,6 +191,7 @@ namespace DradeZo.Foundation.Mvc
             {
                 return ValidationErrorResult();
             }
+            SetOrder(model);
             BeforeModelSave(model, Request.HasFormContentType ? Request.Form["EnableImageDown"].ToString() : null);
             Logic.Add(model);
             AfterModelSaved(model);
@@ -270,6 +271,18 @@ namespace DradeZo.Foundation.Mvc
 
         protected virtual void BeforeModelSave(TModel model)
         {
+        }
+
+        /// <summary>
+        /// 新实体的排序：有整数属性 Order 且为 0 时为已有实体数加一
+        /// </summary>
+        protected virtual void SetOrder(TModel model)
+        {
+            var order = typeof(TModel).GetProperty("Order");
+            if (order != null && order.PropertyType == typeof(int) && (int)order.GetValue(model) == 0)
+            {
+                order.SetValue(model, Logic.Count() + 1);
+            }
         }
 
         protected virtual void AfterModelSaved(TModel model = null)

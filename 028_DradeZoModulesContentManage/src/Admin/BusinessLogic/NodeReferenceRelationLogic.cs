@@ -123,6 +123,20 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
 			ClearCache();
 		}
 
+		/// <summary>
+		/// 复制的节点不带原节点的引用关系（在原列表上修改并返回它）
+		/// </summary>
+		public List<Node> ResetNodesRelations(List<Node> nodes)
+		{
+			nodes.ForEach(x =>
+			{
+				x.NodeReferenceCount = 0;
+				x.NodeReferenceRelations = null;
+				x.NodeReferenceRelation = string.Empty;
+			});
+			return nodes;
+		}
+
 		public void DeleteNodeReferenceRelation(int nodeId)
 		{
 			var ids = GetMany(r => r.NodeId == nodeId).Select(s => s.Id).ToList();
