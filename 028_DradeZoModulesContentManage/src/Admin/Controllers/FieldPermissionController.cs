@@ -70,7 +70,7 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
             }
             var pagedList = contentMoldLogic.GetPagedListByComplexFilter(searchParameters);
             gridResult.SetDataSource(pagedList);
-            gridResult.TotalItemCount = pagedList.Count;
+            gridResult.TotalItemCount = pagedList.TotalItemCount;
             gridResult.PageCount = pagedList.PageCount;
             gridResult.PageIndex = pagedList.PageIndex;
             return gridResult;

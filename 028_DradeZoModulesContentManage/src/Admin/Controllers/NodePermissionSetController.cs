@@ -13,7 +13,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Linq.Expressions;
-#if NETCOREAPP3_1
+#if NETCOREAPP3_1_OR_GREATER
 using Microsoft.AspNetCore.Mvc.Rendering;
 using DradeZo.Foundation.Compatible;
 using static DradeZo.Foundation.Compatible.HttpRequestBaseExtension;
