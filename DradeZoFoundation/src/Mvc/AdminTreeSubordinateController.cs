@@ -50,6 +50,18 @@ namespace DradeZo.Foundation.Mvc
             return Create(model);
         }
 
+        /// <summary>
+        /// 在 parentId 下新建的表单：model 为预先填好的实体，viewName 为视图；parentId 由表单带回
+        /// </summary>
+        protected virtual ActionResult Create(int? parentId, TModel model, string viewName)
+        {
+            ViewBag.ParentId = parentId;
+            OnCreateExecuting(model);
+            OnEditExecuting(model);
+            ViewBag.PageTitle = GetCreatePageTitle();
+            return View(viewName, model);
+        }
+
         [HttpPost]
         public virtual ActionResult CopySubTree(int id)
         {
