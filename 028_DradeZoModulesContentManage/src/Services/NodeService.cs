@@ -1317,6 +1317,23 @@ namespace DradeZo.Modules.ContentManage.Services
                 .Select(g => new KeyValuePair<int, int>(g.Key, g.Count()));
         }
 
+        /// <summary>
+        /// 引用其他节点的节点的最近更新数：被引用节点中按引用节点的更新周期算作最近更新的内容
+        /// </summary>
+        private IEnumerable<KeyValuePair<int, int>> GetReferenceContentUpdateCount(IQueryable<Node> nodeDb, IQueryable<IContent> contentDb, IQueryable<NodeReferenceRelation> relationDb)
+        {
+            return (from node in nodeDb
+                    from relation in relationDb
+                    from content in contentDb
+                    where node.NodeReferenceCount > 0 && node.NodeId == relation.NodeId
+                          && content.NodeId == relation.ReferenceNodeId
+                          && SqlServerDbFunctionsExtensions.DateDiffDay(EF.Functions, content.PublishTime, DateTime.Today) < node.NodeUpdateCycle.CycleDays
+                    select new { node, content })
+                .ToList()
+                .GroupBy(s => s.node.NodeId)
+                .Select(g => new KeyValuePair<int, int>(g.Key, g.Count()));
+        }
+
         private IEnumerable<KeyValuePair<int, DateTime>> GetContentLastUpdateTime(IQueryable<IContent> contentDb)
         {
             // Content with no NodeId is skipped because it belongs to no channel. The key is the
