@@ -22,7 +22,7 @@ public partial class BaseContentPushLogic<T> : BaseLogic<T, GenericRepository<T,
     /// <param name="models"></param>
     /// <param name="externalSite"></param>
     /// <returns></returns>
-    public async Task<string> GetExternalSiteContentsMoldType(List<T> models, DataExchangeInterface externalSite)
+    public async Task<string> GetExternalSiteContentsMoldType(List<T> models, DataExchangeInterface externalSite = null)
     {
         // Each ContentId must be unique, or ToDictionary throws, and every item needs a
         // SiteInterfaceTargetNodeId, since .Value throws on null.

@@ -176,7 +176,7 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
         /// <returns></returns>
         public List<RemunerationStatisticsViewModel> GetRemunerationStatistics(int nodeId, PageSearchParameters searchParameters, List<RemunerationStatisticsViewModel> statistics)
         {
-            return articleLogic.GetRemunerationStatistics(nodeId, searchParameters);
+            return articleLogic.GetRemunerationStatistics(nodeId, searchParameters, statistics);
         }
 
         /// <summary>
