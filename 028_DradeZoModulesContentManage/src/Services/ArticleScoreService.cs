@@ -1,3 +1,5 @@
+using System.Collections.Generic;
+using System.Linq;
 using AutoMapper;
 using Microsoft.AspNetCore.Http;
 using DradeZo.Foundation.Data;
@@ -41,6 +43,30 @@ namespace DradeZo.Modules.ContentManage.Services
             this.globalDepartmentLogic = globalDepartmentLogic;
             this.dispatchDepartmentLogic = dispatchDepartmentLogic;
             this.dispatchDepartmentAdministratorLogic = dispatchDepartmentAdministratorLogic;
+        }
+
+        /// <summary>
+        /// 部门录用量排行：当前站点在 beginDate 至 endDate（含当天）评分的文章，按部门统计篇数与总分，总分高的在前
+        /// </summary>
+        public List<StatisticsInformationViewModel> GetDepartmentScoreCountData(string beginDate, string endDate)
+        {
+            var begin = System.DateTime.Parse(beginDate).Date;
+            var end = System.DateTime.Parse(endDate).Date.AddDays(1);
+            var siteId = SiteContext.Current.SiteId;
+            var departments = globalDepartmentLogic.GetAll().ToList();
+            return Repository.DbContext.ArticleScores
+                .Where(s => s.Scored && s.SiteId == siteId && s.ScoreTime >= begin && s.ScoreTime < end)
+                .Join(Repository.DbContext.Articles, s => s.ContentId, a => a.ContentId, (s, a) => new { a.DepartmentId, Score = s.ContentScore + s.PhotoScore + s.MergeScore + s.TimeScore })
+                .ToList()
+                .GroupBy(x => x.DepartmentId)
+                .Select(g => new StatisticsInformationViewModel
+                {
+                    DepartmentName = departments.FirstOrDefault(d => d.DepartmentId == g.Key)?.DepartmentName ?? "不属于任何部门",
+                    ScoreCount = g.Count(),
+                    TotalScore = g.Sum(x => x.Score)
+                })
+                .OrderByDescending(x => x.TotalScore)
+                .ToList();
         }
     }
 }
