@@ -1,4 +1,5 @@
 using System;
+using System.Linq.Expressions;
 
 namespace DradeZo.Foundation.Mvc
 {
@@ -10,6 +11,15 @@ namespace DradeZo.Foundation.Mvc
         public static string GetMetadataKey(Type modelType, string propertyName)
         {
             return "DynamicMetadata::" + modelType.FullName + "." + propertyName;
+        }
+
+        /// <summary>
+        /// 表达式所指字段（如 m => m.Title）的键
+        /// </summary>
+        public static string GetMetadataKeyForProperty<TModel, TProperty>(Expression<Func<TModel, TProperty>> expression)
+        {
+            var body = expression.Body is UnaryExpression unary ? unary.Operand : expression.Body;
+            return GetMetadataKey(typeof(TModel), ((MemberExpression)body).Member.Name);
         }
     }
 }
