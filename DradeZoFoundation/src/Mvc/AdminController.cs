@@ -438,6 +438,35 @@ namespace DradeZo.Foundation.Mvc
         }
 
         /// <summary>
+        /// 导入文件不可用：不在上传目录中、不是 Excel 文件或文件不存在
+        /// </summary>
+        protected bool ValidateUploadPathFailed(string filePath, DradeZo.Foundation.Utilities.PathHelper pathHelper)
+        {
+            if (string.IsNullOrWhiteSpace(filePath) || filePath.Contains("..")
+                || !filePath.StartsWith(DradeZo.Foundation.Utilities.PathHelper.UploadVirtualPath + "/", StringComparison.OrdinalIgnoreCase))
+            {
+                return true;
+            }
+            var extension = System.IO.Path.GetExtension(filePath).ToLowerInvariant();
+            return (extension != ".xls" && extension != ".xlsx") || !System.IO.File.Exists(ServerHelper.HttpContextMapPath(filePath));
+        }
+
+        /// <summary>
+        /// 保存时违反外键约束（引用了不存在的数据）的异常换成可读的提示，其他异常原样返回
+        /// </summary>
+        protected Exception ForeignKeyException(Exception ex)
+        {
+            var inner = ex;
+            while (inner.InnerException != null)
+            {
+                inner = inner.InnerException;
+            }
+            return inner.Message.IndexOf("foreign key", StringComparison.OrdinalIgnoreCase) >= 0
+                ? new Exception("导入的数据引用了不存在的关联数据，导入失败！", ex)
+                : ex;
+        }
+
+        /// <summary>
         /// 检查导入的数据，返回错误
         /// </summary>
         protected virtual List<object> ImportIsValid(IEnumerable<TModel> models)
