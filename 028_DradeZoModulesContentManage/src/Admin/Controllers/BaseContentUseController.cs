@@ -611,7 +611,7 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
             }
             if (insertReturnIds.Any() && siteId > 0)
             {
-                this.staticHtmlContentHelper.BatchAdd(siteId, SiteContext.Current.Admin.AdministratorName, insertReturnIds, "批量采用{MoldName}");
+                this.staticHtmlContentHelper.BatchAdd<TModel>(siteId, SiteContext.Current.Admin.AdministratorName, insertReturnIds, "批量采用{MoldName}");
             }
         }
 
