@@ -270,7 +270,7 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
                                     {
                                         // The async external create is waited on synchronously so
                                         // that retries run one after another.
-                                        success = tmpBaseContentPushLogicHelper.ExternalCreate(dbModel, sourceContentModel, exchangeInterface, siteGroups).ConfigureAwait(false).GetAwaiter().GetResult();
+                                        success = tmpBaseContentPushLogicHelper.ExternalCreate<TModel>(dbModel, sourceContentModel, exchangeInterface, siteGroups).ConfigureAwait(false).GetAwaiter().GetResult();
                                         if (success)
                                         {
                                             break;
