@@ -27,6 +27,11 @@ namespace DradeZo.Foundation.Mvc
         public const string DynamicMetadataKey = "DynamicMetadata";
 
         /// <summary>
+        /// ViewData 中上传路径规则参数（如 NodeId）的键；页面的上传控件把它们随上传请求带回
+        /// </summary>
+        public const string UploadRuleKey = "UploadRuleKeys";
+
+        /// <summary>
         /// 注入到视图的类型元数据设置，ViewData 键
         /// </summary>
         public const string DynamicTypeMetadataKey = "DynamicTypeMetadata";
@@ -523,6 +528,18 @@ namespace DradeZo.Foundation.Mvc
             var setting = new DynamicPropertySetting();
             configure(setting);
             InjectPropertyDynamicMetadata(PropertyName(property), setting);
+        }
+
+        /// <summary>
+        /// 上传路径规则的参数，放入 ViewData[UploadRuleKey]
+        /// </summary>
+        protected void SetUploadRuleToViewData(string key, string value)
+        {
+            if (!(ViewData[UploadRuleKey] is Dictionary<string, string> rules))
+            {
+                ViewData[UploadRuleKey] = rules = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);
+            }
+            rules[key] = value;
         }
 
         protected void InjectPropertyDynamicMetadata(string propertyName, DynamicPropertySetting setting)
