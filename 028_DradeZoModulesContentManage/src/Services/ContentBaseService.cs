@@ -322,7 +322,7 @@ namespace DradeZo.Modules.ContentManage.Services
             else
             {
                 //数据或者扩展节点
-                result = genericContentService.GetList(count, pageIndex, node.NodeId, includeChildNodes, where, sortExpression);
+                result = genericContentService.GetList(count, pageIndex, node.NodeId, includeChildNodes, where, sortExpression).Cast<T>();
             }
 
             if (initExtendContent)
