@@ -288,7 +288,7 @@ namespace DradeZo.Modules.ContentManage.Business
                             departmentIdentifier = article.GlobalDepartment?.Identifier;
                         }
                         var site = siteLogic.GetEntity(s => s.SiteId == node.SiteId);
-                        url = site.GetAbsoluteUrl(siteLogic.GetSiteByDefaultSiteId, url, departmentIdentifier: departmentIdentifier);
+                        url = SiteHelper.GetAbsoluteUrl(site, siteLogic.GetSiteByDefaultSiteId, url, department: departmentIdentifier);
                     }
 
                     var indexContentModel = new IndexContentModel
