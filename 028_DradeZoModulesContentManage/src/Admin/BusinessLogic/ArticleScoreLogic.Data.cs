@@ -79,6 +79,16 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
             return string.Equals(gridParameters.SortOrder, "asc", StringComparison.OrdinalIgnoreCase) ? rows.OrderBy(predicate) : rows.OrderByDescending(predicate);
         }
 
+        /// <summary>
+        /// 录入员的昵称（没有对应管理员或昵称时为“无昵称”）
+        /// </summary>
+        private Dictionary<string, string> GetNickNames(List<ScoredArticle> scored)
+        {
+            var names = scored.Select(s => s.Article.Inputter).Distinct().ToList();
+            var admins = Repository.DbContext.Administrators.Where(a => names.Contains(a.AdministratorName)).ToList();
+            return names.ToDictionary(n => n, n => admins.FirstOrDefault(a => a.AdministratorName == n)?.NickName ?? "无昵称");
+        }
+
         private static bool Matches(Dictionary<string, List<string>> values, string field, string value)
         {
             return !values.TryGetValue(field, out var search) || string.IsNullOrEmpty(search[0]) || (value ?? string.Empty).Contains(search[0]);
@@ -124,8 +134,7 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
             var values = GetSearchValues(gridParameters);
             var departments = globalDepartmentLogic.GetAll().ToList();
             var scored = GetScoredArticles(values).Where(s => !string.IsNullOrWhiteSpace(s.Article.Inputter)).ToList();
-            var names = scored.Select(s => s.Article.Inputter).Distinct().ToList();
-            var admins = Repository.DbContext.Administrators.Where(a => names.Contains(a.AdministratorName)).ToList();
+            var nickNames = GetNickNames(scored);
             var id = 1;
             var rows = scored
                 .GroupBy(s => new { s.Article.Inputter, s.Source })
@@ -137,7 +146,7 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
                     {
                         Id = id++,
                         AdministratorName = g.Key.Inputter,
-                        NickName = admins.FirstOrDefault(a => a.AdministratorName == g.Key.Inputter)?.NickName ?? "无昵称",
+                        NickName = nickNames[g.Key.Inputter],
                         DepartmentId = departmentIds.Count == 1 ? departmentIds[0] : null,
                         DepartmentName = departmentNames.Any() ? string.Join(",", departmentNames) : "无部门",
                         Source = g.Key.Source,
@@ -162,14 +171,13 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
         {
             var values = GetSearchValues(gridParameters);
             var scored = GetScoredArticles(values).Where(s => !string.IsNullOrWhiteSpace(s.Article.Inputter)).ToList();
-            var names = scored.Select(s => s.Article.Inputter).Distinct().ToList();
-            var admins = Repository.DbContext.Administrators.Where(a => names.Contains(a.AdministratorName)).ToList();
+            var nickNames = GetNickNames(scored);
             var rows = scored
                 .GroupBy(s => s.Article.Inputter)
                 .Select(g => new RemunerationOfInputterViewModel
                 {
                     AdministratorName = g.Key,
-                    NickName = admins.FirstOrDefault(a => a.AdministratorName == g.Key)?.NickName ?? "无昵称",
+                    NickName = nickNames[g.Key],
                     Remuneration = g.Sum(s => s.Score.Remuneration)
                 })
                 .Where(r => Matches(values, "AdministratorName", r.AdministratorName) && Matches(values, "NickName", r.NickName));
@@ -184,14 +192,13 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
             var values = GetSearchValues(gridParameters);
             var departments = globalDepartmentLogic.GetAll().ToList();
             var scored = GetScoredArticles(values).Where(s => s.Score.Remuneration > 0 && !string.IsNullOrWhiteSpace(s.Article.Inputter)).ToList();
-            var names = scored.Select(s => s.Article.Inputter).Distinct().ToList();
-            var admins = Repository.DbContext.Administrators.Where(a => names.Contains(a.AdministratorName)).ToList();
+            var nickNames = GetNickNames(scored);
             int? remuneration = values.TryGetValue("Remuneration", out var r) && int.TryParse(r[0], out var amount) ? amount : (int?)null;
             var rows = scored
                 .Select(s => new RemunerationDetailsViewModel
                 {
                     AdministratorName = s.Article.Inputter,
-                    NickName = admins.FirstOrDefault(a => a.AdministratorName == s.Article.Inputter)?.NickName ?? "无昵称",
+                    NickName = nickNames[s.Article.Inputter],
                     DepartmentId = s.Article.DepartmentId,
                     DepartmentName = departments.FirstOrDefault(d => d.DepartmentId == s.Article.DepartmentId)?.DepartmentName ?? "无部门",
                     Source = s.Source,
