@@ -27,6 +27,11 @@ namespace DradeZo.Foundation.Mvc
         public const string DynamicMetadataKey = "DynamicMetadata";
 
         /// <summary>
+        /// ViewData 中上传路径规则参数（如 NodeId）的键；页面的上传控件把它们随上传请求带回
+        /// </summary>
+        public const string UploadRuleKey = "UploadRuleKeys";
+
+        /// <summary>
         /// 注入到视图的类型元数据设置，ViewData 键
         /// </summary>
         public const string DynamicTypeMetadataKey = "DynamicTypeMetadata";
@@ -191,6 +196,7 @@ namespace DradeZo.Foundation.Mvc
             {
                 return ValidationErrorResult();
             }
+            SetOrder(model);
             BeforeModelSave(model, Request.HasFormContentType ? Request.Form["EnableImageDown"].ToString() : null);
             Logic.Add(model);
             AfterModelSaved(model);
@@ -270,6 +276,18 @@ namespace DradeZo.Foundation.Mvc
 
         protected virtual void BeforeModelSave(TModel model)
         {
+        }
+
+        /// <summary>
+        /// 新实体的排序：有整数属性 Order 且为 0 时为已有实体数加一
+        /// </summary>
+        protected virtual void SetOrder(TModel model)
+        {
+            var order = typeof(TModel).GetProperty("Order");
+            if (order != null && order.PropertyType == typeof(int) && (int)order.GetValue(model) == 0)
+            {
+                order.SetValue(model, Logic.Count() + 1);
+            }
         }
 
         protected virtual void AfterModelSaved(TModel model = null)
@@ -425,6 +443,35 @@ namespace DradeZo.Foundation.Mvc
         }
 
         /// <summary>
+        /// 导入文件不可用：不在上传目录中、不是 Excel 文件或文件不存在
+        /// </summary>
+        protected bool ValidateUploadPathFailed(string filePath, DradeZo.Foundation.Utilities.PathHelper pathHelper)
+        {
+            if (string.IsNullOrWhiteSpace(filePath) || filePath.Contains("..")
+                || !filePath.StartsWith(DradeZo.Foundation.Utilities.PathHelper.UploadVirtualPath + "/", StringComparison.OrdinalIgnoreCase))
+            {
+                return true;
+            }
+            var extension = System.IO.Path.GetExtension(filePath).ToLowerInvariant();
+            return (extension != ".xls" && extension != ".xlsx") || !System.IO.File.Exists(ServerHelper.HttpContextMapPath(filePath));
+        }
+
+        /// <summary>
+        /// 保存时违反外键约束（引用了不存在的数据）的异常换成可读的提示，其他异常原样返回
+        /// </summary>
+        protected Exception ForeignKeyException(Exception ex)
+        {
+            var inner = ex;
+            while (inner.InnerException != null)
+            {
+                inner = inner.InnerException;
+            }
+            return inner.Message.IndexOf("foreign key", StringComparison.OrdinalIgnoreCase) >= 0
+                ? new Exception("导入的数据引用了不存在的关联数据，导入失败！", ex)
+                : ex;
+        }
+
+        /// <summary>
         /// 检查导入的数据，返回错误
         /// </summary>
         protected virtual List<object> ImportIsValid(IEnumerable<TModel> models)
@@ -481,6 +528,18 @@ namespace DradeZo.Foundation.Mvc
             var setting = new DynamicPropertySetting();
             configure(setting);
             InjectPropertyDynamicMetadata(PropertyName(property), setting);
+        }
+
+        /// <summary>
+        /// 上传路径规则的参数，放入 ViewData[UploadRuleKey]
+        /// </summary>
+        protected void SetUploadRuleToViewData(string key, string value)
+        {
+            if (!(ViewData[UploadRuleKey] is Dictionary<string, string> rules))
+            {
+                ViewData[UploadRuleKey] = rules = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);
+            }
+            rules[key] = value;
         }
 
         protected void InjectPropertyDynamicMetadata(string propertyName, DynamicPropertySetting setting)
