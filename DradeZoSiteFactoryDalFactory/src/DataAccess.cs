@@ -1381,5 +1381,15 @@ namespace DradeZo.SiteFactory.DalFactory
         }
 
         #endregion
+
+        #region ShoppingCart
+        /// <summary>
+        /// 生成购物车数据层的实例化对象
+        /// </summary>
+        public static IShoppingCart CreateShoppingCart()
+        {
+            return new SqlServerDal.Shop.ShoppingCart();
+        }
+        #endregion
     }
 }

@@ -1,4 +1,5 @@
 using System.Net;
+using System.Linq;
 using System.Text.RegularExpressions;
 using Xunit;
 
@@ -200,6 +201,27 @@ namespace DradeZo.Tests
             string list = Row(m_Site.Send("/Admin/Shop/TransferLogManage.aspx", m_Admin).Body, "[^<]*");
             Assert.Contains("<td>D002</td><td>carol</td><td>dave</td>", list);
             Assert.Contains("LblOwnerUserName\">carol<", m_Site.Send("/Admin/Shop/TransferLogDetail.aspx?" + Regex.Match(list, "TransferLogID=\\d+").Value, m_Admin).Body);
+        }
+
+        [Fact]
+        public void ShoppingCartsAreListedWithTheirMember_AndClearingByAgeDeletesOnlyOlderOnes()
+        {
+            m_Site.Execute("INSERT INTO PE_ShoppingCarts (UserName, CartID, UpdateTime, Quantity, IsPresent, TableName, ProductID, Property) VALUES ('bob', 'CART-OLD', '2020-01-01', 2, 0, 'PE_U_Product', 5, '')");
+            m_Site.Execute("INSERT INTO PE_ShoppingCarts (UserName, CartID, UpdateTime, Quantity, IsPresent, TableName, ProductID, Property) VALUES ('bob', 'CART-OLD', '2020-01-01', 1, 0, 'PE_U_Product', 6, '')");
+            m_Site.Execute("INSERT INTO PE_ShoppingCarts (UserName, CartID, UpdateTime, Quantity, IsPresent, TableName, ProductID, Property) VALUES ('', 'CART-NEW', GETDATE(), 1, 0, 'PE_U_Product', 5, '')");
+            const string path = "/Admin/Shop/ShoppingCartManage.aspx";
+            string list = m_Site.Send(path, m_Admin).Body;
+            string[] rows = Regex.Split(list, "<tr");
+            Assert.Contains("<td>bob</td>", rows.Single(r => r.Contains(">CART-OLD</a>")));
+            Assert.Contains("通知", rows.Single(r => r.Contains(">CART-OLD</a>")));
+            Assert.DoesNotContain("通知", rows.Single(r => r.Contains(">CART-NEW</a>")));
+
+            Assert.Contains("指定的删除类型错误", m_Site.Send(path + "?Action=Clear&DatePartType=7", m_Admin).Body);
+            Assert.Contains("成功删除了 1天前 的记录", m_Site.Send(path + "?Action=Clear&DatePartType=0", m_Admin).Body);
+            list = m_Site.Send(path, m_Admin).Body;
+            Assert.DoesNotContain("CART-OLD", list);
+            Assert.Contains(">CART-NEW</a>", list);
+            Assert.Contains("没有要删除的记录", m_Site.Send(path + "?Action=Clear&DatePartType=0", m_Admin).Body);
         }
 
         public sealed class Site : SiteFixture
