@@ -204,7 +204,7 @@ namespace DradeZo.Tests
         }
 
         [Fact]
-        public void ShoppingCartsAreListedWithTheirMember_AndClearingByAgeDeletesOnlyOlderOnes()
+        public void ShoppingCartsAreListedWithTheirMemberAndItems_AndClearingByAgeDeletesOnlyOlderOnes()
         {
             m_Site.Execute("INSERT INTO PE_ShoppingCarts (UserName, CartID, UpdateTime, Quantity, IsPresent, TableName, ProductID, Property) VALUES ('bob', 'CART-OLD', '2020-01-01', 2, 0, 'PE_U_Product', 5, '')");
             m_Site.Execute("INSERT INTO PE_ShoppingCarts (UserName, CartID, UpdateTime, Quantity, IsPresent, TableName, ProductID, Property) VALUES ('bob', 'CART-OLD', '2020-01-01', 1, 0, 'PE_U_Product', 6, '')");
@@ -215,6 +215,9 @@ namespace DradeZo.Tests
             Assert.Contains("<td>bob</td>", rows.Single(r => r.Contains(">CART-OLD</a>")));
             Assert.Contains("通知", rows.Single(r => r.Contains(">CART-OLD</a>")));
             Assert.DoesNotContain("通知", rows.Single(r => r.Contains(">CART-NEW</a>")));
+            string detail = m_Site.Send("/Admin/Shop/" + WebUtility.HtmlDecode(Regex.Match(list, "ShoppingCartDetail.aspx\\?CartID=CART-OLD[^\"]*").Value), m_Admin).Body;
+            Assert.Contains("<td>相机</td><td></td><td>2</td>", detail);
+            Assert.Contains("<td>镜头</td><td></td><td>1</td>", detail);
 
             Assert.Contains("指定的删除类型错误", m_Site.Send(path + "?Action=Clear&DatePartType=7", m_Admin).Body);
             Assert.Contains("成功删除了 1天前 的记录", m_Site.Send(path + "?Action=Clear&DatePartType=0", m_Admin).Body);
