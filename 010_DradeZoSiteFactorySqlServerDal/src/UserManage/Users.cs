@@ -18,6 +18,9 @@ namespace DradeZo.SiteFactory.SqlServerDal.UserManage
     {
         #region IUsers 成员
 
+        /// <summary>
+        /// 按会员名获取会员
+        /// </summary>
         public UserInfo GetUsersByUserName(string userName)
         {
             string sql = "SELECT u.*, g.GroupSetting FROM PE_Users u LEFT JOIN PE_UserGroups g ON g.GroupID = u.GroupID WHERE u.UserName = @UserName";
@@ -31,6 +34,9 @@ namespace DradeZo.SiteFactory.SqlServerDal.UserManage
             return new UserInfo(true);
         }
 
+        /// <summary>
+        /// 按会员ID获取会员
+        /// </summary>
         public UserInfo GetUserById(int userId)
         {
             string sql = "SELECT u.*, g.GroupSetting FROM PE_Users u LEFT JOIN PE_UserGroups g ON g.GroupID = u.GroupID WHERE u.UserID = @UserID";
@@ -44,6 +50,9 @@ namespace DradeZo.SiteFactory.SqlServerDal.UserManage
             return new UserInfo(true);
         }
 
+        /// <summary>
+        /// 更新记录
+        /// </summary>
         public bool Update(UserInfo userInfo)
         {
             Parameters parameters = new Parameters("@UserID", DbType.Int32, userInfo.UserId);
@@ -64,6 +73,9 @@ namespace DradeZo.SiteFactory.SqlServerDal.UserManage
                 + "UserPassword = @UserPassword, PayPassword = @PayPassword, Email = @Email, Question = @Question, Answer = @Answer, Status = @Status, CheckNum = @CheckNum WHERE UserID = @UserID", parameters);
         }
 
+        /// <summary>
+        /// 保存会员自己的权限设置
+        /// </summary>
         public bool SaveUserPurview(string userSetting, int userId)
         {
             Parameters parameters = new Parameters("@UserID", DbType.Int32, userId);
@@ -77,11 +89,17 @@ namespace DradeZo.SiteFactory.SqlServerDal.UserManage
 
         private const string UserColumns = "u.*, g.GroupSetting FROM PE_Users u LEFT JOIN PE_UserGroups g ON g.GroupID = u.GroupID";
 
+        /// <summary>
+        /// 按会员ID列表获取会员
+        /// </summary>
         public IList<UserInfo> GetUsersByUserId(string userIdList)
         {
             return GetUsers("SELECT " + UserColumns + " WHERE u.UserID IN (" + DBHelper.ToValidId(userIdList) + ")", new Parameters());
         }
 
+        /// <summary>
+        /// 获取注册时间在某段时间内的会员
+        /// </summary>
         public IList<UserInfo> GetUsersByRegTime(string startTime, string endTime)
         {
             Parameters parms = new Parameters();
@@ -90,11 +108,17 @@ namespace DradeZo.SiteFactory.SqlServerDal.UserManage
             return GetUsers("SELECT " + UserColumns + " WHERE u.RegTime >= @StartTime AND u.RegTime <= @EndTime", parms);
         }
 
+        /// <summary>
+        /// 获取某些会员组的会员
+        /// </summary>
         public IList<UserInfo> GetUsersByGroupId(string groupIdList)
         {
             return GetUsers("SELECT " + UserColumns + " WHERE u.GroupID IN (" + DBHelper.ToValidId(groupIdList) + ")", new Parameters());
         }
 
+        /// <summary>
+        /// 分页获取会员列表
+        /// </summary>
         public IList<UserInfo> GetAllUsers(int startRowIndexId, int maxNumberRows, int groupId, string keyword, int listType)
         {
             Parameters parms = new Parameters();
@@ -122,6 +146,9 @@ namespace DradeZo.SiteFactory.SqlServerDal.UserManage
             return page;
         }
 
+        /// <summary>
+        /// 增加会员的问答积分
+        /// </summary>
         public bool AddQAPoint(int point, string userName)
         {
             Parameters parms = new Parameters();
@@ -130,6 +157,9 @@ namespace DradeZo.SiteFactory.SqlServerDal.UserManage
             return DBHelper.ExecuteSql("UPDATE PE_Users SET QAPoint = ISNULL(QAPoint, 0) + @Point WHERE UserName = @UserName", parms);
         }
 
+        /// <summary>
+        /// 获取前若干个会员名
+        /// </summary>
         public IList<string> GetTopUserNames(int topNum, string userName)
         {
             List<string> names = new List<string>();
@@ -143,6 +173,9 @@ namespace DradeZo.SiteFactory.SqlServerDal.UserManage
             return names;
         }
 
+        /// <summary>
+        /// 增减会员的点券
+        /// </summary>
         public bool AddPoint(int point, string userName)
         {
             Parameters parms = new Parameters();
@@ -208,6 +241,9 @@ namespace DradeZo.SiteFactory.SqlServerDal.UserManage
 
         #region 注册与登录
 
+        /// <summary>
+        /// 增加一条记录
+        /// </summary>
         public bool Add(UserInfo userInfo)
         {
             if (userInfo.UserId <= 0)
@@ -237,6 +273,9 @@ namespace DradeZo.SiteFactory.SqlServerDal.UserManage
                 + "@UserPassword, @PayPassword, @Email, @Question, @Answer, @Status, @CheckNum, @AlipayUserID)", parameters);
         }
 
+        /// <summary>
+        /// 会员名是否存在
+        /// </summary>
         public bool Exists(string userName)
         {
             return DBHelper.ExistsSql("SELECT UserID FROM PE_Users WHERE UserName = @UserName", new Parameters("@UserName", DbType.String, userName));
@@ -258,12 +297,18 @@ namespace DradeZo.SiteFactory.SqlServerDal.UserManage
             return Convert.ToString(DBHelper.ExecuteScalarSql("SELECT TOP 1 UserName FROM PE_Users WHERE ClientID = @ClientID ORDER BY UserID", new Parameters("@ClientID", DbType.Int32, clientId)));
         }
 
+        /// <summary>
+        /// 按Email获取会员
+        /// </summary>
         public UserInfo GetUsersByEmail(string email)
         {
             IList<UserInfo> users = GetUsers("SELECT " + UserColumns + " WHERE u.Email = @Email", new Parameters("@Email", DbType.String, email));
             return users.Count > 0 ? users[0] : new UserInfo(true);
         }
 
+        /// <summary>
+        /// 增减会员的积分
+        /// </summary>
         public bool UpdateUserExp(string userName, int expNum)
         {
             Parameters parameters = new Parameters("@UserName", DbType.String, userName);
