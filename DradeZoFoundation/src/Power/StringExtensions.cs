@@ -65,6 +65,14 @@ namespace DradeZo.Foundation.Power
         }
 
         /// <summary>
+        /// 去掉 URL 参数中能跳出脚本字符串或标签的字符（引号、尖括号、括号、分号、反斜杠）
+        /// </summary>
+        public static string FilterUrlXss(this string value)
+        {
+            return string.IsNullOrEmpty(value) ? value : Regex.Replace(value, @"[<>""'`();\\]", string.Empty);
+        }
+
+        /// <summary>
         /// 遮盖手机号（中间四位）与身份证号（出生日期等八位）
         /// </summary>
         public static string MaskingSensitiveInformation(this string value)

@@ -313,11 +313,11 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
             // Titles are changed on the items themselves, and the same list instance is returned.
             foreach (TModel model in list)
             {
-                // Only titles longer than 34 characters are passed to CutTextByKeyword, with 70
+                // Only titles longer than 34 characters are passed to CutText, with 70
                 // and "..." as its arguments. Shorter titles are left as they are.
                 if (model.Title.Length > 34)
                 {
-                    model.Title = model.Title.CutTextByKeyword(70, "...").ToString();
+                    model.Title = model.Title.CutText(70, "...").ToString();
                 }
             }
 
