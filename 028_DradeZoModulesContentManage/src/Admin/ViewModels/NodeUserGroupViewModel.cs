@@ -30,6 +30,11 @@ namespace DradeZo.Modules.ContentManage.Admin.ViewModels
         public IEnumerable<NodeUserGroupPurview> NodeUserGroupContributePurview { get; set; }
 
         /// <summary>
+        /// 会员组Id（交给各模块设置节点会员组）
+        /// </summary>
+        public int UserGroupId { get; set; }
+
+        /// <summary>
         /// 节点权限选择项
         /// </summary>
         public PurviewType PurviewType { get; set; }
