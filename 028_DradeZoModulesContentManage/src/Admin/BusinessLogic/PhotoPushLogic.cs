@@ -232,7 +232,7 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
                     // as absolute.
                     if (!photo.PhotoUrl.ToLower().StartsWith("http"))
                     {
-                        photo.PhotoUrl = defaultSiteUrl + new[] { photo.PhotoUrl }.GetContentUrlAsync().FirstOrDefault();
+                        photo.PhotoUrl = defaultSiteUrl + PathHelper.GetContentUrlAsync(photo.PhotoUrl);
                         model.PhotosListFullUrl.Add(photo);
                     }
                 }
@@ -241,7 +241,7 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
             // An empty or already absolute FeaturedImage is left unchanged.
             if (!string.IsNullOrEmpty(model.FeaturedImage) && !model.FeaturedImage.ToLower().StartsWith("http"))
             {
-                model.FeaturedImage = defaultSiteUrl + new[] { model.FeaturedImage }.GetContentUrlAsync().FirstOrDefault();
+                model.FeaturedImage = defaultSiteUrl + PathHelper.GetContentUrlAsync(model.FeaturedImage);
             }
         }
 
