@@ -157,7 +157,7 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
         /// <summary>
         /// 内容发布后，自动采集内容
         /// </summary>
-        public void AutoPushContentOnContentReleased<T>(T model, IUrlHelper urlHelper, int administratorId, string administratorName) where T : class, IContent, new()
+        public void AutoPushContentOnContentReleased<T>(T model, IUrlHelper urlHelper, int administratorId = 0, string administratorName = null) where T : class, IContent, new()
         {
             // This call is not awaited. The push goes to asyncHelper with its own service
             // provider, so this method returns before the content reaches the collecting nodes.
