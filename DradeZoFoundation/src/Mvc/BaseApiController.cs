@@ -21,7 +21,7 @@ namespace DradeZo.Foundation.Mvc
         /// </summary>
         protected JsonResult JsonSuccessPageResult(object data, int pageCount, int totalCount)
         {
-            return JsonSuccessResult(new { Data = data, PageCount = pageCount, TotalCount = totalCount });
+            return Json(new WebApiPageResult { Code = (int)WebApiStatusCode.Success, Message = WebApiCheckResult.GetMessage(WebApiStatusCode.Success), ResultContent = data ?? new object(), PageCount = pageCount, TotalCount = totalCount });
         }
 
         /// <summary>
