@@ -10,6 +10,7 @@ using DradeZo.Foundation.Utilities;
 using DradeZo.Foundation.Web;
 using DradeZo.Modules.ContentManage.Admin.BusinessLogic;
 using DradeZo.Modules.ContentManage.Business;
+using DradeZo.Modules.Common.Business;
 using DradeZo.Modules.ContentManage.Models;
 using DradeZo.Modules.ContentManage.ViewModel;
 using ImportSettingViewModel = DradeZo.Modules.ContentManage.ViewModel.ImportSettingViewModel;
