@@ -578,7 +578,7 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
                     }
 
                     temp = this.Logic.InitModelValue(temp, SiteContext.Current.Admin.AdministratorName, false);
-                    this.Logic.InitUseData(temp, sourceModel, node: node, dataExchangeInterfaceId: dataExchangeInterfaceId,
+                    this.Logic.InitUseData(temp, sourceModel, null, node, dataExchangeInterfaceId: dataExchangeInterfaceId,
                    status: status);
                     temp.AutoSync = true;
                     temp.SourceMoldType = moldType;
