@@ -112,7 +112,7 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
             {
                 nodeId = int.Parse(HttpContextTemp.Current.Request.Query["superordinateid"].ToString());
             }
-            var model = nodeLogicHelper.GetTreeMoldNodesForContentAddMoveCopyToNode(SiteContext.Current.SiteId, moldType, permissionLimit, permission, superiorId: nodeId.ToString(), isCopyToNode: isCopyToNode, contentMold: contentMold);
+            var model = nodeLogicHelper.GetTreeMoldNodesForContentAddMoveCopyToNode(SiteContext.Current.SiteId, moldType, permissionLimit, permission, currentManageNodeId: nodeId.ToString(), isCopyToNode: isCopyToNode, currentContentMold: contentMold);
             return JsonNet(model);
         }
 
