@@ -1,3 +1,4 @@
+using System;
 using System.IO;
 
 namespace DradeZo.Foundation.IO
@@ -15,6 +16,27 @@ namespace DradeZo.Foundation.IO
         public static DirectoryInfo CreateDirectory(string path)
         {
             return Directory.CreateDirectory(path.Replace('\\', '/'));
+        }
+
+        /// <summary>
+        /// 创建目录，目录须在 Web 根目录下的限制目录 limitingDirectory（如 "Views"）之内
+        /// </summary>
+        public static DirectoryInfo CreateDirectory(string path, string limitingDirectory)
+        {
+            CheckLimitingDirectory(path, limitingDirectory);
+            return CreateDirectory(path);
+        }
+
+        /// <summary>
+        /// 路径不在 Web 根目录下的限制目录之内时抛出异常
+        /// </summary>
+        internal static void CheckLimitingDirectory(string path, string limitingDirectory)
+        {
+            var root = Path.GetFullPath(Web.ServerHelper.HttpContextMapPath("~/" + limitingDirectory)).TrimEnd('/') + "/";
+            if (!Path.GetFullPath(path.Replace('\\', '/')).StartsWith(root))
+            {
+                throw new UnauthorizedAccessException("路径不在限制目录" + limitingDirectory + "之内：" + path);
+            }
         }
 
         /// <summary>

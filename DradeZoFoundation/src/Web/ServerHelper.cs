@@ -26,7 +26,9 @@ namespace DradeZo.Foundation.Web
         private static string Map(string root, string path)
         {
             var relative = (path ?? string.Empty).TrimStart('~').TrimStart('/', '\\').Replace('\\', '/');
-            return Path.Combine(root ?? AppContext.BaseDirectory, relative);
+            var mapped = Path.Combine(root ?? AppContext.BaseDirectory, relative);
+            // "~/" maps to the root with its trailing separator, so callers can append a name to it.
+            return relative.Length == 0 ? mapped.TrimEnd('/') + "/" : mapped;
         }
 
         /// <summary>
