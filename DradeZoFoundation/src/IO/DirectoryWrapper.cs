@@ -33,7 +33,7 @@ namespace DradeZo.Foundation.IO
         internal static void CheckLimitingDirectory(string path, string limitingDirectory)
         {
             var root = Path.GetFullPath(Web.ServerHelper.HttpContextMapPath("~/" + limitingDirectory)).TrimEnd('/') + "/";
-            if (!Path.GetFullPath(path.Replace('\\', '/')).StartsWith(root))
+            if (!(Path.GetFullPath(path.Replace('\\', '/')).TrimEnd('/') + "/").StartsWith(root))
             {
                 throw new UnauthorizedAccessException("路径不在限制目录" + limitingDirectory + "之内：" + path);
             }
