@@ -260,7 +260,7 @@ namespace DradeZo.Modules.ContentManage.Controllers
                 }
 
                 NodeServiceExtend nodeSvcEx = nodeServiceExtend;
-                var query = nodeSvcEx.GetRecentUpdateByNodeId(id.Value, count);
+                var query = nodeSvcEx.GetContentByNodeId(id.Value, count);
 
                 return ResponseModel<IEnumerable<StatisticsContentViewModel>>.SucceedJson(query);
             }
