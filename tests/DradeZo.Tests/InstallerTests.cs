@@ -24,6 +24,10 @@ namespace DradeZo.Tests
 
         protected InstallerSite(string database, string script, string version)
         {
+            // Mono unloads the application when web.config changes and aborts the request in flight (IIS lets it
+            // finish); the installer and the upgrader save web.config in the middle of their requests, so this site
+            // runs without file watching and reads the saved settings from the configuration Mono refreshes on save.
+            FileWatcher = "disabled";
             Data = Directory.CreateDirectory(Path.Combine(Root, "Data")).FullName;
             string top = Path.GetFullPath(Path.Combine(WebRoot, "..", ".."));
             string server = Directory.GetFiles(Path.Combine(top, "stubs", "SqlServer", "bin"), "SqlServer.dll", SearchOption.AllDirectories)

@@ -15,6 +15,8 @@ namespace DradeZo.Tests
     {
         protected readonly string Root = Path.Combine(Path.GetTempPath(), "xsp-" + Guid.NewGuid().ToString("N"));
         protected readonly string WebRoot;
+        /// <summary>MONO_MANAGED_WATCHER for the XSP4 process, when set.</summary>
+        protected string FileWatcher;
         private Process m_Xsp;
         private int m_Port;
 
@@ -49,6 +51,10 @@ namespace DradeZo.Tests
                 RedirectStandardError = true
             };
             start.EnvironmentVariables["MONO_IOMAP"] = "all";
+            if (FileWatcher != null)
+            {
+                start.EnvironmentVariables["MONO_MANAGED_WATCHER"] = FileWatcher;
+            }
             m_Xsp = Process.Start(start);
             m_Xsp.OutputDataReceived += (o, e) => { };
             m_Xsp.ErrorDataReceived += (o, e) => { };
