@@ -121,9 +121,10 @@ namespace DradeZo.Foundation.Mvc
             return new MessageResult(MessageType.Warning, message, detailsMessage, url, autoRedirect);
         }
 
-        protected MessageResult ErrorMessage(string message, string detailsMessage = "", string redirectUrl = "", bool autoRedirect = false)
+        /// <param name="isNotShowReturnUrl">为 true 时不给出返回地址</param>
+        protected MessageResult ErrorMessage(string message, string detailsMessage = "", string redirectUrl = "", bool autoRedirect = false, bool isNotShowReturnUrl = false)
         {
-            return new MessageResult(MessageType.Error, message, detailsMessage, redirectUrl, autoRedirect);
+            return new MessageResult(MessageType.Error, message, detailsMessage, isNotShowReturnUrl ? string.Empty : redirectUrl, autoRedirect);
         }
 
         /// <summary>

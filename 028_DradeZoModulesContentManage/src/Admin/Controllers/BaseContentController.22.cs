@@ -130,12 +130,7 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
                                 // does not stop the others or the remaining ids.
                                 Task.Run(async () =>
                                 {
-                                    BusinessLogic.NoticeTask notice = new BusinessLogic.NoticeTask(model);
-                                    await notice.NoticeAddData(new Dto.BusinessLogic.OperationSiteInterfaceDto
-                                    {
-                                        Interface = item.SiteInterface,
-                                        ModelName = model.GetType().Name
-                                    });
+                                    await Logic.PushDataToTargetSite(model, item);
                                 }).Wait();
                             }
                             catch (Exception s)

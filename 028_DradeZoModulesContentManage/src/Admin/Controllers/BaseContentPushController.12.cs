@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Microsoft.AspNetCore.Mvc;
+using DradeZo.Foundation.Logging;
 using DradeZo.Foundation.Mvc;
 using DradeZo.Foundation.Utilities;
 using DradeZo.Foundation.Web;
@@ -117,17 +118,17 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
 				if(dbModel.NodeId > 0 && dbModel.BelongSiteId > 0)
 				{
 					mapperModel = ((BaseContentPushLogic<TModel>)Logic).GetOnSitePushModel(
-						targetModel: mapperModel,
-						sourceModel: dbModel,
-						inputModel: model,
-						targetInfo: null,
-						targetId: null,
-						sourceNode: sourceNode,
-						adminName: loginAdminName,
-						inputPushReason: string.Empty,
-						inputPushReasonDetails: string.Empty,
-						tryKeepCommentState: true,
-						tryKeepClickState: false);
+						mapperModel,
+						dbModel,
+						model,
+						null,
+						null,
+						sourceNode,
+						loginAdminName,
+						string.Empty,
+						string.Empty,
+						true,
+						false);
 					mapperModel.AutoSync = ((BaseContentPushLogic<TModel>)Logic).IsSameContent(mapperModel, dbModel);
 					mapperModel.PushState = PushState.Doing;
 					try
@@ -169,16 +170,16 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
 					if(dataExchangeInterfaceSite != null)
 					{
 						mapperModel = ((BaseContentPushLogic<TModel>)Logic).GetOnSiteMapperPushModel(
-							targetModel: mapperModel,
-							sourceModel: dbModel,
-							inputModel: model,
-							targetInfo: null,
-							targetId: null,
-							sourceNode: null,
-							adminName: loginAdminName,
-							inputPushReason: String.Empty,
-							inputPushReasonDetails: String.Empty,
-							tryKeepCommentState: true
+							mapperModel,
+							dbModel,
+							model,
+							null,
+							null,
+							null,
+							loginAdminName,
+							String.Empty,
+							String.Empty,
+							true
 							);
 						mapperModel.AutoSync = ((BaseContentPushLogic<TModel>)Logic).IsSameContent(mapperModel, dbModel);
 						mapperModel.PushState = PushState.Doing;
@@ -188,17 +189,17 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
 						var directory = ((BaseContentPushLogic<TModel>)Logic).GetPushSourceNodeDirectory(sourceNode.NodeId);
 						directory = $"{dataExchangeInterfaceSite.DataExchangeInterfaceName} >> {directory}";
 						externalArticleModel = ((BaseContentPushLogic<TModel>)Logic).GetOutSitePushModel(
-								targetModel: externalArticleModel,
-								sourceModel: dbModel,
-								inputModel: model,
-								targetInfo: null,
-								targetId: null,
-								inputSourceNode: sourceNode,
-								inputSiteInterfaceSourceSite: dataExchangeInterfaceSite.DataExchangeInterfaceName,
-								inputTargetNodeNamePath: string.Empty,
-								inputSourceNodeNamePath: directory,
-								tryKeepCommentState: true,
-								targetDataExchangeInterfaceId: dataExchangeInterfaceSite.TargetDataExchangeInterfaceId
+								externalArticleModel,
+								dbModel,
+								model,
+								null,
+								null,
+								sourceNode,
+								dataExchangeInterfaceSite.DataExchangeInterfaceName,
+								string.Empty,
+								directory,
+								true,
+								dataExchangeInterfaceSite.TargetDataExchangeInterfaceId
 								);
 						externalArticleModel.AutoSync = mapperModel.AutoSync;
 						var newMoldType = dbModel.TargetMoldType;
@@ -211,7 +212,7 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
 						{
 							Task.Run(async () =>
 							{
-								await SiteInterfaceClient.PushContentAsync(newMoldType, externalArticleModel, mapperModel);
+								flag = await baseContentPushLogicHelper.ExternalCreate<TModel>(externalArticleModel, dbModel, dataExchangeInterfaceSite, null, newMoldType, sourceNode);
 							}).Wait();
 						}
 						catch(Exception ee)

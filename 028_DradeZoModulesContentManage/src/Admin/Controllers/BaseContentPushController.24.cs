@@ -97,6 +97,8 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
                 // for an exchange interface only the filtered channels are listed.
                 if (dataExchangeInterfaceId <= 0 && nodes != null && nodes.Any())
                 {
+                    //查询出nodes在所有节点中的所有前辈,包括自身
+                    Action<Node> childrenNode = x => allNodes = allNodes.Concat(contentNodeLogic.GetParentNodes(x.NodeId)).Distinct(new Compare()).ToList();
                     nodes.ForEach(childrenNode);
 
                     if (allNodes != null && allNodes.Any())

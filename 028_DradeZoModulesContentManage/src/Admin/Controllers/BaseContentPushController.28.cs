@@ -167,11 +167,10 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
                         {
                             // Wait blocks this thread until the send finishes. A failure arrives
                             // as AggregateException, so the ex.Message logged below is the
-                            // wrapper's message. Cancellation through RequestAborted lands in the
-                            // same catch.
+                            // wrapper's message. An answer other than true leaves flag false.
                             Task.Run(async () =>
                             {
-                                await PushToExternalSiteAsync(externalArticleModel, newMoldType, HttpContext.RequestAborted);
+                                flag = await baseContentPushLogicHelper.ExternalCreate<TModel>(externalArticleModel, dbModel, dataExchangeInterfaceSite, null, newMoldType, sourceNode);
                             }).Wait();
                             if (flag)
                             {

@@ -260,7 +260,7 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
             // site.
             int administratorId = SiteContext.Current.Admin.AdministratorInfo.AdministratorId;
             int siteId = SiteContext.Current.SiteId;
-            base.BaseCreate(model, true);
+            BaseCreate(model, true);
             var actualModel = Logic.GetActualModel(model);
             // Recipients are notified only when the stored content is not a draft. The status is
             // read from the model returned by GetActualModel after BaseCreate, not from the posted

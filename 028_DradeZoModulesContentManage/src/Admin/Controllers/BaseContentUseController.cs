@@ -628,7 +628,7 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
             var notUpdateArchived = Convert.ToBoolean(Request.Get("notUpdateArchived"));
             if (!notUpdateArchived)
             {
-                if (Convert.ToBoolean(node.Archived) || (oldModel != null && node.MoldId != oldModel.MoldId))
+                if (Convert.ToBoolean(node.Archived) || (oldModel != null && node.MoldId != nodeLogic.GetEntity(oldModel.NodeId ?? 0)?.MoldId))
                 {
                     error = "非法操作！";
                 }

@@ -160,7 +160,7 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
                             // Each relation is pushed one at a time and waited on before the next,
                             // so one failed push stops the loop for the later relations after the
                             // local save has already been made.
-                            await ExternalSiteAPIInvoker.PostUpdateExternalContent(item.ExternalCategoryId, item.ExternalSiteId, model.ToExternalContent());
+                            await UpdateByDataCenter(model, item);
                         });
                     task.Wait();
                 }

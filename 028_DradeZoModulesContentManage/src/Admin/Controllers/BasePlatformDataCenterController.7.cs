@@ -112,7 +112,7 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
                 // AutomaticPushSubscription, but the approval and submitter saved above remain.
                 Task.Run(async () =>
                 {
-                    await ExternalConnectionService.PushData<TModel>(ModuleCode, item.SubscribeApplicationId, model);
+                    await Logic.PushDataToTargetSite(model, item);
                 }).Wait();
             }
 
@@ -161,7 +161,7 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
                 // This is the same blocking, one-at-a-time push as in Audit.
                 Task.Run(async () =>
                 {
-                    await ExternalConnectionService.PushData<TModel>(ModuleCode, item.SubscribeApplicationId, model);
+                    await Logic.PushDataToTargetSite(model, item);
                 }).Wait();
             }
 

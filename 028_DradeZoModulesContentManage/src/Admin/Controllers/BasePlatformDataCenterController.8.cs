@@ -61,7 +61,7 @@ public partial class BasePlatformDataCenterController<TModel, TViewModel, TLogic
                 {
                     // Wait blocks until each dispatch finishes, so the subscribed categories are
                     // published one after another.
-                    Task.Run(() => DispatcherPublish(content, data.CategoryId, item.DispatcherCategoryId)).Wait();
+                    Task.Run(() => Logic.PushDataToTargetSite(content, item)).Wait();
                 }
             }
 
