@@ -87,8 +87,8 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
                 // surfaces as an AggregateException.
                 Task.Run(async () =>
                 {
-                    allowModify = await dataExchangeInterfaceLogic.Query(0, x => true)
-                        .ToDictionaryAsync(x => x.Id, x => x.AdoptAfterAllowModify);
+                    allowModify = dataExchangeInterfaceLogic.GetMany(x => true)
+                        .ToDictionary(x => x.DataExchangeInterfaceId, x => x.PushToOutSiteApproveAllowModify);
                 }).Wait();
 
                 // With no interfaces defined, resubmission goes ahead.

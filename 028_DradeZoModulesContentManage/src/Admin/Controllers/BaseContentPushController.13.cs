@@ -149,7 +149,7 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
             if (contentId > 0)
             {
                 var currentContent = Logic.GetEntity(contentId);
-                siteId.Add(currentContent.SiteId);
+                siteId.Add(currentContent.BelongSiteId ?? 0);
             }
             if (isRePush)
             {
@@ -159,12 +159,12 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
                 var currentMoldId = contentNodeLogic.GetEntity(x => x.NodeId == currentNodeId).MoldId ?? 0;
                 var contentMold = contentMoldLogic.GetEntity(x => x.MoldId == currentMoldId);
                 //已推送节点，第一次禁选
-                currentAllowSendSiteList = Logic.GetMany(x => x.SourceId == sourceContentId).Select(x => x.SiteId).ToList();
+                currentAllowSendSiteList = Logic.GetMany(x => x.SourceId == sourceContentId).Select(x => x.BelongSiteId ?? 0).ToList();
                 siteId.AddRange(currentAllowSendSiteList);
                 //已推送节点，第二次可选
-                await Logic.DeleteManyAsync(x => x.SourceId == sourceContentId);
-                currentAllowSendSiteList = Logic.GetMany(x => x.SourceId == sourceContentId).Select(x => x.SiteId).ToList();
-                siteId.Remove(sourceContent.SiteId);
+                Logic.BatchDelete(x => x.SourceId == sourceContentId);
+                currentAllowSendSiteList = Logic.GetMany(x => x.SourceId == sourceContentId).Select(x => x.BelongSiteId ?? 0).ToList();
+                siteId.Remove(sourceContent.BelongSiteId ?? 0);
                 siteId.AddRange(currentAllowSendSiteList);
 
                 var allowSiteIdList = GetAllowReceiveSiteList(null, moldType, sourceType, contentMold, siteId.ToList());
@@ -172,7 +172,7 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
             }
             else 
             {
-                currentAllowSendSiteList = Logic.GetMany(x => x.SourceId == contentId).Select(x => x.SiteId).ToList();
+                currentAllowSendSiteList = Logic.GetMany(x => x.SourceId == contentId).Select(x => x.BelongSiteId ?? 0).ToList();
             }
             siteId.AddRange(currentAllowSendSiteList);
             var result2 = GeSiteNodeTree(moldType, GetAllowReceiveSiteList(null, moldType, sourceType, null, siteId), dataExchangeInterfaceId);

@@ -33,7 +33,7 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
         /// <param name="currentContentMold"></param>
         /// <returns></returns>
         [HttpGet]
-        public IEnumerable<ExternalTreeParentNode> GeSiteNodeTree(string moldType, List<int> siteIds, int dataExchangeInterfaceId, ContentMold currentContentMold)
+        public IEnumerable<ExternalTreeParentNode> GeSiteNodeTree(string moldType, List<int> siteIds, int dataExchangeInterfaceId, ContentMold currentContentMold = null)
         {
             List<ExternalTreeParentNode> treeParentNodes = new List<ExternalTreeParentNode>();
             IEnumerable<IGrouping<int, Node>> siteNodeGroup;
@@ -73,6 +73,26 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
             treeParentNodes.AddRange(GetSiteTreeParentNodes(siteIds, dataExchangeInterfaceId, moldType));
             var result = GetEnableTreeParentNodes(treeParentNodes);
             return result;
+        }
+
+        /// <summary>
+        /// 允许接收的站点：当前站点以外的、允许所有站点报送或允许申请报送且指定了当前站点的站点，
+        /// 除去稿件 contentIds 所在的站点和 excludeSiteIds 中的站点；栏目的模型在节点树（<see cref="GeSiteNodeTree"/>）中再筛选
+        /// </summary>
+        [NonAction]
+        public List<int> GetAllowReceiveSiteList(ICollection<int> contentIds, string moldType, int sourceType, ContentMold contentMold, List<int> excludeSiteIds = null)
+        {
+            var currentSiteId = SiteContext.Current.SiteId;
+            var exclude = excludeSiteIds ?? new List<int>();
+            if (contentIds != null && contentIds.Any())
+            {
+                exclude.AddRange(Logic.GetMany(x => contentIds.Contains(x.ContentId) && x.BelongSiteId != null).Select(x => x.BelongSiteId.Value).ToList());
+            }
+            var designatingSiteIds = siteAllowDesignatedSiteRelationLogic.GetMany(r => r.IsSiteOrInterface && r.DesignatedSiteId == currentSiteId).Select(r => r.SiteId).ToList();
+            return siteLogic.GetMany(x => x.SiteId != currentSiteId && !exclude.Contains(x.SiteId)
+                    && (x.OtherSiteSendPermissionType == Common.Models.OtherSiteSendPermissionType.AllowAllSiteSend
+                        || (x.OtherSiteSendPermissionType == Common.Models.OtherSiteSendPermissionType.AllowApplySend && designatingSiteIds.Contains(x.SiteId))))
+                .Select(x => x.SiteId).ToList();
         }
 
         /// <summary>

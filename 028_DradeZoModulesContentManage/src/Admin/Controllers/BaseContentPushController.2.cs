@@ -167,5 +167,19 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
             
             return View("Manage", new TModel());
         }
+
+        /// <summary>
+        /// 各数据交换接口（Id）是否允许撤回已被对方采用的稿件
+        /// </summary>
+        private Dictionary<int, bool> allowCancel;
+
+        /// <summary>
+        /// 取各数据交换接口的“报送过来且已采用的稿件是否允许对方修改”设置；enabledOnly 为 true 时只取启用的接口
+        /// </summary>
+        private void IfAllowContentInspector(bool enabledOnly)
+        {
+            allowCancel = dataExchangeInterfaceLogic.GetMany(x => !enabledOnly || x.Enable)
+                .ToDictionary(x => x.DataExchangeInterfaceId, x => x.PushToOutSiteApproveAllowModify);
+        }
     }
 }
