@@ -68,7 +68,7 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
             }
         }
 
-        private async Task SynchronousAuditTask(T model)
+        public async Task SynchronousAuditTask(T model)
         {
             // Reports a review back only for content received from a partner: ExternalSiteId set,
             // while SourceSiteId and SiteInterfaceId are both null.

@@ -250,7 +250,7 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
             {
                 Task.Run(async () =>
                 {
-                   await externalConnectApiHelper.PushArchiveInfo(entity);
+                   await Logic.SynchronousAuditTask(entity);
                 }).Wait();
             }
             // The entity is read again after saving and pushing, so the IsPushed and IsSubmited

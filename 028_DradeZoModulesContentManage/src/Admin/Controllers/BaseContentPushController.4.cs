@@ -176,16 +176,17 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
                 }
                 var isSuccess = Task.Run(async () =>
                 {
-                    var url = externalSite.TargetInterfaceDomain + BaseContentPushLogic<TModel>.SendContentMethod;
-                    return await ExternalSite.DoDeleteAsync(url, new List<KeyValuePair<string, string>>()
+                    try
                     {
-                        new KeyValuePair<string, string>("id", model.SourceId.ToString()),
-                        new KeyValuePair<string, string>("sourceMoldType",
-                            sourceMoldType.ToString()),
-                        new KeyValuePair<string, string>("pushMoldType", modelType)
-                    });
+                        await Logic.SendSyncExternalSiteStatusByUrl(externalSite.DataExchangeInterfaceId, model, "SyncExternalSiteRevoke", status);
+                        return true;
+                    }
+                    catch (System.Net.Http.HttpRequestException)
+                    {
+                        return false;
+                    }
                 }).Result;
-                if (!isSuccess.Item1)
+                if (!isSuccess)
                 {
                     return ErrorMessage(exceptionMessage2);
                 }

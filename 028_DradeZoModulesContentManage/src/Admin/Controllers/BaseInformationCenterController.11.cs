@@ -111,9 +111,9 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
                 if (entity != null) model.ActualContent = entity;
                 dict.Add(nodeLogic.GetSourceNodeDirectory(model.ActualContent.NodeId.GetValueOrDefault()), "textBold");
                 var actualContent = Logic.GetVirtualContent(model.ActualContent.ContentId);
-                // Copies with the same DetailsUrl as this item are skipped so the node already
+                // Copies with the same ContentRouteUrl as this item are skipped so the node already
                 // added first is not added twice.
-                var vs = actualContent.Where(n => n.DetailsUrl != model.DetailsUrl).ToList();
+                var vs = actualContent.Where(n => n.ContentRouteUrl != model.ContentRouteUrl).ToList();
                 foreach (var v in vs)
                     dict.Add(nodeLogic.GetSourceNodeDirectory(v.NodeId.GetValueOrDefault()),
                         "textRed");
