@@ -27,7 +27,7 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
     public partial class BaseContentLogic<T> : BaseLogic<T, GenericRepository<T, ContentManageDbContext>>, IContentLogic
         where T : class, IContent, new()
     {
-        private async Task SyncToSiteApi(List<T> models, MoldType moldType)
+        public async Task SyncToSiteApi(List<T> models, MoldType moldType)
         {
             Dictionary<int, int> contentIdNodeIdsDict = null;
             // Throws if two models share a ContentId or any model has no

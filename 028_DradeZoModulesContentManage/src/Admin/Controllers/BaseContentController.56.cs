@@ -19,6 +19,7 @@ using System.Linq.Expressions;
 using DradeZo.Foundation.Data;
 using DradeZo.Modules.Common.Admin.BusinessLogic;
 using DradeZo.Foundation.Principal;
+using DradeZo.Foundation.Utilities;
 
 namespace DradeZo.Modules.ContentManage.Admin.Controllers
 {
@@ -94,33 +95,23 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
                 string providerKey = Request.Get("ueditor-downloadImage_providerkey");
                 if (string.IsNullOrEmpty(providerKey)) return; //providerKey为空（uedior设置可能未开启），就不走下载图片逻辑 
                 var uploadRuleKeys = UploadHelper.GetUploadRuleKeys();
+                // Cross-mold copies become articles or contents; the copy's outside images are
+                // downloaded and the copy saved through its own type's logic, as for a same-mold save.
                 Task.Factory.StartNew(() =>
                 {
-                    if (uploadRuleKeys.ContainsKey(providerKey))
+                    using (var scope = serviceScopeFactory.CreateScope())
                     {
-                        UploadProvider provider = UploadHelper.GetProvider(uploadRuleKeys[providerKey]);
-                        string oldContent = model.ContentText;
-                        string newContent = provider.DownUEditorImage(oldContent);
-
-                        // The content is written back only when downloading images actually
-                        // changed the text.
-                        if (!string.Equals(oldContent, newContent))
+                        var helper = scope.ServiceProvider.GetService<UEditorDownHelper>();
+                        switch (model)
                         {
-                            model.ContentText = newContent;
-
-                            using (var scope = HttpContext.RequestServices.CreateScope())
-                            {
-                                var modules = scope.ServiceProvider.GetService<IModuleManager<ContentManageContext>>();
-                                modules.Config.Nodes.TryGetValue(model.NodeId.Value, out Node node);
-                                Operation operation = modules.Config.GetNodeOperation(node);
-                                // The repository is switched to the node's own provider and schema
-                                // before updating, so the rewritten text is saved to the store
-                                // configured for that node.
-                                Logic.BaseRepository.ChangeProvider(operation.ProviderKey, operation.ConnectionString);
-                                Logic.BaseRepository.ChangeSchema(operation.SchemaName);
-
-                                Logic.UpdateThrowException(model);
-                            }
+                            case Article article:
+                                helper.DownImage(article, providerKey, 0, uploadRuleKeys, true);
+                                scope.ServiceProvider.GetService<ArticleLogic>().ModifyForDownUEditorImageAsync(article);
+                                break;
+                            case Content content:
+                                helper.DownImage(content, providerKey, 0, uploadRuleKeys, true);
+                                scope.ServiceProvider.GetService<ContentLogic>().ModifyForDownUEditorImageAsync(content);
+                                break;
                         }
                     }
                 });

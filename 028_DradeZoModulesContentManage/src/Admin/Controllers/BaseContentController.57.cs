@@ -118,41 +118,13 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
             if (pushExternalSiteContents != null && pushExternalSiteContents.Any()
                 && siteInterfaceIdList != null && siteInterfaceIdList.Any())
             {
-                // Passed as empty; only the node path and site name describe where the source
-                // sits.
-                string sourceNodeDirectory = string.Empty;
-                IEnumerable<String> nodes = contentNodeLogic.GetNodeLevelDirectory(node).Select(x => x.NodeName);
-                //包含有站点名称的内容筛选器（SelectedNodesTree将在节点树的区域中进行显示）
-                string nodeName = string.Join(" >> ", nodes);
-                string siteName = siteProvider.GetSiteName(SiteContext.Current.SiteId);
-
-                // Every copy is sent once per interface id in the list, so 2 copies with 2
-                // interface ids make 4 calls.
-                siteInterfaceIdList.ForEach(siteInterfaceId =>
+                // The copies are sent per interface, each batch with its target nodes, through the
+                // logic's node data sender.
+                foreach (var siteInterfaceId in siteInterfaceIdList.Distinct())
                 {
-                    pushExternalSiteContents.ForEach(pushExternalSiteContent =>
-                    {
-                        int tempSourceId = pushExternalSiteContent.ContentId;
-                        // This cast throws if a copy has a null SiteInterfaceId.
-                        int tempSiteInterfaceId = (int)siteInterfaceId;
-                        // The filter above keeps only copies with SiteInterfaceTargetSiteId > 0,
-                        // so this value is set.
-                        int tempTargetSiteId = (int)pushExternalSiteContent.SiteInterfaceTargetSiteId;
-                        int? tempNodeId = null;
-                        // Body, images and author come from the edited item, while the title and
-                        // id come from the copy.
-                        string tempGalleryIds = entity.GalleryIds;
-                        string tempTitle = pushExternalSiteContent.Title;
-                        string tempContentImagePath = entity.ContentImagePath;
-                        string tempAuthor = entity.Author;
-                        string tempTextContent = entity.TextContent;
-                        string tempNextLinkSql = string.Format(@"0A_SDFN_JSDKF9N_JSD_SDK_FSD({0},'Systemp_WebSite', {1}, 'YOUR_SERVER_KEY')", tempSourceId, tempSiteInterfaceId);
-
-                        dataExchangeInterfaceLogic.RunForContentResource(tempSourceId, tempSiteInterfaceId, tempTargetSiteId, tempNodeId,
-                                                                            tempGalleryIds, tempTitle, tempContentImagePath, tempAuthor, tempTextContent, tempNextLinkSql
-                                                                            , sourceNodeDirectory, nodeName, siteName);
-                    });
-                });
+                    var copies = pushExternalSiteContents.Where(x => x.SiteInterfaceId == siteInterfaceId).ToList();
+                    System.Threading.Tasks.Task.Run(() => Logic.SyncToSiteApi(copies, currMoldType)).Wait();
+                }
             }
         }
 
