@@ -61,6 +61,19 @@ namespace DradeZo.Foundation.Mvc
         }
 
         /// <summary>
+        /// 指定区域（模块）、控制器的管理后台地址；newTab 时地址带 newTab=true，由后台在新标签页中打开
+        /// </summary>
+        public static string AdminAction(this IUrlHelper url, string action, string controller, string area, object routeValues, bool includeDomain, bool newTab)
+        {
+            var values = new RouteValueDictionary(routeValues);
+            if (newTab)
+            {
+                values["newTab"] = true;
+            }
+            return AdminAction(url, action, controller, area, values, includeDomain);
+        }
+
+        /// <summary>
         /// 匿名对象的属性作为路由值
         /// </summary>
         public static RouteValueDictionary ToRouteValueDictionary(this object values)

@@ -20,5 +20,10 @@ namespace DradeZo.Foundation.Principal
         /// 手机号码
         /// </summary>
         string Mobile { get; }
+
+        /// <summary>
+        /// 绑定的会员名
+        /// </summary>
+        string UserName { get; }
     }
 }

@@ -61,5 +61,15 @@ namespace DradeZo.Foundation.Provider
         /// 两批任务之间的间歇
         /// </summary>
         void Sleep();
+
+        /// <summary>
+        /// 重新生成全站静态页的任务
+        /// </summary>
+        void RunRebuildStaticHtmlTask(string creator);
+
+        /// <summary>
+        /// 清理一条内容的静态页有关的所有临时表数据
+        /// </summary>
+        void ClearAllTempData(int siteId, string creator, string contentType, int contentId);
     }
 }

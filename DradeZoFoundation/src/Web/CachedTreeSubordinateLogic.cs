@@ -33,5 +33,21 @@ namespace DradeZo.Foundation.Web
         {
             return GetFilterTreeList(TreeScope<TModel>.SameScope(superordinateId).And(where ?? (x => true)));
         }
+
+        /// <summary>
+        /// 上级 superordinateId 的树中符合树形表格搜索条件的节点，按左值排序并填好 ParentId
+        /// </summary>
+        public virtual IList<TModel> GetTreeList(WebGrid.TreeGridParameters treeGridParameters, int superordinateId)
+        {
+            return NestedTreeHelper<TModel>.SetParentIds(GetMany(treeGridParameters).Where(TreeScope<TModel>.SameScope(superordinateId)).ToList().OrderBy(n => n.Left).ToList(), GetId);
+        }
+
+        /// <summary>
+        /// 上级 superordinateId 的树中符合树形表格搜索条件的节点数
+        /// </summary>
+        public virtual int GetTotalItemCount(WebGrid.TreeGridParameters treeGridParameters, int superordinateId)
+        {
+            return GetMany(treeGridParameters).Count(TreeScope<TModel>.SameScope(superordinateId));
+        }
     }
 }

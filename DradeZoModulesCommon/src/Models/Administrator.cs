@@ -76,6 +76,11 @@ namespace DradeZo.Modules.Common.Models
         public string Mobile { get; set; }
 
         /// <summary>
+        /// 绑定的会员名
+        /// </summary>
+        public string UserName { get; set; }
+
+        /// <summary>
         /// 创建时间
         /// </summary>
         public DateTime CreateTime { get; set; }

@@ -492,12 +492,13 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
         /// <param name="node">稿件栏目数据</param>
         /// <param name="site">站点数据，非必填</param>
         /// <param name="isCreateIdentifier">是否创建合法的稿件唯一性标识</param>
-        public void FormatIdentifier(T model, Node node, Site site = null, bool isCreateIdentifier = true)
+        /// <param name="isPreview">是否预览：预览时不填流水号，流水号在保存时填入</param>
+        public void FormatIdentifier(T model, Node node, Site site = null, bool isCreateIdentifier = true, bool isPreview = false)
         {
-            FormatIdentifier((IContent)model, node, site, isCreateIdentifier);
+            FormatIdentifier((IContent)model, node, site, isCreateIdentifier, isPreview);
         }
 
-        public void FormatIdentifier(IContent model, Node node, Site site = null, bool isCreateIdentifier = true)
+        public void FormatIdentifier(IContent model, Node node, Site site = null, bool isCreateIdentifier = true, bool isPreview = false)
         {
             // The exact runtime type is compared, so only PublicInformation itself is skipped, not
             // types derived from it. Its number comes from GeneratePublicInformationIdentifier
@@ -519,7 +520,7 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
             // digits, or cut to its first n digits if longer. For example, 42 with n = 5 gives
             // "00042", and 1234567 with n = 5 gives "12345". A non-digit in place of n makes
             // Convert.ToInt32 throw.
-            while (model.Identifier.Contains("{SerialNumber_"))
+            while (!isPreview && model.Identifier.Contains("{SerialNumber_"))
             {
                 // The serial is the current ContentId, so the item's id must already be set when
                 // this runs.

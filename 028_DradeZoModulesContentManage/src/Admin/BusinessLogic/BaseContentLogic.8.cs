@@ -101,6 +101,24 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
         }
 
         /// <summary>
+        ///     归档一条内容
+        /// </summary>
+        public void BatchArchiveContent(T model)
+        {
+            model.Archived = true;
+            model.ArchivedTime = DateTime.Now;
+            Modify(model);
+        }
+
+        /// <summary>
+        ///     取消一条内容的归档，恢复正常
+        /// </summary>
+        public void Recovery(T model)
+        {
+            Modify(CancelFilingModel(model));
+        }
+
+        /// <summary>
         ///     批量将栏目下的内容设置为待终审
         /// </summary>
         public void ApproveWaitByNodeIds(IEnumerable<int> nodeIds)

@@ -503,23 +503,23 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
                         }
                     }
 
-                    // Archived with a Filing old status runs Recovery on this node's copies and
+                    // Archived with a Filing old status archives this node's copies too and
                     // skips the normal save for them.
                     if (model.Archived && oldStatus == Status.Filing)
                     {
                         if (contentNodeLogic.GetRecyclePermission(nodeId) || isSuperAdmin)
                         {
-                            virtualList.Where(c => c.NodeId == nodeId).ToList().ForEach(baseLogic.Recovery);
+                            virtualList.Where(c => c.NodeId == nodeId).ToList().ForEach(baseLogic.BatchArchiveContent);
                             continue;
                         }
                     }
-                    // Not archived with a Filing old status archives this node's copies instead
+                    // Not archived with a Filing old status recovers this node's copies instead
                     // and skips the normal save.
                     if (!model.Archived && oldStatus == Status.Filing)
                     {
                         if (contentNodeLogic.GetRecyclePermission(nodeId) || isSuperAdmin)
                         {
-                            virtualList.Where(c => c.NodeId == nodeId).ToList().ForEach(baseLogic.BatchArchiveContent);
+                            virtualList.Where(c => c.NodeId == nodeId).ToList().ForEach(baseLogic.Recovery);
                             continue;
                         }
                     }

@@ -103,7 +103,7 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
                         });
                         indexInstructionProvider.BatchAddDeleteInstructionByNotVerify(baseContentLogic.
                             GetIndexContentProviderName(), contents);
-                        staticHtmlContentHelper.BatchDelete<T>(siteId, modifyUser, contents, "批量取消发布并归档{MoldName}", isInformationCenter: true);
+                        staticHtmlContentHelper.BatchDelete<T>(siteId, modifyUser, contents, "批量取消发布并归档{MoldName}", true);
                     }
                     else
                     {

@@ -16,6 +16,19 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
     public partial class BaseContentLogicHelper : IInjectedService
     {
         /// <summary>
+        /// 当前管理员能否查看内容详情：我的工作台中自己创建的内容可以查看，否则按内容范围权限
+        /// </summary>
+        public bool IsPermissionDetails<T>(T model, string pageSourceType) where T : class, IContent, new()
+        {
+            var logic = GetBaseContentLogic<T>();
+            if (string.Equals(pageSourceType, "MyWorkbench", StringComparison.OrdinalIgnoreCase) && logic.IsCurrentAdminCreated(model))
+            {
+                return true;
+            }
+            return logic.IsPermissionContentRange(model);
+        }
+
+        /// <summary>
         /// 获取所有模型类型
         /// </summary>
         public List<MoldType> GetArchivedContentMoldTypeList()

@@ -87,13 +87,15 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
         /// <param name="moldIds">内容模型</param>
         /// <param name="expression">Lambda表达式</param>
         /// <param name="isNodeNameIndexUrl">栏目名称索引</param>
+        /// <param name="currentParentNode">是否带上符合条件的栏目的上级栏目</param>
         /// <returns></returns>
-        public IEnumerable<MenuNodeViewModel> GetNotParentNodeFilterTreeListItems(string keyValue, int siteId, IEnumerable<int> moldIds, Expression<Func<Node, bool>> expression = null, bool isNodeNameIndexUrl = false)
+        public IEnumerable<MenuNodeViewModel> GetNotParentNodeFilterTreeListItems(string keyValue, int siteId, IEnumerable<int> moldIds, Expression<Func<Node, bool>> expression = null, bool isNodeNameIndexUrl = false, bool currentParentNode = false)
         {
             lock (Locker)
             {
                 Expression<Func<Node, bool>> whereLambda = GetNodeCombinationExpression(keyValue, siteId, moldIds, expression);
-                return BuildFirstDepthTreeNodeNodesList(GetMany(whereLambda, "Left").ToList(), isNodeNameIndexUrl);
+                var nodes = currentParentNode ? GetFilterTreeList(whereLambda, siteId) : GetMany(whereLambda, "Left").ToList();
+                return BuildFirstDepthTreeNodeNodesList(nodes, isNodeNameIndexUrl);
             }
         }
 
@@ -101,9 +103,10 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
         /// 获取表示菜单树数据的列表
         /// <param name="items">栏目集合</param>
         /// <param name="isNodeNameIndexUrl">栏目名称索引</param>
+        /// <param name="isOwnExpand">是否按栏目自身的左右值判断可否展开（不按权限内的下级栏目）</param>
         /// </summary>
         /// <returns></returns>
-        public IEnumerable<MenuNodeViewModel> BuildFirstDepthTreeNodeNodesList(IEnumerable<Node> items, bool isNodeNameIndexUrl = false)
+        public IEnumerable<MenuNodeViewModel> BuildFirstDepthTreeNodeNodesList(IEnumerable<Node> items, bool isNodeNameIndexUrl = false, bool isOwnExpand = false)
         {
             IList<MenuNodeViewModel> list = new List<MenuNodeViewModel>();
             // Materialises once so the parent lookup inside the loop does not re-enumerate the
@@ -161,7 +164,7 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
                     whereLambda = whereLambda.And(n => permissionNodeIds.Contains(n.NodeId));
                 }
                 whereLambda = whereLambda.And(n => n.IsParentAndContentChangeless == false);
-                addItem.IsParent = Exists(whereLambda);
+                addItem.IsParent = isOwnExpand ? item.Left + 1 != item.Right : Exists(whereLambda);
 
                 // A non-super-admin with no permitted sections always gets an empty list, because
                 // this check runs on the first item while the list is still empty.

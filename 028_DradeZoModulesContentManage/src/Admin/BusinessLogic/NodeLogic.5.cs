@@ -105,14 +105,15 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
         /// <param name="expression">过滤条件</param>
         /// <param name="isNodeNameIndexUrl">是否是栏目名称IndexUrl</param>
         /// <param name="moldTypeId">分类Id</param>
-        public IEnumerable<MenuNodeViewModel> GetFilterTreeListItems(string keyValue, int siteId, IEnumerable<int> moldIds = null, Expression<Func<Node, bool>> expression = null, bool isNodeNameIndexUrl = false, int? moldTypeId = null)
+        /// <param name="isAllNode">是否不限于该站点的栏目（所有站点）</param>
+        public IEnumerable<MenuNodeViewModel> GetFilterTreeListItems(string keyValue, int siteId, IEnumerable<int> moldIds = null, Expression<Func<Node, bool>> expression = null, bool isNodeNameIndexUrl = false, int? moldTypeId = null, bool isAllNode = false)
         {
             // Holds the same Locker as BatchAdd and BatchCreate, so this tree is not built while
             // they assign IDs and save.
             lock (Locker)
             {
-                var expressionOut = GetNodeCombinationExpression(keyValue, siteId, moldIds, expression, moldTypeId);
-                var nodes = GetFilterTreeList(expressionOut, siteId);
+                var expressionOut = GetNodeCombinationExpression(keyValue, isAllNode ? 0 : siteId, moldIds, expression, moldTypeId);
+                var nodes = isAllNode ? GetFilterTreeList(expressionOut) : GetFilterTreeList(expressionOut, siteId);
                 return BuildTreeNodeNodesList(nodes, isNodeNameIndexUrl);
             }
         }

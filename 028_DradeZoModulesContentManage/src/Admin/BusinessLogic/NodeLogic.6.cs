@@ -291,6 +291,15 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
         }
 
         /// <summary>
+        /// 符合条件的节点（不含其祖先节点），按左值排序
+        /// </summary>
+        public IList<Node> GetFilterSubNodeList(System.Linq.Expressions.Expression<System.Func<Node, bool>> where, int superordinateId)
+        {
+            var orEqualString = $"{ModelTypeData.GetSuperordinateIdName()} = @0 ";
+            return Repository.GetMany(orEqualString, new object[] { superordinateId }, where, "Left").ToList();
+        }
+
+        /// <summary>
         /// 如果存在子孙节点符合条件，则返回祖先节点
         /// </summary>
         public override IList<Node> GetFilterTreeList(System.Linq.Expressions.Expression<System.Func<Node, bool>> where, int superordinateId)

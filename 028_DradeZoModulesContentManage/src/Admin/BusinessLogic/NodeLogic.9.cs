@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using Microsoft.Extensions.DependencyInjection;
 using DradeZo.Modules.ContentManage.Data;
 using DradeZo.Modules.ContentManage.Models;
 using DradeZo.Foundation.Web;
@@ -14,6 +15,32 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
 {
     public partial class NodeLogic : CachedTreeSubordinateLogic<Node, NodeRepository>
     {
+        /// <summary>
+        /// 批量设置节点报送权限后，为站点的全部节点添加生成任务
+        /// </summary>
+        public void AddBatchNodeAllowDesignatedSiteRelationTask(int siteId, string creator)
+        {
+            var nodeIds = GetMany(x => x.SiteId == siteId).Select(x => x.NodeId).ToList();
+            using (var scope = serviceScopeFactory.CreateScope())
+            {
+                scope.ServiceProvider.GetService<StaticHtmlNodeHelper>().BatchAdd(siteId, nodeIds, creator, "批量设置节点报送权限");
+            }
+        }
+
+        /// <summary>
+        /// 重建全文索引：为全部内容添加索引更新指令
+        /// </summary>
+        public void RebuildElasticSearchIndex()
+        {
+            var db = Repository.DbContext;
+            indexInstructionProvider.BatchAddUpdateInstruction("ArticleIndexContentProvider", db.Articles.Select(a => a.ContentId).ToList());
+            indexInstructionProvider.BatchAddUpdateInstruction("PhotoIndexContentProvider", db.Photos.Select(a => a.ContentId).ToList());
+            indexInstructionProvider.BatchAddUpdateInstruction("ContentIndexContentProvider", db.Contents.Select(a => a.ContentId).ToList());
+            indexInstructionProvider.BatchAddUpdateInstruction("VideoIndexContentProvider", db.Videos.Select(a => a.ContentId).ToList());
+            indexInstructionProvider.BatchAddUpdateInstruction("PublicInformationIndexContentProvider", db.PublicInformations.Select(a => a.ContentId).ToList());
+            indexInstructionProvider.BatchAddUpdateInstruction("ArchiveIndexContentProvider", db.Archives.Select(a => a.ContentId).ToList());
+        }
+
         /// <summary>
         /// 节点修改数据接口相关性
         /// </summary>

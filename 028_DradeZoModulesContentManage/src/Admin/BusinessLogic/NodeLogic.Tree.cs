@@ -103,6 +103,29 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
         }
 
         /// <summary>
+        /// 按上下级排序：每个节点后紧跟它的子孙节点，同级保持原有顺序；上级不在列表中的节点作为根
+        /// </summary>
+        private static List<MenuNodeViewModel> SortTreeTreeFolderList(List<MenuNodeViewModel> list)
+        {
+            var ids = new HashSet<int>(list.Select(n => n.TreeParentNodeId));
+            var children = list.ToLookup(n => ids.Contains(n.ParentId ?? 0) ? n.ParentId ?? 0 : 0);
+            var sorted = new List<MenuNodeViewModel>();
+            void AddWithChildren(int parentId)
+            {
+                foreach (var node in children[parentId])
+                {
+                    sorted.Add(node);
+                    if (node.TreeParentNodeId != parentId)
+                    {
+                        AddWithChildren(node.TreeParentNodeId);
+                    }
+                }
+            }
+            AddWithChildren(0);
+            return sorted;
+        }
+
+        /// <summary>
         /// 获取用户组权限列表
         /// </summary>
         /// <returns></returns>

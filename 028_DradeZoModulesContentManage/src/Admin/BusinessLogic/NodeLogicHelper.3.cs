@@ -30,5 +30,13 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
             // async signature and callers get an already finished task.
             await Task.CompletedTask;
         }
+
+        /// <summary>
+        /// 栏目修改结束后，为栏目下的内容添加索引更新指令
+        /// </summary>
+        public Task AsyncNodeEndHandleNodeInstruction(int nodeId)
+        {
+            return AsyncUpdateInstruction(new List<int> { nodeId });
+        }
     }
 }

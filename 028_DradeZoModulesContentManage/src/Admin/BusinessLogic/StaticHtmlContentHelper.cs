@@ -312,6 +312,20 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic {
         #endregion
 
 
+        /// <summary>
+        /// 清理一条内容的静态页有关的所有临时表数据
+        /// </summary>
+        /// <param name="siteId">站点ID</param>
+        /// <param name="creator">操作人</param>
+        /// <param name="contentId">内容ID</param>
+        public void ClearAllTempData<T>(int siteId, string creator, int contentId)
+            where T : class, IContent, new() {
+            if (!staticHtmlProvider.IsAllowGenerateTask(siteId)) {
+                return;
+            }
+            staticHtmlProvider.ClearAllTempData(siteId, creator, typeof(T).Name, contentId);
+        }
+
         #region 批量添加
         /// <summary>
         /// 批量添加HTML生成任务

@@ -329,7 +329,7 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
                 //如果转专栏文章，需要删除原栏目页
                 if (model is Article article && !((Article)(object)oldEntity).IsExclusive && article.IsExclusive)
                 {
-                    staticHtmlContentHelper.Delete(entity, "修改{MoldName}", isStatus: true);
+                    staticHtmlContentHelper.Delete(entity, "修改{MoldName}", true);
                 }
                 else if (Logic.IsContentAddStaticHtml(model))
                 {

@@ -337,7 +337,7 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
                 // source item's details page.
                 if (showPageSide?.ToLower() == "true")
                 {
-                    targerNodeUrl = Url.AdminAction(newAction: "Details", new
+                    targerNodeUrl = Url.AdminAction(action: "Details", new
                     {
                         id = id,
                         pageSourceType = pageSourceType,

@@ -71,6 +71,23 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
             return JsonNet(obj);
         }
 
+        /// <summary>
+        ///     当前站点中该模型的内容按状态的数量，及各状态的管理地址（手机端的地址带 isPhoneRequest）
+        /// </summary>
+        private object GetContentCount<T>(int moldId, bool isPhone) where T : class, IContent, new()
+        {
+            var siteId = SiteContext.Current.SiteId;
+            var counts = baseContentLogicHelper.GetBaseContentLogic<T>()
+                .GetMany(a => a.Node.MoldId == moldId && a.Node.SiteId == siteId)
+                .GroupBy(a => a.Status).Select(g => new { Status = g.Key, Count = g.Count() }).ToList();
+            return counts.Select(c => new
+            {
+                Status = c.Status.ToString(),
+                c.Count,
+                Url = Url.AdminAction("Manage", typeof(T).Name, new { moldId, dataType = c.Status }) + (isPhone ? "&isPhoneRequest=1" : string.Empty)
+            }).ToList();
+        }
+
         [ValidateAntiForgeryToken]
         [HttpPost]
         public string GetContentList(string keyValue, string moldIds)

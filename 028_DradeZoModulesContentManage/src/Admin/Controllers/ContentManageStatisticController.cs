@@ -257,6 +257,18 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
             ViewBag.PublicInformationContentMoldIds = cMoldIds;
         }
 
+        /// <summary>
+        /// 图表系列的数据来源（JSON）：该类内容的发布年份（由近及远）与全部栏目
+        /// </summary>
+        private static string GetSeriesData(IQueryable<int> years, Dictionary<int, string> nodes)
+        {
+            return JsonConvert.SerializeObject(new
+            {
+                Years = years.ToList(),
+                Nodes = nodes.Select(n => new { Id = n.Key, Name = n.Value }).ToList()
+            });
+        }
+
         protected override void OnModifyExecuting(ContentManageStatistic model)
         {
             // A null or empty SiteConstraint leaves Sites as they were bound.
