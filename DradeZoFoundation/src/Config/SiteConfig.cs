@@ -53,6 +53,14 @@ namespace DradeZo.Foundation.Config
         }
 
         /// <summary>
+        /// 前台协议：nginx 为 true 时为经前端代理访问的协议（配置），否则为当前请求到达本程序的协议（没有请求时同配置）
+        /// </summary>
+        public string GetForegroundScheme(bool nginx)
+        {
+            return nginx ? GetForegroundScheme() : Compatible.HttpContextTemp.Current?.Request.Scheme ?? GetForegroundScheme();
+        }
+
+        /// <summary>
         /// 前台端口（":端口"）；默认端口时为空
         /// </summary>
         public string GetForegroundPort()

@@ -94,6 +94,19 @@ namespace DradeZo.Foundation.Power
         }
 
         /// <summary>
+        /// 用于显示：路径中的内部替换标记 $ 换为上传目录（小写）的站内地址；图片（isPic）显示为默认站点下的绝对地址
+        /// </summary>
+        public static string ReplaceToUploadDirectoryLowerForShow(this string value, bool isPic = false)
+        {
+            if (string.IsNullOrEmpty(value) || !value.Contains("$"))
+            {
+                return value;
+            }
+            var url = "/" + value.Replace("$", Config.GlobalUploadConfig.Instance.UploadDirectory.ToLowerInvariant()).TrimStart('/');
+            return isPic ? PathHelper.GetAbsoluteUrl(url) : url;
+        }
+
+        /// <summary>
         /// 在地址后接上路径，之间只留一个斜杠；路径本身是完整地址时返回路径
         /// </summary>
         public static string AppendUrl(this string baseUrl, string path)

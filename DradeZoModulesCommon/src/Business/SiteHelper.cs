@@ -1,6 +1,7 @@
 using System;
 using System.Linq;
 using DradeZo.Foundation.Config;
+using DradeZo.Foundation.Utilities;
 using DradeZo.Modules.Common.Models;
 using DradeZo.Modules.Common.Services;
 
@@ -65,6 +66,28 @@ namespace DradeZo.Modules.Common.Business
                 baseUrl += "/" + department.Trim('/');
             }
             return baseUrl + "/" + url.TrimStart('~').TrimStart('/') + (query ?? string.Empty);
+        }
+
+        /// <summary>
+        /// 站点中的路径转为绝对地址：nginx 为 true 时为经前端代理访问的地址，否则为当前请求到达本程序的地址（没有请求时同前者）
+        /// </summary>
+        public static string GetAbsoluteUrl(Site site, Func<Site> getDefaultSite, bool nginx, string url, bool domainToDefaultSiteId = false, string department = null)
+        {
+            var request = Foundation.Compatible.HttpContextTemp.Current?.Request;
+            if (nginx || request == null || string.IsNullOrEmpty(url) || url.StartsWith("http://", StringComparison.OrdinalIgnoreCase) || url.StartsWith("https://", StringComparison.OrdinalIgnoreCase))
+            {
+                return GetAbsoluteUrl(site, getDefaultSite, url, domainToDefaultSiteId, department);
+            }
+            var path = string.IsNullOrEmpty(department) ? url.TrimStart('~').TrimStart('/') : department.Trim('/') + "/" + url.TrimStart('~').TrimStart('/');
+            return GetAbsoluteUrl(request.Scheme, request.Host.Value, path);
+        }
+
+        /// <summary>
+        /// 应用内路径转为站点根相对路径；absolute 为 true 时为站点 site 下的绝对地址（department 为部门目录；没有 site 时为默认站点下的）
+        /// </summary>
+        public static string GetContentUrl(this PathHelper pathHelper, string url, string department = null, bool absolute = false, Site site = null)
+        {
+            return site == null || !absolute ? pathHelper.GetContentUrl(url, department, absolute) : GetAbsoluteUrl(site, null, PathHelper.GetContentUrlAsync(url), false, department);
         }
 
         public static string GetAbsoluteUrl(string scheme, string domain, string url)
