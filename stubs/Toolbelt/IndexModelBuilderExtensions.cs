@@ -20,6 +20,11 @@ namespace Toolbelt.ComponentModel.DataAnnotations
                     .Where(p => entityType.FindProperty(p.Name) != null)
                     .SelectMany(p => p.GetCustomAttributes<IndexColumnAttribute>(true).Select(a => (Property: p.Name, Attribute: a)))
                     .ToList();
+                if (columns.Count == 0)
+                {
+                    // An entity type found only by convention stays so: a later configuration may still make it a property.
+                    continue;
+                }
                 var builder = modelBuilder.Entity(entityType.ClrType);
                 foreach (var column in columns.Where(c => string.IsNullOrEmpty(c.Attribute.Name)))
                 {

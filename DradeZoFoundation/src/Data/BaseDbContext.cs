@@ -51,6 +51,15 @@ namespace DradeZo.Foundation.Data
         protected override void OnModelCreating(ModelBuilder modelBuilder)
         {
             base.OnModelCreating(modelBuilder);
+            // 主键不合 EF 命名约定（Id、{类名}Id）的实体，以标注 [Id] 的属性为主键
+            foreach (var entityType in modelBuilder.Model.GetEntityTypes().Where(e => e.ClrType != null && e.BaseType == null && e.FindPrimaryKey() == null).ToList())
+            {
+                var id = entityType.ClrType.GetProperties().FirstOrDefault(p => p.GetCustomAttribute<DradeZo.Foundation.Annotations.IdAttribute>() != null);
+                if (id != null)
+                {
+                    modelBuilder.Entity(entityType.ClrType).HasKey(id.Name);
+                }
+            }
             foreach (var entityType in modelBuilder.Model.GetEntityTypes().Where(e => e.ClrType != null && !e.IsOwned() && e.BaseType == null).ToList())
             {
                 var clrType = entityType.ClrType;

@@ -1,0 +1,11 @@
+using System;
+
+namespace DradeZo.Host
+{
+    public static class SeedData
+    {
+        public static void Seed(IServiceProvider provider)
+        {
+        }
+    }
+}
