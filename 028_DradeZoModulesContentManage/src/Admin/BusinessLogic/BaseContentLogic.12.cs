@@ -61,7 +61,7 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
                             // regardless.
                             Task.Run(async () =>
                             {
-                                await CleanTargetContent(mapping.SiteInterfaceId.GetValueOrDefault(), mapping.ContentId);
+                                await new ArticleContentManage().DeleteContent(mapping.ContentId, mapping.SiteInterfaceId);
                             });
                         }
                         // Ids are taken after the remote deletes are queued; the closures hold the

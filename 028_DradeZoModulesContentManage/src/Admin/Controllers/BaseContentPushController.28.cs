@@ -170,7 +170,7 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
                             // wrapper's message. An answer other than true leaves flag false.
                             Task.Run(async () =>
                             {
-                                flag = await baseContentPushLogicHelper.ExternalCreate<TModel>(externalArticleModel, dbModel, dataExchangeInterfaceSite, null, newMoldType, sourceNode);
+                                flag = await pushLogicHelper.ExternalCreate<TModel>(externalArticleModel, dbModel, dataExchangeInterfaceSite, null, newMoldType, sourceNode);
                             }).Wait();
                             if (flag)
                             {
