@@ -83,7 +83,7 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
         public List<int> GetAllowReceiveSiteList(ICollection<int> contentIds, string moldType, int sourceType, ContentMold contentMold, List<int> excludeSiteIds = null)
         {
             var currentSiteId = SiteContext.Current.SiteId;
-            var exclude = excludeSiteIds ?? new List<int>();
+            var exclude = new List<int>(excludeSiteIds ?? new List<int>());
             if (contentIds != null && contentIds.Any())
             {
                 exclude.AddRange(Logic.GetMany(x => contentIds.Contains(x.ContentId) && x.BelongSiteId != null).Select(x => x.BelongSiteId.Value).ToList());
