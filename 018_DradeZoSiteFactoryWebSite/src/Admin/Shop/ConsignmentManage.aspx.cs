@@ -67,7 +67,7 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Shop
                 }
 
                 //绑定产品信息表
-                ModelInfo modelInfo = Bll.CommonModel.ModelManager.GetModelInfoByModelType(ModelType.Shop);
+                ModelInfo modelInfo = Bll.CommonModel.ModelManager.GetModelInfoByModelType(ModelType.OrderModule);
                 // Image and video fields are left out of the product table.
                 IList<FieldInfo> fieldInfoList = Field.GetFieldList(modelInfo.ModelId, false);
                 IList<FieldInfo> filterFieldInfos = new List<FieldInfo>();
@@ -157,7 +157,7 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Shop
                 Literal literalProductText = e.Item.FindControl("LitProductText") as Literal;
                 if (field.FieldType != FieldType.Images && field.FieldType != FieldType.Video)
                 {
-                    DataTable dataTableField = Bll.Contents.ContentManage.GetModelTypeContentDataById(ModelType.Shop, RequestInt32("OrderId"));
+                    DataTable dataTableField = Bll.Contents.ContentManage.GetModelTypeContentDataById(ModelType.OrderModule, RequestInt32("OrderId"));
                     if (dataTableField != null)
                     {
                         // Only the first row of the returned data is used.
