@@ -293,7 +293,7 @@ namespace DradeZo.Tests
         }
 
         /// <summary>The hidden fields of an async postback's answer (its "hiddenField" entries) as inputs of a page.</summary>
-        static string HiddenFields(string delta)
+        internal static string HiddenFields(string delta)
         {
             var inputs = new StringBuilder();
             foreach (Match field in Regex.Matches(delta, @"\|hiddenField\|([^|]*)\|([^|]*)\|"))

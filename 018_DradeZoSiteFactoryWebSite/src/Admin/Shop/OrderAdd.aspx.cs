@@ -180,11 +180,11 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Shop
         {
             if (!string.IsNullOrEmpty(eventArgument))
             {
-                // Exactly nine "$$$"-separated parts are expected, in this order: country,
-                // province, city, area, zip, street address, contact name, phone, mobile. Any
-                // other count leaves the form unchanged.
+                // At least nine "$$$"-separated parts are expected, in this order: country,
+                // province, city, area, zip, street address, contact name, phone, mobile (the
+                // address list adds the e-mail). Fewer leave the form unchanged.
                 var datas = eventArgument.Split(new [] { "$$$" }, StringSplitOptions.None);
-                if (datas.Length == 9)
+                if (datas.Length >= 9)
                 {
                     AddressPick.SelectRegion(datas[0], datas[1], datas[2], datas[3]);
                     TxtZipCode.Text = datas[4];
