@@ -28,6 +28,12 @@ namespace DradeZo.Tests
             return "/Admin/Shop/" + WebUtility.HtmlDecode(Regex.Match(page, "id=\"Fdv" + name + "__HdnLoadUrl\" value=\"([^\"]*)\"").Groups[1].Value);
         }
 
+        /// <summary>A command of OrderManage's buttons, sent as their client callback; the answer's message.</summary>
+        string Callback(string orderId, string argument)
+        {
+            return m_Site.PostForm("/Admin/Shop/OrderManage.aspx?OrderID=" + orderId, m_Admin, "__CALLBACKID", "__Page", "__CALLBACKPARAM", argument).Body;
+        }
+
         static void AssertSuccess(string message, SiteFixture.Reply reply)
         {
             Assert.Contains(message, reply.Body);
@@ -65,6 +71,8 @@ namespace DradeZo.Tests
             Assert.Equal(300, m_Site.Scalar("SELECT MoneyReceipt FROM PE_Orders WHERE OrderID = @Value", id));
             Assert.Equal(50, m_Site.Scalar("SELECT Balance FROM PE_Users WHERE UserName = @Value", "frank"));
 
+            Assert.Contains("通知仓库发货成功", Callback(id, "InformSend"));
+            Assert.Contains("已将订单设为配送中", Callback(id, "SetDistributing"));
             AssertSuccess("保存发货信息成功", m_Site.PostForm(Dialog(id, "SendGoods"), m_Admin, "dropExpressCompany", "1", "TxtExpressNumber", "SF-1", "BtnSaveDeliverItem", "保存"));
             Assert.Equal(18, m_Site.Scalar("SELECT Stocks FROM PE_CommonProduct WHERE ProductID = @Value", "5"));
             AssertSuccess("成功开具发票", m_Site.PostForm(Dialog(id, "OrderInvoice"), m_Admin, "TxtInvoiceNum", "FP-9", "TxtInvoiceTitle", "弗兰克", "BtnSaveInvoice", "保存"));
@@ -81,7 +89,7 @@ namespace DradeZo.Tests
 
             string order = Regex.Replace(m_Site.Send("/Admin/Shop/OrderManage.aspx?OrderID=" + id, m_Admin).Body, "\\s+", "");
             string history = order.Substring(order.IndexOf("订单操作记录"));
-            string[] steps = { "返还金额", "客户退货", "退款", "开发票", "发货", "汇款支付订单", "现金支付订单", "合并订单", "修改订单", "添加普通商品订单" };
+            string[] steps = { "返还金额", "客户退货", "退款", "开发票", "发货", "设为配送中", "通知仓库发货", "汇款支付订单", "现金支付订单", "合并订单", "修改订单", "添加普通商品订单" };
             for (int i = 1; i < steps.Length; i++)
             {
                 Assert.True(history.IndexOf("<td>" + steps[i - 1] + "</td>") < history.IndexOf("<td>" + steps[i] + "</td>"), steps[i] + " after " + steps[i - 1]);
@@ -96,6 +104,8 @@ namespace DradeZo.Tests
             SiteFixture.Reply printConsignment = m_Site.PostForm(new SiteFixture.Reply { Body = consignment }, "/Admin/Shop/ConsignmentManage.aspx?OrderID=" + id, m_Admin,
                 "BtnPrintConsignment", "打印发货单");
             Assert.Contains("发货单（订单", m_Site.Send(printConsignment.Location, m_Admin).Body);
+            m_Site.PostForm(new SiteFixture.Reply { Body = consignment }, "/Admin/Shop/ConsignmentManage.aspx?OrderID=" + id, m_Admin, "BtnSetPrintstate", "设为已打印");
+            Assert.Equal(1, m_Site.Scalar("SELECT PrintState FROM PE_Orders WHERE OrderID = @Value", id));
 
             Assert.Contains("<td>frank</td><td>1</td><td>200.00</td>", Regex.Replace(m_Site.Send("/Admin/Shop/MemberExpenditure.aspx", m_Admin).Body, "\\s+", ""));
 
