@@ -112,13 +112,17 @@ namespace DradeZo.Tests
             // Last, the order goes to grace and is listed among the transfers.
             AssertSuccess("已过户到grace", m_Site.PostForm(Dialog(id, "OrderTransfer"), m_Admin, "TxtTargetUserName", "grace", "BtnSave", "保存"));
             Assert.Contains("<td>frank</td><td>grace</td>", Regex.Replace(m_Site.Send("/Admin/Shop/TransferLogManage.aspx", m_Admin).Body, "\\s+", ""));
+            Assert.Contains("结清订单成功", Callback(id, "OrderEnd"));
         }
 
         [Fact]
-        public void APaidUpOrderTakesNoFurtherPayment_SendingAnUnpaidOrderAsksFirst()
+        public void APaidUpOrderTakesNoFurtherPayment_AnUnpaidOrderIsNotSettledAndItsDeliveryAsksFirst()
         {
             Assert.Contains("此订单已经付清", m_Site.Send("/Admin/Shop/MoneyPayment.aspx?OrderID=3", m_Admin).Body);
             Assert.Contains("此订单已经付清", m_Site.Send("/Admin/Shop/RemittanceAdd.aspx?Action=Order&OrderID=3", m_Admin).Body);
+            Assert.Contains("此订单还没有确认", Callback("4", "OrderEnd"));
+            Assert.Contains("订单确认成功", Callback("4", "*OrderConfirm$$$1"));
+            Assert.Contains("此订单还没有付清款项", Callback("4", "OrderEnd"));
             Assert.Contains("该订单未付清，继续录入发货信息吗？", m_Site.Send("/Admin/Shop/SendGoods.aspx?OrderID=4", m_Admin).Body);
             Assert.DoesNotContain("该订单未付清", m_Site.Send("/Admin/Shop/SendGoods.aspx?OrderID=3", m_Admin).Body);
         }
