@@ -137,8 +137,11 @@ namespace DradeZo.Tests
 
             SiteFixture.Reply modify = m_Site.PostForm(addresses, list, m_Admin, "__EVENTTARGET", Regex.Match(addresses.Body, "__doPostBack\\(&#39;([^&]*LbtnModify)&#39;").Groups[1].Value);
             Assert.Equal("/Admin/Shop/AddressModify.aspx?AddressID=1", modify.Location);
-            AssertSuccess("修改收货人地址成功", m_Site.PostForm(modify.Location, m_Admin, "TxtConsigneeName", "弗兰克二", "AddressPick$TxtAddress", "淮海路2号", "BtnSave", "保存修改"));
-            Assert.Equal(1, m_Site.Scalar("SELECT COUNT(*) FROM PE_Address WHERE ConsigneeName = @Value AND Address = N'淮海路2号' AND Province = N'上海市'", "弗兰克二"));
+            // Another province lists its cities and areas and gives the zip code of the first.
+            SiteFixture.Reply beijing = m_Site.PostForm(modify.Location, m_Admin, "__EVENTTARGET", "AddressPick$DropProvince", "AddressPick$DropProvince", "北京市");
+            Assert.Matches("value=\"1000[18]0\"[^>]*name=\"TxtZipCode\"", beijing.Body);
+            AssertSuccess("修改收货人地址成功", m_Site.PostForm(beijing, modify.Location, m_Admin, "TxtConsigneeName", "弗兰克二", "AddressPick$TxtAddress", "长安街2号", "BtnSave", "保存修改"));
+            Assert.Equal(1, m_Site.Scalar("SELECT COUNT(*) FROM PE_Address WHERE ConsigneeName = @Value AND Address = N'长安街2号' AND City = N'北京市' AND ZipCode LIKE '1000%'", "弗兰克二"));
 
             Assert.Contains("您还没选择要删除的地址", m_Site.PostBack(addresses, list, m_Admin, "BtnDelete", "删除选中的地址").Body);
             AssertSuccess("删除成功", m_Site.PostBack(addresses, list, m_Admin, "EgvAddress$ctl02$CheckBoxButton", "on", "BtnDelete", "删除选中的地址"));
