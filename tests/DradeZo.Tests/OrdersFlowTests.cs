@@ -7,7 +7,7 @@ namespace DradeZo.Tests
     /// <summary>
     /// An order through the admin's Admin/Shop pages from entry to return, as OrderManage and its dialogs join them, signed in as
     /// the administrator. Products 相机 (5, 100 yuan) and 镜头 (6, 50 yuan), returnable, 20 of each in stock; the member frank with
-    /// his address and his unpaid order F001 (1 镜头), the member grace, the paid order G001 (100 yuan) and the unpaid order G002
+    /// his address and his unpaid order F001 (1 镜头), the member grace with hers, the paid order G001 (100 yuan) and the unpaid order G002
     /// of grace; a free delivery type, a payment type, a bank and a courier.
     /// </summary>
     public class OrdersFlowTests : IClassFixture<OrdersFlowTests.Site>
@@ -130,22 +130,22 @@ namespace DradeZo.Tests
         [Fact]
         public void AMembersAddressesAreListedModifiedAndDeleted()
         {
-            const string list = "/Admin/Shop/AddressManage.aspx?UserName=frank";
+            const string list = "/Admin/Shop/AddressManage.aspx?UserName=grace";
             SiteFixture.Reply addresses = m_Site.Send(list, m_Admin);
-            Assert.Contains("上海市上海市黄浦区", addresses.Body);
-            Assert.Contains("南京路1号", m_Site.Send("/Admin/Shop/AddressList.aspx?UserName=frank", m_Admin).Body);
+            Assert.Contains("广东省广州市天河区", addresses.Body);
+            Assert.Contains("西湖路3号", m_Site.Send("/Admin/Shop/AddressList.aspx?UserName=grace", m_Admin).Body);
 
             SiteFixture.Reply modify = m_Site.PostForm(addresses, list, m_Admin, "__EVENTTARGET", Regex.Match(addresses.Body, "__doPostBack\\(&#39;([^&]*LbtnModify)&#39;").Groups[1].Value);
-            Assert.Equal("/Admin/Shop/AddressModify.aspx?AddressID=1", modify.Location);
+            Assert.Equal("/Admin/Shop/AddressModify.aspx?AddressID=2", modify.Location);
             // Another province lists its cities and areas and gives the zip code of the first.
             SiteFixture.Reply beijing = m_Site.PostForm(modify.Location, m_Admin, "__EVENTTARGET", "AddressPick$DropProvince", "AddressPick$DropProvince", "北京市");
             Assert.Matches("value=\"1000[18]0\"[^>]*name=\"TxtZipCode\"", beijing.Body);
-            AssertSuccess("修改收货人地址成功", m_Site.PostForm(beijing, modify.Location, m_Admin, "TxtConsigneeName", "弗兰克二", "AddressPick$TxtAddress", "长安街2号", "BtnSave", "保存修改"));
-            Assert.Equal(1, m_Site.Scalar("SELECT COUNT(*) FROM PE_Address WHERE ConsigneeName = @Value AND Address = N'长安街2号' AND City = N'北京市' AND ZipCode LIKE '1000%'", "弗兰克二"));
+            AssertSuccess("修改收货人地址成功", m_Site.PostForm(beijing, modify.Location, m_Admin, "TxtConsigneeName", "格蕾丝二", "AddressPick$TxtAddress", "长安街2号", "BtnSave", "保存修改"));
+            Assert.Equal(1, m_Site.Scalar("SELECT COUNT(*) FROM PE_Address WHERE ConsigneeName = @Value AND Address = N'长安街2号' AND City = N'北京市' AND ZipCode LIKE '1000%'", "格蕾丝二"));
 
             Assert.Contains("您还没选择要删除的地址", m_Site.PostBack(addresses, list, m_Admin, "BtnDelete", "删除选中的地址").Body);
             AssertSuccess("删除成功", m_Site.PostBack(addresses, list, m_Admin, "EgvAddress$ctl02$CheckBoxButton", "on", "BtnDelete", "删除选中的地址"));
-            Assert.Equal(0, m_Site.Scalar("SELECT COUNT(*) FROM PE_Address WHERE UserName = @Value", "frank"));
+            Assert.Equal(0, m_Site.Scalar("SELECT COUNT(*) FROM PE_Address WHERE UserName = @Value", "grace"));
         }
 
         public sealed class Site : SiteFixture
@@ -161,6 +161,8 @@ namespace DradeZo.Tests
                 Execute("INSERT INTO PE_Users (UserID, GroupID, UserName, LastPassword, UserPoint, Balance, Email) VALUES (8, 1, 'grace', 'pw', 0, 0, 'grace@example.com')");
                 Execute("INSERT INTO PE_Address (AddressID, UserName, ConsigneeName, Country, Province, City, Area, Address, ZipCode, HomePhone, Mobile, IsDefault) "
                     + "VALUES (1, 'frank', N'弗兰克', N'中华人民共和国', N'上海市', N'上海市', N'黄浦区', N'南京路1号', '200001', '021-12345678', '', 0)");
+                Execute("INSERT INTO PE_Address (AddressID, UserName, ConsigneeName, Country, Province, City, Area, Address, ZipCode, HomePhone, Mobile, IsDefault) "
+                    + "VALUES (2, 'grace', N'格蕾丝', N'中华人民共和国', N'广东省', N'广州市', N'天河区', N'西湖路3号', '510630', '', '13800000000', 1)");
                 Execute("INSERT INTO PE_PaymentType (TypeID, TypeName, OrderID, IsDefault, IsDisabled) VALUES (1, N'银行汇款', 1, 1, 0)");
                 Execute("INSERT INTO PE_DeliverType (TypeID, TypeName, ChargeType, IsDefault, IsDisabled, OrderID) VALUES (1, N'快递', 0, 1, 0, 1)");
                 Execute("INSERT INTO PE_Bank (BankID, BankShortName, BankName, OrderID, IsDefault, IsDisabled) VALUES (1, N'工行', N'工商银行', 1, 1, 0)");
