@@ -79,10 +79,13 @@ namespace DradeZo.Tests
             AssertSuccess("保存退款信息成功", m_Site.PostForm(Dialog(id, "OrderRefund"), m_Admin, "TxtMoney", "50", "BtnSaveRefund", "保存"));
 
             // One camera comes back: the order's total falls by its price; 50 of the money go back to the member.
+            Assert.Contains("退货商品数量不能全为零", m_Site.PostForm(Dialog(id, "ReturnGoods"), m_Admin, "RptReturnGoods$ctl00$TxtReturnNum", "0",
+                "RptReturnGoods$ctl01$TxtReturnNum", "0", "RptReturnGoods$ctl02$TxtReturnNum", "0", "BtnSaveDeliverItem", "保存").Body);
             AssertSuccess("保存退/换货信息成功", m_Site.PostForm(Dialog(id, "ReturnGoods"), m_Admin, "RptReturnGoods$ctl00$TxtReturnNum", "0",
                 "RptReturnGoods$ctl01$TxtReturnNum", "1", "RptReturnGoods$ctl02$TxtReturnNum", "0", "TxtRemark", "坏了", "BtnSaveDeliverItem", "保存"));
             Assert.Equal(200, m_Site.Scalar("SELECT MoneyTotal FROM PE_Orders WHERE OrderID = @Value", id));
             Assert.Equal(19, m_Site.Scalar("SELECT Stocks FROM PE_CommonProduct WHERE ProductID = @Value", "5"));
+            Assert.Equal(2, m_Site.Scalar("SELECT COUNT(*) FROM PE_DeliverItem WHERE OrderID = @Value", id));
             AssertSuccess("添加返还金额成功", m_Site.PostForm(Dialog(id, "ReturnMoney"), m_Admin, "TxtMoney", "50", "BtnSave", "保存"));
             Assert.Equal(150, m_Site.Scalar("SELECT Balance FROM PE_Users WHERE UserName = @Value", "frank"));
             Assert.Equal(1, m_Site.Scalar("SELECT COUNT(*) FROM PE_InvoiceItem WHERE InvoiceNum = 'FP-9' AND OrderID = @Value", id));
