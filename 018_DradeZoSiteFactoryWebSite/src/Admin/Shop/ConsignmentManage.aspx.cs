@@ -66,9 +66,9 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Shop
                     WriteErrMsg("<li>未找到对应的订单信息！</li>");
                 }
 
-                //绑定产品信息表
+                //绑定订单的自定义字段
                 ModelInfo modelInfo = Bll.CommonModel.ModelManager.GetModelInfoByModelType(ModelType.OrderModule);
-                // Image and video fields are left out of the product table.
+                // Image and video fields are left out of the table.
                 IList<FieldInfo> fieldInfoList = Field.GetFieldList(modelInfo.ModelId, false);
                 IList<FieldInfo> filterFieldInfos = new List<FieldInfo>();
 
