@@ -315,5 +315,29 @@ namespace DradeZo.Modules.ContentManage.Controllers
             ViewBag.NodeIdentifier = Request.Get("pos") ?? "MySubmissionList";
             return TemplateView("_Common/ContentManage/Shared/投稿类型选择页.cshtml");
         }
+
+        /// <summary>
+        /// 会员中心的当前位置：请求的 pos，没有时为 defaultPos
+        /// </summary>
+        private string GetPosString(string defaultPos)
+        {
+            return Request.Get("pos") ?? defaultPos;
+        }
+
+        /// <summary>
+        /// 会员中心的栏目标识：请求的 pos，没有时为 defaultIdentifier
+        /// </summary>
+        private string GetNodeIdString(string defaultIdentifier)
+        {
+            return Request.Get("pos") ?? defaultIdentifier;
+        }
+
+        /// <summary>
+        /// 当前操作名，没有时为 defaultActionName
+        /// </summary>
+        private string GetActionName(string defaultActionName)
+        {
+            return RouteData.Values["action"] as string ?? defaultActionName;
+        }
     }
 }

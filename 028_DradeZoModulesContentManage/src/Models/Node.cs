@@ -647,6 +647,18 @@ namespace DradeZo.Modules.ContentManage.Models
         [NotMapped]
         public virtual ICollection<Node> Children { get; set; }
 
+        /// <summary>
+        /// 子孙节点（填好 ParentId）；与 Children 一样不映射，由 NodeService.Find 填入
+        /// </summary>
+        [NotMapped]
+        public virtual ICollection<Node> Descendant { get; set; }
+
+        /// <summary>
+        /// 节点的内容：单页节点为其页面（<see cref="NodePage"/>），其他节点为 null；由 NodeService.Find 填入
+        /// </summary>
+        [NotMapped]
+        public object Content { get; set; }
+
         #endregion
 
         #region IExtendContent 接口实现

@@ -239,7 +239,7 @@ namespace DradeZo.Modules.ContentManage.Services
             }
             else
             {
-                List<Node> reference = nodeService.GetMany(where).ToList();
+                List<Node> reference = nodeService.GetMany(n => n.NodeId == node.NodeId).ToList();
                 result = contentManageViewCacheManager.GetCacheByParams<T>("ContentBaseService::GetList", reference, count, includeChildNodes, initExtendContent, orderBy, @where, useSimpleModelList, new Func<IList<Node>, int, bool, bool, string, Expression<Func<T, bool>>, bool, IList<T>>(GetContents));
             }
             // Extended content is filled here on both the cached and uncached result.

@@ -92,6 +92,53 @@ namespace DradeZo.Modules.ContentManage.Services
         }
 
         #endregion
+
+        #region 会员中心列表用
+
+        extension(IContent content)
+        {
+            /// <summary>
+            /// 内容ID
+            /// </summary>
+            public int Id => content.ContentId;
+
+            /// <summary>
+            /// 页面URL
+            /// </summary>
+            public string Url => content.ContentRouteUrl;
+
+            /// <summary>
+            /// 页面标题：完整标题，没有时为标题
+            /// </summary>
+            public string PageTitle => string.IsNullOrWhiteSpace(content.TitleIntact) ? content.Title : content.TitleIntact;
+
+            /// <summary>
+            /// 标题是否加粗
+            /// </summary>
+            public bool Bold => content.TitleFontStyle == FontStyle.Bold;
+
+            /// <summary>
+            /// 自定义链接
+            /// </summary>
+            public string CustomLink => content.LinkUrl;
+
+            /// <summary>
+            /// 是否已审核通过
+            /// </summary>
+            public bool Verified => content.Status == Status.Approve;
+
+            /// <summary>
+            /// 投稿会员的名称（昵称）
+            /// </summary>
+            public string UserName => content.UserNickName;
+
+            /// <summary>
+            /// 摘要：去掉 HTML 的导读
+            /// </summary>
+            public string GetSummary() => StringExtensions.RemoveHtml(content.Intro);
+        }
+
+        #endregion
     }
 
     /// <summary>

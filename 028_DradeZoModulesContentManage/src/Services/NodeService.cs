@@ -1184,6 +1184,40 @@ namespace DradeZo.Modules.ContentManage.Services
             }
             return node;
         }
+        /// <summary>
+        /// 节点及其站点、下级节点、子孙节点与内容（单页节点的页面）；没有时为 null
+        /// </summary>
+        public Node Find(int nodeId)
+        {
+            var node = GetEntity(nodeId);
+            if (node == null)
+            {
+                return null;
+            }
+            node.Site ??= Repository.DbContext.Sites.FirstOrDefault(s => s.SiteId == node.SiteId);
+            var tree = NestedTreeHelper<Node>.SetParentIds(new[] { node }.Concat(GetChildrenNodes(nodeId)).ToList(), n => n.NodeId);
+            node.Descendant = tree.Where(n => n.NodeId != nodeId).ToList();
+            node.Children = node.Descendant.Where(n => n.ParentId == nodeId).ToList();
+            node.Content = node.NodeType == NodeType.Single ? new NodePage(node) : null;
+            return node;
+        }
+
+        /// <summary>
+        /// 按同名属性逐个复制为 T
+        /// </summary>
+        public IList<T> MapTo<T>(IEnumerable<object> source)
+        {
+            return source.Select(s => s.MapTo<T>()).ToList();
+        }
+
+        /// <summary>
+        /// 用给定的映射逐个把内容转为 T
+        /// </summary>
+        public IList<T> MapTo<T>(IEnumerable<IContent> source, AutoMapper.IMapper mapper)
+        {
+            return source.Select(c => mapper.Map<IContent, T>(c)).ToList();
+        }
+
         public IEnumerable<IQueryable<IContent>> GetContentDbSet()
         {
             // Five approved-only queries, one per content table. They run only when a caller

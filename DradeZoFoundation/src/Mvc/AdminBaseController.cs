@@ -73,9 +73,10 @@ namespace DradeZo.Foundation.Mvc
             return SuccessMessage("保存" + displayName + "成功！", url, autoRedirect);
         }
 
-        protected MessageResult DeleteSuccessMessage(string displayName = null, string url = null, bool autoRedirect = true)
+        /// <param name="isNotShowReturnUrl">为 true 时不给出返回地址</param>
+        protected MessageResult DeleteSuccessMessage(string displayName = null, string url = null, bool autoRedirect = true, bool isNotShowReturnUrl = false)
         {
-            return SuccessMessage("删除" + (displayName ?? ModelDisplayName) + "成功！", url ?? Url.AdminAction("Manage"), autoRedirect);
+            return SuccessMessage("删除" + (displayName ?? ModelDisplayName) + "成功！", isNotShowReturnUrl ? string.Empty : url ?? Url.AdminAction("Manage"), autoRedirect);
         }
 
         protected MessageResult BatchDeleteSuccessMessage(string displayName = null, string url = null, bool autoRedirect = true)
