@@ -26,16 +26,16 @@ namespace DradeZo.Foundation.Html
             var families = SKFontManager.Default.GetFontFamilies();
             var family = font > 0 && font < families.Length ? families[font] : null;
             var typeface = SKFontManager.Default.MatchFamily(family, fontStyle) ?? SKTypeface.Default;
+            using var skFont = new SKFont(typeface, size);
             // 默认字体没有的字（如中文）改用含有它的字体
             foreach (var c in text)
             {
-                if (!char.IsWhiteSpace(c) && typeface.GetGlyph(c) == 0)
+                if (!char.IsWhiteSpace(c) && !skFont.ContainsGlyph(c))
                 {
-                    typeface = SKFontManager.Default.MatchCharacter(family, fontStyle, null, c) ?? typeface;
+                    skFont.Typeface = SKFontManager.Default.MatchCharacter(family, fontStyle, null, c) ?? typeface;
                     break;
                 }
             }
-            using var skFont = new SKFont(typeface, size);
             using var paint = new SKPaint { Color = SKColor.TryParse(color, out var skColor) ? skColor : SKColors.Black, IsAntialias = true };
             var width = Math.Max(1, (int)Math.Ceiling(skFont.MeasureText(text)));
             var height = Math.Max(1, (int)Math.Ceiling(skFont.Spacing));
