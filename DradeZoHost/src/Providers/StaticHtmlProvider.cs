@@ -52,5 +52,16 @@ namespace DradeZo.Host.Providers
         public void Sleep()
         {
         }
+
+        public void RunRebuildStaticHtmlTask(string creator)
+        {
+        }
+
+        /// <summary>
+        /// No generation task is ever made here, so there is no temporary data to clear.
+        /// </summary>
+        public void ClearAllTempData(int siteId, string creator, string contentType, int contentId)
+        {
+        }
     }
 }
