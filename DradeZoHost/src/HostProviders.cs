@@ -1,8 +1,12 @@
 using DradeZo.Foundation.Logging;
 using DradeZo.Foundation.Principal;
 using DradeZo.Foundation.Provider;
+using DradeZo.Foundation.Security;
 using DradeZo.Foundation.Upload;
 using DradeZo.Host.Providers;
+using DradeZo.Infrastructure.FulltextSearch.IndexManage;
+using DradeZo.Modules.Common.PetitionPush;
+using DradeZo.Stubs.Captcha;
 using Microsoft.AspNetCore.Routing.Constraints;
 using Microsoft.Extensions.DependencyInjection;
 
@@ -32,6 +36,14 @@ namespace DradeZo.Host
             services.AddSingleton<IPhoneMessageHandleProvider>(provider => provider.GetRequiredService<PhoneMessageProvider>());
             services.AddSingleton<IPhoneMessageEnabledProvider>(provider => provider.GetRequiredService<PhoneMessageProvider>());
             services.AddScoped<ISiteRouteAnalyzer, SiteRouteAnalyzer>();
+            services.AddScoped<IGlobalDepartmentProvider, GlobalDepartmentProvider>();
+            services.AddSingleton<IFulltextSearchProvider, FulltextSearchProvider>();
+            services.AddSingleton<ICollectionHistoryProvider, CollectionHistoryProvider>();
+            services.AddSingleton<ICaptchaClient, UnavailableCaptchaClient>();
+            services.AddSingleton<IPetitionPushHelper, PetitionPushHelper>();
+            services.AddSingleton<IKnowledgeRepositorySearchProvider, KnowledgeRepositorySearchProvider>();
+            services.AddSingleton<IStudyRecordManageProvider, StudyRecordManageProvider>();
+            services.AddScoped(provider => provider.GetRequiredService<IIndexInstructionProviderFactory>().CreateProvider());
             services.AddScoped<FrontPageCache>();
             services.AddScoped<IDataBaseOutputCacheProvider>(provider => provider.GetRequiredService<FrontPageCache>());
             services.AddScoped<IUrlCacheKeyProvider>(provider => provider.GetRequiredService<FrontPageCache>());

@@ -53,6 +53,8 @@ namespace DradeZo.Host
         {
             // 模块以本地时间写 DateTime（DateTime.Now），按 timestamp without time zone 保存
             AppContext.SetSwitch("Npgsql.EnableLegacyTimestampBehavior", true);
+            // 设置文件不监视变化（inotify 实例有限）
+            args = new[] { "--hostBuilder:reloadConfigOnChange=false" }.Concat(args).ToArray();
             var builder = WebApplication.CreateBuilder(new WebApplicationOptions { Args = args, ContentRootPath = AppContext.BaseDirectory, WebRootPath = "wwwroot" });
             var moduleAssembly = typeof(ModuleStartup).Assembly;
             var services = builder.Services;
@@ -66,6 +68,11 @@ namespace DradeZo.Host
                 {
                     options.EnableEndpointRouting = false;
                     options.Conventions.Add(new NamespaceActionConvention());
+                    // 前台页面的缓存设置（[ResponseCache(CacheProfileName = ...)]），取自设置 CacheProfiles
+                    foreach (var profile in builder.Configuration.GetSection("CacheProfiles").GetChildren())
+                    {
+                        options.CacheProfiles[profile.Key] = profile.Get<CacheProfile>();
+                    }
                 })
                 .AddNewtonsoftJson()
                 .AddApplicationPart(moduleAssembly).AddControllersAsServices();
@@ -128,6 +135,12 @@ namespace DradeZo.Host
             {
                 pending.Enqueue(type);
             }
+            // 模块启动时从容器取出的逻辑类与提供程序（ModuleStartup 中的 GetService）
+            foreach (var type in types.Where(t => t.IsPublic && !t.IsGenericTypeDefinition && IsLogicOrProvider(t) && registered.Add(t)))
+            {
+                services.AddScoped(type);
+                pending.Enqueue(type);
+            }
             while (pending.Count > 0)
             {
                 foreach (var parameter in pending.Dequeue().GetConstructors().SelectMany(c => c.GetParameters()))
@@ -138,13 +151,38 @@ namespace DradeZo.Host
                         type = type.GetGenericTypeDefinition();
                     }
                     var definition = type.IsGenericType ? type.GetGenericTypeDefinition() : type;
-                    if (definition.Assembly == assembly && type.IsClass && !type.IsAbstract && registered.Add(type))
+                    if (definition.Assembly == assembly && !type.IsGenericParameter && type.IsClass && !type.IsAbstract && registered.Add(type))
                     {
                         services.AddScoped(type);
                         pending.Enqueue(type);
                     }
                 }
             }
+        }
+
+        /// <summary>
+        /// 类名或其基类名以 Logic、Service、Repository、Provider 或 Observer 结尾，构造函数只取服务
+        /// </summary>
+        private static bool IsLogicOrProvider(Type type)
+        {
+            var names = new[] { type.Name, type.BaseType?.Name.Split('`')[0] ?? string.Empty };
+            return names.Any(name => new[] { "Logic", "Service", "Repository", "Provider", "Observer" }.Any(name.EndsWith)) && IsConstructible(type, 3);
+        }
+
+        /// <summary>
+        /// 构造函数的参数都可由容器给出：接口、其他程序集的类或本身可构造的具体类（不是基本类型、字符串或对象）
+        /// </summary>
+        private static bool IsConstructible(Type type, int depth)
+        {
+            return depth > 0 && type.GetConstructors().Any(c => c.GetParameters().All(p =>
+            {
+                var t = p.ParameterType;
+                if (t.IsPrimitive || t == typeof(string) || t == typeof(object))
+                {
+                    return false;
+                }
+                return t.IsInterface || t.IsGenericType || t.IsGenericParameter || t.Assembly != type.Assembly || (!t.IsAbstract && IsConstructible(t, depth - 1));
+            }));
         }
 
         /// <summary>

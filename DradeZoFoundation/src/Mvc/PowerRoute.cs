@@ -9,7 +9,7 @@ namespace DradeZo.Foundation.Mvc
     {
         public PowerRoute(IRouter target, string routeName, string routeTemplate, object defaults, object constraints, object dataTokens,
             IInlineConstraintResolver inlineConstraintResolver, bool isDomainResolve = true, bool isLowerCaseResolve = true)
-            : base(target, routeName, routeTemplate, defaults, constraints, dataTokens, inlineConstraintResolver, isDomainResolve, isLowerCaseResolve)
+            : base(target, routeName, routeTemplate, defaults, dataTokens, constraints, inlineConstraintResolver, isDomainResolve, isLowerCaseResolve)
         {
         }
     }

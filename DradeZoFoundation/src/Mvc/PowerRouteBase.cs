@@ -18,7 +18,7 @@ namespace DradeZo.Foundation.Mvc
         private readonly bool isDomainResolve;
         private readonly bool isLowerCaseResolve;
 
-        protected PowerRouteBase(IRouter target, string routeName, string routeTemplate, object defaults, object constraints, object dataTokens,
+        protected PowerRouteBase(IRouter target, string routeName, string routeTemplate, object defaults, object dataTokens, object constraints,
             IInlineConstraintResolver inlineConstraintResolver, bool isDomainResolve = true, bool isLowerCaseResolve = true)
             : base(target, routeName, routeTemplate, new RouteValueDictionary(defaults), new RouteValueDictionary(constraints), new RouteValueDictionary(dataTokens), inlineConstraintResolver)
         {

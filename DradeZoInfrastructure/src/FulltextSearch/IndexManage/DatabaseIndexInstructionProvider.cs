@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using System.Linq;
 
@@ -8,10 +9,10 @@ namespace DradeZo.Infrastructure.FulltextSearch.IndexManage
     /// </summary>
     public class DatabaseIndexInstructionProvider : IIndexInstructionProvider
     {
-        private readonly IEnumerable<IIndexContentProvider> indexContentProviders;
+        private readonly Lazy<IEnumerable<IIndexContentProvider>> indexContentProviders;
         private readonly IndexManage indexManage;
 
-        public DatabaseIndexInstructionProvider(IEnumerable<IIndexContentProvider> indexContentProviders, IndexManage indexManage)
+        public DatabaseIndexInstructionProvider(Lazy<IEnumerable<IIndexContentProvider>> indexContentProviders, IndexManage indexManage)
         {
             this.indexContentProviders = indexContentProviders;
             this.indexManage = indexManage;
@@ -19,7 +20,7 @@ namespace DradeZo.Infrastructure.FulltextSearch.IndexManage
 
         private IIndexContentProvider GetProvider(string indexContentProviderName)
         {
-            return indexContentProviders.FirstOrDefault(p => p.IndexContentProviderName == indexContentProviderName);
+            return indexContentProviders.Value.FirstOrDefault(p => p.IndexContentProviderName == indexContentProviderName);
         }
 
         public void AddUpdateInstruction(string indexContentProviderName, int id)
