@@ -4,7 +4,7 @@ using System;using System.Collections.Generic;using System.Data;using System.Con
 {m_idList=Request.QueryString["IDList"].ToString();m_starTime=Request.QueryString["StarTime"].ToString();m_endTime=Request.QueryString["EndTime"].ToString();}LblStarTime.Text=DataSecurity.HtmlEncode(m_starTime);LblEndTime.Text=Convert.ToDateTime(m_endTime).Date.AddDays(-1).ToShortDateString();}}protected void BtnBack_Click(object sender,EventArgs e)
 {BasePage.ResponseRedirect("SalesSelect.aspx");}protected void EgvSalesRanking_RowDataBound(object sender,GridViewRowEventArgs e)
 {if(e.Row.RowType==DataControlRowType.DataRow)
-{string[] strArr=e.Row.DataItem as string[];Label lblAdminName=e.Row.FindControl("lblAdminName") as Label;lblAdminName.Text=strArr[0];m_allAdminName+=lblAdminName.Text;Label lblMoney=e.Row.FindControl("lblMoney") as Label;lblMoney.Text=string.Format("{0:N2}",DataConverter.CDecimal(strArr[1]));}else if(e.Row.RowType==DataControlRowType.Footer)
+{string[] strArr=e.Row.DataItem as string[];Label lblAdminName=e.Row.FindControl("lblAdminName") as Label;lblAdminName.Text=strArr[0];m_allAdminName+=lblAdminName.Text+",";Label lblMoney=e.Row.FindControl("lblMoney") as Label;lblMoney.Text=string.Format("{0:N2}",DataConverter.CDecimal(strArr[1]));}else if(e.Row.RowType==DataControlRowType.Footer)
 {if(string.IsNullOrEmpty(CompareAdminName()))
 {LblNoSalesAdmin.Visible=false;}else
 {LblNoSalesAdmin.Visible=true;LblNoSalesAdmin.Text="尚无销售业绩的销售员："+CompareAdminName();}}}private string CompareAdminName()

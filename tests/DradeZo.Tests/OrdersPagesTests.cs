@@ -64,6 +64,46 @@ namespace DradeZo.Tests
             Assert.Contains(">150.00</td>", list);
         }
 
+        [Fact]
+        public void TheSaleCountSumsEachProduct_TheUndeliveredViewListsOnlyWhatIsNotSent()
+        {
+            string all = m_Site.Send("/Admin/Shop/SaleCount.aspx?InfoType=All&SearchType=0", m_Admin).Body;
+            Assert.Contains("<td>相机</td><td>&nbsp;</td><td>4</td><td>400.00</td><td>0</td></tr>", Row(all, "相机"));
+            Assert.Contains("<td>镜头</td><td>&nbsp;</td><td>5</td><td>250.00</td><td>3</td></tr>", Row(all, "镜头"));
+            Assert.Contains("<td>镜头</td><td>&nbsp;</td><td>5</td><td>2</td></tr>", Row(m_Site.Send("/Admin/Shop/SaleCount.aspx?InfoType=NoDeliver&SearchType=AllNoDeliver", m_Admin).Body, "镜头"));
+
+            const string may = "&SearchType=InputTime&KeyWord=2020-05-10";
+            Assert.Contains("<td>镜头</td><td>&nbsp;</td><td>3</td><td>150.00</td><td>3</td></tr>", Row(m_Site.Send("/Admin/Shop/SaleCount.aspx?InfoType=All" + may, m_Admin).Body, "镜头"));
+            string undelivered = m_Site.Send("/Admin/Shop/SaleCount.aspx?InfoType=NoDeliver" + may, m_Admin).Body;
+            Assert.Contains("所有购买时间是“2020-05-10”的未发货统计", undelivered);
+            Assert.DoesNotContain("<td>镜头</td>", undelivered);
+        }
+
+        [Fact]
+        public void AMembersShoppingListHoldsTheirItemsOfTheMonth()
+        {
+            string may = m_Site.Send("/Admin/Shop/MemberOrderliness.aspx?UserName=carol&Year=2020&Month=5", m_Admin).Body;
+            Assert.Contains("carol 2020年5月购物清单", may);
+            Assert.Contains("<td>镜头</td><td>&nbsp;</td><td>3</td><td>0.00</td><td>150.00</td>", Row(may, "D003"));
+            Assert.DoesNotContain("D002", may);
+            string bob = m_Site.Send("/Admin/Shop/MemberOrderliness.aspx?UserName=bob", m_Admin).Body;
+            Assert.Equal(2, Regex.Matches(bob, "<td>D001</td>").Count);
+            Assert.DoesNotContain("D003", bob);
+        }
+
+        [Fact]
+        public void TheSalespeopleAreTheAdministratorsWithTheSalesRight_TheirRankingSumsTheOrdersTheyFollow()
+        {
+            string select = m_Site.Send("/Admin/Shop/SalesSelect.aspx", m_Admin).Body;
+            Assert.Contains(">sam</label>", select);
+            Assert.Contains(">ted</label>", select);
+            Assert.DoesNotContain(">uma</label>", select);
+
+            string ranking = m_Site.Send("/Admin/Shop/SalesSaleroomRanking.aspx?IDList=1,2,3&StarTime=2020-01-01&EndTime=" + System.DateTime.Today.AddDays(1).ToString("yyyy-MM-dd"), m_Admin).Body;
+            Assert.Matches(">admin</span></td><td><span[^>]*>250.00</span>.*>sam</span></td><td><span[^>]*>100.00<", Regex.Replace(ranking, "\\s+", ""));
+            Assert.Contains("尚无销售业绩的销售员：ted<", ranking);
+        }
+
         /// <summary>The list shows both rows; its bookmark shows only the row kept.</summary>
         void AssertBookmark(string path, string bookmark, string kept, string dropped)
         {
@@ -257,6 +297,16 @@ namespace DradeZo.Tests
                         + ", 'PE_U_Product', 0, 0)");
                 }
                 Execute("UPDATE PE_OrderItem SET BeginDate = GETDATE()");
+                Execute("UPDATE PE_Orders SET DeliverStatus = 3 WHERE OrderID = 3");
+                Execute("UPDATE PE_Orders SET Functionary = 'admin' WHERE OrderID = 1");
+                Execute("UPDATE PE_Orders SET Functionary = 'sam' WHERE OrderID = 6");
+                foreach (string admin in new[] { "2, 'sam'", "3, 'ted'", "4, 'uma'" })
+                {
+                    Execute("INSERT INTO PE_Admin (AdminID, AdminName, AdminPassword) VALUES (" + admin + ", 'pw')");
+                }
+                Execute("INSERT INTO PE_RoleMembers (RoleID, AdminID) VALUES (1, 2)");
+                Execute("INSERT INTO PE_RoleMembers (RoleID, AdminID) VALUES (1, 3)");
+                Execute("INSERT INTO PE_RolePermissions (RoleID, OperateCode) VALUES (1, '102003100')");
                 Execute("INSERT INTO PE_DeliverItem (DeliverID, OrderID, OrderNum, DeliverDate, DeliverDirection, HandlerName, ExpressNumber, CourierID) VALUES (1, 1, 'D001', GETDATE(), 1, 'admin', 'KD-1', 0)");
                 Execute("INSERT INTO PE_DeliverItem (DeliverID, OrderID, OrderNum, DeliverDate, DeliverDirection, HandlerName, ExpressNumber, CourierID) VALUES (2, 1, 'D001', GETDATE(), 2, 'admin', 'KD-2', 0)");
                 Execute("INSERT INTO PE_DeliverItemDetails (DeliverItemDetailsID, DeliverID, ProductID, OrderID, ProductNum, Property) VALUES (1, 1, 5, 1, 2, '')");

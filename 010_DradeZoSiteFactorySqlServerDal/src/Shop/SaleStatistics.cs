@@ -107,6 +107,28 @@ namespace DradeZo.SiteFactory.SqlServerDal.Shop
                 + " AND o.InputTime >= @BeginDate AND o.InputTime < @EndDate GROUP BY n.NodeID, n.NodeName", GetDateParameters(beginDate, endDate)).Tables[0];
         }
 
+        /// <summary>
+        /// 时间段内、商品名称含有 productName 的各商品的汇总：ProductName、Unit、Amount、Money、DeliverAmount、NoDeliverAmount（订单物流状态为未发货）
+        /// </summary>
+        public DataTable GetSaleCount(DateTime beginDate, DateTime endDate, string productName)
+        {
+            Parameters parameters = GetDateParameters(beginDate, endDate);
+            parameters.AddInParameter("@ProductName", DbType.String, "%" + productName + "%");
+            return DBHelper.ExecuteDataSetSql("SELECT i.ProductName, i.Unit, SUM(i.Amount) AS Amount, SUM(i.SubTotal) AS Money, "
+                + "SUM(CASE WHEN o.DeliverStatus = 0 THEN 0 ELSE i.Amount END) AS DeliverAmount, SUM(CASE WHEN o.DeliverStatus = 0 THEN i.Amount ELSE 0 END) AS NoDeliverAmount "
+                + "FROM PE_OrderItem i INNER JOIN PE_Orders o ON i.OrderID = o.OrderID WHERE " + ValidOrder
+                + " AND o.InputTime >= @BeginDate AND o.InputTime < @EndDate AND i.ProductName LIKE @ProductName GROUP BY i.ProductName, i.Unit", parameters).Tables[0];
+        }
+
+        /// <summary>
+        /// 各跟单员在时间段内的订单金额：Functionary、Money
+        /// </summary>
+        public DataTable GetFunctionaryStatistics(DateTime beginDate, DateTime endDate)
+        {
+            return DBHelper.ExecuteDataSetSql("SELECT o.Functionary, SUM(o.MoneyTotal) AS Money FROM PE_Orders o WHERE " + ValidOrder
+                + " AND ISNULL(o.Functionary, '') <> '' AND o.InputTime >= @BeginDate AND o.InputTime < @EndDate GROUP BY o.Functionary", GetDateParameters(beginDate, endDate)).Tables[0];
+        }
+
         #endregion
 
         private static Parameters GetDateParameters(DateTime beginDate, DateTime endDate)

@@ -83,6 +83,16 @@ namespace DradeZo.SiteFactory.SqlServerDal.UserManage
         }
 
         /// <summary>
+        /// 所属角色有此操作权限（操作码）的管理员，按管理员ID排序
+        /// </summary>
+        public IList<AdministratorInfo> GetAdminListByOperateCode(string operateCode)
+        {
+            Parameters parameters = new Parameters("@Keyword", DbType.String, "%");
+            parameters.AddInParameter("@OperateCode", DbType.String, operateCode);
+            return GetAdminsWithRoles(" AND a.AdminID IN (SELECT rm.AdminID FROM PE_RoleMembers rm INNER JOIN PE_RolePermissions p ON p.RoleID = rm.RoleID WHERE p.OperateCode = @OperateCode)", parameters);
+        }
+
+        /// <summary>
         /// 获取管理员总数
         /// </summary>
         public int GetTotalOfAdmin()

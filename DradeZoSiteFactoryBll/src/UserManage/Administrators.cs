@@ -146,6 +146,31 @@ namespace DradeZo.SiteFactory.Bll.UserManage
         }
 
         /// <summary>
+        /// ID在以逗号分隔的 adminIdList 中的管理员的管理员名
+        /// </summary>
+        public static IList<string> GetAdminNameList(string adminIdList)
+        {
+            List<string> names = new List<string>();
+            foreach (string adminId in (adminIdList ?? string.Empty).Split(new[] { ',' }, System.StringSplitOptions.RemoveEmptyEntries))
+            {
+                AdministratorInfo info = dal.GetAdministratorByAdminId(DataConverter.CLng(adminId));
+                if (!info.IsNull)
+                {
+                    names.Add(info.AdminName);
+                }
+            }
+            return names;
+        }
+
+        /// <summary>
+        /// 所属角色有此操作权限（操作码）的管理员，最多 maxNumberRows 个
+        /// </summary>
+        public static IList<AdministratorInfo> GetAdminListByOperateCode(int maxNumberRows, string operateCode)
+        {
+            return ListPage.GetPage(dal.GetAdminListByOperateCode(operateCode), 0, maxNumberRows);
+        }
+
+        /// <summary>
         /// 分页取得管理员名含有关键字（为空时为所有管理员）的管理员
         /// </summary>
         public static IList<AdministratorInfo> GetAdminList(int startRowIndexId, int maxNumberRows, string keyword)

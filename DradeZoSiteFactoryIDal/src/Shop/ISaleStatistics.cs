@@ -50,5 +50,15 @@ namespace DradeZo.SiteFactory.IDal.Shop
         /// 各栏目（商品类别）在时间段内的销售：NodeName、Amount（数量）、Money（金额）
         /// </summary>
         DataTable GetCategoryStatistics(DateTime beginDate, DateTime endDate);
+
+        /// <summary>
+        /// 时间段内、商品名称含有 productName 的各商品的汇总：ProductName、Unit、Amount（数量）、Money（金额）、DeliverAmount（已发货数量）、NoDeliverAmount（未发货数量）
+        /// </summary>
+        DataTable GetSaleCount(DateTime beginDate, DateTime endDate, string productName);
+
+        /// <summary>
+        /// 各跟单员在时间段内的订单金额：Functionary、Money
+        /// </summary>
+        DataTable GetFunctionaryStatistics(DateTime beginDate, DateTime endDate);
     }
 }

@@ -49,6 +49,11 @@ namespace DradeZo.SiteFactory.IDal.UserManage
         IList<AdministratorInfo> GetAdminListByRoleId(int roleId, string keyword);
 
         /// <summary>
+        /// 所属角色有此操作权限（操作码）的管理员，按管理员ID排序
+        /// </summary>
+        IList<AdministratorInfo> GetAdminListByOperateCode(string operateCode);
+
+        /// <summary>
         /// 管理员总数
         /// </summary>
         int GetTotalOfAdmin();
