@@ -104,6 +104,25 @@ namespace DradeZo.Tests
             Assert.Contains("尚无销售业绩的销售员：ted<", ranking);
         }
 
+        [Fact]
+        public void TheAgentsAreTheMembersOfAgentGroups_TheAdministratorSearchesAndDeletesThem()
+        {
+            string front = m_Site.Send("/Shop/AgentList.aspx", new CookieContainer()).Body;
+            Assert.Contains("<td>ann</td><td>金牌代理</td>", front);
+            Assert.DoesNotContain("<td>bob</td>", front);
+            Assert.DoesNotContain("LbtnDelAgent", front);
+
+            const string path = "/Admin/Shop/AgentList.aspx";
+            string found = m_Site.PostForm(path, m_Admin, "AgentaList1$TxtKeyword", "dy", "AgentaList1$BtnSearch", "搜索").Body;
+            Assert.Contains("<td>andy</td>", found);
+            Assert.DoesNotContain("<td>ann</td>", found);
+
+            SiteFixture.Reply list = m_Site.Send(path, m_Admin);
+            string delete = Regex.Match(Row(list.Body, "ann"), "__doPostBack\\((?:&#39;|')([^&']+LbtnDelAgent)").Groups[1].Value;
+            Assert.DoesNotContain("<td>ann</td>", m_Site.PostForm(list, path, m_Admin, "__EVENTTARGET", delete).Body);
+            Assert.Equal(1, m_Site.Scalar("SELECT GroupID FROM PE_Users WHERE UserName = @Value", "ann"));
+        }
+
         /// <summary>The list shows both rows; its bookmark shows only the row kept.</summary>
         void AssertBookmark(string path, string bookmark, string kept, string dropped)
         {
@@ -307,6 +326,9 @@ namespace DradeZo.Tests
                 Execute("INSERT INTO PE_RoleMembers (RoleID, AdminID) VALUES (1, 2)");
                 Execute("INSERT INTO PE_RoleMembers (RoleID, AdminID) VALUES (1, 3)");
                 Execute("INSERT INTO PE_RolePermissions (RoleID, OperateCode) VALUES (1, '102003100')");
+                Execute("INSERT INTO PE_UserGroups (GroupID, GroupName, GroupType) VALUES (3, N'金牌代理', 1)");
+                Execute("INSERT INTO PE_Users (UserID, GroupID, UserName, LastPassword, UserPoint, RegTime) VALUES (7, 3, 'ann', 'pw', 0, GETDATE())");
+                Execute("INSERT INTO PE_Users (UserID, GroupID, UserName, LastPassword, UserPoint, RegTime) VALUES (8, 3, 'andy', 'pw', 0, GETDATE())");
                 Execute("INSERT INTO PE_DeliverItem (DeliverID, OrderID, OrderNum, DeliverDate, DeliverDirection, HandlerName, ExpressNumber, CourierID) VALUES (1, 1, 'D001', GETDATE(), 1, 'admin', 'KD-1', 0)");
                 Execute("INSERT INTO PE_DeliverItem (DeliverID, OrderID, OrderNum, DeliverDate, DeliverDirection, HandlerName, ExpressNumber, CourierID) VALUES (2, 1, 'D001', GETDATE(), 2, 'admin', 'KD-2', 0)");
                 Execute("INSERT INTO PE_DeliverItemDetails (DeliverItemDetailsID, DeliverID, ProductID, OrderID, ProductNum, Property) VALUES (1, 1, 5, 1, 2, '')");
