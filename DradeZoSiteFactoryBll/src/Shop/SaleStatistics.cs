@@ -130,8 +130,9 @@ namespace DradeZo.SiteFactory.Bll.Shop
         {
             DateTime begin, end;
             GetRange(year, month, out begin, out end);
-            Parameters parameters = GetDateParameters(begin, end);
-            parameters.AddInParameter("@UserName", DbType.String, userName);
+            Parameters parameters = new Parameters("@UserName", DbType.String, userName);
+            parameters.AddInParameter("@BeginDate", DbType.DateTime, begin);
+            parameters.AddInParameter("@EndDate", DbType.DateTime, end);
             int total;
             return dal.GetSaleList(0, 0, "o.UserName = @UserName AND o.InputTime >= @BeginDate AND o.InputTime < @EndDate", parameters, out total);
         }
@@ -152,13 +153,6 @@ namespace DradeZo.SiteFactory.Bll.Shop
                 }
             }
             return ranking;
-        }
-
-        private static Parameters GetDateParameters(DateTime beginDate, DateTime endDate)
-        {
-            Parameters parameters = new Parameters("@BeginDate", DbType.DateTime, beginDate);
-            parameters.AddInParameter("@EndDate", DbType.DateTime, endDate);
-            return parameters;
         }
 
         private static DataTable GetProducts(string year, string month)
