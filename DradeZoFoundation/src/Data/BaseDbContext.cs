@@ -3,6 +3,7 @@ using System.ComponentModel.DataAnnotations.Schema;
 using System.Linq;
 using System.Reflection;
 using Microsoft.EntityFrameworkCore;
+using Microsoft.EntityFrameworkCore.Diagnostics;
 using Microsoft.Extensions.Configuration;
 using Toolbelt.ComponentModel.DataAnnotations;
 
@@ -10,7 +11,7 @@ namespace DradeZo.Foundation.Data
 {
     /// <summary>
     /// 数据库上下文基类。
-    /// 未由宿主配置时，按配置 "Database:Type"（SqlServer、HighGo 或 PostgreSql）和连接字符串 "DefaultConnection" 选择数据库。
+    /// 导航属性延迟加载（代理）。未由宿主配置时，按配置 "Database:Type"（SqlServer、HighGo 或 PostgreSql）和连接字符串 "DefaultConnection" 选择数据库。
     /// 表名为 PE_{模块}_{类名}（模块取实体命名空间 DradeZo.Modules.{模块}.*），有 [Table] 的除外；[IndexColumn] 建立索引。
     /// </summary>
     public abstract class BaseDbContext<TContext> : DbContext where TContext : DbContext
@@ -33,6 +34,9 @@ namespace DradeZo.Foundation.Data
             {
                 return;
             }
+            // 实体的 virtual 导航属性在首次读取时加载；缓存中（上下文已释放）的实体不再加载，导航为 null
+            optionsBuilder.UseLazyLoadingProxies(options => options.IgnoreNonVirtualNavigations())
+                .ConfigureWarnings(warnings => warnings.Ignore(CoreEventId.LazyLoadOnDisposedContextWarning, CoreEventId.DetachedLazyLoadingWarning));
             var connectionString = Configuration?.GetConnectionString("DefaultConnection");
             switch (DatabaseType.ToLowerInvariant())
             {

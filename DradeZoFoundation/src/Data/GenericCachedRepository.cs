@@ -27,11 +27,19 @@ namespace DradeZo.Foundation.Data
         public string CacheKey => $"Power::{typeof(TEntity).Name}::{typeof(TEntity).GUID}";
 
         /// <summary>
-        /// 缓存的整张表（不跟踪）
+        /// 缓存的整张表（不跟踪），连同各行引用的实体（如节点的站点）：缓存中的实体不能再延迟加载
         /// </summary>
         public virtual List<TEntity> GetCachedList()
         {
-            return PowerCache.GetOrCreate(CacheKey, () => DbSet.AsNoTracking().ToList());
+            return PowerCache.GetOrCreate(CacheKey, () =>
+            {
+                IQueryable<TEntity> query = DbSet.AsNoTracking();
+                foreach (var navigation in DbContext.Model.FindEntityType(typeof(TEntity))?.GetNavigations().Where(n => !n.IsCollection) ?? Enumerable.Empty<Microsoft.EntityFrameworkCore.Metadata.INavigation>())
+                {
+                    query = query.Include(navigation.Name);
+                }
+                return query.ToList();
+            });
         }
 
         public override IQueryable<TEntity> GetAll()

@@ -126,14 +126,14 @@ namespace DradeZo.Foundation.Utilities
         }
 
         /// <summary>
-        /// 应用内路径转为站点根相对路径；absolute 为 true 时为默认站点下的绝对地址（department 为部门目录）
+        /// 应用内路径转为站点根相对路径；absolute 为 true 时为默认站点下的绝对地址（department 为部门目录）；没有路径时为空字符串
         /// </summary>
         public string GetContentUrl(string url, string department = null, bool absolute = false, string query = null)
         {
             var path = GetContentUrlAsync(url);
             if (string.IsNullOrEmpty(path) || CheckIsOutsideUrl(path))
             {
-                return path;
+                return path ?? string.Empty;
             }
             if (!string.IsNullOrEmpty(department))
             {
