@@ -1,0 +1,124 @@
+using System.Collections.Generic;
+using System.Net;
+using System.Net.Http;
+using System.Net.Http.Headers;
+using System.Text;
+using System.Threading.Tasks;
+using Newtonsoft.Json.Linq;
+using Xunit;
+
+namespace DradeZo.ContentManage.Tests
+{
+    /// <summary>
+    /// The module's jobs through the host: the licence check, the API's save and read-back with its lists, its
+    /// argument checks and its access tokens.
+    /// </summary>
+    public class ContentManageTests : IClassFixture<ContentManageHost>
+    {
+        private readonly ContentManageHost host;
+
+        public ContentManageTests(ContentManageHost host)
+        {
+            this.host = host;
+        }
+
+        private async Task<JObject> GetJson(string url)
+        {
+            var response = await host.Client.GetAsync(url);
+            Assert.Equal(HttpStatusCode.OK, response.StatusCode);
+            return JObject.Parse(await response.Content.ReadAsStringAsync());
+        }
+
+        private async Task<HttpResponseMessage> RequestToken(string secret)
+        {
+            return await host.Client.PostAsync("/token/", new FormUrlEncodedContent(new Dictionary<string, string>
+            {
+                ["grant_type"] = "client_credentials",
+                ["client_id"] = "1",
+                ["client_secret"] = secret
+            }));
+        }
+
+        private async Task<HttpResponseMessage> Save(string token, string title, int sourceId)
+        {
+            var request = new HttpRequestMessage(HttpMethod.Post, "/api/ContentManage/Article/Save?categoryId=1&externalSiteId=1&submittingPerson=tester")
+            {
+                Content = new StringContent(new JObject
+                {
+                    ["Title"] = title,
+                    ["Content"] = "<p>正文</p>",
+                    ["ExternalSiteId"] = 1,
+                    ["SourceId"] = sourceId,
+                    ["FeaturedImage"] = "/UploadFiles/photo.jpg"
+                }.ToString(), Encoding.UTF8, "application/json")
+            };
+            if (token != null)
+            {
+                request.Headers.Authorization = new AuthenticationHeaderValue("Bearer", token);
+            }
+            return await host.Client.SendAsync(request);
+        }
+
+        [Fact]
+        public async Task LicensedAdminPageIsRefusedWithTheLicenceMessage()
+        {
+            var response = await host.Client.GetAsync("/Admin/ContentManage/Article/Manage");
+
+            Assert.Equal(HttpStatusCode.Forbidden, response.StatusCode);
+            Assert.Equal("模块“ContentManage”未授权，不能使用。", await response.Content.ReadAsStringAsync());
+        }
+
+        [Fact]
+        public async Task SavedArticleIsReadBackWithItsImageAndCommentLists()
+        {
+            var secret = (string)host.Scalar("SELECT \"SecretKey\" FROM \"PE_Common_DataExchangeInterface\" WHERE \"DataExchangeInterfaceId\" = 1");
+            var tokenResponse = await RequestToken(secret);
+            Assert.Equal(HttpStatusCode.OK, tokenResponse.StatusCode);
+            var token = (string)JObject.Parse(await tokenResponse.Content.ReadAsStringAsync())["access_token"];
+
+            Assert.Equal(HttpStatusCode.OK, (await Save(token, "接口投来的文章", 501)).StatusCode);
+
+            // The category's node "news" subscribes with auto-audit: the approved copy is in its image list.
+            var images = await GetJson("/api/ContentManage/Article/GetImageTextList?identifier=news&siteId=1&count=10");
+            var item = Assert.Single(images["resultContent"]);
+            Assert.Equal("接口投来的文章", (string)item["title"]);
+            Assert.EndsWith("/UploadFiles/photo.jpg", (string)item["featuredImage"]);
+            var contentId = (int)item["contentId"];
+
+            var article = await GetJson("/api/ContentManage/Article/GetArticleById?contentId=" + contentId);
+            Assert.Equal(200, (int)article["code"]);
+            Assert.Equal("接口投来的文章", (string)article["resultContent"]["title"]);
+            Assert.Equal("<p>正文</p>", (string)article["resultContent"]["content"]);
+            Assert.Equal("news", (string)article["resultContent"]["identifier"]);
+
+            var userId = host.Scalar("INSERT INTO \"PE_Common_User\" (\"UserName\", \"NickName\", \"Status\", \"RegisterTime\") VALUES (@name, @name, 0, now()) RETURNING \"UserId\"", ("name", "reader"));
+            host.Scalar("INSERT INTO \"PE_ContentManage_ArticleComment\" (\"SourceId\", \"SiteId\", \"UserId\", \"Content\", \"Status\", \"ReplyIds\", \"ReplyCount\", \"RecommendedLevel\", \"CreateTime\") " +
+                        "VALUES (@source, 1, @user, @content, @status, '/', 0, 0, now())",
+                ("source", contentId), ("user", userId), ("content", "<b>好文章</b>"), ("status", 1));
+            host.Scalar("INSERT INTO \"PE_ContentManage_ArticleComment\" (\"SourceId\", \"SiteId\", \"UserId\", \"Content\", \"Status\", \"ReplyIds\", \"ReplyCount\", \"RecommendedLevel\", \"CreateTime\") " +
+                        "VALUES (@source, 1, @user, @content, @status, '/', 0, 0, now())",
+                ("source", contentId), ("user", userId), ("content", "待审核的评论"), ("status", 0));
+            var comments = await GetJson($"/api/ContentManage/Article/GetReplyPageList?outputCount=10&pageId=1&sourceId={contentId}&replyId=0");
+            var comment = Assert.Single(comments["resultContent"]);
+            Assert.Equal("好文章", (string)comment["content"]);
+        }
+
+        [Fact]
+        public async Task UnknownNodeIdentifierIsRefusedByTheArgumentCheck()
+        {
+            var result = await GetJson("/api/ContentManage/Article/GetImageTextList?identifier=no-such-node&siteId=1&count=10");
+
+            Assert.Equal(40009, (int)result["code"]);
+            Assert.Equal("节点标识符不存在", (string)result["message"]);
+        }
+
+        [Fact]
+        public async Task WrongSecretGetsNoTokenAndSaveWithoutOneIsRefused()
+        {
+            Assert.Equal(HttpStatusCode.BadRequest, (await RequestToken("wrong")).StatusCode);
+
+            Assert.Equal(HttpStatusCode.Unauthorized, (await Save(null, "未授权的文章", 502)).StatusCode);
+            Assert.Null(host.Scalar("SELECT \"ContentId\" FROM \"PE_ContentManage_Article\" WHERE \"Title\" = @title", ("title", "未授权的文章")));
+        }
+    }
+}
