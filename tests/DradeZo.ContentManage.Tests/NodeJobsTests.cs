@@ -1,0 +1,109 @@
+using System;
+using System.Linq;
+using System.Threading.Tasks;
+using DradeZo.Foundation.Mvc;
+using DradeZo.Foundation.RabbitMQ;
+using DradeZo.Foundation.Web;
+using DradeZo.Foundation.Data;
+using DradeZo.Modules.Common.Data;
+using DradeZo.Modules.Common.Models;
+using DradeZo.Modules.ContentManage.Admin.Controllers;
+using DradeZo.Modules.ContentManage.Business;
+using DradeZo.Modules.ContentManage.Data;
+using DradeZo.Modules.ContentManage.Models;
+using Microsoft.AspNetCore.Mvc;
+using Xunit;
+
+namespace DradeZo.ContentManage.Tests
+{
+    /// <summary>
+    /// Nodes behind the licence: node permissions, the front node list, the node cache and its message.
+    /// </summary>
+    [Collection(ContentManageCollection.Name)]
+    public class NodeJobsTests
+    {
+        private readonly ContentManageHost host;
+
+        public NodeJobsTests(ContentManageHost host)
+        {
+            this.host = host;
+        }
+
+        /// <summary>
+        /// An administrator of site 1 (not a super administrator) with the permission set "编辑" (Edit) on node "news"
+        /// </summary>
+        private void SeedEditor(string name)
+        {
+            using var request = BehindLicence.Admin(host);
+            var common = request.Get<CommonDbContext>();
+            if (common.Administrators.Any(a => a.AdministratorName == name))
+            {
+                return;
+            }
+            var editor = new Administrator { AdministratorName = name, NickName = name, Enable = true, CreateTime = DateTime.Now };
+            common.Administrators.Add(editor);
+            common.SaveChanges();
+            common.AdministratorSiteRelations.Add(new AdministratorSiteRelation { AdministratorId = editor.AdministratorId, SiteId = 1 });
+            common.SaveChanges();
+            var content = request.Get<ContentManageDbContext>();
+            var set = new NodePermissionSet { NodePermissionSetName = "编辑", SiteId = 1 };
+            set.NodePermissions.Add(new NodePermission { Permission = "Edit", DisplayPermission = "编辑" });
+            content.Set<NodePermissionSet>().Add(set);
+            content.SaveChanges();
+            content.Set<NodePermissionSetRelation>().Add(new NodePermissionSetRelation { NodePermissionSetId = set.NodePermissionSetId, NodeId = 1, AdministratorId = editor.AdministratorId });
+            content.SaveChanges();
+        }
+
+        [Fact]
+        public void NodePermissionRefusesAnAdministratorWithoutItOnThatNode()
+        {
+            SeedEditor("editor");
+
+            using (var request = BehindLicence.Admin(host, "editor", "?nodeId=2"))
+            {
+                var refused = Assert.IsType<ErrorResult>(request.Authorize<NodePermissionSetPermissionAttribute>(typeof(ContentHomeController), nameof(ContentHomeController.ModifySingleNode)));
+                Assert.Equal(RoleActionPermissionAttribute.UnauthorizedMessage, refused.Message);
+            }
+            using (var request = BehindLicence.Admin(host, "editor", "?nodeId=1"))
+            {
+                Assert.Null(request.Authorize<NodePermissionSetPermissionAttribute>(typeof(ContentHomeController), nameof(ContentHomeController.ModifySingleNode)));
+                var view = Assert.IsType<ViewResult>(request.Controller<ContentHomeController>("ModifySingleNode").ModifySingleNode(1));
+                Assert.Equal("news", Assert.IsAssignableFrom<Node>(view.Model).Identifier);
+            }
+        }
+    
+        [Fact]
+        public void FrontNodeListGivesTheNodeAndItsListTemplate()
+        {
+            host.Scalar("UPDATE \"PE_ContentManage_Node\" SET \"ListViewPath\" = @path WHERE \"NodeId\" = 2", ("path", "ContentManage/Node/节点列表页-图片.cshtml"));
+            using var request = BehindLicence.Member(host);
+            request.Get<CachedTreeSubordinateLogic<Node, NodeRepository>>().ClearCache();
+
+            var view = Assert.IsType<ViewResult>(request.Controller<Modules.ContentManage.Controllers.NodeController>("Index").Index(2));
+
+            Assert.Equal("~/Views/Templates/ContentManage/Node/节点列表页-图片.cshtml", view.ViewName);
+            Assert.Equal("photos", Assert.IsAssignableFrom<Node>(view.Model).Identifier);
+            Assert.Equal(2, request.Http.Items["OutputCache::NodeId"]);
+        }
+
+        [Fact]
+        public async Task NodeDataCacheMessageRefreshesTheSitesCachedNodes()
+        {
+            using var request = BehindLicence.Admin(host);
+            var nodes = request.Get<CachedTreeSubordinateLogic<Node, NodeRepository>>();
+            var name = nodes.GetEntity(2).NodeName;
+            host.Scalar("UPDATE \"PE_ContentManage_Node\" SET \"NodeName\" = @name WHERE \"NodeId\" = 2", ("name", name + "（新）"));
+            Assert.Equal(name, nodes.GetEntity(2).NodeName);
+
+            request.Get<RabbitMQHelper>().Send("NodeDataCache", "1&Update");
+
+            for (var i = 0; i < 50 && nodes.GetEntity(2).NodeName == name; i++)
+            {
+                await Task.Delay(100);
+            }
+            Assert.Equal(name + "（新）", nodes.GetEntity(2).NodeName);
+            host.Scalar("UPDATE \"PE_ContentManage_Node\" SET \"NodeName\" = @name WHERE \"NodeId\" = 2", ("name", name));
+            request.Get<RabbitMQHelper>().Send("NodeDataCache", "1&Update");
+        }
+    }
+}
