@@ -12,6 +12,7 @@ using DradeZo.Modules.ContentManage.Business;
 using DradeZo.Modules.ContentManage.Data;
 using DradeZo.Modules.ContentManage.Models;
 using Microsoft.AspNetCore.Mvc;
+using Newtonsoft.Json.Linq;
 using Xunit;
 
 namespace DradeZo.ContentManage.Tests
@@ -104,6 +105,30 @@ namespace DradeZo.ContentManage.Tests
             Assert.Equal(name + "（新）", nodes.GetEntity(2).NodeName);
             host.Scalar("UPDATE \"PE_ContentManage_Node\" SET \"NodeName\" = @name WHERE \"NodeId\" = 2", ("name", name));
             request.Get<RabbitMQHelper>().Send("NodeDataCache", "1&Update");
+        }
+    
+        [Fact]
+        public void UpdateCycleStatisticsCountTheNodesContentPublishedWithinItsCycle()
+        {
+            using var request = BehindLicence.Member(host);
+            var content = request.Get<ContentManageDbContext>();
+            var cycle = new NodeUpdateCycle { NodeUpdateCycleName = "每周", CycleDays = 7 };
+            content.Set<NodeUpdateCycle>().Add(cycle);
+            content.SaveChanges();
+            content.Nodes.Single(n => n.NodeId == 2).NodeUpdateCycleId = cycle.NodeUpdateCycleId;
+            foreach (var days in new[] { 0, 6, 7 })
+            {
+                content.Photos.Add(new Photo { ContentId = 9100 + days, Title = "图" + days, NodeId = 2, Status = Status.Approve, PublishTime = DateTime.Today.AddDays(-days).AddHours(23), CreateTime = DateTime.Now });
+            }
+            content.SaveChanges();
+
+            var sites = JObject.Parse(request.Controller<Modules.ContentManage.Controllers.NodeController>("GetSites").GetSites());
+
+            Assert.True((bool)sites["Succeed"], (string)sites["Message"]);
+            var node = sites["Data"][0]["Nodes"].Single(n => (int)n["NodeId"] == 2);
+            Assert.Equal(7, (int)node["CycleDays"]);
+            Assert.Equal(2, (int)node["RecentUpdateCount"]);
+            Assert.Equal(DateTime.Today.AddHours(23), (DateTime)node["LastDate"]);
         }
     }
 }

@@ -1344,7 +1344,7 @@ namespace DradeZo.Modules.ContentManage.Services
                     from content in contentDb
                     where content.NodeId == node.NodeId
                           //最近更新内容的计算方式：今天减去最近发布时间是否小于设定的天数
-                          && SqlServerDbFunctionsExtensions.DateDiffDay(EF.Functions, content.PublishTime, DateTime.Today) < node.NodeUpdateCycle.CycleDays
+                          && content.PublishTime >= DateTime.Today.AddDays(1 - node.NodeUpdateCycle.CycleDays)
                     select new { node, content })
                 .ToList()
                 .GroupBy(s => s.node.NodeId)
@@ -1361,7 +1361,7 @@ namespace DradeZo.Modules.ContentManage.Services
                     from content in contentDb
                     where node.NodeReferenceCount > 0 && node.NodeId == relation.NodeId
                           && content.NodeId == relation.ReferenceNodeId
-                          && SqlServerDbFunctionsExtensions.DateDiffDay(EF.Functions, content.PublishTime, DateTime.Today) < node.NodeUpdateCycle.CycleDays
+                          && content.PublishTime >= DateTime.Today.AddDays(1 - node.NodeUpdateCycle.CycleDays)
                     select new { node, content })
                 .ToList()
                 .GroupBy(s => s.node.NodeId)

@@ -501,9 +501,10 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
         {
             var nowTime = DateTime.Now;
             // Records created before their article exists carry no ContentId and are removed once
-            // DateDiffHour from CreateTime reaches 24, so a row created at 09:00 is deleted by the
+            // 24 hour boundaries lie between CreateTime and now, so a row created at 09:00 is deleted by the
             // first Manage view at or after 09:00 the next day.
-            Logic.BatchDelete(pi => (pi.ContentId == null || pi.ContentId == 0) && EF.Functions.DateDiffHour(pi.CreateTime, nowTime) >= 24);
+            var limit = nowTime.Date.AddHours(nowTime.Hour - 23);
+            Logic.BatchDelete(pi => (pi.ContentId == null || pi.ContentId == 0) && pi.CreateTime < limit);
         }
 
     }
