@@ -48,7 +48,8 @@ namespace DradeZo.ContentManage.Tests
         public async Task InitializeAsync()
         {
             Postgres("start");
-            app = Program.CreateApplication(new[] { "--urls", "http://127.0.0.1:0", "--ConnectionStrings:DefaultConnection=" + ConnectionString });
+            // Host:ValidateServices: every controller and service the host registers must be constructible
+            app = Program.CreateApplication(new[] { "--urls", "http://127.0.0.1:0", "--Host:ValidateServices=true", "--ConnectionStrings:DefaultConnection=" + ConnectionString });
             await app.StartAsync();
             Client = new HttpClient { BaseAddress = new Uri(app.Urls.First()) };
         }
