@@ -86,8 +86,8 @@ namespace DradeZo.Host
             services.AddDbContext<TemplateEngineDbContext>();
 
             AddInjectedServices(services, moduleAssembly);
-            AddNotificationHandlers(services, moduleAssembly);
             services.AddMediatR(moduleAssembly);
+            OrderNotificationHandlers(services);
             services.AddAutoMapper(cfg => { }, moduleAssembly);
             services.AddHangfire(configuration => configuration.UseInMemoryStorage());
             services.AddHangfireServer();
@@ -186,19 +186,20 @@ namespace DradeZo.Host
         }
 
         /// <summary>
-        /// 通知处理者按 EventOrder 登记（MediatR 按登记顺序执行），没有此特性的最后
+        /// 通知处理者按 EventOrder 登记（MediatR 按登记顺序执行），没有此特性的最后；每个处理者只登记一次
+        /// （MediatR 的程序集扫描已登记过它们）
         /// </summary>
-        private static void AddNotificationHandlers(IServiceCollection services, Assembly assembly)
+        private static void OrderNotificationHandlers(IServiceCollection services)
         {
-            var handlers = assembly.GetTypes()
-                .Where(t => t.IsClass && !t.IsAbstract && !t.IsGenericTypeDefinition)
-                .SelectMany(t => t.GetInterfaces()
-                    .Where(i => i.IsGenericType && i.GetGenericTypeDefinition() == typeof(INotificationHandler<>))
-                    .Select(i => (Contract: i, Type: t)))
-                .OrderBy(h => h.Type.GetCustomAttribute<EventOrderAttribute>()?.Order ?? int.MaxValue);
-            foreach (var (contract, type) in handlers)
+            var handlers = services.Where(d => d.ServiceType.IsGenericType && d.ServiceType.GetGenericTypeDefinition() == typeof(INotificationHandler<>)).ToList();
+            foreach (var handler in handlers)
             {
-                services.AddTransient(contract, type);
+                services.Remove(handler);
+            }
+            foreach (var handler in handlers.GroupBy(d => (d.ServiceType, d.ImplementationType)).Select(g => g.First())
+                         .OrderBy(d => d.ImplementationType?.GetCustomAttribute<EventOrderAttribute>()?.Order ?? int.MaxValue))
+            {
+                services.Add(handler);
             }
         }
 

@@ -25,6 +25,8 @@ namespace DradeZo.ContentManage.Tests
 
         public HttpClient Client { get; private set; }
 
+        public IServiceProvider Services => app.Services;
+
         private static string Repository
         {
             get

@@ -4,6 +4,9 @@ using System.Net.Http;
 using System.Net.Http.Headers;
 using System.Text;
 using System.Threading.Tasks;
+using DradeZo.Modules.Common.Business;
+using MediatR;
+using Microsoft.Extensions.DependencyInjection;
 using Newtonsoft.Json.Linq;
 using Xunit;
 
@@ -101,6 +104,16 @@ namespace DradeZo.ContentManage.Tests
             var comments = await GetJson($"/api/ContentManage/Article/GetReplyPageList?outputCount=10&pageId=1&sourceId={contentId}&replyId=0");
             var comment = Assert.Single(comments["resultContent"]);
             Assert.Equal("好文章", (string)comment["content"]);
+        }
+
+        [Fact]
+        public void EachNotificationHandlerIsRegisteredOnce()
+        {
+            // MediatR publishes to every registration: a handler registered twice would run twice.
+            using var scope = host.Services.CreateScope();
+            var handlers = scope.ServiceProvider.GetServices<INotificationHandler<SiteRelationsNotification>>();
+
+            Assert.Single(handlers);
         }
 
         [Fact]
