@@ -75,7 +75,8 @@ namespace DradeZo.Host
                     }
                 })
                 .AddNewtonsoftJson()
-                .AddApplicationPart(moduleAssembly).AddControllersAsServices();
+                .AddApplicationPart(moduleAssembly)
+                .AddControllersAsServices();
 
             // 各模块的数据库上下文：同一个库，数据库种类由 Database:Type 选定（BaseDbContext.OnConfiguring）
             services.AddDbContext<ContentManageDbContext>();
@@ -98,6 +99,7 @@ namespace DradeZo.Host
             services.AddScoped<IUploadProviderFactory, ContentManageUploadProviderFactory>();
             HostProviders.Add(services);
 
+            // Host:ValidateServices：启动时检查每个登记的服务（控制器也由容器创建）都能构造
             builder.Host.UseDefaultServiceProvider(o => { o.ValidateOnBuild = builder.Configuration.GetValue("Host:ValidateServices", false); o.ValidateScopes = false; });
             var app = builder.Build();
             Configure(app);
