@@ -95,12 +95,13 @@ namespace DradeZo.ContentManage.Tests
             Assert.Equal("news", (string)article["resultContent"]["identifier"]);
 
             var userId = host.Scalar("INSERT INTO \"PE_Common_User\" (\"UserName\", \"NickName\", \"Status\", \"RegisterTime\") VALUES (@name, @name, 0, now()) RETURNING \"UserId\"", ("name", "reader"));
-            host.Scalar("INSERT INTO \"PE_ContentManage_ArticleComment\" (\"SourceId\", \"SiteId\", \"UserId\", \"Content\", \"Status\", \"ReplyIds\", \"ReplyCount\", \"RecommendedLevel\", \"CreateTime\") " +
-                        "VALUES (@source, 1, @user, @content, @status, '/', 0, 0, now())",
-                ("source", contentId), ("user", userId), ("content", "<b>好文章</b>"), ("status", 1));
-            host.Scalar("INSERT INTO \"PE_ContentManage_ArticleComment\" (\"SourceId\", \"SiteId\", \"UserId\", \"Content\", \"Status\", \"ReplyIds\", \"ReplyCount\", \"RecommendedLevel\", \"CreateTime\") " +
-                        "VALUES (@source, 1, @user, @content, @status, '/', 0, 0, now())",
-                ("source", contentId), ("user", userId), ("content", "待审核的评论"), ("status", 0));
+            void AddComment(string content, int status) => host.Scalar(
+                "INSERT INTO \"PE_ContentManage_ArticleComment\" (\"SourceId\", \"SiteId\", \"UserId\", \"Content\", \"Status\", \"ReplyIds\", \"ReplyCount\", \"RecommendedLevel\", \"CreateTime\") " +
+                "VALUES (@source, 1, @user, @content, @status, '/', 0, 0, now())",
+                ("source", contentId), ("user", userId), ("content", content), ("status", status));
+            AddComment("<b>好文章</b>", 1);
+            // Not yet verified (status 0): not listed.
+            AddComment("待审核的评论", 0);
             var comments = await GetJson($"/api/ContentManage/Article/GetReplyPageList?outputCount=10&pageId=1&sourceId={contentId}&replyId=0");
             var comment = Assert.Single(comments["resultContent"]);
             Assert.Equal("好文章", (string)comment["content"]);
