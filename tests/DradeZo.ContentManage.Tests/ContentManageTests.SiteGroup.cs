@@ -4,6 +4,8 @@ using System.Net.Http;
 using System.Net.Http.Headers;
 using System.Threading.Tasks;
 using DradeZo.Foundation.Web;
+using DradeZo.Modules.ContentManage.Admin.BusinessLogic;
+using Microsoft.Extensions.DependencyInjection;
 using DradeZo.Modules.Common.Models;
 using DradeZo.Modules.ContentManage.Models;
 using Newtonsoft.Json.Linq;
@@ -19,6 +21,23 @@ namespace DradeZo.ContentManage.Tests
         private static void ClearCached<TEntity>()
         {
             PowerCache.Remove($"Power::{typeof(TEntity).Name}::{typeof(TEntity).GUID}");
+        }
+
+        /// <summary>
+        /// A pending or approved copy of another item, as the push and use paths store it
+        /// </summary>
+        private void InsertArticle(int contentId, int sourceId, int? nodeId = null, int? belongSiteId = null, int? externalSiteId = null, int? sourceSiteId = null,
+            int? externalSourceSiteId = null, int? siteInterfaceId = null, SourceType sourceType = SourceType.Push, Status status = Status.PendingAudit, int daysAgo = 0)
+        {
+            host.Scalar("INSERT INTO \"PE_ContentManage_Article\" (\"ContentId\", \"SourceId\", \"Title\", \"TitleFontStyle\", \"EnabledComment\", \"Hits\", \"PcHits\", \"PadHits\", \"PhoneHits\", \"WeiXinHits\", \"Priority\", \"Status\", \"Archived\", " +
+                        "\"PublishTime\", \"CreateTime\", \"UpdateTime\", \"SourceType\", \"PushToWeibo\", \"UserId\", \"PhotoQuantity\", \"AudioQuantity\", \"MultimediaQuantity\", \"HistoryId\", \"AutoSync\", \"AuditProcessStepStatus\", " +
+                        "\"IsNotApprove\", \"RelationCount\", \"Likes\", \"Favorites\", \"CommentCount\", \"ExternalSyncStatus\", \"IsCloseSensitiveInformationFiltering\", \"IsExclusive\", \"SigninSchedule\", \"Remuneration\", " +
+                        "\"RemunerationStatus\", \"IsStudyMaterial\", \"AnyPendingAuditComment\", \"NodeId\", \"BelongSiteId\", \"ExternalSiteId\", \"SourceSiteId\", \"ExternalSourceSiteId\", \"SiteInterfaceId\") " +
+                        "VALUES (@id, @source, '送来的稿', 0, false, 0, 0, 0, 0, 0, 0, @status, false, now(), now() - make_interval(days => @days), now(), @sourceType, false, 0, 0, 0, 0, 0, false, 0, false, 0, 0, 0, 0, 0, false, false, 0, 0, 0, false, false, " +
+                        "@node, @belong, @external, @sourceSite, @externalSource, @interface)",
+                ("id", contentId), ("source", sourceId), ("status", (int)status), ("days", daysAgo), ("sourceType", (int)sourceType), ("node", (object)nodeId ?? System.DBNull.Value),
+                ("belong", (object)belongSiteId ?? System.DBNull.Value), ("external", (object)externalSiteId ?? System.DBNull.Value), ("sourceSite", (object)sourceSiteId ?? System.DBNull.Value),
+                ("externalSource", (object)externalSourceSiteId ?? System.DBNull.Value), ("interface", (object)siteInterfaceId ?? System.DBNull.Value));
         }
 
         [Fact]
@@ -49,12 +68,35 @@ namespace DradeZo.ContentManage.Tests
             Assert.True((bool)tree.Single(n => (string)n["Name"] == "新闻")["Enable"]);
 
             // A pending copy of the partner's item 777 already sits in the node.
-            host.Scalar("INSERT INTO \"PE_ContentManage_Article\" (\"ContentId\", \"SourceId\", \"Title\", \"TitleFontStyle\", \"EnabledComment\", \"Hits\", \"PcHits\", \"PadHits\", \"PhoneHits\", \"WeiXinHits\", \"Priority\", \"Status\", \"Archived\", " +
-                        "\"PublishTime\", \"CreateTime\", \"UpdateTime\", \"SourceType\", \"PushToWeibo\", \"UserId\", \"PhotoQuantity\", \"AudioQuantity\", \"MultimediaQuantity\", \"HistoryId\", \"AutoSync\", \"AuditProcessStepStatus\", " +
-                        "\"IsNotApprove\", \"RelationCount\", \"Likes\", \"Favorites\", \"CommentCount\", \"ExternalSyncStatus\", \"IsCloseSensitiveInformationFiltering\", \"IsExclusive\", \"SigninSchedule\", \"Remuneration\", " +
-                        "\"RemunerationStatus\", \"IsStudyMaterial\", \"AnyPendingAuditComment\", \"NodeId\", \"BelongSiteId\", \"ExternalSiteId\") " +
-                        "VALUES (900777, 777, '伙伴送来的稿', 0, false, 0, 0, 0, 0, 0, 0, 1, false, now(), now(), now(), 1, false, 0, 0, 0, 0, 0, false, 0, false, 0, 0, 0, 0, 0, false, false, 0, 0, 0, false, false, 1, 1, 1)");
+            InsertArticle(900777, 777, nodeId: 1, belongSiteId: 1, externalSiteId: 1);
             Assert.False((bool)(await NodeTree(777)).Single(n => (string)n["Name"] == "新闻")["Enable"]);
+        }
+
+        [Fact]
+        public void PushStatisticsCountASiteCopiesByReceivingSiteOrItsCategoryWithinThePeriod()
+        {
+            host.Scalar("INSERT INTO \"PE_Common_Site\" (\"SiteId\", \"SiteName\", \"Identifier\", \"Enable\", \"FrontEnable\", \"EnableCatalogDomain\", \"IsStaticHtmlGeneration\", \"AutoPushStatus\", " +
+                        "\"OtherSiteSendPermissionType\", \"Order\", \"ForegroundAccessMode\", \"AdministratorId\", \"AllowSendToOtherSite\", \"CategoryId\") VALUES (900, '子站', 'sub', true, true, false, false, 0, 1, 2, 0, 1, true, 5)");
+            ClearCached<Site>();
+            InsertArticle(900801, 11, sourceSiteId: 1, belongSiteId: 900, status: Status.Approve);
+            InsertArticle(900802, 12, sourceSiteId: 1, belongSiteId: 900);
+            // Outside the month, submitted rather than pushed, or sent by another site: not counted.
+            InsertArticle(900803, 13, sourceSiteId: 1, belongSiteId: 900, status: Status.Approve, daysAgo: 62);
+            InsertArticle(900804, 14, sourceSiteId: 1, belongSiteId: 900, sourceType: SourceType.Submit);
+            InsertArticle(900805, 15, sourceSiteId: 900, belongSiteId: 1);
+            // Sent through the data-exchange interface 1 and taken up there.
+            InsertArticle(900806, 16, externalSourceSiteId: 1, siteInterfaceId: 1, status: Status.ApproveWait);
+
+            using var scope = host.Services.CreateScope();
+            var logic = scope.ServiceProvider.GetRequiredService<ArticlePushLogic>();
+            var rows = logic.GetSitePushStatisticsList(1, "month", null, null, null, (int)SourceType.Push);
+            var site = rows.Single(r => r.SiteOrSiteInterface == (int)PushedFilter.Site);
+            Assert.Equal((900, "子站", 2, 1), (site.SiteId, site.SiteName, site.PushCount, site.ByUseCount));
+            var dataExchangeInterface = rows.Single(r => r.SiteOrSiteInterface == (int)PushedFilter.SiteInterface);
+            Assert.Equal(("本站接口", 1, 1), (dataExchangeInterface.SiteName, dataExchangeInterface.PushCount, dataExchangeInterface.ByUseCount));
+
+            var category = Assert.Single(logic.GetSitePushStatisticsList(1, "month", null, null, null, (int)SourceType.Push, 1));
+            Assert.Equal((5, 2, 1), (category.CategoryId, category.PushCount, category.ByUseCount));
         }
     }
 }
