@@ -304,9 +304,13 @@ namespace DradeZo.Foundation.Web
             Save();
         }
 
+        /// <summary>
+        /// 保存实体的修改（不经派生类的 Modify：派生类在 Modify 中附加的记录与同步会再调用 Update）
+        /// </summary>
         public virtual void Update(TModel entity)
         {
-            Modify(entity);
+            Repository.Update(entity);
+            Save();
         }
 
         /// <summary>
