@@ -183,6 +183,48 @@ namespace DradeZo.Tests
         }
 
         [Fact]
+        public void AMemberExchangesCreditProductsWithTheConsigneeTheyEntered_TooLittleStockOrTooFewCreditsIsRefused()
+        {
+            CookieContainer quinn = Member("quinn");
+            Assert.Contains("AddressPicker1", m_Site.Send("/Shop/CreditsProductCheckOut.aspx", quinn).Body);
+            m_Site.Send("/Shop/CreditsProductCheckOut.aspx", quinn, "action=EditConsigneeInfo&consigneeName=" + HttpUtility.UrlEncode("奎因")
+                + "&country=" + HttpUtility.UrlEncode("中华人民共和国") + "&province=" + HttpUtility.UrlEncode("浙江") + "&city=" + HttpUtility.UrlEncode("杭州")
+                + "&consigneeAddress=" + HttpUtility.UrlEncode("西湖路1号") + "&zipcode=310000&mobile=13900000000&email=quinn%40example.com");
+            Assert.Equal(1, m_Site.Scalar("SELECT COUNT(*) FROM PE_Address WHERE IsDefault = 1 AND UserName = @Value", "quinn"));
+            Assert.Contains("添加订单成功！", Post("/Shop/CreditsProductCheckOut.aspx", quinn, "HdnIDList=1", "HdnQuantityList=2", "btnSubmitOrder=提交订单").Body);
+            Assert.Equal(400, m_Site.Scalar("SELECT PresentExp FROM PE_Orders WHERE OrderKind = 1 AND ContacterName = N'奎因' AND Address = N'浙江杭州西湖路1号' AND UserName = @Value", "quinn"));
+            Assert.Equal(2, m_Site.Scalar("SELECT i.Amount FROM PE_OrderItem i JOIN PE_Orders o ON o.OrderID = i.OrderID WHERE i.ProductID = 1 AND o.UserName = @Value", "quinn"));
+            Assert.Contains("库存不足", Post("/Shop/CreditsProductCheckOut.aspx", quinn, "HdnIDList=1", "HdnQuantityList=6", "btnSubmitOrder=提交订单").Body);
+            Assert.Contains("用户积分不足", Post("/Shop/CreditsProductCheckOut.aspx", quinn, "HdnIDList=1", "HdnQuantityList=3", "btnSubmitOrder=提交订单").Body);
+            Assert.Contains("商品数量为零", Post("/Shop/CreditsProductCheckOut.aspx", quinn, "HdnIDList=1", "HdnQuantityList=0", "btnSubmitOrder=提交订单").Body);
+            Assert.Equal(1, m_Site.Scalar("SELECT COUNT(*) FROM PE_Orders WHERE UserName = @Value", "quinn"));
+        }
+
+        [Fact]
+        public void AMemberMergesOneOfTheirOrdersIntoAnother()
+        {
+            CookieContainer rita = Member("rita");
+            string page = m_Site.Send("/User/Shop/MergeOrder.aspx", rita).Body;
+            Assert.Contains(">D012<", page);
+            Assert.DoesNotContain("D002", page);
+            string merged = PostOn(page, "/User/Shop/MergeOrder.aspx", rita, "MergeOrder1$DropSubordinateOrder=12", "MergeOrder1$DropMainOrder=11", "MergeOrder1$BtnMerge=合并订单").Body;
+            Assert.Contains("订单D012已合并到订单D011", merged);
+            Assert.Matches("ShowOrder\\.aspx\\?[^\"']*OrderID=11", merged);
+            Assert.Equal(70, m_Site.Scalar("SELECT MoneyTotal FROM PE_Orders WHERE OrderID = 11 AND UserName = @Value", "rita"));
+            Assert.Equal(0, m_Site.Scalar("SELECT COUNT(*) FROM PE_Orders WHERE OrderID = 12 AND UserName = @Value", "rita"));
+        }
+
+        [Fact]
+        public void ThePackageCartWritesTheCountAndTotalOfTheCartInItsCookie()
+        {
+            var cookies = new CookieContainer();
+            cookies.Add(new Cookie("Cart", "CartID=CART-1", "/", "127.0.0.1"));
+            Assert.Equal("document.write('购物车：2 120.00');", m_Site.Send("/Shop/PackageShoppingCart.aspx", cookies).Body);
+            Assert.Equal("document.write('2');document.write('');", m_Site.Send("/Shop/PackageShoppingCart.aspx?show=num", cookies).Body);
+            Assert.Equal("document.write('购物车：0 0.00');", m_Site.Send("/Shop/PackageShoppingCart.aspx", new CookieContainer()).Body);
+        }
+
+        [Fact]
         public void AMemberRechargesWithACardOfThisSite_AWrongPasswordIsRefused()
         {
             CookieContainer olga = Member("olga");
@@ -325,6 +367,12 @@ namespace DradeZo.Tests
                 Execute("INSERT INTO PE_Address (AddressID, UserName, ConsigneeName, HomePhone, Mobile, Country, Province, City, Area, Address, ZipCode, IsDefault) VALUES (7, 'mike', N'迈克', '010-66668888', '', N'中国', N'北京', N'北京', N'朝阳', N'建国路3号', '100020', 1)");
                 Execute("INSERT INTO PE_Present (PresentID, PresentName, PresentNum, PresentType, NeedCredits, Stocks, InputTime) VALUES (1, N'积分杯', 'JF-1', 1, 200, 5, GETDATE())");
                 Execute("INSERT INTO PE_Present (PresentID, PresentName, PresentNum, PresentType, NeedCredits, Stocks, InputTime) VALUES (2, N'赠品', 'ZP-1', 0, 0, 5, GETDATE())");
+                Execute("INSERT INTO PE_Users (UserID, GroupID, UserName, LastPassword, UserPoint, UserExp, Balance) VALUES (25, 5, 'quinn', 'pw', 0, 500, 0)");
+                Execute("INSERT INTO PE_Users (UserID, GroupID, UserName, LastPassword, UserPoint, Balance) VALUES (26, 5, 'rita', 'pw', 0, 0)");
+                Execute("INSERT INTO PE_Orders (OrderID, OrderNum, UserName, AgentName, ClientID, MoneyTotal, MoneyGoods, MoneyReceipt, Status, DeliverStatus, PaymentType, BeginDate, InputTime, ContacterName, Address, OrderKind) VALUES (11, 'D011', 'rita', '', 0, 40, 40, 0, 0, 0, 2, GETDATE(), GETDATE(), N'丽塔', N'南京', 0)");
+                Execute("INSERT INTO PE_Orders (OrderID, OrderNum, UserName, AgentName, ClientID, MoneyTotal, MoneyGoods, MoneyReceipt, Status, DeliverStatus, PaymentType, BeginDate, InputTime, ContacterName, Address, OrderKind) VALUES (12, 'D012', 'rita', '', 0, 30, 30, 0, 0, 0, 2, GETDATE(), GETDATE(), N'丽塔', N'南京', 0)");
+                Execute("INSERT INTO PE_OrderItem (ItemID, OrderID, ProductID, TableName, ProductName, Unit, Property, ProductCharacter, Price, TruePrice, Amount, SubTotal) VALUES (12, 12, 5, 'PE_U_Product', N'相机', N'台', '', 1, 30, 30, 1, 30)");
+                Execute("INSERT INTO PE_ShoppingCarts (UserName, CartID, UpdateTime, Quantity, IsPresent, TableName, ProductID, Property) VALUES ('', 'CART-1', GETDATE(), 2, 0, 'PE_U_Product', 5, '')");
                 Execute("INSERT INTO PE_Bank (BankID, BankShortName, BankName, OrderID, IsDefault, IsDisabled) VALUES (1, N'工行', N'工商银行', 1, 1, 0)");
             }
         }

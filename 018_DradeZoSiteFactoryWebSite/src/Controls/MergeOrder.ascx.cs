@@ -9,12 +9,14 @@ using DradeZo.SiteFactory.Web.UI;
 namespace DradeZo.SiteFactory.WebSite.Controls
 {
     /// <summary>
-    /// 合并订单：把从订单并入同一会员的另一个还能合并的订单（未付款、未发货、未确认），并在两个订单的操作历史中记下
+    /// 合并订单：把从订单并入同一会员的另一个还能合并的订单（未付款、未发货、未确认），并在两个订单的操作历史中记下；
+    /// 没有指定从订单时（会员中心）从会员还能合并的订单中选
     /// </summary>
     public class MergeOrder : BaseUserControl
     {
         protected Label LblSubordinateOrderNum;
         protected DropDownList DropMainOrder;
+        protected DropDownList DropSubordinateOrder;
         protected Button BtnMerge;
         protected Label LblNoOrder;
 
@@ -45,6 +47,15 @@ namespace DradeZo.SiteFactory.WebSite.Controls
             set { ViewState["SubordinateOrderNum"] = value; }
         }
 
+        /// <summary>
+        /// 会员合并后回到的页面（附上主订单的 OrderID），空时回到订单列表
+        /// </summary>
+        public string Returnurl
+        {
+            get { return (string)ViewState["Returnurl"] ?? string.Empty; }
+            set { ViewState["Returnurl"] = value; }
+        }
+
         protected void Page_PreRender(object sender, EventArgs e)
         {
             if (!IsPostBack)
@@ -53,6 +64,9 @@ namespace DradeZo.SiteFactory.WebSite.Controls
                 IList<OrderInfo> orders = Order.GetMergeableOrders(OrderUserName, SubordinateOrderNum);
                 DropMainOrder.DataSource = orders;
                 DropMainOrder.DataBind();
+                DropSubordinateOrder.Visible = string.IsNullOrEmpty(SubordinateOrderNum);
+                DropSubordinateOrder.DataSource = orders;
+                DropSubordinateOrder.DataBind();
                 LblNoOrder.Visible = orders.Count == 0;
                 BtnMerge.Visible = orders.Count > 0;
             }
@@ -62,8 +76,13 @@ namespace DradeZo.SiteFactory.WebSite.Controls
         {
             BasePage page = (BasePage)Page;
             int mainOrderId = DataConverter.CLng(DropMainOrder.SelectedValue);
+            if (string.IsNullOrEmpty(SubordinateOrderNum))
+            {
+                SubordinateOrderNum = DropSubordinateOrder.SelectedItem == null ? string.Empty : DropSubordinateOrder.SelectedItem.Text;
+            }
             int result = Order.Merge(mainOrderId, SubordinateOrderNum);
-            string returnUrl = IsAdminPage ? "OrderManage.aspx?OrderID=" + mainOrderId : "OrderList.aspx";
+            string returnUrl = IsAdminPage ? "OrderManage.aspx?OrderID=" + mainOrderId
+                : (string.IsNullOrEmpty(Returnurl) ? "OrderList.aspx" : Returnurl + (Returnurl.IndexOf('?') >= 0 ? "&" : "?") + "OrderID=" + mainOrderId);
             switch (result)
             {
                 case 0:

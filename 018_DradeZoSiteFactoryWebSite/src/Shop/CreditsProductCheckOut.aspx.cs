@@ -21,6 +21,7 @@ using DradeZo.SiteFactory.Web.UI;
 using DradeZo.SiteFactory.WebSite.Controls;
 using DradeZo.SiteFactory.WebSite.Controls.FieldControl;
 using DradeZo.SiteFactory.WebSite.Controls.Shop;
+using RegionType = DradeZo.SiteFactory.WebSite.Controls.FieldControl.RegionType;
 
 namespace DradeZo.SiteFactory.WebSite.Shop
 {

@@ -7,11 +7,14 @@ using DradeZo.Framework.Common;
 using DradeZo.Framework.Components;
 using DradeZo.Framework.Database;
 using DradeZo.SiteFactory.Bll.Accessories;
+using DradeZo.SiteFactory.Bll.CommonModel;
+using DradeZo.SiteFactory.Bll.UserManage;
 using DradeZo.SiteFactory.Model.Accessories;
 using DradeZo.SiteFactory.DalFactory;
 using DradeZo.SiteFactory.Enumerations;
 using DradeZo.SiteFactory.IDal.Shop;
 using DradeZo.SiteFactory.Model.Shop;
+using DradeZo.SiteFactory.Model.UserManage;
 
 namespace DradeZo.SiteFactory.Bll.Shop
 {
@@ -74,6 +77,91 @@ namespace DradeZo.SiteFactory.Bll.Shop
                 orderInfo.OrderNum = GetOrderNum();
             }
             return dal.Add(orderInfo);
+        }
+
+        /// <summary>
+        /// 会员以积分兑换积分商品下单（quantities 为积分商品ID与数量）：1 会员不存在，2 库存不足，3 商品数量为零，
+        /// 4 会员积分不足，0 添加失败，99 成功。积分在管理员确认订单时扣除
+        /// </summary>
+        public static int AddCreditProductOrder(OrderFlowInfo orderFlowInfo, UserInfo userInfo, IDictionary<int, int> quantities)
+        {
+            UserInfo user = userInfo == null ? new UserInfo(true) : Users.GetUsersByUserName(userInfo.UserName);
+            if (user.IsNull)
+            {
+                return 1;
+            }
+            IList<OrderItemInfo> items = new List<OrderItemInfo>();
+            int needCredits = 0;
+            foreach (KeyValuePair<int, int> quantity in quantities)
+            {
+                if (quantity.Value <= 0)
+                {
+                    continue;
+                }
+                PresentInfo present = Present.GetPresentById(quantity.Key);
+                if (present.IsNull)
+                {
+                    return 0;
+                }
+                if (present.Stocks < quantity.Value)
+                {
+                    return 2;
+                }
+                OrderItemInfo item = new OrderItemInfo();
+                item.ProductId = present.PresentId;
+                item.ProductName = present.PresentName;
+                item.Unit = present.Unit;
+                item.Weight = present.Weight;
+                item.PriceMarket = present.PriceMarket;
+                item.ProductCharacter = present.ProductCharacter;
+                item.SaleType = 5;
+                item.Amount = quantity.Value;
+                item.PresentExp = present.NeedCredits;
+                item.BeginDate = orderFlowInfo.BeginDate;
+                item.ServiceTerm = present.ServiceTerm;
+                item.ServiceTermUnit = present.ServiceTermUnit;
+                items.Add(item);
+                needCredits += present.NeedCredits * quantity.Value;
+            }
+            if (items.Count == 0)
+            {
+                return 3;
+            }
+            if (needCredits > user.UserExp)
+            {
+                return 4;
+            }
+            OrderInfo orderInfo = new OrderInfo();
+            orderInfo.UserName = user.UserName;
+            orderInfo.ClientId = user.ClientId;
+            orderInfo.ContacterName = orderFlowInfo.ConsigneeName;
+            orderInfo.Address = (orderFlowInfo.Country == "中华人民共和国" ? string.Empty : orderFlowInfo.Country)
+                + orderFlowInfo.Province + orderFlowInfo.City + orderFlowInfo.Area + orderFlowInfo.Address;
+            orderInfo.ZipCode = orderFlowInfo.ZipCode;
+            orderInfo.Phone = orderFlowInfo.HomePhone;
+            orderInfo.Mobile = orderFlowInfo.Mobile;
+            orderInfo.Email = orderFlowInfo.Email;
+            orderInfo.BeginDate = orderFlowInfo.BeginDate;
+            orderInfo.InputTime = DateTime.Now;
+            orderInfo.Status = OrderStatus.Nothing;
+            orderInfo.DeliverStatus = DeliverStatus.Exist;
+            orderInfo.OrderKind = OrderKind.Point;
+            orderInfo.PresentExp = needCredits;
+            orderInfo.InvoiceContent = string.Empty;
+            if (!Add(orderInfo, orderFlowInfo, false))
+            {
+                return 0;
+            }
+            foreach (OrderItemInfo item in items)
+            {
+                item.OrderId = orderInfo.OrderId;
+                Present.AddOrderNum(item.ProductId, item.Amount);
+            }
+            OrderItem.Add(items);
+            orderFlowInfo.OrderId = orderInfo.OrderId;
+            AddOrderOption(ModelManager.GetModelInfoByModelType(ModelType.Order).TableName, orderFlowInfo);
+            OrderHistory.AddOrderHistory(orderInfo.OrderNum, "添加积分商品订单", "");
+            return 99;
         }
 
         /// <summary>

@@ -95,6 +95,66 @@ namespace DradeZo.SiteFactory.Model.Shop
             set { m_Address = value; }
         }
 
+        private string m_ZipCode = string.Empty;
+        /// <summary>
+        /// 邮政编码
+        /// </summary>
+        public string ZipCode
+        {
+            get { return m_ZipCode; }
+            set { m_ZipCode = value; }
+        }
+
+        private string m_ConsigneeName = string.Empty;
+        /// <summary>
+        /// 收货人
+        /// </summary>
+        public string ConsigneeName
+        {
+            get { return m_ConsigneeName; }
+            set { m_ConsigneeName = value; }
+        }
+
+        private string m_HomePhone = string.Empty;
+        /// <summary>
+        /// 电话
+        /// </summary>
+        public string HomePhone
+        {
+            get { return m_HomePhone; }
+            set { m_HomePhone = value; }
+        }
+
+        private string m_Mobile = string.Empty;
+        /// <summary>
+        /// 手机
+        /// </summary>
+        public string Mobile
+        {
+            get { return m_Mobile; }
+            set { m_Mobile = value; }
+        }
+
+        private string m_Email = string.Empty;
+        /// <summary>
+        /// 电子邮箱
+        /// </summary>
+        public string Email
+        {
+            get { return m_Email; }
+            set { m_Email = value; }
+        }
+
+        private DateTime m_BeginDate;
+        /// <summary>
+        /// 订单开始日期
+        /// </summary>
+        public DateTime BeginDate
+        {
+            get { return m_BeginDate; }
+            set { m_BeginDate = value; }
+        }
+
         private DataTable m_Fields;
         /// <summary>
         /// 订单的自定义字段（FieldName、FieldValue、FieldType、FieldLevel）

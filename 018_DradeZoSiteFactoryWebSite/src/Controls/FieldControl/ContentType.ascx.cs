@@ -22,5 +22,14 @@ namespace DradeZo.SiteFactory.WebSite.Controls.FieldControl
             get { return TxtContent.Text; }
             set { TxtContent.Text = value; }
         }
+
+        /// <summary>
+        /// 内容的首页图片地址
+        /// </summary>
+        public string DefaultPicurl
+        {
+            get { return (string)ViewState["DefaultPicurl"] ?? string.Empty; }
+            set { ViewState["DefaultPicurl"] = value; }
+        }
     }
 }

@@ -22,5 +22,14 @@ namespace DradeZo.SiteFactory.WebSite.Controls.FieldControl
             get { return TxtPicUrl.Text; }
             set { TxtPicUrl.Text = value; }
         }
+
+        /// <summary>
+        /// 信息的已上传文件（以 | 分隔的路径），保存时记入信息与文件的关联
+        /// </summary>
+        public string UploadFiles
+        {
+            get { return (string)ViewState["UploadFiles"] ?? string.Empty; }
+            set { ViewState["UploadFiles"] = value; }
+        }
     }
 }

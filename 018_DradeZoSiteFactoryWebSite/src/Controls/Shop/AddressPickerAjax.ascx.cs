@@ -6,12 +6,10 @@ using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
 using System.Web.UI.HtmlControls;
 using DradeZo.Framework.Components;
-using DradeZo.Framework.Validations;
 using DradeZo.SiteFactory.Web.UI;
 using DradeZo.SiteFactory.Bll.Crm;
 using DradeZo.SiteFactory.Model.Crm;
 using DradeZo.SiteFactory.Web;
-using DradeZo.Framework.Validations.ControlValidation;
 
 namespace DradeZo.SiteFactory.WebSite.Controls.Shop
 {

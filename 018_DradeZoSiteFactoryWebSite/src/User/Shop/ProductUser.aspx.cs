@@ -21,6 +21,11 @@ using DradeZo.SiteFactory.Model.UserManage;
 using DradeZo.Framework.Controls;
 using DradeZo.SiteFactory.WebSite.Controls;
 using DradeZo.SiteFactory.Web.UI;
+using NodeType = DradeZo.SiteFactory.WebSite.Controls.FieldControl.NodeType;
+using Producer = DradeZo.SiteFactory.WebSite.Controls.FieldControl.Producer;
+using Trademark = DradeZo.SiteFactory.WebSite.Controls.FieldControl.Trademark;
+using ShowPointName = DradeZo.SiteFactory.ExtendedControls.ShowPointName;
+using RegionType = DradeZo.SiteFactory.WebSite.Controls.FieldControl.RegionType;
 
 namespace DradeZo.SiteFactory.WebSite.User.Shop
 {
