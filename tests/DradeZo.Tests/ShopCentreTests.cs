@@ -225,6 +225,19 @@ namespace DradeZo.Tests
         }
 
         [Fact]
+        public void AMemberChoosesANodeTheyMayAddToAddsAProductThereAndSeesItAmongTheirProducts()
+        {
+            CookieContainer rita = Member("rita");
+            Assert.Matches(@"^/User/Shop/Product\.aspx\?nodeId=2&modelId=2&Action=add", m_Site.PostForm("/User/Shop/NavProduct.aspx", rita, "BtnSelectNode", "下一步").Location);
+            Assert.Contains("错误：节点权限", m_Site.PostForm("/User/Shop/NavProduct.aspx", Member("mike"), "BtnSelectNode", "下一步").Body);
+            Assert.Contains("添加成功", m_Site.PostForm("/User/Shop/Product.aspx?nodeId=2&modelId=2&Action=add", rita, "TxtProductName", "会员的杯子", "TxtPrice", "12",
+                "TxtStocks", "3", "BtnSave", "保存").Body);
+            string list = m_Site.Send("/User/Shop/ProductManage.aspx", rita).Body;
+            Assert.Contains("会员的杯子", list);
+            Assert.DoesNotContain("相机", list);
+        }
+
+        [Fact]
         public void AMemberRechargesWithACardOfThisSite_AWrongPasswordIsRefused()
         {
             CookieContainer olga = Member("olga");
@@ -333,7 +346,7 @@ namespace DradeZo.Tests
                 string config = System.IO.Path.Combine(Root, "Config", "ShopConfig.config");
                 System.IO.File.WriteAllText(config, System.IO.File.ReadAllText(config).Replace("<EnableCoupon>false<", "<EnableCoupon>true<"));
                 Execute("INSERT INTO PE_UserGroups (GroupID, GroupName, GroupSetting) VALUES (5, N'买家', @Value)",
-                    new Serialize<UserPurviewInfo>().SerializeField(new UserPurviewInfo { AllCheckCode = (int)CheckCode.User_Shop_OrderList + "," + (int)CheckCode.权限点_前台_PC_会员达成汇款 + "," + (int)CheckCode._101001011 + ",", MaxSaveInfos = 1 }));
+                    new Serialize<UserPurviewInfo>().SerializeField(new UserPurviewInfo { AllCheckCode = (int)CheckCode.User_Shop_OrderList + "," + (int)CheckCode.权限点_前台_PC_会员达成汇款 + "," + (int)CheckCode._101001011 + "," + (int)CheckCode.User_Comment_IsRead + ",", MaxSaveInfos = 1 }));
                 Execute("INSERT INTO PE_Users (UserID, GroupID, UserName, LastPassword, UserPoint, Balance) VALUES (21, 5, 'mike', 'pw', 0, 500)");
                 Execute("INSERT INTO PE_Users (UserID, GroupID, UserName, LastPassword, UserPoint, Balance, Email) VALUES (22, 5, 'nina', 'pw', 0, 0, 'nina@example.com')");
                 Execute("INSERT INTO PE_Users (UserID, GroupID, UserName, LastPassword, UserPoint, Balance) VALUES (23, 5, 'olga', 'pw', 0, 60)");
@@ -368,10 +381,11 @@ namespace DradeZo.Tests
                 Execute("INSERT INTO PE_Present (PresentID, PresentName, PresentNum, PresentType, NeedCredits, Stocks, InputTime) VALUES (1, N'积分杯', 'JF-1', 1, 200, 5, GETDATE())");
                 Execute("INSERT INTO PE_Present (PresentID, PresentName, PresentNum, PresentType, NeedCredits, Stocks, InputTime) VALUES (2, N'赠品', 'ZP-1', 0, 0, 5, GETDATE())");
                 Execute("INSERT INTO PE_Users (UserID, GroupID, UserName, LastPassword, UserPoint, UserExp, Balance) VALUES (25, 5, 'quinn', 'pw', 0, 500, 0)");
-                Execute("INSERT INTO PE_Users (UserID, GroupID, UserName, LastPassword, UserPoint, Balance) VALUES (26, 5, 'rita', 'pw', 0, 0)");
+                Execute("INSERT INTO PE_Users (UserID, GroupID, UserName, LastPassword, UserPoint, Balance, IsInheritGroupRole) VALUES (26, 5, 'rita', 'pw', 0, 0, 0)");
                 Execute("INSERT INTO PE_Orders (OrderID, OrderNum, UserName, AgentName, ClientID, MoneyTotal, MoneyGoods, MoneyReceipt, Status, DeliverStatus, PaymentType, BeginDate, InputTime, ContacterName, Address, OrderKind) VALUES (11, 'D011', 'rita', '', 0, 40, 40, 0, 0, 0, 2, GETDATE(), GETDATE(), N'丽塔', N'南京', 0)");
                 Execute("INSERT INTO PE_Orders (OrderID, OrderNum, UserName, AgentName, ClientID, MoneyTotal, MoneyGoods, MoneyReceipt, Status, DeliverStatus, PaymentType, BeginDate, InputTime, ContacterName, Address, OrderKind) VALUES (12, 'D012', 'rita', '', 0, 30, 30, 0, 0, 0, 2, GETDATE(), GETDATE(), N'丽塔', N'南京', 0)");
                 Execute("INSERT INTO PE_OrderItem (ItemID, OrderID, ProductID, TableName, ProductName, Unit, Property, ProductCharacter, Price, TruePrice, Amount, SubTotal) VALUES (12, 12, 5, 'PE_U_Product', N'相机', N'台', '', 1, 30, 30, 1, 30)");
+                Execute("INSERT INTO PE_RoleNodePermissions (RoleID, IdType, NodeID, OperateCode) VALUES (26, 0, 2, '_101005030')");
                 Execute("INSERT INTO PE_ShoppingCarts (UserName, CartID, UpdateTime, Quantity, IsPresent, TableName, ProductID, Property) VALUES ('', 'CART-1', GETDATE(), 2, 0, 'PE_U_Product', 5, '')");
                 Execute("INSERT INTO PE_Bank (BankID, BankShortName, BankName, OrderID, IsDefault, IsDisabled) VALUES (1, N'工行', N'工商银行', 1, 1, 0)");
             }

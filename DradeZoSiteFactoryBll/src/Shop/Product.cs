@@ -393,6 +393,30 @@ namespace DradeZo.SiteFactory.Bll.Shop
         }
 
         /// <summary>
+        /// 会员 userName 录入的商品（回收站外），nodeId 大于 0 时只列此栏目及其子栏目的
+        /// </summary>
+        public static IList<ProductDetailInfo> GetProductsListByUserName(int startRowIndexId, int maxNumberRows, string userName, int nodeId)
+        {
+            Parameters parameters = new Parameters();
+            StringBuilder filter = new StringBuilder("C.Status > -3 AND C.Inputer = @Inputer");
+            parameters.AddInParameter("@Inputer", DbType.String, userName);
+            if (nodeId > 0)
+            {
+                NodeInfo nodeInfo = Nodes.GetCacheNodeById(nodeId);
+                filter.Append(" AND C.NodeID IN (").Append(DBHelper.ToValidId(string.IsNullOrEmpty(nodeInfo.ArrChildId) ? nodeId.ToString() : nodeInfo.ArrChildId)).Append(")");
+            }
+            return dal.GetProductsList(startRowIndexId, maxNumberRows, filter.ToString(), parameters);
+        }
+
+        /// <summary>
+        /// 上一次会员商品列表查询的记录总数
+        /// </summary>
+        public static int GetTotalOfProductsByUserName(string userName, int nodeId)
+        {
+            return dal.GetTotalOfProducts();
+        }
+
+        /// <summary>
         /// 上一次列表查询的记录总数（ObjectDataSource 在 GetProductsList 之后以同样的参数调用）
         /// </summary>
         public static int GetTotalOfProducts(string searchType, string keyword, int nodeId, int modelId, int listType, int status, int productType, int productStatus)
