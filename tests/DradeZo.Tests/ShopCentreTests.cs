@@ -225,16 +225,19 @@ namespace DradeZo.Tests
         }
 
         [Fact]
-        public void AMemberChoosesANodeTheyMayAddToAddsAProductThereAndSeesItAmongTheirProducts()
+        public void AMemberChoosesANodeTheyMayAddToAddsAProductThereAndDeletesIt()
         {
             CookieContainer rita = Member("rita");
             Assert.Matches(@"^/User/Shop/Product\.aspx\?nodeId=2&modelId=2&Action=add", m_Site.PostForm("/User/Shop/NavProduct.aspx", rita, "BtnSelectNode", "下一步").Location);
             Assert.Contains("错误：节点权限", m_Site.PostForm("/User/Shop/NavProduct.aspx", Member("mike"), "BtnSelectNode", "下一步").Body);
             Assert.Contains("添加成功", m_Site.PostForm("/User/Shop/Product.aspx?nodeId=2&modelId=2&Action=add", rita, "TxtProductName", "会员的杯子", "TxtPrice", "12",
                 "TxtStocks", "3", "BtnSave", "保存").Body);
-            string list = m_Site.Send("/User/Shop/ProductManage.aspx", rita).Body;
-            Assert.Contains("会员的杯子", list);
-            Assert.DoesNotContain("相机", list);
+            SiteFixture.Reply list = m_Site.Send("/User/Shop/ProductManage.aspx", rita);
+            Assert.Contains("会员的杯子", list.Body);
+            Assert.DoesNotContain("相机", list.Body);
+            string delete = Regex.Match(list.Body, @"__doPostBack\(&#39;(GdvProductList\$ctl\d+\$LtnDelete)").Groups[1].Value;
+            Assert.Contains("删除成功！", m_Site.PostForm(list, "/User/Shop/ProductManage.aspx", rita, "__EVENTTARGET", delete).Body);
+            Assert.DoesNotContain("会员的杯子", m_Site.Send("/User/Shop/ProductManage.aspx", rita).Body);
         }
 
         [Fact]

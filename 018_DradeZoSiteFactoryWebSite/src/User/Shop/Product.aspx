@@ -34,7 +34,7 @@
             <tr><td>商品类型：</td><td><asp:RadioButtonList ID="RadlProductType" runat="server" RepeatLayout="Flow"><asp:ListItem Value="0" Selected="True">正常</asp:ListItem><asp:ListItem Value="1">特价</asp:ListItem></asp:RadioButtonList>
                 <asp:CheckBox ID="ChkIsNew" runat="server" Text="新品" /> <asp:CheckBox ID="ChkIsHot" runat="server" Text="热卖" /> <asp:CheckBox ID="ChkIsBest" runat="server" Text="精品" /></td></tr>
             <tr style='<%= IsShow("DisplayDownloadUrl") %>'><td>下载地址：</td><td><asp:TextBox ID="TxtDownloadUrl" runat="server" Columns="50" /> 说明：<asp:TextBox ID="TxtDownloadUrlRemark" runat="server" Columns="30" /></td></tr>
-            <tr style='<%= IsShow("DisplaySetEnableSale") %>'><td>销售：</td><td><asp:CheckBox ID="ChkEnableSale" runat="server" Text="销售中" Checked="true" /></td></tr>
+            <tr style='<%= IsShow("DisplaySetEnableSale") %>'><td>销售：</td><td><asp:CheckBox ID="ChkEnableSale" runat="server" Text="销售中" /></td></tr>
             <tr><td>商品简介：</td><td><asp:TextBox ID="TxtProductIntro" runat="server" TextMode="MultiLine" Rows="3" Columns="60" /></td></tr>
             <tr><td>商品说明：</td><td><pe:PEeditor ID="ProductExplain" runat="server" /></td></tr>
             <tr><td>商品图片：</td><td><uc:ProductPic ID="ProductPic1" runat="server" /></td></tr>
