@@ -14,7 +14,8 @@ namespace DradeZo.Tests
     /// orders, report remittances and keep one favourite; mike (balance 500) has order 1 (120.00 to pay from his funds),
     /// order 3 (a download item, paid), order 6 to modify, order 7 to take a coupon off and the credits order 9; nina (no
     /// funds) has order 2, olga (60) order 5 of 90; pete bought a card of 50 in order 8; order 4 was placed without an
-    /// account; card C-002 is unsold.
+    /// account; card C-002 is unsold; quinn has 500 credits to exchange; rita (her own rights, adding to node 2) has the
+    /// orders 11 and 12 to merge; the cart CART-1 holds two cameras.
     /// </summary>
     public class ShopCentreTests : IClassFixture<ShopCentreTests.Site>
     {
@@ -225,7 +226,7 @@ namespace DradeZo.Tests
         }
 
         [Fact]
-        public void AMemberChoosesANodeTheyMayAddToAddsAProductThereAndDeletesIt()
+        public void AMemberChoosesANodeTheyMayAddToAddsAProductThereModifiesAndDeletesIt()
         {
             CookieContainer rita = Member("rita");
             Assert.Matches(@"^/User/Shop/Product\.aspx\?nodeId=2&modelId=2&Action=add", m_Site.PostForm("/User/Shop/NavProduct.aspx", rita, "BtnSelectNode", "下一步").Location);
@@ -235,9 +236,13 @@ namespace DradeZo.Tests
             SiteFixture.Reply list = m_Site.Send("/User/Shop/ProductManage.aspx", rita);
             Assert.Contains("会员的杯子", list.Body);
             Assert.DoesNotContain("相机", list.Body);
+            string modify = HttpUtility.HtmlDecode(Regex.Match(list.Body, "href=\"(Product\\.aspx\\?Action=Modify[^\"]*)\"").Groups[1].Value);
+            Assert.Contains("修改成功", m_Site.PostForm("/User/Shop/" + modify, rita, "TxtProductName", "会员的茶杯", "BtnSave", "保存").Body);
+            list = m_Site.Send("/User/Shop/ProductManage.aspx", rita);
+            Assert.Contains("会员的茶杯", list.Body);
             string delete = Regex.Match(list.Body, @"__doPostBack\(&#39;(GdvProductList\$ctl\d+\$LtnDelete)").Groups[1].Value;
             Assert.Contains("删除成功！", m_Site.PostForm(list, "/User/Shop/ProductManage.aspx", rita, "__EVENTTARGET", delete).Body);
-            Assert.DoesNotContain("会员的杯子", m_Site.Send("/User/Shop/ProductManage.aspx", rita).Body);
+            Assert.DoesNotContain("会员的茶杯", m_Site.Send("/User/Shop/ProductManage.aspx", rita).Body);
         }
 
         [Fact]

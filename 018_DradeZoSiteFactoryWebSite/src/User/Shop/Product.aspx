@@ -48,15 +48,15 @@
             <tr><td>含税：</td><td><uc:TaxRateSetting ID="TaxRateTypeSetting" runat="server" /> 税率：<asp:TextBox ID="TxtTaxRate" runat="server" Columns="5" />%</td></tr>
             <tr><td>推荐等级：</td><td><asp:DropDownList ID="DropStars" runat="server"><asp:ListItem>0</asp:ListItem><asp:ListItem>1</asp:ListItem><asp:ListItem>2</asp:ListItem><asp:ListItem Selected="True">3</asp:ListItem><asp:ListItem>4</asp:ListItem><asp:ListItem>5</asp:ListItem></asp:DropDownList></td></tr>
             <tr><td>市场参考价：</td><td><asp:TextBox ID="TxtPrice_Market" runat="server" Columns="10" />
-                <pe:PositiveNumValidator ID="VpnumPrice_Market" runat="server" ControlToValidate="TxtPrice_Market" Display="Dynamic" ErrorMessage="市场参考价不正确！" EnableClientScript="false" /></td></tr>
+                <pe:PositiveNumValidator ID="VpnumPrice_Market" runat="server" ControlToValidate="TxtPrice_Market" Display="Dynamic" ValidateType="Money" ErrorMessage="市场参考价不正确！" EnableClientScript="false" /></td></tr>
             <tr><td>零售价：</td><td><asp:TextBox ID="TxtPrice" runat="server" Columns="10" />
                 <pe:RequiredFieldValidator ID="RequiredFieldValidator1" runat="server" ControlToValidate="TxtPrice" Display="Dynamic" ErrorMessage="零售价不能为空！" EnableClientScript="false" />
-                <pe:PositiveNumValidator ID="VpnumPrice" runat="server" ControlToValidate="TxtPrice" Display="Dynamic" ErrorMessage="零售价不正确！" EnableClientScript="false" /></td></tr>
+                <pe:PositiveNumValidator ID="VpnumPrice" runat="server" ControlToValidate="TxtPrice" Display="Dynamic" ValidateType="Money" ErrorMessage="零售价不正确！" EnableClientScript="false" /></td></tr>
             <tr><td>会员价：</td><td><asp:UpdatePanel ID="UpnlGroupPrice" runat="server"><ContentTemplate>
                 <asp:RadioButton ID="RadMemberDiscount" runat="server" GroupName="MemberPrice" Text="按会员组的折扣率" Checked="true" AutoPostBack="true" OnCheckedChanged="RadMemberDiscount_CheckChanged" />
                 <asp:RadioButton ID="RadMemberPrice" runat="server" GroupName="MemberPrice" Text="统一会员价" AutoPostBack="true" OnCheckedChanged="RadMemberPrice_CheckChanged" />
                 <asp:TextBox ID="TxtPrice_Member" runat="server" Columns="10" />
-                <pe:PositiveNumValidator ID="VpnumPrice_Member" runat="server" ControlToValidate="TxtPrice_Member" Display="Dynamic" ErrorMessage="会员价不正确！" EnableClientScript="false" />
+                <pe:PositiveNumValidator ID="VpnumPrice_Member" runat="server" ControlToValidate="TxtPrice_Member" Display="Dynamic" ValidateType="Money" ErrorMessage="会员价不正确！" EnableClientScript="false" />
                 <asp:RadioButton ID="RadGroupPrice" runat="server" GroupName="MemberPrice" Text="按会员组定价" AutoPostBack="true" OnCheckedChanged="RadGroupPrice_CheckedChanged" />
                 <asp:Repeater ID="RptGroupPrice" runat="server" Visible="false"><ItemTemplate><%# Eval("GroupName") %>：<asp:HiddenField ID="HdnGroupID" runat="server" Value='<%# Eval("GroupId") %>' /><asp:TextBox ID="TxtGroupPrice" runat="server" Columns="8" /> </ItemTemplate></asp:Repeater>
             </ContentTemplate></asp:UpdatePanel></td></tr>
@@ -64,7 +64,7 @@
                 <asp:RadioButton ID="RadAgentDiscount" runat="server" GroupName="AgentPrice" Text="按代理商组的折扣率" Checked="true" AutoPostBack="true" OnCheckedChanged="RadAgentDiscount_CheckChanged" />
                 <asp:RadioButton ID="RadAgentPrice" runat="server" GroupName="AgentPrice" Text="统一代理价" AutoPostBack="true" OnCheckedChanged="RadAgentPrice_CheckChanged" />
                 <asp:TextBox ID="TxtPrice_Agent" runat="server" Columns="10" />
-                <pe:PositiveNumValidator ID="VpnumPrice_Agent" runat="server" ControlToValidate="TxtPrice_Agent" Display="Dynamic" ErrorMessage="代理价不正确！" EnableClientScript="false" />
+                <pe:PositiveNumValidator ID="VpnumPrice_Agent" runat="server" ControlToValidate="TxtPrice_Agent" Display="Dynamic" ValidateType="Money" ErrorMessage="代理价不正确！" EnableClientScript="false" />
                 <asp:RadioButton ID="RadAgentGroupPrice" runat="server" GroupName="AgentPrice" Text="按代理商组定价" AutoPostBack="true" OnCheckedChanged="RadAgentGroupPrice_CheckedChanged" />
                 <asp:Repeater ID="RptAgentGroupPrice" runat="server" Visible="false"><ItemTemplate><%# Eval("GroupName") %>：<asp:HiddenField ID="HdnGroupID" runat="server" Value='<%# Eval("GroupId") %>' /><asp:TextBox ID="TxtAgentGroupPrice" runat="server" Columns="8" /> </ItemTemplate></asp:Repeater>
             </ContentTemplate></asp:UpdatePanel></td></tr>
