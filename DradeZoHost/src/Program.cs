@@ -75,7 +75,8 @@ namespace DradeZo.Host
                     }
                 })
                 .AddNewtonsoftJson()
-                .AddApplicationPart(moduleAssembly).AddControllersAsServices();
+                .AddApplicationPart(moduleAssembly)
+                .AddControllersAsServices();
 
             // 各模块的数据库上下文：同一个库，数据库种类由 Database:Type 选定（BaseDbContext.OnConfiguring）
             services.AddDbContext<ContentManageDbContext>();
@@ -86,8 +87,8 @@ namespace DradeZo.Host
             services.AddDbContext<TemplateEngineDbContext>();
 
             AddInjectedServices(services, moduleAssembly);
-            AddNotificationHandlers(services, moduleAssembly);
             services.AddMediatR(moduleAssembly);
+            OrderNotificationHandlers(services);
             services.AddAutoMapper(cfg => { }, moduleAssembly);
             services.AddHangfire(configuration => configuration.UseInMemoryStorage());
             services.AddHangfireServer();
@@ -98,6 +99,7 @@ namespace DradeZo.Host
             services.AddScoped<IUploadProviderFactory, ContentManageUploadProviderFactory>();
             HostProviders.Add(services);
 
+            // Host:ValidateServices：启动时检查每个登记的服务（控制器也由容器创建）都能构造
             builder.Host.UseDefaultServiceProvider(o => { o.ValidateOnBuild = builder.Configuration.GetValue("Host:ValidateServices", false); o.ValidateScopes = false; });
             var app = builder.Build();
             Configure(app);
@@ -186,19 +188,20 @@ namespace DradeZo.Host
         }
 
         /// <summary>
-        /// 通知处理者按 EventOrder 登记（MediatR 按登记顺序执行），没有此特性的最后
+        /// 通知处理者按 EventOrder 登记（MediatR 按登记顺序执行），没有此特性的最后；每个处理者只登记一次
+        /// （MediatR 的程序集扫描已登记过它们）
         /// </summary>
-        private static void AddNotificationHandlers(IServiceCollection services, Assembly assembly)
+        private static void OrderNotificationHandlers(IServiceCollection services)
         {
-            var handlers = assembly.GetTypes()
-                .Where(t => t.IsClass && !t.IsAbstract && !t.IsGenericTypeDefinition)
-                .SelectMany(t => t.GetInterfaces()
-                    .Where(i => i.IsGenericType && i.GetGenericTypeDefinition() == typeof(INotificationHandler<>))
-                    .Select(i => (Contract: i, Type: t)))
-                .OrderBy(h => h.Type.GetCustomAttribute<EventOrderAttribute>()?.Order ?? int.MaxValue);
-            foreach (var (contract, type) in handlers)
+            var handlers = services.Where(d => d.ServiceType.IsGenericType && d.ServiceType.GetGenericTypeDefinition() == typeof(INotificationHandler<>)).ToList();
+            foreach (var handler in handlers)
             {
-                services.AddTransient(contract, type);
+                services.Remove(handler);
+            }
+            foreach (var handler in handlers.GroupBy(d => (d.ServiceType, d.ImplementationType)).Select(g => g.First())
+                         .OrderBy(d => d.ImplementationType?.GetCustomAttribute<EventOrderAttribute>()?.Order ?? int.MaxValue))
+            {
+                services.Add(handler);
             }
         }
 
