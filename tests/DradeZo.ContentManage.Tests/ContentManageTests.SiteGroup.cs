@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Linq;
 using System.Net;
 using System.Net.Http;
@@ -8,6 +9,7 @@ using DradeZo.Modules.ContentManage.Admin.BusinessLogic;
 using Microsoft.Extensions.DependencyInjection;
 using DradeZo.Modules.Common.Models;
 using DradeZo.Modules.ContentManage.Models;
+using DradeZo.Modules.ContentManage.Services;
 using Newtonsoft.Json.Linq;
 using Xunit;
 
@@ -97,6 +99,29 @@ namespace DradeZo.ContentManage.Tests
 
             var category = Assert.Single(logic.GetSitePushStatisticsList(1, "month", null, null, null, (int)SourceType.Push, 1));
             Assert.Equal((5, 2, 1), (category.CategoryId, category.PushCount, category.ByUseCount));
+        }
+
+        [Fact]
+        public void FrontListFiltersByTagAndByWhetherTheContentWasPushedIn()
+        {
+            InsertArticle(900901, 0, nodeId: 1, belongSiteId: 1, sourceType: SourceType.HomeStation, status: Status.Approve);
+            InsertArticle(900902, 0, nodeId: 1, belongSiteId: 1, sourceType: SourceType.HomeStation, status: Status.Approve);
+            InsertArticle(900903, 31, nodeId: 1, belongSiteId: 1, sourceType: SourceType.Push, status: Status.Approve);
+            var tagId = host.Scalar("INSERT INTO \"PE_ContentManage_ArticleTag\" (\"TagName\", \"SiteId\") VALUES ('要闻', 1) RETURNING \"TagId\"");
+            host.Scalar("INSERT INTO \"PE_ContentManage_ArticleTagRelation\" (\"TagId\", \"ContentId\") VALUES (@tag, 900901)", ("tag", tagId));
+
+            using var scope = host.Services.CreateScope();
+            var service = scope.ServiceProvider.GetRequiredService<ArticleService>();
+            int[] List(string key, object value) => service.GetList(new Dictionary<string, object> { ["site"] = 1, ["count"] = 100, [key] = value }).Select(a => a.ContentId).ToArray();
+
+            Assert.Equal(new[] { 900901 }, List("tag", "要闻, 其他"));
+            Assert.Empty(List("tag", "没有的标签"));
+            var pushedIn = List("pushdata", true);
+            Assert.Contains(900903, pushedIn);
+            Assert.DoesNotContain(900901, pushedIn);
+            var ownContent = List("pushdata", "false");
+            Assert.Contains(900901, ownContent);
+            Assert.DoesNotContain(900903, ownContent);
         }
     }
 }
