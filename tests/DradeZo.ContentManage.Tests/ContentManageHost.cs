@@ -25,6 +25,11 @@ namespace DradeZo.ContentManage.Tests
 
         public HttpClient Client { get; private set; }
 
+        /// <summary>
+        /// The host's services, for the jobs the licence check keeps from HTTP (logic and actions called directly)
+        /// </summary>
+        public IServiceProvider Services => app.Services;
+
         private static string Repository
         {
             get

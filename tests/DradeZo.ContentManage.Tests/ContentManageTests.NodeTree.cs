@@ -1,0 +1,166 @@
+using System;
+using System.Linq;
+using DradeZo.Foundation.Principal;
+using DradeZo.Foundation.Web;
+using DradeZo.Foundation.WebGrid;
+using DradeZo.Modules.Common.Data;
+using DradeZo.Modules.Common.Models;
+using DradeZo.Modules.ContentManage.Admin.BusinessLogic;
+using DradeZo.Modules.ContentManage.Admin.Controllers;
+using DradeZo.Modules.ContentManage.Data;
+using DradeZo.Modules.ContentManage.Models;
+using DradeZo.Modules.ContentManage.Services;
+using Microsoft.AspNetCore.Http;
+using Microsoft.AspNetCore.Mvc;
+using Microsoft.AspNetCore.Mvc.Controllers;
+using Microsoft.AspNetCore.Mvc.Routing;
+using Microsoft.AspNetCore.Routing;
+using Microsoft.Extensions.DependencyInjection;
+using Newtonsoft.Json.Linq;
+using Xunit;
+
+namespace DradeZo.ContentManage.Tests
+{
+    /// <summary>
+    /// Logic, node trees and home, behind the licence check: called directly in a scope whose request is the super
+    /// administrator's on a second site (it takes nothing from other sites, so the site-group tests do not see it).
+    /// </summary>
+    public partial class ContentManageTests
+    {
+        private IServiceProvider AdminScope(out Site site)
+        {
+            var services = host.Services.CreateScope().ServiceProvider;
+            services.GetRequiredService<IHttpContextAccessor>().HttpContext = new DefaultHttpContext { RequestServices = services };
+            var common = services.GetRequiredService<CommonDbContext>();
+            site = common.Sites.FirstOrDefault(s => s.Identifier == "second");
+            if (site == null)
+            {
+                site = new Site { SiteName = "第二站点", SiteTitle = "第二站点", Identifier = "second", Enable = true, FrontEnable = true, Order = 2 };
+                common.Sites.Add(site);
+                common.SaveChanges();
+            }
+            SiteContext.Current.SiteId = site.SiteId;
+            SiteContext.Current.Admin = new AdminIdentity(common.Administrators.Single(a => a.AdministratorName == "admin"), true);
+            return services;
+        }
+
+        private static Node AddNode(IServiceProvider services, Site site, string name, Node parent = null, NodeType type = NodeType.Content)
+        {
+            var mold = services.GetRequiredService<ContentManageDbContext>().ContentMolds.First(m => m.MoldType == MoldType.Article);
+            var identifier = name + Guid.NewGuid().ToString("N").Substring(0, 8);
+            var node = new Node { SiteId = site.SiteId, NodeName = name, Identifier = identifier, NodeRouteUrl = identifier, NodeType = type, MoldId = mold.MoldId };
+            services.GetRequiredService<NodeLogic>().Add(parent?.NodeId, 0, null, site.SiteId, node);
+            return services.GetRequiredService<NodeLogic>().GetEntity(node.NodeId);
+        }
+
+        private static Article AddArticle(IServiceProvider services, Site site, Node node, string title, int? actualContentId = null)
+        {
+            var article = new Article
+            {
+                Title = title, NodeId = node.NodeId, BelongSiteId = site.SiteId, Status = Status.Approve, PublishTime = DateTime.Now, CreateTime = DateTime.Now,
+                UpdateTime = DateTime.Now, Inputter = "admin", ContentRouteUrl = "content_" + Guid.NewGuid().ToString("N").Substring(0, 8), ActualContentId = actualContentId
+            };
+            services.GetRequiredService<ArticleLogic>().Add(article);
+            return article;
+        }
+
+        [Fact]
+        public void NodeTreesListTheSitesNodesWithTheirParents()
+        {
+            var services = AdminScope(out var site);
+            var nodeLogic = services.GetRequiredService<NodeLogic>();
+            var root = AddNode(services, site, "频道");
+            var first = AddNode(services, site, "子栏目一", root);
+            var second = AddNode(services, site, "子栏目二", root);
+            var grandchild = AddNode(services, site, "孙栏目", first);
+
+            // The tree grid: the site's whole tree in order, each node under its parent, and the count of what it lists.
+            var tree = nodeLogic.GetTreeList(new TreeGridParameters(), site.SiteId).Where(n => n.Left >= root.Left && n.Right <= nodeLogic.GetEntity(root.NodeId).Right).ToList();
+            Assert.Equal(new[] { "频道", "子栏目一", "孙栏目", "子栏目二" }, tree.Select(n => n.NodeName));
+            Assert.Equal(new int?[] { null, root.NodeId, first.NodeId, root.NodeId }, tree.Select(n => n.ParentId));
+            Assert.Equal(nodeLogic.GetTreeList(new TreeGridParameters(), site.SiteId).Count, nodeLogic.GetTotalItemCount(new TreeGridParameters(), site.SiteId));
+
+            // One level down: the children only, without the parent the filter of ancestors would add.
+            root = nodeLogic.GetEntity(root.NodeId);
+            var children = nodeLogic.GetFilterSubNodeListItems(site.SiteId, null, n => n.Left > root.Left && n.Right < root.Right && n.Depth == root.Depth + 1).ToList();
+            Assert.Equal(new[] { first.NodeId, second.NodeId }, children.Select(n => n.TreeParentNodeId));
+
+            // The selector's menu puts each node after its parent whatever order the nodes come in.
+            var menu = nodeLogic.BuildTreeNodeMenuNodesList(new[] { grandchild, second, first, root }.Select(n => nodeLogic.GetEntity(n.NodeId)), "Article").ToList();
+            Assert.Equal(new[] { root.NodeId, second.NodeId, first.NodeId, grandchild.NodeId }, menu.Select(n => n.TreeParentNodeId));
+        }
+
+        [Fact]
+        public void ArchivingAContentArchivesItsCopiesAndRecoveringItRecoversThem()
+        {
+            var services = AdminScope(out var site);
+            var articleLogic = services.GetRequiredService<ArticleLogic>();
+            var helper = services.GetRequiredService<BaseContentLogicHelper>();
+            var article = AddArticle(services, site, AddNode(services, site, "归档源"), "有副本的文章");
+            var copy = AddArticle(services, site, AddNode(services, site, "归档副本"), "有副本的文章", article.ContentId);
+
+            var main = articleLogic.GetEntity(article.ContentId);
+            main.Archived = true;
+            main.VirtualNodeIds = articleLogic.GetVirtualNodeId(main.ContentId);
+            articleLogic.Modify(main);
+            helper.SendVirtualContent(main, Status.Filing);
+            Assert.True(articleLogic.GetEntityAsNoTracking(copy.ContentId).Archived);
+
+            main.Archived = false;
+            articleLogic.Modify(main);
+            helper.SendVirtualContent(main, Status.Filing);
+            Assert.False(articleLogic.GetEntityAsNoTracking(copy.ContentId).Archived);
+        }
+
+        [Fact]
+        public void SavingAnArticleRecordsOneHistoryEntry()
+        {
+            var services = AdminScope(out var site);
+            var article = AddArticle(services, site, AddNode(services, site, "历史"), "改之前");
+
+            var articleLogic = services.GetRequiredService<ArticleLogic>();
+            var entity = articleLogic.GetEntity(article.ContentId);
+            entity.Title = "改之后";
+            articleLogic.Modify(entity);
+
+            Assert.Equal("改之后", articleLogic.GetEntityAsNoTracking(article.ContentId).Title);
+            Assert.Equal(1L, host.Scalar("SELECT count(*) FROM \"PE_ContentManage_ArticleHistory\" WHERE \"SourceId\" = @id", ("id", article.ContentId)));
+        }
+
+        [Fact]
+        public void RecentUpdatesOfANodeListItsChildNodesContentUnderItsRouteAndASinglePageItself()
+        {
+            var services = AdminScope(out var site);
+            var root = AddNode(services, site, "最近更新");
+            var child = AddNode(services, site, "最近更新子栏目", root);
+            var article = AddArticle(services, site, child, "子栏目的文章");
+            var extend = services.GetRequiredService<NodeServiceExtend>();
+
+            var item = Assert.Single(extend.GetContentByNodeId(root.NodeId, 5));
+            Assert.Equal(article.ContentId, item.ContentId);
+            Assert.EndsWith("/" + root.NodeRouteUrl + "__" + article.ContentRouteUrl, item.Url);
+
+            var single = AddNode(services, site, "单页", type: NodeType.Single);
+            var page = Assert.Single(extend.GetContentByNodeId(single.NodeId, 5));
+            Assert.Equal((single.NodeId, "单页", "/" + single.NodeRouteUrl), (page.ContentId, page.Title, page.Url));
+        }
+
+        [Fact]
+        public void HomeCountsTheSitesContentOfAMoldByStatus()
+        {
+            var services = AdminScope(out var site);
+            var node = AddNode(services, site, "统计");
+            AddArticle(services, site, node, "已发布的文章");
+            var controller = ActivatorUtilities.CreateInstance<ContentHomeController>(services);
+            var routeData = new RouteData { Values = { ["area"] = "ContentManage", ["controller"] = "ContentHome", ["action"] = "GetSiteContentCountList" } };
+            controller.ControllerContext = new ControllerContext(new ActionContext(services.GetRequiredService<IHttpContextAccessor>().HttpContext, routeData, new ControllerActionDescriptor()));
+            controller.Url = new UrlHelper(controller.ControllerContext);
+
+            var counts = JArray.FromObject(controller.GetSiteContentCountList(node.MoldId.Value, true).Data);
+
+            var approved = Assert.Single(counts);
+            Assert.Equal(("Approve", services.GetRequiredService<ArticleLogic>().Count(a => a.Node.SiteId == site.SiteId && a.Status == Status.Approve)), ((string)approved["Status"], (int)approved["Count"]));
+            Assert.EndsWith("/Admin/ContentManage/Article/Manage?moldId=" + node.MoldId + "&dataType=Approve&isPhoneRequest=1", (string)approved["Url"]);
+        }
+    }
+}
