@@ -27,9 +27,10 @@ namespace DradeZo.ContentManage.Tests
     /// </summary>
     public partial class ContentManageTests
     {
-        private IServiceProvider AdminScope(out Site site)
+        private IServiceScope AdminScope(out Site site)
         {
-            var services = host.Services.CreateScope().ServiceProvider;
+            var scope = host.Services.CreateScope();
+            var services = scope.ServiceProvider;
             services.GetRequiredService<IHttpContextAccessor>().HttpContext = new DefaultHttpContext { RequestServices = services };
             var common = services.GetRequiredService<CommonDbContext>();
             site = common.Sites.FirstOrDefault(s => s.Identifier == "second");
@@ -41,7 +42,7 @@ namespace DradeZo.ContentManage.Tests
             }
             SiteContext.Current.SiteId = site.SiteId;
             SiteContext.Current.Admin = new AdminIdentity(common.Administrators.Single(a => a.AdministratorName == "admin"), true);
-            return services;
+            return scope;
         }
 
         private static Node AddNode(IServiceProvider services, Site site, string name, Node parent = null, NodeType type = NodeType.Content)
@@ -67,7 +68,8 @@ namespace DradeZo.ContentManage.Tests
         [Fact]
         public void NodeTreesListTheSitesNodesWithTheirParents()
         {
-            var services = AdminScope(out var site);
+            using var scope = AdminScope(out var site);
+            var services = scope.ServiceProvider;
             var nodeLogic = services.GetRequiredService<NodeLogic>();
             var root = AddNode(services, site, "频道");
             var first = AddNode(services, site, "子栏目一", root);
@@ -93,7 +95,8 @@ namespace DradeZo.ContentManage.Tests
         [Fact]
         public void ArchivingAContentArchivesItsCopiesAndRecoveringItRecoversThem()
         {
-            var services = AdminScope(out var site);
+            using var scope = AdminScope(out var site);
+            var services = scope.ServiceProvider;
             var articleLogic = services.GetRequiredService<ArticleLogic>();
             var helper = services.GetRequiredService<BaseContentLogicHelper>();
             var article = AddArticle(services, site, AddNode(services, site, "归档源"), "有副本的文章");
@@ -115,7 +118,8 @@ namespace DradeZo.ContentManage.Tests
         [Fact]
         public void SavingAnArticleRecordsOneHistoryEntry()
         {
-            var services = AdminScope(out var site);
+            using var scope = AdminScope(out var site);
+            var services = scope.ServiceProvider;
             var article = AddArticle(services, site, AddNode(services, site, "历史"), "改之前");
 
             var articleLogic = services.GetRequiredService<ArticleLogic>();
@@ -130,7 +134,8 @@ namespace DradeZo.ContentManage.Tests
         [Fact]
         public void RecentUpdatesOfANodeListItsChildNodesContentUnderItsRouteAndASinglePageItself()
         {
-            var services = AdminScope(out var site);
+            using var scope = AdminScope(out var site);
+            var services = scope.ServiceProvider;
             var root = AddNode(services, site, "最近更新");
             var child = AddNode(services, site, "最近更新子栏目", root);
             var article = AddArticle(services, site, child, "子栏目的文章");
@@ -148,7 +153,8 @@ namespace DradeZo.ContentManage.Tests
         [Fact]
         public void HomeCountsTheSitesContentOfAMoldByStatus()
         {
-            var services = AdminScope(out var site);
+            using var scope = AdminScope(out var site);
+            var services = scope.ServiceProvider;
             var node = AddNode(services, site, "统计");
             AddArticle(services, site, node, "已发布的文章");
             var controller = ActivatorUtilities.CreateInstance<ContentHomeController>(services);
