@@ -306,7 +306,8 @@ namespace DradeZo.Foundation.Web
 
         public virtual void Update(TModel entity)
         {
-            Modify(entity);
+            Repository.Update(entity);
+            Save();
         }
 
         /// <summary>

@@ -479,7 +479,7 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
                 // A timed publish time is kept only while the record waits for approval. Any other
                 // status clears it.
                 model.TimedPublishTime = model.Status == Status.ApproveWait ? content.TimedPublishTime : null;
-                Modify(model);
+                base.Modify(model);
             }
             else
             {
@@ -498,14 +498,14 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
                         if (item != null)
                         {
                             item = UpdateViturlModel(item, content);
-                            Modify(item);
+                            base.Modify(item);
                             baseContentLogicHelper.AutoSyncPushContent<Archive>(item, sourceModel);
                         }
                     }
                 }
 
                 // The source record is saved after all its copies have been updated.
-                Modify(content);
+                base.Modify(content);
             }
         }
 

@@ -164,7 +164,7 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
                 entity.Keyword = article.Keyword;
                 entity.CopyFrom = article.CopyFrom;
 
-                Modify(entity);
+                base.Modify(entity);
             }
             else
             {
@@ -185,14 +185,14 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
                         if (entity != null)
                         {
                             entity = UpdateViturlModel(entity, article);
-                            Modify(entity);
+                            base.Modify(entity);
 
                             bl.AutoSyncPushContent(entity, before);
                         }
                     }
                 }
                 // The source article is saved after its copies.
-                Modify(article);
+                base.Modify(article);
 
 
                 ModifSigninLog(article);

@@ -236,7 +236,7 @@ public abstract partial class BaseContentController<TModel, TLogic, THistory, TH
         {
             // Numbering runs only after Add, so the row already exists. The identifier is written
             // back with a single-column update keyed on ContentId.
-            Logic.FormatIdentifier(model, null, null);
+            Logic.FormatIdentifier(model, contentNodeLogic.GetEntity(c => c.NodeId == model.NodeId), null);
             Logic.BatchUpdate(m => m.ContentId.Equals(model.ContentId), m => new TModel { Identifier = model.Identifier });
         }
 
