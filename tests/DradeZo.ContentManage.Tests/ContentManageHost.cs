@@ -12,6 +12,14 @@ using Xunit;
 namespace DradeZo.ContentManage.Tests
 {
     /// <summary>
+    /// The test classes of the module share one host
+    /// </summary>
+    [CollectionDefinition(nameof(ContentManageHost))]
+    public class ContentManageHostCollection : ICollectionFixture<ContentManageHost>
+    {
+    }
+
+    /// <summary>
     /// A fresh PostgreSQL server (.ci/postgres, port 14340, data in a temporary directory) and the host started on it
     /// in this process, as its README command starts it; both stop when the tests end.
     /// </summary>
@@ -24,6 +32,11 @@ namespace DradeZo.ContentManage.Tests
         public string ConnectionString { get; } = $"Host=127.0.0.1;Port={Port};Database=contentmanage_tests;Username=postgres";
 
         public HttpClient Client { get; private set; }
+
+        /// <summary>
+        /// The host's container
+        /// </summary>
+        public IServiceProvider Services => app.Services;
 
         private static string Repository
         {

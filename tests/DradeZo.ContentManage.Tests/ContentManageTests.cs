@@ -13,7 +13,8 @@ namespace DradeZo.ContentManage.Tests
     /// The module's jobs through the host: the licence check, the API's save and read-back with its lists, its
     /// argument checks and its access tokens.
     /// </summary>
-    public class ContentManageTests : IClassFixture<ContentManageHost>
+    [Collection(nameof(ContentManageHost))]
+    public class ContentManageTests
     {
         private readonly ContentManageHost host;
 

@@ -47,8 +47,15 @@ namespace DradeZo.Foundation.Search
         /// </summary>
         public ConstraintRule ShiftQueryRule(string field)
         {
-            return Shift(Where, field);
+            // 页面查询的条件（节点、模型）在一次请求中被几处读取：再取同一字段时返回先取出的规则
+            if (!queryRules.TryGetValue(field, out var rule) && (rule = Shift(Where, field)) != null)
+            {
+                queryRules[field] = rule;
+            }
+            return rule;
         }
+
+        private readonly Dictionary<string, ConstraintRule> queryRules = new Dictionary<string, ConstraintRule>(System.StringComparer.OrdinalIgnoreCase);
 
         /// <summary>
         /// 同 <see cref="ShiftQueryRule"/>
