@@ -11,6 +11,7 @@ using DradeZo.Modules.ContentManage.Admin.Controllers;
 using DradeZo.Modules.ContentManage.Data;
 using DradeZo.Modules.ContentManage.Models;
 using Microsoft.AspNetCore.Mvc;
+using Microsoft.AspNetCore.Mvc.Filters;
 using Microsoft.EntityFrameworkCore;
 using Microsoft.Extensions.DependencyInjection;
 using Microsoft.Extensions.Primitives;
@@ -122,6 +123,20 @@ namespace DradeZo.ContentManage.Tests
             var article = Read(id);
             Assert.Null(article.TimedPublishTime);
             Assert.Equal(Status.Approve, article.Status);
+        }
+
+        [Fact]
+        public void EmptyTitleIsRefusedWithTheValidationMessage()
+        {
+            using var scope = host.Request(query: "?superordinateId=1");
+            var controller = scope.Controller<ArticleController>("Create");
+            var article = new Article { NodeId = 1, Status = Status.Draft, Content = "<p>无题</p>" };
+            Assert.False(controller.TryValidateModel(article));
+            var context = new ActionExecutingContext(controller.ControllerContext, new List<IFilterMetadata>(), new Dictionary<string, object> { ["model"] = article }, controller);
+            controller.OnActionExecuting(context);
+            var message = Assert.IsType<MessageResult>(context.Result);
+            Assert.Equal(MessageType.Error, message.MessageType);
+            Assert.Equal("The Title field is required.", message.Message);
         }
     }
 }

@@ -4,6 +4,7 @@ using System.ComponentModel;
 using System.Linq;
 using System.Reflection;
 using DradeZo.Foundation.Annotations;
+using Microsoft.AspNetCore.Http;
 using Microsoft.AspNetCore.Mvc;
 using Microsoft.AspNetCore.Mvc.Filters;
 using Newtonsoft.Json;
@@ -207,6 +208,18 @@ namespace DradeZo.Foundation.Mvc
         /// </summary>
         protected virtual void OnDataChangedActionExecuted(ActionExecutedContext filterContext)
         {
+        }
+
+        /// <summary>
+        /// 提交的数据未通过模型验证时不执行操作，提示第一条错误
+        /// </summary>
+        public override void OnActionExecuting(ActionExecutingContext context)
+        {
+            base.OnActionExecuting(context);
+            if (HttpMethods.IsPost(context.HttpContext.Request.Method) && !context.ModelState.IsValid)
+            {
+                context.Result = ValidationErrorResult();
+            }
         }
 
         public override void OnActionExecuted(ActionExecutedContext context)
