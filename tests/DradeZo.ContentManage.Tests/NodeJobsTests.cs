@@ -1,4 +1,6 @@
 using System;
+using System.Collections.Generic;
+using System.Reflection;
 using System.Linq;
 using System.Threading.Tasks;
 using DradeZo.Foundation.Mvc;
@@ -11,8 +13,13 @@ using DradeZo.Modules.ContentManage.Admin.Controllers;
 using DradeZo.Modules.ContentManage.Business;
 using DradeZo.Modules.ContentManage.Data;
 using DradeZo.Modules.ContentManage.Models;
+using Microsoft.AspNetCore.Http;
 using Microsoft.AspNetCore.Mvc;
+using Microsoft.AspNetCore.Mvc.Abstractions;
+using Microsoft.AspNetCore.Mvc.Filters;
+using Microsoft.AspNetCore.Routing;
 using Newtonsoft.Json.Linq;
+using Microsoft.Extensions.DependencyInjection;
 using Xunit;
 
 namespace DradeZo.ContentManage.Tests
@@ -20,7 +27,7 @@ namespace DradeZo.ContentManage.Tests
     /// <summary>
     /// Nodes behind the licence: node permissions, the front node list, the node cache and its message.
     /// </summary>
-    [Collection(ContentManageCollection.Name)]
+    [Collection(nameof(ContentManageHost))]
     public class NodeJobsTests
     {
         private readonly ContentManageHost host;
@@ -35,8 +42,8 @@ namespace DradeZo.ContentManage.Tests
         /// </summary>
         private void SeedEditor(string name)
         {
-            using var request = BehindLicence.Admin(host);
-            var common = request.Get<CommonDbContext>();
+            using var request = host.Request();
+            var common = request.ServiceProvider.GetRequiredService<CommonDbContext>();
             if (common.Administrators.Any(a => a.AdministratorName == name))
             {
                 return;
@@ -46,7 +53,7 @@ namespace DradeZo.ContentManage.Tests
             common.SaveChanges();
             common.AdministratorSiteRelations.Add(new AdministratorSiteRelation { AdministratorId = editor.AdministratorId, SiteId = 1 });
             common.SaveChanges();
-            var content = request.Get<ContentManageDbContext>();
+            var content = request.ServiceProvider.GetRequiredService<ContentManageDbContext>();
             var set = new NodePermissionSet { NodePermissionSetName = "编辑", SiteId = 1 };
             set.NodePermissions.Add(new NodePermission { Permission = "Edit", DisplayPermission = "编辑" });
             content.Set<NodePermissionSet>().Add(set);
@@ -55,19 +62,33 @@ namespace DradeZo.ContentManage.Tests
             content.SaveChanges();
         }
 
+        /// <summary>
+        /// The authorization filter an action carries, run on the request: its result (null when it lets the request pass)
+        /// </summary>
+        private static IActionResult Authorize<TFilter>(IServiceScope request, Type controller, string action) where TFilter : Attribute, IAuthorizationFilter
+        {
+            var filter = controller.GetMethods().Where(m => m.Name == action).Select(m => m.GetCustomAttribute<TFilter>()).First(f => f != null);
+            var routeData = new RouteData();
+            routeData.Values["controller"] = controller.Name.Replace("Controller", string.Empty);
+            var http = request.ServiceProvider.GetRequiredService<IHttpContextAccessor>().HttpContext;
+            var context = new AuthorizationFilterContext(new ActionContext(http, routeData, new ActionDescriptor()), new List<IFilterMetadata> { filter });
+            filter.OnAuthorization(context);
+            return context.Result;
+        }
+
         [Fact]
         public void NodePermissionRefusesAnAdministratorWithoutItOnThatNode()
         {
             SeedEditor("editor");
 
-            using (var request = BehindLicence.Admin(host, "editor", "?nodeId=2"))
+            using (var request = host.Request("editor", query: "?nodeId=2"))
             {
-                var refused = Assert.IsType<ErrorResult>(request.Authorize<NodePermissionSetPermissionAttribute>(typeof(ContentHomeController), nameof(ContentHomeController.ModifySingleNode)));
+                var refused = Assert.IsType<ErrorResult>(Authorize<NodePermissionSetPermissionAttribute>(request, typeof(ContentHomeController), nameof(ContentHomeController.ModifySingleNode)));
                 Assert.Equal(RoleActionPermissionAttribute.UnauthorizedMessage, refused.Message);
             }
-            using (var request = BehindLicence.Admin(host, "editor", "?nodeId=1"))
+            using (var request = host.Request("editor", query: "?nodeId=1"))
             {
-                Assert.Null(request.Authorize<NodePermissionSetPermissionAttribute>(typeof(ContentHomeController), nameof(ContentHomeController.ModifySingleNode)));
+                Assert.Null(Authorize<NodePermissionSetPermissionAttribute>(request, typeof(ContentHomeController), nameof(ContentHomeController.ModifySingleNode)));
                 var view = Assert.IsType<ViewResult>(request.Controller<ContentHomeController>("ModifySingleNode").ModifySingleNode(1));
                 Assert.Equal("news", Assert.IsAssignableFrom<Node>(view.Model).Identifier);
             }
@@ -77,26 +98,26 @@ namespace DradeZo.ContentManage.Tests
         public void FrontNodeListGivesTheNodeAndItsListTemplate()
         {
             host.Scalar("UPDATE \"PE_ContentManage_Node\" SET \"ListViewPath\" = @path WHERE \"NodeId\" = 2", ("path", "ContentManage/Node/节点列表页-图片.cshtml"));
-            using var request = BehindLicence.Member(host);
-            request.Get<CachedTreeSubordinateLogic<Node, NodeRepository>>().ClearCache();
+            using var request = host.Request("visitor", false);
+            request.ServiceProvider.GetRequiredService<CachedTreeSubordinateLogic<Node, NodeRepository>>().ClearCache();
 
             var view = Assert.IsType<ViewResult>(request.Controller<Modules.ContentManage.Controllers.NodeController>("Index").Index(2));
 
             Assert.Equal("~/Views/Templates/ContentManage/Node/节点列表页-图片.cshtml", view.ViewName);
             Assert.Equal("photos", Assert.IsAssignableFrom<Node>(view.Model).Identifier);
-            Assert.Equal(2, request.Http.Items["OutputCache::NodeId"]);
+            Assert.Equal(2, request.ServiceProvider.GetRequiredService<IHttpContextAccessor>().HttpContext.Items["OutputCache::NodeId"]);
         }
 
         [Fact]
         public async Task NodeDataCacheMessageRefreshesTheSitesCachedNodes()
         {
-            using var request = BehindLicence.Admin(host);
-            var nodes = request.Get<CachedTreeSubordinateLogic<Node, NodeRepository>>();
+            using var request = host.Request();
+            var nodes = request.ServiceProvider.GetRequiredService<CachedTreeSubordinateLogic<Node, NodeRepository>>();
             var name = nodes.GetEntity(2).NodeName;
             host.Scalar("UPDATE \"PE_ContentManage_Node\" SET \"NodeName\" = @name WHERE \"NodeId\" = 2", ("name", name + "（新）"));
             Assert.Equal(name, nodes.GetEntity(2).NodeName);
 
-            request.Get<RabbitMQHelper>().Send("NodeDataCache", "1&Update");
+            request.ServiceProvider.GetRequiredService<RabbitMQHelper>().Send("NodeDataCache", "1&Update");
 
             for (var i = 0; i < 50 && nodes.GetEntity(2).NodeName == name; i++)
             {
@@ -104,14 +125,14 @@ namespace DradeZo.ContentManage.Tests
             }
             Assert.Equal(name + "（新）", nodes.GetEntity(2).NodeName);
             host.Scalar("UPDATE \"PE_ContentManage_Node\" SET \"NodeName\" = @name WHERE \"NodeId\" = 2", ("name", name));
-            request.Get<RabbitMQHelper>().Send("NodeDataCache", "1&Update");
+            request.ServiceProvider.GetRequiredService<RabbitMQHelper>().Send("NodeDataCache", "1&Update");
         }
     
         [Fact]
         public void UpdateCycleStatisticsCountTheNodesContentPublishedWithinItsCycle()
         {
-            using var request = BehindLicence.Member(host);
-            var content = request.Get<ContentManageDbContext>();
+            using var request = host.Request("visitor", false);
+            var content = request.ServiceProvider.GetRequiredService<ContentManageDbContext>();
             var cycle = new NodeUpdateCycle { NodeUpdateCycleName = "每周", CycleDays = 7 };
             content.Set<NodeUpdateCycle>().Add(cycle);
             content.SaveChanges();

@@ -4,6 +4,7 @@ using DradeZo.Modules.ContentManage.Admin.Controllers;
 using DradeZo.Modules.ContentManage.Data;
 using DradeZo.Modules.ContentManage.Models;
 using Microsoft.AspNetCore.Mvc;
+using Microsoft.Extensions.DependencyInjection;
 using Xunit;
 
 namespace DradeZo.ContentManage.Tests
@@ -11,7 +12,7 @@ namespace DradeZo.ContentManage.Tests
     /// <summary>
     /// The sign-in log, the statistics and the home dashboard behind the licence.
     /// </summary>
-    [Collection(ContentManageCollection.Name)]
+    [Collection(nameof(ContentManageHost))]
     public class StatisticsJobsTests
     {
         private readonly ContentManageHost host;
@@ -32,13 +33,13 @@ namespace DradeZo.ContentManage.Tests
             var first = Member("signer1");
             var second = Member("signer2");
             var guid = Guid.NewGuid().ToString();
-            using var request = BehindLicence.Admin(host);
+            using var request = host.Request();
             var controller = request.Controller<SigninLogController>("AddSigninLog");
 
             controller.AddSigninLog($"{first},{second},", guid, 0);
             controller.AddSigninLog($"{second}", guid, 0);
 
-            var logs = request.Get<ContentManageDbContext>().Set<SigninLog>();
+            var logs = request.ServiceProvider.GetRequiredService<ContentManageDbContext>().Set<SigninLog>();
             var kept = Assert.Single(logs.Where(l => l.Guid == guid).ToList());
             Assert.Equal(second, kept.UserId);
             Assert.Null(kept.ContentId);
