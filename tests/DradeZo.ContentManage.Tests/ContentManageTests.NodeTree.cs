@@ -151,6 +151,28 @@ namespace DradeZo.ContentManage.Tests
         }
 
         [Fact]
+        public void StatisticEditorOffersEachContentTypesPublishYearsNewestFirstAndTheNodes()
+        {
+            using var scope = AdminScope(out var site);
+            var services = scope.ServiceProvider;
+            var node = AddNode(services, site, "统计年份");
+            var older = AddArticle(services, site, node, "往年的文章");
+            services.GetRequiredService<ArticleLogic>().BatchUpdate(a => a.ContentId == older.ContentId, a => new Article { PublishTime = new DateTime(2001, 5, 1) });
+            AddArticle(services, site, node, "今年的文章");
+            var controller = ActivatorUtilities.CreateInstance<ContentManageStatisticController>(services);
+            controller.ControllerContext = new ControllerContext(new ActionContext(services.GetRequiredService<IHttpContextAccessor>().HttpContext, new RouteData(), new ControllerActionDescriptor()));
+
+            controller.Create();
+
+            var source = JObject.Parse((string)controller.ViewBag.ArticleSource);
+            var years = source["Years"].Select(y => (int)y).ToList();
+            Assert.Equal(years.OrderByDescending(y => y), years);
+            Assert.Contains(2001, years);
+            Assert.Contains(DateTime.Now.Year, years);
+            Assert.Contains(source["Nodes"], n => (int)n["Id"] == node.NodeId && (string)n["Name"] == "统计年份");
+        }
+
+        [Fact]
         public void HomeCountsTheSitesContentOfAMoldByStatus()
         {
             using var scope = AdminScope(out var site);
