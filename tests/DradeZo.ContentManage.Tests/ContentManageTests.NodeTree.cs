@@ -1,5 +1,6 @@
 using System;
 using System.Linq;
+using DradeZo.Foundation.Html;
 using DradeZo.Foundation.Principal;
 using DradeZo.Foundation.Web;
 using DradeZo.Foundation.WebGrid;
@@ -173,6 +174,29 @@ namespace DradeZo.ContentManage.Tests
         }
 
         [Fact]
+        public void MemberCentreListsTheMembersReturnedSubmissionsWithTheirTitleAndLink()
+        {
+            using var scope = AdminScope(out var site);
+            var services = scope.ServiceProvider;
+            var userId = (int)host.Scalar("INSERT INTO \"PE_Common_User\" (\"UserName\", \"NickName\", \"Status\", \"RegisterTime\") VALUES (@name, @name, 0, now()) RETURNING \"UserId\"", ("name", "submitter"));
+            SiteContext.Current.User = new UserIdentity(services.GetRequiredService<CommonDbContext>().Users.Single(u => u.UserId == userId));
+            var node = AddNode(services, site, "投稿");
+            var returned = new Article
+            {
+                Title = "退回的稿件", TitleIntact = "退回的稿件（全称）", TitleFontStyle = FontStyle.Bold, LinkUrl = "/outside/page", NodeId = node.NodeId, BelongSiteId = site.SiteId,
+                Status = Status.NotApprove, UserId = userId, PublishTime = DateTime.Now, CreateTime = DateTime.Now, UpdateTime = DateTime.Now, SubmissionTime = DateTime.Now
+            };
+            services.GetRequiredService<ArticleLogic>().Add(returned);
+            AddArticle(services, site, node, "别人的稿件");
+            var controller = ActivatorUtilities.CreateInstance<DradeZo.Modules.ContentManage.Controllers.ArticleController>(services);
+
+            var item = Assert.Single(JArray.FromObject(controller.AjaxGetDraftData(1).Value));
+
+            Assert.Equal((returned.ContentId, "退回的稿件（全称）", true, "/outside/page", false),
+                ((int)item["Id"], (string)item["PageTitle"], (bool)item["Bold"], (string)item["CustomLink"], (bool)item["Verified"]));
+        }
+
+        [Fact]
         public void HomeCountsTheSitesContentOfAMoldByStatus()
         {
             using var scope = AdminScope(out var site);
@@ -186,7 +210,7 @@ namespace DradeZo.ContentManage.Tests
 
             var counts = JArray.FromObject(controller.GetSiteContentCountList(node.MoldId.Value, true).Data);
 
-            var approved = Assert.Single(counts);
+            var approved = counts.Single(c => (string)c["Status"] == "Approve");
             Assert.Equal(("Approve", services.GetRequiredService<ArticleLogic>().Count(a => a.Node.SiteId == site.SiteId && a.Status == Status.Approve)), ((string)approved["Status"], (int)approved["Count"]));
             Assert.EndsWith("/Admin/ContentManage/Article/Manage?moldId=" + node.MoldId + "&dataType=Approve&isPhoneRequest=1", (string)approved["Url"]);
         }
