@@ -1,5 +1,6 @@
 using System;
 using System.Linq;
+using DradeZo.Foundation.Html;
 using DradeZo.Foundation.Principal;
 using DradeZo.Foundation.Web;
 using DradeZo.Foundation.WebGrid;
@@ -151,6 +152,51 @@ namespace DradeZo.ContentManage.Tests
         }
 
         [Fact]
+        public void StatisticEditorOffersEachContentTypesPublishYearsNewestFirstAndTheNodes()
+        {
+            using var scope = AdminScope(out var site);
+            var services = scope.ServiceProvider;
+            var node = AddNode(services, site, "统计年份");
+            var older = AddArticle(services, site, node, "往年的文章");
+            services.GetRequiredService<ArticleLogic>().BatchUpdate(a => a.ContentId == older.ContentId, a => new Article { PublishTime = new DateTime(2001, 5, 1) });
+            AddArticle(services, site, node, "今年的文章");
+            var controller = ActivatorUtilities.CreateInstance<ContentManageStatisticController>(services);
+            controller.ControllerContext = new ControllerContext(new ActionContext(services.GetRequiredService<IHttpContextAccessor>().HttpContext, new RouteData(), new ControllerActionDescriptor()));
+
+            controller.Create();
+
+            var source = JObject.Parse((string)controller.ViewBag.ArticleSource);
+            var years = source["Years"].Select(y => (int)y).ToList();
+            Assert.Equal(years.OrderByDescending(y => y), years);
+            Assert.Contains(2001, years);
+            Assert.Contains(DateTime.Now.Year, years);
+            Assert.Contains(source["Nodes"], n => (int)n["Id"] == node.NodeId && (string)n["Name"] == "统计年份");
+        }
+
+        [Fact]
+        public void MemberCentreListsTheMembersReturnedSubmissionsWithTheirTitleAndLink()
+        {
+            using var scope = AdminScope(out var site);
+            var services = scope.ServiceProvider;
+            var userId = (int)host.Scalar("INSERT INTO \"PE_Common_User\" (\"UserName\", \"NickName\", \"Status\", \"RegisterTime\") VALUES (@name, @name, 0, now()) RETURNING \"UserId\"", ("name", "submitter"));
+            SiteContext.Current.User = new UserIdentity(services.GetRequiredService<CommonDbContext>().Users.Single(u => u.UserId == userId));
+            var node = AddNode(services, site, "投稿");
+            var returned = new Article
+            {
+                Title = "退回的稿件", TitleIntact = "退回的稿件（全称）", TitleFontStyle = FontStyle.Bold, LinkUrl = "/outside/page", NodeId = node.NodeId, BelongSiteId = site.SiteId,
+                Status = Status.NotApprove, UserId = userId, PublishTime = DateTime.Now, CreateTime = DateTime.Now, UpdateTime = DateTime.Now, SubmissionTime = DateTime.Now
+            };
+            services.GetRequiredService<ArticleLogic>().Add(returned);
+            AddArticle(services, site, node, "别人的稿件");
+            var controller = ActivatorUtilities.CreateInstance<DradeZo.Modules.ContentManage.Controllers.ArticleController>(services);
+
+            var item = Assert.Single(JArray.FromObject(controller.AjaxGetDraftData(1).Value));
+
+            Assert.Equal((returned.ContentId, "退回的稿件（全称）", true, "/outside/page", false),
+                ((int)item["Id"], (string)item["PageTitle"], (bool)item["Bold"], (string)item["CustomLink"], (bool)item["Verified"]));
+        }
+
+        [Fact]
         public void HomeCountsTheSitesContentOfAMoldByStatus()
         {
             using var scope = AdminScope(out var site);
@@ -164,7 +210,7 @@ namespace DradeZo.ContentManage.Tests
 
             var counts = JArray.FromObject(controller.GetSiteContentCountList(node.MoldId.Value, true).Data);
 
-            var approved = Assert.Single(counts);
+            var approved = counts.Single(c => (string)c["Status"] == "Approve");
             Assert.Equal(("Approve", services.GetRequiredService<ArticleLogic>().Count(a => a.Node.SiteId == site.SiteId && a.Status == Status.Approve)), ((string)approved["Status"], (int)approved["Count"]));
             Assert.EndsWith("/Admin/ContentManage/Article/Manage?moldId=" + node.MoldId + "&dataType=Approve&isPhoneRequest=1", (string)approved["Url"]);
         }
