@@ -9,6 +9,7 @@ using DradeZo.Foundation.Web;
 using DradeZo.Foundation.Data;
 using DradeZo.Modules.Common.Data;
 using DradeZo.Modules.Common.Models;
+using DradeZo.Modules.ContentManage.Admin.BusinessLogic;
 using DradeZo.Modules.ContentManage.Admin.Controllers;
 using DradeZo.Modules.ContentManage.Business;
 using DradeZo.Modules.ContentManage.Data;
@@ -53,13 +54,12 @@ namespace DradeZo.ContentManage.Tests
             common.SaveChanges();
             common.AdministratorSiteRelations.Add(new AdministratorSiteRelation { AdministratorId = editor.AdministratorId, SiteId = 1 });
             common.SaveChanges();
-            var content = request.ServiceProvider.GetRequiredService<ContentManageDbContext>();
+            // As the back office saves them: through the cached logics
             var set = new NodePermissionSet { NodePermissionSetName = "编辑", SiteId = 1 };
             set.NodePermissions.Add(new NodePermission { Permission = "Edit", DisplayPermission = "编辑" });
-            content.Set<NodePermissionSet>().Add(set);
-            content.SaveChanges();
-            content.Set<NodePermissionSetRelation>().Add(new NodePermissionSetRelation { NodePermissionSetId = set.NodePermissionSetId, NodeId = 1, AdministratorId = editor.AdministratorId });
-            content.SaveChanges();
+            request.ServiceProvider.GetRequiredService<NodePermissionSetLogic>().Add(set);
+            request.ServiceProvider.GetRequiredService<NodePermissionLogic>().ClearCache();
+            request.ServiceProvider.GetRequiredService<NodePermissionSetRelationLogic>().Add(new NodePermissionSetRelation { NodePermissionSetId = set.NodePermissionSetId, NodeId = 1, AdministratorId = editor.AdministratorId });
         }
 
         /// <summary>

@@ -15,12 +15,13 @@ using Xunit;
 namespace DradeZo.ContentManage.Tests
 {
     /// <summary>
-    /// Sharing between the sites of the group: an article pushed from the seeded site to a second site, and used there.
+    /// Sharing between the sites of the group: an article pushed from one site to a second site, and used there (two sites
+    /// of their own, so that the seeded site's lists and statistics stay as the other tests expect them).
     /// </summary>
     [Collection(nameof(ContentManageHost))]
     public class SharingJobsTests
     {
-        private const int SecondSite = 910, SecondNode = 910;
+        private const int SecondSite = 910, SecondNode = 910, SourceSite = 920, SourceNode = 920;
         private readonly ContentManageHost host;
 
         public SharingJobsTests(ContentManageHost host)
@@ -29,9 +30,9 @@ namespace DradeZo.ContentManage.Tests
         }
 
         /// <summary>
-        /// A second site with an article node "分站新闻" (its own nested tree)
+        /// The sending site "总站" and the second site "分站", each with an article node of its own nested tree
         /// </summary>
-        private void SeedSecondSite()
+        private void SeedSites()
         {
             using var scope = host.Request();
             var common = scope.ServiceProvider.GetRequiredService<CommonDbContext>();
@@ -39,21 +40,34 @@ namespace DradeZo.ContentManage.Tests
             {
                 return;
             }
-            common.Sites.Add(new Site { SiteId = SecondSite, SiteName = "分站", SiteTitle = "分站", Identifier = "branch", Enable = true, FrontEnable = true, Order = 9, AdministratorId = 1 });
-            common.AdministratorSiteRelations.Add(new AdministratorSiteRelation { AdministratorId = 1, SiteId = SecondSite });
-            common.SaveChanges();
             var content = scope.ServiceProvider.GetRequiredService<ContentManageDbContext>();
             var news = content.Nodes.AsNoTracking().Single(n => n.NodeId == 1);
-            content.Nodes.Add(new Node { NodeId = SecondNode, SiteId = SecondSite, NodeName = "分站新闻", Identifier = "branch-news", MoldId = news.MoldId, Left = 1, Right = 2, Depth = 0, ShowOnMenu = true,
-                ListPageRouteRule = news.ListPageRouteRule, ContentPageRouteRule = news.ContentPageRouteRule });
+            foreach (var (id, name) in new[] { (SecondSite, "分站"), (SourceSite, "总站") })
+            {
+                common.Sites.Add(new Site { SiteId = id, SiteName = name, SiteTitle = name, Identifier = "site" + id, Enable = true, FrontEnable = true, Order = 9, AdministratorId = 1 });
+                common.AdministratorSiteRelations.Add(new AdministratorSiteRelation { AdministratorId = 1, SiteId = id });
+                content.Nodes.Add(new Node { NodeId = id, SiteId = id, NodeName = name + "新闻", Identifier = "news" + id, MoldId = news.MoldId, Left = 1, Right = 2, Depth = 0, ShowOnMenu = true,
+                    ListPageRouteRule = news.ListPageRouteRule, ContentPageRouteRule = news.ContentPageRouteRule });
+            }
+            common.SaveChanges();
             content.SaveChanges();
             scope.ServiceProvider.GetRequiredService<CachedTreeSubordinateLogic<Node, NodeRepository>>().ClearCache();
         }
 
+        /// <summary>
+        /// A request of the back office of the site given (the host's middleware takes the site from the request's domain)
+        /// </summary>
+        private IServiceScope Request(int siteId, string query = null)
+        {
+            var scope = host.Request(query: query);
+            SiteContext.Current.SiteId = siteId;
+            return scope;
+        }
+
         private int CreateArticle(string title)
         {
-            using var scope = host.Request(query: "?superordinateId=1");
-            var message = Assert.IsAssignableFrom<MessageResult>(scope.Controller<ArticleController>("Create").Create(new Article { Title = title, NodeId = 1, Status = Status.Approve, Content = "<p>" + title + "</p>" }));
+            using var scope = Request(SourceSite, $"?superordinateId={SourceNode}");
+            var message = Assert.IsAssignableFrom<MessageResult>(scope.Controller<ArticleController>("Create").Create(new Article { Title = title, NodeId = SourceNode, Status = Status.Approve, Content = "<p>" + title + "</p>" }));
             Assert.True(message.MessageType == MessageType.Success, message.Message);
             return scope.ServiceProvider.GetRequiredService<ContentManageDbContext>().Set<Article>().Where(a => a.Title == title).Select(a => a.ContentId).Single();
         }
@@ -67,12 +81,12 @@ namespace DradeZo.ContentManage.Tests
         [Fact]
         public void ArticlePushedToASecondSiteArrivesThereForAudit()
         {
-            SeedSecondSite();
+            SeedSites();
             var id = CreateArticle("推送稿");
 
-            using (var scope = host.Request())
+            using (var scope = Request(SourceSite))
             {
-                var model = new Article { ContentId = id, NodeId = 1, Title = "推送稿", Content = "<p>推送稿</p>", Status = Status.PendingAudit, SourceType = SourceType.Push };
+                var model = new Article { ContentId = id, NodeId = SourceNode, Title = "推送稿", Content = "<p>推送稿</p>", Status = Status.PendingAudit, SourceType = SourceType.Push };
                 var result = scope.Controller<ArticlePushController>("Push").Push(model, new PushViewModel { PushSiteNodeList = $"0_{SecondSite}_{SecondNode}", SentToTargetNodeDirectorys = "分站 >> 分站新闻" });
                 Assert.Equal(MessageType.Success, Assert.IsAssignableFrom<MessageResult>(result).MessageType);
             }
@@ -84,19 +98,17 @@ namespace DradeZo.ContentManage.Tests
             var copy = CopyIn(SecondNode, id);
             Assert.NotNull(copy);
             Assert.Equal(("推送稿", Status.PendingAudit, SourceType.Push), (copy.Title, copy.Status, copy.SourceType));
-            Assert.Equal(1, copy.SourceSiteId);
+            Assert.Equal(SourceSite, copy.SourceSiteId);
         }
     
         [Fact]
         public void SecondSiteUsesAnApprovedArticleOnceIntoItsNode()
         {
-            SeedSecondSite();
+            SeedSites();
             var id = CreateArticle("采用稿");
             MessageResult Use()
             {
-                using var scope = host.Request(query: $"?targetNodeIds={SecondNode}");
-                // The second site's back office (the host's middleware takes the site from the request's domain)
-                SiteContext.Current.SiteId = SecondSite;
+                using var scope = Request(SecondSite, $"?targetNodeIds={SecondNode}");
                 return Assert.IsAssignableFrom<MessageResult>(scope.Controller<ArticleUseController>("BatchUse").BatchUse(new[] { id }, (int)Status.Approve));
             }
 
