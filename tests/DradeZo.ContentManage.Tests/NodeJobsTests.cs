@@ -7,6 +7,7 @@ using DradeZo.Foundation.Mvc;
 using DradeZo.Foundation.RabbitMQ;
 using DradeZo.Foundation.Web;
 using DradeZo.Foundation.Data;
+using DradeZo.Host.Providers;
 using DradeZo.Modules.Common.Data;
 using DradeZo.Modules.Common.Models;
 using DradeZo.Modules.ContentManage.Admin.BusinessLogic;
@@ -18,6 +19,7 @@ using Microsoft.AspNetCore.Http;
 using Microsoft.AspNetCore.Mvc;
 using Microsoft.AspNetCore.Mvc.Abstractions;
 using Microsoft.AspNetCore.Mvc.Filters;
+using Microsoft.AspNetCore.OutputCaching;
 using Microsoft.AspNetCore.Routing;
 using Newtonsoft.Json.Linq;
 using Microsoft.Extensions.DependencyInjection;
@@ -150,6 +152,31 @@ namespace DradeZo.ContentManage.Tests
             Assert.Equal(7, (int)node["CycleDays"]);
             Assert.Equal(2, (int)node["RecentUpdateCount"]);
             Assert.Equal(DateTime.Today.AddHours(23), (DateTime)node["LastDate"]);
+        }
+    
+        [Fact]
+        public async Task NodeViewCacheMessageClearsTheSitesCachedNodePages()
+        {
+            host.Scalar("UPDATE \"PE_ContentManage_Node\" SET \"NodeRouteUrl\" = 'photos' WHERE \"NodeId\" = 2");
+            using var request = host.Request();
+            request.ServiceProvider.GetRequiredService<CachedTreeSubordinateLogic<Node, NodeRepository>>().ClearCache();
+            // The node's list page "/photos" of site 1 as the host's front page cache stores it
+            var store = request.ServiceProvider.GetRequiredService<IOutputCacheStore>();
+            var page = new DefaultHttpContext();
+            page.Request.Path = "/photos";
+            page.Items["OutputCache::SiteId"] = 1;
+            page.Response.StatusCode = 200;
+            var cached = new OutputCacheContext { HttpContext = page };
+            await new FrontPageCache.Policy().ServeResponseAsync(cached, default);
+            await store.SetAsync("page:/photos", new byte[] { 1 }, cached.Tags.ToArray(), TimeSpan.FromMinutes(1), default);
+
+            request.ServiceProvider.GetRequiredService<RabbitMQHelper>().Send("NodeViewCache", "All_1");
+
+            for (var i = 0; i < 50 && await store.GetAsync("page:/photos", default) != null; i++)
+            {
+                await Task.Delay(100);
+            }
+            Assert.Null(await store.GetAsync("page:/photos", default));
         }
     }
 }

@@ -34,9 +34,12 @@ namespace DradeZo.Host.Providers
             return siteId == 0 ? SiteContext.Current.SiteId : siteId;
         }
 
+        /// <summary>
+        /// 地址的标记：请求的路径以“/”开头，模块存的节点和内容地址（NodeRouteUrl、ContentRouteUrl）没有
+        /// </summary>
         private static string UrlTag(int siteId, string path)
         {
-            return "url:" + siteId + ":" + path.ToLowerInvariant();
+            return "url:" + siteId + ":/" + path.TrimStart('/').ToLowerInvariant();
         }
 
         public void AllCacheExpiration() => Evict(AllTag);
