@@ -2,8 +2,10 @@ using System.Linq;
 using System.Threading;
 using DradeZo.Foundation.Mvc;
 using DradeZo.Foundation.Web;
+using DradeZo.Infrastructure.FulltextSearch.IndexManage;
 using DradeZo.Modules.Common.Data;
 using DradeZo.Modules.Common.Models;
+using DradeZo.Modules.ContentManage.Admin.BusinessLogic;
 using DradeZo.Modules.ContentManage.Admin.Controllers;
 using DradeZo.Modules.ContentManage.Data;
 using DradeZo.Modules.ContentManage.Models;
@@ -15,7 +17,8 @@ using Xunit;
 namespace DradeZo.ContentManage.Tests
 {
     /// <summary>
-    /// Sharing between the sites of the group: an article pushed from one site to a second site, and used there (two sites
+    /// Sharing between the sites of the group: an article pushed from one site to a second site and published through its
+    /// information centre, and one used there (two sites
     /// of their own, so that the seeded site's lists and statistics stay as the other tests expect them).
     /// </summary>
     [Collection(nameof(ContentManageHost))]
@@ -79,7 +82,7 @@ namespace DradeZo.ContentManage.Tests
         }
 
         [Fact]
-        public void ArticlePushedToASecondSiteArrivesThereForAudit()
+        public void ArticlePushedToASecondSiteIsPublishedThereThroughItsInformationCentreAndIndexed()
         {
             SeedSites();
             var id = CreateArticle("推送稿");
@@ -99,6 +102,15 @@ namespace DradeZo.ContentManage.Tests
             Assert.NotNull(copy);
             Assert.Equal(("推送稿", Status.PendingAudit, SourceType.Push), (copy.Title, copy.Status, copy.SourceType));
             Assert.Equal(SourceSite, copy.SourceSiteId);
+
+            using (var scope = Request(SecondSite))
+            {
+                var approved = scope.Controller<InformationCenterArticleController>("Approve").Approve(copy.ContentId, Status.Approve);
+                Assert.Equal(MessageType.Success, Assert.IsAssignableFrom<MessageResult>(approved).MessageType);
+                var provider = scope.ServiceProvider.GetRequiredService<ArticleLogic>().GetIndexContentProviderName();
+                Assert.True(scope.ServiceProvider.GetRequiredService<IndexManage>().ExistsIndex(provider, copy.ContentId));
+            }
+            Assert.Equal(Status.Approve, CopyIn(SecondNode, id).Status);
         }
     
         [Fact]
