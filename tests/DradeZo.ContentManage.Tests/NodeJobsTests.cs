@@ -178,5 +178,34 @@ namespace DradeZo.ContentManage.Tests
             }
             Assert.Null(await store.GetAsync("page:/photos", default));
         }
+    
+        [Fact]
+        public void MemberSubscribesToTheNodesThatAllowItAndReplacesTheChoice()
+        {
+            host.Scalar("INSERT INTO \"PE_Common_User\" (\"UserName\", \"NickName\", \"Status\", \"RegisterTime\") VALUES (@name, @name, 0, now())", ("name", "subscriber"));
+            host.Scalar("UPDATE \"PE_ContentManage_Node\" SET \"EnableSubscribe\" = (\"NodeId\" = 1)");
+            object Subscriptions(int node) => host.Scalar("SELECT \"Subscriptions\" FROM \"PE_ContentManage_Node\" WHERE \"NodeId\" = @node", ("node", node));
+            var before = (int)Subscriptions(1);
+            string Subscribe(string nodeIds)
+            {
+                using var request = host.Request("subscriber", false);
+                request.ServiceProvider.GetRequiredService<CachedTreeSubordinateLogic<Node, NodeRepository>>().ClearCache();
+                var controller = request.Controller<Modules.ContentManage.Controllers.HomeController>("AjaxSubscribeManage");
+                return Newtonsoft.Json.JsonConvert.SerializeObject(Assert.IsType<JsonResult>(controller.AjaxSubscribeManage(nodeIds, 1)).Value);
+            }
+            string Subscribed() => host.Scalar("SELECT string_agg(\"NodeId\"::text, ',' ORDER BY \"Order\") FROM \"PE_ContentManage_UserNodeSubscribe\" s JOIN \"PE_Common_User\" u ON u.\"UserId\" = s.\"UserId\" WHERE u.\"UserName\" = 'subscriber'").ToString();
+
+            Assert.Contains("\"status\":0", Subscribe("1|2|"));
+            Assert.Equal("1", Subscribed());
+            Assert.Equal(before + 1, Subscriptions(1));
+
+            Subscribe("");
+            Assert.Equal("", Subscribed());
+            Assert.Equal(before, Subscriptions(1));
+
+            using var page = host.Request("subscriber", false);
+            var view = Assert.IsType<ViewResult>(page.Controller<Modules.ContentManage.Controllers.HomeController>("SubscribeManage").SubscribeManage());
+            Assert.Equal("~/Views/Templates/_Common/ContentManage/Home/订阅栏目管理.cshtml", view.ViewName);
+        }
     }
 }
