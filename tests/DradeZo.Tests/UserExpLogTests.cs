@@ -25,7 +25,7 @@ namespace DradeZo.Tests
             Assert.Equal(HttpStatusCode.OK, page.Status);
             Assert.Contains("<span style='color:blue'> +10</span>", page.Body);
             Assert.Contains("<span style='color:red'> -3</span>", page.Body);
-            Assert.DoesNotContain("bob", page.Body);
+            Assert.DoesNotContain("<span style='color:blue'> +50</span>", page.Body);
             Assert.Contains("收入：15 支出：3<br />收入：15 支出：3", page.Body);
             Assert.Contains("剩余积分：12", page.Body);
             Assert.Contains("积分明细</a>", page.Body);
