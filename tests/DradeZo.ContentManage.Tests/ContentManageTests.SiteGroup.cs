@@ -78,7 +78,7 @@ namespace DradeZo.ContentManage.Tests
         public void PushStatisticsCountASiteCopiesByReceivingSiteOrItsCategoryWithinThePeriod()
         {
             host.Scalar("INSERT INTO \"PE_Common_Site\" (\"SiteId\", \"SiteName\", \"Identifier\", \"Enable\", \"FrontEnable\", \"EnableCatalogDomain\", \"IsStaticHtmlGeneration\", \"AutoPushStatus\", " +
-                        "\"OtherSiteSendPermissionType\", \"Order\", \"ForegroundAccessMode\", \"AdministratorId\", \"AllowSendToOtherSite\", \"CategoryId\") VALUES (900, '子站', 'sub', true, true, false, false, 0, 1, 2, 0, 1, true, 5)");
+                        "\"OtherSiteSendPermissionType\", \"Order\", \"ForegroundAccessMode\", \"AdministratorId\", \"AllowSendToOtherSite\", \"CategoryId\") VALUES (900, '子站', 'sub', true, true, false, false, 0, 0, 2, 0, 1, true, 5)");
             ClearCached<Site>();
             InsertArticle(900801, 11, sourceSiteId: 1, belongSiteId: 900, status: Status.Approve);
             InsertArticle(900802, 12, sourceSiteId: 1, belongSiteId: 900);
@@ -92,21 +92,22 @@ namespace DradeZo.ContentManage.Tests
             using var scope = host.Services.CreateScope();
             var logic = scope.ServiceProvider.GetRequiredService<ArticlePushLogic>();
             var rows = logic.GetSitePushStatisticsList(1, "month", null, null, null, (int)SourceType.Push);
-            var site = rows.Single(r => r.SiteOrSiteInterface == (int)PushedFilter.Site);
+            var site = rows.Single(r => r.SiteOrSiteInterface == (int)PushedFilter.Site && r.SiteId == 900);
             Assert.Equal((900, "子站", 2, 1), (site.SiteId, site.SiteName, site.PushCount, site.ByUseCount));
-            var dataExchangeInterface = rows.Single(r => r.SiteOrSiteInterface == (int)PushedFilter.SiteInterface);
+            var dataExchangeInterface = rows.Single(r => r.SiteOrSiteInterface == (int)PushedFilter.SiteInterface && r.SiteId == 1);
             Assert.Equal(("本站接口", 1, 1), (dataExchangeInterface.SiteName, dataExchangeInterface.PushCount, dataExchangeInterface.ByUseCount));
 
-            var category = Assert.Single(logic.GetSitePushStatisticsList(1, "month", null, null, null, (int)SourceType.Push, 1));
+            var category = logic.GetSitePushStatisticsList(1, "month", null, null, null, (int)SourceType.Push, 1).Single(r => r.CategoryId == 5);
             Assert.Equal((5, 2, 1), (category.CategoryId, category.PushCount, category.ByUseCount));
         }
 
         [Fact]
-        public void FrontListFiltersByTagAndByWhetherTheContentWasPushedIn()
+        public void FrontListFiltersByTagByWhetherTheContentWasPushedInAndByDepartment()
         {
-            InsertArticle(900901, 0, nodeId: 1, belongSiteId: 1, sourceType: SourceType.HomeStation, status: Status.Approve);
-            InsertArticle(900902, 0, nodeId: 1, belongSiteId: 1, sourceType: SourceType.HomeStation, status: Status.Approve);
-            InsertArticle(900903, 31, nodeId: 1, belongSiteId: 1, sourceType: SourceType.Push, status: Status.Approve);
+            // Approved articles of site 1, kept out of the "news" node whose lists the other tests read.
+            InsertArticle(900901, 0, nodeId: 2, belongSiteId: 1, sourceType: SourceType.HomeStation, status: Status.Approve);
+            InsertArticle(900902, 0, nodeId: 2, belongSiteId: 1, sourceType: SourceType.HomeStation, status: Status.Approve);
+            InsertArticle(900903, 31, nodeId: 2, belongSiteId: 1, sourceType: SourceType.Push, status: Status.Approve);
             var tagId = host.Scalar("INSERT INTO \"PE_ContentManage_ArticleTag\" (\"TagName\", \"SiteId\") VALUES ('要闻', 1) RETURNING \"TagId\"");
             host.Scalar("INSERT INTO \"PE_ContentManage_ArticleTagRelation\" (\"TagId\", \"ContentId\") VALUES (@tag, 900901)", ("tag", tagId));
 
@@ -122,6 +123,12 @@ namespace DradeZo.ContentManage.Tests
             var ownContent = List("pushdata", "false");
             Assert.Contains(900901, ownContent);
             Assert.DoesNotContain(900903, ownContent);
+
+            host.Scalar("INSERT INTO \"PE_Common_GlobalDepartment\" (\"DepartmentId\", \"DepartmentName\", \"Identifier\", \"SiteId\", \"Enabled\", \"Left\", \"Right\", \"Depth\") VALUES (900, '办公室', 'office', 1, true, 1, 2, 0)");
+            host.Scalar("UPDATE \"PE_ContentManage_Article\" SET \"DepartmentId\" = 900 WHERE \"ContentId\" = 900902");
+            ClearCached<GlobalDepartment>();
+            Assert.Equal(new[] { 900902 }, List("dispatchdepartment", "office"));
+            Assert.Empty(List("dispatchdepartment", "没有的部门"));
         }
     }
 }
