@@ -125,7 +125,7 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
                         {
                             try
                             {
-                                // Blocks the request until the notice finishes. A failure surfaces
+                                // Blocks the request until the push finishes. A failure surfaces
                                 // through Wait and is caught below, so one unreachable interface
                                 // does not stop the others or the remaining ids.
                                 Task.Run(async () =>
