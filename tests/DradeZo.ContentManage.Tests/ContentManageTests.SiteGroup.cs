@@ -75,7 +75,7 @@ namespace DradeZo.ContentManage.Tests
         }
 
         [Fact]
-        public void PushStatisticsCountASiteCopiesByReceivingSiteOrItsCategoryWithinThePeriod()
+        public void PushAndUseStatisticsCountTheCopiesBySiteInterfaceOrCategoryWithinThePeriod()
         {
             host.Scalar("INSERT INTO \"PE_Common_Site\" (\"SiteId\", \"SiteName\", \"Identifier\", \"Enable\", \"FrontEnable\", \"EnableCatalogDomain\", \"IsStaticHtmlGeneration\", \"AutoPushStatus\", " +
                         "\"OtherSiteSendPermissionType\", \"Order\", \"ForegroundAccessMode\", \"AdministratorId\", \"AllowSendToOtherSite\", \"CategoryId\") VALUES (900, '子站', 'sub', true, true, false, false, 0, 0, 2, 0, 1, true, 5)");
@@ -99,6 +99,11 @@ namespace DradeZo.ContentManage.Tests
 
             var category = logic.GetSitePushStatisticsList(1, "month", null, null, null, (int)SourceType.Push, 1).Single(r => r.CategoryId == 5);
             Assert.Equal((5, 2, 1), (category.CategoryId, category.PushCount, category.ByUseCount));
+
+            // The same copies as site 900 sees them: received from site 1, one taken up.
+            SiteContext.Current = new SiteContext(null) { SiteId = 900 };
+            var received = Assert.Single(logic.GetThisSiteUseStatisticsList("month", null, null, null, (int)SourceType.Push));
+            Assert.Equal((1, "默认站点", 2, 1), (received.SiteId, received.SiteName, received.AcceptCount, received.UseCount));
         }
 
         [Fact]
