@@ -125,17 +125,12 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
                         {
                             try
                             {
-                                // Blocks the request until the notice finishes. A failure surfaces
+                                // Blocks the request until the push finishes. A failure surfaces
                                 // through Wait and is caught below, so one unreachable interface
                                 // does not stop the others or the remaining ids.
                                 Task.Run(async () =>
                                 {
-                                    BusinessLogic.NoticeTask notice = new BusinessLogic.NoticeTask(model);
-                                    await notice.NoticeAddData(new Dto.BusinessLogic.OperationSiteInterfaceDto
-                                    {
-                                        Interface = item.SiteInterface,
-                                        ModelName = model.GetType().Name
-                                    });
+                                    await Logic.PushDataToTargetSite(model, item);
                                 }).Wait();
                             }
                             catch (Exception s)
