@@ -197,6 +197,17 @@ namespace DradeZo.ContentManage.Tests
         }
 
         [Fact]
+        public void ImageTitleIsThePngOfTheTitle()
+        {
+            var image = (Microsoft.AspNetCore.Mvc.Rendering.TagBuilder)new Article { Title = "图片标题" }.ImgTitle(16);
+
+            var src = image.Attributes["src"];
+            Assert.StartsWith("data:image/png;base64,", src);
+            using var bitmap = SkiaSharp.SKBitmap.Decode(Convert.FromBase64String(src.Substring("data:image/png;base64,".Length)));
+            Assert.True(bitmap.Width > 16 && bitmap.Height >= 16);
+        }
+
+        [Fact]
         public void HomeCountsTheSitesContentOfAMoldByStatus()
         {
             using var scope = AdminScope(out var site);
