@@ -2,7 +2,9 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using DradeZo.Foundation.Annotations;
+using DradeZo.Foundation.History;
 using DradeZo.Foundation.Mvc;
+using DradeZo.Foundation.Web;
 using DradeZo.Foundation.Search;
 using DradeZo.Foundation.WebGrid;
 using DradeZo.Modules.ContentManage.Admin.BusinessLogic;
@@ -137,6 +139,77 @@ namespace DradeZo.ContentManage.Tests
             var message = Assert.IsType<MessageResult>(context.Result);
             Assert.Equal(MessageType.Error, message.MessageType);
             Assert.Equal("The Title field is required.", message.Message);
+        }
+
+        /// <summary>
+        /// A node of the type's mold (the seed holds article and photo nodes only)
+        /// </summary>
+        private int NodeOf<TModel>()
+        {
+            using var scope = host.Request();
+            var db = scope.ServiceProvider.GetRequiredService<ContentManageDbContext>();
+            var mold = db.ContentMolds.Single(m => m.MoldType == Enum.Parse<MoldType>(typeof(TModel).Name));
+            var node = db.Set<Node>().FirstOrDefault(n => n.MoldId == mold.MoldId);
+            if (node == null)
+            {
+                var right = db.Set<Node>().Max(n => n.Right);
+                node = new Node { SiteId = 1, NodeName = typeof(TModel).Name, Identifier = typeof(TModel).Name.ToLowerInvariant(), MoldId = mold.MoldId, Left = right + 1, Right = right + 2, ListPageRouteRule = "{NestedIdentifier}", ContentPageRouteRule = "{NestedIdentifier}/content_{id}" };
+                scope.ServiceProvider.GetRequiredService<NodeLogic>().Add(node);
+            }
+            return node.NodeId;
+        }
+
+        private void CreateModifyDetailsAndDelete<TModel, TLogic, THistory, THistoryLogic, TController>(Action<TModel> fill = null)
+            where TModel : class, IContent, new()
+            where TLogic : BaseContentLogic<TModel>
+            where THistory : BaseHistory, new()
+            where THistoryLogic : BaseHistoryLogic<THistory, TModel, ContentManageDbContext>
+            where TController : BaseContentController<TModel, TLogic, THistory, THistoryLogic>
+        {
+            var nodeId = NodeOf<TModel>();
+            var title = typeof(TModel).Name + "稿";
+            int id;
+            using (var scope = host.Request(query: "?superordinateId=" + nodeId))
+            {
+                var created = new TModel { Title = title, NodeId = nodeId, Status = Status.Approve };
+                fill?.Invoke(created);
+                var message = Assert.IsAssignableFrom<MessageResult>(scope.Controller<TController>("Create").Create(created));
+                Assert.True(message.MessageType == MessageType.Success, typeof(TModel).Name + ": " + message.Message);
+                id = scope.ServiceProvider.GetRequiredService<ContentManageDbContext>().Set<TModel>().Single(c => c.Title == title).ContentId;
+            }
+            TModel model;
+            using (var scope = host.Request())
+            {
+                model = scope.ServiceProvider.GetRequiredService<ContentManageDbContext>().Set<TModel>().AsNoTracking().Single(c => c.ContentId == id);
+            }
+            model.Title = title + "（改）";
+            using (var scope = host.Request(query: "?superordinateId=" + nodeId))
+            {
+                var message = Assert.IsAssignableFrom<MessageResult>(scope.Controller<TController>("Modify").Modify(model));
+                Assert.True(message.MessageType == MessageType.Success, typeof(TModel).Name + ": " + message.Message);
+            }
+            using (var scope = host.Request())
+            {
+                var db = scope.ServiceProvider.GetRequiredService<ContentManageDbContext>();
+                Assert.Equal(title + "（改）", db.Set<TModel>().AsNoTracking().Single(c => c.ContentId == id).Title);
+                Assert.Contains(db.Set<THistory>().Where(h => h.SourceId == id).Select(h => h.Details).ToList(), d => d.Contains(title + "（改）"));
+                Assert.Equal(id, Assert.IsAssignableFrom<TModel>(Assert.IsType<ViewResult>(scope.Controller<TController>("Details").Details(id)).Model).ContentId);
+            }
+            using (var scope = host.Request(form: new Dictionary<string, StringValues> { ["status"] = ((int)Status.Approve).ToString() }))
+            {
+                scope.Controller<TController>("Delete").Delete(id);
+                Assert.Equal(Status.Deleted, scope.ServiceProvider.GetRequiredService<ContentManageDbContext>().Set<TModel>().AsNoTracking().Single(c => c.ContentId == id).Status);
+            }
+        }
+
+        [Fact]
+        public void EachTypeIsCreatedModifiedWithItsHistoryShownAndDeleted()
+        {
+            CreateModifyDetailsAndDelete<Photo, PhotoLogic, PhotoHistory, PhotoHistoryLogic, PhotoController>();
+            CreateModifyDetailsAndDelete<Video, VideoLogic, VideoHistory, VideoHistoryLogic, VideoController>();
+            CreateModifyDetailsAndDelete<Content, ContentLogic, ContentHistory, ContentHistoryLogic, ContentController>();
+            CreateModifyDetailsAndDelete<PublicInformation, PublicInformationLogic, PublicInformationHistory, PublicInformationHistoryLogic, PublicInformationController>(p => p.EffectDate = DateTime.Today);
+            CreateModifyDetailsAndDelete<Archive, ArchiveLogic, ArchiveHistory, ArchiveHistoryLogic, ArchiveController>();
         }
     }
 }

@@ -242,6 +242,14 @@ namespace DradeZo.Foundation.Data
             var entry = DbContext.Entry(entity);
             if (entry.State == EntityState.Detached)
             {
+                // 请求中已读出（跟踪）同一条数据时，把提交的值复制到跟踪的实体上
+                var key = entry.Metadata.FindPrimaryKey();
+                var tracked = DbContext.ChangeTracker.Entries<TEntity>().FirstOrDefault(e => key.Properties.All(p => Equals(e.Property(p.Name).CurrentValue, entry.Property(p.Name).CurrentValue)));
+                if (tracked != null)
+                {
+                    tracked.CurrentValues.SetValues(entity);
+                    return;
+                }
                 DbSet.Update(entity);
             }
         }
