@@ -14,7 +14,8 @@ namespace DradeZo.Tests
     /// orders, report remittances and keep one favourite; mike (balance 500) has order 1 (120.00 to pay from his funds),
     /// order 3 (a download item, paid), order 6 to modify, order 7 to take a coupon off and the credits order 9; nina (no
     /// funds) has order 2, olga (60) order 5 of 90; pete bought a card of 50 in order 8; order 4 was placed without an
-    /// account; card C-002 is unsold.
+    /// account; card C-002 is unsold; quinn has 500 credits to exchange; rita (her own rights, adding to node 2) has the
+    /// orders 11 and 12 to merge; the cart CART-1 holds two cameras.
     /// </summary>
     public class ShopCentreTests : IClassFixture<ShopCentreTests.Site>
     {
@@ -183,6 +184,68 @@ namespace DradeZo.Tests
         }
 
         [Fact]
+        public void AMemberExchangesCreditProductsWithTheConsigneeTheyEntered_TooLittleStockOrTooFewCreditsIsRefused()
+        {
+            CookieContainer quinn = Member("quinn");
+            Assert.Contains("AddressPicker1", m_Site.Send("/Shop/CreditsProductCheckOut.aspx", quinn).Body);
+            m_Site.Send("/Shop/CreditsProductCheckOut.aspx", quinn, "action=EditConsigneeInfo&consigneeName=" + HttpUtility.UrlEncode("奎因")
+                + "&country=" + HttpUtility.UrlEncode("中华人民共和国") + "&province=" + HttpUtility.UrlEncode("浙江") + "&city=" + HttpUtility.UrlEncode("杭州")
+                + "&consigneeAddress=" + HttpUtility.UrlEncode("西湖路1号") + "&zipcode=310000&mobile=13900000000&email=quinn%40example.com");
+            Assert.Equal(1, m_Site.Scalar("SELECT COUNT(*) FROM PE_Address WHERE IsDefault = 1 AND UserName = @Value", "quinn"));
+            Assert.Contains("添加订单成功！", Post("/Shop/CreditsProductCheckOut.aspx", quinn, "HdnIDList=1", "HdnQuantityList=2", "btnSubmitOrder=提交订单").Body);
+            Assert.Equal(400, m_Site.Scalar("SELECT PresentExp FROM PE_Orders WHERE OrderKind = 1 AND ContacterName = N'奎因' AND Address = N'浙江杭州西湖路1号' AND UserName = @Value", "quinn"));
+            Assert.Equal(2, m_Site.Scalar("SELECT i.Amount FROM PE_OrderItem i JOIN PE_Orders o ON o.OrderID = i.OrderID WHERE i.ProductID = 1 AND o.UserName = @Value", "quinn"));
+            Assert.Contains("库存不足", Post("/Shop/CreditsProductCheckOut.aspx", quinn, "HdnIDList=1", "HdnQuantityList=6", "btnSubmitOrder=提交订单").Body);
+            Assert.Contains("用户积分不足", Post("/Shop/CreditsProductCheckOut.aspx", quinn, "HdnIDList=1", "HdnQuantityList=3", "btnSubmitOrder=提交订单").Body);
+            Assert.Contains("商品数量为零", Post("/Shop/CreditsProductCheckOut.aspx", quinn, "HdnIDList=1", "HdnQuantityList=0", "btnSubmitOrder=提交订单").Body);
+            Assert.Equal(1, m_Site.Scalar("SELECT COUNT(*) FROM PE_Orders WHERE UserName = @Value", "quinn"));
+        }
+
+        [Fact]
+        public void AMemberMergesOneOfTheirOrdersIntoAnother()
+        {
+            CookieContainer rita = Member("rita");
+            string page = m_Site.Send("/User/Shop/MergeOrder.aspx", rita).Body;
+            Assert.Contains(">D012<", page);
+            Assert.DoesNotContain("D002", page);
+            string merged = PostOn(page, "/User/Shop/MergeOrder.aspx", rita, "MergeOrder1$DropSubordinateOrder=12", "MergeOrder1$DropMainOrder=11", "MergeOrder1$BtnMerge=合并订单").Body;
+            Assert.Contains("订单D012已合并到订单D011", merged);
+            Assert.Matches("ShowOrder\\.aspx\\?[^\"']*OrderID=11", merged);
+            Assert.Equal(70, m_Site.Scalar("SELECT MoneyTotal FROM PE_Orders WHERE OrderID = 11 AND UserName = @Value", "rita"));
+            Assert.Equal(0, m_Site.Scalar("SELECT COUNT(*) FROM PE_Orders WHERE OrderID = 12 AND UserName = @Value", "rita"));
+        }
+
+        [Fact]
+        public void ThePackageCartWritesTheCountAndTotalOfTheCartInItsCookie()
+        {
+            var cookies = new CookieContainer();
+            cookies.Add(new Cookie("Cart", "CartID=CART-1", "/", "127.0.0.1"));
+            Assert.Equal("document.write('购物车：2 120.00');", m_Site.Send("/Shop/PackageShoppingCart.aspx", cookies).Body);
+            Assert.Equal("document.write('2');document.write('');", m_Site.Send("/Shop/PackageShoppingCart.aspx?show=num", cookies).Body);
+            Assert.Equal("document.write('购物车：0 0.00');", m_Site.Send("/Shop/PackageShoppingCart.aspx", new CookieContainer()).Body);
+        }
+
+        [Fact]
+        public void AMemberChoosesANodeTheyMayAddToAddsAProductThereModifiesAndDeletesIt()
+        {
+            CookieContainer rita = Member("rita");
+            Assert.Matches(@"^/User/Shop/Product\.aspx\?nodeId=2&modelId=2&Action=add", m_Site.PostForm("/User/Shop/NavProduct.aspx", rita, "BtnSelectNode", "下一步").Location);
+            Assert.Contains("错误：节点权限", m_Site.PostForm("/User/Shop/NavProduct.aspx", Member("mike"), "BtnSelectNode", "下一步").Body);
+            Assert.Contains("添加成功", m_Site.PostForm("/User/Shop/Product.aspx?nodeId=2&modelId=2&Action=add", rita, "TxtProductName", "会员的杯子", "TxtPrice", "12",
+                "TxtStocks", "3", "BtnSave", "保存").Body);
+            SiteFixture.Reply list = m_Site.Send("/User/Shop/ProductManage.aspx", rita);
+            Assert.Contains("会员的杯子", list.Body);
+            Assert.DoesNotContain("相机", list.Body);
+            string modify = HttpUtility.HtmlDecode(Regex.Match(list.Body, "href=\"(Product\\.aspx\\?Action=Modify[^\"]*)\"").Groups[1].Value);
+            Assert.Contains("修改成功", m_Site.PostForm("/User/Shop/" + modify, rita, "TxtProductName", "会员的茶杯", "BtnSave", "保存").Body);
+            list = m_Site.Send("/User/Shop/ProductManage.aspx", rita);
+            Assert.Contains("会员的茶杯", list.Body);
+            string delete = Regex.Match(list.Body, @"__doPostBack\(&#39;(GdvProductList\$ctl\d+\$LtnDelete)").Groups[1].Value;
+            Assert.Contains("删除成功！", m_Site.PostForm(list, "/User/Shop/ProductManage.aspx", rita, "__EVENTTARGET", delete).Body);
+            Assert.DoesNotContain("会员的茶杯", m_Site.Send("/User/Shop/ProductManage.aspx", rita).Body);
+        }
+
+        [Fact]
         public void AMemberRechargesWithACardOfThisSite_AWrongPasswordIsRefused()
         {
             CookieContainer olga = Member("olga");
@@ -291,7 +354,7 @@ namespace DradeZo.Tests
                 string config = System.IO.Path.Combine(Root, "Config", "ShopConfig.config");
                 System.IO.File.WriteAllText(config, System.IO.File.ReadAllText(config).Replace("<EnableCoupon>false<", "<EnableCoupon>true<"));
                 Execute("INSERT INTO PE_UserGroups (GroupID, GroupName, GroupSetting) VALUES (5, N'买家', @Value)",
-                    new Serialize<UserPurviewInfo>().SerializeField(new UserPurviewInfo { AllCheckCode = (int)CheckCode.User_Shop_OrderList + "," + (int)CheckCode.权限点_前台_PC_会员达成汇款 + "," + (int)CheckCode._101001011 + ",", MaxSaveInfos = 1 }));
+                    new Serialize<UserPurviewInfo>().SerializeField(new UserPurviewInfo { AllCheckCode = (int)CheckCode.User_Shop_OrderList + "," + (int)CheckCode.权限点_前台_PC_会员达成汇款 + "," + (int)CheckCode._101001011 + "," + (int)CheckCode.User_Comment_IsRead + ",", MaxSaveInfos = 1 }));
                 Execute("INSERT INTO PE_Users (UserID, GroupID, UserName, LastPassword, UserPoint, Balance) VALUES (21, 5, 'mike', 'pw', 0, 500)");
                 Execute("INSERT INTO PE_Users (UserID, GroupID, UserName, LastPassword, UserPoint, Balance, Email) VALUES (22, 5, 'nina', 'pw', 0, 0, 'nina@example.com')");
                 Execute("INSERT INTO PE_Users (UserID, GroupID, UserName, LastPassword, UserPoint, Balance) VALUES (23, 5, 'olga', 'pw', 0, 60)");
@@ -325,6 +388,13 @@ namespace DradeZo.Tests
                 Execute("INSERT INTO PE_Address (AddressID, UserName, ConsigneeName, HomePhone, Mobile, Country, Province, City, Area, Address, ZipCode, IsDefault) VALUES (7, 'mike', N'迈克', '010-66668888', '', N'中国', N'北京', N'北京', N'朝阳', N'建国路3号', '100020', 1)");
                 Execute("INSERT INTO PE_Present (PresentID, PresentName, PresentNum, PresentType, NeedCredits, Stocks, InputTime) VALUES (1, N'积分杯', 'JF-1', 1, 200, 5, GETDATE())");
                 Execute("INSERT INTO PE_Present (PresentID, PresentName, PresentNum, PresentType, NeedCredits, Stocks, InputTime) VALUES (2, N'赠品', 'ZP-1', 0, 0, 5, GETDATE())");
+                Execute("INSERT INTO PE_Users (UserID, GroupID, UserName, LastPassword, UserPoint, UserExp, Balance) VALUES (25, 5, 'quinn', 'pw', 0, 500, 0)");
+                Execute("INSERT INTO PE_Users (UserID, GroupID, UserName, LastPassword, UserPoint, Balance, IsInheritGroupRole) VALUES (26, 5, 'rita', 'pw', 0, 0, 0)");
+                Execute("INSERT INTO PE_Orders (OrderID, OrderNum, UserName, AgentName, ClientID, MoneyTotal, MoneyGoods, MoneyReceipt, Status, DeliverStatus, PaymentType, BeginDate, InputTime, ContacterName, Address, OrderKind) VALUES (11, 'D011', 'rita', '', 0, 40, 40, 0, 0, 0, 2, GETDATE(), GETDATE(), N'丽塔', N'南京', 0)");
+                Execute("INSERT INTO PE_Orders (OrderID, OrderNum, UserName, AgentName, ClientID, MoneyTotal, MoneyGoods, MoneyReceipt, Status, DeliverStatus, PaymentType, BeginDate, InputTime, ContacterName, Address, OrderKind) VALUES (12, 'D012', 'rita', '', 0, 30, 30, 0, 0, 0, 2, GETDATE(), GETDATE(), N'丽塔', N'南京', 0)");
+                Execute("INSERT INTO PE_OrderItem (ItemID, OrderID, ProductID, TableName, ProductName, Unit, Property, ProductCharacter, Price, TruePrice, Amount, SubTotal) VALUES (12, 12, 5, 'PE_U_Product', N'相机', N'台', '', 1, 30, 30, 1, 30)");
+                Execute("INSERT INTO PE_RoleNodePermissions (RoleID, IdType, NodeID, OperateCode) VALUES (26, 0, 2, '_101005030')");
+                Execute("INSERT INTO PE_ShoppingCarts (UserName, CartID, UpdateTime, Quantity, IsPresent, TableName, ProductID, Property) VALUES ('', 'CART-1', GETDATE(), 2, 0, 'PE_U_Product', 5, '')");
                 Execute("INSERT INTO PE_Bank (BankID, BankShortName, BankName, OrderID, IsDefault, IsDisabled) VALUES (1, N'工行', N'工商银行', 1, 1, 0)");
             }
         }
