@@ -34,7 +34,7 @@ namespace DradeZo.ContentManage.Tests
         public HttpClient Client { get; private set; }
 
         /// <summary>
-        /// The host's container
+        /// The host's services, for the jobs that sit behind the licence check (their logic called directly)
         /// </summary>
         public IServiceProvider Services => app.Services;
 
@@ -61,7 +61,8 @@ namespace DradeZo.ContentManage.Tests
         public async Task InitializeAsync()
         {
             Postgres("start");
-            app = Program.CreateApplication(new[] { "--urls", "http://127.0.0.1:0", "--ConnectionStrings:DefaultConnection=" + ConnectionString });
+            // Host:ValidateServices: every controller and service the host registers must be constructible
+            app = Program.CreateApplication(new[] { "--urls", "http://127.0.0.1:0", "--Host:ValidateServices=true", "--ConnectionStrings:DefaultConnection=" + ConnectionString });
             await app.StartAsync();
             Client = new HttpClient { BaseAddress = new Uri(app.Urls.First()) };
         }

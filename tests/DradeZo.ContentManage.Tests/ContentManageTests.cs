@@ -4,6 +4,9 @@ using System.Net.Http;
 using System.Net.Http.Headers;
 using System.Text;
 using System.Threading.Tasks;
+using DradeZo.Modules.Common.Business;
+using MediatR;
+using Microsoft.Extensions.DependencyInjection;
 using Newtonsoft.Json.Linq;
 using Xunit;
 
@@ -14,7 +17,7 @@ namespace DradeZo.ContentManage.Tests
     /// argument checks and its access tokens.
     /// </summary>
     [Collection(nameof(ContentManageHost))]
-    public class ContentManageTests
+    public partial class ContentManageTests
     {
         private readonly ContentManageHost host;
 
@@ -93,15 +96,26 @@ namespace DradeZo.ContentManage.Tests
             Assert.Equal("news", (string)article["resultContent"]["identifier"]);
 
             var userId = host.Scalar("INSERT INTO \"PE_Common_User\" (\"UserName\", \"NickName\", \"Status\", \"RegisterTime\") VALUES (@name, @name, 0, now()) RETURNING \"UserId\"", ("name", "reader"));
-            host.Scalar("INSERT INTO \"PE_ContentManage_ArticleComment\" (\"SourceId\", \"SiteId\", \"UserId\", \"Content\", \"Status\", \"ReplyIds\", \"ReplyCount\", \"RecommendedLevel\", \"CreateTime\") " +
-                        "VALUES (@source, 1, @user, @content, @status, '/', 0, 0, now())",
-                ("source", contentId), ("user", userId), ("content", "<b>好文章</b>"), ("status", 1));
-            host.Scalar("INSERT INTO \"PE_ContentManage_ArticleComment\" (\"SourceId\", \"SiteId\", \"UserId\", \"Content\", \"Status\", \"ReplyIds\", \"ReplyCount\", \"RecommendedLevel\", \"CreateTime\") " +
-                        "VALUES (@source, 1, @user, @content, @status, '/', 0, 0, now())",
-                ("source", contentId), ("user", userId), ("content", "待审核的评论"), ("status", 0));
+            void AddComment(string content, int status) => host.Scalar(
+                "INSERT INTO \"PE_ContentManage_ArticleComment\" (\"SourceId\", \"SiteId\", \"UserId\", \"Content\", \"Status\", \"ReplyIds\", \"ReplyCount\", \"RecommendedLevel\", \"CreateTime\") " +
+                "VALUES (@source, 1, @user, @content, @status, '/', 0, 0, now())",
+                ("source", contentId), ("user", userId), ("content", content), ("status", status));
+            AddComment("<b>好文章</b>", 1);
+            // Not yet verified (status 0): not listed.
+            AddComment("待审核的评论", 0);
             var comments = await GetJson($"/api/ContentManage/Article/GetReplyPageList?outputCount=10&pageId=1&sourceId={contentId}&replyId=0");
             var comment = Assert.Single(comments["resultContent"]);
             Assert.Equal("好文章", (string)comment["content"]);
+        }
+
+        [Fact]
+        public void EachNotificationHandlerIsRegisteredOnce()
+        {
+            // MediatR publishes to every registration: a handler registered twice would run twice.
+            using var scope = host.Services.CreateScope();
+            var handlers = scope.ServiceProvider.GetServices<INotificationHandler<SiteRelationsNotification>>();
+
+            Assert.Single(handlers);
         }
 
         [Fact]

@@ -304,6 +304,9 @@ namespace DradeZo.Foundation.Web
             Save();
         }
 
+        /// <summary>
+        /// 保存实体的修改（不经派生类的 Modify：派生类在 Modify 中附加的记录与同步会再调用 Update）
+        /// </summary>
         public virtual void Update(TModel entity)
         {
             Repository.Update(entity);
