@@ -25,7 +25,7 @@ namespace DradeZo.ContentManage.Tests
     /// The content jobs of the back office behind the licence: the seeded administrator's requests to the content
     /// controllers as the host creates them, read back from the database.
     /// </summary>
-    [Collection(nameof(ContentManageHost))]
+    [Collection(ContentManageCollection.Name)]
     public class ContentJobsTests
     {
         private readonly ContentManageHost host;

@@ -12,11 +12,12 @@ using Xunit;
 namespace DradeZo.ContentManage.Tests
 {
     /// <summary>
-    /// The test classes of the module share one host
+    /// The test classes of the module share one host (one server on one port, and the module's static registries).
     /// </summary>
-    [CollectionDefinition(nameof(ContentManageHost))]
-    public class ContentManageHostCollection : ICollectionFixture<ContentManageHost>
+    [CollectionDefinition(Name)]
+    public class ContentManageCollection : ICollectionFixture<ContentManageHost>
     {
+        public const string Name = "ContentManage";
     }
 
     /// <summary>
@@ -34,7 +35,11 @@ namespace DradeZo.ContentManage.Tests
         public HttpClient Client { get; private set; }
 
         /// <summary>
+<<<<<<< HEAD
+        /// The host's container
+=======
         /// The host's services, for the jobs that sit behind the licence check (their logic called directly)
+>>>>>>> cmhost
         /// </summary>
         public IServiceProvider Services => app.Services;
 

@@ -16,7 +16,7 @@ namespace DradeZo.ContentManage.Tests
     /// The module's jobs through the host: the licence check, the API's save and read-back with its lists, its
     /// argument checks and its access tokens.
     /// </summary>
-    [Collection(nameof(ContentManageHost))]
+    [Collection(ContentManageCollection.Name)]
     public partial class ContentManageTests
     {
         private readonly ContentManageHost host;
