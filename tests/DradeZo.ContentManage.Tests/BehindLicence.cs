@@ -68,6 +68,17 @@ namespace DradeZo.ContentManage.Tests
             return new BehindLicence(host.Services, new ClaimsPrincipal(identity), query);
         }
 
+        /// <summary>
+        /// Makes this request a form post with the values given
+        /// </summary>
+        public BehindLicence Post(Dictionary<string, StringValues> form = null)
+        {
+            Http.Request.Method = HttpMethods.Post;
+            Http.Request.ContentType = "application/x-www-form-urlencoded";
+            Http.Request.Form = new FormCollection(form);
+            return this;
+        }
+
         public T Get<T>() => scope.ServiceProvider.GetRequiredService<T>();
 
         /// <summary>

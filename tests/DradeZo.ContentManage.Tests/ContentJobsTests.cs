@@ -37,17 +37,17 @@ namespace DradeZo.ContentManage.Tests
 
         private int CreateArticle(string title, Status status)
         {
-            using var scope = host.Request(query: "?superordinateId=1");
+            using var scope = BehindLicence.Admin(host, query: "?superordinateId=1").Post();
             var result = scope.Controller<ArticleController>("Create").Create(new Article { Title = title, NodeId = 1, Status = status, Content = "<p>" + title + "</p>" });
             var message = Assert.IsAssignableFrom<MessageResult>(result);
             Assert.True(message.MessageType == MessageType.Success, message.Message);
-            return scope.ServiceProvider.GetRequiredService<ContentManageDbContext>().Set<Article>().Where(a => a.Title == title).Select(a => a.ContentId).Single();
+            return scope.Get<ContentManageDbContext>().Set<Article>().Where(a => a.Title == title).Select(a => a.ContentId).Single();
         }
 
         private Article Read(int id)
         {
-            using var scope = host.Request();
-            return scope.ServiceProvider.GetRequiredService<ContentManageDbContext>().Set<Article>().AsNoTracking().Single(a => a.ContentId == id);
+            using var scope = BehindLicence.Admin(host).Post();
+            return scope.Get<ContentManageDbContext>().Set<Article>().AsNoTracking().Single(a => a.ContentId == id);
         }
 
         [Fact]
@@ -56,20 +56,20 @@ namespace DradeZo.ContentManage.Tests
             var id = CreateArticle("送审稿", Status.Draft);
             Assert.Equal(Status.Draft, Read(id).Status);
 
-            using (var scope = host.Request())
+            using (var scope = BehindLicence.Admin(host).Post())
             {
                 Assert.Equal(id, Assert.IsAssignableFrom<Article>(Assert.IsType<ViewResult>(scope.Controller<ArticleController>("Modify").Modify(id)).Model).ContentId);
             }
             var model = Read(id);
             model.Title = "送审稿（改）";
             model.Status = Status.ApproveWait;
-            using (var scope = host.Request())
+            using (var scope = BehindLicence.Admin(host).Post())
             {
                 Assert.Equal(MessageType.Success, Assert.IsAssignableFrom<MessageResult>(scope.Controller<ArticleController>("Modify").Modify(model)).MessageType);
             }
             Assert.Equal(Status.ApproveWait, Read(id).Status);
 
-            using (var scope = host.Request())
+            using (var scope = BehindLicence.Admin(host).Post())
             {
                 scope.Controller<ArticleController>("Approve").Approve(id);
             }
@@ -83,7 +83,7 @@ namespace DradeZo.ContentManage.Tests
         {
             CreateArticle("列表稿甲", Status.Draft);
             CreateArticle("列表稿乙", Status.Draft);
-            using var scope = host.Request();
+            using var scope = BehindLicence.Admin(host).Post();
             var parameters = new PageSearchParameters { Where = new SearchConstraint() };
             parameters.Where.AddRule("NodeId", 1);
             parameters.Where.AddRule("Title", "列表稿甲", ConditionalOperator.Like);
@@ -95,12 +95,12 @@ namespace DradeZo.ContentManage.Tests
         public void DeletedArticleIsRestored()
         {
             var id = CreateArticle("回收稿", Status.Approve);
-            using (var scope = host.Request(form: new Dictionary<string, StringValues> { ["status"] = ((int)Status.Approve).ToString() }))
+            using (var scope = BehindLicence.Admin(host).Post(new Dictionary<string, StringValues> { ["status"] = ((int)Status.Approve).ToString() }))
             {
                 scope.Controller<ArticleController>("Delete").Delete(id);
             }
             Assert.Equal(Status.Deleted, Read(id).Status);
-            using (var scope = host.Request())
+            using (var scope = BehindLicence.Admin(host).Post())
             {
                 scope.Controller<ArticleController>("Recovery").Recovery(id);
             }
@@ -111,16 +111,17 @@ namespace DradeZo.ContentManage.Tests
         public void TimedPublishPublishesWhenItsTimeComes()
         {
             var id = CreateArticle("定时稿", Status.Approve);
-            using (var scope = host.Request())
+            var time = DateTime.Now.AddSeconds(3);
+            using (var scope = BehindLicence.Admin(host).Post())
             {
-                scope.Controller<ArticleController>("PublishOnTime").PublishOnTime(id, DateTime.Now.AddSeconds(1).ToString("yyyy-MM-dd HH:mm:ss"), null);
-                scope.ServiceProvider.GetRequiredService<TimedPublishLogic>().AutoTimedPublishEntry();
+                scope.Controller<ArticleController>("PublishOnTime").PublishOnTime(id, time.ToString("yyyy-MM-dd HH:mm:ss"), null);
+                scope.Get<TimedPublishLogic>().AutoTimedPublishEntry();
             }
             Assert.NotNull(Read(id).TimedPublishTime);
-            System.Threading.Thread.Sleep(1100);
-            using (var scope = host.Request())
+            System.Threading.Thread.Sleep(TimeSpan.FromTicks(Math.Max(0, (time.AddSeconds(0.1) - DateTime.Now).Ticks)));
+            using (var scope = BehindLicence.Admin(host).Post())
             {
-                scope.ServiceProvider.GetRequiredService<TimedPublishLogic>().AutoTimedPublishEntry();
+                scope.Get<TimedPublishLogic>().AutoTimedPublishEntry();
             }
             var article = Read(id);
             Assert.Null(article.TimedPublishTime);
@@ -130,7 +131,7 @@ namespace DradeZo.ContentManage.Tests
         [Fact]
         public void EmptyTitleIsRefusedWithTheValidationMessage()
         {
-            using var scope = host.Request(query: "?superordinateId=1");
+            using var scope = BehindLicence.Admin(host, query: "?superordinateId=1").Post();
             var controller = scope.Controller<ArticleController>("Create");
             var article = new Article { NodeId = 1, Status = Status.Draft, Content = "<p>无题</p>" };
             Assert.False(controller.TryValidateModel(article));
@@ -146,15 +147,15 @@ namespace DradeZo.ContentManage.Tests
         /// </summary>
         private int NodeOf<TModel>()
         {
-            using var scope = host.Request();
-            var db = scope.ServiceProvider.GetRequiredService<ContentManageDbContext>();
+            using var scope = BehindLicence.Admin(host).Post();
+            var db = scope.Get<ContentManageDbContext>();
             var mold = db.ContentMolds.Single(m => m.MoldType == Enum.Parse<MoldType>(typeof(TModel).Name));
             var node = db.Set<Node>().FirstOrDefault(n => n.MoldId == mold.MoldId);
             if (node == null)
             {
                 var right = db.Set<Node>().Max(n => n.Right);
                 node = new Node { SiteId = 1, NodeName = typeof(TModel).Name, Identifier = typeof(TModel).Name.ToLowerInvariant(), MoldId = mold.MoldId, Left = right + 1, Right = right + 2, ListPageRouteRule = "{NestedIdentifier}", ContentPageRouteRule = "{NestedIdentifier}/content_{id}" };
-                scope.ServiceProvider.GetRequiredService<NodeLogic>().Add(node);
+                scope.Get<NodeLogic>().Add(node);
             }
             return node.NodeId;
         }
@@ -169,36 +170,36 @@ namespace DradeZo.ContentManage.Tests
             var nodeId = NodeOf<TModel>();
             var title = typeof(TModel).Name + "稿";
             int id;
-            using (var scope = host.Request(query: "?superordinateId=" + nodeId))
+            using (var scope = BehindLicence.Admin(host, query: "?superordinateId=" + nodeId).Post())
             {
                 var created = new TModel { Title = title, NodeId = nodeId, Status = Status.Approve };
                 fill?.Invoke(created);
                 var message = Assert.IsAssignableFrom<MessageResult>(scope.Controller<TController>("Create").Create(created));
                 Assert.True(message.MessageType == MessageType.Success, typeof(TModel).Name + ": " + message.Message);
-                id = scope.ServiceProvider.GetRequiredService<ContentManageDbContext>().Set<TModel>().Single(c => c.Title == title).ContentId;
+                id = scope.Get<ContentManageDbContext>().Set<TModel>().Single(c => c.Title == title).ContentId;
             }
             TModel model;
-            using (var scope = host.Request())
+            using (var scope = BehindLicence.Admin(host).Post())
             {
-                model = scope.ServiceProvider.GetRequiredService<ContentManageDbContext>().Set<TModel>().AsNoTracking().Single(c => c.ContentId == id);
+                model = scope.Get<ContentManageDbContext>().Set<TModel>().AsNoTracking().Single(c => c.ContentId == id);
             }
             model.Title = title + "（改）";
-            using (var scope = host.Request(query: "?superordinateId=" + nodeId))
+            using (var scope = BehindLicence.Admin(host, query: "?superordinateId=" + nodeId).Post())
             {
                 var message = Assert.IsAssignableFrom<MessageResult>(scope.Controller<TController>("Modify").Modify(model));
                 Assert.True(message.MessageType == MessageType.Success, typeof(TModel).Name + ": " + message.Message);
             }
-            using (var scope = host.Request())
+            using (var scope = BehindLicence.Admin(host).Post())
             {
-                var db = scope.ServiceProvider.GetRequiredService<ContentManageDbContext>();
+                var db = scope.Get<ContentManageDbContext>();
                 Assert.Equal(title + "（改）", db.Set<TModel>().AsNoTracking().Single(c => c.ContentId == id).Title);
                 Assert.Contains(db.Set<THistory>().Where(h => h.SourceId == id).Select(h => h.Details).ToList(), d => d.Contains(title + "（改）"));
                 Assert.Equal(id, Assert.IsAssignableFrom<TModel>(Assert.IsType<ViewResult>(scope.Controller<TController>("Details").Details(id)).Model).ContentId);
             }
-            using (var scope = host.Request(form: new Dictionary<string, StringValues> { ["status"] = ((int)Status.Approve).ToString() }))
+            using (var scope = BehindLicence.Admin(host).Post(new Dictionary<string, StringValues> { ["status"] = ((int)Status.Approve).ToString() }))
             {
                 scope.Controller<TController>("Delete").Delete(id);
-                Assert.Equal(Status.Deleted, scope.ServiceProvider.GetRequiredService<ContentManageDbContext>().Set<TModel>().AsNoTracking().Single(c => c.ContentId == id).Status);
+                Assert.Equal(Status.Deleted, scope.Get<ContentManageDbContext>().Set<TModel>().AsNoTracking().Single(c => c.ContentId == id).Status);
             }
         }
 

@@ -35,11 +35,7 @@ namespace DradeZo.ContentManage.Tests
         public HttpClient Client { get; private set; }
 
         /// <summary>
-<<<<<<< HEAD
-        /// The host's container
-=======
         /// The host's services, for the jobs that sit behind the licence check (their logic called directly)
->>>>>>> cmhost
         /// </summary>
         public IServiceProvider Services => app.Services;
 
