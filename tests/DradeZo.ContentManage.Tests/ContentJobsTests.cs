@@ -10,6 +10,7 @@ using DradeZo.Foundation.WebGrid;
 using DradeZo.Modules.ContentManage.Admin.BusinessLogic;
 using DradeZo.Modules.ContentManage.Admin.BusinessLogic.TimedPublish;
 using DradeZo.Modules.ContentManage.Admin.Controllers;
+using DradeZo.Modules.ContentManage.Admin.ViewModels;
 using DradeZo.Modules.ContentManage.Data;
 using DradeZo.Modules.ContentManage.Models;
 using Microsoft.AspNetCore.Mvc;
@@ -211,6 +212,48 @@ namespace DradeZo.ContentManage.Tests
             CreateModifyDetailsAndDelete<Content, ContentLogic, ContentHistory, ContentHistoryLogic, ContentController>();
             CreateModifyDetailsAndDelete<PublicInformation, PublicInformationLogic, PublicInformationHistory, PublicInformationHistoryLogic, PublicInformationController>(p => p.EffectDate = DateTime.Today);
             CreateModifyDetailsAndDelete<Archive, ArchiveLogic, ArchiveHistory, ArchiveHistoryLogic, ArchiveController>();
+        }
+
+        [Fact]
+        public void BatchReplacementRewritesTheTitlesOfTheNode()
+        {
+            var id = CreateArticle("替换前的标题", Status.Approve);
+            using (var scope = BehindLicence.Admin(host).Post())
+            {
+                var moldId = scope.Get<ContentManageDbContext>().ContentMolds.Single(m => m.MoldType == MoldType.Article).MoldId;
+                var viewModel = new BatchReplacementViewModel { SiteId = 1, NodeId = "1", MoldId = moldId, Field = "Title", OldValue = "替换前", NewValue = "替换后" };
+                Assert.Equal(MessageType.Success, Assert.IsAssignableFrom<MessageResult>(scope.Controller<BatchReplacementController>("Index").Index(viewModel)).MessageType);
+            }
+            for (var i = 0; i < 100 && Read(id).Title != "替换后的标题"; i++)
+            {
+                System.Threading.Thread.Sleep(100);
+            }
+            Assert.Equal("替换后的标题", Read(id).Title);
+        }
+
+        [Fact]
+        public void ScoreIsGivenToAnArticleOfTheSite()
+        {
+            var id = CreateArticle("评分稿", Status.Approve);
+            using var scope = BehindLicence.Admin(host).Post();
+            var controller = scope.Controller<ArticleScoreController>("Create");
+            var message = Assert.IsAssignableFrom<MessageResult>(controller.Create(new ArticleScore { ContentId = id, SiteId = 1, ContentScore = 8, PhotoScore = 2, Scored = true, ScoreTime = DateTime.Now }));
+            Assert.True(message.MessageType == MessageType.Success, message.Message);
+            Assert.Equal(8, scope.Get<ContentManageDbContext>().Set<ArticleScore>().Single(s => s.ContentId == id).ContentScore);
+            Assert.Equal(MessageType.Error, Assert.IsAssignableFrom<MessageResult>(controller.Create(new ArticleScore { ContentId = -1, SiteId = 1 })).MessageType);
+        }
+
+        [Fact]
+        public void ArticlesAreChosenAsStudyMaterial()
+        {
+            var id = CreateArticle("学习资料稿", Status.Approve);
+            using (var scope = BehindLicence.Admin(host).Post(new Dictionary<string, StringValues> { ["setDefaultMaterialTime"] = "30" }))
+            {
+                scope.Controller<StudyMaterialController>("RelatedStudyMaterial").RelatedStudyMaterial(1, id.ToString());
+            }
+            var article = Read(id);
+            Assert.True(article.IsStudyMaterial);
+            Assert.Equal(30, article.StudyMaterialTime);
         }
     }
 }
