@@ -255,5 +255,55 @@ namespace DradeZo.ContentManage.Tests
             Assert.True(article.IsStudyMaterial);
             Assert.Equal(30, article.StudyMaterialTime);
         }
+
+        [Fact]
+        public void ReturnedArticleKeepsItsNotApproveOpinion()
+        {
+            var id = CreateArticle("退稿稿", Status.ApproveWait);
+            using (var scope = BehindLicence.Admin(host).Post())
+            {
+                scope.Controller<ArticleController>("Audit").Audit(id, Status.NotApprove);
+                var controller = scope.Controller<ArticleNotApproveOpinionController>("CreateNotApproveOpinion");
+                Assert.Equal("error", Assert.IsType<ContentResult>(controller.CreateNotApproveOpinion(new ArticleNotApproveOpinion { ContentId = id, NotApproveOpinion = "  " })).Content);
+                Assert.Equal("success", Assert.IsType<ContentResult>(controller.CreateNotApproveOpinion(new ArticleNotApproveOpinion { ContentId = id, NotApproveOpinion = " 请注明来源 " })).Content);
+                Assert.Equal(new[] { "请注明来源" }, scope.Get<ContentManageDbContext>().Set<ArticleNotApproveOpinion>().Where(o => o.ContentId == id).Select(o => o.NotApproveOpinion));
+            }
+            Assert.Equal(Status.NotApprove, Read(id).Status);
+        }
+
+        [Fact]
+        public void BatchActionsApproveAndDeleteTheChosenArticles()
+        {
+            var ids = new List<int> { CreateArticle("批量稿甲", Status.ApproveWait), CreateArticle("批量稿乙", Status.ApproveWait) };
+            var other = CreateArticle("批量稿丙", Status.ApproveWait);
+            using (var scope = BehindLicence.Admin(host).Post())
+            {
+                scope.Controller<ArticleController>("BatchApprove").BatchApprove(ids);
+            }
+            Assert.All(ids, id => Assert.Equal(Status.Approve, Read(id).Status));
+            Assert.Equal(Status.ApproveWait, Read(other).Status);
+            using (var scope = BehindLicence.Admin(host).Post(new Dictionary<string, StringValues> { ["status"] = ((int)Status.All).ToString() }))
+            {
+                scope.Controller<ArticleController>("BatchDelete").BatchDelete(ids);
+            }
+            Assert.All(ids, id => Assert.Equal(Status.Deleted, Read(id).Status));
+        }
+
+        [Fact]
+        public void HistoryListShowsTheVersionsOfAnArticle()
+        {
+            var id = CreateArticle("版本稿", Status.Approve);
+            var model = Read(id);
+            model.Title = "版本稿二";
+            using (var scope = BehindLicence.Admin(host).Post())
+            {
+                scope.Controller<ArticleController>("Modify").Modify(model);
+            }
+            using (var scope = BehindLicence.Admin(host))
+            {
+                var view = Assert.IsType<ViewResult>(scope.Controller<ArticleHistoryController>("HistoryList").HistoryList(id));
+                Assert.Contains(Assert.IsAssignableFrom<System.Collections.IEnumerable>(view.Model).Cast<ArticleHistory>(), h => h.Details.Contains("版本稿二"));
+            }
+        }
     }
 }
