@@ -8,11 +8,12 @@ using DradeZo.Foundation.Web;
 using DradeZo.Foundation.Search;
 using DradeZo.Foundation.WebGrid;
 using DradeZo.Modules.ContentManage.Admin.BusinessLogic;
-using DradeZo.Modules.ContentManage.Admin.BusinessLogic.TimedPublish;
 using DradeZo.Modules.ContentManage.Admin.Controllers;
 using DradeZo.Modules.ContentManage.Admin.ViewModels;
 using DradeZo.Modules.ContentManage.Data;
 using DradeZo.Modules.ContentManage.Models;
+using Hangfire;
+using Hangfire.Storage;
 using Microsoft.AspNetCore.Mvc;
 using Microsoft.AspNetCore.Mvc.Filters;
 using Microsoft.EntityFrameworkCore;
@@ -106,27 +107,6 @@ namespace DradeZo.ContentManage.Tests
                 scope.Controller<ArticleController>("Recovery").Recovery(id);
             }
             Assert.Equal(Status.PendingAudit, Read(id).Status);
-        }
-
-        [Fact]
-        public void TimedPublishPublishesWhenItsTimeComes()
-        {
-            var id = CreateArticle("定时稿", Status.Approve);
-            var time = DateTime.Now.AddSeconds(3);
-            using (var scope = BehindLicence.Admin(host).Post())
-            {
-                scope.Controller<ArticleController>("PublishOnTime").PublishOnTime(id, time.ToString("yyyy-MM-dd HH:mm:ss"), null);
-                scope.Get<TimedPublishLogic>().AutoTimedPublishEntry();
-            }
-            Assert.NotNull(Read(id).TimedPublishTime);
-            System.Threading.Thread.Sleep(TimeSpan.FromTicks(Math.Max(0, (time.AddSeconds(0.1) - DateTime.Now).Ticks)));
-            using (var scope = BehindLicence.Admin(host).Post())
-            {
-                scope.Get<TimedPublishLogic>().AutoTimedPublishEntry();
-            }
-            var article = Read(id);
-            Assert.Null(article.TimedPublishTime);
-            Assert.Equal(Status.Approve, article.Status);
         }
 
         [Fact]
@@ -303,6 +283,62 @@ namespace DradeZo.ContentManage.Tests
             {
                 var view = Assert.IsType<ViewResult>(scope.Controller<ArticleHistoryController>("HistoryList").HistoryList(id));
                 Assert.Contains(Assert.IsAssignableFrom<System.Collections.IEnumerable>(view.Model).Cast<ArticleHistory>(), h => h.Details.Contains("版本稿二"));
+            }
+        }
+
+        /// <summary>
+        /// Runs a recurring job now through the host's Hangfire server and waits for its end state
+        /// </summary>
+        private static string RunRecurringJob(string name)
+        {
+            var jobId = RecurringJob.TriggerJob(name);
+            using var connection = JobStorage.Current.GetConnection();
+            string state = null;
+            for (var i = 0; i < 300 && state != "Succeeded" && state != "Failed"; i++)
+            {
+                System.Threading.Thread.Sleep(100);
+                state = connection.GetStateData(jobId)?.Name;
+            }
+            return state;
+        }
+
+        [Fact]
+        public void SavedSettingsScheduleTheJobsAndATimedPublishPublishesWhenItsTimeComes()
+        {
+            try
+            {
+                using (var scope = BehindLicence.Admin(host).Post())
+                {
+                    scope.Controller<ContentManageConfigController>("Config").Config(new ContentManageConfig { EnableTimingHiddenNode = true, TimedPublishCycleConfiguration = 5 });
+                    scope.Controller<ContentUpdateConfigController>("Config").Config(new ContentUpdateConfig { EnableAutoRemind = true });
+                }
+                using (var connection = JobStorage.Current.GetConnection())
+                {
+                    var jobs = connection.GetRecurringJobs().ToDictionary(j => j.Id, j => j.Cron);
+                    Assert.Equal("*/5 * * * *", jobs["TimedPublish"]);
+                    Assert.Equal(new ContentManageConfig().CronExpressions, jobs["TimingHiddenNode"]);
+                    Assert.Equal("0 8 * * *", jobs["ContentUpdateRemind"]);
+                }
+
+                // A timed publish waits until its time comes
+                var id = CreateArticle("定时稿", Status.Approve);
+                var time = DateTime.Now.AddSeconds(2);
+                using (var scope = BehindLicence.Admin(host).Post())
+                {
+                    scope.Controller<ArticleController>("PublishOnTime").PublishOnTime(id, time.ToString("yyyy-MM-dd HH:mm:ss"), null);
+                }
+                Assert.Equal("Succeeded", RunRecurringJob("TimedPublish"));
+                Assert.NotNull(Read(id).TimedPublishTime);
+                System.Threading.Thread.Sleep(TimeSpan.FromTicks(Math.Max(0, (time.AddSeconds(0.1) - DateTime.Now).Ticks)));
+                Assert.Equal("Succeeded", RunRecurringJob("TimedPublish"));
+                Assert.Null(Read(id).TimedPublishTime);
+                Assert.Equal("Succeeded", RunRecurringJob("TimingHiddenNode"));
+                Assert.Equal("Succeeded", RunRecurringJob("ContentUpdateRemind"));
+            }
+            finally
+            {
+                RecurringJob.RemoveIfExists("TimingHiddenNode");
+                RecurringJob.RemoveIfExists("ContentUpdateRemind");
             }
         }
     }
