@@ -341,5 +341,20 @@ namespace DradeZo.ContentManage.Tests
                 RecurringJob.RemoveIfExists("ContentUpdateRemind");
             }
         }
+
+        [Fact]
+        public void PendingCommentIsApprovedByTheAdministrator()
+        {
+            var id = CreateArticle("评论稿", Status.Approve);
+            var userId = host.Scalar("INSERT INTO \"PE_Common_User\" (\"UserName\", \"NickName\", \"Status\", \"RegisterTime\") VALUES ('commenter', 'commenter', 0, now()) RETURNING \"UserId\"");
+            var commentId = (int)host.Scalar(
+                "INSERT INTO \"PE_ContentManage_ArticleComment\" (\"SourceId\", \"SiteId\", \"UserId\", \"Content\", \"Status\", \"ReplyIds\", \"ReplyCount\", \"RecommendedLevel\", \"CreateTime\") " +
+                "VALUES (@source, 1, @user, '待审核的评论', 0, '/', 0, 0, now()) RETURNING \"CommentId\"", ("source", id), ("user", userId));
+            using var scope = BehindLicence.Admin(host, query: "?contentId=" + id + "&nodeid=1").Post();
+            scope.Controller<ArticleCommentController>("Approve").Approve(commentId);
+            var comment = scope.Get<ContentManageDbContext>().Set<ArticleComment>().AsNoTracking().Single(c => c.CommentId == commentId);
+            Assert.Equal(CommentStatus.Verified, comment.Status);
+            Assert.Equal("管理员", comment.AdministratorNickName);
+        }
     }
 }
