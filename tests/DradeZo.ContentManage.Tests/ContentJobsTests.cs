@@ -37,9 +37,9 @@ namespace DradeZo.ContentManage.Tests
             this.host = host;
         }
 
-        private int CreateArticle(string title, Status status)
+        private int CreateArticle(string title, Status status, Dictionary<string, StringValues> form = null)
         {
-            using var scope = BehindLicence.Admin(host, query: "?superordinateId=1").Post();
+            using var scope = BehindLicence.Admin(host, query: "?superordinateId=1").Post(form);
             var result = scope.Controller<ArticleController>("Create").Create(new Article { Title = title, NodeId = 1, Status = status, Content = "<p>" + title + "</p>" });
             var message = Assert.IsAssignableFrom<MessageResult>(result);
             Assert.True(message.MessageType == MessageType.Success, message.Message);
@@ -355,6 +355,27 @@ namespace DradeZo.ContentManage.Tests
             var comment = scope.Get<ContentManageDbContext>().Set<ArticleComment>().AsNoTracking().Single(c => c.CommentId == commentId);
             Assert.Equal(CommentStatus.Verified, comment.Status);
             Assert.Equal("管理员", comment.AdministratorNickName);
+        }
+
+        [Fact]
+        public void RelatedContentIsLinkedBothWays()
+        {
+            var first = CreateArticle("相关稿甲", Status.Approve);
+            int moldId;
+            using (var scope = BehindLicence.Admin(host))
+            {
+                moldId = scope.Get<ContentManageDbContext>().ContentMolds.Single(m => m.MoldType == MoldType.Article).MoldId;
+            }
+            var json = $"[{{\"relateLink\":\"null\",\"relateMoldId\":\"{moldId}\",\"relateContentId\":\"{first}\",\"order\":\"1\"}}]";
+            var second = CreateArticle("相关稿乙", Status.Approve, new Dictionary<string, StringValues> { ["relatedContentJson"] = json });
+            using (var scope = BehindLicence.Admin(host))
+            {
+                var relations = scope.Get<ContentManageDbContext>().Set<RelatedContentRelation>().AsNoTracking()
+                    .Where(r => r.ContentId == first || r.ContentId == second).Select(r => new { r.ContentId, r.RelateContentId }).ToList();
+                Assert.Equal(2, relations.Count);
+                Assert.Contains(relations, r => r.ContentId == second && r.RelateContentId == first);
+                Assert.Contains(relations, r => r.ContentId == first && r.RelateContentId == second);
+            }
         }
     }
 }
