@@ -27,7 +27,7 @@ namespace DradeZo.ContentManage.Tests
     /// The content jobs of the back office behind the licence: the seeded administrator's requests to the content
     /// controllers as the host creates them, read back from the database.
     /// </summary>
-    [Collection(ContentManageCollection.Name)]
+    [Collection(nameof(ContentManageHost))]
     public class ContentJobsTests
     {
         private readonly ContentManageHost host;
@@ -35,21 +35,22 @@ namespace DradeZo.ContentManage.Tests
         public ContentJobsTests(ContentManageHost host)
         {
             this.host = host;
+            ArticleNode = NodeOf<Article>();
         }
 
         private int CreateArticle(string title, Status status, Dictionary<string, StringValues> form = null)
         {
-            using var scope = BehindLicence.Admin(host, query: "?superordinateId=1").Post(form);
-            var result = scope.Controller<ArticleController>("Create").Create(new Article { Title = title, NodeId = 1, Status = status, Content = "<p>" + title + "</p>" });
+            using var scope = host.Request(form: form, query: "?superordinateId=" + ArticleNode);
+            var result = scope.Controller<ArticleController>("Create").Create(new Article { Title = title, NodeId = ArticleNode, Status = status, Content = "<p>" + title + "</p>" });
             var message = Assert.IsAssignableFrom<MessageResult>(result);
             Assert.True(message.MessageType == MessageType.Success, message.Message);
-            return scope.Get<ContentManageDbContext>().Set<Article>().Where(a => a.Title == title).Select(a => a.ContentId).Single();
+            return scope.ServiceProvider.GetRequiredService<ContentManageDbContext>().Set<Article>().Where(a => a.Title == title).Select(a => a.ContentId).Single();
         }
 
         private Article Read(int id)
         {
-            using var scope = BehindLicence.Admin(host).Post();
-            return scope.Get<ContentManageDbContext>().Set<Article>().AsNoTracking().Single(a => a.ContentId == id);
+            using var scope = host.Request();
+            return scope.ServiceProvider.GetRequiredService<ContentManageDbContext>().Set<Article>().AsNoTracking().Single(a => a.ContentId == id);
         }
 
         [Fact]
@@ -58,20 +59,20 @@ namespace DradeZo.ContentManage.Tests
             var id = CreateArticle("送审稿", Status.Draft);
             Assert.Equal(Status.Draft, Read(id).Status);
 
-            using (var scope = BehindLicence.Admin(host).Post())
+            using (var scope = host.Request())
             {
                 Assert.Equal(id, Assert.IsAssignableFrom<Article>(Assert.IsType<ViewResult>(scope.Controller<ArticleController>("Modify").Modify(id)).Model).ContentId);
             }
             var model = Read(id);
             model.Title = "送审稿（改）";
             model.Status = Status.ApproveWait;
-            using (var scope = BehindLicence.Admin(host).Post())
+            using (var scope = host.Request())
             {
                 Assert.Equal(MessageType.Success, Assert.IsAssignableFrom<MessageResult>(scope.Controller<ArticleController>("Modify").Modify(model)).MessageType);
             }
             Assert.Equal(Status.ApproveWait, Read(id).Status);
 
-            using (var scope = BehindLicence.Admin(host).Post())
+            using (var scope = host.Request())
             {
                 scope.Controller<ArticleController>("Approve").Approve(id);
             }
@@ -85,9 +86,9 @@ namespace DradeZo.ContentManage.Tests
         {
             CreateArticle("列表稿甲", Status.Draft);
             CreateArticle("列表稿乙", Status.Draft);
-            using var scope = BehindLicence.Admin(host).Post();
+            using var scope = host.Request();
             var parameters = new PageSearchParameters { Where = new SearchConstraint() };
-            parameters.Where.AddRule("NodeId", 1);
+            parameters.Where.AddRule("NodeId", ArticleNode);
             parameters.Where.AddRule("Title", "列表稿甲", ConditionalOperator.Like);
             var grid = Assert.IsType<GridResult>(scope.Controller<ArticleController>("GetList").GetList(parameters, new string[0]));
             Assert.Equal(new[] { "列表稿甲" }, grid.DataSource.Cast<Article>().Select(a => a.Title));
@@ -97,12 +98,12 @@ namespace DradeZo.ContentManage.Tests
         public void DeletedArticleIsRestored()
         {
             var id = CreateArticle("回收稿", Status.Approve);
-            using (var scope = BehindLicence.Admin(host).Post(new Dictionary<string, StringValues> { ["status"] = ((int)Status.Approve).ToString() }))
+            using (var scope = host.Request(form: new Dictionary<string, StringValues> { ["status"] = ((int)Status.Approve).ToString() }))
             {
                 scope.Controller<ArticleController>("Delete").Delete(id);
             }
             Assert.Equal(Status.Deleted, Read(id).Status);
-            using (var scope = BehindLicence.Admin(host).Post())
+            using (var scope = host.Request())
             {
                 scope.Controller<ArticleController>("Recovery").Recovery(id);
             }
@@ -112,9 +113,9 @@ namespace DradeZo.ContentManage.Tests
         [Fact]
         public void EmptyTitleIsRefusedWithTheValidationMessage()
         {
-            using var scope = BehindLicence.Admin(host, query: "?superordinateId=1").Post();
+            using var scope = host.Request(query: "?superordinateId=" + ArticleNode);
             var controller = scope.Controller<ArticleController>("Create");
-            var article = new Article { NodeId = 1, Status = Status.Draft, Content = "<p>无题</p>" };
+            var article = new Article { NodeId = ArticleNode, Status = Status.Draft, Content = "<p>无题</p>" };
             Assert.False(controller.TryValidateModel(article));
             var context = new ActionExecutingContext(controller.ControllerContext, new List<IFilterMetadata>(), new Dictionary<string, object> { ["model"] = article }, controller);
             controller.OnActionExecuting(context);
@@ -124,22 +125,28 @@ namespace DradeZo.ContentManage.Tests
         }
 
         /// <summary>
-        /// A node of the type's mold (the seed holds article and photo nodes only)
+        /// A node of the type's mold for these tests (named after the type), made by the node logic on first use
         /// </summary>
         private int NodeOf<TModel>()
         {
-            using var scope = BehindLicence.Admin(host).Post();
-            var db = scope.Get<ContentManageDbContext>();
-            var mold = db.ContentMolds.Single(m => m.MoldType == Enum.Parse<MoldType>(typeof(TModel).Name));
-            var node = db.Set<Node>().FirstOrDefault(n => n.MoldId == mold.MoldId);
+            using var scope = host.Request();
+            var db = scope.ServiceProvider.GetRequiredService<ContentManageDbContext>();
+            var identifier = "jobs-" + typeof(TModel).Name.ToLowerInvariant();
+            var node = db.Set<Node>().AsNoTracking().FirstOrDefault(n => n.Identifier == identifier);
             if (node == null)
             {
+                var mold = db.ContentMolds.Single(m => m.MoldType == Enum.Parse<MoldType>(typeof(TModel).Name));
                 var right = db.Set<Node>().Max(n => n.Right);
-                node = new Node { SiteId = 1, NodeName = typeof(TModel).Name, Identifier = typeof(TModel).Name.ToLowerInvariant(), MoldId = mold.MoldId, Left = right + 1, Right = right + 2, ListPageRouteRule = "{NestedIdentifier}", ContentPageRouteRule = "{NestedIdentifier}/content_{id}" };
-                scope.Get<NodeLogic>().Add(node);
+                node = new Node { SiteId = 1, NodeName = typeof(TModel).Name, Identifier = identifier, MoldId = mold.MoldId, Left = right + 1, Right = right + 2, ListPageRouteRule = "{NestedIdentifier}", ContentPageRouteRule = "{NestedIdentifier}/content_{id}" };
+                scope.ServiceProvider.GetRequiredService<NodeLogic>().Add(node);
             }
             return node.NodeId;
         }
+
+        /// <summary>
+        /// The article node of these tests (the seed's nodes are other tests')
+        /// </summary>
+        private int ArticleNode { get; }
 
         private void CreateModifyDetailsAndDelete<TModel, TLogic, THistory, THistoryLogic, TController>(Action<TModel> fill = null)
             where TModel : class, IContent, new()
@@ -151,36 +158,36 @@ namespace DradeZo.ContentManage.Tests
             var nodeId = NodeOf<TModel>();
             var title = typeof(TModel).Name + "稿";
             int id;
-            using (var scope = BehindLicence.Admin(host, query: "?superordinateId=" + nodeId).Post())
+            using (var scope = host.Request(query: "?superordinateId=" + nodeId))
             {
                 var created = new TModel { Title = title, NodeId = nodeId, Status = Status.Approve };
                 fill?.Invoke(created);
                 var message = Assert.IsAssignableFrom<MessageResult>(scope.Controller<TController>("Create").Create(created));
                 Assert.True(message.MessageType == MessageType.Success, typeof(TModel).Name + ": " + message.Message);
-                id = scope.Get<ContentManageDbContext>().Set<TModel>().Single(c => c.Title == title).ContentId;
+                id = scope.ServiceProvider.GetRequiredService<ContentManageDbContext>().Set<TModel>().Single(c => c.Title == title).ContentId;
             }
             TModel model;
-            using (var scope = BehindLicence.Admin(host).Post())
+            using (var scope = host.Request())
             {
-                model = scope.Get<ContentManageDbContext>().Set<TModel>().AsNoTracking().Single(c => c.ContentId == id);
+                model = scope.ServiceProvider.GetRequiredService<ContentManageDbContext>().Set<TModel>().AsNoTracking().Single(c => c.ContentId == id);
             }
             model.Title = title + "（改）";
-            using (var scope = BehindLicence.Admin(host, query: "?superordinateId=" + nodeId).Post())
+            using (var scope = host.Request(query: "?superordinateId=" + nodeId))
             {
                 var message = Assert.IsAssignableFrom<MessageResult>(scope.Controller<TController>("Modify").Modify(model));
                 Assert.True(message.MessageType == MessageType.Success, typeof(TModel).Name + ": " + message.Message);
             }
-            using (var scope = BehindLicence.Admin(host).Post())
+            using (var scope = host.Request())
             {
-                var db = scope.Get<ContentManageDbContext>();
+                var db = scope.ServiceProvider.GetRequiredService<ContentManageDbContext>();
                 Assert.Equal(title + "（改）", db.Set<TModel>().AsNoTracking().Single(c => c.ContentId == id).Title);
                 Assert.Contains(db.Set<THistory>().Where(h => h.SourceId == id).Select(h => h.Details).ToList(), d => d.Contains(title + "（改）"));
                 Assert.Equal(id, Assert.IsAssignableFrom<TModel>(Assert.IsType<ViewResult>(scope.Controller<TController>("Details").Details(id)).Model).ContentId);
             }
-            using (var scope = BehindLicence.Admin(host).Post(new Dictionary<string, StringValues> { ["status"] = ((int)Status.Approve).ToString() }))
+            using (var scope = host.Request(form: new Dictionary<string, StringValues> { ["status"] = ((int)Status.Approve).ToString() }))
             {
                 scope.Controller<TController>("Delete").Delete(id);
-                Assert.Equal(Status.Deleted, scope.Get<ContentManageDbContext>().Set<TModel>().AsNoTracking().Single(c => c.ContentId == id).Status);
+                Assert.Equal(Status.Deleted, scope.ServiceProvider.GetRequiredService<ContentManageDbContext>().Set<TModel>().AsNoTracking().Single(c => c.ContentId == id).Status);
             }
         }
 
@@ -198,10 +205,10 @@ namespace DradeZo.ContentManage.Tests
         public void BatchReplacementRewritesTheTitlesOfTheNode()
         {
             var id = CreateArticle("替换前的标题", Status.Approve);
-            using (var scope = BehindLicence.Admin(host).Post())
+            using (var scope = host.Request())
             {
-                var moldId = scope.Get<ContentManageDbContext>().ContentMolds.Single(m => m.MoldType == MoldType.Article).MoldId;
-                var viewModel = new BatchReplacementViewModel { SiteId = 1, NodeId = "1", MoldId = moldId, Field = "Title", OldValue = "替换前", NewValue = "替换后" };
+                var moldId = scope.ServiceProvider.GetRequiredService<ContentManageDbContext>().ContentMolds.Single(m => m.MoldType == MoldType.Article).MoldId;
+                var viewModel = new BatchReplacementViewModel { SiteId = 1, NodeId = ArticleNode.ToString(), MoldId = moldId, Field = "Title", OldValue = "替换前", NewValue = "替换后" };
                 Assert.Equal(MessageType.Success, Assert.IsAssignableFrom<MessageResult>(scope.Controller<BatchReplacementController>("Index").Index(viewModel)).MessageType);
             }
             for (var i = 0; i < 100 && Read(id).Title != "替换后的标题"; i++)
@@ -215,11 +222,11 @@ namespace DradeZo.ContentManage.Tests
         public void ScoreIsGivenToAnArticleOfTheSite()
         {
             var id = CreateArticle("评分稿", Status.Approve);
-            using var scope = BehindLicence.Admin(host).Post();
+            using var scope = host.Request();
             var controller = scope.Controller<ArticleScoreController>("Create");
             var message = Assert.IsAssignableFrom<MessageResult>(controller.Create(new ArticleScore { ContentId = id, SiteId = 1, ContentScore = 8, PhotoScore = 2, Scored = true, ScoreTime = DateTime.Now }));
             Assert.True(message.MessageType == MessageType.Success, message.Message);
-            Assert.Equal(8, scope.Get<ContentManageDbContext>().Set<ArticleScore>().Single(s => s.ContentId == id).ContentScore);
+            Assert.Equal(8, scope.ServiceProvider.GetRequiredService<ContentManageDbContext>().Set<ArticleScore>().Single(s => s.ContentId == id).ContentScore);
             Assert.Equal(MessageType.Error, Assert.IsAssignableFrom<MessageResult>(controller.Create(new ArticleScore { ContentId = -1, SiteId = 1 })).MessageType);
         }
 
@@ -227,9 +234,9 @@ namespace DradeZo.ContentManage.Tests
         public void ArticlesAreChosenAsStudyMaterial()
         {
             var id = CreateArticle("学习资料稿", Status.Approve);
-            using (var scope = BehindLicence.Admin(host).Post(new Dictionary<string, StringValues> { ["setDefaultMaterialTime"] = "30" }))
+            using (var scope = host.Request(form: new Dictionary<string, StringValues> { ["setDefaultMaterialTime"] = "30" }))
             {
-                scope.Controller<StudyMaterialController>("RelatedStudyMaterial").RelatedStudyMaterial(1, id.ToString());
+                scope.Controller<StudyMaterialController>("RelatedStudyMaterial").RelatedStudyMaterial(ArticleNode, id.ToString());
             }
             var article = Read(id);
             Assert.True(article.IsStudyMaterial);
@@ -240,13 +247,13 @@ namespace DradeZo.ContentManage.Tests
         public void ReturnedArticleKeepsItsNotApproveOpinion()
         {
             var id = CreateArticle("退稿稿", Status.ApproveWait);
-            using (var scope = BehindLicence.Admin(host).Post())
+            using (var scope = host.Request())
             {
                 scope.Controller<ArticleController>("Audit").Audit(id, Status.NotApprove);
                 var controller = scope.Controller<ArticleNotApproveOpinionController>("CreateNotApproveOpinion");
                 Assert.Equal("error", Assert.IsType<ContentResult>(controller.CreateNotApproveOpinion(new ArticleNotApproveOpinion { ContentId = id, NotApproveOpinion = "  " })).Content);
                 Assert.Equal("success", Assert.IsType<ContentResult>(controller.CreateNotApproveOpinion(new ArticleNotApproveOpinion { ContentId = id, NotApproveOpinion = " 请注明来源 " })).Content);
-                Assert.Equal(new[] { "请注明来源" }, scope.Get<ContentManageDbContext>().Set<ArticleNotApproveOpinion>().Where(o => o.ContentId == id).Select(o => o.NotApproveOpinion));
+                Assert.Equal(new[] { "请注明来源" }, scope.ServiceProvider.GetRequiredService<ContentManageDbContext>().Set<ArticleNotApproveOpinion>().Where(o => o.ContentId == id).Select(o => o.NotApproveOpinion));
             }
             Assert.Equal(Status.NotApprove, Read(id).Status);
         }
@@ -256,13 +263,13 @@ namespace DradeZo.ContentManage.Tests
         {
             var ids = new List<int> { CreateArticle("批量稿甲", Status.ApproveWait), CreateArticle("批量稿乙", Status.ApproveWait) };
             var other = CreateArticle("批量稿丙", Status.ApproveWait);
-            using (var scope = BehindLicence.Admin(host).Post())
+            using (var scope = host.Request())
             {
                 scope.Controller<ArticleController>("BatchApprove").BatchApprove(ids);
             }
             Assert.All(ids, id => Assert.Equal(Status.Approve, Read(id).Status));
             Assert.Equal(Status.ApproveWait, Read(other).Status);
-            using (var scope = BehindLicence.Admin(host).Post(new Dictionary<string, StringValues> { ["status"] = ((int)Status.All).ToString() }))
+            using (var scope = host.Request(form: new Dictionary<string, StringValues> { ["status"] = ((int)Status.All).ToString() }))
             {
                 scope.Controller<ArticleController>("BatchDelete").BatchDelete(ids);
             }
@@ -275,11 +282,11 @@ namespace DradeZo.ContentManage.Tests
             var id = CreateArticle("版本稿", Status.Approve);
             var model = Read(id);
             model.Title = "版本稿二";
-            using (var scope = BehindLicence.Admin(host).Post())
+            using (var scope = host.Request())
             {
                 scope.Controller<ArticleController>("Modify").Modify(model);
             }
-            using (var scope = BehindLicence.Admin(host))
+            using (var scope = host.Request())
             {
                 var view = Assert.IsType<ViewResult>(scope.Controller<ArticleHistoryController>("HistoryList").HistoryList(id));
                 Assert.Contains(Assert.IsAssignableFrom<System.Collections.IEnumerable>(view.Model).Cast<ArticleHistory>(), h => h.Details.Contains("版本稿二"));
@@ -307,7 +314,7 @@ namespace DradeZo.ContentManage.Tests
         {
             try
             {
-                using (var scope = BehindLicence.Admin(host).Post())
+                using (var scope = host.Request())
                 {
                     scope.Controller<ContentManageConfigController>("Config").Config(new ContentManageConfig { EnableTimingHiddenNode = true, TimedPublishCycleConfiguration = 5 });
                     scope.Controller<ContentUpdateConfigController>("Config").Config(new ContentUpdateConfig { EnableAutoRemind = true });
@@ -323,7 +330,7 @@ namespace DradeZo.ContentManage.Tests
                 // A timed publish waits until its time comes
                 var id = CreateArticle("定时稿", Status.Approve);
                 var time = DateTime.Now.AddSeconds(2);
-                using (var scope = BehindLicence.Admin(host).Post())
+                using (var scope = host.Request())
                 {
                     scope.Controller<ArticleController>("PublishOnTime").PublishOnTime(id, time.ToString("yyyy-MM-dd HH:mm:ss"), null);
                 }
@@ -350,9 +357,9 @@ namespace DradeZo.ContentManage.Tests
             var commentId = (int)host.Scalar(
                 "INSERT INTO \"PE_ContentManage_ArticleComment\" (\"SourceId\", \"SiteId\", \"UserId\", \"Content\", \"Status\", \"ReplyIds\", \"ReplyCount\", \"RecommendedLevel\", \"CreateTime\") " +
                 "VALUES (@source, 1, @user, '待审核的评论', 0, '/', 0, 0, now()) RETURNING \"CommentId\"", ("source", id), ("user", userId));
-            using var scope = BehindLicence.Admin(host, query: "?contentId=" + id + "&nodeid=1").Post();
+            using var scope = host.Request(query: "?contentId=" + id + "&nodeid=" + ArticleNode);
             scope.Controller<ArticleCommentController>("Approve").Approve(commentId);
-            var comment = scope.Get<ContentManageDbContext>().Set<ArticleComment>().AsNoTracking().Single(c => c.CommentId == commentId);
+            var comment = scope.ServiceProvider.GetRequiredService<ContentManageDbContext>().Set<ArticleComment>().AsNoTracking().Single(c => c.CommentId == commentId);
             Assert.Equal(CommentStatus.Verified, comment.Status);
             Assert.Equal("管理员", comment.AdministratorNickName);
         }
@@ -362,15 +369,15 @@ namespace DradeZo.ContentManage.Tests
         {
             var first = CreateArticle("相关稿甲", Status.Approve);
             int moldId;
-            using (var scope = BehindLicence.Admin(host))
+            using (var scope = host.Request())
             {
-                moldId = scope.Get<ContentManageDbContext>().ContentMolds.Single(m => m.MoldType == MoldType.Article).MoldId;
+                moldId = scope.ServiceProvider.GetRequiredService<ContentManageDbContext>().ContentMolds.Single(m => m.MoldType == MoldType.Article).MoldId;
             }
             var json = $"[{{\"relateLink\":\"null\",\"relateMoldId\":\"{moldId}\",\"relateContentId\":\"{first}\",\"order\":\"1\"}}]";
             var second = CreateArticle("相关稿乙", Status.Approve, new Dictionary<string, StringValues> { ["relatedContentJson"] = json });
-            using (var scope = BehindLicence.Admin(host))
+            using (var scope = host.Request())
             {
-                var relations = scope.Get<ContentManageDbContext>().Set<RelatedContentRelation>().AsNoTracking()
+                var relations = scope.ServiceProvider.GetRequiredService<ContentManageDbContext>().Set<RelatedContentRelation>().AsNoTracking()
                     .Where(r => r.ContentId == first || r.ContentId == second).Select(r => new { r.ContentId, r.RelateContentId }).ToList();
                 Assert.Equal(2, relations.Count);
                 Assert.Contains(relations, r => r.ContentId == second && r.RelateContentId == first);

@@ -12,12 +12,11 @@ using Xunit;
 namespace DradeZo.ContentManage.Tests
 {
     /// <summary>
-    /// The test classes of the module share one host (one server on one port, and the module's static registries).
+    /// The test classes of the module share one host
     /// </summary>
-    [CollectionDefinition(Name)]
-    public class ContentManageCollection : ICollectionFixture<ContentManageHost>
+    [CollectionDefinition(nameof(ContentManageHost))]
+    public class ContentManageHostCollection : ICollectionFixture<ContentManageHost>
     {
-        public const string Name = "ContentManage";
     }
 
     /// <summary>
