@@ -2,14 +2,18 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using DradeZo.Foundation.Annotations;
+using DradeZo.Foundation.History;
 using DradeZo.Foundation.Mvc;
+using DradeZo.Foundation.Web;
 using DradeZo.Foundation.Search;
 using DradeZo.Foundation.WebGrid;
 using DradeZo.Modules.ContentManage.Admin.BusinessLogic;
-using DradeZo.Modules.ContentManage.Admin.BusinessLogic.TimedPublish;
 using DradeZo.Modules.ContentManage.Admin.Controllers;
+using DradeZo.Modules.ContentManage.Admin.ViewModels;
 using DradeZo.Modules.ContentManage.Data;
 using DradeZo.Modules.ContentManage.Models;
+using Hangfire;
+using Hangfire.Storage;
 using Microsoft.AspNetCore.Mvc;
 using Microsoft.AspNetCore.Mvc.Filters;
 using Microsoft.EntityFrameworkCore;
@@ -31,12 +35,13 @@ namespace DradeZo.ContentManage.Tests
         public ContentJobsTests(ContentManageHost host)
         {
             this.host = host;
+            ArticleNode = NodeOf<Article>();
         }
 
-        private int CreateArticle(string title, Status status)
+        private int CreateArticle(string title, Status status, Dictionary<string, StringValues> form = null)
         {
-            using var scope = host.Request(query: "?superordinateId=1");
-            var result = scope.Controller<ArticleController>("Create").Create(new Article { Title = title, NodeId = 1, Status = status, Content = "<p>" + title + "</p>" });
+            using var scope = host.Request(form: form, query: "?superordinateId=" + ArticleNode);
+            var result = scope.Controller<ArticleController>("Create").Create(new Article { Title = title, NodeId = ArticleNode, Status = status, Content = "<p>" + title + "</p>" });
             var message = Assert.IsAssignableFrom<MessageResult>(result);
             Assert.True(message.MessageType == MessageType.Success, message.Message);
             return scope.ServiceProvider.GetRequiredService<ContentManageDbContext>().Set<Article>().Where(a => a.Title == title).Select(a => a.ContentId).Single();
@@ -83,7 +88,7 @@ namespace DradeZo.ContentManage.Tests
             CreateArticle("列表稿乙", Status.Draft);
             using var scope = host.Request();
             var parameters = new PageSearchParameters { Where = new SearchConstraint() };
-            parameters.Where.AddRule("NodeId", 1);
+            parameters.Where.AddRule("NodeId", ArticleNode);
             parameters.Where.AddRule("Title", "列表稿甲", ConditionalOperator.Like);
             var grid = Assert.IsType<GridResult>(scope.Controller<ArticleController>("GetList").GetList(parameters, new string[0]));
             Assert.Equal(new[] { "列表稿甲" }, grid.DataSource.Cast<Article>().Select(a => a.Title));
@@ -106,37 +111,278 @@ namespace DradeZo.ContentManage.Tests
         }
 
         [Fact]
-        public void TimedPublishPublishesWhenItsTimeComes()
-        {
-            var id = CreateArticle("定时稿", Status.Approve);
-            using (var scope = host.Request())
-            {
-                scope.Controller<ArticleController>("PublishOnTime").PublishOnTime(id, DateTime.Now.AddSeconds(1).ToString("yyyy-MM-dd HH:mm:ss"), null);
-                scope.ServiceProvider.GetRequiredService<TimedPublishLogic>().AutoTimedPublishEntry();
-            }
-            Assert.NotNull(Read(id).TimedPublishTime);
-            System.Threading.Thread.Sleep(1100);
-            using (var scope = host.Request())
-            {
-                scope.ServiceProvider.GetRequiredService<TimedPublishLogic>().AutoTimedPublishEntry();
-            }
-            var article = Read(id);
-            Assert.Null(article.TimedPublishTime);
-            Assert.Equal(Status.Approve, article.Status);
-        }
-
-        [Fact]
         public void EmptyTitleIsRefusedWithTheValidationMessage()
         {
-            using var scope = host.Request(query: "?superordinateId=1");
+            using var scope = host.Request(query: "?superordinateId=" + ArticleNode);
             var controller = scope.Controller<ArticleController>("Create");
-            var article = new Article { NodeId = 1, Status = Status.Draft, Content = "<p>无题</p>" };
+            var article = new Article { NodeId = ArticleNode, Status = Status.Draft, Content = "<p>无题</p>" };
             Assert.False(controller.TryValidateModel(article));
             var context = new ActionExecutingContext(controller.ControllerContext, new List<IFilterMetadata>(), new Dictionary<string, object> { ["model"] = article }, controller);
             controller.OnActionExecuting(context);
             var message = Assert.IsType<MessageResult>(context.Result);
             Assert.Equal(MessageType.Error, message.MessageType);
             Assert.Equal("The Title field is required.", message.Message);
+        }
+
+        /// <summary>
+        /// A node of the type's mold for these tests (named after the type), made by the node logic on first use
+        /// </summary>
+        private int NodeOf<TModel>()
+        {
+            using var scope = host.Request();
+            var db = scope.ServiceProvider.GetRequiredService<ContentManageDbContext>();
+            var identifier = "jobs-" + typeof(TModel).Name.ToLowerInvariant();
+            var node = db.Set<Node>().AsNoTracking().FirstOrDefault(n => n.Identifier == identifier);
+            if (node == null)
+            {
+                var mold = db.ContentMolds.Single(m => m.MoldType == Enum.Parse<MoldType>(typeof(TModel).Name));
+                var right = db.Set<Node>().Max(n => n.Right);
+                node = new Node { SiteId = 1, NodeName = typeof(TModel).Name, Identifier = identifier, MoldId = mold.MoldId, Left = right + 1, Right = right + 2, ListPageRouteRule = "{NestedIdentifier}", ContentPageRouteRule = "{NestedIdentifier}/content_{id}" };
+                scope.ServiceProvider.GetRequiredService<NodeLogic>().Add(node);
+            }
+            return node.NodeId;
+        }
+
+        /// <summary>
+        /// The article node of these tests (the seed's nodes are other tests')
+        /// </summary>
+        private int ArticleNode { get; }
+
+        private void CreateModifyDetailsAndDelete<TModel, TLogic, THistory, THistoryLogic, TController>(Action<TModel> fill = null)
+            where TModel : class, IContent, new()
+            where TLogic : BaseContentLogic<TModel>
+            where THistory : BaseHistory, new()
+            where THistoryLogic : BaseHistoryLogic<THistory, TModel, ContentManageDbContext>
+            where TController : BaseContentController<TModel, TLogic, THistory, THistoryLogic>
+        {
+            var nodeId = NodeOf<TModel>();
+            var title = typeof(TModel).Name + "稿";
+            int id;
+            using (var scope = host.Request(query: "?superordinateId=" + nodeId))
+            {
+                var created = new TModel { Title = title, NodeId = nodeId, Status = Status.Approve };
+                fill?.Invoke(created);
+                var message = Assert.IsAssignableFrom<MessageResult>(scope.Controller<TController>("Create").Create(created));
+                Assert.True(message.MessageType == MessageType.Success, typeof(TModel).Name + ": " + message.Message);
+                id = scope.ServiceProvider.GetRequiredService<ContentManageDbContext>().Set<TModel>().Single(c => c.Title == title).ContentId;
+            }
+            TModel model;
+            using (var scope = host.Request())
+            {
+                model = scope.ServiceProvider.GetRequiredService<ContentManageDbContext>().Set<TModel>().AsNoTracking().Single(c => c.ContentId == id);
+            }
+            model.Title = title + "（改）";
+            using (var scope = host.Request(query: "?superordinateId=" + nodeId))
+            {
+                var message = Assert.IsAssignableFrom<MessageResult>(scope.Controller<TController>("Modify").Modify(model));
+                Assert.True(message.MessageType == MessageType.Success, typeof(TModel).Name + ": " + message.Message);
+            }
+            using (var scope = host.Request())
+            {
+                var db = scope.ServiceProvider.GetRequiredService<ContentManageDbContext>();
+                Assert.Equal(title + "（改）", db.Set<TModel>().AsNoTracking().Single(c => c.ContentId == id).Title);
+                Assert.Contains(db.Set<THistory>().Where(h => h.SourceId == id).Select(h => h.Details).ToList(), d => d.Contains(title + "（改）"));
+                Assert.Equal(id, Assert.IsAssignableFrom<TModel>(Assert.IsType<ViewResult>(scope.Controller<TController>("Details").Details(id)).Model).ContentId);
+            }
+            using (var scope = host.Request(form: new Dictionary<string, StringValues> { ["status"] = ((int)Status.Approve).ToString() }))
+            {
+                scope.Controller<TController>("Delete").Delete(id);
+                Assert.Equal(Status.Deleted, scope.ServiceProvider.GetRequiredService<ContentManageDbContext>().Set<TModel>().AsNoTracking().Single(c => c.ContentId == id).Status);
+            }
+        }
+
+        [Fact]
+        public void EachTypeIsCreatedModifiedWithItsHistoryShownAndDeleted()
+        {
+            CreateModifyDetailsAndDelete<Photo, PhotoLogic, PhotoHistory, PhotoHistoryLogic, PhotoController>();
+            CreateModifyDetailsAndDelete<Video, VideoLogic, VideoHistory, VideoHistoryLogic, VideoController>();
+            CreateModifyDetailsAndDelete<Content, ContentLogic, ContentHistory, ContentHistoryLogic, ContentController>();
+            CreateModifyDetailsAndDelete<PublicInformation, PublicInformationLogic, PublicInformationHistory, PublicInformationHistoryLogic, PublicInformationController>(p => p.EffectDate = DateTime.Today);
+            CreateModifyDetailsAndDelete<Archive, ArchiveLogic, ArchiveHistory, ArchiveHistoryLogic, ArchiveController>();
+        }
+
+        [Fact]
+        public void BatchReplacementRewritesTheTitlesOfTheNode()
+        {
+            var id = CreateArticle("替换前的标题", Status.Approve);
+            using (var scope = host.Request())
+            {
+                var moldId = scope.ServiceProvider.GetRequiredService<ContentManageDbContext>().ContentMolds.Single(m => m.MoldType == MoldType.Article).MoldId;
+                var viewModel = new BatchReplacementViewModel { SiteId = 1, NodeId = ArticleNode.ToString(), MoldId = moldId, Field = "Title", OldValue = "替换前", NewValue = "替换后" };
+                Assert.Equal(MessageType.Success, Assert.IsAssignableFrom<MessageResult>(scope.Controller<BatchReplacementController>("Index").Index(viewModel)).MessageType);
+            }
+            for (var i = 0; i < 100 && Read(id).Title != "替换后的标题"; i++)
+            {
+                System.Threading.Thread.Sleep(100);
+            }
+            Assert.Equal("替换后的标题", Read(id).Title);
+        }
+
+        [Fact]
+        public void ScoreIsGivenToAnArticleOfTheSite()
+        {
+            var id = CreateArticle("评分稿", Status.Approve);
+            using var scope = host.Request();
+            var controller = scope.Controller<ArticleScoreController>("Create");
+            var message = Assert.IsAssignableFrom<MessageResult>(controller.Create(new ArticleScore { ContentId = id, SiteId = 1, ContentScore = 8, PhotoScore = 2, Scored = true, ScoreTime = DateTime.Now }));
+            Assert.True(message.MessageType == MessageType.Success, message.Message);
+            Assert.Equal(8, scope.ServiceProvider.GetRequiredService<ContentManageDbContext>().Set<ArticleScore>().Single(s => s.ContentId == id).ContentScore);
+            Assert.Equal(MessageType.Error, Assert.IsAssignableFrom<MessageResult>(controller.Create(new ArticleScore { ContentId = -1, SiteId = 1 })).MessageType);
+        }
+
+        [Fact]
+        public void ArticlesAreChosenAsStudyMaterial()
+        {
+            var id = CreateArticle("学习资料稿", Status.Approve);
+            using (var scope = host.Request(form: new Dictionary<string, StringValues> { ["setDefaultMaterialTime"] = "30" }))
+            {
+                scope.Controller<StudyMaterialController>("RelatedStudyMaterial").RelatedStudyMaterial(ArticleNode, id.ToString());
+            }
+            var article = Read(id);
+            Assert.True(article.IsStudyMaterial);
+            Assert.Equal(30, article.StudyMaterialTime);
+        }
+
+        [Fact]
+        public void ReturnedArticleKeepsItsNotApproveOpinion()
+        {
+            var id = CreateArticle("退稿稿", Status.ApproveWait);
+            using (var scope = host.Request())
+            {
+                scope.Controller<ArticleController>("Audit").Audit(id, Status.NotApprove);
+                var controller = scope.Controller<ArticleNotApproveOpinionController>("CreateNotApproveOpinion");
+                Assert.Equal("error", Assert.IsType<ContentResult>(controller.CreateNotApproveOpinion(new ArticleNotApproveOpinion { ContentId = id, NotApproveOpinion = "  " })).Content);
+                Assert.Equal("success", Assert.IsType<ContentResult>(controller.CreateNotApproveOpinion(new ArticleNotApproveOpinion { ContentId = id, NotApproveOpinion = " 请注明来源 " })).Content);
+                Assert.Equal(new[] { "请注明来源" }, scope.ServiceProvider.GetRequiredService<ContentManageDbContext>().Set<ArticleNotApproveOpinion>().Where(o => o.ContentId == id).Select(o => o.NotApproveOpinion));
+            }
+            Assert.Equal(Status.NotApprove, Read(id).Status);
+        }
+
+        [Fact]
+        public void BatchActionsApproveAndDeleteTheChosenArticles()
+        {
+            var ids = new List<int> { CreateArticle("批量稿甲", Status.ApproveWait), CreateArticle("批量稿乙", Status.ApproveWait) };
+            var other = CreateArticle("批量稿丙", Status.ApproveWait);
+            using (var scope = host.Request())
+            {
+                scope.Controller<ArticleController>("BatchApprove").BatchApprove(ids);
+            }
+            Assert.All(ids, id => Assert.Equal(Status.Approve, Read(id).Status));
+            Assert.Equal(Status.ApproveWait, Read(other).Status);
+            using (var scope = host.Request(form: new Dictionary<string, StringValues> { ["status"] = ((int)Status.All).ToString() }))
+            {
+                scope.Controller<ArticleController>("BatchDelete").BatchDelete(ids);
+            }
+            Assert.All(ids, id => Assert.Equal(Status.Deleted, Read(id).Status));
+        }
+
+        [Fact]
+        public void HistoryListShowsTheVersionsOfAnArticle()
+        {
+            var id = CreateArticle("版本稿", Status.Approve);
+            var model = Read(id);
+            model.Title = "版本稿二";
+            using (var scope = host.Request())
+            {
+                scope.Controller<ArticleController>("Modify").Modify(model);
+            }
+            using (var scope = host.Request())
+            {
+                var view = Assert.IsType<ViewResult>(scope.Controller<ArticleHistoryController>("HistoryList").HistoryList(id));
+                Assert.Contains(Assert.IsAssignableFrom<System.Collections.IEnumerable>(view.Model).Cast<ArticleHistory>(), h => h.Details.Contains("版本稿二"));
+            }
+        }
+
+        /// <summary>
+        /// Runs a recurring job now through the host's Hangfire server and waits for its end state
+        /// </summary>
+        private static string RunRecurringJob(string name)
+        {
+            var jobId = RecurringJob.TriggerJob(name);
+            using var connection = JobStorage.Current.GetConnection();
+            string state = null;
+            for (var i = 0; i < 300 && state != "Succeeded" && state != "Failed"; i++)
+            {
+                System.Threading.Thread.Sleep(100);
+                state = connection.GetStateData(jobId)?.Name;
+            }
+            return state;
+        }
+
+        [Fact]
+        public void SavedSettingsScheduleTheJobsAndATimedPublishPublishesWhenItsTimeComes()
+        {
+            try
+            {
+                using (var scope = host.Request())
+                {
+                    scope.Controller<ContentManageConfigController>("Config").Config(new ContentManageConfig { EnableTimingHiddenNode = true, TimedPublishCycleConfiguration = 5 });
+                    scope.Controller<ContentUpdateConfigController>("Config").Config(new ContentUpdateConfig { EnableAutoRemind = true });
+                }
+                using (var connection = JobStorage.Current.GetConnection())
+                {
+                    var jobs = connection.GetRecurringJobs().ToDictionary(j => j.Id, j => j.Cron);
+                    Assert.Equal("*/5 * * * *", jobs["TimedPublish"]);
+                    Assert.Equal(new ContentManageConfig().CronExpressions, jobs["TimingHiddenNode"]);
+                    Assert.Equal("0 8 * * *", jobs["ContentUpdateRemind"]);
+                }
+
+                // A timed publish waits until its time comes
+                var id = CreateArticle("定时稿", Status.Approve);
+                var time = DateTime.Now.AddSeconds(2);
+                using (var scope = host.Request())
+                {
+                    scope.Controller<ArticleController>("PublishOnTime").PublishOnTime(id, time.ToString("yyyy-MM-dd HH:mm:ss"), null);
+                }
+                Assert.Equal("Succeeded", RunRecurringJob("TimedPublish"));
+                Assert.NotNull(Read(id).TimedPublishTime);
+                System.Threading.Thread.Sleep(TimeSpan.FromTicks(Math.Max(0, (time.AddSeconds(0.1) - DateTime.Now).Ticks)));
+                Assert.Equal("Succeeded", RunRecurringJob("TimedPublish"));
+                Assert.Null(Read(id).TimedPublishTime);
+                Assert.Equal("Succeeded", RunRecurringJob("TimingHiddenNode"));
+                Assert.Equal("Succeeded", RunRecurringJob("ContentUpdateRemind"));
+            }
+            finally
+            {
+                RecurringJob.RemoveIfExists("TimingHiddenNode");
+                RecurringJob.RemoveIfExists("ContentUpdateRemind");
+            }
+        }
+
+        [Fact]
+        public void PendingCommentIsApprovedByTheAdministrator()
+        {
+            var id = CreateArticle("评论稿", Status.Approve);
+            var userId = host.Scalar("INSERT INTO \"PE_Common_User\" (\"UserName\", \"NickName\", \"Status\", \"RegisterTime\") VALUES ('commenter', 'commenter', 0, now()) RETURNING \"UserId\"");
+            var commentId = (int)host.Scalar(
+                "INSERT INTO \"PE_ContentManage_ArticleComment\" (\"SourceId\", \"SiteId\", \"UserId\", \"Content\", \"Status\", \"ReplyIds\", \"ReplyCount\", \"RecommendedLevel\", \"CreateTime\") " +
+                "VALUES (@source, 1, @user, '待审核的评论', 0, '/', 0, 0, now()) RETURNING \"CommentId\"", ("source", id), ("user", userId));
+            using var scope = host.Request(query: "?contentId=" + id + "&nodeid=" + ArticleNode);
+            scope.Controller<ArticleCommentController>("Approve").Approve(commentId);
+            var comment = scope.ServiceProvider.GetRequiredService<ContentManageDbContext>().Set<ArticleComment>().AsNoTracking().Single(c => c.CommentId == commentId);
+            Assert.Equal(CommentStatus.Verified, comment.Status);
+            Assert.Equal("管理员", comment.AdministratorNickName);
+        }
+
+        [Fact]
+        public void RelatedContentIsLinkedBothWays()
+        {
+            var first = CreateArticle("相关稿甲", Status.Approve);
+            int moldId;
+            using (var scope = host.Request())
+            {
+                moldId = scope.ServiceProvider.GetRequiredService<ContentManageDbContext>().ContentMolds.Single(m => m.MoldType == MoldType.Article).MoldId;
+            }
+            var json = $"[{{\"relateLink\":\"null\",\"relateMoldId\":\"{moldId}\",\"relateContentId\":\"{first}\",\"order\":\"1\"}}]";
+            var second = CreateArticle("相关稿乙", Status.Approve, new Dictionary<string, StringValues> { ["relatedContentJson"] = json });
+            using (var scope = host.Request())
+            {
+                var relations = scope.ServiceProvider.GetRequiredService<ContentManageDbContext>().Set<RelatedContentRelation>().AsNoTracking()
+                    .Where(r => r.ContentId == first || r.ContentId == second).Select(r => new { r.ContentId, r.RelateContentId }).ToList();
+                Assert.Equal(2, relations.Count);
+                Assert.Contains(relations, r => r.ContentId == second && r.RelateContentId == first);
+                Assert.Contains(relations, r => r.ContentId == first && r.RelateContentId == second);
+            }
         }
     }
 }
