@@ -3,6 +3,7 @@ using System.Threading;
 using DradeZo.Foundation.Mvc;
 using DradeZo.Foundation.Web;
 using DradeZo.Infrastructure.FulltextSearch.IndexManage;
+using DradeZo.Modules.Common.Admin.BusinessLogic;
 using DradeZo.Modules.Common.Data;
 using DradeZo.Modules.Common.Models;
 using DradeZo.Modules.ContentManage.Admin.BusinessLogic;
@@ -55,6 +56,7 @@ namespace DradeZo.ContentManage.Tests
             common.SaveChanges();
             content.SaveChanges();
             scope.ServiceProvider.GetRequiredService<CachedTreeSubordinateLogic<Node, NodeRepository>>().ClearCache();
+            scope.ServiceProvider.GetRequiredService<SiteLogic>().ClearCache();
         }
 
         /// <summary>

@@ -159,6 +159,7 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
             if (special != null)
             {
                 special.Enable = true;
+                Logic.Update(special);
                 Logic.Save();
             }
             return SuccessMessage(GetModelDisplayName() + "启用成功！", Url.AdminAction("Details", new { id }));
@@ -173,6 +174,7 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
             if (special != null)
             {
                 special.Enable = false;
+                Logic.Update(special);
                 Logic.Save();
             }
             return SuccessMessage(GetModelDisplayName() + "禁用成功！", Url.AdminAction("Details", new { id }));
