@@ -2,20 +2,23 @@ using DradeZo.Foundation.Mvc;
 using DradeZo.Modules.ContentManage.Models;
 using Microsoft.AspNetCore.Mvc;
 using Xunit;
+using ArticleController = DradeZo.Modules.ContentManage.Admin.Controllers.ArticleController;
+using FrontArticleController = DradeZo.Modules.ContentManage.Controllers.ArticleController;
 using AdminSpecialController = DradeZo.Modules.ContentManage.Admin.Controllers.SpecialController;
 using FrontSpecialController = DradeZo.Modules.ContentManage.Controllers.SpecialController;
 
 namespace DradeZo.ContentManage.Tests
 {
     /// <summary>
-    /// Specials behind the licence: created and disabled in the back office, shown by the front page with their template.
+    /// The front pages behind the licence: a special created and disabled in the back office, an article's content page;
+    /// each gives its model and template.
     /// </summary>
     [Collection(nameof(ContentManageHost))]
-    public class SpecialJobsTests
+    public class FrontJobsTests
     {
         private readonly ContentManageHost host;
 
-        public SpecialJobsTests(ContentManageHost host)
+        public FrontJobsTests(ContentManageHost host)
         {
             this.host = host;
         }
@@ -52,6 +55,29 @@ namespace DradeZo.ContentManage.Tests
                 request.Controller<AdminSpecialController>("DisableSpecial").DisableSpecial(id);
             }
             Assert.IsType<NotFoundResult>(Front(id));
+        }
+    
+        [Fact]
+        public void ArticleContentPageGivesTheArticleAndItsTemplateOnlyUnderItsOwnNode()
+        {
+            int id;
+            using (var request = host.Request(query: "?superordinateId=1"))
+            {
+                var article = new Article { Title = "内容页稿", NodeId = 1, Status = Status.Approve, Content = "<p>第一页</p>_ueditor_page_break_tag_<p>第二页</p>", ContentViewPath = "ContentManage/Article/内容页-文章.cshtml" };
+                Assert.Equal(MessageType.Success, Assert.IsAssignableFrom<MessageResult>(request.Controller<ArticleController>("Create").Create(article)).MessageType);
+                id = article.ContentId;
+            }
+            IActionResult Page(int node, string pageId)
+            {
+                using var request = host.Request("visitor", false);
+                return request.Controller<FrontArticleController>("Index").Index(node, id, null, pageId, null);
+            }
+
+            var view = Assert.IsType<ViewResult>(Page(1, "2"));
+            Assert.Equal("~/Views/Templates/ContentManage/Article/内容页-文章.cshtml", view.ViewName);
+            Assert.Equal("内容页稿", Assert.IsAssignableFrom<Article>(view.Model).Title);
+            Assert.IsType<NotFoundResult>(Page(1, "3"));
+            Assert.IsType<NotFoundResult>(Page(2, "1"));
         }
     }
 }
