@@ -60,24 +60,27 @@ namespace DradeZo.ContentManage.Tests
         [Fact]
         public void ArticleContentPageGivesTheArticleAndItsTemplateOnlyUnderItsOwnNode()
         {
+            // In a site of its own (the seeded node's lists stay as the other tests expect them)
+            SharingJobsTests.SeedSites(host);
+            const int node = SharingJobsTests.SourceNode;
             int id;
-            using (var request = host.Request(query: "?superordinateId=1"))
+            using (var request = SharingJobsTests.Request(host, SharingJobsTests.SourceSite, $"?superordinateId={node}"))
             {
-                var article = new Article { Title = "内容页稿", NodeId = 1, Status = Status.Approve, Content = "<p>第一页</p>_ueditor_page_break_tag_<p>第二页</p>", ContentViewPath = "ContentManage/Article/内容页-文章.cshtml" };
+                var article = new Article { Title = "内容页稿", NodeId = node, Status = Status.Approve, Content = "<p>第一页</p>_ueditor_page_break_tag_<p>第二页</p>", ContentViewPath = "ContentManage/Article/内容页-文章.cshtml" };
                 Assert.Equal(MessageType.Success, Assert.IsAssignableFrom<MessageResult>(request.Controller<ArticleController>("Create").Create(article)).MessageType);
                 id = article.ContentId;
             }
-            IActionResult Page(int node, string pageId)
+            IActionResult Page(int nodeId, string pageId)
             {
                 using var request = host.Request("visitor", false);
-                return request.Controller<FrontArticleController>("Index").Index(node, id, null, pageId, null);
+                return request.Controller<FrontArticleController>("Index").Index(nodeId, id, null, pageId, null);
             }
 
-            var view = Assert.IsType<ViewResult>(Page(1, "2"));
+            var view = Assert.IsType<ViewResult>(Page(node, "2"));
             Assert.Equal("~/Views/Templates/ContentManage/Article/内容页-文章.cshtml", view.ViewName);
             Assert.Equal("内容页稿", Assert.IsAssignableFrom<Article>(view.Model).Title);
-            Assert.IsType<NotFoundResult>(Page(1, "3"));
-            Assert.IsType<NotFoundResult>(Page(2, "1"));
+            Assert.IsType<NotFoundResult>(Page(node, "3"));
+            Assert.IsType<NotFoundResult>(Page(1, "1"));
         }
     }
 }

@@ -25,7 +25,7 @@ namespace DradeZo.ContentManage.Tests
     [Collection(nameof(ContentManageHost))]
     public class SharingJobsTests
     {
-        private const int SecondSite = 910, SecondNode = 910, SourceSite = 920, SourceNode = 920;
+        internal const int SecondSite = 910, SecondNode = 910, SourceSite = 920, SourceNode = 920;
         private readonly ContentManageHost host;
 
         public SharingJobsTests(ContentManageHost host)
@@ -36,7 +36,7 @@ namespace DradeZo.ContentManage.Tests
         /// <summary>
         /// The sending site "总站" and the second site "分站", each with an article node of its own nested tree
         /// </summary>
-        private void SeedSites()
+        internal static void SeedSites(ContentManageHost host)
         {
             using var scope = host.Request();
             var common = scope.ServiceProvider.GetRequiredService<CommonDbContext>();
@@ -62,7 +62,7 @@ namespace DradeZo.ContentManage.Tests
         /// <summary>
         /// A request of the back office of the site given (the host's middleware takes the site from the request's domain)
         /// </summary>
-        private IServiceScope Request(int siteId, string query = null)
+        internal static IServiceScope Request(ContentManageHost host, int siteId, string query = null)
         {
             var scope = host.Request(query: query);
             SiteContext.Current.SiteId = siteId;
@@ -71,7 +71,7 @@ namespace DradeZo.ContentManage.Tests
 
         private int CreateArticle(string title)
         {
-            using var scope = Request(SourceSite, $"?superordinateId={SourceNode}");
+            using var scope = Request(host, SourceSite, $"?superordinateId={SourceNode}");
             var message = Assert.IsAssignableFrom<MessageResult>(scope.Controller<ArticleController>("Create").Create(new Article { Title = title, NodeId = SourceNode, Status = Status.Approve, Content = "<p>" + title + "</p>" }));
             Assert.True(message.MessageType == MessageType.Success, message.Message);
             return scope.ServiceProvider.GetRequiredService<ContentManageDbContext>().Set<Article>().Where(a => a.Title == title).Select(a => a.ContentId).Single();
@@ -86,10 +86,10 @@ namespace DradeZo.ContentManage.Tests
         [Fact]
         public void ArticlePushedToASecondSiteIsPublishedThereThroughItsInformationCentreAndIndexed()
         {
-            SeedSites();
+            SeedSites(host);
             var id = CreateArticle("推送稿");
 
-            using (var scope = Request(SourceSite))
+            using (var scope = Request(host, SourceSite))
             {
                 var model = new Article { ContentId = id, NodeId = SourceNode, Title = "推送稿", Content = "<p>推送稿</p>", Status = Status.PendingAudit, SourceType = SourceType.Push };
                 var result = scope.Controller<ArticlePushController>("Push").Push(model, new PushViewModel { PushSiteNodeList = $"0_{SecondSite}_{SecondNode}", SentToTargetNodeDirectorys = "分站 >> 分站新闻" });
@@ -105,7 +105,7 @@ namespace DradeZo.ContentManage.Tests
             Assert.Equal(("推送稿", Status.PendingAudit, SourceType.Push), (copy.Title, copy.Status, copy.SourceType));
             Assert.Equal(SourceSite, copy.SourceSiteId);
 
-            using (var scope = Request(SecondSite))
+            using (var scope = Request(host, SecondSite))
             {
                 var approved = scope.Controller<InformationCenterArticleController>("Approve").Approve(copy.ContentId, Status.Approve);
                 Assert.Equal(MessageType.Success, Assert.IsAssignableFrom<MessageResult>(approved).MessageType);
@@ -118,11 +118,11 @@ namespace DradeZo.ContentManage.Tests
         [Fact]
         public void SecondSiteUsesAnApprovedArticleOnceIntoItsNode()
         {
-            SeedSites();
+            SeedSites(host);
             var id = CreateArticle("采用稿");
             MessageResult Use()
             {
-                using var scope = Request(SecondSite, $"?targetNodeIds={SecondNode}");
+                using var scope = Request(host, SecondSite, $"?targetNodeIds={SecondNode}");
                 return Assert.IsAssignableFrom<MessageResult>(scope.Controller<ArticleUseController>("BatchUse").BatchUse(new[] { id }, (int)Status.Approve));
             }
 
