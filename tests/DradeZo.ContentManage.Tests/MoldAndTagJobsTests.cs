@@ -11,14 +11,15 @@ using Xunit;
 namespace DradeZo.ContentManage.Tests
 {
     /// <summary>
-    /// Content molds behind the licence: the cross-mold push targets a new mold may have, and deleting a mold in use.
+    /// Molds and tags behind the licence: the cross-mold push targets a new mold may have, deleting a mold in use; an
+    /// article's tags.
     /// </summary>
     [Collection(nameof(ContentManageHost))]
-    public class MoldJobsTests
+    public class MoldAndTagJobsTests
     {
         private readonly ContentManageHost host;
 
-        public MoldJobsTests(ContentManageHost host)
+        public MoldAndTagJobsTests(ContentManageHost host)
         {
             this.host = host;
         }
@@ -66,6 +67,38 @@ namespace DradeZo.ContentManage.Tests
             Assert.Equal(MessageType.Success, Delete(mold.MoldId).MessageType);
             Assert.Equal(0L, host.Scalar("SELECT count(*) FROM \"PE_ContentManage_ContentMold\" WHERE \"MoldId\" = @id", ("id", mold.MoldId)));
             Assert.Equal(0L, host.Scalar("SELECT count(*) FROM \"PE_ContentManage_AllowCrossMoldPushTargetContentMold\" WHERE \"CurrentMoldId\" = @id", ("id", mold.MoldId)));
+        }
+    
+        [Fact]
+        public void ArticleIsTaggedAndUntaggedButAnArchivedOneIsNotTagged()
+        {
+            SharingJobsTests.SeedSites(host);
+            const int site = SharingJobsTests.SourceSite, node = SharingJobsTests.SourceNode;
+            var tag = new ArticleTag { TagName = "头条", SiteId = site };
+            var ids = new List<int>();
+            foreach (var title in new[] { "标记稿", "归档稿" })
+            {
+                using var request = SharingJobsTests.Request(host, site, $"?superordinateId={node}");
+                var article = new Article { Title = title, NodeId = node, Status = Status.Approve, Content = "<p>" + title + "</p>" };
+                request.Controller<ArticleController>("Create").Create(article);
+                ids.Add(article.ContentId);
+            }
+            host.Scalar("UPDATE \"PE_ContentManage_Article\" SET \"Archived\" = true WHERE \"ContentId\" = @id", ("id", ids[1]));
+            object Tagged(int id) => host.Scalar("SELECT count(*) FROM \"PE_ContentManage_ArticleTagRelation\" WHERE \"ContentId\" = @id AND \"TagId\" = @tag", ("id", id), ("tag", tag.TagId));
+            MessageResult Tags(System.Func<ArticleTagController, object> action)
+            {
+                using var request = SharingJobsTests.Request(host, site, $"?superordinateId={site}");
+                return Assert.IsAssignableFrom<MessageResult>(action(request.Controller<ArticleTagController>("Tag")));
+            }
+
+            Assert.Equal(MessageType.Success, Tags(c => c.Create(tag)).MessageType);
+            Assert.Equal(MessageType.Success, Tags(c => c.SetTag(ids[0], tag.TagId)).MessageType);
+            Assert.Equal(1L, Tagged(ids[0]));
+            var refused = Tags(c => c.BatchSetTag(new[] { ids[1] }, tag.TagId));
+            Assert.Equal(("您无权限执行此操作！", 0L), (refused.Message, Tagged(ids[1])));
+
+            Tags(c => c.RemoveTag(ids[0], tag.TagId));
+            Assert.Equal(0L, Tagged(ids[0]));
         }
     }
 }
