@@ -16,6 +16,7 @@ using DradeZo.Modules.ContentManage.Business;
 using DradeZo.Modules.ContentManage.Data;
 using DradeZo.Modules.ContentManage.Models;
 using Microsoft.AspNetCore.Http;
+using Hangfire.Storage;
 using Microsoft.AspNetCore.Mvc;
 using Microsoft.AspNetCore.Mvc.Abstractions;
 using Microsoft.AspNetCore.Mvc.Filters;
@@ -28,7 +29,8 @@ using Xunit;
 namespace DradeZo.ContentManage.Tests
 {
     /// <summary>
-    /// Nodes behind the licence: node permissions, the front node list, the node cache and its message.
+    /// Nodes behind the licence: node permissions, the front node list, the node cache and its messages, update cycles,
+    /// subscriptions and the module's configuration.
     /// </summary>
     [Collection(nameof(ContentManageHost))]
     public class NodeJobsTests
@@ -206,6 +208,32 @@ namespace DradeZo.ContentManage.Tests
             using var page = host.Request("subscriber", false);
             var view = Assert.IsType<ViewResult>(page.Controller<Modules.ContentManage.Controllers.HomeController>("SubscribeManage").SubscribeManage());
             Assert.Equal("~/Views/Templates/_Common/ContentManage/Home/订阅栏目管理.cshtml", view.ViewName);
+        }
+    
+        [Fact]
+        public void ConfigurationSchedulesTheTimedHidingOfNodesOnlyWithAValidCronExpression()
+        {
+            var original = Newtonsoft.Json.JsonConvert.SerializeObject(ContentManageConfig.Instance);
+            ActionResult Save(string cron)
+            {
+                var config = Newtonsoft.Json.JsonConvert.DeserializeObject<ContentManageConfig>(original);
+                config.EnableTimingHiddenNode = cron != null;
+                config.CronExpressions = cron ?? config.CronExpressions;
+                using var request = host.Request();
+                return request.Controller<ContentManageConfigController>("Config").Config(config);
+            }
+            bool Scheduled() => Hangfire.JobStorage.Current.GetConnection().GetRecurringJobs().Any(j => j.Id == "TimingHiddenNode");
+
+            var refused = Assert.IsAssignableFrom<MessageResult>(Save("每天三点"));
+            Assert.Equal(MessageType.Warning, refused.MessageType);
+            Assert.False(Scheduled());
+
+            Assert.Equal(MessageType.Success, Assert.IsAssignableFrom<MessageResult>(Save("0 3 * * *")).MessageType);
+            Assert.True(Scheduled());
+            Assert.Equal("0 3 * * *", ContentManageConfig.Instance.CronExpressions);
+
+            Save(null);
+            Assert.False(Scheduled());
         }
     }
 }
