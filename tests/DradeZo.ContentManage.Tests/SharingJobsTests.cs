@@ -6,6 +6,8 @@ using DradeZo.Infrastructure.FulltextSearch.IndexManage;
 using DradeZo.Modules.Common.Admin.BusinessLogic;
 using DradeZo.Modules.Common.Data;
 using DradeZo.Modules.Common.Models;
+using DradeZo.Modules.DataCenter.Data;
+using DradeZo.Modules.DataCenter.Models;
 using DradeZo.Modules.ContentManage.Admin.BusinessLogic;
 using DradeZo.Modules.ContentManage.Admin.Controllers;
 using DradeZo.Modules.ContentManage.Data;
@@ -134,6 +136,35 @@ namespace DradeZo.ContentManage.Tests
             var again = Use();
             Assert.NotEqual(MessageType.Success, again.MessageType);
             Assert.Contains("不可重复采用", again.DetailsMessage);
+        }
+    
+        [Fact]
+        public void SecondSiteMayNotAdoptSharedDataOfACategoryClosedToIt()
+        {
+            SeedSites(host);
+            var id = CreateArticle("共享稿");
+            int category, shared;
+            using (var scope = host.Request())
+            {
+                var dataCenter = scope.ServiceProvider.GetRequiredService<DataCenterDbContext>();
+                var row = new Category { CategoryName = "共享", ModuleName = "ContentManage", ModuleMoldId = (int)host.Scalar("SELECT \"MoldId\" FROM \"PE_ContentManage_Node\" WHERE \"NodeId\" = 1") };
+                dataCenter.Categories.Add(row);
+                dataCenter.SaveChanges();
+                category = row.CategoryId;
+                dataCenter.CategorySites.Add(new CategorySite { CategoryId = category, SiteId = SecondSite, Enable = true, AllowedAdopt = false });
+                var data = new SharedData { CategoryId = category, SiteId = SourceSite, DataId = id, AuditStatus = AuditStatus.Audited };
+                dataCenter.SharedDataSet.Add(data);
+                dataCenter.SaveChanges();
+                shared = data.Id;
+            }
+            var moldId = (int)host.Scalar("SELECT \"MoldId\" FROM \"PE_ContentManage_Node\" WHERE \"NodeId\" = @node", ("node", SecondNode));
+            using var request = Request(host, SecondSite);
+
+            var refused = Assert.IsAssignableFrom<MessageResult>(request.Controller<SiteDataCenterArticleController>("Collection")
+                .Collection(new[] { shared }, SecondNode, moldId, "true", null, category, true));
+
+            Assert.Equal((MessageType.Warning, "此站点下，该分类不允许被采用！"), (refused.MessageType, refused.Message));
+            Assert.Null(CopyIn(SecondNode, id));
         }
     }
 }
