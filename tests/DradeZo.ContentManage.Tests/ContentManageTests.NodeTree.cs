@@ -2,6 +2,7 @@ using System;
 using System.Linq;
 using DradeZo.Foundation.Html;
 using DradeZo.Foundation.Principal;
+using DradeZo.Foundation.Search;
 using DradeZo.Foundation.Web;
 using DradeZo.Foundation.WebGrid;
 using DradeZo.Modules.Common.Data;
@@ -205,6 +206,34 @@ namespace DradeZo.ContentManage.Tests
             Assert.StartsWith("data:image/png;base64,", src);
             using var bitmap = SkiaSharp.SKBitmap.Decode(Convert.FromBase64String(src.Substring("data:image/png;base64,".Length)));
             Assert.True(bitmap.Width > 16 && bitmap.Height >= 16);
+        }
+
+        [Fact]
+        public void RemunerationOfInputtersBoundToOneMemberIsCountedTogether()
+        {
+            using var scope = AdminScope(out var site);
+            var services = scope.ServiceProvider;
+            host.Scalar("INSERT INTO \"PE_Common_User\" (\"UserName\", \"NickName\", \"Status\", \"RegisterTime\") VALUES ('reporter', 'reporter', 0, now())");
+            var common = services.GetRequiredService<CommonDbContext>();
+            common.Administrators.AddRange(
+                new Administrator { AdministratorName = "reporter-desk", UserName = "reporter", Enable = true, CreateTime = DateTime.Now },
+                new Administrator { AdministratorName = "reporter-field", UserName = "reporter", Enable = true, CreateTime = DateTime.Now });
+            common.SaveChanges();
+            var node = AddNode(services, site, "稿费");
+            var articleLogic = services.GetRequiredService<ArticleLogic>();
+            void Add(string inputter, decimal remuneration, RemunerationStatus status)
+            {
+                var article = AddArticle(services, site, node, "稿费文章");
+                articleLogic.BatchUpdate(a => a.ContentId == article.ContentId, a => new Article { Inputter = inputter, Remuneration = remuneration, RemunerationStatus = status, WordQuantity = 100 });
+            }
+            Add("reporter-desk", 30, RemunerationStatus.Paid);
+            Add("reporter-field", 20, RemunerationStatus.UnPaid);
+            Add("reporter-field", 10, RemunerationStatus.Paid);
+
+            var entry = Assert.Single(articleLogic.GetAdminRemunerationStatistics(node.NodeId, new PageSearchParameters(), null));
+
+            Assert.Equal(("reporter-desk,reporter-field", true, 3, 300), (entry.Inputter, entry.IsUser, entry.InfoCount, entry.Words));
+            Assert.Equal((60m, 40m, 20m), (entry.TotalRemuneration, entry.PaidRemuneration, entry.UnPaidRemuneration));
         }
 
         [Fact]

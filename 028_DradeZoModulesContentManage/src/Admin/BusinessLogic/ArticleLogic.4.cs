@@ -84,11 +84,11 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
             var p = managerProvider.GetAdministratorByAdminNames(inputList);
             foreach (var item in tmpStatistics)
             {
-                // This skips an inputter who already has an entry, compared case-insensitively.
-                // Without this check, that inputter's second status row would create a second
-                // entry.
+                // This skips an inputter who already has an entry, alone or joined to a user's,
+                // compared case-insensitively. Without this check, that inputter's second status
+                // row would create a second entry.
                 if (string.IsNullOrEmpty(item.Inputter) ||
-                    statistics.Any(n => n.Inputter.Equals(item.Inputter, StringComparison.OrdinalIgnoreCase))) continue;
+                    statistics.Any(n => n.Inputter.Split(',').Contains(item.Inputter, StringComparer.OrdinalIgnoreCase))) continue;
 
                 var s = new RemunerationStatisticsViewModel { Inputter = item.Inputter };
 
@@ -123,8 +123,9 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
 
             foreach (var item in tmpStatistics)
             {
-                // This relies on the first loop having made an entry for every inputter.
-                var s = statistics.First(n => n.Inputter.Equals(item.Inputter, StringComparison.OrdinalIgnoreCase));
+                // This relies on the first loop having made an entry for every inputter, alone or
+                // joined to a user's.
+                var s = statistics.First(n => n.Inputter.Split(',').Contains(item.Inputter, StringComparer.OrdinalIgnoreCase));
 
                 //设置数据
                 s.InfoCount += item.InfoCount;
