@@ -7,6 +7,8 @@ using DradeZo.Foundation.Mvc;
 using DradeZo.Foundation.Web;
 using DradeZo.Foundation.Search;
 using DradeZo.Foundation.WebGrid;
+using DradeZo.Modules.Common.Data;
+using DradeZo.Modules.Common.Models;
 using DradeZo.Modules.ContentManage.Admin.BusinessLogic;
 using DradeZo.Modules.ContentManage.Admin.Controllers;
 using DradeZo.Modules.ContentManage.Admin.ViewModels;
@@ -383,6 +385,70 @@ namespace DradeZo.ContentManage.Tests
                 Assert.Contains(relations, r => r.ContentId == second && r.RelateContentId == first);
                 Assert.Contains(relations, r => r.ContentId == first && r.RelateContentId == second);
             }
+        }
+
+        /// <summary>
+        /// An administrator (neither a super administrator nor the site's: no site relation) holding on the node a permission set with the
+        /// purview “Audit” and the steps given of the node's audit process, saved as the back office saves them
+        /// </summary>
+        private void SeedAuditor(string name, int nodeId, params int[] stepIds)
+        {
+            using var scope = host.Request();
+            var provider = scope.ServiceProvider;
+            var common = provider.GetRequiredService<CommonDbContext>();
+            var administrator = new Administrator { AdministratorName = name, NickName = name, Enable = true, CreateTime = DateTime.Now };
+            common.Administrators.Add(administrator);
+            common.SaveChanges();
+            var set = new NodePermissionSet { NodePermissionSetName = name, SiteId = 1 };
+            set.NodePermissions.Add(new NodePermission { Permission = "Audit", DisplayPermission = "审核" });
+            provider.GetRequiredService<NodePermissionSetLogic>().Add(set);
+            provider.GetRequiredService<NodePermissionLogic>().ClearCache();
+            provider.GetRequiredService<NodePermissionSetRelationLogic>().Add(new NodePermissionSetRelation { NodePermissionSetId = set.NodePermissionSetId, NodeId = nodeId, AdministratorId = administrator.AdministratorId });
+            foreach (var stepId in stepIds)
+            {
+                provider.GetRequiredService<NodePermissionSetAuditProcessStepLogic>().Add(new NodePermissionSetAuditProcessStep { NodePermissionSetId = set.NodePermissionSetId, AuditProcessStepId = stepId });
+            }
+        }
+
+        [Fact]
+        public void AuditProcessHoldsAWritersArticleUntilTheAuditorOfItsStepPublishesIt()
+        {
+            int nodeId, stepId;
+            using (var scope = host.Request())
+            {
+                var process = new AuditProcess { SiteId = 1, AuditProcessName = "一级审核", AuditProcessLevel = 1 };
+                process.AuditProcessSteps = new List<AuditProcessStep> { new AuditProcessStep { AuditProcessStepName = "初审", AuditProcessStepStatus = 0 } };
+                scope.ServiceProvider.GetRequiredService<AuditProcessLogic>().Add(process);
+                stepId = process.AuditProcessSteps.Single().AuditProcessStepId;
+                var mold = scope.ServiceProvider.GetRequiredService<ContentManageDbContext>().ContentMolds.Single(m => m.MoldType == MoldType.Article);
+                var right = scope.ServiceProvider.GetRequiredService<ContentManageDbContext>().Set<Node>().Max(n => n.Right);
+                var node = new Node { SiteId = 1, NodeName = "审核栏目", Identifier = "jobs-audit", MoldId = mold.MoldId, AuditProcessId = process.AuditProcessId, Left = right + 1, Right = right + 2, ListPageRouteRule = "{NestedIdentifier}", ContentPageRouteRule = "{NestedIdentifier}/content_{id}" };
+                scope.ServiceProvider.GetRequiredService<NodeLogic>().Add(node);
+                nodeId = node.NodeId;
+            }
+            SeedAuditor("writer", nodeId);
+            SeedAuditor("auditor", nodeId, stepId);
+
+            int id;
+            using (var scope = host.Request("writer", query: "?superordinateId=" + nodeId))
+            {
+                var message = Assert.IsAssignableFrom<MessageResult>(scope.Controller<ArticleController>("Create").Create(new Article { Title = "流程稿", NodeId = nodeId, Status = Status.ApproveWait }));
+                Assert.True(message.MessageType == MessageType.Success, message.Message);
+                id = scope.ServiceProvider.GetRequiredService<ContentManageDbContext>().Set<Article>().Single(a => a.Title == "流程稿").ContentId;
+            }
+            Assert.Equal(Status.PendingAudit, Read(id).Status);
+            using (var scope = host.Request("writer"))
+            {
+                Assert.Equal(MessageType.Warning, Assert.IsAssignableFrom<MessageResult>(scope.Controller<ArticleController>("AuditProcessApprove").AuditProcessApprove(id, true)).MessageType);
+            }
+            Assert.Equal(Status.PendingAudit, Read(id).Status);
+            using (var scope = host.Request("auditor"))
+            {
+                Assert.Equal(MessageType.Success, Assert.IsAssignableFrom<MessageResult>(scope.Controller<ArticleController>("AuditProcessApprove").AuditProcessApprove(id, true)).MessageType);
+                var auditor = scope.ServiceProvider.GetRequiredService<CommonDbContext>().Administrators.Single(a => a.AdministratorName == "auditor").AdministratorId;
+                Assert.Contains(scope.ServiceProvider.GetRequiredService<ContentManageDbContext>().Set<ArticleAuditRecord>().Where(r => r.ContentId == id).Select(r => r.AdministratorId).ToList(), a => a == auditor);
+            }
+            Assert.Equal(Status.Approve, Read(id).Status);
         }
     }
 }

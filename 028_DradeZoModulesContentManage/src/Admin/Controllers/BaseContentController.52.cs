@@ -51,7 +51,7 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
             //为了兼容以前审核流程分步审核是多级审核的代码
             List<int> stepList = auditProcessStepLogic.GetAuditProcessStepStatus(model.NodeId!.Value);
             // When no steps are returned, the method exits before anything is modified or saved.
-            if (stepList.Count == 0)
+            if (stepList == null || stepList.Count == 0)
             {
                 return false;
             }
