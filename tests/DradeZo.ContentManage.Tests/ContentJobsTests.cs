@@ -417,9 +417,10 @@ namespace DradeZo.ContentManage.Tests
             using (var scope = host.Request())
             {
                 var process = new AuditProcess { SiteId = 1, AuditProcessName = "一级审核", AuditProcessLevel = 1 };
-                process.AuditProcessSteps = new List<AuditProcessStep> { new AuditProcessStep { AuditProcessStepName = "初审", AuditProcessStepStatus = 0 } };
                 scope.ServiceProvider.GetRequiredService<AuditProcessLogic>().Add(process);
-                stepId = process.AuditProcessSteps.Single().AuditProcessStepId;
+                var step = new AuditProcessStep { AuditProcessId = process.AuditProcessId, AuditProcessStepName = "初审", AuditProcessStepStatus = 0 };
+                scope.ServiceProvider.GetRequiredService<AuditProcessStepLogic>().Add(step);
+                stepId = step.AuditProcessStepId;
                 var mold = scope.ServiceProvider.GetRequiredService<ContentManageDbContext>().ContentMolds.Single(m => m.MoldType == MoldType.Article);
                 var right = scope.ServiceProvider.GetRequiredService<ContentManageDbContext>().Set<Node>().Max(n => n.Right);
                 var node = new Node { SiteId = 1, NodeName = "审核栏目", Identifier = "jobs-audit", MoldId = mold.MoldId, AuditProcessId = process.AuditProcessId, Left = right + 1, Right = right + 2, ListPageRouteRule = "{NestedIdentifier}", ContentPageRouteRule = "{NestedIdentifier}/content_{id}" };
