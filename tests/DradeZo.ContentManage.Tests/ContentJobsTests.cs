@@ -451,5 +451,23 @@ namespace DradeZo.ContentManage.Tests
             }
             Assert.Equal(Status.Approve, Read(id).Status);
         }
+
+        [Fact]
+        public void ImportedArticlesLeaveTheirImportHistory()
+        {
+            var json = "{\"Setting\":{\"FileType\":\"web\",\"AdministratorId\":1},\"Content\":[" +
+                       "{\"Title\":\"导入稿\",\"NodeId\":" + ArticleNode + ",\"Content\":\"<p>导入</p>\",\"OriginalId\":7}," +
+                       "{\"Title\":\"无节点的导入稿\",\"Content\":\"<p>导入</p>\",\"OriginalId\":8}]}";
+            using var scope = host.Request();
+            scope.Controller<DradeZo.Modules.ContentManage.Api.ArticleController>("Import").Import(Newtonsoft.Json.Linq.JObject.Parse(json));
+            var db = scope.ServiceProvider.GetRequiredService<ContentManageDbContext>();
+            var article = db.Set<Article>().AsNoTracking().Single(a => a.Title == "导入稿");
+            Assert.Equal(Status.PendingAudit, article.Status);
+            Assert.Equal(SourceType.APIImport, article.SourceType);
+            var history = db.Set<ArticleImportHistory>().AsNoTracking().Where(h => h.Title == "导入稿").ToList();
+            Assert.Equal(ImportStatus.Success, Assert.Single(history).OperationResult);
+            Assert.Equal(article.ContentId, history[0].ContentId);
+            Assert.False(db.Set<Article>().Any(a => a.Title == "无节点的导入稿"));
+        }
     }
 }
