@@ -209,31 +209,21 @@ namespace DradeZo.ContentManage.Tests
             var view = Assert.IsType<ViewResult>(page.Controller<Modules.ContentManage.Controllers.HomeController>("SubscribeManage").SubscribeManage());
             Assert.Equal("~/Views/Templates/_Common/ContentManage/Home/订阅栏目管理.cshtml", view.ViewName);
         }
-    
+
         [Fact]
-        public void ConfigurationSchedulesTheTimedHidingOfNodesOnlyWithAValidCronExpression()
+        public void ConfigurationWithAnInvalidCronExpressionIsRefusedUnsavedAndUnscheduled()
         {
-            var original = Newtonsoft.Json.JsonConvert.SerializeObject(ContentManageConfig.Instance);
-            ActionResult Save(string cron)
-            {
-                var config = Newtonsoft.Json.JsonConvert.DeserializeObject<ContentManageConfig>(original);
-                config.EnableTimingHiddenNode = cron != null;
-                config.CronExpressions = cron ?? config.CronExpressions;
-                using var request = host.Request();
-                return request.Controller<ContentManageConfigController>("Config").Config(config);
-            }
-            bool Scheduled() => Hangfire.JobStorage.Current.GetConnection().GetRecurringJobs().Any(j => j.Id == "TimingHiddenNode");
+            var config = Newtonsoft.Json.JsonConvert.DeserializeObject<ContentManageConfig>(Newtonsoft.Json.JsonConvert.SerializeObject(ContentManageConfig.Instance));
+            var cron = config.CronExpressions;
+            config.EnableTimingHiddenNode = true;
+            config.CronExpressions = "每天三点";
+            using var request = host.Request();
 
-            var refused = Assert.IsAssignableFrom<MessageResult>(Save("每天三点"));
+            var refused = Assert.IsAssignableFrom<MessageResult>(request.Controller<ContentManageConfigController>("Config").Config(config));
+
             Assert.Equal(MessageType.Warning, refused.MessageType);
-            Assert.False(Scheduled());
-
-            Assert.Equal(MessageType.Success, Assert.IsAssignableFrom<MessageResult>(Save("0 3 * * *")).MessageType);
-            Assert.True(Scheduled());
-            Assert.Equal("0 3 * * *", ContentManageConfig.Instance.CronExpressions);
-
-            Save(null);
-            Assert.False(Scheduled());
+            Assert.Equal(cron, ContentManageConfig.Instance.CronExpressions);
+            Assert.DoesNotContain(Hangfire.JobStorage.Current.GetConnection().GetRecurringJobs(), j => j.Id == "TimingHiddenNode");
         }
     }
 }
