@@ -10,8 +10,8 @@ using FrontSpecialController = DradeZo.Modules.ContentManage.Controllers.Special
 namespace DradeZo.ContentManage.Tests
 {
     /// <summary>
-    /// The front pages behind the licence: a special created and disabled in the back office, an article's content page;
-    /// each gives its model and template.
+    /// The front pages behind the licence: a special created and disabled in the back office, an article's content page,
+    /// each giving its model and template; a member's likes.
     /// </summary>
     [Collection(nameof(ContentManageHost))]
     public class FrontJobsTests
@@ -81,6 +81,36 @@ namespace DradeZo.ContentManage.Tests
             Assert.Equal("内容页稿", Assert.IsAssignableFrom<Article>(view.Model).Title);
             Assert.IsType<NotFoundResult>(Page(node, "3"));
             Assert.IsType<NotFoundResult>(Page(1, "1"));
+        }
+    
+        [Fact]
+        public void MemberLikesAnArticleOnceAndTakesTheLikeBack()
+        {
+            SharingJobsTests.SeedSites(host);
+            const int node = SharingJobsTests.SourceNode;
+            host.Scalar("INSERT INTO \"PE_Common_User\" (\"UserName\", \"NickName\", \"Status\", \"RegisterTime\") VALUES ('liker', 'liker', 0, now())");
+            int id;
+            using (var request = SharingJobsTests.Request(host, SharingJobsTests.SourceSite, $"?superordinateId={node}"))
+            {
+                var article = new Article { Title = "点赞稿", NodeId = node, Status = Status.Approve, Content = "<p>点赞稿</p>" };
+                request.Controller<ArticleController>("Create").Create(article);
+                id = article.ContentId;
+            }
+            string Member(System.Func<FrontArticleController, ActionResult> action)
+            {
+                using var request = host.Request("liker", false);
+                return Newtonsoft.Json.JsonConvert.SerializeObject(Assert.IsType<JsonResult>(action(request.Controller<FrontArticleController>("AjaxAddLike"))).Value);
+            }
+            object Likes() => host.Scalar("SELECT \"Likes\" FROM \"PE_ContentManage_Article\" WHERE \"ContentId\" = @id", ("id", id));
+
+            Assert.Contains("点赞成功", Member(c => c.AjaxAddLike(id)));
+            Assert.Contains("您已点赞过这篇内容", Member(c => c.AjaxAddLike(id)));
+            Assert.Equal(1, Likes());
+            Assert.Contains("\"IsLike\":true", Member(c => c.AjaxGetLikeAndFavorite(id)));
+
+            Assert.Contains("取消点赞成功", Member(c => c.AjaxAddLike(id, true)));
+            Assert.Equal(0, Likes());
+            Assert.Contains("\"IsLike\":false", Member(c => c.AjaxGetLikeAndFavorite(id)));
         }
     }
 }
