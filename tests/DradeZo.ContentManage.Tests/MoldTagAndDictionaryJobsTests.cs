@@ -11,15 +11,15 @@ using Xunit;
 namespace DradeZo.ContentManage.Tests
 {
     /// <summary>
-    /// Molds and tags behind the licence: the cross-mold push targets a new mold may have, deleting a mold in use; an
-    /// article's tags.
+    /// Molds, tags and dictionaries behind the licence: the cross-mold push targets a new mold may have, deleting a mold in
+    /// use; an article's tags; a theme category.
     /// </summary>
     [Collection(nameof(ContentManageHost))]
-    public class MoldAndTagJobsTests
+    public class MoldTagAndDictionaryJobsTests
     {
         private readonly ContentManageHost host;
 
-        public MoldAndTagJobsTests(ContentManageHost host)
+        public MoldTagAndDictionaryJobsTests(ContentManageHost host)
         {
             this.host = host;
         }
@@ -99,6 +99,25 @@ namespace DradeZo.ContentManage.Tests
 
             Tags(c => c.RemoveTag(ids[0], tag.TagId));
             Assert.Equal(0L, Tagged(ids[0]));
+        }
+    
+        [Fact]
+        public void ThemeCategoryIsCreatedAndDeletedAndAnUnknownOneIsNotDeleted()
+        {
+            MessageResult Themes(System.Func<ThemeCategoryController, object> action)
+            {
+                using var request = host.Request();
+                return Assert.IsAssignableFrom<MessageResult>(action(request.Controller<ThemeCategoryController>("Theme")));
+            }
+            var theme = new ThemeCategory { ThemeCategoryName = "教育", ThemeCategoryCode = "JY" };
+
+            Assert.Equal(MessageType.Success, Themes(c => c.Create(theme)).MessageType);
+            Assert.Equal("教育", host.Scalar("SELECT \"ThemeCategoryName\" FROM \"PE_ContentManage_ThemeCategory\" WHERE \"ThemeCategoryId\" = @id", ("id", theme.ThemeCategoryId)));
+
+            Assert.Equal(MessageType.Success, Themes(c => c.Delete(theme.ThemeCategoryId)).MessageType);
+            Assert.Equal(0L, host.Scalar("SELECT count(*) FROM \"PE_ContentManage_ThemeCategory\" WHERE \"ThemeCategoryId\" = @id", ("id", theme.ThemeCategoryId)));
+            var again = Themes(c => c.Delete(theme.ThemeCategoryId));
+            Assert.Equal(("该内容不存在！", MessageType.Warning), (again.Message, again.MessageType));
         }
     }
 }
