@@ -100,6 +100,9 @@ namespace DradeZo.ContentManage.Tests
         public void DeletedArticleIsRestored()
         {
             var id = CreateArticle("回收稿", Status.Approve);
+            var userId = host.Scalar("INSERT INTO \"PE_Common_User\" (\"UserName\", \"NickName\", \"Status\", \"RegisterTime\") VALUES ('recycled-reader', 'recycled-reader', 0, now()) RETURNING \"UserId\"");
+            host.Scalar("INSERT INTO \"PE_ContentManage_ArticleComment\" (\"SourceId\", \"SiteId\", \"UserId\", \"Content\", \"Status\", \"ReplyIds\", \"ReplyCount\", \"RecommendedLevel\", \"CreateTime\") " +
+                        "VALUES (@source, 1, @user, '待审核的评论', 0, '/', 0, 0, now())", ("source", id), ("user", userId));
             using (var scope = host.Request(form: new Dictionary<string, StringValues> { ["status"] = ((int)Status.Approve).ToString() }))
             {
                 scope.Controller<ArticleController>("Delete").Delete(id);
@@ -109,7 +112,10 @@ namespace DradeZo.ContentManage.Tests
             {
                 scope.Controller<ArticleController>("Recovery").Recovery(id);
             }
-            Assert.Equal(Status.PendingAudit, Read(id).Status);
+            var article = Read(id);
+            Assert.Equal(Status.PendingAudit, article.Status);
+            // Its comment awaiting review is flagged again
+            Assert.True(article.AnyPendingAuditComment);
         }
 
         [Fact]

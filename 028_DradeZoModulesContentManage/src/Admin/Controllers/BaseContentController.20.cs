@@ -38,7 +38,7 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
                 model.Status = Status.PendingAudit;
                 Logic.Modify(model);
                 
-                if (GetType().BaseType?.Name == "Article")
+                if (model.GetType().BaseType?.Name == "Article")
                 {
                     articleLogic.UpdateArticleAnyPendingAuditComment(model.ContentId);
                 }
