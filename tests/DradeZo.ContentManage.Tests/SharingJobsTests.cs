@@ -3,8 +3,11 @@ using System.Threading;
 using DradeZo.Foundation.Mvc;
 using DradeZo.Foundation.Web;
 using DradeZo.Infrastructure.FulltextSearch.IndexManage;
+using DradeZo.Modules.Common.Admin.BusinessLogic;
 using DradeZo.Modules.Common.Data;
 using DradeZo.Modules.Common.Models;
+using DradeZo.Modules.DataCenter.Data;
+using DradeZo.Modules.DataCenter.Models;
 using DradeZo.Modules.ContentManage.Admin.BusinessLogic;
 using DradeZo.Modules.ContentManage.Admin.Controllers;
 using DradeZo.Modules.ContentManage.Data;
@@ -24,7 +27,7 @@ namespace DradeZo.ContentManage.Tests
     [Collection(nameof(ContentManageHost))]
     public class SharingJobsTests
     {
-        private const int SecondSite = 910, SecondNode = 910, SourceSite = 920, SourceNode = 920;
+        internal const int SecondSite = 910, SecondNode = 910, SourceSite = 920, SourceNode = 920;
         private readonly ContentManageHost host;
 
         public SharingJobsTests(ContentManageHost host)
@@ -35,7 +38,7 @@ namespace DradeZo.ContentManage.Tests
         /// <summary>
         /// The sending site "总站" and the second site "分站", each with an article node of its own nested tree
         /// </summary>
-        private void SeedSites()
+        internal static void SeedSites(ContentManageHost host)
         {
             using var scope = host.Request();
             var common = scope.ServiceProvider.GetRequiredService<CommonDbContext>();
@@ -55,12 +58,13 @@ namespace DradeZo.ContentManage.Tests
             common.SaveChanges();
             content.SaveChanges();
             scope.ServiceProvider.GetRequiredService<CachedTreeSubordinateLogic<Node, NodeRepository>>().ClearCache();
+            scope.ServiceProvider.GetRequiredService<SiteLogic>().ClearCache();
         }
 
         /// <summary>
         /// A request of the back office of the site given (the host's middleware takes the site from the request's domain)
         /// </summary>
-        private IServiceScope Request(int siteId, string query = null)
+        internal static IServiceScope Request(ContentManageHost host, int siteId, string query = null)
         {
             var scope = host.Request(query: query);
             SiteContext.Current.SiteId = siteId;
@@ -69,7 +73,7 @@ namespace DradeZo.ContentManage.Tests
 
         private int CreateArticle(string title)
         {
-            using var scope = Request(SourceSite, $"?superordinateId={SourceNode}");
+            using var scope = Request(host, SourceSite, $"?superordinateId={SourceNode}");
             var message = Assert.IsAssignableFrom<MessageResult>(scope.Controller<ArticleController>("Create").Create(new Article { Title = title, NodeId = SourceNode, Status = Status.Approve, Content = "<p>" + title + "</p>" }));
             Assert.True(message.MessageType == MessageType.Success, message.Message);
             return scope.ServiceProvider.GetRequiredService<ContentManageDbContext>().Set<Article>().Where(a => a.Title == title).Select(a => a.ContentId).Single();
@@ -84,10 +88,10 @@ namespace DradeZo.ContentManage.Tests
         [Fact]
         public void ArticlePushedToASecondSiteIsPublishedThereThroughItsInformationCentreAndIndexed()
         {
-            SeedSites();
+            SeedSites(host);
             var id = CreateArticle("推送稿");
 
-            using (var scope = Request(SourceSite))
+            using (var scope = Request(host, SourceSite))
             {
                 var model = new Article { ContentId = id, NodeId = SourceNode, Title = "推送稿", Content = "<p>推送稿</p>", Status = Status.PendingAudit, SourceType = SourceType.Push };
                 var result = scope.Controller<ArticlePushController>("Push").Push(model, new PushViewModel { PushSiteNodeList = $"0_{SecondSite}_{SecondNode}", SentToTargetNodeDirectorys = "分站 >> 分站新闻" });
@@ -103,7 +107,7 @@ namespace DradeZo.ContentManage.Tests
             Assert.Equal(("推送稿", Status.PendingAudit, SourceType.Push), (copy.Title, copy.Status, copy.SourceType));
             Assert.Equal(SourceSite, copy.SourceSiteId);
 
-            using (var scope = Request(SecondSite))
+            using (var scope = Request(host, SecondSite))
             {
                 var approved = scope.Controller<InformationCenterArticleController>("Approve").Approve(copy.ContentId, Status.Approve);
                 Assert.Equal(MessageType.Success, Assert.IsAssignableFrom<MessageResult>(approved).MessageType);
@@ -116,11 +120,11 @@ namespace DradeZo.ContentManage.Tests
         [Fact]
         public void SecondSiteUsesAnApprovedArticleOnceIntoItsNode()
         {
-            SeedSites();
+            SeedSites(host);
             var id = CreateArticle("采用稿");
             MessageResult Use()
             {
-                using var scope = Request(SecondSite, $"?targetNodeIds={SecondNode}");
+                using var scope = Request(host, SecondSite, $"?targetNodeIds={SecondNode}");
                 return Assert.IsAssignableFrom<MessageResult>(scope.Controller<ArticleUseController>("BatchUse").BatchUse(new[] { id }, (int)Status.Approve));
             }
 
@@ -132,6 +136,35 @@ namespace DradeZo.ContentManage.Tests
             var again = Use();
             Assert.NotEqual(MessageType.Success, again.MessageType);
             Assert.Contains("不可重复采用", again.DetailsMessage);
+        }
+    
+        [Fact]
+        public void SecondSiteMayNotAdoptSharedDataOfACategoryClosedToIt()
+        {
+            SeedSites(host);
+            var id = CreateArticle("共享稿");
+            int category, shared;
+            using (var scope = host.Request())
+            {
+                var dataCenter = scope.ServiceProvider.GetRequiredService<DataCenterDbContext>();
+                var row = new Category { CategoryName = "共享", ModuleName = "ContentManage", ModuleMoldId = (int)host.Scalar("SELECT \"MoldId\" FROM \"PE_ContentManage_Node\" WHERE \"NodeId\" = 1") };
+                dataCenter.Categories.Add(row);
+                dataCenter.SaveChanges();
+                category = row.CategoryId;
+                dataCenter.CategorySites.Add(new CategorySite { CategoryId = category, SiteId = SecondSite, Enable = true, AllowedAdopt = false });
+                var data = new SharedData { CategoryId = category, SiteId = SourceSite, DataId = id, AuditStatus = AuditStatus.Audited };
+                dataCenter.SharedDataSet.Add(data);
+                dataCenter.SaveChanges();
+                shared = data.Id;
+            }
+            var moldId = (int)host.Scalar("SELECT \"MoldId\" FROM \"PE_ContentManage_Node\" WHERE \"NodeId\" = @node", ("node", SecondNode));
+            using var request = Request(host, SecondSite);
+
+            var refused = Assert.IsAssignableFrom<MessageResult>(request.Controller<SiteDataCenterArticleController>("Collection")
+                .Collection(new[] { shared }, SecondNode, moldId, "true", null, category, true));
+
+            Assert.Equal((MessageType.Warning, "此站点下，该分类不允许被采用！"), (refused.MessageType, refused.Message));
+            Assert.Null(CopyIn(SecondNode, id));
         }
     }
 }
