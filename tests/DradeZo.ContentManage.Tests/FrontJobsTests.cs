@@ -4,6 +4,7 @@ using Microsoft.AspNetCore.Mvc;
 using Xunit;
 using ArticleController = DradeZo.Modules.ContentManage.Admin.Controllers.ArticleController;
 using FrontArticleController = DradeZo.Modules.ContentManage.Controllers.ArticleController;
+using AjaxController = DradeZo.Modules.ContentManage.Controllers.AjaxController;
 using AdminSpecialController = DradeZo.Modules.ContentManage.Admin.Controllers.SpecialController;
 using FrontSpecialController = DradeZo.Modules.ContentManage.Controllers.SpecialController;
 
@@ -11,7 +12,7 @@ namespace DradeZo.ContentManage.Tests
 {
     /// <summary>
     /// The front pages behind the licence: a special created and disabled in the back office, an article's content page,
-    /// each giving its model and template; a member's likes.
+    /// each giving its model and template; a member's likes and browse history.
     /// </summary>
     [Collection(nameof(ContentManageHost))]
     public class FrontJobsTests
@@ -111,6 +112,33 @@ namespace DradeZo.ContentManage.Tests
             Assert.Contains("取消点赞成功", Member(c => c.AjaxAddLike(id, true)));
             Assert.Equal(0, Likes());
             Assert.Contains("\"IsLike\":false", Member(c => c.AjaxGetLikeAndFavorite(id)));
+        }
+    
+        [Fact]
+        public void ReadingAnArticleCountsItsHitsAndKeepsTheMembersBrowseHistory()
+        {
+            SharingJobsTests.SeedSites(host);
+            const int node = SharingJobsTests.SourceNode;
+            var reader = (int)host.Scalar("INSERT INTO \"PE_Common_User\" (\"UserName\", \"NickName\", \"Status\", \"RegisterTime\") VALUES ('browser', 'browser', 0, now()) RETURNING \"UserId\"");
+            int id;
+            using (var request = SharingJobsTests.Request(host, SharingJobsTests.SourceSite, $"?superordinateId={node}"))
+            {
+                var article = new Article { Title = "浏览稿", NodeId = node, Status = Status.Approve, Content = "<p>浏览稿</p>" };
+                request.Controller<ArticleController>("Create").Create(article);
+                id = article.ContentId;
+            }
+            int Read(string userName)
+            {
+                using var request = host.Request(userName, false);
+                var result = Assert.IsType<JsonResult>(request.Controller<AjaxController>("GetAndUpdate").GetAndUpdate("article", id, "true", 0));
+                return Assert.IsType<DataCallBackObject<int>>(result.Value).Data;
+            }
+
+            Assert.Equal(1, Read("browser"));
+            Assert.Equal(2, Read("visitor"));
+
+            Assert.Equal(1L, host.Scalar("SELECT count(*) FROM \"PE_ContentManage_UserBrowseRecord\" WHERE \"ContentId\" = @id", ("id", id)));
+            Assert.Equal(reader, host.Scalar("SELECT \"UserId\" FROM \"PE_ContentManage_UserBrowseRecord\" WHERE \"ContentId\" = @id", ("id", id)));
         }
     }
 }
