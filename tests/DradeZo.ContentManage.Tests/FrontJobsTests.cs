@@ -1,6 +1,8 @@
 using DradeZo.Foundation.Mvc;
 using DradeZo.Modules.ContentManage.Models;
 using Microsoft.AspNetCore.Mvc;
+using DradeZo.Modules.ContentManage.Services;
+using Microsoft.Extensions.DependencyInjection;
 using Xunit;
 using ArticleController = DradeZo.Modules.ContentManage.Admin.Controllers.ArticleController;
 using FrontArticleController = DradeZo.Modules.ContentManage.Controllers.ArticleController;
@@ -115,7 +117,7 @@ namespace DradeZo.ContentManage.Tests
         }
     
         [Fact]
-        public void ReadingAnArticleCountsItsHitsAndKeepsTheMembersBrowseHistory()
+        public void ReadingAnArticleCountsItsHitsAndItsNodesTrafficAndKeepsTheMembersBrowseHistory()
         {
             SharingJobsTests.SeedSites(host);
             const int node = SharingJobsTests.SourceNode;
@@ -130,7 +132,7 @@ namespace DradeZo.ContentManage.Tests
             int Read(string userName)
             {
                 using var request = host.Request(userName, false);
-                var result = Assert.IsType<JsonResult>(request.Controller<AjaxController>("GetAndUpdate").GetAndUpdate("article", id, "true", 0));
+                var result = Assert.IsType<JsonResult>(request.Controller<AjaxController>("GetAndUpdate").GetAndUpdate("article", id, "true", node));
                 return Assert.IsType<DataCallBackObject<int>>(result.Value).Data;
             }
 
@@ -139,6 +141,12 @@ namespace DradeZo.ContentManage.Tests
 
             Assert.Equal(1L, host.Scalar("SELECT count(*) FROM \"PE_ContentManage_UserBrowseRecord\" WHERE \"ContentId\" = @id", ("id", id)));
             Assert.Equal(reader, host.Scalar("SELECT \"UserId\" FROM \"PE_ContentManage_UserBrowseRecord\" WHERE \"ContentId\" = @id", ("id", id)));
+            // The node's traffic, counted in memory, is written when the counts are flushed
+            using (var request = host.Request())
+            {
+                request.ServiceProvider.GetRequiredService<NodeTrafficService>().Flush();
+            }
+            Assert.Equal(2, host.Scalar("SELECT \"PcPvCount\" FROM \"PE_ContentManage_NodeTraffic\" WHERE \"NodeId\" = @node AND \"RecordDate\" = current_date", ("node", node)));
         }
     }
 }
