@@ -337,7 +337,7 @@ namespace DradeZo.ContentManage.Tests
 
                 // A timed publish waits until its time comes
                 var id = CreateArticle("定时稿", Status.Approve);
-                var time = DateTime.Now.AddSeconds(2);
+                var time = DateTime.Now.AddSeconds(5);
                 using (var scope = host.Request())
                 {
                     scope.Controller<ArticleController>("PublishOnTime").PublishOnTime(id, time.ToString("yyyy-MM-dd HH:mm:ss"), null);
