@@ -138,20 +138,23 @@ namespace DradeZo.ContentManage.Tests
             Assert.Contains("不可重复采用", again.DetailsMessage);
         }
     
-        [Fact]
-        public void SecondSiteMayNotAdoptSharedDataOfACategoryClosedToIt()
+        /// <summary>
+        /// Shares a new article of the sending site in a data-centre category of its own, open or closed to adoption by the
+        /// second site, and posts its adoption into the second site's node
+        /// </summary>
+        private (int Id, MessageResult Result) Adopt(string title, bool allowed)
         {
             SeedSites(host);
-            var id = CreateArticle("共享稿");
+            var id = CreateArticle(title);
             int category, shared;
             using (var scope = host.Request())
             {
                 var dataCenter = scope.ServiceProvider.GetRequiredService<DataCenterDbContext>();
-                var row = new Category { CategoryName = "共享", ModuleName = "ContentManage", ModuleMoldId = (int)host.Scalar("SELECT \"MoldId\" FROM \"PE_ContentManage_Node\" WHERE \"NodeId\" = 1") };
+                var row = new Category { CategoryName = title, ModuleName = "ContentManage", ModuleMoldId = (int)host.Scalar("SELECT \"MoldId\" FROM \"PE_ContentManage_Node\" WHERE \"NodeId\" = 1") };
                 dataCenter.Categories.Add(row);
                 dataCenter.SaveChanges();
                 category = row.CategoryId;
-                dataCenter.CategorySites.Add(new CategorySite { CategoryId = category, SiteId = SecondSite, Enable = true, AllowedAdopt = false });
+                dataCenter.CategorySites.Add(new CategorySite { CategoryId = category, SiteId = SecondSite, Enable = true, AllowedAdopt = allowed });
                 var data = new SharedData { CategoryId = category, SiteId = SourceSite, DataId = id, AuditStatus = AuditStatus.Audited };
                 dataCenter.SharedDataSet.Add(data);
                 dataCenter.SaveChanges();
@@ -159,9 +162,27 @@ namespace DradeZo.ContentManage.Tests
             }
             var moldId = (int)host.Scalar("SELECT \"MoldId\" FROM \"PE_ContentManage_Node\" WHERE \"NodeId\" = @node", ("node", SecondNode));
             using var request = Request(host, SecondSite);
+            return (id, Assert.IsAssignableFrom<MessageResult>(request.Controller<SiteDataCenterArticleController>("Collection")
+                .Collection(new[] { shared }, SecondNode, moldId, "true", null, category, true)));
+        }
 
-            var refused = Assert.IsAssignableFrom<MessageResult>(request.Controller<SiteDataCenterArticleController>("Collection")
-                .Collection(new[] { shared }, SecondNode, moldId, "true", null, category, true));
+        [Fact]
+        public void SecondSiteAdoptsSharedDataOfAnOpenCategoryOnceIntoItsNode()
+        {
+            var (id, adopted) = Adopt("数据中心稿", true);
+
+            Assert.True(adopted.MessageType == MessageType.Success, adopted.Message + adopted.DetailsMessage);
+            var copy = CopyIn(SecondNode, id);
+            Assert.Equal(("数据中心稿", Status.Approve, SecondSite), (copy.Title, copy.Status, copy.BelongSiteId));
+            Assert.NotEqual(id, copy.ContentId);
+            Assert.Equal(SourceNode, host.Scalar("SELECT \"NodeId\" FROM \"PE_ContentManage_Article\" WHERE \"ContentId\" = @id", ("id", id)));
+            Assert.Equal(1L, host.Scalar("SELECT count(*) FROM \"PE_ContentManage_Node\" WHERE \"NodeId\" = @node", ("node", SecondNode)));
+        }
+
+        [Fact]
+        public void SecondSiteMayNotAdoptSharedDataOfACategoryClosedToIt()
+        {
+            var (id, refused) = Adopt("共享稿", false);
 
             Assert.Equal((MessageType.Warning, "此站点下，该分类不允许被采用！"), (refused.MessageType, refused.Message));
             Assert.Null(CopyIn(SecondNode, id));

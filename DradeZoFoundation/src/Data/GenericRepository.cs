@@ -6,6 +6,7 @@ using System.Linq.Expressions;
 using System.Reflection;
 using DradeZo.Foundation.Search;
 using Microsoft.EntityFrameworkCore;
+using Microsoft.EntityFrameworkCore.Metadata;
 
 namespace DradeZo.Foundation.Data
 {
@@ -224,7 +225,17 @@ namespace DradeZo.Foundation.Data
 
         public virtual void Add(TEntity entity)
         {
-            DbSet.Add(entity);
+            // 新行经导航引用的已存数据（如延迟加载的所属节点）及其下的数据只附加，不再插入
+            DbContext.ChangeTracker.TrackGraph(entity, (object)null, node =>
+            {
+                if (node.Entry.Entity != entity && node.Entry.State != EntityState.Detached)
+                {
+                    return false;
+                }
+                node.Entry.State = node.Entry.Entity != entity && node.Entry.IsKeySet
+                    && (node.SourceEntry.State == EntityState.Unchanged || node.InboundNavigation is INavigation { IsOnDependent: true }) ? EntityState.Unchanged : EntityState.Added;
+                return true;
+            });
         }
 
         public virtual void AddRange(IEnumerable<TEntity> entities)

@@ -174,7 +174,7 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
             List<int> sourceDataIds =
               sharedDataLogic.GetMany(x => ids.Contains(x.Id)).Select(x => x.DataId).ToList();
             List<TModel> model =
-                Logic.GetMany(x => sourceDataIds.Contains(x.ContentId)).ToList();
+                Logic.AsNoTracking().Where(x => sourceDataIds.Contains(x.ContentId)).ToList();
             foreach (var item in model)
             {
                 // An outside item is skipped when a local copy of it (SourceId equal to its
