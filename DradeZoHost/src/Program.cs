@@ -63,6 +63,7 @@ namespace DradeZo.Host
             services.AddMemoryCache();
             services.AddHttpClient();
             services.AddSignalR();
+            services.AddSingleton<Microsoft.AspNetCore.SignalR.IUserIdProvider, Providers.NotificationUserIdProvider>();
             services.AddAuthentication(CookieAuthenticationDefaults.AuthenticationScheme).AddCookie();
             services.AddMvc(options =>
                 {

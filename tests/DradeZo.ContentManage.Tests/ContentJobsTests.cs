@@ -1,6 +1,8 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Security.Claims;
+using System.Threading.Tasks;
 using DradeZo.Foundation.Annotations;
 using DradeZo.Foundation.History;
 using DradeZo.Foundation.Mvc;
@@ -16,10 +18,14 @@ using DradeZo.Modules.ContentManage.Data;
 using DradeZo.Modules.ContentManage.Models;
 using Hangfire;
 using Hangfire.Storage;
+using Microsoft.AspNetCore.Authentication;
+using Microsoft.AspNetCore.Authentication.Cookies;
 using Microsoft.AspNetCore.Mvc;
+using Microsoft.AspNetCore.SignalR.Client;
 using Microsoft.AspNetCore.Mvc.Filters;
 using Microsoft.EntityFrameworkCore;
 using Microsoft.Extensions.DependencyInjection;
+using Microsoft.Extensions.Options;
 using Microsoft.Extensions.Primitives;
 using Xunit;
 
@@ -81,6 +87,41 @@ namespace DradeZo.ContentManage.Tests
             var article = Read(id);
             Assert.Equal(Status.Approve, article.Status);
             Assert.Equal("送审稿（改）", article.Title);
+        }
+
+        [Fact]
+        public async Task PublishingAnArticleNotifiesItsSignedInInputterThroughTheNotificationHub()
+        {
+            // The inputter, an administrator of the site who may see the node's contents
+            using (var request = host.Request())
+            {
+                var common = request.ServiceProvider.GetRequiredService<CommonDbContext>();
+                var inputter = new Administrator { AdministratorName = "通知编辑", NickName = "通知编辑", Enable = true, CreateTime = DateTime.Now };
+                common.Administrators.Add(inputter);
+                common.SaveChanges();
+                var set = new NodePermissionSet { NodePermissionSetName = "查看", SiteId = 1, ContentRange = ContentRange.AllInfo };
+                set.NodePermissions.Add(new NodePermission { Permission = "Details", DisplayPermission = "查看" });
+                request.ServiceProvider.GetRequiredService<NodePermissionSetLogic>().Add(set);
+                request.ServiceProvider.GetRequiredService<NodePermissionLogic>().ClearCache();
+                request.ServiceProvider.GetRequiredService<NodePermissionSetRelationLogic>().Add(new NodePermissionSetRelation { NodePermissionSetId = set.NodePermissionSetId, NodeId = ArticleNode, AdministratorId = inputter.AdministratorId });
+            }
+            var cookies = host.Services.GetRequiredService<IOptionsMonitor<CookieAuthenticationOptions>>().Get(CookieAuthenticationDefaults.AuthenticationScheme);
+            var ticket = new AuthenticationTicket(new ClaimsPrincipal(new ClaimsIdentity(new[] { new Claim(ClaimTypes.Name, "通知编辑") }, "Cookies")), CookieAuthenticationDefaults.AuthenticationScheme);
+            await using var hub = new HubConnectionBuilder().WithUrl(new Uri(host.Client.BaseAddress, "/hubs/notification"),
+                o => o.Headers["Cookie"] = cookies.Cookie.Name + "=" + cookies.TicketDataFormat.Protect(ticket)).Build();
+            var notice = new TaskCompletionSource<string>();
+            hub.On<System.Text.Json.JsonElement>("notify", n => notice.TrySetResult(n.GetProperty("content").GetString()));
+            await hub.StartAsync();
+            var id = CreateArticle("通知稿", Status.Draft);
+            host.Scalar("UPDATE \"PE_ContentManage_Article\" SET \"Inputter\" = '通知编辑' WHERE \"ContentId\" = @id", ("id", id));
+
+            using (var scope = host.Request())
+            {
+                scope.Controller<ArticleController>("Approve").Approve(id);
+            }
+
+            Assert.Same(notice.Task, await Task.WhenAny(notice.Task, Task.Delay(TimeSpan.FromSeconds(10))));
+            Assert.Contains("通知稿", notice.Task.Result);
         }
 
         [Fact]

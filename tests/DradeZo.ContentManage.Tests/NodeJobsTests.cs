@@ -22,6 +22,7 @@ using Microsoft.AspNetCore.Mvc.Abstractions;
 using Microsoft.AspNetCore.Mvc.Filters;
 using Microsoft.AspNetCore.OutputCaching;
 using Microsoft.AspNetCore.Routing;
+using Microsoft.AspNetCore.SignalR.Client;
 using Newtonsoft.Json.Linq;
 using Microsoft.Extensions.DependencyInjection;
 using Xunit;
@@ -224,6 +225,37 @@ namespace DradeZo.ContentManage.Tests
             Assert.Equal(MessageType.Warning, refused.MessageType);
             Assert.Equal(cron, ContentManageConfig.Instance.CronExpressions);
             Assert.DoesNotContain(Hangfire.JobStorage.Current.GetConnection().GetRecurringJobs(), j => j.Id == "TimingHiddenNode");
+        }
+
+        [Fact]
+        public async Task PlatformNodeRouteRefreshCountsTheSitesDownToTheHubsPlatformGroup()
+        {
+            await using var hub = new HubConnectionBuilder().WithUrl(new Uri(host.Client.BaseAddress, "/hubs/contentmanage")).Build();
+            var counts = new List<string>();
+            var done = new TaskCompletionSource<bool>();
+            hub.On<string>("Refresh", count =>
+            {
+                lock (counts)
+                {
+                    counts.Add(count);
+                }
+                if (count == "0")
+                {
+                    done.TrySetResult(true);
+                }
+            });
+            await hub.StartAsync();
+            await hub.InvokeAsync("ContentManageOnConnected");
+            var sites = host.Scalar("SELECT count(*) FROM \"PE_Common_Site\" WHERE \"Enable\"");
+
+            using (var request = host.Request())
+            {
+                var started = Assert.IsAssignableFrom<MessageResult>(request.Controller<NodeController>("PlatformUpdateNodeRouteUrlToManage").PlatformUpdateNodeRouteUrlToManage());
+                Assert.StartsWith("正在更新中", started.Message);
+                Assert.Same(done.Task, await Task.WhenAny(done.Task, Task.Delay(TimeSpan.FromSeconds(20))));
+            }
+
+            Assert.Equal(Enumerable.Range(0, (int)(long)sites).Reverse().Select(c => c.ToString()), counts);
         }
     }
 }

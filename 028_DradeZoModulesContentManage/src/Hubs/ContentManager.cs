@@ -31,7 +31,7 @@ namespace DradeZo.Modules.ContentManage.Hubs
         public void RefreshPlatformUpdateNodeRouteUrl(string data)
         {
             //数据刷新
-            contentManageHub.Clients.Group($"ContentManageGroup").SendAsync(data);
+            contentManageHub.Clients.Group($"ContentManageGroup").SendAsync("Refresh", data);
         }
     }
 }
