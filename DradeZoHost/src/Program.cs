@@ -75,7 +75,7 @@ namespace DradeZo.Host
                         options.CacheProfiles[profile.Key] = profile.Get<CacheProfile>();
                     }
                 })
-                .AddNewtonsoftJson()
+                .AddNewtonsoftJson(options => options.SerializerSettings.Converters.Add(new JsonElementConverter()))
                 .AddApplicationPart(moduleAssembly)
                 .AddControllersAsServices();
 

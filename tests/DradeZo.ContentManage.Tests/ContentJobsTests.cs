@@ -125,6 +125,34 @@ namespace DradeZo.ContentManage.Tests
         }
 
         [Fact]
+        public async Task ArchiveUsesItsMoldsExtendFieldAndTheArchiveDictionariesAndTheApiReadsThemBack()
+        {
+            var nodeId = NodeOf<Archive>();
+            var moldId = (int)host.Scalar("SELECT \"MoldId\" FROM \"PE_ContentManage_Node\" WHERE \"NodeId\" = @id", ("id", nodeId));
+            var category = new ArchiveCategory { ArchiveCategoryName = "公文" };
+            var level = new ConfidentialityLevel { ConfidentialityLevelName = "内部" };
+            using (var scope = host.Request(query: "?superordinateId=" + moldId))
+            {
+                var field = new ContentExtendField { MoldId = moldId, ExtendFieldName = "Donor", ExtendFieldDisplayName = "捐赠人" };
+                Assert.Equal(MessageType.Success, Assert.IsAssignableFrom<MessageResult>(scope.Controller<ContentExtendFieldController>("Create").Create(field)).MessageType);
+                Assert.Equal(MessageType.Success, Assert.IsAssignableFrom<MessageResult>(scope.Controller<ArchiveCategoryController>("Create").Create(category)).MessageType);
+                Assert.Equal(MessageType.Success, Assert.IsAssignableFrom<MessageResult>(scope.Controller<ConfidentialityLevelController>("Create").Create(level)).MessageType);
+            }
+            int id;
+            using (var scope = host.Request(form: new Dictionary<string, StringValues> { ["Donor"] = "张三" }, query: "?superordinateId=" + nodeId))
+            {
+                var archive = new Archive { Title = "捐赠档案", NodeId = nodeId, Status = Status.Approve, Content = "<p>捐赠</p>", ArchiveCategoryId = category.ArchiveCategoryId,
+                    ConfidentialityLevelId = level.ConfidentialityLevelId };
+                Assert.Equal(MessageType.Success, Assert.IsAssignableFrom<MessageResult>(scope.Controller<ArchiveController>("Create").Create(archive)).MessageType);
+                id = archive.ContentId;
+            }
+
+            var read = Newtonsoft.Json.Linq.JObject.Parse(await host.Client.GetStringAsync("/api/ContentManage/Archive/GetArchiveById?contentId=" + id))["resultContent"];
+            Assert.Equal(("公文", "内部"), ((string)read["archiveCategoryName"], (string)read["confidentialityLevelName"]));
+            Assert.Equal("张三", (string)read["extendContent"]["Donor"]);
+        }
+
+        [Fact]
         public void DraftsAreListedAndFoundByTitle()
         {
             CreateArticle("列表稿甲", Status.Draft);
