@@ -125,7 +125,7 @@ namespace DradeZo.Foundation.Utilities
 
         private static string DisplayName(PropertyInfo property)
         {
-            return property.GetCustomAttribute<BaseAttribute>()?.DisplayName
+            return property.GetCustomAttributes<BaseAttribute>().Select(a => a.DisplayName).FirstOrDefault(n => !string.IsNullOrEmpty(n))
                 ?? property.GetCustomAttribute<DisplayAttribute>()?.GetName()
                 ?? property.GetCustomAttribute<DisplayNameAttribute>()?.DisplayName;
         }
