@@ -6,7 +6,6 @@ using DradeZo.Foundation.Search;
 using DradeZo.Foundation.WebGrid;
 using DradeZo.Modules.Common.Admin.BusinessLogic;
 using DradeZo.Modules.Common.Data;
-using DradeZo.Modules.Common.Models;
 using DradeZo.Modules.ContentManage.Admin.Controllers;
 using DradeZo.Modules.ContentManage.Models;
 using Microsoft.AspNetCore.Hosting;
@@ -33,8 +32,7 @@ namespace DradeZo.ContentManage.Tests
             var common = scope.ServiceProvider.GetRequiredService<CommonDbContext>();
             if (!common.Sites.Any(s => s.SiteId == ImportSite))
             {
-                common.Sites.Add(new Site { SiteId = ImportSite, SiteName = "导入站", SiteTitle = "导入站", Identifier = "site" + ImportSite, Enable = true, FrontEnable = true, Order = 9, AdministratorId = 1 });
-                common.AdministratorSiteRelations.Add(new AdministratorSiteRelation { AdministratorId = 1, SiteId = ImportSite });
+                SharingJobsTests.AddSite(common, ImportSite, "导入站");
                 common.SaveChanges();
                 scope.ServiceProvider.GetRequiredService<SiteLogic>().ClearCache();
             }

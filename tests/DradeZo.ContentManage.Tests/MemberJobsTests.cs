@@ -6,7 +6,6 @@ using DradeZo.Foundation.Security;
 using DradeZo.Foundation.Web;
 using DradeZo.Modules.Common.Admin.BusinessLogic;
 using DradeZo.Modules.Common.Data;
-using DradeZo.Modules.Common.Models;
 using DradeZo.Modules.ContentManage.Admin.BusinessLogic;
 using DradeZo.Modules.ContentManage.Data;
 using DradeZo.Modules.ContentManage.Models;
@@ -45,8 +44,7 @@ namespace DradeZo.ContentManage.Tests
             }
             var content = scope.ServiceProvider.GetRequiredService<ContentManageDbContext>();
             var news = content.Nodes.AsNoTracking().Single(n => n.NodeId == 1);
-            common.Sites.Add(new Site { SiteId = MemberSite, SiteName = "会员站", SiteTitle = "会员站", Identifier = "site" + MemberSite, Enable = true, FrontEnable = true, Order = 9, AdministratorId = 1 });
-            common.AdministratorSiteRelations.Add(new AdministratorSiteRelation { AdministratorId = 1, SiteId = MemberSite });
+            SharingJobsTests.AddSite(common, MemberSite, "会员站");
             content.Nodes.Add(new Node { NodeId = MemberNode, SiteId = MemberSite, NodeName = "会员投稿", Identifier = "member" + MemberNode, MoldId = news.MoldId, Left = 1, Right = 2, Depth = 0, ShowOnMenu = true,
                 EnabledComment = true, UserGroupContributePurviewType = UserGroupContributePurviewType.All, ListPageRouteRule = news.ListPageRouteRule, ContentPageRouteRule = news.ContentPageRouteRule });
             content.Set<SiteContentManageConfig>().Add(new SiteContentManageConfig { SiteId = MemberSite, EnabledComment = true, EnableUserContribute = true });

@@ -50,8 +50,7 @@ namespace DradeZo.ContentManage.Tests
             var news = content.Nodes.AsNoTracking().Single(n => n.NodeId == 1);
             foreach (var (id, name) in new[] { (SecondSite, "分站"), (SourceSite, "总站") })
             {
-                common.Sites.Add(new Site { SiteId = id, SiteName = name, SiteTitle = name, Identifier = "site" + id, Enable = true, FrontEnable = true, Order = 9, AdministratorId = 1 });
-                common.AdministratorSiteRelations.Add(new AdministratorSiteRelation { AdministratorId = 1, SiteId = id });
+                AddSite(common, id, name);
                 content.Nodes.Add(new Node { NodeId = id, SiteId = id, NodeName = name + "新闻", Identifier = "news" + id, MoldId = news.MoldId, Left = 1, Right = 2, Depth = 0, ShowOnMenu = true,
                     ListPageRouteRule = news.ListPageRouteRule, ContentPageRouteRule = news.ContentPageRouteRule });
             }
@@ -59,6 +58,15 @@ namespace DradeZo.ContentManage.Tests
             content.SaveChanges();
             scope.ServiceProvider.GetRequiredService<CachedTreeSubordinateLogic<Node, NodeRepository>>().ClearCache();
             scope.ServiceProvider.GetRequiredService<SiteLogic>().ClearCache();
+        }
+
+        /// <summary>
+        /// A site of a test class's own, which the seeded administrator manages
+        /// </summary>
+        internal static void AddSite(CommonDbContext common, int id, string name)
+        {
+            common.Sites.Add(new Site { SiteId = id, SiteName = name, SiteTitle = name, Identifier = "site" + id, Enable = true, FrontEnable = true, Order = 9, AdministratorId = 1 });
+            common.AdministratorSiteRelations.Add(new AdministratorSiteRelation { AdministratorId = 1, SiteId = id });
         }
 
         /// <summary>
