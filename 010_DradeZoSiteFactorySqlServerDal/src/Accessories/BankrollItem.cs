@@ -8,6 +8,7 @@ using DradeZo.Framework.Database;
 using DradeZo.SiteFactory.Enumerations;
 using DradeZo.SiteFactory.IDal.Accessories;
 using DradeZo.SiteFactory.Model.Accessories;
+using DradeZo.SiteFactory.SqlServerDal.Contents;
 
 namespace DradeZo.SiteFactory.SqlServerDal.Accessories
 {
@@ -39,7 +40,7 @@ namespace DradeZo.SiteFactory.SqlServerDal.Accessories
         /// </summary>
         public bool Update(BankrollItemInfo bankrollItemInfo)
         {
-            return DBHelper.ExecuteSql("UPDATE PE_BankrollItem SET " + string.Join(", ", Array.ConvertAll(Columns.Split(new[] { ", " }, StringSplitOptions.None), c => c + " = @" + c))
+            return DBHelper.ExecuteSql("UPDATE PE_BankrollItem SET " + Query.GetUpdateFieldList(Columns, "ItemID")
                 + " WHERE ItemID = @ItemID", GetParameters(bankrollItemInfo));
         }
 

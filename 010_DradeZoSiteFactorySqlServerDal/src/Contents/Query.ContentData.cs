@@ -63,6 +63,22 @@ namespace DradeZo.SiteFactory.SqlServerDal.Contents
         }
 
         /// <summary>
+        /// UPDATE 语句的字段列表：逗号分隔的列名中除主键 key 外的每一列，参数名为 @列名
+        /// </summary>
+        public static string GetUpdateFieldList(string columns, string key)
+        {
+            var sb = new StringBuilder();
+            foreach (string column in columns.Split(new[] { ", " }, StringSplitOptions.None))
+            {
+                if (column != key)
+                {
+                    StringHelper.AppendString(sb, column + " = @" + column, ", ");
+                }
+            }
+            return sb.ToString();
+        }
+
+        /// <summary>
         /// INSERT 语句
         /// </summary>
         public static string GetInsertTableSql(string tableName, string fieldList, string parameterList)

@@ -45,15 +45,7 @@ namespace DradeZo.SiteFactory.SqlServerDal.Shop
         /// </summary>
         public bool Update(OrderInfo orderInfo)
         {
-            var set = new System.Text.StringBuilder();
-            foreach (string column in Columns.Split(new[] { ", " }, StringSplitOptions.None))
-            {
-                if (column != "OrderID")
-                {
-                    StringHelper.AppendString(set, column + " = @" + column, ", ");
-                }
-            }
-            return DBHelper.ExecuteSql("UPDATE PE_Orders SET " + set + " WHERE OrderID = @OrderID", GetParameters(orderInfo));
+            return DBHelper.ExecuteSql("UPDATE PE_Orders SET " + Query.GetUpdateFieldList(Columns, "OrderID") + " WHERE OrderID = @OrderID", GetParameters(orderInfo));
         }
 
         /// <summary>

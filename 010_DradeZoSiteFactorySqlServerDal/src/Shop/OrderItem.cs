@@ -6,6 +6,7 @@ using DradeZo.Framework.Database;
 using DradeZo.SiteFactory.Enumerations;
 using DradeZo.SiteFactory.IDal.Shop;
 using DradeZo.SiteFactory.Model.Shop;
+using DradeZo.SiteFactory.SqlServerDal.Contents;
 using DradeZo.SiteFactory.SqlServerDal.Crm;
 
 namespace DradeZo.SiteFactory.SqlServerDal.Shop
@@ -52,15 +53,7 @@ namespace DradeZo.SiteFactory.SqlServerDal.Shop
         /// </summary>
         public bool Update(OrderItemInfo orderItemInfo)
         {
-            var set = new System.Text.StringBuilder();
-            foreach (string column in Columns.Split(new[] { ", " }, StringSplitOptions.None))
-            {
-                if (column != "ItemID")
-                {
-                    StringHelper.AppendString(set, column + " = @" + column, ", ");
-                }
-            }
-            return DBHelper.ExecuteSql("UPDATE PE_OrderItem SET " + set + " WHERE ItemID = @ItemID", GetParameters(orderItemInfo));
+            return DBHelper.ExecuteSql("UPDATE PE_OrderItem SET " + Query.GetUpdateFieldList(Columns, "ItemID") + " WHERE ItemID = @ItemID", GetParameters(orderItemInfo));
         }
 
         /// <summary>
