@@ -473,8 +473,8 @@ namespace DradeZo.Modules.UserManage.Controllers
         {
             if (user != null)
             {
-                //禁止登录
-                if (user.Status == UserStatus.BanLogin)
+                //禁止登录，或管理员锁定（登录失败过多的锁定才允许锁定时间，见 AccountService.LockUser）
+                if (user.Status == UserStatus.BanLogin || !user.LockoutEnabled && user.Status == UserStatus.Locked)
                 {
                     msg = "账号已被锁定，请联系网站管理员。";
                     return false;

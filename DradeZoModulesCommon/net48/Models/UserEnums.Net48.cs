@@ -3,7 +3,7 @@ using System.ComponentModel.DataAnnotations;
 namespace DradeZo.Modules.Common.Models
 {
     /// <summary>
-    /// 会员状态。锁定只有一种：登录失败过多时的临时锁定与管理员的锁定同值，其余名称是同一状态的别名
+    /// 会员状态：正常、锁定、临时锁定与禁止登录各为一种状态；Ok 与 Normal、Lock 与 IsLock 与 Locked 是同一状态的别名（同一值的名称不定是哪个，故都有显示名称）
     /// </summary>
     public enum UserStatus
     {
@@ -11,11 +11,16 @@ namespace DradeZo.Modules.Common.Models
         Normal = 0,
         [Display(Name = "锁定")]
         Locked = 1,
+        [Display(Name = "临时锁定")]
+        TemporaryLocked = 2,
+        [Display(Name = "禁止登录")]
+        BanLogin = 3,
+        [Display(Name = "正常")]
         Ok = Normal,
-        TemporaryLocked = Locked,
+        [Display(Name = "锁定")]
         Lock = Locked,
-        IsLock = Locked,
-        BanLogin = Locked
+        [Display(Name = "锁定")]
+        IsLock = Locked
     }
 
     /// <summary>
