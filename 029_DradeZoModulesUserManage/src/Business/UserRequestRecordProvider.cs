@@ -100,8 +100,10 @@ namespace DradeZo.Modules.UserManage.Business
             var ipLockCount = lockActionHistoryLogic.Count(n => n.Ip == lockActionHistory.Ip && n.Type == lockActionHistory.Type && DbFunctions.DiffMinutes(n.RequestTime, nowTime) <= setting.ExpiredMinutes);
 
             // Returns null when both counts are still under their limits, so a null result means
-            // no lock. Reaching either limit (>=) locks, with the session checked first.
-            if (sessionLockCount < setting.SessionUpperLimit && ipLockCount < setting.IpUpperLimit) return null;
+            // no lock. Reaching either limit (>=) locks, with the session checked first; a limit of
+            // 0 is no limit.
+            bool sessionLocked = setting.SessionUpperLimit > 0 && sessionLockCount >= setting.SessionUpperLimit;
+            if (!sessionLocked && (setting.IpUpperLimit <= 0 || ipLockCount < setting.IpUpperLimit)) return null;
 
 
 
@@ -110,7 +112,7 @@ namespace DradeZo.Modules.UserManage.Business
 
             var log = Logger.CreateUserLog();
             // When both limits are reached, the session lock wins and no IP lock is recorded.
-            if (sessionLockCount >= setting.SessionUpperLimit)
+            if (sessionLocked)
             {
                 lockRecordInfo.LockType = LockType.Session;
                 lockRecordInfo.Title += string.Format("终端锁定{0}分钟！", setting.LockMinutes);
@@ -151,8 +153,8 @@ namespace DradeZo.Modules.UserManage.Business
 
         /// <summary>
         /// Maps a request type to its limits. LockMinutes defaults to LockingLastTime and is
-        /// overridden only for AdminLogin and UserLogin. Types not listed keep zero limits, so any
-        /// request of such a type counts as reaching them.
+        /// overridden only for AdminLogin and UserLogin. Types not listed keep zero limits, which
+        /// never lock.
         /// </summary>
         public LockSettingViewModel GetLockSetting(RequestType lockCounterType)
         {
@@ -189,6 +191,11 @@ namespace DradeZo.Modules.UserManage.Business
                     viewModel.IpUpperLimit = userManageConfig.RegisterIPThreshold;
                     viewModel.SessionUpperLimit = userManageConfig.RegisterSessionIdThreshold;
                     viewModel.ExpiredMinutes = userManageConfig.ResetUserLockoutDuration;
+                    break;
+                case RequestType.UserRegisterFailed://会员注册错误
+                    viewModel.IpUpperLimit = userManageConfig.AbortedRegisterIPThreshold;
+                    viewModel.SessionUpperLimit = userManageConfig.AbortedRegisterSessionIdThreshold;
+                    viewModel.ExpiredMinutes = userManageConfig.AbortedRegisterIPLockoutDuration;
                     break;
 
                 case RequestType.RecoveryPassword://找回密码

@@ -106,7 +106,7 @@ namespace DradeZo.Foundation.Logging
         }
 
         /// <summary>
-        /// 当前终端（会话）或 IP 是否被锁定：是时为锁定记录的标题，否则为 null。锁定对所有请求类别有效
+        /// 当前终端（会话）或 IP 是否被锁定：是时为锁定记录的标题，否则为 null。锁定只对它的请求类别有效
         /// </summary>
         public static string CheckLockState(RequestType requestType)
         {
@@ -115,7 +115,7 @@ namespace DradeZo.Foundation.Logging
             string sessionId = http?.Session?.SessionID;
             lock (LockRecords)
             {
-                LockRecord record = LockRecords.FirstOrDefault(r => r.UnLockTime > DateTime.Now
+                LockRecord record = LockRecords.FirstOrDefault(r => r.UnLockTime > DateTime.Now && r.RequestType == requestType
                     && (r.LockType == LockType.Ip && r.Ip == ip || r.LockType == LockType.Session && sessionId != null && r.SessionId == sessionId));
                 return record?.Title;
             }
