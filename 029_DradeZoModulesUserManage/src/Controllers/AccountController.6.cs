@@ -263,6 +263,12 @@ namespace DradeZo.Modules.UserManage.Controllers
             {
                 ViewBag.InfoDictionary = HttpContext.Session["PasswordIdentity"];
             }
+            // 原密码以本页的公钥加密提交，AjaxShowAuthentication 以会话中的私钥解密
+            using (var rsa = new System.Security.Cryptography.RSACryptoServiceProvider())
+            {
+                HttpContext.Session["RsaEncrypt_PrivateKey"] = rsa.ToXmlString(true);
+                ViewBag.PublicKey = rsa.ToXmlString(false);
+            }
 
             if (!string.IsNullOrEmpty(user.PhoneNumber))
             {
@@ -342,8 +348,8 @@ namespace DradeZo.Modules.UserManage.Controllers
                     var passwordDictionary = (Dictionary<string, string>)passToken;
                     string encrptyPassword = Request.Get(passwordDictionary["Password"]);
                     string privateKey = HttpContext.Session["RsaEncrypt_PrivateKey"]?.ToString();
-                    // The password is decrypted with the RSA private key kept in the session. A
-                    // missing key is passed through as null.
+                    // The password is decrypted with the RSA private key that ShowAuthentication
+                    // kept in the session.
                     model.Password = RsaHelper.DecryptRSA(encrptyPassword, privateKey);
 
                     codeMatch = CheckPassword(user.Id, model.Password);
