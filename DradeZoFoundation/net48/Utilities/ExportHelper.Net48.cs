@@ -2,13 +2,15 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Text;
 using System.Web.Mvc;
+using DradeZo.Foundation.Annotations;
 
 namespace DradeZo.Foundation.Utilities
 {
     /// <summary>
-    /// 导出与导入：CSV（UTF-8，Excel 可打开），第一行为列名（属性的显示名称），只含可显示的简单属性
+    /// 导出与导入：CSV（UTF-8，Excel 可打开），第一行为列名（属性的显示名称），只含可显示的简单属性；管理页表格的模型只含表格显示的列
     /// </summary>
     public static class ExportHelper
     {
@@ -62,9 +64,12 @@ namespace DradeZo.Foundation.Utilities
 
         private static List<ModelMetadata> Columns<T>(ModelMetadataProvider provider)
         {
-            return provider.GetMetadataForProperties(null, typeof(T))
+            List<ModelMetadata> columns = provider.GetMetadataForProperties(null, typeof(T))
                 .Where(m => m.ShowForDisplay && IsSimple(m.ModelType) && typeof(T).GetProperty(m.PropertyName)?.CanWrite == true)
                 .ToList();
+            // 管理页表格的模型（有 [GridColumn]）只导出表格显示的列
+            List<ModelMetadata> grid = columns.Where(m => typeof(T).GetProperty(m.PropertyName).GetCustomAttribute<GridColumnAttribute>()?.Hidden == false).ToList();
+            return grid.Count > 0 ? grid : columns;
         }
 
         private static bool IsSimple(Type type)

@@ -879,7 +879,7 @@ namespace DradeZo.Modules.UserManage.Admin.Controllers
                 users = Logic.GetListByComplexFilter(searchParameters, predicate);
             }
 
-            return ExportExcelFromList(users);
+            return ExportHelper.ToExcel(MetadataProvider, Logic.ConvertToViewModelList(users), GetModelDisplayName());
         }
 
         [HttpPost]
@@ -1101,7 +1101,7 @@ namespace DradeZo.Modules.UserManage.Admin.Controllers
             }
 
             return
-                ExportHelper.ToExcel(MetadataProvider, contents, GetModelDisplayName());
+                ExportHelper.ToExcel(MetadataProvider, Logic.ConvertToViewModelList(contents.ToList()), GetModelDisplayName());
         }
 
         protected override void OnEditExecuting(User user)
