@@ -14,14 +14,16 @@ namespace DradeZo.UserManage.Tests
     /// <summary>
     /// The host as .ci/start-usermanage runs it, in a temporary folder: the SQL Server stand-in with an empty database
     /// UserManage (the module's migrations make it when the host starts), an SMTP server (Debian's python3-aiosmtpd)
-    /// delivering into a Maildir, and XSP4 serving a web root of links to DradeZoUserManageHost/src with its own
-    /// Web.config and App_Data, whose settings point at those two on free ports of this machine.
+    /// delivering into a Maildir, the SMS platform's stand-in, and XSP4 serving a web root of links to
+    /// DradeZoUserManageHost/src with its own Web.config and App_Data, whose settings point at those three on free ports
+    /// of this machine.
     /// </summary>
     public sealed class UserManageHost : IDisposable
     {
         readonly string m_Folder = Path.Combine(Path.GetTempPath(), "dradezo-usermanage-" + Guid.NewGuid().ToString("N"));
         readonly List<Process> m_Processes = new List<Process>();
         readonly int m_Port;
+        readonly int m_SmsPort;
 
         public UserManageHost()
         {
@@ -54,6 +56,12 @@ namespace DradeZo.UserManage.Tests
             // The visitor verifies the e-mail address when registering.
             File.WriteAllText(Path.Combine(data, "Config", "UserManageConfig.json"), File.ReadAllText(Path.Combine(host, "Config", "UserManageConfig.json"))
                 .Replace("\"ValidateCodeLength\"", "\"EnableEmailVerification\": true,\n  \"ValidateCodeLength\""));
+
+            m_SmsPort = FreePort();
+            string sms = Directory.GetFiles(Path.Combine(top, "stubs", "SmsPlatform", "bin"), "SmsPlatform.dll", SearchOption.AllDirectories)
+                .OrderByDescending(File.GetLastWriteTimeUtc).First();
+            WaitFor(m_SmsPort, Start("dotnet", string.Format("\"{0}\" {1} DradeZo DradeZoSmsKey", sms, m_SmsPort), m_Folder));
+            File.WriteAllText(Path.Combine(data, "Config", "PhoneMessageConfig.json"), File.ReadAllText(Path.Combine(host, "Config", "PhoneMessageConfig.json")).Replace("14337", m_SmsPort.ToString()));
 
             m_Port = FreePort();
             Process xsp = Start("mono", "\"" + Path.Combine(web, "bin", "xsp4.exe") + "\" --address 127.0.0.1 --port " + m_Port + " --root \"" + web + "\" --nonstop", web);
@@ -104,6 +112,16 @@ namespace DradeZo.UserManage.Tests
         public string MailedCode(string address)
         {
             return Regex.Match(LatestMail(address), "\\d{6}").Value;
+        }
+
+        /// <summary>The code of the latest text message to the number, as the SMS platform's stand-in lists it.</summary>
+        public string TextedCode(string phoneNumber)
+        {
+            using (var client = new WebClient { Encoding = Encoding.UTF8 })
+            {
+                string last = client.DownloadString("http://127.0.0.1:" + m_SmsPort + "/messages").Split('\n').Last(m => m.StartsWith(phoneNumber + "\t", StringComparison.Ordinal));
+                return Regex.Match(last.Substring(last.LastIndexOf('\t')), "\\d{6}").Value;
+            }
         }
 
         static int FreePort()

@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using DradeZo.Foundation.Config;
+using DradeZo.Foundation.Logging;
 using DradeZo.Modules.UserManage.Configurations;
 using DradeZo.Modules.UserManage.Services;
 using Xunit;
@@ -62,6 +63,24 @@ namespace DradeZo.UserManage.Tests
             BaseConfig<UserManageConfig>.Reload();
             Assert.Equal("mine {$ValidateCode}", BaseConfig<UserManageConfig>.Instance.EmailMessageValidateTemplate);
             Assert.Equal(60, BaseConfig<UserManageConfig>.Instance.ValidateCodeIntervalTime);
+        }
+
+        [Fact]
+        public void ALockStopsOnlyItsOwnRequestType()
+        {
+            LockRecord record = Logger.CreateLockRecord(RequestType.RegisterUser);
+            record.LockType = LockType.Ip;
+            record.UnLockTime = DateTime.Now.AddMinutes(5);
+            Logger.AddLockRecord(record);
+            try
+            {
+                Assert.Equal(record.Title, Logger.CheckLockState(RequestType.Reg));
+                Assert.Null(Logger.CheckLockState(RequestType.UserLogin));
+            }
+            finally
+            {
+                Logger.ClearLockRecords();
+            }
         }
 
         void Settings(string json)

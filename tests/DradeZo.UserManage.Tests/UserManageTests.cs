@@ -1,4 +1,7 @@
 using System;
+using System.Net;
+using System.Security.Cryptography;
+using System.Text;
 using System.Text.RegularExpressions;
 using Xunit;
 
@@ -115,6 +118,92 @@ namespace DradeZo.UserManage.Tests
         }
 
         [Fact]
+        public void AMemberLockedByWrongPasswordsReadsTheTemporaryLockText_TheAdministratorUnlocksIt()
+        {
+            int id = CreateMember("jana01", "jana@example.com", "13900000011");
+            for (int i = 0; i < 5; i++)
+            {
+                SignIn(m_Host.Visitor(), "jana01", "Wr0ng!pass");
+            }
+            Assert.Contains("账号已被临时锁定", Browser.Text(SignIn(m_Host.Visitor(), "jana01", Password).Body));
+            Action("User", "UnLock", m_Host.Administrator(), "id", id.ToString());
+            Assert.Equal("/User", SignIn(m_Host.Visitor(), "jana01", Password).Location);
+        }
+
+        [Fact]
+        public void AnAdministratorAddsALockedMemberAndSetsItNormal_ButNotTheTemporaryLock()
+        {
+            Browser admin = m_Host.Administrator();
+            int id = CreateMember("kurt01", "kurt@example.com", "13900000012", admin, "Locked");
+            Assert.Contains("账号已被锁定，请联系网站管理员", Browser.Text(SignIn(m_Host.Visitor(), "kurt01", Password).Body));
+            Assert.Contains("管理员无法操作临时锁定状态", Browser.Text(admin.Submit("/Admin/UserManage/User/Modify/" + id, "/ModifyUser", "Status", "TemporaryLocked").Body));
+            admin.Submit("/Admin/UserManage/User/Modify/" + id, "/ModifyUser", "Status", "Normal");
+            Assert.Equal("/User", SignIn(m_Host.Visitor(), "kurt01", Password).Location);
+        }
+
+        [Fact]
+        public void ATakenNameAtRegistrationOrAWrongOldPasswordLocksNeitherSignInNorThePasswordChange()
+        {
+            CreateMember("lena01", "lena@example.com", "13900000013");
+            Browser visitor = m_Host.Visitor();
+            string token = Browser.Token(visitor.Get("/User/Register").Body);
+            Assert.Contains("该用户名已存在", Register(visitor, token, "lena01", "lena2@example.com", "13900000014", "000000").Body);
+            Assert.Equal("/User", SignIn(visitor, "lena01", Password).Location);
+            Assert.Contains("原密码输入错误", Browser.Text(visitor.Submit("/User/ChangePassword", "/User/ChangePassword", "Password", "Wr0ng!pass", "NewPassword", "N3w!passw", "ConfirmNewPassword", "N3w!passw").Body));
+            visitor.Submit("/User/ChangePassword", "/User/ChangePassword", "Password", Password, "NewPassword", "N3w!passw", "ConfirmNewPassword", "N3w!passw");
+            Assert.Equal("/User", SignIn(m_Host.Visitor(), "lena01", "N3w!passw").Location);
+        }
+
+        [Fact]
+        public void AMemberSignsInWithTheTextedCode_AWrongCodeIsRefused()
+        {
+            CreateMember("mona01", "mona@example.com", "13900000015");
+            Browser member = m_Host.Visitor();
+            string token = Browser.Token(member.Get("/User/Login").Body);
+            Assert.Contains("\"IsSuccess\":true", member.Post("/User/AjaxGetLoginPhoneMessageValidateCode", "__RequestVerificationToken", token, "phoneNumber", "13900000015").Body);
+            string code = m_Host.TextedCode("13900000015");
+            Response wrong = member.Post("/User/PhoneLogin", "__RequestVerificationToken", token, "PhoneNumber", "13900000015", "PhoneMessageValidateCode", code == "000000" ? "111111" : "000000");
+            Assert.Contains("输入的短信验证码不正确", Browser.Text(wrong.Body));
+            Assert.Equal("/User", member.Post("/User/PhoneLogin", "__RequestVerificationToken", token, "PhoneNumber", "13900000015", "PhoneMessageValidateCode", code).Location);
+        }
+
+        [Fact]
+        public void TheIdentityCheckTakesThePasswordEncryptedWithThePagesKey_AWrongOneIsRefused()
+        {
+            CreateMember("nils01", "nils@example.com", "13900000016");
+            Browser member = m_Host.Visitor();
+            SignIn(member, "nils01", Password);
+            string page = member.Get("/User/ShowAuthentication?nextAction=ModifyPhoneNumber").Body;
+            string key = WebUtility.HtmlDecode(Regex.Match(page, "data-key=\"([^\"]*)\"").Groups[1].Value);
+            string name = Regex.Match(page, "data-password=\"([^\"]*)\"").Groups[1].Value;
+            Func<string, Response> check = password => member.Post("/User/AjaxShowAuthentication", "__RequestVerificationToken", Browser.Token(page),
+                "NextAction", "ModifyPhoneNumber", "CodeType", "password", name, Encrypt(key, password));
+            Assert.Contains("原密码不正确", check("Wr0ng!pass").Body);
+            Assert.Contains("\"status\":true", check(Password).Body);
+        }
+
+        [Fact]
+        public void TheExportHoldsTheListsColumnsAndNoPasswordColumns()
+        {
+            Browser admin = m_Host.Administrator();
+            CreateMember("otto01", "otto@example.com", "13900000017", admin);
+            string export = admin.Get("/Admin/UserManage/User/ExportExcel").Body;
+            Assert.Contains("登录次数", export);
+            Assert.Contains("otto01", export);
+            Assert.DoesNotContain("PasswordHash", export);
+            Assert.DoesNotContain("SecurityStamp", export);
+        }
+
+        [Fact]
+        public void MergingSiteGroupsOpens_AndTheApiAnswersAVisitorWithoutAKeyWithItsJson401()
+        {
+            Assert.Contains("合并到", m_Host.Administrator().Get("/Admin/UserManage/SiteUserGroup/MergeUserGroup?ids=1").Body);
+            Response api = m_Host.Visitor().Post("/api/UserManage/PhoneNumberLogin", "PhoneNumber", "13900000018");
+            Assert.Equal(401, api.Status);
+            Assert.Contains("\"msg\":\"未登录\"", api.Body);
+        }
+
+        [Fact]
         public void AnAdministratorManagesGroupsAndTypes()
         {
             Browser admin = m_Host.Administrator();
@@ -198,13 +287,23 @@ namespace DradeZo.UserManage.Tests
         }
 
         /// <summary>A member of the default site, added in the back office; its id.</summary>
-        int CreateMember(string userName, string email, string phone, Browser admin = null)
+        int CreateMember(string userName, string email, string phone, Browser admin = null, string status = "Normal")
         {
             admin = admin ?? m_Host.Administrator();
             admin.Submit("/Admin/UserManage/User/Create", "/CreateUser", "UserName", userName, "NickName", userName, "Password", Password, "ConfirmPassword", Password,
-                "Email", email, "PhoneNumber", phone, "Sites.Index", "0");
+                "Email", email, "PhoneNumber", phone, "Sites.Index", "0", "Status", status);
             string list = List(admin, "User", "Where.Rules[0].Field", "UserName", "Where.Rules[0].Operator", "Equal", "Where.Rules[0].Data", userName);
             return int.Parse(Regex.Match(list, "\"Id\":(\\d+),\"UserName\":\"" + userName + "\"").Groups[1].Value);
+        }
+
+        /// <summary>The text encrypted as a page's script does it: RSA (PKCS#1 v1.5) with the page's public key, Base64.</summary>
+        static string Encrypt(string publicKey, string text)
+        {
+            using (var rsa = new RSACryptoServiceProvider())
+            {
+                rsa.FromXmlString(publicKey);
+                return Convert.ToBase64String(rsa.Encrypt(Encoding.UTF8.GetBytes(text), false));
+            }
         }
 
         /// <summary>A back-office list (GetList) as JSON.</summary>
