@@ -7,7 +7,7 @@ using DradeZo.Framework.Components;
 namespace DradeZo.Api
 {
     /// <summary>
-    /// 用户中心（UCenter）整合的设置，读自 ~/API/API_UC.config：
+    /// 用户中心（UCenter）整合的设置，读自 ~/Config/API_UC.config（2.9 的升级程序把它从 API 目录移到这里）：
     /// Config/UCSettings 下每项为 &lt;Item&gt;&lt;Key&gt;名称&lt;/Key&gt;&lt;Value&gt;值&lt;/Value&gt;&lt;/Item&gt;，
     /// 名称为 UC_Enable（是否启用）、UC_Api（用户中心网址）、UC_Key（通信密钥）和 UC_AppId（本站在用户中心的应用ID）。
     /// </summary>
@@ -31,7 +31,7 @@ namespace DradeZo.Api
             XmlDocument doc = SiteCache.Get(CacheKey) as XmlDocument;
             if (doc == null)
             {
-                string path = HttpContext.Current.Server.MapPath("~/API/API_UC.config");
+                string path = HttpContext.Current.Server.MapPath("~/Config/API_UC.config");
                 doc = new XmlDocument();
                 doc.XmlResolver = null;
                 doc.Load(path);

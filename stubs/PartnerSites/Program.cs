@@ -1,5 +1,5 @@
 // Stand-in for the outside servers of DradeZo.Api: the partner sites of the API integration (API/API.Config) and the
-// UCenter user centre (API/API_UC.config). One HTTP server on 127.0.0.1 answers both by the protocol the site's
+// UCenter user centre (Config/API_UC.config). One HTTP server on 127.0.0.1 answers both by the protocol the site's
 // client classes speak, and keeps the accounts it is sent in memory:
 //   POST /api                      the partner sites: a gb2312 XML request (API/Request.xml filled in) with action,
 //                                  username, syskey (MD5 of the GB2312 bytes of username + API key, characters 9-24)

@@ -207,6 +207,9 @@ namespace DradeZo.Tests
             Assert.Contains("<Product>SiteFactory</Product>", m_Site.Read("Config/SiteInfo.config"));
             Assert.StartsWith("ExeScripts2.0.0.0-2.5.0.0||DeleteBaseFieldControl||UpgradeOrderHistory||UpgradeADFilePath||UpgradeClient||UpgradeMergeClient||",
                 m_Site.Read("App_Data/UpgradeLog2.9.0.0.txt"));
+            // The user centre's settings moved from API/ to Config/, where the site reads them.
+            Assert.False(File.Exists(Path.Combine(m_Site.Data, "..", "API", "API_UC.config")));
+            Assert.Equal("False", m_Site.Get("UserCentre.aspx"));
 
             Assert.Equal("/", SiteFixture.Send(m_Site.Site, "/Install/Upgrade.aspx", new CookieContainer()).Location);
         }
@@ -236,6 +239,10 @@ namespace DradeZo.Tests
                     + "<IncludeFilePath>Include</IncludeFilePath></SiteOption></SiteConfigInfo>");
                 string option = Path.Combine(Root, "Config", "SiteOption.config");
                 File.WriteAllText(option, File.ReadAllText(option).Replace("<UpgradeIdentifyingCode>9999<", "<UpgradeIdentifyingCode>2468<"));
+                // Before 2.9 the user centre's settings stood in API/.
+                File.Move(Path.Combine(Root, "Config", "API_UC.config"), Path.Combine(Root, "API", "API_UC.config"));
+                File.WriteAllText(Path.Combine(Root, "UserCentre.aspx"),
+                    "<%@ Page Language=\"C#\" %><% Response.Write(DradeZo.Api.API_UC.IsAPiEnable()); %>");
                 Start();
             }
         }
