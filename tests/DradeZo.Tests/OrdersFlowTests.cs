@@ -166,9 +166,7 @@ namespace DradeZo.Tests
                     + "VALUES (1, 'frank', N'弗兰克', N'中华人民共和国', N'上海市', N'上海市', N'黄浦区', N'南京路1号', '200001', '021-12345678', '', 0)");
                 Execute("INSERT INTO PE_Address (AddressID, UserName, ConsigneeName, Country, Province, City, Area, Address, ZipCode, HomePhone, Mobile, IsDefault) "
                     + "VALUES (2, 'grace', N'格蕾丝', N'中华人民共和国', N'广东省', N'广州市', N'天河区', N'西湖路3号', '510630', '', '13800000000', 1)");
-                Execute("INSERT INTO PE_PaymentType (TypeID, TypeName, OrderID, IsDefault, IsDisabled) VALUES (1, N'银行汇款', 1, 1, 0)");
                 Execute("INSERT INTO PE_DeliverType (TypeID, TypeName, ChargeType, IsDefault, IsDisabled, OrderID) VALUES (1, N'快递', 0, 1, 0, 1)");
-                Execute("INSERT INTO PE_Bank (BankID, BankShortName, BankName, OrderID, IsDefault, IsDisabled) VALUES (1, N'工行', N'工商银行', 1, 1, 0)");
                 Execute("INSERT INTO PE_Courier (ShortName, FullName, Status, OrderID) VALUES (N'顺风', N'顺风快递', 1, 1)");
                 string[] orders = { "1, 'F001', 'frank', 50, 0", "3, 'G001', 'grace', 100, 100", "4, 'G002', 'grace', 100, 0" };
                 foreach (string order in orders)

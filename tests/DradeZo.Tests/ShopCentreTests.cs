@@ -64,6 +64,7 @@ namespace DradeZo.Tests
             Assert.Contains("您没有代理商订单列表的权限！", m_Site.Send("/User/Shop/OrderList.aspx?OrderType=1", mike).Body);
             Assert.Contains("找不到订单", m_Site.Send("/User/Shop/ShowOrder.aspx?OrderID=2", mike).Body);
 
+            Assert.Contains("预付款支付", m_Site.Send("/User/Shop/ShowOrder.aspx?OrderID=1", mike).Body);
             string pay = m_Site.Send("/User/Shop/AddPayment.aspx?OrderID=1", mike).Body;
             Assert.Equal("500.00", Value(pay, "TxtBalance"));
             Assert.Equal("120.00", Value(pay, "TxtMoney"));
@@ -363,7 +364,6 @@ namespace DradeZo.Tests
                 Execute("INSERT INTO PE_OrderItem (ItemID, OrderID, ProductID, TableName, ProductName, Unit, Property, ProductCharacter, Price, TruePrice, Amount, SubTotal) VALUES (1, 1, 5, 'PE_U_Product', N'相机', N'台', '', 1, 60, 60, 2, 120)");
                 Execute("INSERT INTO PE_Orders (OrderID, OrderNum, UserName, AgentName, ClientID, MoneyTotal, MoneyGoods, MoneyReceipt, Status, DeliverStatus, PaymentType, BeginDate, InputTime, ContacterName, Address, OrderKind) VALUES (2, 'D002', 'nina', '', 0, 80, 80, 0, 1, 0, 2, GETDATE(), GETDATE(), N'妮娜', N'上海', 0)");
                 Execute("INSERT INTO PE_Orders (OrderID, OrderNum, UserName, AgentName, ClientID, MoneyTotal, MoneyGoods, MoneyReceipt, Status, DeliverStatus, PaymentType, BeginDate, InputTime, ContacterName, Address, Email, OrderKind) VALUES (4, 'D004', '', '', 0, 50, 50, 0, 0, 0, 3, GETDATE(), GETDATE(), N'路人', N'广州', 'guest@example.com', 0)");
-                Execute("INSERT INTO PE_PaymentType (TypeID, TypeName, OrderID, IsDefault, IsDisabled) VALUES (2, N'预付款', 1, 1, 0)");
                 Execute("INSERT INTO PE_DeliverType (TypeID, TypeName, ChargeType, IsDefault, IsDisabled, OrderID, ReleaseType, Charge_Min, Charge_Max, Charge_Percent) VALUES (1, N'快递', 2, 1, 0, 1, 0, 0, 0, 10)");
                 Execute("INSERT INTO PE_Orders (OrderID, OrderNum, UserName, AgentName, ClientID, MoneyTotal, MoneyGoods, Charge_Deliver, MoneyReceipt, Status, DeliverStatus, PaymentType, DeliverType, BeginDate, InputTime, ContacterName, Address, OrderKind) VALUES (6, 'D006', 'mike', '', 0, 90, 90, 0, 0, 0, 0, 2, 1, GETDATE(), GETDATE(), N'迈克', N'北京', 0)");
                 Execute("INSERT INTO PE_OrderItem (ItemID, OrderID, ProductID, TableName, ProductName, Unit, Property, ProductCharacter, Weight, Price, TruePrice, Amount, SubTotal) VALUES (6, 6, 5, 'PE_U_Product', N'相机', N'台', '', 1, 1, 45, 45, 2, 90)");
@@ -395,7 +395,6 @@ namespace DradeZo.Tests
                 Execute("INSERT INTO PE_OrderItem (ItemID, OrderID, ProductID, TableName, ProductName, Unit, Property, ProductCharacter, Price, TruePrice, Amount, SubTotal) VALUES (12, 12, 5, 'PE_U_Product', N'相机', N'台', '', 1, 30, 30, 1, 30)");
                 Execute("INSERT INTO PE_RoleNodePermissions (RoleID, IdType, NodeID, OperateCode) VALUES (26, 0, 2, '_101005030')");
                 Execute("INSERT INTO PE_ShoppingCarts (UserName, CartID, UpdateTime, Quantity, IsPresent, TableName, ProductID, Property) VALUES ('', 'CART-1', GETDATE(), 2, 0, 'PE_U_Product', 5, '')");
-                Execute("INSERT INTO PE_Bank (BankID, BankShortName, BankName, OrderID, IsDefault, IsDisabled) VALUES (1, N'工行', N'工商银行', 1, 1, 0)");
             }
         }
     }

@@ -2297,6 +2297,10 @@ CREATE TABLE [dbo].[PE_PaymentType] (
     CONSTRAINT [PK_PE_PaymentType] PRIMARY KEY ([TypeID])
 )
 GO
+-- 付款方式 1 为在线支付，2 为从资金余额中支付（预付款），订单页按这两个ID显示在线支付和预付款支付。
+INSERT INTO [dbo].[PE_PaymentType] ([TypeID], [TypeName], [Discount], [OrderID], [IsDefault], [IsDisabled], [Category]) VALUES (1, N'在线支付', 100, 1, 1, 0, 1)
+INSERT INTO [dbo].[PE_PaymentType] ([TypeID], [TypeName], [Discount], [OrderID], [IsDefault], [IsDisabled], [Category]) VALUES (2, N'预付款支付', 100, 2, 0, 0, 0)
+GO
 -- 送货方式：ChargeType 0 免费，1 按重量，2 按百分比，3 固定值；IncludeTax 为 TaxRateType 的值。
 CREATE TABLE [dbo].[PE_DeliverType] (
     [TypeID] [int] NOT NULL, [TypeName] [nvarchar](50) NOT NULL, [Intro] [ntext] NULL, [ChargeType] [int] NULL, [IsDefault] [bit] NULL,
@@ -2514,6 +2518,9 @@ CREATE TABLE [dbo].[PE_Bank] (
     [IsDefault] [bit] NULL, [IsDisabled] [bit] NULL,
     CONSTRAINT [PK_PE_Bank] PRIMARY KEY ([BankID])
 )
+GO
+-- 收汇款的银行账户（汇款时选择）。
+INSERT INTO [dbo].[PE_Bank] ([BankID], [BankShortName], [BankName], [Accounts], [HolderName], [OrderID], [IsDefault], [IsDisabled]) VALUES (1, N'工行', N'工商银行', N'6222000000000000000', N'本站', 1, 1, 0)
 GO
 CREATE TABLE [dbo].[PE_Orders] (
     [OrderID] [int] NOT NULL, [OrderNum] [nvarchar](50) NOT NULL, [UserName] [nvarchar](50) NULL, [AgentName] [nvarchar](50) NULL,
