@@ -111,15 +111,17 @@ namespace DradeZo.Tests
         }
 
         [Fact]
-        public void AMemberReportsARemittanceForTheirUnpaidOrder()
+        public void AMemberReportsARemittanceForTheirUnconfirmedOrder_WhichIsNotOfferedAgainWhileTheRemittanceAwaitsConfirmation()
         {
             CookieContainer nina = Member("nina");
-            string page = m_Site.Send("/User/Shop/ConfirmRemittance.aspx?OrderID=2", nina).Body;
-            Assert.Equal("80.00", Value(page, "TxtMoney"));
+            Assert.Contains("BtnRemitted", m_Site.Send("/User/Shop/ShowOrder.aspx?OrderID=13", nina).Body);
+            string page = m_Site.Send("/User/Shop/ConfirmRemittance.aspx?OrderID=13", nina).Body;
+            Assert.Equal("70.00", Value(page, "TxtMoney"));
             string check = Regex.Match(page, "name=\"(EgvOrders\\$ctl\\d+\\$CheckBoxButton)\"").Groups[1].Value;
-            Assert.Contains("信息确认", PostOn(page, "/User/Shop/ConfirmRemittance.aspx?OrderID=2", nina, check + "=on", "DropBank=工商银行",
+            Assert.Contains("信息确认", PostOn(page, "/User/Shop/ConfirmRemittance.aspx?OrderID=13", nina, check + "=on", "DropBank=工商银行",
                 "BtnConfirmRemittance=确认").Body);
-            Assert.Equal(80, m_Site.Scalar("SELECT Money FROM PE_BankrollItem WHERE OrderID = 2 AND UserName = @Value", "nina"));
+            Assert.Equal(70, m_Site.Scalar("SELECT Money FROM PE_BankrollItem WHERE OrderID = 13 AND UserName = @Value", "nina"));
+            Assert.DoesNotContain(">D013<", m_Site.Send("/User/Shop/ConfirmRemittance.aspx?OrderID=13", nina).Body);
         }
 
         [Fact]
@@ -363,6 +365,7 @@ namespace DradeZo.Tests
                 Execute("INSERT INTO PE_Orders (OrderID, OrderNum, UserName, AgentName, ClientID, MoneyTotal, MoneyGoods, MoneyReceipt, Status, DeliverStatus, PaymentType, BeginDate, InputTime, ContacterName, Address, OrderKind) VALUES (1, 'D001', 'mike', '', 0, 120, 120, 0, 0, 0, 2, GETDATE(), GETDATE(), N'迈克', N'北京', 0)");
                 Execute("INSERT INTO PE_OrderItem (ItemID, OrderID, ProductID, TableName, ProductName, Unit, Property, ProductCharacter, Price, TruePrice, Amount, SubTotal) VALUES (1, 1, 5, 'PE_U_Product', N'相机', N'台', '', 1, 60, 60, 2, 120)");
                 Execute("INSERT INTO PE_Orders (OrderID, OrderNum, UserName, AgentName, ClientID, MoneyTotal, MoneyGoods, MoneyReceipt, Status, DeliverStatus, PaymentType, BeginDate, InputTime, ContacterName, Address, OrderKind) VALUES (2, 'D002', 'nina', '', 0, 80, 80, 0, 1, 0, 2, GETDATE(), GETDATE(), N'妮娜', N'上海', 0)");
+                Execute("INSERT INTO PE_Orders (OrderID, OrderNum, UserName, AgentName, ClientID, MoneyTotal, MoneyGoods, MoneyReceipt, Status, DeliverStatus, PaymentType, BeginDate, InputTime, ContacterName, Address, OrderKind) VALUES (13, 'D013', 'nina', '', 0, 70, 70, 0, 0, 0, 3, GETDATE(), GETDATE(), N'妮娜', N'上海', 0)");
                 Execute("INSERT INTO PE_Orders (OrderID, OrderNum, UserName, AgentName, ClientID, MoneyTotal, MoneyGoods, MoneyReceipt, Status, DeliverStatus, PaymentType, BeginDate, InputTime, ContacterName, Address, Email, OrderKind) VALUES (4, 'D004', '', '', 0, 50, 50, 0, 0, 0, 3, GETDATE(), GETDATE(), N'路人', N'广州', 'guest@example.com', 0)");
                 Execute("INSERT INTO PE_DeliverType (TypeID, TypeName, ChargeType, IsDefault, IsDisabled, OrderID, ReleaseType, Charge_Min, Charge_Max, Charge_Percent) VALUES (1, N'快递', 2, 1, 0, 1, 0, 0, 0, 10)");
                 Execute("INSERT INTO PE_Orders (OrderID, OrderNum, UserName, AgentName, ClientID, MoneyTotal, MoneyGoods, Charge_Deliver, MoneyReceipt, Status, DeliverStatus, PaymentType, DeliverType, BeginDate, InputTime, ContacterName, Address, OrderKind) VALUES (6, 'D006', 'mike', '', 0, 90, 90, 0, 0, 0, 0, 2, 1, GETDATE(), GETDATE(), N'迈克', N'北京', 0)");

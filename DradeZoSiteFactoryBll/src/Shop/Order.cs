@@ -375,14 +375,14 @@ namespace DradeZo.SiteFactory.Bll.Shop
         }
 
         /// <summary>
-        /// 会员尚未付清的订单；includeUnconfirmed 为 false 时不含还没有确认的订单
+        /// 会员尚未付清的订单；includeUnconfirmed 为 false 时（会员自己报汇款时）不含已有待确认汇款的订单
         /// </summary>
         public static IList<OrderInfo> GetNoPaymentOrderByUserName(string userName, bool includeUnconfirmed)
         {
             IList<OrderInfo> list = dal.GetNoPaymentOrderByUserName(userName);
             if (!includeUnconfirmed)
             {
-                list = new List<OrderInfo>(list).FindAll(o => o.Status != OrderStatus.WaitForConfirm);
+                list = new List<OrderInfo>(list).FindAll(o => !BankrollItem.ExistsConfirmRemittance(o.OrderId));
             }
             return list;
         }
