@@ -60,6 +60,7 @@ namespace DradeZo.Tests
             string picker = m_Site.Send("/Admin/User/AdminExport.aspx?Action=functionary", m_Admin).Body;
             Assert.Contains("selectAdmin('editor')", picker);
             Assert.DoesNotContain("writer", picker);
+            Assert.Contains("共 1 条记录", picker);
             string names = m_Site.Send("/Admin/User/AdminNameList.aspx", m_Admin).Body;
             Assert.Contains("add('editor')", names);
             Assert.Contains("add('writer')", names);

@@ -181,6 +181,7 @@ namespace DradeZo.Tests
             Assert.Contains("<ProductName>积分杯</ProductName>", list);
             Assert.Contains("<NeedCredits>200</NeedCredits>", list);
             Assert.DoesNotContain("赠品", list);
+            Assert.Contains("<CreditsProductCount>1</CreditsProductCount>", list);
             Assert.Contains("<UserName>mike</UserName>", m_Site.Send("/Shop/CreditsProductAjaxHandler.aspx", mike, "action=checkLogin").Body);
             Assert.Contains("<status>false</status>", m_Site.Send("/Shop/CreditsProductAjaxHandler.aspx", new CookieContainer(), "action=checkLogin").Body);
             Assert.Contains("没有相关信息！", m_Site.Send("/Shop/CreditsProductItem.aspx?id=99", mike).Body);

@@ -17,7 +17,7 @@ namespace DradeZo.SiteFactory.SqlServerDal.Shop
     public class Present : IPresent
     {
         /// <summary>
-        /// 上一次 GetPresentList 分页查询的记录总数
+        /// 上一次 GetPresentList 或 GetCreditProductList 分页查询的记录总数
         /// </summary>
         private int m_PresentTotal;
 
@@ -108,7 +108,7 @@ namespace DradeZo.SiteFactory.SqlServerDal.Shop
         }
 
         /// <summary>
-        /// 上一次 GetPresentList 分页查询的记录总数
+        /// 上一次 GetPresentList 或 GetCreditProductList 分页查询的记录总数
         /// </summary>
         public int GetPresentTotal()
         {
@@ -134,13 +134,12 @@ namespace DradeZo.SiteFactory.SqlServerDal.Shop
         }
 
         /// <summary>
-        /// 有库存的积分商品，新的在前
+        /// 有库存的积分商品，新的在前，记下总数
         /// </summary>
         public IList<PresentInfo> GetCreditProductList(int startRowIndexId, int maxNumberRows)
         {
-            int total;
             return PagedQuery.GetList("SELECT * FROM PE_Present WHERE PresentType = @PresentType AND Stocks > 0 ORDER BY PresentID DESC",
-                new Parameters("@PresentType", DbType.Int32, (int)PresentType.CreditProduct), startRowIndexId, maxNumberRows, PresentFromrdr, out total);
+                new Parameters("@PresentType", DbType.Int32, (int)PresentType.CreditProduct), startRowIndexId, maxNumberRows, PresentFromrdr, out m_PresentTotal);
         }
 
         /// <summary>

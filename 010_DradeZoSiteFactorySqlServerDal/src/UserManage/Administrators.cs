@@ -93,14 +93,6 @@ namespace DradeZo.SiteFactory.SqlServerDal.UserManage
         }
 
         /// <summary>
-        /// 获取管理员总数
-        /// </summary>
-        public int GetTotalOfAdmin()
-        {
-            return DBHelper.ObjectToInt32(DBHelper.ExecuteScalarSql("SELECT COUNT(*) FROM PE_Admin"));
-        }
-
-        /// <summary>
         /// 管理员的快捷内容是否存在
         /// </summary>
         public bool ExistShortCutContent(string adminName)

@@ -81,7 +81,7 @@ namespace DradeZo.SiteFactory.Bll.Shop
         }
 
         /// <summary>
-        /// 上一次 GetPresentList 分页查询的记录总数
+        /// 上一次 GetPresentList 或 GetCreditProductList 分页查询的记录总数
         /// </summary>
         public static int GetPresentTotal()
         {

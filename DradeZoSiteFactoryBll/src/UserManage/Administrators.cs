@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using System.Web.Security;
 using DradeZo.Framework.Common;
@@ -16,6 +17,12 @@ namespace DradeZo.SiteFactory.Bll.UserManage
         private Administrators() { }
 
         private static readonly IAdministrators dal = DataAccess.CreateAdministrators();
+
+        /// <summary>
+        /// 本线程（本次请求）最近一次分页列表在分页前的管理员数，供 GetTotalOfAdmin 使用
+        /// </summary>
+        [ThreadStatic]
+        private static int s_TotalOfAdmin;
 
         /// <summary>
         /// 根据管理员名获取管理员，没有时 IsNull 为 true
@@ -95,7 +102,7 @@ namespace DradeZo.SiteFactory.Bll.UserManage
         /// </summary>
         public static IList<AdministratorInfo> AdminList(int startRowIndexId, int maxNumberRows, int roleId, string keyword)
         {
-            return ListPage.GetPage(dal.GetAdminListByRoleId(roleId, keyword), startRowIndexId, maxNumberRows);
+            return GetPage(dal.GetAdminListByRoleId(roleId, keyword), startRowIndexId, maxNumberRows);
         }
 
         /// <summary>
@@ -121,7 +128,7 @@ namespace DradeZo.SiteFactory.Bll.UserManage
                     found.Add(info);
                 }
             }
-            return ListPage.GetPage(found, startRowIndexId, maxNumberRows);
+            return GetPage(found, startRowIndexId, maxNumberRows);
         }
 
         /// <summary>
@@ -175,7 +182,7 @@ namespace DradeZo.SiteFactory.Bll.UserManage
         /// </summary>
         public static IList<AdministratorInfo> GetAdminList(int startRowIndexId, int maxNumberRows, string keyword)
         {
-            return ListPage.GetPage(dal.GetAdminList(keyword), startRowIndexId, maxNumberRows);
+            return GetPage(dal.GetAdminList(keyword), startRowIndexId, maxNumberRows);
         }
 
         /// <summary>
@@ -187,11 +194,11 @@ namespace DradeZo.SiteFactory.Bll.UserManage
         }
 
         /// <summary>
-        /// 管理员总数
+        /// 管理员总数：本次请求最近一次分页列出的那些管理员（分页前）的数目
         /// </summary>
         public static int GetTotalOfAdmin()
         {
-            return dal.GetTotalOfAdmin();
+            return s_TotalOfAdmin;
         }
 
         /// <summary>
@@ -207,7 +214,7 @@ namespace DradeZo.SiteFactory.Bll.UserManage
                     names.Add(info.AdminName);
                 }
             }
-            return ListPage.GetPage(names, startRowIndexId, maxNumberRows);
+            return GetPage(names, startRowIndexId, maxNumberRows);
         }
 
         /// <summary>
@@ -240,6 +247,15 @@ namespace DradeZo.SiteFactory.Bll.UserManage
         public static bool UpdateShortCutContent(AdminShortCutContentInfo info)
         {
             return dal.UpdateShortCutContent(info);
+        }
+
+        /// <summary>
+        /// 列表的一页，记下列表的总数
+        /// </summary>
+        private static IList<T> GetPage<T>(IList<T> list, int startRowIndexId, int maxNumberRows)
+        {
+            s_TotalOfAdmin = list.Count;
+            return ListPage.GetPage(list, startRowIndexId, maxNumberRows);
         }
     }
 }

@@ -51,7 +51,7 @@ namespace DradeZo.SiteFactory.IDal.Shop
         IList<PresentInfo> GetPresentList(int startRowIndexId, int maxNumberRows, int searchType, string keyword);
 
         /// <summary>
-        /// 上一次 GetPresentList 分页查询的记录总数
+        /// 上一次 GetPresentList 或 GetCreditProductList 分页查询的记录总数
         /// </summary>
         int GetPresentTotal();
 

@@ -54,11 +54,6 @@ namespace DradeZo.SiteFactory.IDal.UserManage
         IList<AdministratorInfo> GetAdminListByOperateCode(string operateCode);
 
         /// <summary>
-        /// 管理员总数
-        /// </summary>
-        int GetTotalOfAdmin();
-
-        /// <summary>
         /// 此管理员是否有快捷录入内容
         /// </summary>
         bool ExistShortCutContent(string adminName);
