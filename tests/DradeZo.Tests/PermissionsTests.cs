@@ -69,7 +69,9 @@ namespace DradeZo.Tests
 
             const string modify = "/Admin/User/ModifyPurview.aspx?UserID=2&TypeId=0";
             string page = Post(modify, "__EVENTTARGET", "RadlIsInheritGroupRole$1", "RadlIsInheritGroupRole", "False").Body;
-            Assert.Contains("修改会员权限成功！", PostOn(page, modify, "RptModelList2$ctl00$RptFieldList$ctl03$ChkFieldPurview", "on", "BtnSubmit", "保存设置").Body);
+            Assert.Contains("修改会员权限成功！", PostOn(page, modify, "RptModelList2$ctl00$RptFieldList$ctl03$ChkFieldPurview", "on",
+                "UserIndividuation$TxtFileUploadSize", "300", "BtnSubmit", "保存设置").Body);
+            Assert.Matches("value=\"300\"[^>]*UserIndividuation\\$TxtFileUploadSize", m_Site.Send(modify, m_Admin).Body);
             Assert.Equal(1, m_Site.Scalar("SELECT COUNT(*) FROM PE_RoleFieldPermissions WHERE RoleID = 2 AND IdType = 0 AND FieldName = @Value", "Keyword"));
             Assert.Equal(1, m_Site.Scalar("SELECT COUNT(*) FROM PE_RoleFieldPermissions WHERE RoleID = 2 AND IdType = 1 AND FieldName = @Value", "Author"));
             Assert.Equal(0, m_Site.Scalar("SELECT COUNT(*) FROM PE_Users WHERE UserName = @Value AND IsInheritGroupRole = 1", "carol"));

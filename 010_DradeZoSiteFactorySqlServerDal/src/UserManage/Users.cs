@@ -51,7 +51,7 @@ namespace DradeZo.SiteFactory.SqlServerDal.UserManage
         }
 
         /// <summary>
-        /// 更新记录
+        /// 更新记录（会员自己的权限设置 UserSetting 只由 SaveUserPurview 保存）
         /// </summary>
         public bool Update(UserInfo userInfo)
         {
@@ -61,7 +61,6 @@ namespace DradeZo.SiteFactory.SqlServerDal.UserManage
             parameters.AddInParameter("@LastPassword", DbType.String, userInfo.LastPassword);
             parameters.AddInParameter("@UserExp", DbType.Int32, userInfo.UserExp);
             parameters.AddInParameter("@IsInheritGroupRole", DbType.Boolean, userInfo.IsInheritGroupRole);
-            parameters.AddInParameter("@UserSetting", DbType.String, userInfo.UserSetting);
             parameters.AddInParameter("@GetPasswordSid", DbType.String, userInfo.GetPasswordSid);
             parameters.AddInParameter("@GetPasswordTime", DbType.DateTime, userInfo.GetPasswordTime);
             parameters.AddInParameter("@ConsumeMoney", DbType.Currency, userInfo.ConsumeMoney);
@@ -69,7 +68,7 @@ namespace DradeZo.SiteFactory.SqlServerDal.UserManage
             parameters.AddInParameter("@PassedItems", DbType.Int32, userInfo.PassedItems);
             parameters.AddInParameter("@Balance", DbType.Currency, userInfo.Balance);
             AddAccountParameters(parameters, userInfo);
-            return DBHelper.ExecuteSql("UPDATE PE_Users SET GroupID = @GroupID, ConsumeMoney = @ConsumeMoney, PostItems = @PostItems, PassedItems = @PassedItems, Balance = @Balance, UserName = @UserName, LastPassword = @LastPassword, UserExp = @UserExp, IsInheritGroupRole = @IsInheritGroupRole, UserSetting = @UserSetting, GetPasswordSid = @GetPasswordSid, GetPasswordTime = @GetPasswordTime, "
+            return DBHelper.ExecuteSql("UPDATE PE_Users SET GroupID = @GroupID, ConsumeMoney = @ConsumeMoney, PostItems = @PostItems, PassedItems = @PassedItems, Balance = @Balance, UserName = @UserName, LastPassword = @LastPassword, UserExp = @UserExp, IsInheritGroupRole = @IsInheritGroupRole, GetPasswordSid = @GetPasswordSid, GetPasswordTime = @GetPasswordTime, "
                 + "UserPassword = @UserPassword, PayPassword = @PayPassword, Email = @Email, Question = @Question, Answer = @Answer, Status = @Status, CheckNum = @CheckNum WHERE UserID = @UserID", parameters);
         }
 
