@@ -82,7 +82,7 @@ namespace DradeZo.Tests
             m_Site.SignInMember(bob, "bob", "secret");
             string page = m_Site.Send("/User/Contents/Content.aspx?Action=Modify&ModelID=1&NodeID=1&GeneralID=" + generalId, bob).Body;
             Assert.DoesNotContain("alice的文章", page);
-            Assert.Contains("不存在", page);
+            Assert.Contains("找不到要修改的信息！", page);
         }
 
         [Fact]

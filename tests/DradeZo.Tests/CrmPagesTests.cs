@@ -93,7 +93,8 @@ namespace DradeZo.Tests
 
             page = Post("/User/Crm/ReplyQuestion.aspx?ID=1", cookies, "TxtQuestionContent=重启后仍不行", "BtnReply=回复").Body;
             Assert.Contains("重启后仍不行", page);
-            Assert.Contains("回复会员：alice", page);
+            Assert.Contains("alice于", page);
+            Assert.Contains("追问：", page);
         }
 
         [Fact]

@@ -93,9 +93,9 @@ namespace DradeZo.Tests
         [Fact]
         public void AMemberWithoutFundsOrPayingMoreThanTheyHaveIsRefused()
         {
-            Assert.Contains("错误：找到信息：", m_Site.Send("/User/Shop/AddPayment.aspx?OrderID=2", Member("nina")).Body);
+            Assert.Contains("您的资金余额不足，不能使用余额支付订单！", m_Site.Send("/User/Shop/AddPayment.aspx?OrderID=2", Member("nina")).Body);
             CookieContainer olga = Member("olga");
-            Assert.Contains("超过资金", Post("/User/Shop/AddPayment.aspx?OrderID=5", olga, "TxtMoney=90", "BtnSave=保存").Body);
+            Assert.Contains("支付金额超过了您的资金余额与可透支额度之和！", Post("/User/Shop/AddPayment.aspx?OrderID=5", olga, "TxtMoney=90", "BtnSave=保存").Body);
             Assert.Equal(0, m_Site.Scalar("SELECT COUNT(*) FROM PE_BankrollItem WHERE UserName = @Value", "olga"));
         }
 
@@ -103,9 +103,9 @@ namespace DradeZo.Tests
         public void AMemberLeavesFeedbackOnTheirOwnOrderOnly()
         {
             CookieContainer mike = Member("mike");
-            Assert.Contains("添加反馈返回成功！", Post("/User/Shop/OrderFeedback.aspx?OrderID=1", mike, "TxtContent=包装很好", "BtnSubmit=提交").Body);
+            Assert.Contains("提交订单反馈成功！", Post("/User/Shop/OrderFeedback.aspx?OrderID=1", mike, "TxtContent=包装很好", "BtnSubmit=提交").Body);
             Assert.Equal(1, m_Site.Scalar("SELECT COUNT(*) FROM PE_OrderFeedback WHERE OrderID = 1 AND UserName = @Value", "mike"));
-            Assert.Contains("不查找", Post("/User/Shop/OrderFeedbackWeb.aspx?OrderID=2", mike, "TxtContent=不是我的", "BtnSubmit=提交").Body);
+            Assert.Contains("找不到指定的订单！", Post("/User/Shop/OrderFeedbackWeb.aspx?OrderID=2", mike, "TxtContent=不是我的", "BtnSubmit=提交").Body);
             Assert.Equal(0, m_Site.Scalar("SELECT COUNT(*) FROM PE_OrderFeedback WHERE OrderID = 2 AND UserName = @Value", "mike"));
         }
 
@@ -116,7 +116,7 @@ namespace DradeZo.Tests
             string page = m_Site.Send("/User/Shop/ConfirmRemittance.aspx?OrderID=2", nina).Body;
             Assert.Equal("80.00", Value(page, "TxtMoney"));
             string check = Regex.Match(page, "name=\"(EgvOrders\\$ctl\\d+\\$CheckBoxButton)\"").Groups[1].Value;
-            Assert.Contains("信息确认", PostOn(page, "/User/Shop/ConfirmRemittance.aspx?OrderID=2", nina, check + "=on", "DropBank=工商银行",
+            Assert.Contains("汇款信息已提交，请等待管理员确认！", PostOn(page, "/User/Shop/ConfirmRemittance.aspx?OrderID=2", nina, check + "=on", "DropBank=工商银行",
                 "BtnConfirmRemittance=确认").Body);
             Assert.Equal(80, m_Site.Scalar("SELECT Money FROM PE_BankrollItem WHERE OrderID = 2 AND UserName = @Value", "nina"));
         }
@@ -144,7 +144,7 @@ namespace DradeZo.Tests
         {
             CookieContainer mike = Member("mike");
             Assert.Contains("收藏成功！", m_Site.Send("/User/Shop/FavoriteProduct.aspx?Action=Add&Id=30", mike).Body);
-            Assert.Contains("超过收藏信息", m_Site.Send("/User/Shop/FavoriteProduct.aspx?Action=Add&Id=31", mike).Body);
+            Assert.Contains("您的收藏已达到上限，不能再收藏！", m_Site.Send("/User/Shop/FavoriteProduct.aspx?Action=Add&Id=31", mike).Body);
             string list = m_Site.Send("/User/Shop/FavoriteProduct.aspx", mike).Body;
             Assert.Contains(">相机<", list);
             Assert.DoesNotContain("镜头", list);
@@ -230,7 +230,7 @@ namespace DradeZo.Tests
         {
             CookieContainer rita = Member("rita");
             Assert.Matches(@"^/User/Shop/Product\.aspx\?nodeId=2&modelId=2&Action=add", m_Site.PostForm("/User/Shop/NavProduct.aspx", rita, "BtnSelectNode", "下一步").Location);
-            Assert.Contains("错误：节点权限", m_Site.PostForm("/User/Shop/NavProduct.aspx", Member("mike"), "BtnSelectNode", "下一步").Body);
+            Assert.Contains("您没有在此栏目中发布信息的权限！", m_Site.PostForm("/User/Shop/NavProduct.aspx", Member("mike"), "BtnSelectNode", "下一步").Body);
             Assert.Contains("添加成功", m_Site.PostForm("/User/Shop/Product.aspx?nodeId=2&modelId=2&Action=add", rita, "TxtProductName", "会员的杯子", "TxtPrice", "12",
                 "TxtStocks", "3", "BtnSave", "保存").Body);
             SiteFixture.Reply list = m_Site.Send("/User/Shop/ProductManage.aspx", rita);
@@ -260,7 +260,7 @@ namespace DradeZo.Tests
         {
             string page = m_Site.Send("/Shop/AnonymousConfirmRemittance.aspx?OrderID=4", new CookieContainer()).Body;
             Assert.Contains(">D004<", page);
-            Assert.Contains("信息确认", PostOn(page, "/Shop/AnonymousConfirmRemittance.aspx?OrderID=4", new CookieContainer(), "DpkRemittanceDate=2026-12-01",
+            Assert.Contains("汇款信息已提交，请等待管理员确认！", PostOn(page, "/Shop/AnonymousConfirmRemittance.aspx?OrderID=4", new CookieContainer(), "DpkRemittanceDate=2026-12-01",
                 "TxtMoney=50.00", "DropBank=工行", "TxtRemark=已汇", "BtnConfirmRemittance=确认").Body);
             Assert.Equal(50, m_Site.Scalar("SELECT Money FROM PE_BankrollItem WHERE OrderID = 4 AND Bank = @Value", "工行"));
         }
@@ -273,7 +273,7 @@ namespace DradeZo.Tests
                 "TxtEmail=mike@example.com", "DropDeliverType=1", "BtnOrderModify=保存修改").Body);
             Assert.Equal(1, m_Site.Scalar("SELECT COUNT(*) FROM PE_Orders WHERE OrderID = 6 AND MoneyTotal = 99 AND Address = @Value", "北京海淀"));
             Assert.Contains("北京海淀", m_Site.Send("/User/Shop/ShowOrder.aspx?OrderID=6", mike).Body);
-            Assert.Contains("不查找", m_Site.Send("/User/Shop/OrderModify.aspx?OrderID=6", Member("nina")).Body);
+            Assert.Contains("找不到指定的订单！", m_Site.Send("/User/Shop/OrderModify.aspx?OrderID=6", Member("nina")).Body);
         }
 
         [Fact]
@@ -295,7 +295,7 @@ namespace DradeZo.Tests
             Assert.Contains("href=\"DownloadUrl.aspx?id=3\"", list);
             Assert.Contains("安装说明", list);
             Assert.Equal("手册正文", m_Site.Send("/User/Shop/DownloadUrl.aspx?id=3", mike).Body);
-            Assert.Contains("不存在", m_Site.Send("/User/Shop/DownloadUrl.aspx?id=3", Member("nina")).Body);
+            Assert.Contains("要下载的文件不存在！", m_Site.Send("/User/Shop/DownloadUrl.aspx?id=3", Member("nina")).Body);
         }
 
         [Fact]
