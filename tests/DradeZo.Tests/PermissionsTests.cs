@@ -52,7 +52,7 @@ namespace DradeZo.Tests
             var carol = new CookieContainer();
             m_Site.SignInMember(carol, "carol", "secret");
             const string add = "/User/Contents/Content.aspx?Action=Add&ModelID=1&NodeID=1";
-            Assert.Contains("节点权限", m_Site.Send(add, carol).Body);
+            Assert.Contains("您没有在此栏目中发布信息的权限！", m_Site.Send(add, carol).Body);
             const string publish = "/Admin/User/PublishPermissions.aspx?Id=2&IdType=1";
             string page = m_Site.Send(publish, m_Admin).Body;
             PostOn(page, publish, NodeRowField(page, 1, "ChkNodeInput"), "on", "BtnSubmit", "保存设置");
