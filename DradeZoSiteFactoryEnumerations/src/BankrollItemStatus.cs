@@ -6,7 +6,7 @@ namespace DradeZo.SiteFactory.Enumerations
     public enum BankrollItemStatus
     {
         Passed = 0,
-        Confirmed = 1,
+        Confirmed = Passed,
         AuditNotPassed = 2,
         UnCheck = 3,
         Paid = 4,

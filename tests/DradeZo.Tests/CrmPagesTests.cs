@@ -120,6 +120,18 @@ namespace DradeZo.Tests
         }
 
         [Fact]
+        public void TheClientsMoneyTabSumsThePageUnderTheClientsName()
+        {
+            CookieContainer cookies = Admin();
+            Assert.Contains("添加客户其它收入成功！", Post("/Admin/Crm/AddIncome.aspx?ClientID=1", cookies, "TxtMoney=35", "TxtRemark=咨询费", "BtnSave=保存").Body);
+            string page = m_Site.Send("/Admin/Crm/ClientShow.aspx?InfoType=3&ClientID=1", cookies).Body;
+            Assert.Contains("<td>甲公司</td><td>现金</td>", page);
+            Match sums = Regex.Match(page, "本页合计：<br/>总计金额：</td><td>([^<]*)<br/>([^<]*)</td>");
+            Assert.Equal(sums.Groups[2].Value, sums.Groups[1].Value);
+            Assert.NotEqual("0.00", sums.Groups[1].Value);
+        }
+
+        [Fact]
         public void AMemberAsksAQuestionOfAType()
         {
             var cookies = new CookieContainer();

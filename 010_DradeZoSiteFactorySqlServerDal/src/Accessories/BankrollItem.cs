@@ -76,7 +76,7 @@ namespace DradeZo.SiteFactory.SqlServerDal.Accessories
         }
 
         /// <summary>
-        /// 分页取得满足条件 filter（拼入 SQL 的条件，可为空）的资金明细，按ID倒序
+        /// 分页取得满足条件 filter（拼入 SQL 的条件，可为空）的资金明细，按ID倒序，带客户名称
         /// </summary>
         public IList<BankrollItemInfo> GetList(int startRowIndex, int maximumRows, string filter)
         {
@@ -85,7 +85,7 @@ namespace DradeZo.SiteFactory.SqlServerDal.Accessories
             db.AddInParameter(command, "@StartRows", DbType.Int32, startRowIndex);
             db.AddInParameter(command, "@PageSize", DbType.Int32, maximumRows);
             db.AddInParameter(command, "@SortColumn", DbType.String, "ItemID");
-            db.AddInParameter(command, "@StrColumn", DbType.String, "*");
+            db.AddInParameter(command, "@StrColumn", DbType.String, "*, (SELECT ClientName FROM PE_Client WHERE PE_Client.ClientID = PE_BankrollItem.ClientID) AS ClientName");
             db.AddInParameter(command, "@Sorts", DbType.String, "DESC");
             db.AddInParameter(command, "@Filter", DbType.String, filter);
             db.AddInParameter(command, "@TableName", DbType.String, "PE_BankrollItem");
@@ -95,7 +95,9 @@ namespace DradeZo.SiteFactory.SqlServerDal.Accessories
             {
                 while (rdr.Read())
                 {
-                    list.Add(ItemFromrdr(rdr));
+                    BankrollItemInfo info = ItemFromrdr(rdr);
+                    info.ClientName = rdr.GetString("ClientName");
+                    list.Add(info);
                 }
             }
             m_Total = (int)db.GetParameterValue(command, "@Total");
