@@ -12,10 +12,10 @@ namespace DradeZo.SiteFactory.Enumerations
         Personal = 0,
         Consumer = 0,
         Register = 0,
+        SysDefaultGroup = 0,
+        SystemGroup = 0,
         Agent = 1,
         Agents = 1,
-        AgentGroup = 1,
-        SysDefaultGroup = 2,
-        SystemGroup = 2
+        AgentGroup = 1
     }
 }

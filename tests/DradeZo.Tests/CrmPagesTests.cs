@@ -47,9 +47,10 @@ namespace DradeZo.Tests
                 "SelectFirstReceiver$TxtText=admin", "BtnSave=保存").Body);
             Assert.Contains("<td>未处理</td>", m_Site.Send("/Admin/Crm/ComplainManage.aspx", cookies).Body);
 
-            Assert.Contains("恭喜，添加处理记录成功！", Post("/Admin/Crm/ComplainShow.aspx?ItemId=1", cookies, "DpkEnd=2024-05-02", "TxtEndTime=10:00:00",
+            string show = "/Admin/Crm/ComplainShow.aspx?ItemId=" + m_Site.Scalar("SELECT ItemID FROM PE_ComplainItem WHERE Title = @Value", "发货太慢");
+            Assert.Contains("恭喜，添加处理记录成功！", Post(show, cookies, "DpkEnd=2024-05-02", "TxtEndTime=10:00:00",
                 "TxtProcessor=admin", "TxtProcess=催发", "TxtResult=已发货", "BtnSaveProcess=保存处理记录").Body);
-            Assert.Contains("恭喜，添加回访记录成功！", Post("/Admin/Crm/ComplainShow.aspx?ItemId=1", cookies, "DpkFeedBack=2024-05-03", "TxtFreeBackTime=09:30:00",
+            Assert.Contains("恭喜，添加回访记录成功！", Post(show, cookies, "DpkFeedBack=2024-05-03", "TxtFreeBackTime=09:30:00",
                 "TxtConfirmCaller=admin", "DropConfirmScore=0", "BtnSaveFeedBack=保存回访记录").Body);
             string list = m_Site.Send("/Admin/Crm/ComplainManage.aspx", cookies).Body;
             Assert.Contains("<td>已回访</td>", list);
@@ -129,6 +130,17 @@ namespace DradeZo.Tests
             Match sums = Regex.Match(page, "本页合计：<br/>总计金额：</td><td>([^<]*)<br/>([^<]*)</td>");
             Assert.Equal(sums.Groups[2].Value, sums.Groups[1].Value);
             Assert.NotEqual("0.00", sums.Groups[1].Value);
+        }
+
+        [Fact]
+        public void AMemberListsTheComplaintsOfTheirClient()
+        {
+            // The member's client as the migration tool copies it (PE_Users.ClientID).
+            m_Site.Execute("INSERT INTO PE_Users (UserID, GroupID, UserName, UserPassword, LastPassword, ClientID) VALUES (60, 1, 'erin', '5ebe2294ecd0e0f08eab7690d2a6ee69', 'pw', 1)");
+            m_Site.Execute("INSERT INTO PE_ComplainItem (ItemID, ClientID, ComplainType, DateAndTime, Title, MagnitudeOfExigence, Status) VALUES (60, 1, 1, GETDATE(), N'包装破损', 1, 0)");
+            var cookies = new CookieContainer();
+            m_Site.SignInMember(cookies, "erin", "secret");
+            Assert.Contains("<td>包装破损</td>", m_Site.Send("/User/ComplainList.aspx", cookies).Body);
         }
 
         [Fact]
