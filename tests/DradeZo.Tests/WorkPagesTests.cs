@@ -112,6 +112,14 @@ namespace DradeZo.Tests
         }
 
         [Fact]
+        public void BothFormListsShowTheCustomForms()
+        {
+            CookieContainer admin = Admin();
+            Assert.Contains("<td>请假单</td>", m_Site.Send("/Admin/Work/CustomFormManage.aspx", admin).Body);
+            Assert.Contains("<td>请假单</td>", m_Site.Send("/Admin/Work/ModelManage.aspx", admin).Body);
+        }
+
+        [Fact]
         public void ACustomFormIsCreatedWithItsTable_ATableNameInUseIsRefused()
         {
             CookieContainer admin = Admin();

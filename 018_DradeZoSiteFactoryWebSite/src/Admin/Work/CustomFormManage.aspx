@@ -31,7 +31,7 @@
         </pe:ExtendedGridView>
         <asp:ObjectDataSource ID="OdsModel" runat="server" TypeName="DradeZo.SiteFactory.Bll.CommonModel.ModelManager" SelectMethod="CustomFormModelList">
             <SelectParameters>
-                <asp:Parameter Name="showType" DefaultValue="None" />
+                <asp:Parameter Name="showType" Type="Int32" DefaultValue="9" />
             </SelectParameters>
         </asp:ObjectDataSource>
         <p><a href="setcustomform.aspx">添加自定义表单</a></p>
