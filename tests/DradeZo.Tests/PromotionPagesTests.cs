@@ -135,6 +135,17 @@ namespace DradeZo.Tests
         }
 
         [Fact]
+        public void ThePromotersSignUpCommissionsAreSummedOnceUnderTheirRows()
+        {
+            m_Site.Execute("INSERT INTO PE_Users (UserID, GroupID, UserName, UserPassword, LastPassword, UserPoint) VALUES (30, 1, 'hana', '5ebe2294ecd0e0f08eab7690d2a6ee69', 'pw', 0)");
+            m_Site.Execute("INSERT INTO PE_PM_UserAccount (ID, UserName, Bank) VALUES (30, 'hana', N'农业银行')");
+            m_Site.Execute("INSERT INTO PE_PM_RegisterPromotion (ID, UserName, RegisterUserName, RegisterIP, RegisterTime, Commission, State, GatheringID) VALUES (30, 'hana', 'ian', '10.3.3.3', GETDATE(), 20, 1, 0)");
+            string page = m_Site.Send("/User/Promotion/RegisterCommissionDetail.aspx", Member("hana")).Body;
+            Assert.Contains("<td>ian</td>", page);
+            Assert.Contains("<td>20.00<br />20.00</td>", page);
+        }
+
+        [Fact]
         public void AMemberWithoutAnAccountIsSentToOpenOne()
         {
             string page = m_Site.Send("/User/Promotion/CommissionDetail.aspx", Member("carol")).Body;

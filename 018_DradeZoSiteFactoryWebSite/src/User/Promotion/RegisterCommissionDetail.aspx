@@ -22,7 +22,7 @@
         <asp:HiddenField ID="HdnUserName" runat="server" />
         <asp:HiddenField ID="HdnListType" runat="server" Value="0" />
         <pe:ExtendedGridView ID="EgvRegister" runat="server" DataSourceID="OdsSearch" DataKeyNames="ID" AutoGenerateColumns="false" AllowPaging="true"
-            PageSize="20" EmptyDataText="没有注册推广佣金" OnRowDataBound="EgvRegister_RowDataBound" OnDataBound="EgvRegister_DataBound">
+            PageSize="20" ShowFooter="true" EmptyDataText="没有注册推广佣金" OnRowDataBound="EgvRegister_RowDataBound" OnDataBound="EgvRegister_DataBound">
             <Columns>
                 <asp:BoundField HeaderText="ID" DataField="ID" />
                 <asp:BoundField HeaderText="注册会员" DataField="RegisterUserName" />
