@@ -1,3 +1,4 @@
+using System;
 using System.Net;
 using System.Text.RegularExpressions;
 using Xunit;
@@ -6,7 +7,7 @@ namespace DradeZo.Tests
 {
     /// <summary>
     /// Members' permissions set by the administrator: a group's publish and front (browse) rights in the nodes, its own
-    /// rights and field rights, a member's rights of their own, and an administrator's rights overview.
+    /// rights, field rights and member-centre rights, a member's rights of their own, and an administrator's rights overview.
     /// </summary>
     public class PermissionsTests : IClassFixture<PermissionsTests.Site>
     {
@@ -76,6 +77,21 @@ namespace DradeZo.Tests
 
             Assert.Contains("修改会员权限成功！", Post(modify, "RadlIsInheritGroupRole", "True", "BtnSubmit", "保存设置").Body);
             Assert.Equal(1, m_Site.Scalar("SELECT COUNT(*) FROM PE_Users WHERE UserName = @Value AND IsInheritGroupRole = 1", "carol"));
+        }
+
+        [Fact]
+        public void AGroupGrantedItsOrdersOnThePageLetsItsMemberOpenThem()
+        {
+            m_Site.Execute("INSERT INTO PE_Users (UserID, GroupID, UserName, UserPassword, LastPassword, IsInheritGroupRole) VALUES (4, 1, 'dan', '5ebe2294ecd0e0f08eab7690d2a6ee69', 'pw', 1)");
+            var dan = new CookieContainer();
+            m_Site.SignInMember(dan, "dan", "secret");
+            const string orders = "/User/Shop/OrderList.aspx?OrderType=0";
+            Assert.Contains("您没有订单列表的权限！", m_Site.Send(orders, dan).Body);
+            const string group = "/Admin/User/UserGroupPermissions.aspx?GroupID=1&TypeId=1";
+            string page = m_Site.Send(group, m_Admin).Body;
+            string code = Regex.Match(page, "name='ModelPurview' value='([^']*)'[^>]*/>&nbsp;我的订单").Groups[1].Value;
+            Assert.Contains("会员组权限成功！", m_Site.Send(group, m_Admin, ContentsTests.Form(page, "BtnSubmit", "保存设置") + "&ModelPurview=" + Uri.EscapeDataString(code)).Body);
+            Assert.Contains("会员订单列表", m_Site.Send(orders, dan).Body);
         }
 
         [Fact]
