@@ -2,6 +2,7 @@ using System;
 using System.Security.Cryptography;
 using DradeZo.Modules.Common.Data;
 using DradeZo.Modules.Common.Models;
+using DradeZo.Modules.ContentManage.Admin.BusinessLogic;
 using DradeZo.Modules.ContentManage.Data;
 using DradeZo.Modules.ContentManage.Models;
 using DradeZo.Modules.DataCenter.Data;
@@ -55,6 +56,8 @@ namespace DradeZo.Host
             var photos = new Node { NodeId = 2, SiteId = site.SiteId, NodeName = "图片", Identifier = "photos", MoldId = photoMold.MoldId, Left = 3, Right = 4, Depth = 0, ShowOnMenu = true, ListPageRouteRule = listRule, ContentPageRouteRule = contentRule };
             content.Set<Node>().AddRange(news, photos);
             content.SaveChanges();
+            // 节点地址（NodeRouteUrl，前台的节点与内容路由按它找节点）由节点的路由规则生成，同后台新建节点之后
+            provider.GetRequiredService<NodeLogic>().UpdateSiteNodeRouteUrl(site.SiteId);
 
             var dataCenter = provider.GetRequiredService<DataCenterDbContext>();
             var category = new Category { CategoryName = "新闻", ModuleName = "ContentManage", ModuleMoldId = articleMold.MoldId };

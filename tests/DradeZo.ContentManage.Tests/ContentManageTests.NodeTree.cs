@@ -51,9 +51,13 @@ namespace DradeZo.ContentManage.Tests
         {
             var mold = services.GetRequiredService<ContentManageDbContext>().ContentMolds.First(m => m.MoldType == MoldType.Article);
             var identifier = name + Guid.NewGuid().ToString("N").Substring(0, 8);
-            var node = new Node { SiteId = site.SiteId, NodeName = name, Identifier = identifier, NodeRouteUrl = identifier, NodeType = type, MoldId = mold.MoldId };
-            services.GetRequiredService<NodeLogic>().Add(parent?.NodeId, 0, null, site.SiteId, node);
-            return services.GetRequiredService<NodeLogic>().GetEntity(node.NodeId);
+            var node = new Node { SiteId = site.SiteId, NodeName = name, Identifier = identifier, NodeType = type, MoldId = mold.MoldId };
+            var nodeLogic = services.GetRequiredService<NodeLogic>();
+            nodeLogic.Add(parent?.NodeId, 0, null, site.SiteId, node);
+            // As the node editor does after the insert: the node's address from its route rule, written by SQL and read back
+            nodeLogic.UpdateNodeRouteUrl(nodeLogic.GetEntityAsNoTracking(node.NodeId));
+            services.GetRequiredService<ContentManageDbContext>().Entry(node).Reload();
+            return nodeLogic.GetEntity(node.NodeId);
         }
 
         private static Article AddArticle(IServiceProvider services, Site site, Node node, string title, int? actualContentId = null)

@@ -63,13 +63,19 @@ namespace DradeZo.ContentManage.Tests
             return await host.Client.SendAsync(request);
         }
 
-        [Fact]
-        public async Task LicensedAdminPageIsRefusedWithTheLicenceMessage()
+        private static async Task AssertRefusedByTheLicence(HttpResponseMessage response)
         {
-            var response = await host.Client.GetAsync("/Admin/ContentManage/Article/Manage");
-
             Assert.Equal(HttpStatusCode.Forbidden, response.StatusCode);
             Assert.Equal("模块“ContentManage”未授权，不能使用。", await response.Content.ReadAsStringAsync());
+        }
+
+        [Theory]
+        [InlineData("/Admin/ContentManage/Article/Manage")]
+        // The seeded node's own address, which the node route finds it by
+        [InlineData("/news")]
+        public async Task LicensedPageIsRefusedWithTheLicenceMessage(string url)
+        {
+            await AssertRefusedByTheLicence(await host.Client.GetAsync(url));
         }
 
         [Fact]

@@ -160,7 +160,6 @@ namespace DradeZo.ContentManage.Tests
         [Fact]
         public async Task NodeViewCacheMessageClearsTheSitesCachedNodePages()
         {
-            host.Scalar("UPDATE \"PE_ContentManage_Node\" SET \"NodeRouteUrl\" = 'photos' WHERE \"NodeId\" = 2");
             using var request = host.Request();
             request.ServiceProvider.GetRequiredService<CachedTreeSubordinateLogic<Node, NodeRepository>>().ClearCache();
             // The node's list page "/photos" of site 1 as the host's front page cache stores it
