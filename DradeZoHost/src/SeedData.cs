@@ -1,5 +1,6 @@
 using System;
 using System.Security.Cryptography;
+using DradeZo.Foundation.Config;
 using DradeZo.Modules.Common.Data;
 using DradeZo.Modules.Common.Models;
 using DradeZo.Modules.ContentManage.Admin.BusinessLogic;
@@ -7,18 +8,31 @@ using DradeZo.Modules.ContentManage.Data;
 using DradeZo.Modules.ContentManage.Models;
 using DradeZo.Modules.DataCenter.Data;
 using DradeZo.Modules.DataCenter.Models;
+using Microsoft.AspNetCore.Http;
+using Microsoft.Extensions.Configuration;
 using Microsoft.Extensions.DependencyInjection;
 
 namespace DradeZo.Host
 {
     /// <summary>
     /// 空库的初始数据：站点 1、超级管理员 admin、节点模型与各类内容模型、文章节点“新闻”（news）和图片节点“图片”（photos）；
-    /// 数据交换接口 1（密钥随机生成，在接口表中查看），外部站点经数据中心栏目“新闻”投来的文章自动审核后进入节点“新闻”
+    /// 数据交换接口 1（密钥随机生成，在接口表中查看），外部站点经数据中心栏目“新闻”投来的文章自动审核后进入节点“新闻”；
+    /// 默认站点的地址（网站配置的域名、端口）为宿主监听的第一个地址（设置 urls）
     /// </summary>
     public static class SeedData
     {
         public static void Seed(IServiceProvider provider)
         {
+            var urls = provider.GetRequiredService<IConfiguration>()["urls"];
+            if (!string.IsNullOrEmpty(urls))
+            {
+                var address = BindingAddress.Parse(urls.Split(';')[0]);
+                var siteConfig = SiteConfig.Instance;
+                siteConfig.DefaultDomain = address.Host;
+                siteConfig.ForegroundPort = address.Port;
+                siteConfig.ForegroundHttps = address.Scheme == "https";
+                siteConfig.Save();
+            }
             var common = provider.GetRequiredService<CommonDbContext>();
             var site = new Site { SiteName = "默认站点", SiteTitle = "默认站点", Identifier = "default", Enable = true, FrontEnable = true };
             common.Sites.Add(site);

@@ -2,7 +2,9 @@ using System;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
+using System.Net;
 using System.Net.Http;
+using System.Net.Sockets;
 using System.Threading.Tasks;
 using DradeZo.Host;
 using Microsoft.AspNetCore.Builder;
@@ -62,7 +64,12 @@ namespace DradeZo.ContentManage.Tests
         {
             Postgres("start");
             // Host:ValidateServices: every controller and service the host registers must be constructible
-            app = Program.CreateApplication(new[] { "--urls", "http://127.0.0.1:0", "--Host:ValidateServices=true", "--ConnectionStrings:DefaultConnection=" + ConnectionString });
+            // A free port given in --urls, as the start gives one: the seed writes it as the default site's address
+            var listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            var port = ((IPEndPoint)listener.LocalEndpoint).Port;
+            listener.Stop();
+            app = Program.CreateApplication(new[] { "--urls", "http://127.0.0.1:" + port, "--Host:ValidateServices=true", "--ConnectionStrings:DefaultConnection=" + ConnectionString });
             await app.StartAsync();
             Client = new HttpClient { BaseAddress = new Uri(app.Urls.First()) };
         }

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.IO;
 using System.Net;
 using System.Net.Http;
 using System.Net.Http.Headers;
@@ -6,6 +7,7 @@ using System.Text;
 using System.Threading.Tasks;
 using DradeZo.Modules.Common.Business;
 using MediatR;
+using Microsoft.AspNetCore.Hosting;
 using Microsoft.Extensions.DependencyInjection;
 using Newtonsoft.Json.Linq;
 using Xunit;
@@ -86,14 +88,21 @@ namespace DradeZo.ContentManage.Tests
             Assert.Equal(HttpStatusCode.OK, tokenResponse.StatusCode);
             var token = (string)JObject.Parse(await tokenResponse.Content.ReadAsStringAsync())["access_token"];
 
+            var photo = Path.Combine(host.Services.GetRequiredService<IWebHostEnvironment>().WebRootPath, "UploadFiles", "photo.jpg");
+            Directory.CreateDirectory(Path.GetDirectoryName(photo));
+            File.WriteAllBytes(photo, new byte[] { 0xFF, 0xD8, 0xFF, 0xD9 });
             Assert.Equal(HttpStatusCode.OK, (await Save(token, "接口投来的文章", 501)).StatusCode);
 
-            // The category's node "news" subscribes with auto-audit: the approved copy is in its image list.
+            // The category's node "news" subscribes with auto-audit: the approved copy is in its image list, its image
+            // and its page at addresses of the running host (the page is the licensed content page).
             var images = await GetJson("/api/ContentManage/Article/GetImageTextList?identifier=news&siteId=1&count=10");
             var item = Assert.Single(images["resultContent"]);
             Assert.Equal("接口投来的文章", (string)item["title"]);
-            Assert.EndsWith("/UploadFiles/photo.jpg", (string)item["featuredImage"]);
+            using var browser = new HttpClient();
+            Assert.Equal(new byte[] { 0xFF, 0xD8, 0xFF, 0xD9 }, await browser.GetByteArrayAsync((string)item["featuredImage"]));
             var contentId = (int)item["contentId"];
+            var listed = Assert.Single((await GetJson("/api/ContentManage/Article/GetList?identifier=news&count=10"))["resultContent"]);
+            await AssertRefusedByTheLicence(await browser.GetAsync((string)listed["xRouteUrl"]));
 
             var article = await GetJson("/api/ContentManage/Article/GetArticleById?contentId=" + contentId);
             Assert.Equal(200, (int)article["code"]);
