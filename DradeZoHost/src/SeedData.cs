@@ -1,23 +1,38 @@
 using System;
 using System.Security.Cryptography;
+using DradeZo.Foundation.Config;
 using DradeZo.Modules.Common.Data;
 using DradeZo.Modules.Common.Models;
+using DradeZo.Modules.ContentManage.Admin.BusinessLogic;
 using DradeZo.Modules.ContentManage.Data;
 using DradeZo.Modules.ContentManage.Models;
 using DradeZo.Modules.DataCenter.Data;
 using DradeZo.Modules.DataCenter.Models;
+using Microsoft.AspNetCore.Http;
+using Microsoft.Extensions.Configuration;
 using Microsoft.Extensions.DependencyInjection;
 
 namespace DradeZo.Host
 {
     /// <summary>
     /// 空库的初始数据：站点 1、超级管理员 admin、节点模型与各类内容模型、文章节点“新闻”（news）和图片节点“图片”（photos）；
-    /// 数据交换接口 1（密钥随机生成，在接口表中查看），外部站点经数据中心栏目“新闻”投来的文章自动审核后进入节点“新闻”
+    /// 数据交换接口 1（密钥随机生成，在接口表中查看），外部站点经数据中心栏目“新闻”投来的文章自动审核后进入节点“新闻”；
+    /// 默认站点的地址（网站配置的域名、端口）为宿主监听的第一个地址（设置 urls）
     /// </summary>
     public static class SeedData
     {
         public static void Seed(IServiceProvider provider)
         {
+            var urls = provider.GetRequiredService<IConfiguration>()["urls"];
+            if (!string.IsNullOrEmpty(urls))
+            {
+                var address = BindingAddress.Parse(urls.Split(';')[0]);
+                var siteConfig = SiteConfig.Instance;
+                siteConfig.DefaultDomain = address.Host;
+                siteConfig.ForegroundPort = address.Port;
+                siteConfig.ForegroundHttps = address.Scheme == "https";
+                siteConfig.Save();
+            }
             var common = provider.GetRequiredService<CommonDbContext>();
             var site = new Site { SiteName = "默认站点", SiteTitle = "默认站点", Identifier = "default", Enable = true, FrontEnable = true };
             common.Sites.Add(site);
@@ -55,6 +70,8 @@ namespace DradeZo.Host
             var photos = new Node { NodeId = 2, SiteId = site.SiteId, NodeName = "图片", Identifier = "photos", MoldId = photoMold.MoldId, Left = 3, Right = 4, Depth = 0, ShowOnMenu = true, ListPageRouteRule = listRule, ContentPageRouteRule = contentRule };
             content.Set<Node>().AddRange(news, photos);
             content.SaveChanges();
+            // 节点地址（NodeRouteUrl，前台的节点与内容路由按它找节点）由节点的路由规则生成，同后台新建节点之后
+            provider.GetRequiredService<NodeLogic>().UpdateSiteNodeRouteUrl(site.SiteId);
 
             var dataCenter = provider.GetRequiredService<DataCenterDbContext>();
             var category = new Category { CategoryName = "新闻", ModuleName = "ContentManage", ModuleMoldId = articleMold.MoldId };
