@@ -43,8 +43,7 @@ namespace DradeZo.UserManage.Tests
             }
 
             int sqlPort = FreePort();
-            string server = Directory.GetFiles(Path.Combine(top, "stubs", "SqlServer", "bin"), "SqlServer.dll", SearchOption.AllDirectories)
-                .OrderByDescending(File.GetLastWriteTimeUtc).First();
+            string server = Stub(top, "SqlServer");
             Process sql = Start("dotnet", string.Format("\"{0}\" {1} \"{2}\" UserManage \"{3}\"", server, sqlPort, data, Path.Combine(host, "App_Data", "UserManage.sql")), m_Folder);
             WaitFor(sqlPort, sql);
             File.WriteAllText(Path.Combine(web, "Web.config"), File.ReadAllText(Path.Combine(host, "Web.config")).Replace("127.0.0.1,14336", "127.0.0.1," + sqlPort));
@@ -58,8 +57,7 @@ namespace DradeZo.UserManage.Tests
                 .Replace("\"ValidateCodeLength\"", "\"EnableEmailVerification\": true,\n  \"ValidateCodeLength\""));
 
             m_SmsPort = FreePort();
-            string sms = Directory.GetFiles(Path.Combine(top, "stubs", "SmsPlatform", "bin"), "SmsPlatform.dll", SearchOption.AllDirectories)
-                .OrderByDescending(File.GetLastWriteTimeUtc).First();
+            string sms = Stub(top, "SmsPlatform");
             WaitFor(m_SmsPort, Start("dotnet", string.Format("\"{0}\" {1} DradeZo DradeZoSmsKey", sms, m_SmsPort), m_Folder));
             File.WriteAllText(Path.Combine(data, "Config", "PhoneMessageConfig.json"), File.ReadAllText(Path.Combine(host, "Config", "PhoneMessageConfig.json")).Replace("14337", m_SmsPort.ToString()));
 
@@ -122,6 +120,13 @@ namespace DradeZo.UserManage.Tests
                 string last = client.DownloadString("http://127.0.0.1:" + m_SmsPort + "/messages").Split('\n').Last(m => m.StartsWith(phoneNumber + "\t", StringComparison.Ordinal));
                 return Regex.Match(last.Substring(last.LastIndexOf('\t')), "\\d{6}").Value;
             }
+        }
+
+        /// <summary>The newest build of the stand-in stubs/name (name.dll).</summary>
+        static string Stub(string top, string name)
+        {
+            return Directory.GetFiles(Path.Combine(top, "stubs", name, "bin"), name + ".dll", SearchOption.AllDirectories)
+                .OrderByDescending(File.GetLastWriteTimeUtc).First();
         }
 
         static int FreePort()

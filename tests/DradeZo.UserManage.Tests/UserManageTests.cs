@@ -1,8 +1,7 @@
 using System;
 using System.Net;
-using System.Security.Cryptography;
-using System.Text;
 using System.Text.RegularExpressions;
+using DradeZo.Foundation.Utilities;
 using Xunit;
 
 namespace DradeZo.UserManage.Tests
@@ -177,7 +176,7 @@ namespace DradeZo.UserManage.Tests
             string key = WebUtility.HtmlDecode(Regex.Match(page, "data-key=\"([^\"]*)\"").Groups[1].Value);
             string name = Regex.Match(page, "data-password=\"([^\"]*)\"").Groups[1].Value;
             Func<string, Response> check = password => member.Post("/User/AjaxShowAuthentication", "__RequestVerificationToken", Browser.Token(page),
-                "NextAction", "ModifyPhoneNumber", "CodeType", "password", name, Encrypt(key, password));
+                "NextAction", "ModifyPhoneNumber", "CodeType", "password", name, RsaHelper.RSAEncrypt(key, password));
             Assert.Contains("原密码不正确", check("Wr0ng!pass").Body);
             Assert.Contains("\"status\":true", check(Password).Body);
         }
@@ -294,16 +293,6 @@ namespace DradeZo.UserManage.Tests
                 "Email", email, "PhoneNumber", phone, "Sites.Index", "0", "Status", status);
             string list = List(admin, "User", "Where.Rules[0].Field", "UserName", "Where.Rules[0].Operator", "Equal", "Where.Rules[0].Data", userName);
             return int.Parse(Regex.Match(list, "\"Id\":(\\d+),\"UserName\":\"" + userName + "\"").Groups[1].Value);
-        }
-
-        /// <summary>The text encrypted as a page's script does it: RSA (PKCS#1 v1.5) with the page's public key, Base64.</summary>
-        static string Encrypt(string publicKey, string text)
-        {
-            using (var rsa = new RSACryptoServiceProvider())
-            {
-                rsa.FromXmlString(publicKey);
-                return Convert.ToBase64String(rsa.Encrypt(Encoding.UTF8.GetBytes(text), false));
-            }
         }
 
         /// <summary>A back-office list (GetList) as JSON.</summary>
