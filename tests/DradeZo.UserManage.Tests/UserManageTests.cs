@@ -194,6 +194,17 @@ namespace DradeZo.UserManage.Tests
         }
 
         [Fact]
+        public void TheMailedRandomPasswordSignsTheMemberIn()
+        {
+            Browser admin = m_Host.Administrator();
+            int id = CreateMember("paul01", "paul@example.com", "13900000019", admin);
+            string link = Regex.Match(Action("User", "AssignRandomPasswords", admin, "id", id.ToString()), "href=\"https?://[^/]*([^\"]*RandomPasswordConfirm[^\"]*)\"").Groups[1].Value;
+            Assert.Contains("邮件发送成功", admin.Submit(WebUtility.HtmlDecode(link), "/SendPassword").Body);
+            string mailed = m_Host.LatestMail("paul@example.com").Split('：')[1].Trim();
+            Assert.Equal("/User", SignIn(m_Host.Visitor(), "paul01", mailed).Location);
+        }
+
+        [Fact]
         public void MergingSiteGroupsOpens_AndTheApiAnswersAVisitorWithoutAKeyWithItsJson401()
         {
             Assert.Contains("合并到", m_Host.Administrator().Get("/Admin/UserManage/SiteUserGroup/MergeUserGroup?ids=1").Body);
