@@ -316,16 +316,24 @@ namespace DradeZo.Tests
         }
 
         [Fact]
-        public void APlatformsSignInReturnIsCheckedAgainstTheKey_NoOneIsSignedInWithoutTheKeyOrWithAWrongSign()
+        public void APlatformsSignInReturnIsCheckedAgainstTheKey_ACorrectlySignedOneRegistersTheMemberWhoseSuccessLinkOpens()
         {
-            string query = "?user_id=2088001&real_name=alipayer&email=a%40example.com&notify_id=n1&sign_type=MD5&sign=0123456789abcdef0123456789abcdef";
-            Assert.Contains("本站没有开通支付宝会员通行证！", m_Site.Send("/Shop/Alipay_UserShare.aspx" + query, new CookieContainer()).Body);
+            string fields = "email=a@example.com&notify_id=n1&real_name=alipayer&user_id=2088001";
+            string query = "?" + fields.Replace("@", "%40") + "&sign_type=MD5&sign=";
+            Assert.Contains("本站没有开通支付宝会员通行证！", m_Site.Send("/PayOnline/Alipay_UserShare.aspx" + query + "0", new CookieContainer()).Body);
             m_Site.Execute("UPDATE PE_PayPlatform SET MD5 = 'secretkey|2088000', IsDisabled = 0 WHERE PayPlatformID = 8");
             try
             {
-                Assert.Contains("支付宝返回的签名验证失败！", m_Site.Send("/Shop/Alipay_UserShare.aspx" + query, new CookieContainer()).Body);
-                Assert.Contains("支付宝返回的签名验证失败！", m_Site.Send("/Shop/Alipay_UserShareToPayment.aspx" + query, new CookieContainer()).Body);
+                Assert.Contains("支付宝返回的签名验证失败！", m_Site.Send("/PayOnline/Alipay_UserShare.aspx" + query + "0", new CookieContainer()).Body);
+                Assert.Contains("支付宝返回的签名验证失败！", m_Site.Send("/Shop/Alipay_UserShareToPayment.aspx" + query + "0", new CookieContainer()).Body);
                 Assert.Equal(0, m_Site.Scalar("SELECT COUNT(*) FROM PE_Users WHERE AlipayUserID = @Value", "2088001"));
+                string sign = string.Concat(System.Security.Cryptography.MD5.Create().ComputeHash(System.Text.Encoding.UTF8.GetBytes(fields + "secretkey")).Select(b => b.ToString("x2")));
+                var cookies = new CookieContainer();
+                string success = m_Site.Send("/PayOnline/Alipay_UserShare.aspx" + query + sign, cookies).Body;
+                Assert.Equal(1, m_Site.Scalar("SELECT COUNT(*) FROM PE_Users WHERE AlipayUserID = @Value", "2088001"));
+                string link = HttpUtility.HtmlDecode(Regex.Match(success, "id=\"LnkReturnUrl\" href=\"([^\"]*)\"").Groups[1].Value);
+                Assert.StartsWith("/PayOnline/Alipay_UserReturn.aspx?userName=2088001&", link);
+                Assert.Contains("<span id=\"lblUserName\">2088001</span>", m_Site.Send(link, cookies).Body);
             }
             finally
             {
