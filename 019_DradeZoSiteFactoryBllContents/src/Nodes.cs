@@ -253,11 +253,11 @@ namespace DradeZo.SiteFactory.Bll.Contents
         }
 
         /// <summary>
-        /// 栏目中上传的文件的保存路径：按上传目录的规则解析的目录加文件名
+        /// 栏目中上传的文件的保存目录：按上传目录的规则解析的目录（以 / 结尾，文件名由调用者加在其后）
         /// </summary>
         public static string UploadPathParse(NodeInfo nodeInfo, string fileName)
         {
-            return ResolveUploadDir(nodeInfo, SiteConfig.UploadFilesConfig.UploadFilePathRule).TrimEnd('/') + "/" + fileName;
+            return ResolveUploadDir(nodeInfo, SiteConfig.UploadFilesConfig.UploadFilePathRule).TrimEnd('/') + "/";
         }
 
         #endregion
