@@ -34,7 +34,7 @@ namespace DradeZo.SiteFactory.SqlServerDal.Accessories
         }
 
         /// <summary>
-        /// 分页取得上传的文件，按ID倒序；userName、fileType、keyword 为空时不按它筛选
+        /// 分页取得上传的文件，按ID倒序；userName、fileType、keyword 为空时不按它筛选，fileType 为 Image 时取图片文件
         /// </summary>
         public IList<AttachFileInfo> GetUserFiles(int startRowIndexId, int maxNumberRows, string userName, string fileType, string keyword)
         {
@@ -43,7 +43,12 @@ namespace DradeZo.SiteFactory.SqlServerDal.Accessories
             {
                 filters.Add("UserName='" + userName.Replace("'", "''") + "'");
             }
-            if (!string.IsNullOrEmpty(fileType))
+            if (fileType == "Image")
+            {
+                // 上传时文件类型记为“扩展名文件”
+                filters.Add("FileType IN (N'jpg文件', N'jpeg文件', N'jpe文件', N'gif文件', N'png文件', N'bmp文件')");
+            }
+            else if (!string.IsNullOrEmpty(fileType))
             {
                 filters.Add("FileType='" + fileType.Replace("'", "''") + "'");
             }
