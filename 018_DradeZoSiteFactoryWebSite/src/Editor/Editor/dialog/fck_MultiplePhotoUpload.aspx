@@ -5,7 +5,7 @@
     <meta http-equiv="Content-Type" content="text/html; charset=utf-8" />
     <title>上传多个图片</title>
     <script type="text/javascript">
-        // Sends each chosen file whole, as one chunk, to the upload handler, which answers "path||thumbnail||file id".
+        // Sends each chosen file whole, as one chunk, to the administrator's upload handler (a member's: IsAdminManage off), which answers "path||thumbnail||file id".
         function UploadFiles(input) {
             var list = document.getElementById('UploadedFiles');
             for (var i = 0; i < input.files.length; i++) {
@@ -15,7 +15,7 @@
                         return;
                     }
                     var x = new XMLHttpRequest();
-                    x.open('POST', '<%= BasePath %>Admin/Accessories/HttpUploadHandler.ashx?file=' + encodeURIComponent(file.name) + '&filesize=' + file.size
+                    x.open('POST', '<%= BasePath %><%= IsAdminManage ? "Admin/Accessories/HttpUploadHandler.ashx" : "User/Accessories/MultiplePhoto.ashx" %>?file=' + encodeURIComponent(file.name) + '&filesize=' + file.size
                         + '&NodeId=<%= m_NodeId %>&ModelId=<%= m_ModelId %>&FieldName=<%= HttpUtility.UrlEncode(m_FieldName) %>&ModuleName=<%= HttpUtility.UrlEncode(m_ModuleName) %>', true);
                     x.onreadystatechange = function () {
                         if (x.readyState == 4) {
