@@ -33,7 +33,7 @@ namespace DradeZo.Framework.Controls
         }
 
         /// <summary>
-        /// 最近一张验证码图上的文字；还没有图时为空串。
+        /// 最近一张验证码图上的文字；还没有图时为 null。
         /// </summary>
         [Browsable(false)]
         public string ValidateCodeValue
@@ -46,7 +46,7 @@ namespace DradeZo.Framework.Controls
             get
             {
                 HttpContext context = HttpContext.Current;
-                return (context == null || context.Session == null ? null : context.Session[SessionKey] as string) ?? string.Empty;
+                return context == null || context.Session == null ? null : context.Session[SessionKey] as string;
             }
         }
 
@@ -132,7 +132,7 @@ namespace DradeZo.Framework.Controls
         protected override bool EvaluateIsValid()
         {
             string code = ValidateCode.Current;
-            return code.Length > 0 && string.Equals(GetControlValidationValue(ControlToValidate).Trim(), code, StringComparison.OrdinalIgnoreCase);
+            return !string.IsNullOrEmpty(code) && string.Equals(GetControlValidationValue(ControlToValidate).Trim(), code, StringComparison.OrdinalIgnoreCase);
         }
     }
 }
