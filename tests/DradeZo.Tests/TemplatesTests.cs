@@ -59,8 +59,11 @@ namespace DradeZo.Tests
         }
 
         [Fact]
-        public void TheCopyFromPage_ListsItsItemsPageByPage()
+        public void TheCopyFromPage_ListsOnlyItsArticles_PageByPage()
         {
+            string first = Get("/ShowCopyFrom.aspx?copyfrom=" + HttpUtility.UrlEncode("新华社"));
+            Assert.Contains(">新闻25</a>", first);
+            Assert.DoesNotContain("商品1", first);
             string second = Get("/ShowCopyFrom.aspx?copyfrom=" + HttpUtility.UrlEncode("新华社") + "&page=2");
             Assert.Contains("<h1>来源：新华社</h1>", second);
             Assert.Contains(">新闻5</a> <span>2024-05-05</span>", second);
@@ -311,6 +314,9 @@ namespace DradeZo.Tests
                         + i + ", 1, 1, " + i + ", 'PE_U_Article', @Value, '2024-05-" + i.ToString("00") + " 10:00:00', '2024-05-" + i.ToString("00") + " 10:00:00', " + (i == 26 ? 0 : 99) + ")", "新闻" + i);
                     Execute("INSERT INTO PE_U_Article (ID, Author, CopyFrom, Content) VALUES (" + i + ", N'记者', N'新华社', @Value)", "正文" + i);
                 }
+                // A passed product whose ItemID is an article's.
+                Execute("INSERT INTO PE_CommonModel (GeneralID, NodeID, ModelID, ItemID, TableName, Title, InputTime, UpdateTime, Status) VALUES (27, 2, 2, 1, 'PE_U_Product', N'商品1', '2024-05-27 10:00:00', '2024-05-27 10:00:00', 99)");
+                Execute("INSERT INTO PE_U_Product (ID) VALUES (1)");
                 Execute("INSERT INTO PE_Source (Name, Passed) VALUES (N'新华社', 1)");
                 Execute("INSERT INTO PE_Model (ModelID, ModelName, ModelType, TableName, Field) SELECT 102, N'文章二', ModelType, TableName, Field FROM PE_Model WHERE ModelID = 1");
                 Execute("INSERT INTO PE_Model (ModelID, ModelName, ModelType, TableName, ItemName, ItemUnit, ItemIcon, Disabled, Field) VALUES (103, N'留言单', 7, 'PE_U_Note', N'留言', N'份', 'Default.gif', 0, @Value)",
