@@ -207,6 +207,16 @@ namespace DradeZo.Tests
             Assert.Contains("var labels = [\"0.0.1..|||外层\",\"1.0.0..SqlQuery|||作者名单\",\"0.0.0.False.DataSource|||正文\",];", html);
         }
 
+        [Fact]
+        public void FrontPageTemplateConfig_FlagsOnlyATemplateThatIsMissing()
+        {
+            var cookies = new CookieContainer();
+            m_Site.SignIn(cookies, "admin", "secret", "/");
+            string html = m_Site.Send("/Admin/Template/FrontPageTemplateConfig.aspx", cookies).Body;
+            Assert.Matches("id=\"ctl00_CphContent_LabelShowAuthor\"[^>]*>当前指定的模板页不存在！<", html);
+            Assert.Single(Regex.Matches(html, "当前指定的模板页不存在！"));
+        }
+
         /// <summary>The web root with Template/, CommonTemplate/ and Config/ of its own.</summary>
         public sealed class Site : SiteFixture
         {
@@ -288,11 +298,11 @@ namespace DradeZo.Tests
                         Link(file, config);
                     }
                 }
-                File.WriteAllText(Path.Combine(config, "FrontTemplateList.config"), "<FrontTemplateList><zh-cn>"
-                    + "<FrontTemplate Key=\"ShowAuthorList\" Value=\"/其他模板/作者列表.html\" /><FrontTemplate Key=\"Labels\" Value=\"/Labels.html\" />"
-                    + "<FrontTemplate Key=\"WrongLabels\" Value=\"/Wrong.html\" /><FrontTemplate Key=\"Fields\" Value=\"/Fields.html\" />"
-                    + "<FrontTemplate Key=\"AjaxLabel\" Value=\"/Ajax.html\" /><FrontTemplate Key=\"ShowCopyFrom\" Value=\"其他模板/来源信息页.html\" />"
-                    + "<FrontTemplate Key=\"Article\" Value=\"/文章二/文章二_内容页.html\" /></zh-cn></FrontTemplateList>");
+                // The shipped list, with the test pages' templates and one that is missing (ShowAuthor).
+                File.WriteAllText(Path.Combine(config, "FrontTemplateList.config"), File.ReadAllText(Path.Combine(shipped, "Config", "FrontTemplateList.config")).Replace("</zh-cn>",
+                    "<FrontTemplate Key=\"Labels\" Value=\"/Labels.html\" /><FrontTemplate Key=\"WrongLabels\" Value=\"/Wrong.html\" /><FrontTemplate Key=\"Fields\" Value=\"/Fields.html\" />"
+                    + "<FrontTemplate Key=\"AjaxLabel\" Value=\"/Ajax.html\" /><FrontTemplate Key=\"Article\" Value=\"/文章二/文章二_内容页.html\" />"
+                    + "<FrontTemplate Key=\"ShowAuthor\" Value=\"/没有的模板.html\" /></zh-cn>"));
                 string common = Path.Combine(Root, "CommonTemplate");
                 File.Delete(common);
                 Directory.CreateDirectory(common);
