@@ -217,6 +217,24 @@ namespace DradeZo.Tests
             Assert.Single(Regex.Matches(html, "当前指定的模板页不存在！"));
         }
 
+        [Fact]
+        public void ACommonTemplateIsCopiedAndDeleted_AndACopyOutsideTheFolderIsRefused()
+        {
+            const string Manage = "/Admin/Template/ModelTemplateManage.aspx";
+            var cookies = new CookieContainer();
+            m_Site.SignIn(cookies, "admin", "secret", "/");
+            SiteFixture.Reply page = m_Site.Send(Manage, cookies);
+            string copy = Regex.Match(page.Body, "内容页\\.html</td>(?:(?!</tr>).)*?__doPostBack\\(&#39;([^&]*LbtnCopy)&#39;", RegexOptions.Singleline).Groups[1].Value;
+            Assert.Contains("复制文件成功。", m_Site.PostForm(page, Manage, cookies, "__EVENTTARGET", copy).Body);
+            page = m_Site.Send(Manage, cookies);
+            string delete = Regex.Match(page.Body, "复件内容页\\.html</td>(?:(?!</tr>).)*?__doPostBack\\(&#39;([^&]*LbtnDel)&#39;", RegexOptions.Singleline).Groups[1].Value;
+            Assert.Contains("删除文件成功。", m_Site.PostForm(page, Manage, cookies, "__EVENTTARGET", delete).Body);
+            Assert.DoesNotContain("复件内容页.html", m_Site.Send(Manage, cookies).Body);
+
+            Assert.Contains("文件路径不正确！", m_Site.PostForm(page, Manage, cookies, "HdnCopyFile", "内容页.html", "TxtCopyFile", "../复件.html", "EBtnCopyFile", "复制").Body);
+            Assert.Equal(HttpStatusCode.NotFound, m_Site.Send("/复件.html", cookies).Status);
+        }
+
         /// <summary>The web root with Template/, CommonTemplate/ and Config/ of its own.</summary>
         public sealed class Site : SiteFixture
         {

@@ -80,7 +80,7 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Template
             if (!string.IsNullOrEmpty(templateFolder))
 			{
 				this.currentDirectory =Request.PhysicalApplicationPath + templateFolder + "/";
-				this.currentDirectory = this.currentDirectory.Replace("/","\\");
+				this.currentDirectory = this.currentDirectory.Replace('/', Path.DirectorySeparatorChar);
 				this.currentDirectory = this.currentDirectory.Replace("\\\\", "\\");
 				if (!this.Page.IsPostBack)
 				{
@@ -137,9 +137,9 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Template
         private bool IsInCurrentDirectory(string path)
         {
             string baseDir = Path.GetFullPath(this.currentDirectory);
-            if (!baseDir.EndsWith("\\"))
+            if (!baseDir.EndsWith(Path.DirectorySeparatorChar.ToString()))
             {
-                baseDir += "\\";
+                baseDir += Path.DirectorySeparatorChar;
             }
             string fullPath = Path.GetFullPath(path);
             return fullPath.StartsWith(baseDir, StringComparison.OrdinalIgnoreCase);
