@@ -59,8 +59,11 @@ namespace DradeZo.Tests
         }
 
         [Fact]
-        public void TheCopyFromPage_ListsItsItemsPageByPage()
+        public void TheCopyFromPage_ListsOnlyItsArticles_PageByPage()
         {
+            string first = Get("/ShowCopyFrom.aspx?copyfrom=" + HttpUtility.UrlEncode("新华社"));
+            Assert.Contains(">新闻25</a>", first);
+            Assert.DoesNotContain("商品1", first);
             string second = Get("/ShowCopyFrom.aspx?copyfrom=" + HttpUtility.UrlEncode("新华社") + "&page=2");
             Assert.Contains("<h1>来源：新华社</h1>", second);
             Assert.Contains(">新闻5</a> <span>2024-05-05</span>", second);
@@ -204,6 +207,34 @@ namespace DradeZo.Tests
             Assert.Contains("var labels = [\"0.0.1..|||外层\",\"1.0.0..SqlQuery|||作者名单\",\"0.0.0.False.DataSource|||正文\",];", html);
         }
 
+        [Fact]
+        public void FrontPageTemplateConfig_FlagsOnlyATemplateThatIsMissing()
+        {
+            var cookies = new CookieContainer();
+            m_Site.SignIn(cookies, "admin", "secret", "/");
+            string html = m_Site.Send("/Admin/Template/FrontPageTemplateConfig.aspx", cookies).Body;
+            Assert.Matches("id=\"ctl00_CphContent_LabelShowAuthor\"[^>]*>当前指定的模板页不存在！<", html);
+            Assert.Single(Regex.Matches(html, "当前指定的模板页不存在！"));
+        }
+
+        [Fact]
+        public void ACommonTemplateIsCopiedAndDeleted_AndACopyOutsideTheFolderIsRefused()
+        {
+            const string Manage = "/Admin/Template/ModelTemplateManage.aspx";
+            var cookies = new CookieContainer();
+            m_Site.SignIn(cookies, "admin", "secret", "/");
+            SiteFixture.Reply page = m_Site.Send(Manage, cookies);
+            string copy = Regex.Match(page.Body, "内容页\\.html</td>(?:(?!</tr>).)*?__doPostBack\\(&#39;([^&]*LbtnCopy)&#39;", RegexOptions.Singleline).Groups[1].Value;
+            Assert.Contains("复制文件成功。", m_Site.PostForm(page, Manage, cookies, "__EVENTTARGET", copy).Body);
+            page = m_Site.Send(Manage, cookies);
+            string delete = Regex.Match(page.Body, "复件内容页\\.html</td>(?:(?!</tr>).)*?__doPostBack\\(&#39;([^&]*LbtnDel)&#39;", RegexOptions.Singleline).Groups[1].Value;
+            Assert.Contains("删除文件成功。", m_Site.PostForm(page, Manage, cookies, "__EVENTTARGET", delete).Body);
+            Assert.DoesNotContain("复件内容页.html", m_Site.Send(Manage, cookies).Body);
+
+            Assert.Contains("文件路径不正确！", m_Site.PostForm(page, Manage, cookies, "HdnCopyFile", "内容页.html", "TxtCopyFile", "../复件.html", "EBtnCopyFile", "复制").Body);
+            Assert.Equal(HttpStatusCode.NotFound, m_Site.Send("/复件.html", cookies).Status);
+        }
+
         /// <summary>The web root with Template/, CommonTemplate/ and Config/ of its own.</summary>
         public sealed class Site : SiteFixture
         {
@@ -285,11 +316,11 @@ namespace DradeZo.Tests
                         Link(file, config);
                     }
                 }
-                File.WriteAllText(Path.Combine(config, "FrontTemplateList.config"), "<FrontTemplateList><zh-cn>"
-                    + "<FrontTemplate Key=\"ShowAuthorList\" Value=\"/其他模板/作者列表.html\" /><FrontTemplate Key=\"Labels\" Value=\"/Labels.html\" />"
-                    + "<FrontTemplate Key=\"WrongLabels\" Value=\"/Wrong.html\" /><FrontTemplate Key=\"Fields\" Value=\"/Fields.html\" />"
-                    + "<FrontTemplate Key=\"AjaxLabel\" Value=\"/Ajax.html\" /><FrontTemplate Key=\"ShowCopyFrom\" Value=\"其他模板/来源信息页.html\" />"
-                    + "<FrontTemplate Key=\"Article\" Value=\"/文章二/文章二_内容页.html\" /></zh-cn></FrontTemplateList>");
+                // The shipped list, with the test pages' templates and one that is missing (ShowAuthor).
+                File.WriteAllText(Path.Combine(config, "FrontTemplateList.config"), File.ReadAllText(Path.Combine(shipped, "Config", "FrontTemplateList.config")).Replace("</zh-cn>",
+                    "<FrontTemplate Key=\"Labels\" Value=\"/Labels.html\" /><FrontTemplate Key=\"WrongLabels\" Value=\"/Wrong.html\" /><FrontTemplate Key=\"Fields\" Value=\"/Fields.html\" />"
+                    + "<FrontTemplate Key=\"AjaxLabel\" Value=\"/Ajax.html\" /><FrontTemplate Key=\"Article\" Value=\"/文章二/文章二_内容页.html\" />"
+                    + "<FrontTemplate Key=\"ShowAuthor\" Value=\"/没有的模板.html\" /></zh-cn>"));
                 string common = Path.Combine(Root, "CommonTemplate");
                 File.Delete(common);
                 Directory.CreateDirectory(common);
@@ -311,6 +342,9 @@ namespace DradeZo.Tests
                         + i + ", 1, 1, " + i + ", 'PE_U_Article', @Value, '2024-05-" + i.ToString("00") + " 10:00:00', '2024-05-" + i.ToString("00") + " 10:00:00', " + (i == 26 ? 0 : 99) + ")", "新闻" + i);
                     Execute("INSERT INTO PE_U_Article (ID, Author, CopyFrom, Content) VALUES (" + i + ", N'记者', N'新华社', @Value)", "正文" + i);
                 }
+                // A passed product whose ItemID is an article's.
+                Execute("INSERT INTO PE_CommonModel (GeneralID, NodeID, ModelID, ItemID, TableName, Title, InputTime, UpdateTime, Status) VALUES (27, 2, 2, 1, 'PE_U_Product', N'商品1', '2024-05-27 10:00:00', '2024-05-27 10:00:00', 99)");
+                Execute("INSERT INTO PE_U_Product (ID) VALUES (1)");
                 Execute("INSERT INTO PE_Source (Name, Passed) VALUES (N'新华社', 1)");
                 Execute("INSERT INTO PE_Model (ModelID, ModelName, ModelType, TableName, Field) SELECT 102, N'文章二', ModelType, TableName, Field FROM PE_Model WHERE ModelID = 1");
                 Execute("INSERT INTO PE_Model (ModelID, ModelName, ModelType, TableName, ItemName, ItemUnit, ItemIcon, Disabled, Field) VALUES (103, N'留言单', 7, 'PE_U_Note', N'留言', N'份', 'Default.gif', 0, @Value)",
