@@ -240,5 +240,23 @@ namespace DradeZo.Tests
             Assert.True(TargeScore.Delete(TargeScore.GetTargetScoreIddBy(student.StudentId, subject.SubjectId).ToString()));
             Assert.False(TargeScore.FindTargeScore(subject.SubjectId, student.StudentId));
         }
+
+        [Fact]
+        public void AScoreSavedAgainKeepsItsTarget()
+        {
+            int schoolId = NewSchool().SchoolId;
+            StudentClassInfo studentClass = NewClass(NewGrade(schoolId, GradeStatus.Normal, 2024).GradeId);
+            StudentInfo student = NewStudent(studentClass, schoolId);
+            int subjectId = NewSubject().SubjectId;
+            Assert.True(TargeScore.Add(new TargeScoreInfo { StudentId = student.StudentId, SubjectId = subjectId, TargeScore = 85 }));
+            var score = new ScoreInfo { StudentId = student.StudentId, SubjectId = subjectId, TestId = 1, Score = 80 };
+            Assert.True(Score.Add(score));
+
+            // Score.aspx and ScoreManager.aspx save an existing score with a new ScoreInfo that carries no target.
+            Assert.True(Score.Update(new ScoreInfo { ScoreId = score.ScoreId, StudentId = student.StudentId, SubjectId = subjectId, TestId = 1, Score = 90 }));
+            ScoreInfo saved = Score.GetScoreById(score.ScoreId);
+            Assert.Equal(90f, saved.Score);
+            Assert.Equal(85, saved.TargetScore);
+        }
     }
 }

@@ -125,8 +125,8 @@ namespace DradeZo.SiteFactory.SqlServerDal.Ssms
 
         #region private method
         /// <summary>
-        /// Both stored procedures get the full column set, so every field of scoreInfo is written,
-        /// including TargetScore and the status fields.
+        /// Both stored procedures get the full column set; the update keeps the stored TargetScore,
+        /// which Add copied from PE_SS_TargetScore.
         /// </summary>
         private static Parameters GetParameters(ScoreInfo scoreInfo)
         {

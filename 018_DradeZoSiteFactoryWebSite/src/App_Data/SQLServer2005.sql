@@ -807,7 +807,7 @@ CREATE PROCEDURE [PR_Ssms_Score_Update]
 AS
 UPDATE [PE_SS_Score] SET [NodeId] = @NodeId, [SchoolId] = @SchoolId, [GradeId] = @GradeId, [ClassId] = @ClassId,
     [StudentId] = @StudentId, [TestId] = @TestId, [SubjectId] = @SubjectId, [Score] = @Score, [ScoreStatus] = @ScoreStatus,
-    [TargetScore] = @TargetScore, [TargetScoreStatus] = @TargetScoreStatus
+    [TargetScoreStatus] = @TargetScoreStatus
 WHERE [ScoreId] = @ScoreId
 GO
 
