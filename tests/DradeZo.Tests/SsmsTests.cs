@@ -99,6 +99,14 @@ namespace DradeZo.Tests
         }
 
         [Fact]
+        public void GradeUpgradeFindsAGradeByItsEnrollYearLabel()
+        {
+            int schoolId = NewSchool().SchoolId;
+            GradeInfo grade = NewGrade(schoolId, GradeStatus.Normal, 2019);
+            Assert.Equal(grade.GradeId, Grade.GetIdByEnrollYear("2019", schoolId)); // GradeUpgradeList's label, as SQL Server reads it
+        }
+
+        [Fact]
         public void ClassesOfAGradeAreListedRefusedTwiceOrderedEditedAndDeleted()
         {
             int schoolId = NewSchool().SchoolId;
