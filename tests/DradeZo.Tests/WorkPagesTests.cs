@@ -131,6 +131,21 @@ namespace DradeZo.Tests
             Assert.Contains("数据库中已经存在要创建的表名", Post("/Admin/Work/setcustomform.aspx", admin, form).Body);
         }
 
+        [Fact]
+        public void AFormWithWorksIsKeptWhenDeleted_AnEmptyFormIsDeleted()
+        {
+            CookieContainer admin = Admin();
+            string work = AddWork(admin, AddCategory(admin, "后勤"), "王五请假", "搬家");
+            Assert.Contains("删除的模型中包含有数据", m_Site.Send("/Admin/Work/CustomFormManage.aspx?Action=Delete&ModelID=9", admin).Body);
+            Assert.Equal(1, Count("SELECT COUNT(*) FROM PE_U_Leave WHERE ID = " + work));
+
+            Assert.Contains("添加自定义表单成功", Post("/Admin/Work/setcustomform.aspx", admin, "TxtModelName=出差单", "TxtTableName=Trip", "TxtItemName=出差",
+                "TxtItemUnit=份", "TxtItemIcon=Default.gif", "DrpItemIcon=Default.gif", "TxtDescription=", "EBtnSubmit=保存").Body);
+            int empty = m_Site.Scalar("SELECT ModelID FROM PE_Model WHERE ModelName = @Value", "出差单");
+            Assert.Contains("删除指定的表单成功", m_Site.Send("/Admin/Work/CustomFormManage.aspx?Action=Delete&ModelID=" + empty, admin).Body);
+            Assert.Equal(0, Count("SELECT COUNT(*) FROM PE_Model WHERE ModelID = " + empty));
+        }
+
         public sealed class Site : SiteFixture
         {
             const string Fields = "<?xml version=\"1.0\" encoding=\"utf-16\"?><ArrayOfFieldInfo><FieldInfo><Id>Reason</Id><FieldName>Reason</FieldName>"

@@ -99,7 +99,9 @@ namespace DradeZo.SiteFactory.SqlServerDal.CommonModel
 
         public bool ExistsContent(int modelId)
         {
-            return DBHelper.ExistsSql("SELECT COUNT(*) FROM PE_CommonModel WHERE ModelID = @ModelID", new Parameters("@ModelID", DbType.Int32, modelId));
+            // A custom form's works are in PE_Work (FormID) and the form's own table.
+            return DBHelper.ExistsSql("SELECT (SELECT COUNT(*) FROM PE_CommonModel WHERE ModelID = @ModelID) + (SELECT COUNT(*) FROM PE_Work WHERE FormID = @ModelID)",
+                new Parameters("@ModelID", DbType.Int32, modelId));
         }
 
         public bool SetSwitch(int modelId, string switchName, bool value)
