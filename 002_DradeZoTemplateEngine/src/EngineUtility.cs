@@ -33,12 +33,13 @@ namespace DradeZo.TemplateEngine
             {
                 // Read from SiteCache on every access. The index is rebuilt when the entry has
                 // been dropped, e.g. after a watched folder or the site config changes.
-                _navXmlDoc = SiteCache.Get(_navXmlDocCacheKey) as XmlDocument;
-                if (_navXmlDoc == null)
+                var doc = SiteCache.Get(_navXmlDocCacheKey) as XmlDocument;
+                if (doc == null)
                 {
                     GenerateLabelNavigate();
+                    doc = _navXmlDoc;
                 }
-                return _navXmlDoc;
+                return doc;
             }
         }
 
