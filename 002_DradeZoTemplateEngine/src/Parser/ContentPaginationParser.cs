@@ -186,6 +186,10 @@ namespace DradeZo.TemplateEngine.Parser
                 const string replaceStr = @"\[NextPage\]";
                 Regex regex2 = new Regex(replaceStr, RegexOptions.Compiled);
                 string[] pages = regex2.Split(contentPageInfo.Content);
+                if (contentPageInfo.CurrentPage < 1)  //小于1，置1
+                {
+                    contentPageInfo.CurrentPage = 1;
+                }
                 // Without titles, page N is segment N-1. With titles, the text before the first
                 // marker is dropped and page N is the segment after marker N, matching the option
                 // numbers. Example: "A[NextPage x]B[NextPage y]C" gives pages B and C, while
