@@ -46,7 +46,7 @@ namespace DradeZo.TemplateEngine.Parser
             // escaped so that characters such as '.' match literally.
             for (int i = 0; i < queryList.Count; i++)
             {
-                string regEx = "@Request(Int|Bool|Date|Decimal)?_({0})";
+                string regEx = "@Request(Int|Bool|Date|Decimal)?_({0})(?![0-9A-Za-z_])";
                 regEx = string.Format(regEx, Regex.Escape(queryList.GetKey(i) ?? string.Empty));
 
                 Regex regex = new Regex(regEx, RegexOptions.IgnoreCase);
