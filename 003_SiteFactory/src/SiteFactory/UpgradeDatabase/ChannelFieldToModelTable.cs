@@ -420,27 +420,27 @@ namespace SiteFactory.UpgradeDatabase
                 // first time; later channels keep PE_U_ + ChannelDir.
                 if (!m_HasCustomField)
                 {
-                    switch (name)
+                    switch (module)
                     {
-                        case "文章":
+                        case (int)ModuleType.Article:
                             if (!m_TableNameList.Contains("PE_U_Article"))
                             {
                                 modelTableName = "PE_U_Article";
                             }
                             break;
-                        case "图片":
+                        case (int)ModuleType.Photo:
                             if (!m_TableNameList.Contains("PE_U_Photo"))
                             {
                                 modelTableName = "PE_U_Photo";
                             }
                             break;
-                        case "软件":
+                        case (int)ModuleType.Soft:
                             if (!m_TableNameList.Contains("PE_U_Soft"))
                             {
                                 modelTableName = "PE_U_Soft";
                             }
                             break;
-                        case "商品":
+                        case (int)ModuleType.Shop:
                             if (!m_TableNameList.Contains("PE_U_Product"))
                             {
                                 modelTableName = "PE_U_Product";
