@@ -26,6 +26,7 @@ namespace DradeZo.SiteFactory.Bll.Upgrade
                 {
                     conn.Close();
                 }
+                throw;
             }
         }
 
