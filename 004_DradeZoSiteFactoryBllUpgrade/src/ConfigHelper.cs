@@ -63,7 +63,7 @@ namespace DradeZo.SiteFactory.Bll.Upgrade
             // A section missing from Site.Config deserializes as null, and CreateSiteConfig then
             // writes no file for it.
             SiteOption siteOption = siteInfo.SiteOption;
-            siteOption.UpgradeIdentifyingCode = "9999";
+            if (siteOption != null) siteOption.UpgradeIdentifyingCode = "9999";
             CreateSiteConfig(siteOption);
 
             SmsConfig smsConfig = siteInfo.SmsConfig;
