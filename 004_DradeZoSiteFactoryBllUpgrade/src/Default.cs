@@ -35,7 +35,10 @@ namespace DradeZo.SiteFactory.Bll.Upgrade
         {
             string strTemp;
             string version = WebConfigurationManager.AppSettings["Version"];
-            if (string.Compare(version, ProductVersion, StringComparison.Ordinal) >= 0)
+            Version installedVersion, currentVersion;
+            if (Version.TryParse(version, out installedVersion) && Version.TryParse(ProductVersion, out currentVersion)
+                ? installedVersion >= currentVersion
+                : string.Compare(version, ProductVersion, StringComparison.Ordinal) >= 0)
             {
                 Response.Redirect("~/");
             }
