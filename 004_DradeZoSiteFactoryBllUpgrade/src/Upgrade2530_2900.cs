@@ -662,14 +662,14 @@ namespace DradeZo.SiteFactory.Bll.Upgrade
 
                     // In this table root rows point at themselves (ParentId = ThemeId). They take
                     // OrderId from RootId before RootId is dropped.
-                    cmd.CommandText = "UPDATE [dbo].[PE_GV_PublicInfoTheme] SET OrderId = RootId WHERE ParentId = ThemeId";
+                    cmd.CommandText = "IF COL_LENGTH('dbo.PE_GV_PublicInfoTheme', 'RootId') IS NOT NULL EXEC('UPDATE [dbo].[PE_GV_PublicInfoTheme] SET OrderId = RootId WHERE ParentId = ThemeId')";
                     cmd.CommandType = CommandType.Text;
                     cmd.CommandTimeout = 3000;
                     cmd.ExecuteNonQuery();
 
                     // RootId has been read by the update above. It is dropped before ThemeId is
                     // altered and keyed.
-                    cmd.CommandText = "ALTER TABLE [dbo].[PE_GV_PublicInfoTheme] DROP COLUMN [RootId]";
+                    cmd.CommandText = "IF COL_LENGTH('dbo.PE_GV_PublicInfoTheme', 'RootId') IS NOT NULL EXEC('ALTER TABLE [dbo].[PE_GV_PublicInfoTheme] DROP COLUMN [RootId]')";
                     cmd.CommandType = CommandType.Text;
                     cmd.CommandTimeout = 3000;
                     cmd.ExecuteNonQuery();
