@@ -421,7 +421,11 @@ namespace DradeZo.SiteFactory.Bll.Upgrade
             // objLock keeps the static SyncRoot so the same object guards the removal of the flags
             // below.
             lock (objLock = SyncRoot)
-            { HttpContext.Current.Application["IsUpgrading"] = "true"; };
+            {
+                if (HttpContext.Current.Application["IsUpgrading"] != null && DataConverter.CBoolean(HttpContext.Current.Application["IsUpgrading"].ToString()))
+                    return;
+                HttpContext.Current.Application["IsUpgrading"] = "true";
+            };
 
             //是启用升级后在执行这些方法，在初始化时可以根据是否升级来进行判断
             #region 初始化升级
