@@ -24,9 +24,18 @@ namespace DradeZo.SiteFactory.Bll.Upgrade
         /// <returns>是否提示升级</returns>
         public static int Compare(string version1, string version2)
         {
-            int intVersion1 = Convert.ToInt32(version1.Replace(".", ""));
-            int intVersion2 = Convert.ToInt32(version2.Replace(".", ""));
-            return (intVersion1 - intVersion2);
+            string[] parts1 = version1.Split('.');
+            string[] parts2 = version2.Split('.');
+            for (int i = 0; i < Math.Max(parts1.Length, parts2.Length); i++)
+            {
+                int intVersion1 = i < parts1.Length ? Convert.ToInt32(parts1[i]) : 0;
+                int intVersion2 = i < parts2.Length ? Convert.ToInt32(parts2[i]) : 0;
+                if (intVersion1 != intVersion2)
+                {
+                    return (intVersion1 - intVersion2);
+                }
+            }
+            return 0;
         }
 
         #endregion
