@@ -13,6 +13,8 @@ namespace DradeZo.SiteFactory.SqlServerDal.Blog
     {
         private int m_CountNumber;
 
+        private static readonly object s_AddLock = new object();
+
         /// <summary>
         /// 获得最大ID
         /// </summary>
@@ -34,8 +36,11 @@ namespace DradeZo.SiteFactory.SqlServerDal.Blog
                 "INSERT INTO PE_BG_Comment(CommentID, LogID, UserName, Nickname, Content, IP, CreateTime, UpdateTime, Status) VALUES (@CommentID, @LogID, @UserName, @Nickname, @Content, @IP, @CreateTime, @UpdateTime, @Status)";
             // The new ID is the current maximum plus one, read just before the insert. It is
             // written back onto the caller's object so the object carries the ID that was stored.
-            bgCommentInfo.CommentID = GetMaxId() + 1;
-            return DBHelper.ExecuteSql(sql, GetParameters(bgCommentInfo));
+            lock (s_AddLock)
+            {
+                bgCommentInfo.CommentID = GetMaxId() + 1;
+                return DBHelper.ExecuteSql(sql, GetParameters(bgCommentInfo));
+            }
         }
 
         /// <summary>
