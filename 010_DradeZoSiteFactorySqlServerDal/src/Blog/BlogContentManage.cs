@@ -172,8 +172,8 @@ namespace DradeZo.SiteFactory.SqlServerDal.Blog
         {
             Parameters ps = new Parameters();
             ps.AddInParameter("@LogID", DbType.Int32, logId);
-            ps.AddInParameter("@grade", DbType.String, grade);
-            return DBHelper.ExecuteSql("UPDATE PE_BG_Log SET RecomGrade = @grade  WHERE LogID=@LogID", ps);
+            ps.AddInParameter("@grade", DbType.Int32, grade);
+            return DBHelper.ExecuteSql("UPDATE PE_BG_Log SET EliteLevel = @grade  WHERE LogID=@LogID", ps);
         }
 
         /// <summary>
@@ -201,9 +201,9 @@ namespace DradeZo.SiteFactory.SqlServerDal.Blog
         /// <returns>修改成功返回true</returns>
         public bool ChangeState(int state)
         {
-            // Changes every post whose State is currently -2, the value GetList uses for the
-            // recycle bin.
-            string comText = "UPDATE PE_BG_Log SET State = @State WHERE State = -2";
+            // Changes every post whose State is currently 0, the value GetList uses for posts
+            // awaiting review.
+            string comText = "UPDATE PE_BG_Log SET State = @State WHERE State = 0";
 
             Parameters ps = new Parameters();
             ps.AddInParameter("@State", DbType.Int32, state);
@@ -427,7 +427,7 @@ namespace DradeZo.SiteFactory.SqlServerDal.Blog
                     break;
                 case "PrivateAll":
                     //私人文摘全部状态
-                    sb.Append("L.ClassState> 0 AND L.State =1");
+                    sb.Append("L.ClassState=0 AND L.IndexState=0 AND L.State > -2");
                     break;
                 case "PrivateApply":
                     //私人文摘待审
@@ -452,7 +452,10 @@ namespace DradeZo.SiteFactory.SqlServerDal.Blog
                 // during the end day is included.
                 if (startTime != DateTime.MinValue || overTime != DateTime.MinValue)
                 {
-                    sb.Append(" AND L.CreateTime >='" + startTime.ToShortDateString() + "' AND L.CreateTime < '" + overTime.AddDays(1).ToShortDateString() + "'"); 
+                    if (startTime != DateTime.MinValue)
+                        sb.Append(" AND L.CreateTime >='" + startTime.ToShortDateString() + "'");
+                    if (overTime != DateTime.MinValue)
+                        sb.Append(" AND L.CreateTime < '" + overTime.AddDays(1).ToShortDateString() + "'"); 
                 }
                 // 1 searches the title, 2 the user name and 3 the blog name. Any other value adds
                 // no keyword condition.
