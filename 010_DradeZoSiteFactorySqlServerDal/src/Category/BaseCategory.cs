@@ -322,14 +322,29 @@ namespace DradeZo.SiteFactory.SqlServerDal.Category
             strBuilder.Append(" WHERE a.id=object_id(@TableName) and a.xtype=b.xtype and b.name <> 'sysname' order by a.colid");
             strBuilder.Append(" FOR XML RAW");
 
-            SqlCommand command = new SqlCommand(strBuilder.ToString(), con);
+            SqlConnection connection = new SqlConnection(con.ConnectionString);
+            SqlCommand command = new SqlCommand(strBuilder.ToString(), connection);
             // The table name reaches object_id as a parameter, not as spliced text.
             command.Parameters.AddWithValue("@TableName", (object)m_TableName ?? DBNull.Value);
             XmlReader reader = null;
             try
             {
-                con.Open();
+                connection.Open();
                 reader = command.ExecuteXmlReader();
+                StringBuilder rows = new StringBuilder();
+                while (!reader.EOF)
+                {
+                    if (reader.NodeType == XmlNodeType.Element)
+                    {
+                        rows.Append(reader.ReadOuterXml());
+                    }
+                    else
+                    {
+                        reader.Read();
+                    }
+                }
+                reader.Close();
+                reader = XmlReader.Create(new System.IO.StringReader(rows.ToString()), new XmlReaderSettings { ConformanceLevel = ConformanceLevel.Fragment });
             }
             catch (Exception ex)
             {
@@ -344,7 +359,8 @@ namespace DradeZo.SiteFactory.SqlServerDal.Category
             {
                 command.Dispose();
                 command = null;
-                con.Close();
+                connection.Close();
+                connection.Dispose();
             }
             return reader;
         }
@@ -385,8 +401,8 @@ namespace DradeZo.SiteFactory.SqlServerDal.Category
         }
 
         /// <summary>
-        /// A single static connection shared by every instance, created from the "Connection
-        /// String" entry when the type is first used.
+        /// A single static connection object, created from the "Connection String" entry when the
+        /// type is first used; each call opens its own connection with its connection string.
         /// </summary>
         private static SqlConnection con =
     new SqlConnection(WebConfigurationManager.ConnectionStrings["Connection String"].ConnectionString);
