@@ -57,12 +57,17 @@ namespace DradeZo.SiteFactory.SqlServerDal.Crm
             return parms;
         }
 
+        private static readonly object itemIdLock = new object();
+
         public bool InsertModifyItem(ClientHistoryItemInfo historyItem)
         {
             // The new ItemID (current maximum plus one) is written back onto historyItem, so the
             // caller can read it after the call.
-            historyItem.ItemID = DBHelper.GetMaxId("PE_ClientHistoryItem", "ItemID") + 1;
-            return DBHelper.ExecuteProc("PR_Crm_ClientHistoryItem_Add", GetClientHistoryItemParms(historyItem));
+            lock (itemIdLock)
+            {
+                historyItem.ItemID = DBHelper.GetMaxId("PE_ClientHistoryItem", "ItemID") + 1;
+                return DBHelper.ExecuteProc("PR_Crm_ClientHistoryItem_Add", GetClientHistoryItemParms(historyItem));
+            }
         }
 
 
