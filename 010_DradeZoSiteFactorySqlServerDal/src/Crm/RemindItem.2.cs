@@ -186,7 +186,7 @@ namespace DradeZo.SiteFactory.SqlServerDal.Crm
                                     strSql.Append(" AND R.Creater LIKE '%" + DBHelper.FilterBadChar(FieldValue) + "%'");
                                     break;
                                 case "RelationTime":
-                                    strSql.Append(" AND DATEDIFF(dd, R.RemindTime, '" + DataConverter.CDate(FieldValue).ToShortDateString() + "') = 1 ");
+                                    strSql.Append(" AND DATEDIFF(dd, R.RemindTime, '" + DataConverter.CDate(FieldValue).ToShortDateString() + "') = 0 ");
                                     break;
                             }
                         }
