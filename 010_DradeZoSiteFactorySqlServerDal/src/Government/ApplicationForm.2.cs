@@ -23,6 +23,11 @@ namespace DradeZo.SiteFactory.SqlServerDal.Government
         /// </summary>
         private int m_TotalOfApplicationForm;
 
+        /// <summary>
+        /// 添加信息时的同步对象
+        /// </summary>
+        private static readonly object s_AddLock = new object();
+
         #endregion
 
         #region 构造函数
@@ -76,12 +81,15 @@ namespace DradeZo.SiteFactory.SqlServerDal.Government
         /// <returns>是否添加成功</returns>
         public bool Add(ApplicationFormInfo applicationFormInfo)
         {
-            applicationFormInfo.Id = GetMaxId() + 1;
+            lock (s_AddLock)
+            {
+                applicationFormInfo.Id = GetMaxId() + 1;
 
-            Parameters paras = GetParameters(applicationFormInfo);
+                Parameters paras = GetParameters(applicationFormInfo);
 
-            paras.AddInParameter("@Inputer", DbType.String, applicationFormInfo.Inputer);
-            return DBHelper.ExecuteProc("PR_GV_ApplicationForm_Add", paras);
+                paras.AddInParameter("@Inputer", DbType.String, applicationFormInfo.Inputer);
+                return DBHelper.ExecuteProc("PR_GV_ApplicationForm_Add", paras);
+            }
         }
 
         #endregion
