@@ -67,7 +67,7 @@ namespace DradeZo.SiteFactory.SqlServerDal.Government
         {
 
             parms.AddInParameter("@CID", DbType.Int32, complaintsinfo.CID);
-            parms.AddInParameter("@CNO", DbType.Int32, complaintsinfo.CNO);
+            parms.AddInParameter("@CNO", DbType.String, complaintsinfo.CNO);
             parms.AddInParameter("@CName", DbType.String, complaintsinfo.CName);
             parms.AddInParameter("@CType", DbType.Int32, complaintsinfo.CType);
             parms.AddInParameter("@CDType", DbType.Int32, complaintsinfo.CDType);
