@@ -28,7 +28,7 @@ namespace DradeZo.SiteFactory.SqlServerDal.Government
 		/// <returns></returns>
 		public bool HasPublicCatalog(int departmentId)
 		{
-			return DBHelper.ExecuteSql(string.Format("SELECT * FROM PE_GV_Department WHERE DepartmentId = {0}", departmentId.ToString()));
+			return DBHelper.ExistsSql(string.Format("SELECT * FROM PE_GV_Department WHERE DepartmentId = {0}", departmentId.ToString()));
 		}
 
 		/// <summary>
