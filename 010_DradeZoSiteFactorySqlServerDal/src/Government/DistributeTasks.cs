@@ -16,6 +16,8 @@ namespace DradeZo.SiteFactory.SqlServerDal.Government
     {
         private int m_TotalOfDistributeTasks;
 
+        private static readonly object s_AddLock = new object();
+
         /// <summary>
         /// 最大ID
         /// </summary>
@@ -33,11 +35,14 @@ namespace DradeZo.SiteFactory.SqlServerDal.Government
         {
             // The key is assigned here, not by the database: the current highest TaskId plus one,
             // e.g. a table whose highest TaskId is 41 gives the new task 42.
-            distributeTasksInfo.TaskId = GetMaxId() + 1;
+            lock (s_AddLock)
+            {
+                distributeTasksInfo.TaskId = GetMaxId() + 1;
 
-            // GetParameters is shared with Update, so its parameter names must suit both
-            // PR_GV_DistributeTasks_Add and PR_GV_DistributeTasks_Update.
-            return DBHelper.ExecuteProc("PR_GV_DistributeTasks_Add", GetParameters(distributeTasksInfo));
+                // GetParameters is shared with Update, so its parameter names must suit both
+                // PR_GV_DistributeTasks_Add and PR_GV_DistributeTasks_Update.
+                return DBHelper.ExecuteProc("PR_GV_DistributeTasks_Add", GetParameters(distributeTasksInfo));
+            }
         }
 
         /// <summary>
