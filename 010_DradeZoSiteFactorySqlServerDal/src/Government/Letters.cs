@@ -301,7 +301,7 @@ namespace DradeZo.SiteFactory.SqlServerDal.Government
                 case (int)GVSearchType.InputTime:
                     if (!string.IsNullOrEmpty(inputTime))
                     {
-                        strSql.Append(" AND InputTime ='" + DataConverter.CDate(inputTime).AddDays(1).ToShortDateString() + "'");
+                        strSql.Append(" AND InputTime >='" + DataConverter.CDate(inputTime).ToShortDateString() + "' AND InputTime <'" + DataConverter.CDate(inputTime).AddDays(1).ToShortDateString() + "'");
                     }
                     break;
 
