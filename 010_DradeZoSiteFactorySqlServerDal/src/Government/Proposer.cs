@@ -23,9 +23,12 @@ namespace DradeZo.SiteFactory.SqlServerDal.Government
 
 		public bool Add(ProposerInfo proposerInfo)
 		{
-            // Any ProposalId the caller set is overwritten with one above the largest in the table
-            // (largest 7 gives 8).
-            proposerInfo.ProposalId = GetMaxId() + 1;
+            // A ProposalId that the caller left unset (zero or less) is replaced with one above the
+            // largest in the table (largest 7 gives 8).
+            if (proposerInfo.ProposalId <= 0)
+            {
+                proposerInfo.ProposalId = GetMaxId() + 1;
+            }
             Parameters parameters = GetParameters(proposerInfo);
             return DBHelper.ExecuteProc("PR_GV_Proposer_Add", parameters);
 		}
