@@ -15,6 +15,8 @@ namespace DradeZo.SiteFactory.SqlServerDal.Government
 	public class PublicCatalog : IPublicCatalog
 	{
 		private int m_TotalOfPublicCatalog;
+
+		private static readonly object s_AddLock = new object();
 		
 		 /// <summary>
 		 /// Yields 0 when the department has no entries, because the max of no rows is null and
@@ -157,9 +159,12 @@ namespace DradeZo.SiteFactory.SqlServerDal.Government
 		public bool Add(PublicCatalogInfo publicCatalogInfo)
 		{
 			// The new id is the current maximum plus one, read in a separate query before the
-			// insert, so two adds running at once can get the same id.
-			publicCatalogInfo.PublicCatalogId = GetMaxPublicCatalogId()+1;
-			return DBHelper.ExecuteProc("PR_GV_PublicCatalog_Add", GetParameters(publicCatalogInfo));
+			// insert, so adds in this process run one at a time to keep the ids distinct.
+			lock (s_AddLock)
+			{
+				publicCatalogInfo.PublicCatalogId = GetMaxPublicCatalogId()+1;
+				return DBHelper.ExecuteProc("PR_GV_PublicCatalog_Add", GetParameters(publicCatalogInfo));
+			}
 		}
 		#endregion
 
