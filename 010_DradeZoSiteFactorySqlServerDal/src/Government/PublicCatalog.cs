@@ -139,7 +139,7 @@ namespace DradeZo.SiteFactory.SqlServerDal.Government
             {
                 if (parentId > 0)
                 {
-                    strSql = string.Format("select * from PE_GV_PublicCatalog where parentId=publicCatalogId and parentId = {0} and parentId<>publicCatalogId order by OrderId asc", parentId.ToString());
+                    strSql = string.Format("select * from PE_GV_PublicCatalog where parentId = {0} and parentId<>publicCatalogId order by OrderId asc", parentId.ToString());
                 }
                 else
                 {
