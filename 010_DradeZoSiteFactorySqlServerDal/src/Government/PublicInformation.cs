@@ -726,9 +726,8 @@ namespace DradeZo.SiteFactory.SqlServerDal.Government
                 case 2://按年月
                     // Labels are built from char(4) and char(2) with no zero padding; month 3
                     // becomes "3 " with a trailing space. So these labels do not sort in date
-                    // order as text. This query also groups by PublicCatalogId, which is not
-                    // selected.
-                    sqlStr = "SELECT DepartmentId, CONVERT(char(4), year(InputTime))+'-'+CONVERT(char(2), month(InputTime)) AS Date, COUNT(*) AS count, PublicType FROM PE_GV_PublicInformation WHERE (InputTime >= @BeginDate AND InputTime< = @EndDate) AND Status = 2 AND IsExpired = 0 {0} GROUP BY DepartmentId, PublicCatalogId, CONVERT(char(4), year(InputTime))+'-'+CONVERT(char(2), month(InputTime)), PublicType";
+                    // order as text. This query groups by department, month label and type.
+                    sqlStr = "SELECT DepartmentId, CONVERT(char(4), year(InputTime))+'-'+CONVERT(char(2), month(InputTime)) AS Date, COUNT(*) AS count, PublicType FROM PE_GV_PublicInformation WHERE (InputTime >= @BeginDate AND InputTime< = @EndDate) AND Status = 2 AND IsExpired = 0 {0} GROUP BY DepartmentId, CONVERT(char(4), year(InputTime))+'-'+CONVERT(char(2), month(InputTime)), PublicType";
                     break;
                 case 3://按年月日
                     sqlStr = "SELECT DepartmentId, CONVERT(char(4), year(InputTime))+'-'+CONVERT(char(2), month(InputTime))+'-'+CONVERT(char(2), day(InputTime)) AS Date, COUNT(*) AS count, PublicType FROM PE_GV_PublicInformation WHERE (InputTime >= @BeginDate AND InputTime< = @EndDate) AND Status = 2 AND IsExpired = 0 {0} GROUP BY DepartmentId, CONVERT(char(4), year(InputTime))+'-'+CONVERT(char(2), month(InputTime))+'-'+CONVERT(char(2), day(InputTime)), PublicType";
