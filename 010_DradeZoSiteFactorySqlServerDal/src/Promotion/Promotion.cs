@@ -125,7 +125,7 @@ namespace DradeZo.SiteFactory.SqlServerDal.Promotion
                         else strSql.Append(" WHERE PM.CommissionType = 0 AND");
                         if (keyWord.Contains("$$$"))
                         {
-                            var strs = keyWord.Split(new[] { "$$$" }, System.StringSplitOptions.RemoveEmptyEntries);
+                            var strs = keyWord.Split(new[] { "$$$" }, System.StringSplitOptions.None);
                             decimal firstValue = DataConverter.CDecimal(strs[0].ToString());
                             decimal lastValue = DataConverter.CDecimal(strs[1].ToString());
                             if (firstValue == lastValue)
@@ -188,7 +188,7 @@ namespace DradeZo.SiteFactory.SqlServerDal.Promotion
                         else strSql.Append(" AND PM.CommissionType = 0 AND");
                         if (keyWord.Contains("$$$"))
                         {
-                            var strs = keyWord.Split(new[] { "$$$" }, System.StringSplitOptions.RemoveEmptyEntries);
+                            var strs = keyWord.Split(new[] { "$$$" }, System.StringSplitOptions.None);
                             decimal firstValue = DataConverter.CDecimal(strs[0].ToString());
                             decimal lastValue = DataConverter.CDecimal(strs[1].ToString());
                             if (firstValue == lastValue)
@@ -198,7 +198,7 @@ namespace DradeZo.SiteFactory.SqlServerDal.Promotion
                         }
                         else
                         {
-                            strSql.Append(" PM.Rate =" + DataConverter.CLng(keyWord));
+                            strSql.Append(" PM.Rate =" + DataConverter.CDecimal(keyWord));
                         }
                         break;
                 }
