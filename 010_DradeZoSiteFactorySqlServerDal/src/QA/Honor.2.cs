@@ -81,7 +81,7 @@ namespace DradeZo.SiteFactory.SqlServerDal.QA
             parms.AddInParameter("@honor", DbType.String, honor);
             parms.AddInParameter("@minPoint", DbType.Int32, minPoint);
             parms.AddInParameter("@maxPoint", DbType.Int32, maxPoint);
-            string sql = "UPDATE PE_QA_Honor SET HonorID=@honorId,Grade=@grade,Honor=@honor,MinPoint=@minPoint,MaxPoint=@maxPoint " + "WHERE HonorID=@honorId";
+            string sql = "UPDATE PE_QA_Honor SET HonorID=@honorId,Type=@type,Grade=@grade,Honor=@honor,MinPoint=@minPoint,MaxPoint=@maxPoint " + "WHERE HonorID=@honorId";
             return DBHelper.ExecuteSql(sql, parms);
         }
         /// <summary>
