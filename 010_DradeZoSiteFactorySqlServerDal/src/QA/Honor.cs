@@ -70,9 +70,9 @@ namespace DradeZo.SiteFactory.SqlServerDal.QA
 			parms.AddInParameter("@honor", System.Data.DbType.String, honor);
 			parms.AddInParameter("@minPoint", System.Data.DbType.Int32, minPoint);
 			parms.AddInParameter("@maxPoint", System.Data.DbType.Int32, maxPoint);
-			// The row is matched by honorId; the statement writes Grade, Honor, MinPoint and
+			// The row is matched by honorId; the statement writes Type, Grade, Honor, MinPoint and
 			// MaxPoint.
-			string strSql = "UPDATE PE_QA_Honor SET HonorID=@honorId,Grade=@grade,Honor=@honor,MinPoint=@minPoint,MaxPoint=@maxPoint WHERE HonorID=@honorId";
+			string strSql = "UPDATE PE_QA_Honor SET HonorID=@honorId,Type=@type,Grade=@grade,Honor=@honor,MinPoint=@minPoint,MaxPoint=@maxPoint WHERE HonorID=@honorId";
             return DBHelper.ExecuteSql(strSql, parms);
 		}
 
