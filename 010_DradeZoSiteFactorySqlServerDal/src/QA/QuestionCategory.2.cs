@@ -130,7 +130,7 @@ namespace DradeZo.SiteFactory.SqlServerDal.QA
             // B is the category being looked up and A is the row its ParentID points to. A
             // top-level ID joins to itself, so both levels hold the same row. IDs with no matching
             // row are left out.
-            string strSql = "SELECT B.CategoryID AS 'CategoryLevel1Id', A.CategoryID AS 'CategoryLevel2Id', A.CategoryName AS 'CategoryLevel1', B.CategoryName AS 'CategoryLevel2' FROM PE_QA_Category A, PE_QA_Category B WHERE A.CategoryID = B.ParentID AND B.CategoryID IN(" + DBHelper.ToValidId(categoryIds) + ")";
+            string strSql = "SELECT A.CategoryID AS 'CategoryLevel1Id', B.CategoryID AS 'CategoryLevel2Id', A.CategoryName AS 'CategoryLevel1', B.CategoryName AS 'CategoryLevel2' FROM PE_QA_Category A, PE_QA_Category B WHERE A.CategoryID = B.ParentID AND B.CategoryID IN(" + DBHelper.ToValidId(categoryIds) + ")";
             using (NullableDataReader rdr = DBHelper.ExecuteReaderSql(strSql))
             {
                 while (rdr.Read())
