@@ -126,7 +126,7 @@ namespace DradeZo.SiteFactory.SqlServerDal.QA
             // A is the parent and B a listed category. A top-level id in the list pairs with
             // itself, as its ParentID equals its CategoryID. An id with no row, or whose parent
             // row is gone, gives no result row.
-            string strSql = "SELECT B.CategoryID AS 'CategoryLevel1Id', A.CategoryID AS 'CategoryLevel2Id', A.CategoryName AS 'CategoryLevel1', B.CategoryName AS 'CategoryLevel2' FROM PE_QA_Category A, PE_QA_Category B WHERE A.CategoryID = B.ParentID AND B.CategoryID IN(" + DBHelper.ToValidId(categoryIds) + ")";
+            string strSql = "SELECT A.CategoryID AS 'CategoryLevel1Id', B.CategoryID AS 'CategoryLevel2Id', A.CategoryName AS 'CategoryLevel1', B.CategoryName AS 'CategoryLevel2' FROM PE_QA_Category A, PE_QA_Category B WHERE A.CategoryID = B.ParentID AND B.CategoryID IN(" + DBHelper.ToValidId(categoryIds) + ")";
 
             using (NullableDataReader rdr = DBHelper.ExecuteReaderSql(strSql))
             {
