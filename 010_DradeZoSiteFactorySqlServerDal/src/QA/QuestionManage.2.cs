@@ -193,8 +193,7 @@ namespace DradeZo.SiteFactory.SqlServerDal.QA
         public IList<QuestionInfo> GetList(int startRowIndexId, int maxNumberRows, string keywords, int Status)
         {
             string filter = "";
-            filter = "Title like '%" + keywords + "%' AND Status = " + Status;
-            filter = DBHelper.FilterBadChar(filter);
+            filter = "Title like '%" + DBHelper.FilterBadChar(keywords) + "%' AND Status = " + Status;
 
             Database database = DatabaseFactory.CreateDatabase();
             var questionInfoList = new List<QuestionInfo>();
