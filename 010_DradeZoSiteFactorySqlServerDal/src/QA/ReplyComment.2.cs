@@ -24,6 +24,11 @@ namespace DradeZo.SiteFactory.SqlServerDal.QA
         /// </summary>
         int m_TotalOfReplyComment = 0;
         /// <summary>
+        /// Makes the adds of this process run one at a time, so two adds cannot read the same
+        /// largest CommentID.
+        /// </summary>
+        private static readonly object s_AddLock = new object();
+        /// <summary>
         /// Reads the largest CommentID in PE_QA_Comment. Add uses it to pick the next id.
         /// </summary>
         public int GetMaxId()
@@ -41,15 +46,18 @@ namespace DradeZo.SiteFactory.SqlServerDal.QA
             // A CommentID of zero or less means "assign one". The new id is the current maximum
             // plus one, so an empty table starts at 1 if GetMaxId returns 0 there. A
             // caller-supplied positive id is inserted as given.
-            if (replyCommentInfo.CommentID <= 0)
+            lock (s_AddLock)
             {
-                // The id is written back into the entity, so the caller can see which id was used
-                // after Add returns.
-                replyCommentInfo.CommentID = GetMaxId() + 1;
-            }
-            string strSql = @"INSERT INTO PE_QA_Comment(CommentId,ReplyId,UserName,Content,IP,CreateTime,UpdateTime,Status)
+                if (replyCommentInfo.CommentID <= 0)
+                {
+                    // The id is written back into the entity, so the caller can see which id was
+                    // used after Add returns.
+                    replyCommentInfo.CommentID = GetMaxId() + 1;
+                }
+                string strSql = @"INSERT INTO PE_QA_Comment(CommentId,ReplyId,UserName,Content,IP,CreateTime,UpdateTime,Status)
                                 VALUES(@CommentId,@ReplyId,@UserName,@Content,@IP,@CreateTime,@UpdateTime,@Status)";
-            return DBHelper.ExecuteSql(strSql, GetParameters(replyCommentInfo));
+                return DBHelper.ExecuteSql(strSql, GetParameters(replyCommentInfo));
+            }
         }//End Add
 
         /// <summary>
