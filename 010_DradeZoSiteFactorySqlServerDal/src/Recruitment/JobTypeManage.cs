@@ -304,7 +304,7 @@ namespace DradeZo.SiteFactory.SqlServerDal.Recruitment
             var jobTypeInfo = new JobTypeInfo
             {
                 TypeId = rdr.GetInt32("TypeID"),
-                PTID = rdr.GetInt32("TypeID") + "|" + rdr.GetInt32("TypeID"),
+                PTID = rdr.GetInt32("ParentID") + "|" + rdr.GetInt32("TypeID"),
                 TypeName = rdr.GetString("TypeName"),
             };
             return jobTypeInfo;

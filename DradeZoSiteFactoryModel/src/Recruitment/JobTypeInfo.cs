@@ -59,7 +59,7 @@ namespace DradeZo.SiteFactory.Model.Recruitment
 
         private string m_PTID;
         /// <summary>
-        /// 选中项的值（类别ID|类别ID）
+        /// 选中项的值（父类别ID|类别ID）
         /// </summary>
         public string PTID
         {
