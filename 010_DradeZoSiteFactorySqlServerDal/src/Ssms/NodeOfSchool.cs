@@ -47,7 +47,7 @@ namespace DradeZo.SiteFactory.SqlServerDal.Ssms
         public bool Delete(string id)
         {
             //删除指定的NodeOfSchool项
-            return DBHelper.ExecuteSql("Delete From NodeOfSchool where ItemID = @ItemId", new Parameters("@ItemId", DbType.Int32, int.Parse(id)));
+            return DBHelper.ExecuteSql("Delete From PE_NodeOfSchool where NodeId = @ItemId", new Parameters("@ItemId", DbType.Int32, int.Parse(id)));
         }
 
         /// <summary>
@@ -60,8 +60,8 @@ namespace DradeZo.SiteFactory.SqlServerDal.Ssms
             //生成指定实体类的实例
             NodeOfSchoolInfo info = new NodeOfSchoolInfo();
 
-            // Returns null rather than an empty object when no row has this ItemID.
-            using (NullableDataReader rdr = DBHelper.ExecuteReaderSql("select * from NodeOfSchool where ItemID=@ItemId"
+            // Returns null rather than an empty object when no row has this NodeId.
+            using (NullableDataReader rdr = DBHelper.ExecuteReaderSql("select * from PE_NodeOfSchool where NodeId=@ItemId"
                 , new Parameters("@ItemId", DbType.Int32, id))) // 根据ID从数据库中获得一个NodeOfSchoolInfo的实例
             {
                 if (rdr.Read())
