@@ -332,7 +332,7 @@ namespace DradeZo.SiteFactory.SqlServerDal.Ssms
                     }
                     else
                     {
-                        TSql = "SELECT * FROM PE_SS_Schedule";
+                        TSql = "SELECT * FROM PE_SS_Schedule WHERE TermID=" + termId;
                     }
                     break;
                 default:
