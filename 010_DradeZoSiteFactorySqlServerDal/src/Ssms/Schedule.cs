@@ -243,7 +243,7 @@ namespace DradeZo.SiteFactory.SqlServerDal.Ssms
                 else
                 {
                     //满足要求的时间：(时间范围在已排资料的时间段内)+(临时安排结束时间在需要修改的时间段之内)+(临时安排的开始时间和结束时间在要排的时间段之内)
-                    filter.Append(" AND (('" + Framework.Common.DataConverter.CDate(beginDate).ToShortDateString() + "' BETWEEN BeginTime AND EndTime) OR ('" + Framework.Common.DataConverter.CDate(endDate).AddDays(1).ToShortDateString() + "' BETWEEN BeginTime AND EndTime) OR (BeginTime >= '" + Framework.Common.DataConverter.CDate(beginDate).ToShortDateString() + "' AND EndTime <= '" + Framework.Common.DataConverter.CDate(endDate).AddDays(1).ToShortDateString() + "')) AND BeginTime >='" + Framework.Common.DataConverter.CDate(beginDate).ToShortDateString() + "'");
+                    filter.Append(" AND (('" + Framework.Common.DataConverter.CDate(beginDate).ToShortDateString() + "' BETWEEN BeginTime AND EndTime) OR ('" + Framework.Common.DataConverter.CDate(endDate).AddDays(1).ToShortDateString() + "' BETWEEN BeginTime AND EndTime) OR (BeginTime >= '" + Framework.Common.DataConverter.CDate(beginDate).ToShortDateString() + "' AND EndTime <= '" + Framework.Common.DataConverter.CDate(endDate).AddDays(1).ToShortDateString() + "'))");
                 }
             }
 
