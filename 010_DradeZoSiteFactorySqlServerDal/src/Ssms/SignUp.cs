@@ -77,13 +77,15 @@ namespace DradeZo.SiteFactory.SqlServerDal.Ssms
         {
             Parameters parms = new Parameters("@id", DbType.Int32, signupID);
 
-            var rdr = DBHelper.ExecuteReaderSql("select * from Pe_ss_SignUp where signupid=@id", parms);
-            SignupInfo info = new SignupInfo();
-            while (rdr.Read())
+            using (var rdr = DBHelper.ExecuteReaderSql("select * from Pe_ss_SignUp where signupid=@id", parms))
             {
-                info = SignupFromrdr(rdr);
+                SignupInfo info = new SignupInfo();
+                while (rdr.Read())
+                {
+                    info = SignupFromrdr(rdr);
+                }
+                return info;
             }
-            return info;
         }
 
         public int getTotal()
