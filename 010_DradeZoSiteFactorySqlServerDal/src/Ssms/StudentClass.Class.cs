@@ -69,8 +69,9 @@ namespace DradeZo.SiteFactory.SqlServerDal.Ssms
         public bool Delete(string ClassIds)
         {
             // Every id in ClassIds is passed through DBHelper.ToValidId and placed in each IN
-            // list. Scores, students and teacher assignments go before the class rows.
-            string cmdText = String.Format("Delete From PE_SS_Score where ClassID IN( {0});Delete From PE_SS_Student where ClassID IN( {0});Delete From PE_SS_TeacherClassSubject where ClassId IN( {0});Delete From PE_SS_StudentClass where ClassID IN( {0})", DBHelper.ToValidId(ClassIds));
+            // list. Purview entries, target scores (before students), scores, students, teacher
+            // assignments and schedules go before the class rows.
+            string cmdText = String.Format("Delete from PE_SS_Purview where idtype=3 and ssmsid IN( {0});Delete From PE_SS_TargetScore where studentId in (select studentId from pe_ss_student where classid IN( {0}));Delete From PE_SS_Score where ClassID IN( {0});Delete From PE_SS_Student where ClassID IN( {0});Delete From PE_SS_TeacherClassSubject where ClassId IN( {0});Delete from PE_SS_Schedule where classId IN( {0});Delete from PE_SS_TemporarySchedule where classId IN( {0});Delete From PE_SS_StudentClass where ClassID IN( {0})", DBHelper.ToValidId(ClassIds));
             return DBHelper.ExecuteSql(cmdText);
         }
 
