@@ -68,7 +68,7 @@ namespace DradeZo.SiteFactory.SqlServerDal.Ssms
             }
             else
             {
-                sql = sql ?? "";
+                return false;
             }
             return DBHelper.ExecuteSql(sql, pars);
         }
