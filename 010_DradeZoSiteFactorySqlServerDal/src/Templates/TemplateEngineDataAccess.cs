@@ -170,11 +170,10 @@ namespace DradeZo.SiteFactory.SqlServerDal.Templates
             {
                 using (DataSet dataSet = DBHelper.ExecuteDataSetProc(sqlstr, parms))
                 {
-                    labelInfo.LabelContent = new StringBuilder();
-                    foreach (DataTable dt in dataSet.Tables)
+                    labelInfo.LabelContent = new StringBuilder(dataSet.GetXml());
+                    if (dataSet.Tables.Count > 0)
                     {
-                        labelInfo.TotalPub = dt.Rows.Count;
-                        labelInfo.LabelContent.Append(dataSet.GetXml());
+                        labelInfo.TotalPub = dataSet.Tables[0].Rows.Count;
                     }
                 }
             }
@@ -219,6 +218,7 @@ namespace DradeZo.SiteFactory.SqlServerDal.Templates
                 {
                     labelInfo.Error = 1;
                     labelInfo.LabelContent = new StringBuilder("[err:标签\"" + labelInfo.OriginalData["id"] + "\"查询命令为空！]");
+                    conn.Dispose();
                     return labelInfo;
                 }
                 String strcount = labelInfo.LabelDefineData["LabelSqlCount"];
@@ -227,6 +227,7 @@ namespace DradeZo.SiteFactory.SqlServerDal.Templates
                 {
                     labelInfo.Error = 1;
                     labelInfo.LabelContent = new StringBuilder("[err:标签\"" + labelInfo.OriginalData["id"] + "\"统计查询语句为空！]");
+                    conn.Dispose();
                     return labelInfo;
                 }
                 SqlCommand cmdCount = new SqlCommand(strcount, conn);
@@ -276,8 +277,8 @@ namespace DradeZo.SiteFactory.SqlServerDal.Templates
             finally
             {
                 myAdapter.Dispose();
+                conn.Dispose();
             }
-            conn.Dispose();
             return labelInfo;
         }
 
@@ -364,6 +365,7 @@ namespace DradeZo.SiteFactory.SqlServerDal.Templates
                 {
                     labelInfo.Error = 1;
                     labelInfo.LabelContent = new StringBuilder("[err:标签\"" + labelInfo.OriginalData["id"] + "\"查询命令为空！]");
+                    conn.Dispose();
                     return labelInfo;
                 }
                 String strcount = labelInfo.LabelDefineData["LabelSqlCount"];
@@ -415,8 +417,8 @@ namespace DradeZo.SiteFactory.SqlServerDal.Templates
             finally
             {
                 myAdapter.Dispose();
+                conn.Dispose();
             }
-            conn.Dispose();
 
             return labelInfo;
         }
@@ -454,6 +456,7 @@ namespace DradeZo.SiteFactory.SqlServerDal.Templates
                 {
                     labelInfo.Error = 1;
                     labelInfo.LabelContent = new StringBuilder("[err:标签\"" + labelInfo.OriginalData["id"] + "\"查询命令为空！]");
+                    conn.Dispose();
                     return labelInfo;
                 }
                 String strcount = labelInfo.LabelDefineData["LabelSqlCount"];
@@ -462,6 +465,7 @@ namespace DradeZo.SiteFactory.SqlServerDal.Templates
                 {
                     labelInfo.Error = 1;
                     labelInfo.LabelContent = new StringBuilder("[err:标签\"" + labelInfo.OriginalData["id"] + "\"统计查询语句为空！]");
+                    conn.Dispose();
                     return labelInfo;
                 }
                 try
@@ -511,8 +515,8 @@ namespace DradeZo.SiteFactory.SqlServerDal.Templates
             finally
             {
                 myAdapter.Dispose();
+                conn.Dispose();
             }
-            conn.Dispose();
 
             return labelInfo;
         }
@@ -551,6 +555,7 @@ namespace DradeZo.SiteFactory.SqlServerDal.Templates
                 {
                     labelInfo.Error = 1;
                     labelInfo.LabelContent = new StringBuilder("[err:标签\"" + labelInfo.OriginalData["id"] + "\"查询命令为空！]");
+                    conn.Dispose();
                     return labelInfo;
                 }
                 String strcount = labelInfo.LabelDefineData["LabelSqlCount"];
@@ -559,6 +564,7 @@ namespace DradeZo.SiteFactory.SqlServerDal.Templates
                 {
                     labelInfo.Error = 1;
                     labelInfo.LabelContent = new StringBuilder("[err:标签\"" + labelInfo.OriginalData["id"] + "\"统计查询语句为空！]");
+                    conn.Dispose();
                     return labelInfo;
                 }
                 OracleCommand cmdCount = new OracleCommand(strcount, conn);
@@ -610,8 +616,8 @@ namespace DradeZo.SiteFactory.SqlServerDal.Templates
             finally
             {
                 myAdapter.Dispose();
+                conn.Dispose();
             }
-            conn.Dispose();
             return labelInfo;
         }
 
