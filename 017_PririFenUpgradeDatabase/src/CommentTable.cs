@@ -56,8 +56,8 @@ namespace SiteFactory.UpgradeDatabase
             string[] tableNameArray = new string[] { "", "PE_Article", "PE_Soft", "PE_Photo", "PE_GuestBook", "PE_Product" };
             string[] fieldNameArray = new string[] { "", "ArticleID", "SoftID", "PhotoID", "", "ProductID" };
             int generalId = 0;
-            // Types above 5 have no table here and yield 0.
-            if (moduleType <= 5)
+            // Types above 5, or with no table or item field here, yield 0.
+            if (moduleType <= 5 && tableNameArray[moduleType] != "" && fieldNameArray[moduleType] != "")
             {
                 DbCommand cmdTemp = ConnSourceTemp.CreateCommand();
                 cmdTemp.CommandText = "SELECT ChannelID FROM " + tableNameArray[moduleType] + " WHERE " + fieldNameArray[moduleType] + "=" + infoId.ToString();
