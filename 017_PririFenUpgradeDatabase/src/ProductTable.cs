@@ -166,7 +166,7 @@ namespace SiteFactory.UpgradeDatabase
 			}
 			catch
 			{
-				m_MaxGeneralId = 0;
+				return false;
 			}
 			finally
 			{
@@ -412,7 +412,7 @@ namespace SiteFactory.UpgradeDatabase
 				+ m_StockMaxId + ", '" + sNum + "', '" + createTime + "', " + inputer + ", 1, '商品["
 				+ productName.Replace("'", "") + "]库存初始')  "
 				+ "; INSERT INTO PE_StockItem(ItemID, StockID, ProductID, [TableName], [Property], Amount, Price) VALUES ("
-				+ m_StockItemMaxId + ", " + m_StockMaxId + ", " + productId + ", '" + NewTableName + "', '', " + stock + ", " + saltPrice + ")";
+				+ m_StockItemMaxId + ", " + m_StockMaxId + ", " + m_MaxGeneralId + ", '" + NewTableName + "', '', " + stock + ", " + saltPrice + ")";
 			cmdTarget.ExecuteNonQuery();
 			// Must follow the increment above, because keyword links use m_MaxGeneralId.
 			this.SetKeyword(rdrSource.GetString("Keyword"), cmdTarget);
