@@ -322,6 +322,9 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Accessories
                     case FieldType.Images:
                         fileSize = DataConverter.CLng(setting[0]);
                         break;
+                    case FieldType.Advanced:
+                        fileSize = SiteConfig.UploadFilesConfig.UploadFileMaxSize;
+                        break;
                 }
             }
             else
