@@ -22,7 +22,7 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Accessories
     public class FloatingFileUpload : FileUpload
     {
 }
-public class HttpUploadHandler: IHttpHandler{
+public class HttpUploadHandler: IHttpHandler, IRequiresSessionState{
         public void ProcessRequest(HttpContext context)
         {
             _httpContext = context;
@@ -76,6 +76,15 @@ public class HttpUploadHandler: IHttpHandler{
 
                     RndFileName = CheckFileExists(UploadPath, RndFileName, fileExtension, 0); //检测文件存在性
                 }
+                string chunkKey = "HttpUploadHandler_" + UploadPath + _fileName;
+                if (_firstChunk)
+                {
+                    context.Session[chunkKey] = RndFileName;
+                }
+                else if (context.Session[chunkKey] != null)
+                {
+                    RndFileName = (string)context.Session[chunkKey];
+                }
                 string relativeFileName = UploadPath + RndFileName + fileExtension;
                 string tempFileName = relativeFileName + _tempExtension;
 
@@ -104,6 +113,7 @@ public class HttpUploadHandler: IHttpHandler{
                 {
                     // Renames file to proper file name when complete
                     File.Move(tempFileName, relativeFileName);
+                    context.Session.Remove(chunkKey);
                     var attachFile = AddFileRecord(fileExtension, RndFileName); //记录附件
 
                     Thumbs.GetThumbsPath(this.m_ShowPath + RndFileName + fileExtension, this.m_ShowPath + RndFileName + "_S" + fileExtension); //生成缩略图
@@ -179,6 +189,7 @@ public class HttpUploadHandler: IHttpHandler{
             else
             {
                 m_FileName = SiteConfig.UploadFilesConfig.UploadFileName;
+                m_PhotoSize = SiteConfig.UploadFilesConfig.UploadFileMaxSize;
             }
 
             if (string.IsNullOrEmpty(m_FileExtArr)) //保证文件后缀名正确性
