@@ -89,7 +89,9 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Accessories
             // mode and a browser alert is shown.
             if (txtC != null && !string.IsNullOrEmpty(txtC.Text.Trim()) && txtC.Text.Trim().Length < 30)
             {
-                DradeZo.SiteFactory.Bll.Accessories.MailSubscriptionItem.UpdateMailSubscriptionItem(ID, txtC.Text.Trim());
+                // The edit box holds the stored, already encoded name, so it is decoded before it
+                // is encoded again as on add.
+                DradeZo.SiteFactory.Bll.Accessories.MailSubscriptionItem.UpdateMailSubscriptionItem(ID, DataSecurity.HtmlEncode(DataSecurity.HtmlDecode(txtC.Text.Trim())));
                 EgvSubscriptionItems.EditIndex = -1;
                 BindSubscriptionItems();
             }
