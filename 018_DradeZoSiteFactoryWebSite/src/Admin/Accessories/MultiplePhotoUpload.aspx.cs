@@ -57,8 +57,8 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Accessories
 		protected void Page_Load(object sender, System.EventArgs e)
 		{
 			 
-			// Without an authenticated admin, setup stops here and every field keeps its default.
-			if (!PEContext.Current.Admin.Identity.IsAuthenticated) 
+			// Without an authenticated admin or user, setup stops here and every field keeps its default.
+			if (!PEContext.Current.Admin.Identity.IsAuthenticated && !PEContext.Current.User.Identity.IsAuthenticated) 
 			{
 				return;
 			}
