@@ -190,7 +190,8 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Configuration
                 else //原始文件夹不存在，但是数据库中有，预防错误
                 {
                     var dir = new DirectoryInfo(relativeWebPath + oldName);
-                    var files = dir.GetFiles(); //获取原始文件夹下的所有文件
+                    var files = dir.Exists ? dir.GetFiles() : new FileInfo[0]; //获取原始文件夹下的所有文件
+                    Directory.CreateDirectory(relativeWebPath + newName);
                     if (!string.IsNullOrEmpty(newName))
                         newName = VirtualPathUtility.AppendTrailingSlash(newName);
                     foreach (var file in files) //复制到新文件夹
@@ -198,7 +199,8 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Configuration
                         file.CopyTo(relativeWebPath + newName + file.Name);
                     }
 
-                    Directory.Delete(relativeWebPath + oldName);
+                    if (dir.Exists)
+                        Directory.Delete(relativeWebPath + oldName);
                 }
                 return true;
             }
