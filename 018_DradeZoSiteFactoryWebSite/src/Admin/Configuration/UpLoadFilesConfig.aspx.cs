@@ -240,6 +240,11 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Configuration
                 else
                 {
                     var oldDir = new DirectoryInfo(oldFolder + oldName);
+                    if (!oldDir.Exists)
+                    {
+                        Directory.CreateDirectory(oldFolder + newName);
+                        return true;
+                    }
                     FileInfo[] oldFiles = oldDir.GetFiles();
                     // The trailing slash lets each file name be appended as a child of the new
                     // folder.
