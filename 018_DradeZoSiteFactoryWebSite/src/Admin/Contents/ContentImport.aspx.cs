@@ -233,6 +233,7 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Contents
                 var hdnFieldLevel = item.FindControl("HdnFieldLevel") as HiddenField;
                 var literalTableField = item.FindControl("LiteralTableField") as Literal;
                 var hdnFieldTemp = item.FindControl("HdnFieldTemp") as HiddenField;
+                var dropExcelFields = item.FindControl("DropExcelFields") as DropDownList;
                 switch (hdnFieldType.Value)
                 {
                     case "NodeType":
@@ -248,10 +249,10 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Contents
                     case "KeywordType":
                         // The keyword text is passed through StringHelper.ReplaceDoubleChar with '
                         // ' and '|' before it is stored.
-                        AddNewRows(dataTable, hdnFieldName.Value, StringHelper.ReplaceDoubleChar(GetExcelFieldValue(rows, literalTableField.Text, hdnFieldName.Value, string.Empty), ' ', '|'), FieldType.KeywordType, DataConverter.CLng(hdnFieldLevel.Value));
+                        AddNewRows(dataTable, hdnFieldName.Value, StringHelper.ReplaceDoubleChar(GetExcelFieldValue(rows, dropExcelFields.SelectedValue, hdnFieldName.Value, string.Empty), ' ', '|'), FieldType.KeywordType, DataConverter.CLng(hdnFieldLevel.Value));
                         break;
                     case "TitleType":
-                        string strTitle = GetExcelFieldValue(rows, literalTableField.Text, hdnFieldName.Value, string.Empty);
+                        string strTitle = GetExcelFieldValue(rows, dropExcelFields.SelectedValue, hdnFieldName.Value, string.Empty);
                         AddNewRows(dataTable, hdnFieldName.Value, strTitle, FieldType.TitleType, DataConverter.CLng(hdnFieldLevel.Value));
                         // A PinyinTitle made from the first letters is added only when the title
                         // field's fourth setting is true and the title is not empty.
@@ -261,7 +262,7 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Contents
                         }
                         break;
                     default:
-                        AddNewRows(dataTable, hdnFieldName.Value, GetExcelFieldValue(rows, literalTableField.Text, hdnFieldName.Value, string.Empty), (FieldType)Enum.Parse(typeof(FieldType), hdnFieldType.Value), DataConverter.CLng(hdnFieldLevel.Value));
+                        AddNewRows(dataTable, hdnFieldName.Value, GetExcelFieldValue(rows, dropExcelFields.SelectedValue, hdnFieldName.Value, string.Empty), (FieldType)Enum.Parse(typeof(FieldType), hdnFieldType.Value), DataConverter.CLng(hdnFieldLevel.Value));
                         break;
                 }
             }
@@ -291,9 +292,9 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Contents
         {
             string result = defaultValue;
             string fields = "不导入此项";
-            // The spreadsheet column is looked up by the field alias shown in the repeater, not by
-            // the drop-down choice. If no column has that header, the "不导入此项" marker is used and
-            // the default value is returned.
+            // The spreadsheet column is looked up by the column chosen in the drop-down. If no
+            // column has that header, the "不导入此项" marker is used and the default value is
+            // returned.
             if (rows.Table.Columns[fieldAlias] != null)
             {
                 fields = fieldAlias;
