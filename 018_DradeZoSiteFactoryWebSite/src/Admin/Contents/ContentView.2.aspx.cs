@@ -303,7 +303,7 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Contents
 						break;
 
 					case FieldType.EditorType:
-						litContentText.BeginTag = Nodes.ShowNodeNavigation(DataConverter.CLng(strResult));
+						litContentText.BeginTag = strResult;
 						break;
 
 					case FieldType.Status:
