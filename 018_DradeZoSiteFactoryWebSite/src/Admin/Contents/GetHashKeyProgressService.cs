@@ -109,7 +109,7 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Contents
                             sb.Append("条信息。  ID：");
                             sb.Append(cmiList[i].GeneralId.ToString());
                             sb.Append(" 标题： 【");
-                            sb.Append(StringHelper.SubString(cmiList[i].Title, 50, "..."));
+                            sb.Append(HttpUtility.HtmlEncode(StringHelper.SubString(cmiList[i].Title, 50, "...")));
                             if (ContentManage.UpdateTitleHashKey(StringHelper.GetHashKey(cmiList[i].Title, FilterOptions.All).ToString(), cmiList[i].GeneralId))
                             {
                                 sb.Append("】 更新成功</li>");
