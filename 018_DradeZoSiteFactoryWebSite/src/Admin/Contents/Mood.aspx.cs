@@ -302,7 +302,7 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Contents
                     imgIcon.ImageUrl = "~/Images/MoodIcon/" + txtIcon.Text;
                     // SelectedValue is set after the items are added, so the current icon can be
                     // found among them.
-                    addIcon.SelectedValue = txtIcon.Text;
+                    if (addIcon.Items.FindByValue(txtIcon.Text) != null) addIcon.SelectedValue = txtIcon.Text;
                     addIcon.Attributes.Add("onchange", "ChangeTxtItemIcon(this,'" + txtIcon.ClientID + "');ChangeImgItemIcon(this,'" + imgIcon.ClientID + "')");
                     txtIcon.Attributes.Add("onchange", "ChangeImgItemIcon(this,'" + imgIcon.ClientID + "');");
                     #endregion
