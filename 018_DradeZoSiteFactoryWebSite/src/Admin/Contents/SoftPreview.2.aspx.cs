@@ -334,9 +334,9 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Contents
                 string[] arrTemp = arr.Split(new char[] { '|' });
                 str0.Append(arrTemp[0] + "：");
 
-                urladd = DataSecurity.UrlEncode(arrTemp[1],true);
+                urladd = arrTemp.Length > 1 ? DataSecurity.UrlEncode(arrTemp[1],true) : string.Empty;
         
-                if (urladd.Substring(0,1)=="/" || urladd.IndexOf("://", StringComparison.Ordinal)<=0)
+                if (string.IsNullOrEmpty(urladd) || urladd.StartsWith("/", StringComparison.Ordinal) || urladd.IndexOf("://", StringComparison.Ordinal)<=0)
                 {
                    str0.Append("<a href='" + BasePath + SiteConfig.SiteOption.UploadDir + "/" + urladd + "' target='_blank'>" + urladd + "</a>");
                 
