@@ -82,7 +82,7 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Contents
 				string roleNodeIds = RolePermissions.GetRoleNodeId(PEContext.Current.Admin.Roles, OperateCode.查看内容);
 				if (m_NodeId > 0)
 				{
-					if (!RolePermissions.AccessCheckNodePermission(OperateCode.修改内容, nodeInfo.NodeId))
+					if (!RolePermissions.AccessCheckNodePermission(OperateCode.查看内容, nodeInfo.NodeId))
 						WriteErrMsg("您没有查看该信息的权限！");
 					pass = RolePermissions.AccessCheckNodeParentPermission(OperateCode.查看内容, nodeInfo, roleNodeIds);
 				}
