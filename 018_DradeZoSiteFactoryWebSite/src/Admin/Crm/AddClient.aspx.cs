@@ -200,7 +200,7 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Crm
 
                 #endregion
 
-                if (HdnAction.Value == "modify")
+                if (HdnAction.Value == "modify" && dt != null)
                 {
                     //如果是修改，将修改前的值字段赋予对应的字段中
                     #region 赋值
