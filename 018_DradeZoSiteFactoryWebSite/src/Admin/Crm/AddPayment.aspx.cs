@@ -89,9 +89,9 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Crm
                 int clientId = DataConverter.CLng(HdnClientId.Value);
                 decimal money = DataConverter.CDecimal(TxtMoney.Text);
 
-                decimal balance = DataConverter.CDecimal(TxtBalance.Text);
+                decimal balance = Client.GetClientById(clientId).Balance;
 
-                // The amount may not exceed the balance shown on the form. With a balance of 100,
+                // The amount may not exceed the client's stored balance. With a balance of 100,
                 // an amount of 100 passes and 100.01 is refused. A balance of 0 refuses every
                 // amount.
                 if (balance != 0 && balance >= money)
@@ -100,11 +100,15 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Crm
                     // OrderID is read again from the query string, because no hidden field keeps
                     // it.
                     int orderId = RequestInt32("OrderID");
+                    decimal previousReceipt = 0;
+                    OrderStatus previousStatus = default(OrderStatus);
                     if (orderId > 0)
                     {
                         var orderInfo = new OrderInfo();
                         orderInfo = Order.GetOrderById(orderId);
                         ValidateOrder(orderInfo);
+                        previousReceipt = orderInfo.MoneyReceipt;
+                        previousStatus = orderInfo.Status;
                         // The order is credited before the client payment is recorded.
                         orderInfo.MoneyReceipt = orderInfo.MoneyReceipt + money;
                         // Any status at or below 等待买家付款 moves to 买家已付款. Later statuses stay as
@@ -128,6 +132,10 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Crm
                     }
                     else
                     {
+                        if (orderId > 0)
+                        {
+                            Order.UserPayment(orderId, previousReceipt, previousStatus);
+                        }
                         WriteErrMsg("<li>添加客户支出失败！</li>");
                     }
                 }
