@@ -117,7 +117,7 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Crm
                 AddRow(dt, "BankAccount", TxtBankAccount.Text, "string", "=", tableName);
                 AddRow(dt, "TaxNum", TxtTaxNum.Text, "string", "=", tableName);
                 AddRow(dt, "Homepage", TxtHomepage.Text, "string", "like", tableName);
-                AddRow(dt, "BusinessScope", TxtBusinessScope.Text, "int", "=", tableName);
+                AddRow(dt, "BusinessScope", TxtBusinessScope.Text, "string", "like", tableName);
                 AddRow(dt, "StatusInField", DropStatusInField.SelectedValue, "int", "=", tableName);
                 AddRow(dt, "CompanySize", DropCompanySize.SelectedValue, "int", "=", tableName);
                 AddRow(dt, "ManagementForms", DropManagementForms.SelectedValue, "int", "=", tableName);
