@@ -49,9 +49,9 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Crm
                 }
                 var clientNameArg = HttpUtility.HtmlAttributeEncode(HttpUtility.JavaScriptStringEncode(entity.ClientName));
                 e.Row.Cells[1].Text = "<span style='cursor: pointer;' onclick=\"ReturnValue('" + clientNameArg +
-                    "','" + entity.ClientId + "')\">" + entity.ShortedForm + "</span>";
+                    "','" + entity.ClientId + "')\">" + HttpUtility.HtmlEncode(entity.ShortedForm) + "</span>";
                 e.Row.Cells[2].Text = "<span style='cursor: pointer;' onclick=\"ReturnValue('" + clientNameArg +
-                    "','" + entity.ClientId + "')\">" + entity.ClientName + "</span>";
+                    "','" + entity.ClientId + "')\">" + HttpUtility.HtmlEncode(entity.ClientName) + "</span>";
                 e.Row.Cells[3].Text = entity.Owner;
                 e.Row.Cells[4].Text = Client.GetClientTypeName(entity.ClientType);
                 e.Row.Cells[5].Text = Client.GetClientGroupName(entity.GroupId);
