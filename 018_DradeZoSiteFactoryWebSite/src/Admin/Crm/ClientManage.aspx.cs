@@ -118,6 +118,11 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Crm
                 }
                 if (RequestString("Action") == "setPublic")
                 {
+                    if (!PEContext.Current.Admin.IsSuperAdmin && !RolePermissions.AccessCheck(OperateCode.Client_PublicClient))
+                    {
+                        WriteErrMsg("<li>对不起，您没有释放客户的权限！</li>");
+                        return;
+                    }
                     string dateType = "";
                     int intDateType = RequestInt32("DateType");
                     if (!string.IsNullOrEmpty(RequestString("Owner")))
@@ -345,6 +350,11 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Crm
             if (clientIdList.Length == 0)
             {
                 WriteErrMsg("<li>对不起，您还没有选择要设为公共的客户！</li>");
+                return;
+            }
+            if (!PEContext.Current.Admin.IsSuperAdmin && !RolePermissions.AccessCheck(OperateCode.ClientSetPublic))
+            {
+                WriteErrMsg("<li>对不起，您没有释放客户的权限！</li>");
                 return;
             }
             if (Client.SetPublic(clientIdList.ToString()))
