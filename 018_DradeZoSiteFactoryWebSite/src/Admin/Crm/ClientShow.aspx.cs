@@ -366,7 +366,10 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Crm
                     LblFamily.Text = contacterInfo.Family;
 
                     modelInfo = ModelManager.GetModelInfoByModelType(ModelType.ContactInfo);
-                    Field.GetFieldList(modelInfo.ModelId, false);
+                    fieldList = Field.GetFieldList(modelInfo.ModelId, false);
+                    UserDataTable = ContentManage.GetModelTypeContentDataById(ModelType.ContactInfo, contacterInfo.ContacterId);
+                    RptUser.DataSource = fieldList;
+                    RptUser.DataBind();
                 }
                 else
                 {
