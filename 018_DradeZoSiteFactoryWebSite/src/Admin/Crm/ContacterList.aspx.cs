@@ -43,11 +43,11 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Crm
             {
                 Model.Crm.ContacterInfo contacter = e.Row.DataItem as Model.Crm.ContacterInfo;
                 e.Row.Cells[1].Text = "<a href='#' onclick=\"ReturnValue('" + EncodeJsString(contacter.TrueName) + "','" + contacter.ContacterId.ToString() + "')\">" + HttpUtility.HtmlEncode(contacter.TrueName) + "</a>";
-                e.Row.Cells[2].Text = contacter.Title;
-                e.Row.Cells[3].Text = contacter.OfficePhone;
-                e.Row.Cells[4].Text = contacter.Mobile;
+                e.Row.Cells[2].Text = HttpUtility.HtmlEncode(contacter.Title);
+                e.Row.Cells[3].Text = HttpUtility.HtmlEncode(contacter.OfficePhone);
+                e.Row.Cells[4].Text = HttpUtility.HtmlEncode(contacter.Mobile);
                 e.Row.Cells[5].Text = EnumToHtml<Enumerations.ContacterType>(contacter.UserType);
-                e.Row.Cells[6].Text = contacter.ShortedForm;
+                e.Row.Cells[6].Text = HttpUtility.HtmlEncode(contacter.ShortedForm);
             }
         }
 
