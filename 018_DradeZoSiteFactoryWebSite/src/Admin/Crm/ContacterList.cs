@@ -51,7 +51,7 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Crm
             if (e.Row.RowType == DataControlRowType.DataRow)
             {
                 ContacterInfo contacterinfo = e.Row.DataItem as ContacterInfo;
-                e.Row.Cells[1].Text = "<span style='cursor: pointer;' onclick=\"ReturnValue('" + ToJsString(contacterinfo.TrueName)  + "','" + contacterinfo.ContacterId.ToString() + "')\">" + contacterinfo.TrueName + "</span>";
+                e.Row.Cells[1].Text = "<span style='cursor: pointer;' onclick=\"ReturnValue('" + ToJsString(contacterinfo.TrueName)  + "','" + contacterinfo.ContacterId.ToString() + "')\">" + System.Web.HttpUtility.HtmlEncode(contacterinfo.TrueName) + "</span>";
                 e.Row.Cells[2].Text = contacterinfo.Title;
                 e.Row.Cells[3].Text = contacterinfo.OfficePhone;
                 e.Row.Cells[4].Text = contacterinfo.Mobile;
