@@ -102,7 +102,7 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Crm
 			}
             if (result)
 			{   //记录交互历程
-				ClientHistory.AddClientHistory(RequestInt32("ClientID"), "添加联系人", "添加联系人：" + TxtTrueName.Text);
+				ClientHistory.AddClientHistory(DataConverter.CLng(contacter.ClientId), "添加联系人", "添加联系人：" + TxtTrueName.Text);
 				WriteSuccessMsg("保存联系人信息成功！", "ContacterManage.aspx");
 			}
 			else
