@@ -200,7 +200,7 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Crm
             sb.Append("<select name='" + DropContacterID.UniqueID + "' id='" + DropContacterID.ClientID + "'>");
             foreach (KeyValuePair<int, string> item in contacterList)
             {
-                sb.Append("<option value='" + item.Key.ToString() + "'>" + item.Value + "</option>");
+                sb.Append("<option value='" + item.Key.ToString() + "'>" + HttpUtility.HtmlEncode(item.Value) + "</option>");
             }
             sb.Append("</select>");
             contacter = sb.ToString();
