@@ -69,7 +69,7 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Crm
             LblQuestionType.Text = question.TypeName;
             LblFireWall.Text = Server.HtmlEncode(question.FireWall);
             LblQuestionContent.Text = question.QuestionContent;
-            LblProblemTips.Text = question.ErrorText;
+            LblProblemTips.Text = Server.HtmlEncode(question.ErrorText);
             LnkCreator.Text = Server.HtmlEncode(question.QuestionCreator);
             HdnQuestionCreator.Value = question.QuestionCreator;
             LnkCreator.NavigateUrl = "../../User/UserShow.aspx?UserName=" + Server.UrlEncode(question.QuestionCreator);
