@@ -33,26 +33,26 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Crm
                 }
                 ServiceInfo info = Service.GetServiceById(serviceId);
                 HdnItemId.Value = serviceId.ToString();
-                LtrClientName.Text = info.ClientName;
+                LtrClientName.Text = HttpUtility.HtmlEncode(info.ClientName);
                 LtrServiceTime.Text = info.ServiceTime.ToString();
                 LtrServiceType.Text = Service.GetFiledNameById("ServiceType", DataConverter.CLng(info.ServiceType));
                 LtrServiceMode.Text = Service.GetFiledNameById("ServiceMode", DataConverter.CLng(info.ServiceMode));
-                LtrServiceTitle.Text = info.ServiceTitle;
-                LtrServiceContent.Text = info.ServiceContent;
+                LtrServiceTitle.Text = HttpUtility.HtmlEncode(info.ServiceTitle);
+                LtrServiceContent.Text = HttpUtility.HtmlEncode(info.ServiceContent);
                 LtrServiceResult.Text = Service.GetFiledNameById("Result", info.ServiceResult);
                 LtrTakeTime.Text = Service.GetFiledNameById("TakeTime", info.TakeTime);
                 LtrProcessor.Text = info.Processor;
                 LtrProcessor.Text = info.Inputer;
-                LtrFeedback.Text = info.Feedback;
-                LtrRemark.Text = info.Remark;
+                LtrFeedback.Text = HttpUtility.HtmlEncode(info.Feedback);
+                LtrRemark.Text = HttpUtility.HtmlEncode(info.Remark);
 
                 ContacterInfo cInfo = Contacter.GetContacterById(info.ContacterId);
                 LtrContacterName.Text = string.IsNullOrEmpty(cInfo.UserName) ? cInfo.TrueName : cInfo.UserName;
 
                 LtrConfirmTime.Text = !info.ConfirmTime.HasValue ? "" : info.ConfirmTime.ToString();
-                LtrConfirmCaller.Text = info.ConfirmCaller;
+                LtrConfirmCaller.Text = HttpUtility.HtmlEncode(info.ConfirmCaller);
                 LtrConfirmScore.Text = Service.GetFiledNameById("ConfirmScore", info.ConfirmScore);
-                LtrConfirmFeedback.Text = info.ConfirmFeedback;
+                LtrConfirmFeedback.Text = HttpUtility.HtmlEncode(info.ConfirmFeedback);
             }
 
         } 
