@@ -255,7 +255,7 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Crm
             strBuilder.Append("<select name='" + DropContacterID.UniqueID + "' id='" + DropContacterID.ClientID + "'>");
             foreach (var ni in strContacter)
             {
-                strBuilder.Append("<option value='" + ni.Key.ToString() + "'>" + ni.Value + "</option>");
+                strBuilder.Append("<option value='" + ni.Key.ToString() + "'>" + Server.HtmlEncode(Convert.ToString(ni.Value)) + "</option>");
             }
             strBuilder.Append("</select>");
 
