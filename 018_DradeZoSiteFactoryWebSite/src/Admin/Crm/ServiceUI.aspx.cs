@@ -213,7 +213,7 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Crm
             strHtml.Append("<select name='" + DropContacterID.UniqueID + "' id='" + DropContacterID.ClientID + "'>");
             foreach (KeyValuePair<int, string> kvp in contacterList)
             {
-                strHtml.Append("<option value='" + kvp.Key.ToString() + "'>" + kvp.Value + "</option>");
+                strHtml.Append("<option value='" + kvp.Key.ToString() + "'>" + HttpUtility.HtmlEncode(kvp.Value) + "</option>");
             }
             strHtml.Append("</select>");
             contacter = strHtml.ToString();
