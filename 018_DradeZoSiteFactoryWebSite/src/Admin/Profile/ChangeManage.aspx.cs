@@ -95,7 +95,7 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Profile
         {
             // SuperAdminName was stored when the super admin opened this page; an empty or expired
             // session finds no account.
-            AdministratorInfo info = Administrators.GetAdministratorByAdminName(Session["SuperAdminName"].ToString());
+            AdministratorInfo info = Administrators.GetAdministratorByAdminName(Convert.ToString(Session["SuperAdminName"]));
 
             if (info.IsNull)
             {
@@ -134,6 +134,10 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Profile
 
             // Role and lock are checked on the server before issuing a ticket for the chosen
             // account.
+            if (!PEContext.Current.Admin.IsSuperAdmin)
+            {
+                WriteErrMsg("你没有这个操作的权限!", "");
+            }
             AdministratorInfo info = Administrators.GetAdministratorByAdminName(ListBox1.SelectedValue);
 
             if (info.RoleList == "超级管理员")
