@@ -136,8 +136,11 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Profile
             {
                 path = base.Page.Server.MapPath("~/Admin/Common/Worktable_EShop_Themes/" + Worktable_themes.SelectedValue + "/widgets.xml");
             }
-            document.Load(path);
-            entity.WebPartSetting = document.OuterXml;
+            if (File.Exists(path))
+            {
+                document.Load(path);
+                entity.WebPartSetting = document.OuterXml;
+            }
             // IsNull marks a profile with no stored row, which needs Add instead of Update.
             if (!entity.IsNull)
             {
