@@ -113,7 +113,7 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Promotion
                     EBtnBatchApply.Visible = true;
                     HdnState.Value = "Approval";
                     BtnExportExcel.Visible = true;
-                    EBtnBatchApply.Visible = false;
+                    EBtnConfirmed.Visible = true;
                     break;
                 case 2: LtrRemittances.Text = strCurrent;
                     EgvApplyGathering.AutoGenerateCheckBoxColumn = false;
