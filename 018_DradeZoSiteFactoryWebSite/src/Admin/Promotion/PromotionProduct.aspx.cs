@@ -106,8 +106,8 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Promotion
                         if (this.m_KeyWord.Contains("$$$"))
                         {
                             // A keyword such as "5$$$10" is a range from 5 to 10. Empty parts are
-                            // removed before the two ends are read.
-                            string[] searchRange = this.m_KeyWord.Split(new string[] { "$$$" }, StringSplitOptions.RemoveEmptyEntries);
+                            // kept, so both ends can always be read.
+                            string[] searchRange = this.m_KeyWord.Split(new string[] { "$$$" }, StringSplitOptions.None);
                             decimal startNum = DataConverter.CDecimal(searchRange[0].ToString());
                             decimal endNum = DataConverter.CDecimal(searchRange[1].ToString());
 
