@@ -57,7 +57,7 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Promotion
             info.Sender = PEContext.Current.Admin.AdminName;
             // The remark records the time to the second, the operator and the account kept on
             // load.
-            info.Remark = "已于" + System.DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss") + "汇款，操作员：" + PEContext.Current.Admin.AdminName + "，汇款帐号：" + ViewState["PMCardNum"].ToString();
+            info.Remark = "已于" + System.DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss") + "汇款，操作员：" + PEContext.Current.Admin.AdminName + "，汇款帐号：" + Convert.ToString(ViewState["PMCardNum"]);
 
 
             bool result = ApplyGathering.UpdateApply(info);
