@@ -39,12 +39,13 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Shop
                             + info.Area + "$$$"
                             + info.ZipCode + "$$$"
                             + info.Address;
+                para = HttpUtility.HtmlAttributeEncode(HttpUtility.JavaScriptStringEncode(para));
                 string Style = "<span style='cursor:pointer;' onclick=\"parent.__doPostBack('AddressList_PostBack','{0}');window.close();\">{1}</span>";
-                e.Row.Cells[0].Text = string.Format(Style, para, info.Country);
-                e.Row.Cells[1].Text = string.Format(Style, para, info.Province);
-                e.Row.Cells[2].Text = string.Format(Style, para, info.City);
-                e.Row.Cells[3].Text = string.Format(Style, para, info.Area);
-                e.Row.Cells[4].Text = string.Format(Style, para, info.ZipCode);
+                e.Row.Cells[0].Text = string.Format(Style, para, HttpUtility.HtmlEncode(info.Country));
+                e.Row.Cells[1].Text = string.Format(Style, para, HttpUtility.HtmlEncode(info.Province));
+                e.Row.Cells[2].Text = string.Format(Style, para, HttpUtility.HtmlEncode(info.City));
+                e.Row.Cells[3].Text = string.Format(Style, para, HttpUtility.HtmlEncode(info.Area));
+                e.Row.Cells[4].Text = string.Format(Style, para, HttpUtility.HtmlEncode(info.ZipCode));
             }
         }
     }
