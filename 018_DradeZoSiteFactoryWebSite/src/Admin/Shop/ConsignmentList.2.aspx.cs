@@ -12,7 +12,7 @@ using DradeZo.SiteFactory.Web.UI;
 
 namespace DradeZo.SiteFactory.WebSite.Admin.Shop
 {
-    public class ConsignmentList : AdminPage
+    public partial class ConsignmentList : AdminPage
     {
         string m_AdminShowType;
 
