@@ -379,11 +379,15 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Shop
                                 dr.WeightPerUnit = DataConverter.CDouble(((TextBox)PnlChargeType1.FindControl("TxtWeightPerUnit" + dr.AreaType)).Text);
                             }
                         }
-                        // With no stored rows, result stays false here and the Add branch below
-                        // creates them instead.
-                        if (deliverChargeList.Count != 0)
+                        // With no stored rows for regions 1, 2, 3 and 5, the list is emptied here and
+                        // the Add branch below creates them instead.
+                        if (deliverChargeList.Any(c => c.AreaType != 4))
                         {
                             result = DeliverCharge.Update(deliverChargeList);
+                        }
+                        else
+                        {
+                            deliverChargeList = new List<DeliverChargeInfo>();
                         }
                     }
                     
