@@ -11,7 +11,7 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Shop
     /// <summary>
     /// 发票详细信息
     /// </summary>
-    public class InvoiceItemDetail : AdminPage
+    public partial class InvoiceItemDetail : AdminPage
     {
         protected DradeZo.Framework.Controls.ExtendedSiteMapPath SmpNavigator;
         protected System.Web.UI.WebControls.Label LblClientName;
