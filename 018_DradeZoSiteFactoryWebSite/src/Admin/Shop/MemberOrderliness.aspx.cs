@@ -35,11 +35,11 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Shop
                 {
                     if (string.IsNullOrEmpty(year) || string.IsNullOrEmpty(month))
                     {
-                        LblTitle.Text = username + " 购物清单";
+                        LblTitle.Text = HttpUtility.HtmlEncode(username) + " 购物清单";
                     }
                     else
                     {
-                        LblTitle.Text = username + " " + year + "年" + month + "月购物清单";
+                        LblTitle.Text = HttpUtility.HtmlEncode(username) + " " + HttpUtility.HtmlEncode(year) + "年" + HttpUtility.HtmlEncode(month) + "月购物清单";
                     }
                 }
 
