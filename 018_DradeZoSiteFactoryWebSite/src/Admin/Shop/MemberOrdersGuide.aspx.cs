@@ -8,7 +8,7 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Shop
     /// <summary>
     /// 会员订单统计导航页面
     /// </summary>
-    public class MemberOrdersGuide : AdminPage
+    public partial class MemberOrdersGuide : AdminPage
     {
         protected void Page_Load(object sender, EventArgs e)
         {
