@@ -258,7 +258,7 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Shop
                     break;
                 }
             }
-            DropDeliverType.SelectedValue = defaultTypeId.ToString();
+            SetSelectedIndexByValue(DropDeliverType, defaultTypeId.ToString());
             LblDeliverTypeIntro.Text = defaultTypeIntro;
 
             #endregion
