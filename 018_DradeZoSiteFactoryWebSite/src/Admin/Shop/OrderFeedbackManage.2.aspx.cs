@@ -118,12 +118,12 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Shop
 
                 e.Row.Cells[1].Text = feedBack.OrderFeedbackInfo.WriteTime.ToString("yyyy-MM-dd HH:mm:ss");
 
-                lnkUserName.Text = feedBack.OrderFeedbackInfo.UserName;
+                lnkUserName.Text = System.Web.HttpUtility.HtmlEncode(feedBack.OrderFeedbackInfo.UserName);
                 lnkUserName.NavigateUrl = "../User/UserShow.aspx?UserName=" + feedBack.OrderFeedbackInfo.UserName;
 
-                lblClientName.Text = feedBack.ClientName;
+                lblClientName.Text = System.Web.HttpUtility.HtmlEncode(feedBack.ClientName);
 
-                lblContent.Text = feedBack.OrderFeedbackInfo.Content;
+                lblContent.Text = System.Web.HttpUtility.HtmlEncode(feedBack.OrderFeedbackInfo.Content);
 
                 var lbtnReply = e.Row.FindControl("LbtnReply") as LinkButton;
                 var lbtnModify = e.Row.FindControl("LbtnModify") as LinkButton;
