@@ -18,8 +18,8 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Shop
         private decimal m_CurrentPageMoneyTotal;
         private decimal m_CurrentPageMoneyReceipt;
 
-        private static string s_SearchType;
-        private static string s_Field;
+        private string s_SearchType;
+        private string s_Field;
         private string m_AdminShowType;
 
         protected Framework.Controls.ExtendedSiteMapPath SmpNavigator;
