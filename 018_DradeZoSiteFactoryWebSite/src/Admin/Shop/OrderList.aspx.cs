@@ -428,8 +428,8 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Shop
         private decimal m_CurrentPageMoneyTotal;
         //本页已收款合计
         private decimal m_CurrentPageMoneyReceipt;
-        private static string s_SearchType;
-        private static string s_Field;
+        private string s_SearchType;
+        private string s_Field;
         private string m_AdminShowType;
     }
 }
