@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Text;
 using System.Web;
 using System.Web.Security;
@@ -757,10 +758,10 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Shop
                 }
             }
             {
-                // An order with only physical goods is marked as shipped before the redirect to
-                // after-sales service. This update overwrites the order using a freshly loaded
-                // copy.
-                if (!isSoft && !isCard) {
+                // An order without download, card or physical goods is marked as shipped before
+                // the redirect to after-sales service. This update overwrites the order using a
+                // freshly loaded copy.
+                if (!isSoft && !isCard && !listorderitem.Any(item => Product.CharacterIsExists(item.ProductCharacter, ProductCharacter.Real))) {
                     var orderinfo = Order.GetOrderById(orderid);
                     if (!orderinfo.IsNull) {
                         orderinfo.DeliverStatus = Enumerations.DeliverStatus.已发货;
