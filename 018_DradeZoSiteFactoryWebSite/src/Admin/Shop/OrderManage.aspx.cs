@@ -383,8 +383,13 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Shop
             var orderInfo = this.ViewState["OrderInfo"] as OrderInfo;
 
             //积分商品订单扣除积分
-            if (m_IsCreditProduct)
+            if (orderInfo.OrderKind == OrderKind.CreditProduct)
             {
+                if (orderInfo.Status != OrderStatus.WaitForConfirm)
+                {
+                    WriteSuccessMsg("<li>此订单已经确认！</li>", "OrderManage.aspx?OrderID=" + id);
+                    return;
+                }
                 var userInfo = Users.GetUsersByUserName(orderInfo.UserName);
                 if (orderInfo.PresentExp > userInfo.UserExp)
                 {
@@ -404,6 +409,11 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Shop
                 {
                     orderInfo.MoneyReceipt = 0;
                     Order.Update(orderInfo);
+                }
+                else
+                {
+                    WriteErrMsg("<li>扣除积分失败！</li>", "OrderManage.aspx?OrderID=" + id);
+                    return;
                 }
             }
 
@@ -862,7 +872,13 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Shop
         public override void WriteErrMsg(string errorMessage, string returnurl)
         {
             ProessUrl(returnurl);
-            m_Result = "{status:'err',message:'" + errorMessage.Replace("<li>", "").Replace("</li>", "").Replace("<br>", "\\n") + "',url:'" + returnurl + "'}";
+            m_Result = "{status:'err',message:'" + EscapeJs(errorMessage.Replace("<li>", "").Replace("</li>", "")).Replace("<br>", "\\n") + "',url:'" + EscapeJs(returnurl) + "'}";
+        }
+
+        private static string EscapeJs(string value)
+        {
+            return (value ?? string.Empty).Replace("\\", "\\\\").Replace("'", "\\'").Replace("\"", "\\\"")
+                .Replace("\r", "\\r").Replace("\n", "\\n").Replace("\u2028", "\\u2028").Replace("\u2029", "\\u2029");
         }
 
         public override void WriteSuccessMsg(string successMessage, string returnurl)
@@ -872,7 +888,7 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Shop
             {
                 returnurl = string.Empty;
             }
-            m_Result = "{status:'ok',message:'" + successMessage.Replace("<li>", "").Replace("</li>", "").Replace("<br>", "\\n") + "',url:'" + returnurl + "'}";
+            m_Result = "{status:'ok',message:'" + EscapeJs(successMessage.Replace("<li>", "").Replace("</li>", "")).Replace("<br>", "\\n") + "',url:'" + EscapeJs(returnurl) + "'}";
         }
 
         public string GetCallbackResult()
