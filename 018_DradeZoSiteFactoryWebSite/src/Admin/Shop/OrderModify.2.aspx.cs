@@ -200,7 +200,7 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Shop
 
                 this.DropPaymentType.DataSource = Bll.Shop.PaymentType.GetPaymentTypeListByEnabled();
                 this.DropPaymentType.DataBind();
-                DropPaymentType.SelectedValue = Convert.ToString(orderInfo.PaymentType);
+                BasePage.SetSelectedIndexByValue(DropPaymentType, Convert.ToString(orderInfo.PaymentType));
 
                 this.DropDeliverType.DataSource = Bll.Shop.DeliverType.GetEnableDeliverTypeList();
                 this.DropDeliverType.DataBind();
@@ -978,7 +978,8 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Shop
             {
                 AbstractItemInfo promotionItemInfo = new ConcreteSalePromotionType(amount, productInfo, true, null);
                 promotionItemInfo.GetItemInfo();
-                if (!promotionItemInfo.IsNull && !OrderItemExists(OrderItemInfoList, promotionItemInfo.Id, promotionItemInfo.Property, promotionItemInfo.SaleType, ref totalMoney, string.Empty))
+                decimal promotionListTotal = 0;
+                if (!promotionItemInfo.IsNull && !OrderItemExists(OrderItemInfoList, promotionItemInfo.Id, promotionItemInfo.Property, promotionItemInfo.SaleType, ref promotionListTotal, string.Empty))
                 {
                     OrderItemInfoList.Add(promotionItemInfo.GetOrderItemInfo(m_OrderId));
                     totalMoney += promotionItemInfo.SubTotal;
