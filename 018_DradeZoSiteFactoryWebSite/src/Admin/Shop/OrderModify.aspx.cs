@@ -339,8 +339,8 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Shop
                         break;
                 }
 
-                // Every shown row is filled from m_ContentDataTable. After a postback that table
-                // is not loaded again, so rebinding fills rows from a null table.
+                // Every shown row is filled from m_ContentDataTable, which the first request and
+                // the invoice toggle load before binding.
                 RepeatItemUtility.ItemDataBind("modify", m_ContentDataTable, fieldControl, fieldInfo, null, null, 1);
             }
         }
@@ -893,13 +893,14 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Shop
         /// <summary>
         /// Every matching item is changed in place. Without a remark its amount goes up by 1 and
         /// its subtotal by one unit price. With a remark it only counts as existing when the
-        /// remarks are equal, and nothing is changed. totalMoney gets every item's subtotal added,
-        /// whether it matches or not.
+        /// remarks are equal, and nothing is changed. totalMoney is set to the sum of every item's
+        /// subtotal, whether it matches or not.
         /// </summary>
         private bool OrderItemExists(IList<OrderItemInfo> orderItemInfoList, int productId, string property, int saleType, ref decimal totalMoney, string remark)
         {
             IList<OrderItemInfo> newOrderItemInfoList = new List<OrderItemInfo>();
             var isAdd = false;
+            totalMoney = 0;
             foreach (var item in orderItemInfoList)
             {
                 //如果产品存在
@@ -946,6 +947,7 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Shop
             // shown prices for the new invoice choice.
             RptOrderItem.DataSource = ViewStateOrderItemInfoList;
             RptOrderItem.DataBind();
+            m_ContentDataTable = ContentManage.GetModelTypeContentDataById(ModelType.OrderModule, _mOrderId);
             BindModel();
         }
 
@@ -1372,10 +1374,10 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Shop
         private OrderInfo GetOldOrderInfo()
         {
             // This is the snapshot stored on the first GET. When the session no longer holds it,
-            // the order is reloaded by HdnOrderId, so the result reflects the database at that
-            // moment.
+            // or holds the snapshot of another order, the order is reloaded by HdnOrderId, so the
+            // result reflects the database at that moment.
             OrderInfo oldModel = Session["oldInfo"] as OrderInfo;
-            if (oldModel == null)
+            if (oldModel == null || oldModel.OrderId != DataConverter.CLng(HdnOrderId.Value))
             {
                 oldModel = Order.GetOrderById(DataConverter.CLng(HdnOrderId.Value));
             }
