@@ -72,11 +72,12 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Shop
                 payTypeInfo.TypeName = TxtTypeName.Text;
                 payTypeInfo.Intro = TxtIntro.Text;
                 payTypeInfo.Discount = DataConverter.CSingle(TxtDiscount.Text);
-                // Saving always writes OrderId 0 and IsDisabled false, so an edit through this
-                // form resets both the sort order and the disabled flag.
-                payTypeInfo.OrderId = 0;
+                // A new method gets OrderId 0 and IsDisabled false; an edit keeps the stored
+                // sort order and disabled flag.
+                PaymentTypeInfo oldInfo = payTypeInfo.TypeId == 0 ? null : DradeZo.SiteFactory.Bll.Shop.PaymentType.GetPaymentTypeById(payTypeInfo.TypeId);
+                payTypeInfo.OrderId = oldInfo == null ? 0 : oldInfo.OrderId;
                 payTypeInfo.IsDefault = ChkIsDefault.Checked;
-                payTypeInfo.IsDisabled = false;
+                payTypeInfo.IsDisabled = oldInfo == null ? false : oldInfo.IsDisabled;
                 payTypeInfo.Category = DataConverter.CLng(DropCategory.SelectedValue);
                 bool blnResult = false;
                 switch (ViewState["action"].ToString())
