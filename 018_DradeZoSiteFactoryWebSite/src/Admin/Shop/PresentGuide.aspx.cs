@@ -5,7 +5,7 @@ using DradeZo.SiteFactory.Web.UI;
 
 namespace DradeZo.SiteFactory.WebSite.Admin.Shop
 {
-    public class PresentGuide : AdminPage
+    public partial class PresentGuide : AdminPage
     {
         protected void Page_Load(object sender, EventArgs e)
         {
