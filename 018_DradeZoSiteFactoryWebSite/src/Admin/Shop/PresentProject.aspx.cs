@@ -230,8 +230,8 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Shop
                 sbj.MinMoney = minMoney;
                 sbj.MaxMoney = maxMoney;
                 sbj.PresentContent = content;
-                // Every save, add or edit, stores Disabled as true.
-                sbj.Disabled = true;
+                // A new scheme is saved enabled; an edit keeps the stored Disabled value.
+                sbj.Disabled = projectId != 0 && projectInfo.Disabled;
                 // Any action other than Add is saved through Update.
                 switch (ViewState["action"].ToString())
                 {
