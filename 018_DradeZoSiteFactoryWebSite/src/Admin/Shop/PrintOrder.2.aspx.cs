@@ -214,9 +214,9 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Shop
                         orderOption = printOrderOption;
                     }
                     orderOption = orderOption.Replace("{$FieldName}", item.FieldAlias);
-                    // Reads row 0 of the order's model content. At least one row and a column per
-                    // field name are required.
-                    orderOption = orderOption.Replace("{$FieldValue}", EncodeText(orderOptionTable.Rows[0][item.FieldName].ToString()));
+                    // Reads row 0 of the order's model content, or leaves the value empty when
+                    // there is no row. A column per field name is required.
+                    orderOption = orderOption.Replace("{$FieldValue}", orderOptionTable.Rows.Count > 0 ? EncodeText(orderOptionTable.Rows[0][item.FieldName].ToString()) : string.Empty);
 
                     ii++;
                 }
