@@ -44,7 +44,7 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Shop
             {
                 RepProducers.DataSource = DradeZo.SiteFactory.Bll.Shop.Producer.GetList((Pager.CurrentPageIndex - 1) * Pager.PageSize, Pager.PageSize, "ProducerName", keyword, producerType, true);
             }
-            Pager.RecordCount = DradeZo.SiteFactory.Bll.Shop.Producer.GetTotalOfProducer("ProducerName", keyword, "", true);
+            Pager.RecordCount = DradeZo.SiteFactory.Bll.Shop.Producer.GetTotalOfProducer("ProducerName", keyword, producerType, true);
             RepProducers.DataBind();
 
         }
