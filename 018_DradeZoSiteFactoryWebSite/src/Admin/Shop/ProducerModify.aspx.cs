@@ -19,7 +19,7 @@ using DradeZo.SiteFactory.Web.UI;
 using DradeZo.SiteFactory.Enumerations;
 namespace DradeZo.SiteFactory.WebSite.Admin.Shop
 {
-    public class ProducerModify : AdminPage
+    public partial class ProducerModify : AdminPage
     {
         protected string m_UploadDir;
         protected ExtendedSiteMapPath SmpNavigator;
