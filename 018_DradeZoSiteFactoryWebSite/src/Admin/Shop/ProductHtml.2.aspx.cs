@@ -28,8 +28,8 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Shop
         /// </summary>
         protected Dictionary<int, NodeInfo> m_NodeNameDictionary = new Dictionary<int, NodeInfo>();
         /// <summary>
-        /// Comma-separated node ids the staff member may build pages for. It is only filled on the
-        /// first load for non-super-admins, so postback row binding sees it empty.
+        /// Comma-separated node ids the staff member may build pages for. It is filled on every
+        /// load for non-super-admins, so postback row binding sees it too.
         /// </summary>
         private string m_arrContentNodeIdManage = "";
         bool m_Administrator;
@@ -38,6 +38,10 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Shop
             if (PEContext.Current.Admin.IsSuperAdmin)
             {
                 m_Administrator = true;//创始人角色
+            }
+            else
+            {
+                m_arrContentNodeIdManage = RolePermissions.GetRoleNodeId(PEContext.Current.Admin.Roles, OperateCode.HtmlProductCreate);
             }
             if (!IsPostBack)
             {
