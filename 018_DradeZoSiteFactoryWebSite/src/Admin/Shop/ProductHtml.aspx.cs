@@ -34,6 +34,10 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Shop
             {
                 m_Administrator = true; // 超级管理员权限
             }
+            else
+            {
+                m_arrContentNodeIdManage = RolePermissions.GetRoleNodeId(PEContext.Current.Admin.Roles, Enumerations.OperateCode.SYS_HTML_HANDLE);
+            }
             if (!IsPostBack)
             {
                 int iNodeId = RequestInt32("NodeID");
