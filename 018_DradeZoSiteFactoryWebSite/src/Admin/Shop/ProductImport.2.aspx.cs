@@ -118,6 +118,7 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Shop
             // Saved under its client file name, so an upload with the same name replaces the
             // earlier file.
             UpExcellFile.PostedFile.SaveAs(FileSource);
+            Fields = null;
 
 
             //从训数据添加供下拉框选择的文本
