@@ -145,8 +145,11 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Shop
             foreach (var fieldValue in fieldLine)
             {
                 // This maps the header text to its zero-based column index. A duplicate header
-                // makes Hashtable.Add throw.
-                Fields.Add(fieldValue, i1);
+                // keeps the index of its first occurrence.
+                if (!Fields.Contains(fieldValue))
+                {
+                    Fields.Add(fieldValue, i1);
+                }
                 i1++;
             }
             return Fields;
@@ -175,6 +178,7 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Shop
             FileSource = Server.MapPath("~/Temp/" + uploadFileName);
 
             UpExcellFile.PostedFile.SaveAs(FileSource);
+            this.Fields = null;
             // These labels must keep the same order and count as the names in GetTableFields,
             // which pairs the two by index.
             string[] tableFieldsDescription = { "商品名称", "商品编号", "单位", "零售价", "会员零售价", "代理商价格", "市场参考价", "重量（kg）", "库存数量", "库存报警下限", "生产商", "品牌/商标", "条形码",  "商品简介",  "详细介绍", "商品推荐等级" };
