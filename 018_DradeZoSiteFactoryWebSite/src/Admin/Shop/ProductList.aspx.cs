@@ -128,6 +128,8 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Shop
         protected void Pager_PageChanged(object src, Framework.Controls.PageChangedEventArgs e)
         {
             Pager.CurrentPageIndex = e.NewPageIndex;
+            m_ModelId = DataConverter.CLng(HdnModelId.Value);
+            if (!string.IsNullOrEmpty(TxtKeyWord.Text)) m_ProductName = TxtKeyWord.Text;
             DlstProductBindData();
         }
 
@@ -135,7 +137,7 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Shop
         {
             m_ProductName = TxtKeyWord.Text;
             m_ModelId = DataConverter.CLng(HdnModelId.Value);
-            IList<ProductInfo> infoList = Product.GetProductInfoList((Pager.CurrentPageIndex - 1) * Pager.PageSize,
+            IList<ProductInfo> infoList = Product.GetProductInfoList(m_ModelId, (Pager.CurrentPageIndex - 1) * Pager.PageSize,
                                                                      Pager.PageSize, m_ProductName, m_ProductType);
             CommonProductBindData(infoList);
         }
