@@ -97,6 +97,11 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Shop
                 }
 
             }
+            else if (!PEContext.Current.Admin.IsSuperAdmin)
+            {
+                m_arrNodeIdShow = RolePermissions.GetRoleNodeId(PEContext.Current.Admin.Roles, OperateCode.ZXSPG_SP_SPBJ);
+                m_arrNodeIdManage = RolePermissions.GetRoleNodeId(PEContext.Current.Admin.Roles, OperateCode.ZXSPG_SP_SPGL);
+            }
             string navigator = "";
             if (m_NodeId > 0)
             {
