@@ -214,6 +214,12 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Shop
                 }
                 DrModelQueryDataBound(m_NodeId);
             }
+            else if (!PEContext.Current.Admin.IsSuperAdmin)
+            {
+                m_arrNodeIdShow = RolePermissions.GetRoleNodeId(PEContext.Current.Admin.Roles, OperateCode.商品管理可浏览商品管理);
+                m_arrNodeIdManage = RolePermissions.GetRoleNodeId(PEContext.Current.Admin.Roles, OperateCode.商品管理可管理商品管理);
+                m_arrNodeIdCheck = RolePermissions.GetRoleNodeId(PEContext.Current.Admin.Roles, OperateCode.商品管理可审核商品管理);
+            }
             
             string moveNavigator = "";
             if (m_NodeId > 0)
@@ -823,7 +829,7 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Shop
                     sbtrue.Append(info.ItemId).Append(",");
                 }
             }
-            return sbtrue.ToString().TrimEnd();
+            return sbtrue.ToString().TrimEnd(',');
         }
 
         /// <summary>
@@ -1027,8 +1033,8 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Shop
                 sb.Append("\n");
                 sb.Append(info.ProductId + ",");
                 sb.Append('\u001E' + info.ProductNum + ",");
-                sb.Append(info.NodeName + ",");
-                sb.Append(info.ProductName + ",");
+                sb.Append(CsvQuote(info.NodeName) + ",");
+                sb.Append(CsvQuote(info.ProductName) + ",");
                 sb.Append(BooleanConvert(info.EnableSale) + ",");
                 sb.Append(info.Unit + ",");
                 sb.Append(info.ServiceTerm.ToString() + BasePage.EnumToHtml(info.ServiceTermUnit) + ",");
@@ -1081,6 +1087,14 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Shop
         private string GetStars(int count)
         {
             return new string('★', count);
+        }
+        private static string CsvQuote(string value)
+        {
+            if (value == null)
+            {
+                return string.Empty;
+            }
+            return "\"" + value.Replace("\"", "\"\"") + "\"";
         }
         private string BooleanConvert(bool value)
         {
