@@ -24,7 +24,7 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Shop
 		private bool m_IsNodeManage = true;
 		private bool m_IsShow;
 		private bool m_IsCurrentNodesManage = true;
-		private bool m_NodesManage;
+		private bool m_NodesManage = true;
 		private bool m_Archiving;
 
 		#region Properties
@@ -256,7 +256,7 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Shop
 							xTreeItem.Title = "您没有该节点的管理权限。";
 						}
 					}
-					else if (m_IsNodeShow || m_IsNodeInput || m_IsNodeManage)
+					else if (m_IsNodeInput || m_IsNodeManage)
 					{
 						xTreeItem.AnchorType = "2";
 					}
