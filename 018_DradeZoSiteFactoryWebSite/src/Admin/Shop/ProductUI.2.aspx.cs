@@ -629,7 +629,7 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Shop
                 }
             }
 
-            if (dt.Rows.Count > 0 && cdt != null)
+            if (cdt != null)
             {
                 foreach (DataRow dr in cdt.Rows)
                 {
@@ -790,10 +790,10 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Shop
             ViewState["OldKeyword"] = m_ProductInfo.Keyword;
             ViewState["ProductDataInfoList"] = m_ProductDataInfoList;
 
+            ViewState["OldProductNumber"] = m_ProductInfo.ProductNum;
             if (RequestInt32("LinkType") != 1)
             {
                 BtnAddNewProduct.Visible = true;
-                ViewState["OldProductNumber"] = m_ProductInfo.ProductNum;
             }
 
             bool IsProperties = false;
@@ -2283,6 +2283,11 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Shop
                         }
                     }
 
+
+                    if (!IsValid)
+                    {
+                        continue;
+                    }
 
                     decimal price = DataConverter.CDecimal(((TextBox)EgvChildProducts.Rows[i].FindControl("TxtPrice")).Text, -1);
                     if (price >= 0)
