@@ -59,7 +59,7 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Shop
                     // Save reads the order ID from this hidden field, not from the query string.
                     HdnOrderId.Value = Convert.ToString(OrderID);
                     LblMoneyTotal.Text = Order.MoneyTotal.ToString("0.00");
-                    // Save reads this label back as the cap on refund plus charge.
+                    // Save reads this label back as the refund when the charge is negative.
                     LblMoneyReceipt.Text = Order.MoneyReceipt.ToString("0.00");
                     TxtMoney.Text = (Order.MoneyTotal - Order.MoneyReceipt).ToString("0.00");
                     DpkRefundDate.Text = DateTime.Now.ToString("yyyy-MM-dd");
@@ -100,7 +100,7 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Shop
                 }
                 // The refund plus the charge may not exceed the paid amount: with 100.00 paid, 95
                 // + 5 passes and 96 + 5 is rejected.
-                if (HandlingCharge + MoneyRefund > DataConverter.CDecimal(LblMoneyReceipt.Text))
+                if (HandlingCharge + MoneyRefund > order.MoneyReceipt)
                 {
                     WriteErrMsg("退款金额跟手续费的总和不能大于订单已付款！", "");
                     return;
