@@ -144,9 +144,9 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Shop
 			HdnAdminName.Value = PEContext.Current.Admin.AdminName;
 			string selectUserName = string.Empty;
 
-			// Only the confirm path reaches here with a negative id. It relies on ViewState
+			// The confirm path takes this branch. It relies on ViewState
 			// "BankrollItemInfo" having been stored before the call.
-			if (orderId < 0)
+			if (string.Compare(m_Action, "confirm", true) == 0)
 			{
 				//新建资金明细中银行汇款记录对应订单
 				BankrollItemInfo bankrollItemInfo = (BankrollItemInfo)ViewState["BankrollItemInfo"];
