@@ -42,7 +42,7 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Shop
             {
                 // Orders with an agent get an extra first entry in the list, which is preselected
                 // so the agent is the default payee.
-                this.dropReturnObject.Items.Insert(0, "代理商");
+                this.dropReturnObject.Items.Insert(0, new ListItem("代理商", "0"));
                 this.dropReturnObject.SelectedIndex = 0;
                 this.LblUserName.Text = orderById.AgentName;
             }
