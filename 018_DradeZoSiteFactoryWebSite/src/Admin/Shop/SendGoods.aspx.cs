@@ -159,10 +159,10 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Shop
                         int intItemId = DataConverter.CLng((rptItem.FindControl("ItemID") as HiddenField).Value);
                         OrderItemInfo orderItem = OrderItem.GetInfoByItemId(intItemId);
 
-                        // Every repeater row is compared, including hidden and disabled ones. Any
-                        // row sending fewer than its pending count marks the order as only partly
-                        // delivered.
-                        if (DataConverter.CLng(txtSendNum.Text) < DataConverter.CLng(LabNeedSend.Text)) isAllDelivery = false;
+                        // Every row that shows its input is compared; a row showing the "not sent"
+                        // label needs no shipping. Any compared row sending fewer than its pending
+                        // count marks the order as only partly delivered.
+                        if (txtSendNum.Visible && DataConverter.CLng(txtSendNum.Text) < DataConverter.CLng(LabNeedSend.Text)) isAllDelivery = false;
                         // Only rows with a positive send count change stock, create detail lines
                         // or add experience.
                         if (txtSendNum.Enabled && intSendNum > 0)
@@ -529,6 +529,8 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Shop
                 // Pending equals ordered minus already sent. For example, 5 ordered and 2 sent
                 // gives 3.
                 int intPSent = DataConverter.CLng(((e.Item.FindControl("LabAmount") as Label).Text)) - DataConverter.CLng(((e.Item.FindControl("LblAlreadySend") as Label).Text));
+                // The input defaults to the full pending quantity.
+                txtSendNum.Text = intPSent.ToString(); //默认为待发数量
                 // A row with nothing pending, or a product without the Real character, shows the
                 // "not sent" label instead of the input.
                 if (intPSent < 1 || (!Product.CharacterIsExists(info.ProductCharacter, ProductCharacter.Real)))
@@ -539,8 +541,6 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Shop
                     vlSendNum.Visible = false;
                 }
                 labNeedSend.Text = intPSent.ToString();
-                // The input defaults to the full pending quantity.
-                txtSendNum.Text = intPSent.ToString(); //默认为待发数量
 
                 // A row is listed as short when its stock is below the pending quantity. A
                 // property-based product is named with its property in parentheses.
