@@ -65,9 +65,9 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Shop
                     LtrTrueName.Text = HttpUtility.HtmlEncode(cinfo.TrueName);
                     //用户姓名
                     LtrUserName.Text = HttpUtility.HtmlEncode(uinfo.UserName);
-                    // The link uses the numeric ClientId rather than the user name, so it needs no
+                    // The link uses the numeric UserId rather than the user name, so it needs no
                     // HTML encoding.
-                    LinkUserName.HRef = string.Format("../User/UserShow.aspx?UserID={0}", uinfo.ClientId);
+                    LinkUserName.HRef = string.Format("../User/UserShow.aspx?UserID={0}", uinfo.UserId);
                     //联系人邮编
                     LtrZopCode.Text = HttpUtility.HtmlEncode(cinfo.ZipCode);
                 }
