@@ -60,7 +60,7 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Shop
                 WriteErrMsg("指定的删除类型错误！");
                 return;
             }
-            flage = ShoppingCart.Delete(datePartType);
+            flage = ShoppingCart.Delete(datePartType) > 0;
             WriteSuccessMsg("成功删除了 " + DelInfoFlag + " 的记录！", "ShoppingCartManage.aspx");
         }
 
