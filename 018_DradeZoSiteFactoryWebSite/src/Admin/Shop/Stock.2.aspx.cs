@@ -111,7 +111,7 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Shop
                                         TxtRemark.Text = info.Remark;
                                         HdnStockType.Value = info.StockType.ToString();
                                         StockItemInfoList = StockItem.GetListByStockId(id);
-                                        // Edited slips set the shared flag from the stored type,
+                                        // Edited slips set the stock type from the stored slip,
                                         // so row binding limits amounts by stock only for
                                         // goods-out slips.
                                         s_IsShipment = info.StockType == StockType.Out;
@@ -258,7 +258,7 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Shop
 
                     // Notices are sent only when neither Action nor Type is Shipment; each item
                     // overwrites sendResult, so the message shows only the last item's result.
-                    if (RequestString("Action") != "Shipment" && RequestString("Type") != "Shipment")
+                    if (RequestString("Action") != "Shipment" && RequestString("Type") != "Shipment" && !string.IsNullOrEmpty(item.TableName))
                     {
                         if (chkEmail.Checked || chkMobile.Checked || chkMessage.Checked)
                         {
@@ -350,8 +350,8 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Shop
             int MobileSuccess = 0;
             //发送站内短信
             int MessageSuccess = 0;
-            // Shared across loop passes and never cleared, so each later mail is sent to every
-            // earlier address too.
+            // Shared across loop passes and cleared before each send, so each mail goes to one
+            // address only.
             IList<MailAddress> lstMailAddress = new List<MailAddress>();
             SmtpMailSender mailSender = new SmtpMailSender();
             foreach (OutOfStockLogInfo item in lstOutOfStockLog)
@@ -367,6 +367,7 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Shop
                     {
                         // The MailAddress constructor throws on a malformed address; the catch
                         // skips that customer.
+                        lstMailAddress.Clear();
                         lstMailAddress.Add(new MailAddress(item.Email));
                         mailSender.MailToAddressList = lstMailAddress;
                         MailState result = mailSender.Send();
@@ -487,7 +488,7 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Shop
                     lblProductName.Text = itemInfo.ProductName;
                     stock = Product.GetProductById(itemInfo.ProductId).Stocks;
                 }
-                if (s_IsShipment)
+                if (HdnStockType.Value == StockType.Out.ToString())
                 {
                     RangeValidator val = ((RangeValidator)e.Row.FindControl("ValcAmount"));
                     // When editing, this slip's own amount is added back, since that stock is
