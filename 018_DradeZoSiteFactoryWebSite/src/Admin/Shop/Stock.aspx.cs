@@ -22,9 +22,13 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Shop
     {
         /// <summary>
         /// Read by row and header binding to choose shipment or stock-in behaviour. It is assigned
-        /// only during the first, non-postback load.
+        /// only during the first, non-postback load, and is kept in view state for postbacks.
         /// </summary>
-        static bool s_IsShipment;
+        bool s_IsShipment
+        {
+            get { return ViewState["IsShipment"] != null && (bool)ViewState["IsShipment"]; }
+            set { ViewState["IsShipment"] = value; }
+        }
 
         /// <summary>
         /// Slip items are kept in view state across postbacks. When nothing is stored, the getter
