@@ -10,7 +10,7 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Shop
     /// <summary>
     /// Static guide page with no server logic.
     /// </summary>
-    public class StockGuide : AdminPage
+    public partial class StockGuide : AdminPage
     {
         protected void Page_Load(object sender, EventArgs e)
         {
