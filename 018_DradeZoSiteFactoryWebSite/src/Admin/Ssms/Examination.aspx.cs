@@ -148,9 +148,6 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Ssms
                 if (RequestString("Action") == "Modify")
                 {
                     em.ExaminationId = RequestInt32("ID");
-                    // On Modify all existing subject links are removed before the posted ones are
-                    // added, so the posted list replaces the old one rather than merging with it.
-                    ExaminationSubject.Delete(em.ExaminationId);
                     // Keeping the examination's own name, ignoring case, is not treated as a
                     // duplicate.
                     if (string.Compare(TxtTestName.Text.Trim(), this.ViewState["ExaminationName"].ToString(), true) == 0)
@@ -161,6 +158,12 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Ssms
                 if (flag == true)
                 {
                     WriteErrMsg("相同考试名称已经存在！", "Examination.aspx?Action=Add");
+                }
+                if (RequestString("Action") == "Modify")
+                {
+                    // On Modify all existing subject links are removed before the posted ones are
+                    // added, so the posted list replaces the old one rather than merging with it.
+                    ExaminationSubject.Delete(em.ExaminationId);
                 }
             
    
