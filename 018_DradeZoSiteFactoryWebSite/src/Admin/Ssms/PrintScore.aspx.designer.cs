@@ -10,7 +10,7 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Ssms {
         /// 自动生成的字段。
         /// 若要进行修改，请将字段声明从设计器文件移到代码隐藏文件。
         /// </remarks>
-        protected global::System.Int32 Index;
+        protected global::System.Web.UI.HtmlControls.HtmlForm Index;
         
         /// <summary>
         /// SmpNavigator 控件。
