@@ -273,9 +273,8 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Ssms
                 studentIds = Bll.Ssms.Student.GetStudentIdByKeyword(txtStuNum.Text, DataConverter.CLng(Dropschoolname.SelectedValue));
                 studentList = Bll.Ssms.Student.GetStudentListByKeyword(txtStuNum.Text, DataConverter.CLng(Dropschoolname.SelectedValue));
             }
-            // Precondition: at least one subject is checked, since the posted value is split with
-            // no check for an empty selection.
-            string[] subjectIds = str.Split(',');
+            // With no subject checked nothing is posted, and the list of subjects is empty.
+            string[] subjectIds = string.IsNullOrEmpty(str) ? new string[0] : str.Split(',');
             for (int i = 0; i < studentIds.Count; i++)
             {
                 for (int j = 0; j < subjectIds.Length; j++)
@@ -329,6 +328,7 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Ssms
 
         protected void DropSchool_SelectedIndexChanged(object sender, EventArgs e)
         {
+            SowSubjects(DataConverter.CLng(DropTest.SelectedValue));
             ChangeGrade(DataConverter.CLng(dropSchool.SelectedValue));
             // With no grade under the chosen school, the class list is reset to its placeholder
             // rather than bound against the placeholder's value.
@@ -345,6 +345,7 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Ssms
 
         protected void DropGrade_SelectedIndexChanged(object sender, EventArgs e)
         {
+            SowSubjects(DataConverter.CLng(DropTest.SelectedValue));
             DropClassBind(DataConverter.CLng(dropGrade.SelectedValue));
         }
 
@@ -353,7 +354,7 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Ssms
         /// </summary>
         protected void rptstudent_OnItemDataBound(object sender, RepeaterItemEventArgs e)
         {
-            string chkbox = Request["chkbox"];
+            string chkbox = Request["chkbox"] ?? string.Empty;
             // The checked subject names are kept in view state because the checkbox markup is not
             // drawn again after the first step, so later postbacks cannot read them from the
             // request. BtntableSubmit_Click and InitializationValue read this value, so rptstudent
@@ -362,7 +363,7 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Ssms
 
 
             /* 绑定表头(科目姓名)*/
-            string[] subjectNames = chkbox.Split(',');
+            string[] subjectNames = string.IsNullOrEmpty(chkbox) ? new string[0] : chkbox.Split(',');
             ArrayList array = new ArrayList();
             for (int i = 0; i < subjectNames.Length; i++)
             {
@@ -448,7 +449,7 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Ssms
                                 studentIds = Bll.Ssms.Student.GetStudentIdByKeyword(txtStuNum.Text, DataConverter.CLng(Dropschoolname.SelectedValue));
                                 studentList = Bll.Ssms.Student.GetStudentListByKeyword(txtStuNum.Text, DataConverter.CLng(Dropschoolname.SelectedValue));
                             }
-                            string[] subjectIds = str.Split(',');
+                            string[] subjectIds = string.IsNullOrEmpty(str) ? new string[0] : str.Split(',');
                             for (int i = 0; i < studentIds.Count; i++)
                             {
                                 for (int j = 0; j < subjectIds.Length; j++)
@@ -532,7 +533,7 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Ssms
             Dictionary<int, string> subjectNameList = new Dictionary<int, string>();
 
             string chkbox = Request["chkbox"];
-            string[] subjectIds = chkbox.Split(',');
+            string[] subjectIds = string.IsNullOrEmpty(chkbox) ? new string[0] : chkbox.Split(',');
             string partName = "";
             for (int i = 0; i < subjectIds.Length; i++)
             {
