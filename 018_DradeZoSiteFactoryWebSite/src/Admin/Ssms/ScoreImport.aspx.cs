@@ -95,7 +95,16 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Ssms
                             // Replaces the unfiltered grade list with the selected school's "在读"
                             // grades, then rebinds classes for the grade now selected.
                             ChangeGrade(Convert.ToInt32(dropSchool.SelectedValue));
-                            DropClassBind(Convert.ToInt32(dropGrade.SelectedValue));
+                            if (dropGrade.SelectedIndex !=
+                                dropGrade.Items.IndexOf(dropGrade.Items.FindByText("没有年级可以选择")))
+                            {
+                                DropClassBind(Convert.ToInt32(dropGrade.SelectedValue));
+                            }
+                            else
+                            {
+                                dropClass.Items.Clear();
+                                dropClass.Items.Insert(dropClass.Items.Count, new ListItem("没有班级可以选择"));
+                            }
                         }
                     }
                 }
@@ -342,11 +351,13 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Ssms
                 string targetPath = string.IsNullOrEmpty(uploadFileName)
                     ? string.Empty
                     : Path.GetFullPath(Path.Combine(tempFolder, uploadFileName));
-                // Rejects empty or dot names, any path resolving outside the temp folder, and a
-                // target equal to the folder itself.
+                // Rejects empty or dot names, any path resolving outside the temp folder, a
+                // target equal to the folder itself, and files that are not .xls or .xlsx.
                 if (string.IsNullOrEmpty(uploadFileName) || uploadFileName == "." || uploadFileName == ".." ||
                     !targetPath.StartsWith(tempFolder, StringComparison.OrdinalIgnoreCase) ||
-                    targetPath.Length == tempFolder.Length)
+                    targetPath.Length == tempFolder.Length ||
+                    !(string.Equals(Path.GetExtension(uploadFileName), ".xls", StringComparison.OrdinalIgnoreCase) ||
+                      string.Equals(Path.GetExtension(uploadFileName), ".xlsx", StringComparison.OrdinalIgnoreCase)))
                 {
                     WriteErrMsg("<li>请选择你要上传的文件！</li>");
                     return;
