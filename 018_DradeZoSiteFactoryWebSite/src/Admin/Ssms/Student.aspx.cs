@@ -145,12 +145,13 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Ssms
 
         /// <summary>
         /// Returns the last two characters of the number. If those two parse to 0, it returns only
-        /// the last character: "P07" gives "07", "P00" gives "0". The input must be at least two
-        /// characters long, or Substring throws.
+        /// the last character: "P07" gives "07", "P00" gives "0". A shorter input is first padded
+        /// with a leading zero, so "5" gives "05".
         /// </summary>
         protected string ConvertStudentNum(string stuentNum)
         {
             string convertStuentNum;
+            stuentNum = stuentNum.PadLeft(2, '0');
             if (DataConverter.CLng(stuentNum.Substring(stuentNum.Length - 2)) == 0)
             {
                 convertStuentNum = stuentNum.Substring(stuentNum.Length - 1);
