@@ -55,7 +55,7 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Ssms
                 info.SubjectId = RequestInt32("ID");
                 if (TxtSubject.Text.Length <= 20)
                 {
-                    if (string.Compare(TxtSubject.Text.Trim(), ViewState["SubjectName"].ToString(), true) == 0)
+                    if (string.Compare(TxtSubject.Text.Trim(), ViewState["SubjectName"].ToString(), true) != 0 && Subject.ExistssubjectName(TxtSubject.Text.Trim()))
                     {
                         WriteErrMsg("相同名称已经存在！", "Subjects.aspx?Ation=Add&subjectName=" + TxtSubject.Text);
                     }
@@ -101,6 +101,7 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Ssms
                         }
                         else
                         {
+                            result = false;
                             i = subjects.Length;
                         }
                     }
