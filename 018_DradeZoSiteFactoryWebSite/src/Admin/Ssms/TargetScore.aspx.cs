@@ -209,6 +209,7 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Ssms
         /// <param name="e"></param>
         protected void DropSchool_SelectedIndexChanged(object sender, EventArgs e)
         {
+            SowSubjects();
             ChangeGrade(Convert.ToInt32(dropSchool.SelectedValue));
             if (dropGrade.SelectedIndex == dropGrade.Items.IndexOf(dropGrade.Items.FindByText("没有年级可以选择")))
             {
@@ -228,6 +229,7 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Ssms
         /// <param name="e"></param>
         protected void DropGrade_SelectedIndexChanged(object sender, EventArgs e)
         {
+            SowSubjects();
             DropClassBind(Convert.ToInt32(dropGrade.SelectedValue));
         }
 
@@ -321,6 +323,7 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Ssms
                 if (dic.Count > 0)
                 {
                     pnlmsg.Visible = false;
+                    lblerrmsg.Text = string.Empty;
                     rptstudent.DataSource = dic;
                     rptstudent.DataBind();
                     Dictionary<int, string> diclist = new Dictionary<int, string>();
