@@ -198,6 +198,7 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Ssms
 
         protected void DropSchool_SelectedIndexChanged(object sender, EventArgs e)
         {
+            SowSubjects();
             ChangeGrade(Convert.ToInt32(dropSchool.SelectedValue));
             // When the new school has no grades, the class list also gets its placeholder and no
             // grade id is converted.
@@ -212,6 +213,7 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Ssms
 
         protected void DropGrade_SelectedIndexChanged(object sender, EventArgs e)
         {
+            SowSubjects();
             DropClassBind(Convert.ToInt32(dropGrade.SelectedValue));
         }
 
