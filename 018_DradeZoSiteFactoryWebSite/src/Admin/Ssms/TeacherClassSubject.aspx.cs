@@ -107,6 +107,7 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Ssms
          protected void BtnSaveteacherclass_Click(object sender, EventArgs e)
          {
              bool result = false;
+             bool failed = false;
              // Runs only if the school had teachers at first load. Otherwise result stays false
              // and the failure hints are shown.
              if (DradeZo.Framework.Common.DataConverter.CBoolean(this.ViewState["IsTeacherBySchoolId"].ToString()))
@@ -128,6 +129,10 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Ssms
                              tcsinfo.TeacherId = DradeZo.Framework.Common.DataConverter.CLng(dropTeacherName.SelectedValue);
                              tcsinfo.SubjectId = DradeZo.Framework.Common.DataConverter.CLng(hdnsubjectId.Value);
                              result = true;
+                             if (dropTeacherName.SelectedIndex == 0)
+                             {
+                                 continue;
+                             }
                              // An existing class and subject pair is updated instead of added, so
                              // a pair keeps a single record.
                              if (DradeZo.SiteFactory.Bll.Ssms.TeacherClassSubject.IsClass(tcsinfo.ClassId, tcsinfo.SubjectId) && result != false)
@@ -140,11 +145,15 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Ssms
                              {
                                  result = DradeZo.SiteFactory.Bll.Ssms.TeacherClassSubject.Add(tcsinfo);
                              }
+                             if (!result)
+                             {
+                                 failed = true;
+                             }
                          }
                      }
                  }
              }
-             if (result)
+             if (result && !failed)
              {
                  this.lblSucMsg.Text = "保存成功！";
                  // Success hides the hint block left over from the first load.
