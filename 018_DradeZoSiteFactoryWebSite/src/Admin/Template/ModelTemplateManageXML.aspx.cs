@@ -39,6 +39,10 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Template
             string str2 = templatePath;
             string dir = Request["Dir"];
             dir = str2 + dir + "/";
+            if (!IsUnderTemplateRoot(dir))
+            {
+                return;
+            }
             var info = new DirectoryInfo(Request.PhysicalApplicationPath + dir);
             foreach (DirectoryInfo info2 in info.GetDirectories())
             {
@@ -58,6 +62,12 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Template
                 }
             }
         }
+        private bool IsUnderTemplateRoot(string dir)
+        {
+            string root = Path.GetFullPath(Request.PhysicalApplicationPath + templatePath + "/");
+            string full = Path.GetFullPath(Request.PhysicalApplicationPath + dir);
+            return full.StartsWith(root, System.StringComparison.OrdinalIgnoreCase);
+        }
         private void TemplateSelect(ICollection<XTreeItem> xTreeList)
         {
             string str = BasePath;
@@ -65,6 +75,10 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Template
             string str2 = templatePath;
             string dir = Request["Dir"];
             dir = str2 + dir + "/";
+            if (!IsUnderTemplateRoot(dir))
+            {
+                return;
+            }
             var info = new DirectoryInfo(Request.PhysicalApplicationPath + dir);
             foreach (DirectoryInfo info2 in info.GetDirectories())
             {
