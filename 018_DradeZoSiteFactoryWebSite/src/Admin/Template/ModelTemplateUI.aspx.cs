@@ -59,7 +59,7 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Template
             if (!Page.IsPostBack)
             {
                 string urlReferrer = "ModelTemplateManage.aspx";
-                if (pagetype == "UrlReferrer")
+                if (pagetype == "UrlReferrer" && Request.UrlReferrer != null)
                 {
                     urlReferrer = Request.UrlReferrer.ToString();
                 }
