@@ -55,7 +55,15 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Template
                 XmlDocument doc = new XmlDocument();
                 // With no resolver, external resources referenced by the markup are not fetched.
                 doc.XmlResolver = null;
-                doc.LoadXml(strMatchs);
+                try
+                {
+                    doc.LoadXml(strMatchs);
+                }
+                catch (XmlException ex)
+                {
+                    lblMsg.Text = HttpUtility.HtmlEncode(ex.Message);
+                    return;
+                }
                 XmlNodeList nodes = doc.SelectNodes("root/*");
 
                 foreach (XmlNode item in nodes)
@@ -102,6 +110,7 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Template
                         try
                         {
                             doc.LoadXml(strfields);
+                            ClearFieldsItem();
                             XmlNodeList nodes = doc.SelectNodes("root/*");
                             if (nodes != null && nodes.Count > 0)
                             {
