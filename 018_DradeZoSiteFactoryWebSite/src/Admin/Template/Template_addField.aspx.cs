@@ -109,6 +109,7 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Template
                         try
                         {
                             fieldXmlDoc.LoadXml(fieldMatch);
+                            ClearFieldsItem();
                             // Only element children of root are taken, so comment nodes inside the
                             // match are not listed.
                             XmlNodeList nodelist = fieldXmlDoc.SelectNodes("root/*");
