@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Text;
+using System.Web;
 using System.Web.UI;
 using System.Web.UI.HtmlControls;
 using System.Web.UI.WebControls;
@@ -80,15 +81,15 @@ namespace DradeZo.SiteFactory.WebSite.Admin.User
                 for (int i = 0; i < n1; i++)
                 {
                     sb.Append("<tr style='height:20px;'>");
-                    sb.Append("<td style='background: #e6eff8;' width='20%'><span style='color:Blue;cursor:pointer' onclick=\"add('" + adminList[5*i] + "'," + m_Select + ")\">" + adminList[5*i] +
+                    sb.Append("<td style='background: #e6eff8;' width='20%'><span style='color:Blue;cursor:pointer' onclick=\"add('" + EncodeScriptArg(adminList[5*i]) + "'," + m_Select + ")\">" + HttpUtility.HtmlEncode(adminList[5*i]) +
                               "</span></td>");
-                    sb.Append("<td style='background: #e6eff8;' width='20%'><span style='color:Blue;cursor:pointer' onclick=\"add('" + adminList[1 + 5*i] + "'," + m_Select + ")\">" + adminList[1 + 5*i] +
+                    sb.Append("<td style='background: #e6eff8;' width='20%'><span style='color:Blue;cursor:pointer' onclick=\"add('" + EncodeScriptArg(adminList[1 + 5*i]) + "'," + m_Select + ")\">" + HttpUtility.HtmlEncode(adminList[1 + 5*i]) +
                               "</span></td>");
-                    sb.Append("<td style='background: #e6eff8;' width='20%'><span style='color:Blue;cursor:pointer' onclick=\"add('" + adminList[2 + 5*i] + "'," + m_Select + ")\">" + adminList[2 + 5*i] +
+                    sb.Append("<td style='background: #e6eff8;' width='20%'><span style='color:Blue;cursor:pointer' onclick=\"add('" + EncodeScriptArg(adminList[2 + 5*i]) + "'," + m_Select + ")\">" + HttpUtility.HtmlEncode(adminList[2 + 5*i]) +
                               "</span></td>");
-                    sb.Append("<td style='background: #e6eff8;' width='20%'><span style='color:Blue;cursor:pointer' onclick=\"add('" + adminList[3 + 5*i] + "'," + m_Select + ")\">" + adminList[3 + 5*i] +
+                    sb.Append("<td style='background: #e6eff8;' width='20%'><span style='color:Blue;cursor:pointer' onclick=\"add('" + EncodeScriptArg(adminList[3 + 5*i]) + "'," + m_Select + ")\">" + HttpUtility.HtmlEncode(adminList[3 + 5*i]) +
                               "</span></td>");
-                    sb.Append("<td style='background: #e6eff8;' width='20%'><span style='color:Blue;cursor:pointer' onclick=\"add('" + adminList[4 + 5*i] + "'," + m_Select + ")\">" + adminList[4 + 5*i] +
+                    sb.Append("<td style='background: #e6eff8;' width='20%'><span style='color:Blue;cursor:pointer' onclick=\"add('" + EncodeScriptArg(adminList[4 + 5*i]) + "'," + m_Select + ")\">" + HttpUtility.HtmlEncode(adminList[4 + 5*i]) +
                               "</span></td></tr>");
                 }
 
@@ -98,7 +99,7 @@ namespace DradeZo.SiteFactory.WebSite.Admin.User
                     sb.Append("<tr style='height:20px;'>");
                     for (int i = 0; i < n2; i++)
                     {
-                        sb.Append("<td style='background: #e6eff8;' width='20%'><span style='color:Blue;cursor:pointer' onclick=\"add('" + adminList[i + 5*n1] + "'," + m_Select + ")\">" + adminList[i + 5*n1] +
+                        sb.Append("<td style='background: #e6eff8;' width='20%'><span style='color:Blue;cursor:pointer' onclick=\"add('" + EncodeScriptArg(adminList[i + 5*n1]) + "'," + m_Select + ")\">" + HttpUtility.HtmlEncode(adminList[i + 5*n1]) +
                                   "</span></td>");
                     }
                     for (int i = 0; i < 5 - n2; i++)
@@ -121,12 +122,20 @@ namespace DradeZo.SiteFactory.WebSite.Admin.User
         protected void BtnSearch_Click(object sender, EventArgs e)
         {
             m_Keyword = TxtSearchUser.Text;
+            ViewState["Keyword"] = m_Keyword;
             BindData();
+        }
+
+        private static string EncodeScriptArg(string value)
+        {
+            string s = (value ?? "").Replace("\\", "\\\\").Replace("'", "\\'").Replace("\r", "\\r").Replace("\n", "\\n");
+            return HttpUtility.HtmlEncode(s);
         }
 
         protected void Pager_PageChanged(object src, PageChangedEventArgs e)
         {
             Pager.CurrentPageIndex = e.NewPageIndex;
+            m_Keyword = ViewState["Keyword"] as string;
             BindData();
         }
     }
