@@ -13,8 +13,8 @@ namespace DradeZo.SiteFactory.WebSite.Admin.User
 {
     /// <summary>
     /// Grid of administrator names, without super administrators, five to a row, with hand-built
-    /// paging. Between postbacks only ViewState["currentPage"] survives; the start row, page count
-    /// and keyword fields restart at their defaults on every request.
+    /// paging. Between postbacks only ViewState["currentPage"] and ViewState["keyword"] survive; the
+    /// start row and page count fields restart at their defaults on every request.
     /// </summary>
     public class AdminNameList : AdminPage
     {
@@ -69,6 +69,7 @@ namespace DradeZo.SiteFactory.WebSite.Admin.User
             }
             // This bind runs on every request, before any click handler, so m_PageCount is filled
             // in before the handlers read it. The handlers then bind again at their own start row.
+            m_Keyword = ViewState["keyword"] as string;
             BindData();
             if (m_PageCount > 1)
             {
@@ -83,6 +84,7 @@ namespace DradeZo.SiteFactory.WebSite.Admin.User
         protected void BtnSearch_Click(object sender, EventArgs e)
         {
             m_Keyword = TxtSearchRole.Text;
+            ViewState["keyword"] = m_Keyword;
             BindData();
         }
 
@@ -175,6 +177,7 @@ namespace DradeZo.SiteFactory.WebSite.Admin.User
             if (Convert.ToInt32(TxtPage.Text) >= m_PageCount)
             {
                 m_StartRowIndexId = (m_PageCount - 1) * m_MaxiNumRows;
+                ViewState["currentPage"] = m_PageCount;
                 LblCurrenPage.Text = m_PageCount.ToString();
                 LbtnFirst.Enabled = true;
                 LbtnPrevious.Enabled = true;
@@ -186,6 +189,7 @@ namespace DradeZo.SiteFactory.WebSite.Admin.User
                 if (Convert.ToInt32(TxtPage.Text) == 0 || Convert.ToInt32(TxtPage.Text) == 1)
                 {
                     m_StartRowIndexId = 0;
+                    ViewState["currentPage"] = 1;
                     LblCurrenPage.Text = "1";
                     LbtnFirst.Enabled = false;
                     LbtnPrevious.Enabled = false;
@@ -193,6 +197,7 @@ namespace DradeZo.SiteFactory.WebSite.Admin.User
                 else
                 {
                     m_StartRowIndexId = (Convert.ToInt32(TxtPage.Text) - 1) * m_MaxiNumRows;
+                    ViewState["currentPage"] = Convert.ToInt32(TxtPage.Text);
                     LblCurrenPage.Text = TxtPage.Text;
                     LbtnFirst.Enabled = true;
                     LbtnPrevious.Enabled = true;
