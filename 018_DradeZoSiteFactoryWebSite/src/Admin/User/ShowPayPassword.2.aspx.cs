@@ -1120,9 +1120,9 @@ namespace DradeZo.SiteFactory.WebSite.Admin.User
 
                 result.Append("    <tr class='tdbg' align='center'>");
                 result.Append("        <td>");
-                // The topic name is appended without encoding, whereas the section name is
+                // The topic name is HTML-encoded before it is appended, whereas the section name is
                 // null-coalesced to "".
-                result.Append("           " + specialInfo.SpecialName);
+                result.Append("           " + HttpUtility.HtmlEncode(specialInfo.SpecialName));
                 result.Append("        </td>");
 
                 for (int j = 0; j < roleSpecialPermissionsInfo.Count; j++)
