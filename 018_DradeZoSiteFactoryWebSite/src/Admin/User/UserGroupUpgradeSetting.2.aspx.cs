@@ -230,6 +230,7 @@ namespace DradeZo.SiteFactory.WebSite.Admin.User
                 {
                     groupUpgradeInfo = serialize.DeserializeField(userGroupsInfo.UserGroupUpgradeSetting);
                     DropUpgradeToUserGroup.SelectedValue = groupUpgradeInfo.UpgradeToUserGroup.ToString();
+                    InitLabelText(UserGroups.GetUserGroupById(DataConverter.CLng(DropUpgradeToUserGroup.SelectedValue)));
                     // "1" means automatic upgrade and "0" means not. These are the same values
                     // that submit reads back.
                     if (groupUpgradeInfo.IsAutoUpgrade)
