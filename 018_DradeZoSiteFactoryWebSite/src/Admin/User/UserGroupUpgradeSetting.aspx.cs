@@ -40,10 +40,11 @@ namespace DradeZo.SiteFactory.WebSite.Admin.User
                 if (!String.IsNullOrEmpty(userGroupInfo.UserGroupUpgradeSetting))
                 {
                     groupSetting = serialize.DeserializeField(userGroupInfo.UserGroupUpgradeSetting);
-                    // The drop-down is already bound by UserGroupList. DropDownList throws if this
-                    // value is not one of its items, for example this group itself, which
-                    // UserGroupList removes.
-                    DropUpgradeToUserGroup.SelectedValue = groupSetting.UpgradeToUserGroup.ToString();
+                    // The drop-down is already bound by UserGroupList. A saved target that is not
+                    // one of its items, such as a group deleted since, leaves the first group
+                    // selected.
+                    if (DropUpgradeToUserGroup.Items.FindByValue(groupSetting.UpgradeToUserGroup.ToString()) != null)
+                        DropUpgradeToUserGroup.SelectedValue = groupSetting.UpgradeToUserGroup.ToString();
 
                     var upGradeGroup =
                       UserGroups.GetUserGroupById(groupSetting.UpgradeToUserGroup);
