@@ -73,7 +73,7 @@ namespace DradeZo.SiteFactory.WebSite.Admin.User
                 else if (string.CompareOrdinal(userType, "User") == 0)
                 {
                     var userInfo = Users.GetUserById(groupId);
-                    if (string.IsNullOrEmpty(userInfo.UserSetting))
+                    if (string.IsNullOrEmpty(userInfo.UserSetting) || userInfo.IsInheritGroupRole)
                     {
                         var groupInfo = UserGroups.GetUserGroupById(userInfo.GroupId);
 
@@ -299,6 +299,7 @@ namespace DradeZo.SiteFactory.WebSite.Admin.User
             else if (string.CompareOrdinal(userType, "User") == 0)
             {
                 var userInfo = Users.GetUserById(groupId);
+                var purview = PurviewInfo;
                 // Saving from this page always turns inheritance off, so the user keeps the
                 // individual permissions written just below instead of the group's.
                 userInfo.IsInheritGroupRole = false; //取消继承用户组设置自动为单独设置权限
@@ -309,7 +310,7 @@ namespace DradeZo.SiteFactory.WebSite.Admin.User
 
                 // The user record is updated first, then the permissions are saved as a separate
                 // step; each failure shows its own error.
-                if (!Users.SaveUserPurview(PurviewInfo, groupId))
+                if (!Users.SaveUserPurview(purview, groupId))
                 {
                     WriteErrMsg(string.Format("<li>设置{0}会员权限失败！</li>", userInfo.UserName), "UserManage.aspx");
                 }
