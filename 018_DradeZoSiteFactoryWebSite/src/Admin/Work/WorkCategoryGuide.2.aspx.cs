@@ -76,7 +76,7 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Work
             strBulid.Append("      xScrollleft = document.body.scrollLeft;\n");
             strBulid.Append("  }\n");
             strBulid.Append("  toolMenu.left = event.clientX + xScrollleft;\n");
-            strBulid.Append("  toolMenu.top = event.clientY + document.body.scrollTop + yScrolltop;\n");
+            strBulid.Append("  toolMenu.top = event.clientY + yScrolltop;\n");
             strBulid.Append("  toolMenu.show();\n");
             strBulid.Append("}\n");
             strBulid.Append("//-->\n");
