@@ -11,7 +11,7 @@ using DradeZo.SiteFactory.Web.UI;
 
 namespace DradeZo.SiteFactory.WebSite.Admin.Work
 {
-    public class WorkCategoryGuide : AdminPage
+    public partial class WorkCategoryGuide : AdminPage
     {
         protected DradeZo.Framework.Controls.XLoadTree XLoadNodeTree;
 
@@ -65,7 +65,7 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Work
             builder.Append("      xScrollleft = document.body.scrollLeft;\n");
             builder.Append("  }\n");
             builder.Append("  toolMenu.left = event.clientX + xScrollleft;\n");
-            builder.Append("  toolMenu.top = event.clientY + document.body.scrollTop + yScrolltop;\n");
+            builder.Append("  toolMenu.top = event.clientY + yScrolltop;\n");
             builder.Append("  toolMenu.show();\n");
             builder.Append("}\n");
             builder.Append("//-->\n");
