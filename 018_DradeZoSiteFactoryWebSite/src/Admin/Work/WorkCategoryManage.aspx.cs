@@ -4,7 +4,7 @@ using DradeZo.SiteFactory.Web.UI;
 
 namespace DradeZo.SiteFactory.WebSite.Admin.Work
 {
-    public class WorkCategoryManage : AdminPage
+    public partial class WorkCategoryManage : AdminPage
     {
         protected DradeZo.Framework.Controls.ExtendedSiteMapPath SmpNavigator;
         protected HyperLink HypCategory;
