@@ -46,7 +46,7 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Work
                     xmlSrc = "WorkCategoryTreeXml.aspx?pid=" + model.Id;
 
                 DradeZo.Framework.Controls.XTreeItem xTreeItem = new DradeZo.Framework.Controls.XTreeItem();
-                xTreeItem.Text = model.Name;
+                xTreeItem.Text = System.Web.HttpUtility.HtmlEncode(model.Name);
                 // Model ids and names stay empty because this tree only edits categories, so the
                 // right-click menu offers no per-form items here.
                 xTreeItem.ArrModelId = "";
