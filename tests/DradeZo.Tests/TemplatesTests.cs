@@ -150,6 +150,9 @@ namespace DradeZo.Tests
             string second = Get("/Fields.aspx?page=2");
             Assert.Contains("<p>丙</p>", second);
             Assert.DoesNotContain("<p>乙</p>", second);
+
+            // A page below 1 is the first page.
+            Assert.Contains("<p>乙</p>", Get("/Fields.aspx?page=0"));
         }
 
         [Fact]
