@@ -42,6 +42,8 @@ namespace DradeZo.Tests
         {
             string html = m_Site.Get("Shop/ShowProducerList.aspx?id=7x&name=a");
             Assert.Equal("id=0 name=a", html);
+            // A key that begins another key's name leaves that name to its own key.
+            Assert.Equal("id=0 name=a", m_Site.Get("Shop/ShowProducerList.aspx?i=5&id=7x&name=a"));
         }
 
         [Fact]
