@@ -225,6 +225,16 @@ namespace DradeZo.Tests
             Assert.DoesNotContain("镜头", m_Site.Send(path, admin).Body);
         }
 
+        [Fact]
+        public void TheAdministratorSearchesThePromotedProductsByCommissionKind_WithinARangeOfWhichOneBoundIsLeftEmpty()
+        {
+            CookieContainer admin = Admin();
+            // 相机 has a commission of 10 percent (type 0); the range "$$$20" runs from 0 to 20.
+            string path = "/Admin/Promotion/PromotionProduct.aspx?KeyWord=" + HttpUtility.UrlEncode("$$$20") + "&ListType=";
+            Assert.Contains("title=\"相机\"", m_Site.Send(path + "3", admin).Body);
+            Assert.Contains("没有推广商品", m_Site.Send(path + "2", admin).Body);
+        }
+
         /// <summary>
         /// The site with the members (password "secret"), bob's order and sign-up and the promotion's rows, and
         /// Buy.aspx: the member's order of a product through Bll.Shop.Order and OrderItem, with the commission of the
