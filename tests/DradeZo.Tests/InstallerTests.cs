@@ -215,6 +215,12 @@ namespace DradeZo.Tests
         }
 
         [Fact]
+        public void VersionsAreComparedPartByPart()
+        {
+            Assert.True(VerHelper.Compare("2.10.0.0", "3.0.0.0") < 0);
+        }
+
+        [Fact]
         public void ASubConfigElementIsAddedWhereMissing_KeptOrUpdatedWhereItIs_AndWrittenAsCDataWhereAsked()
         {
             string file = Path.GetTempFileName();
