@@ -86,6 +86,8 @@ namespace DradeZo.Tests
             Assert.Equal(new[] { "1 DD20080301001 alice" }, Rows("SELECT OrderID, OrderNum, UserName FROM PE_Orders"));
             Assert.Equal(new[] { "1 4 PE_U_Product 旧书", "2 1  书签" }, Rows("SELECT ItemID, ProductID, TableName, ProductName FROM PE_OrderItem ORDER BY ItemID"));
             Assert.Equal(new[] { "4 1 Shop_UploadShop/book_s.jpg" }, Rows("SELECT ProductID, PresentId, ProductThumb FROM PE_CommonProduct"));
+            // The product's first stock entry is under its new ID.
+            Assert.Equal(new[] { "4 100" }, Rows("SELECT ProductID, Amount FROM PE_StockItem"));
             Assert.Equal(new[] { "1 书签 B0001" }, Rows("SELECT PresentID, PresentName, PresentNum FROM PE_Present"));
             Assert.Equal(new[] { "快递公司 1 " }, Rows("SELECT c.ShortName, d.CourierID, d.Memo FROM PE_DeliverItem d JOIN PE_Courier c ON c.CourierID = d.CourierID"));
             Assert.Equal(new[] { "1 1 1", "2 2 1" }, Rows("SELECT DeliverItemDetailsID, ProductID, ProductNum FROM PE_DeliverItemDetails ORDER BY DeliverItemDetailsID"));
