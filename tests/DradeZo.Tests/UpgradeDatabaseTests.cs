@@ -65,7 +65,8 @@ namespace DradeZo.Tests
                 Rows("SELECT Content, Stars FROM PE_U_Article"));
             Assert.Equal(new[] { "http://news.example.com/1" }, Rows("SELECT RedirectLink FROM PE_U_RedirectLink WHERE ID = 2"));
             Assert.Equal(new[] { "Photo_UploadPhotos/sea_s.jpg 海边的照片 旧相机" }, Rows("SELECT PhotoThumb, PhotoIntro, Camera FROM PE_U_Photo"));
-            // The old comments keep their IDs; the guestbook's reply follows them.
+            // The old comments keep their IDs, but one on a guestbook entry (module 4), which has no item to follow; the
+            // guestbook's reply follows them.
             Assert.Equal(new[] { "1 1 写得好", "2 4 书不错", "3 5 同意" }, Rows("SELECT CommentID, GeneralID, Content FROM PE_Comment ORDER BY CommentID"));
             Assert.Equal(new[] { "新闻 1", "旧站 1" }, Rows("SELECT KeywordText, GeneralID FROM PE_Keywords WHERE GeneralID IS NOT NULL ORDER BY KeywordID"));
         }

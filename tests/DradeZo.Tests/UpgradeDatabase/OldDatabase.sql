@@ -144,6 +144,7 @@ CREATE TABLE [PE_Comment] (
 GO
 INSERT INTO [PE_Comment] VALUES (1, 1, 1, N'bob', N'写得好', 5, '2008-05-03 12:00:00', 1, N'127.0.0.1', N'', N'', '2008-05-03 12:00:00')
 INSERT INTO [PE_Comment] VALUES (2, 5, 1, N'alice', N'书不错', 4, '2008-03-05 12:00:00', 0, N'127.0.0.1', N'', N'', '2008-03-05 12:00:00')
+INSERT INTO [PE_Comment] VALUES (3, 4, 1, N'carol', N'留言的评论', 3, '2008-05-04 12:00:00', 1, N'127.0.0.1', N'', N'', '2008-05-04 12:00:00')
 GO
 
 CREATE TABLE [PE_Special] (
