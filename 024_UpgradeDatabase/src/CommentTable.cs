@@ -48,9 +48,9 @@ namespace UpgradeDatabase
             string[] arrOldModuleName = new string[6] { "", "PE_Article", "PE_Soft", "PE_Photo", "PE_GuestBook", "PE_Product" };
             string[] arrOldModuleID = new string[6] { "", "ArticleID", "SoftID", "PhotoID", "", "ProductID" };
             int generalId = 0;
-            // Types above 5 return 0 without any query, so their comments are dropped by
-            // InsertRecord.
-            if (moduleType <= 5)
+            // Types above 5, or with no table or item field here, return 0 without any query, so
+            // their comments are dropped by InsertRecord.
+            if (moduleType <= 5 && arrOldModuleName[moduleType] != "" && arrOldModuleID[moduleType] != "")
             {
                 DbCommand cmdSource = this.ConnSourceTemp.CreateCommand();
                 cmdSource.CommandText = "SELECT ChannelID FROM " + arrOldModuleName[moduleType] + " WHERE " + arrOldModuleID[moduleType] + "=" + infoId;
