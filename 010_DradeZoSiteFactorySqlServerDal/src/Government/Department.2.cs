@@ -33,9 +33,7 @@ namespace DradeZo.SiteFactory.SqlServerDal.Government
             // possibly with a leading minus sign.
             string sqlText = string.Format("SELECT * FROM PE_GV_Department WHERE DepartmentId = {0}", departmentId.ToString());
 
-            // The result comes from DBHelper.ExecuteSql on a SELECT, so whether a found row counts
-            // as true depends on what that helper returns for a statement that changes no rows.
-            return DBHelper.ExecuteSql(sqlText);
+            return DBHelper.ExistsSql(sqlText);
         }
 
         /// <summary>
