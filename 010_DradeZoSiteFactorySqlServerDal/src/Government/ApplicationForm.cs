@@ -25,6 +25,11 @@ namespace DradeZo.SiteFactory.SqlServerDal.Government
         /// </summary>
         private int m_TotalOfApplicationForm;
 
+        /// <summary>
+        /// 添加信息时的同步对象
+        /// </summary>
+        private static readonly object s_AddLock = new object();
+
         #region 存在性验证方法
 
         ///<summary>
@@ -59,12 +64,15 @@ namespace DradeZo.SiteFactory.SqlServerDal.Government
         {
             // The new Id is the current largest Id plus one, for example 41 becomes 42. It is
             // written back onto the passed entity, so the caller can read it after Add.
-            applicationFormInfo.Id = GetMaxId() + 1;
-            var parameters = GetParameters(applicationFormInfo);
-            // Only Add sends @Inputer. GetParameters leaves it out, so the update procedure never
-            // receives it.
-            parameters.AddInParameter("@Inputer", DbType.String, applicationFormInfo.Inputer);
-            return DBHelper.ExecuteProc("PR_GV_ApplicationForm_Add", parameters);
+            lock (s_AddLock)
+            {
+                applicationFormInfo.Id = GetMaxId() + 1;
+                var parameters = GetParameters(applicationFormInfo);
+                // Only Add sends @Inputer. GetParameters leaves it out, so the update procedure
+                // never receives it.
+                parameters.AddInParameter("@Inputer", DbType.String, applicationFormInfo.Inputer);
+                return DBHelper.ExecuteProc("PR_GV_ApplicationForm_Add", parameters);
+            }
         }
 
         ///<summary>
