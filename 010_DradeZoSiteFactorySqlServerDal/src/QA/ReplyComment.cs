@@ -22,6 +22,11 @@ namespace DradeZo.SiteFactory.SqlServerDal.QA
         /// overwrites it.
         /// </summary>
         private int m_TotalOfReplyComment;
+        /// <summary>
+        /// Makes the adds of this process run one at a time, so two adds cannot read the same
+        /// largest CommentID.
+        /// </summary>
+        private static readonly object s_AddLock = new object();
         public int GetMaxId()
         {
             return DBHelper.GetMaxId("PE_QA_Comment", "CommentID");
@@ -33,14 +38,17 @@ namespace DradeZo.SiteFactory.SqlServerDal.QA
         {
             // An id of 0 or less is replaced by the current highest id plus one. With a highest
             // CommentID of 41, the new row gets 42. A positive id is inserted as given.
-            if (replyCommentInfo.CommentID <= 0)
+            lock (s_AddLock)
             {
-                replyCommentInfo.CommentID = GetMaxId() + 1;
-            }
-            string sql =
-               @"INSERT INTO PE_QA_Comment(CommentId,ReplyId,UserName,Content,IP,CreateTime,UpdateTime,Status)
+                if (replyCommentInfo.CommentID <= 0)
+                {
+                    replyCommentInfo.CommentID = GetMaxId() + 1;
+                }
+                string sql =
+                   @"INSERT INTO PE_QA_Comment(CommentId,ReplyId,UserName,Content,IP,CreateTime,UpdateTime,Status)
                                 VALUES(@CommentId,@ReplyId,@UserName,@Content,@IP,@CreateTime,@UpdateTime,@Status)";
-            return DBHelper.ExecuteSql(sql, GetParameters(replyCommentInfo));
+                return DBHelper.ExecuteSql(sql, GetParameters(replyCommentInfo));
+            }
         }
         /// <summary>
         /// 更新
