@@ -458,9 +458,7 @@ namespace DradeZo.SiteFactory.SqlServerDal.Ssms
                     }
                     else
                     {
-                        // All weekdays with neither period nor subject returns the whole table,
-                        // across all terms.
-                        selectSql = "SELECT * FROM PE_SS_Schedule";
+                        selectSql = "SELECT * FROM PE_SS_Schedule WHERE TermID=" + termId;
                     }
                     break;
                 // Any type other than 1, 2 or 3 also returns the whole table and ignores termId.
