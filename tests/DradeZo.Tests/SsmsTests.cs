@@ -77,6 +77,16 @@ namespace DradeZo.Tests
         }
 
         [Fact]
+        public void ASchoolNodeIsFoundByItsIdAndDeleted()
+        {
+            var node = new NodeOfSchoolInfo { NodeId = 1, NodeName = Unique("教务处"), Description = "", ParentId = 0, NodeCode = 1, OrderId = 1 };
+            Assert.True(NodeOfSchool.Add(node));
+            Assert.Equal(node.NodeName, NodeOfSchool.GetNodeOfSchoolById(node.NodeId).NodeName);
+            Assert.True(NodeOfSchool.Delete(node.NodeId.ToString()));
+            Assert.Null(NodeOfSchool.GetNodeOfSchoolById(node.NodeId));
+        }
+
+        [Fact]
         public void GradesOfEveryStatusAreListedOrderedEditedAndDeletedWithTheirClasses()
         {
             int schoolId = NewSchool().SchoolId;
