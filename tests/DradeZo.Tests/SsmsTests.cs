@@ -138,6 +138,19 @@ namespace DradeZo.Tests
         }
 
         [Fact]
+        public void ClassesDeletedTogetherTakeTheTargetScoresOfTheirStudents()
+        {
+            int schoolId = NewSchool().SchoolId;
+            StudentClassInfo studentClass = NewClass(NewGrade(schoolId, GradeStatus.Normal, 2025).GradeId);
+            StudentInfo student = NewStudent(studentClass, schoolId);
+            int subjectId = NewSubject().SubjectId;
+            Assert.True(TargeScore.Add(new TargeScoreInfo { StudentId = student.StudentId, SubjectId = subjectId, TargeScore = 85 }));
+
+            Assert.True(StudentClass.Delete(studentClass.ClassId.ToString()));
+            Assert.False(TargeScore.FindTargeScore(subjectId, student.StudentId));
+        }
+
+        [Fact]
         public void StudentsAreFoundByClassAndByNumberEditedAndDeleted()
         {
             int schoolId = NewSchool().SchoolId;
