@@ -289,5 +289,19 @@ namespace DradeZo.Tests
             Assert.Equal(90f, saved.Score);
             Assert.Equal(85, saved.TargetScore);
         }
+
+        [Fact]
+        public void AWholeWeekTimetableHoldsTheLessonsOfItsTermOnly()
+        {
+            var term = new TermInfo { TermName = Unique("学期"), BeginDate = new DateTime(2024, 9, 1), EndDate = new DateTime(2025, 1, 31), Remark = "" };
+            var otherTerm = new TermInfo { TermName = Unique("学期"), BeginDate = new DateTime(2025, 2, 1), EndDate = new DateTime(2025, 7, 31), Remark = "" };
+            Assert.True(Term.Add(term));
+            Assert.True(Term.Add(otherTerm));
+            var lesson = new ScheduleInfo { ClassId = 1, Weekday = "星期一", PartID = 1, SubjectID = 1, TeacherID = 1, TermId = term.TermID, Remark = "" };
+            Assert.True(Schedule.Add(lesson));
+            Assert.True(Schedule.Add(new ScheduleInfo { ClassId = 1, Weekday = "星期一", PartID = 1, SubjectID = 1, TeacherID = 1, TermId = otherTerm.TermID, Remark = "" }));
+
+            Assert.Equal(new[] { lesson.ScheduleId }, Schedule.GetScheduleList(term.TermID, "全部星期", 0, 0).Select(s => s.ScheduleId));
+        }
     }
 }
