@@ -52,11 +52,11 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Crm
             {
                 ContacterInfo contacterinfo = e.Row.DataItem as ContacterInfo;
                 e.Row.Cells[1].Text = "<span style='cursor: pointer;' onclick=\"ReturnValue('" + ToJsString(contacterinfo.TrueName)  + "','" + contacterinfo.ContacterId.ToString() + "')\">" + System.Web.HttpUtility.HtmlEncode(contacterinfo.TrueName) + "</span>";
-                e.Row.Cells[2].Text = contacterinfo.Title;
-                e.Row.Cells[3].Text = contacterinfo.OfficePhone;
-                e.Row.Cells[4].Text = contacterinfo.Mobile;
+                e.Row.Cells[2].Text = System.Web.HttpUtility.HtmlEncode(contacterinfo.Title);
+                e.Row.Cells[3].Text = System.Web.HttpUtility.HtmlEncode(contacterinfo.OfficePhone);
+                e.Row.Cells[4].Text = System.Web.HttpUtility.HtmlEncode(contacterinfo.Mobile);
                 e.Row.Cells[5].Text = EnumToHtml(contacterinfo.UserType);
-                e.Row.Cells[6].Text = contacterinfo.ShortedForm;
+                e.Row.Cells[6].Text = System.Web.HttpUtility.HtmlEncode(contacterinfo.ShortedForm);
             }
         }
 
