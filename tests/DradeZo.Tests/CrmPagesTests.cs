@@ -112,6 +112,15 @@ namespace DradeZo.Tests
         }
 
         [Fact]
+        public void AContacterIsRecordedInTheHistoryOfTheClientChosenInTheForm()
+        {
+            CookieContainer cookies = Admin();
+            Assert.Contains("保存联系人信息成功！", m_Site.PostForm("/Admin/Crm/Contacter.aspx?Action=Add", cookies, "ClientSelect$HdnDataKey", "1",
+                "TxtTrueName", "赵六", "RadlUserType", "2", "BtnSave", "保存联系人").Body);
+            Assert.Equal(1, m_Site.Scalar("SELECT ClientID FROM PE_ClientHistory WHERE CAST(Remark AS nvarchar(100)) = @Value", "添加联系人：赵六"));
+        }
+
+        [Fact]
         public void AnIncomeOfAClientRaisesItsBalanceAndIsBooked()
         {
             CookieContainer cookies = Admin();
