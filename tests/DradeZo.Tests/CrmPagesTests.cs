@@ -131,6 +131,19 @@ namespace DradeZo.Tests
         }
 
         [Fact]
+        public void APaymentAboveTheClientsStoredBalanceIsRefusedThoughTheFormShowsMore()
+        {
+            CookieContainer cookies = Admin();
+            const string pay = "/Admin/Crm/AddPayment.aspx?ClientID=1";
+            m_Site.Execute("UPDATE PE_Client SET Balance = 50 WHERE ClientID = 1");
+            SiteFixture.Reply page = m_Site.Send(pay, cookies);
+            // Another payment lowers the balance while the form is open.
+            m_Site.Execute("UPDATE PE_Client SET Balance = 20 WHERE ClientID = 1");
+            Assert.Contains("支出金额不能大于客户资金余额！", m_Site.PostForm(page, pay, cookies, "TxtMoney", "30", "TxtRemark", "材料费", "TxtSave", "保存").Body);
+            Assert.Equal(20, m_Site.Scalar("SELECT Balance FROM PE_Client WHERE ClientID = 1 AND ClientName <> @Value", ""));
+        }
+
+        [Fact]
         public void TheClientsMoneyTabSumsThePageUnderTheClientsName()
         {
             CookieContainer cookies = Admin();
