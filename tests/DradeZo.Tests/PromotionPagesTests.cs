@@ -192,6 +192,14 @@ namespace DradeZo.Tests
         }
 
         [Fact]
+        public void ARemittanceIsConfirmedForAMemberWithoutAPayoutAccount()
+        {
+            m_Site.Execute("INSERT INTO PE_PM_GatheringDetail (ID, UserName, State, CreateTime, Amount, RealityAmount) VALUES (90, 'erin', 1, GETDATE(), 20, 20)");
+            Assert.Contains("处理成功！", Post("/Admin/Promotion/RemittancesConfirmed.aspx?Id=90", Admin(), "BtnUpdate=确认已汇款").Body);
+            Assert.Equal(2, m_Site.Scalar("SELECT State FROM PE_PM_GatheringDetail WHERE ID = @Value", "90"));
+        }
+
+        [Fact]
         public void TheAdministratorSeesThePromotedOrdersWithTheirCommissionByTheOrdersState()
         {
             CookieContainer admin = Admin();
