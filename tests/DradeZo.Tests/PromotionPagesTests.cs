@@ -239,7 +239,9 @@ namespace DradeZo.Tests
             CookieContainer admin = Admin();
             // 相机 has a commission of 10 percent (type 0); the range "$$$20" runs from 0 to 20.
             string path = "/Admin/Promotion/PromotionProduct.aspx?KeyWord=" + HttpUtility.UrlEncode("$$$20") + "&ListType=";
-            Assert.Contains("title=\"相机\"", m_Site.Send(path + "3", admin).Body);
+            string percent = m_Site.Send(path + "3", admin).Body;
+            Assert.Contains("范围从<span style='color:red'>0%</span> 到 <span style='color:red'>20%</span> 的记录", percent);
+            Assert.Contains("title=\"相机\"", percent);
             Assert.Contains("没有推广商品", m_Site.Send(path + "2", admin).Body);
         }
 
