@@ -237,6 +237,16 @@ namespace DradeZo.Tests
         }
 
         [Fact]
+        public void TheComplexSearchFindsACompanyByPartOfItsBusinessScope()
+        {
+            CookieContainer cookies = Admin();
+            m_Site.Execute("INSERT INTO PE_Client (ClientID, ClientName, ShortedForm, ClientType, CreateTime, UpdateTime, LastContactedTime, Owner) VALUES (70, N'丙公司', N'丙', 0, GETDATE(), GETDATE(), GETDATE(), 'admin')");
+            m_Site.Execute("INSERT INTO PE_Company (CompanyID, ClientID, CompanyName, BusinessScope) VALUES (70, 70, N'丙公司', N'软件开发')");
+            Assert.Contains("丙公司", m_Site.PostForm("/Admin/Crm/ClientComplexSearch.aspx", cookies, "ClientType", "RadClientTypeCompany", "TxtBusinessScope", "软件",
+                "BtnSearch", "搜索").Body);
+        }
+
+        [Fact]
         public void ClientsChosenInTheListAreMovedToAnAdministrator()
         {
             CookieContainer cookies = Admin();
