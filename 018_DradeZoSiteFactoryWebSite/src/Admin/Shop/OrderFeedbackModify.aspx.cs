@@ -48,11 +48,11 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Shop
                 OrderFeedbackInfo orderFeedbackInfo = OrderFeedback.GetOrderFeedbackById(m_FeedbackId);
                 if (!orderFeedbackInfo.IsNull)
                 {
-                    LblUserName.Text = orderFeedbackInfo.UserName;
+                    LblUserName.Text = HttpUtility.HtmlEncode(orderFeedbackInfo.UserName);
                     LbtnWriteTime.Text = orderFeedbackInfo.WriteTime.ToString();
                     TxtContent.Text = orderFeedbackInfo.Content;
                     HdnOrderId.Value = orderFeedbackInfo.OrderId.ToString();
-                    LblContent.Text = orderFeedbackInfo.Content;
+                    LblContent.Text = HttpUtility.HtmlEncode(orderFeedbackInfo.Content);
                     TxtReply.Text = orderFeedbackInfo.ReplyContent;
                     switch (m_Action)
                     {
