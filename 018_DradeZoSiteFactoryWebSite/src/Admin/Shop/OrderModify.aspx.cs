@@ -190,7 +190,7 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Shop
                 //绑定付款方式列表
                 DropPaymentType.DataSource = PaymentType.GetPaymentTypeListByEnabled();
                 DropPaymentType.DataBind();
-                DropPaymentType.SelectedValue = Convert.ToString(orderInfo.PaymentType);
+                SetSelectedIndexByValue(DropPaymentType, Convert.ToString(orderInfo.PaymentType));
 
                 //绑定配送方式列表
                 DropDeliverType.DataSource = DeliverType.GetEnableDeliverTypeList();
