@@ -208,7 +208,7 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Shop
                     orderOptionFieldValue = orderOptionForeachHtml;
                 }
                 orderOptionFieldValue = orderOptionFieldValue.Replace("{$FieldName}", fieldInfo.FieldAlias);
-                orderOptionFieldValue = orderOptionFieldValue.Replace("{$FieldValue}", DataSecurity.HtmlEncode(orderOptionFieldValueDataTable.Rows[0][fieldInfo.FieldName].ToString()));
+                orderOptionFieldValue = orderOptionFieldValue.Replace("{$FieldValue}", orderOptionFieldValueDataTable.Rows.Count > 0 ? DataSecurity.HtmlEncode(orderOptionFieldValueDataTable.Rows[0][fieldInfo.FieldName].ToString()) : string.Empty);
                 i++;
             }
             #endregion
