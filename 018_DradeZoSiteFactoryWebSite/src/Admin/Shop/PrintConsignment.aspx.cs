@@ -193,7 +193,7 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Shop
                     str8 = str7;
                 }
                 str8 = str8.Replace("{$FieldName}", info4.FieldAlias);
-                str8 = str8.Replace("{$FieldValue}", DataSecurity.HtmlEncode(table.Rows[0][info4.FieldName].ToString()));
+                str8 = str8.Replace("{$FieldValue}", table.Rows.Count > 0 ? DataSecurity.HtmlEncode(table.Rows[0][info4.FieldName].ToString()) : string.Empty);
                 num4++;
             }
             this.m_TotalMoney = this.m_SubTotal;
