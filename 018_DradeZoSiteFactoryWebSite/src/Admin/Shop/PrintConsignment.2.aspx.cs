@@ -225,9 +225,9 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Shop
                         orderOption = printOrderOption;
                     }
                     orderOption = orderOption.Replace("{$FieldName}", item.FieldAlias);
-                    // Values are read from row 0 of the order's model content. This assumes that
-                    // content has at least one row and a column for every listed field name.
-                    orderOption = orderOption.Replace("{$FieldValue}", EncodeText(orderOptionTable.Rows[0][item.FieldName].ToString()));
+                    // Values are read from row 0 of the order's model content, or left empty when
+                    // there is no row. A column for every listed field name is required.
+                    orderOption = orderOption.Replace("{$FieldValue}", orderOptionTable.Rows.Count > 0 ? EncodeText(orderOptionTable.Rows[0][item.FieldName].ToString()) : string.Empty);
 
                     ii++;
                 }
