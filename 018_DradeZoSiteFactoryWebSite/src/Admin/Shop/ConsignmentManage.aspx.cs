@@ -158,7 +158,7 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Shop
                 if (field.FieldType != FieldType.Images && field.FieldType != FieldType.Video)
                 {
                     DataTable dataTableField = Bll.Contents.ContentManage.GetModelTypeContentDataById(ModelType.OrderModule, RequestInt32("OrderId"));
-                    if (dataTableField != null)
+                    if (dataTableField != null && dataTableField.Rows.Count > 0)
                     {
                         // Only the first row of the returned data is used.
                         literalProductText.Text = dataTableField.Rows[0][field.FieldName].ToString();
