@@ -131,6 +131,17 @@ namespace DradeZo.Tests
         }
 
         [Fact]
+        public void ACreditProductOrderOpenedWithoutItsActionTakesTheMembersPointsOnce_WhenConfirmedTwice()
+        {
+            m_Site.Execute("INSERT INTO PE_Users (UserID, GroupID, UserName, LastPassword, UserPoint, Balance, UserExp, Email) VALUES (9, 1, 'hank', 'pw', 0, 0, 100, 'hank@example.com')");
+            m_Site.Execute("INSERT INTO PE_Orders (OrderID, OrderNum, UserName, MoneyTotal, MoneyReceipt, Status, InputTime, BeginDate, DeliverStatus, OrderKind, DeliverType, PaymentType, PresentExp) "
+                + "VALUES (13, 'H013', 'hank', 0, 0, 0, GETDATE(), GETDATE(), 0, 1, 1, 1, 30)");
+            Assert.Contains("订单确认成功", Callback("13", "*OrderConfirm$$$"));
+            Assert.Contains("此订单已经确认", Callback("13", "*OrderConfirm$$$"));
+            Assert.Equal(70, m_Site.Scalar("SELECT UserExp FROM PE_Users WHERE UserName = @Value", "hank"));
+        }
+
+        [Fact]
         public void AMembersAddressesAreListedModifiedAndDeleted()
         {
             const string list = "/Admin/Shop/AddressManage.aspx?UserName=grace";
