@@ -73,6 +73,15 @@ namespace DradeZo.Tests
         }
 
         [Fact]
+        public void APaymentTypeModifiedKeepsItsOrderAndItsDisabledState()
+        {
+            m_Site.Execute("INSERT INTO PE_PaymentType (TypeID, TypeName, Discount, OrderID, IsDefault, IsDisabled, Category) VALUES (9, @Value, 100, 7, 0, 1, 0)", "邮局汇款");
+            Assert.Equal("/Admin/Shop/PaymentTypeManage.aspx", Post("/Admin/Shop/PaymentTypeUI.aspx?Action=Modify&TypeId=9", Admin(), "TxtTypeName=邮局汇款单", "TxtDiscount=100",
+                "DropCategory=0", "BtnSave=保存").Location);
+            Assert.Equal(1, m_Site.Scalar("SELECT COUNT(*) FROM PE_PaymentType WHERE TypeID = 9 AND TypeName = @Value AND OrderID = 7 AND IsDisabled = 1", "邮局汇款单"));
+        }
+
+        [Fact]
         public void APackageWhoseWeightRangeOverlapsAnotherIsRefused()
         {
             CookieContainer cookies = Admin();
