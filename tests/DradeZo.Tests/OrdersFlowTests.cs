@@ -142,6 +142,22 @@ namespace DradeZo.Tests
         }
 
         [Fact]
+        public void AnOrderSavedAfterAnotherWasOpenedChangesOnlyItself()
+        {
+            foreach (string order in new[] { "11, 'G011'", "12, 'G012'" })
+            {
+                m_Site.Execute("INSERT INTO PE_Orders (OrderID, OrderNum, UserName, MoneyTotal, MoneyGoods, MoneyReceipt, Status, InputTime, BeginDate, DeliverStatus, OrderKind, DeliverType, "
+                    + "PaymentType, ContacterName, Address, ZipCode, Email, Phone) VALUES (" + order + ", 'grace', 0, 0, 0, 0, GETDATE(), GETDATE(), 0, 0, 1, 1, @Value, N'西湖路3号', "
+                    + "'510630', 'grace@example.com', '020-12345678')", "格蕾丝");
+            }
+            const string first = "/Admin/Shop/OrderModify.aspx?OrderID=11";
+            SiteFixture.Reply opened = m_Site.Send(first, m_Admin);
+            m_Site.Send("/Admin/Shop/OrderModify.aspx?OrderID=12", m_Admin);
+            AssertSuccess("修改订单成功", m_Site.PostForm(opened, first, m_Admin, "TxtContacterName", "格蕾丝二", "BtnSave", "保存修改"));
+            Assert.Equal(11, m_Site.Scalar("SELECT OrderID FROM PE_Orders WHERE ContacterName = @Value", "格蕾丝二"));
+        }
+
+        [Fact]
         public void AMembersAddressesAreListedModifiedAndDeleted()
         {
             const string list = "/Admin/Shop/AddressManage.aspx?UserName=grace";
