@@ -82,6 +82,18 @@ namespace DradeZo.Tests
         }
 
         [Fact]
+        public void ADeliveryTypeWithOnlyProvinceChargesTurnedToChargeByWeightGetsItsAreaCharges()
+        {
+            CookieContainer cookies = Admin();
+            m_Site.Execute("INSERT INTO PE_DeliverType (TypeID, TypeName, ChargeType, IsDefault, IsDisabled, OrderID, ReleaseType) VALUES (1, @Value, 0, 0, 0, 1, 0)", "快递");
+            m_Site.Execute("INSERT INTO PE_DeliverCharge (DeliverTypeID, AreaType, arrArea, Charge_Min, Weight_Min, ChargePerUnit, WeightPerUnit, Charge_Max) VALUES (1, 4, @Value, 6, 1, 1.5, 1, 20)", "北京市");
+            const string path = "/Admin/Shop/DeliverTypeUI.aspx?Action=Modify&TypeId=1";
+            SiteFixture.Reply byWeight = m_Site.PostForm(path, cookies, "__EVENTTARGET", "RadlChargeType$1", "RadlChargeType", "1");
+            Assert.Equal("/Admin/Shop/DeliverTypeManage.aspx", m_Site.PostForm(byWeight, path, cookies, "TxtCharge_Min1", "8", "TxtWeight_Min1", "1", "BtnSave", "保存").Location);
+            Assert.Equal(1, m_Site.Scalar("SELECT COUNT(*) FROM PE_DeliverCharge WHERE DeliverTypeID = 1 AND AreaType = 1 AND Charge_Min = @Value", "8"));
+        }
+
+        [Fact]
         public void APackageWhoseWeightRangeOverlapsAnotherIsRefused()
         {
             CookieContainer cookies = Admin();
