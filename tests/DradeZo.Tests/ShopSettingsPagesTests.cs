@@ -147,6 +147,15 @@ namespace DradeZo.Tests
         }
 
         [Fact]
+        public void AnEnabledPresentProjectStaysEnabledWhenModified()
+        {
+            CookieContainer cookies = Admin();
+            Assert.Equal("/Admin/Shop/PresentProjectManage.aspx", m_Site.PostForm("/Admin/Shop/PresentProject.aspx?Action=Modify&ProjectId=1", cookies, "TxtProjectName", "满百送杯",
+                "HdnPresent", "1", "BtnSubmit", "保存").Location);
+            Assert.Equal(1, m_Site.Scalar("SELECT COUNT(*) FROM PE_PresentProject WHERE ProjectName = @Value AND Disabled = 0", "满百送杯"));
+        }
+
+        [Fact]
         public void TheShopSettingsAreSavedIntoItsConfigAndReadBack_AndAnEmptyProductLimitIsRefused()
         {
             CookieContainer cookies = Admin();
