@@ -6,7 +6,7 @@ namespace DradeZo.Tests
 {
     /// <summary>
     /// An order through the admin's Admin/Shop pages from entry to return, as OrderManage and its dialogs join them, signed in as
-    /// the administrator. Products 相机 (5, 100 yuan) and 镜头 (6, 50 yuan), returnable, 20 of each in stock; the member frank with
+    /// the administrator. Products 相机 (5, 100 yuan) and 镜头 (6, 50 yuan), goods that are shipped and returnable, 20 of each in stock; the member frank with
     /// his address and his unpaid order F001 (1 镜头), the member grace with hers, the paid order G001 (100 yuan) and the unpaid order G002
     /// of grace; a free delivery type, a payment type, a bank and a courier.
     /// </summary>
@@ -185,8 +185,8 @@ namespace DradeZo.Tests
                 Execute("INSERT INTO PE_Nodes (NodeID, NodeName) VALUES (7, N'数码')");
                 Execute("INSERT INTO PE_CommonModel (GeneralID, NodeID, ModelID, ItemID, TableName, Title, Hits, Status) VALUES (30, 7, 2, 5, 'PE_U_Product', N'相机', 10, 99)");
                 Execute("INSERT INTO PE_CommonModel (GeneralID, NodeID, ModelID, ItemID, TableName, Title, Hits, Status) VALUES (31, 7, 2, 6, 'PE_U_Product', N'镜头', 50, 99)");
-                Execute("INSERT INTO PE_CommonProduct (ProductID, TableName, ProductName, Price, Stocks, ProductKind, ProductCharacter) VALUES (5, 'PE_U_Product', N'相机', 100, 20, 1, 128)");
-                Execute("INSERT INTO PE_CommonProduct (ProductID, TableName, ProductName, Price, Stocks, ProductKind, ProductCharacter) VALUES (6, 'PE_U_Product', N'镜头', 50, 20, 1, 128)");
+                Execute("INSERT INTO PE_CommonProduct (ProductID, TableName, ProductName, Price, Stocks, ProductKind, ProductCharacter) VALUES (5, 'PE_U_Product', N'相机', 100, 20, 1, 129)");
+                Execute("INSERT INTO PE_CommonProduct (ProductID, TableName, ProductName, Price, Stocks, ProductKind, ProductCharacter) VALUES (6, 'PE_U_Product', N'镜头', 50, 20, 1, 129)");
                 Execute("INSERT INTO PE_Users (UserID, GroupID, UserName, LastPassword, UserPoint, Balance, Email) VALUES (7, 1, 'frank', 'pw', 0, 0, 'frank@example.com')");
                 Execute("INSERT INTO PE_Users (UserID, GroupID, UserName, LastPassword, UserPoint, Balance, Email) VALUES (8, 1, 'grace', 'pw', 0, 0, 'grace@example.com')");
                 Execute("INSERT INTO PE_Address (AddressID, UserName, ConsigneeName, Country, Province, City, Area, Address, ZipCode, HomePhone, Mobile, IsDefault) "
