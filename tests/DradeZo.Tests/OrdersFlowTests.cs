@@ -6,9 +6,10 @@ namespace DradeZo.Tests
 {
     /// <summary>
     /// An order through the admin's Admin/Shop pages from entry to return, as OrderManage and its dialogs join them, signed in as
-    /// the administrator. Products 相机 (5, 100 yuan) and 镜头 (6, 50 yuan), goods that are shipped and returnable, 20 of each in stock; the member frank with
-    /// his address and his unpaid order F001 (1 镜头), the member grace with hers, the paid order G001 (100 yuan) and the unpaid order G002
-    /// of grace; a free delivery type, a payment type, a bank and a courier.
+    /// the administrator. Products 相机 (5, 100 yuan) and 镜头 (6, 50 yuan), goods that are shipped and returnable, 20 of each in stock;
+    /// the member frank with his address and his unpaid order F001 (1 镜头), the member grace with hers, the paid order G001 (100 yuan),
+    /// the unpaid order G002 and the paid order G003 (a tripod, shipped, and a program, not shipped, 10 of each in stock) of grace;
+    /// a free delivery type, a payment type, a bank and a courier.
     /// </summary>
     public class OrdersFlowTests : IClassFixture<OrdersFlowTests.Site>
     {
@@ -158,6 +159,18 @@ namespace DradeZo.Tests
         }
 
         [Fact]
+        public void AnItemThatNeedsNoShippingIsNotSent_TheOrderIsStillDelivered()
+        {
+            // G003 holds a tripod, which is shipped, and a program, which needs no shipping.
+            Assert.Contains("不需发货", m_Site.Send("/Admin/Shop/SendGoods.aspx?OrderID=5", m_Admin).Body);
+            AssertSuccess("保存发货信息成功", m_Site.PostForm("/Admin/Shop/SendGoods.aspx?OrderID=5", m_Admin, "dropExpressCompany", "1", "TxtExpressNumber", "SF-2",
+                "BtnSaveDeliverItem", "保存"));
+            Assert.Equal(9, m_Site.Scalar("SELECT Stocks FROM PE_CommonProduct WHERE ProductID = @Value", "7"));
+            Assert.Equal(10, m_Site.Scalar("SELECT Stocks FROM PE_CommonProduct WHERE ProductID = @Value", "8"));
+            Assert.Equal(5, m_Site.Scalar("SELECT DeliverStatus FROM PE_Orders WHERE OrderID = @Value", "5"));
+        }
+
+        [Fact]
         public void AMembersAddressesAreListedModifiedAndDeleted()
         {
             const string list = "/Admin/Shop/AddressManage.aspx?UserName=grace";
@@ -201,12 +214,22 @@ namespace DradeZo.Tests
                     Execute("INSERT INTO PE_Orders (OrderID, OrderNum, UserName, MoneyTotal, MoneyReceipt, Status, InputTime, BeginDate, DeliverStatus, OrderKind, DeliverType, PaymentType) "
                         + "VALUES (" + order + ", 0, GETDATE(), GETDATE(), 0, 0, 1, 1)");
                 }
+                Execute("INSERT INTO PE_CommonProduct (ProductID, TableName, ProductName, Price, Stocks, ProductKind, ProductCharacter) VALUES (7, 'PE_U_Product', N'三脚架', 100, 10, 1, 1)");
+                Execute("INSERT INTO PE_CommonProduct (ProductID, TableName, ProductName, Price, Stocks, ProductKind, ProductCharacter) VALUES (8, 'PE_U_Product', N'修图软件', 50, 10, 1, 4)");
+                Execute("INSERT INTO PE_Orders (OrderID, OrderNum, UserName, MoneyTotal, MoneyReceipt, Status, InputTime, BeginDate, DeliverStatus, OrderKind, DeliverType, PaymentType) "
+                    + "VALUES (5, 'G003', 'grace', 150, 150, 0, GETDATE(), GETDATE(), 0, 0, 1, 1)");
                 Execute("UPDATE PE_Orders SET MoneyGoods = MoneyTotal");
                 string[] items = { "1, 1, 6, N'镜头', 50, 1, 50, 50", "2, 3, 5, N'相机', 100, 1, 100, 100", "3, 4, 5, N'相机', 100, 1, 100, 100" };
                 foreach (string item in items)
                 {
                     Execute("INSERT INTO PE_OrderItem (ItemID, OrderID, ProductID, ProductName, Price, Amount, SubTotal, TruePrice, TableName, BeginDate) VALUES (" + item
                         + ", 'PE_U_Product', GETDATE())");
+                }
+                string[] itemsG003 = { "4, 5, 7, N'三脚架', 100, 1, 100, 100, 1", "5, 5, 8, N'修图软件', 50, 1, 50, 50, 4" };
+                foreach (string item in itemsG003)
+                {
+                    Execute("INSERT INTO PE_OrderItem (ItemID, OrderID, ProductID, ProductName, Price, Amount, SubTotal, TruePrice, ProductCharacter, TableName, BeginDate) VALUES ("
+                        + item + ", 'PE_U_Product', GETDATE())");
                 }
             }
         }
