@@ -525,7 +525,7 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Shop
                 CommonModelInfo temp = ContentManage.GetCommonModelInfoById(DataConverter.CLng(generalid));
                 if (!temp.IsNull) newIdList.Append(temp.ItemId).Append(",");
             }
-            return newIdList.ToString().TrimEnd();
+            return newIdList.ToString().TrimEnd(',');
         }
         private void BatchDelete()
         {
@@ -727,8 +727,8 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Shop
                 sb.Append("\n");
                 sb.Append(info.ProductId.ToString() + ",");
                 sb.Append('\x001E' + info.ProductNum + ",");
-                sb.Append(info.NodeName + ",");
-                sb.Append(info.ProductName + ",");
+                sb.Append(CsvQuote(info.NodeName) + ",");
+                sb.Append(CsvQuote(info.ProductName) + ",");
                 sb.Append(BooleanConvert(info.EnableSale) + ",");
                 sb.Append(info.Unit + ",");
                 sb.Append(info.ServiceTerm.ToString() + BasePage.EnumToHtml(info.ServiceTermUnit) + ",");
@@ -784,6 +784,15 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Shop
         private string GetStars(int count)
         {
             return new string('★', count);
+        }
+
+        private static string CsvQuote(string value)
+        {
+            if (value == null)
+            {
+                return string.Empty;
+            }
+            return "\"" + value.Replace("\"", "\"\"") + "\"";
         }
 
         private string BooleanConvert(bool value)
