@@ -227,10 +227,8 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Shop
                     xTreeItem.Title = "您没有该节点的管理权限。";
                 }
             }
-            else if (m_IsNodeShow || m_IsNodeInput || m_IsNodeManage)
+            else if (m_IsNodeInput || m_IsNodeManage)
             {
-                // The condition repeated in the next branch can never be true once this one is
-                // false, so anchor type 1 is never reached.
                 xTreeItem.AnchorType = "2";
             }
             else if (m_IsNodeShow || m_IsNodeInput || m_IsNodeManage)
