@@ -82,8 +82,11 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Shop
             foreach (string str in strLine)
             {
                 // Maps each CSV header to its column index, for example "a,b" gives a→0 and b→1. A
-                // repeated header makes Add throw.
-                hashtable.Add(str, i);
+                // repeated header keeps the index of its first occurrence.
+                if (!hashtable.Contains(str))
+                {
+                    hashtable.Add(str, i);
+                }
                 i++;
             }
             return hashtable;
