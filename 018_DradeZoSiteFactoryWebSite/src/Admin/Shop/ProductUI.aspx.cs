@@ -2175,8 +2175,11 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Shop
                             }
                         }
                     }
-                    // Prices and the price-mode markers are set for every data row, not only for
-                    // rows ticked as valid.
+                    // A row not ticked as valid is not saved.
+                    if (!isValid)
+                    {
+                        continue;
+                    }
                     decimal childPrice = DataConverter.CDecimal(((TextBox)EgvChildProducts.Rows[i].FindControl("TxtPrice")).Text, -1);
                     if (childPrice >= 0)
                     {
