@@ -85,8 +85,8 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Shop
                         // an error.
                         if (model.IsNull)
                             break;
-                        // This must be stored before InitControls runs, because a negative order
-                        // id makes InitControls read the item back from ViewState.
+                        // This must be stored before InitControls runs, because the confirm
+                        // action makes InitControls read the item back from ViewState.
                         ViewState["BankrollItemInfo"] = model;
                         // The order id is stored before InitControls because its single-order
                         // branch reads HdnOrderId.
@@ -157,9 +157,9 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Shop
         {
             HdnAdminName.Value = PEContext.Current.Admin.AdminName;
             string userName = string.Empty;
-            // A negative id marks the confirm-remittance path. The data comes from the remittance
-            // item in ViewState, not from an order.
-            if (orderId < 0)//从订单处理这过来的确认汇款列表
+            // The confirm action takes this path. The data comes from the remittance item in
+            // ViewState, not from an order.
+            if (string.Compare(m_Action, "confirm", true) == 0)//从订单处理这过来的确认汇款列表
             {
                 BankrollItemInfo bankrollItemInfo = (BankrollItemInfo)ViewState["BankrollItemInfo"];
                 ClientInfo clientInfo = Bll.Crm.Client.GetClientById(bankrollItemInfo.ClientId);
