@@ -281,6 +281,18 @@ namespace DradeZo.Tests
         }
 
         [Fact]
+        public void AHeaderWithTwoEmptyCellsIsImportedByTheColumnsItNames()
+        {
+            const string page = "/Admin/Shop/ProductImport.aspx";
+            const string wizard = "WzdProductImport$";
+            byte[] csv = Encoding.Default.GetBytes("商品名称,零售价,库存数量,,\n祁门红茶,48,6,,");
+            SiteFixture.Reply step = m_Site.PostFile(m_Site.Send(page, m_Admin), page, m_Admin, wizard + "UpExcellFile", "keemun.csv", csv, wizard + "dropFileType", "0",
+                wizard + "StartNavigationTemplateContainerID$StartNextButton", "下一步");
+            Assert.Contains("成功导入商品1个！", m_Site.PostForm(step, page, m_Admin, wizard + "FinishNavigationTemplateContainerID$FinishButton", "导入").Body);
+            Assert.Equal(6, m_Site.Scalar("SELECT Stocks FROM PE_CommonProduct WHERE ProductName = @Value AND Price = 48", "祁门红茶"));
+        }
+
+        [Fact]
         public void TheFirstSheetOfAnExcelWorkbookIsImportedByItsColumnNames()
         {
             const string page = "/Admin/Shop/ProductImport.aspx";
