@@ -293,6 +293,22 @@ namespace DradeZo.Tests
         }
 
         [Fact]
+        public void AFileUploadedAgainAfterGoingBackIsImportedByItsOwnHeader()
+        {
+            const string page = "/Admin/Shop/ProductImport.aspx";
+            const string wizard = "WzdProductImport$";
+            byte[] first = Encoding.Default.GetBytes("零售价,商品名称,库存数量\n12,滇红,3");
+            SiteFixture.Reply step = m_Site.PostFile(m_Site.Send(page, m_Admin), page, m_Admin, wizard + "UpExcellFile", "first.csv", first, wizard + "dropFileType", "0",
+                wizard + "StartNavigationTemplateContainerID$StartNextButton", "下一步");
+            step = m_Site.PostForm(step, page, m_Admin, wizard + "FinishNavigationTemplateContainerID$FinishPreviousButton", "上一步");
+            byte[] second = Encoding.Default.GetBytes("商品名称,零售价,库存数量\n熟普洱,88,4");
+            step = m_Site.PostFile(step, page, m_Admin, wizard + "UpExcellFile", "second.csv", second, wizard + "dropFileType", "0",
+                wizard + "StartNavigationTemplateContainerID$StartNextButton", "下一步");
+            Assert.Contains("成功导入商品1个！", m_Site.PostForm(step, page, m_Admin, wizard + "FinishNavigationTemplateContainerID$FinishButton", "导入").Body);
+            Assert.Equal(4, m_Site.Scalar("SELECT Stocks FROM PE_CommonProduct WHERE ProductName = @Value AND Price = 88", "熟普洱"));
+        }
+
+        [Fact]
         public void TheFirstSheetOfAnExcelWorkbookIsImportedByItsColumnNames()
         {
             const string page = "/Admin/Shop/ProductImport.aspx";
