@@ -164,6 +164,18 @@ namespace DradeZo.Tests
         }
 
         [Fact]
+        public void AShipmentSlipStaysAShipmentWhenAStockInSlipIsOpenedMeanwhile()
+        {
+            int id = AddProduct("六堡茶", "35");
+            const string shipment = "/Admin/Shop/Stock.aspx?Action=Shipment";
+            SiteFixture.Reply slip = m_Site.Send(shipment, m_Admin);
+            m_Site.Send("/Admin/Shop/Stock.aspx?Action=InStock", m_Admin);
+            string items = m_Site.PostForm(slip, shipment, m_Admin, "ScriptManager1", "UpdatePanel1|UpdatePanel1", "__EVENTTARGET", "UpdatePanel1",
+                "__EVENTARGUMENT", id + ",六堡茶,,0", "__ASYNCPOST", "true").Body;
+            Assert.Contains("<th scope=\"col\">出库前库存</th><th scope=\"col\">出库数量</th>", items);
+        }
+
+        [Fact]
         public void TheProductViewShowsThePromotionsPresentAndSetsTheProductHot()
         {
             int id = AddProduct("凤凰单丛", "70");
