@@ -252,6 +252,18 @@ namespace DradeZo.Tests
         }
 
         [Fact]
+        public void ARefundFormSentAgainIsCappedByWhatIsStillPaid()
+        {
+            m_Site.Execute("INSERT INTO PE_Orders (OrderID, OrderNum, UserName, MoneyTotal, MoneyReceipt, Status, InputTime, BeginDate, MoneyGoods, DeliverStatus, OrderKind) "
+                + "VALUES (8, 'D008', 'erin', 100, 100, 0, GETDATE(), GETDATE(), 100, 0, 0)");
+            const string path = "/Admin/Shop/RefundUI.aspx?OrderID=8";
+            SiteFixture.Reply form = m_Site.Send(path, m_Admin);
+            Assert.Contains("保存退款信息成功", m_Site.PostForm(form, path, m_Admin, "TxtMoney", "60", "BtnSaveRefund", "保存").Body);
+            Assert.Contains("不能大于订单已付款", m_Site.PostForm(form, path, m_Admin, "TxtMoney", "60", "BtnSaveRefund", "保存").Body);
+            Assert.Equal(40, m_Site.Scalar("SELECT MoneyReceipt FROM PE_Orders WHERE OrderNum = @Value", "D008"));
+        }
+
+        [Fact]
         public void AnOrderIsTransferredOnlyToAMemberThatExists_TheTransferIsListed()
         {
             const string path = "/Admin/Shop/TransferLog.aspx?OrderID=2";
