@@ -171,6 +171,17 @@ namespace DradeZo.Tests
         }
 
         [Fact]
+        public void AMembersBankDepositIsConfirmedIntoTheirFunds()
+        {
+            m_Site.Execute("INSERT INTO PE_BankrollItem (ItemID, UserName, ClientID, DateAndTime, Money, MoneyType, CurrencyType, Bank, OrderID, LogTime, Inputer, Status) "
+                + "VALUES (90, 'grace', 0, GETDATE(), 80, 1, 1, N'工商银行', 0, GETDATE(), 'grace', 3)");
+            const string confirm = "/Admin/Shop/RemittanceAdd.aspx?Action=Confirm&ItemID=90";
+            AssertSuccess("汇款已确认", m_Site.PostForm(confirm, m_Admin, "BtnSaveRemittance", "保存"));
+            Assert.Equal(80, m_Site.Scalar("SELECT Balance FROM PE_Users WHERE UserName = @Value", "grace"));
+            Assert.Equal(0, m_Site.Scalar("SELECT Status FROM PE_BankrollItem WHERE ItemID = @Value", "90"));
+        }
+
+        [Fact]
         public void AMembersAddressesAreListedModifiedAndDeleted()
         {
             const string list = "/Admin/Shop/AddressManage.aspx?UserName=grace";
