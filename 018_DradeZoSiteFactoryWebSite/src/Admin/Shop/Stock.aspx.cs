@@ -251,7 +251,7 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Shop
                     {
                         stockItemInforList.Add(item);
                         var list = OutOfStockLog.GetOutOfStockLogByProductId(item.ProductId);
-                        if (RequestString("Action") != "Shipment")
+                        if (RequestString("Action") != "Shipment" && !string.IsNullOrEmpty(item.TableName))
                         {
                             if (chkEmail.Checked || chkMobile.Checked || chkMessage.Checked)
                             {
