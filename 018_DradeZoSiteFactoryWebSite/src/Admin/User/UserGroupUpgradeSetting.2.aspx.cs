@@ -205,9 +205,8 @@ namespace DradeZo.SiteFactory.WebSite.Admin.User
         #region Page_Load
 
         /// <summary>
-        /// The drop list is filled before the stored target is selected. Setting SelectedValue to a
-        /// value missing from a non-empty list throws, so the stored target must be one of the
-        /// listed groups.
+        /// The drop list is filled before the stored target is selected. A stored target that is not
+        /// one of the listed groups, such as a group deleted since, leaves the first group selected.
         /// </summary>
         protected void Page_Load(object sender, EventArgs e)
         {
@@ -229,7 +228,10 @@ namespace DradeZo.SiteFactory.WebSite.Admin.User
                 if (!string.IsNullOrEmpty(userGroupsInfo.UserGroupUpgradeSetting))
                 {
                     groupUpgradeInfo = serialize.DeserializeField(userGroupsInfo.UserGroupUpgradeSetting);
-                    DropUpgradeToUserGroup.SelectedValue = groupUpgradeInfo.UpgradeToUserGroup.ToString();
+                    if (DropUpgradeToUserGroup.Items.FindByValue(groupUpgradeInfo.UpgradeToUserGroup.ToString()) != null)
+                    {
+                        DropUpgradeToUserGroup.SelectedValue = groupUpgradeInfo.UpgradeToUserGroup.ToString();
+                    }
                     InitLabelText(UserGroups.GetUserGroupById(DataConverter.CLng(DropUpgradeToUserGroup.SelectedValue)));
                     // "1" means automatic upgrade and "0" means not. These are the same values
                     // that submit reads back.
