@@ -343,6 +343,7 @@ namespace DradeZo.SiteFactory.WebSite.Admin.User
             else if (string.CompareOrdinal(_userType, "User") == 0)
             {
                 UserInfo uInfo = Users.GetUserById(_groupId);
+                UserPurviewInfo purviewInfo = PurviewInfo;
                 // Clearing the inherit flag makes the user's own saved setting apply instead of
                 // the group's from now on.
                 uInfo.IsInheritGroupRole = false;
@@ -350,9 +351,9 @@ namespace DradeZo.SiteFactory.WebSite.Admin.User
                 {
                     WriteErrMsg("<li>设置" + uInfo.UserName + "会员权限失败！</li>", "UserManage.aspx");
                 }
-                // PurviewInfo is built after the update above, because its getter reads the user
-                // record again to pick its starting values.
-                if (!Users.SaveUserPurview(PurviewInfo, _groupId))
+                // PurviewInfo was read before the update above, because its getter reads the user
+                // record again to pick its starting values, the group's while the user inherits.
+                if (!Users.SaveUserPurview(purviewInfo, _groupId))
                 {
                     WriteErrMsg("<li>设置" + uInfo.UserName + "会员权限失败！</li>", "UserManage.aspx");
                 }
