@@ -1075,7 +1075,7 @@ namespace DradeZo.SiteFactory.WebSite.Admin.User
                     result.Append("    <tr class='tdbg' align='center'>");
                     result.Append("        <td align='left'>");
                     result.Append(Special.TreeLine(specialTree.TreeLineType));
-                    result.Append("           " + specialTree.Name);
+                    result.Append("           " + HttpUtility.HtmlEncode(specialTree.Name));
                     result.Append("        </td>");
 
                     for (int i = 0; i < roleSpecialPermissionsInfo.Count; i++)
