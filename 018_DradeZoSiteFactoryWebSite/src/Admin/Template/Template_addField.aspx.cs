@@ -59,7 +59,15 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Template
                 match = match.Replace("{", "<").Replace("}", ">");
                 XmlDocument KeywordsXmldoc = new XmlDocument();
                 KeywordsXmldoc.XmlResolver = null;
-                KeywordsXmldoc.LoadXml(match);
+                try
+                {
+                    KeywordsXmldoc.LoadXml(match);
+                }
+                catch (XmlException ex)
+                {
+                    lblMsg.Text = HttpUtility.HtmlEncode(ex.Message);
+                    return;
+                }
                 XmlNodeList nodelist = KeywordsXmldoc.SelectNodes("root/*");
                 foreach (XmlNode curNode in nodelist)
                 {
