@@ -93,9 +93,7 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Work
             builder.Append("      xScrollleft = document.body.scrollLeft;\n");
             builder.Append("  }\n");
             builder.Append("  toolMenu.left = event.clientX + xScrollleft;\n");
-            // document.body.scrollTop is added on top of yScrolltop, so when both report the
-            // scroll the vertical offset is counted twice.
-            builder.Append("  toolMenu.top = event.clientY + document.body.scrollTop + yScrolltop;\n");
+            builder.Append("  toolMenu.top = event.clientY + yScrolltop;\n");
             builder.Append("  toolMenu.show();\n");
             builder.Append("}\n");
             builder.Append("//-->\n");
