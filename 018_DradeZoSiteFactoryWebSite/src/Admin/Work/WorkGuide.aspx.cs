@@ -88,7 +88,7 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Work
             str.Append("          xScrollleft = document.body.scrollLeft;\n");
             str.Append("       }\n");
             str.Append("       toolMenu.left = event.clientX + xScrollleft;\n");
-            str.Append("       toolMenu.top = event.clientY + document.body.scrollTop + yScrolltop;\n");
+            str.Append("       toolMenu.top = event.clientY + yScrolltop;\n");
             str.Append("       toolMenu.show();\n");
             str.Append("    }\n");
             str.Append("}\n");
