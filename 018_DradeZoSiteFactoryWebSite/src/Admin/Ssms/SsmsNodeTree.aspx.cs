@@ -159,7 +159,7 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Ssms
             sb.Append("        xScrollleft = document.body.scrollLeft;\n");
             sb.Append("    }\n");
             sb.Append("    toolMenu.left = event.clientX + xScrollleft;\n");
-            sb.Append("    toolMenu.top = event.clientY + document.body.scrollTop + yScrolltop;\n");
+            sb.Append("    toolMenu.top = event.clientY + yScrolltop;\n");
             sb.Append("    toolMenu.show();\n");
             sb.Append("}\n");
             sb.Append("//-->\n");
