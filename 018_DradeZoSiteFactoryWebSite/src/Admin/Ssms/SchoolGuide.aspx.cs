@@ -87,7 +87,7 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Ssms
             strScript.Append("      xScrollleft = document.body.scrollLeft;\n");
             strScript.Append("  }\n");
             strScript.Append("  toolMenu.left = event.clientX + xScrollleft;\n");
-            strScript.Append("  toolMenu.top = event.clientY + document.body.scrollTop + yScrolltop;\n");
+            strScript.Append("  toolMenu.top = event.clientY + yScrolltop;\n");
             strScript.Append("  toolMenu.show();\n");
             strScript.Append("}\n");
 
