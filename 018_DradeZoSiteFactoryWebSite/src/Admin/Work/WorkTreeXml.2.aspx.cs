@@ -46,7 +46,7 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Work
                 }
 
                 DradeZo.Framework.Controls.XTreeItem xTreeItem = new DradeZo.Framework.Controls.XTreeItem();
-                xTreeItem.Text = model.Name;
+                xTreeItem.Text = System.Web.HttpUtility.HtmlEncode(model.Name);
 
                 StringBuilder mstr = new StringBuilder();
                 StringBuilder mstrName = new StringBuilder();
