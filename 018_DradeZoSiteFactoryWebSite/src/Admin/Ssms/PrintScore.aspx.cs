@@ -242,7 +242,7 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Ssms
                             // Replaces the grade list with the selected school's grades that have
                             // status "在读", then binds classes for the selected grade.
                             ChangeGrade(Convert.ToInt32(dropSchool.SelectedValue));
-                            DropClassBind(Convert.ToInt32(dropGrade.SelectedValue));
+                            DropClassBind(DataConverter.CLng(dropGrade.SelectedValue));
                         }
                     }
                 }
