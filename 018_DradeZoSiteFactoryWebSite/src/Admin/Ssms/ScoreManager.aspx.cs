@@ -56,7 +56,7 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Ssms
                             // selected school. It also rebinds classes without the leading
                             // whole-grade item.
                             ChangeGrade(Convert.ToInt32(dropSchool.SelectedValue));
-                            DropClassBind(Convert.ToInt32(dropGrade.SelectedValue));
+                            DropClassBind(DataConverter.CLng(dropGrade.SelectedValue));
                         }
                     }
                 }
