@@ -51,7 +51,7 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Ssms
                         if (dropClass.SelectedIndex != dropClass.Items.IndexOf(dropClass.Items.FindByText("没有班级可以选择")))
                         {
                             ChangeGrade(Convert.ToInt32(dropSchool.SelectedValue));
-                            DropClassBind(Convert.ToInt32(dropGrade.SelectedValue));
+                            DropClassBind(DataConverter.CLng(dropGrade.SelectedValue));
                         }
                     }
                 }
