@@ -42,7 +42,7 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Ssms
                 // This replaces the grade list bound above with the selected school's grades in
                 // status "在读", then rebinds the classes for whichever grade is now selected.
                 ChangeGrade(Convert.ToInt32(dropSchool.SelectedValue));
-                DropClassBind(Convert.ToInt32(dropGrade.SelectedValue));  
+                DropClassBind(DataConverter.CLng(dropGrade.SelectedValue));  
             }
 
         }
