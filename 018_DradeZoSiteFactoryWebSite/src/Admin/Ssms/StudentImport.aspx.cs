@@ -62,12 +62,14 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Ssms
 			}
 			// The separator is trimmed so the folder matches what GetDirectoryName returns. Only a
 			// bare file name is kept, and the full path must sit directly in ~/Temp. An empty name
-			// is rejected.
+			// and a file that is not .xls or .xlsx are rejected.
 			string tempFolder = Path.GetFullPath(Server.MapPath("~/Temp/")).TrimEnd(Path.DirectorySeparatorChar, Path.AltDirectorySeparatorChar);
 			string fileName = Path.GetFileName(UpExcellFile.PostedFile.FileName);
 			string fullPath = string.IsNullOrEmpty(fileName) ? string.Empty : Path.GetFullPath(Path.Combine(tempFolder, fileName));
 			if (string.IsNullOrEmpty(fullPath)
-				|| !string.Equals(Path.GetDirectoryName(fullPath), tempFolder, StringComparison.OrdinalIgnoreCase))
+				|| !string.Equals(Path.GetDirectoryName(fullPath), tempFolder, StringComparison.OrdinalIgnoreCase)
+				|| !(string.Equals(Path.GetExtension(fileName), ".xls", StringComparison.OrdinalIgnoreCase)
+					|| string.Equals(Path.GetExtension(fileName), ".xlsx", StringComparison.OrdinalIgnoreCase)))
 			{
 				WriteErrMsg("<li>请选择你要上传的文件！</li>");
 				return;
