@@ -1,6 +1,7 @@
 using System;
 using System.Data;
 using System.Linq;
+using System.Net;
 using DradeZo.SiteFactory.Bll.Ssms;
 using DradeZo.SiteFactory.Enumerations.Ssms;
 using DradeZo.SiteFactory.Model.Ssms;
@@ -10,11 +11,41 @@ namespace DradeZo.Tests
 {
     /// <summary>
     /// The school management jobs as the Admin/Ssms pages run them: through the business classes of Bll.Ssms,
-    /// the DataAccess factory and the SqlServerDal.Ssms classes into the stand-in's database.
+    /// the DataAccess factory and the SqlServerDal.Ssms classes into the stand-in's database, and the pages themselves
+    /// on the site.
     /// </summary>
     [Collection(SqlServerCollection.Name)]
-    public class SsmsTests
+    public class SsmsTests : IClassFixture<SiteFixture>
     {
+        readonly SiteFixture m_Site;
+        readonly CookieContainer m_Admin = new CookieContainer();
+
+        public SsmsTests(SiteFixture site)
+        {
+            m_Site = site;
+            m_Site.SignIn(m_Admin, "admin", "secret", "/");
+        }
+
+        /// <summary>
+        /// The site's school data made afresh: school 1 一中 with grade 1 初一 (在读), its class 1 一班 (numbers P…), the
+        /// student 张三 P01 and the teacher 王老师, the subjects 1 语文 and 2 数学, and the open examination 1 期中 of 语文.
+        /// </summary>
+        void NewSiteSchool()
+        {
+            foreach (string table in new[] { "School", "Grade", "StudentClass", "Student", "Teacher", "Subject", "TeacherClassSubject", "Examination", "ExaminationSubject", "Score" })
+            {
+                m_Site.Execute("DELETE FROM PE_SS_" + table);
+            }
+            m_Site.Execute("INSERT INTO PE_SS_School (SchoolId, SchoolName, SchoolCode, OrderId, Disabled) VALUES (1, N'一中', 'S', 1, 1)");
+            m_Site.Execute("INSERT INTO PE_SS_Grade (GradeId, SchoolId, GradeName, GradeCode, EnrollYear, OrderId, Status) VALUES (1, 1, N'初一', 'G', '2024-09-01', 1, 1)");
+            m_Site.Execute("INSERT INTO PE_SS_StudentClass (ClassId, GradeId, ClassName, ClassCode, Classnumberprefix, OrderId) VALUES (1, 1, N'一班', 'C', 'P', 1)");
+            m_Site.Execute("INSERT INTO PE_SS_Student (StudentId, SchoolId, GradeId, ClassId, StudentName, StudentNumber, Birthday, Enrollment) VALUES (1, 1, 1, 1, N'张三', 'P01', '2010-01-01', '2024-09-01')");
+            m_Site.Execute("INSERT INTO PE_SS_Teacher (TeacherId, TeacherName, SchoolId) VALUES (1, N'王老师', 1)");
+            m_Site.Execute("INSERT INTO PE_SS_Subject (SubjectId, SubjectName, Status) VALUES (1, N'语文', 1)");
+            m_Site.Execute("INSERT INTO PE_SS_Subject (SubjectId, SubjectName, Status) VALUES (2, N'数学', 1)");
+            m_Site.Execute("INSERT INTO PE_SS_Examination (ExaminationId, ExaminationName, Description, Locked) VALUES (1, N'期中', '', 1)");
+            m_Site.Execute("INSERT INTO PE_SS_ExaminationSubject (ExaminationSubjectId, ExaminationId, SubjectId) VALUES (1, 1, 1)");
+        }
         private static string Unique(string prefix)
         {
             return prefix + Guid.NewGuid().ToString("N").Substring(0, 8);
@@ -234,6 +265,16 @@ namespace DradeZo.Tests
             Assert.Empty(ExaminationSubject.GetSubjectIdByTestId(examination.ExaminationId));
             Assert.True(Examination.Delete(examination.ExaminationId));
             Assert.Equal("", Examination.GetTestNameByTestId(examination.ExaminationId));
+        }
+
+        [Fact]
+        public void AnExaminationRenamedToAnothersName_IsRefusedAndKeepsItsSubjects()
+        {
+            NewSiteSchool();
+            m_Site.Execute("INSERT INTO PE_SS_Examination (ExaminationId, ExaminationName, Description, Locked) VALUES (2, N'期末', '', 1)");
+            Assert.Contains("相同考试名称已经存在", m_Site.PostForm("/Admin/Ssms/Examination.aspx?Action=Modify&ID=1", m_Admin,
+                "TxtTestName", "期末", "chkbox", "数学", "AddTest", "保存修改").Body);
+            Assert.Equal(1, m_Site.Scalar("SELECT SubjectId FROM PE_SS_ExaminationSubject WHERE ExaminationId = @Value", "1"));
         }
 
         [Fact]
