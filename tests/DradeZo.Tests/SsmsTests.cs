@@ -226,6 +226,16 @@ namespace DradeZo.Tests
         }
 
         [Fact]
+        public void TheTeachersOfAClassAreSaved_WithoutARecordForASubjectLeftAtThePrompt()
+        {
+            NewSiteSchool();
+            const string Page = "/Admin/Ssms/TeacherClassSubject.aspx?SchoolId=1&GradeId=1";
+            Assert.Contains("保存成功", m_Site.PostForm(Page, m_Admin, "RptClass$ctl00$RptTCSubject$ctl01$dropTeacherName", "1", "BtnSaveteacherclass", "保存任课").Body);
+            Assert.Equal(1, m_Site.Scalar("SELECT COUNT(*) FROM PE_SS_TeacherClassSubject WHERE ClassId = @Value", "1"));
+            Assert.Contains("<option selected=\"selected\" value=\"1\">王老师</option>", m_Site.Send(Page, m_Admin).Body);
+        }
+
+        [Fact]
         public void SubjectsAreRefusedTwiceStoppedEditedAndDeleted()
         {
             SubjectInfo subject = NewSubject();
