@@ -201,6 +201,16 @@ namespace DradeZo.Tests
         }
 
         [Fact]
+        public void AStudentWithAOneCharacterNumberIsSaved_AndTheNextNumberFollowsIt()
+        {
+            NewSiteSchool();
+            SiteFixture.Reply saved = m_Site.PostForm("/Admin/Ssms/Student.aspx?Action=Add&ClassId=1", m_Admin,
+                "TxtStudentNumber", "5", "TxtStudentName", "李四", "DpkBirthday", "2010-02-01", "BtnSubmit", "添加");
+            Assert.Contains("num=6", saved.Location);
+            Assert.Contains("value=\"P06\"", m_Site.Send("/Admin/Ssms/Student.aspx?Action=Add&ClassId=1", m_Admin).Body);
+        }
+
+        [Fact]
         public void TeachersAreListedGivenClassesEditedAndDeletedWithTheirAssignments()
         {
             int schoolId = NewSchool().SchoolId;
