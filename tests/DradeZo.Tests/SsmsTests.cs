@@ -264,6 +264,17 @@ namespace DradeZo.Tests
         }
 
         [Fact]
+        public void ASubjectIsSavedUnderItsOwnName_ButNotUnderAnothers()
+        {
+            NewSiteSchool();
+            const string Page = "/Admin/Ssms/Subjects.aspx?Action=Modify&ID=1";
+            Assert.Contains("保存数据成功", m_Site.PostForm(Page, m_Admin, "TxtSubject", "语文", "RadlStatus", "0", "BtnSubmit", "保存修改").Body);
+            Assert.Equal(0, m_Site.Scalar("SELECT Status FROM PE_SS_Subject WHERE SubjectId = @Value", "1"));
+            Assert.Contains("相同名称已经存在", m_Site.PostForm(Page, m_Admin, "TxtSubject", "数学", "BtnSubmit", "保存修改").Body);
+            Assert.Equal(1, m_Site.Scalar("SELECT COUNT(*) FROM PE_SS_Subject WHERE SubjectName = @Value", "数学"));
+        }
+
+        [Fact]
         public void ExaminationsTakeSubjectsAreLockedEditedAndDeleted()
         {
             int subjectId = NewSubject().SubjectId;
