@@ -375,5 +375,18 @@ namespace DradeZo.Tests
 
             Assert.Equal(new[] { lesson.ScheduleId }, Schedule.GetScheduleList(term.TermID, "全部星期", 0, 0).Select(s => s.ScheduleId));
         }
+
+        [Fact]
+        public void ScoreEntryGoesOnWithNoSubjectTicked_OneByOneAndAsATable()
+        {
+            NewSiteSchool();
+            foreach (string mode in new[] { "1", "2" })
+            {
+                SiteFixture.Reply next = m_Site.PostForm("/Admin/Ssms/Score.aspx", m_Admin, "WzdScore$RadlInsertType", mode,
+                    "WzdScore$StartNavigationTemplateContainerID$StartNextButton", "下一步");
+                Assert.Equal(HttpStatusCode.OK, next.Status);
+                Assert.Contains("一中初一一班全体同学", next.Body);
+            }
+        }
     }
 }
