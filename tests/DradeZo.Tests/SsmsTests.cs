@@ -388,5 +388,19 @@ namespace DradeZo.Tests
                 Assert.Contains("一中初一一班全体同学", next.Body);
             }
         }
+
+        [Fact]
+        public void ScoreImportOpens_WhenTheFirstSchoolHasNoCurrentGradeButAnotherGradeHasClasses()
+        {
+            NewSiteSchool();
+            m_Site.Execute("UPDATE PE_SS_Grade SET Status = 2 WHERE GradeId = 1");
+            m_Site.Execute("INSERT INTO PE_SS_School (SchoolId, SchoolName, SchoolCode, OrderId, Disabled) VALUES (2, N'二中', 'S', 2, 0)");
+            m_Site.Execute("INSERT INTO PE_SS_Grade (GradeId, SchoolId, GradeName, GradeCode, EnrollYear, OrderId, Status) VALUES (2, 2, N'初二', 'G', '2023-09-01', 1, 1)");
+            m_Site.Execute("INSERT INTO PE_SS_StudentClass (ClassId, GradeId, ClassName, ClassCode, Classnumberprefix, OrderId) VALUES (2, 2, N'二班', 'C', 'Q', 1)");
+            SiteFixture.Reply page = m_Site.Send("/Admin/Ssms/ScoreImport.aspx", m_Admin);
+            Assert.Equal(HttpStatusCode.OK, page.Status);
+            Assert.Contains("没有年级可以选择", page.Body);
+            Assert.Contains("没有班级可以选择", page.Body);
+        }
     }
 }
