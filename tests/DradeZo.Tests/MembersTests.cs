@@ -68,6 +68,15 @@ namespace DradeZo.Tests
         }
 
         [Fact]
+        public void TheNameListKeepsItsSearch_FromPageToPage()
+        {
+            const string Names = "/Admin/User/AdminNameList.aspx";
+            SiteFixture.Reply found = PostBack(Names, m_Admin, "TxtRoleNameNum", "1", "TxtSearchRole", "itor", "BtnSearch", "搜索");
+            Assert.Contains("add('editor')", found.Body);
+            Assert.DoesNotContain("add('writer')", m_Site.PostForm(found, Names, m_Admin, "__EVENTTARGET", "LbtnNext").Body);
+        }
+
+        [Fact]
         public void TheValidityLogIsFilteredByItsTabs_AndOldRecordsAreDeletedOnce()
         {
             m_Site.Execute("INSERT INTO PE_UserValidLog (LogID, UserName, ValidNum, IncomePayOut, LogTime, Remark) VALUES (1, 'alice', 30, 1, '2001-01-01', 'old gift')");
