@@ -125,6 +125,17 @@ namespace DradeZo.Tests
         }
 
         [Fact]
+        public void AMembersRightsSavedWhileInheriting_KeepTheGroupsOtherSettings()
+        {
+            m_Site.Execute("UPDATE PE_UserGroups SET GroupSetting = @Value WHERE GroupID = 2", "<UserPurviewInfo><UploadSize>100</UploadSize></UserPurviewInfo>");
+            m_Site.Execute("INSERT INTO PE_Users (UserID, GroupID, UserName, IsInheritGroupRole, UserSetting) VALUES (8, 2, 'carol', 1, @Value)",
+                "<UserPurviewInfo><UploadSize>1</UploadSize></UserPurviewInfo>");
+            PostBack("/Admin/User/UserPurview.aspx?GroupId=8&TypeId=1&UserType=User", m_Admin, "TxtMaxPublicInfoOneDay", "4", "BtnSubmit", "保存设置");
+            Assert.Equal(1, m_Site.Scalar("SELECT COUNT(*) FROM PE_Users WHERE UserName = @Value AND IsInheritGroupRole = 0"
+                + " AND CAST(UserSetting AS nvarchar(4000)) LIKE '%<MaxPublicInfoOneDay>4<%' AND CAST(UserSetting AS nvarchar(4000)) LIKE '%<UploadSize>100<%'", "carol"));
+        }
+
+        [Fact]
         public void WidgetsAreAddedMovedAndRemovedOnTheWorkTable()
         {
             WorkTable("<type>ADD</type><widgetname>AjaxCalendar</widgetname><prosion>right</prosion>");
