@@ -238,6 +238,16 @@ namespace DradeZo.Tests
             Assert.Equal(HttpStatusCode.NotFound, m_Site.Send("/复件.html", cookies).Status);
         }
 
+        [Fact]
+        public void ACommonTemplateOpensInTheEditor_WhenTheBrowserSendsNoReferrer()
+        {
+            var cookies = new CookieContainer();
+            m_Site.SignIn(cookies, "admin", "secret", "/");
+            SiteFixture.Reply page = m_Site.Send("/Admin/Template/ModelTemplateEdit.aspx?Action=Modify&Type=UrlReferrer&Dir=" + HttpUtility.UrlEncode("/内容页.html"), cookies);
+            Assert.Equal(HttpStatusCode.OK, page.Status);
+            Assert.Contains("/内容页.html", page.Body);
+        }
+
         /// <summary>The web root with Template/, CommonTemplate/ and Config/ of its own.</summary>
         public sealed class Site : SiteFixture
         {
