@@ -248,6 +248,16 @@ namespace DradeZo.Tests
             Assert.Contains("/内容页.html", page.Body);
         }
 
+        [Fact]
+        public void TheFieldPickerShowsTheParsersMessage_ForADataSourceTagThatIsNotWellFormed()
+        {
+            var cookies = new CookieContainer();
+            m_Site.SignIn(cookies, "admin", "secret", "/");
+            SiteFixture.Reply page = m_Site.Send("/Admin/Template/Template_addField.aspx?match=" + HttpUtility.UrlEncode("{PE.DataSource id=d datasource=\"正文\" /}"), cookies);
+            Assert.Equal(HttpStatusCode.OK, page.Status);
+            Assert.Matches("id=\"lblMsg\"[^>]*>[^<]+<", page.Body);
+        }
+
         /// <summary>The web root with Template/, CommonTemplate/ and Config/ of its own.</summary>
         public sealed class Site : SiteFixture
         {
