@@ -2,6 +2,7 @@ using System;
 using System.Data;
 using System.Linq;
 using System.Net;
+using System.Text.RegularExpressions;
 using DradeZo.SiteFactory.Bll.Ssms;
 using DradeZo.SiteFactory.Enumerations.Ssms;
 using DradeZo.SiteFactory.Model.Ssms;
@@ -32,7 +33,7 @@ namespace DradeZo.Tests
         /// </summary>
         void NewSiteSchool()
         {
-            foreach (string table in new[] { "School", "Grade", "StudentClass", "Student", "Teacher", "Subject", "TeacherClassSubject", "Examination", "ExaminationSubject", "Score" })
+            foreach (string table in new[] { "School", "Grade", "StudentClass", "Student", "Teacher", "Subject", "TeacherClassSubject", "Examination", "ExaminationSubject", "Score", "TargetScore" })
             {
                 m_Site.Execute("DELETE FROM PE_SS_" + table);
             }
@@ -387,6 +388,22 @@ namespace DradeZo.Tests
                 Assert.Equal(HttpStatusCode.OK, next.Status);
                 Assert.Contains("一中初一一班全体同学", next.Body);
             }
+        }
+
+        [Fact]
+        public void TargetScoresAreSaved_AfterAFirstSearchFoundNoStudents()
+        {
+            NewSiteSchool();
+            m_Site.Execute("INSERT INTO PE_SS_StudentClass (ClassId, GradeId, ClassName, ClassCode, Classnumberprefix, OrderId) VALUES (2, 1, N'二班', 'C', 'Q', 2)");
+            const string Page = "/Admin/Ssms/TargetScore.aspx";
+            const string Next = "WzdScore$StartNavigationTemplateContainerID$StartNextButton";
+            SiteFixture.Reply none = m_Site.PostForm(Page, m_Admin, "WzdScore$dropClass", "2", "chkbox", "语文", Next, "下一步");
+            Assert.Contains("目前没有符合条件的学生", none.Body);
+            SiteFixture.Reply back = m_Site.PostForm(none, Page, m_Admin, "WzdScore$FinishNavigationTemplateContainerID$FinishPreviousButton", "上一步");
+            SiteFixture.Reply found = m_Site.PostForm(back, Page, m_Admin, "WzdScore$dropClass", "1", "chkbox", "语文", Next, "下一步");
+            string box = Regex.Match(found.Body, "name=\"([^\"]*txtname)\"").Groups[1].Value;
+            m_Site.PostForm(found, Page, m_Admin, box, "95", "WzdScore$btnonesavescore", "保存目标分数");
+            Assert.Equal(95, m_Site.Scalar("SELECT TargetScore FROM PE_SS_TargetScore WHERE StudentId = @Value", "1"));
         }
 
         [Fact]
