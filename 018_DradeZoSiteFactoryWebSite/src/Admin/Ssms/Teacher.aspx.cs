@@ -105,6 +105,7 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Ssms
                         }
                         else
                         {
+                            success = false;
                             i = teacherArray.Length;
                         }
                     }
