@@ -872,13 +872,7 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Shop
         public override void WriteErrMsg(string errorMessage, string returnurl)
         {
             ProessUrl(returnurl);
-            m_Result = "{status:'err',message:'" + EscapeJs(errorMessage.Replace("<li>", "").Replace("</li>", "")).Replace("<br>", "\\n") + "',url:'" + EscapeJs(returnurl) + "'}";
-        }
-
-        private static string EscapeJs(string value)
-        {
-            return (value ?? string.Empty).Replace("\\", "\\\\").Replace("'", "\\'").Replace("\"", "\\\"")
-                .Replace("\r", "\\r").Replace("\n", "\\n").Replace("\u2028", "\\u2028").Replace("\u2029", "\\u2029");
+            m_Result = "{status:'err',message:'" + HttpUtility.JavaScriptStringEncode(errorMessage.Replace("<li>", "").Replace("</li>", "").Replace("<br>", "\n")) + "',url:'" + HttpUtility.JavaScriptStringEncode(returnurl) + "'}";
         }
 
         public override void WriteSuccessMsg(string successMessage, string returnurl)
@@ -888,7 +882,7 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Shop
             {
                 returnurl = string.Empty;
             }
-            m_Result = "{status:'ok',message:'" + EscapeJs(successMessage.Replace("<li>", "").Replace("</li>", "")).Replace("<br>", "\\n") + "',url:'" + EscapeJs(returnurl) + "'}";
+            m_Result = "{status:'ok',message:'" + HttpUtility.JavaScriptStringEncode(successMessage.Replace("<li>", "").Replace("</li>", "").Replace("<br>", "\n")) + "',url:'" + HttpUtility.JavaScriptStringEncode(returnurl) + "'}";
         }
 
         public string GetCallbackResult()

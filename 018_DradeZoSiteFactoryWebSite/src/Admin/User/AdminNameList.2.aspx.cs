@@ -81,15 +81,15 @@ namespace DradeZo.SiteFactory.WebSite.Admin.User
                 for (int i = 0; i < n1; i++)
                 {
                     sb.Append("<tr style='height:20px;'>");
-                    sb.Append("<td style='background: #e6eff8;' width='20%'><span style='color:Blue;cursor:pointer' onclick=\"add('" + EncodeScriptArg(adminList[5*i]) + "'," + m_Select + ")\">" + HttpUtility.HtmlEncode(adminList[5*i]) +
+                    sb.Append("<td style='background: #e6eff8;' width='20%'><span style='color:Blue;cursor:pointer' onclick=\"add('" + HttpUtility.HtmlAttributeEncode(HttpUtility.JavaScriptStringEncode(adminList[5*i])) + "'," + m_Select + ")\">" + HttpUtility.HtmlEncode(adminList[5*i]) +
                               "</span></td>");
-                    sb.Append("<td style='background: #e6eff8;' width='20%'><span style='color:Blue;cursor:pointer' onclick=\"add('" + EncodeScriptArg(adminList[1 + 5*i]) + "'," + m_Select + ")\">" + HttpUtility.HtmlEncode(adminList[1 + 5*i]) +
+                    sb.Append("<td style='background: #e6eff8;' width='20%'><span style='color:Blue;cursor:pointer' onclick=\"add('" + HttpUtility.HtmlAttributeEncode(HttpUtility.JavaScriptStringEncode(adminList[1 + 5*i])) + "'," + m_Select + ")\">" + HttpUtility.HtmlEncode(adminList[1 + 5*i]) +
                               "</span></td>");
-                    sb.Append("<td style='background: #e6eff8;' width='20%'><span style='color:Blue;cursor:pointer' onclick=\"add('" + EncodeScriptArg(adminList[2 + 5*i]) + "'," + m_Select + ")\">" + HttpUtility.HtmlEncode(adminList[2 + 5*i]) +
+                    sb.Append("<td style='background: #e6eff8;' width='20%'><span style='color:Blue;cursor:pointer' onclick=\"add('" + HttpUtility.HtmlAttributeEncode(HttpUtility.JavaScriptStringEncode(adminList[2 + 5*i])) + "'," + m_Select + ")\">" + HttpUtility.HtmlEncode(adminList[2 + 5*i]) +
                               "</span></td>");
-                    sb.Append("<td style='background: #e6eff8;' width='20%'><span style='color:Blue;cursor:pointer' onclick=\"add('" + EncodeScriptArg(adminList[3 + 5*i]) + "'," + m_Select + ")\">" + HttpUtility.HtmlEncode(adminList[3 + 5*i]) +
+                    sb.Append("<td style='background: #e6eff8;' width='20%'><span style='color:Blue;cursor:pointer' onclick=\"add('" + HttpUtility.HtmlAttributeEncode(HttpUtility.JavaScriptStringEncode(adminList[3 + 5*i])) + "'," + m_Select + ")\">" + HttpUtility.HtmlEncode(adminList[3 + 5*i]) +
                               "</span></td>");
-                    sb.Append("<td style='background: #e6eff8;' width='20%'><span style='color:Blue;cursor:pointer' onclick=\"add('" + EncodeScriptArg(adminList[4 + 5*i]) + "'," + m_Select + ")\">" + HttpUtility.HtmlEncode(adminList[4 + 5*i]) +
+                    sb.Append("<td style='background: #e6eff8;' width='20%'><span style='color:Blue;cursor:pointer' onclick=\"add('" + HttpUtility.HtmlAttributeEncode(HttpUtility.JavaScriptStringEncode(adminList[4 + 5*i])) + "'," + m_Select + ")\">" + HttpUtility.HtmlEncode(adminList[4 + 5*i]) +
                               "</span></td></tr>");
                 }
 
@@ -99,7 +99,7 @@ namespace DradeZo.SiteFactory.WebSite.Admin.User
                     sb.Append("<tr style='height:20px;'>");
                     for (int i = 0; i < n2; i++)
                     {
-                        sb.Append("<td style='background: #e6eff8;' width='20%'><span style='color:Blue;cursor:pointer' onclick=\"add('" + EncodeScriptArg(adminList[i + 5*n1]) + "'," + m_Select + ")\">" + HttpUtility.HtmlEncode(adminList[i + 5*n1]) +
+                        sb.Append("<td style='background: #e6eff8;' width='20%'><span style='color:Blue;cursor:pointer' onclick=\"add('" + HttpUtility.HtmlAttributeEncode(HttpUtility.JavaScriptStringEncode(adminList[i + 5*n1])) + "'," + m_Select + ")\">" + HttpUtility.HtmlEncode(adminList[i + 5*n1]) +
                                   "</span></td>");
                     }
                     for (int i = 0; i < 5 - n2; i++)
@@ -124,12 +124,6 @@ namespace DradeZo.SiteFactory.WebSite.Admin.User
             m_Keyword = TxtSearchUser.Text;
             ViewState["Keyword"] = m_Keyword;
             BindData();
-        }
-
-        private static string EncodeScriptArg(string value)
-        {
-            string s = (value ?? "").Replace("\\", "\\\\").Replace("'", "\\'").Replace("\r", "\\r").Replace("\n", "\\n");
-            return HttpUtility.HtmlEncode(s);
         }
 
         protected void Pager_PageChanged(object src, PageChangedEventArgs e)
