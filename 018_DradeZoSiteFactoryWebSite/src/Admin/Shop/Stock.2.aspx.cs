@@ -24,11 +24,6 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Shop
     /// </summary>
     public class Stock : AdminPage
     {
-        /// <summary>
-        /// 判断是否为出库操作
-        /// </summary>
-        private static bool s_IsShipment = false;
-
         protected DradeZo.Framework.Controls.ExtendedSiteMapPath SmpNavigator;
         protected Label LblTitle;
         protected Label LblStockNum;
@@ -78,7 +73,6 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Shop
                             LblStockNum.Text = StockItem.GetInStockNum();
                             DpkInputTime.Text = System.DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss");
                             HdnStockType.Value = StockType.In.ToString();
-                            s_IsShipment = false;
                         }//入库
                         break;
                     case "Shipment":
@@ -87,7 +81,6 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Shop
                             LblStockNum.Text = StockItem.GetShipmentNum();
                             DpkInputTime.Text = System.DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss");
                             HdnStockType.Value = StockType.Out.ToString();
-                            s_IsShipment = true;
                             // Customer notification choices are hidden for goods-out slips, since
                             // only incoming stock can fill an out-of-stock wait.
                             panMsg.Visible = false;
@@ -109,12 +102,11 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Shop
                                         DpkInputTime.Text = info.InputTime.ToString("yyyy-MM-dd HH:mm:ss");
                                         TxtInpter.Text = info.Inputer;
                                         TxtRemark.Text = info.Remark;
-                                        HdnStockType.Value = info.StockType.ToString();
-                                        StockItemInfoList = StockItem.GetListByStockId(id);
                                         // Edited slips set the stock type from the stored slip,
                                         // so row binding limits amounts by stock only for
                                         // goods-out slips.
-                                        s_IsShipment = info.StockType == StockType.Out;
+                                        HdnStockType.Value = info.StockType.ToString();
+                                        StockItemInfoList = StockItem.GetListByStockId(id);
                                     }
                                 }
                                 // Type is read from the query string here, not from the stored
