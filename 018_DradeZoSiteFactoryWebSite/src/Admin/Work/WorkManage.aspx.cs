@@ -185,6 +185,11 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Work
             {
                 var categoryInfo = WorkCategory.GetWorkCategoryById(m_CategoryId);
                 int flowid = categoryInfo.FlowId;
+                if (GetUserFlowProcess(flowid).IsNull)
+                {
+                    WriteErrMsg("<li>对不起，您没有审核权限！</li>", Request.RawUrl);
+                    return;
+                }
                 status = UserPass(flowid);
             }
 
@@ -238,6 +243,19 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Work
             return flowProcessInfoMax.PassActionStatus;
         }
 
+        private static FlowProcessInfo GetUserFlowProcess(int workFlowId)
+        {
+            string[] userRoles = PEContext.Current.Admin.Roles.Split(new[] { ',' });
+            FlowProcessInfo flowProcessInfoMax = new FlowProcessInfo(true);
+            foreach (string role in userRoles)
+            {
+                FlowProcessInfo tempFlowProcessInfo = FlowProcess.GetFlowProcessByRoles(workFlowId, DataConverter.CLng(role));
+                if (tempFlowProcessInfo.PassActionStatus > flowProcessInfoMax.PassActionStatus)
+                    flowProcessInfoMax = tempFlowProcessInfo;
+            }
+            return flowProcessInfoMax;
+        }
+
         /// <summary>
         /// 导航栏中的书签切换事件
         /// </summary>
@@ -258,25 +276,25 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Work
             {
                 int workId = DataConverter.CLng(e.CommandArgument.ToString());
                 if (WorkManage.UpdateStatus(workId, -3))
-                    WriteSuccessMsg("删除成功", "WorkManage.aspx");
+                    WriteSuccessMsg("删除成功", "WorkManage.aspx?cid=" + m_CategoryId);
                 else
-                    WriteErrMsg("删除失败", "WorkManage.aspx");
+                    WriteErrMsg("删除失败", "WorkManage.aspx?cid=" + m_CategoryId);
             }
             if (e.CommandName == "DeleteWorkAtRecycle")
             {
                 int workId = DataConverter.CLng(e.CommandArgument.ToString());
                 if (WorkManage.Delete(workId))
-                    WriteSuccessMsg("彻底删除成功", "WorkManage.aspx");
+                    WriteSuccessMsg("彻底删除成功", "WorkManage.aspx?cid=" + m_CategoryId);
                 else
-                    WriteErrMsg("彻底删除失败", "WorkManage.aspx");
+                    WriteErrMsg("彻底删除失败", "WorkManage.aspx?cid=" + m_CategoryId);
             }
             if (e.CommandName == "Restore")
             {
                 int workId = DataConverter.CLng(e.CommandArgument.ToString());
                 if (WorkManage.UpdateStatus(workId, 0))
-                    WriteSuccessMsg("还原成功", "WorkManage.aspx");
+                    WriteSuccessMsg("还原成功", "WorkManage.aspx?cid=" + m_CategoryId);
                 else
-                    WriteErrMsg("还原失败", "WorkManage.aspx");
+                    WriteErrMsg("还原失败", "WorkManage.aspx?cid=" + m_CategoryId);
             }
         }
 
@@ -402,6 +420,11 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Work
                     EBtnCancelPass.Visible = true;
                     EBtnRestore.Visible = false;
                     break;
+            }
+            if (!m_IsSuperAdmin && GetUserFlowProcess(WorkCategory.GetWorkCategoryById(m_CategoryId).FlowId).IsNull)
+            {
+                EBtnPass.Visible = false;
+                EBtnCancelPass.Visible = false;
             }
             // Only the recycle tab switches batch delete to permanent deletion ("DC").
             if (tap == -3)
