@@ -97,7 +97,7 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Work
                             if (item != null)
                             {
                                 field = (FieldControl)item.FindControl("Field");
-                                if (field != null) r_Index = i;
+                                if (field != null) { r_Index = i; break; }
                             }
                         }
                     }
