@@ -49,7 +49,7 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Work
                 WorkCategoryCustomFormInfo CFormInfo = WorkCategory.GetBoundCustomForm(workInfo.WorkCategoryId, workInfo.FormId);
                 if (!CFormInfo.IsNull)
                 {
-                    if (!string.IsNullOrEmpty(CFormInfo.TemplateOfAdmin))
+                    if (!string.IsNullOrEmpty(CFormInfo.TemplateOfAdminView))
                     {
                         // This is set in OnInit so the template is in place before DataBind runs
                         // in Page_Load. The template is looked up for the current UI culture.
@@ -105,8 +105,8 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Work
                 {
                     ControlCollection ctrls = e.Item.Controls; //找到Item中的所有单控件
                     // The position of the child control that holds "Field" is found on the first
-                    // item and cached, so later items assume the same layout. The loop has no
-                    // break, so the last matching child wins.
+                    // item and cached, so later items assume the same layout. The loop stops
+                    // at the first matching child.
                     if (r_Index < 0)
                     {
                         for (int i = 0; i < ctrls.Count; i++)
@@ -119,6 +119,7 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Work
                                 if (editField != null)
                                 {
                                     r_Index = i;
+                                    break;
                                 }
                             }
                         }
