@@ -94,6 +94,10 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Work
         /// <param name="e">参数</param>
         protected void EBtnSubmit_Click(object sender, EventArgs e)
         {
+            if (!Page.IsValid)
+            {
+                return;
+            }
             string modelName = TxtModelName.Text;
             // The prefix is always added here, so typing "Survey" gives "PE_U_Survey". On modify
             // it is replaced from HdnTableName below.
