@@ -82,7 +82,8 @@ namespace DradeZo.SiteFactory.WebSite.Common
                 DataRow dr = postValueDt.Rows[postValueDt.Rows.Count - 2];
 
                 //检查验证码
-                if (string.Compare(dr["FieldValue"].ToString(), System.Web.HttpContext.Current.Session["ValidateCodeSession"].ToString()) != 0)
+                object validateCode = System.Web.HttpContext.Current.Session["ValidateCodeSession"];
+                if (validateCode == null || string.Compare(dr["FieldValue"].ToString(), validateCode.ToString()) != 0)
                 {
                     WriteErrMsg(GetGlobalDynamicPage("Common_GuestWrite_ValidateCode_ErrMsg"));
                 }
@@ -205,6 +206,7 @@ namespace DradeZo.SiteFactory.WebSite.Common
 
                             fieldCon = (DradeZo.SiteFactory.ModelControls.FieldControl)control.FindControl("Field");
                             itemIndex = i;
+                            if (fieldCon != null) break;
                         }
                     }
                     else
