@@ -84,7 +84,7 @@ namespace DradeZo.SiteFactory.WebSite.Common
                 // verification code row is the second from the end. Adding or reordering rows
                 // before this point would make the check read the wrong field.
                 DataRow a = dtContent.Rows[dtContent.Rows.Count - 2];
-                if (String.Compare(a["FieldValue"].ToString(), HttpContext.Current.Session["ValidateCodeSession"].ToString()) != 0)//验证码无效
+                if (HttpContext.Current.Session["ValidateCodeSession"] == null || String.Compare(a["FieldValue"].ToString(), HttpContext.Current.Session["ValidateCodeSession"].ToString()) != 0)//验证码无效
                 {
                     this.WriteErrMsg(Resources.DynamicPageResources.Common_GuestWrite_ValidateCode_ErrMsg);
                 }
