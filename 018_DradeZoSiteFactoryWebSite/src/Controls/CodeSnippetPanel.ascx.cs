@@ -95,7 +95,7 @@ namespace DradeZo.SiteFactory.WebSite.Controls
                 BuildSysCodeSnippetList();
 
                 //自定义代码块（分类）
-                var item = new System.Web.UI.WebControls.ListItem { Text = "全部分类" };
+                var item = new System.Web.UI.WebControls.ListItem { Text = "全部分类", Value = string.Empty };
                 CodeSnippetDropDownList.DataSource = CodeSnippetManage.GetCodeSnippetCategoryList();
                 CodeSnippetDropDownList.DataBind();
                 // The entry is added after DataBind because DataBind replaces the items when
