@@ -109,7 +109,7 @@ namespace DradeZo.SiteFactory.WebSite.Controls.Crm
                 foreach (ContacterInfo contacterInfo in list)
                 {
                     LblMsg.Text += "<a target='_blank' href='ContacterShow.aspx?ContacterId=" +
-                                   contacterInfo.ContacterId + "'>" + contacterInfo.TrueName + "</a>,";
+                                   contacterInfo.ContacterId + "'>" + System.Web.HttpUtility.HtmlEncode(contacterInfo.TrueName) + "</a>,";
                 }
                 LblMsg.Text = LblMsg.Text.TrimEnd(',');
                 LblMsg.Text += "”在使用， 不能重复！</li>";
