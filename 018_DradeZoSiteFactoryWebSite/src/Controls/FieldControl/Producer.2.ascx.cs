@@ -102,13 +102,13 @@ namespace DradeZo.SiteFactory.WebSite.Controls.FieldControl
                         string strItem = string.Empty;
                         foreach (string strTemp in strAryProducer)
                         {
-                            // Each name is HTML-encoded before it is written into both the onclick
-                            // value and the visible label.
+                            // Each name is HTML-encoded for the visible label, and JavaScript-encoded
+                            // then HTML-encoded for the onclick value.
                             strItem = DataSecurity.HtmlEncode(strTemp);
                             str.Append("【<span onclick=\"document.getElementById('");
                             str.Append(TxtProducer.ClientID);
                             str.Append("').value='");
-                            str.Append(strItem);
+                            str.Append(HttpUtility.HtmlEncode(HttpUtility.JavaScriptStringEncode(strTemp)));
                             str.Append("'\" style=\"cursor: pointer; color: red;\">");
                             str.Append(strItem);
                             str.Append("</span>】");
