@@ -280,8 +280,10 @@ namespace DradeZo.SiteFactory.WebSite.Controls.FieldControl
         private void NewRow(DataTable dt, string styleName, string colorCode, string phoroUrl)
         {
             // '$' and '|' separate fields and rows in the stored value, so they are removed from
-            // names and picture paths, along with '*'. A name empty after trimming adds no row.
+            // names, colour codes and picture paths, along with '*' for names and paths. A name
+            // empty after trimming adds no row.
             styleName = styleName.Trim().Replace("$", "").Replace("|", "").Replace("*", "");
+            colorCode = colorCode.Replace("$", "").Replace("|", "");
             phoroUrl = phoroUrl.Trim().Replace("$", "").Replace("|", "").Replace("*", "");
             if (!string.IsNullOrEmpty(styleName))
             {
