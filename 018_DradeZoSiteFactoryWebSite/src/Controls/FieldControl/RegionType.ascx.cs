@@ -156,7 +156,7 @@ namespace DradeZo.SiteFactory.WebSite.Controls.FieldControl
                 {
                     // Settings layout: [0] horizontal layout flag, [1] mode, [2] default value,
                     // [3] required flag.
-                    m_Direction = DataConverter.CBoolean(Settings[0]);
+                    Direction = DataConverter.CBoolean(Settings[0]);
                     // Only the field is set here; the Mode property still reads ViewState, or 3 if
                     // it is empty.
                     m_Mode = DataConverter.CLng(Settings[1]);
