@@ -65,10 +65,9 @@ namespace DradeZo.SiteFactory.WebSite.Controls.FieldControl
                     FdSelectUser.Visible = false;
                 }
                 //加载字段值
-                if (!string.IsNullOrEmpty(FieldValue))
+                if (!IsPostBack && !string.IsNullOrEmpty(FieldValue))
                 {
-                    // This runs before the postback branch, so on postback the posted text
-                    // replaces it right after.
+                    // This runs on first load only, so on postback the posted text is kept.
                     TxtSelectUser.Text = FieldValue;
                 }
                 // On postback the posted text becomes the field value. With the cookie flag it is
