@@ -3,6 +3,7 @@ using DradeZo.Framework.Common;
 using DradeZo.SiteFactory.ModelControls;
 using DradeZo.SiteFactory.Bll.Accessories;
 using System.Text;
+using System.Web;
 using DradeZo.Framework.Components;
 
 namespace DradeZo.SiteFactory.WebSite.Controls.FieldControl
@@ -65,13 +66,13 @@ namespace DradeZo.SiteFactory.WebSite.Controls.FieldControl
                 this.FloatingDialog.BackControlId = TxtSource.ClientID;
 
                 // On postback the posted text becomes the field value. With the cookie flag it is
-                // kept for a year under "Source", stored as typed and read back as is.
+                // kept for a year under "Source", stored URL-encoded and decoded when read back.
                 if (IsPostBack)
                 {
                     FieldValue = TxtSource.Text;
                     if (IsPCookie)
                     {
-                        Response.Cookies["PredefinedField" + m_ModelId]["Source"] = TxtSource.Text;
+                        Response.Cookies["PredefinedField" + m_ModelId]["Source"] = HttpUtility.UrlEncode(TxtSource.Text);
                         Response.Cookies["PredefinedField" + m_ModelId].Expires = DateTime.Now.AddYears(1);
                     }
                 }
@@ -120,7 +121,7 @@ namespace DradeZo.SiteFactory.WebSite.Controls.FieldControl
                     // The cookie fills the box only when it is still empty after the field value.
                     if (string.IsNullOrEmpty(TxtSource.Text) && IsPCookie && Request.Cookies["PredefinedField" + m_ModelId] != null)
                     {
-                        TxtSource.Text = Request.Cookies["PredefinedField" + m_ModelId]["Source"];
+                        TxtSource.Text = HttpUtility.UrlDecode(Request.Cookies["PredefinedField" + m_ModelId]["Source"]);
                     }
                 }
             }
