@@ -67,7 +67,7 @@ namespace DradeZo.SiteFactory.WebSite.Controls.Shop
                 StringBuilder stbTrademarkNames = new StringBuilder("[");
                 foreach (TrademarkInfo model in trademarkList)
                 {
-                    stbTrademarkNames.Append("'").Append(model.TrademarkName).Append("',");
+                    stbTrademarkNames.Append("'").Append((model.TrademarkName ?? "").Replace("\\", "\\\\").Replace("'", "\\'")).Append("',");
                 }
                 // Drops the last comma, so the names A and B give ['A','B'] and an empty list
                 // gives [].
@@ -132,6 +132,7 @@ namespace DradeZo.SiteFactory.WebSite.Controls.Shop
             set
             {
                 SetSelectedIndexByValue(DropTrademark,value);
+                HdnCurrentTradeName.Value = value;
             }
         }
         /// <summary>
