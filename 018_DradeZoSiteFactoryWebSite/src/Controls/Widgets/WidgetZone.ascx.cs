@@ -61,9 +61,12 @@ namespace DradeZo.SiteFactory.WebSite.Controls.Widgets
                     litWidgetNotFound.Text += "<a class=\"widget_delete\" href=\"#\" onMouseDown=\"javascript:removeWidget('" + item.ID + "',event);\" onclick=\"javascript:removeWidget('" + item.ID + "');\" title=\"关闭\">关闭</a>";
 
 
-                    // A widget whose control fails to load or cast is deleted from the stored
-                    // list, so later requests do not try it again.
-                    removeWidget(item.ID);
+                    // A widget whose control fails to load or cast stays in the stored list;
+                    // the message shown in its column offers a link to remove it.
+                    if (item.Left == "left")
+                        leftco.Controls.Add(litWidgetNotFound);
+                    else
+                        rightco.Controls.Add(litWidgetNotFound);
                 }
 
 
