@@ -46,6 +46,7 @@ namespace DradeZo.SiteFactory.WebSite
                         else
                         {
                             PalChangePayPassword.Visible = true;
+                            TxtUserName.Text = username;
                         }
                     }
                     else
@@ -165,6 +166,7 @@ namespace DradeZo.SiteFactory.WebSite
                             else
                             {
                                 PnlStep3.Visible = true;
+                                ViewState["GetPasswordUser0"] = user.UserName;
                             }
                         }
                         else
@@ -174,6 +176,11 @@ namespace DradeZo.SiteFactory.WebSite
                     }
                     else
                     {
+                        if (!StringHelper.ValidateMD5(user.Answer, Answer))
+                        {
+                            WriteErrMsg(DynamicPageResources.User_GetPassword_ErrAnwserMsg);
+                            return;
+                        }
                         if (SiteConfig.UserConfig.UserGetPasswordType != 0)
                         {
                             string tempGetPasswordSid = StringHelper.MD5(m_NewPassword);//生成安全字符串
@@ -212,6 +219,7 @@ namespace DradeZo.SiteFactory.WebSite
                         else
                         {
                             PalChangePayPassword.Visible = true;
+                            ViewState["GetPasswordUser1"] = user.UserName;
                         }
 
                     }
@@ -299,8 +307,23 @@ namespace DradeZo.SiteFactory.WebSite
 
         }
 
+        private bool IsResetAllowed(string userName, int type)
+        {
+            string sid = RequestString("sid");
+            if (!string.IsNullOrEmpty(sid) && CheckSafe(sid, userName) == type)
+            {
+                return true;
+            }
+            return string.Equals(ViewState["GetPasswordUser" + type] as string, userName, StringComparison.OrdinalIgnoreCase);
+        }
+
         protected void BtnStep3_Click(object sender, EventArgs e)
         {
+            if (!IsResetAllowed(TxtUserName.Text, 0))
+            {
+                WriteErrMsg(DynamicPageResources.User_GetPassword_ErrMsg4, "../default.aspx");
+                return;
+            }
             UserInfo user = Users.GetUsersByUserName(TxtUserName.Text);
             user.UserPassword = StringHelper.MD5(TxtPassword.Text);
             user.GetPasswordSid = string.Empty;
@@ -349,6 +372,11 @@ namespace DradeZo.SiteFactory.WebSite
         }
         protected void btnChangePayPassword_Click(object sender, EventArgs e)
         {
+            if (!IsResetAllowed(TxtUserName.Text, 1))
+            {
+                WriteErrMsg(DynamicPageResources.User_GetPassword_ErrMsg4, "../default.aspx");
+                return;
+            }
             UserInfo user = Users.GetUsersByUserName(TxtUserName.Text);
             user.PayPassword = StringHelper.MD5(txtNewPayPassword.Text);
             user.GetPasswordSid = string.Empty;
