@@ -102,7 +102,7 @@ namespace DradeZo.SiteFactory.WebSite.Shop
 
             for (int i = 0; i < arraySource.Length; i++)
             {
-                sb2.Append(arraySource[i].Split(split)[0] + "=" + HttpUtility.UrlEncode(arraySource[i].Split(split)[1]).ToString() + "&");
+                sb2.Append(arraySource[i].Split(split, 2)[0] + "=" + HttpUtility.UrlEncode(arraySource[i].Split(split, 2)[1]).ToString() + "&");
             }
 
             sb2.Append("sign=" + mysign + "&sign_type=" + sign_type);
@@ -150,7 +150,7 @@ namespace DradeZo.SiteFactory.WebSite.Shop
 
             for (int i = 0; i < arraySource.Length; i++)
             {
-                sb2.Append(arraySource[i].Split(split)[0] + "=" + HttpUtility.UrlEncode(arraySource[i].Split(split)[1]).ToString() + "&");
+                sb2.Append(arraySource[i].Split(split, 2)[0] + "=" + HttpUtility.UrlEncode(arraySource[i].Split(split, 2)[1]).ToString() + "&");
             }
 
             sb2.Append("sign=" + mysign + "&sign_type=" + sign_type);
@@ -186,7 +186,7 @@ namespace DradeZo.SiteFactory.WebSite.Shop
 
             for (int i = 0; i < arraySource.Length; i++)
             {
-                sb2.Append(arraySource[i].Split(split)[0] + "=" + HttpUtility.UrlEncode(arraySource[i].Split(split)[1]).ToString() + "&");
+                sb2.Append(arraySource[i].Split(split, 2)[0] + "=" + HttpUtility.UrlEncode(arraySource[i].Split(split, 2)[1]).ToString() + "&");
             }
 
             sb2.Append("sign=" + mysign + "&sign_type=" + sign_type);
