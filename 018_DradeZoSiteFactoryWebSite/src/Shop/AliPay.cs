@@ -73,7 +73,7 @@ namespace DradeZo.SiteFactory.WebSite.Shop
             for (int i = 0; i < sortedParameters.Length; i++)
             {
                 url.Append(sortedParameters[i].Split(charequal)[0] + "="
-                    + HttpUtility.UrlEncode(sortedParameters[i].Split(charequal)[1]) + "&");
+                    + HttpUtility.UrlEncode(sortedParameters[i].Split(charequal, 2)[1]) + "&");
             }
             url.Append("sign=" + mysign + "&sign_type=" + sign_type);
 
@@ -111,7 +111,7 @@ namespace DradeZo.SiteFactory.WebSite.Shop
             for (int i = 0; i < sortedParameters.Length; i++)
             {
                 url.Append(sortedParameters[i].Split(charequal)[0] + "="
-                    + HttpUtility.UrlEncode(sortedParameters[i].Split(charequal)[1]) + "&");
+                    + HttpUtility.UrlEncode(sortedParameters[i].Split(charequal, 2)[1]) + "&");
             }
             url.Append("sign=" + mysign + "&sign_type=" + sign_type);
 
@@ -151,7 +151,7 @@ namespace DradeZo.SiteFactory.WebSite.Shop
             for (int i = 0; i < sortedParameters.Length; i++)
             {
                 url.Append(sortedParameters[i].Split(charequal)[0] + "="
-                    + HttpUtility.UrlEncode(sortedParameters[i].Split(charequal)[1]) + "&");
+                    + HttpUtility.UrlEncode(sortedParameters[i].Split(charequal, 2)[1]) + "&");
             }
             url.Append("sign=" + mysign + "&sign_type=" + sign_type);
 
