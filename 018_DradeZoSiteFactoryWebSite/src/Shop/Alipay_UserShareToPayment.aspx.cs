@@ -55,13 +55,13 @@ namespace DradeZo.SiteFactory.WebSite.Shop
             {
                 if (Request.QueryString[sortedStr[i]] != "" && sortedStr[i] != "sign" && sortedStr[i] != "sign_type")
                 {
-                    if (i == sortedStr.Length - 1)
+                    if (prestr.Length == 0)
                     {
                         prestr.Append(sortedStr[i] + "=" + Request.QueryString[sortedStr[i]]);
                     }
                     else
                     {
-                        prestr.Append(sortedStr[i] + "=" + Request.QueryString[sortedStr[i]] + "&");
+                        prestr.Append("&" + sortedStr[i] + "=" + Request.QueryString[sortedStr[i]]);
                     }
                 }
             }
@@ -226,7 +226,7 @@ namespace DradeZo.SiteFactory.WebSite.Shop
                 if (ApiData.IsAPiEnable())
                 {
                     errString = ApiFunction.RegUser(
-                   Personal_Email
+                   info.UserName
                           , userPassword
                           , info.Question
                           , info.Answer
@@ -262,7 +262,7 @@ namespace DradeZo.SiteFactory.WebSite.Shop
                 #region UC通信
                 if (API_UC.IsAPiEnable())
                 {
-                    int ssoid = DataConverter.CLng(API_UC_Client.uc_user_register(Personal_Email, userPassword, info.Email));
+                    int ssoid = DataConverter.CLng(API_UC_Client.uc_user_register(info.UserName, userPassword, info.Email));
                     if (ssoid <= 0)
                     {
                         switch (ssoid)
@@ -359,7 +359,7 @@ namespace DradeZo.SiteFactory.WebSite.Shop
                     Users.UpdateUserExp(userExpLogInfo);
 
                     //发送邮箱验证
-                    if (userConfig.EmailCheckReg)
+                    if (userConfig.EmailCheckReg && !string.IsNullOrEmpty(info.Email))
                     {
                         SmtpMailSender ms = new SmtpMailSender
                         {
