@@ -358,6 +358,9 @@ namespace DradeZo.SiteFactory.WebSite.Shop
 			if (pass == "ok")
 			{
 				Request.Cookies.Remove("creditProducts");
+				HttpCookie expiredCartCookie = new HttpCookie("creditProducts");
+				expiredCartCookie.Expires = DateTime.Now.AddDays(-1);
+				Response.Cookies.Add(expiredCartCookie);
 				WriteSuccessMsg(
 					promptMsg + "请到<a href='../User/Shop/CreditsProductOrderList.aspx'>用户中心</a>查看订单详情。",
 					"../User/Shop/CreditsProductOrderList.aspx");
