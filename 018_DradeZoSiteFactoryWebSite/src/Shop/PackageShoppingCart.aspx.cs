@@ -10,6 +10,7 @@ namespace DradeZo.SiteFactory.WebSite.Shop
     using DradeZo.SiteFactory.Model.UserManage;
     using DradeZo.SiteFactory.Web.UI;
     using System.Text;
+    using System.Web;
     using System.Web.UI.WebControls;
     using System.Web.UI.HtmlControls;
 
@@ -56,7 +57,7 @@ namespace DradeZo.SiteFactory.WebSite.Shop
                     if (show == "detail")
                     {
                         productName = sci.ProductInfomation.ProductName;
-                        productList.Append("<tr><td alt=\"" + productName + "\">" + productName.Substring(0, productName.Length > 8 ? 8 : productName.Length) + "</td><td>" + quantity + "</td></tr>");
+                        productList.Append("<tr><td alt=\"" + HttpUtility.JavaScriptStringEncode(HttpUtility.HtmlEncode(productName)) + "\">" + HttpUtility.JavaScriptStringEncode(HttpUtility.HtmlEncode(productName.Substring(0, productName.Length > 8 ? 8 : productName.Length))) + "</td><td>" + quantity + "</td></tr>");
                     }
                 }
             }
