@@ -206,6 +206,10 @@ namespace DradeZo.SiteFactory.WebSite.Shop
             var couponItem = Bll.Shop.Coupon.GetCouponInfoById(Convert.ToInt32(HdnCouponID.Value));
             var order = Bll.Shop.Order.GetOrderById(RequestInt32("OrderID"));
             var itemInfo = Bll.Shop.CouponItem.GetCouponItem(HdnCouponNum.Value);
+            if (order.IsNull || itemInfo.IsNull || order.CouponId <= 0 || order.CouponId != itemInfo.CouponId || order.CouponId != couponItem.CouponId)
+            {
+                return;
+            }
             order.CouponId = 0;
             order.MoneyTotal = order.ChargeDeliver + order.MoneyGoods;
             Bll.Shop.Order.Update(order);
