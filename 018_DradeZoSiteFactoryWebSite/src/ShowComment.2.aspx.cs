@@ -45,7 +45,7 @@ namespace DradeZo.SiteFactory.WebSite
             m_NodeInfo = Nodes.GetCacheNodeById(m_ItemInfo.NodeId);
 
             m_ModelInfo = ModelManager.GetModelInfoById(m_ItemInfo.ModelId);
-            if (m_ModelInfo.IsNull || string.IsNullOrEmpty(m_ModelInfo.PrintTemplate))
+            if (m_ModelInfo.IsNull || string.IsNullOrEmpty(m_ModelInfo.CommentManageTemplate))
             {
                 this.WriteErrMsg(BasePage.GetGlobalDynamicPage("ShowComment_NotSetPrintTemplate"), "Default.aspx");
             }
