@@ -148,7 +148,7 @@ namespace DradeZo.SiteFactory.WebSite.User.Accessories
                 }
 
                 string filePath = uploadDir + fileRndName + fileExtension;
-                string filePathTemp = filePath + _tempExtension;
+                string filePathTemp = uploadDir + context.Session.SessionID + "_" + _fileName + _tempExtension;
 
                 if (_firstChunk)
                 {
