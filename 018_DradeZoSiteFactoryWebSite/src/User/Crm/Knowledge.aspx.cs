@@ -79,7 +79,15 @@ namespace DradeZo.SiteFactory.WebSite.User.Crm
         private void ViewRss()
         {
             var wbrqRequest = WebRequest.Create(@"http://bbs.example/RssFeed.asp?RssID=2");
-            var wbrpWebResponse = wbrqRequest.GetResponse();
+            WebResponse wbrpWebResponse;
+            try
+            {
+                wbrpWebResponse = wbrqRequest.GetResponse();
+            }
+            catch (WebException)
+            {
+                return;
+            }
             var responseStream = wbrpWebResponse.GetResponseStream();
             var xmlDoc = new XmlDocument();
             xmlDoc.XmlResolver = null;
@@ -141,8 +149,14 @@ namespace DradeZo.SiteFactory.WebSite.User.Crm
                 var item = (XmlElement)e.Item.DataItem;
                 var hlnk = (HyperLink)e.Item.FindControl("HlnkRssItem");
 
-                hlnk.Text = item.SelectSingleNode("title").InnerText;
-                hlnk.NavigateUrl = item.SelectSingleNode("link").InnerText;
+                hlnk.Text = HttpUtility.HtmlEncode(item.SelectSingleNode("title").InnerText);
+                string link = item.SelectSingleNode("link").InnerText;
+                Uri linkUri;
+                if (Uri.TryCreate(link, UriKind.Absolute, out linkUri) &&
+                    (linkUri.Scheme == Uri.UriSchemeHttp || linkUri.Scheme == Uri.UriSchemeHttps))
+                {
+                    hlnk.NavigateUrl = link;
+                }
             }
         }
     }
