@@ -11,6 +11,8 @@ namespace DradeZo.SiteFactory.WebSite.User.Info
 {
 	public partial class Recharge : UserPage
 	{
+		private static readonly object RechargeLock = new object();
+
 		protected void Page_Load(object sender, EventArgs e)
 		{
 			if (!IsPostBack)
@@ -25,6 +27,7 @@ namespace DradeZo.SiteFactory.WebSite.User.Info
 		protected void BtnSave_Click(object sender, EventArgs e)
 		{
 			if (IsValid)
+			lock (RechargeLock)
 			{
 				// The card is looked up with the Base64-encoded password; the card number is
 				// trimmed but the password is not.
