@@ -57,6 +57,10 @@ namespace DradeZo.SiteFactory.WebSite.User.Promotion
         {
             // Decides between Update and Add, so a member without a stored record gets one created
             // on first save.
+            if (!base.IsValid)
+            {
+                return;
+            }
             bool result = DradeZo.SiteFactory.Bll.Promotion.UserAccount.Exists(m_UserName);
             DradeZo.SiteFactory.Model.Promotion.UserAccountInfo accountInfo = new DradeZo.SiteFactory.Model.Promotion.UserAccountInfo();
             // Every field passes through FilterBadChar before it is stored.
