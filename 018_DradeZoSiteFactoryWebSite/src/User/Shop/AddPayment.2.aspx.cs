@@ -79,7 +79,7 @@ namespace DradeZo.SiteFactory.WebSite.User.Shop
                     WriteErrMsg(BasePage.GetGlobalDynamicPage("User_Shop_AddPayment_ErrFoundMsg").Replace("{$addOrderMsg}", SuccessMsg), BasePage.AppendUrl("ShowOrder.aspx?OrderID=" + orderId));
                 }
                 OrderInfo orderInfo = Bll.Shop.Order.GetOrderById(orderId);
-                if (orderInfo.IsNull)
+                if (orderInfo.IsNull || !string.Equals(orderInfo.UserName, PEContext.Current.User.UserName, StringComparison.OrdinalIgnoreCase))
                 {
                     WriteErrMsg(BasePage.GetGlobalDynamicPage("User_Shop_AddPayment_ErrNoFindOrder"), BasePage.AppendUrl("OrderList.aspx"));
                 }
@@ -124,7 +124,15 @@ namespace DradeZo.SiteFactory.WebSite.User.Shop
             {
                 decimal PayMoney = DataConverter.CDecimal(TxtMoney.Text);
                 ShopConfig ShopConfig = SiteConfig.ShopConfig;
-                OrderInfo orderInfo = (OrderInfo) ViewState["OrderInfo"];
+                OrderInfo orderInfo = Bll.Shop.Order.GetOrderById(((OrderInfo) ViewState["OrderInfo"]).OrderId);
+                if (orderInfo.MoneyTotal <= orderInfo.MoneyReceipt)
+                {
+                    WriteErrMsg(BasePage.GetGlobalDynamicPage("User_Shop_AddPayment_MsgPayoff"), BasePage.AppendUrl("ShowOrder.aspx?OrderID=" + orderInfo.OrderId));
+                }
+                if (PayMoney > orderInfo.MoneyTotal - orderInfo.MoneyReceipt)
+                {
+                    PayMoney = orderInfo.MoneyTotal - orderInfo.MoneyReceipt;
+                }
 
                 if (PayMoney <= 0)
                 {
@@ -148,7 +156,7 @@ namespace DradeZo.SiteFactory.WebSite.User.Shop
                 }
                 if (ShopConfig.EnablePartPay)                 //判断是否采用了订单的部分付款
                 {
-                    if (PayMoney < (orderInfo.MoneyTotal*(Convert.ToDecimal(ShopConfig.PartPayAge.ToString())/100)))
+                    if (PayMoney < (orderInfo.MoneyTotal*(Convert.ToDecimal(ShopConfig.PartPayAge.ToString())/100)) && PayMoney < orderInfo.MoneyTotal - orderInfo.MoneyReceipt)
                     {
                         WriteErrMsg(BasePage.GetGlobalDynamicPage("User_Shop_AddPayment_Subscription").Replace("{$PartPayAge}",ShopConfig.PartPayAge.ToString()));
                     }
