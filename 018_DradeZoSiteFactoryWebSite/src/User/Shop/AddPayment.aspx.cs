@@ -110,7 +110,7 @@ namespace DradeZo.SiteFactory.WebSite.User.Shop
 
                     OrderInfo modelOrder = Order.GetOrderById(orderId);
 
-                    if (modelOrder.IsNull)
+                    if (modelOrder.IsNull || !string.Equals(modelOrder.UserName, PEContext.Current.User.UserName, StringComparison.OrdinalIgnoreCase))
                     {
                         WriteErrMsg(GetGlobalDynamicPage("User_Shop_AddPayment_ErrNoFindOrder"), "OrderList.aspx");
 
@@ -160,7 +160,7 @@ namespace DradeZo.SiteFactory.WebSite.User.Shop
             {
                 decimal shipMoney = DataConverter.CDecimal(TxtMoney.Text);
                 ShopConfig shopConfig = SiteConfig.ShopConfig;
-                OrderInfo modelOrder = (OrderInfo)ViewState["OrderInfo"];
+                OrderInfo modelOrder = Order.GetOrderById(((OrderInfo)ViewState["OrderInfo"]).OrderId);
                 if (shipMoney <= 0)
                 {
                     WriteErrMsg(GetGlobalDynamicPage("User_Shop_AddPayment_PayMoney"));
@@ -183,10 +183,14 @@ namespace DradeZo.SiteFactory.WebSite.User.Shop
                 }
                 if (shopConfig.EnablePartPay)
                 {
-                    if (shipMoney < modelOrder.MoneyTotal * (Convert.ToDecimal(shopConfig.PartPayAge.ToString()) / 100))
+                    if (shipMoney < modelOrder.MoneyTotal * (Convert.ToDecimal(shopConfig.PartPayAge.ToString()) / 100) && shipMoney < modelOrder.MoneyTotal - modelOrder.MoneyReceipt)
                     {
                         WriteErrMsg(GetGlobalDynamicPage("User_Shop_AddPayment_Subscription").Replace("{$PartPayAge}", shopConfig.PartPayAge.ToString()));
                     }
+                }
+                if (shipMoney > modelOrder.MoneyTotal - modelOrder.MoneyReceipt)
+                {
+                    WriteErrMsg(GetGlobalDynamicPage("User_Shop_AddPayment_PayMoney"));
                 }
 
                 if (modelOrder.MoneyReceipt + shipMoney >= modelOrder.MoneyTotal)
