@@ -56,9 +56,9 @@ namespace DradeZo.SiteFactory.WebSite.User.Shop
                 Page.Title = GetGlobalDynamicPage("User_Shop_AddressManager_Page");
             }
             AddressPick.AddressChanged += new EventHandler(AddressPick_AddressChanged);
+            HdnUserName.Value = PEContext.Current.User.UserName;
             if (!IsPostBack)
             {
-                HdnUserName.Value = PEContext.Current.User.UserName;
                 this.HdnAction.Value = "Add";
                 this.HdnAddressID.Value = "0";
                 int addressId = RequestInt32("AddressId");
@@ -200,7 +200,7 @@ namespace DradeZo.SiteFactory.WebSite.User.Shop
         private void SetValueById(int addressId)
         {
             AddressInfo modelAddress = Address.GetAddressById(addressId);
-            if (!modelAddress.IsNull)
+            if (!modelAddress.IsNull && string.Equals(modelAddress.UserName, PEContext.Current.User.UserName, StringComparison.OrdinalIgnoreCase))
             {
                 TxtConsigneeName.Text = modelAddress.ConsigneeName;
                 AddressPick.SelectRegion(modelAddress.Country, modelAddress.Province, modelAddress.City, modelAddress.Area);
