@@ -99,7 +99,7 @@ namespace DradeZo.SiteFactory.WebSite.User.Shop
                 else
                 {
                     RemittanceInfo remittanceInfo = Remittance.GetByOrderId(orderID);
-                    if (!remittanceInfo.IsNull)
+                    if (!remittanceInfo.IsNull && string.Equals(remittanceInfo.UserName, PEContext.Current.User.UserName, StringComparison.OrdinalIgnoreCase))
                     {
                         LblClientName.Text = remittanceInfo.ClientName;
                         LblUserName.Text = remittanceInfo.UserName;
