@@ -35,8 +35,15 @@ namespace DradeZo.SiteFactory.WebSite.User.Shop
             {
                 Page.Title = GetGlobalDynamicPage("User_Shop_CouponList_Page");
             }
-            OdsCoupon.SelectParameters.Add(new Parameter("userId", TypeCode.Int32,
-                                                         PEContext.Current.User.UserId.ToString()));
+            if (OdsCoupon.SelectParameters["userId"] == null)
+            {
+                OdsCoupon.SelectParameters.Add(new Parameter("userId", TypeCode.Int32,
+                                                             PEContext.Current.User.UserId.ToString()));
+            }
+            else
+            {
+                OdsCoupon.SelectParameters["userId"].DefaultValue = PEContext.Current.User.UserId.ToString();
+            }
 
         }
 
