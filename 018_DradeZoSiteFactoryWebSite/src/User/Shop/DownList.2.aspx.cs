@@ -99,7 +99,7 @@ namespace DradeZo.SiteFactory.WebSite.User.Shop
                         }
                     }
 
-                    if ((HlnkDownUrl != null) && IsDown)
+                    if ((HlnkDownUrl != null) && IsDown && (UserOrderCommon != null))
                     {
                         HlnkDownUrl.NavigateUrl = UserOrderCommon.DownloadUrl;
                         HlnkDownUrl.Text = GetGlobalDynamicPage("User_Shop_ShowDownload_DropDownload");
