@@ -51,7 +51,7 @@ namespace DradeZo.SiteFactory.WebSite.User.Shop
                 Action = "add";
             }
             string NodeId = UserPermissions.GetRoleNodeId(PEContext.Current.User.RoleId, OperateCode.Shop_Product_Manage, PEContext.Current.User.UserInfo.IsInheritGroupRole ? 1 : 0);
-            if (!NodeId.Contains(DropShopNodeList.SelectedValue))
+            if (!NodeId.Split(',').Select(s => s.Trim()).Contains(DropShopNodeList.SelectedValue))
             {
                 WriteUserErrMsg(GetGlobalDynamicPage("User_Content_NavContent_ErrNodePurview"), AppendUrl("NavProduct.aspx"));
             }
