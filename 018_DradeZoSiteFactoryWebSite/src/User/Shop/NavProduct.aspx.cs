@@ -70,7 +70,7 @@ namespace DradeZo.SiteFactory.WebSite.User.Shop
             string CheckNodeValue = UserPermissions.GetRoleNodeId(PEContext.Current.User.RoleId, OperateCode._101005030, PEContext.Current.User.UserInfo.IsInheritGroupRole ? 1 : 0);
             // The user's role must grant _101005030 on the chosen node. Group-role inheritance is
             // passed as 1 or 0.
-            if (! CheckNodeValue.Contains(DropShopNodeList.SelectedValue))
+            if (! CheckNodeValue.Split(',').Select(id => id.Trim()).Contains(DropShopNodeList.SelectedValue))
             {
                 DynamicPage.WriteUserErrMsg(BasePage.GetGlobalDynamicPage("User_Content_NavContent_ErrNodePurview"), BasePage.AppendUrl("NavProduct.aspx"));
             }
