@@ -36,6 +36,11 @@ namespace DradeZo.SiteFactory.WebSite.User.Shop
                 {
                     WriteErrMsg("<li>指定OrderID找不到对应的订单！</li>", "OrderList.aspx");
                 }
+                if (!string.Equals(info.UserName, User.Identity.Name, StringComparison.OrdinalIgnoreCase))
+                {
+                    WriteErrMsg("<li>指定OrderID找不到对应的订单！</li>", "OrderList.aspx");
+                    return;
+                }
 
                 HdnOrderId.Value = Convert.ToString(info.OrderId);
 
@@ -98,10 +103,10 @@ namespace DradeZo.SiteFactory.WebSite.User.Shop
 
                 DropPaymentType.DataSource = PaymentType.GetPaymentTypeListByEnabled();
                 DropPaymentType.DataBind();
-                DropPaymentType.SelectedValue = Convert.ToString(info.PaymentType);
+                SetSelectedIndexByValue(DropPaymentType, Convert.ToString(info.PaymentType));
                 DropDeliverType.DataSource = DeliverType.GetEnableDeliverTypeList();
                 DropDeliverType.DataBind();
-                DropDeliverType.SelectedValue = Convert.ToString(info.DeliverType);
+                SetSelectedIndexByValue(DropDeliverType, Convert.ToString(info.DeliverType));
                 DropOrderType.DataSource = Choiceset.GetDictionaryFieldValueByName("PE_Orders", "OrderType");
                 DropOrderType.DataBind();
                 DropOrderType.SelectedValue = info.OrderType.ToString();
@@ -141,6 +146,11 @@ namespace DradeZo.SiteFactory.WebSite.User.Shop
         protected void BtnOrderModify_Click(object sender, EventArgs e)
         {
             info = Order.GetOrderById(m_OrderId);
+            if (info.IsNull || !string.Equals(info.UserName, User.Identity.Name, StringComparison.OrdinalIgnoreCase))
+            {
+                WriteErrMsg("<li>指定OrderID找不到对应的订单！</li>", "OrderList.aspx");
+                return;
+            }
             info.Address = TxtAddress.Text;
             info.ContacterName = TxtContacterName.Text;
             info.Phone = TxtPhone.Text;
