@@ -147,10 +147,16 @@ namespace DradeZo.SiteFactory.WebSite.User.Shop
                 DropPaymentType.DataBind();
                 // Only enabled types are bound. Setting SelectedValue to a value missing from the
                 // bound list makes ASP.NET throw ArgumentOutOfRangeException.
-                DropPaymentType.SelectedValue = Convert.ToString(info.PaymentType);
+                if (DropPaymentType.Items.FindByValue(Convert.ToString(info.PaymentType)) != null)
+                {
+                    DropPaymentType.SelectedValue = Convert.ToString(info.PaymentType);
+                }
                 DropDeliverType.DataSource = DeliverType.GetEnableDeliverTypeList();
                 DropDeliverType.DataBind();
-                DropDeliverType.SelectedValue = Convert.ToString(info.DeliverType);
+                if (DropDeliverType.Items.FindByValue(Convert.ToString(info.DeliverType)) != null)
+                {
+                    DropDeliverType.SelectedValue = Convert.ToString(info.DeliverType);
+                }
                 IList<OrderItemInfo> Itemsinfo = OrderItem.GetInfoListByOrderId(m_OrderId);
                 ViewState["OrderItemInfo"] = Itemsinfo;
                 // User info and wholesale purview are kept only for orders with status 0 or below.
