@@ -1037,7 +1037,7 @@ namespace DradeZo.SiteFactory.WebSite.User.Shop
 					if(Bll.Shop.Product.Add(m_ModelId, productInfo, list, m_ProductPriceInfoList))
 					{
 						Keywords.AddKeywordsToTable(dataTable, KeywordType.FieldValue);
-						AddFilePaths(m_GeneralId, productInfo);
+						AddFilePaths(GetGeneralId(productInfo.Fields), productInfo);
 						WriteUserSuccessMsg(GetGlobalDynamicPage("User_Shop_Product_AddSuccess"), "../Shop/ProductManage.aspx?NodeID=" + m_NodeId);
 					}
 					else
@@ -1255,7 +1255,7 @@ namespace DradeZo.SiteFactory.WebSite.User.Shop
 				productInfo.PresentNumber = 1;
 			}
 			productInfo.PresentExp = DataConverter.CLng(TxtPresentExp.Text);
-			productInfo.PresentMoney = DataConverter.CLng(TxtPresentMoney.Text);
+			productInfo.PresentMoney = DataConverter.CDecimal(TxtPresentMoney.Text);
 			productInfo.PresentPoint = DataConverter.CLng(TxtPresentPoint.Text);
 		}
 
