@@ -115,7 +115,8 @@ namespace DradeZo.SiteFactory.Bll.Contents
 					else
 					{
 						path = path.Replace("{$categorydir}", VirtualPathUtility.AppendTrailingSlash(nodeInfo.ParentDir) + nodeInfo.NodeDir);
-						paresedSubDomain = VirtualPathUtility.AppendTrailingSlash(DradeZo.Framework.Components.SiteConfig.SiteInfo.SiteUrl);
+						paresedSubDomain = VirtualPathUtility.AppendTrailingSlash(DradeZo.Framework.Components.SiteConfig.SiteInfo.SiteUrl)
+							+ VirtualPathUtility.AppendTrailingSlash(DradeZo.Framework.Components.SiteConfig.SiteOption.CreateHtmlPath);
 					}
 
 				}
