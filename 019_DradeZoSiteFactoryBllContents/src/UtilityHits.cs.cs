@@ -132,7 +132,7 @@ namespace DradeZo.SiteFactory.Bll.Contents
            }
            // The week window starts on Sunday and runs seven days. For example, on a Wednesday
            // GetDays gives 3, so the window starts three days back.
-           DateTime dateTime = now.AddDays((double)(-(double)this.GetDays(now.DayOfWeek)));
+           DateTime dateTime = now.Date.AddDays((double)(-(double)this.GetDays(now.DayOfWeek)));
            DateTime dateTime2 = dateTime.AddDays(7.0);
            if (DateTime.Compare(time, dateTime) >= 0 && DateTime.Compare(time, dateTime2) <= 0)
            {
