@@ -235,16 +235,16 @@ namespace UpgradeDatabase
 						{
 							break;
 						}
-						// A batch that holds the @ModelID placeholder takes the next id above the
-						// current maximum. Every placeholder in that batch gets the same number.
-						// For example, if the maximum is 7, the first such batch gets 8 and the
-						// next gets 9.
-						if (sb.ToString().IndexOf("@ModelID") > 0)
-						{
-							count++;
-							sb.Replace("@ModelID", count.ToString());
-						}
 						sb.AppendLine(line);
+					}
+					// A batch that holds the @ModelID placeholder takes the next id above the
+					// current maximum. Every placeholder in that batch gets the same number.
+					// For example, if the maximum is 7, the first such batch gets 8 and the
+					// next gets 9.
+					if (sb.ToString().IndexOf("@ModelID") >= 0)
+					{
+						count++;
+						sb.Replace("@ModelID", count.ToString());
 					}
 					cmdTarget.CommandText = sb.ToString();
 					cmdTarget.ExecuteNonQuery();
