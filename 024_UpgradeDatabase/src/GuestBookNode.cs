@@ -32,7 +32,7 @@ namespace UpgradeDatabase
 			m_MaxClassId = (int)AppDomain.CurrentDomain.GetData("ClassMaxId");
 			// InsertRecord needs this total to give the last node a NextID of 0.
 			m_Count = NumberToUpgrade;
-			base.Upgrade();
+			bool bResult = base.Upgrade();
 
 			// This runs before key 0 is added, so the root's own ID is not listed twice in
 			// arrChildID.
@@ -42,7 +42,7 @@ namespace UpgradeDatabase
 			m_GuestKindIdToNodeId.Add(0, m_GuestBookChannelId + m_MaxClassId);
 			AppDomain.CurrentDomain.SetData("GuestKindIdToNodeId", m_GuestKindIdToNodeId);
 
-			return true;
+			return bResult;
 		}
 
 		public override string NewTableName
