@@ -375,14 +375,15 @@ namespace UpgradeDatabase
 
                         string attributeValue = M.Groups[1].Value;
                         string[] arrayParameterValues = attributeValue.Split(new string[] { "," },
-                                                                             StringSplitOptions.RemoveEmptyEntries);
+                                                                             StringSplitOptions.None);
 
                         // Arguments pair with NewParameterNames by position, up to the shorter of
-                        // the two lists. Empty arguments are dropped before pairing, so {$X(1,,3)}
-                        // gives ["1","3"] and "3" is paired with the second name.
+                        // the two lists. Empty arguments keep their position and are skipped, so
+                        // {$X(1,,3)} pairs "3" with the third name.
                         int count = arrayParameterValues.Length <= labelConvertInfo.NewParameterNames.Length ? arrayParameterValues.Length : labelConvertInfo.NewParameterNames.Length;
                         for (int i = 0; i < count; i++)
                         {
+                            if (string.IsNullOrEmpty(arrayParameterValues[i])) continue;
                             // The filter lookup uses Config/Label, which finds only Label elements
                             // directly under Config. The constructor loads Label elements at any
                             // depth.
@@ -484,11 +485,12 @@ namespace UpgradeDatabase
 
                         string attributeValue = M2.Groups[1].Value;
                         string[] arrayParameterValues = attributeValue.Split(new string[] { "," },
-                                                                             StringSplitOptions.RemoveEmptyEntries);
+                                                                             StringSplitOptions.None);
 
                         int count = arrayParameterValues.Length <= labelConvertInfo.NewParameterNames.Length ? arrayParameterValues.Length : labelConvertInfo.NewParameterNames.Length;
                         for (int i = 0; i < count; i++)
                         {
+                            if (string.IsNullOrEmpty(arrayParameterValues[i])) continue;
                             XmlNode xmlNode = xmlDoc.SelectSingleNode("Config/Label[@id='" + labelConvertInfo.Id + "']/ParameterFiltering/Parameter[@Name='" + labelConvertInfo.NewParameterNames[i] + "']/Filter[@Value='" + arrayParameterValues[i] + "']");
                             XmlNode xmlNodeTemp = xmlDoc.SelectSingleNode("Config/Label[@id='" + labelConvertInfo.Id + "']/ParameterFiltering/Parameter[@Name='" + labelConvertInfo.NewParameterNames[i] + "'][@Type='ChannelID']");
                             if (xmlNode == null)
@@ -562,7 +564,7 @@ namespace UpgradeDatabase
                     {
                         string attributeValue = M.Groups[1].Value;
                         string[] arrayParameterValues = attributeValue.Split(new string[] { "," },
-                                                                             StringSplitOptions.RemoveEmptyEntries);
+                                                                             StringSplitOptions.None);
 
                         XmlNodeList xmlNodeList =
                             xmlDoc.SelectNodes("Config/Label[@id='" + labelConvertInfo.Id + "']/FilterToMultiLabel");
@@ -570,9 +572,9 @@ namespace UpgradeDatabase
                         {
                             int parameterIndex = System.Convert.ToInt32(xmlNode.Attributes["FilterParameter"].Value);
                             // FilterParameter is a zero-based index into the arguments. A tag with
-                            // fewer arguments than that index throws. The selector compares the
+                            // fewer arguments than that index does not match. The selector compares the
                             // untrimmed argument, while the parameters below use trimmed values.
-                            if (arrayParameterValues[parameterIndex] == xmlNode.Attributes["FilterValue"].Value)
+                            if (parameterIndex < arrayParameterValues.Length && arrayParameterValues[parameterIndex] == xmlNode.Attributes["FilterValue"].Value)
                             {
 
                                 string match2 = "{PE.Label id=\"" + xmlNode.Attributes["NewLabelName"].Value + "\" ";
