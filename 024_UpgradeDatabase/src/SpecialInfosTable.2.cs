@@ -73,14 +73,14 @@ namespace UpgradeDatabase
         private int GetGeneralId(int infoId, int moduleType)
         {
             // Index is the ModuleType value. Slot 0 is empty, and slot 4 has no ID column, so type
-            // 0 or 4 builds a query with no usable table or column.
+            // 0 or 4 has no usable table or column and is skipped.
             string[] tableName = { "", "PE_Article", "PE_Soft", "PE_Photo", "PE_GuestBook", "PE_Product" };
             string[] idName = { "", "ArticleID", "SoftID", "PhotoID", "", "ProductID" };
 
             int generalId = 0;
-            // Values above 5 skip the lookup and return 0, so the row is dropped; negative values
-            // are not filtered and would index out of range.
-            if (moduleType <= 5)//考虑在旧数据中，存在错误数据
+            // Values above 5, below 1, or without an ID column skip the lookup and return 0, so
+            // the row is dropped.
+            if (moduleType <= 5 && moduleType > 0 && idName[moduleType].Length > 0)//考虑在旧数据中，存在错误数据
             {
                 DbCommand CmdSourceTemp = ConnSourceTemp.CreateCommand();
                 CmdSourceTemp.CommandText = "SELECT ChannelID FROM " + tableName[moduleType] + " WHERE " + idName[moduleType] + "=" + infoId.ToString();
