@@ -67,6 +67,10 @@ namespace GroupLable
                     {
                         e.ToString();
                     }
+                    catch (IOException e)
+                    {
+                        e.ToString();
+                    }
                 }
             }
 
