@@ -56,6 +56,9 @@ namespace DradeZo.Framework.Controls
             // InitJavaScript registers the function they call.
             if (EnableMultiStyle)
             {
+                writer.AddAttribute("data-css", CssClass);
+                writer.AddAttribute("data-hovercss", HoverCssClass);
+                writer.AddAttribute("data-focuscss", FocusCssClass);
                 writer.AddAttribute("onblur", "ExtendedPrettifyButton('blur',this)");
                 writer.AddAttribute("onfocus", "ExtendedPrettifyButton('focus',this)");
                 writer.AddAttribute("onmouseover", "ExtendedPrettifyButton('mouseover',this)");
@@ -66,9 +69,8 @@ namespace DradeZo.Framework.Controls
 
         protected void InitJavaScript()
         {
-            // The block is registered once per control type per page. The class names baked into
-            // it come from whichever instance registers first. Later boxes with other CssClass,
-            // HoverCssClass or FocusCssClass values still run that first script.
+            // The block is registered once per control type per page. Each box carries its own
+            // CssClass, HoverCssClass and FocusCssClass values in attributes that the script reads.
             if (EnableMultiStyle && !Page.ClientScript.IsClientScriptBlockRegistered(GetType(), "ExtendedPrettifyButton"))
             {
                 var sb = new StringBuilder();
@@ -80,21 +82,21 @@ namespace DradeZo.Framework.Controls
                 // isfocus is an expando on the element. It stops mouseover and mouseout from
                 // replacing the focus class while the box has focus.
                 sb.AppendLine("            oInput.isfocus = true;");
-                sb.AppendLine("            oInput.className = '" + FocusCssClass + "';");
+                sb.AppendLine("            oInput.className = oInput.getAttribute('data-focuscss');");
                 sb.AppendLine("            break;");
                 sb.AppendLine("        case \"mouseover\":");
                 sb.AppendLine("            if (!oInput.isfocus) {");
-                sb.AppendLine("               oInput.className = '" + HoverCssClass + "';");
+                sb.AppendLine("               oInput.className = oInput.getAttribute('data-hovercss');");
                 sb.AppendLine("            }");
                 sb.AppendLine("            break;");
                 sb.AppendLine("        case \"blur\":");
                 sb.AppendLine("            oInput.isfocus = false;");
                 // The blur case has no break, so it falls into mouseout. Since isfocus is now
                 // false, the base class is set again there.
-                sb.AppendLine("            oInput.className = '" + CssClass + "';");
+                sb.AppendLine("            oInput.className = oInput.getAttribute('data-css');");
                 sb.AppendLine("        case \"mouseout\":");
                 sb.AppendLine("            if (!oInput.isfocus) {");
-                sb.AppendLine("               oInput.className = '" + CssClass + "';");
+                sb.AppendLine("               oInput.className = oInput.getAttribute('data-css');");
                 sb.AppendLine("            }");
                 sb.AppendLine("            break;");
                 sb.AppendLine("    }");
