@@ -100,6 +100,11 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
             {
                 model = archiveLogic.GetEntity(contentId.Value);
             }
+            if (model == null)
+            {
+                model = new Archive();
+                contentId = null;
+            }
 
             //绑定字典中的值到model
             PropertyInfo[] pInfos = model.GetType().GetProperties(BindingFlags.Instance | BindingFlags.Public);
