@@ -181,14 +181,15 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
             //重置历史表ID
             model.HistoryId = 0;
             // The classification fields are cleared before the base call, which receives this
-            // model, so they never travel with a copy. This variant clears UndertakeOffice. The
-            // other two push variants clear UndertakeOfficeId.
+            // model, so they never travel with a copy. This variant clears UndertakeOffice and
+            // UndertakeOfficeId. The other two push variants clear UndertakeOfficeId.
             model.ConfidentialityLevel = null;
             model.FileCategory = null;
             model.ConfidentialityPeriod = null;
             model.EmergencyLevel = null;
             model.ArchiveCategory = null;
             model.UndertakeOffice = null;
+            model.UndertakeOfficeId = null;
             return base.GetOnSitePushModel(model, dbModel, paramModel, targetInfo, targetNode, sourceNode, administratorName, sentToTargetNodeDirectory, sourceNodeDirectory, isRePush, isAutoPush);
         }
 
