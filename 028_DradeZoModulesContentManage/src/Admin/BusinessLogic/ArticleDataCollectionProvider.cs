@@ -227,7 +227,7 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
                             localImagePath = ph + "/" + cutimg.TrimStart('/');
                         }
                     }
-                    if (IsPathWithinDirectory(ph, localImagePath))
+                    if (IsPathWithinDirectory(ph, localImagePath) && File.Exists(localImagePath))
                     {
                         using (var fs = new FileStream(localImagePath, FileMode.Open, FileAccess.Read))
                         {
