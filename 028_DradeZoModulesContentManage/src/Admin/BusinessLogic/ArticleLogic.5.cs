@@ -323,10 +323,11 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
                     //判断在当前栏目的文章中那下面是否有待审核评论
                     var existsAnyPendingAudit = Exists(x => ids.Contains(x.NodeId.Value) && x.AnyPendingAuditComment == true);
 
-                    // This path only ever sets node flags to true; clearing is left to the
-                    // deletion paths.
+                    // Node flags are set or cleared to match whether pending comments remain.
                     if (existsAnyPendingAudit)
                         contentNodeLogic.BatchUpdateNodeExistsPendingAuditCommentByTrue(nodeId, node.SiteId);
+                    else
+                        contentNodeLogic.BatchUpdateAnyPendingAuditCommentByFalse(nodeId);
                 }
             }
         }
