@@ -30,6 +30,11 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
         {
             string message = string.Empty;
             var config = ContentNoticeConfig.Instance.SigninMessageConfig;
+            if (config == null)
+            {
+                message = "未配置签收短信和邮件通知模板，请在运维中心配置后重新发送通知！";
+                return message;
+            }
             // The returned string is the only result: empty means the send went ahead, any other
             // text is the reason it stopped.
             if (!config.EnabledMailNotice && !config.EnabledPhoneMessageNotice)
@@ -58,11 +63,6 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
             if (userIds.Any())
             {
                 var users = userProvider.GetUsersByUserIds(userIds.ToArray());
-                if (config == null)
-                {
-                    message = "未配置签收短信和邮件通知模板，请在运维中心配置后重新发送通知！";
-                    return message;
-                }
                 if (config.EnabledMailNotice)
                 {
                     try
@@ -168,7 +168,7 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
             }
             else
             {
-                var scope = serviceScopeFactory.CreateScope();
+                using var scope = serviceScopeFactory.CreateScope();
                 var sp = scope.ServiceProvider;
                 var bl = sp.GetService<BaseContentLogicHelper>();
 
