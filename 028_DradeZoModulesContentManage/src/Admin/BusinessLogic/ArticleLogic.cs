@@ -565,10 +565,12 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
             // BaseContentLogicHelper is resolved from a new scope instead of through the
             // constructor. GetService returns null if it is not registered, and the call below
             // would then throw NullReferenceException.
-            var scope = serviceScopeFactory.CreateScope();
-            var serviceProvider = scope.ServiceProvider;
-            var logicHelper=serviceProvider.GetService<BaseContentLogicHelper>();
-            return logicHelper.Editable<Article>(id);
+            using (var scope = serviceScopeFactory.CreateScope())
+            {
+                var serviceProvider = scope.ServiceProvider;
+                var logicHelper=serviceProvider.GetService<BaseContentLogicHelper>();
+                return logicHelper.Editable<Article>(id);
+            }
         }
     }
 }
