@@ -307,6 +307,16 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
                 viewModels = viewModels.Where(n => !string.IsNullOrWhiteSpace(n.DepartmentName) && n.DepartmentName.Contains(departmentName)).ToList();
             }
 
+            if (!string.IsNullOrWhiteSpace(nickName))
+            {
+                viewModels = viewModels.Where(n => !string.IsNullOrWhiteSpace(n.NickName) && n.NickName.Contains(nickName)).ToList();
+            }
+
+            if (!string.IsNullOrWhiteSpace(administratorName))
+            {
+                viewModels = viewModels.Where(n => !string.IsNullOrWhiteSpace(n.AdministratorName) && n.AdministratorName.Contains(administratorName)).ToList();
+            }
+
 
             predicate = GetOrderByExpression<ScoreByApproveDataCountViewModel>(sortColumn);
             sort = gridParameters.SortOrder;
