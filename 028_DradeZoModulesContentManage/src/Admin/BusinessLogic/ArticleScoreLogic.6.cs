@@ -25,9 +25,9 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
         /// </summary>
         public virtual AuditRecordResultViewModel CountByInputter(int currentPage, int pageSize, int? inputter, DateTime? startDate, DateTime? endDate, string articleTitle, Status? status, int? departmentId, int? siteId)
         {
-            // The date key becomes Day.ToString(), which is only the day of the month. 3 March and
-            // 3 April both become "3", and the last GroupBy merges them into one record per
-            // inputter. Grouping by date and status runs in the database; the later steps run in
+            // The date key becomes Day.ToString(), which is only the day of the month, so the last
+            // GroupBy also keys on year and month to keep 3 March and 3 April apart. Grouping by
+            // date and status runs in the database; the later steps run in
             // memory after ToList.
             var query = _ArticleRepository.GetModels(false, null, x => x.NewsChannel != null)
                 .Where(x => (inputter == null || x.InputerId == inputter)
@@ -50,6 +50,8 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
                 {
                     InputerId = x.Key.InputerId,
                     Name = x.Key.Name,
+                    Year = x.Key.Year,
+                    Month = x.Key.Month,
                     Date = x.Key.Day.ToString(),
                     Status = x.Select(y => new
                     {
@@ -57,7 +59,7 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
                         count = y.StatusCount
                     })
                 }).ToList()
-                .GroupBy(x => new { x.InputerId, x.Name, x.Date })
+                .GroupBy(x => new { x.InputerId, x.Name, x.Year, x.Month, x.Date })
                 .Select(x => new AuditRecordViewModel
                 {
                     InputerId = x.Key.InputerId,
@@ -170,8 +172,8 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
         /// </summary>
         public virtual AuditRecordResultViewModel CountByDepartmentStatus(int? siteId, int currentPage, int pageSize, DateTime? startTime, DateTime? endTime)
         {
-            // Pages are days, not articles. Paging applies after grouping by the day string, so
-            // pageSize counts day numbers that have at least one second-stage decision.
+            // Pages are days, not articles. Paging applies after grouping by date, so
+            // pageSize counts days that have at least one second-stage decision.
             var query = _ArticleRepository.GetModels(false, null, x => x.NewsChannel != null)
                 .Where(x => x.NewsChannel.SiteId == siteId)
                 .Where(x => x.SecondStatus != Status.WaitingApprove)
@@ -191,16 +193,20 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
                 {
                     InputerId = x.Key.InputerId,
                     InputerName = x.Key.InputerName,
+                    Year = x.Key.Year,
+                    Month = x.Key.Month,
                     Date = x.Key.Day.ToString(),
                     Status = x.Select(y => new
                     {
                         StatusId = y.Status,
                         count = y.StatusCount
                     })
-                }).ToList().GroupBy(x => x.Date)
+                }).ToList().GroupBy(x => new { x.Year, x.Month, x.Date })
                 .Select(x => new
                 {
-                    Date = x.Key,
+                    Year = x.Key.Year,
+                    Month = x.Key.Month,
+                    Date = x.Key.Date,
                     Inputters = x.Select(y => new
                     {
                         Inputter = y.InputerName,
@@ -231,28 +237,33 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
            {
                InputerId = x.Key.InputerId,
                InputerName = x.Key.InputerName,
+               Year = x.Key.Year,
+               Month = x.Key.Month,
                Date = x.Key.Day.ToString(),
                Status = x.Select(y => new
                {
                    StatusId = y.Status,
                    count = y.StatusCount
                })
-           }).ToList().GroupBy(x => x.Date)
+           }).ToList().GroupBy(x => new { x.Year, x.Month, x.Date })
            .Select(x => new
            {
-               Date = x.Key,
+               Year = x.Key.Year,
+               Month = x.Key.Month,
+               Date = x.Key.Date,
                Inputters = x.Select(y => new
                {
                    Inputter = y.InputerName,
+                   InputterId = y.InputerId,
                    Counts = y.Status
                })
            });
 
-            // Pairs each paged day with the first-stage group of the same day string. Days without
+            // Pairs each paged day with the first-stage group of the same date. Days without
             // first-stage decisions get no pair.
             var temp = from x in query.Data
                        from y in queryStatus1
-                       where x.Date == y.Date
+                       where x.Year == y.Year && x.Month == y.Month && x.Date == y.Date
                        select new { x = x, y = y };
 
             var resultQuery = query.Data.Select(x => new AuditRecordViewModel
@@ -260,12 +271,12 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
                 Date = x.Date,
                 Counts = x.Inputters.Select(y =>
                 {
-                    // Both sides are grouped by the day string, so at most one pair matches a day
-                    // and SingleOrDefault finds one or none. The flattened counts cover every
-                    // inputter of that day. temp is deferred, so each call re-runs the cross join
+                    // Both sides are grouped by date, so at most one pair matches a day
+                    // and SingleOrDefault finds one or none. The flattened counts cover this
+                    // inputter on that day. temp is deferred, so each call re-runs the cross join
                     // over the paged days.
-                    var StatusCountFromSecondUser = temp.FirstOrDefault(z => x.Date == z.y.Date) != null ? temp.SingleOrDefault(z => x.Date == z.y.Date).y.Inputters.SelectMany(z => z.Counts) : null;
-                    // Takes the first first-stage entry of that day, from any inputter, whose
+                    var StatusCountFromSecondUser = temp.FirstOrDefault(z => x.Year == z.y.Year && x.Month == z.y.Month && x.Date == z.y.Date) != null ? temp.SingleOrDefault(z => x.Year == z.y.Year && x.Month == z.y.Month && x.Date == z.y.Date).y.Inputters.Where(z => z.InputterId == y.InputterId).SelectMany(z => z.Counts) : null;
+                    // Takes the first first-stage entry of that day, from this inputter, whose
                     // status also occurs among this inputter's second-stage counts. Only that
                     // entry's count becomes Status1.
                     var StatusCount1 = StatusCountFromSecondUser != null ? StatusCountFromSecondUser.FirstOrDefault(z => y.Counts.FirstOrDefault(t => t.StatusId == z.StatusId) != null) : null;
@@ -371,6 +382,10 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
                   {
                       ParentDepartmentId = x.Key.ParentDepartmentId,
                       ParentDepartmentName = x.Key.ParentDepartmentName,
+                      Score = x.Sum(y => y.Score),
+                      ApproveScore = x.Sum(y => y.ApproveScore),
+                      ApproveSuccessCount = x.Sum(y => y.ApproveSuccessCount),
+                      ApproveFailCount = x.Sum(y => y.ApproveFailCount)
                   });
             var finalQuery = query.ToPagedData(currentPage, pageSize);
 
