@@ -179,10 +179,11 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
                     a.Key.ArticleStatus,
                     a.Key.SourceSiteId
                 }).ToListAsync();
-            // Groups by status alone across all departments, so every row is labelled with
+            // Groups articles without a department by status, so every row is labelled with
             // department 0 and the fixed name. Source follows the SourceSiteId of the first row in
             // each status group.
             var countList = (from a in articleList
+                where !a.DepartmentId.HasValue
                 group a by new
                 {
                     a.ArticleStatus
@@ -197,7 +198,7 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
                     Count = g.Count()
                 }).ToList();
             // DepartmentId is always 0, so this yields one row, or none when there are no
-            // articles. For example, 4 draft and 3 approved combinations give DataCount 7 and
+            // articles without a department. For example, 4 draft and 3 approved combinations give DataCount 7 and
             // ApproveDataCount 3.
             var DoneAllList = countList.GroupBy(p => p.DepartmentId)
                 .Select(g => new
