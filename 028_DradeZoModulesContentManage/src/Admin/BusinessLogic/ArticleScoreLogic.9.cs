@@ -156,12 +156,12 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
                           from a in aaTemp.DefaultIfEmpty()
                           join bb in dbContext.Departments on ad.DepartmentId equals bb.DepartmentId into bbTemp
                           from b in bbTemp.DefaultIfEmpty()
+                          join adm in dbContext.Administrators on ad.UserId equals adm.AdministratorId
                           select new ScoreByApproveDataCountViewModel
                           {
-                              // UserName is filled from the userName argument, not from the
-                              // administrator row.
+                              // UserName is filled from the administrator row.
                               UserId = ad.UserId,
-                              UserName = userName,
+                              UserName = adm.AdministratorName,
                               NickName = ad.NickName,
                               RealName = ad.RealName,
                               RoleName = a == null ? null : a.RoleName,
@@ -175,14 +175,13 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
             // The name filters are substring matches; a null or empty filter is skipped.
             if (!nickName.IsNullOrEmpty())
             {
-                retList = retList.Where(m => m.NickName.Contains(nickName));
+                retList = retList.Where(m => m.NickName.Contains(nickName)).ToList();
 
                 // The remark is looked up only when a nickname filter is given, and only for the
                 // first matching administrator.
-                if (getRemark)
+                if (getRemark && retList.Any())
                 {
-                    // First() throws InvalidOperationException when no administrator matches the
-                    // nickname.
+                    // At least one administrator matches the nickname here.
                     var idFirst = retList.First();
                     var publishCountFirst = (int)idFirst.PublishCount;
                     var scoreCountFirst = (int)idFirst.ScoreCount;
@@ -191,7 +190,7 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
 
                     // A score record matches only when the auditor, article count, score and
                     // ScoreTime are all exactly equal. AuditorId is compared with UserName, which
-                    // holds the userName argument, and ScoreTime must equal the latest approval
+                    // holds the administrator name, and ScoreTime must equal the latest approval
                     // time to the tick.
                     var remarks = dbScore.Where(s => s.AuditorId == userNameFirst &&
                                                      s.ArticleCount == publishCountFirst &&
@@ -206,7 +205,7 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
             if (!userName.IsNullOrEmpty())
                 retList = retList.Where(m => m.UserName.Contains(userName));
             if (!departmentName.IsNullOrEmpty())
-                retList = retList.Where(m => m.DepartmentName.Contains(departmentName));
+                retList = retList.Where(m => m.DepartmentName != null && m.DepartmentName.Contains(departmentName));
 
             // Paging is applied after every filter.
             return paginationHelper.GetPaginationInfo(retList);
@@ -354,7 +353,7 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
                 {
                     //第一审核人
                     if (!showAllSites && records.Any(r => r.ContentId == admin.ContentId && r.AdministratorId == admin.AdministratorId
-                    || adminAuditStepCounts.Any(x => x.AdministratorId == admin.AdministratorId && x.Source == "本站" && DelegateAdminStepCount(x, admin.AdministratorId))))
+                    || adminAuditStepCounts.Any(x => x.AdministratorId == admin.AdministratorId && !x.SourceSiteId.HasValue && DelegateAdminStepCount(x, admin.AdministratorId))))
                     {
                         return new ScoreOfAuditorViewModel
                         {
@@ -376,7 +375,7 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
                         };
                     }
                     //第二审核人
-                    if (!showAllSites && adminAuditStepCounts.Any(x => x.AdministratorId == admin.AdministratorId && x.Source == "本站" && DelegateAdminStepCount(x, admin.AdministratorId)))
+                    if (!showAllSites && adminAuditStepCounts.Any(x => x.AdministratorId == admin.AdministratorId && !x.SourceSiteId.HasValue && DelegateAdminStepCount(x, admin.AdministratorId)))
                     {
                         return new ScoreOfAuditorViewModel
                         {
@@ -398,7 +397,7 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
                 {
                     //第一审核人
                     if (!showAllSites && records.Any(r => r.ContentId == admin.ContentId && r.AdministratorId == admin.AdministratorId
-                    || adminAuditStepCounts.Any(x => x.AdministratorId == admin.AdministratorId && x.Source == "站点报送" && DelegateAdminStepCount(x, admin.AdministratorId))))
+                    || adminAuditStepCounts.Any(x => x.AdministratorId == admin.AdministratorId && x.SourceSiteId.HasValue && DelegateAdminStepCount(x, admin.AdministratorId))))
                     {
                         return new ScoreOfAuditorViewModel
                         {
@@ -418,7 +417,7 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
                         };
                     }
                     //最后一次审核人
-                    if (!showAllSites && adminAuditStepCounts.Any(x => x.AdministratorId == admin.AdministratorId && x.Source == "站点报送" && DelegateAdminStepCount(x, admin.AdministratorId)))
+                    if (!showAllSites && adminAuditStepCounts.Any(x => x.AdministratorId == admin.AdministratorId && x.SourceSiteId.HasValue && DelegateAdminStepCount(x, admin.AdministratorId)))
                     {
                         return new ScoreOfAuditorViewModel
                         {
@@ -634,7 +633,7 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
                 });
 
             //步骤1:获取投2部门
-            var insertDepts = Repository.DbContext.Departments.Where(s => s.IsAvailability == true && s.ParentId == 0).Select(s => s.DepartmentId);
+            var insertDepts = Repository.DbContext.Departments.Where(s => s.IsAvailability == true && s.ParentId == 0).Select(s => (int?)s.DepartmentId);
 
             // Unlike the first-audit count further down, this uses an inner join. It keeps only
             // passes on content whose ContentId also exists on another site.
