@@ -568,11 +568,11 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
             xmldoc.XmlResolver = null;
             xmldoc.LoadXml(json);
             // SerializeXmlNode wraps the fields in the root name, e.g.
-            // {"ExtendContent":{"a":"x"}}. Removing the prefix and folding "}}" to "}" leaves
+            // {"ExtendContent":{"a":"x"}}. Removing the prefix and the final closing brace leaves
             // {"a":"x"}.
             string jsonStr = JsonConvert.SerializeXmlNode(xmldoc);
             jsonStr = jsonStr.Replace("{\"ExtendContent\":", string.Empty);
-            jsonStr = jsonStr.Replace("}}", "}");
+            jsonStr = jsonStr.Substring(0, jsonStr.Length - 1);
             //https://learn.microsoft.com/en-us/dotnet/standard/serialization/system-text-json/deserialization
             //https://learn.microsoft.com/en-us/dotnet/api/system.text.json.jsondocument?view=net-7.0
             object jsonObj = System.Text.Json.JsonSerializer.Deserialize<object>(jsonStr);//反序列化后的Json数据格式
