@@ -124,11 +124,13 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
                 if (item.SourceId > 0 && (item.SourceType == SourceType.Push || item.SourceType == SourceType.Submit) && !string.IsNullOrEmpty(item.SourceNodeDirectory) && item.ExternalSiteId > 0)
                 {
                     //消息提示，取消投稿，取消推送
+                    var externalSiteId = item.ExternalSiteId;
+                    var contentId = item.ContentId;
                     Task.Run(async () =>
                     {
                         // Fire-and-forget notice to the external site; the message carries the old
                         // and new node names.
-                        await NoticeConfig.Notice($"类别\"{oldNode.NodeName}\"调整为\"{newNode.NodeName}\"", NoticeType.AdjustNodeNotice, item.ExternalSiteId, item.ContentId);
+                        await NoticeConfig.Notice($"类别\"{oldNode.NodeName}\"调整为\"{newNode.NodeName}\"", NoticeType.AdjustNodeNotice, externalSiteId, contentId);
                     });
                 }
 
