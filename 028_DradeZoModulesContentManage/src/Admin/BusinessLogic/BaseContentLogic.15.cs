@@ -114,7 +114,7 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
                 // the node's site form. For example, with subdomains "a" and "b" and ManagePath
                 // "admin", "a/admin" becomes "b/admin". The bare ManagePath is used when the
                 // node's site is the default site or has no subdomain.
-                if (isApi && SiteConfig.Instance.ManagePathEnableCatalogDomain)
+                if (SiteConfig.Instance.ManagePathEnableCatalogDomain)
                 {
                     var site = siteLogic.GetEntity(1);
                     var pre = site.GetSubdomain();
