@@ -431,7 +431,7 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
                  ("{OrganizationCode}", department?.OrganizationCode ?? string.Empty)
                 .Replace("{NodeCode}", nodeCode)
                 .Replace("{Date}", date.ToString("yyyyMMdd"))
-                .Replace("{Time}", date.ToString("hhmmss"));
+                .Replace("{Time}", date.ToString("HHmmss"));
             return identifierRule;
         }
         #endregion
