@@ -28,7 +28,7 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
         public bool IsPendingAudit(T model)
         {
             var result = false;
-            var node = contentNodeLogic.GetEntity(x => x.NodeId == model.NodeId.Value);
+            var node = model.NodeId == null ? null : contentNodeLogic.GetEntity(x => x.NodeId == model.NodeId.Value);
             var processStepList = model.NodeId == null ? null : auditProcessStepLogic.GetAuditProcessStepStatus(model.NodeId.Value);
             AuditProcess auditProcess = new AuditProcess();
             if (node != null)
