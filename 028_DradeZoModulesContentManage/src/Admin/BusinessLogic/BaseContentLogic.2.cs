@@ -38,7 +38,7 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
             foreach (var entity in entityList)
             {
                 var node = contentNodeLogic.GetEntity(x => x.NodeId == entity.NodeId.Value);
-                var site = siteLogic.GetEntity(x => x.SiteId == node.SiteId);
+                var site = node == null ? null : siteLogic.GetEntity(x => x.SiteId == node.SiteId);
                 // When no site is found for the node, the item's source site is used instead.
                 var siteId = site?.SiteId ?? entity.SourceSiteId.Value;
                 var moldId = node?.MoldId ?? 0;
@@ -60,7 +60,7 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
             }
 
             var entity = GetEntity(id);
-            var node = contentNodeLogic.GetEntity(x => x.NodeId == entity.NodeId.Value);
+            var node = contentNodeLogic.GetEntity(x => x.NodeId == entity.NodeId);
             // An item without a node takes its source site, or 0 when none is set.
             var siteId = entity.NodeId.HasValue ? node.SiteId : entity.SourceSiteId.GetValueOrDefault();
             var moldId = node?.MoldId ?? 0;
@@ -112,6 +112,7 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
                         // its final status and the step is reset to 0.
                         if (!auditProcess.IsStepAudit)
                         {
+                            var reachedLastLevel = false;
                             if (model.AuditProcessStepStatus + 1 < auditLevel)
                             {
                                 model.Status = Status.Audit;
@@ -120,6 +121,7 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
                             {
                                 model.Status = status;
                                 model.AuditProcessStepStatus = 0;
+                                reachedLastLevel = true;
                             }
 
                             // A rejected item only has its rejection flag cleared and does not
@@ -128,7 +130,7 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
                             {
                                 model.IsNotApprove = false;
                             }
-                            else
+                            else if (!reachedLastLevel)
                             {
                                 model.AuditProcessStepStatus++;
                             }
