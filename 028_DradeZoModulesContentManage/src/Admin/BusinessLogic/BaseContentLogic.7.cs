@@ -106,7 +106,7 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
             // With an opinion, the time falls back to now and the admin to the current one. The
             // time is formatted with the current culture's default DateTime format.
             if (iContentNotApproveOpinion != null)
-                pushUrl = $"/ContentManage/{moldType.ToString()}/{method}?contentId={model.SourceId}&externalSiteId={externalSite.TargetDataExchangeInterfaceId}&strNotApproveOpinion={iContentNotApproveOpinion?.NotApproveOpinion ?? string.Empty}&updateTime={iContentNotApproveOpinion?.NotApproveTime ?? DateTime.Now}&strNotApproveOpinionAdmin={iContentNotApproveOpinion?.Administrator?.AdministratorName ?? SiteContext.Current.Admin.AdministratorName}";
+                pushUrl = $"/ContentManage/{moldType.ToString()}/{method}?contentId={model.SourceId}&externalSiteId={externalSite.TargetDataExchangeInterfaceId}&strNotApproveOpinion={Uri.EscapeDataString(iContentNotApproveOpinion?.NotApproveOpinion ?? string.Empty)}&updateTime={Uri.EscapeDataString((iContentNotApproveOpinion?.NotApproveTime ?? DateTime.Now).ToString())}&strNotApproveOpinionAdmin={Uri.EscapeDataString(iContentNotApproveOpinion?.Administrator?.AdministratorName ?? SiteContext.Current.Admin.AdministratorName ?? string.Empty)}";
             else
             {
                 string statusUpdateTime = string.Empty;
