@@ -123,7 +123,7 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
                 if (model.Status == Status.NotApprove || model.Status == Status.Approve)
                 {
                     var siteUrl = SiteHelper.GetSiteUrl(model.Node.Site, true, siteLogic.GetSiteByDefaultSiteId, true); 
-                    var notifyContents = NotificationManager.NotifyUserContentLink(model.Title, siteUrl + $"/user/{contentMold.MoldType}/mysubmission/{model.ContentId}").ToHtmlString();
+                    var notifyContents = NotificationManager.NotifyUserContentLink(model.Title, siteUrl + $"/user/{contentMold?.MoldType}/mysubmission/{model.ContentId}").ToHtmlString();
 
                     List<int> userList = new List<int>();
                     userList.Add(model.UserId);
