@@ -153,7 +153,7 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
             // The node list is not deduplicated, so a node holding several contents of the
             // department has its cache deleted once per content.
             var nodeIds = GetBaseContentLogic<T>().GetMany(x => x.DepartmentId == departmentId).Select(x => x.NodeId).ToList();
-            nodeIds.ForEach(item => nodeLogicHelper.DeleteNodeCache(item.Value));
+            nodeIds.ForEach(item => { if (item.HasValue) nodeLogicHelper.DeleteNodeCache(item.Value); });
         }
 
         /// <summary>
