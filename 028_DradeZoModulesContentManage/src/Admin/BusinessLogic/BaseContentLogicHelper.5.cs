@@ -76,6 +76,7 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
                 // The source id is captured before the loop because model is replaced on every
                 // iteration.
                 var updateActualContentId = model.ContentId;
+                var sourceModel = model;
                 var virtualList = virtualContents;
                 var virtualIds = virtualList.Select(c => c.ContentId).ToList();
                 var site = siteLogic.GetEntity(x => x.SiteId == model.BelongSiteId.Value);
@@ -85,9 +86,9 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
                     // deletion are still removed after the loop.
                     if (!contentNodeLogic.GetEditPermission(nodeId)) continue;
 
-                    // The mapped copy replaces model, so each later node starts from the values
-                    // left by the previous iteration, not from the submitted article.
-                    model = model.AutoMapTo<T, T>();
+                    // The mapped copy replaces model, so each node starts from a fresh copy of
+                    // the submitted article.
+                    model = sourceModel.AutoMapTo<T, T>();
                     var userhavingAudit = contentNodeLogic.GetAuditPermission(nodeId);
                     // No copy exists on this node yet, so a new one is created and linked back to
                     // the source.
