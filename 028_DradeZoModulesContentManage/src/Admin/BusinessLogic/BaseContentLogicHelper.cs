@@ -132,11 +132,12 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
         /// <param name="departmentId">部门编号</param>
         public void DeleteCacheByDepartmentIdUseAllLogic<T>(int departmentId) where T :class, IContent, new()
         {
-            DeleteCacheByDepartmentId<T>(departmentId);
-            DeleteCacheByDepartmentId<T>(departmentId);
-            DeleteCacheByDepartmentId<T>(departmentId);
-            DeleteCacheByDepartmentId<T>(departmentId);
-            DeleteCacheByDepartmentId<T>(departmentId);
+            DeleteCacheByDepartmentId<Article>(departmentId);
+            DeleteCacheByDepartmentId<Photo>(departmentId);
+            DeleteCacheByDepartmentId<Video>(departmentId);
+            DeleteCacheByDepartmentId<Content>(departmentId);
+            DeleteCacheByDepartmentId<PublicInformation>(departmentId);
+            DeleteCacheByDepartmentId<Archive>(departmentId);
         }
       
         /// <summary>
