@@ -169,9 +169,11 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
                 // These types leave here without an identifier being set.
                 return;
             }
-            var scope = serviceScopeFactory.CreateScope();
-            var helper = scope.ServiceProvider.GetService<BaseContentLogicHelper>();
-            helper.SetContentIdentifier(model, node, site);
+            using (var scope = serviceScopeFactory.CreateScope())
+            {
+                var helper = scope.ServiceProvider.GetService<BaseContentLogicHelper>();
+                helper.SetContentIdentifier(model, node, site);
+            }
 
         }
 
