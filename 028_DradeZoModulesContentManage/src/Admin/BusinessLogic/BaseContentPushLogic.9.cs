@@ -148,7 +148,7 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
                     {
                         foreach (var administratorId in noticeRemindModel.AdministratorIds)
                         {
-                            var model1 = noticeRemindModel;
+                            var model1 = JsonConvert.DeserializeObject<NoticeRemindModel>(JsonConvert.SerializeObject(noticeRemindModel))!;
                             var belongSiteId = 1;
                             var count = nodeIds.Count;//要发送的审核数量
                             foreach (var nodeId in nodeIds)
@@ -159,7 +159,7 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
                                 // The notice is sent under that site.
                                 belongSiteId = contentNodeModel.SiteId;
                                 var haveAuditPermissionAdministratorIds = nodePermissionSetLogic.GetPermissionAdministratorIds(
-                            "Audit", belongSiteId, new List<int?> { model.NodeId.Value }, currentAdministratorId, false, currentSiteId);
+                            "Audit", belongSiteId, new List<int?> { nodeId }, currentAdministratorId, false, currentSiteId);
                                 if (!haveAuditPermissionAdministratorIds.Contains(administratorId))
                                 {
                                     // Strips "NodeName，" from every text for a node this
