@@ -148,6 +148,8 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
                             var inputter = baseLogic.GetPushInputter(sourceSiteId, mapperModel);
                             mapperModel = baseLogic.GetOnSitePushModel(mapperModel, originalModel, model, targetInfo, targetNode, sourceNode, inputter, targetInfo.NodeDirectory, sourceNodeDirectory, false, targetInfo.IsAutoPush);
                             //本站群重试次数
+                            var isCreated = false;
+                            var wasAllSuccess = isAllSuccess;
                             for (int i = 0; i < 10; i++)
                             {
                                 // Up to 10 attempts, 100 ms apart; the first attempt that finishes
@@ -160,6 +162,7 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
                                     mapperModel.Status = targetInfo.IsAutoPush ? Status.Approve : Status.PendingAudit;//（自动推送的内容，自动审核通过）
                                     mapperModel.AutoSync = true;
                                     mapperModel.SourceType = mapperModel.SourceType;
+                                    if (!isCreated)
                                     {
                                         if (serviceProvider != null)
                                         {
@@ -176,6 +179,7 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
                                             CreateModelForContentPush(mapperModel, originalModel, urlHelper, currentSiteId, administratorId, out targetMoldType, isSendNoticeRemind, SendWithinWebsite);
                                         }
                                     }
+                                    isCreated = true;
                                     #region - 刷新索引库 -
                                     var actualModel = baseLogic.GetActualModel(mapperModel);
                                     // The index is told to refresh only for a saved row (ContentId
@@ -200,6 +204,7 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
                                         //【提醒】修改通知
                                         baseLogic.SendNoticeRemindActualAndVirtual(mapperModel, administratorId, currentSiteId);
                                     }
+                                    isAllSuccess = true;
                                     break;
                                 }
                                 catch (System.Exception e)
@@ -295,6 +300,7 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
                                 default:
                                     break;
                             }
+                            isAllSuccess = wasAllSuccess && isAllSuccess;
                         }
                         else
                         {
@@ -333,7 +339,7 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
                                 if (serviceProvider != null)
                                 {
                                     var baseContentPushLogicHelper = serviceProvider.GetService(GetType()) as BaseContentPushLogicHelper;
-                                    baseContentPushLogicHelper.CreateModelForContentPush(mapperModel, originalModel, urlHelper, currentSiteId, administratorId, out targetMoldType, isSendNoticeRemind, SendWithinWebsite);
+                                    baseContentPushLogicHelper.CreateModelForContentPush(mapperModel, originalModel, urlHelper, currentSiteId, administratorId, out targetMoldType, false, dbDataExchangeInterface.DataExchangeInterfaceId);
                                 }
                                 else
                                 {
@@ -641,7 +647,9 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
                                                 articlePushLogic.BatchUpdate(m => m.ContentId.Equals(article.ContentId), m => new Article { Identifier = article.Identifier });
                                             }
                                             moldType = MoldType.Article;
-                                            break;
+                                            publicInformationModel.ContentId = article.ContentId;
+                                            CompleteCrossMoldPush(articlePushLogic, article, currentSiteId, administratorId, isSendNotify);
+                                            return;
                                         case MoldType.Content:
                                             var content = AutoMapperHelper.AutoMapTo<Models.PublicInformation, Content>(publicInformationModel);
                                             contentPushLogic.Add(content);
@@ -651,7 +659,9 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
                                                 contentPushLogic.BatchUpdate(m => m.ContentId.Equals(content.ContentId), m => new Content { Identifier = content.Identifier });
                                             }
                                             moldType = MoldType.Content;
-                                            break;
+                                            publicInformationModel.ContentId = content.ContentId;
+                                            CompleteCrossMoldPush(contentPushLogic, content, currentSiteId, administratorId, isSendNotify);
+                                            return;
                                         default:
                                             break;
                                     }
@@ -667,6 +677,9 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
                                         contentPushLogic.BatchUpdate(m => m.ContentId.Equals(content.ContentId), m => new Content { Identifier = content.Identifier });
                                     }
                                     moldType = MoldType.Content;
+                                    (model as Article).ContentId = content.ContentId;
+                                    CompleteCrossMoldPush(contentPushLogic, content, currentSiteId, administratorId, isSendNotify);
+                                    return;
                                 }
                             }
                             else
@@ -722,6 +735,19 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
             {
                 //- 默认要发送通知
                 baseLogic.ContentManageNotify(model, true, urlStr, moduleAdminUrl, currentSiteId, administratorId);
+            }
+        }
+
+        private void CompleteCrossMoldPush<TContent>(BaseContentPushLogic<TContent> pushLogic, TContent content, int currentSiteId, int administratorId, bool isSendNotify) where TContent : class, IContent, new()
+        {
+            //推送成功后刷新URL
+            pushLogic.UpdateContentRouteUrl(content);
+            var managePath = DradeZo.Foundation.Config.SecurityConfig.Instance.ManagePath;
+            var urlStr = $"/{managePath}/ContentManage/{typeof(TContent).Name}/Details/{content.ContentId}?superordinateid={content.NodeId}&PageSourceType=ContentManage";
+            var moduleAdminUrl = $"/{managePath}/ContentManage/ContentHome/Navigation";
+            if (isSendNotify)
+            {
+                pushLogic.ContentManageNotify(content, true, urlStr, moduleAdminUrl, currentSiteId, administratorId);
             }
         }
     }
