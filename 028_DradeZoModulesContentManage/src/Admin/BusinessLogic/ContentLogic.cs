@@ -269,7 +269,7 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
         {
             // Each call creates a new service scope and resolves the helper from it, so the helper
             // does not share this instance's scoped services.
-            var scope = serviceScopeFactory.CreateScope();
+            using var scope = serviceScopeFactory.CreateScope();
             var provider = scope.ServiceProvider;
             BaseContentLogicHelper helper = provider.GetService<BaseContentLogicHelper>();
             return helper.Editable<Models.Content>(id);
@@ -407,7 +407,7 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
                 // This is the source item path. Every linked copy of this item is updated first,
                 // then the source itself is saved. The helper is resolved from a fresh service
                 // scope.
-                var scope = serviceScopeFactory.CreateScope();
+                using var scope = serviceScopeFactory.CreateScope();
                 var provider = scope.ServiceProvider;
                 BaseContentLogicHelper logicHelper = provider.GetService<BaseContentLogicHelper>();
                 var contentIds = GetVirtualContent(content.ContentId).Select(c => c.ContentId);
