@@ -203,6 +203,10 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
                 {
                     expression = expression.And(pi => deleteContentIds.Contains(pi.ContentId.Value));
                 }
+                else
+                {
+                    return;
+                }
             }
 
             // With siteId 0 this removes every sign-in log of the listed users, whatever content
