@@ -68,7 +68,7 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
             if (!(viewPath.StartsWith("_Common")) && viewPath.IndexOf('/') > 0)
             {
                 //替换为标识符
-                viewPath = viewPath.Replace(viewPath.Substring(0, viewPath.IndexOf('/')), "{SiteIdentifier}");
+                viewPath = "{SiteIdentifier}" + viewPath.Substring(viewPath.IndexOf('/'));
             }
             return viewPath;
         }
