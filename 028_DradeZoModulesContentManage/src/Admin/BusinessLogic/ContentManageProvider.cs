@@ -193,7 +193,7 @@ public partial class ContentManageProvider: IContentManageProvider, IInjectedSer
         // "news/article" or "article_12".
         if (content == null && paramString.Contains("_"))
         {
-            if (Enum.TryParse(paramString.Substring(0, paramString.LastIndexOf("_", StringComparison.Ordinal)), out Models.MoldType moldType))
+            if (Enum.TryParse(paramString.Substring(0, paramString.LastIndexOf("_", StringComparison.Ordinal)), true, out Models.MoldType moldType))
             {
                 content = GetContentEntity(contentRouteUrl, moldType);
                 moldTypeName = moldType.ToString();
