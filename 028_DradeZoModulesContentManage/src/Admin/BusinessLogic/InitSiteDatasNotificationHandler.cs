@@ -93,9 +93,9 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
                     photoLogic.BatchDelete(n => nodeIdList.Contains(n.NodeId.Value));
                     contentLogic.BatchDelete(n => nodeIdList.Contains(n.NodeId.Value));
                     publicInformationLogic.BatchDelete(n => nodeIdList.Contains(n.NodeId.Value));
-                    // Reference relations are matched by the referenced node, not by the owning
+                    // Reference relations are matched by the referenced node and by the owning
                     // node.
-                    nodeReferenceRelationLogic.BatchDelete(n => nodeIdList.Contains(n.ReferenceNodeId));
+                    nodeReferenceRelationLogic.BatchDelete(n => nodeIdList.Contains(n.ReferenceNodeId) || nodeIdList.Contains(n.NodeId));
                     nodeUserGroupPurviewLogic.BatchDelete(n => nodeIdList.Contains(n.NodeId.Value));
                     nodeAllowDesignatedSiteRelationLogic.BatchDelete(n => nodeIdList.Contains(n.NodeId.Value));
                     nodeLogic.BatchDelete(n => nodeIdList.Contains(n.NodeId));
