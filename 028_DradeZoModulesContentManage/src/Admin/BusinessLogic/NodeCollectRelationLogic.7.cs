@@ -22,7 +22,7 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
 
 
             var node = nodeLogic.GetEntity(model.NodeId);
-            var contentMold = contentMoldLogic.GetEntity(x => x.MoldId == node.MoldId);
+            var contentMold = node == null ? null : contentMoldLogic.GetEntity(x => x.MoldId == node.MoldId);
 
 
 
