@@ -194,8 +194,8 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
                 return GetMany(n => n.SiteId == siteId).Select(n => n.NodeId).ToArray();
             }
 
-            var siteNodeIds = GetMany(n => n.SiteId == siteId).Select(n => n.NodeId);
-            var adminNodeIds = GetMany(t => t.AdministratorId == administratorId && siteNodeIds.Contains(t.NodeId)).Select(t => t.NodeId);
+            var siteNodeIds = GetMany(n => n.SiteId == siteId).Select(n => n.NodeId).ToArray();
+            var adminNodeIds = nodePermissionSetRelationLogic.GetMany(t => t.AdministratorId.HasValue && t.AdministratorId == administratorId && siteNodeIds.Contains(t.NodeId)).Select(t => t.NodeId).Distinct();
             return adminNodeIds.ToArray();
         }
 
