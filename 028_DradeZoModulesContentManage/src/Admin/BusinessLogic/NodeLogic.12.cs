@@ -42,7 +42,8 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
 
                 if (nodeList != null && nodeList.Any())
                 {
-                    // The descendant list replaces the starting list instead of being added to it.
+                    // GetChildNodeList includes the node itself, so its list replaces the starting
+                    // list.
                     // When GetChildNodeList returns null or nothing, only the selected node
                     // receives the permission set.
                     nodeIds = nodeList.Select(c => c.NodeId).ToList();
@@ -141,12 +142,12 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
 
             var auditRecordLogic = GetAuditRecordLogic<TAuditRecord>();
 
-            // Without an audit process, only the step-less records for this content under its
-            // previous node are removed. Records that carry a step are kept.
+            // Without an audit process, all records for this content under its
+            // previous node are removed, with or without a step.
             if (auditProcessModel == null)
             {
                 //当文档的审核流程被删除时，将文档审核记录表中所有文档Id等于在本次操作中处理的文档Id、节点Id等于在本次操作中节点编号修改前的值的记录都删除
-                auditRecordLogic.BatchDelete(a => a.AuditProcessSteps == null && a.ContentId == model.ContentId && a.NodeId == oldNodeId);
+                auditRecordLogic.BatchDelete(a => a.ContentId == model.ContentId && a.NodeId == oldNodeId);
             }
             else
             {
