@@ -131,7 +131,7 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
                             helper.SetCaches(nodeIPLimitList);
                         }
                     }
-                    else
+                    else if (!string.IsNullOrEmpty(node.IPLimit))
                     {
                         nodeIPLimitList.Add(new NodeIPLimitCacheModel
                         {
