@@ -175,8 +175,8 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
 
             if (moldTypeId != null && moldTypeId.HasValue && moldTypeId.Value > 0)
             {
-                moldIds = contentMoldLogic.GetMany(o => o.MoldType == (MoldType)moldTypeId).Select(x => x.MoldId).ToList();
-                where = where.And(n => n.MoldId != null && moldIds.Contains((int)n.MoldId));
+                var typeMoldIds = contentMoldLogic.GetMany(o => o.MoldType == (MoldType)moldTypeId).Select(x => x.MoldId).ToList();
+                where = where.And(n => n.MoldId != null && typeMoldIds.Contains((int)n.MoldId));
             }
 
             if (expression != null)
@@ -340,7 +340,10 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
             {
                 foreach (var child in treeParentNodeList.Where(o => o.ParentId == menuNode.TreeParentNodeId))
                 {
-                    return TreeParentNodeHasChildrenEnable(child, treeParentNodeList);
+                    if (TreeParentNodeHasChildrenEnable(child, treeParentNodeList))
+                    {
+                        return true;
+                    }
                 }
                 return false;
             }
