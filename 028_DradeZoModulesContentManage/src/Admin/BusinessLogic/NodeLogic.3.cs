@@ -96,7 +96,7 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
                 return Enumerable.Empty<Models.Node>();
             }
             //根据左右边界，判断是否是子节点(需要类型模型一致)
-            var list = GetMany(x => x.Left > parentNode.Left && x.Right < parentNode.Right && x.Depth == parentNode.Depth + 1 && x.MoldId == moldId);
+            var list = GetMany(x => x.Left > parentNode.Left && x.Right < parentNode.Right && x.Depth == parentNode.Depth + 1 && x.MoldId == moldId && x.SiteId == parentNode.SiteId);
 
             return list.OrderBy(x => x.Left);
         }
