@@ -142,7 +142,7 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
             }
             // Unlike the permission tree, >= and <= keep the node itself in the result along with
             // its descendants.
-            if (nodeId > 0)
+            if (nodeId > 0 && currentNode != null)
             {
                 where = where.And(n => n.Left >= currentNode.Left && n.Right <= currentNode.Right);
             }
@@ -176,7 +176,7 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
             {
                 where = where.And(n => n.NodeStatus == NodeStatus.Open);
             }
-            if (nodeId > 0)
+            if (nodeId > 0 && currentNode != null)
             {
                 var node = GetEntity(nodeId);
                 where = where.And(n => n.Left >= node.Left && n.Right <= node.Right);
