@@ -245,14 +245,17 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
                     nodeRow.SourceNodeId = null;
                 }
                 // Rows are saved before route URLs are updated and before the event fires. Empty
-                // input is not guarded here.
+                // input skips only the event.
                 Repository.BatchAdd(entities);
                 //将数据保存到数据库
                 Repository.DbContext.SaveChanges();
                 //更新栏目路由地址
                 UpdateNodeRouteUrl(entities);
                 //发布栏目批量添加事件
-                OnNodeBatchAdded?.Invoke(entities.FirstOrDefault().SiteId);
+                if (entities.Any())
+                {
+                    OnNodeBatchAdded?.Invoke(entities.First().SiteId);
+                }
             }
         }
 
