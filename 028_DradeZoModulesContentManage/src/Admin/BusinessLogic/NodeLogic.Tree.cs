@@ -72,9 +72,9 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
                 {
                     // With isIncludeLimit, a node is disabled only when it has no mold or its mold
                     // type does not match moldType. The mold type's enum name is compared
-                    // case-insensitively. The MoldId null test comes first, so mold is not read
-                    // when the node has no mold.
-                    treeParentNode.DisabledClick = item.MoldId == null
+                    // case-insensitively. The mold null test comes first, so mold is not read
+                    // when no mold was found for the node.
+                    treeParentNode.DisabledClick = mold == null
                         || !(mold.MoldType.ToString().Equals(moldType, StringComparison.InvariantCultureIgnoreCase));
                 }
                 else
@@ -83,7 +83,7 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
                     // matches; it is neither PublicInformation nor Archive; contribution is open
                     // to All or to user groups; it is not archived; and its status is Open.
                     // IsParentAndContentChangeless disables it whatever the other checks give.
-                    treeParentNode.DisabledClick = item.MoldId == null
+                    treeParentNode.DisabledClick = mold == null
                         || !(mold.MoldType.ToString().Equals(moldType, StringComparison.InvariantCultureIgnoreCase)
                         && mold.MoldType != MoldType.PublicInformation
                         && mold.MoldType != MoldType.Archive
