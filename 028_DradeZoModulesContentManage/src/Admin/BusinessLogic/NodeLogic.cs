@@ -344,7 +344,7 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
                 var parentNode = GetEntity(parentId);
                 // This takes descendants up to treeDepth levels below the parent, excluding the
                 // parent. For example, a parent at Depth 2 with treeDepth 1 yields only Depth 3.
-                predicateNode = predicateNode.And(x => x.Depth <= parentNode.Depth + treeDepth && x.Left > parentNode.Left && x.Right < parentNode.Right);
+                predicateNode = predicateNode.And(x => x.Depth <= parentNode.Depth + treeDepth && x.Left > parentNode.Left && x.Right < parentNode.Right && x.SiteId == parentNode.SiteId);
             }
             else
             {
