@@ -110,7 +110,7 @@ public partial class NodeLogicHelper : IInjectedService
                     // List tasks only for content-type sections bound to a mold.
                     if (childNode.MoldId != null)
                     {
-                        var scope = serviceScopeFactory.CreateScope();
+                        using var scope = serviceScopeFactory.CreateScope();
                         var scopedServices = scope.ServiceProvider;
                         var baseContentLogic = scopedServices.GetService<BaseContentLogicHelper>();
                         var contentMold = contentMoldLogic.GetEntity(x => x.MoldId == childNode.MoldId.Value);
@@ -146,7 +146,7 @@ public partial class NodeLogicHelper : IInjectedService
         #region 相关栏目
         if (includeContent)
         {
-            var scope = serviceScopeFactory.CreateScope();
+            using var scope = serviceScopeFactory.CreateScope();
             var scopedServices = scope.ServiceProvider;
             var baseContentLogic = scopedServices.GetService<BaseContentLogicHelper>();
 
