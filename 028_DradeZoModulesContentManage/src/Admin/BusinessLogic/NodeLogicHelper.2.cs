@@ -74,8 +74,8 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
                 {
                     // Items in Approve are moved back to ApproveWait, which takes them out of the
                     // approved set for these sections.
+                    var contentIds = articleLogic.GetMany(pi => articleNodeIds.Contains(pi.NodeId.Value) && pi.Status == Status.Approve).Select(pi => pi.ContentId).ToList();
                     articleLogic.UpdateStatusByNodeIds(articleNodeIds, Status.Approve, Status.ApproveWait);
-                    var contentIds = articleLogic.GetMany(pi => articleNodeIds.Contains(pi.NodeId.Value) && pi.Status == Status.Approve).Select(pi => pi.ContentId);
                     indexInstructionProvider.BatchAddDeleteInstruction(articleLogic.GetIndexContentProviderName(), contentIds.ToList());
                 }   
                 #endregion
@@ -91,8 +91,8 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
                 contentLogic.ArchivedContentByNodeIds(contentNodeIds);
                 if(isClose)
                 {
+                    var contentIds = contentLogic.GetMany(pi => contentNodeIds.Contains(pi.NodeId.Value) && pi.Status == Status.Approve).Select(pi => pi.ContentId).ToList();
                     contentLogic.UpdateStatusByNodeIds(contentNodeIds, Status.Approve, Status.ApproveWait);
-                    var contentIds = contentLogic.GetMany(pi => contentNodeIds.Contains(pi.NodeId.Value) && pi.Status == Status.Approve).Select(pi => pi.ContentId);
                     indexInstructionProvider.BatchAddDeleteInstruction(contentLogic.GetIndexContentProviderName(), contentIds.ToList());
                 }  
                 #endregion
@@ -108,8 +108,8 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
                 photoLogic.ArchivedContentByNodeIds(photoNodeIds);
                 if(isClose)
                 {
+                    var contentIds = photoLogic.GetMany(pi => photoNodeIds.Contains(pi.NodeId.Value) && pi.Status == Status.Approve).Select(pi => pi.ContentId).ToList();
                     photoLogic.UpdateStatusByNodeIds(photoNodeIds, Status.Approve, Status.ApproveWait);
-                    var contentIds = photoLogic.GetMany(pi => photoNodeIds.Contains(pi.NodeId.Value) && pi.Status == Status.Approve).Select(pi => pi.ContentId);
                     indexInstructionProvider.BatchAddDeleteInstruction(photoLogic.GetIndexContentProviderName(), contentIds.ToList());
                 }             
                 #endregion 
@@ -125,8 +125,8 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
                 videoLogic.ArchivedContentByNodeIds(videoNodeIds);
                 if(isClose)
                 {
+                    var contentIds = videoLogic.GetMany(pi => videoNodeIds.Contains(pi.NodeId.Value) && pi.Status == Status.Approve).Select(pi => pi.ContentId).ToList();
                     videoLogic.UpdateStatusByNodeIds(videoNodeIds, Status.Approve, Status.ApproveWait);
-                    var contentIds = videoLogic.GetMany(pi => videoNodeIds.Contains(pi.NodeId.Value) && pi.Status == Status.Approve).Select(pi => pi.ContentId);
                     indexInstructionProvider.BatchAddDeleteInstruction(videoLogic.GetIndexContentProviderName(), contentIds.ToList());
                 }     
                 #endregion
@@ -142,8 +142,8 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
                 publicInformationLogic.ArchivedContentByNodeIds(publicInformationNodeIds);
                 if(isClose)
                 {
+                    var contentIds = publicInformationLogic.GetMany(pi => publicInformationNodeIds.Contains(pi.NodeId.Value) && pi.Status == Status.Approve).Select(pi => pi.ContentId).ToList();
                     publicInformationLogic.UpdateStatusByNodeIds(publicInformationNodeIds, Status.Approve, Status.ApproveWait);
-                    var contentIds = publicInformationLogic.GetMany(pi => publicInformationNodeIds.Contains(pi.NodeId.Value) && pi.Status == Status.Approve).Select(pi => pi.ContentId);
                     indexInstructionProvider.BatchAddDeleteInstruction(publicInformationLogic.GetIndexContentProviderName(), contentIds.ToList());
                 }      
                 #endregion
@@ -159,8 +159,8 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
                 archiveLogic.ArchivedContentByNodeIds(archiveNodeIds);
                 if(isClose)
                 {
+                    var contentIds = archiveLogic.GetMany(pi => archiveNodeIds.Contains(pi.NodeId.Value) && pi.Status == Status.Approve).Select(pi => pi.ContentId).ToList();
                     archiveLogic.UpdateStatusByNodeIds(archiveNodeIds, Status.Approve, Status.ApproveWait);
-                    var contentIds = archiveLogic.GetMany(pi => archiveNodeIds.Contains(pi.NodeId.Value) && pi.Status == Status.Approve).Select(pi => pi.ContentId);
                     indexInstructionProvider.BatchAddDeleteInstruction(archiveLogic.GetIndexContentProviderName(), contentIds.ToList());
                 }
                 #endregion
