@@ -209,7 +209,7 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
                             {
                                 // The content type comes from the changed node's mold, not from
                                 // item's.
-                                switch (contentMold.MoldType)
+                                switch (contentMold?.MoldType)
                                 {
                                     case MoldType.Content:
                                         count += baseContentLogicHelper.GetReferenceNodeContentUrlDictionary<Content>(item, new List<int>() { node.NodeId }, priority, false, taskId, type);
@@ -239,7 +239,7 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
                     if (referenceList.Any())
                     {
                         var referenceNodeIdList = referenceList.Select(x => x.ReferenceNodeId).ToList();
-                        switch (contentMold.MoldType)
+                        switch (contentMold?.MoldType)
                         {
                             case MoldType.Content:
                                 count += baseContentLogicHelper.GetReferenceNodeContentUrlDictionary<Content>(node, referenceNodeIdList, priority, false, taskId, type);
