@@ -39,7 +39,7 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
         public void DeleteNodeCacheHandle(int? nodeId, IEnumerable<Node> allSiteNodes)
         {
             var deleteProtocol = false;
-            var siteId = 0;
+            var siteId = nodeId == null ? SiteContext.Current.SiteId : 0;
             if (nodeId != null)
             {
                 var node = allSiteNodes.Where(n => n.NodeId == nodeId.Value).FirstOrDefault();
@@ -141,8 +141,8 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
                 // its own site.
                 deleteProtocol = node != null && templatePartialRelationLogic.Exists(x => x.TemplateNodeId == 0 && x.PartialIdentifier == node.Identifier && x.TemplateSiteId == siteId && x.PartialModule == PartialModule.ContentManage);
             }
-            // siteId is set only when the node was found, so the site-level clear needs a found
-            // node.
+            // siteId comes from the current site when no node id is given, or from the node when
+            // it was found.
             if (siteId != 0 && (nodeId == null || deleteProtocol == true))
             {
                 //删除协议头缓存
