@@ -118,7 +118,10 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
                     UpdateDataByNewNode(sourceNode, node);
                     #endregion
 
-                    var ents = nodeLogic.Repository.DbSet.Where(x => x.Left > sourceNode.Left && x.Right < sourceNode.Right && x.SiteId == sourceSiteId).ToList();
+                    var ents = nodeLogic.Repository.DbSet.Where(x => x.Left > sourceNode.Left && x.Right < sourceNode.Right && x.SiteId == sourceSiteId).Include(c => c.Mold).ToList();
+                    ents = ResetNodesAuditProcess(ents);
+                    ents = nodeFieldLogic.ResetNodesRelations(ents, false, true);
+                    ents = ResetNodesStatus(ents);
                     foreach (var entity in ents)
                     {
                         var node1 = nodeLogic.MapperNode(entity, 0, false);
