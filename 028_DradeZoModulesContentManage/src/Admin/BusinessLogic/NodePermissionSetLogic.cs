@@ -189,6 +189,7 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
             if (siteProvider.SiteAuthorize() == SiteUserIdentity.网站管理员)
             {
                 allRangeNodeIds.AddRange(nodeIds);
+                return;
             }
             var administratorId = SiteContext.Current.Admin.AdministratorInfo.AdministratorId;
             //全站权限
