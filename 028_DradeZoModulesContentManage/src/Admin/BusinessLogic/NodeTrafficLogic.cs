@@ -261,7 +261,7 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
                 }
             }
 
-            for (var date = startDate; date <= endDate && type == 3; date = date.AddMonths(1))  //按月显示
+            for (var date = new DateTime(startDate.Year, startDate.Month, 1); date <= endDate && type == 3; date = date.AddMonths(1))  //按月显示
             {
                 // Because the lookup uses only year and month, the day of startDate does not
                 // affect which total is found.
