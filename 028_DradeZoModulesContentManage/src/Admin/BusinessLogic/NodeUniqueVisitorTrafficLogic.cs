@@ -252,10 +252,10 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
                 }
             }
 
-            for (var date = startDate; date <= endDate && type == 3; date = date.AddMonths(1))
+            for (var date = new DateTime(startDate.Year, startDate.Month, 1); date <= endDate && type == 3; date = date.AddMonths(1))
             {
-                // Month buckets advance from startDate by AddMonths. The label uses only year and
-                // month, so any day clamping (e.g. from the 31st) does not change it.
+                // Month buckets advance by AddMonths from day 1 of startDate's month. The label uses
+                // only year and month.
                 var item = datas.FirstOrDefault(c => c.RecordDate.Year == date.Year && c.RecordDate.Month == date.Month);
                 var chartData = new ChartData();
                 var series = new List<int>();
