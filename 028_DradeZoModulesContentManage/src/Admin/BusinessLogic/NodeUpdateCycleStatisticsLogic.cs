@@ -59,7 +59,7 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
             // Ordering by Left puts each ancestor before its descendants in the nested-set tree,
             // and the returned rows keep that order.
             var nodeList = nodelogic.GetMany(c => (c.SiteId == superordinateId || superordinateId == 0) &&
-                                                  siteList.Any(p => p.SiteId == superordinateId && p.FrontEnable) &&
+                                                  siteList.Any(p => p.SiteId == c.SiteId && p.FrontEnable) &&
                                                    c.NodeStatus == NodeStatus.Open && c.Archived == false)
                 .OrderBy(c => c.Left).ToList();
 
@@ -144,10 +144,9 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
                         ).ToList();
                         if (childReturnList.Any())
                         {
-                            // Drops a parent when none of its descendants has a cycle and the
-                            // entry count for the descendants matches the number of descendant
-                            // ids.
-                            if (!childNode.Exists(c => c.NodeUpdateCycleId > 0) && childReturnList.Count == childIds.Count)
+                            // Drops a parent without its own cycle when none of its descendants
+                            // has a cycle and every descendant has a publish-time entry.
+                            if (!(node.NodeUpdateCycleId > 0) && !childNode.Exists(c => c.NodeUpdateCycleId > 0) && childReturnList.Select(c => c.NodeId).Distinct().Count() == childIds.Count)
                             {
                                 continue;
                             }
@@ -371,10 +370,10 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
                 var overdueCount = 0;
 
                 var emptyNodeCount = 0;
-                // Taken from the upcoming entries (Days >= 0) of every site in notifiedNodes: the
+                // Taken from the upcoming entries (Days >= 0) of this site in notifiedNodes: the
                 // entry with the oldest LastDate. Its LastDate plus CycleDays fills {最近即将逾期日期}.
                 // For example, LastDate 1 March with a 30-day cycle gives 31 March.
-                var earliestOverdueDate = notifiedNodes.Where(x => x.Days >= 0 && x.LastDate.HasValue).OrderBy(x => x.LastDate.Value)?.FirstOrDefault();
+                var earliestOverdueDate = notifiedNodes.Where(x => x.SiteId == item && x.Days >= 0 && x.LastDate.HasValue).OrderBy(x => x.LastDate.Value)?.FirstOrDefault();
                 var date = string.Empty;
                 if (earliestOverdueDate != null && earliestOverdueDate.LastDate != null)
                 {
