@@ -598,7 +598,7 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
                         {
                             var uri = new Uri(collectionUrl);
                             var fullUrl = new Uri(uri, url).ToString();
-                            publicInformation.Content = publicInformation.Content.Replace(url, fullUrl);
+                            publicInformation.Content = Regex.Replace(publicInformation.Content, regex, m => m.Value == item ? m.Value.Replace(url, fullUrl) : m.Value, RegexOptions.IgnoreCase);
                         }
                     }
                     if (imageUrls.Any())
