@@ -136,6 +136,7 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
                     Priority = item.Priority,
                     ArchivedTime = item.ArchivedTime,
                     ThemeCategoryId = item.ThemeCategoryId,
+                    CustomerCategoryId = item.CustomerCategoryId,
                     GroupCategoryId = item.GroupCategoryId,
                     Identifier = item.Identifier,
                     CreateTime = item.CreateTime,
