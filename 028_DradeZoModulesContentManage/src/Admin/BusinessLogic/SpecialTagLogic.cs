@@ -25,6 +25,10 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
             var currentSiteId = SiteContext.Current.SiteId;
             // The tag is looked up only within the current site.
             var tag = Repository.Get(t => t.TagId == tagId && t.SiteId == currentSiteId);
+            if (tag == null)
+            {
+                return;
+            }
             var content = GetContent(id);
             // A topic loaded without its tag collection gets an empty list so the new link can be
             // added.
@@ -43,6 +47,10 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
             // One tag lookup and one Save cover the whole batch. Ids with no matching topic are
             // skipped.
             var tag = Repository.Get(t => t.TagId == tagId && t.SiteId == currentSiteId);
+            if (tag == null)
+            {
+                return;
+            }
             var contentList = GetContents(ids);
             foreach (var content in contentList)
             {
@@ -60,7 +68,7 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
             foreach (var content in contentList)
             {
                 // Removes every tag of each topic, not one particular tag.
-                content.Tags.Clear();
+                content.Tags?.Clear();
             }
             Save();
         }
@@ -70,7 +78,11 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
             var currentSiteId = SiteContext.Current.SiteId;
             var tag = Repository.Get(t => t.TagId == tagId && t.SiteId == currentSiteId);
             var content = GetContent(id);
-            content.Tags.Remove(new SpecialTagRelation { SpecialId = content.SpecialId, Special = content, TagId = tagId, SpecialTag = tag });
+            var relation = content.Tags.FirstOrDefault(r => r.TagId == tagId);
+            if (relation != null)
+            {
+                content.Tags.Remove(relation);
+            }
             Save();
         }
 
