@@ -62,12 +62,11 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic {
                 creator = SiteContext.Current.Admin.AdministratorName;
             }
             // Services are taken from the provider handed to the lambda, not from this helper's
-            // fields. The only exceptions are GetModelDisplayName and siteLogic, which use the
-            // injected instances.
+            // fields.
             asyncHelper.RunAsync(provider => {
                 //获取当前数据模型的名称
-                string modelDisplayName = GetModelDisplayName(model);
-                var site = siteLogic.GetEntity(s => s.SiteId == siteId);
+                string modelDisplayName = provider.GetService<NodeLogic>().GetNodeMoldName(model.NodeId.Value);
+                var site = provider.GetService<SiteLogic>().GetEntity(s => s.SiteId == siteId);
                 // taskName is a captured variable, so this assignment replaces the caller's
                 // template inside the closure. The logged failure message then carries the
                 // expanded name.
@@ -194,8 +193,8 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic {
         void DeleteContentTaskAndDetails<T>(T model, string taskName, int siteId, string creator, IServiceProvider provider)
             where T : class, IContent, new() {
             //获取当前数据模型的名称
-            string modelDisplayName = GetModelDisplayName(model);
-            var site = siteLogic.GetEntity(s => s.SiteId == siteId);
+            string modelDisplayName = provider.GetService<NodeLogic>().GetNodeMoldName(model.NodeId.Value);
+            var site = provider.GetService<SiteLogic>().GetEntity(s => s.SiteId == siteId);
             taskName = $"{taskName.Replace("{MoldName}", modelDisplayName)}（ID：{model.ContentId}）时自动创建的{(site.IsStaticHtmlGeneration ? "生成HTML任务" : "更新缓存任务")}";
 
             // Starts at 0 so a failure before task creation still reaches UpdateTask with usable
@@ -266,7 +265,7 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic {
                 var models = baseContentLogic.GetMany(x => ids.Contains(x.ContentId)).ToList();
 
                 //获取当前数据模型的名称
-                string modelDisplayName = GetModelDisplayName(models.FirstOrDefault());
+                string modelDisplayName = GetModelDisplayName(models.FirstOrDefault(), nodeLogic);
                 var site = siteLogic.GetEntity(s => s.SiteId == siteId);
                 // The title lists the ids in the form CutIdList returns; the suffix depends on
                 // whether the site generates HTML or only refreshes caches.
@@ -292,10 +291,9 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic {
                     var node = nodeLogic.GetEntity(x => x.NodeId == model.NodeId.Value);
                     //判断该页面类型是否在临时目产生,如查询页面,则不生成该Task
                     if (node == null || !contentRouteUrlHelperExtend.IsPublicSiteRoute(node)) {
-                        // This leaves the whole method, not just the current model. The models
-                        // already added stay in the task, and the final UpdateTask below is not
+                        // This skips only the current model; the final UpdateTask below is still
                         // reached.
-                        return;
+                        continue;
                     }
 
                     count += baseContentLogicHelper.GetModelUrlDictionary<T>(model, count1, taskId.Value, actionType, true, true);
@@ -359,7 +357,7 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic {
                     var models = baseContentLogic.GetMany(x => ids.Contains(x.ContentId)).ToList();
 
                     //获取当前数据模型的名称
-                    string modelDisplayName = GetModelDisplayName(models.FirstOrDefault());
+                    string modelDisplayName = GetModelDisplayName(models.FirstOrDefault(), nodeLogic);
                     var site = siteLogic.GetEntity(s => s.SiteId == siteId);
                     taskName = taskName.Replace("{MoldName}", modelDisplayName) +
                                "（ID：" +
@@ -383,9 +381,9 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic {
                         var node = nodeLogic.GetEntity(x => x.NodeId == model.NodeId.Value);
                         //判断该页面类型是否在临时目产生,如查询页面,则不生成该Task
                         if (node == null || !contentRouteUrlHelperExtend.IsPublicSiteRoute(node)) {
-                            // As in batch delete, this return ends the whole job before
+                            // As in batch delete, this skips only the current model before
                             // UpdateTask.
-                            return;
+                            continue;
                         }
 
                         // Adds pass false as the first flag, unlike the delete calls, which pass
@@ -409,9 +407,9 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic {
         /// 获取指定实体所属的模型的显示名
         /// </summary>
         /// <param name="model">实体模型</param>
-        private string GetModelDisplayName(IContent model) {
-            // This uses the injected NodeLogic even when called from a background job that has its
-            // own scoped instance. It throws when NodeId has no value.
+        /// <param name="nodeLogic">当前作用域的节点逻辑</param>
+        private string GetModelDisplayName(IContent model, NodeLogic nodeLogic) {
+            // It throws when NodeId has no value.
             return nodeLogic.GetNodeMoldName(model.NodeId.Value);
         }
 
