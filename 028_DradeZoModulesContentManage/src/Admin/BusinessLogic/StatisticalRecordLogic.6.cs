@@ -96,9 +96,9 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
             var contentsDate = ContentDb.Select(a => a.CreateTime);
             var publicInformationsDate = PublicInformationDb.Select(a => a.CreateTime);
             var archivesDate = ArchiveDb.Select(a => a.CreateTime);
-            // CreateTime is non-nullable, so Min over six empty tables has no value and fails.
+            // Min over six empty tables has no value, so the current time is used instead.
             // .Date keeps the earliest day, not the first day of its month.
-            return articlesDate.Concat(photosDate).Concat(videosDate).Concat(contentsDate).Concat(publicInformationsDate).Concat(archivesDate).Min().Date;
+            return (articlesDate.Concat(photosDate).Concat(videosDate).Concat(contentsDate).Concat(publicInformationsDate).Concat(archivesDate).Select(d => (System.DateTime?)d).Min() ?? System.DateTime.Now).Date;
         }
     }
 }
