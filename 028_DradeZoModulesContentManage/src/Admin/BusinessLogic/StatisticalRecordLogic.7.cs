@@ -24,9 +24,9 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
         /// </summary>
         private List<ContentStaticalBase> GetList(IQueryable<IContent> dbSet, StatisticalType statisticsType, DateTime nowDate, bool isCurrentMonthData)
         {
-            // Steps back Day - 1 days but keeps the time of day. At 14:30 on the 17th this gives
-            // 14:30 on the 1st, and every bound below carries that same time.
-            var currentMonthFirstDay = nowDate.AddDays(-System.Convert.ToInt32(nowDate.Date.Day - 1));
+            // Steps back Day - 1 days from midnight of nowDate. At 14:30 on the 17th this gives
+            // 00:00 on the 1st, and every bound below starts at midnight.
+            var currentMonthFirstDay = nowDate.Date.AddDays(-System.Convert.ToInt32(nowDate.Date.Day - 1));
 
             // The windows are half-open: the current month is [currentMonthFirstDay,
             // nextMonthFirstDay) and the previous one is [preMonthFirstDay, currentMonthFirstDay).
