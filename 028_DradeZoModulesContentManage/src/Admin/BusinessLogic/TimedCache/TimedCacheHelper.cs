@@ -21,6 +21,10 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic.TimedCache
         /// not switch this instance.
         /// </summary>
         private readonly bool isRedis = RedisHelper.IsEnable() && !RedisHelper.RedisIsDown();
+        /// <summary>
+        /// Serialises the read-change-write of the scheduled list within this process.
+        /// </summary>
+        private static readonly object cacheLock = new object();
 
         /// <summary>
         /// 发布管理缓存类
@@ -53,24 +57,27 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic.TimedCache
             // The whole list is read, changed and written back. Entries are keyed by ContentId and
             // MoldTypeName together, so id 5 under "Article" and id 5 under "Photo" are separate
             // entries.
-            var dbList = GetCaches();
-            if (!dbList.Exists(x => x.ContentId == contentId && x.MoldTypeName == moldTypeName))
+            lock (cacheLock)
             {
-                var timedCacheModel = new TimedCacheModel
+                var dbList = GetCaches();
+                if (!dbList.Exists(x => x.ContentId == contentId && x.MoldTypeName == moldTypeName))
                 {
-                    ContentId = contentId,
-                    MoldTypeName = moldTypeName,
-                    Time = timedTime
-                };
+                    var timedCacheModel = new TimedCacheModel
+                    {
+                        ContentId = contentId,
+                        MoldTypeName = moldTypeName,
+                        Time = timedTime
+                    };
 
-                dbList.Add(timedCacheModel);
+                    dbList.Add(timedCacheModel);
+                }
+                else
+                {
+                    var timedCacheModel = dbList.Where(x => x.ContentId == contentId && x.MoldTypeName == moldTypeName).FirstOrDefault();
+                    timedCacheModel.Time = timedTime;
+                }
+                SetCaches(dbList);
             }
-            else
-            {
-                var timedCacheModel = dbList.Where(x => x.ContentId == contentId && x.MoldTypeName == moldTypeName).FirstOrDefault();
-                timedCacheModel.Time = timedTime;
-            }
-            SetCaches(dbList);
         }
 
         /// <summary>
@@ -82,20 +89,23 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic.TimedCache
             // Input models are added as they are. If the input holds (5, "Article", t1) then (5,
             // "Article", t2), the first is added and the second only updates its Time, leaving one
             // entry with t2.
-            var dbList = GetCaches();
-            foreach (var cacheModel in timedPublishCacheModelList)
+            lock (cacheLock)
             {
-                if (!dbList.Exists(x => x.ContentId == cacheModel.ContentId && x.MoldTypeName == cacheModel.MoldTypeName))
+                var dbList = GetCaches();
+                foreach (var cacheModel in timedPublishCacheModelList)
                 {
-                    dbList.Add(cacheModel);
+                    if (!dbList.Exists(x => x.ContentId == cacheModel.ContentId && x.MoldTypeName == cacheModel.MoldTypeName))
+                    {
+                        dbList.Add(cacheModel);
+                    }
+                    else
+                    {
+                        var timedCacheModel = dbList.Where(x => x.ContentId == cacheModel.ContentId && x.MoldTypeName == cacheModel.MoldTypeName).FirstOrDefault();
+                        timedCacheModel.Time = cacheModel.Time;
+                    }
                 }
-                else
-                {
-                    var timedCacheModel = dbList.Where(x => x.ContentId == cacheModel.ContentId && x.MoldTypeName == cacheModel.MoldTypeName).FirstOrDefault();
-                    timedCacheModel.Time = cacheModel.Time;
-                }
+                SetCaches(dbList);
             }
-            SetCaches(dbList);
         }
 
         /// <summary>
@@ -105,11 +115,14 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic.TimedCache
         /// <param name="moldTypeName">模型名称</param>
         public void DeleteCache(int contentId, string moldTypeName)
         {
-            var dbList = GetCaches();
-            // An entry is dropped only when both id and type match, so deleting (5, "Article")
-            // keeps (5, "Photo").
-            var destList = dbList.Where(x => x.ContentId != contentId || x.MoldTypeName != moldTypeName).ToList();
-            SetCaches(destList);
+            lock (cacheLock)
+            {
+                var dbList = GetCaches();
+                // An entry is dropped only when both id and type match, so deleting (5, "Article")
+                // keeps (5, "Photo").
+                var destList = dbList.Where(x => x.ContentId != contentId || x.MoldTypeName != moldTypeName).ToList();
+                SetCaches(destList);
+            }
         }
 
         /// <summary>
@@ -119,10 +132,13 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic.TimedCache
         /// <param name="moldTypeName">模型名称</param>
         public void BatchDeleteCache(IEnumerable<int> contentIdList, string moldTypeName)
         {
-            var dbList = GetCaches();
-            // An empty id list removes nothing.
-            var destList = dbList.Where(x => !contentIdList.Contains(x.ContentId) || x.MoldTypeName != moldTypeName).ToList();
-            SetCaches(destList);
+            lock (cacheLock)
+            {
+                var dbList = GetCaches();
+                // An empty id list removes nothing.
+                var destList = dbList.Where(x => !contentIdList.Contains(x.ContentId) || x.MoldTypeName != moldTypeName).ToList();
+                SetCaches(destList);
+            }
         }
 
         /// <summary>
