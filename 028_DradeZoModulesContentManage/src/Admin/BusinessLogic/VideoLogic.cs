@@ -461,7 +461,7 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
         private List<string> GetVideoUrlList(string videoUrl)
         {
             List<string> urllist = new List<string>();
-            if (videoUrl.StartsWith("[") && videoUrl.EndsWith("]"))
+            if (videoUrl != null && videoUrl.StartsWith("[") && videoUrl.EndsWith("]"))
             {
                 List<string> videolist = JsonConvert.DeserializeObject<List<VideoParameters>>(videoUrl).Select(v => v.VideoUrl).ToList();
                 foreach (var v in videolist)
