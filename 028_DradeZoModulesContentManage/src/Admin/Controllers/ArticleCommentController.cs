@@ -445,6 +445,8 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
                 return WarningMessage("没有可审核的评论！");
             }
 
+            // Only approved comments were counted in their parent's reply count.
+            var verifiedIds = models.Where(pi => pi.Status == CommentStatus.Verified).Select(pi => pi.CommentId).ToList();
             // Rejected comments keep no audit trail, so auditor, IP and time are cleared.
             Logic.BatchUpdate(pi => updateIds.Contains(pi.CommentId), m => new ArticleComment()
             {
@@ -458,7 +460,10 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
             var haveMore = true;
             foreach (var item in models)
             {
-                ReduceReplyCount(item);
+                if (verifiedIds.Contains(item.CommentId))
+                {
+                    ReduceReplyCount(item);
+                }
                 haveMore = UpdateArticleAnyPendingAuditComment(item.SourceId);
 
                 UpdateNodeAnyPendingAuditComment(item.SourceId);
@@ -492,6 +497,7 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
                     : ErrorMessage("已经删除评论无法审核！");
             }
             // Rejecting clears the audit fields that an earlier approval may have set.
+            var wasVerified = model.Status == CommentStatus.Verified;
             model.Status = CommentStatus.JustVerified;
             model.AdministratorId = null;
             model.AdministratorNickName = null;
@@ -499,7 +505,10 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
             model.AuditIP = null;
             Logic.Modify(model);
 
-            ReduceReplyCount(model);
+            if (wasVerified)
+            {
+                ReduceReplyCount(model);
+            }
             var haveMore = UpdateArticleAnyPendingAuditComment(model.SourceId);
 
             UpdateNodeAnyPendingAuditComment(model.SourceId);
