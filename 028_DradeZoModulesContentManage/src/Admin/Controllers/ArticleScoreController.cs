@@ -95,6 +95,11 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
         {
             string source = Request.Get("pagesourcetype");
             var article = articleLogic.GetEntity(model.ContentId);
+            var node = article != null ? nodeLogic.GetEntity(article.NodeId.Value) : null;
+            if (article == null || node.SiteId != SiteContext.Current.SiteId)
+            {
+                return ErrorMessage("没有指定文章或文章越权。");
+            }
 
             if (!ModelState.IsValid)
                 return ValidationErrorResult();
