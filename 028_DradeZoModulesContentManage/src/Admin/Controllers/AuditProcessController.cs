@@ -374,7 +374,7 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
                     #region 直接修改节点
                     // Position i in auditProcessSteps is taken as level i. The list has exactly
                     // level entries here because the stored count matched level.
-                    auditProcessSteps[i].AuditProcessStepName = model.AuditProcessStepName[i];
+                    auditProcessSteps[i].AuditProcessStepName = model.AuditProcessStepName.Count > i ? model.AuditProcessStepName[i] : (ConvertToChinese(i + 1) + "审角色");
                     // The rows were read with AsNoTracking, so an instance with the same key may
                     // already be tracked in the context. Detaching it lets Modify attach this
                     // copy, since EF Core rejects two tracked instances with one key.
