@@ -59,7 +59,7 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
                             // The option's value is this step's status, but its label names the
                             // last step in list order with a lower status. With statuses 1, 2, 3
                             // in order, the option for 3 reads "退回" plus step 2's name.
-                            string stepname = list.Last(x => x.AuditProcessStepStatus < item.AuditProcessStepStatus).AuditProcessStepName;
+                            string stepname = list.LastOrDefault(x => x.AuditProcessStepStatus < item.AuditProcessStepStatus)?.AuditProcessStepName;
                             html += "<option id=\"step" + item.AuditProcessStepStatus + "\" value=\"" + item.AuditProcessStepStatus + "\">退回" + stepname + "</option>";
                         }
                     }
