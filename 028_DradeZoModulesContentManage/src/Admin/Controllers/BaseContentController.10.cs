@@ -87,18 +87,22 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
             string timedpublishtime = Request.Get("timedpublishtime");
             string manageListType = Request.Get("manageListType");
             // Any non-null value is parsed. An empty or malformed string makes Convert.ToDateTime
-            // throw. The timed-publish cache entry is written at once and is removed again below
-            // if the status becomes 0 or NotApprove.
+            // throw. The timed-publish cache entry is written once permissions pass and is removed
+            // again below if the status becomes 0 or NotApprove.
             if (timedpublishtime != null)
             {
                 model.TimedPublishTime = Convert.ToDateTime(timedpublishtime);
-                timedPublishCacheLogic.AddCache<TModel>(model);
             }
 
             //验证操作权限状态
             if (!AuthorizeStateByNodeId(nodeId, status, modifiedStatus) || !Logic.IsPermissionContentRange(model))
             {
                 return ErrorMessage(NodePermissionErrorMessage);//没有相关的操作权限
+            }
+
+            if (timedpublishtime != null)
+            {
+                timedPublishCacheLogic.AddCache<TModel>(model);
             }
 
             // Status before the submitted one is applied. Notifications, IsApproveOrUnApprove and
