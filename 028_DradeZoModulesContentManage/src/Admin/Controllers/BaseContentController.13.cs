@@ -346,7 +346,7 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
 
             // Publish notifications go out only on a move into approve that did not come from
             // approve-wait.
-            if (oldContentStatus != Status.ApproveWait && model.Status == Status.Approve)
+            if (oldContentStatus != Status.ApproveWait && oldContentStatus != Status.Approve && model.Status == Status.Approve)
             {
                 ContentManageNotify(model, oldContentStatus);
                 ContentManageNotifySource(model);
