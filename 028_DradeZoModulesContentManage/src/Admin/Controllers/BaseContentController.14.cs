@@ -289,10 +289,15 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
 				return Json(false);
 			}
 
-			// Only the node decides the answer. A content id alone still ends in false.
+			// The given node decides the answer; otherwise the content's own node is used.
 			if (node != null)
 			{
 				return Json(contentNodeLogic.HasNodeApprovePermission(node.NodeId));
+			}
+
+			if (entity != null && entity.NodeId.HasValue)
+			{
+				return Json(contentNodeLogic.HasNodeApprovePermission(entity.NodeId.Value));
 			}
 
 			return Json(false);
