@@ -244,8 +244,11 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
 
                 if (virtualIds.Count > 0)
                 {
-                    Logic.DeleteAuditRecord(virtualIds, contentMold.MoldType);//删除内容审核记录
-                    specialSectionContentLogic.BatchDelete(c => virtualIds.Contains(c.ContentId) && c.SpecialSection.ContentMold.MoldType == contentMold.MoldType);// 删除专题下内容
+                    if (contentMold != null)
+                    {
+                        Logic.DeleteAuditRecord(virtualIds, contentMold.MoldType);//删除内容审核记录
+                        specialSectionContentLogic.BatchDelete(c => virtualIds.Contains(c.ContentId) && c.SpecialSection.ContentMold.MoldType == contentMold.MoldType);// 删除专题下内容
+                    }
                     if (isArticle)
                     {
                         foreach (int virtualId in virtualIds)
@@ -275,8 +278,11 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
             #endregion
 
             #region 批量删除
-            Logic.DeleteAuditRecord((List<int>)ids, contentMold.MoldType); //删除内容审核记录
-            specialSectionContentLogic.BatchDelete(c => ids.Contains(c.ContentId) && c.SpecialSection.ContentMold.MoldType == contentMold.MoldType);
+            if (contentMold != null)
+            {
+                Logic.DeleteAuditRecord((List<int>)ids, contentMold.MoldType); //删除内容审核记录
+                specialSectionContentLogic.BatchDelete(c => ids.Contains(c.ContentId) && c.SpecialSection.ContentMold.MoldType == contentMold.MoldType);
+            }
 
             #region 发事件
             if (contentMold != null)
