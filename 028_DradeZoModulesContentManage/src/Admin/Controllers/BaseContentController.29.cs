@@ -70,12 +70,13 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
             {
                 #region 判断是否要显示排序按钮
 
-                // A category with no matching node makes node.MoldId throw here; node is not
-                // null-checked before use.
+                // A category with no matching node is looked up as MoldId 0, like a node without
+                // a mold.
                 var node = contentNodeLogic.GetEntity(x => x.NodeId == SuperordinateId);
                 // A node without a mold is looked up as MoldId 0; when that finds no mold, the
                 // base Manage screen is used.
-                var mold = ContentMoldLogic.GetEntity(x => x.MoldId == (node.MoldId ?? 0));
+                var nodeMoldId = node?.MoldId ?? 0;
+                var mold = ContentMoldLogic.GetEntity(x => x.MoldId == nodeMoldId);
 
                 var siteContentManageConfig = siteContentManageConfigLogic.GetEntity(pi => pi.SiteId == SiteContext.Current.SiteId);
                 // A site with no content configuration is treated as having paid articles turned
