@@ -35,7 +35,7 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
             // content mold.
             var contentMold = ContentMoldLogic.GetEntity(moldId);
             // The display name and manage title are set only when no title was supplied earlier,
-            // but the node name below always replaces PageTitle.
+            // but the node name below replaces PageTitle whenever a node id is given.
             if (ViewBag.PageTitle == null)
             {
                 ViewBag.ModelDisplayName = contentMold.MoldName;
@@ -45,12 +45,14 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
             ViewBag.BaseMoldId = (int)contentMold.MoldType;
 
             ViewBag.CurrentMoldType = contentMold.MoldType;
-            // nodeId is declared optional, yet it is dereferenced without a check, so a request
-            // without it cannot open this page.
-            ViewBag.NodeId = nodeId.Value;
-            ViewBag.NodeName = contentNodeLogic.GetEntity(x => x.NodeId == nodeId.Value).NodeName;
-            var node = contentNodeLogic.GetEntity(nodeId.Value);
-            ViewBag.PageTitle = node.NodeName;
+            // nodeId is declared optional; the node name and title are read only when it is given.
+            ViewBag.NodeId = nodeId;
+            if (nodeId.HasValue)
+            {
+                ViewBag.NodeName = contentNodeLogic.GetEntity(x => x.NodeId == nodeId.Value).NodeName;
+                var node = contentNodeLogic.GetEntity(nodeId.Value);
+                ViewBag.PageTitle = node.NodeName;
+            }
 
             ViewBag.NoDisplayContentId = Request.Get("noDisplayContentId");
             ViewBag.NoDisplayBaseMoldId = Request.Get("noDisplayBaseMoldId");
