@@ -37,12 +37,13 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
 
         /// <summary>
         /// Shows the related-content picker for the section named by superordinateId. NodeName is
-        /// read from the lookup result with no null check.
+        /// left null when the lookup finds no section.
         /// </summary>
         [HttpGet]
         public ActionResult RelatedContentManage()
         {
-            string nodeId = Request.Get("superordinateId");
+            // ContentHome's RelatedManageContent redirects here with the section id as nodeId.
+            string nodeId = Request.Get("superordinateId") ?? Request.Get("nodeId");
             ViewBag.ModelDisplayName = GetModelDisplayName();
             ViewBag.PageTitle = GetManagePageTitle();
             ViewBag.PageSourceType = Request.Get("pagesourcetype");
@@ -51,13 +52,13 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
             ViewBag.BaseMoldId = Request.Get("baseMoldId");
             // Convert.ToInt32 turns a missing superordinateId into 0 and throws FormatException
             // for non-numeric text, so this page needs a numeric section id.
-            ViewBag.NodeName = contentNodeLogic.GetEntity(x => x.NodeId == Convert.ToInt32(nodeId)).NodeName;
+            ViewBag.NodeName = contentNodeLogic.GetEntity(x => x.NodeId == Convert.ToInt32(nodeId))?.NodeName;
             ViewBag.NoDisplayContentId = Request.Get("noDisplayContentId");
             ViewBag.NoDisplayBaseMoldId = Request.Get("noDisplayBaseMoldId");
             InjectAuditProcessStepDataToManage();
-            // Parses the same superordinateId again, so it yields 0 or fails under the same rules
-            // as the lookup above.
-            OnManageExecuting(Convert.ToInt32(Request.Get("superordinateId")));
+            // Parses the same section id again, so it yields 0 or fails under the same rules as
+            // the lookup above.
+            OnManageExecuting(Convert.ToInt32(nodeId));
             return View(new RelatedContentManageViewModel());
         }
         #endregion
