@@ -99,12 +99,19 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
             }
             Node node = contentNodeLogic.GetEntity(nodeId);
             ContentMold mold = (node != null && node.MoldId != null) ? ContentMoldLogic.GetEntity(node.MoldId.Value) : null;
+            // With no section, or a section with no mold, the model type gives the tree, as on the
+            // create page.
+            MoldType moldType = mold != null ? mold.MoldType : (MoldType)Enum.Parse(typeof(MoldType), typeof(TModel).Name);
 
             // Single and Link category types are left out of the tree offered for new items.
             List<NodeType> typeToExclude = new List<NodeType> { NodeType.Single, NodeType.Link };
-            var data = nodeLogicHelper.GetTreeMoldNodesForContentAddMoveCopyToNode(SiteContext.Current.SiteId, mold.MoldType, true, "Edit", typeToExclude).ToList();
+            var data = nodeLogicHelper.GetTreeMoldNodesForContentAddMoveCopyToNode(SiteContext.Current.SiteId, moldType, true, "Edit", typeToExclude).ToList();
             data = AddRootNode(data);
-            data.Where(x => x.TreeParentNodeId == nodeId).FirstOrDefault().Checked = true;//优先选中的节点
+            var checkedNode = data.Where(x => x.TreeParentNodeId == nodeId).FirstOrDefault();//优先选中的节点
+            if (checkedNode != null)
+            {
+                checkedNode.Checked = true;
+            }
 
             return Json(data);
         }
@@ -136,8 +143,14 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
                 node = contentNodeLogic.GetEntity(nodeId);
                 mold = (node != null && node.MoldId != null) ? ContentMoldLogic.GetEntity(node.MoldId.Value) : null;
             }
-            var data = nodeLogicHelper.GetTreeMoldNodesForContentAddMoveCopyToNode(SiteContext.Current.SiteId, mold.MoldType, true, "Edit", null, node != null ? node.NodeId.ToString() : null).ToList();
-            data.Where(x => x.TreeParentNodeId == nodeId).FirstOrDefault().Checked = true;//优先选中的节点
+            // With no mold the model type gives the tree, as on the modify page.
+            MoldType moldType = mold != null ? mold.MoldType : (MoldType)Enum.Parse(typeof(MoldType), typeof(TModel).Name);
+            var data = nodeLogicHelper.GetTreeMoldNodesForContentAddMoveCopyToNode(SiteContext.Current.SiteId, moldType, true, "Edit", null, node != null ? node.NodeId.ToString() : null).ToList();
+            var checkedNode = data.Where(x => x.TreeParentNodeId == nodeId).FirstOrDefault();//优先选中的节点
+            if (checkedNode != null)
+            {
+                checkedNode.Checked = true;
+            }
 
             return Json(data);
         }
