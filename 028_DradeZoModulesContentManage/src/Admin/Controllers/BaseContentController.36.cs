@@ -305,7 +305,15 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
                                         }
                                         error += pro;
                                     }
+                                    else
+                                    {
+                                        error += $"&#10;目标节点 {targetNode.NodeName}的内容模型不允许跨模型复制，已忽略此操作；";
+                                    }
                                 }
+                            }
+                            else
+                            {
+                                error += $"&#10;目标节点 {targetNode.NodeName}的内容模型不允许跨模型复制，已忽略此操作；";
                             }
                         }
                         else
