@@ -339,9 +339,9 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
                     var auditLevel = node.AuditProcess.AuditProcessLevel;
                     // Submitting is allowed only when the highest step this administrator holds is
                     // one below the process level. With steps {0,1,2} and level 3, 2 + 1 == 3
-                    // gives true. statuList must be non-null and non-empty here, because Max
+                    // gives true. A null or empty statuList gives false, because Max
                     // throws on an empty sequence.
-                    success = (statuList.Max() + 1) == auditLevel;
+                    success = statuList != null && statuList.Any() && (statuList.Max() + 1) == auditLevel;
                 }
             }
             return success;
