@@ -132,7 +132,7 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
             // the item itself is returned with its previous and next entries; at the list ends
             // only two rows come back.
             var dtatQuery2 = dataQuery
-                .Where(it => it.Index > baseIndex - 1 && it.Index < baseIndex + 2).ToArray();
+                .Where(it => it.Index >= baseIndex - 1 && it.Index < baseIndex + 2).ToArray();
             var linkContentIds = dtatQuery2.Select(it => it.ContentId).ToArray();
 
             // The second query does not keep the list order, so each row's position is restored
