@@ -195,11 +195,13 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
 
             if (UserAgentHelper.GetDeviceType(HttpContextTemp.Current) == DeviceType.Mobile)
             {
-                // Reads MoldType from the mold without a null check, so on mobile a node with no
-                // mold fails here.
+                // Reads MoldType from the mold, falling back to the model type when the node has
+                // no mold.
                 var nodes = this.nodeLogicHelper.GetTreeMoldNodesForContentAddMoveCopyToNode(
                     SiteContext.Current.SiteId,
-                    currentContentMold.MoldType, true, "Edit", null,
+                    currentContentMold != null
+                        ? currentContentMold.MoldType
+                        : (MoldType)Enum.Parse(typeof(MoldType), typeof(TModel).Name), true, "Edit", null,
                     currentNode != null
                         ? currentNode.NodeId.ToString()
                         : null, false, null);
