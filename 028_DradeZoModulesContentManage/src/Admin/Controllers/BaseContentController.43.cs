@@ -159,7 +159,7 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
             }
 
             // ActualContent is set only when the entity is found. The lookup can also return null,
-            // and lines 179–180 then dereference ActualContent.
+            // and the node list below then treats the item as an original.
             if (model.ActualContentId.HasValue && model.ActualContentId > 0)
             {
                 var actualContent = Logic.GetEntity(model.ActualContentId.Value);
@@ -169,9 +169,9 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
                 }
                 model.IsEditableActualContent = baseContentLogicHelper.Editable<TModel>(model.ActualContentId.Value);
             }
-            // mold is null when the node has no MoldId, and mold.MoldType then throws. The ViewBag
-            // values above use mold?. instead.
-            SetPushedContents(model, mold.MoldType);
+            // mold is null when the node has no MoldId, and the model type then stands in, as on the
+            // modify page. The ViewBag values above use mold?. instead.
+            SetPushedContents(model, mold != null ? mold.MoldType : (MoldType)Enum.Parse(typeof(MoldType), typeof(TModel).Name));
 
             // With an audit process, the "pending audit" control needs both last-approve
             // permission and the node's Audit right. Without one, the Audit right alone is enough.
@@ -194,7 +194,7 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
             var global = siteLogic.GetEntity(n => n.SiteId == node.SiteId);
             node.AllowPush = (global?.AllowSendToOtherSite ?? false) | allowGolobDis;
             Dictionary<string, string> nodeNameDic = new Dictionary<string, string>();
-            if (model.ActualContentId != null && model.ActualContentId > 0)
+            if (model.ActualContentId != null && model.ActualContentId > 0 && model.ActualContent != null)
             {
                 // Dictionary.Add throws on a duplicate key, so two entries resolving to the same
                 // node directory would fail here. When this item references an actual content,
