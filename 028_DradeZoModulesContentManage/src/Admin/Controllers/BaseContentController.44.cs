@@ -263,7 +263,7 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
                 }
             }
 
-            var oldNode = contentNodeLogic.GetEntity(model.NodeId.Value);
+            var oldNode = model.NodeId.HasValue ? contentNodeLogic.GetEntity(model.NodeId.Value) : null;
             // Extension fields are reset only when both nodes name a mold and the molds differ.
             if (oldNode?.MoldId != null && newNode?.MoldId != null)
             {
