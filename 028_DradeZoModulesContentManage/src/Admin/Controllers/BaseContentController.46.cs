@@ -56,13 +56,12 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
                 // If no action was held for all sections, the list is still null at this point.
                 if (rpList == null)
                 {
-                    rpList = new List<PageGridActionPurview>
-                    {
+                    rpList = list.Take(1).Select(x =>
                         new PageGridActionPurview
                         {
-                            Id = list.First().ContentId
-                        }
-                    };
+                            Id = x.ContentId,
+                            PurviewDictionary = new GridActionPurviewDictionary()
+                        }).ToList();
                 }
                 //特殊情况的处理
                 foreach (var item in permissions)
@@ -135,15 +134,22 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
                                             {
                                                 //editable 获取提示信息
                                                 rp.PurviewDictionary["Edit"] = false;
-                                                rp.PurviewDictionary["AuditProcessEdit"] = Editable(reallyData.ContentId, out msg);
+                                                if (allowIds.Contains(nodeId))
+                                                {
+                                                    rp.PurviewDictionary["AuditProcessEdit"] = Editable(reallyData.ContentId, out msg);
+                                                }
                                             }
                                             if (item == "AuditProcessDelete")
                                             {
-                                                var auditProcessEdit = rp.PurviewDictionary["AuditProcessEdit"];
-                                                auditProcessEdit = true;
+                                                var auditProcessEdit = rp.PurviewDictionary.ContainsKey("AuditProcessEdit")
+                                                    ? rp.PurviewDictionary["AuditProcessEdit"]
+                                                    : Editable(reallyData.ContentId, out msg);
                                                 //deleteable  获取提示信息
                                                 rp.PurviewDictionary["Delete"] = false;
-                                                rp.PurviewDictionary["AuditProcessDelete"] = Deleteable(reallyData.ContentId, auditProcessEdit);
+                                                if (allowIds.Contains(nodeId))
+                                                {
+                                                    rp.PurviewDictionary["AuditProcessDelete"] = Deleteable(reallyData.ContentId, auditProcessEdit);
+                                                }
                                             }
                                             if (item == "AuditProcess" || item == "AuditProcessCancel")
                                             {
