@@ -75,6 +75,10 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
                 // If no engine can find the custom view, the default view is used instead, so a
                 // missing layout never fails the request.
                 var viewResult = compositeViewEngine.GetView(String.Empty, customViewName, false);
+                if (viewResult.View == null)
+                {
+                    viewResult = compositeViewEngine.FindView(ControllerContext, customViewName, true);
+                }
                 if (viewResult.View != null)
                 {
                     return result;
