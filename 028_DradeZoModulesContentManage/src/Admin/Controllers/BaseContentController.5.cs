@@ -129,13 +129,13 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
         public ActionResult GetListForRecommendKnowledgeRepository(PageSearchParameters searchParameters)
         {
             var query = Request.Get("keyword");
-            // The full-text search always asks for 10 hits per page, while
-            // searchParameters.PageIndex picks the page.
+            // The full-text search returns all hits in one page; the database query below
+            // applies searchParameters paging over them.
             var searchInfo = new SearchInfo()
             {
-                PageSize = 10,
+                PageSize = int.MaxValue,
                 Keyword = query,
-                PageIndex = searchParameters.PageIndex
+                PageIndex = 1
 
             };
             try
@@ -164,8 +164,8 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
                 (int)m.Status == 99
                 && articleIds.Contains(m.ContentId)
                 && m.Node.MoldId == moldId;
-            // The database page is applied again over the hit ids, so its size and index also
-            // bound the result.
+            // The database page is applied over all hit ids, so its size and index bound the
+            // result.
             var pager = Logic.GetPagedList(searchParameters, predicate);
             foreach (var item in pager)
             {
