@@ -35,14 +35,15 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
                 var allowPush = interfaceAllowDesignatedSiteRelationLogic.Exists(x => !x.IsSiteOrNode && x.DesignatedSiteId == firstItem.NodeId);
                 foreach (var item in list)
                 {
+                    var itemAllowPush = allowPush;
                     if (item.NodeId != firstItem.NodeId)
                     {
-                        allowPush = interfaceAllowDesignatedSiteRelationLogic.Exists(x => !x.IsSiteOrNode && x.DesignatedSiteId == item.NodeId);
+                        itemAllowPush = interfaceAllowDesignatedSiteRelationLogic.Exists(x => !x.IsSiteOrNode && x.DesignatedSiteId == item.NodeId);
                     }
                     // An item may be pushed if its site allows sending to other sites or its node
                     // has a designated-site relation. A site that is not found counts as not
                     // allowing it.
-                    item.Node.AllowPush = (site?.AllowSendToOtherSite ?? false) || allowPush;
+                    item.Node.AllowPush = (site?.AllowSendToOtherSite ?? false) || itemAllowPush;
                 }
             }
 
@@ -107,8 +108,12 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
         private bool Deleteable(int id, bool editable)
         {
             TModel content = Logic.GetEntity(id);
+            if (content == null)
+            {
+                return false;
+            }
             var id2 = content.NodeId;
-            bool authorize = nodeInformationPermissionHelper.AuthorizeByNodeId(id2.Value, "Delete");
+            bool authorize = id2.HasValue && nodeInformationPermissionHelper.AuthorizeByNodeId(id2.Value, "Delete");
             if (content?.NodeId != null && content.NodeId > 0)
             {
                 authorize = authorize && Logic.IsPermissionContentRange(content, default(TModel));
