@@ -33,7 +33,7 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
             var old = Logic.GetOldStatusByCurrentAdmin(model);
             var hasPermission = false;
             var auditProcessStep = auditProcessStepLogic.GetAuditProcessStepStatus(model.NodeId.Value);
-            if (auditProcessStep == null)
+            if (auditProcessStep == null || !auditProcessStep.Any())
                 return false;
 
             // Checks every content type's note store, not only the one for TModel. A match with
@@ -103,7 +103,7 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
                     if ((maxStep >= model.AuditProcessStepStatus && !model.IsNotApprove) ||
                         (maxStep >= model.AuditProcessStepStatus - 1 && model.IsNotApprove))
                         hasPermission = true;
-                    if (auditProcessNotApproveStep.HasValue)
+                    if (hasPermission && auditProcessNotApproveStep.HasValue)
                     {
                         // Removes audit records for the target step and for the step below it.
                         Logic.DeleteAuditRecordByStep(model, model.NodeId, auditProcessNotApproveStep.Value,
