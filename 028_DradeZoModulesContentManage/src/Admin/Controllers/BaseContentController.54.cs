@@ -233,8 +233,8 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
 
             List<RelatedContentRelation> relationResult = new();
             List<RelatedContentRelation> reverseResult = new();
-            // When the form field is blank, stored relations are kept, but RelationCount is still
-            // set to 0 and saved below.
+            // When the form field is blank, stored relations are kept, and RelationCount is set
+            // from the stored rows below.
             if (!string.IsNullOrWhiteSpace(relatedContentJson))
             {
                 // Existing forward relations are replaced. Rows in other items that point back
@@ -328,7 +328,9 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
                 relatedContentRelationLogic.Save();
             }
             // This counts link items and content relations alike.
-            model.RelationCount = relationResult.Count;
+            model.RelationCount = string.IsNullOrWhiteSpace(relatedContentJson)
+                ? relatedContentRelationLogic.Count(n => n.ContentId == contentId && n.MoldId == (int)moldId)
+                : relationResult.Count;
             Logic.Modify(model);
             if (reverseResult.Any())   //自身有关联，那么去更新逆向关系数量
             {
