@@ -55,10 +55,10 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Work
             builder.Append("              var arrName = arrModelName.split(\",\");\n");
             builder.Append("              for (i=0; i < arrId.length;i++)\n");
             builder.Append("              { \n");
-            // arrModelName[i] indexes the joined string by character, while the id comes from the
-            // split array arrId[i].
-            builder.Append("                  toolMenu.add(new WebFXMenuItem('添加' + arrModelName[i],'javascript:going(\"addwork\",\"'+ arrId[i] +'\",\"'+ nodeId + '\",\"' + arrModelName[i] +'\",\"' + arrModelName[i] +'\")',arrModelName[i]));\n");
-            builder.Append("                  toolMenu.add(new WebFXMenuItem('管理' + arrModelName[i],'javascript:going(\"managework\",\"'+ arrId[i] +'\",\"'+ nodeId + '\",\"' + arrModelName[i] +'\",\"' + arrModelName[i] +'\")',arrModelName[i]));\n");
+            // The name comes from the split array arrName[i], matching the id from the split
+            // array arrId[i].
+            builder.Append("                  toolMenu.add(new WebFXMenuItem('添加' + arrName[i],'javascript:going(\"addwork\",\"'+ arrId[i] +'\",\"'+ nodeId + '\",\"' + arrName[i] +'\",\"' + arrName[i] +'\")',arrName[i]));\n");
+            builder.Append("                  toolMenu.add(new WebFXMenuItem('管理' + arrName[i],'javascript:going(\"managework\",\"'+ arrId[i] +'\",\"'+ nodeId + '\",\"' + arrName[i] +'\",\"' + arrName[i] +'\")',arrName[i]));\n");
             builder.Append("              }\n");
             builder.Append("          }\n");
             builder.Append("          else\n");
