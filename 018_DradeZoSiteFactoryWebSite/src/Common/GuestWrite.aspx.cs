@@ -212,9 +212,8 @@ namespace DradeZo.SiteFactory.WebSite.Common
                 int IsTopMessageId = -1;
                 if (ContentField == null)
                 {
-                    // If "Field" is not a direct child of the item, every child control is
-                    // searched. A later child's result replaces an earlier one, so the last
-                    // non-null child decides.
+                    // If "Field" is not a direct child of the item, the child controls are
+                    // searched until the first one that holds it.
                     ControlCollection RepeaterCollection = e.Item.Controls;
 
                     if (IsTopMessageId < 0)
@@ -225,6 +224,7 @@ namespace DradeZo.SiteFactory.WebSite.Common
                             {
                                 ContentField = (ExtendedControls.FieldControl)RepeaterCollection[i].FindControl("Field");
                                 IsTopMessageId = i;
+                                if (ContentField != null) break;
                             }
                         }
                     }
