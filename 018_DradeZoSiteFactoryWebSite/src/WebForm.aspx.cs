@@ -196,7 +196,7 @@ namespace DradeZo.SiteFactory.WebSite
         /// <summary>
         /// Finds the FieldControl of each data row, either directly or inside one of the row's
         /// child controls. The child position found on the first row is cached in r_Index and
-        /// reused for later rows. The scan keeps the last child that holds one. The control found is
+        /// reused for later rows. The scan stops at the first child that holds one. The control found is
         /// then bound to the row's field.
         /// </summary>
         protected void RepModel_OnItemDataBound(object sender, RepeaterItemEventArgs e)
@@ -216,7 +216,10 @@ namespace DradeZo.SiteFactory.WebSite
                             {
                                 fieldControl = (FieldControl)c.FindControl("Field");
                                 if (fieldControl != null)
+                                {
                                     r_Index = i;
+                                    break;
+                                }
                             }
                         }
                     }
