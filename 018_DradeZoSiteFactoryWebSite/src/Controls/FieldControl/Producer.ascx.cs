@@ -93,8 +93,9 @@ namespace DradeZo.SiteFactory.WebSite.Controls.FieldControl
                         list = DradeZo.SiteFactory.Bll.Shop.Producer.GetStrArrayProducer(3);
                     }
                     var builder = new StringBuilder();
-                    // Each manufacturer becomes a clickable span that writes its HTML-encoded name
-                    // into the text box. If ReturnJs is set, it also calls that function with the
+                    // Each manufacturer becomes a clickable span that writes its name into the text
+                    // box, JavaScript- then HTML-encoded in the onclick value and HTML-encoded in
+                    // the label. If ReturnJs is set, it also calls that function with the
                     // manufacturer's key.
                     builder.Append("<span style=\"color: blue\"><=");
                     if (list.Count != 0)
@@ -105,7 +106,7 @@ namespace DradeZo.SiteFactory.WebSite.Controls.FieldControl
                             builder.Append("【<span onclick=\"document.getElementById('");
                             builder.Append(TxtProducer.ClientID);
                             builder.Append("').value='");
-                            builder.Append(keyname);
+                            builder.Append(HttpUtility.HtmlEncode(HttpUtility.JavaScriptStringEncode(key.Value)));
                             builder.Append("'");
                             if (!string.IsNullOrEmpty(ReturnJs))
                             {
