@@ -74,7 +74,7 @@ namespace DradeZo.SiteFactory.WebSite.Controls.FieldControl
                         foreach (string Tradmark in Tradmarks)
                         {
                             TradmarkItem = DataSecurity.HtmlEncode(Tradmark);
-                            cHtml.Append("【<span onclick=\"document.getElementById('"); cHtml.Append(TxtTrademark.ClientID); cHtml.Append("').value='"); cHtml.Append(TradmarkItem); cHtml.Append("'\" style=\"cursor: pointer; color: red;\">"); cHtml.Append(TradmarkItem); cHtml.Append("</span>】");
+                            cHtml.Append("【<span onclick=\"document.getElementById('"); cHtml.Append(TxtTrademark.ClientID); cHtml.Append("').value='"); cHtml.Append(HttpUtility.HtmlEncode(HttpUtility.JavaScriptStringEncode(Tradmark))); cHtml.Append("'\" style=\"cursor: pointer; color: red;\">"); cHtml.Append(TradmarkItem); cHtml.Append("</span>】");
                         }
 
                     }
