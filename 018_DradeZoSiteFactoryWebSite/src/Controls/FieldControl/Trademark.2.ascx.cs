@@ -135,13 +135,13 @@ namespace DradeZo.SiteFactory.WebSite.Controls.FieldControl
                         string tit = string.Empty;
                         foreach (var m_T in arr)
                         {
-                            // Each name is HTML-encoded once and used both as the value set on
-                            // click and as the visible text.
+                            // Each name is HTML-encoded for the visible text, and JavaScript-encoded
+                            // then HTML-encoded for the value set on click.
                             tit = DataSecurity.HtmlEncode(m_T);
                             m_STrb.Append("【<span onclick=\"document.getElementById('");
                             m_STrb.Append(TxtTrademark.ClientID);
                             m_STrb.Append("').value='");
-                            m_STrb.Append(tit);
+                            m_STrb.Append(HttpUtility.HtmlEncode(HttpUtility.JavaScriptStringEncode(m_T)));
                             m_STrb.Append("'\" style=\"cursor: pointer; color: red;\">");
                             m_STrb.Append(tit);
                             m_STrb.Append("</span>】");
