@@ -315,9 +315,11 @@ namespace DradeZo.SiteFactory.WebSite.Controls.FieldControl
 
         private void NewRow(DataTable dt, string styleName, string colorCode, string phoroUrl)
         {
-            // '$', '|' and '*' are stripped from the name and the picture path so they cannot
-            // break the serialized format. A name that ends up empty is skipped.
+            // '$', '|' and '*' are stripped from the name and the picture path, and '$' and '|'
+            // from the colour code, so they cannot break the serialized format. A name that ends
+            // up empty is skipped.
             styleName = styleName.Trim().Replace("$", "").Replace("|", "").Replace("*", "");
+            colorCode = colorCode.Replace("$", "").Replace("|", "");
             phoroUrl = phoroUrl.Trim().Replace("$", "").Replace("|", "").Replace("*", "");
             if (!string.IsNullOrEmpty(styleName))
             {
