@@ -151,6 +151,18 @@ namespace DradeZo.Tests
         }
 
         [Fact]
+        public void AWidgetWhoseControlFailsToLoadIsKeptAndShownWithItsCloseLink()
+        {
+            WorkTable("<type>ADD</type><widgetname>Gone</widgetname><prosion>left</prosion>");
+            m_Site.Send("/Admin/Profile/MyWorktable.aspx", m_Admin);
+            string page = m_Site.Send("/Admin/Profile/MyWorktable.aspx", m_Admin).Body;
+            string id = Regex.Match(page, "Widget Gone not found\\..*?removeWidget\\('([^']+)'", RegexOptions.Singleline).Groups[1].Value;
+            Assert.NotEqual(string.Empty, id);
+            WorkTable("<type>removeWidget</type><widgetid>" + id + "</widgetid>");
+            Assert.DoesNotContain("Widget Gone not found", m_Site.Send("/Admin/Profile/MyWorktable.aspx", m_Admin).Body);
+        }
+
+        [Fact]
         public void TheContentWidgetIsEditedOnItsOwnForm_TheWelcomeWidgetGreetsTheAdministrator()
         {
             WorkTable("<type>ADD</type><widgetname>MyInformation</widgetname><prosion>left</prosion>");
