@@ -90,7 +90,9 @@ namespace DradeZo.Tests
             string list = m_Site.Send("/Admin/Work/WorkManage.aspx?cid=" + category, admin).Body;
             Assert.Contains(">张三请假两天<", list);
             Assert.Contains("LabStatusName_0\">终审通过<", list);
-            Assert.Contains("删除成功", PostOn(list, "/Admin/Work/WorkManage.aspx?cid=" + category, admin, "__EVENTTARGET=EgvContent$ctl02$ContentDelete").Body);
+            string deleted = PostOn(list, "/Admin/Work/WorkManage.aspx?cid=" + category, admin, "__EVENTTARGET=EgvContent$ctl02$ContentDelete").Body;
+            Assert.Contains("删除成功", deleted);
+            Assert.Contains("WorkManage.aspx?cid=" + category, deleted);
             string recycle = PostOn(m_Site.Send("/Admin/Work/WorkManage.aspx?cid=" + category, admin).Body, "/Admin/Work/WorkManage.aspx?cid=" + category, admin,
                 "__EVENTTARGET=LinkRecycle").Body;
             Assert.Contains(">彻底删除<", recycle);
