@@ -142,7 +142,7 @@ namespace DradeZo.SiteFactory.WebSite.User.Contents
             if (ModelManager.GetISEnableVerificationCode(m_ModelId))
             {
                 DataRow dr = dataTable.Rows[dataTable.Rows.Count - 2];
-                if (string.Compare(dr["FieldValue"].ToString(), HttpContext.Current.Session["ValidateCodeSession"].ToString()) != 0)
+                if (HttpContext.Current.Session["ValidateCodeSession"] == null || string.Compare(dr["FieldValue"].ToString(), HttpContext.Current.Session["ValidateCodeSession"].ToString()) != 0)
                 {
                     DynamicPage.WriteUserErrMsg(DynamicPageResources.User_Contents_Content_ValidateCode_ErrMsg);
                 }
@@ -210,7 +210,7 @@ namespace DradeZo.SiteFactory.WebSite.User.Contents
             if (ModelManager.GetISEnableVerificationCode(m_ModelId))
             {
                 DataRow dr = dataTable.Rows[dataTable.Rows.Count - 2];
-                if (string.Compare(dr["FieldValue"].ToString(), HttpContext.Current.Session["ValidateCodeSession"].ToString()) != 0)
+                if (HttpContext.Current.Session["ValidateCodeSession"] == null || string.Compare(dr["FieldValue"].ToString(), HttpContext.Current.Session["ValidateCodeSession"].ToString()) != 0)
                 {
                     DynamicPage.WriteUserErrMsg(DynamicPageResources.User_Contents_Content_ValidateCode_ErrMsg);
                 }
