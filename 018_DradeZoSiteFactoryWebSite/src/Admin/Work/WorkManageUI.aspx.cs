@@ -204,11 +204,11 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Work
                 // -3 is the recycle-bin status; the row is kept and shown under the recycle tab.
                 if (WorkManage.UpdateStatus(workId, -3))
                 {
-                    WriteSuccessMsg("删除成功", "WorkManage.aspx");
+                    WriteSuccessMsg("删除成功", "WorkManage.aspx?cid=" + m_CategoryId);
                 }
                 else
                 {
-                    WriteErrMsg("删除失败", "WorkManage.aspx");
+                    WriteErrMsg("删除失败", "WorkManage.aspx?cid=" + m_CategoryId);
                 }
 
             }
@@ -218,11 +218,11 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Work
 
                 if (WorkManage.Delete(workId))
                 {
-                    WriteSuccessMsg("彻底删除成功", "WorkManage.aspx");
+                    WriteSuccessMsg("彻底删除成功", "WorkManage.aspx?cid=" + m_CategoryId);
                 }
                 else
                 {
-                    WriteErrMsg("彻底删除失败", "WorkManage.aspx");
+                    WriteErrMsg("彻底删除失败", "WorkManage.aspx?cid=" + m_CategoryId);
                 }
             }
 
