@@ -85,14 +85,11 @@ namespace DradeZo.SiteFactory.WebSite.Shop
             {
                 if (Request.QueryString[Sortedstr[i]] != "" && Sortedstr[i] != "sign" && Sortedstr[i] != "sign_type")
                 {
-                    if (i == Sortedstr.Length - 1)
+                    if (prestr.Length > 0)
                     {
-                        prestr.Append(Sortedstr[i] + "=" + Request.QueryString[Sortedstr[i]]);
+                        prestr.Append("&");
                     }
-                    else
-                    {
-                        prestr.Append(Sortedstr[i] + "=" + Request.QueryString[Sortedstr[i]] + "&");
-                    }
+                    prestr.Append(Sortedstr[i] + "=" + Request.QueryString[Sortedstr[i]]);
                 }
             }
             prestr.Append(key);
@@ -238,7 +235,7 @@ namespace DradeZo.SiteFactory.WebSite.Shop
 
                     if (ApiData.IsAPiEnable())
                     {
-                        returnStr = ApiFunction.RegUser(email, RegMsg, info.Question, info.Answer, info.Email, contInfo.TrueName, contInfo.Sex.ToString(), contInfo.Birthday.ToString(), contInfo.QQ, contInfo.Msn, contInfo.Mobile, contInfo.OfficePhone, contInfo.Province, contInfo.City, contInfo.Address, contInfo.ZipCode, contInfo.Homepage);
+                        returnStr = ApiFunction.RegUser(info.UserName, RegMsg, info.Question, info.Answer, info.Email, contInfo.TrueName, contInfo.Sex.ToString(), contInfo.Birthday.ToString(), contInfo.QQ, contInfo.Msn, contInfo.Mobile, contInfo.OfficePhone, contInfo.Province, contInfo.City, contInfo.Address, contInfo.ZipCode, contInfo.Homepage);
                         if (returnStr != "true")
                         {
                             WriteErrMsg(returnStr + GetGlobalDynamicPage("Shop_FastRegister_RegUser_ErrorMessage"));
@@ -248,7 +245,7 @@ namespace DradeZo.SiteFactory.WebSite.Shop
 
                     if (API_UC.IsAPiEnable())
                     {
-                        int ucResult = DataConverter.CLng(API_UC_Client.uc_user_register(email, RegMsg, info.Email));
+                        int ucResult = DataConverter.CLng(API_UC_Client.uc_user_register(info.UserName, RegMsg, info.Email));
                         if (ucResult <= 0)
                         {
                             switch (ucResult)
@@ -334,7 +331,7 @@ namespace DradeZo.SiteFactory.WebSite.Shop
                             iePoint.IncreaseForUsers(info.UserId.ToString(), sc.PresentPoint, "注册时赠送点券", true, "注册时赠送点券");
                         }
 
-                        if (sc.EmailCheckReg)//如果开启了会员注册Email验证功能
+                        if (sc.EmailCheckReg && !string.IsNullOrEmpty(info.Email))//如果开启了会员注册Email验证功能
                         {
                             SmtpMailSender SmtpMail = new SmtpMailSender();
                             SmtpMail.IsBodyHtml = true;
