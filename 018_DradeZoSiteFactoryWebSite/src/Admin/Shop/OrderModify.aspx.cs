@@ -195,7 +195,7 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Shop
                 //绑定配送方式列表
                 DropDeliverType.DataSource = DeliverType.GetEnableDeliverTypeList();
                 DropDeliverType.DataBind();
-                DropDeliverType.SelectedValue = Convert.ToString(orderInfo.DeliverType);
+                SetSelectedIndexByValue(DropDeliverType, Convert.ToString(orderInfo.DeliverType));
 
                 //绑定订单类型
                 DropOrderType.DataSource = Choiceset.GetDictionaryFieldValueByName("PE_Orders", "OrderType");
