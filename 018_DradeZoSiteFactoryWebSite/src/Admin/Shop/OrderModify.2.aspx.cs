@@ -204,7 +204,7 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Shop
 
                 this.DropDeliverType.DataSource = Bll.Shop.DeliverType.GetEnableDeliverTypeList();
                 this.DropDeliverType.DataBind();
-                DropDeliverType.SelectedValue = Convert.ToString(orderInfo.DeliverType);
+                BasePage.SetSelectedIndexByValue(DropDeliverType, Convert.ToString(orderInfo.DeliverType));
 
                 this.DropOrderType.DataSource = Bll.Accessories.Choiceset.GetDictionaryFieldValueByName("PE_Orders", "OrderType");
                 this.DropOrderType.DataBind();
