@@ -1777,7 +1777,7 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Shop
 
                     HtmlContent.CreateHtml(dtFields);
                     Keywords.AddKeywordsToTable(dtFields, KeywordType.FieldValue);
-                    AddFilePaths(m_GeneralId, productInfo);
+                    AddFilePaths(productInfo.ProductId, productInfo);
                     SiteCache.Remove("CK_Page_Category_" + m_NodeId.ToString());
                     AddCorrelativeItemProduct(productInfo.ProductId);
                     ResponseRedirect("ShowSuccess.aspx?Action=Add&NodeID=" + m_NodeId.ToString() + "&ModelID=" + m_ModelId.ToString() + "&ProductID=" + productInfo.ProductId.ToString());
