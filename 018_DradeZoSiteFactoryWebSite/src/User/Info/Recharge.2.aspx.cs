@@ -20,6 +20,8 @@ namespace DradeZo.SiteFactory.WebSite.User.Info
 {
     public partial class Recharge : DynamicPage
     {
+        private static readonly object RechargeLock = new object();
+
         protected void Page_Load(object sender, EventArgs e)
         {
             UserPurviewInfo currentUserPurview = PEContext.Current.User.PurviewInfo;
@@ -38,6 +40,7 @@ namespace DradeZo.SiteFactory.WebSite.User.Info
         protected void BtnSave_Click(object sender, EventArgs e)
         {
             if (Page.IsValid)
+            lock (RechargeLock)
             {
                 string PasswordEncryption = StringHelper.Base64StringEncode(TxtPassword.Text);
 				CardInfo cardInfo = Cards.GetCardByNumAndPassword(TxtCardNum.Text.Trim(), PasswordEncryption);
