@@ -177,6 +177,14 @@ namespace DradeZo.Tests
         }
 
         [Fact]
+        public void AMemberOpensTheKnowledgeBaseThoughItsFeedCannotBeReached()
+        {
+            var cookies = new CookieContainer();
+            m_Site.SignInMember(cookies, "alice", "secret");
+            Assert.Contains("安装问题", m_Site.Send("/User/Crm/Knowledge.aspx", cookies).Body);
+        }
+
+        [Fact]
         public void SolvingAQuestionTakesItsScoreFromTheAsker_ReopeningItGivesItBack()
         {
             CookieContainer cookies = Admin();
