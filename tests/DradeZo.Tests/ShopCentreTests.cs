@@ -101,6 +101,16 @@ namespace DradeZo.Tests
         }
 
         [Fact]
+        public void AMemberPaysNoMoreThanTheOrderStillOwes()
+        {
+            m_Site.Execute("INSERT INTO PE_Users (UserID, GroupID, UserName, LastPassword, UserPoint, Balance) VALUES (27, 5, 'sam', 'pw', 0, 100)");
+            m_Site.Execute("INSERT INTO PE_Orders (OrderID, OrderNum, UserName, AgentName, ClientID, MoneyTotal, MoneyGoods, MoneyReceipt, Status, DeliverStatus, PaymentType, BeginDate, InputTime, ContacterName, Address, OrderKind) VALUES (14, 'D014', 'sam', '', 0, 40, 40, 0, 0, 0, 2, GETDATE(), GETDATE(), N'山姆', N'杭州', 0)");
+            Post("/User/Shop/AddPayment.aspx?OrderID=14", Member("sam"), "TxtMoney=100", "BtnSave=保存");
+            Assert.Equal(100, m_Site.Scalar("SELECT Balance FROM PE_Users WHERE UserName = @Value", "sam"));
+            Assert.Equal(0, m_Site.Scalar("SELECT MoneyReceipt FROM PE_Orders WHERE OrderID = @Value", "14"));
+        }
+
+        [Fact]
         public void AMemberLeavesFeedbackOnTheirOwnOrderOnly()
         {
             CookieContainer mike = Member("mike");
@@ -334,6 +344,8 @@ namespace DradeZo.Tests
                 string link = HttpUtility.HtmlDecode(Regex.Match(success, "id=\"LnkReturnUrl\" href=\"([^\"]*)\"").Groups[1].Value);
                 Assert.StartsWith("/PayOnline/Alipay_UserReturn.aspx?userName=2088001&", link);
                 Assert.Contains("<span id=\"lblUserName\">2088001</span>", m_Site.Send(link, cookies).Body);
+                // An empty parameter sorted last is left out of the signed string: the member signs in again from the payment page.
+                Assert.Contains("ShoppingCart", m_Site.Send("/Shop/Alipay_UserShareToPayment.aspx" + query.Replace("&sign_type", "&zip=&sign_type") + sign, new CookieContainer()).Location);
             }
             finally
             {
