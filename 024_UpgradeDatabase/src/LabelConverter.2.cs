@@ -304,10 +304,11 @@ namespace SiteFactory.UpgradeDatabase
                         {
                             string labeltext = "{PE.Label id=\"" + labelConvertInfo.NewLabelName + "\" ";
                             string patterntext = m.Groups[1].Value;
-                            string[] parametertexts = patterntext.Split(new string[] { "," }, StringSplitOptions.RemoveEmptyEntries);
+                            string[] parametertexts = patterntext.Split(new string[] { "," }, StringSplitOptions.None);
                             int max = (parametertexts.Length <= labelConvertInfo.NewParameterNames.Length) ? parametertexts.Length : labelConvertInfo.NewParameterNames.Length;
                             for (int i = 0; i < max; i++)
                             {
+                                if (string.IsNullOrEmpty(parametertexts[i])) continue;
                                 XmlNode parameternode = xmlDoc.SelectSingleNode("Config/Label[@id='" + labelConvertInfo.Id + "']/ParameterFiltering/Parameter[@Name='" + labelConvertInfo.NewParameterNames[i] + "']/Filter[@Value='" + parametertexts[i] + "']");
                                 XmlNode parameterChannelIdNode = xmlDoc.SelectSingleNode("Config/Label[@id='" + labelConvertInfo.Id + "']/ParameterFiltering/Parameter[@Name='" + labelConvertInfo.NewParameterNames[i] + "'][@Type='ChannelID']");
                                 if (parameternode == null)
@@ -381,10 +382,11 @@ namespace SiteFactory.UpgradeDatabase
                             string actualId = labelConvertInfo.Id + tempCounts.ToString();
                             string labeltext = "{PE.Label id=\"" + actualId + "\" datasource=\"" + labelConvertInfo.NewLabelName + "\" ";
                             string patterntext = m.Groups[1].Value;
-                            string[] parametertexts = patterntext.Split(new string[] { "," }, StringSplitOptions.RemoveEmptyEntries);
+                            string[] parametertexts = patterntext.Split(new string[] { "," }, StringSplitOptions.None);
                             int max = (parametertexts.Length <= labelConvertInfo.NewParameterNames.Length) ? parametertexts.Length : labelConvertInfo.NewParameterNames.Length;
                             for (int i = 0; i < max; i++)
                             {
+                                if (string.IsNullOrEmpty(parametertexts[i])) continue;
                                 XmlNode parameternode = xmlDoc.SelectSingleNode("Config/Label[@id='" + labelConvertInfo.Id + "']/ParameterFiltering/Parameter[@Name='" + labelConvertInfo.NewParameterNames[i] + "']/Filter[@Value='" + parametertexts[i] + "']");
                                 XmlNode parameterChannelIdNode = xmlDoc.SelectSingleNode("Config/Label[@id='" + labelConvertInfo.Id + "']/ParameterFiltering/Parameter[@Name='" + labelConvertInfo.NewParameterNames[i] + "'][@Type='ChannelID']");
                                 if (parameternode == null)
@@ -442,12 +444,12 @@ namespace SiteFactory.UpgradeDatabase
                         foreach (Match m in mches)
                         {
                             string patterntext = m.Groups[1].Value;
-                            string[] parametertexts = patterntext.Split(new string[] { ",", }, StringSplitOptions.RemoveEmptyEntries);
+                            string[] parametertexts = patterntext.Split(new string[] { ",", }, StringSplitOptions.None);
                             XmlNodeList filtertomultilabels = xmlDoc.SelectNodes("Config/Label[@id='" + labelConvertInfo.Id + "']/FilterToMultiLabel");
                             foreach (XmlNode node in filtertomultilabels)
                             {
                                 int filterparameter = System.Convert.ToInt32(node.Attributes["FilterParameter"].Value);
-                                if (parametertexts[filterparameter] == node.Attributes["FilterValue"].Value)
+                                if (filterparameter < parametertexts.Length && parametertexts[filterparameter] == node.Attributes["FilterValue"].Value)
                                 {
                                     string labeltext = "{PE.Label id=\"" + node.Attributes["NewLabelName"].Value + "\" ";
                                     string[] newparameternames = node.Attributes["NewParameterNames"].Value.Split(new string[] { "," }, StringSplitOptions.None);
