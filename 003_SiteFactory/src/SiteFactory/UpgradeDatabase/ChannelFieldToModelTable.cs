@@ -239,17 +239,14 @@ namespace SiteFactory.UpgradeDatabase
                         {
                             break;
                         }
-                        // A line is added to the batch only after this check, so a placeholder is
-                        // found on the next line read. IndexOf > 0 never matches a placeholder at
-                        // position 0. Each batch that uses @ModelID gets the next ID, e.g. with
-                        // max 5 the first two such batches get 6 and 7.
-                        if (sb.ToString().IndexOf("@ModelID") > 0)
-                        {
-                            ModelID++;
-                            sb.Replace("@ModelID", ModelID.ToString());
-                        }
-
                         sb.AppendLine(s1);
+                    }
+                    // Each batch that uses @ModelID gets the next ID for all its placeholders,
+                    // e.g. with max 5 the first two such batches get 6 and 7.
+                    if (sb.ToString().IndexOf("@ModelID") >= 0)
+                    {
+                        ModelID++;
+                        sb.Replace("@ModelID", ModelID.ToString());
                     }
                     cmdTarget.CommandText = sb.ToString();
                     cmdTarget.ExecuteNonQuery();
