@@ -62,14 +62,14 @@ namespace SiteFactory.UpgradeDatabase
             m_MaxClassId = (int)AppDomain.CurrentDomain.GetData("ClassMaxId");
             m_Count = this.NumberToUpgrade;
 
-            base.Upgrade();
+            bool bResult = base.Upgrade();
             // Reads the map, so it must follow base.Upgrade. Key 0 is added after it, or the root
             // ID would appear twice in arrChildID.
             UpdateRootGuestNode();
             // Key 0 resolves to the channel's own node.
             m_GuestKindIdToNodeId.Add(0, m_GuestBookChannelId + m_MaxClassId);
             AppDomain.CurrentDomain.SetData("GuestKindIdToNodeId", m_GuestKindIdToNodeId);
-            return true;
+            return bResult;
         }
 
         public override string NewTableName
