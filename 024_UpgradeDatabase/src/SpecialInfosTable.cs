@@ -53,7 +53,7 @@ namespace SiteFactory.UpgradeDatabase
             string[] tableNames = { "", "PE_Article", "PE_Soft", "PE_Photo", "PE_GuestBook", "PE_Product" };
             string[] primaryKeys = { "", "ArticleID", "SoftID", "PhotoID", "", "ProductID" };
             int generalId = 0;
-            if (moduleType <= 5)
+            if (moduleType <= 5 && moduleType > 0 && primaryKeys[moduleType].Length > 0)
             {
                 DbCommand cmd_Category = ConnSourceTemp.CreateCommand();
                 cmd_Category.CommandText = "SELECT ChannelID FROM " + tableNames[moduleType] + " WHERE " + primaryKeys[moduleType] + "=" + infoId;
