@@ -158,6 +158,11 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
             {
                 model = this.publicInformationLogic.GetEntity((int)contentId);
             }
+            if (model == null)
+            {
+                model = new PublicInformation();
+                contentId = null;
+            }
 
             PropertyInfo[] pis = model.GetType().GetProperties(BindingFlags.Public | BindingFlags.Instance);
             foreach (KeyValuePair<string, string> keyValue in dictionary)
