@@ -421,7 +421,7 @@ namespace DradeZo.Modules.ContentManage.Api
                 // This strips the root wrapper so the result is the inner object, e.g.
                 // {"ExtendContent":{"a":"1"}} becomes {"a":"1"}.
                 strJson = strJson.Replace("{\"ExtendContent\":", string.Empty);
-                strJson = strJson.Replace("}}", "}");
+                strJson = strJson.Substring(0, strJson.Length - 1);
 
                 objJsonResult = System.Text.Json.JsonSerializer.Deserialize<dynamic>(strJson);
             }
