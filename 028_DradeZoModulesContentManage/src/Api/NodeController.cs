@@ -372,7 +372,7 @@ namespace DradeZo.Modules.ContentManage.Api
             // <ExtendContent><a>1</a></ExtendContent> gives {"ExtendContent":{"a":"1"}}. This line
             // and the next strip that wrapper so the client receives {"a":"1"}.
             jsonText = jsonText.Replace("{\"ExtendContent\":", string.Empty);
-            jsonText = jsonText.Replace("}}", "}");
+            jsonText = jsonText.Substring(0, jsonText.Length - 1);
             // Deserializing to object yields a System.Text.Json JsonElement, so the extras are
             // written out as nested JSON, not as a quoted string.
             object obj = System.Text.Json.JsonSerializer.Deserialize<object>(jsonText);
