@@ -72,6 +72,13 @@ namespace DradeZo.Tests
         }
 
         [Fact]
+        public void TopicLinksFollowTheirArticle_OneOnAGuestbookEntryIsLeftOut()
+        {
+            // Link 1 is on a guestbook entry (module 4), which has no item to follow; link 2 is on article 1.
+            Assert.Equal(new[] { "2 1 1" }, Rows("SELECT SpecialInfoID, SpecialID, GeneralID FROM PE_SpecialInfos"));
+        }
+
+        [Fact]
         public void MembersKeepTheirPasswordsAndGetTheStatusOfTheirGroup()
         {
             Assert.Equal(new[] { "alice 7abdccbea8473767e91378e37850d296 0", "bob 2acba7f51acfd4fd5102ad090fc612ee 3" },

@@ -155,6 +155,9 @@ CREATE TABLE [PE_Special] (
 GO
 CREATE TABLE [PE_InfoS] ([InfoID] [int] NOT NULL PRIMARY KEY, [ModuleType] [int] NULL, [ItemID] [int] NULL, [SpecialID] [int] NULL)
 GO
+INSERT INTO [PE_InfoS] VALUES (1, 4, 1, 1)
+INSERT INTO [PE_InfoS] VALUES (2, 1, 1, 1)
+GO
 CREATE TABLE [PE_Announce] (
     [ID] [int] NOT NULL PRIMARY KEY, [ChannelID] [int] NULL, [Title] [nvarchar](255) NULL, [Content] [ntext] NULL, [Author] [nvarchar](50) NULL,
     [IsSelected] [bit] NULL, [ShowType] [int] NULL, [OutTime] [int] NULL, [DateAndTime] [datetime] NULL
