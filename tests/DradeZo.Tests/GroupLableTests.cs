@@ -40,5 +40,36 @@ namespace DradeZo.Tests
             Assert.False(File.Exists(Path.Combine(dir, "News.config")));
             Directory.Delete(dir, true);
         }
+
+        [Fact]
+        public void ALabelFileAlreadyInItsFolderIsLeftAndTheRestAreSorted()
+        {
+            string dir = Path.Combine(Path.GetTempPath(), "grouplable-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(Path.Combine(dir, "文章"));
+            string exe = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "GroupLable.exe");
+            File.Copy(exe, Path.Combine(dir, Path.GetFileName(exe)));
+            File.WriteAllText(Path.Combine(dir, "文章", "News.config"), "<root><LabelType>文章</LabelType></root>");
+            File.WriteAllText(Path.Combine(dir, "News.config"), "<root><LabelType>文章</LabelType></root>");
+            File.WriteAllText(Path.Combine(dir, "Plain.config"), "<root><LabelType></LabelType></root>");
+
+            var start = new ProcessStartInfo("mono", "\"" + Path.Combine(dir, Path.GetFileName(exe)) + "\"")
+            {
+                UseShellExecute = false,
+                RedirectStandardInput = true,
+                RedirectStandardOutput = true,
+                WorkingDirectory = dir
+            };
+            start.EnvironmentVariables["MONO_IOMAP"] = "all";
+            using (Process process = Process.Start(start))
+            {
+                process.StandardInput.WriteLine();
+                Assert.Contains("整理完成", process.StandardOutput.ReadToEnd());
+                Assert.True(process.WaitForExit(60000));
+            }
+
+            Assert.True(File.Exists(Path.Combine(dir, "News.config")));
+            Assert.True(File.Exists(Path.Combine(dir, "未分类", "Plain.config")));
+            Directory.Delete(dir, true);
+        }
     }
 }
