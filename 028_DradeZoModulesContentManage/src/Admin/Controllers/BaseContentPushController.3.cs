@@ -181,7 +181,7 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
 
 				foreach (var administratorId in NoticeRemindModel.AdministratorIds)
 				{
-					var localNoticeRemindModel = NoticeRemindModel;
+					var localNoticeRemindModel = Newtonsoft.Json.JsonConvert.DeserializeObject<NoticeRemindModel>(Newtonsoft.Json.JsonConvert.SerializeObject(NoticeRemindModel));
 
 					var belongSiteId = 1;
 
