@@ -230,7 +230,7 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
            
             // A new scope is created so BaseContentLogicHelper is resolved from the container on
             // each call.
-            var scope = serviceScopeFactory.CreateScope();
+            using var scope = serviceScopeFactory.CreateScope();
             var provider = scope.ServiceProvider;
             // 动态获取service实例
             var contentLogicHelpter = provider.GetService<BaseContentLogicHelper>();
@@ -240,7 +240,7 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
             {
                 foreach (int administratorId in noticeRemindModel.AdministratorIds)
                 {
-                    NoticeRemindModel noticeRemindModelCopy = noticeRemindModel;
+                    NoticeRemindModel noticeRemindModelCopy = JsonConvert.DeserializeObject<NoticeRemindModel>(JsonConvert.SerializeObject(noticeRemindModel));
                     // siteId is reset for each administrator. The notice goes out under the site
                     // of the last existing node with a positive id, or site 1 when there is none.
                     siteId = 1;
@@ -251,10 +251,10 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
                         if (nodeId > 0 && node!=null)
                         {
                             siteId = node.SiteId;
-                            // Audit rights are looked up on the content's own NodeId, within the
-                            // site of the node being looped over. The currentSiteId overload is
-                            // used only when a site id is passed.
-                            var nodePermissionAdminIds = currentSiteId== null ? nodePermissionSetLogic.GetPermissionAdministratorIds("Audit", siteId, new List<int?> { model.NodeId.Value }, currentAdministratorId): nodePermissionSetLogic.GetPermissionAdministratorIds("Audit", siteId, new List<int?> { model.NodeId.Value }, currentAdministratorId, false, currentSiteId.Value);
+                            // Audit rights are looked up on the node being looped over, within its
+                            // site. The currentSiteId overload is used only when a site id is
+                            // passed.
+                            var nodePermissionAdminIds = currentSiteId== null ? nodePermissionSetLogic.GetPermissionAdministratorIds("Audit", siteId, new List<int?> { nodeId }, currentAdministratorId): nodePermissionSetLogic.GetPermissionAdministratorIds("Audit", siteId, new List<int?> { nodeId }, currentAdministratorId, false, currentSiteId.Value);
                             if (!nodePermissionAdminIds.Contains(administratorId))
                             {
                                 nodeIdsCount--;
