@@ -221,7 +221,7 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
         /// <returns>是否可编辑</returns>
         public bool Editable(int id)
         {
-            var scope = serviceScopeFactory.CreateScope();
+            using var scope = serviceScopeFactory.CreateScope();
             var serviceProvider = scope.ServiceProvider;
             var baseContentLogicHelper = serviceProvider.GetService<BaseContentLogicHelper>();
             return baseContentLogicHelper.Editable<Archive>(id);
