@@ -525,6 +525,16 @@ namespace DradeZo.ContentManage.Tests
                 Assert.Contains(scope.ServiceProvider.GetRequiredService<ContentManageDbContext>().Set<ArticleAuditRecord>().Where(r => r.ContentId == id).Select(r => r.AdministratorId).ToList(), a => a == auditor);
             }
             Assert.Equal(Status.Approve, Read(id).Status);
+
+            // The auditor's own article passes the last level at once and waits at step 0 for the next review.
+            using (var scope = host.Request("auditor", query: "?superordinateId=" + nodeId))
+            {
+                var message = Assert.IsAssignableFrom<MessageResult>(scope.Controller<ArticleController>("Create").Create(new Article { Title = "终审稿", NodeId = nodeId, Status = Status.ApproveWait }));
+                Assert.True(message.MessageType == MessageType.Success, message.Message);
+                id = scope.ServiceProvider.GetRequiredService<ContentManageDbContext>().Set<Article>().Single(a => a.Title == "终审稿").ContentId;
+            }
+            Assert.Equal(Status.ApproveWait, Read(id).Status);
+            Assert.Equal(0, Read(id).AuditProcessStepStatus);
         }
 
         [Fact]
