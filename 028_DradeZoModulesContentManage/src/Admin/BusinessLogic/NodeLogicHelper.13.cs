@@ -163,7 +163,7 @@ public partial class NodeLogicHelper : IInjectedService
                 var referenceNodeListByNode = nodeLogic.GetMany(x => referenceNodeIdList.Contains(x.NodeId)).ToList();
                 foreach (var childNode in referenceNodeListByNode)
                 {
-                    switch (mold.MoldType)
+                    switch (mold?.MoldType)
                     {
                         case MoldType.Content:
                             count += baseContentLogic.GetReferenceNodeContentUrlDictionary<Content>(childNode, new List<int> { node.NodeId }, priority, false, taskId, type);
@@ -192,7 +192,7 @@ public partial class NodeLogicHelper : IInjectedService
             {
                 // This section references others. One call covers all referenced ids at once.
                 var nodeIdList = nodeList.Select(x => x.ReferenceNodeId).ToList();
-                switch (mold.MoldType)
+                switch (mold?.MoldType)
                 {
                     case MoldType.Content:
                         count += baseContentLogic.GetReferenceNodeContentUrlDictionary<Content>(node, nodeIdList, priority, false, taskId, type);
