@@ -93,9 +93,9 @@ namespace DradeZo.Modules.ContentManage.Services
                     }
                 }
             }
-            // Buckets are matched by year and month only, so the day part of startDate does not
-            // affect which rows match.
-            for (var date = startDate; (date <= endDate && type == 3); date = date.AddMonths(1))
+            // Buckets are matched by year and month only and step from day 1 of startDate's month,
+            // so the day part of startDate does not affect which rows match.
+            for (var date = new DateTime(startDate.Year, startDate.Month, 1); (date <= endDate && type == 3); date = date.AddMonths(1))
             {
                 var value1 = list.FirstOrDefault(c => c.CreateTime.Year == date.Year && c.CreateTime.Month == date.Month);
                 var value = new ChartData();
