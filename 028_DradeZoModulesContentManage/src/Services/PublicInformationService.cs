@@ -324,9 +324,9 @@ namespace DradeZo.Modules.ContentManage.Services
                 }
             }//end for
             // This loop runs only for type 3. Months with no entries still get a "yyyy-MM"
-            // category with count 0. Starting on the 31st, AddMonths lands on each month's last
-            // day, so no month is skipped.
-            for (var date = startDate; date <= endDate && type == 3; date = date.AddMonths(1))
+            // category with count 0. It steps from day 1 of startDate's month, so endDate's month
+            // is reached whatever the days of the two dates.
+            for (var date = new DateTime(startDate.Year, startDate.Month, 1); date <= endDate && type == 3; date = date.AddMonths(1))
             {
                 var defaultQuestion =
                     chartDatas.FirstOrDefault(c => c.CreateTime.Year == date.Year && c.CreateTime.Month == date.Month);
