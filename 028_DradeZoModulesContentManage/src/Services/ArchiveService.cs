@@ -362,9 +362,9 @@ namespace DradeZo.Modules.ContentManage.Services
                     }
                 }
             }
-            // Months step from startDate up to and including endDate's month. A month without
-            // documents is charted as 0.
-            for (var currentDate = startDate; currentDate <= endDate && type == 3; currentDate = currentDate.AddMonths(1))
+            // Months step from day 1 of startDate's month up to and including endDate's month. A
+            // month without documents is charted as 0.
+            for (var currentDate = new DateTime(startDate.Year, startDate.Month, 1); currentDate <= endDate && type == 3; currentDate = currentDate.AddMonths(1))
             {
                 var result = models.FirstOrDefault(c => c.CreateTime.Year == currentDate.Year && c.CreateTime.Month == currentDate.Month);
                 var chartDatas = new ChartData();
