@@ -258,5 +258,31 @@ namespace DradeZo.ContentManage.Tests
             Assert.Equal(("Approve", services.GetRequiredService<ArticleLogic>().Count(a => a.Node.SiteId == site.SiteId && a.Status == Status.Approve)), ((string)approved["Status"], (int)approved["Count"]));
             Assert.EndsWith("/Admin/ContentManage/Article/Manage?moldId=" + node.MoldId + "&dataType=Approve&isPhoneRequest=1", (string)approved["Url"]);
         }
+
+        [Fact]
+        public void MovingANodeToTheRootOfAnotherSiteOpensItsDescendantsAsItOpensTheNode()
+        {
+            Site target;
+            Node parent, child;
+            using (var scope = AdminScope(out var site))
+            {
+                var common = scope.ServiceProvider.GetRequiredService<CommonDbContext>();
+                target = new Site { SiteName = "移入站点", SiteTitle = "移入站点", Identifier = "moved" + Guid.NewGuid().ToString("N").Substring(0, 8), Enable = true, FrontEnable = true, Order = 3 };
+                common.Sites.Add(target);
+                common.SaveChanges();
+                ClearCached<Site>();
+                parent = AddNode(scope.ServiceProvider, site, "待移栏目");
+                child = AddNode(scope.ServiceProvider, site, "待移子栏目", parent);
+            }
+            host.Scalar("UPDATE \"PE_ContentManage_Node\" SET \"PurviewType\" = @type WHERE \"NodeId\" IN (@parent, @child)", ("type", (int)PurviewType.Authentication), ("parent", parent.NodeId), ("child", child.NodeId));
+
+            using (var scope = AdminScope(out var site))
+            {
+                scope.ServiceProvider.GetRequiredService<NodeLogicHelper>().MoveNode(site.SiteId, target.SiteId, parent.NodeId, null);
+
+                var moved = scope.ServiceProvider.GetRequiredService<NodeLogic>().AsNoTracking().Where(n => n.SiteId == target.SiteId).OrderBy(n => n.Left).ToList();
+                Assert.Equal(new[] { ("待移栏目", 1, 4, 0, PurviewType.Open), ("待移子栏目", 2, 3, 1, PurviewType.Open) }, moved.Select(n => (n.NodeName, n.Left, n.Right, n.Depth, n.PurviewType)));
+            }
+        }
     }
 }
