@@ -256,5 +256,15 @@ namespace DradeZo.ContentManage.Tests
 
             Assert.Equal(Enumerable.Range(0, (int)(long)sites).Reverse().Select(c => c.ToString()), counts);
         }
+
+        [Fact]
+        public void SiteNodeIdsOfAnAdministratorAreTheNodesItsPermissionSetsAreGivenOn()
+        {
+            SeedEditor("editor");
+            using var request = host.Request();
+            var editor = request.ServiceProvider.GetRequiredService<CommonDbContext>().Administrators.Single(a => a.AdministratorName == "editor");
+
+            Assert.Equal(new[] { 1 }, request.ServiceProvider.GetRequiredService<NodeLogic>().GetSiteNodeIds(1, false, editor.AdministratorId));
+        }
     }
 }
