@@ -1,5 +1,6 @@
 using System;
 using System.Linq;
+using DradeZo.Modules.ContentManage.Admin.BusinessLogic;
 using DradeZo.Modules.ContentManage.Admin.Controllers;
 using DradeZo.Modules.ContentManage.Data;
 using DradeZo.Modules.ContentManage.Models;
@@ -51,6 +52,18 @@ namespace DradeZo.ContentManage.Tests
             host.Scalar("UPDATE \"PE_ContentManage_SigninLog\" SET \"CreateTime\" = @time WHERE \"Guid\" = @guid", ("time", DateTime.Now.AddHours(-25)), ("guid", guid));
             request.Controller<SigninLogController>("Manage").Manage();
             Assert.False(logs.Any(l => l.Guid == guid));
+        }
+
+        [Fact]
+        public void MonthlyNodeTrafficHasABarForTheEndDatesMonthWhateverTheDaysOfTheDates()
+        {
+            using var request = host.Request();
+            var traffic = request.ServiceProvider.GetRequiredService<NodeTrafficLogic>();
+            traffic.Add(new NodeTraffic { NodeId = 1, RecordDate = new DateTime(2021, 3, 10), PcPvCount = 7 });
+
+            var option = traffic.GetDetailsEchartOption(1, new DateTime(2021, 1, 31), new DateTime(2021, 3, 15), 3);
+
+            Assert.Contains("\"2021-03\"", option);
         }
     }
 }
