@@ -520,7 +520,7 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
                         {
                             var uri = new Uri(collectionUrl);
                             var fullUrl = new Uri(uri, matchUrl).ToString();
-                            archive.Content = archive.Content.Replace(matchUrl, fullUrl);
+                            archive.Content = Regex.Replace(archive.Content, regex, m => m.Value == item ? m.Value.Replace(matchUrl, fullUrl) : m.Value, RegexOptions.IgnoreCase);
                         }
                     }
                     if (imgList.Any())
