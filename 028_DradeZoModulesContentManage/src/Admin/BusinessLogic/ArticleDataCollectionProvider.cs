@@ -639,7 +639,7 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
                         {
                             var uri = new Uri(collectionUrl);
                             var u = new Uri(uri, x).ToString();
-                            article.Content = article.Content.Replace(x, u);
+                            article.Content = Regex.Replace(article.Content, regex, m => m.Value == url ? m.Value.Replace(x, u) : m.Value, RegexOptions.IgnoreCase);
                             //部分url没有下载到需要替换url，此处为了更新采集的连接路径为全路径
                         }
                     }
