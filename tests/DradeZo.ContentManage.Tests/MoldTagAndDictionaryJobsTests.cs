@@ -100,6 +100,31 @@ namespace DradeZo.ContentManage.Tests
             Tags(c => c.RemoveTag(ids[0], tag.TagId));
             Assert.Equal(0L, Tagged(ids[0]));
         }
+
+        [Fact]
+        public void SpecialIsTaggedAndUntagged()
+        {
+            var special = new Special { SpecialName = "标记专题", Identifier = "tagged-special", SiteId = 1 };
+            var tag = new SpecialTag { TagName = "专题头条", SiteId = 1 };
+            using (var request = host.Request())
+            {
+                var content = request.ServiceProvider.GetRequiredService<ContentManageDbContext>();
+                content.Specials.Add(special);
+                content.Set<SpecialTag>().Add(tag);
+                content.SaveChanges();
+            }
+            object Tagged() => host.Scalar("SELECT count(*) FROM \"PE_ContentManage_SpecialTagRelation\" WHERE \"SpecialId\" = @id AND \"TagId\" = @tag", ("id", special.SpecialId), ("tag", tag.TagId));
+            void Tags(System.Action<SpecialTagController> action)
+            {
+                using var request = host.Request();
+                action(request.Controller<SpecialTagController>("Tag"));
+            }
+
+            Tags(c => c.SetTag(special.SpecialId, tag.TagId));
+            Assert.Equal(1L, Tagged());
+            Tags(c => c.RemoveTag(special.SpecialId, tag.TagId));
+            Assert.Equal(0L, Tagged());
+        }
     
         [Fact]
         public void ThemeCategoryIsCreatedAndDeletedAndAnUnknownOneIsNotDeleted()
