@@ -442,6 +442,31 @@ namespace DradeZo.ContentManage.Tests
         }
 
         [Fact]
+        public void RejectingAPendingReplyKeepsItsParentsReplyCount()
+        {
+            var id = CreateArticle("回复稿", Status.Approve);
+            var userId = host.Scalar("INSERT INTO \"PE_Common_User\" (\"UserName\", \"NickName\", \"Status\", \"RegisterTime\") VALUES ('replier', 'replier', 0, now()) RETURNING \"UserId\"");
+            int Comment(int status, string replyIds, int replyCount) => (int)host.Scalar(
+                "INSERT INTO \"PE_ContentManage_ArticleComment\" (\"SourceId\", \"SiteId\", \"UserId\", \"Content\", \"Status\", \"ReplyIds\", \"ReplyCount\", \"RecommendedLevel\", \"CreateTime\") " +
+                "VALUES (@source, 1, @user, '评论', @status, @replyIds, @replyCount, 0, now()) RETURNING \"CommentId\"", ("source", id), ("user", userId), ("status", status), ("replyIds", replyIds), ("replyCount", replyCount));
+            var parent = Comment(1, "/", 1);
+            var pending = Comment(0, $"/{parent}/", 0);
+            var batchPending = Comment(0, $"/{parent}/", 0);
+            object ReplyCount() => host.Scalar("SELECT \"ReplyCount\" FROM \"PE_ContentManage_ArticleComment\" WHERE \"CommentId\" = @id", ("id", parent));
+
+            using (var scope = host.Request(query: "?contentId=" + id + "&nodeid=" + ArticleNode))
+            {
+                scope.Controller<ArticleCommentController>("NoPassApprove").NoPassApprove(pending);
+            }
+            Assert.Equal(1, ReplyCount());
+            using (var scope = host.Request())
+            {
+                scope.Controller<ArticleCommentController>("BatchNoPassApprove").BatchNoPassApprove(new List<int> { batchPending });
+            }
+            Assert.Equal(1, ReplyCount());
+        }
+
+        [Fact]
         public void RelatedContentIsLinkedBothWays()
         {
             var first = CreateArticle("相关稿甲", Status.Approve);
