@@ -250,9 +250,12 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
 
             if (virtualIds.Count > 0)
             {
-                Logic.DeleteAuditRecord(virtualIds, contentMold.MoldType);
+                if (contentMold != null)
+                {
+                    Logic.DeleteAuditRecord(virtualIds, contentMold.MoldType);
 
-                this.specialSectionContentLogic.BatchDelete(c => virtualIds.Contains(c.ContentId) && c.SpecialSection.ContentMold.MoldType == contentMold.MoldType);
+                    this.specialSectionContentLogic.BatchDelete(c => virtualIds.Contains(c.ContentId) && c.SpecialSection.ContentMold.MoldType == contentMold.MoldType);
+                }
 
                 this.Logic.BatchDelete(virtualIds);
             }
