@@ -166,6 +166,17 @@ namespace DradeZo.ContentManage.Tests
         }
 
         [Fact]
+        public void NeighboursOfAnArticleIncludeThePreviousOne()
+        {
+            var ids = new[] { CreateArticle("邻稿甲", Status.Approve), CreateArticle("邻稿乙", Status.Approve), CreateArticle("邻稿丙", Status.Approve) };
+            using var scope = host.Request();
+            var parameters = new PageSearchParameters { Where = new SearchConstraint(), SortColumn = "ContentId", SortOrder = "Asc" };
+            parameters.Where.AddRule("Title", "邻稿", ConditionalOperator.Like);
+            var neighbours = scope.Controller<ArticleController>("GetPrevAndNextList").GetPrevAndNextList(parameters, ids[1], ArticleNode, null);
+            Assert.Equal(ids, neighbours.OrderBy(n => n.Order).Select(n => n.ContentId));
+        }
+
+        [Fact]
         public void DeletedArticleIsRestored()
         {
             var id = CreateArticle("回收稿", Status.Approve);
