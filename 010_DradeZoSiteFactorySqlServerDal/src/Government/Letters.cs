@@ -301,7 +301,8 @@ namespace DradeZo.SiteFactory.SqlServerDal.Government
                 case (int)GVSearchType.InputTime:
                     if (!string.IsNullOrEmpty(inputTime))
                     {
-                        strSql.Append(" AND InputTime >='" + DataConverter.CDate(inputTime).ToShortDateString() + "' AND InputTime <'" + DataConverter.CDate(inputTime).AddDays(1).ToShortDateString() + "'");
+                        DateTime inputDate = DataConverter.CDate(inputTime);
+                        strSql.Append(" AND InputTime >='" + inputDate.ToShortDateString() + "' AND InputTime <'" + inputDate.AddDays(1).ToShortDateString() + "'");
                     }
                     break;
 
