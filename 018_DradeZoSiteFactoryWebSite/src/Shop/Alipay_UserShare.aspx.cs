@@ -55,14 +55,11 @@ namespace DradeZo.SiteFactory.WebSite.Shop
             {
                 if (Request.QueryString[sortedStr[i]] != "" && sortedStr[i] != "sign" && sortedStr[i] != "sign_type")
                 {
-                    if (prestr.Length == 0)
+                    if (prestr.Length > 0)
                     {
-                        prestr.Append(sortedStr[i] + "=" + Request.QueryString[sortedStr[i]]);
+                        prestr.Append("&");
                     }
-                    else
-                    {
-                        prestr.Append("&" + sortedStr[i] + "=" + Request.QueryString[sortedStr[i]]);
-                    }
+                    prestr.Append(sortedStr[i] + "=" + Request.QueryString[sortedStr[i]]);
                 }
             }
             // 将确认真实性字符串

@@ -54,7 +54,6 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Shop
                 // Super admins skip the rights check, so the buttons stay enabled for them.
                 if (!m_Administrator)
                 {
-                    m_arrContentNodeIdManage = RolePermissions.GetRoleNodeId(PEContext.Current.Admin.Roles, OperateCode.HtmlProductCreate);
                     bool boolmanage = false;
                     if (nodeId > 0)
                     {

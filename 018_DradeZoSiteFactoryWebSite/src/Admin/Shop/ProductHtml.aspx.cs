@@ -36,6 +36,8 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Shop
             }
             else
             {
+                // These are the IDs of nodes whose static HTML the admin's roles may handle.
+                // Row binding matches each row's node against this list.
                 m_arrContentNodeIdManage = RolePermissions.GetRoleNodeId(PEContext.Current.Admin.Roles, Enumerations.OperateCode.SYS_HTML_HANDLE);
             }
             if (!IsPostBack)
@@ -48,9 +50,6 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Shop
                 // 非管理员权限验证
                 if (!m_Administrator)
                 {
-                    // These are the IDs of nodes whose static HTML the admin's roles may handle.
-                    // Row binding matches each row's node against this list.
-                    m_arrContentNodeIdManage = RolePermissions.GetRoleNodeId(PEContext.Current.Admin.Roles, Enumerations.OperateCode.SYS_HTML_HANDLE);
                     bool b = false;
 
                     if (iNodeId > 0)

@@ -137,9 +137,7 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Shop
         {
             m_ProductName = TxtKeyWord.Text;
             m_ModelId = DataConverter.CLng(HdnModelId.Value);
-            IList<ProductInfo> infoList = Product.GetProductInfoList(m_ModelId, (Pager.CurrentPageIndex - 1) * Pager.PageSize,
-                                                                     Pager.PageSize, m_ProductName, m_ProductType);
-            CommonProductBindData(infoList);
+            DlstProductBindData();
         }
 
         #region 模型列表事件

@@ -246,14 +246,13 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Shop
                 if (item.Amount > 0)
                 {
                     stockItems.Add(item);
-                    IList<OutOfStockLogInfo> list = OutOfStockLog.GetOutOfStockLogByProductId(item.ProductId);
-
                     // Notices are sent only when neither Action nor Type is Shipment; each item
                     // overwrites sendResult, so the message shows only the last item's result.
                     if (RequestString("Action") != "Shipment" && RequestString("Type") != "Shipment" && !string.IsNullOrEmpty(item.TableName))
                     {
                         if (chkEmail.Checked || chkMobile.Checked || chkMessage.Checked)
                         {
+                            IList<OutOfStockLogInfo> list = OutOfStockLog.GetOutOfStockLogByProductId(item.ProductId);
                             sendResult = "商品：" + Product.GetProductById(item.ProductId).ProductName + "缺货登记信息发送：" + SendToOutOfLogStockMsg(list);
                         }
                     }

@@ -250,11 +250,11 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Shop
                     if (item.Amount > 0)
                     {
                         stockItemInforList.Add(item);
-                        var list = OutOfStockLog.GetOutOfStockLogByProductId(item.ProductId);
                         if (RequestString("Action") != "Shipment" && !string.IsNullOrEmpty(item.TableName))
                         {
                             if (chkEmail.Checked || chkMobile.Checked || chkMessage.Checked)
                             {
+                                var list = OutOfStockLog.GetOutOfStockLogByProductId(item.ProductId);
                                 // Notifications are sent per item inside this loop, before the
                                 // slip is saved.
                                 logMessage = "商品：" + Product.GetProductById(item.ProductId).ProductName +

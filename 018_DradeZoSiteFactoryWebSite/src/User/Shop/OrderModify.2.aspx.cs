@@ -32,11 +32,7 @@ namespace DradeZo.SiteFactory.WebSite.User.Shop
             if (!Page.IsPostBack)
             {
                 info = Order.GetOrderById(m_OrderId);
-                if (info.IsNull)
-                {
-                    WriteErrMsg("<li>指定OrderID找不到对应的订单！</li>", "OrderList.aspx");
-                }
-                if (!string.Equals(info.UserName, User.Identity.Name, StringComparison.OrdinalIgnoreCase))
+                if (info.IsNull || !string.Equals(info.UserName, User.Identity.Name, StringComparison.OrdinalIgnoreCase))
                 {
                     WriteErrMsg("<li>指定OrderID找不到对应的订单！</li>", "OrderList.aspx");
                     return;

@@ -145,18 +145,12 @@ namespace DradeZo.SiteFactory.WebSite.User.Shop
                 HdnCouponID.Value = info.CouponId.ToString();
                 DropPaymentType.DataSource = PaymentType.GetPaymentTypeListByEnabled();
                 DropPaymentType.DataBind();
-                // Only enabled types are bound. Setting SelectedValue to a value missing from the
-                // bound list makes ASP.NET throw ArgumentOutOfRangeException.
-                if (DropPaymentType.Items.FindByValue(Convert.ToString(info.PaymentType)) != null)
-                {
-                    DropPaymentType.SelectedValue = Convert.ToString(info.PaymentType);
-                }
+                // Only enabled types are bound; a type missing from the bound list leaves the first
+                // item selected.
+                SetSelectedIndexByValue(DropPaymentType, Convert.ToString(info.PaymentType));
                 DropDeliverType.DataSource = DeliverType.GetEnableDeliverTypeList();
                 DropDeliverType.DataBind();
-                if (DropDeliverType.Items.FindByValue(Convert.ToString(info.DeliverType)) != null)
-                {
-                    DropDeliverType.SelectedValue = Convert.ToString(info.DeliverType);
-                }
+                SetSelectedIndexByValue(DropDeliverType, Convert.ToString(info.DeliverType));
                 IList<OrderItemInfo> Itemsinfo = OrderItem.GetInfoListByOrderId(m_OrderId);
                 ViewState["OrderItemInfo"] = Itemsinfo;
                 // User info and wholesale purview are kept only for orders with status 0 or below.
