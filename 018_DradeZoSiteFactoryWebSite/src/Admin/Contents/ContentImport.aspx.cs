@@ -231,7 +231,6 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Contents
                 var hdnFieldName = item.FindControl("HdnFieldName") as HiddenField;
                 var hdnFieldType = item.FindControl("HdnFieldType") as HiddenField;
                 var hdnFieldLevel = item.FindControl("HdnFieldLevel") as HiddenField;
-                var literalTableField = item.FindControl("LiteralTableField") as Literal;
                 var hdnFieldTemp = item.FindControl("HdnFieldTemp") as HiddenField;
                 var dropExcelFields = item.FindControl("DropExcelFields") as DropDownList;
                 switch (hdnFieldType.Value)

@@ -118,7 +118,7 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Crm
                 }
                 if (RequestString("Action") == "setPublic")
                 {
-                    if (!PEContext.Current.Admin.IsSuperAdmin && !RolePermissions.AccessCheck(OperateCode.Client_PublicClient))
+                    if (!RolePermissions.AccessCheck(OperateCode.Client_PublicClient))
                     {
                         WriteErrMsg("<li>对不起，您没有释放客户的权限！</li>");
                         return;
@@ -352,7 +352,7 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Crm
                 WriteErrMsg("<li>对不起，您还没有选择要设为公共的客户！</li>");
                 return;
             }
-            if (!PEContext.Current.Admin.IsSuperAdmin && !RolePermissions.AccessCheck(OperateCode.ClientSetPublic))
+            if (!RolePermissions.AccessCheck(OperateCode.ClientSetPublic))
             {
                 WriteErrMsg("<li>对不起，您没有释放客户的权限！</li>");
                 return;

@@ -94,17 +94,7 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Ssms
                         {
                             // Replaces the unfiltered grade list with the selected school's "在读"
                             // grades, then rebinds classes for the grade now selected.
-                            ChangeGrade(Convert.ToInt32(dropSchool.SelectedValue));
-                            if (dropGrade.SelectedIndex !=
-                                dropGrade.Items.IndexOf(dropGrade.Items.FindByText("没有年级可以选择")))
-                            {
-                                DropClassBind(Convert.ToInt32(dropGrade.SelectedValue));
-                            }
-                            else
-                            {
-                                dropClass.Items.Clear();
-                                dropClass.Items.Insert(dropClass.Items.Count, new ListItem("没有班级可以选择"));
-                            }
+                            DropSchool_SelectedIndexChanged(dropSchool, EventArgs.Empty);
                         }
                     }
                 }

@@ -231,8 +231,8 @@ namespace DradeZo.SiteFactory.WebSite.Admin.User
                     if (DropUpgradeToUserGroup.Items.FindByValue(groupUpgradeInfo.UpgradeToUserGroup.ToString()) != null)
                     {
                         DropUpgradeToUserGroup.SelectedValue = groupUpgradeInfo.UpgradeToUserGroup.ToString();
+                        InitLabelText(UserGroups.GetUserGroupById(groupUpgradeInfo.UpgradeToUserGroup));
                     }
-                    InitLabelText(UserGroups.GetUserGroupById(DataConverter.CLng(DropUpgradeToUserGroup.SelectedValue)));
                     // "1" means automatic upgrade and "0" means not. These are the same values
                     // that submit reads back.
                     if (groupUpgradeInfo.IsAutoUpgrade)

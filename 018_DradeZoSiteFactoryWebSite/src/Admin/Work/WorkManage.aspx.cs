@@ -178,19 +178,20 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Work
             }
 
             // 99 is the final approved status shown on the audited tab. Other admins get their
-            // highest step status from UserPass. This relies on m_CategoryId, which Page_Load sets
-            // before postback event handlers run.
+            // highest step status from GetUserFlowProcess. This relies on m_CategoryId, which
+            // Page_Load sets before postback event handlers run.
             int status = 99;
             if (!m_IsSuperAdmin)
             {
                 var categoryInfo = WorkCategory.GetWorkCategoryById(m_CategoryId);
                 int flowid = categoryInfo.FlowId;
-                if (GetUserFlowProcess(flowid).IsNull)
+                FlowProcessInfo flowProcess = GetUserFlowProcess(flowid);
+                if (flowProcess.IsNull)
                 {
                     WriteErrMsg("<li>对不起，您没有审核权限！</li>", Request.RawUrl);
                     return;
                 }
-                status = UserPass(flowid);
+                status = flowProcess.PassActionStatus;
             }
 
             string[] idStrings = selectedIdString.ToString().Split(new[] { "," }, StringSplitOptions.RemoveEmptyEntries);
@@ -227,25 +228,13 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Work
         /// <summary>
         /// 获得当前用户在某工作流中的审核步骤
         /// </summary>
-        private static int UserPass(int workFlowId)
+        private static FlowProcessInfo GetUserFlowProcess(int workFlowId)
         {
             //当前登录用户角色ID列表
             string[] userRoles = PEContext.Current.Admin.Roles.Split(new[] { ',' });
             // Keeps the step with the largest PassActionStatus across the user's roles. Because
-            // the comparison is strict, a tie keeps the first role found.
-            FlowProcessInfo flowProcessInfoMax = new FlowProcessInfo(true);
-            foreach (string role in userRoles)
-            {
-                FlowProcessInfo tempFlowProcessInfo = FlowProcess.GetFlowProcessByRoles(workFlowId, DataConverter.CLng(role));
-                if (tempFlowProcessInfo.PassActionStatus > flowProcessInfoMax.PassActionStatus)
-                    flowProcessInfoMax = tempFlowProcessInfo;
-            }
-            return flowProcessInfoMax.PassActionStatus;
-        }
-
-        private static FlowProcessInfo GetUserFlowProcess(int workFlowId)
-        {
-            string[] userRoles = PEContext.Current.Admin.Roles.Split(new[] { ',' });
+            // the comparison is strict, a tie keeps the first role found; no step leaves the null
+            // marker.
             FlowProcessInfo flowProcessInfoMax = new FlowProcessInfo(true);
             foreach (string role in userRoles)
             {

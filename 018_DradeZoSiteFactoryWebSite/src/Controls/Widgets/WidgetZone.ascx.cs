@@ -75,20 +75,5 @@ namespace DradeZo.SiteFactory.WebSite.Controls.Widgets
 
 
         }
-        /// <summary>
-        /// Removal errors are swallowed so one failed delete does not stop the rest of the page
-        /// rendering.
-        /// </summary>
-        void removeWidget(string widgetid)
-        {
-            try
-            {
-                WidgetXML.RemoveWidget(widgetid);
-            }
-            catch  
-            {
-                
-            }
-        }
     }
 }
