@@ -118,8 +118,7 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
                 {
                     var site = siteLogic.GetEntity(1);
                     var pre = site.GetSubdomain();
-              var node = contentNodeLogic.GetEntity(x => x.NodeId == contentInfo.NodeId.Value);
-                    var mSite = siteLogic.GetEntity(node.SiteId);
+                    var mSite = siteLogic.GetEntity(contentNode.SiteId);
                     var mPre = mSite.GetSubdomain();
                     var isDefaultSite = mSite.SiteId == 1;
                     var old = string.IsNullOrWhiteSpace(pre) ? SecurityConfig.Instance.ManagePath : $"{pre}/{SecurityConfig.Instance.ManagePath}";

@@ -723,19 +723,7 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
                 moldType = (MoldType)Enum.Parse(typeof(MoldType), typeof(T).Name);
             }
 
-            //推送成功后刷新URL
-            baseLogic.UpdateContentRouteUrl(model);
-            var managePath = DradeZo.Foundation.Config.SecurityConfig.Instance.ManagePath;
-            // Example: ManagePath "admin", T Article, ContentId 42 and NodeId 7 give
-            // "/admin/ContentManage/Article/Details/42?superordinateid=7&PageSourceType=ContentManage".
-            var urlStr = $"/{managePath}/ContentManage/{typeof(T).Name}/Details/{model.ContentId}?superordinateid={model.NodeId}&PageSourceType=ContentManage";
-            var moduleAdminUrl = $"/{managePath}/ContentManage/ContentHome/Navigation";
-
-            if (isSendNotify)
-            {
-                //- 默认要发送通知
-                baseLogic.ContentManageNotify(model, true, urlStr, moduleAdminUrl, currentSiteId, administratorId);
-            }
+            CompleteCrossMoldPush(baseLogic, model, currentSiteId, administratorId, isSendNotify);
         }
 
         private void CompleteCrossMoldPush<TContent>(BaseContentPushLogic<TContent> pushLogic, TContent content, int currentSiteId, int administratorId, bool isSendNotify) where TContent : class, IContent, new()
@@ -743,10 +731,13 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
             //推送成功后刷新URL
             pushLogic.UpdateContentRouteUrl(content);
             var managePath = DradeZo.Foundation.Config.SecurityConfig.Instance.ManagePath;
+            // Example: ManagePath "admin", TContent Article, ContentId 42 and NodeId 7 give
+            // "/admin/ContentManage/Article/Details/42?superordinateid=7&PageSourceType=ContentManage".
             var urlStr = $"/{managePath}/ContentManage/{typeof(TContent).Name}/Details/{content.ContentId}?superordinateid={content.NodeId}&PageSourceType=ContentManage";
             var moduleAdminUrl = $"/{managePath}/ContentManage/ContentHome/Navigation";
             if (isSendNotify)
             {
+                //- 默认要发送通知
                 pushLogic.ContentManageNotify(content, true, urlStr, moduleAdminUrl, currentSiteId, administratorId);
             }
         }

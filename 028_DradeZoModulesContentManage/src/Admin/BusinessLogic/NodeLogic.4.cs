@@ -178,8 +178,7 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
             }
             if (nodeId > 0 && currentNode != null)
             {
-                var node = GetEntity(nodeId);
-                where = where.And(n => n.Left >= node.Left && n.Right <= node.Right);
+                where = where.And(n => n.Left >= currentNode.Left && n.Right <= currentNode.Right);
             }
             if (moldId > 0)
             {

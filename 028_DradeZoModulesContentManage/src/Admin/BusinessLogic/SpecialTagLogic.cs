@@ -75,8 +75,6 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
 
         public void RemoveTag(int id, int tagId)
         {
-            var currentSiteId = SiteContext.Current.SiteId;
-            var tag = Repository.Get(t => t.TagId == tagId && t.SiteId == currentSiteId);
             var content = GetContent(id);
             var relation = content.Tags.FirstOrDefault(r => r.TagId == tagId);
             if (relation != null)

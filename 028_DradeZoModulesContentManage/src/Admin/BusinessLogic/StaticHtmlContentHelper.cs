@@ -24,16 +24,12 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic {
         /// Fields serve the calling thread; background work resolves fresh services from a scope.
         /// </summary>
         private readonly IServiceScopeFactory serviceScopeFactory;
-        private readonly NodeLogic nodeLogic;
-        private readonly SiteLogic siteLogic;
         private readonly IStaticHtmlProvider staticHtmlProvider;
         private readonly AsyncHelper asyncHelper;
 
-        public StaticHtmlContentHelper(IServiceScopeFactory serviceScopeFactory, NodeLogic nodeLogic, SiteLogic siteLogic,
+        public StaticHtmlContentHelper(IServiceScopeFactory serviceScopeFactory,
             IStaticHtmlProvider staticHtmlProvider, AsyncHelper asyncHelper) {
             this.serviceScopeFactory = serviceScopeFactory;
-            this.nodeLogic = nodeLogic;
-            this.siteLogic = siteLogic;
             this.staticHtmlProvider = staticHtmlProvider;
             this.asyncHelper = asyncHelper;
         }
@@ -65,7 +61,7 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic {
             // fields.
             asyncHelper.RunAsync(provider => {
                 //获取当前数据模型的名称
-                string modelDisplayName = provider.GetService<NodeLogic>().GetNodeMoldName(model.NodeId.Value);
+                string modelDisplayName = GetModelDisplayName(model, provider.GetService<NodeLogic>());
                 var site = provider.GetService<SiteLogic>().GetEntity(s => s.SiteId == siteId);
                 // taskName is a captured variable, so this assignment replaces the caller's
                 // template inside the closure. The logged failure message then carries the
@@ -193,7 +189,7 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic {
         void DeleteContentTaskAndDetails<T>(T model, string taskName, int siteId, string creator, IServiceProvider provider)
             where T : class, IContent, new() {
             //获取当前数据模型的名称
-            string modelDisplayName = provider.GetService<NodeLogic>().GetNodeMoldName(model.NodeId.Value);
+            string modelDisplayName = GetModelDisplayName(model, provider.GetService<NodeLogic>());
             var site = provider.GetService<SiteLogic>().GetEntity(s => s.SiteId == siteId);
             taskName = $"{taskName.Replace("{MoldName}", modelDisplayName)}（ID：{model.ContentId}）时自动创建的{(site.IsStaticHtmlGeneration ? "生成HTML任务" : "更新缓存任务")}";
 

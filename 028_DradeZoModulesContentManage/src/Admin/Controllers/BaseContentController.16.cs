@@ -282,18 +282,15 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
             {
                 Logic.DeleteAuditRecord((List<int>)ids, contentMold.MoldType); //删除内容审核记录
                 specialSectionContentLogic.BatchDelete(c => ids.Contains(c.ContentId) && c.SpecialSection.ContentMold.MoldType == contentMold.MoldType);
-            }
 
-            #region 发事件
-            if (contentMold != null)
-            {
+                #region 发事件
                 var moldType = contentMold.MoldType.ToString();
                 foreach (int contentId in ids)
                 {
                     mediator.Publish(new ContentRelationsNotification(contentId, moldType)).ConfigureAwait(true).GetAwaiter().GetResult();
                 }
+                #endregion
             }
-            #endregion
 
             #region 更新目录信息待审核数量
             if (entity.GetType().BaseType?.Name == "Article")

@@ -141,13 +141,13 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
                                             }
                                             if (item == "AuditProcessDelete")
                                             {
-                                                var auditProcessEdit = rp.PurviewDictionary.ContainsKey("AuditProcessEdit")
-                                                    ? rp.PurviewDictionary["AuditProcessEdit"]
-                                                    : Editable(reallyData.ContentId, out msg);
                                                 //deleteable  获取提示信息
                                                 rp.PurviewDictionary["Delete"] = false;
                                                 if (allowIds.Contains(nodeId))
                                                 {
+                                                    var auditProcessEdit = rp.PurviewDictionary.ContainsKey("AuditProcessEdit")
+                                                        ? rp.PurviewDictionary["AuditProcessEdit"]
+                                                        : Editable(reallyData.ContentId, out msg);
                                                     rp.PurviewDictionary["AuditProcessDelete"] = Deleteable(reallyData.ContentId, auditProcessEdit);
                                                 }
                                             }
