@@ -89,11 +89,11 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
 				{
 					if(targetInfo.TargetIntos.Count == 1)
 					{
-						if(targetInfo.TargetIntos.First().NodeId == dbModel.SiteInterfaceTargetNodeId.Value)
+						if(targetInfo.TargetIntos.First().NodeId == dbModel.SiteInterfaceTargetNodeId)
 						{
 							pushType = RePushType.RePush;
 						}
-						else if(targetInfo.TargetIntos.First().NodeId != dbModel.SiteInterfaceTargetNodeId.Value)
+						else if(targetInfo.TargetIntos.First().NodeId != dbModel.SiteInterfaceTargetNodeId)
 						{
 							pushType = RePushType.DeleteAndAdd;
 						}
