@@ -55,7 +55,7 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
                 if (sourceContentId > 0)
                 {
                     var currentNodeId = Logic.GetEntity(sourceContentId)?.NodeId ?? 0;
-                    var currentMoldId = contentNodeLogic.GetEntity(x => x.NodeId == currentNodeId).MoldId ?? 0;
+                    var currentMoldId = contentNodeLogic.GetEntity(x => x.NodeId == currentNodeId)?.MoldId ?? 0;
                     contentMold = contentMoldLogic.GetEntity(x => x.MoldId == currentMoldId);
                     currentRecommendNodeId = sourceContent.SiteInterfaceTargetNodeId ?? 0;
                     allowPushNodeIdList = Logic.GetMany(x => x.SourceId == sourceContentId).Select(x => x.SiteInterfaceTargetNodeId ?? 0).ToList();
@@ -156,7 +156,7 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
                 var sourceContent = Logic.GetEntity(contentId);
                 var sourceContentId = sourceContent.SourceId;
                 var currentNodeId = Logic.GetEntity(sourceContentId)?.NodeId ?? 0;
-                var currentMoldId = contentNodeLogic.GetEntity(x => x.NodeId == currentNodeId).MoldId ?? 0;
+                var currentMoldId = contentNodeLogic.GetEntity(x => x.NodeId == currentNodeId)?.MoldId ?? 0;
                 var contentMold = contentMoldLogic.GetEntity(x => x.MoldId == currentMoldId);
                 //已推送节点，第一次禁选
                 currentAllowSendSiteList = Logic.GetMany(x => x.SourceId == sourceContentId).Select(x => x.BelongSiteId ?? 0).ToList();
