@@ -41,10 +41,12 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
         {
             #region 加载数据
 
-            // The result is not returned, so processing continues even when the model state is
-            // invalid.
+            // Processing stops here when the model state is invalid.
             if (!ModelState.IsValid)
+            {
                 ValidationErrorResult();
+                return;
+            }
             // When a provider is given, each logic is resolved from it by the runtime type of the
             // injected instance instead of the controller's own instance.
             var baseContentLogic = serviceProvider != null ? serviceProvider.GetService(Logic.GetType()) as BaseContentPushLogic<TModel> : (BaseContentPushLogic<TModel>)Logic;
