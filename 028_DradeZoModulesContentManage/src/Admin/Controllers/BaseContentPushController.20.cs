@@ -65,7 +65,7 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
                 }
                 // Limits the list to the current site and to departments the user belongs to, plus
                 // the model's own department.
-                InjectDataSource(s => s.DepartmentId, dispatchDepartmentLogic.GetCurrentSiteGlobalDepartment(c => c.SiteId == SiteContext.Current.SiteId && departmentIds.Contains(c.DepartmentId)).BuildTreeSetList(c => c.DepartmentName, d => d.DepartmentId));
+                InjectDataSource(s => s.DepartmentId, dispatchDepartmentLogic.GetCurrentSiteGlobalDepartment(c => (c.SiteId == SiteContext.Current.SiteId && departmentIds.Contains(c.DepartmentId)) || c.DepartmentId == model.DepartmentId).BuildTreeSetList(c => c.DepartmentName, d => d.DepartmentId));
             }
             // The model's current values are passed so the matching options can be selected.
             InjectDataSource(x => x.PublicationForm, Logic.GetSelectListItemByDataSource(ContentManageConfig.Instance.PublicationFormSources, model.PublicationForm));
