@@ -231,7 +231,7 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
                     .Replace("{SiteId}", siteId.ToString())
                     .Replace("{NodeId}", nodeId.ToString());
                 ViewResult customResult = View(customViewName, model);
-                var customView = customResult.ViewEngine.FindView(ControllerContext, customViewName, false);
+                var customView = customResult.FindView(ControllerContext, customViewName);
                 // The custom view is used only if the view engine can resolve it; otherwise the
                 // default view is rendered.
                 if (customView.View != null)
