@@ -142,7 +142,7 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
                                 masiteDomain + "/" + reciveSite.GetSubdomain(false, "."));
                             break;
                         case ForegroundAccessMode.SiteDomain:
-                            notifyContent = notifyContent.Replace(masiteDomain, reciveSite.Domains);
+                            notifyContent = notifyContent.Replace(pushSite.GetSubdomain(true, ".") + SiteHelper.GetDefaultDomain(true), reciveSite.Domains);
                             break;
                         case ForegroundAccessMode.Subdomain:
                             notifyContent = notifyContent.Replace(pushSite.GetSubdomain(false, "."),
