@@ -163,6 +163,7 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
                             #region 重试处理
                             // Up to 10 attempts. Success pauses 100 ms and then stops; a failed
                             // attempt is logged and retried at once with no pause.
+                            bool created = false;
                             for (int i = 0; i < 10; i++)
                             {
                                 try
@@ -174,7 +175,11 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
                                     tempContent.AutoSync = tmpLogic.IsSameContent(tempContent, sourceContentModel);
 
                                     //当前内容新建
-                                    BaseCreate(tempContent, true, sourceContentModel, contentDetailUrl, dataMenuUrl, siteId, administratorId, enableImageDown, serviceProvider);
+                                    if (!created)
+                                    {
+                                        BaseCreate(tempContent, true, sourceContentModel, contentDetailUrl, dataMenuUrl, siteId, administratorId, enableImageDown, serviceProvider);
+                                        created = true;
+                                    }
 
                                     tmpLogic.SendNoticeRemindActualAndVirtual(tempContent, administratorId, siteId);
 
@@ -186,7 +191,7 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
                                     {
                                         if (actualContent.IsApprove())
                                         {
-                                            var indexInstructionProviderFactory = serviceProvider.GetService<IIndexInstructionProviderFactory>();
+                                            var indexInstructionProviderFactory = (serviceProvider ?? HttpContext.RequestServices).GetService<IIndexInstructionProviderFactory>();
                                             IIndexInstructionProvider instructionProvider = indexInstructionProviderFactory.CreateProvider(IndexInstructionProviderImplementationType.Database);
                                             instructionProvider.AddUpdateInstruction(Logic.GetIndexContentProviderName(), actualContent.ContentId);
                                         }
