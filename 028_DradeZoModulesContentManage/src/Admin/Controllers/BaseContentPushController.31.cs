@@ -107,8 +107,8 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
                         // Removes every "nopic.gif|" placeholder from the pipe-separated list. It
                         // then drops the last character, assuming the list ends with a separator,
                         // so "a.jpg|b.jpg|" becomes "a.jpg|b.jpg".
-                        extension.Images = extension.Images.Replace("/UploadFiles/nopic.gif|", "");
-                        if (extension.Images.Length > 0)
+                        extension.Images = extension.Images?.Replace("/UploadFiles/nopic.gif|", "");
+                        if (extension.Images?.Length > 0)
                         {
                             extension.Images = extension.Images.Remove(extension.Images.Length - 1);
                         }
