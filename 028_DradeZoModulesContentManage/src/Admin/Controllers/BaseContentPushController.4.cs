@@ -129,6 +129,7 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
             return result;
         }
 
+        [NonAction]
         [HttpPost]
         [ValidateAntiForgeryToken]
         public ActionResult CommonDelete(int id, Status status, TModel model, string pageSourceType, MoldType sourceMoldType)
