@@ -34,6 +34,7 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
             // later copies point back to the original content through contentId and currentNodeId.
             var currentNodeId = model.NodeId;
             var contentId = model.ContentId;
+            var contentStatus = model.Status;
 
             var currentSiteId = SiteContext.Current.SiteId;
 
@@ -78,6 +79,7 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
                 model.CreateTime = DateTime.Now;
                 model.AutoSync = true;
                 model.ContentViewPath = null;
+                model.Status = contentStatus;
 
                 Logic.Add(model);
 
