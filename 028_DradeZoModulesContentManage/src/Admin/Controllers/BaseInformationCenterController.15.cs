@@ -290,8 +290,8 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
                 }
             }
 
-            // CreateUser is overwritten with the editing administrator on every edit.
-            model.CreateUser = ManageProvider.Administrator.AdministratorName;
+            // CreateUser is set to the editing administrator only when it is empty.
+            if (string.IsNullOrEmpty(model.CreateUser)) model.CreateUser = ManageProvider.Administrator.AdministratorName;
             model.UpdateTime = DateTime.Now;
 
             // Only HandleStatus 2 keeps examiner, receiver, editor and receive time. Any other
@@ -402,9 +402,9 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
                 {
                     // Both the old and new paths get a leading '/' so they match the form written
                     // into Content.
-                    var oldUrlPath = beforeModel.ImageUrl.StartsWith("/") ? beforeModel.ImageUrl : ("/" + beforeModel.ImageUrl);
+                    var oldUrlPath = (beforeModel.ImageUrl ?? string.Empty).StartsWith("/") ? beforeModel.ImageUrl : ("/" + beforeModel.ImageUrl);
                     var sysUrlPath = model.ImageUrl.StartsWith("/") ? model.ImageUrl : ("/" + model.ImageUrl);
-                    if (string.IsNullOrWhiteSpace(model.Content) == false)
+                    if (string.IsNullOrWhiteSpace(model.Content) == false && string.IsNullOrEmpty(beforeModel.ImageUrl) == false)
                     {
                         var oldUrl = imageUrl + oldUrlPath;
                         var sysUrl = imageUrl + sysUrlPath;
@@ -414,7 +414,7 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
                         var old = model.Content.IndexOf(oldUrl);
                         if (old >= 0)
                         {
-                            model.Content = model.Content.Replace(oldUrl, sysUrl.Replace("//", "/"));
+                            model.Content = model.Content.Replace(oldUrl, imageUrl + sysUrlPath.Replace("//", "/"));
                         }
                         else
                         {
@@ -438,11 +438,11 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
                     for (int i = 0; i < arrStr.Length; i++)
                     {
                         var path = arrStr[i];
-                        var list = beforeModel.ImageUrl.Substring(0, beforeModel.ImageUrl.Length - 1).Split('|');
+                        var list = string.IsNullOrEmpty(beforeModel.ImageUrl) ? new string[0] : beforeModel.ImageUrl.Substring(0, beforeModel.ImageUrl.Length - 1).Split('|');
 
                         path = path.StartsWith("/") ? path : ("/" + path);
                         if (i == 0) fireImg = path;
-                        if (beforeModel.ImageUrl.Length == 0) results += path;
+                        if (string.IsNullOrEmpty(beforeModel.ImageUrl)) { results += path; continue; }
 
                         // The i-th new image replaces the i-th old one in Content. New images
                         // beyond the old count are instead concatenated into results with no
@@ -456,7 +456,7 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
                             var old = model.Content.IndexOf(oldUrl);
                             if (old >= 0)
                             {
-                                model.Content = model.Content.Replace(oldUrl, sysUrl.Replace("//", "/"));
+                                model.Content = model.Content.Replace(oldUrl, imageUrl + path.Replace("//", "/"));
                             }
                             else
                             {
