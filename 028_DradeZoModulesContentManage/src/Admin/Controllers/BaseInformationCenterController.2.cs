@@ -102,10 +102,16 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
 
             Node node = nodeLogic.GetEntity(entity.NodeId.Value);
             ContentMold contentMold = contentMoldLogic.GetEntity(n => n.MoldId == node.MoldId);
-            Logic.DeleteAuditRecord(entity.ContentId, contentMold.MoldType);
+            if (contentMold != null)
+            {
+                Logic.DeleteAuditRecord(entity.ContentId, contentMold.MoldType);
+            }
 
             var contentMoldModel = node.MoldId.HasValue ? contentMoldLogic.GetEntity(node.MoldId.Value) : null;
-            this.specialSectionContentLogic.BatchDelete(c => c.ContentId == id && c.SpecialSection.ContentMold.MoldType == contentMoldModel.MoldType);
+            if (contentMoldModel != null)
+            {
+                this.specialSectionContentLogic.BatchDelete(c => c.ContentId == id && c.SpecialSection.ContentMold.MoldType == contentMoldModel.MoldType);
+            }
 
             this.contentManageViewCacheManager.ClearViewCachesByNodeId(entity.NodeId.Value, nodeLogic.GetAffectedNodes);
 
