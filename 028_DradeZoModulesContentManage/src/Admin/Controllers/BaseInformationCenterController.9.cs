@@ -316,7 +316,14 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
             }
             else
             {
-                previewUrl = Path.Combine(foregroundAccessUrl, model.ContentRouteUrl);
+                if (model.ContentRouteUrl.StartsWith("/") || model.ContentRouteUrl.StartsWith("\\"))
+                {
+                    previewUrl = foregroundAccessUrl + model.ContentRouteUrl;
+                }
+                else
+                {
+                    previewUrl = Path.Combine(foregroundAccessUrl, model.ContentRouteUrl);
+                }
             }
 
             // The preview URL points at the external site's domain, so the same-domain check is
