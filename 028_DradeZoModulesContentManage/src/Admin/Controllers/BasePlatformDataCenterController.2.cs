@@ -44,12 +44,12 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
                 if (admin != null)
                 {
                     // The submitter shows as the admin nickname when the account exists, else the
-                    // stored name, followed by the sync time; SyncTime must have a value here.
-                    viewModel.SubmittingPerson = admin.NickName + " " + sharedData.SyncTime.Value.ToString("yyyy-MM-dd HH:mm:ss");
+                    // stored name, followed by the sync time when one is set.
+                    viewModel.SubmittingPerson = admin.NickName + " " + sharedData.SyncTime?.ToString("yyyy-MM-dd HH:mm:ss");
                 }
                 else
                 {
-                    viewModel.SubmittingPerson = sharedData.SubmittingPerson + " " + sharedData.SyncTime.Value.ToString("yyyy-MM-dd HH:mm:ss");
+                    viewModel.SubmittingPerson = sharedData.SubmittingPerson + " " + sharedData.SyncTime?.ToString("yyyy-MM-dd HH:mm:ss");
                 }
             }
             else
@@ -65,7 +65,7 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
                 // With no ExternalSiteId the name is left empty, so the submitter line starts with
                 // a space.
                 ViewBag.ExternalSiteName = model.ExternalSiteId == null ? string.Empty : exSiteName;
-                (viewModel as IViewContent).SubmittingPerson = ViewBag.ExternalSiteName + " " + sharedData.SubmittingPerson + " " + sharedData.SyncTime.Value.ToString("yyyy-MM-dd HH:mm:ss");
+                (viewModel as IViewContent).SubmittingPerson = ViewBag.ExternalSiteName + " " + sharedData.SubmittingPerson + " " + sharedData.SyncTime?.ToString("yyyy-MM-dd HH:mm:ss");
             }
 
             //查询扩展信息
