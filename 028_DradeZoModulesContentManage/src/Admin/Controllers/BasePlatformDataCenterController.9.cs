@@ -55,12 +55,13 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
             // subscriber, so every copy's SourceId points to the content being published, not to
             // an earlier copy.
             var modelContentId = model.ContentId;
+            var modelSourceId = model.SourceId;
 
             foreach (var item in list)
             {
                 // Skip a node that already holds this content's source or one of its copies, so
                 // publishing again makes no duplicates.
-                if (Logic.Exists(x => (x.ContentId == model.SourceId || x.SourceId == model.ContentId)
+                if (Logic.Exists(x => (x.ContentId == modelSourceId || x.SourceId == modelContentId)
                                       && x.NodeId == item.NodeId))
                 {
                     continue;
