@@ -403,7 +403,7 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
                     DataId = a.a.a.d.DataId,
                     Title = a.a.a.c.Title,
                     SiteName = a.a.s.SiteName,
-                    SyncTime = (DateTime)a.a.a.d.SyncTime,
+                    SyncTime = a.a.a.d.SyncTime.GetValueOrDefault(),
                     DetailsUrl = url + "/" + a.a.a.d.Id,
                     AlreadyCollection = false
                 });
@@ -423,7 +423,7 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
                     DataId = a.a.d.DataId,
                     Title = a.a.c.Title,
                     SiteName = a.s.ExternalSiteName + "（外站）",
-                    SyncTime = (DateTime)a.a.d.SyncTime,
+                    SyncTime = a.a.d.SyncTime.GetValueOrDefault(),
                     DetailsUrl = url + "/" + a.a.d.Id,
                     AlreadyCollection = false
                 });
