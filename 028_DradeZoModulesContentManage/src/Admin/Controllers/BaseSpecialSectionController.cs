@@ -124,6 +124,7 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
                 target);
         }
 
+        [AdminAuthorize("Special", "Manage")]
         [HttpPost]
         [ValidateAntiForgeryToken]
         public ActionResult Delete(int id)
