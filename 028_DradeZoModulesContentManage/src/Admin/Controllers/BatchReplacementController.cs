@@ -32,6 +32,7 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
 
         [HttpPost]
         [ValidateAntiForgeryToken]
+        [BatchReplacementAuthorize]
         public ActionResult Index(BatchReplacementViewModel viewModel)
         {
             //判断一个执行
