@@ -274,7 +274,7 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
             // when the new type is None. NodeId.Value throws if the item has no node.
             baseContentLogicHelper.SetContentIPLimtCache(content.ContentRouteUrl, oldIPLimit, content.IPLimit, content.NodeId.Value, content.ContentId, MoldType.Content, isRemove);
 
-            return SaveSuccessMessage("内容IP访问限定", Url.AdminAction("manage", new { content.NodeId.Value }, true));
+            return SaveSuccessMessage("内容IP访问限定", Url.AdminAction("manage", new { nodeId = content.NodeId.Value }, true));
         }
 
         /// <summary>
