@@ -76,7 +76,8 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
                         if (!this.purviewHelper.SiteAuthorize("ContentManage", "BaseContent", "NotApproveList"))
                         {
                             var manageListType = Request.Get("managelisttype");
-                            if (string.IsNullOrEmpty(manageListType) || manageListType != "ContentRejection")
+                            if (string.IsNullOrEmpty(manageListType) || manageListType != "ContentRejection"
+                                || !this.nodeInformationPermissionHelper.AuthorizeByContentIds<Content>(ids, "History"))
                             {
                                 return Error(NodePermissionErrorMessage);
                             }
