@@ -228,7 +228,7 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
                 moldId = cm.MoldId,
                 nodeId,
                 status,
-                pageIndex = nodeId,
+                pageIndex = Request.Get("pageIndex"),
                 pageSourceType,
                 manageListType
             });
