@@ -158,8 +158,11 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
                         }
                     }
 
-                    var data2 = contentMoldLogic.GetEntity(node.MoldId.Value);
-                    return Json(data2);
+                    if (node.MoldId.HasValue)
+                    {
+                        var data2 = contentMoldLogic.GetEntity(node.MoldId.Value);
+                        return Json(data2);
+                    }
                 }
             }
 
