@@ -33,6 +33,7 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
             // MoldType is read.
             var contentMold = contentMoldLogic.GetEntity(moldId);
             var siteId = SiteContext.Current.SiteId;
+            searchKeyValue = searchKeyValue ?? string.Empty;
             // Only the branch matching the mold's type fills its list; any type other than the
             // five named ones falls to the general content list.
             switch (contentMold.MoldType)
