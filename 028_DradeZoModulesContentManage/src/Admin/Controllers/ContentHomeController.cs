@@ -268,6 +268,10 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
             string pagesourcetype = Request.Get("pagesourcetype");
             var node = nodeLogic.GetEntity(nodeId);
             var moldtype = node.MoldId == null ? null : contentMoldLogic.GetEntity(node.MoldId.Value);
+            if (moldtype == null)
+            {
+                return NotFound();
+            }
             // The controller is again the MoldType enum name. Create receives nodeId, isLink and
             // pagesourcetype, but no model id.
             return RedirectToAdminAction("Create", moldtype.MoldType.ToString(), new { nodeId = nodeId, isLink = isLink, pagesourcetype = pagesourcetype });
