@@ -136,6 +136,11 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
                 return WarningMessage(DeleteMoldErrorMessage, "数据中心还有与该模型相关联的分类，无法直接删除！");
             }
 
+            if (fieldPermissionLogic.Exists(x => x.MoldId == id))
+            {
+                return WarningMessage(DeleteMoldErrorMessage, "内容管理_权限管理还有与该模型相关联的字段权限，无法直接删除！");
+            }
+
             allowCrossMoldPushTargetContentMoldLogic.BatchDelete(x => x.CurrentMoldId == id);
             return base.DeleteAndBackToManage(id);
         }
@@ -292,6 +297,11 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
                 }
 
                 // The cache is cleared after writing so later reads see the new set.
+                relationsLogic.ClearCache();
+            }
+            else if (oldRelations != null && oldRelations.Any())
+            {
+                relationsLogic.BatchDelete(oldRelations.Select(x => x.Id)?.ToList());
                 relationsLogic.ClearCache();
             }
         }
