@@ -46,7 +46,9 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
         [HttpPost]
         public override ActionResult DeleteAndBackToManage(int id)
         {
-            if (publicInformationLogic.Exists(pi => pi.CustomerCategoryId == id))
+            var ids = Logic.GetChildrenNodes(id).Select(x => x.CustomerCategoryId).ToList();
+            ids.Add(id);
+            if (publicInformationLogic.Exists(pi => ids.Contains(pi.CustomerCategoryId ?? 0)))
             {
                 return ErrorMessage("删除失败，所选服务对象下存在公开信息，请先处理！", "");
             }
