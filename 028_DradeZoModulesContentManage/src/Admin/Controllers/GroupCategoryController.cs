@@ -53,9 +53,11 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
 		[HttpPost]
 		public override ActionResult DeleteAndBackToManage(int id)
 		{
-			if (publicInformationLogic.Exists(pi => pi.GroupCategoryId == id))
+			var ids = Logic.GetChildrenNodes(id).Select(x => x.GroupCategoryId).ToList();
+			ids.Add(id);
+			if (publicInformationLogic.Exists(pi => ids.Contains(pi.GroupCategoryId ?? 0)))
 			{
-				return ErrorMessage("删除失败，所选组配分类下存在公开信息，请先处理！", "", "", false);
+				return ErrorMessage("删除失败，所选组配分类或其子分类下存在公开信息，请先处理！", "", "", false);
 			}
 
 			return base.DeleteAndBackToManage(id);
