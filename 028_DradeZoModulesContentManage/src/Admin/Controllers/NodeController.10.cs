@@ -177,6 +177,12 @@ public partial class NodeController :
             return ErrorMessage("没有权限！");
         }
 
+        if (model.SiteId != SiteContext.Current.SiteId
+            && !purviewHelper.PlatformAuthorize("Administration", "Administrator", "Manage"))
+        {
+            return ErrorMessage("没有权限！");
+        }
+
         var administrator = administratorLogic.GetEntity(model.AdministratorId.Value);
         var nodeRelationLogic = nodePermissionSetRelationLogic;
         var allRelationLogic = nodePermissionSetAllRelationLogic;
