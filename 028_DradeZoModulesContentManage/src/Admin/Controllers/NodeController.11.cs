@@ -45,6 +45,10 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
                 return ErrorMessage("没有权限！", "", "", false);
             }
             var admintratorGroup = administratorGroupLogic.GetEntity((int)model.AdministratorGroupId);
+            if (admintratorGroup.SiteId != SiteContext.Current.SiteId && !purviewHelper.PlatformAuthorize("Administration", "AdministratorGroup", "Manage"))
+            {
+                return ErrorMessage("没有权限！", "", "", false);
+            }
             var nodePermissionSetRelationLgocTemp = this.nodePermissionSetRelationLogic;
             var nodePermissionSetAllRelationLgocTemp = this.nodePermissionSetAllRelationLogic;
 
@@ -210,7 +214,7 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
                 var isClose = model.IPLimitType == IPLimitType.None;
                 // The cache gets the old serialized limit next to the new node state; isClose is
                 // true only for OnInclude.
-                Logic.SetNodeIPLimitCache(nodeInfo, oldIPLimit, isClose);
+                logic.SetNodeIPLimitCache(nodeInfo, oldIPLimit, isClose);
             });
 
             return SaveSuccessMessage("节点IP访问限定", "", false);
