@@ -81,49 +81,55 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
                 articleLogic.BatchAddApproveWaitHistory(aritlceIds);
                 // The update changes only items in Approve to ApproveWait in these nodes; items in
                 // other states keep their status.
+                var aritlceIdList = aritlceIds.ToList();
                 baseContentLogicArticle.UpdateStatusByNodeIds(articleNodeIds, Status.Approve, Status.ApproveWait);
                 // Approved items are removed from the search index so closed sections no longer
                 // show up in search results.
-                indexInstructionProvider.BatchAddDeleteInstruction(articleLogic.GetIndexContentProviderName(), aritlceIds.ToList());
+                indexInstructionProvider.BatchAddDeleteInstruction(articleLogic.GetIndexContentProviderName(), aritlceIdList);
             }
             if (contentNodeIds.Any())
             {
                 var contentIds = contentLogic.GetMany(pi => contentNodeIds.Contains(pi.NodeId.Value) && pi.Status == Status.Approve).Select(pi => pi.ContentId);
                 contentLogic.BatchAddApproveWaitHistory(contentIds);
+                var contentIdList = contentIds.ToList();
                 baseContentLogicContent.UpdateStatusByNodeIds(contentNodeIds, Status.Approve, Status.ApproveWait);
-                indexInstructionProvider.BatchAddDeleteInstruction(contentLogic.GetIndexContentProviderName(), contentIds.ToList());
+                indexInstructionProvider.BatchAddDeleteInstruction(contentLogic.GetIndexContentProviderName(), contentIdList);
             }
 
             if (photoNodeIds.Any())
             {
                 var photoIds = photoLogic.GetMany(pi => photoNodeIds.Contains(pi.NodeId.Value) && pi.Status == Status.Approve).Select(pi => pi.ContentId);
                 photoLogic.BatchAddApproveWaitHistory(photoIds);
+                var photoIdList = photoIds.ToList();
                 baseContentLogicPhoto.UpdateStatusByNodeIds(photoNodeIds, Status.Approve, Status.ApproveWait);
-                indexInstructionProvider.BatchAddDeleteInstruction(photoLogic.GetIndexContentProviderName(), photoIds.ToList());
+                indexInstructionProvider.BatchAddDeleteInstruction(photoLogic.GetIndexContentProviderName(), photoIdList);
             }
 
             if (videoNodeIds.Any())
             {
                 var videoIds = videoLogic.GetMany(pi => videoNodeIds.Contains(pi.NodeId.Value) && pi.Status == Status.Approve).Select(pi => pi.ContentId);
                 videoLogic.BatchAddApproveWaitHistory(videoIds);
+                var videoIdList = videoIds.ToList();
                 baseContentLogicVideo.UpdateStatusByNodeIds(videoNodeIds, Status.Approve, Status.ApproveWait);
-                indexInstructionProvider.BatchAddDeleteInstruction(videoLogic.GetIndexContentProviderName(), videoIds.ToList());
+                indexInstructionProvider.BatchAddDeleteInstruction(videoLogic.GetIndexContentProviderName(), videoIdList);
             }
 
             if (publicInformationNodeIds.Any())
             {
                 var publicInformationIds = publicInformationLogic.GetMany(pi => publicInformationNodeIds.Contains(pi.NodeId.Value) && pi.Status == Status.Approve).Select(pi => pi.ContentId);
                 publicInformationLogic.BatchAddApproveWaitHistory(publicInformationIds);
+                var publicInformationIdList = publicInformationIds.ToList();
                 baseContentLogicPublicInformation.UpdateStatusByNodeIds(publicInformationNodeIds, Status.Approve, Status.ApproveWait);
-                indexInstructionProvider.BatchAddDeleteInstruction(publicInformationLogic.GetIndexContentProviderName(), publicInformationIds.ToList());
+                indexInstructionProvider.BatchAddDeleteInstruction(publicInformationLogic.GetIndexContentProviderName(), publicInformationIdList);
             }
 
             if (archiveNodeIds.Any())
             {
                 var archiveIds = archiveLogic.GetMany(pi => archiveNodeIds.Contains(pi.NodeId.Value) && pi.Status == Status.Approve).Select(pi => pi.ContentId);
                 archiveLogic.BatchAddApproveWaitHistory(archiveIds);
+                var archiveIdList = archiveIds.ToList();
                 baseContentLogicArchive.UpdateStatusByNodeIds(archiveNodeIds, Status.Approve, Status.ApproveWait);
-                indexInstructionProvider.BatchAddDeleteInstruction(archiveLogic.GetIndexContentProviderName(), archiveIds.ToList());
+                indexInstructionProvider.BatchAddDeleteInstruction(archiveLogic.GetIndexContentProviderName(), archiveIdList);
             }
 
 
