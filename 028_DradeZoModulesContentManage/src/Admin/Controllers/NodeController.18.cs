@@ -282,7 +282,14 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
                 {
                     sites.ForEach(x =>
                     {
-                        Logic.UpdateSiteNodeRouteUrl(x.SiteId);
+                        try
+                        {
+                            Logic.UpdateSiteNodeRouteUrl(x.SiteId);
+                        }
+                        catch (Exception)
+                        {
+                            // A site that cannot be updated is skipped, so the counter still reaches 0.
+                        }
                         // The counter drops by one after each site and reaches 0 when every site
                         // is done. Each new value is pushed to listening clients as text.
                         noUpdateSiteCount = noUpdateSiteCount == null ? null : noUpdateSiteCount - 1;
