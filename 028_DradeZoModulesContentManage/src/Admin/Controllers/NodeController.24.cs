@@ -190,10 +190,12 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
             // an unknown site returns false.
             if (url?.IndexOf(siteUrlTag, StringComparison.OrdinalIgnoreCase) >= 0)
             {
-                // The identifier runs from just after "{SiteUrl:" up to the first "}" in the URL.
+                // The identifier runs from just after "{SiteUrl:" up to the next "}" after it.
                 // For example, "{SiteUrl:main}/news" looks up the site "main".
                 var startIndex = url.IndexOf(siteUrlTag, StringComparison.OrdinalIgnoreCase) + siteUrlTag.Length;
-                var endIndex = url.IndexOf("}", StringComparison.OrdinalIgnoreCase);
+                var endIndex = url.IndexOf("}", startIndex, StringComparison.OrdinalIgnoreCase);
+                if (endIndex < 0)
+                    return false;
 
                 var siteIdentifier = url.Substring(startIndex, endIndex - startIndex);
 
