@@ -38,12 +38,12 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
             {
                 var siteId = nodeList[0].SiteId;
                 var maxNodesLeft = Logic.AsNoTracking().Where(c => c.SiteId == siteId && c.Left < node.Left)
-                                                    .Max(c => c.Left);
+                                                    .Max(c => (int?)c.Left);
                 // Lowest Left in the subtree. When the difference from maxNodesLeft is exactly 2,
                 // the positions are left untouched.
                 var maxNewNodeListLeft = nodeList.Min(c => c.Left);
                 //未更新左树左右值。
-                if (maxNodesLeft - maxNewNodeListLeft != 2)
+                if (maxNodesLeft.HasValue && maxNewNodeListLeft - maxNodesLeft.Value != 2)
                 {
                     //更新自己和他的后代
                     nodeList.ForEach(c =>
