@@ -156,7 +156,7 @@ public class NodeController : AdminTreeSubordinateController<Models.Node, NodeLo
         var parentQueryIds = parentId == null ? null : await Logic.GetParentMoldIdsAsync(parentId.Value);
         var isBrother = await Logic.IsBrotherParentAsync(parentId, node.ChannelId);
         var parentMolds = await Logic.Cache.Query<ContentMold>()
-            .Where(k => k.Tag == null || k.Tag == ContentMold.SystemTag.Page || k.Tag == ContentMold.SystemTag.Custom || parentQueryIds.Contains(k.Id) || k.ParentId == null && k.Tag == ContentMold.SystemTag.Sys)
+            .Where(k => k.Tag == null || k.Tag == ContentMold.SystemTag.Page || k.Tag == ContentMold.SystemTag.Custom || (parentQueryIds != null && parentQueryIds.Contains(k.Id)) || k.ParentId == null && k.Tag == ContentMold.SystemTag.Sys)
             .OrderBy(k => k.Priority)
             .ToListAsync();
 
