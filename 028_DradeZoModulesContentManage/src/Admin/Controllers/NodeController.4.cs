@@ -197,6 +197,8 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
             // The node itself is deleted only after its content, relations and permissions have
             // been removed.
             Logic.DeleteNode(nodeId, SuperordinateId);
+            contentManageViewCacheManager.ClearAllCache();
+            nodePermissionSetAllRelationLogic.ClearCache();
             return DeleteSuccessMessage(GetModelDisplayName(typeof(Node)), Url.AdminAction("Manage", new { SuperordinateId }));
         }
 
