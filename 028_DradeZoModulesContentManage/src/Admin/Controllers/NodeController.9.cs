@@ -321,6 +321,28 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
 		[NotSiteConstraintDataPurview]
 		public ActionResult GetDetailsPermissionData(int id, int administratorId)
 		{
+			if (administratorId != SiteContext.Current.Admin.AdministratorInfo.AdministratorId)
+			{
+				//非自己的情况下，判断是不是平台员
+				var administrator = administratorLogic.GetEntity(SiteContext.Current.Admin.AdministratorInfo.AdministratorId);
+				//查询站点员，平台可看可配置所有。站点只能配置自己站点的管理员。
+				var eAdministrator = administratorLogic.GetEntity(administratorId);
+				if (!administrator.SiteId.HasValue)
+				{
+					if (!purviewHelper.PlatformAuthorize("Administration", "Administrator", "Manage"))
+					{
+						return ErrorMessage("权限不足！");
+					}
+				}
+				else
+				{
+					if (!purviewHelper.SiteAuthorize("Permission", "SiteAdministrator", "Manage") || eAdministrator.SiteId != SiteContext.Current.SiteId)
+					{
+						return ErrorMessage("权限不足，或只能查看本站管理员的权限！");
+					}
+				}
+			}
+
 			var gridResult = new GridResult();
 			var data = Logic.GetNodesPermissionList(id, administratorId);
 			gridResult.SetDataSource(data);
