@@ -223,7 +223,12 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
             asyncHelper.RunAsync<NodeLogic>((nodeLogic, provider) =>
             {
                 var staticHtmlNodeHelper = provider.GetService<StaticHtmlNodeHelper>();
-                var nodes = nodeLogic.GetMany(x => nodeIds.Contains(x.NodeId)).ToList();
+                var nodes = new List<Node>();
+                for (var i = 0; i < nodeIds.Length; i += 2000)
+                {
+                    var subNodeIds = nodeIds.Skip(i).Take(2000).ToList();
+                    nodes.AddRange(nodeLogic.GetMany(x => subNodeIds.Contains(x.NodeId)).ToList());
+                }
                 nodeLogic.UpdateNodeRouteUrl(nodes);
                 //修改访问权限为公开时 添加静态节点页面记录
                 if (nodePermissionSetRelation.PurviewType == PurviewType.Open)
