@@ -112,7 +112,8 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
                     if (!purviewHelper.SiteAuthorize("ContentManage", "BaseContent", "NotApproveList"))
                     {
                         string strListType = Request.Get("managelisttype");
-                        if (string.IsNullOrEmpty(strListType) || strListType != "ContentRejection")
+                        if (string.IsNullOrEmpty(strListType) || strListType != "ContentRejection"
+                            || !nodeInformationPermissionHelper.AuthorizeByContentIds<Models.Photo>(idList, "History"))
                         {
                             return Error(NodePermissionErrorMessage);
                         }
