@@ -29,6 +29,7 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
         /// 开始执行批量替换。
         /// </summary>
         [HttpPost]
+        [SuperAdministratorAuthorize]
         [ValidateAntiForgeryToken]
         public ActionResult Index(BatchReplacementViewModel viewModel)
         {
