@@ -112,7 +112,7 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
             {
                 // Empty segments are skipped, so "3,,5," gives 3 and 5, but any non-numeric entry
                 // makes int.Parse throw.
-                var idList = userIds.Split(',').Where(v => ! string.IsNullOrEmpty(v)).Select(v => int.Parse(v)).ToList();
+                var idList = (userIds ?? string.Empty).Split(',').Where(v => ! string.IsNullOrEmpty(v)).Select(v => int.Parse(v)).ToList();
                 idList = idList.Distinct().ToList();
 
                 // These defaults stay in place when no article is found: no ContentId, no
@@ -136,7 +136,8 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
 
                 // Existing rows are matched by article or by Guid, so users added while the
                 // article was unsaved count as already assigned once it has an id.
-                var oldUserIds = Logic.GetMany(pi => pi.ContentId == contentId || pi.Guid == guid).Select(v => v.UserId).ToList();
+                var hasGuid = !string.IsNullOrEmpty(guid);
+                var oldUserIds = Logic.GetMany(pi => pi.ContentId == contentId || (hasGuid && pi.Guid == guid)).Select(v => v.UserId).ToList();
 
                 //新增用户
                 var addUserIds = idList.Where(v => !oldUserIds.Contains(v)).ToList();
@@ -170,7 +171,7 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
                     // The delete uses the same article-or-Guid filter as the lookup, so users
                     // assigned under either key are removed, not only those under the current
                     // article.
-                    Logic.BatchDelete(pi=>deleteUserIds.Contains(pi.UserId)&&(pi.ContentId==contentId||pi.Guid==guid));
+                    Logic.BatchDelete(pi=>deleteUserIds.Contains(pi.UserId)&&(pi.ContentId==contentId||(hasGuid&&pi.Guid==guid)));
                 }
 
                 // Statistics exist only for saved articles, so Guid-only changes skip the refresh.
