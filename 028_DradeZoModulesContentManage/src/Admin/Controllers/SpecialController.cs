@@ -347,12 +347,14 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
             return Json(list.Select(c => new { c.TreeParentNodeId, c.ParentId, c.Name, c.Checked, c.IndexUrl, c.IconSkin, c.MoldName, c.LinkUrl }));
         }
 
+        [DataChanged]
         [HttpPost, ValidateAntiForgeryToken]
         public ActionResult BatchEnable(ICollection<int> ids)
         {
             return BatchUpdate(s => ids.Contains(s.SpecialId), s => new Special { Enable = true }, "批量启用成功！");
         }
 
+        [DataChanged]
         [HttpPost, ValidateAntiForgeryToken]
         public ActionResult BatchDisable(ICollection<int> ids)
         {
