@@ -33,6 +33,7 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
         /// <summary>设置标记</summary>
         [HttpPost]
         [ValidateAntiForgeryToken]
+        [AdminAuthorize("Edit")]
         public virtual ActionResult SetTag(int id, int tagId)
         {
             Logic.SetTag(id, tagId);
