@@ -62,7 +62,7 @@ namespace DradeZo.Modules.ContentManage.Admin.ViewModels
         /// </summary>
         [ToolTip("1.模板选择后，使用选择的模板。<br/>2.模板未选择（为空），没有选择所属节点，使用所属模型中的默认模板。<br/>3.模板未选择（为空），有选择所属节点，并且所属模型和所属节点得模型相同，使用所属节点的模板。<br/>4.模板未选择（为空），有选择所属节点，但所属节点模型和所属模型不相同，用所属模型中的默认模板。")]
         [DynamicMetadata]
-        [ViewPath("内容页模板", ViewPathType = DradeZo.Foundation.Annotations.ViewPathType.ListView)]
+        [ViewPath("内容页模板", ViewPathType = DradeZo.Foundation.Annotations.ViewPathType.ContentView)]
         public string ContentViewPath { get; set; }
     }
 }
