@@ -54,6 +54,7 @@ namespace DradeZo.Modules.ContentManage.Api
                 var history = articleImportHistoryLogic;
                 string msg = string.Empty;
                 string lastError = string.Empty;
+                string allErrors = string.Empty;
 
                 var obj = (JObject)JsonConvert.DeserializeObject(json.ToString());
                 var objSetting =  JsonConvert.DeserializeObject<ImportSettingViewModel>(obj[ImportSetting].ToString());
@@ -72,6 +73,7 @@ namespace DradeZo.Modules.ContentManage.Api
                     var originalId = 0;
                     var resultContent = new ImportResultContentViewModel();
                     var article = new Article();
+                    allErrors += msg + lastError;
                     msg = string.Empty;
                     lastError = string.Empty;
 
@@ -313,9 +315,10 @@ namespace DradeZo.Modules.ContentManage.Api
                     }
                 }
 
-                if (!string.IsNullOrEmpty(msg) || !string.IsNullOrEmpty(lastError))
+                allErrors += msg + lastError;
+                if (!string.IsNullOrEmpty(allErrors))
                 {
-                    msg = "数据导入操作执行完成！ \r\n 执行过程中有以下错误：\r\n" + msg + lastError;
+                    msg = "数据导入操作执行完成！ \r\n 执行过程中有以下错误：\r\n" + allErrors;
                     result.Status = 0;
                     result.ResultMessage = msg.Replace("\\", "/");
                     result.ResultContent = listResultContent;
