@@ -246,7 +246,7 @@ namespace DradeZo.Modules.ContentManage.Api
                                 //验证数据编辑权限
                                 if (rightsBase)
                                 {
-                                    rightsBase = (int)article.Status < 98 || node1.EnableModifyAfterAudit;
+                                    rightsBase = (int)oldArticle.Status < 98 || node1.EnableModifyAfterAudit;
                                 }
                             }
 
@@ -267,6 +267,12 @@ namespace DradeZo.Modules.ContentManage.Api
                                     seterror = "文章 " + article.Title + ": 模型验证失败！" + error1 + seterror + "\r\n";
                                     importHistory.FailMessage += ": " + error1;
                                     import.Add(importHistory);
+
+                                    error = "数据更新操作执行完成！ \r\n 执行过程中有以下错误：\r\n" + error + seterror;
+                                    resultMessage.Status = 0;
+                                    resultMessage.ResultMessage = error.Replace("\\", "/");
+                                    message = JsonConvert.SerializeObject(resultMessage);
+                                    return Ok(message);
                                 }
 
                                 var uploadMessage = UploadContent(article, importsetting, SiteId, RegexUrl, imageExtensions, videoExtensions, fileExtensions, imageSizeLimit, videoSizeLimit, fileSizeLimit, ref error);
