@@ -173,10 +173,13 @@ namespace DradeZo.Modules.ContentManage.Api
                                         SiteContext.Current.SiteId = deleteSiteId;
                                         var contentMold = node.MoldId.HasValue ? contentMoldLogic.GetEntity(node.MoldId.Value) : null;
                                         var moldName = contentMold?.MoldName;
-                                        var moldType = (int)contentMoldLogic.GetEntity(c => c.MoldId == node.MoldId).MoldType;
+                                        var moldType = (int?)contentMoldLogic.GetEntity(c => c.MoldId == node.MoldId)?.MoldType;
 
                                         //删除文章相关的推荐类型信息
-                                        CleanRelationCount(deleteArticle.ContentId, moldType);
+                                        if (moldType.HasValue)
+                                        {
+                                            CleanRelationCount(deleteArticle.ContentId, moldType.Value);
+                                        }
 
                                         //取消收藏
                                         collectionHistoryProvider.Delete("Article", deleteArticle.ContentId);
@@ -203,13 +206,16 @@ namespace DradeZo.Modules.ContentManage.Api
                                         indexInstructionProvider.AddDeleteInstruction("ArticleIndexContentProvider",
                                             deleteArticle.ContentId);
 
-                                        //清除审核记录
-                                        Logic.DeleteAuditRecord(deleteArticle.ContentId, contentMold.MoldType);
+                                        if (contentMold != null)
+                                        {
+                                            //清除审核记录
+                                            Logic.DeleteAuditRecord(deleteArticle.ContentId, contentMold.MoldType);
 
-                                        //清除关联到的专题信息
-                                        specialSectionContentLogic.BatchDelete(c =>
-                                            c.ContentId == deleteArticle.ContentId &&
-                                            c.SpecialSection.ContentMold.MoldType == contentMold.MoldType);
+                                            //清除关联到的专题信息
+                                            specialSectionContentLogic.BatchDelete(c =>
+                                                c.ContentId == deleteArticle.ContentId &&
+                                                c.SpecialSection.ContentMold.MoldType == contentMold.MoldType);
+                                        }
 
                                         //清除视图缓存（栏目下的所有栏目页、内容页）
                                         contentManageViewCacheManager.ClearViewCachesByNodeId(deleteArticle.NodeId.Value,
@@ -286,7 +292,7 @@ namespace DradeZo.Modules.ContentManage.Api
                     jsonViewModel.ResultMessage = "删除数据成功，但部分无法删除的异常情况: " + erorContent;
                     jsonViewModel.ResultContent = jsonResults;
                     jsonString = JsonConvert.SerializeObject(jsonViewModel);
-                    return Ok(jsonViewModel);
+                    return Ok(jsonString);
                 }
             }
             catch (Exception e)
@@ -296,7 +302,7 @@ namespace DradeZo.Modules.ContentManage.Api
                 jsonViewModel.ResultMessage = "发生错误中断操作！";
                 jsonViewModel.ResultContent = jsonResults;
                 jsonString = JsonConvert.SerializeObject(jsonViewModel);
-                return Ok(jsonViewModel);
+                return Ok(jsonString);
             }
 
             jsonViewModel.Status = 1;
