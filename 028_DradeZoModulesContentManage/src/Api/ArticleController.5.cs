@@ -396,7 +396,7 @@ namespace DradeZo.Modules.ContentManage.Api
                 ls = GetContentData(identifier, count,  true, includeChildNodes, initExtendContent, keyword, orderBy).ToList();
             }
             if (list == null)
-                list = ls;
+                list = new List<Article>();
             list.AddRange(ls);
             if (initExtendContent)
             {
