@@ -492,6 +492,10 @@ namespace DradeZo.Modules.ContentManage.Api
 
             //获取文章
             Article article = this.articleService.GetEntity(articleComment.SourceId);
+            if (article == null)
+            {
+                return new WebApiCheckResult(false, WebApiStatusCode.NoEnableComment);
+            }
             //根据站点ID读取对应的配置
             var config = siteContentManageConfigService.GetEntity(pi => pi.SiteId == siteId);
             //获取是否启用评论配置（站点内容管理的配置中的评论设置）
@@ -618,7 +622,7 @@ namespace DradeZo.Modules.ContentManage.Api
             string imgType = string.Empty;
 
             string contentDispositionHeader = null;
-            if (response.Headers != null && response.Headers.TryGetValues("Content-Disposition", out var headerValues))
+            if (response.Content?.Headers != null && response.Content.Headers.TryGetValues("Content-Disposition", out var headerValues))
             {
                 contentDispositionHeader = headerValues?.FirstOrDefault();
             }
