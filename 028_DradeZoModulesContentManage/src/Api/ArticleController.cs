@@ -438,12 +438,13 @@ namespace DradeZo.Modules.ContentManage.Api
                 currentModel.ExtendContent = model.ExtendContent;
                 currentModel.FeaturedImage = model.FeaturedImage;
                 currentModel.FeaturedImage = DownloadFile(currentModel.FeaturedImage);
+                var previousStatus = currentModel.Status;
                 currentModel.Status = model.Status;
                 this.uEditorDownHelper.DownFiles(currentModel);
 
 
                 var updateResultOnSuccessToShortWeb = base.UpdatePush(currentModel, targetDataExchangeInterfaceId, submittingPerson);
-                if (currentModel.Status < 0 && model.Status >= 0)
+                if (previousStatus < 0 && model.Status >= 0)
                 {
                     //内容审核后推送（取消）-通知管理员
                     Logic.ContentManageNotify(currentModel, true, Url, false);
