@@ -268,6 +268,10 @@ namespace DradeZo.Modules.ContentManage.Api
                 {
                     return new List<TModel>();
                 }
+                if (!nodes.Any())
+                {
+                    return new List<TModel>();
+                }
             }
 
             if (string.IsNullOrEmpty(orderBy))
