@@ -30,14 +30,19 @@ namespace DradeZo.Modules.ContentManage.Api
             [FromQuery] int externalSiteId,
             [FromQuery] string submittingPerson)
         {
-            // Content is matched within the same external site: by ContentId when the incoming
-            // item has no SourceId (zero), otherwise by SourceId.
-            var isExists = Logic.Repository.Any(c => c.ExternalSiteId == model.ExternalSiteId
-                                                     && (model.SourceId == 0
-                                                         ? c.ContentId == model.ContentId
-                                                         : c.SourceId == model.SourceId));
-            if (isExists)
+            // Content is matched within the same external site by SourceId; an incoming item
+            // with no SourceId (zero) takes its own ContentId as SourceId, which is stored with it.
+            if (model.SourceId == 0)
             {
+                model.SourceId = model.ContentId;
+            }
+            // The local row found is the one updated, not the row carrying the sender's ContentId.
+            var localContentId = Logic.Repository.GetMany(c => c.ExternalSiteId == model.ExternalSiteId
+                                                     && model.SourceId != 0
+                                                     && c.SourceId == model.SourceId).Select(c => c.ContentId).FirstOrDefault();
+            if (localContentId > 0)
+            {
+                model.ContentId = localContentId;
                 return Update(model, categoryId, externalSiteId, submittingPerson);
             }
             else
