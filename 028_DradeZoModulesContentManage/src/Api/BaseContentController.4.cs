@@ -77,8 +77,11 @@ namespace DradeZo.Modules.ContentManage.Api
             Logic.Update(model);
             //调整对应共享数据时效
             var sharedData = SharedDataLogic.GetEntity(c => c.DataId == model.ContentId);
-            sharedData.SyncTime = DateTime.Now;
-            SharedDataLogic.Update(sharedData);
+            if (sharedData != null)
+            {
+                sharedData.SyncTime = DateTime.Now;
+                SharedDataLogic.Update(sharedData);
+            }
 
             return Ok();
         }
