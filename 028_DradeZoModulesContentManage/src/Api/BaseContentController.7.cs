@@ -79,9 +79,8 @@ namespace DradeZo.Modules.ContentManage.Api
                     flagget = true;
                 }
 
-                // Runs before the delete below, so the copy being removed is counted here too
-                // whenever its target directory is set.
-                var list = Logic.GetMany(x => x.SourceId == sourceEntity.ContentId && x.NodeId == null && x.BelongSiteId == null && x.SourceSiteId == null && !string.IsNullOrEmpty(x.SentToTargetNodeDirectory) && x.SiteInterfaceId>0).ToList();
+                // Runs before the delete below, so the copy being removed is excluded here.
+                var list = Logic.GetMany(x => x.SourceId == sourceEntity.ContentId && x.ContentId != item.ContentId && x.NodeId == null && x.BelongSiteId == null && x.SourceSiteId == null && !string.IsNullOrEmpty(x.SentToTargetNodeDirectory) && x.SiteInterfaceId>0).ToList();
 
                 if (!list.Any())
                 {
