@@ -280,6 +280,10 @@ namespace DradeZo.Modules.ContentManage.Api
                 return null;
             }
            Node node = nodeLogic.GetEntity(nodeId);
+            if (node == null)
+            {
+                return null;
+            }
             // A node with no MoldId is looked up with id 0. If no mold is found, the result is
             // null.
             var mold = contentMoldService.GetEntity(node.MoldId.GetValueOrDefault());
