@@ -282,6 +282,11 @@ namespace DradeZo.Modules.ContentManage.Api
                 site.ForegroundAccessUrl = siteHelperBusiness.GetForegroundAccessUrl(site, true, false);
             }
 
+            if (site == null)
+            {
+                return new NotFoundResult();
+            }
+
             var result = new
             {
                 site.SiteId,
