@@ -307,6 +307,7 @@ namespace DradeZo.Modules.ContentManage.Api
                 // The pushed image path is copied first and then replaced by whatever DownloadFile
                 // returns for it.
                 entity.FeaturedImage = DownloadFile(entity.FeaturedImage);
+                var oldStatus = entity.Status;
                 entity.Status = model.Status;
                 entity.LinkUrl = model.LinkUrl;
                 // Runs only after every pushed field has been copied, so it works on the incoming
@@ -315,7 +316,7 @@ namespace DradeZo.Modules.ContentManage.Api
                 // The base update runs after the image and file handling, so it saves the entity
                 // with their results applied.
                 var result = base.UpdatePush(entity, targetDataExchangeInterfaceId, submittingPerson);
-                if (entity.Status < 0 && model.Status >= 0)
+                if (oldStatus < 0 && model.Status >= 0)
                 {
                     Logic.ContentManageNotify(entity, true, Url, false);// 发布通知
                     Logic.SendNoticeRemindActualAndVirtual(entity, 1);
