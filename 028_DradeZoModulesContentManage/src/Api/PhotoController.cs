@@ -157,6 +157,7 @@ namespace DradeZo.Modules.ContentManage.Api
                 photo.Title = model.Title;
                 photo.Intro = model.Intro;
                 photo.ExtendContent = model.ExtendContent;
+                var oldStatus = photo.Status;
                 photo.Status = model.Status;
                 photo.Subheading = model.Subheading;
                 photo.TitleIntact = model.TitleIntact;
@@ -169,18 +170,10 @@ namespace DradeZo.Modules.ContentManage.Api
                     photo.PhotosListFullUrl.Add(photoParameters);
                 }
                 // The loop above rewrote the items of model.PhotosListFullUrl in place.
-                // Serializing that list therefore stores the local URLs. A non-empty model.Photos
-                // is kept exactly as sent and does not get the downloaded URLs.
-                if (!string.IsNullOrEmpty(model.Photos))
-                {
-                    photo.Photos = model.Photos;
-                }
-                else
-                {
-                    photo.Photos = JsonConvert.SerializeObject(model.PhotosListFullUrl);
-                }
+                // Serializing that list therefore stores the local URLs.
+                photo.Photos = JsonConvert.SerializeObject(model.PhotosListFullUrl);
                 var result = base.UpdatePush(photo, targetDataExchangeInterfaceId, submittingPerson);
-                if (photo.Status < Status.Approve && model.Status >= Status.Approve)
+                if (oldStatus < Status.Approve && model.Status >= Status.Approve)
                 {
                     Logic.ContentManageNotify(photo, true, Url, false);
                     Logic.SendNoticeRemindActualAndVirtual(photo, 1);
