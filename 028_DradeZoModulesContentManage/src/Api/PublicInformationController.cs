@@ -164,12 +164,13 @@ namespace DradeZo.Modules.ContentManage.Api
                 // The pushed image reference is replaced by whatever DownloadFile returns, so the
                 // saved entity keeps that result rather than the sender's value.
                 entity.FeaturedImage = DownloadFile(entity.FeaturedImage);
+                var oldStatus = entity.Status;
                 entity.Status = model.Status;
                 // Runs before base.UpdatePush so whatever DownFiles does to the entity is part of
                 // what gets saved.
                 uEditorDownHelper.DownFiles(entity, "SiteGroupData");
                 var result = base.UpdatePush(entity, targetDataExchangeInterfaceId, submittingPerson);
-                if (entity.Status < 0 && model.Status >= 0)
+                if (oldStatus < 0 && model.Status >= 0)
                 {
                     Logic.ContentManageNotify(entity, true, Url);
                     Logic.SendNoticeRemindActualAndVirtual(entity, 1);
@@ -617,7 +618,7 @@ namespace DradeZo.Modules.ContentManage.Api
             }
             else if (!string.IsNullOrEmpty(nodeIdentifier))
             {
-                var node = nodeLogic.GetEntity(n => n.Identifier == nodeIdentifier);
+                var node = nodeLogic.GetEntity(n => n.Identifier == nodeIdentifier && n.SiteId == siteId);
                 predicate = predicate.And(n => n.Left > node.Left && n.Right < node.Right);
             }
             var list = nodeLogic.GetFilterTreeListItems(string.Empty, siteId, validMoldIds, predicate, false).ToList();
@@ -799,7 +800,7 @@ namespace DradeZo.Modules.ContentManage.Api
                 // src="/content/_common/assets/ueditor/dialogs/attachment/fileTypeImages/x.gif" />
                 // becomes nothing. Matching is case-sensitive, and null or empty input is returned
                 // unchanged.
-                return Regex.Replace(body, @"<img.*((src|href)\s*=\s*(""|'))/content/_common/assets/ueditor/dialogs/attachment/fileTypeImages/[^>]*?>", string.Empty);
+                return Regex.Replace(body, @"<img[^>]*?((src|href)\s*=\s*(""|'))/content/_common/assets/ueditor/dialogs/attachment/fileTypeImages/[^>]*?>", string.Empty);
             }
             return body;
         }
