@@ -41,7 +41,8 @@ namespace DradeZo.Modules.ContentManage.Business
 
             // The logic services are resolved from a new scope here rather than injected through
             // the constructor.
-            var p = serviceScopeFactory.CreateScope().ServiceProvider;
+            using var scope = serviceScopeFactory.CreateScope();
+            var p = scope.ServiceProvider;
 
             // Kinds are matched on the full type name. A name that matches no branch leaves every
             // cache untouched.
