@@ -82,8 +82,8 @@ namespace DradeZo.Modules.ContentManage.Business
         public IndexContentModel GetIndexContent(int id)
         {
             // Returning null means this archive is not to be indexed. That happens when it is
-            // missing, hidden from the front, has no node, has a missing node, or sits on a site
-            // with front display off.
+            // missing, hidden from the front, has no node, has a missing node or one with no
+            // content model, or sits on a site with front display off.
             var archive = _baseContentLogicArchive.GetEntity(id);
             if (archive == null) return null;
             //是否能在前台展示显示
@@ -98,7 +98,7 @@ namespace DradeZo.Modules.ContentManage.Business
             }
             var node = _nodeLogic.GetEntity(n => n.NodeId == archive.NodeId.Value);
 
-            if (node == null)
+            if (node == null || node.MoldId == null)
             {
                 return null;
             }
