@@ -94,8 +94,8 @@ namespace DradeZo.Modules.ContentManage.Business
         public IndexContentModel GetIndexContent(int id)
         {
             // Returns null, meaning no index entry, when the article is missing, not shown on the
-            // front end, has no node (null or 0), its node is missing, or its site's front end is
-            // off.
+            // front end, has no node (null or 0), its node is missing or has no content model, or
+            // its site's front end is off.
             Article article = articleLogic.GetEntity(id);
 
             if (article == null)
@@ -108,7 +108,7 @@ namespace DradeZo.Modules.ContentManage.Business
                 return null;
 
             Node node = nodeLogic.GetEntity(n => n.NodeId == article.NodeId.Value);
-            if (node == null)
+            if (node == null || node.MoldId == null)
                 return null;
 
             //获取站点
