@@ -117,7 +117,7 @@ namespace DradeZo.Modules.ContentManage.Business
 
         public String NodeUrlAbsoluteUrl(Node node, Func<Site> defaultSiteFunc, String dispatchDepartmentIdentifier =null)
         {
-            var nodeUrl = GetNodeUrl(node.SiteId, node);
+            var nodeUrl = GetNodeUrl(node.SiteId, node, dispatchDepartmentIdentifier);
 
             // The URL is made absolute only when the site is loaded and enabled. Otherwise the
             // relative URL is returned.
@@ -269,7 +269,7 @@ namespace DradeZo.Modules.ContentManage.Business
                 // belongs to the node's site.
                 if (node.DispatchDepartmentEnabled
                     && model.DepartmentId.HasValue
-                    && department.SiteId == node.SiteId)
+                    && department?.SiteId == node.SiteId)
                 {
                     identifier = department?.Identifier;
                 }
