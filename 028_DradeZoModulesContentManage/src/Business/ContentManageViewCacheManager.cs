@@ -1,7 +1,9 @@
 using DradeZo.Foundation.Web;
 using DradeZo.Modules.ContentManage.Models;
 using System;
+using System.Collections;
 using System.Collections.Generic;
+using System.Reflection;
 using System.Linq;
 
 namespace DradeZo.Modules.ContentManage.Business
@@ -44,7 +46,7 @@ namespace DradeZo.Modules.ContentManage.Business
             // Node order counts, so the same nodes in another order produce a different cache
             // name.
             var nodeIds = nodes.Select(x => x.NodeId);
-            var cacheName = BuildCacheName(methodName, nodeIds, count, includeChildNodes, initExtendContent, orderBy, where?.ToString(), useSimpleModelList);
+            var cacheName = BuildCacheName(methodName, nodeIds, count, includeChildNodes, initExtendContent, orderBy, DescribeWhere(where), useSimpleModelList);
             // The name is recorded against the nodes only when the entry is absent, before it is
             // built.
             if (!powerCache.Contains(cacheName))
@@ -74,6 +76,34 @@ namespace DradeZo.Modules.ContentManage.Business
         {
             var nodeIdsStr = string.Join(",", nodeIds);
             return string.Format("Power::Front::{0}_{1}_{2}_{3}_{4}_{5}_{6}_{7}", methodName, nodeIdsStr, count, includeChildNodes, initExtendContent, orderBy, where, useSimpleModelList);
+        }
+
+        private static string DescribeWhere(System.Linq.Expressions.Expression where)
+        {
+            if (where == null)
+            {
+                return null;
+            }
+            var writer = new CapturedValueWriter();
+            var rewritten = writer.Visit(where);
+            return rewritten + "|" + string.Join("|", writer.Values);
+        }
+
+        private sealed class CapturedValueWriter : System.Linq.Expressions.ExpressionVisitor
+        {
+            public readonly List<string> Values = new List<string>();
+
+            protected override System.Linq.Expressions.Expression VisitMember(System.Linq.Expressions.MemberExpression node)
+            {
+                var visited = (System.Linq.Expressions.MemberExpression)base.VisitMember(node);
+                if (!(visited.Expression is System.Linq.Expressions.ConstantExpression constant) || constant.Value == null)
+                {
+                    return visited;
+                }
+                var value = visited.Member is FieldInfo field ? field.GetValue(constant.Value) : ((PropertyInfo)visited.Member).GetValue(constant.Value);
+                Values.Add(value is IEnumerable enumerable && !(value is string) ? string.Join(",", enumerable.Cast<object>()) : Convert.ToString(value));
+                return System.Linq.Expressions.Expression.Constant(value, node.Type);
+            }
         }
 
 
