@@ -60,12 +60,11 @@ namespace DradeZo.Modules.ContentManage.Business
         }
         public static string AnalyzeSpecialSectionRoute(SpecialSection specialSection)
         {
-            // The fallback is written onto the shared Special, so later sections of that special
-            // reuse this section's identifier as their rule.
-            if (String.IsNullOrEmpty(specialSection.Special.SpecialSectionPageRouteRule)) { specialSection.Special.SpecialSectionPageRouteRule = specialSection.Identifier; }//确保sectionRule 不为空
+            // The fallback is kept local, so each section uses its own identifier as the rule.
+            var sectionRule = String.IsNullOrEmpty(specialSection.Special.SpecialSectionPageRouteRule) ? specialSection.Identifier : specialSection.Special.SpecialSectionPageRouteRule;//确保sectionRule 不为空
             // "{Identifier}" is not a substring of "{SpecialSectionIdentifier}":
             // "{Identifier}/{SpecialSectionIdentifier}" with "a", "b" gives "a/b".
-            var pageRoute = ParseRouteRule(specialSection.Special.SpecialSectionPageRouteRule, "{Identifier}", specialSection.Special.Identifier);
+            var pageRoute = ParseRouteRule(sectionRule, "{Identifier}", specialSection.Special.Identifier);
             pageRoute = ParseRouteRule(pageRoute, "{SpecialSectionIdentifier}", specialSection.Identifier);
             return pageRoute;
         }
