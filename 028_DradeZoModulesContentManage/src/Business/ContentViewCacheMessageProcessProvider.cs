@@ -51,7 +51,7 @@ public class ContentViewCacheMessageProcessProvider : IInjectedService, IMessage
         {
             // Scoped services, such as the content logic, are resolved from a new scope for each
             // message.
-            var scope = serviceScopeFactory.CreateScope();
+            using var scope = serviceScopeFactory.CreateScope();
             var serviceProvider = scope.ServiceProvider;
 
             // Format "Url$<virtual path>$<site id>" clears the cached file for that path on that
