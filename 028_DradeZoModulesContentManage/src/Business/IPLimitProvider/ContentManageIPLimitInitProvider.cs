@@ -95,7 +95,7 @@ public class ContentManageIPLimitInitProvider : IInjectedService
             {
                 SiteId = x.BelongSiteId.GetValueOrDefault(),
                 RouteUrl = $"/{x.ContentRouteUrl?.TrimStart('/').TrimEnd('/')}/",
-                NodeId = x.NodeId.Value,
+                NodeId = x.NodeId.GetValueOrDefault(),
                 ContentId = x.ContentId,
                 MoldType = Models.MoldType.PublicInformation.ToString()
             }).ToList();
