@@ -37,7 +37,9 @@ namespace DradeZo.Modules.ContentManage.Business
         {
             if (!string.IsNullOrEmpty(message))
             {
-                var serviceProvider = serviceScopeFactory.CreateScope().ServiceProvider;
+                var scope = serviceScopeFactory.CreateScope();
+                var serviceProvider = scope.ServiceProvider;
+                Task work = Task.CompletedTask;
                 var nodeDataCacheMsg = message.Split('&');
 
                 // A message without '&' is dropped.
@@ -50,13 +52,15 @@ namespace DradeZo.Modules.ContentManage.Business
                             // The work runs in the background, so this method returns before the
                             // cache changes. A non-numeric id fails inside that task, not in the
                             // caller.
-                            Task.Run(() => logic.Update(int.Parse(nodeDataCacheMsg[0])));
+                            work = Task.Run(() => logic.Update(int.Parse(nodeDataCacheMsg[0])));
                             break;
                         case "Delete":
-                            Task.Run(() => logic.Delete(int.Parse(nodeDataCacheMsg[0])));
+                            work = Task.Run(() => logic.Delete(int.Parse(nodeDataCacheMsg[0])));
                             break;
                     }
                 }
+
+                work.ContinueWith(_ => scope.Dispose());
             }
         }
     }
