@@ -50,7 +50,8 @@ namespace DradeZo.Modules.ContentManage.Business
                     // Only the first two parts are used, so "news_3" clears "news" on site 3. A
                     // path containing '_' is cut at its first '_'.
                     var split = message.Split('_');
-                    var provider = serviceScopeFactory.CreateScope().ServiceProvider;
+                    using var scope = serviceScopeFactory.CreateScope();
+                    var provider = scope.ServiceProvider;
                     if (split.Length > 1)
                     {
                         var nodePath = split[0];
@@ -74,7 +75,13 @@ namespace DradeZo.Modules.ContentManage.Business
                         {
                             // This runs in the background, so MessageProcess returns before
                             // deletion finishes. Its exceptions do not reach the caller.
-                            Task.Run(() => { provider.GetService<NodeLogicHelper>().DeleteNodeCacheHandle(nodeId, false); });
+                            Task.Run(() =>
+                            {
+                                using (var taskScope = serviceScopeFactory.CreateScope())
+                                {
+                                    taskScope.ServiceProvider.GetService<NodeLogicHelper>().DeleteNodeCacheHandle(nodeId, false);
+                                }
+                            });
                         }
                     }
 
