@@ -44,21 +44,24 @@ namespace DradeZo.Modules.ContentManage.Business
             DateTime requestTime = DateTime.Now;
             var requestDics = powerCache.GetOrCreate(ContentManageRequestCacheKey, () => new Dictionary<string, DateTime>());
 
-            if (requestDics.TryGetValue(clientIp, out var lastTime)
-                && requestTime.Subtract(lastTime).TotalSeconds < Period)
+            lock (requestDics)
             {
-                return false;
-            }
+                if (requestDics.TryGetValue(clientIp, out var lastTime)
+                    && requestTime.Subtract(lastTime).TotalSeconds < Period)
+                {
+                    return false;
+                }
 
-            try
-            {
-                requestDics[clientIp] = requestTime;
-            }
-            catch
-            {
-                // If storing the time throws, entries older than one minute are pruned and the
-                // request is still accepted without its time being stored.
-                ClearExpiredData(requestDics);
+                try
+                {
+                    requestDics[clientIp] = requestTime;
+                }
+                catch
+                {
+                    // If storing the time throws, entries older than one minute are pruned and the
+                    // request is still accepted without its time being stored.
+                    ClearExpiredData(requestDics);
+                }
             }
 
             return true;
