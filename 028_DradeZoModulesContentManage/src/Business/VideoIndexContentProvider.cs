@@ -117,7 +117,7 @@ this.globalDepartmentLogic=globalDepartmentLogic;
                 return null;
 
             var node = nodeLogic.GetEntity(n => n.NodeId == video.NodeId.Value);
-            if (node == null)
+            if (node == null || !node.MoldId.HasValue)
                 return null;
 
             var site = siteLogic.GetEntity(s => s.SiteId == node.SiteId);
