@@ -391,13 +391,12 @@ namespace DradeZo.Modules.ContentManage.Controllers
         {
             var userId = userProvider.GetCurrentUserId();
             // The first letter is upper-cased so that a lower-case mold such as "video" becomes
-            // "Video" and matches the MoldType member name, since Enum.TryParse without the
-            // ignoreCase flag compares case-sensitively. Only the first letter changes, so later
-            // letters must already match the member's casing.
+            // "Video". The parse below ignores case, so later letters need not match the
+            // member's casing.
             mold = mold.Substring(0, 1).ToUpper() + mold.Substring(1, mold.Length - 1);
             // The TryParse result is not checked. When parsing fails, moldType holds
             // default(MoldType) and that value is passed on.
-            MoldType.TryParse(mold, out MoldType moldType);
+            MoldType.TryParse(mold, true, out MoldType moldType);
             // Anonymous visitors (userId 0) and a zero contentId never produce a browse record.
             // The mold is still reformatted before this check.
             if (userId > 0 && contentId > 0)
