@@ -204,10 +204,13 @@ namespace DradeZo.Modules.ContentManage.Controllers
             if (!string.IsNullOrEmpty(contetModel.Content))
             {
                 var array = contetModel.Content.Split(new[] { "_ueditor_page_break_tag_" }, StringSplitOptions.None);
-                // An empty or non-numeric pageId parses to 0 and gets 404, so a page number must
-                // be passed whenever the entry has a body. Two page-break tags give 3 pieces, so
+                // An empty pageId means page 1; a non-numeric pageId parses to 0 and gets 404.
+                // Two page-break tags give 3 pieces, so
                 // pageid 1 to 3 is valid and 4 is not.
-                int.TryParse(pageId, out var sid);
+                if (!int.TryParse(pageId, out var sid) && string.IsNullOrEmpty(pageId))
+                {
+                    sid = 1;
+                }
                 if (sid > array.Length || sid <= 0)
                 {
                     return NotFound();
@@ -335,6 +338,10 @@ namespace DradeZo.Modules.ContentManage.Controllers
             {
                 //没有传递ID 或者传递的ID不对获取第一条档案
                 content = service.GetEntity(n => n.Status == Status.Approve && n.Node.PurviewType == PurviewType.Open && n.BelongSiteId == SiteContext.Current.SiteId && string.IsNullOrEmpty(n.Node.IPLimit) && n.Archived == false && n.Node.Archived == false);
+                if (content == null)
+                {
+                    return NotFound();
+                }
                 contentId = content.ContentId;
             }
             // No token is passed, so this always renders published data.
@@ -546,7 +553,7 @@ namespace DradeZo.Modules.ContentManage.Controllers
             }
             // FileMode.Open throws when the file is absent. The stream is handed to the file
             // result, which disposes it after sending.
-            var fs = new FileStream(physicalPath, FileMode.Open);
+            var fs = new FileStream(physicalPath, FileMode.Open, FileAccess.Read, FileShare.Read);
             var fileInfo = new FileInfo(physicalPath);
             const string contentType = "application/octet-stream";
             // The download is offered under the file's on-disk name as a generic binary type.
