@@ -234,12 +234,16 @@ namespace DradeZo.Modules.ContentManage.Controllers
             if (contentId > 0)
             {
                 article = articleService.GetEntity(contentId);
+                if (article == null)
+                    return NotFound();
                 contentId = article.ContentId;
             }
             if (contentId == 0)
             {
                 article = articleService.GetEntity(n => n.Status == Status.Approve && n.Node.PurviewType == PurviewType.Open
                                                         && n.BelongSiteId == SiteContext.Current.SiteId && string.IsNullOrEmpty(n.Node.IPLimit) && n.Archived == false && n.Node.Archived == false);
+                if (article == null)
+                    return NotFound();
                 contentId = article.ContentId;
             }
             return this.Index((int)article.NodeId, contentId, null, "1", null);
