@@ -1,5 +1,6 @@
 using System;
 using System.Linq;
+using System.Threading.Tasks;
 using Microsoft.AspNetCore.Http;
 using Microsoft.AspNetCore.Mvc;
 using DradeZo.Foundation;
@@ -47,12 +48,11 @@ namespace DradeZo.Modules.ContentManage.Controllers
             // UserNickName instead.
             model.Inputter = string.Empty;
             var node = nodeService.GetEntity(n => n.SiteId == siteId && n.NodeId == model.NodeId.Value);
-            // On a node closed to contribution, the script alert is written before the node-change
-            // view is returned.
+            // On a node closed to contribution, the script alert is written after the node-change
+            // view is rendered.
             if (!HasEditPermission(model, false))
             {
-                 Response.WriteAsync("<script>alert('该节点已关闭投稿功能，无法投稿，请重新选择!');</script>");
-                return ChangeNode(model, model.NodeId.Value);
+                return new TrailingScriptResult(ChangeNode(model, model.NodeId.Value), "<script>alert('该节点已关闭投稿功能，无法投稿，请重新选择!');</script>");
             }
             model.SubmissionTime = DateTime.Now;
             model.CreateTime = DateTime.Now;
@@ -129,6 +129,24 @@ namespace DradeZo.Modules.ContentManage.Controllers
                 AutoApprove(model);
             }
             return RedirectToAction("MySubmissionList", typeof(TModel).Name, new { area = "ContentManage", siteId = 1 });
+        }
+
+        private sealed class TrailingScriptResult : ActionResult
+        {
+            private readonly IActionResult inner;
+            private readonly string script;
+
+            public TrailingScriptResult(IActionResult inner, string script)
+            {
+                this.inner = inner;
+                this.script = script;
+            }
+
+            public override async Task ExecuteResultAsync(ActionContext context)
+            {
+                await inner.ExecuteResultAsync(context);
+                await context.HttpContext.Response.WriteAsync(script);
+            }
         }
     }
 }
