@@ -49,7 +49,7 @@ namespace DradeZo.Modules.ContentManage.Controllers
                 where = where.And(m => m.Title.Contains(title));
             // The paging template keeps a literal {pageid} placeholder, which the view fills in
             // per page link; the route names are lowercased.
-            ViewBag.PagingUrl = "/user/" + RouteData.Values["controller"].ToString().ToLower() + "/" + RouteData.Values["action"].ToString().ToLower() + "?pageid={pageid}";
+            ViewBag.PagingUrl = "/user/" + RouteData.Values["controller"].ToString().ToLower() + "/" + RouteData.Values["action"].ToString().ToLower() + "?pageid={pageid}" + (string.IsNullOrEmpty(title) ? "" : "&title=" + Uri.EscapeDataString(title));
             // Ten items per page, newest SubmissionTime first.
             ViewBag.ContentList = ContentBaseLogic.GetUserSubmissionPagedList(10, pageid, where, "SubmissionTime", "desc").Select(m => new BaseContentViewModel(m)).ToList();
             ViewBag.MoldList = GetMoldList(1);
