@@ -134,7 +134,7 @@ namespace DradeZo.Modules.ContentManage.Controllers
             // Encoded angle brackets become full-width characters instead of being decoded to <
             // and >, and &amp; becomes a plain ampersand. The order matters: "&amp;lt;" is left
             // alone by the first two replacements and ends up as "&lt;", not "＜".
-            model.Title = model.Title.Replace("&lt;", "＜").Replace("&gt;", "＞").Replace("&amp;", "&");
+            model.Title = model.Title?.Replace("&lt;", "＜").Replace("&gt;", "＞").Replace("&amp;", "&");
             if (model.Subheading != null)
             {
                 model.Subheading = model.Subheading.Replace("&lt;", "＜").Replace("&gt;", "＞").Replace("&amp;", "&");
