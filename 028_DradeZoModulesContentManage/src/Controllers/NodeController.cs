@@ -213,6 +213,9 @@ namespace DradeZo.Modules.ContentManage.Controllers
                 node = nodeSvc.GetEntity(n => n.Mold.MoldName == moldName && string.IsNullOrEmpty(n.IPLimit) && n.SiteId == SiteContext.Current.SiteId && n.PurviewType == PurviewType.Open && n.Archived == false);
             }
 
+            if (node == null)
+                return NotFound();
+
             return Index(node.NodeId, "");
         }
 
