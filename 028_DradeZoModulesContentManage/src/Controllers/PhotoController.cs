@@ -144,7 +144,7 @@ namespace DradeZo.Modules.ContentManage.Controllers
             }
 
             //暂不支持多页
-            if (pageId != "1")
+            if (!string.IsNullOrEmpty(pageId) && pageId != "1")
             {
                 return NotFound();
             }
