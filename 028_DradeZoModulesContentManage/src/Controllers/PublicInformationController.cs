@@ -295,10 +295,14 @@ namespace DradeZo.Modules.ContentManage.Controllers
             if (!string.IsNullOrEmpty(content.Content))
             {
                 // The body is split on the editor's page-break tag. Example: two tags give 3
-                // pages, so pageId must be 1 to 3. A missing or non-numeric pageId parses to 0 and
-                // is answered with 404, and so is 4.
+                // pages, so pageId must be 1 to 3. A missing pageId means page 1. A non-numeric
+                // pageId parses to 0 and is answered with 404, and so is 4.
                 var result = content.Content.Split(new[] { "_ueditor_page_break_tag_" }, StringSplitOptions.None);
-                int.TryParse(pageId, out int curPageId);
+                int curPageId = 1;
+                if (!string.IsNullOrEmpty(pageId))
+                {
+                    int.TryParse(pageId, out curPageId);
+                }
                 if (curPageId > result.Length || curPageId <= 0)
                 {
                     return NotFound();
