@@ -206,7 +206,7 @@ namespace DradeZo.Modules.ContentManage.Controllers
                     }
                 }
             }
-            if (pageId != "1")
+            if (!string.IsNullOrEmpty(pageId) && pageId != "1")
             {
                 return this.NotFound();
             }
