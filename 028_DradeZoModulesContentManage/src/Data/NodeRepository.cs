@@ -126,9 +126,11 @@ namespace DradeZo.Modules.ContentManage.Data
 
                     #region 克隆根节点
 
-                    foreach (var item in DbSet.Where(x => x.Left >= rootLeft && x.Left <= rootRight && x.SiteId == siteId))
+                    foreach (var item in DbSet.Where(x => x.Left >= rootLeft && x.Left <= rootRight && x.SiteId == siteId).ToList())
                     {
                         //不论如何，先克隆节点
+                        SetDetached(item);
+                        item.NodeId = 0;
                         item.Identifier = GetNewIdentifier(item.Identifier, oldIdentifiers);
                         // Recording each new identifier keeps later nodes in this copy from
                         // reusing it.
@@ -151,8 +153,10 @@ namespace DradeZo.Modules.ContentManage.Data
                     var addWidth = newParentRight - rootLeft + 1;
 
                     //先克隆根节点
-                    foreach (var item in DbSet.Where(x => x.Left >= rootLeft && x.Left <= rootRight && x.SiteId == siteId))
+                    foreach (var item in DbSet.Where(x => x.Left >= rootLeft && x.Left <= rootRight && x.SiteId == siteId).ToList())
                     {
+                        SetDetached(item);
+                        item.NodeId = 0;
                         var i = 1;
                         var newId = item.Identifier + 1;
 
@@ -162,6 +166,7 @@ namespace DradeZo.Modules.ContentManage.Data
                             newId = item.Identifier + i;
                         }
                         item.Identifier = newId;
+                        oldIdentifiers.Add(newId);
                         item.Left = item.Left + addWidth;
                         item.Right = item.Right + addWidth;
                         DbSet.Add(item);
