@@ -222,6 +222,7 @@ DECLARE
       	DepthVal INTEGER := 0;
       	RootNodeIdVal INTEGER := 0;
       	MasterNodeIdVal INTEGER := 0;
+      	SiteIdVal INTEGER := 0;
       	CURSOR NodeCursor IS SELECT ""NodeId"" FROM ""PE_ContentManage_Node"" ORDER BY ""NodeId"" ASC;
       	NodeIdVal INTEGER := 0;
       BEGIN
@@ -232,9 +233,10 @@ DECLARE
             		SELECT ""Left"" INTO LeftVal FROM ""PE_ContentManage_Node"" WHERE ""NodeId"" = NodeIdVal LIMIT 1;
       			SELECT ""Right"" INTO RightVal FROM ""PE_ContentManage_Node"" WHERE ""NodeId"" = NodeIdVal LIMIT 1;
       			SELECT ""Depth"" INTO DepthVal  FROM ""PE_ContentManage_Node"" WHERE ""NodeId"" = NodeIdVal LIMIT 1;
-      			SELECT ""NodeId"" INTO RootNodeIdVal FROM ""PE_ContentManage_Node"" WHERE ""Left"" <= LeftVal AND ""Right"" >= RightVal AND ""Depth"" = 0 LIMIT 1;
-      				IF EXISTS(SELECT ""NodeId"" FROM ""PE_ContentManage_Node"" WHERE ""Left"" <= LeftVal AND ""Right"" >= RightVal AND ""Depth"" = 1 LIMIT 1) THEN
-      					SELECT ""NodeId"" INTO MasterNodeIdVal FROM ""PE_ContentManage_Node"" WHERE ""Left"" <= LeftVal AND ""Right"" >= RightVal AND ""Depth"" = 1 LIMIT 1;
+      			SELECT ""SiteId"" INTO SiteIdVal FROM ""PE_ContentManage_Node"" WHERE ""NodeId"" = NodeIdVal LIMIT 1;
+      			SELECT ""NodeId"" INTO RootNodeIdVal FROM ""PE_ContentManage_Node"" WHERE ""Left"" <= LeftVal AND ""Right"" >= RightVal AND ""Depth"" = 0 AND ""SiteId"" = SiteIdVal LIMIT 1;
+      				IF EXISTS(SELECT ""NodeId"" FROM ""PE_ContentManage_Node"" WHERE ""Left"" <= LeftVal AND ""Right"" >= RightVal AND ""Depth"" = 1 AND ""SiteId"" = SiteIdVal LIMIT 1) THEN
+      					SELECT ""NodeId"" INTO MasterNodeIdVal FROM ""PE_ContentManage_Node"" WHERE ""Left"" <= LeftVal AND ""Right"" >= RightVal AND ""Depth"" = 1 AND ""SiteId"" = SiteIdVal LIMIT 1;
       				END IF;
       				IF DepthVal = 0 THEN
       					UPDATE ""PE_ContentManage_Article"" SET ""RootNodeID"" = ""NodeId"" WHERE ""NodeId"" = NodeIdVal AND (""RootNodeID"" IS NULL OR ""RootNodeID"" = 0);
