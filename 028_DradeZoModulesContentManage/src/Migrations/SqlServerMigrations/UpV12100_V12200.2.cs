@@ -7,8 +7,6 @@ using DradeZo.Modules.ContentManage.Data;
 namespace DradeZo.Modules.ContentManage.Migrations.SqlServerMigrations;
 
 /// <inheritdoc />
-[DbContext(typeof(ContentManageDbContext))]
-[Migration("20220714060211_UpV12100_V12200")]
 public partial class UpV12100_V12200 : Migration
 {
 }
