@@ -24,7 +24,7 @@ namespace DradeZo.Modules.ContentManage.Models
 
 		/// <summary>
 		/// Only the constructor sets these defaults. ContentSources, DisplayCopyFrom,
-		/// SpecialRoutePrefix, ExcludeDepartmentIds and PublicInformationContentFileUploadConfig
+		/// SpecialRoutePrefix and ExcludeDepartmentIds
 		/// get no value here, so they stay null until assigned and readers must allow for that.
 		/// </summary>
 		public ContentManageConfig()
@@ -299,9 +299,15 @@ namespace DradeZo.Modules.ContentManage.Models
 				HoldOriginal = false,
 				Precompression = false
 			};
-			// These three configs write under InfoPublicity rather than ContentManage, unlike
+			// These four configs write under InfoPublicity rather than ContentManage, unlike
 			// every other path in this class.
 			this.PublicInformationContentImageUploadConfig = new UploadEditorImageConfig
+			{
+				FileSingleSizeLimit = 20971520,
+				Extensions = @"rar,doc,docx,ppt,pptx,xls,xlsx,gif,jpg,png,pdf",
+				UploadPathRule = @"{SiteIdentifier}/InfoPublicity/PublicInformation/File/{Year}/{Month}/{Day}/{Random}"
+			};
+			this.PublicInformationContentFileUploadConfig = new UploadEditorFileConfig
 			{
 				FileSingleSizeLimit = 20971520,
 				Extensions = @"rar,doc,docx,ppt,pptx,xls,xlsx,gif,jpg,png,pdf",
