@@ -70,11 +70,11 @@ namespace DradeZo.Modules.ContentManage.Route
             // Removes a trailing page suffix. For example, "news/abc_12_3.html" becomes
             // "news/abc_12.html".
             var contentRouteUrl = Regex.Replace(path, "([^_]*(_\\d+)?)(_-?\\d+)?", "$1");
-            if (path.Contains("/"))
+            if (path.Contains("/") || !string.IsNullOrEmpty(nodeRouteUrlParam))
             {
                 // The node route URL is everything before the last slash, unless a "__" prefix
                 // gave one.
-                var nodeRouteUrl = path.Substring(0, path.LastIndexOf("/", StringComparison.Ordinal));
+                var nodeRouteUrl = path.Contains("/") ? path.Substring(0, path.LastIndexOf("/", StringComparison.Ordinal)) : string.Empty;
                 if (!string.IsNullOrEmpty(nodeRouteUrlParam))
                 {
                     nodeRouteUrl = nodeRouteUrlParam;
@@ -130,7 +130,7 @@ namespace DradeZo.Modules.ContentManage.Route
             if (contentEntity == null && path.Contains("_")) //有可能是：文章路由规则:{节点目录}/{文章标识}_{文章ID}
             {
                 MoldType moldType;
-                if (Enum.TryParse(path.Substring(0, path.LastIndexOf("_", StringComparison.Ordinal)), out moldType))
+                if (Enum.TryParse(path.Substring(0, path.LastIndexOf("_", StringComparison.Ordinal)), true, out moldType))
                 {
                     contentEntity = GetContentEntity(contentRouteUrl, moldType, httpContext);
                     type = moldType.ToString();
@@ -142,7 +142,7 @@ namespace DradeZo.Modules.ContentManage.Route
                 // route then declines.
                 httpContext.Items["ContetModel"] = contentEntity;
                 // A department URL only matches content belonging to that department.
-                if (IsContainsDispatchDepartment && node.DispatchDepartmentEnabled && contentEntity.DepartmentId != dispatchDepartment.DepartmentId)
+                if (IsContainsDispatchDepartment && node != null && node.DispatchDepartmentEnabled && contentEntity.DepartmentId != dispatchDepartment.DepartmentId)
                 {
                     return false;
                 }
@@ -151,7 +151,7 @@ namespace DradeZo.Modules.ContentManage.Route
                 // not come from the template or defaults.
                 routeData.Values.Add("contentId", routeData.Values["id"]);
                 routeData.Values.Add("controller", type);
-                routeData.Values.Add("nodeId", node.NodeId);
+                routeData.Values.Add("nodeId", node?.NodeId);
                 // Strips ".html" from both URLs and removes the content URL from the path, leaving
                 // only the page suffix. For example, "news/abc_12_3" minus "news/abc_12" leaves
                 // "_3", which gives pageid 3. No suffix gives page 1.
