@@ -65,6 +65,13 @@ namespace DradeZo.Modules.ContentManage.Route
             // resolves to the same node.
             var nodeRouteUrl = Regex.Replace(path, Business.NodeProvider.ReplacePageIdRegex, string.Empty);
             var entity = httpContext.RequestServices.GetService<NodeLogic>().GetEntity(x => x.SiteId == siteId && (x.NodeRouteUrl == nodeRouteUrl || x.NodeRouteUrl == nodeRouteUrl + "/"));
+            if (entity == null && IsContainsDispatchDepartment)
+            {
+                // No node matches the remainder, so the first segment is part of the node path.
+                nodeRouteUrl = Regex.Replace(orgurlpath, Business.NodeProvider.ReplacePageIdRegex, string.Empty);
+                entity = httpContext.RequestServices.GetService<NodeLogic>().GetEntity(x => x.SiteId == siteId && (x.NodeRouteUrl == nodeRouteUrl || x.NodeRouteUrl == nodeRouteUrl + "/"));
+                IsContainsDispatchDepartment = false;
+            }
             if (entity != null)
             {
                 if (IsContainsDispatchDepartment)
