@@ -237,7 +237,7 @@ namespace DradeZo.Modules.ContentManage.Services
                 }
             }
 
-            return null;
+            return selector;
         }
 
         /// <summary>
