@@ -308,7 +308,7 @@ namespace DradeZo.Modules.ContentManage.Services
             // Child node ids are collected before the query so it can match them with Contains;
             // articles without a NodeId are compared as 0.
             IEnumerable<int> childNodeIds = nodeService.GetAllChildNodeList(node).Select(n => n.NodeId);
-            Expression<Func<Article, bool>> expression = x => (x.Node.Identifier == nodeIdentifier || childNodeIds.Contains(x.NodeId ?? 0)) && x.Status == Status.Approve;
+            Expression<Func<Article, bool>> expression = x => (x.NodeId == node.NodeId || childNodeIds.Contains(x.NodeId ?? 0)) && x.Status == Status.Approve;
             if (!string.IsNullOrEmpty(tagName))
             {
                 ArticleTag tag = articleTagService.GetEntity(x => x.TagName == tagName && x.SiteId == SiteContext.Current.SiteId);
@@ -441,7 +441,7 @@ namespace DradeZo.Modules.ContentManage.Services
             // limited to the node's site.
             var article =
                 Repository.DbContext.Articles.OrderByDescending(a => a.PublishTime).FirstOrDefault(
-                    a => a.NodeId == node.NodeId && a.PublishTime >= time && a.Node.SiteId == SiteContext.Current.SiteId);
+                    a => a.NodeId == node.NodeId && a.Status == Status.Approve && a.PublishTime >= time && a.Node.SiteId == SiteContext.Current.SiteId);
             return article;
         }
         #endregion
