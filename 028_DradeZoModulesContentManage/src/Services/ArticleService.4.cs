@@ -68,12 +68,12 @@ namespace DradeZo.Modules.ContentManage.Services
                 {
                     count += values.Count();
                     // Weeks close on Sunday, so a bucket covers Monday to Sunday.
-                    if (date.DayOfWeek == DayOfWeek.Sunday || date == endDate)
+                    if (date.DayOfWeek == DayOfWeek.Sunday || date.AddDays(1) >= endDate)
                     {
                         var value = new ChartData();
                         var a = new List<int>();
                         var dateStart = date.AddDays(-6);
-                        if (date == endDate)
+                        if (date.AddDays(1) >= endDate && date.DayOfWeek != DayOfWeek.Sunday)
                         {
                             dateStart = date.AddDays(1 - (int)date.DayOfWeek);
                         }
