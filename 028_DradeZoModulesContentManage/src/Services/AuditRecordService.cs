@@ -144,7 +144,7 @@ namespace DradeZo.Modules.ContentManage.Services
                 else
                 {
                     var step = auditSteps.FirstOrDefault(a => a.AuditProcessStepStatus == record.AuditProcessSteps);
-                    record.AuditProcessStepsName = step.AuditProcessStepName;
+                    record.AuditProcessStepsName = step?.AuditProcessStepName;
                 }
                 return new List<AuditRecordViewModel>
                 {
@@ -162,7 +162,7 @@ namespace DradeZo.Modules.ContentManage.Services
                 else
                 {
                     var step = auditSteps.FirstOrDefault(a => a.AuditProcessStepStatus == record.AuditProcessSteps);
-                    record.AuditProcessStepsName = step.AuditProcessStepName;
+                    record.AuditProcessStepsName = step?.AuditProcessStepName;
                 }
             }
             return auditRecords;
