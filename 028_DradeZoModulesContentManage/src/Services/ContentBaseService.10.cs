@@ -5,6 +5,7 @@ using System.Linq;
 using System.Reflection;
 using Microsoft.Data.SqlClient;
 using Microsoft.EntityFrameworkCore;
+using Microsoft.EntityFrameworkCore.Storage;
 using MySql.EntityFrameworkCore.Extensions;
 using DradeZo.Modules.Common.Models;
 using DradeZo.Modules.ContentManage.Business;
@@ -234,16 +235,16 @@ namespace DradeZo.Modules.ContentManage.Services
                 var condition = MysqlCondition(node.ContentOrderType, priorityOrderByPublishDate, contentId, (bool)isPrevOrNext);
                 if ((bool)isPrevOrNext)
                 {
-                    sb.Append($@"SELECT p.PrevContentId AS SourceId, null AS ExternalSourceContentId, {columns}
+                    sb.Append($@"SELECT ContentId AS SourceId, null AS ExternalSourceContentId, {columns}
                                     FROM PE_ContentManage_{modelName} 
-                                    WHERE {condition} AND ContentId <> {{2}} AND Status={{0}} AND (NodeId={{1}} {nodeIdsWhere})
+                                    WHERE {condition} AND ContentId <> {contentId} AND Status={(int)Status.Approve} AND (NodeId={node.NodeId} {nodeIdsWhere})
                                             ORDER BY {orderBy} LIMIT 1;");
                 }
                 else
                 {
-                    sb.Append($@"SELECT 0 AS SourceId, p.NextContentId AS ExternalSourceContentId, {columns}
+                    sb.Append($@"SELECT 0 AS SourceId, ContentId AS ExternalSourceContentId, {columns}
                                     FROM PE_ContentManage_{modelName} 
-                                    WHERE {condition} AND ContentId <> {{2}} AND Status={{0}} AND (NodeId={{1}} {nodeIdsWhere})
+                                    WHERE {condition} AND ContentId <> {contentId} AND Status={(int)Status.Approve} AND (NodeId={node.NodeId} {nodeIdsWhere})
                                             ORDER BY {orderBy} LIMIT 1;");
                 }
             }
@@ -334,7 +335,36 @@ namespace DradeZo.Modules.ContentManage.Services
         {
             // Asks the builder for the count form: the constant column and no default TOP.
             var (sql, parameter) = GetSqlStringAndSqlParameters(nodes, outputCount, departmentSiteId, departmentId, extendFieldFilters, keywords, orderBy, includeNullValue, false, true);
-            int count = Repository.DbContext.Database.ExecuteSqlRaw(sql, parameter.ToArray());
+            var connection = Repository.DbContext.Database.GetDbConnection();
+            bool opened = connection.State != ConnectionState.Open;
+            if (opened)
+            {
+                connection.Open();
+            }
+            int count = 0;
+            try
+            {
+                using (var command = connection.CreateCommand())
+                {
+                    command.CommandText = sql;
+                    command.Transaction = Repository.DbContext.Database.CurrentTransaction?.GetDbTransaction();
+                    command.Parameters.AddRange(parameter.ToArray());
+                    using (var reader = command.ExecuteReader())
+                    {
+                        while (reader.Read())
+                        {
+                            count++;
+                        }
+                    }
+                }
+            }
+            finally
+            {
+                if (opened)
+                {
+                    connection.Close();
+                }
+            }
             return count;
         }
 
@@ -506,7 +536,7 @@ namespace DradeZo.Modules.ContentManage.Services
             }
             if (orderbylist2.Count > 0)
             {
-                sqlString += string.Join(",", orderbylist2);
+                sqlString += (orderbylist.Count > 0 ? "," : string.Empty) + string.Join(",", orderbylist2);
             }
             // Parameters are matched by name, so their order in the list does not matter.
             parameter.Add(new SqlParameter("@Status", Status.Approve.GetHashCode()));
