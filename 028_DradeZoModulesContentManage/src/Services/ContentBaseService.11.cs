@@ -90,7 +90,7 @@ namespace DradeZo.Modules.ContentManage.Services
                                                     "LEFT(DATE_FORMAT({0}PublishTime{0}, \"%Y-%m-%d %T\"), 12) {1} LEFT(DATE_FORMAT({2}, \"%Y-%m-%d %T\"), 12) AND {0}Priority{0} {1} {3} AND {0}ContentId{0} {5} {4}",
                                                     quot, signLeft, publishTimePara, priorityPara, contentId, signRight)
                                                 : string.Format(
-                                                     "Priority {1} {2} AND {0}ContentId{0} {3} {4}",
+                                                     "{0}Priority{0} {1} {2} AND {0}ContentId{0} {3} {4}",
                                                      quot, signLeft, priorityPara, signRight, contentId);
                     break;
                 case OrderType.IdDesc:
@@ -124,11 +124,11 @@ namespace DradeZo.Modules.ContentManage.Services
                                                     quot, signLeft, priorityPara, publishTimePara);
                     break;
                 default:
-                    // In the publish-date-priority branch the ContentId test is always a strict
-                    // "<" and does not follow isPrevOrNext.
+                    // In the publish-date-priority branch the ContentId test uses signLeft and
+                    // follows isPrevOrNext.
                     whereContentOrderType = priorityOrderByPublishDate == true
                                                 ? string.Format(
-                                                    "LEFT(DATE_FORMAT({0}PublishTime{0}, \"%Y-%m-%d %T\"), 12) {1} LEFT(DATE_FORMAT({2}, \"%Y-%m-%d %T\"), 12) AND {0}Priority{0} {1} {3} AND {0}ContentId{0} < {4}",
+                                                    "LEFT(DATE_FORMAT({0}PublishTime{0}, \"%Y-%m-%d %T\"), 12) {1} LEFT(DATE_FORMAT({2}, \"%Y-%m-%d %T\"), 12) AND {0}Priority{0} {1} {3} AND {0}ContentId{0} {1} {4}",
                                                     quot, signLeft, publishTimePara, priorityPara, contentId)
                                                 : string.Format(
                                                    "{0}Priority{0} {1} {2} AND {0}ContentId{0}{1} {3}",
