@@ -195,6 +195,10 @@ namespace DradeZo.Modules.ContentManage.Services
 
             if (orderExtendList.Count > 0)
             {
+                if (orderList.Count > 0)
+                {
+                    sqlstring += ",";
+                }
                 sqlstring += string.Join(",", orderExtendList);
             }
 
