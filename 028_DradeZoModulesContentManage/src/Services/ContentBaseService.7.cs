@@ -125,7 +125,7 @@ namespace DradeZo.Modules.ContentManage.Services
             {
                 // The match is case-sensitive, and every occurrence in the title is wrapped. The
                 // list items are changed in place.
-                if (item.Title.Contains(keyword))
+                if (!string.IsNullOrEmpty(keyword) && item.Title.Contains(keyword))
                     item.Title = item.Title.Replace(keyword, preTag + keyword + postTag);
             }
             return contents;
@@ -180,7 +180,7 @@ namespace DradeZo.Modules.ContentManage.Services
 
             #endregion
 
-            return this.Repository.DbContext.Database.ExecuteSqlRaw(sql, paras.ToArray());
+            return QueryDataTable(sql, paras).Rows.Count;
         }
 
 
@@ -439,7 +439,7 @@ namespace DradeZo.Modules.ContentManage.Services
                                 if (siteId > 0) siteIds.Add(siteId);
                             }
                         }
-                        var siteIdentifiers = str.Split(',').Select(x => x.Trim());
+                        var siteIdentifiers = (str.StartsWith("[") && str.EndsWith("]") ? str.TrimStart('[').TrimEnd(']') : str).Split(',').Select(x => x.Trim());
 
                         if (siteIdentifiers.Any())
                         {
