@@ -16,6 +16,7 @@ using Microsoft.AspNetCore.Mvc.ViewFeatures;
 using Microsoft.AspNetCore.Http;
 using Microsoft.AspNetCore.Razor.TagHelpers;
 using Microsoft.AspNetCore.Mvc.Infrastructure;
+using System.Net;
 
 namespace DradeZo.Modules.ContentManage.Services
 {
@@ -43,7 +44,7 @@ namespace DradeZo.Modules.ContentManage.Services
         public static IHtmlContent Title(this IContent content)
         {
             // Only TitleIntact is sanitized; when it is null, empty or whitespace, the plain Title
-            // is wrapped as HTML unchanged.
+            // is HTML-encoded.
             if (!string.IsNullOrWhiteSpace(content.TitleIntact))
             {
                 // Writes the sanitized value back onto content, so later reads of TitleIntact on
@@ -54,7 +55,7 @@ namespace DradeZo.Modules.ContentManage.Services
                 content.TitleIntact = content.TitleIntact.Replace("\n", "<br/>");
                 return new HtmlString(content.TitleIntact);
             }
-            else return new HtmlString(content.Title);
+            else return new HtmlString(WebUtility.HtmlEncode(content.Title));
         }
 
         /// <summary>
@@ -88,6 +89,7 @@ namespace DradeZo.Modules.ContentManage.Services
                 image.Attributes.Add("src", url);
                 return image;
             }
+            else if (string.IsNullOrWhiteSpace(content.TitleIntact)) return new HtmlString(WebUtility.HtmlEncode(imgTitle));
             else return new HtmlString(imgTitle);
         }
 
