@@ -141,9 +141,9 @@ namespace DradeZo.Modules.ContentManage.Services
                         var memberX = Expression.Property(paramX, fieldName);
                         var expr = Expression.Lambda(memberX, paramX);
                         var methodName = "OrderByDescending";
-                        // Only the field at index 0 starts a new ordering. Later fields are
+                        // Only the first matched field starts a new ordering. Later fields are
                         // chained with ThenBy so that earlier keys keep precedence.
-                        if (i == 0)
+                        if (!ret)
                         {
                             methodName = "OrderByDescending";
                             // The direction is compared after lowercasing, so only "asc" in any
