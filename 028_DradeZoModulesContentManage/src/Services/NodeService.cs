@@ -841,6 +841,7 @@ namespace DradeZo.Modules.ContentManage.Services
         public Node GetNextNode(string identifier)
         {
             var node = GetEntity(identifier);
+            if (node == null) return null;
 
             // In the nested set a following sibling starts right after this node ends. Example: a
             // node (2,5) is followed by (6,9). The Depth check keeps the parent's own bounds from
@@ -856,6 +857,7 @@ namespace DradeZo.Modules.ContentManage.Services
         public Node GetPrevNode(string identifier)
         {
             var node = GetEntity(identifier);
+            if (node == null) return null;
 
             // A preceding sibling ends right before this node starts. Example: a node (6,9) is
             // preceded by (2,5).
@@ -901,6 +903,7 @@ namespace DradeZo.Modules.ContentManage.Services
                         && x.NodeName.Contains(keyword);
                 predicate = predicate == null ? subPredicate : predicate.Or(subPredicate);
             }
+            if (predicate == null) return new List<Node>();
             // Take applies without an explicit order.
             var nodes = GetMany(predicate).Take(count).ToList();
             return nodes;
@@ -1109,7 +1112,7 @@ namespace DradeZo.Modules.ContentManage.Services
 
 
             //判断当前节点状态是否为屏蔽状态，如果不是继续执行方法否则直接返回空集合
-            if (node.NodeStatus == NodeStatus.Close)
+            if (node == null || node.NodeStatus == NodeStatus.Close)
             {
                 return result;
             }
