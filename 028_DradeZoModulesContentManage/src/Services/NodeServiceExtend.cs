@@ -122,12 +122,12 @@ namespace DradeZo.Modules.ContentManage.Services
                    .ForMember(v => v.Url, opt => opt.MapFrom(c => (c.NodeId == nodeId) ? SiteHelper.GetAbsoluteUrl(node.Site, defaultSiteFunc, contentRouteUrlHelperExtension.ContentUrl(c, null), false, null, null) : pathHelper.GetContentUrl(node.NodeRouteUrl + "__" + c.ContentRouteUrl, null, true, node.Site)));
                }).CreateMapper();
 
-            // Each content set gives its own newest count items, then all are merged and sorted
-            // again, so the result can hold up to count times the number of sets.
+            // Each content set gives its own newest count items, then all are merged, sorted
+            // again and cut back to the newest count items overall.
             var contents = nodeService.GetContentDbSet().SelectMany(contentSet => contentSet
                     .Where(c => c.NodeId != null && ids.Contains(c.NodeId.Value))
                     .OrderByDescending(c => c.PublishTime).Take(count), (contentSet, content) => content)
-                .OrderByDescending(c => c.PublishTime);
+                .OrderByDescending(c => c.PublishTime).Take(count);
 
             return nodeService.MapTo<StatisticsContentViewModel>(contents, mapper);
         }
