@@ -137,7 +137,7 @@ namespace DradeZo.Modules.ContentManage.Services
 
             if (isSearchIntro)
             {
-                expression = PredicateBuilder.Or(PredicateBuilder.True<Photo>(), a => a.Intro.Contains(keyword));
+                expression = a => a.Intro.Contains(keyword);
             }
             return GetSearchPagedList(nodeIdentifier, keyword, preTag, postTag, count, expression, 0, 0);
         }
