@@ -69,7 +69,7 @@ namespace DradeZo.Modules.ContentManage.Services
 
         public Dictionary<int, int> DepartmentPublicInformationCount(int year, int month)
         {
-            return DbSet.Where(c => c.Status == Status.Approve && c.BelongSiteId > 0 && (c.Date.Year == year || year == -1) && (c.Date.Month == month || month == -1) && c.NodeId > 0).Select(c => new
+            return DbSet.Where(c => c.Status == Status.Approve && c.BelongSiteId > 0 && c.DepartmentId > 0 && (c.Date.Year == year || year == -1) && (c.Date.Month == month || month == -1) && c.NodeId > 0).Select(c => new
             {
                 DepartmentId = c.DepartmentId.Value
             }).GroupBy(g => g.DepartmentId).Select(c => new
@@ -85,7 +85,7 @@ namespace DradeZo.Modules.ContentManage.Services
         /// </summary>
         public Dictionary<int, int> DepartmentPublicInformationCount(int departmentId, DateTime? start = null, DateTime? end = null)
         {
-            return DbSet.Where(c => c.Status == Status.Approve && (c.DepartmentId.Value == departmentId || departmentId == 0) && (c.Date >= start || start == null) && (c.Date < end || end == null) && c.NodeId > 0).Select(c => new
+            return DbSet.Where(c => c.Status == Status.Approve && (c.DepartmentId.Value == departmentId || (departmentId == 0 && c.DepartmentId > 0)) && (c.Date >= start || start == null) && (c.Date < end || end == null) && c.NodeId > 0).Select(c => new
             {
                 DepartmentId = c.DepartmentId.Value
             }).GroupBy(g => g.DepartmentId).Select(c => new
