@@ -134,6 +134,7 @@ public partial class PublicInformationService : ContentBaseService<PublicInforma
                Priority = n.Priority , 
                ArchivedTime = n.ArchivedTime , 
                ThemeCategoryId = n.ThemeCategoryId , 
+               CustomerCategoryId = n.CustomerCategoryId , 
                GroupCategoryId = n.GroupCategoryId , 
                Identifier = n.Identifier , 
                CreateTime = n.CreateTime , 
