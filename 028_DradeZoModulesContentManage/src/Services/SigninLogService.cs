@@ -76,6 +76,7 @@ namespace DradeZo.Modules.ContentManage.Services
         {
             var predicate = PredicateBuilder.True<SigninLog>();
             var user = SiteContext.Current.User;
+            if (user == null) return predicate;
 
             var contentIds = GetAll().Where(pi => pi.UserId == user.Id&&pi.ContentId>0).Select(pi => pi.ContentId).ToList();
             // The content id lists are loaded before the predicate is built, so the predicate
