@@ -102,7 +102,7 @@ namespace DradeZo.Modules.ContentManage.Services
         public IEnumerable<Special> GetSpecialList(int siteId, int outputCount, Expression<Func<Special, bool>> @where = null)
         {
             IOrderByExpression<Special> orderByExpression = new OrderByExpression<Special, int>(p => p.SpecialId, true);
-            @where = @where.And(m => m.SiteId == siteId);
+            @where = (@where ?? PredicateBuilder.True<Special>()).And(m => m.SiteId == siteId);
 
             object routeData = HttpContextTemp.Current.GetRouteData().Values["pageid"];
             int pageIndex = routeData != null ? Convert.ToInt32(routeData) : 1;
