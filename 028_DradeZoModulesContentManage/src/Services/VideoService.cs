@@ -51,7 +51,7 @@ namespace DradeZo.Modules.ContentManage.Services
             // When the intro is not searched, a null extra condition is passed on.
             if (isSearchIntro)
             {
-                expression = PredicateBuilder.Or(PredicateBuilder.True<Video>(), v => v.Intro.Contains(keyword));
+                expression = v => v.Intro.Contains(keyword);
             }
             return GetSearchPagedList(nodeIdentifier, keyword, preTag, postTag, count, expression);
         }
