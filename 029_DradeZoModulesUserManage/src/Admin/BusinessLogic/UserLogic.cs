@@ -163,11 +163,14 @@ namespace DradeZo.Modules.UserManage.Admin.BusinessLogic
                     var list = user.UserGroups.Where(pi => pi.SiteId != siteId).ToList();
 
                     // GetEntity returns null when the user has no relation row for this site, and
-                    // the next line then throws.
+                    // the counter is then left alone.
                     var userSiteRelationEntity =
                         userSiteRelationLogic.GetEntity(pi => pi.SiteId == siteId && pi.UserId == id);
-                    userSiteRelationEntity.UserGroupCount = ShareAdminGroup.Count;
-                    userSiteRelationLogic.Update(userSiteRelationEntity);
+                    if (userSiteRelationEntity != null)
+                    {
+                        userSiteRelationEntity.UserGroupCount = ShareAdminGroup.Count;
+                        userSiteRelationLogic.Update(userSiteRelationEntity);
+                    }
 
                     list.AddRange(ShareAdminGroup);
                     user.UserGroups = list;
@@ -196,8 +199,11 @@ namespace DradeZo.Modules.UserManage.Admin.BusinessLogic
                             userSiteRelationLogic.GetEntity(pi => pi.SiteId == siteId && pi.UserId == id);
                         // For example, a counter of 2 and groups [5, 7] where 5 is already held
                         // gives 3.
-                        userSiteRelationEntity.UserGroupCount += allAddSiteGroupRelation.Count();
-                        userSiteRelationLogic.Update(userSiteRelationEntity);
+                        if (userSiteRelationEntity != null)
+                        {
+                            userSiteRelationEntity.UserGroupCount += allAddSiteGroupRelation.Count();
+                            userSiteRelationLogic.Update(userSiteRelationEntity);
+                        }
                     }
                 }
             }
@@ -368,8 +374,8 @@ namespace DradeZo.Modules.UserManage.Admin.BusinessLogic
                 month--;
             }
 
-            // A lunar day 30 in a solar month that has fewer days throws here.
-            return new DateTime(year, month, cc.GetDayOfMonth(dateTime));
+            // A lunar day past the end of the solar month is set to that month's last day.
+            return new DateTime(year, month, Math.Min(cc.GetDayOfMonth(dateTime), DateTime.DaysInMonth(year, month)));
         }
 
         public bool CheckNickName(string nickName, int id = 0)
