@@ -193,8 +193,8 @@ namespace DradeZo.Modules.UserManage.Admin.BusinessLogic
         }
 
         /// <summary>
-        /// Ends as 登录成功 only when a stored session checks out with WeChat; lock state is
-        /// overwritten by the later branches.
+        /// Ends as 登录成功 only when a stored session checks out with WeChat; a locked user is
+        /// reported as 被锁定.
         /// </summary>
         public WeixinMiniProgramUserStatus CheckUserByWeixinMiniProgramLoginInfoKey(string weixinMiniProgramLoginInfoKey)
         {   
@@ -204,7 +204,7 @@ namespace DradeZo.Modules.UserManage.Admin.BusinessLogic
             {
                 if(user.Status == UserStatus.IsLock)
                 {
-                    status = WeixinMiniProgramUserStatus.被锁定;
+                    return WeixinMiniProgramUserStatus.被锁定;
                 }
                 if(user.Status == UserStatus.Normal)
                 {
