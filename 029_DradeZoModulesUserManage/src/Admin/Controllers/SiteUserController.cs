@@ -130,18 +130,23 @@ namespace DradeZo.Modules.UserManage.Admin.Controllers
             if (shiftWhereRulesByDepatrment != null)
             {
                 bool isFirst = true;
+                System.Linq.Expressions.Expression<Func<User, bool>> departmentWhere = null;
                 foreach (var item in shiftWhereRulesByDepatrment)
                 {
                     var departmentIdRule = int.Parse(item.Data);
                     if (isFirst)
                     {
-                        finalWhere = finalWhere.And(x => x.DepartmentId == departmentIdRule);
+                        departmentWhere = x => x.DepartmentId == departmentIdRule;
                     }
                     else
                     {
-                        finalWhere = finalWhere.Or(x => x.DepartmentId == departmentIdRule);
+                        departmentWhere = departmentWhere.Or(x => x.DepartmentId == departmentIdRule);
                     }
                     isFirst = false;
+                }
+                if (!isFirst)
+                {
+                    finalWhere = finalWhere.And(departmentWhere);
                 }
             }
 
@@ -150,18 +155,23 @@ namespace DradeZo.Modules.UserManage.Admin.Controllers
             if (shiftWhereRulesByUserGroupds != null)
             {
                 var isFirst = true;
+                System.Linq.Expressions.Expression<Func<User, bool>> userGroupWhere = null;
                 foreach (var item in shiftWhereRulesByUserGroupds)
                 {
                     var userGroupId = int.Parse(item.Data);
                     if (isFirst)
                     {
-                        finalWhere = finalWhere.And(x => x.UserGroups.Select(g => g.UserGroupId).Contains(userGroupId));
+                        userGroupWhere = x => x.UserGroups.Select(g => g.UserGroupId).Contains(userGroupId);
                     }
                     else
                     {
-                        finalWhere = finalWhere.Or(x => x.UserGroups.Select(g => g.UserGroupId).Contains(userGroupId));
+                        userGroupWhere = userGroupWhere.Or(x => x.UserGroups.Select(g => g.UserGroupId).Contains(userGroupId));
                     }
                     isFirst = false;
+                }
+                if (!isFirst)
+                {
+                    finalWhere = finalWhere.And(userGroupWhere);
                 }
             }
 
