@@ -105,7 +105,7 @@ namespace DradeZo.Modules.UserManage.Admin.Controllers
             var userGroups = Logic.GetMany(x => allUserGroup.Contains(x.UserGroupId) && x.SiteId == siteId).ToList();
             // Ids from other sites or unknown ids are dropped here, so only groups of the current
             // site lose their purview and are deleted below.
-            ids = ids.Where(i => userGroups.Any(g => g.UserGroupId == i)).ToList();
+            ids = ids.Where(i => i != userGroupId && userGroups.Any(g => g.UserGroupId == i)).ToList();
 
             var userList = new List<User>();
 
