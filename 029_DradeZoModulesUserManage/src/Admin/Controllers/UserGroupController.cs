@@ -135,9 +135,13 @@ namespace DradeZo.Modules.UserManage.Admin.Controllers
             {
                 foreach (var groupRule in groupRules)
                 {
-                    // A rule whose value parses to 0 selects groups with SiteId 0. A null or
-                    // non-numeric value makes int.Parse throw.
-                    if (groupRule.Data != null && int.Parse(groupRule.Data) == 0)
+                    // A rule whose value parses to 0 selects groups with SiteId 0. An empty value
+                    // applies no site filter; a non-numeric value makes int.Parse throw.
+                    if (string.IsNullOrWhiteSpace(groupRule.Data))
+                    {
+                        where = null;
+                    }
+                    else if (int.Parse(groupRule.Data) == 0)
                     {
                         where = x => x.SiteId == 0;
                     }
