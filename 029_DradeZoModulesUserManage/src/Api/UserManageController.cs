@@ -36,6 +36,10 @@ namespace DradeZo.Modules.UserManage.Api
         public IHttpActionResult GetUserById(int userId)
         {
             var user = Logic.GetEntity(userId);
+            if (user == null)
+            {
+                return Json<Object>(null);
+            }
             Object result = new
             {
                 UserId = user.Id,
