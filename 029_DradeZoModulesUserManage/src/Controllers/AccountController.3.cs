@@ -55,7 +55,7 @@ namespace DradeZo.Modules.UserManage.Controllers
 
             var results = new List<ValidationResult>();
             var validationContext = new ValidationContext(registerModel, null, null);
-            if (!Validator.TryValidateObject(registerModel, validationContext, results))
+            if (!Validator.TryValidateObject(registerModel, validationContext, results, true))
             {
                 LogRegisterError("注册信息填写不完整", registerModel.UserName);
                 return Json(new Ag<bool, string>(false, "注册信息填写不完整。"), JsonRequestBehavior.AllowGet);
@@ -394,7 +394,7 @@ namespace DradeZo.Modules.UserManage.Controllers
 
             var results = new List<ValidationResult>();
             var validationContext = new ValidationContext(changePasswordViewModel, null, null);
-            if (!Validator.TryValidateObject(changePasswordViewModel, validationContext, results))
+            if (!Validator.TryValidateObject(changePasswordViewModel, validationContext, results, true))
             {
                 // This path returns the view directly instead of going through ChangePassword(),
                 // so ViewBag.InfoDictionary and NodeIdentifier are not set here.
