@@ -199,7 +199,7 @@ namespace DradeZo.Modules.UserManage.Controllers
                 ModelState.AddModelError(string.Empty, message);
                 ViewData["message"] = message;
                 Logger.AddLog(LogType.Warn, "修改密码失败", string.Empty, user.UserName);
-                return ChangePassword();
+                return SetPassword();
             }
 
             try
@@ -232,7 +232,7 @@ namespace DradeZo.Modules.UserManage.Controllers
                 ModelState.AddModelError(string.Empty, message);
                 ViewData["message"] = "密码强度不够,请重新输入。" + message;
                 Logger.AddLog(LogType.Warn, "修改密码失败", message, user.UserName);
-                return ChangePassword();
+                return SetPassword();
             }
 
             //设置密码
