@@ -391,9 +391,9 @@ namespace DradeZo.Modules.UserManage.Controllers
         {
             if (!CheckIdentityAuthentication())
             {
-                // The return address is passed as a full URL and then resolved again with
+                // The return address is passed as an action name and resolved with
                 // Url.Action in ShowAuthentication.
-                return RedirectToAction("ShowAuthentication", new { nextAction = Url.Action("ModifyPhoneNumber") });
+                return RedirectToAction("ShowAuthentication", new { nextAction = "ModifyPhoneNumber" });
             }
             ViewBag.EnabledPhoneValidateCode = BaseConfig<PhoneMessageConfig>.Instance.Enabled;
             string key =
