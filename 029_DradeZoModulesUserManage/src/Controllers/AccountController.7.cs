@@ -188,6 +188,10 @@ namespace DradeZo.Modules.UserManage.Controllers
                         return false;
                     }
                 }
+                else
+                {
+                    return false;
+                }
             }
             catch (Exception ex)
             {
