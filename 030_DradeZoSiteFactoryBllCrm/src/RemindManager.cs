@@ -42,12 +42,13 @@ namespace DradeZo.SiteFactory.Bll.Crm
         {
             lock (typeof(RemindManager))
             {
-                // Sliding expiry of about two minutes; the offset terms are small negative values
+                // Absolute expiry of about two minutes; the offset terms are small negative values
                 // from the time since the last callback. On removal the callback sends reminders
                 // and re-adds the entry, which makes this a recurring timer.
                 HttpRuntime.Cache.Add("ContactRemind",
-                CreateRemind(), null, DateTime.MaxValue,
-                new TimeSpan(0, 0, 2, (now - System.DateTime.Now).Seconds, (now - System.DateTime.Now).Milliseconds),
+                CreateRemind(), null,
+                DateTime.Now.Add(new TimeSpan(0, 0, 2, (now - System.DateTime.Now).Seconds, (now - System.DateTime.Now).Milliseconds)),
+                Cache.NoSlidingExpiration,
                 CacheItemPriority.Normal,
                 new CacheItemRemovedCallback(RemindRemovedCallback));
             }
