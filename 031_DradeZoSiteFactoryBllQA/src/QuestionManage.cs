@@ -92,9 +92,10 @@ namespace DradeZo.SiteFactory.Bll.QA
                 #endregion
                 case "elite":
                     #region elite
-                    // Recommendation rewards are paid only for resolved questions, both to the
-                    // asker and to the author of the best reply (type 0 means add).
-                    if (qm.Status == QAQusetionStatus.Reslove)
+                    // Recommendation rewards are paid only for resolved questions that are not
+                    // elite yet, both to the asker and to the author of the best reply (type 0
+                    // means add).
+                    if (qm.Status == QAQusetionStatus.Reslove && !qm.IsElite)
                     {
                         if (qaConfig.RecommendQuestionPoint > 0)
                         {
@@ -283,9 +284,9 @@ namespace DradeZo.SiteFactory.Bll.QA
         /// </summary>
         public static bool Elite(int id, bool isElite)
         {
-            // Rewards are paid whenever this is called, even when isElite is false, so removing a
-            // question's elite flag also pays again.
-            SetQuestionPoint(id, QAQusetionStatus.Reslove, "elite");
+            // Rewards are paid only when the elite flag is being set.
+            if (isElite)
+                SetQuestionPoint(id, QAQusetionStatus.Reslove, "elite");
             return dal.Elite(id, isElite);
         }
 
@@ -301,7 +302,8 @@ namespace DradeZo.SiteFactory.Bll.QA
                 foreach (string s_qid in strarrayId)
                 {
                     i_qid = DataConverter.CLng(s_qid);
-                    SetQuestionPoint(i_qid, QAQusetionStatus.Reslove, "elite");
+                    if (isElite)
+                        SetQuestionPoint(i_qid, QAQusetionStatus.Reslove, "elite");
                 }
                 return dal.Elite(arrayId, isElite);
             }
