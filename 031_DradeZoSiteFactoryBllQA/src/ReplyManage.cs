@@ -154,10 +154,10 @@ namespace DradeZo.SiteFactory.Bll.QA
                 if (!replyInfo.IsBest)
                 {
                     replyInfo.Status = status;
-                    // Update settles points through the "modify" branch before saving the new
-                    // status.
-                    Update(replyInfo);
+                    // Points are settled through the "auditing" branch before the new status is
+                    // saved.
                     ReplyPoint(replyId, status, "auditing");
+                    dal.Update(replyInfo);
                 }
                 else
                 {
@@ -300,14 +300,18 @@ namespace DradeZo.SiteFactory.Bll.QA
         {
             ReplyInfo replyById = GetReplyById(id);
             QuestionInfo questionById = QuestionManage.GetQuestionById(replyById.QuestionID, PEContext.Current.User.UserName);
-            if (!questionById.IsNull && (questionById.Status == QAQusetionStatus.Normal) && dal.SetTheBestAnswer(id, true, replyComment))
+            if (!questionById.IsNull && (questionById.Status == QAQusetionStatus.Normal))
             {
-                // Choosing a best answer closes the question, so Add, EditReply and
-                // SetTheBestAnswer no longer accept changes to it.
+                // Points are settled while the stored reply is not yet marked best.
                 ReplyPoint(id, 2, "best");
-                questionById.Status = QAQusetionStatus.Closed;
-                QuestionManage.Update(questionById);
-                return true;
+                if (dal.SetTheBestAnswer(id, true, replyComment))
+                {
+                    // Choosing a best answer closes the question, so Add, EditReply and
+                    // SetTheBestAnswer no longer accept changes to it.
+                    questionById.Status = QAQusetionStatus.Closed;
+                    QuestionManage.Update(questionById);
+                    return true;
+                }
             }
             return false;
         }
@@ -322,6 +326,11 @@ namespace DradeZo.SiteFactory.Bll.QA
             {
                 replyById.Content = replyComment;
                 replyById.UpdateTime = DateTime.Now;
+                // An approved reply loses its AnswerPoint when it goes back to status 1.
+                if (replyById.Status == 2)
+                {
+                    ReplyPoint(id, 1, "auditing");
+                }
                 // An edited reply goes back to status 1. This never awards points, because 1 is
                 // not higher than an approved status of 2.
                 replyById.Status = 1;
