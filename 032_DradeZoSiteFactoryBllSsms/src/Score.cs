@@ -250,12 +250,16 @@ namespace DradeZo.SiteFactory.Bll.Ssms
 
             try
             {
-                // A read failure is swallowed here too, but with no table filled, Tables[0] below
-                // throws.
+                // A read failure is reported through the message and nothing is imported.
                 cmd.Fill(ds, "ss");
             }
-            catch (OleDb.OleDbException)
+            catch (OleDb.OleDbException ex)
             {
+                s_MessgeOfBatchImport = "<li>" + System.Net.WebUtility.HtmlEncode(ex.Message) + "</li>";
+                ds.Dispose();
+                cmd.Dispose();
+                conn.Dispose();
+                return 0;
             }
             System.Text.StringBuilder strMessage = new System.Text.StringBuilder();
 
@@ -281,6 +285,7 @@ namespace DradeZo.SiteFactory.Bll.Ssms
                 // fildsName is split on commas and item 0 is skipped. For example, "学号,语文,数学"
                 // imports the subjects 语文 and 数学 for each row.
                 string[] arry = fildsName.Split(',');
+                bool rowFailed = false;
                 for (int n = 1; n < arry.Length; n++)
                 {
                     // An Id is fetched for every subject. For a score that already exists, it is
@@ -295,12 +300,23 @@ namespace DradeZo.SiteFactory.Bll.Ssms
                     if (b)
                     {
                         scoreInfo.ScoreId = GetScoreIddBy(testId,scoreInfo.StudentId, scoreInfo.SubjectId);
-                        Score.Update(scoreInfo);
+                        if (!Score.Update(scoreInfo))
+                        {
+                            rowFailed = true;
+                        }
                     }
                     else
                     {
-                        Score.Add(scoreInfo);
+                        if (!Score.Add(scoreInfo))
+                        {
+                            rowFailed = true;
+                        }
                     }
+                }
+                if (rowFailed)
+                {
+                    strMessage.Append("<li>学号为：" + System.Net.WebUtility.HtmlEncode(GetExcelFieldValue(dr, dtField, "学号", string.Empty)) + "的成绩保存失败！</li>");
+                    continue;
                 }
                 // The count is of students processed, not of score records. A row with three
                 // subjects counts as 1.
