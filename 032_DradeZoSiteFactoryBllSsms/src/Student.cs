@@ -286,11 +286,11 @@ namespace DradeZo.SiteFactory.Bll.Ssms
                 studentInfo.TelNum = GetExcelFieldValue(dr, dtField, "TelNum", string.Empty);
                 studentInfo.Remark = GetExcelFieldValue(dr, dtField, "Remark", string.Empty);
 
-                // The result of Add is ignored, so a failed insert still counts toward the
-                // returned total.
-                Student.Add(studentInfo);
-
-                p++;
+                // A failed insert is not counted toward the returned total.
+                if (Student.Add(studentInfo))
+                {
+                    p++;
+                }
             }
             // The message is kept in a static field shared by all callers, so concurrent imports
             // can overwrite each other's messages.
