@@ -88,6 +88,11 @@ namespace DradeZo.SiteFactory.ExtendedControls
         /// <param name="eventArgument"></param>
         protected virtual void RaisePostBackEvent(string eventArgument)
         {
+            Page.ClientScript.ValidateEvent(this.UniqueID, eventArgument);
+            if (!IsEnabled)
+            {
+                return;
+            }
             // Validation runs before any handler so that Page.IsValid is already set when Click or
             // Command executes.
             if (CausesValidation)
@@ -296,6 +301,14 @@ namespace DradeZo.SiteFactory.ExtendedControls
                     // Removed so the script appears only in the merged onclick.
                     Attributes.Remove("onclick");
                 }
+            }
+            if (ControlStyleCreated)
+            {
+                ControlStyle.AddAttributesToRender(writer, this);
+            }
+            if (HasAttributes)
+            {
+                Attributes.AddAttributes(writer);
             }
             // Uses this item's own Enabled, so the client script is dropped only when this item
             // itself is disabled.
