@@ -464,7 +464,7 @@ namespace DradeZo.SiteFactory.ExtendedControls
         }
 
         /// <summary>
-        /// Turns "color:red; width:10px;" into "color:'red', width:'10px'". Pieces without exactly
+        /// Turns "color:red; width:10px;" into "'color':'red', 'width':'10px'". Pieces without exactly
         /// one colon are skipped, such as the empty piece after a trailing ";" or a value that
         /// itself contains a colon.
         /// </summary>
@@ -486,7 +486,7 @@ namespace DradeZo.SiteFactory.ExtendedControls
                         {
                             sb.Append(", ");
                         }
-                        sb.Append(styleArray[0].Trim() + ":" + ("'" + styleArray[1].Trim() + "'"));
+                        sb.Append("'" + styleArray[0].Trim() + "':" + ("'" + styleArray[1].Trim() + "'"));
                         hasstyle = true;
                     }
                 }
