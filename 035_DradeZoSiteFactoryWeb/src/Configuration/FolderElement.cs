@@ -40,9 +40,10 @@ namespace DradeZo.SiteFactory.Web.Configuration
         }
 
         public FolderElement(string elementName)
+            : this()
         {
-            // This constructor does not fill the shared property collection; it relies on the
-            // parameterless constructor having run at least once before.
+            // This constructor fills the shared property collection through the parameterless
+            // constructor before setting the path.
             Path = elementName;
         }
 
