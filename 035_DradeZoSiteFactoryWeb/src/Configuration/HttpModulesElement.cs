@@ -33,6 +33,7 @@ namespace DradeZo.SiteFactory.Web.Configuration
         }
 
         public HttpModulesElement(String elementname)
+            : this()
         {
             // The element name becomes the plug-in name that ModuleController looks up by type
             // name.
