@@ -116,14 +116,14 @@ namespace DradeZo.SiteFactory.Web.HttpModule
         {
 
             ArrayList moduleList = context.ModuleOrderList;
-            // The mode is carried over between plug-ins: a plug-in with no configuration uses the
-            // mode of the one before it, or Include for the first.
+            // A plug-in with no configuration uses Include.
             PageModuleMode mode = PageModuleMode.Include;
             foreach (var item in moduleList)
             {
                 IPEHttpModule module = item as IPEHttpModule;
                 if (module != null)
                 {
+                    mode = PageModuleMode.Include;
                     // Handle reads the cached field directly, so it relies on PageModuleSection
                     // having been loaded by IsIgnoreUrl before.
                     HttpModulesElement element = m_PageModulesSecion.HttpModules[item.GetType().Name];
@@ -188,11 +188,10 @@ namespace DradeZo.SiteFactory.Web.HttpModule
             string temp = PageModuleSection.Ignore;
             if (!string.IsNullOrEmpty(temp))
             {
-                // A URL with no extension gives an empty string, and IndexOf of an empty string is
-                // 0, so such URLs are ignored whenever the list is not empty.
+                // A URL with no extension gives an empty string and is never ignored.
                 string ext = Path.GetExtension(url);
                 // Substring match: with ignore ".jpg,.css", ".c" is also ignored.
-                if (temp.IndexOf(ext, StringComparison.OrdinalIgnoreCase) != -1)
+                if (!string.IsNullOrEmpty(ext) && temp.IndexOf(ext, StringComparison.OrdinalIgnoreCase) != -1)
                 {
                     isignore = true;
                 }
