@@ -114,6 +114,16 @@ namespace DradeZo.SiteFactory.Web.HttpModule
                     }
                 }
             }
+            else
+            {
+                foreach (IPEHttpModule module in moduleOrderList)
+                {
+                    if (modules.ContainsValue(module))
+                    {
+                        module.Init(this);
+                    }
+                }
+            }
         }
 
         /// <summary>
@@ -132,9 +142,8 @@ namespace DradeZo.SiteFactory.Web.HttpModule
                     if (application == null)
                     {
                         application = new PEApplication();
-                        // The dependency ties the cached instance to the config file path and also
-                        // lists its own key.
-                        CacheDependency dep = new CacheDependency(new string[] { FilePath }, new string[] { name });
+                        // The dependency ties the cached instance to the config file path.
+                        CacheDependency dep = new CacheDependency(new string[] { FilePath });
                         SiteCache.Insert(name, application, dep);
                     }
                 }
