@@ -14,7 +14,6 @@ namespace DradeZo.SiteFactory.Web.UI
     /// </summary>
     internal class ZipCompression
     {
-        private static LosFormatter _formatter = new LosFormatter();
         private const string ProtectionPurpose = "DradeZo.SiteFactory.Web.UI.ZipCompression";
         public ZipCompression()
         {
@@ -62,7 +61,7 @@ namespace DradeZo.SiteFactory.Web.UI
             // The bytes are re-encoded to Base64 because LosFormatter.Deserialize(string) expects
             // Base64 text.
             string @string = Convert.ToBase64String(ms.ToArray());
-            object obj = _formatter.Deserialize(@string);
+            object obj = new LosFormatter().Deserialize(@string);
             ms.Close();
             return obj;
         }
