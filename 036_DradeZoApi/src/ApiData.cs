@@ -513,9 +513,10 @@ namespace DradeZo.Api
                         m_ErrMsg = "用户服务目前不可用" + ex.Message.ToString(CultureInfo.CurrentCulture);
                     }
                 }
-                if (m_FoundErr && i > 0)
+                if (m_FoundErr)
                 {
-                    RollbackUser(i);
+                    if (i > 0)
+                        RollbackUser(i);
                     break;
                 }
 
@@ -534,9 +535,10 @@ namespace DradeZo.Api
                 WebRequest request = WebRequest.Create(uri);
                 request.Method = "POST";
                 byte[] sPreData = Encoding.GetEncoding("gb2312").GetBytes(m_sMyXmlDoc.InnerXml);
-                Stream newStream = request.GetRequestStream();
-                newStream.Write(sPreData, 0, sPreData.Length);
-                newStream.Close();
+                using (Stream newStream = request.GetRequestStream())
+                {
+                    newStream.Write(sPreData, 0, sPreData.Length);
+                }
                 request.GetResponse().Close();
             }
         }
@@ -554,7 +556,7 @@ namespace DradeZo.Api
             HttpContext.Current.Response.ContentEncoding = Encoding.GetEncoding("gb2312");
             HttpContext.Current.Response.ContentType = "text/xml; charset=gb2312";
             HttpContext.Current.Response.Write("<?xml version=\"1.0\" encoding=\"gb2312\"?>");
-            HttpContext.Current.Response.Write("<root>" + "<appid>" + "dradezo" + "</appid>" + "<status>" + '1' + "</status>" + "<body>" + "<message>" + m_ErrMsg + "</message>" + "</body>" + "</root>");
+            HttpContext.Current.Response.Write("<root>" + "<appid>" + "dradezo" + "</appid>" + "<status>" + '1' + "</status>" + "<body>" + "<message>" + HttpUtility.HtmlEncode(m_ErrMsg) + "</message>" + "</body>" + "</root>");
             HttpContext.Current.Response.End();
         }
 
