@@ -42,13 +42,13 @@ namespace DradeZo.WebSite.CommentUI
                     {
                         LblUserFace.Text = "<img alt='' src='../Images/Comment/01.gif' width='80' height='90' />";
                     }
-                    LblUserName.Text = cif.UserName;
+                    LblUserName.Text = HttpUtility.HtmlEncode(cif.UserName);
                     LblPassedItems.Text = cif.PassedItems.ToString();
                     LblUserExp.Text = cif.UserExp.ToString();
                     LblUserRegTime.Text = cif.UserRegTime.ToString("yyyy-MM-dd");
-                    LblMessage.Text = "<a href='../Accessories/MessageSend.aspx?UserName=" + cif.UserName + "'><img alt='发送短信' src='../Images/Comment/message.gif' border='0' /></a>";
+                    LblMessage.Text = "<a href='../Accessories/MessageSend.aspx?UserName=" + HttpUtility.HtmlAttributeEncode(HttpUtility.UrlEncode(cif.UserName)) + "'><img alt='发送短信' src='../Images/Comment/message.gif' border='0' /></a>";
                     LblUserShow.Text = "<a href='../User/UserShow.aspx?UserId=" + cif.UserId.ToString() + "'><img alt='用户信息' src='../Images/Comment/profile.gif' border='0' /></a>";
-                    LblEmail.Text = "<a href='mailto:" + cif.Email + "'><img alt='邮箱' src='../Images/Comment/email.gif' border='0' /></a>";
+                    LblEmail.Text = "<a href='mailto:" + HttpUtility.HtmlAttributeEncode(cif.Email) + "'><img alt='邮箱' src='../Images/Comment/email.gif' border='0' /></a>";
                     LblContent.Text = StringHelper.RemoveXss(cif.Content);
                     LblUpdateDateTime.Text = cif.UpdateDateTime.ToString("yyyy-MM-dd");
                 }
