@@ -32,6 +32,11 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Shop
         /// </summary>
         bool m_HavePracticality;
 
+        /// <summary>
+        /// 订单中第一个商品的编号
+        /// </summary>
+        int m_ProductId;
+
         protected ExtendedSiteMapPath SmpNavigator;
         protected Label LblOrderNum;
         protected Label LblClientName;
@@ -190,7 +195,7 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Shop
                 Literal litProductText = e.Item.FindControl("LitProductText") as Literal;
                 if (fieldInfo.FieldType != FieldType.Practicality && fieldInfo.FieldType != FieldType.Text)
                 {
-                    DataTable dt =ContentManage.GetModelTypeContentDataById(ModelType.Product, RequestInt32("OrderId"));
+                    DataTable dt =ContentManage.GetModelTypeContentDataById(ModelType.Product, m_ProductId);
                     if (dt != null)
                     {
                         // Only the first row of the returned table is read. Each field's value
@@ -322,6 +327,10 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Shop
                 //显示库存
                 if (!string.IsNullOrEmpty(orderItem.TableName))
                 {
+                    if (m_ProductId == 0)
+                    {
+                        m_ProductId = orderItem.ProductId;
+                    }
                     Model.Shop.ProductInfo productInfo = Product.GetProductById(orderItem.ProductId);
                     if (productInfo != null)
                     {
