@@ -11,7 +11,7 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Shop
     /// <summary>
     /// 会员订单统计
     /// </summary>
-    public class MemberOrders : AdminPage
+    public partial class MemberOrders : AdminPage
     {
         protected DradeZo.Framework.Controls.ExtendedSiteMapPath SmpNavigator;
         protected DradeZo.Framework.Controls.ExtendedGridView EgvMemberOrders;
