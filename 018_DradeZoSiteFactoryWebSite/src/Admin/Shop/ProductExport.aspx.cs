@@ -53,8 +53,8 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Shop
                     #region 导出CSV格式文件
                     StringBuilder csvSB = new StringBuilder();
                     // The header has 35 columns. The row below appends the same 35 values in the
-                    // same order. Values are written unquoted, so a comma inside any value shifts
-                    // the later columns.
+                    // same order. Text values holding a comma, quote or newline are quoted by
+                    // CsvField so the later columns stay in place.
                     csvSB.Append("商品ID,商品编号,所在栏目,商品名称,销售中,单位,服务期限,市场参考价,当前零售价,商品库存,库存报警下限,厂商,商标,条形码,订购数量,购买次数,商品性质,商品推荐等级,允许批发,促销赠送,赠品编号,赠送点券,购物积分,返还的现金券,折扣率,是否包括税率,税率,商品重量,限购数量,能否销售,是否允许单独销售,是否最新,是否热卖,是否精品,更新日期");
 
                     // Same query arguments as the other two branches, so every format lists the
@@ -70,11 +70,11 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Shop
                         csvSB.Append(productInfo.ProductId.ToString() + ",");
                         // The product number follows a U+001E character, as in the Excel branch.
                         // Keep both branches in step.
-                        csvSB.Append("\x001e" + productInfo.ProductNum + ",");
-                        csvSB.Append(productInfo.NodeName + ",");
-                        csvSB.Append(productInfo.ProductName + ",");
+                        csvSB.Append(CsvField("\x001e" + productInfo.ProductNum) + ",");
+                        csvSB.Append(CsvField(productInfo.NodeName) + ",");
+                        csvSB.Append(CsvField(productInfo.ProductName) + ",");
                         csvSB.Append(BooleanConvert(productInfo.EnableSale) + ",");
-                        csvSB.Append(productInfo.Unit + ",");
+                        csvSB.Append(CsvField(productInfo.Unit) + ",");
                         // Term and unit text are joined with no separator, e.g. 12 followed by the
                         // unit's text.
                         csvSB.Append(productInfo.ServiceTerm.ToString() + EnumToHtml<ServiceTermUnit>(productInfo.ServiceTermUnit) + ",");
@@ -82,16 +82,16 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Shop
                         csvSB.Append(productInfo.PriceInfo.Price.ToString("0.00") + ",");
                         csvSB.Append(productInfo.Stocks.ToString() + ",");
                         csvSB.Append(productInfo.AlarmNum.ToString() + ",");
-                        csvSB.Append(productInfo.ProducerName + ",");
-                        csvSB.Append(productInfo.TrademarkName + ",");
-                        csvSB.Append(productInfo.BarCode + ",");
+                        csvSB.Append(CsvField(productInfo.ProducerName) + ",");
+                        csvSB.Append(CsvField(productInfo.TrademarkName) + ",");
+                        csvSB.Append(CsvField(productInfo.BarCode) + ",");
                         csvSB.Append(productInfo.OrderNum.ToString() + ",");
                         csvSB.Append(productInfo.BuyTimes.ToString() + ",");
                         csvSB.Append(GetProductCharacter(productInfo.ProductCharacter) + ",");
                         csvSB.Append(GetStars(productInfo.Stars) + ",");
                         csvSB.Append(BooleanConvert(productInfo.EnableWholesale) + ",");
                         csvSB.Append(productInfo.PresentNumber.ToString() + ",");
-                        csvSB.Append("\x001e" + GetPresentNum(productInfo.PresentId) + ",");
+                        csvSB.Append(CsvField("\x001e" + GetPresentNum(productInfo.PresentId)) + ",");
                         csvSB.Append(productInfo.PresentPoint.ToString() + ",");
                         csvSB.Append(productInfo.PresentExp.ToString() + ",");
                         csvSB.Append(productInfo.PresentMoney.ToString("0.00") + ",");
@@ -292,6 +292,17 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Shop
             productExplain = productExplain.Replace("\n", "");
             productExplain = productExplain.Replace("\r", "");
             return productExplain;
+        }
+        /// <summary>
+        /// Wraps a CSV value in quotes, doubling inner quotes, when it holds a comma, quote or newline.
+        /// </summary>
+        private static string CsvField(string value)
+        {
+            if (value == null)
+                return string.Empty;
+            if (value.IndexOfAny(new char[] { ',', '"', '\r', '\n' }) >= 0)
+                return "\"" + value.Replace("\"", "\"\"") + "\"";
+            return value;
         }
         /// <summary>
         /// 获取赠品编号
