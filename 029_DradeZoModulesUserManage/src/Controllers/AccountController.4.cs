@@ -110,7 +110,7 @@ namespace DradeZo.Modules.UserManage.Controllers
 
             // On failure the form is shown again. The entries in msgList are not added to
             // ModelState.
-            if (!Validator.TryValidateObject(phoneChangePasswordViewModel, vctx, msgList))
+            if (!Validator.TryValidateObject(phoneChangePasswordViewModel, vctx, msgList, true))
             {
                 return PhoneChangePassword();
             }
@@ -220,7 +220,7 @@ namespace DradeZo.Modules.UserManage.Controllers
             List<ValidationResult> msgList = new List<ValidationResult>();//存储验证信息的集合
             ValidationContext vctx = new ValidationContext(setCenterChangePassWord, null, null);
 
-            if (!Validator.TryValidateObject(setCenterChangePassWord, vctx, msgList))
+            if (!Validator.TryValidateObject(setCenterChangePassWord, vctx, msgList, true))
             {
                 // Unlike the phone flow, the posted model is rendered again directly here instead
                 // of going through the GET action.
