@@ -154,7 +154,7 @@ namespace DradeZo.Modules.UserManage.Admin.Controllers
             var predicate = PredicateBuilder.True<User>();
             // Filter rules for one field are chained: the first with And, the rest with Or.
             // Department rules 1 and 2 give (true && d==1) || d==2. User group rules g1 and g2
-            // applied afterwards give ((…) && g1) || g2.
+            // are joined the same way and added with And: (…) && (g1 || g2).
             var shiftDepartmentRules = searchParameters.ShiftWhereRules("DepartmentId");
             if (shiftDepartmentRules != null)
             {
@@ -172,14 +172,16 @@ namespace DradeZo.Modules.UserManage.Admin.Controllers
             if (shiftUserGroupRules != null)
             {
                 bool start = true;
+                var userGroupPredicate = PredicateBuilder.True<User>();
                 foreach (ConstraintRule userGroupRule in shiftUserGroupRules)
                 {
                     var userGroupId = int.Parse(userGroupRule.Data);
-                    predicate = start
-                        ? predicate.And(x => x.UserGroups.Select(g => g.UserGroupId).Contains(userGroupId))
-                        : predicate.Or(x => x.UserGroups.Select(g => g.UserGroupId).Contains(userGroupId));
+                    userGroupPredicate = start
+                        ? userGroupPredicate.And(x => x.UserGroups.Select(g => g.UserGroupId).Contains(userGroupId))
+                        : userGroupPredicate.Or(x => x.UserGroups.Select(g => g.UserGroupId).Contains(userGroupId));
                     start = false;
                 }
+                predicate = predicate.And(userGroupPredicate);
             }
 
             var departmentId = Convert.ToInt32(Request.Query("departmentId"));
