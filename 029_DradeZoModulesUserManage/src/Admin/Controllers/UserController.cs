@@ -841,9 +841,9 @@ namespace DradeZo.Modules.UserManage.Admin.Controllers
             {
                 foreach (ConstraintRule siteRule in siteRules)
                 {
-                    // A site rule whose value is 0 adds no condition. Any other value must parse
-                    // as an integer or the export throws.
-                    if (siteRule.Data != null && int.Parse(siteRule.Data) == 0)
+                    // A site rule whose value is 0 or empty adds no condition. Any other value must
+                    // parse as an integer or the export throws.
+                    if (string.IsNullOrWhiteSpace(siteRule.Data) || int.Parse(siteRule.Data) == 0)
                     {
                         if (predicate == null)
                         {
