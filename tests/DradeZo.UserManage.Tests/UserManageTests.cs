@@ -36,6 +36,17 @@ namespace DradeZo.UserManage.Tests
         }
 
         [Fact]
+        public void ARegistrationWhoseConfirmationDiffersIsRefused()
+        {
+            Browser visitor = m_Host.Visitor();
+            string token = Browser.Token(visitor.Get("/User/Register").Body);
+            visitor.Post("/User/AjaxGetRegisterEmailMessageValidateCode", "__RequestVerificationToken", token, "emailAddress", "rita@example.com");
+            Response refused = visitor.Post("/User/AjaxRegister", "__RequestVerificationToken", token, "UserName", "rita01", "NickName", "rita01", "Email", "rita@example.com",
+                "EmailMessageValidateCode", m_Host.MailedCode("rita@example.com"), "PhoneNumber", "13900000020", "Password", Password, "ConfirmPassword", "Other!pass1");
+            Assert.Contains("注册信息填写不完整", refused.Body);
+        }
+
+        [Fact]
         public void AWrongPasswordIsRefusedWithTheModulesMessage_TheRightOneSignsIn()
         {
             CreateMember("bert01", "bert@example.com", "13900000002");
