@@ -225,6 +225,21 @@ namespace DradeZo.UserManage.Tests
         }
 
         [Fact]
+        public void MergingSiteGroupsKeepsTheTargetGroupWhenItIsAmongTheMergedOnes()
+        {
+            Browser admin = m_Host.Administrator();
+            admin.Submit("/Admin/UserManage/UserGroup/Create", "/Create", "UserGroupName", "并入组", "SiteId", "1");
+            admin.Submit("/Admin/UserManage/UserGroup/Create", "/Create", "UserGroupName", "目标组", "SiteId", "1");
+            string groups = List(admin, "UserGroup");
+            string merged = Regex.Match(groups, "\"UserGroupId\":(\\d+),\"UserGroupName\":\"并入组\"").Groups[1].Value;
+            string target = Regex.Match(groups, "\"UserGroupId\":(\\d+),\"UserGroupName\":\"目标组\"").Groups[1].Value;
+            Action("SiteUserGroup", "MergeUserGroup", admin, "userGroupId", target, "ids", merged, "ids", target);
+            groups = List(admin, "UserGroup");
+            Assert.DoesNotContain("并入组", groups);
+            Assert.Contains("目标组", groups);
+        }
+
+        [Fact]
         public void AnAdministratorManagesGroupsAndTypes()
         {
             Browser admin = m_Host.Administrator();
