@@ -338,7 +338,7 @@ namespace DradeZo.Modules.ContentManage.Services
                     total += result.Count();
                     // DayOfWeek 0 is Sunday, so a weekly bucket closes on each Sunday and the
                     // running total is reset after it is emitted.
-                    if (currentDate.DayOfWeek == 0 || currentDate == endDate)
+                    if (currentDate.DayOfWeek == 0 || currentDate.AddDays(1) >= endDate)
                     {
                         var chartDatas = new ChartData();
                         var series = new List<int>();
@@ -346,7 +346,7 @@ namespace DradeZo.Modules.ContentManage.Services
                         // to startDate when that Monday falls earlier. If startDate is a Thursday,
                         // the first bucket is labelled from Thursday to that Sunday.
                         var timeInterval = currentDate.AddDays(-6);
-                        if (currentDate == endDate)
+                        if (currentDate.DayOfWeek != 0)
                         {
                             timeInterval = currentDate.AddDays(1 - (int)currentDate.DayOfWeek);
                         }
