@@ -299,7 +299,7 @@ namespace DradeZo.Modules.ContentManage.Services
                     no += defaultQuestion.Count();
                     // Weekly buckets close on Sunday, so a week runs Monday to Sunday. The running
                     // count in no is emitted and then reset to zero.
-                    if (date.DayOfWeek == DayOfWeek.Sunday || date == endDate)
+                    if (date.DayOfWeek == DayOfWeek.Sunday || date.AddDays(1) >= endDate)
                     {
                         var item = new ChartData();
                         var items = new List<int>();
@@ -307,7 +307,7 @@ namespace DradeZo.Modules.ContentManage.Services
                         // startDate below, so a range starting on a Wednesday gives a first label
                         // covering Wednesday to Sunday.
                         var dateTime = date.AddDays(-6);
-                        if (date == endDate)
+                        if (date.AddDays(1) >= endDate && date.DayOfWeek != DayOfWeek.Sunday)
                         {
                             dateTime = date.AddDays(1 - (int)date.DayOfWeek);
                         }
