@@ -179,6 +179,20 @@ namespace DradeZo.ContentManage.Tests
         }
 
         [Fact]
+        public void WeeklyPublishChartHasABarForThePartWeekThatEndsTheRange()
+        {
+            using var scope = AdminScope(out var site);
+            var services = scope.ServiceProvider;
+            var article = AddArticle(services, site, AddNode(services, site, "周统计"), "周中的文章");
+            services.GetRequiredService<ArticleLogic>().BatchUpdate(a => a.ContentId == article.ContentId, a => new Article { CreateTime = new DateTime(2003, 3, 12) });
+
+            // Monday 10 March 2003 up to Thursday 13 March (excluded): one week that no Sunday closes.
+            var option = services.GetRequiredService<ArticleService>().GetPublishedStatisticsForEchart(site.SiteId, new DateTime(2003, 3, 10), new DateTime(2003, 3, 13), 2);
+
+            Assert.Contains("\"03-10至03-12\"", option);
+        }
+
+        [Fact]
         public void MemberCentreListsTheMembersReturnedSubmissionsWithTheirTitleAndLink()
         {
             using var scope = AdminScope(out var site);
@@ -199,6 +213,12 @@ namespace DradeZo.ContentManage.Tests
 
             Assert.Equal((returned.ContentId, "退回的稿件（全称）", true, "/outside/page", false),
                 ((int)item["Id"], (string)item["PageTitle"], (bool)item["Bold"], (string)item["CustomLink"], (bool)item["Verified"]));
+        }
+
+        [Fact]
+        public void TitleWithoutAFullTitleIsWrittenAsText()
+        {
+            Assert.Equal("1 &lt; 2 &amp; 3", new Article { Title = "1 < 2 & 3" }.Title().ToString());
         }
 
         [Fact]
