@@ -284,6 +284,10 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
             {
                 int mark1 = str.IndexOf(pattern, StringComparison.OrdinalIgnoreCase) + pattern.Length;
                 int mark2 = str.IndexOf("}", mark1, StringComparison.OrdinalIgnoreCase);
+                if (mark2 < 0)
+                {
+                    return false;
+                }
                 var identifier = str.Substring(mark1, mark2 - mark1);
                 if (siteLogic.GetEntity(c => c.Identifier == identifier) == null)
                 {
