@@ -347,6 +347,25 @@ namespace DradeZo.ContentManage.Tests
         }
 
         [Fact]
+        public void SigninUsersGivenToAnArticleLeaveThoseOfAnother()
+        {
+            var first = CreateArticle("签收稿甲", Status.Approve);
+            var second = CreateArticle("签收稿乙", Status.Approve);
+            foreach (var (article, name) in new[] { (first, "signer-a"), (second, "signer-b") })
+            {
+                var userId = host.Scalar("INSERT INTO \"PE_Common_User\" (\"UserName\", \"NickName\", \"Status\", \"RegisterTime\") VALUES (@name, @name, 0, now()) RETURNING \"UserId\"", ("name", name));
+                using var scope = host.Request();
+                // No Guid is posted for a saved article
+                scope.Controller<SigninLogController>("AddSigninLog").AddSigninLog(userId.ToString(), null, article);
+            }
+            using (var scope = host.Request())
+            {
+                var logs = scope.ServiceProvider.GetRequiredService<ContentManageDbContext>().SigninLogs.AsNoTracking();
+                Assert.Equal((1, 1), (logs.Count(l => l.ContentId == first), logs.Count(l => l.ContentId == second)));
+            }
+        }
+
+        [Fact]
         public void BatchActionsApproveAndDeleteTheChosenArticles()
         {
             var ids = new List<int> { CreateArticle("批量稿甲", Status.ApproveWait), CreateArticle("批量稿乙", Status.ApproveWait) };
