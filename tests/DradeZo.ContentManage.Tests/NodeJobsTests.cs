@@ -8,6 +8,7 @@ using DradeZo.Foundation.RabbitMQ;
 using DradeZo.Foundation.Web;
 using DradeZo.Foundation.Data;
 using DradeZo.Host.Providers;
+using DradeZo.Infrastructure.FulltextSearch.IndexManage;
 using DradeZo.Modules.Common.Data;
 using DradeZo.Modules.Common.Models;
 using DradeZo.Modules.ContentManage.Admin.BusinessLogic;
@@ -255,6 +256,35 @@ namespace DradeZo.ContentManage.Tests
             }
 
             Assert.Equal(Enumerable.Range(0, (int)(long)sites).Reverse().Select(c => c.ToString()), counts);
+        }
+
+        [Fact]
+        public void ClosingANodeTakesItsPublishedArticlesOutOfTheSearchIndex()
+        {
+            var node = new Node { SiteId = 1, NodeName = "关闭栏目", Identifier = "jobs-closed", ListPageRouteRule = "{NestedIdentifier}", ContentPageRouteRule = "{NestedIdentifier}/content_{id}" };
+            using (var request = host.Request())
+            {
+                node.MoldId = request.ServiceProvider.GetRequiredService<ContentManageDbContext>().ContentMolds.First(m => m.MoldType == MoldType.Article).MoldId;
+                request.ServiceProvider.GetRequiredService<NodeLogic>().Add(null, 0, null, 1, node);
+            }
+            var article = new Article { Title = "关闭前的稿件", NodeId = node.NodeId, Status = Status.Approve, Content = "<p>关闭前的稿件</p>" };
+            using (var request = host.Request(query: "?superordinateId=" + node.NodeId))
+            {
+                request.Controller<ArticleController>("Create").Create(article);
+            }
+            bool Indexed()
+            {
+                using var request = host.Request();
+                var provider = request.ServiceProvider.GetRequiredService<ArticleLogic>().GetIndexContentProviderName();
+                return request.ServiceProvider.GetRequiredService<IndexManage>().ExistsIndex(provider, article.ContentId);
+            }
+            Assert.True(Indexed());
+
+            using (var request = host.Request())
+            {
+                request.Controller<NodeController>("NodeStatusClose").NodeStatusClose(node.NodeId);
+            }
+            Assert.False(Indexed());
         }
 
         [Fact]
