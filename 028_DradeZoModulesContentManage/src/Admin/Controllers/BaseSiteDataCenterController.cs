@@ -281,14 +281,13 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
                 var administrator = managerProvider.GetAdministratorByAdminName(sharedData.SubmittingPerson);
                 if (administrator != null)
                 {
-                    // SyncTime must be set on the shared row, because .Value throws when it is
-                    // null. The nickname is shown instead of the login name when the administrator
-                    // exists.
-                    modelModel.SubmittingPerson = administrator.NickName + " " + sharedData.SyncTime.Value.ToString("yyyy-MM-dd HH:mm:ss");
+                    // The nickname is shown instead of the login name when the administrator
+                    // exists, followed by the sync time when one is set.
+                    modelModel.SubmittingPerson = administrator.NickName + " " + sharedData.SyncTime?.ToString("yyyy-MM-dd HH:mm:ss");
                 }
                 else
                 {
-                    modelModel.SubmittingPerson = sharedData.SubmittingPerson + " " + sharedData.SyncTime.Value.ToString("yyyy-MM-dd HH:mm:ss");
+                    modelModel.SubmittingPerson = sharedData.SubmittingPerson + " " + sharedData.SyncTime?.ToString("yyyy-MM-dd HH:mm:ss");
                 }
             }
             else
@@ -308,7 +307,7 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
                 // The label is empty when the content carries no ExternalSiteId.
                 ViewBag.ExternalSiteName = null == model.ExternalSiteId ? string.Empty : externalSiteName;
 
-                modelModel.SubmittingPerson = ViewBag.ExternalSiteName + " " + sharedData.SubmittingPerson + " " + sharedData.SyncTime.Value.ToString("yyyy-MM-dd HH:mm:ss");
+                modelModel.SubmittingPerson = ViewBag.ExternalSiteName + " " + sharedData.SubmittingPerson + " " + sharedData.SyncTime?.ToString("yyyy-MM-dd HH:mm:ss");
             }
 
             var contentExtendFieldLogic = this.contentExtendFieldLogic;
