@@ -15,6 +15,7 @@ using DradeZo.Modules.ContentManage.Models;
 using DradeZo.Modules.ContentManage.Admin.ViewModels;
 using Microsoft.EntityFrameworkCore;
 using Microsoft.Extensions.DependencyInjection;
+using Microsoft.AspNetCore.Mvc;
 using Xunit;
 
 namespace DradeZo.ContentManage.Tests
@@ -194,6 +195,18 @@ namespace DradeZo.ContentManage.Tests
 
             Assert.Equal((MessageType.Warning, "此站点下，该分类不允许被采用！"), (refused.MessageType, refused.Message));
             Assert.Null(CopyIn(SecondNode, id));
+        }
+
+        [Fact]
+        public void SecondSiteShowsAdoptedSharedDataThatHasNoSyncTime()
+        {
+            var (id, _) = Adopt("未同步稿", true);
+
+            using var request = Request(host, SecondSite);
+            var shared = request.ServiceProvider.GetRequiredService<DataCenterDbContext>().SharedDataSet.Single(s => s.DataId == id).Id;
+            var details = Assert.IsType<ViewResult>(request.Controller<SiteDataCenterArticleController>("Details").Details(shared));
+
+            Assert.True(Assert.IsType<ShareArticleViewModel>(details.Model).AlreadyCollection);
         }
     }
 }
