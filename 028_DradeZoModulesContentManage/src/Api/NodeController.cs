@@ -158,8 +158,9 @@ namespace DradeZo.Modules.ContentManage.Api
             };
             NodeService nodeService = this.nodeService;
             var dataList = nodeService.GetChildNodeList(identifier, siteId);
-            System.Linq.Expressions.Expression<Func<Node, bool>> searchCondition = PredicateBuilder.True<Node>();
-            // Paging and totals come from nodeLogic with an always-true condition. The OrderBy on
+            var childNodeIds = dataList.Select(d => d.NodeId).ToList();
+            System.Linq.Expressions.Expression<Func<Node, bool>> searchCondition = n => childNodeIds.Contains(n.NodeId);
+            // Paging and totals come from nodeLogic, limited to the fetched child nodes. The OrderBy on
             // Left below reorders only the items of the fetched page.
             var list = nodeLogic.GetPagedList(parameters, searchCondition);
             var totalPages = list.PageCount;
