@@ -529,7 +529,7 @@ namespace DradeZo.Modules.ContentManage.Api
             {
                 // Removes each <img> element whose src or href begins with the editor
                 // attachment-icon path. Null or empty input is returned unchanged.
-                return Regex.Replace(body, "<img.*((src|href)\\s*=\\s*(\"|'))/content/_common/assets/ueditor/dialogs/attachment/fileTypeImages/[^>]*?>", string.Empty);
+                return Regex.Replace(body, "<img[^>]*?((src|href)\\s*=\\s*(\"|'))/content/_common/assets/ueditor/dialogs/attachment/fileTypeImages/[^>]*?>", string.Empty);
             }
             return body;
         }
@@ -711,7 +711,7 @@ namespace DradeZo.Modules.ContentManage.Api
             }
             else if (!string.IsNullOrEmpty(nodeIdentifier))
             {
-                var node = this.nodeLogic.GetEntity(n => n.Identifier == nodeIdentifier);
+                var node = this.nodeLogic.GetEntity(n => n.Identifier == nodeIdentifier && n.SiteId == siteId);
                 predicate = predicate.And(n => n.Left > node.Left && n.Right < node.Right);
             }
 
