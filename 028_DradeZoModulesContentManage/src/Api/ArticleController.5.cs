@@ -153,7 +153,7 @@ namespace DradeZo.Modules.ContentManage.Api
             // Removes img tags pointing at the editor's file-type icon folder. The regex is
             // case-sensitive, so only the lower-case path form matches. Null or empty input is
             // returned unchanged.
-            return !string.IsNullOrEmpty(body) ? Regex.Replace(body, @"<img.*((src|href)\s*=\s*(""|'))/content/_common/assets/ueditor/dialogs/attachment/fileTypeImages/[^>]*?>", string.Empty) : body;
+            return !string.IsNullOrEmpty(body) ? Regex.Replace(body, @"<img[^>]*?((src|href)\s*=\s*(""|'))/content/_common/assets/ueditor/dialogs/attachment/fileTypeImages/[^>]*?>", string.Empty) : body;
         }
 
         /// <summary>
