@@ -221,6 +221,7 @@ namespace DradeZo.Modules.ContentManage.Migrations.DmMigrations
 	depthVal int := 0;
 	rootNodeIDVal int := 0;
 	masterNodeIDVal int := 0;
+	siteIdVal int := 0;
 	cursor nodeCursor is SELECT NodeId FROM PE_ContentManage_Node ORDER BY NodeId ASC;
 BEGIN
 	open nodeCursor;
@@ -230,9 +231,10 @@ BEGIN
 				leftVal := (SELECT Left FROM PE_ContentManage_Node WHERE NodeId = nodeIdVal LIMIT 1);
 				rightVal := (SELECT Right FROM PE_ContentManage_Node WHERE NodeId = nodeIdVal LIMIT 1);
 				depthVal := (SELECT Depth  FROM PE_ContentManage_Node WHERE NodeId = nodeIdVal LIMIT 1);
-				rootNodeIDVal := (SELECT NodeId  FROM PE_ContentManage_Node WHERE Left <= leftVal AND Right >= rightVal AND Depth = 0 LIMIT 1);
-				IF EXISTS(SELECT NodeId FROM PE_ContentManage_Node WHERE Left <= leftVal AND Right >= rightVal AND Depth = 1 LIMIT 1) THEN
-					masterNodeIDVal := (SELECT NodeId FROM PE_ContentManage_Node WHERE Left <= leftVal AND Right >= rightVal AND Depth = 1 LIMIT 1);
+				siteIdVal := (SELECT SiteId FROM PE_ContentManage_Node WHERE NodeId = nodeIdVal LIMIT 1);
+				rootNodeIDVal := (SELECT NodeId  FROM PE_ContentManage_Node WHERE Left <= leftVal AND Right >= rightVal AND Depth = 0 AND SiteId = siteIdVal LIMIT 1);
+				IF EXISTS(SELECT NodeId FROM PE_ContentManage_Node WHERE Left <= leftVal AND Right >= rightVal AND Depth = 1 AND SiteId = siteIdVal LIMIT 1) THEN
+					masterNodeIDVal := (SELECT NodeId FROM PE_ContentManage_Node WHERE Left <= leftVal AND Right >= rightVal AND Depth = 1 AND SiteId = siteIdVal LIMIT 1);
 				END IF;
 				IF depthVal = 0 THEN
 					UPDATE PE_ContentManage_Article SET RootNodeID = NodeId WHERE NodeId = nodeIdVal AND RootNodeID IS NULL;
