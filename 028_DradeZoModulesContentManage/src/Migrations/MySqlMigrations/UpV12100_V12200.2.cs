@@ -9,8 +9,6 @@ using DradeZo.Modules.ContentManage.Data;
 namespace DradeZo.Modules.ContentManage.Migrations.MySqlMigrations
 {
     /// <inheritdoc />
-    [DbContext(typeof(ContentManageMySqlDbContext))]
-    [Migration("20220714060244_UpV12100_V12200")]
     public partial class UpV12100_V12200 : Migration
     {
     }
