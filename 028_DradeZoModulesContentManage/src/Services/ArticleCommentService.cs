@@ -37,6 +37,10 @@ namespace DradeZo.Modules.ContentManage.Services
         {
             string result = string.Empty;
             var article = articleService.GetEntity(articleComment.SourceId);
+            if (article == null)
+            {
+                return "该信件无法评论！";
+            }
             var siteContentManageConfig = siteContentManageConfigService.GetEntity(pi => pi.SiteId == SiteContext.Current.SiteId);
             var siteEnabledComment = siteContentManageConfig != null && siteContentManageConfig.EnabledComment;
             var columnEnabledCommont = nodeService.GetEntity(article.NodeId.Value);
