@@ -171,8 +171,8 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
             var rootLeft = node.Left;
             var rootRight = node.Right;
             var siteId = node.SiteId;
-            // Snapshot of the site's identifiers taken before copying. Identifiers assigned during
-            // this loop are not added to it.
+            // The site's identifiers, taken before copying; each identifier the copy assigns is
+            // added, so no two copied nodes get the same one.
             var idNames = Repository.DbSet.Where(c => c.SiteId == siteId).Select(c => c.Identifier).ToList();
             var referenceRelationLogic = nodeReferenceRelationLogic;
             //作用域
@@ -218,6 +218,7 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
                     }
 
                     newNode.Identifier = newId;
+                    idNames.Add(newId);
                     // Moves the branch into the gap. With Left 4 and Right 9 under a parent whose
                     // Right was 12, the copy spans 12–17 and the parent's Right becomes 18.
                     newNode.Left = newNode.Left + newParentRight - rootLeft;
@@ -254,6 +255,7 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
                     }
 
                     newNode.Identifier = newId;
+                    idNames.Add(newId);
                     newNode.Left += addWidth;
                     newNode.Right += addWidth;
                     Add(newNode);
