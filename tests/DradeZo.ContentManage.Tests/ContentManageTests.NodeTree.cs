@@ -1,5 +1,6 @@
 using System;
 using System.Linq;
+using System.Threading.Tasks;
 using DradeZo.Foundation.Html;
 using DradeZo.Foundation.Principal;
 using DradeZo.Foundation.Search;
@@ -154,6 +155,28 @@ namespace DradeZo.ContentManage.Tests
             var single = AddNode(services, site, "单页", type: NodeType.Single);
             var page = Assert.Single(extend.GetContentByNodeId(single.NodeId, 5));
             Assert.Equal((single.NodeId, "单页", "/" + single.NodeRouteUrl), (page.ContentId, page.Title, page.Url));
+        }
+
+        [Fact]
+        public async Task AnAddressNamingTheNodeBeforeTheSeparatorReachesTheContentPage()
+        {
+            string url;
+            using (var scope = AdminScope(out _))
+            {
+                var services = scope.ServiceProvider;
+                var news = services.GetRequiredService<NodeLogic>().GetEntity(n => n.SiteId == 1 && n.Identifier == "news");
+                // A draft, so the seeded node's lists stay as the other tests expect them
+                var article = new Article
+                {
+                    Title = "节点在前的地址", NodeId = news.NodeId, BelongSiteId = 1, Status = Status.Draft, PublishTime = DateTime.Now, CreateTime = DateTime.Now,
+                    UpdateTime = DateTime.Now, Inputter = "admin", ContentRouteUrl = "content_" + Guid.NewGuid().ToString("N").Substring(0, 8)
+                };
+                services.GetRequiredService<ArticleLogic>().Add(article);
+                url = "/" + news.NodeRouteUrl.TrimEnd('/') + "__" + article.ContentRouteUrl;
+            }
+
+            // The content page is the licensed one: reaching it means the address was routed to the article
+            await AssertRefusedByTheLicence(await host.Client.GetAsync(url));
         }
 
         [Fact]
