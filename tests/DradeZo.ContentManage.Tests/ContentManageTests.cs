@@ -6,6 +6,8 @@ using System.Net.Http.Headers;
 using System.Text;
 using System.Threading.Tasks;
 using DradeZo.Modules.Common.Business;
+using DradeZo.Modules.DataCenter.Data;
+using DradeZo.Modules.DataCenter.Models;
 using MediatR;
 using Microsoft.AspNetCore.Hosting;
 using Microsoft.Extensions.DependencyInjection;
@@ -45,9 +47,9 @@ namespace DradeZo.ContentManage.Tests
             }));
         }
 
-        private async Task<HttpResponseMessage> Save(string token, string title, int sourceId)
+        private async Task<HttpResponseMessage> Save(string token, string title, int sourceId, int contentId = 0, int categoryId = 1)
         {
-            var request = new HttpRequestMessage(HttpMethod.Post, "/api/ContentManage/Article/Save?categoryId=1&externalSiteId=1&submittingPerson=tester")
+            var request = new HttpRequestMessage(HttpMethod.Post, "/api/ContentManage/Article/Save?categoryId=" + categoryId + "&externalSiteId=1&submittingPerson=tester")
             {
                 Content = new StringContent(new JObject
                 {
@@ -55,6 +57,7 @@ namespace DradeZo.ContentManage.Tests
                     ["Content"] = "<p>正文</p>",
                     ["ExternalSiteId"] = 1,
                     ["SourceId"] = sourceId,
+                    ["ContentId"] = contentId,
                     ["FeaturedImage"] = "/UploadFiles/photo.jpg"
                 }.ToString(), Encoding.UTF8, "application/json")
             };
@@ -121,6 +124,31 @@ namespace DradeZo.ContentManage.Tests
             var comments = await GetJson($"/api/ContentManage/Article/GetReplyPageList?outputCount=10&pageId=1&sourceId={contentId}&replyId=0");
             var comment = Assert.Single(comments["resultContent"]);
             Assert.Equal("好文章", (string)comment["content"]);
+        }
+
+        [Fact]
+        public async Task AnItemSentAgainWithoutASourceIdUpdatesTheRowItsFirstSendingMade()
+        {
+            int category;
+            using (var scope = host.Services.CreateScope())
+            {
+                var dataCenter = scope.ServiceProvider.GetRequiredService<DataCenterDbContext>();
+                var row = new Category { CategoryName = "待审的投稿", ModuleName = "ContentManage", ModuleMoldId = (int)host.Scalar("SELECT \"MoldId\" FROM \"PE_ContentManage_Node\" WHERE \"NodeId\" = 1") };
+                dataCenter.Categories.Add(row);
+                dataCenter.SaveChanges();
+                category = row.CategoryId;
+                // Not audited automatically: the sent item is kept but copied into no node
+                dataCenter.CategorySites.Add(new CategorySite { CategoryId = category, SiteId = 1, IsExternalSite = true, Enable = true, AllowSubmit = true });
+                dataCenter.SaveChanges();
+            }
+            var secret = (string)host.Scalar("SELECT \"SecretKey\" FROM \"PE_Common_DataExchangeInterface\" WHERE \"DataExchangeInterfaceId\" = 1");
+            var token = (string)JObject.Parse(await (await RequestToken(secret)).Content.ReadAsStringAsync())["access_token"];
+
+            // The sending site's own item (no SourceId), sent and then sent again changed
+            Assert.Equal(HttpStatusCode.OK, (await Save(token, "第一次投来", 0, 901, category)).StatusCode);
+            Assert.Equal(HttpStatusCode.OK, (await Save(token, "第二次投来", 0, 901, category)).StatusCode);
+
+            Assert.Equal("第二次投来", host.Scalar("SELECT string_agg(\"Title\", ',') FROM \"PE_ContentManage_Article\" WHERE \"ExternalSiteId\" = 1 AND \"SourceId\" = 901"));
         }
 
         [Fact]
