@@ -87,7 +87,8 @@ namespace DradeZo.Modules.ContentManage.Business
 
         /// <summary>
         /// Returns null when the photo is missing, not shown on the front end, not in a node, in a
-        /// node that cannot be found, or on a site with the front end disabled.
+        /// node that cannot be found or has no content model, or on a site with the front end
+        /// disabled.
         /// </summary>
         public IndexContentModel GetIndexContent(int id)
         {
@@ -110,7 +111,7 @@ namespace DradeZo.Modules.ContentManage.Business
             }
 
             var node = nodeLogic.GetEntity(n => n.NodeId == photo.NodeId.Value);
-            if (node == null)
+            if (node == null || node.MoldId == null)
             {
                 return null;
             }
