@@ -93,7 +93,7 @@ namespace DradeZo.Modules.ContentManage.Business
             if (content == null || content.NodeId == null || content.NodeId == 0)
                 return null;
             var node = nodeLogic.GetEntity(n => n.NodeId == content.NodeId.Value);
-            if (node == null)
+            if (node == null || node.MoldId == null)
                 return null;
             var site = siteLogic.GetEntity(s => s.SiteId == node.SiteId);
             // Content on sites whose front end is disabled is not indexed, matching the paged
