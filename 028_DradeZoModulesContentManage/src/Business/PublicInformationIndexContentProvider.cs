@@ -93,7 +93,7 @@ public class PublicInformationIndexContentProvider : IIndexContentProvider, IInj
         }
 
         var node = nodeLogic.GetEntity(n => n.NodeId == publicInformation.NodeId.Value);
-        if (node == null)
+        if (node == null || node.MoldId == null)
         {
             return null;
         }
