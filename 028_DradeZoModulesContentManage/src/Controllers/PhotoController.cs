@@ -224,6 +224,10 @@ namespace DradeZo.Modules.ContentManage.Controllers
             if (contentId > 0)
             {
                 model = photoService.GetEntity(contentId);
+                if (model == null)
+                {
+                    return NotFound();
+                }
                 contentId = model.ContentId;
             }
             if (contentId == 0)
@@ -231,6 +235,10 @@ namespace DradeZo.Modules.ContentManage.Controllers
                 model = photoService.GetEntity(n =>
                     n.Status == Status.Approve && n.Node.PurviewType == PurviewType.Open &&
                     n.BelongSiteId == SiteContext.Current.SiteId && string.IsNullOrEmpty(n.Node.IPLimit) && n.Archived == false && n.Node.Archived == false);
+                if (model == null)
+                {
+                    return NotFound();
+                }
                 contentId = model.ContentId;
             }
             return Index(model.NodeId.Value, contentId, null);
