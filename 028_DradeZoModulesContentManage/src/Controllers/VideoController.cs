@@ -296,6 +296,10 @@ namespace DradeZo.Modules.ContentManage.Controllers
             if (contentId > 0)
             {
                 model = service.GetEntity(contentId);
+                if (model == null)
+                {
+                    return this.NotFound();
+                }
                 contentId = model.ContentId;
             }
             // With no id, or an id whose entity has ContentId 0, any approved, open,
@@ -308,6 +312,10 @@ namespace DradeZo.Modules.ContentManage.Controllers
                                                string.IsNullOrEmpty(n.Node.IPLimit) &&
                                                n.Archived == false &&
                                                n.Node.Archived == false);
+                if (model == null)
+                {
+                    return this.NotFound();
+                }
                 contentId = model.ContentId;
             }
             // Renders through Index with no token and no preview data.
