@@ -434,6 +434,10 @@ namespace DradeZo.Modules.ContentManage.Controllers
             if (contentId > 0)
             {
                 content = contentService.GetEntity(contentId);
+                if (content == null)
+                {
+                    return NotFound();
+                }
                 contentId = content.ContentId;
             }
 
@@ -445,6 +449,10 @@ namespace DradeZo.Modules.ContentManage.Controllers
                                                         String.IsNullOrEmpty(n.Node.IPLimit) &&
                                                         n.Archived == false &&
                                                         n.Node.Archived == false);
+                if (content == null)
+                {
+                    return NotFound();
+                }
                 contentId = content.ContentId;
             }
 
