@@ -60,9 +60,8 @@ namespace DradeZo.Modules.ContentManage.Controllers
             model.BelongSiteId = siteId;
             model.SourceType = SourceType.UserSubmit;
             // Encoded angle brackets become full-width characters, so restored title text cannot
-            // form HTML tags. Title is dereferenced without a null check, so a missing title
-            // throws here.
-            model.Title = model.Title.Replace("&lt;", "＜").Replace("&gt;", "＞").Replace("&amp;", "&");
+            // form HTML tags. A missing title is left for the model validation below.
+            model.Title = model.Title?.Replace("&lt;", "＜").Replace("&gt;", "＞").Replace("&amp;", "&");
             if (model.Subheading != null)
             {
                 model.Subheading = model.Subheading.Replace("&lt;", "＜").Replace("&gt;", "＞").Replace("&amp;", "&");
