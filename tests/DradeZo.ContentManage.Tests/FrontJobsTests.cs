@@ -1,3 +1,4 @@
+using System.Linq;
 using DradeZo.Foundation.Mvc;
 using DradeZo.Modules.ContentManage.Models;
 using Microsoft.AspNetCore.Mvc;
@@ -84,6 +85,28 @@ namespace DradeZo.ContentManage.Tests
             Assert.Equal("内容页稿", Assert.IsAssignableFrom<Article>(view.Model).Title);
             Assert.IsType<NotFoundResult>(Page(node, "3"));
             Assert.IsType<NotFoundResult>(Page(1, "1"));
+        }
+    
+        [Fact]
+        public void ANodeListFilteredByAValueIsCachedForThatValueOnly()
+        {
+            SharingJobsTests.SeedSites(host);
+            const int node = SharingJobsTests.SourceNode;
+            using (var request = SharingJobsTests.Request(host, SharingJobsTests.SourceSite, $"?superordinateId={node}"))
+            {
+                foreach (var title in new[] { "筛选稿甲", "筛选稿乙" })
+                {
+                    request.Controller<ArticleController>("Create").Create(new Article { Title = title, NodeId = node, Status = Status.Approve, Content = "<p>" + title + "</p>" });
+                }
+            }
+            string List(string title)
+            {
+                using var request = SharingJobsTests.Request(host, SharingJobsTests.SourceSite);
+                return Assert.Single(request.ServiceProvider.GetRequiredService<ArticleService>().GetList("news" + node, 10, where: a => a.Title == title)).Title;
+            }
+
+            Assert.Equal("筛选稿甲", List("筛选稿甲"));
+            Assert.Equal("筛选稿乙", List("筛选稿乙"));
         }
     
         [Fact]
