@@ -238,11 +238,16 @@ namespace DradeZo.SiteFactory.Bll.Ssms
 
             try
             {
-                // A read failure is swallowed, but with no table filled, Tables[0] below throws.
+                // A read failure is reported through the message and nothing is imported.
                 cmd.Fill(ds, "ss");
             }
-            catch (OleDb.OleDbException)
+            catch (OleDb.OleDbException ex)
             {
+                s_MessgeOfBatchImport = "<li>" + System.Net.WebUtility.HtmlEncode(ex.Message) + "</li>";
+                ds.Dispose();
+                cmd.Dispose();
+                conn.Dispose();
+                return 0;
             }
             System.Text.StringBuilder strMessage = new System.Text.StringBuilder();
 
