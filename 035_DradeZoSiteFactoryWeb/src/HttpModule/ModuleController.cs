@@ -116,14 +116,13 @@ namespace DradeZo.SiteFactory.Web.HttpModule
         {
 
             ArrayList moduleList = context.ModuleOrderList;
-            // A plug-in with no configuration uses Include.
-            PageModuleMode mode = PageModuleMode.Include;
             foreach (var item in moduleList)
             {
                 IPEHttpModule module = item as IPEHttpModule;
                 if (module != null)
                 {
-                    mode = PageModuleMode.Include;
+                    // A plug-in with no configuration uses Include.
+                    PageModuleMode mode = PageModuleMode.Include;
                     // Handle reads the cached field directly, so it relies on PageModuleSection
                     // having been loaded by IsIgnoreUrl before.
                     HttpModulesElement element = m_PageModulesSecion.HttpModules[item.GetType().Name];
