@@ -45,8 +45,8 @@ namespace DradeZo.SiteFactory.Web.HttpModule
         /// <summary>
         /// Reads the PEModules children in document order. "clear" empties the table, "remove"
         /// drops a module by name, and "add" creates and initializes one. Loading runs only while
-        /// the shared table is empty, so a later instance finds it filled and skips this whole
-        /// step.
+        /// the shared table is empty; a later instance finds it filled and only initializes the
+        /// loaded modules on itself.
         /// </summary>
         private void _init() 
         {
