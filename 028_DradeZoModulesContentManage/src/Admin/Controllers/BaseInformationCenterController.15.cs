@@ -407,7 +407,6 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
                     if (string.IsNullOrWhiteSpace(model.Content) == false && string.IsNullOrEmpty(beforeModel.ImageUrl) == false)
                     {
                         var oldUrl = imageUrl + oldUrlPath;
-                        var sysUrl = imageUrl + sysUrlPath;
 
                         // The absolute URL is tried first. The bare path is the fallback, and it
                         // is replaced only when the absolute form is not found.
@@ -451,7 +450,6 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
                         {
                             var replacementContent = list[i].StartsWith("/") ? list[i] : ("/" + list[i]);
                             var oldUrl = imageUrl + replacementContent;
-                            var sysUrl = imageUrl + path;
 
                             var old = model.Content.IndexOf(oldUrl);
                             if (old >= 0)
