@@ -187,7 +187,7 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
             const string siteUrlTag = "{SiteUrl:";
             var url = model.LinkUrl;
             // A null or tag-free LinkUrl skips the lookup and counts as valid. Only a tag naming
-            // an unknown site returns false.
+            // an unknown site, or one with no closing "}", returns false.
             if (url?.IndexOf(siteUrlTag, StringComparison.OrdinalIgnoreCase) >= 0)
             {
                 // The identifier runs from just after "{SiteUrl:" up to the next "}" after it.
