@@ -76,12 +76,12 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
             if (articleNodeIds.Any())
             {
                 // Only approved items are taken. The history must be written before the status
-                // update on the next line, since that update moves these items out of Approve.
+                // update below, since that update moves these items out of Approve.
                 var aritlceIds = articleLogic.GetMany(pi => articleNodeIds.Contains(pi.NodeId.Value) && pi.Status == Status.Approve).Select(pi => pi.ContentId);
                 articleLogic.BatchAddApproveWaitHistory(aritlceIds);
+                var aritlceIdList = aritlceIds.ToList();
                 // The update changes only items in Approve to ApproveWait in these nodes; items in
                 // other states keep their status.
-                var aritlceIdList = aritlceIds.ToList();
                 baseContentLogicArticle.UpdateStatusByNodeIds(articleNodeIds, Status.Approve, Status.ApproveWait);
                 // Approved items are removed from the search index so closed sections no longer
                 // show up in search results.
