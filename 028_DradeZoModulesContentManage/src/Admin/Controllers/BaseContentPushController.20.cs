@@ -58,11 +58,6 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
             else
             {
                 var departmentIds = dispatchDepartmentLogic.GetCurrentDepartments().Select(d => d.DepartmentId).ToList();
-                // Adds the model's current department even if the user is not a member, so the
-                // saved value still appears in the list and is not lost on save.
-                if (model.DepartmentId != null && !departmentIds.Contains(model.DepartmentId.Value)){
-                     departmentIds.Add(model.DepartmentId.Value);
-                }
                 // Limits the list to the current site and to departments the user belongs to, plus
                 // the model's own department.
                 InjectDataSource(s => s.DepartmentId, dispatchDepartmentLogic.GetCurrentSiteGlobalDepartment(c => (c.SiteId == SiteContext.Current.SiteId && departmentIds.Contains(c.DepartmentId)) || c.DepartmentId == model.DepartmentId).BuildTreeSetList(c => c.DepartmentName, d => d.DepartmentId));
