@@ -1,7 +1,5 @@
-using Microsoft.EntityFrameworkCore.Infrastructure;
 using Microsoft.EntityFrameworkCore.Metadata;
 using Microsoft.EntityFrameworkCore.Migrations;
-using DradeZo.Modules.ContentManage.Data;
 
 namespace DradeZo.Modules.ContentManage.Migrations.DmMigrations
 {

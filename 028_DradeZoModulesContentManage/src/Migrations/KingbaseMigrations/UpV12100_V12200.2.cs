@@ -1,8 +1,6 @@
 #nullable disable
 
-using Microsoft.EntityFrameworkCore.Infrastructure;
 using Microsoft.EntityFrameworkCore.Migrations;
-using DradeZo.Modules.ContentManage.Data;
 
 namespace DradeZo.Modules.ContentManage.Migrations.KingbaseMigrations
 {

@@ -1,6 +1,4 @@
-using Microsoft.EntityFrameworkCore.Infrastructure;
 using Microsoft.EntityFrameworkCore.Migrations;
-using DradeZo.Modules.ContentManage.Data;
 
 #nullable disable
 
