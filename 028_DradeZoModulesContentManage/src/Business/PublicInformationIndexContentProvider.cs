@@ -71,8 +71,8 @@ public class PublicInformationIndexContentProvider : IIndexContentProvider, IInj
 
     /// <summary>
     /// Returns null when the article is missing, hidden from the front end, has no node (null or
-    /// 0), its node is missing, or its site is closed to visitors. Callers treat null as nothing to
-    /// index.
+    /// 0), its node is missing or has no content model, or its site is closed to visitors. Callers
+    /// treat null as nothing to index.
     /// </summary>
     public IndexContentModel GetIndexContent(int id)
     {
