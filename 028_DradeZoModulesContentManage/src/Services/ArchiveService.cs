@@ -346,7 +346,7 @@ namespace DradeZo.Modules.ContentManage.Services
                         // to startDate when that Monday falls earlier. If startDate is a Thursday,
                         // the first bucket is labelled from Thursday to that Sunday.
                         var timeInterval = currentDate.AddDays(-6);
-                        if (currentDate.DayOfWeek != 0)
+                        if (currentDate.AddDays(1) >= endDate && currentDate.DayOfWeek != 0)
                         {
                             timeInterval = currentDate.AddDays(1 - (int)currentDate.DayOfWeek);
                         }
