@@ -1,4 +1,3 @@
-using System.Linq;
 using DradeZo.Foundation.Mvc;
 using DradeZo.Modules.ContentManage.Models;
 using Microsoft.AspNetCore.Mvc;
