@@ -77,59 +77,53 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
             {
                 // Only approved items are taken. The history must be written before the status
                 // update below, since that update moves these items out of Approve.
-                var aritlceIds = articleLogic.GetMany(pi => articleNodeIds.Contains(pi.NodeId.Value) && pi.Status == Status.Approve).Select(pi => pi.ContentId);
+                var aritlceIds = articleLogic.GetMany(pi => articleNodeIds.Contains(pi.NodeId.Value) && pi.Status == Status.Approve).Select(pi => pi.ContentId).ToList();
                 articleLogic.BatchAddApproveWaitHistory(aritlceIds);
-                var aritlceIdList = aritlceIds.ToList();
                 // The update changes only items in Approve to ApproveWait in these nodes; items in
                 // other states keep their status.
                 baseContentLogicArticle.UpdateStatusByNodeIds(articleNodeIds, Status.Approve, Status.ApproveWait);
                 // Approved items are removed from the search index so closed sections no longer
                 // show up in search results.
-                indexInstructionProvider.BatchAddDeleteInstruction(articleLogic.GetIndexContentProviderName(), aritlceIdList);
+                indexInstructionProvider.BatchAddDeleteInstruction(articleLogic.GetIndexContentProviderName(), aritlceIds);
             }
             if (contentNodeIds.Any())
             {
-                var contentIds = contentLogic.GetMany(pi => contentNodeIds.Contains(pi.NodeId.Value) && pi.Status == Status.Approve).Select(pi => pi.ContentId);
+                var contentIds = contentLogic.GetMany(pi => contentNodeIds.Contains(pi.NodeId.Value) && pi.Status == Status.Approve).Select(pi => pi.ContentId).ToList();
                 contentLogic.BatchAddApproveWaitHistory(contentIds);
-                var contentIdList = contentIds.ToList();
                 baseContentLogicContent.UpdateStatusByNodeIds(contentNodeIds, Status.Approve, Status.ApproveWait);
-                indexInstructionProvider.BatchAddDeleteInstruction(contentLogic.GetIndexContentProviderName(), contentIdList);
+                indexInstructionProvider.BatchAddDeleteInstruction(contentLogic.GetIndexContentProviderName(), contentIds);
             }
 
             if (photoNodeIds.Any())
             {
-                var photoIds = photoLogic.GetMany(pi => photoNodeIds.Contains(pi.NodeId.Value) && pi.Status == Status.Approve).Select(pi => pi.ContentId);
+                var photoIds = photoLogic.GetMany(pi => photoNodeIds.Contains(pi.NodeId.Value) && pi.Status == Status.Approve).Select(pi => pi.ContentId).ToList();
                 photoLogic.BatchAddApproveWaitHistory(photoIds);
-                var photoIdList = photoIds.ToList();
                 baseContentLogicPhoto.UpdateStatusByNodeIds(photoNodeIds, Status.Approve, Status.ApproveWait);
-                indexInstructionProvider.BatchAddDeleteInstruction(photoLogic.GetIndexContentProviderName(), photoIdList);
+                indexInstructionProvider.BatchAddDeleteInstruction(photoLogic.GetIndexContentProviderName(), photoIds);
             }
 
             if (videoNodeIds.Any())
             {
-                var videoIds = videoLogic.GetMany(pi => videoNodeIds.Contains(pi.NodeId.Value) && pi.Status == Status.Approve).Select(pi => pi.ContentId);
+                var videoIds = videoLogic.GetMany(pi => videoNodeIds.Contains(pi.NodeId.Value) && pi.Status == Status.Approve).Select(pi => pi.ContentId).ToList();
                 videoLogic.BatchAddApproveWaitHistory(videoIds);
-                var videoIdList = videoIds.ToList();
                 baseContentLogicVideo.UpdateStatusByNodeIds(videoNodeIds, Status.Approve, Status.ApproveWait);
-                indexInstructionProvider.BatchAddDeleteInstruction(videoLogic.GetIndexContentProviderName(), videoIdList);
+                indexInstructionProvider.BatchAddDeleteInstruction(videoLogic.GetIndexContentProviderName(), videoIds);
             }
 
             if (publicInformationNodeIds.Any())
             {
-                var publicInformationIds = publicInformationLogic.GetMany(pi => publicInformationNodeIds.Contains(pi.NodeId.Value) && pi.Status == Status.Approve).Select(pi => pi.ContentId);
+                var publicInformationIds = publicInformationLogic.GetMany(pi => publicInformationNodeIds.Contains(pi.NodeId.Value) && pi.Status == Status.Approve).Select(pi => pi.ContentId).ToList();
                 publicInformationLogic.BatchAddApproveWaitHistory(publicInformationIds);
-                var publicInformationIdList = publicInformationIds.ToList();
                 baseContentLogicPublicInformation.UpdateStatusByNodeIds(publicInformationNodeIds, Status.Approve, Status.ApproveWait);
-                indexInstructionProvider.BatchAddDeleteInstruction(publicInformationLogic.GetIndexContentProviderName(), publicInformationIdList);
+                indexInstructionProvider.BatchAddDeleteInstruction(publicInformationLogic.GetIndexContentProviderName(), publicInformationIds);
             }
 
             if (archiveNodeIds.Any())
             {
-                var archiveIds = archiveLogic.GetMany(pi => archiveNodeIds.Contains(pi.NodeId.Value) && pi.Status == Status.Approve).Select(pi => pi.ContentId);
+                var archiveIds = archiveLogic.GetMany(pi => archiveNodeIds.Contains(pi.NodeId.Value) && pi.Status == Status.Approve).Select(pi => pi.ContentId).ToList();
                 archiveLogic.BatchAddApproveWaitHistory(archiveIds);
-                var archiveIdList = archiveIds.ToList();
                 baseContentLogicArchive.UpdateStatusByNodeIds(archiveNodeIds, Status.Approve, Status.ApproveWait);
-                indexInstructionProvider.BatchAddDeleteInstruction(archiveLogic.GetIndexContentProviderName(), archiveIdList);
+                indexInstructionProvider.BatchAddDeleteInstruction(archiveLogic.GetIndexContentProviderName(), archiveIds);
             }
 
 
