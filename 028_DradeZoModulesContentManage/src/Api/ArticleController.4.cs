@@ -173,7 +173,7 @@ namespace DradeZo.Modules.ContentManage.Api
                                         SiteContext.Current.SiteId = deleteSiteId;
                                         var contentMold = node.MoldId.HasValue ? contentMoldLogic.GetEntity(node.MoldId.Value) : null;
                                         var moldName = contentMold?.MoldName;
-                                        var moldType = (int?)contentMoldLogic.GetEntity(c => c.MoldId == node.MoldId)?.MoldType;
+                                        var moldType = (int?)contentMold?.MoldType;
 
                                         //删除文章相关的推荐类型信息
                                         if (moldType.HasValue)
