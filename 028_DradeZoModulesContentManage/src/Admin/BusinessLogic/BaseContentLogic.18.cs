@@ -260,8 +260,12 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
             var node = contentNodeLogic.GetEntity(model.NodeId.Value);
             //获取栏目权限集
             List<int> permissionSetIds = nodePermissionSetLogic.GetNodePermissionSetIds(model.NodeId.Value);
-            // This needs a NodeId, an existing node and a MoldId, because node.MoldId.Value is
-            // read here before the HasValue check below.
+            // This needs a NodeId and an existing node. A node without a MoldId has no extend
+            // fields, so it is not a friendly link.
+            if (!node.MoldId.HasValue)
+            {
+                return isFriendlyLink;
+            }
             var fieldPermissions = fieldPermissionLogic.GetFieldPermissions(node.MoldId.Value, permissionSetIds);
             var fieldPermissionIds = fieldPermissions.Select(pi => pi.ExtendFieldId).ToArray();
             var mold = node.MoldId.HasValue ? contentMoldLogic.GetEntity(node.MoldId.Value) : null;
