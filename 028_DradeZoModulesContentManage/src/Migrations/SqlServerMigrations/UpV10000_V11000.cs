@@ -366,10 +366,11 @@ namespace DradeZo.Modules.ContentManage.Migrations.SqlServerMigrations
                 table: "PE_ContentManage_ArticleImportHistory",
                 newName: "ImportStatus");
 
-            migrationBuilder.RenameColumn(
+            migrationBuilder.Sql("UPDATE [PE_ContentManage_ArticleImportHistory] SET [ImportTime] = [OperationTime] WHERE [OperationTime] IS NOT NULL");
+
+            migrationBuilder.DropColumn(
                 name: "OperationTime",
-                table: "PE_ContentManage_ArticleImportHistory",
-                newName: "ImportTime");
+                table: "PE_ContentManage_ArticleImportHistory");
         }
 
         /// <summary>
