@@ -27,9 +27,8 @@ namespace DradeZo.Modules.UserManage.Admin.BusinessLogic
         public bool CheckLocked(int userId, int siteId)
         {
             var userSiteRelation = GetEntity(pi => pi.SiteId == siteId && pi.UserId == userId);
-            // Throws when the user has no relation row for the site, because there is nothing to
-            // read Locked from.
-            return userSiteRelation.Locked;
+            // A user with no relation row for the site has no lock recorded, so this returns false.
+            return userSiteRelation != null && userSiteRelation.Locked;
         }
     }
 
