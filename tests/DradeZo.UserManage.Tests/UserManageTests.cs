@@ -128,6 +128,14 @@ namespace DradeZo.UserManage.Tests
         }
 
         [Fact]
+        public void AnAdministratorAddsTwoMembersWithoutAPhone()
+        {
+            Browser admin = m_Host.Administrator();
+            CreateMember("rita01", "rita@example.com", "", admin);
+            Assert.True(CreateMember("sven01", "sven@example.com", "", admin) > 0);
+        }
+
+        [Fact]
         public void AMemberLockedByWrongPasswordsReadsTheTemporaryLockText_TheAdministratorUnlocksIt()
         {
             int id = CreateMember("jana01", "jana@example.com", "13900000011");

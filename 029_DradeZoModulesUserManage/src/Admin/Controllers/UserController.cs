@@ -836,7 +836,7 @@ namespace DradeZo.Modules.UserManage.Admin.Controllers
             IEnumerable<User> users;
 
             var siteRules = searchParameters.ShiftWhereRules("SiteId");
-            Expression<Func<User, bool>> predicate = PredicateBuilder.True<User>();
+            Expression<Func<User, bool>> predicate = null;
             if (siteRules != null)
             {
                 foreach (ConstraintRule siteRule in siteRules)
@@ -859,6 +859,11 @@ namespace DradeZo.Modules.UserManage.Admin.Controllers
                             : predicate.Or(x => siteUserIds.Contains(x.Id));
                     }
                 }
+            }
+
+            if (predicate == null)
+            {
+                predicate = PredicateBuilder.True<User>();
             }
 
             var filterUserGroupRules = searchParameters.ShiftWhereRules("UserGroupId");
@@ -960,14 +965,13 @@ namespace DradeZo.Modules.UserManage.Admin.Controllers
         [ValidateAntiForgeryToken]
         public ActionResult BatchSetUserSite(UserSiteRelationViewModel userSiteRelationViewModel)
         {
-            // Zero ids are filtered here only to decide whether any work exists. The outer loop
-            // below walks the unfiltered UserIds.
+            // Zero ids are filtered out here. The outer loop below walks the filtered user ids.
             var userIds = userSiteRelationViewModel.UserIds.Where(pi => pi != 0).ToList();
             var siteIds = userSiteRelationViewModel.SiteIds.Where(pi => pi != 0).ToList();
             UserSiteRelationLogic userSiteLogic = new UserSiteRelationLogic();
             if (siteIds.Any() && userIds.Any())
             {
-                foreach (var userId in userSiteRelationViewModel.UserIds)
+                foreach (var userId in userIds)
                 {
 
                     var userLogic = new UserLogic();
@@ -1426,10 +1430,8 @@ namespace DradeZo.Modules.UserManage.Admin.Controllers
                 msg = "该会员昵称已被创建，请重新输入。";
                 return false;
             }
-            // The phone number is compared even when it is empty, while email is checked only when
-            // given. This means an empty phone can clash with another user who has the same empty
-            // value.
-            if (Logic.Exists(predicate.And(u => u.PhoneNumber == phoneNumber)))
+            // The phone number and email are each checked only when given.
+            if (!string.IsNullOrEmpty(phoneNumber) && Logic.Exists(predicate.And(u => u.PhoneNumber == phoneNumber)))
             {
                 msg = "该手机号码已被创建，请重新输入。";
                 return false;
