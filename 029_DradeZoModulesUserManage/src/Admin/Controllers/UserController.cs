@@ -870,16 +870,17 @@ namespace DradeZo.Modules.UserManage.Admin.Controllers
             if (filterUserGroupRules != null)
             {
                 bool start = true;
+                var userGroupPredicate = PredicateBuilder.True<User>();
                 foreach (ConstraintRule filterUserGroupRule in filterUserGroupRules)
                 {
-                    // User group rules are chained like GetList's: the first with And, the rest
-                    // with Or.
+                    // User group rules are joined like GetList's: on their own, then added with And.
                     var userGroupId = int.Parse(filterUserGroupRule.Data);
-                    predicate = start
-                        ? predicate.And(x => x.UserGroups.Select(g => g.UserGroupId).Contains(userGroupId))
-                        : predicate.Or(x => x.UserGroups.Select(g => g.UserGroupId).Contains(userGroupId));
+                    userGroupPredicate = start
+                        ? userGroupPredicate.And(x => x.UserGroups.Select(g => g.UserGroupId).Contains(userGroupId))
+                        : userGroupPredicate.Or(x => x.UserGroups.Select(g => g.UserGroupId).Contains(userGroupId));
                     start = false;
                 }
+                predicate = predicate.And(userGroupPredicate);
             }
 
             {
