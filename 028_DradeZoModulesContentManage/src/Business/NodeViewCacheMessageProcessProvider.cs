@@ -50,8 +50,6 @@ namespace DradeZo.Modules.ContentManage.Business
                     // Only the first two parts are used, so "news_3" clears "news" on site 3. A
                     // path containing '_' is cut at its first '_'.
                     var split = message.Split('_');
-                    using var scope = serviceScopeFactory.CreateScope();
-                    var provider = scope.ServiceProvider;
                     if (split.Length > 1)
                     {
                         var nodePath = split[0];
@@ -59,7 +57,8 @@ namespace DradeZo.Modules.ContentManage.Business
                         if (nodePath == "All")
                         {
                             // Nodes without a route url are skipped.
-                            var urlList = provider.GetService<NodeLogic>().GetMany(c => c.SiteId == siteId && c.NodeRouteUrl != null).Select(c => c.NodeRouteUrl).ToList();
+                            using var scope = serviceScopeFactory.CreateScope();
+                            var urlList = scope.ServiceProvider.GetService<NodeLogic>().GetMany(c => c.SiteId == siteId && c.NodeRouteUrl != null).Select(c => c.NodeRouteUrl).ToList();
                             urlCacheKeyProvider.ClearFileCache(urlList, siteId);
                         }
                         else
