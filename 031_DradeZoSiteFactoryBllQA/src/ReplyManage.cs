@@ -153,11 +153,9 @@ namespace DradeZo.SiteFactory.Bll.QA
                 ReplyInfo replyInfo = GetReplyById(replyId);
                 if (!replyInfo.IsBest)
                 {
-                    replyInfo.Status = status;
                     // Points are settled through the "auditing" branch before the new status is
                     // saved.
-                    ReplyPoint(replyId, status, "auditing");
-                    dal.Update(replyInfo);
+                    Review(replyId, status);
                 }
                 else
                 {
