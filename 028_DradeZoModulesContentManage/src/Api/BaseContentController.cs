@@ -274,17 +274,16 @@ namespace DradeZo.Modules.ContentManage.Api
             // Only an enabled site matches, so a disabled site id is treated the same as an id
             // that does not exist.
             var site = siteLogic.GetEntity(x => x.SiteId == siteId && x.Enable);
-
-            // A stored foreground address always wins. It is only computed when the site has none,
-            // so setting it on a site overrides the computed value.
-            if (site != null && site.ForegroundAccessUrl == null)
-            {
-                site.ForegroundAccessUrl = siteHelperBusiness.GetForegroundAccessUrl(site, true, false);
-            }
-
             if (site == null)
             {
                 return new NotFoundResult();
+            }
+
+            // A stored foreground address always wins. It is only computed when the site has none,
+            // so setting it on a site overrides the computed value.
+            if (site.ForegroundAccessUrl == null)
+            {
+                site.ForegroundAccessUrl = siteHelperBusiness.GetForegroundAccessUrl(site, true, false);
             }
 
             var result = new
