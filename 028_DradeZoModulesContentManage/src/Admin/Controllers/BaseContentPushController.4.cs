@@ -130,8 +130,6 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
         }
 
         [NonAction]
-        [HttpPost]
-        [ValidateAntiForgeryToken]
         public ActionResult CommonDelete(int id, Status status, TModel model, string pageSourceType, MoldType sourceMoldType)
         {
             var modelType = model.GetType().BaseType?.Name;
