@@ -295,7 +295,7 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
 				return Json(contentNodeLogic.HasNodeApprovePermission(node.NodeId));
 			}
 
-			if (entity != null && entity.NodeId.HasValue)
+			if (entity.NodeId.HasValue)
 			{
 				return Json(contentNodeLogic.HasNodeApprovePermission(entity.NodeId.Value));
 			}
