@@ -22,7 +22,6 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
 
 
             var node = nodeLogic.GetEntity(model.NodeId);
-            var contentMold = node == null ? null : contentMoldLogic.GetEntity(x => x.MoldId == node.MoldId);
 
 
 
@@ -30,6 +29,7 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
             // done.
             if (node != null)
             {
+                var contentMold = contentMoldLogic.GetEntity(x => x.MoldId == node.MoldId);
                 // Duplicates are dropped so the stored list and the count agree. For example, [3,
                 // 3, 5] is saved as "3,5" with a count of 2.
                 model.ReferenceNodeIds = model.ReferenceNodeIds?.Distinct().ToList();
