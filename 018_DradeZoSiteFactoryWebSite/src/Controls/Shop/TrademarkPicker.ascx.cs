@@ -67,7 +67,7 @@ namespace DradeZo.SiteFactory.WebSite.Controls.Shop
                 StringBuilder stbTrademarkNames = new StringBuilder("[");
                 foreach (TrademarkInfo model in trademarkList)
                 {
-                    stbTrademarkNames.Append("'").Append((model.TrademarkName ?? "").Replace("\\", "\\\\").Replace("'", "\\'")).Append("',");
+                    stbTrademarkNames.Append("'").Append(HttpUtility.JavaScriptStringEncode(model.TrademarkName)).Append("',");
                 }
                 // Drops the last comma, so the names A and B give ['A','B'] and an empty list
                 // gives [].
