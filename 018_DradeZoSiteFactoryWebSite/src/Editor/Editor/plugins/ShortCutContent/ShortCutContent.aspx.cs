@@ -180,7 +180,7 @@ namespace DradeZo.SiteFactory.WebSite.Editor.Editor.plugins.ShortCutContent
                         AdminShortCutContentInfo adminShortCutContentInfo = Administrators.GetAdminShortCutContentInfoByAdminName(PEContext.Current.Admin.AdminName);
                         // Separators are turned back into line breaks so the whole list can be
                         // edited one item per line.
-                        TxtShortCutContent.Text = HttpUtility.HtmlDecode(adminShortCutContentInfo.Content).Replace("{#$$$#}", "\r\n");
+                        TxtShortCutContent.Text = DataSecurity.HtmlDecode(adminShortCutContentInfo.Content).Replace("{#$$$#}", "\r\n");
 
                     }
                     TxtShortCutContent.Visible = true;
