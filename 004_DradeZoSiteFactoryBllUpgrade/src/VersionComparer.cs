@@ -1,4 +1,3 @@
-using System;
 using System.Collections;
 
 namespace DradeZo.SiteFactory.Bll.Upgrade
