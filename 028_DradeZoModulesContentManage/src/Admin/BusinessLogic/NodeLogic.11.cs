@@ -195,7 +195,7 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
             }
 
             var siteNodeIds = GetMany(n => n.SiteId == siteId).Select(n => n.NodeId).ToArray();
-            var adminNodeIds = nodePermissionSetRelationLogic.GetMany(t => t.AdministratorId.HasValue && t.AdministratorId == administratorId && siteNodeIds.Contains(t.NodeId)).Select(t => t.NodeId).Distinct();
+            var adminNodeIds = nodePermissionSetRelationLogic.GetMany(t => t.AdministratorId == administratorId && siteNodeIds.Contains(t.NodeId)).Select(t => t.NodeId).Distinct();
             return adminNodeIds.ToArray();
         }
 
