@@ -402,10 +402,10 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
                 {
                     // Both the old and new paths get a leading '/' so they match the form written
                     // into Content.
-                    var oldUrlPath = (beforeModel.ImageUrl ?? string.Empty).StartsWith("/") ? beforeModel.ImageUrl : ("/" + beforeModel.ImageUrl);
                     var sysUrlPath = model.ImageUrl.StartsWith("/") ? model.ImageUrl : ("/" + model.ImageUrl);
                     if (string.IsNullOrWhiteSpace(model.Content) == false && string.IsNullOrEmpty(beforeModel.ImageUrl) == false)
                     {
+                        var oldUrlPath = beforeModel.ImageUrl.StartsWith("/") ? beforeModel.ImageUrl : ("/" + beforeModel.ImageUrl);
                         var oldUrl = imageUrl + oldUrlPath;
 
                         // The absolute URL is tried first. The bare path is the fallback, and it
@@ -437,11 +437,11 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
                     for (int i = 0; i < arrStr.Length; i++)
                     {
                         var path = arrStr[i];
-                        var list = string.IsNullOrEmpty(beforeModel.ImageUrl) ? new string[0] : beforeModel.ImageUrl.Substring(0, beforeModel.ImageUrl.Length - 1).Split('|');
 
                         path = path.StartsWith("/") ? path : ("/" + path);
                         if (i == 0) fireImg = path;
                         if (string.IsNullOrEmpty(beforeModel.ImageUrl)) { results += path; continue; }
+                        var list = beforeModel.ImageUrl.Substring(0, beforeModel.ImageUrl.Length - 1).Split('|');
 
                         // The i-th new image replaces the i-th old one in Content. New images
                         // beyond the old count are instead concatenated into results with no
