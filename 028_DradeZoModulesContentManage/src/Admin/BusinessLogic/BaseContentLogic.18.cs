@@ -258,14 +258,14 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
         {
             bool isFriendlyLink = false;
             var node = contentNodeLogic.GetEntity(model.NodeId.Value);
-            //获取栏目权限集
-            List<int> permissionSetIds = nodePermissionSetLogic.GetNodePermissionSetIds(model.NodeId.Value);
             // This needs a NodeId and an existing node. A node without a MoldId has no extend
             // fields, so it is not a friendly link.
             if (!node.MoldId.HasValue)
             {
                 return isFriendlyLink;
             }
+            //获取栏目权限集
+            List<int> permissionSetIds = nodePermissionSetLogic.GetNodePermissionSetIds(model.NodeId.Value);
             var fieldPermissions = fieldPermissionLogic.GetFieldPermissions(node.MoldId.Value, permissionSetIds);
             var fieldPermissionIds = fieldPermissions.Select(pi => pi.ExtendFieldId).ToArray();
             var mold = node.MoldId.HasValue ? contentMoldLogic.GetEntity(node.MoldId.Value) : null;
