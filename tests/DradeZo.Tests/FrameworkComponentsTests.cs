@@ -120,7 +120,7 @@ namespace DradeZo.Tests
 
             public SiteCopy()
             {
-                string webRoot = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "..", "..", "..", "..", "018_DradeZoSiteFactoryWebSite", "src");
+                string webRoot = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "..", "..", "..", "..", "DradeZoSiteFactoryWebSite", "src");
                 Directory.CreateDirectory(Path.Combine(Root, "Config"));
                 foreach (string file in Directory.GetFiles(Path.Combine(webRoot, "Config")))
                 {

@@ -34,7 +34,7 @@ namespace DradeZo.Tests
             string dir = Path.Combine(Path.GetTempPath(), "install-" + Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(dir);
             string webConfig = Path.Combine(dir, "web.config");
-            File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "..", "..", "..", "..", "018_DradeZoSiteFactoryWebSite", "src", "web.config"), webConfig);
+            File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "..", "..", "..", "..", "DradeZoSiteFactoryWebSite", "src", "web.config"), webConfig);
 
             Assert.Equal(0, InstallUtil("/targetdir=\"" + dir + "/\" /isvirtualdir=0"));
 

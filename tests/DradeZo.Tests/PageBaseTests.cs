@@ -43,7 +43,7 @@ namespace DradeZo.Tests
             {
                 top = Path.GetDirectoryName(top.TrimEnd(Path.DirectorySeparatorChar));
             }
-            string root = Path.Combine(top, "018_DradeZoSiteFactoryWebSite", "src");
+            string root = Path.Combine(top, "DradeZoSiteFactoryWebSite", "src");
             string server = Directory.GetFiles(Path.Combine(top, "stubs", "SqlServer", "bin"), "SqlServer.dll", SearchOption.AllDirectories)
                 .OrderByDescending(File.GetLastWriteTimeUtc).First();
             m_Folder = Path.Combine(Path.GetTempPath(), "dradezo-site-" + Guid.NewGuid().ToString("N"));

@@ -146,12 +146,12 @@ namespace DradeZo.Tests
                 string config = Path.Combine(Root, "Config");
                 File.Delete(config);
                 Directory.CreateDirectory(config);
-                foreach (string file in Directory.GetFiles(Path.Combine(top, "018_DradeZoSiteFactoryWebSite", "src", "Config")))
+                foreach (string file in Directory.GetFiles(Path.Combine(top, "DradeZoSiteFactoryWebSite", "src", "Config")))
                 {
                     Run("ln", "-s \"" + file + "\" \"" + config + "\"");
                 }
                 File.Delete(Path.Combine(config, "SiteGroup.config"));
-                File.WriteAllText(Path.Combine(config, "SiteGroup.config"), File.ReadAllText(Path.Combine(top, "018_DradeZoSiteFactoryWebSite", "src", "Config", "SiteGroup.config"))
+                File.WriteAllText(Path.Combine(config, "SiteGroup.config"), File.ReadAllText(Path.Combine(top, "DradeZoSiteFactoryWebSite", "src", "Config", "SiteGroup.config"))
                     .Replace("<SiteGroup_Enable>false</SiteGroup_Enable>", "<SiteGroup_Enable>true</SiteGroup_Enable>"));
                 File.Delete(Path.Combine(config, "ShareData.config"));
                 File.WriteAllText(Path.Combine(config, "ShareData.config"), ShareDataConfig);

@@ -28,7 +28,7 @@ namespace DradeZo.Tests
             }
             string server = Directory.GetFiles(Path.Combine(top, "stubs", "SqlServer", "bin"), "SqlServer.dll", SearchOption.AllDirectories)
                 .OrderByDescending(File.GetLastWriteTimeUtc).First();
-            string script = Path.Combine(top, "018_DradeZoSiteFactoryWebSite", "src", "App_Data", "SQLServer2005.sql");
+            string script = Path.Combine(top, "DradeZoSiteFactoryWebSite", "src", "App_Data", "SQLServer2005.sql");
             ConnectionString = KeepConnectionString();
             var builder = new System.Data.SqlClient.SqlConnectionStringBuilder(ConnectionString);
             string port = builder.DataSource.Split(',')[1];

@@ -306,7 +306,7 @@ namespace DradeZo.Tests
                 {
                     shipped = Path.GetDirectoryName(shipped.TrimEnd(Path.DirectorySeparatorChar));
                 }
-                shipped = Path.Combine(shipped, "018_DradeZoSiteFactoryWebSite", "src");
+                shipped = Path.Combine(shipped, "DradeZoSiteFactoryWebSite", "src");
                 string web = Path.Combine(Root, "Template");
                 File.Delete(web);
                 Directory.CreateDirectory(Path.Combine(web, "标签库", "测试"));

@@ -17,7 +17,7 @@ using Xunit;
 namespace DradeZo.Tests
 {
     /// <summary>
-    /// The database migration tool (024_UpgradeDatabase) run as its README says: the old database made from
+    /// The database migration tool (UpgradeDatabase) run as its README says: the old database made from
     /// UpgradeDatabase/OldDatabase.sql on a stand-in of its own, the target the site's database under XSP4.
     /// </summary>
     public class UpgradeDatabaseTests : IClassFixture<UpgradeDatabaseTests.Migration>

@@ -23,7 +23,7 @@ namespace DradeZo.Tests
         protected XspWebRoot()
         {
             string top = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "..", "..", "..", ".."));
-            WebRoot = Path.Combine(top, "018_DradeZoSiteFactoryWebSite", "src");
+            WebRoot = Path.Combine(top, "DradeZoSiteFactoryWebSite", "src");
             Directory.CreateDirectory(Root);
             Run("bash", "\"" + Path.Combine(top, "stubs", "Xsp", "build-xsp4.sh") + "\" \"" + Path.Combine(WebRoot, "bin") + "\"");
         }

@@ -1,4 +1,4 @@
--- A small database of the old product, the source of the migration tool (024_UpgradeDatabase): the old tables with
+-- A small database of the old product, the source of the migration tool (UpgradeDatabase): the old tables with
 -- the columns that the upgrade steps read, and a few rows: an article channel and a photo channel with classes, two
 -- articles (one an external link), a photo, a guestbook with a topic and a reply, a comment, members, an
 -- administrator, a shop channel with a product and a present, an order with its items and its delivery, and the

@@ -2446,7 +2446,7 @@ CREATE TABLE [dbo].[PE_CouponItem] (
     CONSTRAINT [PK_PE_CouponItem] PRIMARY KEY ([ItemID])
 )
 GO
--- 数据库升级程序（024_UpgradeDatabase）写入的表：列取自各升级步骤的插入语句。内容模型表（PE_U_Article、
+-- 数据库升级程序（UpgradeDatabase）写入的表：列取自各升级步骤的插入语句。内容模型表（PE_U_Article、
 -- PE_U_Photo、PE_U_Soft、PE_U_Product 及频道自己的 PE_U_<目录>）由升级程序按字段列表建立。
 CREATE TABLE [dbo].[PE_U_RedirectLink] ([ID] [int] NOT NULL, [RedirectLink] [nvarchar](255) NULL, CONSTRAINT [PK_PE_U_RedirectLink] PRIMARY KEY ([ID]))
 GO
