@@ -58,7 +58,7 @@ namespace DradeZo.Modules.ContentManage.Services
             // count. Three records in category 5 and one uncategorized record give a single entry
             // with count 3.
             var result = this.publicInformationService.Search(false, 0, departmentId, subjectCategoryId, subjectCategoryIdentifier, themeCategoryId, departmentCategoryId, date, 0, 0, identifier, documentNumber,
-                searchKeyWord, title, content, order).GroupBy(pi => pi.ThemeCategoryId).Where(pi => pi.Key.HasValue).Select(pi => new uu<int?, string, int>(pi.Key, pi.First().ThemeCategory.ThemeCategoryName, pi.Count()));
+                searchKeyWord, title, content, order).GroupBy(pi => pi.ThemeCategoryId).Where(pi => pi.Key.HasValue).Select(pi => new Tuple<int?, string, int>(pi.Key, pi.First().ThemeCategory.ThemeCategoryName, pi.Count()));
 
             return JsonConvert.SerializeObject(result);
         }

@@ -38,7 +38,7 @@ namespace DradeZo.Modules.UserManage.Controllers
             if (HttpContext.Session["Register_InfoDictionary"] == null)
             {
                 LogRegisterError("注册界面打开太久", registerModel.UserName);
-                return Json(new Ag<bool, string>(false, "注册界面打开太久，请重新关闭打开。"), JsonRequestBehavior.AllowGet);
+                return Json(new Tuple<bool, string>(false, "注册界面打开太久，请重新关闭打开。"), JsonRequestBehavior.AllowGet);
             }
 
             try
@@ -50,7 +50,7 @@ namespace DradeZo.Modules.UserManage.Controllers
             catch
             {
                 LogRegisterError("账号或密码输入有误", registerModel.UserName);
-                return Json(new Ag<bool, string>(false, "账号或密码输入有误，请重新输入。"), JsonRequestBehavior.AllowGet);
+                return Json(new Tuple<bool, string>(false, "账号或密码输入有误，请重新输入。"), JsonRequestBehavior.AllowGet);
             }
 
             var results = new List<ValidationResult>();
@@ -58,7 +58,7 @@ namespace DradeZo.Modules.UserManage.Controllers
             if (!Validator.TryValidateObject(registerModel, validationContext, results, true))
             {
                 LogRegisterError("注册信息填写不完整", registerModel.UserName);
-                return Json(new Ag<bool, string>(false, "注册信息填写不完整。"), JsonRequestBehavior.AllowGet);
+                return Json(new Tuple<bool, string>(false, "注册信息填写不完整。"), JsonRequestBehavior.AllowGet);
             }
 
             // Email is required only when email verification is enabled, so the model's validation
@@ -66,7 +66,7 @@ namespace DradeZo.Modules.UserManage.Controllers
             if (BaseConfig<UserManageConfig>.Instance.EnableEmailVerification && String.IsNullOrEmpty(registerModel.Email))
             {
                 LogRegisterError("注册信息填写不完整", registerModel.UserName);
-                return Json(new Ag<bool, string>(false, "注册信息填写不完整。"), JsonRequestBehavior.AllowGet);
+                return Json(new Tuple<bool, string>(false, "注册信息填写不完整。"), JsonRequestBehavior.AllowGet);
             }
             var ip = IPHelper.GetClientIP();
             var sessionId = HttpContext.Session.SessionID;
@@ -77,7 +77,7 @@ namespace DradeZo.Modules.UserManage.Controllers
             if (!blCheckRegister)
             {
                 LogRegisterError(strMessage, registerModel.UserName);
-                return Json(new Ag<bool, string>(false, strMessage), JsonRequestBehavior.AllowGet);
+                return Json(new Tuple<bool, string>(false, strMessage), JsonRequestBehavior.AllowGet);
             }
             // The mapper is built on every request and maps only RegisterViewModel to User. The
             // password is passed to Add separately.
@@ -104,11 +104,11 @@ namespace DradeZo.Modules.UserManage.Controllers
                 new AccountService().SignIn(user, true);
                UserRelation(user);
                 returnUrl = CheckUrlDomain(returnUrl);
-                return UserRegisterSuccess(new Ah<bool, string, string>(true, "用户注册成功。", returnUrl));
+                return UserRegisterSuccess(new Tuple<bool, string, string>(true, "用户注册成功。", returnUrl));
             }
 
             LogRegisterError("用户注册失败。", registerModel.UserName);
-            return Json(new Ag<bool, string>(false, "用户注册失败。"), JsonRequestBehavior.AllowGet);
+            return Json(new Tuple<bool, string>(false, "用户注册失败。"), JsonRequestBehavior.AllowGet);
         }
 
         #endregion

@@ -34,7 +34,7 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
 
                 // Each entry holds the id, node name, site name and parent node names. n.Site must
                 // be loaded for every referenced node.
-                ViewBag.NodeReferenceRelationDisplay = JsonConvert.SerializeObject(nodeList.Select(n => new dr<int, string, string, List<string>>(n.NodeId, n.NodeName, n.Site.SiteName, GetParentNodeNames(n.NodeId))));
+                ViewBag.NodeReferenceRelationDisplay = JsonConvert.SerializeObject(nodeList.Select(n => new Tuple<int, string, string, List<string>>(n.NodeId, n.NodeName, n.Site.SiteName, GetParentNodeNames(n.NodeId))));
             }
             Node parentNode = Logic.GetParentNode(model.NodeId);
             // Fallback text shown when the node has no parent.
