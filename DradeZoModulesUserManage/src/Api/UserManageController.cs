@@ -138,8 +138,8 @@ namespace DradeZo.Modules.UserManage.Api
                         }
 
                         //需要绑定手机号
-                        var obj2 = new { success = true, isBing = false, msg = loginInfoKey };
-                        return Json(obj2);
+                        var bindPhoneReply = new { success = true, isBing = false, msg = loginInfoKey };
+                        return Json(bindPhoneReply);
                     }
                 }
             }

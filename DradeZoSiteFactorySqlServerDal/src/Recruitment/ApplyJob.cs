@@ -56,36 +56,35 @@ namespace DradeZo.SiteFactory.SqlServerDal.Recruitment
                 // The keyword is spliced into a quoted SQL literal, so its single quotes are
                 // doubled last, after FilterBadChar (O'Neil becomes O''Neil).
                 keyword = QuoteLiteral(DBHelper.FilterBadChar(keyword));
-                string str2 = field;
-                if (str2 == null)
+                if (field == null)
                 {
                     // A null field or an unrecognised one gives an empty filter. The "name" field
                     // is handled after all the other checks.
                     return str;
                 }
-                if (!(str2 == "name"))
+                if (!(field == "name"))
                 {
-                    if (str2 == "type")
+                    if (field == "type")
                     {
                         return ("J.JobType LIKE '%" + keyword + "%'");
                     }
-                    if (str2 == "workplace")
+                    if (field == "workplace")
                     {
                         return ("J.WorkPlace LIKE '%" + keyword + "%'");
                     }
-                    if (str2 == "username")
+                    if (field == "username")
                     {
                         return ("J.UserName LIKE '%" + keyword + "%'");
                     }
-                    if (str2 == "keyword")
+                    if (field == "keyword")
                     {
                         return ("J.KeyWord LIKE '%" + keyword + "%'");
                     }
-                    if (str2 == "iname")
+                    if (field == "iname")
                     {
                         return ("R.TrueName LIKE '%" + keyword + "%'");
                     }
-                    if (str2 == "sex")
+                    if (field == "sex")
                     {
                         // Only this exact keyword maps to Sex 0. Any other value, including an
                         // empty one, maps to 1.
@@ -99,19 +98,19 @@ namespace DradeZo.SiteFactory.SqlServerDal.Recruitment
                         }
                         return ("R.Sex='" + keyword + "'");
                     }
-                    if (str2 == "school")
+                    if (field == "school")
                     {
                         return ("R.GraduateFrom LIKE '%" + keyword + "%'");
                     }
-                    if (str2 == "profession")
+                    if (field == "profession")
                     {
                         return ("R.Profession LIKE '%" + keyword + "%'");
                     }
-                    if (str2 == "address")
+                    if (field == "address")
                     {
                         return ("R.CurrentAddress LIKE '%" + keyword + "%'");
                     }
-                    if (str2 == "auditing")
+                    if (field == "auditing")
                     {
                         return ("A.Auditing='" + keyword + "'");
                     }
