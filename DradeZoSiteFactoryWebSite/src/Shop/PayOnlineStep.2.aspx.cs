@@ -1,8 +1,0 @@
-using DradeZo.SiteFactory.Web.UI;
-
-namespace DradeZo.SiteFactory.WebSite.Shop
-{
-    public partial class PayOnlineStep : DynamicPage
-    {
-    }
-}
