@@ -80,11 +80,11 @@ namespace DradeZo.SiteFactory.WebSite
                 {
                     smtpMailSender.MailToAddressList.Clear();
                 }
-                string str2 = txtMail.Text;
+                string mailAddress = txtMail.Text;
                 IList<MailAddress> list = new List<MailAddress>();
-                list.Add(new MailAddress(str2));
+                list.Add(new MailAddress(mailAddress));
                 smtpMailSender.MailToAddressList = list;
-                smtpMailSender.MailBody = SiteConfig.ShopConfig.ConfirmSubscribeEmail.ToString().Replace("{$ConfirmSubscribeEmail}", "<a href=\"" + base.FullBasePath + "ConfirmSubscribeEmail.aspx?MailAddress=" + HttpUtility.UrlEncode(str2) + "&Item=" + HttpUtility.UrlEncode(value) + "&Code=" + FormsAuthentication.HashPasswordForStoringInConfigFile(str2, "SHA1") + "\" Target=\"_Blank\">&nbsp;<b>确认</b>&nbsp;</a>");
+                smtpMailSender.MailBody = SiteConfig.ShopConfig.ConfirmSubscribeEmail.ToString().Replace("{$ConfirmSubscribeEmail}", "<a href=\"" + base.FullBasePath + "ConfirmSubscribeEmail.aspx?MailAddress=" + HttpUtility.UrlEncode(mailAddress) + "&Item=" + HttpUtility.UrlEncode(value) + "&Code=" + FormsAuthentication.HashPasswordForStoringInConfigFile(mailAddress, "SHA1") + "\" Target=\"_Blank\">&nbsp;<b>确认</b>&nbsp;</a>");
                 if (smtpMailSender.Send() == MailState.Success)
                 {
                     WriteSuccessMsg("已成功发送邮件至您的邮箱，请登录邮箱进行确认！", "MailSubscribes.aspx");

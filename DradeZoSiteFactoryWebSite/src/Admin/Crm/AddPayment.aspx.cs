@@ -196,9 +196,9 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Crm
             {
                 if (!String.IsNullOrEmpty(returnJs))
                 {
-                    string str1 = "<script type='text/javascript'> " + BuildParentMemberAccess(returnJs) + "(); alert('" +
+                    string script = "<script type='text/javascript'> " + BuildParentMemberAccess(returnJs) + "(); alert('" +
                                   successMessage.Replace("<li>", "").Replace("</li>", "\\n") + "'); </script>";
-                    Response.Write(str1);
+                    Response.Write(script);
                 }
                 base.WriteSuccessMsg(successMessage, "");
             }

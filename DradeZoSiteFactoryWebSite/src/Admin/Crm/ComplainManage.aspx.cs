@@ -173,16 +173,16 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Crm
             sb.Append("<tr>");
             if (isHead)
             {
-                foreach (string str in tdlist)
+                foreach (string cell in tdlist)
                 {
-                    sb.Append("<td align='center'><b>").Append(str).Append("</b></td>");
+                    sb.Append("<td align='center'><b>").Append(cell).Append("</b></td>");
                 }
             }
             else
             {
-                foreach (string str2 in tdlist)
+                foreach (string cell in tdlist)
                 {
-                    sb.Append("<td align='center'>").Append(str2).Append("</td>");
+                    sb.Append("<td align='center'>").Append(cell).Append("</td>");
                 }
             }
             sb.Append("</tr>");

@@ -310,8 +310,8 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Crm
                 foreach (XmlNode node in list)
                 {
                     string text = node.Attributes["Text"].Value;
-                    string text2 = StringHelper.SubString(text, 30, "...");
-                    DropQueryReplyText.Items.Add(new ListItem(text2, text));
+                    string shortText = StringHelper.SubString(text, 30, "...");
+                    DropQueryReplyText.Items.Add(new ListItem(shortText, text));
                 }
             }
 

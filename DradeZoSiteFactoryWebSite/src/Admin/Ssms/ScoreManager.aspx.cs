@@ -187,11 +187,11 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Ssms
             }
 
             text.Append("</tr></table>");
-            Literal text1 = new Literal();
-            text1.Text = text.ToString();
+            Literal literal = new Literal();
+            literal.Text = text.ToString();
             // The Literal is added at run time and is not recreated on postback. Any handler that
             // needs the checkboxes on screen again must call this method again.
-            Panel1.Controls.Add(text1);
+            Panel1.Controls.Add(literal);
         }
         #region "绑定班级列表"
         private void DropClassBind(int gradeId)
