@@ -569,8 +569,7 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
 
             // Only visible nodes are returned. A node visible but not enabled is shown but cannot
             // be clicked.
-            var _result = result.FindAll(n => n.Visible);
-            return _result;
+            return result.FindAll(n => n.Visible);
         }
     }
 }

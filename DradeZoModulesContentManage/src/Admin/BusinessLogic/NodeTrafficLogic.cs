@@ -506,8 +506,7 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
                 item.SiteId = node.SiteId;
                 item.SiteName = sites.Find(n => n.SiteId == item.SiteId).SiteName;
             }
-            var rs = items.ToList();
-            return rs;
+            return items.ToList();
         }
         #endregion
 
