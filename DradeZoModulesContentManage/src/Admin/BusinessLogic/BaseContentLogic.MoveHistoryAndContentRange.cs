@@ -146,8 +146,8 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
             if (dataSource != null)
             {
                 // Only "\r\n" separates options. Text joined by a bare "\n" stays as one option.
-                var list2 = dataSource.Split(new string[] { "\r\n" }, StringSplitOptions.None).ToList();
-                foreach (var str in list2)
+                var lines = dataSource.Split(new string[] { "\r\n" }, StringSplitOptions.None).ToList();
+                foreach (var str in lines)
                 {
                     // Blank and whitespace-only lines are skipped. Other lines keep their spaces,
                     // so the value must match a line exactly to be selected, and duplicate lines

@@ -548,13 +548,13 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
                 {
                     // 这个是获取Conent里"url"的路径
                     MatchCollection matches = System.Text.RegularExpressions.Regex.Matches(publicInformation.Content, regex, RegexOptions.IgnoreCase);
-                    var list1 = new List<string>();
+                    var matchedUrls = new List<string>();
                     foreach (Match mat in matches)
                     {
-                        list1.Add(mat.ToString());
+                        matchedUrls.Add(mat.ToString());
                     }
 
-                    var srcs = list1.Distinct().ToList();
+                    var srcs = matchedUrls.Distinct().ToList();
                     var imageUrls = new List<string>();
                     var videoUrls = new List<string>();
                     var fileUrls = new List<string>();
