@@ -719,24 +719,24 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Shop
         protected void BtnService_Click(object sender, EventArgs e)
         {
             int orderId = DataConverter.CLng(HdnOrderId.Value);
-            bool flag = false;
-            bool flag2 = false;
+            bool hasRealProduct = false;
+            bool hasSpecialProduct = false;
             IList<OrderItemInfo> list = OrderItem.GetInfoListByOrderId(orderId);
             foreach (OrderItemInfo info in list)
             {
                 if (Product.CharacterIsExists(info.ProductCharacter, ProductCharacter.Real))//如果订单中有实物订单
                 {
-                    flag = true;
+                    hasRealProduct = true;
                     break;
                 }
                 if (Product.CharacterIsExists(info.ProductCharacter, ProductCharacter.Special))//如果订单中有充值卡订单
                 {
-                    flag2 = true;
+                    hasSpecialProduct = true;
                     break;
                 }
             }
 
-            if (!flag && !flag2)//如果订单中没有实物订单并且不存在充值订单
+            if (!hasRealProduct && !hasSpecialProduct)//如果订单中没有实物订单并且不存在充值订单
             {
                 OrderInfo order = Order.GetOrderById(orderId);
                 if (!order.IsNull)

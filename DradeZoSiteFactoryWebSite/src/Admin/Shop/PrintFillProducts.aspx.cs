@@ -38,42 +38,42 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Shop
             {
                 WriteErrMsg("<li>请确认打印模板中的商品列表模块被&lt;!--foreachstart--&gt;与&lt;!--foreachend--&gt;标签包括</li>", "FillProductsList.aspx");
             }
-            string str2 = string.Empty;
-            int num2 = 0;
-            foreach (FillProductInfo info2 in fillProdcuts)
+            string itemsHtml = string.Empty;
+            int index = 0;
+            foreach (FillProductInfo fillProduct in fillProdcuts)
             {
-                if (num2 != 0)
+                if (index != 0)
                 {
-                    str2 = str2 + stringStartToEnd;
+                    itemsHtml = itemsHtml + stringStartToEnd;
                 }
                 else
                 {
-                    str2 = stringStartToEnd;
+                    itemsHtml = stringStartToEnd;
                 }
                 string imagePath = "nopic.gif";
-                if (!string.IsNullOrEmpty(info2.ProductThumb))
+                if (!string.IsNullOrEmpty(fillProduct.ProductThumb))
                 {
-                    imagePath = info2.ProductThumb;
+                    imagePath = fillProduct.ProductThumb;
                 }
-                str2 = str2.Replace("{$ProductID}", info2.ProductId.ToString());
-                str2 = str2.Replace("{$ProductNum}", info2.PorudctNum);
-                str2 = str2.Replace("{$ProductImage}", "<img src=\"" + PEContext.Current.HostPath + Utility.ConvertAbsolutePath(SiteConfig.SiteInfo.VirtualPath + VirtualPathUtility.AppendTrailingSlash(SiteConfig.UploadFilesConfig.UploadDir), imagePath) + "\" height=\"45\"/>");
-                str2 = str2.Replace("{$ProductName}", info2.ProductName);
-                str2 = str2.Replace("{$BarCode}", info2.BarCode);
-                str2 = str2.Replace("{$Property}", info2.Property);
-                str2 = str2.Replace("{$BuyNum}", info2.BuyNum.ToString());
-                str2 = str2.Replace("{$Stocks}", info2.Stocks.ToString());
-                str2 = str2.Replace("{$FillNum}", info2.FillNum.ToString());
-                str2 = str2.Replace("{$Unit}", info2.Unit);
-                num2++;
+                itemsHtml = itemsHtml.Replace("{$ProductID}", fillProduct.ProductId.ToString());
+                itemsHtml = itemsHtml.Replace("{$ProductNum}", fillProduct.PorudctNum);
+                itemsHtml = itemsHtml.Replace("{$ProductImage}", "<img src=\"" + PEContext.Current.HostPath + Utility.ConvertAbsolutePath(SiteConfig.SiteInfo.VirtualPath + VirtualPathUtility.AppendTrailingSlash(SiteConfig.UploadFilesConfig.UploadDir), imagePath) + "\" height=\"45\"/>");
+                itemsHtml = itemsHtml.Replace("{$ProductName}", fillProduct.ProductName);
+                itemsHtml = itemsHtml.Replace("{$BarCode}", fillProduct.BarCode);
+                itemsHtml = itemsHtml.Replace("{$Property}", fillProduct.Property);
+                itemsHtml = itemsHtml.Replace("{$BuyNum}", fillProduct.BuyNum.ToString());
+                itemsHtml = itemsHtml.Replace("{$Stocks}", fillProduct.Stocks.ToString());
+                itemsHtml = itemsHtml.Replace("{$FillNum}", fillProduct.FillNum.ToString());
+                itemsHtml = itemsHtml.Replace("{$Unit}", fillProduct.Unit);
+                index++;
             }
-            srcStr = srcStr.Replace(stringStartToEnd, str2);
+            srcStr = srcStr.Replace(stringStartToEnd, itemsHtml);
             return srcStr;
         }
 
         private string GetStringStartToEnd(string str, string begin, string end)
         {
-            string str2 = string.Empty;
+            string result = string.Empty;
             if (string.IsNullOrEmpty(str))
             {
                 return "";
@@ -86,12 +86,12 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Shop
                     return str.Substring(startIndex, str.Length - startIndex);
                 }
                 int endIndex = str.IndexOf(end, startIndex, StringComparison.Ordinal);
-                str2 = str.Substring(startIndex, endIndex - startIndex);
+                result = str.Substring(startIndex, endIndex - startIndex);
             }
             catch
             {
             }
-            return str2;
+            return result;
         }
 
         protected void Page_Load(object sender, EventArgs e)

@@ -17,16 +17,16 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Shop
 
         protected void Page_Load(object sender, EventArgs e)
         {
-            string str = RequestString("InfoType");
+            string infoType = RequestString("InfoType");
             // SearchType is lowercased, so every case label must be lowercase.
-            string str2 = RequestStringToLower("SearchType");
-            string str3 = RequestString("KeyWord");
+            string searchType = RequestStringToLower("SearchType");
+            string keyword = RequestString("KeyWord");
             // Unshipped views hide columns 3 and 4. All other InfoType values hide column 5.
-            if (str == "NoDeliver")
+            if (infoType == "NoDeliver")
             {
                 this.GdvSaleCount.Columns[3].Visible = false;
                 this.GdvSaleCount.Columns[4].Visible = false;
-                switch (str2)
+                switch (searchType)
                 {
                     case "allnodeliver":
                         this.SmpNavigator.AdditionalNode = "所有未发货统计";
@@ -46,11 +46,11 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Shop
 
                     case "productname":
                         // The keyword is put into the heading exactly as given.
-                        this.SmpNavigator.AdditionalNode = "所有商品名称有“" + str3 + "”关键字的未发货统计";
+                        this.SmpNavigator.AdditionalNode = "所有商品名称有“" + keyword + "”关键字的未发货统计";
                         break;
 
                     case "inputtime":
-                        this.SmpNavigator.AdditionalNode = "所有购买时间是“" + str3 + "”的未发货统计";
+                        this.SmpNavigator.AdditionalNode = "所有购买时间是“" + keyword + "”的未发货统计";
                         break;
 
                     default:
@@ -62,9 +62,9 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Shop
             {
                 // An InfoType other than NoDeliver or All sets no heading, but column 5 is still
                 // hidden.
-                if (str == "All")
+                if (infoType == "All")
                 {
-                    switch (str2)
+                    switch (searchType)
                     {
                         case "0":
                             this.SmpNavigator.AdditionalNode = "所有销售统计";
@@ -83,11 +83,11 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Shop
                             break;
 
                         case "productname":
-                            this.SmpNavigator.AdditionalNode = "所有商品名称有“" + str3 + "”关键字的销售统计";
+                            this.SmpNavigator.AdditionalNode = "所有商品名称有“" + keyword + "”关键字的销售统计";
                             break;
 
                         case "inputtime":
-                            this.SmpNavigator.AdditionalNode = "所有购买时间是“" + str3 + "”的销售统计";
+                            this.SmpNavigator.AdditionalNode = "所有购买时间是“" + keyword + "”的销售统计";
                             break;
 
                         default:
