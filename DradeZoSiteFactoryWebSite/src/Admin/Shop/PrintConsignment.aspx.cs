@@ -44,27 +44,27 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Shop
 
         private string ChangePrintOrderFormat(OrderInfo orderInfo)
         {
-            string str = "√";
-            string str2 = "×";
+            string yesMark = "√";
+            string noMark = "×";
             if (orderInfo.IsNull)
             {
                 WriteErrMsg("<li>OrderID不存在！</li>", "ConsignmentManage.aspx");
             }
             ShopConfig shopConfig = SiteConfig.ShopConfig;
-            string str3 = "";
+            string template = "";
             if (orderInfo.OrderKind == OrderKind.Common)
             {
-                str3 = shopConfig.ConsignmentFormat.ToString();
+                template = shopConfig.ConsignmentFormat.ToString();
             }
             else if (orderInfo.OrderKind == OrderKind.Integral)
             {
-                str3 = shopConfig.CreditConsignmentFormat.ToString();
+                template = shopConfig.CreditConsignmentFormat.ToString();
             }
-            if (string.IsNullOrEmpty(str3))
+            if (string.IsNullOrEmpty(template))
             {
                 WriteErrMsg("<li>发货单打印模板不存在！</li>", "ConsignmentManage.aspx");
             }
-            string srcStr = str3.Replace("{$OrderNum}", orderInfo.OrderNum);
+            string srcStr = template.Replace("{$OrderNum}", orderInfo.OrderNum);
             srcStr = srcStr.Replace("{$OrderID}", orderInfo.OrderId.ToString());
             srcStr = srcStr.Replace("{$ClientName}", DataSecurity.HtmlEncode(orderInfo.ClientName));
             srcStr = srcStr.Replace("{$UserName}", DataSecurity.HtmlEncode(orderInfo.UserName));
@@ -73,19 +73,19 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Shop
             srcStr = srcStr.Replace("{$InputTime}", orderInfo.InputTime.ToString());
             if (orderInfo.NeedInvoice)
             {
-                srcStr = srcStr.Replace("{$NeedInvoice}", str);
+                srcStr = srcStr.Replace("{$NeedInvoice}", yesMark);
             }
             else
             {
-                srcStr = srcStr.Replace("{$NeedInvoice}", str2);
+                srcStr = srcStr.Replace("{$NeedInvoice}", noMark);
             }
             if (orderInfo.Invoiced)
             {
-                srcStr = srcStr.Replace("{$Invoiced}", str);
+                srcStr = srcStr.Replace("{$Invoiced}", yesMark);
             }
             else
             {
-                srcStr = srcStr.Replace("{$Invoiced}", str2);
+                srcStr = srcStr.Replace("{$Invoiced}", noMark);
             }
             srcStr = srcStr.Replace("{$Status}", EnumToHtml(orderInfo.Status));
             PayStatus payStatus = Order.GetPayStatus(orderInfo);
@@ -119,18 +119,18 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Shop
             srcStr = srcStr.Replace("{$DeliverType}", DeliverType.GetDeliverTypeById(orderInfo.DeliverType).TypeName);
             if (orderInfo.NeedInvoice)
             {
-                string str4 = string.Empty;
-                string str5 = orderInfo.InvoiceContent.Replace("\r\n", "|");
-                str4 = "<table>";
-                string[] strArray = str5.Split(new char[] { '|' });
+                string invoiceHtml = string.Empty;
+                string invoiceLines = orderInfo.InvoiceContent.Replace("\r\n", "|");
+                invoiceHtml = "<table>";
+                string[] strArray = invoiceLines.Split(new char[] { '|' });
                 for (int i = 0; i < strArray.Length; i++)
                 {
-                    str4 = str4 + "<tr>";
-                    str4 = str4 + "<td>" + DataSecurity.HtmlEncode(strArray[i].ToString()) + "</td>";
-                    str4 = str4 + "</tr>";
+                    invoiceHtml = invoiceHtml + "<tr>";
+                    invoiceHtml = invoiceHtml + "<td>" + DataSecurity.HtmlEncode(strArray[i].ToString()) + "</td>";
+                    invoiceHtml = invoiceHtml + "</tr>";
                 }
-                str4 = str4 + "</table>";
-                srcStr = srcStr.Replace("{$InvoiceContent}", str4);
+                invoiceHtml = invoiceHtml + "</table>";
+                srcStr = srcStr.Replace("{$InvoiceContent}", invoiceHtml);
             }
             else
             {
@@ -141,60 +141,60 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Shop
             {
                 WriteErrMsg("<li>请确认打印模板中的商品列表模块被&lt;!--foreachstart--&gt;与&lt;!--foreachend--&gt;标签包括</li>", "ConsignmentManage.aspx?OrderID=" + RequestInt32("OrderID"));
             }
-            string str6 = string.Empty;
+            string itemsHtml = string.Empty;
             IList<OrderItemInfo> infoListByOrderId = OrderItem.GetInfoListByOrderId(RequestInt32("OrderID"));
             int index = 0;
-            foreach (OrderItemInfo info2 in infoListByOrderId)
+            foreach (OrderItemInfo orderItem in infoListByOrderId)
             {
                 if (index != 0)
                 {
-                    str6 = str6 + stringStartToEnd;
+                    itemsHtml = itemsHtml + stringStartToEnd;
                 }
                 else
                 {
-                    str6 = stringStartToEnd;
+                    itemsHtml = stringStartToEnd;
                 }
-                this.m_SubTotal += info2.Amount * info2.TruePrice;
-                this.m_TotalPresentExp += info2.Amount * info2.PresentExp;
-                this.m_TotalPresentMoney += info2.Amount * info2.PresentMoney;
-                this.m_TotalPresentPoint += info2.Amount * info2.PresentPoint;
-                this.m_TotalMoney = info2.Amount * info2.TruePrice;
-                str6 = str6.Replace("{$ProductName}", this.GetProductName(info2.ProductName, info2.Property, info2.SaleType));
-                str6 = str6.Replace("{$Unit}", info2.Unit);
-                str6 = str6.Replace("{$Amount}", info2.Amount.ToString("N2"));
-                str6 = str6.Replace("{$Original}", info2.PriceMarket.ToString("N2"));
-                str6 = str6.Replace("{$Price}", info2.Price.ToString("N2"));
-                str6 = str6.Replace("{$TruePrice}", info2.TruePrice.ToString("N2"));
-                str6 = str6.Replace("{$TotalMoney}", (info2.Amount * info2.TruePrice).ToString("N2"));
-                str6 = str6.Replace("{$ServiceTerm}", info2.ServiceTerm.ToString() + EnumToHtml(info2.ServiceTermUnit));
-                str6 = str6.Replace("{$ItemRemark}", DataSecurity.HtmlEncode(info2.Remark));
-                str6 = str6.Replace("{$PresentExp}", info2.PresentExp.ToString());
-                this.m_SumNum += info2.Amount;
+                this.m_SubTotal += orderItem.Amount * orderItem.TruePrice;
+                this.m_TotalPresentExp += orderItem.Amount * orderItem.PresentExp;
+                this.m_TotalPresentMoney += orderItem.Amount * orderItem.PresentMoney;
+                this.m_TotalPresentPoint += orderItem.Amount * orderItem.PresentPoint;
+                this.m_TotalMoney = orderItem.Amount * orderItem.TruePrice;
+                itemsHtml = itemsHtml.Replace("{$ProductName}", this.GetProductName(orderItem.ProductName, orderItem.Property, orderItem.SaleType));
+                itemsHtml = itemsHtml.Replace("{$Unit}", orderItem.Unit);
+                itemsHtml = itemsHtml.Replace("{$Amount}", orderItem.Amount.ToString("N2"));
+                itemsHtml = itemsHtml.Replace("{$Original}", orderItem.PriceMarket.ToString("N2"));
+                itemsHtml = itemsHtml.Replace("{$Price}", orderItem.Price.ToString("N2"));
+                itemsHtml = itemsHtml.Replace("{$TruePrice}", orderItem.TruePrice.ToString("N2"));
+                itemsHtml = itemsHtml.Replace("{$TotalMoney}", (orderItem.Amount * orderItem.TruePrice).ToString("N2"));
+                itemsHtml = itemsHtml.Replace("{$ServiceTerm}", orderItem.ServiceTerm.ToString() + EnumToHtml(orderItem.ServiceTermUnit));
+                itemsHtml = itemsHtml.Replace("{$ItemRemark}", DataSecurity.HtmlEncode(orderItem.Remark));
+                itemsHtml = itemsHtml.Replace("{$PresentExp}", orderItem.PresentExp.ToString());
+                this.m_SumNum += orderItem.Amount;
                 index++;
             }
-            string str7 = GetStringStartToEnd(srcStr, "<!--orderoptionforeachstart-->", "<!--orderoptionforeachend-->");
-            if (string.IsNullOrEmpty(str7))
+            string orderOptionTemplate = GetStringStartToEnd(srcStr, "<!--orderoptionforeachstart-->", "<!--orderoptionforeachend-->");
+            if (string.IsNullOrEmpty(orderOptionTemplate))
             {
                 WriteErrMsg("<li>请确认打印模板中的订单选项模块被&lt;!--OrderOptionforeachstart--&gt;与&lt;!--OrderOptionforeachEnd--&gt;标签包括</li>", "OrderManage.aspx?OrderID=" + RequestInt32("OrderID"));
             }
             ModelInfo modelInfoByModelType = ModelManager.GetModelInfoByModelType(ModelType.Ordering);
             IList<FieldInfo> fieldList = Field.GetFieldList(modelInfoByModelType.ModelId, false);
-            string str8 = string.Empty;
+            string orderOptionsHtml = string.Empty;
             DataTable table = ContentManage.GetModelTypeContentDataById(ModelType.Ordering, orderInfo.OrderId);
-            int num4 = 0;
-            foreach (FieldInfo info4 in fieldList)
+            int fieldIndex = 0;
+            foreach (FieldInfo field in fieldList)
             {
-                if (num4 != 0)
+                if (fieldIndex != 0)
                 {
-                    str8 = str8 + str7;
+                    orderOptionsHtml = orderOptionsHtml + orderOptionTemplate;
                 }
                 else
                 {
-                    str8 = str7;
+                    orderOptionsHtml = orderOptionTemplate;
                 }
-                str8 = str8.Replace("{$FieldName}", info4.FieldAlias);
-                str8 = str8.Replace("{$FieldValue}", table.Rows.Count > 0 ? DataSecurity.HtmlEncode(table.Rows[0][info4.FieldName].ToString()) : string.Empty);
-                num4++;
+                orderOptionsHtml = orderOptionsHtml.Replace("{$FieldName}", field.FieldAlias);
+                orderOptionsHtml = orderOptionsHtml.Replace("{$FieldValue}", table.Rows.Count > 0 ? DataSecurity.HtmlEncode(table.Rows[0][field.FieldName].ToString()) : string.Empty);
+                fieldIndex++;
             }
             this.m_TotalMoney = this.m_SubTotal;
             this.m_TotalMoney += orderInfo.ChargeDeliver;
@@ -208,8 +208,8 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Shop
                 if (orderInfo.MoneyReceipt < orderInfo.MoneyTotal)
                 {
                     this.m_MoneyReceipt = "<font color=red>" + orderInfo.MoneyReceipt.ToString("N2") + "</font>";
-                    decimal num5 = orderInfo.MoneyTotal - orderInfo.MoneyReceipt;
-                    this.m_MoneyReceipt = this.m_MoneyReceipt + "<br/><font color=blue> 尚欠款：￥" + num5.ToString("N2") + "</font>";
+                    decimal amountOwed = orderInfo.MoneyTotal - orderInfo.MoneyReceipt;
+                    this.m_MoneyReceipt = this.m_MoneyReceipt + "<br/><font color=blue> 尚欠款：￥" + amountOwed.ToString("N2") + "</font>";
                 }
                 else
                 {
@@ -220,8 +220,8 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Shop
             srcStr = srcStr.Replace("{$SumInfo}", this.m_SumInfo.ToString());
             srcStr = srcStr.Replace("{$MoneyReceipt}", this.m_MoneyReceipt);
             srcStr = srcStr.Replace("{$SumNum}", this.m_SumNum.ToString());
-            srcStr = srcStr.Replace(stringStartToEnd, str6);
-            srcStr = srcStr.Replace(str7, str8);
+            srcStr = srcStr.Replace(stringStartToEnd, itemsHtml);
+            srcStr = srcStr.Replace(orderOptionTemplate, orderOptionsHtml);
             srcStr = srcStr.Replace("{$TotalMoney}", this.m_TotalMoney.ToString("N2"));
             DeliverItemInfo currentDeliverItemByOrderId = DeliverItem.GetCurrentDeliverItemByOrderId(orderInfo.OrderId);
             if (!currentDeliverItemByOrderId.IsNull)
@@ -253,7 +253,7 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Shop
 
         private string GetStringStartToEnd(string str, string begin, string end)
         {
-            string str2 = string.Empty;
+            string result = string.Empty;
             if (string.IsNullOrEmpty(str))
             {
                 return "";
@@ -266,12 +266,12 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Shop
                     return str.Substring(startIndex, str.Length - startIndex);
                 }
                 int endIndex = str.IndexOf(end, startIndex, StringComparison.Ordinal);
-                str2 = str.Substring(startIndex, endIndex - startIndex);
+                result = str.Substring(startIndex, endIndex - startIndex);
             }
             catch
             {
             }
-            return str2;
+            return result;
         }
 
         protected void Page_Load(object sender, EventArgs e)
