@@ -56,7 +56,7 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Shop
 
         protected void BtnSaveDeliverItem_Click(object sender, EventArgs e)
         {
-            int num2;
+            int index;
             TextBox box;
             if (!base.IsValid)
             {
@@ -66,16 +66,16 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Shop
             // count applies only to forms with several rows.
             if (RptReturnGoods.Items.Count > 1)
             {
-                int num = 0;
-                for (num2 = 0; num2 < RptReturnGoods.Items.Count; num2++)
+                int zeroCount = 0;
+                for (index = 0; index < RptReturnGoods.Items.Count; index++)
                 {
-                    box = RptReturnGoods.Items[num2].FindControl("TxtReturnNum") as TextBox;
+                    box = RptReturnGoods.Items[index].FindControl("TxtReturnNum") as TextBox;
                     if (box.Text.Trim() == "0")
                     {
-                        num++;
+                        zeroCount++;
                     }
                 }
-                if (num == RptReturnGoods.Items.Count)
+                if (zeroCount == RptReturnGoods.Items.Count)
                 {
                     this.WriteErrMsg("退货商品数量不能全为零！", "ReturnGoods.aspx");
                 }
@@ -85,12 +85,12 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Shop
             int intPresentExps = 0;
             IList<StockItemInfo> stockItemInfos = new List<StockItemInfo>();
             DeliverItemInfo deliveryItem = new DeliverItemInfo();
-            int num5 = DataConverter.CLng(this.HdnOrderId.Value);
-            bool flag = true;
-            bool flag2 = true;
-            bool flag3 = true;
-            OrderInfo orderById = DradeZo.SiteFactory.Bll.Shop.Order.GetOrderById(num5);
-            deliveryItem.OrderId = num5;
+            int orderId = DataConverter.CLng(this.HdnOrderId.Value);
+            bool isFullReturn = true;
+            bool noExchange = true;
+            bool noStockYet = true;
+            OrderInfo orderById = DradeZo.SiteFactory.Bll.Shop.Order.GetOrderById(orderId);
+            deliveryItem.OrderId = orderId;
             deliveryItem.OrderNum = this.LblOrderNum.Text;
             deliveryItem.DeliverDate = Convert.ToDateTime(this.DpkDeliverItemDate.Text);
             deliveryItem.DeliverDirection = 2;
@@ -100,87 +100,87 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Shop
             deliveryItem.Memo = this.TxtMemo.Text;
             // The lines, stock and points are only touched once the deliver record has been saved.
             // If that save fails, the loop is skipped and the error message is shown.
-            bool flag4 = DradeZo.SiteFactory.Bll.Shop.DeliverItem.Add(deliveryItem);
-            if (flag4)
+            bool isDeliverItemAdded = DradeZo.SiteFactory.Bll.Shop.DeliverItem.Add(deliveryItem);
+            if (isDeliverItemAdded)
             {
                 UserInfo userInfo = Users.GetUsersByUserName(orderById.UserName);
-                for (num2 = 0; num2 < RptReturnGoods.Items.Count; num2++)
+                for (index = 0; index < RptReturnGoods.Items.Count; index++)
                 {
-                    ConcreteProductInfo info3;
+                    ConcreteProductInfo concreteProduct;
                     decimal price;
-                    OrderItemInfo info4;
-                    RepeaterItem repeaterItem = RptReturnGoods.Items[num2];
+                    OrderItemInfo exchangeItem;
+                    RepeaterItem repeaterItem = RptReturnGoods.Items[index];
                     int itemID = DataConverter.CLng((repeaterItem.FindControl("ItemID") as HiddenField).Value);
                     OrderItemInfo infoByItemId = DradeZo.SiteFactory.Bll.Shop.OrderItem.GetInfoByItemId(itemID);
                     RadioButtonList list = repeaterItem.FindControl("RdbReturn") as RadioButtonList;
                     Label label = repeaterItem.FindControl("Labproperty") as Label;
-                    TextBox box2 = repeaterItem.FindControl("TxtReturnNum") as TextBox;
-                    TextBox box3 = repeaterItem.FindControl("TxtAlreadySend") as TextBox;
-                    int num4 = DataConverter.CLng(box2.Text);
+                    TextBox returnNumBox = repeaterItem.FindControl("TxtReturnNum") as TextBox;
+                    TextBox alreadySendBox = repeaterItem.FindControl("TxtAlreadySend") as TextBox;
+                    int returnNum = DataConverter.CLng(returnNumBox.Text);
                     // The raw texts are compared, not the numbers: "05" against "5" counts as a
                     // difference. One row that differs is enough to keep the order from being
                     // marked as a full return.
-                    if (box2.Text != box3.Text)
+                    if (returnNumBox.Text != alreadySendBox.Text)
                     {
-                        flag = false;
+                        isFullReturn = false;
                     }
-                    if (num4 > 0)
+                    if (returnNum > 0)
                     {
-                        StockItemInfo info5;
+                        StockItemInfo stockItem;
                         // The new stock document id is taken only once, on the first row with a
-                        // positive quantity. flag3 going false also means a StockInfo must be
+                        // positive quantity. noStockYet going false also means a StockInfo must be
                         // written after the loop.
-                        if (flag3)
+                        if (noStockYet)
                         {
                             stockId = DradeZo.SiteFactory.Bll.Shop.StockManage.GetMaxId() + 1;
-                            flag3 = false;
+                            noStockYet = false;
                         }
                         // The first option means exchange. Exchanged goods go back into stock but
-                        // add nothing to d, so the order total stays the same. Setting flag2 false
+                        // add nothing to d, so the order total stays the same. Setting noExchange false
                         // lets the order be marked as Change.
                         if (list.Items[0].Selected)
                         {
-                            flag2 = false;
-                            DropDownList list2 = repeaterItem.FindControl("DropProperty") as DropDownList;
+                            noExchange = false;
+                            DropDownList propertyList = repeaterItem.FindControl("DropProperty") as DropDownList;
                             // The line moves only when the chosen property differs from the
                             // current one. Example: 2 of 5 units switch to a property priced 10.
                             // The old line drops to 3 units and loses 20 of subtotal. The line for
                             // the new property gains 2 units and 20.
-                            if (list2.Visible && (list2.SelectedItem.Text != label.Text))
+                            if (propertyList.Visible && (propertyList.SelectedItem.Text != label.Text))
                             {
-                                DradeZo.SiteFactory.Bll.Shop.ProductData.GetProductDataByPropertyValue(infoByItemId.ProductId, infoByItemId.TableName, list2.SelectedItem.Text);
-                                ProductInfo info2 = DradeZo.SiteFactory.Bll.Shop.Product.GetProductById(infoByItemId.ProductId, infoByItemId.TableName);
-                                info3 = new ConcreteProductInfo(num4, infoByItemId.Property, info2, userInfo, false, false, Convert.ToBoolean(base.ViewState["HaveWholesalePurview"]));
-                                price = info2.PriceInfo.TruePrice;
-                                info3.GetItemInfo();
-                                price = info3.Price;
-                                info4 = DradeZo.SiteFactory.Bll.Shop.OrderItem.ExistsItem(infoByItemId.OrderId, infoByItemId.ProductId, list2.SelectedItem.Text);
-                                if (info4.ItemId > 0)
+                                DradeZo.SiteFactory.Bll.Shop.ProductData.GetProductDataByPropertyValue(infoByItemId.ProductId, infoByItemId.TableName, propertyList.SelectedItem.Text);
+                                ProductInfo product = DradeZo.SiteFactory.Bll.Shop.Product.GetProductById(infoByItemId.ProductId, infoByItemId.TableName);
+                                concreteProduct = new ConcreteProductInfo(returnNum, infoByItemId.Property, product, userInfo, false, false, Convert.ToBoolean(base.ViewState["HaveWholesalePurview"]));
+                                price = product.PriceInfo.TruePrice;
+                                concreteProduct.GetItemInfo();
+                                price = concreteProduct.Price;
+                                exchangeItem = DradeZo.SiteFactory.Bll.Shop.OrderItem.ExistsItem(infoByItemId.OrderId, infoByItemId.ProductId, propertyList.SelectedItem.Text);
+                                if (exchangeItem.ItemId > 0)
                                 {
-                                    info4.Amount += num4;
-                                    info4.SubTotal += price * num4;
-                                    DradeZo.SiteFactory.Bll.Shop.OrderItem.Update(info4);
+                                    exchangeItem.Amount += returnNum;
+                                    exchangeItem.SubTotal += price * returnNum;
+                                    DradeZo.SiteFactory.Bll.Shop.OrderItem.Update(exchangeItem);
                                 }
                                 else
                                 {
-                                    info4.OrderId = infoByItemId.OrderId;
-                                    info4.Property = list2.SelectedItem.Text;
-                                    info4.Amount = num4;
-                                    info4.Price = price;
-                                    info4.ProductId = info2.ProductId;
-                                    info4.ProductCharacter = info2.ProductCharacter;
-                                    info4.ProductName = info2.ProductName;
-                                    info4.Unit = info2.Unit;
-                                    info4.BeginDate = DateTime.Now;
-                                    info4.SaleType = info3.SaleType;
-                                    info4.TableName = infoByItemId.TableName;
-                                    info4.Weight = info2.Weight * num4;
-                                    info4.TruePrice = price;
-                                    info4.SubTotal = price * num4;
-                                    DradeZo.SiteFactory.Bll.Shop.OrderItem.Add(info4);
+                                    exchangeItem.OrderId = infoByItemId.OrderId;
+                                    exchangeItem.Property = propertyList.SelectedItem.Text;
+                                    exchangeItem.Amount = returnNum;
+                                    exchangeItem.Price = price;
+                                    exchangeItem.ProductId = product.ProductId;
+                                    exchangeItem.ProductCharacter = product.ProductCharacter;
+                                    exchangeItem.ProductName = product.ProductName;
+                                    exchangeItem.Unit = product.Unit;
+                                    exchangeItem.BeginDate = DateTime.Now;
+                                    exchangeItem.SaleType = concreteProduct.SaleType;
+                                    exchangeItem.TableName = infoByItemId.TableName;
+                                    exchangeItem.Weight = product.Weight * returnNum;
+                                    exchangeItem.TruePrice = price;
+                                    exchangeItem.SubTotal = price * returnNum;
+                                    DradeZo.SiteFactory.Bll.Shop.OrderItem.Add(exchangeItem);
                                 }
-                                infoByItemId.Amount -= num4;
-                                infoByItemId.SubTotal -= price * num4;
+                                infoByItemId.Amount -= returnNum;
+                                infoByItemId.SubTotal -= price * returnNum;
                                 // A line left with no units is deleted instead of being kept at
                                 // zero.
                                 if (infoByItemId.Amount == 0)
@@ -191,32 +191,32 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Shop
                                 {
                                     DradeZo.SiteFactory.Bll.Shop.OrderItem.Update(infoByItemId);
                                 }
-                                DradeZo.SiteFactory.Bll.Shop.Product.AddStocks(infoByItemId.ProductId, num4, infoByItemId.Property);
+                                DradeZo.SiteFactory.Bll.Shop.Product.AddStocks(infoByItemId.ProductId, returnNum, infoByItemId.Property);
                                 DradeZo.SiteFactory.Bll.Shop.Product.MinusBuyTimes(infoByItemId.ProductId, infoByItemId.TableName, infoByItemId.Property);
                             }
                             else if (string.IsNullOrEmpty(infoByItemId.Property))
                             {
                                 if (orderById.OrderKind == OrderKind.Product)
                                 {
-                                    DradeZo.SiteFactory.Bll.Shop.Product.AddStocks(infoByItemId.ProductId, num4);
+                                    DradeZo.SiteFactory.Bll.Shop.Product.AddStocks(infoByItemId.ProductId, returnNum);
                                     DradeZo.SiteFactory.Bll.Shop.Product.MinusBuyTimes(infoByItemId.ProductId, infoByItemId.TableName, infoByItemId.Property);
                                 }
                                 else
                                 {
-                                    DradeZo.SiteFactory.Bll.Shop.Present.AddStocks(infoByItemId.ProductId, num4);
+                                    DradeZo.SiteFactory.Bll.Shop.Present.AddStocks(infoByItemId.ProductId, returnNum);
                                     DradeZo.SiteFactory.Bll.Shop.Present.UpdateBuyTimes(infoByItemId.ProductId, -1);
                                     // On the exchange path, reward points come back only for Plan
                                     // orders. On the return path, every order that is not a
                                     // Product order gets them back.
                                     if (orderById.OrderKind == OrderKind.Plan)
                                     {
-                                        intPresentExps += infoByItemId.PresentExp * num4;
+                                        intPresentExps += infoByItemId.PresentExp * returnNum;
                                     }
                                 }
                             }
                             else
                             {
-                                DradeZo.SiteFactory.Bll.Shop.Product.AddStocks(infoByItemId.ProductId, num4, infoByItemId.Property);
+                                DradeZo.SiteFactory.Bll.Shop.Product.AddStocks(infoByItemId.ProductId, returnNum, infoByItemId.Property);
                                 DradeZo.SiteFactory.Bll.Shop.Product.MinusBuyTimes(infoByItemId.ProductId, infoByItemId.TableName, infoByItemId.Property);
                             }
                         }
@@ -224,20 +224,20 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Shop
                         {
                             if (orderById.OrderKind == OrderKind.Product)
                             {
-                                DradeZo.SiteFactory.Bll.Shop.Product.AddStocks(infoByItemId.ProductId, num4, infoByItemId.Property);
+                                DradeZo.SiteFactory.Bll.Shop.Product.AddStocks(infoByItemId.ProductId, returnNum, infoByItemId.Property);
                                 DradeZo.SiteFactory.Bll.Shop.Product.MinusBuyTimes(infoByItemId.ProductId, infoByItemId.TableName, infoByItemId.Property);
                             }
                             else
                             {
-                                DradeZo.SiteFactory.Bll.Shop.Present.AddStocks(infoByItemId.ProductId, num4);
+                                DradeZo.SiteFactory.Bll.Shop.Present.AddStocks(infoByItemId.ProductId, returnNum);
                                 DradeZo.SiteFactory.Bll.Shop.Present.UpdateBuyTimes(infoByItemId.ProductId, -1);
-                                intPresentExps += infoByItemId.PresentExp * num4;
+                                intPresentExps += infoByItemId.PresentExp * returnNum;
                             }
                             // Only returns reach d. Example: 2 units at TruePrice 15 add 30, and
                             // after the loop 30 comes off MoneyGoods and MoneyTotal.
-                            d += ((decimal) num4) * infoByItemId.TruePrice;
-                            infoByItemId.SubTotal -= ((decimal) num4) * infoByItemId.TruePrice;
-                            infoByItemId.Amount -= num4;
+                            d += ((decimal) returnNum) * infoByItemId.TruePrice;
+                            infoByItemId.SubTotal -= ((decimal) returnNum) * infoByItemId.TruePrice;
+                            infoByItemId.Amount -= returnNum;
                             DradeZo.SiteFactory.Bll.Shop.OrderItem.Update(infoByItemId);
                         }
                         // The returned quantity is stored as a negative ProductNum, so a return of
@@ -248,13 +248,13 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Shop
                             DeliverID = deliveryItem.DeliverId,
                             OrderID = infoByItemId.OrderId,
                             ProductID = infoByItemId.ProductId,
-                            ProductNum = -num4,
+                            ProductNum = -returnNum,
                             Property = infoByItemId.Property
                         });
                         // The stock-in line holds the positive count, so returning 3 adds Amount 3
                         // at the line's TruePrice under the single stockId chosen for this save.
-                        info5 = new StockItemInfo {
-                            Amount = Math.Abs(num4),
+                        stockItem = new StockItemInfo {
+                            Amount = Math.Abs(returnNum),
                             ItemId = DradeZo.SiteFactory.Bll.Shop.StockItem.GetMaxId() + 1,
                             Price = infoByItemId.TruePrice,
                             ProductId = infoByItemId.ProductId,
@@ -265,7 +265,7 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Shop
                             StockId = stockId,
                             Unit = infoByItemId.Unit
                         };
-                        stockItemInfos.Add(info5);
+                        stockItemInfos.Add(stockItem);
                     }
                 }
             }
@@ -279,7 +279,7 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Shop
                 UserExpLogInfo logInfo = new UserExpLogInfo(orderById.OrderId, intPresentExps, 1, orderById.UserName, "订单" + orderById.OrderNum + "退货，返还积分。", true);
                 Users.UpdateUserExp(logInfo);
             }
-            if (!flag3)
+            if (!noStockYet)
             {
                 StockInfo stock = new StockInfo {
                     Inputer = deliveryItem.HandlerName,
@@ -297,27 +297,27 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Shop
             }
             // Falls back to OrderManage.aspx when the caller gives no ReturnUrl. The order id is
             // added to either page.
-            string str = RequestString("ReturnUrl");
-            if (string.IsNullOrEmpty(str))
+            string returnUrl = RequestString("ReturnUrl");
+            if (string.IsNullOrEmpty(returnUrl))
             {
-                str = "OrderManage.aspx";
+                returnUrl = "OrderManage.aspx";
             }
-            if (flag4)
+            if (isDeliverItemAdded)
             {
                 // A full return sets both Status and DeliverStatus. Otherwise, any exchanged row
                 // sets DeliverStatus to Change. Plain partial returns leave both as they were.
-                if (flag)
+                if (isFullReturn)
                 {
                     orderById.Status = OrderStatus.ModifyOrder;
                     orderById.DeliverStatus = DeliverStatus.Return;
                 }
-                else if (!flag2)
+                else if (!noExchange)
                 {
                     orderById.DeliverStatus = DeliverStatus.Change;
                 }
                 DradeZo.SiteFactory.Bll.Shop.Order.Update(orderById);
                 DradeZo.SiteFactory.Bll.Shop.OrderHistory.AddOrderHistory(this.LblOrderNum.Text, "客户退货", "经手人:" + this.TxtHandlerName.Text + "。退/换货原因:" + this.TxtRemark.Text + "。内部记录:" + this.TxtMemo.Text);
-                this.WriteSuccessMsg("保存退/换货信息成功！", str + "?OrderID=" + num5);
+                this.WriteSuccessMsg("保存退/换货信息成功！", returnUrl + "?OrderID=" + orderId);
                 return;
             }
             this.WriteErrMsg("添加退/换货记录不成功！", "");

@@ -57,42 +57,42 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Shop
                 // the list last selected.
                 UserInfo userInfo = Users.GetUsersByUserName(this.LblUserName.Text);
                 OrderInfo orderById = DradeZo.SiteFactory.Bll.Shop.Order.GetOrderById(RequestInt32("OrderID"));
-                decimal num = DataConverter.CDecimal(this.TxtMoney.Text);
-                string str2 = "订单：" + this.LblOrderID.Text + "，返还金额";
-                bool flag = false;
+                decimal money = DataConverter.CDecimal(this.TxtMoney.Text);
+                string reason = "订单：" + this.LblOrderID.Text + "，返还金额";
+                bool isReturned = false;
                 IEncourageStrategy<decimal> strategy = new UserMoney();
                 // The agent path counts as done once Agent.ReturnOrder returns. The customer path
                 // uses the result of IncreaseForUsers.
                 if (this.dropReturnObject.SelectedValue == "0")
                 {
-                    AgentInfo info2 = new AgentInfo {
+                    AgentInfo agentInfo = new AgentInfo {
                         AgentName = this.LblUserName.Text,
                         ClientId = orderById.ClientId,
                         OrderId = RequestInt32("OrderID"),
                         Money = DataConverter.CDecimal(this.TxtMoney.Text)
                     };
-                    DradeZo.SiteFactory.Bll.Shop.Agent.ReturnOrder(info2, "Admin", orderById.OrderNum);
-                    flag = true;
+                    DradeZo.SiteFactory.Bll.Shop.Agent.ReturnOrder(agentInfo, "Admin", orderById.OrderNum);
+                    isReturned = true;
                 }
                 else
                 {
-                    flag = strategy.IncreaseForUsers(userInfo.UserId.ToString(), num, str2, true, string.Empty);
+                    isReturned = strategy.IncreaseForUsers(userInfo.UserId.ToString(), money, reason, true, string.Empty);
                 }
-                if (flag)
+                if (isReturned)
                 {
                     StringBuilder builder = new StringBuilder();
                     builder.Append("<li>添加返还金额成功！</li>");
                     if (this.ChkIsSendMessage.Checked)
                     {
-                        string str3 = DradeZo.Framework.Components.SiteConfig.SmsConfig.IncomeLogMessage;
+                        string message = DradeZo.Framework.Components.SiteConfig.SmsConfig.IncomeLogMessage;
                         // The text shows the amount without its sign, so -20 appears as 20.
-                        str3 = str3.Replace("{$Money}", Math.Abs(num).ToString());
-                        str3 = str3.Replace("{$Reason}", str2);
-                        builder.Append(Users.SendMessageToUser(userInfo, str3));
+                        message = message.Replace("{$Money}", Math.Abs(money).ToString());
+                        message = message.Replace("{$Reason}", reason);
+                        builder.Append(Users.SendMessageToUser(userInfo, message));
                     }
-                    StringBuilder builder2 = new StringBuilder("返还金额给");
-                    builder2.Append(this.dropReturnObject.SelectedItem.Text).Append(this.LblUserName.Text + ":  ").Append(num.ToString()).Append("元");
-                    DradeZo.SiteFactory.Bll.Shop.OrderHistory.AddOrderHistory(orderById.OrderNum, "返还金额", builder2.ToString());
+                    StringBuilder historyBuilder = new StringBuilder("返还金额给");
+                    historyBuilder.Append(this.dropReturnObject.SelectedItem.Text).Append(this.LblUserName.Text + ":  ").Append(money.ToString()).Append("元");
+                    DradeZo.SiteFactory.Bll.Shop.OrderHistory.AddOrderHistory(orderById.OrderNum, "返还金额", historyBuilder.ToString());
                     this.WriteSuccessMsg(builder.ToString(), "OrderManage.aspx?OrderID=" + RequestInt32("OrderID"));
                 }
                 else
@@ -112,8 +112,8 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Shop
             }
             else
             {
-                OrderInfo info2 = DradeZo.SiteFactory.Bll.Shop.Order.GetOrderById(RequestInt32("OrderID"));
-                this.LblUserName.Text = info2.AgentName;
+                OrderInfo order = DradeZo.SiteFactory.Bll.Shop.Order.GetOrderById(RequestInt32("OrderID"));
+                this.LblUserName.Text = order.AgentName;
             }
         }
 
@@ -143,15 +143,15 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Shop
 
         public override void WriteSuccessMsg(string successMessage, string returnurl)
         {
-            string str = RequestString("ReturnJs");
+            string returnJs = RequestString("ReturnJs");
             if (RequestStringToLower("From") == "floatdivdialog")
             {
-                if (!string.IsNullOrEmpty(str) && IsScriptName(str))
+                if (!string.IsNullOrEmpty(returnJs) && IsScriptName(returnJs))
                 {
                     // The list tags are turned into line breaks for the alert. Example:
                     // "<li>a</li><li>b</li>" becomes "a\nb\n".
-                    string str3 = "<script type='text/javascript'> parent." + str + "(); alert('" + HttpUtility.JavaScriptStringEncode(successMessage.Replace("<li>", "").Replace("</li>", "\n")) + "'); </script>";
-                    base.Response.Write(str3);
+                    string script = "<script type='text/javascript'> parent." + returnJs + "(); alert('" + HttpUtility.JavaScriptStringEncode(successMessage.Replace("<li>", "").Replace("</li>", "\n")) + "'); </script>";
+                    base.Response.Write(script);
                 }
                 base.WriteSuccessMsg(successMessage, "");
             }
