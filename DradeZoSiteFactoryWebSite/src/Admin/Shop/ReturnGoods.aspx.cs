@@ -340,18 +340,18 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Shop
                     this.SmpNavigator.Visible = false;
                     this.BtnReturn.Visible = false;
                 }
-                int num = RequestInt32("OrderID");
-                OrderInfo orderInfo = DradeZo.SiteFactory.Bll.Shop.Order.GetOrderById(num);
+                int orderId = RequestInt32("OrderID");
+                OrderInfo orderInfo = DradeZo.SiteFactory.Bll.Shop.Order.GetOrderById(orderId);
                 // The TdCreditProdut row shows only for Product orders.
                 this.TdCreditProdut.Visible = orderInfo.OrderKind == OrderKind.Product;
-                DeliverItemInfo info = DradeZo.SiteFactory.Bll.Shop.DeliverItem.GetDeliverItemByOrderId(num);
+                DeliverItemInfo info = DradeZo.SiteFactory.Bll.Shop.DeliverItem.GetDeliverItemByOrderId(orderId);
                 if (!info.IsNull)
                 {
                     this.HdnAdminName.Value = PEContext.Current.Admin.AdminName;
                     this.LblClientName.Text = info.ClientName;
                     this.LblUserName.Text = info.UserName;
                     this.LblOrderNum.Text = info.OrderNum;
-                    this.HdnOrderId.Value = Convert.ToString(num);
+                    this.HdnOrderId.Value = Convert.ToString(orderId);
                     this.LblContacterName.Text = info.ContacterName;
                     this.LblMoneyTotal.Text = info.MoneyTotal.ToString("0.00");
                     this.LblMoneyReceipt.Text = info.MoneyReceipt.ToString("0.00");
@@ -363,7 +363,7 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Shop
                 {
                     this.WriteErrMsg("找不到指定的订单！", "OrderList.aspx");
                 }
-                this.RptReturnGoods.DataSource = DradeZo.SiteFactory.Bll.Shop.OrderItem.GetInfoListByOrderId(num);
+                this.RptReturnGoods.DataSource = DradeZo.SiteFactory.Bll.Shop.OrderItem.GetInfoListByOrderId(orderId);
                 this.RptReturnGoods.DataBind();
                 // With several rows, the per-row regex check is switched off and
                 // BtnSaveDeliverItem_Click checks instead that not all rows are zero.
@@ -382,11 +382,11 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Shop
         {
             RepeaterItem parent = (sender as RadioButtonList).Parent as RepeaterItem;
             RadioButtonList list = parent.FindControl("RdbReturn") as RadioButtonList;
-            DropDownList list2 = parent.FindControl("dropProperty") as DropDownList;
+            DropDownList propertyList = parent.FindControl("dropProperty") as DropDownList;
             Label label = parent.FindControl("Labproperty") as Label;
             // The property list appears only for the first option, and only for rows that have a
             // property to switch.
-            list2.Visible = (list.SelectedIndex == 0) && !string.IsNullOrEmpty(label.Text);
+            propertyList.Visible = (list.SelectedIndex == 0) && !string.IsNullOrEmpty(label.Text);
         }
 
         protected void RptReturnGoods_ItemDataBound(object sender, RepeaterItemEventArgs e)
@@ -400,14 +400,14 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Shop
                     e.Item.Visible = false;
                 }
                 TextBox box = e.Item.FindControl("TxtAlreadySend") as TextBox;
-                int num = DradeZo.SiteFactory.Bll.Shop.DeliverItem.GetAlreadySendNum(RequestInt32("OrderID"), dataItem.ProductId, dataItem.Property);
+                int alreadySendNum = DradeZo.SiteFactory.Bll.Shop.DeliverItem.GetAlreadySendNum(RequestInt32("OrderID"), dataItem.ProductId, dataItem.Property);
                 // The shipped count is capped at the line amount. Example: 7 shipped against 5
                 // ordered shows 5.
-                if (num > dataItem.Amount)
+                if (alreadySendNum > dataItem.Amount)
                 {
-                    num = dataItem.Amount;
+                    alreadySendNum = dataItem.Amount;
                 }
-                box.Text = num.ToString();
+                box.Text = alreadySendNum.ToString();
                 Label label = e.Item.FindControl("LabStocks") as Label;
                 DropDownList list = e.Item.FindControl("DropProperty") as DropDownList;
                 // Empty TableName marks a present, so its stock comes from Present. Product rows
@@ -424,16 +424,16 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Shop
                 {
                     label.Text = DradeZo.SiteFactory.Bll.Shop.Product.GetStockByProperty(dataItem.ProductId, dataItem.Property).ToString();
                 }
-                TextBox box2 = e.Item.FindControl("TxtReturnNum") as TextBox;
-                int num2 = DataConverter.CLng(box.Text);
-                RadioButtonList list2 = e.Item.FindControl("RdbReturn") as RadioButtonList;
+                TextBox returnNumBox = e.Item.FindControl("TxtReturnNum") as TextBox;
+                int shippedNum = DataConverter.CLng(box.Text);
+                RadioButtonList returnChoice = e.Item.FindControl("RdbReturn") as RadioButtonList;
                 // A row can be returned only if something has shipped and the product has the
                 // Allowrenew character. Otherwise all its return controls are hidden or disabled.
-                if (num2 < 1 || !DradeZo.SiteFactory.Bll.Shop.Product.CharacterIsExists(dataItem.ProductCharacter, ProductCharacter.Allowrenew))
+                if (shippedNum < 1 || !DradeZo.SiteFactory.Bll.Shop.Product.CharacterIsExists(dataItem.ProductCharacter, ProductCharacter.Allowrenew))
                 {
-                    list2.Visible = false;
+                    returnChoice.Visible = false;
                     list.Visible = false;
-                    box2.Enabled = false;
+                    returnNumBox.Enabled = false;
                 }
                 else if (!string.IsNullOrEmpty(dataItem.Property))
                 {
@@ -447,7 +447,7 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Shop
                 }
                 // The return count starts equal to the shipped count, so saving without edits
                 // counts as a full return.
-                box2.Text = box.Text;
+                returnNumBox.Text = box.Text;
             }
         }
 
@@ -465,15 +465,15 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Shop
 
         public override void WriteSuccessMsg(string successMessage, string returnurl)
         {
-            string str = RequestString("ReturnJs");
+            string returnJs = RequestString("ReturnJs");
             if (RequestStringToLower("From") == "floatdivdialog")
             {
                 // ReturnJs is written into the script only when it passes IsScriptName. The
                 // message is JavaScript-encoded first.
-                if (!string.IsNullOrEmpty(str) && IsScriptName(str))
+                if (!string.IsNullOrEmpty(returnJs) && IsScriptName(returnJs))
                 {
-                    string str2 = "<script type='text/javascript'> parent." + str + "(); alert('" + HttpUtility.JavaScriptStringEncode(successMessage) + "'); </script>";
-                    base.Response.Write(str2);
+                    string script = "<script type='text/javascript'> parent." + returnJs + "(); alert('" + HttpUtility.JavaScriptStringEncode(successMessage) + "'); </script>";
+                    base.Response.Write(script);
                 }
                 base.WriteSuccessMsg(successMessage, "");
             }
