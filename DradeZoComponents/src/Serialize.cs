@@ -106,8 +106,7 @@ namespace DradeZo.Framework.Common
                 }
                 catch (InvalidOperationException)
                 {
-                    T temp = default(T);
-                    return temp;
+                    return default(T);
                 }
 
                 

@@ -10,8 +10,7 @@ namespace DradeZo.TableCacheDependency
        {
            // The "Bank" key picks which table's changes invalidate entries cached with this
            // dependency; it must match that table's configured name.
-           AggregateCacheDependency dependency = CacheDependencyFactory.CreateDependency("Bank").Dependency();
-           return dependency;
+           return CacheDependencyFactory.CreateDependency("Bank").Dependency();
        }
    }
 }
