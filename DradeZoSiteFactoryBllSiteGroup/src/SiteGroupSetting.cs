@@ -51,7 +51,7 @@ namespace DradeZo.SiteFactory.Bll.SiteGroup
                     }
 
                     config = content;
-                    SiteCache.Insert("CK_SiteConfigCode_" + typeof(SiteGroupConfig).Name, (object)content, new CacheDependency(m_ConfigFilePath));
+                    SiteCache.Insert("CK_SiteConfigCode_" + typeof(SiteGroupConfig).Name, content, new CacheDependency(m_ConfigFilePath));
                 }
                 catch (Exception e)
                 {
@@ -64,9 +64,9 @@ namespace DradeZo.SiteFactory.Bll.SiteGroup
             // cached, so the file is checked again on every call.
             if (config == null)
             {
-                SiteGroupConfig config1 = new SiteGroupConfig();
-                config1.SiteGroup_Enable = false;
-                config = config1;
+                SiteGroupConfig defaultConfig = new SiteGroupConfig();
+                defaultConfig.SiteGroup_Enable = false;
+                config = defaultConfig;
             }
             return config;
         }

@@ -79,7 +79,7 @@ namespace DradeZo.SiteFactory.Web.HttpModule
                             case "add":
                                 moduleName = node.Attributes["name"].Value;
                                 type = node.Attributes["type"].Value;
-                                XmlAttribute enabled = (XmlAttribute)node.Attributes["enabled"];
+                                XmlAttribute enabled = node.Attributes["enabled"];
                                 // Only the exact text "false" disables a module. "False", "0" or
                                 // any other value leaves it enabled.
                                 if (enabled == null || !(enabled.Value == "false"))

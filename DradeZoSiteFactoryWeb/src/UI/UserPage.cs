@@ -101,7 +101,7 @@ namespace DradeZo.SiteFactory.Web.UI
         {
             bool isAccess = false;
             UserInfo info = Users.GetUsersByUserName(PEContext.Current.User.UserName);
-            UserPurviewInfo userpurview = (UserPurviewInfo)info.UserPurview;
+            UserPurviewInfo userpurview = info.UserPurview;
             // The key is the path below "~/user/", lowercased, e.g. "~/User/Info.aspx" becomes
             // "info.aspx".
             string pageName = Request.AppRelativeCurrentExecutionFilePath.ToLower(CultureInfo.CurrentCulture).Replace("~/user/", string.Empty);
