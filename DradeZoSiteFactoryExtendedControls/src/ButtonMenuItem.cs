@@ -294,10 +294,10 @@ namespace DradeZo.SiteFactory.ExtendedControls
             string str = EnsureEndWithSemiColon(this.OnClientClick);
             if (HasAttributes)
             {
-                string str2 = Attributes["onclick"];
-                if (str2 != null)
+                string onclick = Attributes["onclick"];
+                if (onclick != null)
                 {
-                    str += EnsureEndWithSemiColon(str2);
+                    str += EnsureEndWithSemiColon(onclick);
                     // Removed so the script appears only in the merged onclick.
                     Attributes.Remove("onclick");
                 }

@@ -58,10 +58,10 @@ namespace DradeZo.SiteFactory.ExtendedControls
         {
             get
             {
-                object obj2 = this.ViewState["Text"];
-                if (obj2 != null)
+                object text = this.ViewState["Text"];
+                if (text != null)
                 {
-                    return (string)obj2;
+                    return (string)text;
                 }
                 return string.Empty;
             }
@@ -117,15 +117,15 @@ namespace DradeZo.SiteFactory.ExtendedControls
         {
             get
             {
-                object obj2 = this.ViewState["NavigateUrl"];
-                if (obj2 != null)
+                object stored = this.ViewState["NavigateUrl"];
+                if (stored != null)
                 {
-                    string str = (string)obj2;
-                    if (!string.IsNullOrEmpty(str))
+                    string url = (string)stored;
+                    if (!string.IsNullOrEmpty(url))
                     {
                         // Empty or absent values return an empty string, so callers test with
                         // IsNullOrEmpty and never get a resolved root path.
-                        return base.ResolveUrl(str);
+                        return base.ResolveUrl(url);
                     }
                 }
                 return string.Empty;
@@ -144,10 +144,10 @@ namespace DradeZo.SiteFactory.ExtendedControls
         {
             get
             {
-                object obj2 = this.ViewState["Target"];
-                if (obj2 != null)
+                object target = this.ViewState["Target"];
+                if (target != null)
                 {
-                    return (string)obj2;
+                    return (string)target;
                 }
                 return string.Empty;
             }

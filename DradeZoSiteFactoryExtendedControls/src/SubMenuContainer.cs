@@ -17,10 +17,10 @@ namespace DradeZo.SiteFactory.ExtendedControls
         {
             get
             {
-                object obj2 = this.ViewState["Text"];
-                if (obj2 != null)
+                object text = this.ViewState["Text"];
+                if (text != null)
                 {
-                    return (string)obj2;
+                    return (string)text;
                 }
                 return string.Empty;
             }
