@@ -83,7 +83,7 @@ namespace DradeZo.SiteFactory.Bll.QA
                     #region delete
                     // A question with status 0 is not penalised when deleted. Admin deletions are
                     // logged under the admin's name.
-                    if (qm.Status != 0 && qaConfig.BeDeleteQuestionPoint > 0)
+                    if (qm.Status != QAQusetionStatus.Normal && qaConfig.BeDeleteQuestionPoint > 0)
                     {
                         remark = StringHelper.GetGlobalString("QAResource", "BLL_QManage_SetQuestionPoint_delete").Replace("{$Title}", qm.Title).Replace("{$BeDeleteQuestionPoint}", qaConfig.BeDeleteQuestionPoint.ToString());
                         SetQAPoint(qm.UserName, 1, qaConfig.BeDeleteQuestionPoint, remark, PEContext.Current.Admin.AdminName, QAPointLog.AdminDeleteQuestionDecuceMark);
