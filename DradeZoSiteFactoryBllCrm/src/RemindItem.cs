@@ -154,7 +154,7 @@ namespace DradeZo.SiteFactory.Bll.Crm
                 // doubled so the filter expression stays valid.
                 DataView dv = ds.Tables[0].DefaultView;
                 dv.RowFilter = "CREATER='" + drs["creater"].ToString().Replace("'", "''") + "'";
-                bool flag = false;
+                bool sendEmail = false;
                 // A reminder can go into both lists: the e-mail body gets a line break after each
                 // item, while the SMS text is concatenated with no separator.
                 for (int i = 0; i < dv.Count; i++)
@@ -164,7 +164,7 @@ namespace DradeZo.SiteFactory.Bll.Crm
                     {
                         sb.Append(dv[i]["REMINDCONTENT"]);
                         sb.Append("</br>");
-                        flag = true;
+                        sendEmail = true;
                     }
                     if (DataConverter.CBoolean(dv[i]["REMINDBYSMS"].ToString()))
                     {
@@ -188,7 +188,7 @@ namespace DradeZo.SiteFactory.Bll.Crm
 
 
                 // Only sent when at least one row asked for e-mail; the body is HTML.
-                if (flag)
+                if (sendEmail)
                 {
                     smtpmain.MailToAddressList.Add(new System.Net.Mail.MailAddress(dv[0]["EMAIL"].ToString()));
                     smtpmain.MailBody = sb.ToString();
@@ -196,7 +196,7 @@ namespace DradeZo.SiteFactory.Bll.Crm
                     smtpmain.IsBodyHtml = true;
                     smtpmain.Send();
                     smtpmain.MailToAddressList.Clear();
-                    // Reset only after a send; when flag is false the buffer is already empty.
+                    // Reset only after a send; when sendEmail is false the buffer is already empty.
                     sb = new StringBuilder("");
                 }
             }

@@ -435,7 +435,7 @@ namespace DradeZo.SiteFactory.Bll.QA
             {
                 return false;
             }
-            bool flag = userQAPoint.AddQAPointForUsers(toUser, point);
+            bool granted = userQAPoint.AddQAPointForUsers(toUser, point);
             // Log lines are written whenever isRecord is set, whether or not the grant reported
             // success.
             if (isRecord)
@@ -446,12 +446,12 @@ namespace DradeZo.SiteFactory.Bll.QA
                     AddQAPointLog(info.UserName, point, remark, m_FromUser, m_FromUserIp);
                 }
             }
-            return flag;
+            return granted;
         }
 
         public bool IncreaseForRegDate(DateTime startDate, DateTime endDate, int point, string remark, bool isRecord)
         {
-            bool flag = userQAPoint.AddQAPointForRegDate(startDate, endDate, point);
+            bool granted = userQAPoint.AddQAPointForRegDate(startDate, endDate, point);
             if (isRecord)
             {
                 // Users are listed again by the same registration period, passed as strings, so
@@ -462,7 +462,7 @@ namespace DradeZo.SiteFactory.Bll.QA
                     AddQAPointLog(info.UserName, point, remark, m_FromUser, m_FromUserIp);
                 }
             }
-            return flag;
+            return granted;
         }
 
         /// <summary>
@@ -475,7 +475,7 @@ namespace DradeZo.SiteFactory.Bll.QA
             {
                 return false;
             }
-            bool flag = userQAPoint.AddQAPointForGroups(groups, point);
+            bool granted = userQAPoint.AddQAPointForGroups(groups, point);
             if (isRecord)
             {
                 m_UserList = users.GetUsersByGroupId(groups);
@@ -484,12 +484,12 @@ namespace DradeZo.SiteFactory.Bll.QA
                     AddQAPointLog(info.UserName, point, remark, m_FromUser, m_FromUserIp);
                 }
             }
-            return flag;
+            return granted;
         }
 
         public bool IncreaseForAll(int point, string remark, bool isRecord)
         {
-            bool flag = userQAPoint.AddQAPointForAll(point);
+            bool granted = userQAPoint.AddQAPointForAll(point);
             if (isRecord)
             {
                 m_UserList = users.GetAllUsers(0, 0, -1, null, -1);
@@ -498,7 +498,7 @@ namespace DradeZo.SiteFactory.Bll.QA
                     AddQAPointLog(info.UserName, point, remark, m_FromUser, m_FromUserIp);
                 }
             }
-            return flag;
+            return granted;
         }
 
         private void AddQAPointLog(string userName, int point, string remark, string inputer, string address)

@@ -319,12 +319,12 @@ namespace DradeZo.SiteFactory.ExtendedControls
             // IsEnabled is also false when a parent control is disabled. In that case the href is
             // omitted and no postback can start, although the disabled attribute reflects only
             // this item's own Enabled.
-            bool flag = IsEnabled;
+            bool enabled = IsEnabled;
             if (!Enabled)
             {
                 writer.AddAttribute(HtmlTextWriterAttribute.Disabled, "disabled");
             }
-            if (flag && (Page != null))
+            if (enabled && (Page != null))
             {
                 PostBackOptions options = GetPostBackOptions();
                 string text = null;
@@ -699,16 +699,16 @@ namespace DradeZo.SiteFactory.ExtendedControls
         protected override void OnInit(EventArgs e)
         {
             //权限检查
-            bool flag = DradeZo.SiteFactory.Bll.AccessManage.RolePermissions.AccessCheck(m_Operatecode);
+            bool hasPermission = DradeZo.SiteFactory.Bll.AccessManage.RolePermissions.AccessCheck(m_Operatecode);
             // Disabling keeps the item visible but renders it without onclick or href. Both rules
             // can apply together, and hiding wins because nothing renders.
-            if (IsChecked && !flag)
+            if (IsChecked && !hasPermission)
             {
                 this.Enabled = false;
             }
             // IsVisible set to true means the item is hidden when the permission check fails. With
             // the default false, the item stays visible.
-            if (IsVisible && !flag)
+            if (IsVisible && !hasPermission)
             {
                 this.Visible = false;
             }
