@@ -227,10 +227,10 @@ namespace DradeZo.SiteFactory.Bll.Upgrade
                     {
                         // Site.config is consulted only for keys that are missing from
                         // SiteOption.config.
-                        string str = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, @"Config\Site.config");
-                        if (System.IO.File.Exists(str))
+                        string siteConfigPath = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, @"Config\Site.config");
+                        if (System.IO.File.Exists(siteConfigPath))
                         {
-                            ConfigHelper.WriteSubConfigElement(fileName, "UploadFilesConfig", key, ConfigHelper.ReadSiteConfigElement(str, key), false);
+                            ConfigHelper.WriteSubConfigElement(fileName, "UploadFilesConfig", key, ConfigHelper.ReadSiteConfigElement(siteConfigPath, key), false);
                         }
 
                         else

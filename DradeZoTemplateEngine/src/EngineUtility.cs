@@ -51,8 +51,8 @@ namespace DradeZo.TemplateEngine
         {
             // The list of watched paths is cached with a dependency on those same paths, so it is
             // recomputed once any of them changes.
-            var str = SiteCache.Get(_labelCacheDepCacheKey) as string[];
-            if (str == null)
+            var watchedPaths = SiteCache.Get(_labelCacheDepCacheKey) as string[];
+            if (watchedPaths == null)
             {
                 var di = new DirectoryInfo(LabelPhyLibPath);
                 if (!di.Exists)
@@ -68,12 +68,12 @@ namespace DradeZo.TemplateEngine
                 dirs.Add(LabelPhyLibPath);
                 // The site option config is watched too, since LabelDir comes from it.
                 dirs.Add(SiteConfig.GetConfigPath<SiteOption>());
-                str = dirs.ToArray();
-                SiteCache.Insert(_labelCacheDepCacheKey, str, new CacheDependency(str));
+                watchedPaths = dirs.ToArray();
+                SiteCache.Insert(_labelCacheDepCacheKey, watchedPaths, new CacheDependency(watchedPaths));
             }
             // A new CacheDependency is made on each call because one dependency object can be
             // attached to only one cache entry.
-            return new CacheDependency(str);
+            return new CacheDependency(watchedPaths);
         }
 
         #endregion
