@@ -64,13 +64,13 @@ namespace DradeZo.Contents
         /// </summary>
         public static bool Update(int generalId, string userNameArr)
         {
-            List<string> userNames1 = ConvertToList(userNameArr);
-            List<string> userNames2 = ConvertToList(GetSigninUsers(generalId));
-            foreach (string userName in userNames1)
+            List<string> givenUserNames = ConvertToList(userNameArr);
+            List<string> storedUserNames = ConvertToList(GetSigninUsers(generalId));
+            foreach (string userName in givenUserNames)
             {
                 // Comparison is exact and case-sensitive, so "Bob" and "bob" count as different
                 // users.
-                if (!userNames2.Contains(userName))
+                if (!storedUserNames.Contains(userName))
                 {
                     SigninLogInfo signinLog = new SigninLogInfo();
                     signinLog.GeneralId = generalId;
@@ -81,9 +81,9 @@ namespace DradeZo.Contents
                     dal.Add(signinLog);
                 }
             }
-            foreach (string userName in userNames2)
+            foreach (string userName in storedUserNames)
             {
-                if (!userNames1.Contains(userName))
+                if (!givenUserNames.Contains(userName))
                 {
                     Delete(generalId, userName);
 

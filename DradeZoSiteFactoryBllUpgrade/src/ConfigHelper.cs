@@ -91,8 +91,8 @@ namespace DradeZo.SiteFactory.Bll.Upgrade
             CreateSiteConfig(waterMarkConfig);
 
             UploadFilesConfig files = new UploadFilesConfig();
-            XmlSerializer xmlSerializer1 = new XmlSerializer(typeof(UploadFilesConfig));
-            files = (UploadFilesConfig)xmlSerializer1.Deserialize(new StringReader(Resources.UploadFilesConfig));
+            XmlSerializer uploadFilesSerializer = new XmlSerializer(typeof(UploadFilesConfig));
+            files = (UploadFilesConfig)uploadFilesSerializer.Deserialize(new StringReader(Resources.UploadFilesConfig));
             CreateSiteConfig(files);
 
             #endregion

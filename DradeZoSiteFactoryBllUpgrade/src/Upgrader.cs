@@ -292,19 +292,19 @@ namespace DradeZo.SiteFactory.Bll.Upgrade
         {
             // A missing log file, or a first line with no entries, yields an empty list.
             upgrade.UpgradedStep = new List<string>();
-            string line1 = "";
+            string firstLine = "";
             string filePath = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "App_Data\\" + upgrade.LogFileName);
             if (File.Exists(filePath))
             {
                 StreamReader sr = new StreamReader(filePath);
-                line1 = sr.ReadLine();
+                firstLine = sr.ReadLine();
                 sr.Close();
             }
             else
             {
-                line1 = "||";
+                firstLine = "||";
             }
-            string[] steps = line1.Split(new string[] { "||" }, StringSplitOptions.RemoveEmptyEntries);
+            string[] steps = firstLine.Split(new string[] { "||" }, StringSplitOptions.RemoveEmptyEntries);
             foreach (string step in steps)
             {
                 upgrade.UpgradedStep.Add(step);

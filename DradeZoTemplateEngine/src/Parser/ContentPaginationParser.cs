@@ -184,8 +184,8 @@ namespace DradeZo.TemplateEngine.Parser
                 // content.
                 contentPageInfo.Content = regex.Replace(contentPageInfo.Content, "[NextPage]");
                 const string replaceStr = @"\[NextPage\]";
-                Regex regex2 = new Regex(replaceStr, RegexOptions.Compiled);
-                string[] pages = regex2.Split(contentPageInfo.Content);
+                Regex nextPageRegex = new Regex(replaceStr, RegexOptions.Compiled);
+                string[] pages = nextPageRegex.Split(contentPageInfo.Content);
                 if (contentPageInfo.CurrentPage < 1)  //小于1，置1
                 {
                     contentPageInfo.CurrentPage = 1;
