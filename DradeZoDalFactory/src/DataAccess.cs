@@ -3,7 +3,7 @@ using DradeZo.IDal.Contents;
 namespace DradeZo.DalFactory
 {
     /// <summary>
-    /// 数据访问层工厂：创建签收（037 Contents）的 SQL Server 数据访问类的实例
+    /// 数据访问层工厂：创建签收（DradeZoContents）的 SQL Server 数据访问类的实例
     /// </summary>
     public static class DataAccess
     {

@@ -5,7 +5,7 @@ using System.Xml.Serialization;
 namespace DradeZo.Framework.Components
 {
     /// <summary>
-    /// 网站的 BaseConfig：配置放在网站的 Config 目录（升级程序的 BaseConfig 在 003，从内嵌资源读取）。
+    /// 网站的 BaseConfig：配置放在网站的 Config 目录（升级程序的 BaseConfig 在 SiteFactory，从内嵌资源读取）。
     /// </summary>
     internal class BaseConfig
     {

@@ -4,7 +4,7 @@ using Xunit;
 
 namespace DradeZo.Tests
 {
-    /// <summary>The tree store's SQL (010 Category): BaseCategory marks text columns Text, CreateSql quotes String.</summary>
+    /// <summary>The tree store's SQL (DradeZoSiteFactorySqlServerDal Category): BaseCategory marks text columns Text, CreateSql quotes String.</summary>
     public class CategoryTests
     {
         [Fact]

@@ -6,7 +6,7 @@ using Xunit;
 
 namespace DradeZo.Tests
 {
-    /// <summary>The setup custom action (038), run by installutil (the stand-in of stubs/InstallUtil) on a copy of web.config.</summary>
+    /// <summary>The setup custom action (DradeZoInstall), run by installutil (the stand-in of stubs/InstallUtil) on a copy of web.config.</summary>
     public class InstallTests
     {
         private static int InstallUtil(string arguments)

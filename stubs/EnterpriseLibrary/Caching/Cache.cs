@@ -1,5 +1,5 @@
 // Stand-in for the cache store of Microsoft.Practices.EnterpriseLibrary.Caching (Enterprise Library
-// Caching, not served by NuGet): the members that 012's CustomCacheManager calls, over
+// Caching, not served by NuGet): the members that DradeZoComponents's CustomCacheManager calls, over
 // System.Runtime.Caching.
 using System.Linq;
 using System.Runtime.Caching;

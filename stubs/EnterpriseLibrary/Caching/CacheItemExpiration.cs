@@ -1,5 +1,5 @@
 // Stand-in for the expiration contract of Microsoft.Practices.EnterpriseLibrary.Caching
-// (Enterprise Library Caching, not served by NuGet): the members that 012 and 013 implement and
+// (Enterprise Library Caching, not served by NuGet): the members that DradeZoComponents and DradeZoCacheFactory implement and
 // call.
 namespace Microsoft.Practices.EnterpriseLibrary.Caching
 {

@@ -1,4 +1,4 @@
-// Stand-in for the configuration attributes of Enterprise Library (not served by NuGet) that 012's
+// Stand-in for the configuration attributes of Enterprise Library (not served by NuGet) that DradeZoComponents's
 // cache manager carries: they name the types that read its settings and create it.
 using System;
 

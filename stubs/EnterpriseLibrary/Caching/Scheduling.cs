@@ -1,6 +1,6 @@
 // Stand-in for the background expiration types of Microsoft.Practices.EnterpriseLibrary.Caching
-// (Enterprise Library Caching, not served by NuGet) that 012's cache manager names: the
-// constructor that 012 calls, and the types that its fields hold.
+// (Enterprise Library Caching, not served by NuGet) that DradeZoComponents's cache manager names: the
+// constructor that DradeZoComponents calls, and the types that its fields hold.
 using Microsoft.Practices.EnterpriseLibrary.Caching.Instrumentation;
 
 namespace Microsoft.Practices.EnterpriseLibrary.Caching
