@@ -178,7 +178,7 @@ namespace DradeZo.Modules.ContentManage.Api
 
             #region 加权随机，越是新发布的生成随机的机率越大
             var list = new List<TModel>();
-            var list2 = new List<TModel>();
+            var olderArticles = new List<TModel>();
             var dateTime = DateTime.Now;
             foreach (var item in articles)
             {
@@ -190,7 +190,7 @@ namespace DradeZo.Modules.ContentManage.Api
                 }
                 else
                 {
-                    list2.Add(item);
+                    olderArticles.Add(item);
                 }
             }
             // When at least count articles are from the last three days, only those are drawn, so
@@ -219,7 +219,7 @@ namespace DradeZo.Modules.ContentManage.Api
             else
             {
                 //加权随机取3天内发布的文章，与第三天前发布的文章
-                var items = list2.OrderBy(r => Guid.NewGuid()).Take(count - list.Count()).ToList();
+                var items = olderArticles.OrderBy(r => Guid.NewGuid()).Take(count - list.Count()).ToList();
                 foreach (var entity in items)
                 {
                     list.Add(entity);

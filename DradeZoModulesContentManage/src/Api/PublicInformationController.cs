@@ -638,7 +638,7 @@ namespace DradeZo.Modules.ContentManage.Api
                 });
             }
             // Only these view-model properties reach the client.
-            var list2 = list.Select(c => new
+            var clientNodes = list.Select(c => new
             {
                 c.TreeParentNodeId,
                 c.ParentId,
@@ -655,7 +655,7 @@ namespace DradeZo.Modules.ContentManage.Api
                 c.NodeStatus,
                 c.Archived
             });
-            return JsonSuccessResult(list2);
+            return JsonSuccessResult(clientNodes);
         }
 
         /// <summary>

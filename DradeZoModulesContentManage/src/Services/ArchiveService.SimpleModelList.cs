@@ -114,7 +114,7 @@ namespace DradeZo.Modules.ContentManage.Services
                 n.ExternalSyncStatus, n.ExtendContent,n.IsCloseSensitiveInformationFiltering
             }).ToList();
 
-            var list2 = new List<Archive>();
+            var archives = new List<Archive>();
 
             foreach (var n in data)
             {
@@ -232,12 +232,12 @@ namespace DradeZo.Modules.ContentManage.Services
 
                 // Each model is a new, untracked Archive built from projected values, so changes
                 // made to it are not saved by the context unless it is attached explicitly.
-                list2.Add(model);
+                archives.Add(model);
             }
 
             // The result is a fully materialised List returned as IEnumerable, so enumerating it
             // again does not hit the database again.
-            return list2;
+            return archives;
         }
     }
 }

@@ -78,24 +78,24 @@ namespace DradeZo.Modules.ContentManage.Services
                 // Only the grouped fields are filled; every other property keeps its default.
                 adSources.Add(new StatisticalRecord { SiteId = entity.SiteId, StatisticalType = entity.StatisticalType, TypeName = entity.TypeName, DeliveryCount = entity.DeliveryCount, EmployCount = entity.EmployCount });
             }
-            IEnumerable<StatisticalRecord> list2 = null;
+            IEnumerable<StatisticalRecord> ranking = null;
             // Order 0 ranks by submissions, then acceptances; any other value ranks by acceptances
             // first.
             if (order == 0)
             {
-                list2 = adSources.OrderByDescending(x => x.DeliveryCount).ThenByDescending(x => x.EmployCount);
+                ranking = adSources.OrderByDescending(x => x.DeliveryCount).ThenByDescending(x => x.EmployCount);
             }
             else
             {
-                list2 = adSources.OrderByDescending(x => x.EmployCount).ThenByDescending(x => x.DeliveryCount);
+                ranking = adSources.OrderByDescending(x => x.EmployCount).ThenByDescending(x => x.DeliveryCount);
             }
 
             // A count of zero or less returns the full ranking.
             if (count > 0)
             {
-                list2 = list2.Take(count);
+                ranking = ranking.Take(count);
             }
-            return list2;
+            return ranking;
         }
 
         /// <summary>
