@@ -387,8 +387,7 @@ namespace DradeZo.Modules.ContentManage.Api
             // For example "Title":"Red" becomes "title":"red".
             var jsondata = ("{\"advancecondition\": " + JsonConvert.SerializeObject(json) + "}").ToLower();
 
-            var s1 = (JObject)JsonConvert.DeserializeObject(jsondata);
-            return s1;
+            return (JObject)JsonConvert.DeserializeObject(jsondata);
         }
 
         #endregion

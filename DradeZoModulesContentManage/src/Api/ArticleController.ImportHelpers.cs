@@ -678,8 +678,7 @@ namespace DradeZo.Modules.ContentManage.Api
         /// <returns></returns>
         private string GetFileHeader(byte[] b)
         {
-            string fileHeader = BytesToHexString(b);
-            return fileHeader;
+            return BytesToHexString(b);
         }
 
         /// <summary>

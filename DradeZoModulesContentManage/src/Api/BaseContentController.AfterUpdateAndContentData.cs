@@ -195,8 +195,7 @@ namespace DradeZo.Modules.ContentManage.Api
             //站点
             lstTreeNodes.AddRange(GetSiteTreeParentNodes(siteIds, targetDataExchangeInterfaceId));
             //final
-            var finalEntity = GetEnableTreeParentNodes(lstTreeNodes);
-            return finalEntity;
+            return GetEnableTreeParentNodes(lstTreeNodes);
         }
         #region 内容前台调用方法
         protected string DownloadFile(string file)

@@ -196,8 +196,7 @@ namespace DradeZo.Modules.ContentManage.Api
             var siteNode = filterParentNode.FindAll(e => e.TreeParentNodeId < 0).OrderByDescending(e => e.TreeParentNodeId).ToList();
             var normalNode = filterParentNode.FindAll(e => e.TreeParentNodeId > 0).OrderBy(e => e.TreeParentNodeId).ToList();
 
-            var nodes = siteNode.Concat(normalNode);
-            return nodes;
+            return siteNode.Concat(normalNode);
         }
 
         private List<ExternalTreeParentNode> BuildParentNodes(List<ExternalTreeParentNode> sourceNodes, List<ExternalTreeParentNode> targetNodes, ExternalTreeParentNode checkNode)

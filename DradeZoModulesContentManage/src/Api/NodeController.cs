@@ -376,8 +376,7 @@ namespace DradeZo.Modules.ContentManage.Api
             jsonText = jsonText.Substring(0, jsonText.Length - 1);
             // Deserializing to object yields a System.Text.Json JsonElement, so the extras are
             // written out as nested JSON, not as a quoted string.
-            object obj = System.Text.Json.JsonSerializer.Deserialize<object>(jsonText);
-            return obj;
+            return System.Text.Json.JsonSerializer.Deserialize<object>(jsonText);
         }
         /// <summary>
         /// Maps the node's view path to the client's JumpMode: 1 jumps to the first child node, 2

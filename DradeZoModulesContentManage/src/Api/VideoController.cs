@@ -168,8 +168,7 @@ namespace DradeZo.Modules.ContentManage.Api
                 selectModel.Intro = model.Intro;
                 selectModel.ExtendContent = model.ExtendContent;
                 selectModel.Status = model.Status;
-                var result = base.UpdatePush(selectModel, targetDataExchangeInterfaceId, submittingPerson);
-                return result;
+                return base.UpdatePush(selectModel, targetDataExchangeInterfaceId, submittingPerson);
             }
 
             // No local copy exists yet, so the update is handled as a first push. The model goes

@@ -466,8 +466,7 @@ namespace DradeZo.Modules.ContentManage.Controllers
             // DataCallBackObject, so callers receive JSON rather than HTML.
             IHtmlContent menus = powerHelper.HtmlHelper.PartialString(partialViewName, null, ViewData);
             var result = new DataCallBackObject<string>(menus.ToString());
-            var jsonResult = new JsonResult(result);
-            return jsonResult;
+            return new JsonResult(result);
         }
     }
 }

@@ -366,8 +366,7 @@ namespace DradeZo.Modules.ContentManage.Controllers
             // The rendered HTML and the paging state go back together so the client can redraw
             // both from one response.
             var result = new { htmlContent, pageHelper = helper.PageModel };
-            var json = new JsonResult(result);
-            return json;
+            return new JsonResult(result);
         }
 
         #region 后台操作

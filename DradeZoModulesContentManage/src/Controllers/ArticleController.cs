@@ -257,8 +257,7 @@ namespace DradeZo.Modules.ContentManage.Controllers
             var para = string.IsNullOrEmpty(parameters) ? new Dictionary<string, object>() : JsonConvert.DeserializeObject<Dictionary<string, object>>(parameters);
             var viewModel = ContentManage.Services.ArticleExtendHelper.ArticleList(powerHelper, partialViewName, para, cacheMinutes, true);
             var data = new { ViewModel = viewModel.ToString(), PageModel = powerHelper.PageModel };
-            var json = new JsonResult(data);
-            return json;
+            return new JsonResult(data);
         }
 
         [HttpGet]

@@ -293,8 +293,7 @@ namespace DradeZo.Modules.ContentManage.Controllers
                 Html = result.ToString(),
                 PageInfo = helper.PageModel
             };
-            var json = new JsonResult(data);
-            return json;
+            return new JsonResult(data);
         }
 
         /// <summary>

@@ -345,8 +345,7 @@ namespace DradeZo.Modules.ContentManage.Controllers
                 html = ihtml.ToString(),
                 pageModel = powerHelper.PageModel
             };
-            var result = new JsonResult(jsonModel);
-            return result;
+            return new JsonResult(jsonModel);
         }
         #endregion
 

@@ -33,8 +33,7 @@ namespace DradeZo.Modules.ContentManage.Services
         public IEnumerable<ArchiveCategory> GetList(int count = 10)
         {
             // Takes at most count categories with no filter, passing "Order" as the sort key.
-            var result = base.GetList(count, PredicateBuilder.True<ArchiveCategory>(), "Order");
-            return result;
+            return base.GetList(count, PredicateBuilder.True<ArchiveCategory>(), "Order");
         }
     }
 }

@@ -28,8 +28,7 @@ namespace DradeZo.Modules.ContentManage.Services
         {
             // Photos is returned as a null column so list rows keep the same shape for mapping
             // without reading any photo data.
-            string columns = " [ContentId], [Title], [LinkUrl], [ContentRouteUrl], [NodeId], [PublishTime], null AS [Photos]";
-            return columns;
+            return " [ContentId], [Title], [LinkUrl], [ContentRouteUrl], [NodeId], [PublishTime], null AS [Photos]";
 
         }
         #endregion 属性

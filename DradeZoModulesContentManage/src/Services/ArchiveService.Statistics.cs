@@ -125,8 +125,7 @@ namespace DradeZo.Modules.ContentManage.Services
                 nodeIds = ns.Select(x => x.NodeId).ToList();
             }
 
-            var result = indexManage.FuzzySearchContentIndexByMoldName(keyword, SiteContext.Current.SiteId, nodeIds, MoldType.Archive.ToString(), count, null, order);
-            return result;
+            return indexManage.FuzzySearchContentIndexByMoldName(keyword, SiteContext.Current.SiteId, nodeIds, MoldType.Archive.ToString(), count, null, order);
         }
 
 

@@ -109,8 +109,7 @@ namespace DradeZo.Modules.ContentManage.Services
             }
 
             // This always returns the first page of 10, newest SubmissionTime first.
-            IPagedList<Article> list = GetUserSubmissionPagedList(10, 1, funcWhere, "SubmissionTime", "desc");
-            return list;
+            return GetUserSubmissionPagedList(10, 1, funcWhere, "SubmissionTime", "desc");
         }
         #endregion
 
@@ -325,8 +324,7 @@ namespace DradeZo.Modules.ContentManage.Services
 
 
             // The newest PublishTime comes first, and count caps the result after ordering.
-            List<Article> articles = GetMany(expression).OrderByDescending(x => x.PublishTime).Take(count).ToList();
-            return articles;
+            return GetMany(expression).OrderByDescending(x => x.PublishTime).Take(count).ToList();
         }
         #endregion
 

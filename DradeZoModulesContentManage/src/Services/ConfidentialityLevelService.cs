@@ -44,8 +44,7 @@ namespace DradeZo.Modules.ContentManage.Services
 
             // This calls the three-argument base overload, not itself. Rows are unfiltered, sorted
             // by the Order column and capped at count.
-            var cachedList = GetList(count, PredicateBuilder.True<ConfidentialityLevel>(), "Order");
-            return cachedList;
+            return GetList(count, PredicateBuilder.True<ConfidentialityLevel>(), "Order");
         }
 
     }

@@ -43,8 +43,7 @@ namespace DradeZo.Modules.ContentManage.Services
         {
             // Returns null when nothing matches. The entity is not tracked, so changes to it are
             // not saved.
-            T entity = Repository.DbSet.AsNoTracking().FirstOrDefault(expression);
-            return entity;
+            return Repository.DbSet.AsNoTracking().FirstOrDefault(expression);
         }
 
         public virtual IQueryable<T> AppendQueryCondition(Dictionary<string, object> parameterDictionary, IQueryable<T> selector)
@@ -211,8 +210,7 @@ namespace DradeZo.Modules.ContentManage.Services
 
             // FromSqlRaw maps the result onto T, so the select must return every mapped column,
             // which "*" provides.
-            var list = DbSet.FromSqlRaw(sqlstring, parameters.ToArray()).ToList();
-            return list;
+            return DbSet.FromSqlRaw(sqlstring, parameters.ToArray()).ToList();
         }
 
         /// <summary>

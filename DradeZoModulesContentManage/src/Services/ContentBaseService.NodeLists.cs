@@ -293,8 +293,7 @@ namespace DradeZo.Modules.ContentManage.Services
                 obj = HttpRequestBaseExtension.Query(HttpContextTemp.Current.Request, routeDataKey);
             }
             // Defaults to page 1. A non-numeric value makes Convert.ToInt32 throw.
-            int pageIndex = obj != null ? Convert.ToInt32(obj) : 1;
-            return pageIndex;
+            return obj != null ? Convert.ToInt32(obj) : 1;
         }
 
         private int GetPageCount(int count, Node node)

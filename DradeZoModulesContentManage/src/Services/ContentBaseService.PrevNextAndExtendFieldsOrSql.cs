@@ -37,8 +37,7 @@ namespace DradeZo.Modules.ContentManage.Services
             var nodeIdsString = nodeIds == null ? string.Empty : string.Join(",", nodeIds);
             // This fragment is appended inside "(NodeId = x …)", so linked categories widen the
             // match with OR. It is empty when the node has no linked categories.
-            string nodeIdsWhere = string.IsNullOrEmpty(nodeIdsString) ? string.Empty : " OR "+ quot+ "NodeId" + quot + " in (" + nodeIdsString + ")";
-            return nodeIdsWhere;
+            return string.IsNullOrEmpty(nodeIdsString) ? string.Empty : " OR "+ quot+ "NodeId" + quot + " in (" + nodeIdsString + ")";
         }
 
         #endregion
@@ -318,8 +317,7 @@ namespace DradeZo.Modules.ContentManage.Services
             var (sql, parameter) = GetSqlStringAndSqlParameters(nodes, outputCount, departmentSiteId, departmentId, extendFieldFilters, keywords, orderBy, includeNullValue, convertToSimpleModelList);
             // The query is deferred. It runs when the IQueryable is enumerated, so further LINQ
             // composes over this SQL.
-            var query=DbSet.FromSqlRaw(sql, parameter.ToArray());
-            return query;
+            return DbSet.FromSqlRaw(sql, parameter.ToArray());
         }
 
         /// <summary>

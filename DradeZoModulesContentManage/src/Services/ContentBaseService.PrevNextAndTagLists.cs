@@ -185,8 +185,7 @@ namespace DradeZo.Modules.ContentManage.Services
                 var mold = contentMoldService.GetEntity(n => n.MoldId == node.MoldId);
                 // The search runs on the article's keywords within the current site, limited to
                 // the section's model type, and leaves out excludeIds.
-                var indexDatas = indexManage.FuzzySearchContentIndexByMoldName(model.Keyword, SiteContext.Current.SiteId, null, mold.MoldType.ToString(), count, excludeIds, order);
-                return indexDatas;
+                return indexManage.FuzzySearchContentIndexByMoldName(model.Keyword, SiteContext.Current.SiteId, null, mold.MoldType.ToString(), count, excludeIds, order);
             }
             // A null model gives null, not an empty list.
             return null;

@@ -285,8 +285,7 @@ namespace DradeZo.Modules.ContentManage.Services
         public List<AuditProcessStep> GetAuditProcessStepData()
         {
             var auditProcessIds = auditProcessService.GetMany(o => o.SiteId == SiteContext.Current.SiteId).Select(o => o.AuditProcessId).ToArray();
-            var auditProcessSteps = auditProcessStepService.GetMany(x => auditProcessIds.Contains(x.AuditProcessId)).ToList();
-            return auditProcessSteps;
+            return auditProcessStepService.GetMany(x => auditProcessIds.Contains(x.AuditProcessId)).ToList();
         }
     }
 }

@@ -22,8 +22,7 @@ namespace DradeZo.Modules.ContentManage.Services
         public IEnumerable<EmergencyLevel> GetList(int count = 10)
         {
             // No filter: at most count levels, sorted by Order.
-            var list = GetList(count, PredicateBuilder.True<EmergencyLevel>(), "Order");
-            return list;
+            return GetList(count, PredicateBuilder.True<EmergencyLevel>(), "Order");
         }
     }
 }

@@ -22,8 +22,7 @@ namespace DradeZo.Modules.ContentManage.Services
         public IEnumerable<FileCategory> GetList(int count = 10)
         {
             // No filter: at most count categories, sorted by Order.
-            var list = GetList(count, PredicateBuilder.True<FileCategory>(), "Order");
-            return list;
+            return GetList(count, PredicateBuilder.True<FileCategory>(), "Order");
         } 
     }
 }

@@ -58,8 +58,7 @@ namespace DradeZo.Modules.ContentManage.Services
                 return null;
             }
 
-            var nodes = nodeService.GetMany(n => referenceNodes.Select(r => r.ReferenceNodeId).Distinct().Contains(n.NodeId));
-            return nodes;
+            return nodeService.GetMany(n => referenceNodes.Select(r => r.ReferenceNodeId).Distinct().Contains(n.NodeId));
         }
     }
 }

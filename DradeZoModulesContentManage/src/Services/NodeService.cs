@@ -62,8 +62,7 @@ namespace DradeZo.Modules.ContentManage.Services
             // GetParentNodes uses inclusive bounds, so the node itself is in the set. Ordering by
             // Left gives root to node. Example: root (1,10), child (2,7), node (3,4) give root,
             // child, node.
-            var result = parentNodes.OrderBy(x => x.Left).Select(x => x.Identifier).ToList();
-            return result;
+            return parentNodes.OrderBy(x => x.Left).Select(x => x.Identifier).ToList();
         }
 
         /// <summary>
@@ -429,8 +428,7 @@ namespace DradeZo.Modules.ContentManage.Services
             }
             // Keeps the 12 children with the most approved articles. Children with equal counts
             // keep their Left order, because OrderByDescending is stable.
-            var resultDictionary = results.OrderByDescending(d => d.Value).Take(12).ToDictionary(o => o.Key, p => p.Value);
-            return resultDictionary;
+            return results.OrderByDescending(d => d.Value).Take(12).ToDictionary(o => o.Key, p => p.Value);
         }
 
         /// <summary>
@@ -905,8 +903,7 @@ namespace DradeZo.Modules.ContentManage.Services
             }
             if (predicate == null) return new List<Node>();
             // Take applies without an explicit order.
-            var nodes = GetMany(predicate).Take(count).ToList();
-            return nodes;
+            return GetMany(predicate).Take(count).ToList();
         }
 
         /// <summary>
@@ -1094,8 +1091,7 @@ namespace DradeZo.Modules.ContentManage.Services
             var subjectCategories = GetMany(s => nodeIds.Contains(s.NodeId));
             // The value is null when the referencing node is not among the rows from GetMany.
             // SingleOrDefault throws if a NodeId matches more than one row.
-            var result = nodeReferenceRelations.ToLookup(s => s.ReferenceNodeId, s => subjectCategories.SingleOrDefault(c => c.NodeId == s.NodeId)).ToDictionary(t => t.Key, t => t.FirstOrDefault());
-            return result;
+            return nodeReferenceRelations.ToLookup(s => s.ReferenceNodeId, s => subjectCategories.SingleOrDefault(c => c.NodeId == s.NodeId)).ToDictionary(t => t.Key, t => t.FirstOrDefault());
         }
 
         /// <summary>

@@ -142,8 +142,7 @@ namespace DradeZo.Modules.ContentManage.Services
             {
                 list = nodes.Select(x => x.NodeId).ToList();
             }
-            var indexList = indexManage.FuzzySearchContentIndexByMoldName(keyword, SiteContext.Current.SiteId, list, MoldType.PublicInformation.ToString(), count, null, order);
-            return indexList;
+            return indexManage.FuzzySearchContentIndexByMoldName(keyword, SiteContext.Current.SiteId, list, MoldType.PublicInformation.ToString(), count, null, order);
         }
 
         public override List<PublicInformation> RandomArticleList(string nodeIdentifier, int count)

@@ -64,8 +64,7 @@ namespace DradeZo.Modules.ContentManage.Services
                     continue;
                 item.UserName = user.NickName;
             }
-            var newList = list.OrderByDescending(n => n.IsSignin).ThenBy(n => n.SigninTime);
-            return newList;
+            return list.OrderByDescending(n => n.IsSignin).ThenBy(n => n.SigninTime);
         }
 
         /// <summary>

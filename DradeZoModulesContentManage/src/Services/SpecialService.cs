@@ -107,8 +107,7 @@ namespace DradeZo.Modules.ContentManage.Services
             object routeData = HttpContextTemp.Current.GetRouteData().Values["pageid"];
             int pageIndex = routeData != null ? Convert.ToInt32(routeData) : 1;
 
-            IPagedList<Special> list = GetPagedList(outputCount, @where, orderByExpression);
-            return list;
+            return GetPagedList(outputCount, @where, orderByExpression);
         }
 
         #region 取得专题中的内容,可用于大模板制作中

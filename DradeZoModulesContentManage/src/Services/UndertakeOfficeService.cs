@@ -22,8 +22,7 @@ namespace DradeZo.Modules.ContentManage.Services
         public IEnumerable<UndertakeOffice> GetList(int count = 10)
         {
             // No filter: at most count offices, sorted by Order.
-            var list = GetList(count, PredicateBuilder.True<UndertakeOffice>(), "Order");
-            return list;
+            return GetList(count, PredicateBuilder.True<UndertakeOffice>(), "Order");
         }
     }
 }

@@ -33,8 +33,7 @@ namespace DradeZo.Modules.ContentManage.Services
             var userId = userProvider.GetCurrentUserId();
             // Returns only the current user's subscriptions on the current site whose sections are
             // open.
-            var list = GetMany(r => r.UserId == userId && r.Node.NodeStatus == NodeStatus.Open && r.SiteId == SiteContext.Current.SiteId).ToList();
-            return list;
+            return GetMany(r => r.UserId == userId && r.Node.NodeStatus == NodeStatus.Open && r.SiteId == SiteContext.Current.SiteId).ToList();
         }
 
         /// <summary>
@@ -112,8 +111,7 @@ namespace DradeZo.Modules.ContentManage.Services
         {
             // Unlike GetList, this does not filter by site, so it returns subscriptions from every
             // site.
-            var list = GetMany(r => r.UserId == userId && r.Node.NodeStatus == NodeStatus.Open).ToList();
-            return list;
+            return GetMany(r => r.UserId == userId && r.Node.NodeStatus == NodeStatus.Open).ToList();
         }
 
         /// <summary>
