@@ -316,11 +316,11 @@ namespace DradeZo.Modules.ContentManage.Api
             if (conditionExpression == null)
             {
                 // Only content with status 99 is returned.
-                conditionExpression = x => (int)x.Status == 99;
+                conditionExpression = x => x.Status == Status.Approve;
             }
             else
             {
-                conditionExpression = conditionExpression.And(x => (int)x.Status == 99);
+                conditionExpression = conditionExpression.And(x => x.Status == Status.Approve);
             }
             //不根据config设置过滤归档内容
             if (!BaseConfig<ContentManageConfig>.Instance.ShowArchivedContent)

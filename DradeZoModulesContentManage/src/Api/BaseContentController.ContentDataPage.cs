@@ -105,7 +105,7 @@ namespace DradeZo.Modules.ContentManage.Api
                 }
             }
 
-            Expression<Func<TModel, bool>> cond = x => (int)x.Status == 99;
+            Expression<Func<TModel, bool>> cond = x => x.Status == Status.Approve;
             if (ContentManageConfig.Instance.ShowArchivedContent == false)
             {
                 cond = cond.And(x => x.Archived == false);

@@ -260,7 +260,7 @@ namespace DradeZo.Modules.ContentManage.Api
             var generalIdlist = Array.ConvertAll<string, int>(generalIds.Split(','), s => int.Parse(s)).ToList();
             // Only items with status 99 are returned. Unknown ids are left out, and repeated ids
             // yield one item each.
-            return Logic.GetMany(c => generalIdlist.Contains(c.ContentId) && (int)c.Status == 99).ToList();
+            return Logic.GetMany(c => generalIdlist.Contains(c.ContentId) && c.Status == Status.Approve).ToList();
         }
         #endregion
 

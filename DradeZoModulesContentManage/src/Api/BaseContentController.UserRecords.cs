@@ -44,7 +44,7 @@ namespace DradeZo.Modules.ContentManage.Api
             var sql = PredicateBuilder.True<TModel>();
             // Only items with Status 99 are listed. The title and keyword filters are added only
             // when they are non-empty.
-            sql = sql.And(x => (int)x.Status == 99);
+            sql = sql.And(x => x.Status == Status.Approve);
             if (!string.IsNullOrEmpty(title))
             {
                 sql = sql.And(r => r.Title.Contains(title));
@@ -89,7 +89,7 @@ namespace DradeZo.Modules.ContentManage.Api
             reSql = reSql.And(x => x.SiteId == siteId && x.UserId == userId && x.MoldType == moldType);
 
             var sql = PredicateBuilder.True<TModel>();
-            sql = sql.And(x => (int)x.Status == 99);
+            sql = sql.And(x => x.Status == Status.Approve);
             if (!string.IsNullOrEmpty(title))
             {
                 sql = sql.And(r => r.Title.Contains(title));

@@ -192,11 +192,11 @@ namespace DradeZo.Modules.ContentManage.Services
             // Only rows with status 99 are returned, whatever filter the caller passes.
             if (where == null)
             {
-                where = m => (int)m.Status == 99;
+                where = m => m.Status == Status.Approve;
             }
             else
             {
-                where = where.And(m => (int)m.Status == 99);
+                where = where.And(m => m.Status == Status.Approve);
             }
             where = where.And(expression);
             var originalResult = useSimpleModelList ? ConvertToSimpleModelList(GetList(count, where, orderBy).AsQueryable()).ToList() : GetList(count, where, orderBy).ToList();
@@ -225,11 +225,11 @@ namespace DradeZo.Modules.ContentManage.Services
             Dictionary<int, Node> dictionary = NodeReferenceRelationService.GetNodeReferenceRelation(node);
             if (where == null)
             {
-                where = m => (int)m.Status == 99;
+                where = m => m.Status == Status.Approve;
             }
             else
             {
-                where = where.And(m => (int)m.Status == 99);
+                where = where.And(m => m.Status == Status.Approve);
             }
             where = where.And(expression);
             IEnumerable<T> result;

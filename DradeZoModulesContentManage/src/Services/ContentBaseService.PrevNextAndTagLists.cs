@@ -163,9 +163,9 @@ namespace DradeZo.Modules.ContentManage.Services
 
         public IEnumerable<T> GetPrioritizedList(int count, IList<Node> nodes, bool includeChildNodes) => GetList(nodes, count, includeChildNodes, false, "Priority desc");
 
-        public IEnumerable<T> GetNewBySiteId(int count, int siteId) => GetList(count, x => x.Node.SiteId == siteId && (int)x.Status == 99, "PublishTime desc", x => x.Node).ToList();
+        public IEnumerable<T> GetNewBySiteId(int count, int siteId) => GetList(count, x => x.Node.SiteId == siteId && x.Status == Status.Approve, "PublishTime desc", x => x.Node).ToList();
 
-        public IEnumerable<T> GetHotBySiteId(int count, int siteId) => GetList(count, x => x.Node.SiteId == siteId && (int)x.Status == 99, "Hits desc", x => x.Node).ToList();
+        public IEnumerable<T> GetHotBySiteId(int count, int siteId) => GetList(count, x => x.Node.SiteId == siteId && x.Status == Status.Approve, "Hits desc", x => x.Node).ToList();
         /// <summary>
         /// 全文检索（相关的内信息）
         /// </summary>
