@@ -199,8 +199,8 @@ namespace DradeZo.Modules.ContentManage.Api
                 // The recent articles are all kept in their newest-first order and topped up with
                 // random older ones. With count 5 and 2 recent articles, 3 are added. The result
                 // is shorter than count when too few articles exist.
-                var count2 = count - dayArticles.Count();
-                foreach (var article in otherArticles.OrderBy(r => Guid.NewGuid()).Take(count2).ToList())
+                var remainingCount = count - dayArticles.Count();
+                foreach (var article in otherArticles.OrderBy(r => Guid.NewGuid()).Take(remainingCount).ToList())
                 {
                     dayArticles.Add(article);
                 }

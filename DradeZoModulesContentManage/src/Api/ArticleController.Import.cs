@@ -338,8 +338,8 @@ namespace DradeZo.Modules.ContentManage.Api
             result.Status = 1;
             result.ResultMessage = "导入数据成功！";
             result.ResultContent = listResultContent;
-            var returnString1 = JsonConvert.SerializeObject(result);
-            return Ok(returnString1);
+            var resultJson = JsonConvert.SerializeObject(result);
+            return Ok(resultJson);
         }
     }
 }

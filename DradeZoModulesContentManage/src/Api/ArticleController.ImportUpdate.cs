@@ -259,13 +259,13 @@ namespace DradeZo.Modules.ContentManage.Api
                                 {
                                     importHistory.OperationResult = ImportStatus.Fail;
                                     importHistory.FailMessage = "模型验证失败";
-                                    var error1 = string.Empty;
+                                    var validationErrors = string.Empty;
                                     foreach (var item in vresults)
                                     {
-                                        error1 += item.ErrorMessage;
+                                        validationErrors += item.ErrorMessage;
                                     }
-                                    seterror = "文章 " + article.Title + ": 模型验证失败！" + error1 + seterror + "\r\n";
-                                    importHistory.FailMessage += ": " + error1;
+                                    seterror = "文章 " + article.Title + ": 模型验证失败！" + validationErrors + seterror + "\r\n";
+                                    importHistory.FailMessage += ": " + validationErrors;
                                     import.Add(importHistory);
 
                                     error = "数据更新操作执行完成！ \r\n 执行过程中有以下错误：\r\n" + error + seterror;

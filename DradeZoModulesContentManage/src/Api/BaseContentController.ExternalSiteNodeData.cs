@@ -71,10 +71,10 @@ namespace DradeZo.Modules.ContentManage.Api
             {
                 // Enum.Parse throws if the class name is not a MoldType member, so every model
                 // handled here needs a MoldType value of the same name.
-                var moldType1 = (MoldType)Enum.Parse(typeof(MoldType), typeof(TModel).Name);
-                var moldType2 = (MoldType)Enum.Parse(typeof(MoldType), model.GetType().Name);
+                var controllerMoldType = (MoldType)Enum.Parse(typeof(MoldType), typeof(TModel).Name);
+                var modelMoldType = (MoldType)Enum.Parse(typeof(MoldType), model.GetType().Name);
                 //类型一致，则是相同控制器在处理推送
-                if (moldType1 == moldType2)
+                if (controllerMoldType == modelMoldType)
                 {
                     // Source ids and node ids are matched separately, not as pairs: for {5:10,
                     // 6:20}, content with SourceId 5 in node 20 also matches. Content pushed with
@@ -114,17 +114,17 @@ namespace DradeZo.Modules.ContentManage.Api
                 logger.AddFileLog("根据ContentId和NodeId获取对应的MoldType失败,内容Id无效！\r\n contentIdNodeIdsStr:" + contentIdNodeIdsStr);
                 return dic;
             }
-            var dic2 = JsonConvert.DeserializeObject<Dictionary<int, int>>(contentIdNodeIdsStr);
+            var contentIdNodeIds = JsonConvert.DeserializeObject<Dictionary<int, int>>(contentIdNodeIdsStr);
 
             var siteInterface = DataExchangeInterfaceLogic.GetEntity(x => x.DataExchangeInterfaceId == siteInterfaceId);
-            if (!string.IsNullOrEmpty(contentIdNodeIdsStr) && dic2 != null && dic2.Any() && siteInterface != null)
+            if (!string.IsNullOrEmpty(contentIdNodeIdsStr) && contentIdNodeIds != null && contentIdNodeIds.Any() && siteInterface != null)
             {
                 // All molds are loaded once, so the loop does not query them per content.
                 var moldLis = contentMoldLogic.GetAll()?.ToList();
-                var contentIds = dic2?.Select(x => x.Key)?.ToList();
+                var contentIds = contentIdNodeIds?.Select(x => x.Key)?.ToList();
                 foreach (var contentId in contentIds)
                 {
-                    var nodeId = dic2.FirstOrDefault(x => x.Key == contentId).Value;
+                    var nodeId = contentIdNodeIds.FirstOrDefault(x => x.Key == contentId).Value;
                     var node = nodeLogic.GetEntity(nodeId);
                     // If the node or its mold is not found, this dereferences null and throws
                     // instead of skipping the id.

@@ -97,22 +97,22 @@ namespace DradeZo.Modules.ContentManage.Services
             // so the day part of startDate does not affect which rows match.
             for (var date = new DateTime(startDate.Year, startDate.Month, 1); (date <= endDate && type == 3); date = date.AddMonths(1))
             {
-                var value1 = list.FirstOrDefault(c => c.CreateTime.Year == date.Year && c.CreateTime.Month == date.Month);
+                var bucket = list.FirstOrDefault(c => c.CreateTime.Year == date.Year && c.CreateTime.Month == date.Month);
                 var value = new ChartData();
                 var a = new List<int>();
                 value.Category = date.ToString("yyyy-MM");
-                a.Add(value1 == null ? 0 : value1.Count);
+                a.Add(bucket == null ? 0 : bucket.Count);
                 value.Series = a;
                 lst.Add(value);
             }
             // Both the start year and the end year are included.
             for (var date = startDate.Year; (date <= endDate.Year && type == 4); date++)
             {
-                var value1 = list.FirstOrDefault(c => c.CreateTime.Year == date);
+                var bucket = list.FirstOrDefault(c => c.CreateTime.Year == date);
                 var value = new ChartData();
                 var a = new List<int>();
                 value.Category = date.ToString();
-                a.Add(value1 == null ? 0 : value1.Count);
+                a.Add(bucket == null ? 0 : bucket.Count);
                 value.Series = a;
                 lst.Add(value);
             }

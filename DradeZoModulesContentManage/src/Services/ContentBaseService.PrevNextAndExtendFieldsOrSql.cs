@@ -418,7 +418,7 @@ namespace DradeZo.Modules.ContentManage.Services
             var nodeIds = string.Join(",", nodes.Select(pi => pi.NodeId.ToString()).ToArray());
 
             var orderbylist = new List<string>();
-            var orderbylist2 = new List<string>();
+            var extendFieldOrderByList = new List<string>();
 
             // A positive outputCount becomes TOP n even when counting. A zero gives TOP 20 for
             // lists and no limit for counts.
@@ -427,7 +427,7 @@ namespace DradeZo.Modules.ContentManage.Services
             else if (!isCount)
                 outputColumn = string.Format("top 20 {0}", outputColumn);
 
-            var dictionary2 = new Dictionary<string, string>();
+            var extendFieldParameters = new Dictionary<string, string>();
             foreach (var item in extendFieldFilters)
             {
                 string columnsWhereString = string.Empty;
@@ -442,7 +442,7 @@ namespace DradeZo.Modules.ContentManage.Services
                         // Reads the first element named after the field from the ExtendContent XML
                         // column, as nvarchar(1000).
                         columnsWhereString += "( ExtendContent.value('(ExtendContent/" + item.Key + ")[1]', 'nvarchar(1000)') = @" + item.Key + i + ")";
-                        dictionary2.Add(item.Key + i, values[i]);
+                        extendFieldParameters.Add(item.Key + i, values[i]);
                         if (i != values.Length - 1)
                         {
                             columnsWhereString += " or ";//组内或
@@ -482,7 +482,7 @@ namespace DradeZo.Modules.ContentManage.Services
                         if (orderName == orderFun)
                             orderFun = string.Empty;
                         var nitem = "ExtendContent.value('(ExtendContent/" + orderName + ")[1]', 'nvarchar(1000)') " + orderFun;
-                        orderbylist2.Add(nitem);
+                        extendFieldOrderByList.Add(nitem);
                     }
                 }
             }
@@ -524,7 +524,7 @@ namespace DradeZo.Modules.ContentManage.Services
             {
                 sqlString = sqlString + " and " + columnsWhere;
             }
-            if (orderbylist.Count > 0 || orderbylist2.Count > 0)
+            if (orderbylist.Count > 0 || extendFieldOrderByList.Count > 0)
             {
                 sqlString += " Order By ";
             }
@@ -532,13 +532,13 @@ namespace DradeZo.Modules.ContentManage.Services
             {
                 sqlString += string.Join(",", orderbylist);
             }
-            if (orderbylist2.Count > 0)
+            if (extendFieldOrderByList.Count > 0)
             {
-                sqlString += (orderbylist.Count > 0 ? "," : string.Empty) + string.Join(",", orderbylist2);
+                sqlString += (orderbylist.Count > 0 ? "," : string.Empty) + string.Join(",", extendFieldOrderByList);
             }
             // Parameters are matched by name, so their order in the list does not matter.
             parameter.Add(new SqlParameter("@Status", Status.Approve.GetHashCode()));
-            foreach (var item in dictionary2)
+            foreach (var item in extendFieldParameters)
             {
                 parameter.Add(new SqlParameter("@" + item.Key, item.Value ?? string.Empty));
             }
