@@ -192,11 +192,11 @@ namespace DradeZo.Modules.ContentManage.Services
             // Only rows with status 99 are returned, whatever filter the caller passes.
             if (where == null)
             {
-                where = m => (int)m.Status == 99;
+                where = m => m.Status == Status.Approve;
             }
             else
             {
-                where = where.And(m => (int)m.Status == 99);
+                where = where.And(m => m.Status == Status.Approve);
             }
             where = where.And(expression);
             var originalResult = useSimpleModelList ? ConvertToSimpleModelList(GetList(count, where, orderBy).AsQueryable()).ToList() : GetList(count, where, orderBy).ToList();
@@ -225,11 +225,11 @@ namespace DradeZo.Modules.ContentManage.Services
             Dictionary<int, Node> dictionary = NodeReferenceRelationService.GetNodeReferenceRelation(node);
             if (where == null)
             {
-                where = m => (int)m.Status == 99;
+                where = m => m.Status == Status.Approve;
             }
             else
             {
-                where = where.And(m => (int)m.Status == 99);
+                where = where.And(m => m.Status == Status.Approve);
             }
             where = where.And(expression);
             IEnumerable<T> result;
@@ -293,8 +293,7 @@ namespace DradeZo.Modules.ContentManage.Services
                 obj = HttpRequestBaseExtension.Query(HttpContextTemp.Current.Request, routeDataKey);
             }
             // Defaults to page 1. A non-numeric value makes Convert.ToInt32 throw.
-            int pageIndex = obj != null ? Convert.ToInt32(obj) : 1;
-            return pageIndex;
+            return obj != null ? Convert.ToInt32(obj) : 1;
         }
 
         private int GetPageCount(int count, Node node)

@@ -31,7 +31,7 @@ namespace DradeZo.Modules.ContentManage.Api
         private IEnumerable<ExternalTreeParentNode> SetNodeTreeParentNodes(IGrouping<int, Node> nodeGroup, string moldType, int targetDataExchangeInterfaceId, int dataExchangeInterfaceId)
         {
             var siteId = nodeGroup.Key;
-            Expression<Func<Node, bool>> predicate = x => x.Archived == false && (int)x.NodeStatus == 1 && x.MoldId != null;
+            Expression<Func<Node, bool>> predicate = x => x.Archived == false && x.NodeStatus == NodeStatus.Open && x.MoldId != null;
             if (moldType == MoldType.Article.ToString())
             {
                 // Article also accepts content molds.
@@ -196,8 +196,7 @@ namespace DradeZo.Modules.ContentManage.Api
             var siteNode = filterParentNode.FindAll(e => e.TreeParentNodeId < 0).OrderByDescending(e => e.TreeParentNodeId).ToList();
             var normalNode = filterParentNode.FindAll(e => e.TreeParentNodeId > 0).OrderBy(e => e.TreeParentNodeId).ToList();
 
-            var nodes = siteNode.Concat(normalNode);
-            return nodes;
+            return siteNode.Concat(normalNode);
         }
 
         private List<ExternalTreeParentNode> BuildParentNodes(List<ExternalTreeParentNode> sourceNodes, List<ExternalTreeParentNode> targetNodes, ExternalTreeParentNode checkNode)
