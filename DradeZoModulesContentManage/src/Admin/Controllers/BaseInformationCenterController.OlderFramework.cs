@@ -328,7 +328,7 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
             var ids = new List<int> { model.ContentId };
             var context = Logic.ContextFactory();
 
-            //修改的时候 栏目ID需要重赋值(redmine 2230)
+            //修改的时候 栏目ID需要重赋值
             model.NodeId = beforeModel.NodeId;
 
             //单文档文章 初始模型类型
@@ -337,7 +337,7 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
                 model.MoldType = beforeModel.MoldType;
             }
 
-            //Redmine 2216 编辑文档的时候 如果编辑时，选择了所属栏目，而且该栏目是虚拟栏目就重新赋值了，并且修改了该栏目的所属站点。
+            //编辑文档的时候 如果编辑时，选择了所属栏目，而且该栏目是虚拟栏目就重新赋值了，并且修改了该栏目的所属站点。
             if (model.VirtualNodeIds != null)
             {
                 // Non-positive ids, the content's own node and duplicates are dropped. For
