@@ -1526,7 +1526,7 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
 
             if (!string.IsNullOrEmpty(state))
             {
-                var statusListUrl = Url.AdminAction("ManageStatusList", new { status = state, moldId = (int)contentMold.MoldId, pagesourcetype });
+                var statusListUrl = Url.AdminAction("ManageStatusList", new { status = state, moldId = contentMold.MoldId, pagesourcetype });
                 if (!string.IsNullOrEmpty(DownloadImageExceptionMessage))
                 {
                     return WarningMessage("修改" + contentMold.MoldName + "成功，部分外链图片下载失败，图片保留原地址！", DownloadImageExceptionMessage, statusListUrl);

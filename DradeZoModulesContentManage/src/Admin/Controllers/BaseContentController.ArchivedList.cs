@@ -64,7 +64,7 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
                 nodeId = null;
             }
 
-            var site = siteLogic.GetEntity(s => s.SiteId == SiteContext.Current.SiteId) as Site;
+            var site = siteLogic.GetEntity(s => s.SiteId == SiteContext.Current.SiteId);
 
             // The mold is matched first by its MoldType enum value equal to moldId, and only if
             // none matches is moldId used as the mold's own id.

@@ -201,7 +201,7 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
                 }
                 // Compares enum ordinals: content is pushed on when the requested status is at or
                 // above the site's AutoPushStatus threshold, with Filing never pushed.
-                if ((int)site.AutoPushStatus <= (int)status && status != Status.Filing)
+                if (site.AutoPushStatus <= (int)status && status != Status.Filing)
                 {
                     nodeCollectRelationLogic.AutoPushContentOnContentReleased(model, Url, SiteContext.Current.Admin.AdministratorInfo.AdministratorId, SiteContext.Current.Admin.AdministratorInfo.AdministratorName);
                 }
@@ -239,7 +239,7 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
                         staticHtmlContentHelper.Add(model, "终审通过{MoldName}");
                     }
                 }
-                if ((int)site.AutoPushStatus <= (int)status && status != Status.Filing)
+                if (site.AutoPushStatus <= (int)status && status != Status.Filing)
                 {
                     nodeCollectRelationLogic.AutoPushContentOnContentReleased(model, Url, SiteContext.Current.Admin.AdministratorInfo.AdministratorId, SiteContext.Current.Admin.AdministratorInfo.AdministratorName);
                 }

@@ -160,7 +160,7 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
                 Site site = siteLogic.CurrentSite();
                 // This compares enum values by number, so it depends on the order of Status;
                 // Filing never triggers a push.
-                if ((int)site.AutoPushStatus <= (int)model.Status &&
+                if (site.AutoPushStatus <= (int)model.Status &&
                     model.Status != Status.Filing)
                 {
                     nodeCollectRelationLogic.AutoPushContentOnContentReleased(model, Url, SiteContext.Current.Admin.AdministratorInfo.AdministratorId, SiteContext.Current.Admin.AdministratorInfo.AdministratorName);

@@ -65,7 +65,7 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
 			{
 				// Publish time, word count and extended content come from the stored row, not from
 				// the posted model.
-				var oldContent = (TModel)Logic.GetEntityAsNoTracking(c => c.ContentId == content.ContentId);
+				var oldContent = Logic.GetEntityAsNoTracking(c => c.ContentId == content.ContentId);
 				content.Department = SiteContext.Current.SiteId == 1 ? "电子政务办" : siteLogic.CurrentSite().SiteName;
 				content.PublishTime = oldContent.PublishTime;
 				content.WordQuantity = oldContent.WordQuantity;

@@ -178,7 +178,7 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
                 // Relies on the numeric order of Status values: anything at or past the site's
                 // AutoPushStatus is pushed to collecting nodes, except Filing, which never
                 // triggers a push even when it ranks high enough.
-                if ((int)currentmodel.Status >= (int)currentSite.AutoPushStatus && currentmodel.Status != Status.Filing)
+                if ((int)currentmodel.Status >= currentSite.AutoPushStatus && currentmodel.Status != Status.Filing)
                 {
                     nodeCollectRelationLogic.AutoPushContentOnContentReleased(currentmodel, Url, SiteContext.Current.Admin.AdministratorInfo.AdministratorId, SiteContext.Current.Admin.AdministratorInfo.AdministratorName);
                 }

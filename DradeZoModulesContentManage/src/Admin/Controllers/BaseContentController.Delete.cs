@@ -134,7 +134,7 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
         {
              //空对象下不需要重新获取Model，执行删除操作
              var model = Logic.GetEntity(id);
-             var status = (Status) model.Status;
+             var status = model.Status;
              var showPageSide = string.Equals((string) Request.Form["showPageSide"], "true", StringComparison.OrdinalIgnoreCase);
              var prevId = Convert.ToInt32((string) Request.Form["prevId"]);
              var nextId = Convert.ToInt32((string) Request.Form["nextId"]);

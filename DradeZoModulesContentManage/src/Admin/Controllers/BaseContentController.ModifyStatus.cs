@@ -294,7 +294,7 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
             // The status enums are compared as integers. Any status at or above the site's
             // AutoPushStatus counts as released, except Filing. For example, with a threshold of
             // 2, status 3 is pushed and indexed, while status 1 has its index entry deleted.
-            if ((int)currentSite.AutoPushStatus <= (int)model.Status && model.Status != Status.Filing)
+            if (currentSite.AutoPushStatus <= (int)model.Status && model.Status != Status.Filing)
             {
                 //同步外网群发状态
                 if (model.ExternalSiteId > 0)

@@ -231,7 +231,7 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
 			{
 
 				var sourceModel = ((BaseContentPushLogic<TModel>)Logic).GetSourceModel(dbModel);//获取源
-				var pushInModel = mapper.Map<TModel, TModel>(sourceModel as TModel);
+				var pushInModel = mapper.Map<TModel, TModel>(sourceModel);
 				pushInModel.SourceType = model.SourceType;
 				pushInModel.Status = Status.PendingAudit;
 				PushCommonMethod(pushInModel, pushViewModel);

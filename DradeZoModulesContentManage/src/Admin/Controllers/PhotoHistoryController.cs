@@ -140,7 +140,7 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
             ViewBag.Title = model.Title;
 
             var node = model.NodeId.HasValue ? nodeLogic.GetEntity(x => x.NodeId == model.NodeId.Value) : null;
-            var moldId = (int)(node?.MoldId ?? (int)(MoldType)System.Enum.Parse(typeof(MoldType), model.GetType().BaseType?.Name));
+            var moldId = node?.MoldId ?? (int)(MoldType)System.Enum.Parse(typeof(MoldType), model.GetType().BaseType?.Name);
             ViewBag.ExtendFieldList = contentExtendFieldLogic.GetMany(x => x.MoldId == moldId).ToList();
             ViewBag.ModelData = model;
 
