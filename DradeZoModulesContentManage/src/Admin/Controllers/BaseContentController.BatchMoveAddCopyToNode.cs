@@ -88,7 +88,7 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
                     continue;
                 }
                 var sourceChangeNode = contentNodeLogic.GetEntity(content.NodeId.Value);
-                //节点是已归档的节点或是已关闭的节点需要忽略掉，不需要移动(新开的需求)
+                //节点是已归档的节点或是已关闭的节点需要忽略掉，不需要移动
                 if (content.Archived)
                 {
                     otherMessage += content.Title + " 已归档，不允许移动到其他节点，已忽略此操作；&#10;";

@@ -79,7 +79,7 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
 		}
 
 		/// <summary>
-		/// 批量设置587需求，配置节点报送权限（有权限报送的站点）
+		/// 批量配置节点报送权限（有权限报送的站点）
 		/// </summary>
 		/// <returns></returns>
 		[HttpGet]
