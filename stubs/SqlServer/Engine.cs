@@ -526,7 +526,7 @@ namespace SqlServerStandIn
                 case "image": case "varbinary": case "binary":
                     return new TdsType(TdsType.VarBinary, 0xFFFF);
                 case "decimal": case "numeric": case "money": case "smallmoney":
-                    int scale = values.Select(v => Values.ToDecimal(v)).Select(d => (int)((decimal.GetBits(d)[3] >> 16) & 0xFF)).DefaultIfEmpty(0).Max();
+                    int scale = values.Select(v => Values.ToDecimal(v)).Select(d => (decimal.GetBits(d)[3] >> 16) & 0xFF).DefaultIfEmpty(0).Max();
                     return new TdsType(TdsType.DecimalN, 17, 38, (byte)Math.Min(scale, 10));
                 case "text": case "ntext": case "varchar": case "nvarchar": case "char": case "nchar": case "sysname":
                     return Text(values);

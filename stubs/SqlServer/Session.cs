@@ -127,7 +127,7 @@ namespace SqlServerStandIn
                 r.SkipAllHeaders();
                 if (type == Tds.SqlBatch)
                 {
-                    m_Engine.Batch(r.Unicode((int)(r.Remaining / 2)), new Scope());
+                    m_Engine.Batch(r.Unicode(r.Remaining / 2), new Scope());
                     w.Done(Tds.Done, 0, 0, 0);
                 }
                 else if (rpc)

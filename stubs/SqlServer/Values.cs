@@ -259,9 +259,9 @@ namespace SqlServerStandIn
                 case "quarter": return (b.Year - a.Year) * 4 + (b.Month - 1) / 3 - (a.Month - 1) / 3;
                 case "month": return (b.Year - a.Year) * 12 + b.Month - a.Month;
                 case "week": return ((b.Date - a.Date).Days + (int)a.DayOfWeek - (int)b.DayOfWeek) / 7;
-                case "hour": return (long)(Floor(b, TimeSpan.TicksPerHour) - Floor(a, TimeSpan.TicksPerHour)) / TimeSpan.TicksPerHour;
-                case "minute": return (long)(Floor(b, TimeSpan.TicksPerMinute) - Floor(a, TimeSpan.TicksPerMinute)) / TimeSpan.TicksPerMinute;
-                case "second": return (long)(Floor(b, TimeSpan.TicksPerSecond) - Floor(a, TimeSpan.TicksPerSecond)) / TimeSpan.TicksPerSecond;
+                case "hour": return (Floor(b, TimeSpan.TicksPerHour) - Floor(a, TimeSpan.TicksPerHour)) / TimeSpan.TicksPerHour;
+                case "minute": return (Floor(b, TimeSpan.TicksPerMinute) - Floor(a, TimeSpan.TicksPerMinute)) / TimeSpan.TicksPerMinute;
+                case "second": return (Floor(b, TimeSpan.TicksPerSecond) - Floor(a, TimeSpan.TicksPerSecond)) / TimeSpan.TicksPerSecond;
                 case "millisecond": return (long)(b - a).TotalMilliseconds;
                 default: return (b.Date - a.Date).Days;
             }

@@ -33,7 +33,7 @@ namespace DradeZo.Foundation.Logging
         /// </summary>
         public static void AddBatchReplacementFileLogByAsync(string message)
         {
-            System.Threading.Tasks.Task.Run(() => ((ILogger)null).AddFileLog((Exception)null, message, "批量替换"));
+            System.Threading.Tasks.Task.Run(() => ((ILogger)null).AddFileLog(null, message, "批量替换"));
         }
     }
 }

@@ -26,7 +26,7 @@ namespace DradeZo.Foundation.Mvc
         {
             treeGridParameters = treeGridParameters ?? new TreeGridParameters();
             treeGridParameters.NotPage = true;
-            return GetList(treeGridParameters, (ICollection<string>)null);
+            return GetList(treeGridParameters, null);
         }
 
         [HttpGet]

@@ -65,7 +65,7 @@ namespace DradeZo.Modules.ContentManage.Api
                     var returnString = JsonConvert.SerializeObject(result);
                     return Ok(returnString);
                 }
-                var administratorId = (int)objSetting.AdministratorId;
+                var administratorId = objSetting.AdministratorId;
                 var administrator = administratorLogic.GetEntity(administratorId);
                 var jarry = (JArray)obj[ImportContent];
                 foreach (var item in jarry)

@@ -116,8 +116,8 @@ namespace DradeZo.Modules.ContentManage.Api
             var TypeName = typeof(TModel).Name;
             var method = new Func<UserBrowseRecord, TModel, ContentRecordViewModel>((r,x) => new ContentRecordViewModel
             {
-                ContentId = ((IContent)x).ContentId,
-                Title = ((IContent)x).Title,
+                ContentId = x.ContentId,
+                Title = x.Title,
                 CreateTime = r.CreateTime
             });
 
@@ -129,14 +129,14 @@ namespace DradeZo.Modules.ContentManage.Api
             Expression<Func<UserBrowseRecord, bool>> predicate = PredicateBuilder.True<UserBrowseRecord>();
             predicate = predicate.And(x =>  x.SiteId == siteId && x.UserId == userId&& x.MoldType == type);
             var articlePredicate = PredicateBuilder.True<TModel>();
-            articlePredicate = articlePredicate.And(x => ((IContent)x).Status == Status.Approve);
+            articlePredicate = articlePredicate.And(x => x.Status == Status.Approve);
             if (!string.IsNullOrEmpty(title))
             {
-                articlePredicate = articlePredicate.And(r => ((IContent)r).Title.Contains(title));
+                articlePredicate = articlePredicate.And(r => r.Title.Contains(title));
             }
             if (!string.IsNullOrEmpty(keyword))
             {
-                articlePredicate = articlePredicate.And(r => ((IContent)r).Keyword.Contains(keyword));
+                articlePredicate = articlePredicate.And(r => r.Keyword.Contains(keyword));
             }
             // All matching articles are loaded into memory; the join and paging below run in
             // memory.
@@ -146,7 +146,7 @@ namespace DradeZo.Modules.ContentManage.Api
             // Inner join: records whose article is filtered out or not Normal are dropped. Record
             // order from orderBy is kept, and repeated visits to one article give repeated rows.
             var recordJoin = userContents.Join(articles, records => records.ContentId,
-                articles => ((IContent)articles).ContentId, method);
+                articles => articles.ContentId, method);
             // Count() runs the join a second time to get the total.
             var list = new PagedList<ContentRecordViewModel>(recordJoin.AsQueryable(), pageIndex, pageSize, recordJoin.Count());
             // Only ContentId, Title and CreateTime are set by the projection; the other fields

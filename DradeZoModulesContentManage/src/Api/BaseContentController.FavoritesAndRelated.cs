@@ -125,7 +125,7 @@ namespace DradeZo.Modules.ContentManage.Api
             {
                 return JsonFailedResult(contentIdResult.StatusCode, contentIdResult.Message);
             }
-            var siteIdResult = CheckSiteId((object)siteId);
+            var siteIdResult = CheckSiteId(siteId);
             if (!siteIdResult.Result)
             {
                 return JsonFailedResult(siteIdResult.StatusCode, siteIdResult.Message);

@@ -50,7 +50,7 @@ namespace DradeZo.Modules.ContentManage.Api
                 var format = model.AutoMapTo<TModel, TModel>();
                 // The copy is used only for change detection. With AllowPush it keeps the stored
                 // status, otherwise it is treated as Normal.
-                format.Status = (Status)(dataExchangeInterface.AllowPush ? oldModel.Status : Status.PendingAudit);
+                format.Status = dataExchangeInterface.AllowPush ? oldModel.Status : Status.PendingAudit;
                 format.ContentId = oldModel.ContentId;
                 format.NodeId = oldModel.NodeId;
                 Logic.ResetExtendData(format);

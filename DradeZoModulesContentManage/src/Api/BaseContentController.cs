@@ -148,7 +148,7 @@ namespace DradeZo.Modules.ContentManage.Api
             this.baseContentLogicHelper = baseContentLogicHelper;
             this.managerProvider = managerProvider;
 
-            this.fulltextSearchProvider = (IFulltextSearchProvider)fulltextSearchProvider;
+            this.fulltextSearchProvider = fulltextSearchProvider;
             this.stringExtensionsHelper = stringExtensionsHelper;
             this.downloadProvider = downloadProvider;
             this.userProvider = userProvider;

@@ -99,7 +99,7 @@ namespace DradeZo.Modules.ContentManage.Business
                 if (searchInfo.SiteId > 0)
                 {
                     whereLambda = PredicateBuilder.And(whereLambda,
-                        a => a.BelongSiteId == (int)searchInfo.SiteId);
+                        a => a.BelongSiteId == searchInfo.SiteId);
                 }
 
                 //节点
@@ -221,7 +221,7 @@ namespace DradeZo.Modules.ContentManage.Business
                 // Rounded up so a partial last page counts. For example, 45 matches at PageSize 10
                 // give 5 pages.
                 searchInfo.PageCount =
-                    (int)Math.Ceiling((double)totalCount / (double)searchInfo.PageSize);
+                    (int)Math.Ceiling(totalCount / (double)searchInfo.PageSize);
 
                 // The clamp runs after the query, so it changes only the PageIndex reported back;
                 // the results were already fetched with the requested index.

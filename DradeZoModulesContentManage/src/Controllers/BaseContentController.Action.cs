@@ -201,7 +201,7 @@ namespace DradeZo.Modules.ContentManage.Controllers
 
             // Pushing depends on the declared order of the Status values. The status must be at or
             // beyond the site's AutoPushStatus, and Filing is never pushed.
-            if ((int)site.AutoPushStatus <= (int)model.Status && model.Status != Status.Filing)
+            if (site.AutoPushStatus <= (int)model.Status && model.Status != Status.Filing)
             {
                 nodeCollectRelationLogic.AutoPushContentOnContentReleased(model, Url);
             }

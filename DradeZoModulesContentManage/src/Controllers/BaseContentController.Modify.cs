@@ -121,8 +121,8 @@ namespace DradeZo.Modules.ContentManage.Controllers
             // Editing is allowed only when both the stored status and the posted status are Draft,
             // 0 or NotApprove, and the member still has edit permission. An item that is pending
             // or approved cannot be changed through this action.
-            if (((currentContent.Status == Status.Draft || (int)currentContent.Status == 0 || currentContent.Status == Status.NotApprove)
-                 && (model.Status == Status.Draft || (int)model.Status == 0 || model.Status == Status.NotApprove)) == false
+            if (((currentContent.Status == Status.Draft || currentContent.Status == 0 || currentContent.Status == Status.NotApprove)
+                 && (model.Status == Status.Draft || model.Status == 0 || model.Status == Status.NotApprove)) == false
                 || HasEditPermission(currentContent) == false)
             {
                 Response.WriteAsync("<script>alert('您无权限执行此操作!');window.location.href='/user/" + typeof(TModel).Name + "/" + pos + "';</script>");

@@ -221,7 +221,7 @@ namespace DradeZo.Modules.ContentManage.Controllers {
                     // and a null stored value stays null.
                     extendFieldDictionary[fieldInfo.ExtendFieldName] = JsonConvert.SerializeObject(currentModel.ExtendContentObject[fieldInfo.ExtendFieldName]);
                 } else {
-                    extendFieldDictionary[fieldInfo.ExtendFieldName] = ((object)currentModel.ExtendContentObject[fieldInfo.ExtendFieldName])?.ToString();
+                    extendFieldDictionary[fieldInfo.ExtendFieldName] = currentModel.ExtendContentObject[fieldInfo.ExtendFieldName]?.ToString();
                 }
             }
             // Only the restricted extend fields were replaced with stored values before

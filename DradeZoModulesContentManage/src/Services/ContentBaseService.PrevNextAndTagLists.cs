@@ -349,7 +349,7 @@ namespace DradeZo.Modules.ContentManage.Services
                 var pageIndex = GetPageIndex();
                 // This counts the whole filtered set, which gives the total for the pager before
                 // one page is cut out.
-                var pageLength = ((IQueryable<T>)contentList).Count();
+                var pageLength = contentList.Count();
                 var isMySql= Repository.DbContext.Database.IsMySql();
                 var datas = new ContentManagePageList<T>(Repository.DbSet,contentList, pageIndex, count, pageLength,isMySql);
                 // With a total of zero the subset is left unset, but the pager is still

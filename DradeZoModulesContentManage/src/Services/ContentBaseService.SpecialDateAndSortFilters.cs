@@ -116,7 +116,7 @@ public partial class ContentBaseService<T> : BaseService<T, GenericRepository<T,
                 if (specialSectionId > 0)
                 {
                     var specialSection =
-                        ((BaseService<SpecialSection, GenericCachedRepository<SpecialSection, ContentManageDbContext>>)ss)
+                        ss
                         .GetEntity(specialSectionId);
                     if (specialSection != null) tempSpecialSectionList.Add(specialSection);
                 }
@@ -128,7 +128,7 @@ public partial class ContentBaseService<T> : BaseService<T, GenericRepository<T,
                 if (specialSectionId > 0)
                 {
                     var specialSection =
-                        ((BaseService<SpecialSection, GenericCachedRepository<SpecialSection, ContentManageDbContext>>)ss)
+                        ss
                         .GetEntity(specialSectionId);
                     if (specialSection != null) tempSpecialSectionList.Add(specialSection);
                 }
@@ -149,7 +149,7 @@ public partial class ContentBaseService<T> : BaseService<T, GenericRepository<T,
                             if (tempParameter > 0)
                             {
                                 var specialSection =
-                                    ((BaseService<SpecialSection, GenericCachedRepository<SpecialSection, ContentManageDbContext>>)ss)
+                                    ss
                                     .GetEntity(tempParameter);
                                 if (specialSection != null) tempSpecialSectionList.Add(specialSection);
                             }

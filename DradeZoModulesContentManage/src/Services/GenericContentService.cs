@@ -44,7 +44,7 @@ namespace DradeZo.Modules.ContentManage.Services
         {
             // Only items with Status 99 are listed. Every list method here applies the same status
             // test.
-            Expression<Func<T, bool>> getNotRecyled = PredicateBuilder.True<T>().And(m => ((IContent)m).Status == Status.Approve);
+            Expression<Func<T, bool>> getNotRecyled = PredicateBuilder.True<T>().And(m => m.Status == Status.Approve);
             IEnumerable<T> list;
             // The OR chain is seeded with false so that appending terms adds matches only. With no
             // child nodes it stays false, and only the parent test added below matches.
@@ -66,7 +66,7 @@ namespace DradeZo.Modules.ContentManage.Services
         public IEnumerable GetHots(int outputCount, int page, int nodeId, bool isIncludeChildNode)
         {
             IOrderByExpression<T> orderByExpression = new OrderByExpression<T, int>(p => p.Hits, true);
-            Expression<Func<T, bool>> getNotRecyled = PredicateBuilder.True<T>().And(m => ((IContent)m).Status == Status.Approve);
+            Expression<Func<T, bool>> getNotRecyled = PredicateBuilder.True<T>().And(m => m.Status == Status.Approve);
             Expression<Func<T, bool>> nodeCondition = PredicateBuilder.False<T>();
             if (isIncludeChildNode)
             {
@@ -78,7 +78,7 @@ namespace DradeZo.Modules.ContentManage.Services
 
         public IEnumerable GetNews(int outputCount, int nodeId, bool isIncludeChildNode)
         {
-            Expression<Func<T, bool>> getNotRecyled = PredicateBuilder.True<T>().And(m => ((IContent)m).Status == Status.Approve);
+            Expression<Func<T, bool>> getNotRecyled = PredicateBuilder.True<T>().And(m => m.Status == Status.Approve);
             Expression<Func<T, bool>> contentNodeIdCondition = PredicateBuilder.False<T>();
             if (isIncludeChildNode)
             {
@@ -96,7 +96,7 @@ namespace DradeZo.Modules.ContentManage.Services
 
         public IEnumerable GetList(int outputCount, int page, int nodeId, bool isIncludeChildNode, IOrderByExpression<T> sortExpression)
         {
-            Expression<Func<T, bool>> getNotRecyled = PredicateBuilder.True<T>().And(m => ((IContent)m).Status == Status.Approve);
+            Expression<Func<T, bool>> getNotRecyled = PredicateBuilder.True<T>().And(m => m.Status == Status.Approve);
             Expression<Func<T, bool>> contentNodeIdCondition = PredicateBuilder.False<T>();
             if (isIncludeChildNode)
             {
@@ -116,7 +116,7 @@ namespace DradeZo.Modules.ContentManage.Services
         {
             // The caller's filter is ANDed with the status test, so it can narrow the result but
             // never bring in items with another status.
-            Expression<Func<T, bool>> getNotRecyled = where.And(m => ((IContent)m).Status == Status.Approve);
+            Expression<Func<T, bool>> getNotRecyled = where.And(m => m.Status == Status.Approve);
             Expression<Func<T, bool>> contentNodeIdCondition = PredicateBuilder.False<T>();
             if (isIncludeChildNode)
             {
@@ -128,7 +128,7 @@ namespace DradeZo.Modules.ContentManage.Services
 
         public IEnumerable<T> GetList(int outputCount, int page, Expression<Func<T, bool>> where, string sortExpression)
         {
-            Expression<Func<T, bool>> getNotRecyled = where.And(m => ((IContent)m).Status == Status.Approve);
+            Expression<Func<T, bool>> getNotRecyled = where.And(m => m.Status == Status.Approve);
             return GetPagedList(outputCount, getNotRecyled, sortExpression);
         }
 

@@ -29,7 +29,7 @@ namespace DradeZo.Modules.ContentManage.Utilities
 
             PageSize = pageSiz;
             // For example, 25 items at size 10 give 3 pages, and page 3 shows items 21 to 25.
-            PageCount = TotalItemCount > 0 ? ((int)Math.Ceiling((double)TotalItemCount / (double)PageSize)) : 0;
+            PageCount = TotalItemCount > 0 ? ((int)Math.Ceiling(TotalItemCount / (double)PageSize)) : 0;
             // With no items, PageCount is 0, so PageIndex becomes 0 and FirstItemOnPage becomes 1
             // - PageSize (-9 at size 10).
             pageNumber = pageNumber > PageCount ? PageCount : pageNumber;

@@ -135,7 +135,7 @@ namespace DradeZo.SiteFactory.SqlServerDal.Category
             IList<int> resultList = new List<int>();
             string strSql = string.Format("SELECT {0} FROM {1} WHERE {2} = {3}", m_NodeId, m_TableName, m_ParentId, ParentId.ToString());
 
-            using (var rdr = new NullableDataReader((IDataReader)DBHelper.ExecuteReaderSql(strSql)))
+            using (var rdr = new NullableDataReader(DBHelper.ExecuteReaderSql(strSql)))
             {
                 while (rdr.Read())
                 {

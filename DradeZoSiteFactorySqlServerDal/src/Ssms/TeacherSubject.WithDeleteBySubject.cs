@@ -63,7 +63,7 @@ namespace DradeZo.SiteFactory.SqlServerDal.Ssms
         {
             TeacherSubjectInfo teacherSubjectInfo = new TeacherSubjectInfo();
             var parms = new Parameters("@ItemId", DbType.Int32, id);
-            using (NullableDataReader rdr = (NullableDataReader)DBHelper.ExecuteReaderSql("select * from PE_SS_TeacherSubject where TeacherSubjectId=@ItemId", parms))
+            using (NullableDataReader rdr = DBHelper.ExecuteReaderSql("select * from PE_SS_TeacherSubject where TeacherSubjectId=@ItemId", parms))
             {
                 if (rdr.Read())
                 {
@@ -166,7 +166,7 @@ namespace DradeZo.SiteFactory.SqlServerDal.Ssms
             parms.AddInParameter("@SubjectId", DbType.Int32, subjectId);
 
             string teacherNameStr = string.Empty;
-            using (NullableDataReader reader = (NullableDataReader)DBHelper.ExecuteReaderSql("SELECT TeacherName FROM PE_SS_Teacher WHERE TeacherId IN (SELECT TeacherId FROM PE_SS_TeacherSubject WHERE SchoolId = @SchoolId AND SubjectId = @SubjectId)", parms))
+            using (NullableDataReader reader = DBHelper.ExecuteReaderSql("SELECT TeacherName FROM PE_SS_Teacher WHERE TeacherId IN (SELECT TeacherId FROM PE_SS_TeacherSubject WHERE SchoolId = @SchoolId AND SubjectId = @SubjectId)", parms))
             {
                 // Several teachers on one subject are joined with single spaces, e.g. "A B C".
                 while (reader.Read())
@@ -191,7 +191,7 @@ namespace DradeZo.SiteFactory.SqlServerDal.Ssms
             var parms = new Parameters();
             parms.AddInParameter("@TeacherId", DbType.Int32, teacherId);
             string subjectNameStr = string.Empty;
-            using (NullableDataReader reader = (NullableDataReader)DBHelper.ExecuteReaderSql("SELECT SubjectName FROM PE_SS_Subject WHERE SubjectId IN (SELECT SubjectId FROM PE_SS_TeacherSubject WHERE TeacherId = @TeacherId)", parms))
+            using (NullableDataReader reader = DBHelper.ExecuteReaderSql("SELECT SubjectName FROM PE_SS_Subject WHERE SubjectId IN (SELECT SubjectId FROM PE_SS_TeacherSubject WHERE TeacherId = @TeacherId)", parms))
             {
                 while (reader.Read())
                 {
@@ -218,7 +218,7 @@ namespace DradeZo.SiteFactory.SqlServerDal.Ssms
             parms.AddInParameter("@SubjectId", DbType.Int32, subjectId);
             parms.AddInParameter("@SchoolId", DbType.Int32, schoolId);
 
-            using (NullableDataReader reader = (NullableDataReader)DBHelper.ExecuteReaderSql("SELECT TeacherId, TeacherName FROM PE_SS_Teacher WHERE TeacherId IN " +
+            using (NullableDataReader reader = DBHelper.ExecuteReaderSql("SELECT TeacherId, TeacherName FROM PE_SS_Teacher WHERE TeacherId IN " +
                 "(SELECT TeacherId FROM PE_SS_TeacherSubject WHERE SchoolId = @SchoolId AND SubjectId = @SubjectId)", parms))
             {
                 while (reader.Read())

@@ -64,7 +64,7 @@ namespace DradeZo.SiteFactory.SqlServerDal.Ssms
             var parms = new Parameters("@ItemId", DbType.Int32, id);
 
             TermInfo termInfo = new TermInfo();
-            using (NullableDataReader rdr = (NullableDataReader)DBHelper.ExecuteReaderSql("select * from PE_SS_Terms where TermId=@ItemId", parms))
+            using (NullableDataReader rdr = DBHelper.ExecuteReaderSql("select * from PE_SS_Terms where TermId=@ItemId", parms))
             {
                 if (rdr.Read())
                 {
@@ -217,7 +217,7 @@ namespace DradeZo.SiteFactory.SqlServerDal.Ssms
             var parms = new Parameters();
             parms.AddInParameter("@Status", DbType.Boolean, true);
 
-            using (NullableDataReader reader = (NullableDataReader)DBHelper.ExecuteReaderSql(strCmd, parms))
+            using (NullableDataReader reader = DBHelper.ExecuteReaderSql(strCmd, parms))
             {
                 // If several terms are active, the last row read wins. No active term yields an
                 // empty string.
@@ -239,7 +239,7 @@ namespace DradeZo.SiteFactory.SqlServerDal.Ssms
             var parms = new Parameters();
             parms.AddInParameter("@Status", DbType.Boolean, true);
 
-            using (NullableDataReader reader = (NullableDataReader)DBHelper.ExecuteReaderSql(strCmd, parms))
+            using (NullableDataReader reader = DBHelper.ExecuteReaderSql(strCmd, parms))
             {
                 while (reader.Read())
                 {
@@ -261,7 +261,7 @@ namespace DradeZo.SiteFactory.SqlServerDal.Ssms
             var parms = new Parameters();
             parms.AddInParameter("@TermId", DbType.Int32, termId);
 
-            using (NullableDataReader reader = (NullableDataReader)DBHelper.ExecuteReaderSql(strCmd, parms))
+            using (NullableDataReader reader = DBHelper.ExecuteReaderSql(strCmd, parms))
             {
                 // An unknown termId returns an empty string.
                 while (reader.Read())
@@ -282,7 +282,7 @@ namespace DradeZo.SiteFactory.SqlServerDal.Ssms
             var parms = new Parameters();
             parms.AddInParameter("@TermId", DbType.Int32, termId);
 
-            using (NullableDataReader reader = (NullableDataReader)DBHelper.ExecuteReaderSql(strCmd, parms))
+            using (NullableDataReader reader = DBHelper.ExecuteReaderSql(strCmd, parms))
             {
                 while (reader.Read())
                 {

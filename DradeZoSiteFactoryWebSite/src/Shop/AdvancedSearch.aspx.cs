@@ -194,7 +194,7 @@ namespace DradeZo.SiteFactory.WebSite.Shop
             {
                 palyinfo = (List<FieldInfo>)Field.GetFieldList(modelId, false);
             }
-            RptFields.DataSource = ((List<FieldInfo>)palyinfo).FindAll(f => f.EnableShowOnSearchForm);
+            RptFields.DataSource = palyinfo.FindAll(f => f.EnableShowOnSearchForm);
             RptFields.DataBind();
         }
 

@@ -321,7 +321,7 @@ namespace DradeZo.SiteFactory.WebSite.Shop
 			}
 			Session["CreditsProductFlowInfo"] = null;
 
-			UserInfo siteFactoryUser = (UserInfo)PEContext.Current.User.UserInfo;
+			UserInfo siteFactoryUser = PEContext.Current.User.UserInfo;
 
 			int result = Bll.Shop.Order.AddCreditProductOrder(flowInfo, siteFactoryUser, quantities);
 

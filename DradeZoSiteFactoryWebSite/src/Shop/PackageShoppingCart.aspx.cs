@@ -44,13 +44,13 @@ namespace DradeZo.SiteFactory.WebSite.Shop
                 bool isDetailLink = false;
                 if (PEContext.Current.User.PurviewInfo != null)
                 {
-                    UserPurviewInfo upi = (UserPurviewInfo)PEContext.Current.User.PurviewInfo;
+                    UserPurviewInfo upi = PEContext.Current.User.PurviewInfo;
                     isDetailLink = UserPermissions.CheckPurview(CheckCode.管理商城商品详细_查看, upi);
                 }
                 foreach (ShoppingCartInfo sci in shoppingCartInfo)
                 {
                     int quantity = sci.Quantity;
-                    AbstractItemInfo aii = new ConcreteProductInfo(quantity, sci.Property, sci.ProductInfomation, (UserInfo)PEContext.Current.User.UserInfo, false, false, isDetailLink);
+                    AbstractItemInfo aii = new ConcreteProductInfo(quantity, sci.Property, sci.ProductInfomation, PEContext.Current.User.UserInfo, false, false, isDetailLink);
                     aii.GetItemInfo();
                     money += aii.SubTotal;
                     total += quantity;

@@ -27,7 +27,7 @@ namespace DradeZo.SiteFactory.WebSite.User
             if (Page.IsPostBack) return;
             Page.Title = GetGlobalDynamicPage("User_Crm_ComplainList_Page");
 
-            var userInfo = (UserInfo)PEContext.Current.User.UserInfo;
+            var userInfo = PEContext.Current.User.UserInfo;
             GroupType type = DradeZo.SiteFactory.Bll.UserManage.UserGroups.GetUserGroupById(userInfo.GroupId).GroupType;
             if (type != GroupType.SysDefaultGroup)
             {

@@ -42,7 +42,7 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
                 var newDataNode = nodeLogic.GetEntity(dataModel.NodeId.Value);
                 var contentExtendFields = contentExtendFieldLogic.GetMany(x => x.MoldId == newDataNode.MoldId).ToList();
 
-                var extendContent = ExtendContentBinder.ExtendContentBind((IEnumerable<BaseExtendField>)contentExtendFields);
+                var extendContent = ExtendContentBinder.ExtendContentBind(contentExtendFields);
                 var extendContentDoc = new XmlDocument();
                 // LoadXml throws XmlException if the XML is not well formed, and the same holds
                 // for the stored ExtendContent below.

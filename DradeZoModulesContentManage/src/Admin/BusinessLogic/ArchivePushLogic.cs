@@ -95,7 +95,7 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
                 SubmitTime = DateTime.Now,
             };
 
-            (archiveHistoryLogic as BaseLogic<ArchiveHistory, Foundation.Data.BaseHistoryRepository<ArchiveHistory, ContentManageDbContext>>).Add(history);
+            archiveHistoryLogic.Add(history);
         }
 
 

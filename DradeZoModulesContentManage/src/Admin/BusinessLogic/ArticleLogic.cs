@@ -508,7 +508,7 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
                     IpAddress = IPHelper.GetClientIP(),
                     SubmitTime = DateTime.Now
                 };
-                ((BaseLogic<ArticleHistory, BaseHistoryRepository<ArticleHistory, ContentManageDbContext>>)articleHistoryLogic).Add(history);
+                articleHistoryLogic.Add(history);
             }
         }
 

@@ -104,7 +104,7 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
 
             // The id must exist. Neighbours are found by ContentId inside the same node, and
             // descending order picks the nearest smaller id.
-            T? entity = FirstOrDefault(x => x.NodeId == model.NodeId && x.ContentId < ((IContent)model).ContentId, "ContentId DESC");
+            T? entity = FirstOrDefault(x => x.NodeId == model.NodeId && x.ContentId < model.ContentId, "ContentId DESC");
             return entity;
         }
 
@@ -118,7 +118,7 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
             T model = GetEntity(id)!;
 
             // Ascending order picks the nearest larger ContentId in the same node.
-            T? entity = FirstOrDefault(x => x.NodeId == model.NodeId && x.ContentId > ((IContent)model).ContentId, "ContentId ASC");
+            T? entity = FirstOrDefault(x => x.NodeId == model.NodeId && x.ContentId > model.ContentId, "ContentId ASC");
             return entity;
         }
 

@@ -130,7 +130,7 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
                 ? this.articleLogic.GetActualModel(model as Article)
                 : model is Models.Content
                     ? this.contentLogic.GetActualModel(model as Models.Content)
-                    : baseLogic.GetActualModel(model as T) as IContent;
+                    : baseLogic.GetActualModel(model as T);
         }
 
         /// <summary>

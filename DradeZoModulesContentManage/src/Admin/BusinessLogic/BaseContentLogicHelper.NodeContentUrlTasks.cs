@@ -25,7 +25,7 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
         {
             #region 查询条件
 
-            Expression<Func<T, bool>> predicate = x => x.NodeId == (int?)node.NodeId;
+            Expression<Func<T, bool>> predicate = x => x.NodeId == node.NodeId;
             Site site = siteLogic.GetEntity(s => s.SiteId == node.SiteId);
             string subdomain = site.Subdomain;
 

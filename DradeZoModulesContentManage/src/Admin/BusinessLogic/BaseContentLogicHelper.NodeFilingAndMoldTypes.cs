@@ -41,7 +41,7 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
 
                 // Only non-super administrators are narrowed, and only while site authorization is
                 // switched on. Everyone else may archive in every requested section.
-                if (!SiteContext.Current.Admin.IsSuperAdmin && ((int)siteProvider.SiteAuthorize()) != 0)
+                if (!SiteContext.Current.Admin.IsSuperAdmin && siteProvider.SiteAuthorize() != 0)
                 {
                     permission = adminId;
                     //如果栏目授权时，非授权的栏目或者非所在组授权的栏目直接清空

@@ -185,7 +185,7 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
         internal BaseContentLogic<TContentModel> GetBaseContentLogic<TContentModel>()
             where TContentModel : class, IContent, new()
         {
-            return GetBaseContentLogic<TContentModel>((IContent)null);
+            return GetBaseContentLogic<TContentModel>(null);
         }
 
 

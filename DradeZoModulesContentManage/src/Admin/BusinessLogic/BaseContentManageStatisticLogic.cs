@@ -52,7 +52,7 @@ public class BaseContentManageStatisticLogic<T>
             ContentManageGroupByType.BelongSite,
             new ChartStatisticConstraint<T>(x => x.BelongSiteId!.Value.ToString()
                 , x => x.BelongSiteId != 0 && x.BelongSiteId != null
-                ,(Func<string,string>?)(x=>contentManageProvider.GetSiteName(int.Parse(x)))
+                ,x=>contentManageProvider.GetSiteName(int.Parse(x))
                 ,isConvertPropertyType:false)
         },
         // 来源站点
@@ -60,7 +60,7 @@ public class BaseContentManageStatisticLogic<T>
             ContentManageGroupByType.SourceSite,
             new ChartStatisticConstraint<T>(x => x.SourceSiteId!.Value.ToString()
                 , x => x.SourceSiteId != 0 && x.SourceSiteId != null
-                ,(Func<string,string>?)(x=>contentManageProvider.GetSiteName(int.Parse(x)))
+                ,x=>contentManageProvider.GetSiteName(int.Parse(x))
                 ,isConvertPropertyType:false)
         },
         // 栏目ID
@@ -74,7 +74,7 @@ public class BaseContentManageStatisticLogic<T>
             ContentManageGroupByType.Inputter,
             new ChartStatisticConstraint<T>(x => x.Inputter
                 , x => x.Inputter != string.Empty && x.Inputter != null
-                ,(Func<string,string>?)(x => managerProvider.GetAdministratorNickNameByAdminName(x,false) + "[" + x + "]"))
+                ,x => managerProvider.GetAdministratorNickNameByAdminName(x,false) + "[" + x + "]")
         },
         // 发布年份
         {

@@ -26,11 +26,11 @@ public partial class BaseContentPushLogic<T> : BaseLogic<T, GenericRepository<T,
     {
         // Each ContentId must be unique, or ToDictionary throws, and every item needs a
         // SiteInterfaceTargetNodeId, since .Value throws on null.
-        var contentIdNodeIds = models.ToDictionary(key => ((IContent)key).ContentId, value => ((IContent)value).SiteInterfaceTargetNodeId.Value);
+        var contentIdNodeIds = models.ToDictionary(key => key.ContentId, value => value.SiteInterfaceTargetNodeId.Value);
 
         // The interface comes from the first item only, so all items are expected to share one
         // SiteInterfaceId; an empty list fails here.
-        var sharedTypeNode = dataExchangeInterfaceLogic.GetEntity(x => x.DataExchangeInterfaceId == ((IContent)models.FirstOrDefault()).SiteInterfaceId);
+        var sharedTypeNode = dataExchangeInterfaceLogic.GetEntity(x => x.DataExchangeInterfaceId == models.FirstOrDefault().SiteInterfaceId);
 
         // 获取接口基础地址
         var targetDomain = new Uri($@"{sharedTypeNode.TargetInterfaceDomain}/api").AbsoluteUri;

@@ -69,7 +69,7 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
 
 		public IContent GetContentEntity(int contentId)
 		{
-			return (IContent)this.GetEntity(contentId);
+			return this.GetEntity(contentId);
 		}
 
 		/// <summary>

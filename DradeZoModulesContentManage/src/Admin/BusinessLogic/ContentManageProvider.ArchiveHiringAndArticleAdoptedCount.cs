@@ -20,7 +20,7 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
             // one null element, which Count(d => d != null) skips, so it shows 0 instead of 1.
             // Rows are ordered by ascending count.
             var siteCounts = from s in sites
-                             join c in archives on (int?)s.SiteId equals c.SourceSiteId into j1
+                             join c in archives on s.SiteId equals c.SourceSiteId into j1
                              from j2 in j1.DefaultIfEmpty()
                              group j2 by s into g
                              orderby g.Count(d => d != null)
@@ -86,7 +86,7 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
 
             // Same zero-filled left join as above, keyed by the site that adopted each article.
             var result = from s in sites
-                         join c in articles on (int?)s.SiteId equals c.BelongSiteId into j1
+                         join c in articles on s.SiteId equals c.BelongSiteId into j1
                          from j2 in j1.DefaultIfEmpty().DefaultIfEmpty()
                          group j2 by s into g
                          orderby g.Count(d => d != null)

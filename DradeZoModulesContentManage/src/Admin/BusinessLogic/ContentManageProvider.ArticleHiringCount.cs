@@ -28,7 +28,7 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
             // DefaultIfEmpty adds a single null for those, so counting non-null entries gives 0
             // rather than 1. Rows are ordered by ascending count.
             var result = from s in allSites
-                         join j1 in self on (int?)s.SiteId equals j1.SourceSiteId into j2
+                         join j1 in self on s.SiteId equals j1.SourceSiteId into j2
                          from a in j2.DefaultIfEmpty()
                          group a by s into g
                          orderby g.Count(d => d != null)

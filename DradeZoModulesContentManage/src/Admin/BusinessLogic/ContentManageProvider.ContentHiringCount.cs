@@ -35,7 +35,7 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
                 c.ExternalSiteId == null);
             // The left join adds a null for sites without matches, so counting only non-null
             // entries gives 0 for those sites. Lines are ordered by ascending count.
-            var result = sites.GroupJoin(query, s => (int?)s.SiteId, c => c.SourceSiteId,
+            var result = sites.GroupJoin(query, s => s.SiteId, c => c.SourceSiteId,
                 (s, j1) => new { s, j1 }).SelectMany(a => a.j1.DefaultIfEmpty(), (a, j2) => new { a, j2 })
                 .GroupBy(a => a.a.s, a => a.j2).OrderBy(g => g.Count(d => d != null)).Select(g =>
                     new DataCenterInfo() { SiteName = g.Key.SiteName, ContentCount = g.Count(d => d != null) });

@@ -33,7 +33,7 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
             // gives them zero. The current site is always listed with zero because its own items
             // are filtered out. Rows are sorted by ascending count.
             var result = siteList.GroupJoin(outSites,
-                    s => (int?)s.SiteId,
+                    s => s.SiteId,
                     c => c.SourceSiteId,
                     (s, j1) => new { s, j1 })
                 .SelectMany(a => a.j1.DefaultIfEmpty(), (a, j2) => new { a, j2 })

@@ -53,7 +53,7 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
                 .Select(m => new { m.n.NodeId, m.n.NodeName, m.s.SiteId, m.s.SiteName });//全局采集的目标站点和目标节点信息
 
             var interfaceIds = nodeCollectRelations.Where(r => r.DataExchangeInterfaceId > 0).Select(r => r.DataExchangeInterfaceId).ToList();
-            var dataExchangeInterfaceLogic = serviceProvider != null ? serviceProvider.GetService(((object)this.DataExchangeInterfaceLogic).GetType()) as DataExchangeInterfaceLogic : this.DataExchangeInterfaceLogic;
+            var dataExchangeInterfaceLogic = serviceProvider != null ? serviceProvider.GetService(DataExchangeInterfaceLogic.GetType()) as DataExchangeInterfaceLogic : this.DataExchangeInterfaceLogic;
             var interfaces = dataExchangeInterfaceLogic.GetMany(i => interfaceIds.Contains(i.DataExchangeInterfaceId)).AsEnumerable().Select(i => (DataExchangeInterfaceId: i.DataExchangeInterfaceId, DataExchangeInterfaceName: i.DataExchangeInterfaceName)).ToList();//接口
 
             foreach (var r in nodeCollectRelations)
@@ -70,7 +70,7 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
                     // Skips relations whose target node is archived or has no matching site.
                     if (targetNode == null) continue;
                     var node = serviceProvider != null
-                        ? serviceProvider.GetService(((object)nodeLogic).GetType()) as NodeLogic
+                        ? serviceProvider.GetService(nodeLogic.GetType()) as NodeLogic
                         : nodeLogic;
                     var parentNodeNames = node.GetParentNodes(targetNode.NodeId).Select(n => n.NodeName).ToList();
                     siteId = targetNode.SiteId;

@@ -76,7 +76,7 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
             if (siteProvider.SiteAuthorize() == SiteUserIdentity.网站管理员 ||
                 nodePermissionSetAllRelationLogic.CheckNodePermissionSetAllRelation(SiteContext.Current.SiteId,
                     SiteContext.Current.Admin.AdministratorInfo.AdministratorId, purview)) return true;
-            IContent content = (IContent)GetBaseContentLogic<TModel>().GetEntity(contentId);
+            IContent content = GetBaseContentLogic<TModel>().GetEntity(contentId);
             // An item with no node maps to 0, which AuthorizeByNodeId always rejects, so such an
             // item passes only through the earlier grants.
             int nodeId = content.NodeId ?? 0;

@@ -55,12 +55,12 @@ public partial class NodeLogicHelper : IInjectedService
                     var nodeList = nodeLogic.Repository.DbSet.AsNoTracking().Where(x => referenceNodeIdList.Contains(x.NodeId)).ToList();
                     foreach (var value in nodeList)
                     {
-                        urlCacheKeyProvider.ClearFileCache(value.NodeRouteUrl!, (int)value.SiteId!);
+                        urlCacheKeyProvider.ClearFileCache(value.NodeRouteUrl!, value.SiteId!);
                         dataBaseOutputCacheProvider.CacheExpirationByNodeId(value.NodeId);
                         // An empty route clears the site-level file cache of each node's site,
                         // which may differ from this node's site.
-                        urlCacheKeyProvider.ClearFileCache(string.Empty, (int)value.SiteId!);
-                        dataBaseOutputCacheProvider.CacheExpirationByPageLevelAndSiteId(PageLevel.Node, (int)value.SiteId!);
+                        urlCacheKeyProvider.ClearFileCache(string.Empty, value.SiteId!);
+                        dataBaseOutputCacheProvider.CacheExpirationByPageLevelAndSiteId(PageLevel.Node, value.SiteId!);
                     }
                 }
 
@@ -79,23 +79,23 @@ public partial class NodeLogicHelper : IInjectedService
 
                 //删除节点文章缓存
                 var moldIdList = moldAllList.Where(x => x.MoldType == MoldType.Article).Select(x => x.MoldId).ToList();
-                DeleteNodeContentCache<Article>(nodeList1, moldIdList, (int)siteId!);
+                DeleteNodeContentCache<Article>(nodeList1, moldIdList, siteId!);
 
                 //删除节点图片缓存
                 var moldIdList1 = moldAllList.Where(x => x.MoldType == MoldType.Photo).Select(x => x.MoldId).ToList();
-                DeleteNodeContentCache<Photo>(nodeList1, moldIdList1, (int)siteId!);
+                DeleteNodeContentCache<Photo>(nodeList1, moldIdList1, siteId!);
 
                 //删除节点视频缓存
                 var moldIdList2 = moldAllList.Where(x => x.MoldType == MoldType.Video).Select(x => x.MoldId).ToList();
-                DeleteNodeContentCache<Video>(nodeList1, moldIdList2, (int)siteId!);
+                DeleteNodeContentCache<Video>(nodeList1, moldIdList2, siteId!);
 
                 //删除节点内容缓存
                 var moldIdList3 = moldAllList.Where(x => x.MoldType == MoldType.Content).Select(x => x.MoldId).ToList();
-                DeleteNodeContentCache<Models.Content>(nodeList1, moldIdList3, (int)siteId!);
+                DeleteNodeContentCache<Models.Content>(nodeList1, moldIdList3, siteId!);
 
                 //删除公开信息缓存
                 var moldIdList4 = moldAllList.Where(x => x.MoldType == MoldType.PublicInformation).Select(x => x.MoldId).ToList();
-                DeleteNodeContentCache<Models.PublicInformation>(nodeList1, moldIdList4, (int)siteId!);
+                DeleteNodeContentCache<Models.PublicInformation>(nodeList1, moldIdList4, siteId!);
             }
         }
 
@@ -103,8 +103,8 @@ public partial class NodeLogicHelper : IInjectedService
         // node was found.
         if (siteId != 0)
         {
-            urlCacheKeyProvider.ClearFileCache(string.Empty, (int)siteId!);
-            dataBaseOutputCacheProvider.CacheExpirationByPageLevelAndSiteId(PageLevel.Node, (int)siteId!);
+            urlCacheKeyProvider.ClearFileCache(string.Empty, siteId!);
+            dataBaseOutputCacheProvider.CacheExpirationByPageLevelAndSiteId(PageLevel.Node, siteId!);
         }
     }
     #endregion

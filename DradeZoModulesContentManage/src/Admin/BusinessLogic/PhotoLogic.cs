@@ -148,7 +148,7 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
         /// <returns></returns>
         public override IPagedList<Photo> GetPagedListByComplexFilter(PageSearchParameters gridParameters, System.Linq.Expressions.Expression<Func<Photo, bool>> expression)
         {
-            var models = GetSimpleModePagedList(gridParameters, expression, (System.Linq.Expressions.Expression<Func<Photo, object>>[])null);
+            var models = GetSimpleModePagedList(gridParameters, expression, null);
             if (models.Any())
             {
                 // This only runs for a non-empty page, so the IN list is never empty. Example:

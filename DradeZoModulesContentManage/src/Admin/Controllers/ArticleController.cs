@@ -566,7 +566,7 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
             {
                 return Json(0);
             }
-            bool isAuditPermission = nodeInformationPermissionHelper.AuthorizeByNodeId((int)article.NodeId, "Audit");
+            bool isAuditPermission = nodeInformationPermissionHelper.AuthorizeByNodeId(article.NodeId, "Audit");
 
             var contentList = JsonConvert.DeserializeObject<List<SendToContentManageViewModel>>(article.ContentList);
             foreach (var item in contentList)

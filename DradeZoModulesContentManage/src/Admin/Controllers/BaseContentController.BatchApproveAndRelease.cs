@@ -43,7 +43,7 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
             }
 
             // 开启的节点
-            var openids = ((BaseContentLogic<TModel>)Logic).GetMany(m => releaseIds.Contains(m.ContentId) && (int)m.Node.NodeStatus == (int)NodeStatus.Open).Select(m => m.ContentId).ToList();
+            var openids = Logic.GetMany(m => releaseIds.Contains(m.ContentId) && (int)m.Node.NodeStatus == (int)NodeStatus.Open).Select(m => m.ContentId).ToList();
             // Only contents whose node is in Normal status go on; if none remain, nothing is
             // written.
             if (openids.Any() == false)
@@ -52,7 +52,7 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
             }
 
             //已经是批准状态的文章   
-            var contents = ((BaseContentLogic<TModel>)Logic).GetMany(m => openids.Contains(m.ContentId) && (int)m.Status >= (int)Status.ApproveWait).ToList();
+            var contents = Logic.GetMany(m => openids.Contains(m.ContentId) && (int)m.Status >= (int)Status.ApproveWait).ToList();
             // Status values at or above Checked count as review-passed; other contents in the
             // batch are silently left out rather than failing the whole request.
             if (contents.Any() == false)

@@ -97,12 +97,12 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
 				return ErrorMessage(NodePermissionErrorMessage);
 			}
 
-			var oldArticle = ((BaseContentLogic<TModel>)Logic).GetEntityAsNoTracking(content.ContentId);
-			var oldStatus = ((BaseContentLogic<TModel>) Logic).GetOldStatusByCurrentAdmin(oldArticle);
+			var oldArticle = Logic.GetEntityAsNoTracking(content.ContentId);
+			var oldStatus = Logic.GetOldStatusByCurrentAdmin(oldArticle);
 			// The final status once the last audit level passes: Release, or ApproveNotPass when
 			// isRelease is false.
 			var status = isRelease ? Status.Approve : Status.ApproveWait;
-			content.AutoSync = ((BaseContentLogic<TModel>)Logic).SetAutoSync(content);
+			content.AutoSync = Logic.SetAutoSync(content);
 			var result = (ActionResult)null;
 			ComputeElementQuantity(content);
 
@@ -141,10 +141,10 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
 			{
 				baseContentLogicHelper.DeleteContentCache(content);
 				result = base.Modify(content);
-				((BaseContentLogic<TModel>)Logic).AddAuditRecord(content, content.NodeId);
+                Logic.AddAuditRecord(content, content.NodeId);
 				var nodeId = content.NodeId.Value;
 				contentManageViewCacheManager.ClearViewCachesByNodeId(nodeId, contentNodeLogic.GetAffectedNodes);
-				if (((BaseContentLogic<TModel>)Logic).IsContentAddStaticHtml(content))
+				if (Logic.IsContentAddStaticHtml(content))
 				{
 					staticHtmlContentHelper.Add(content, "审核通过并发布{MoldName}");
 				}
@@ -155,7 +155,7 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
 				var stepStatuses = auditProcessStepLogic.GetAuditProcessStepStatus(content.NodeId.Value);
 				foreach (var item in stepStatuses)
 				{
-					var checkResult = ((BaseContentLogic<TModel>)Logic).CheckAuditProcessPermission(content, item);
+					var checkResult = Logic.CheckAuditProcessPermission(content, item);
 					if (checkResult)
 					{
 						isHavePermission = true;
@@ -225,7 +225,7 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
                 // that is unchanged by this edit.
                 if (oldArticle.SourceType == SourceType.Push || oldArticle.SourceType == SourceType.Submit)
 				{
-					content.AutoSync = oldArticle.AutoSync && ((BaseContentLogic<TModel>)Logic).IsSameContent(content, oldArticle);
+					content.AutoSync = oldArticle.AutoSync && Logic.IsSameContent(content, oldArticle);
 				}
 				else
 				{
@@ -236,7 +236,7 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
 				result = base.Modify(content);
 				if (content.IsApprove())
 				{
-					if (((BaseContentLogic<TModel>) Logic).IsContentAddStaticHtml(content))
+					if (Logic.IsContentAddStaticHtml(content))
 					{
 						//此处表示审核通过
 						staticHtmlContentHelper.Add(content, "审核通过并发布{MoldName}");
@@ -251,8 +251,8 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
                 messageResult.Url = GenerateUrlToManage(node.MoldId.Value, node.NodeId);
                 #endregion
 
-                ((BaseContentLogic<TModel>)Logic).AddAuditRecord(content, content.NodeId);
-				((BaseContentLogic<TModel>) Logic).UpdateContentRouteUrl(content);
+                Logic.AddAuditRecord(content, content.NodeId);
+                Logic.UpdateContentRouteUrl(content);
 			}
 
 			if (content.VirtualNodeIds?.Count > 0)

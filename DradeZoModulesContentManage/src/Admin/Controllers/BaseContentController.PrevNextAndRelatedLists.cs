@@ -137,7 +137,7 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
 
             // The second query does not keep the list order, so each row's position is restored
             // through Order from dtatQuery2.
-            var dataList = ((BaseLogic<TModel, GenericRepository<TModel, ContentManageDbContext>>)Logic).GetMany(it => linkContentIds.Contains(it.ContentId)).ToList();
+            var dataList = Logic.GetMany(it => linkContentIds.Contains(it.ContentId)).ToList();
 
             #region
 
@@ -216,7 +216,7 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
             // content item (no ActualContentId or 0).
             exp = it => ((int)it.Status == 99 ||
                        (int)it.Status == 98 ||
-                       (int)it.Status == 0 ||
+                       it.Status == 0 ||
                        (int)it.Status == 1) &&
                        (!it.ActualContentId.HasValue || it.ActualContentId == 0);
 

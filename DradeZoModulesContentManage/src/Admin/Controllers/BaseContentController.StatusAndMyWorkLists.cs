@@ -96,12 +96,12 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
             // SetInputterRule takes the parameters by ref and may change them, so it runs before
             // the timeout is set and before the query uses them; a null result adds no extra
             // condition.
-            var predicate02 = ((BaseContentLogic<TModel>)Logic).SetInputterRule(ref searchParameters);
+            var predicate02 = Logic.SetInputterRule(ref searchParameters);
             if (predicate02 != null)
             {
                 predicate01 = predicate01.And(predicate02);
             }
-            ((BaseContentLogic<TModel>)Logic).SetTimeoutForSearchContent(searchParameters);
+            Logic.SetTimeoutForSearchContent(searchParameters);
 
             // The && binds before ||, so drafts are always limited to the current editor, while
             // pending items are limited to the editor only when the request comes from the
@@ -121,9 +121,9 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
 
             // The inputter is adjusted before the nicknames are filled in, and both run before the
             // action columns are built from the final rows.
-            list = ((BaseContentLogic<TModel>)Logic).ModifyInputterOfList(list);
+            list = Logic.ModifyInputterOfList(list);
         
-            list = ((BaseContentLogic<TModel>)Logic).SetUserNickNameOfList(list);
+            list = Logic.SetUserNickNameOfList(list);
             IList<PageGridActionPurview> operatePurviewModuleInfo =
                 GetOperateColumnPurviews(list, gridActionPurviews);
 
@@ -156,14 +156,14 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
             // Only the editor's own, unarchived items of this site with the requested status are
             // listed; node permissions are not checked here.
             var siteId = SiteContext.Current.SiteId;
-            ((BaseContentLogic<TModel>)Logic).SetTimeoutForSearchContent(searchParameters);
+            Logic.SetTimeoutForSearchContent(searchParameters);
             var list = Logic.GetPagedListByComplexFilter(searchParameters
                                                          , x => (int)x.Status == (int)status
                                                                 && x.BelongSiteId == siteId
                                                                 && x.Archived==false
                                                                 && x.Inputter == DradeZo.Foundation.Web.SiteContext.Current.Admin.AdministratorName
                                                                 );
-            list = ((BaseContentLogic<TModel>)Logic).ModifyInputterOfList(list);
+            list = Logic.ModifyInputterOfList(list);
             // GetActualContentOfList runs before the action columns are built, so the actions
             // reflect the actual rows rather than the raw query result.
             list = GetActualContentOfList(list);//用以处理转移文章的错误，即：转移的文章仍可以编辑
@@ -209,7 +209,7 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
             {
                 sNodeId = int.Parse(superordinateid);
             }
-            ((BaseContentLogic<TModel>)Logic).SetTimeoutForSearchContent(searchParameters);
+            Logic.SetTimeoutForSearchContent(searchParameters);
             // Statuses -3, -2 and -1 are left out, so every other status of the editor's own items
             // in this site is listed; archived items are not filtered here.
             var list = Logic.GetPagedListByComplexFilter(searchParameters
@@ -221,7 +221,7 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
                                                            && x.Inputter == DradeZo.Foundation.Web.SiteContext.Current.Admin.AdministratorName 
                        );        
             
-            list = ((BaseContentLogic<TModel>)Logic).ModifyInputterOfList(list);
+            list = Logic.ModifyInputterOfList(list);
 
             // Turns off grid search on the Inputter column, since this list already holds only the
             // current editor's items.

@@ -52,7 +52,7 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
         /// </summary>
         private void AsynAgainPush(TModel model, string administratorName, int siteId, int administratorId, IServiceProvider serviceProvider = null)
         {
-            var logic = serviceProvider?.GetService(Logic.GetType()) as BaseContentPushLogic<TModel> ?? Logic as BaseContentPushLogic<TModel>;
+            var logic = serviceProvider?.GetService(Logic.GetType()) as BaseContentPushLogic<TModel> ?? Logic;
             var tempLogic = serviceProvider?.GetService(contentNodeLogic.GetType()) as NodeLogic 
                             ?? contentNodeLogic;
 

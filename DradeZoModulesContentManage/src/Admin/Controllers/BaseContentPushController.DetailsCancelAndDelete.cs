@@ -37,21 +37,21 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
             ViewBag.PushStatus = request.Get("pushstatus") ?? AllPushed;
             var model = Logic.GetEntity(id);
             if (model == null) { return NotFound(); }
-            ViewBag.ContentStatus = ((IContent) model).Status;
+            ViewBag.ContentStatus = model.Status;
             ViewBag.SuperordinateId = this.ModelTypeData.GetSuperordinateIdValue(model);
             if (ViewBag.PageTitle == null) { ViewBag.PageTitle = GetDetailsPageTitle(); }
             OnDetailsExecuting(model);
-            if (((IContent) model).ActualContentId.GetValueOrDefault() > 0)
+            if (model.ActualContentId.GetValueOrDefault() > 0)
             {
-                var entity = Logic.GetEntity(((IContent) model).ActualContentId.Value);
+                var entity = Logic.GetEntity(model.ActualContentId.Value);
                 if (entity != null)
                 {
-                    ViewBag.ActualContentPermission = contentNodeLogic.GetDetailsPermission(((IContent) entity).NodeId.Value);
+                    ViewBag.ActualContentPermission = contentNodeLogic.GetDetailsPermission(entity.NodeId.Value);
                 }
             }
 
             Administrator admin =
-                administratorLogic.GetEntity(a => a.AdministratorName == ((IContent) model).Inputter);
+                administratorLogic.GetEntity(a => a.AdministratorName == model.Inputter);
             if (admin != null)
             {
                 ViewBag.AdminNickName = admin.NickName;

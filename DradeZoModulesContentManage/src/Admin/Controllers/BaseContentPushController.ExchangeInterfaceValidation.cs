@@ -49,7 +49,7 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
                 }
                 try
                 {
-                    htmlJson = await ((BaseContentPushLogic<TModel>)Logic).GetDataExchangeInterfaceNodeList(dataExchangeInterfaceId, idStr, moldType, sourceType, ids, exIds, true);
+                    htmlJson = await Logic.GetDataExchangeInterfaceNodeList(dataExchangeInterfaceId, idStr, moldType, sourceType, ids, exIds, true);
                 }
                 catch (Exception ex)
                 {

@@ -61,7 +61,7 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
 			}
 			var dbModel = Logic.GetEntityAsNoTracking(model.ContentId);
 
-			((BaseContentPushLogic<TModel>)Logic).ComputeElementQuantity(model);//推送的时候需要计算下时间属性
+            Logic.ComputeElementQuantity(model);//推送的时候需要计算下时间属性
 			var config = new MapperConfiguration(cfg => cfg.CreateMap<TModel, TModel>());
 			var mapper = config.CreateMapper();
 			var mapperModel=mapper.Map<TModel, TModel>(dbModel);
@@ -79,7 +79,7 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
 			}
 			var sourceNode = GetSourceNode(dbModel);//获取源节点
 			var pushType = RePushType.RePush;
-			var targetInfo = ((BaseContentPushLogic<TModel>)Logic).GetPushTargetInfo(pushViewModel);//获取目标信息
+			var targetInfo = Logic.GetPushTargetInfo(pushViewModel);//获取目标信息
 			var loginAdminName = SiteContext.Current.Admin.AdministratorName;
 
 #region 判断报送类型
@@ -117,7 +117,7 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
 				bool flag = true;
 				if(dbModel.NodeId > 0 && dbModel.BelongSiteId > 0)
 				{
-					mapperModel = ((BaseContentPushLogic<TModel>)Logic).GetOnSitePushModel(
+					mapperModel = Logic.GetOnSitePushModel(
 						mapperModel,
 						dbModel,
 						model,
@@ -129,7 +129,7 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
 						string.Empty,
 						true,
 						false);
-					mapperModel.AutoSync = ((BaseContentPushLogic<TModel>)Logic).IsSameContent(mapperModel, dbModel);
+					mapperModel.AutoSync = Logic.IsSameContent(mapperModel, dbModel);
 					mapperModel.PushState = PushState.Doing;
 					try
 					{
@@ -144,8 +144,8 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
 							default:
 								break;
 						}
-						((BaseContentPushLogic<TModel>)Logic).SetNodeExistsPendingAudit(mapperModel, nodeModel, dbModel);
-						((BaseContentPushLogic<TModel>)Logic).SendNoticeRemindActualAndVirtual(mapperModel,SiteContext.Current.Admin.AdministratorInfo.AdministratorId,SiteContext.Current.SiteId);
+                        Logic.SetNodeExistsPendingAudit(mapperModel, nodeModel, dbModel);
+                        Logic.SendNoticeRemindActualAndVirtual(mapperModel,SiteContext.Current.Admin.AdministratorInfo.AdministratorId,SiteContext.Current.SiteId);
 						if(mapperModel.IsApprove())//如果已经审核
 						{
 							baseContentLogicHelper.DeleteContentCache(mapperModel);//修改后清除缓存 
@@ -169,7 +169,7 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
 					var dataExchangeInterfaceSite = dataExchangeInterfaceLogic.GetEntity(x => x.DataExchangeInterfaceId == dbModel.SiteInterfaceId);
 					if(dataExchangeInterfaceSite != null)
 					{
-						mapperModel = ((BaseContentPushLogic<TModel>)Logic).GetOnSiteMapperPushModel(
+						mapperModel = Logic.GetOnSiteMapperPushModel(
 							mapperModel,
 							dbModel,
 							model,
@@ -181,14 +181,14 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
 							String.Empty,
 							true
 							);
-						mapperModel.AutoSync = ((BaseContentPushLogic<TModel>)Logic).IsSameContent(mapperModel, dbModel);
+						mapperModel.AutoSync = Logic.IsSameContent(mapperModel, dbModel);
 						mapperModel.PushState = PushState.Doing;
 						BaseModify(mapperModel, dbModel);
-						((BaseContentPushLogic<TModel>)Logic).SendNoticeRemindActualAndVirtual(mapperModel, SiteContext.Current.Admin.AdministratorInfo.AdministratorId, SiteContext.Current.SiteId);
+                        Logic.SendNoticeRemindActualAndVirtual(mapperModel, SiteContext.Current.Admin.AdministratorInfo.AdministratorId, SiteContext.Current.SiteId);
 						var externalArticleModel = mapper.Map<TModel,TModel>(mapperModel);
-						var directory = ((BaseContentPushLogic<TModel>)Logic).GetPushSourceNodeDirectory(sourceNode.NodeId);
+						var directory = Logic.GetPushSourceNodeDirectory(sourceNode.NodeId);
 						directory = $"{dataExchangeInterfaceSite.DataExchangeInterfaceName} >> {directory}";
-						externalArticleModel = ((BaseContentPushLogic<TModel>)Logic).GetOutSitePushModel(
+						externalArticleModel = Logic.GetOutSitePushModel(
 								externalArticleModel,
 								dbModel,
 								model,
@@ -223,14 +223,14 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
 						}
 					}
 				}
-				((BaseContentPushLogic<TModel>)Logic).UpdatePushState(mapperModel, flag);
+                Logic.UpdatePushState(mapperModel, flag);
 			}
 
 			//删除并重推
 			if(pushType == RePushType.DeleteAndAdd || pushType == RePushType.RePushAndAdd)
 			{
 
-				var sourceModel = ((BaseContentPushLogic<TModel>)Logic).GetSourceModel(dbModel);//获取源
+				var sourceModel = Logic.GetSourceModel(dbModel);//获取源
 				var pushInModel = mapper.Map<TModel, TModel>(sourceModel);
 				pushInModel.SourceType = model.SourceType;
 				pushInModel.Status = Status.PendingAudit;

@@ -66,7 +66,7 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
                     o.NodeId > 0 &&
                     //只显示指定状态的信息
                     ((int)o.Status == 98 || (int)o.Status == 99 ||
-                     (int)o.Status == 0 || (int)o.Status == 1) &&
+                     o.Status == 0 || (int)o.Status == 1) &&
                     //排除外站数据
                     o.BelongSiteId != null;
 

@@ -143,7 +143,7 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
                             {
                                 // A raw status of 0 is treated the same as Audit, and both mark
                                 // the copy pending.
-                                if (((int)model.Status == 0) || (model.Status == Status.Audit))//待审核
+                                if ((model.Status == 0) || (model.Status == Status.Audit))//待审核
                                 {
                                     virtualModel.Status = Status.PendingAudit;
                                 }

@@ -44,7 +44,7 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
             var cdata = Logic.Repository.DbContext.Sites
               .Select(s => new { s.SiteId, s.SiteName })
               .ToList()
-              .GroupJoin(query, s => (int?)s.SiteId, c => c.BelongSiteId, (s, j1) => new { s, j1 })
+              .GroupJoin(query, s => s.SiteId, c => c.BelongSiteId, (s, j1) => new { s, j1 })
               .SelectMany(a => a.j1.DefaultIfEmpty(), (a, j2) => new { a.s, j2 })
               .GroupBy(a => a.s, a => a.j2)
               .OrderBy(g => g.Count(d => d != null))

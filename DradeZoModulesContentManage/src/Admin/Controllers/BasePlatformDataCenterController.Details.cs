@@ -65,7 +65,7 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
                 // With no ExternalSiteId the name is left empty, so the submitter line starts with
                 // a space.
                 ViewBag.ExternalSiteName = model.ExternalSiteId == null ? string.Empty : exSiteName;
-                (viewModel as IViewContent).SubmittingPerson = ViewBag.ExternalSiteName + " " + sharedData.SubmittingPerson + " " + sharedData.SyncTime?.ToString("yyyy-MM-dd HH:mm:ss");
+                viewModel.SubmittingPerson = ViewBag.ExternalSiteName + " " + sharedData.SubmittingPerson + " " + sharedData.SyncTime?.ToString("yyyy-MM-dd HH:mm:ss");
             }
 
             //查询扩展信息

@@ -116,7 +116,7 @@ public class InformationCenterArticleController
                     viewModel.Tags = contentData.Tags;
                 }
             }
-            (r as GridResult).DataSource = viewModels as IEnumerable;
+            (r as GridResult).DataSource = viewModels;
         }
 
         return r;

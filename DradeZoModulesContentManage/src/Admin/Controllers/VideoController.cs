@@ -323,7 +323,7 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
             {
                 // The node is loaded once per listed item to supply its AuditProcessId.
                 // NodeId.Value throws for an item with no node.
-                var node = ((BaseLogic<Node, NodeRepository>)contentNodeLogic).GetEntity(u.NodeId.Value);
+                var node = contentNodeLogic.GetEntity(u.NodeId.Value);
                 var model = new PrioritiesViweModel
                 {
                     Archived = u.Archived,

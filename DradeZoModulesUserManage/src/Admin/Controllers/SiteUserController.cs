@@ -201,7 +201,7 @@ namespace DradeZo.Modules.UserManage.Admin.Controllers
                 finalWhere = finalWhere.And(x => x.UserGroups.Select(g => g.UserGroupId).Contains(groupId));
             }
 
-            var groupCount = Request.Query("GroupCount") as string;
+            var groupCount = Request.Query("GroupCount");
             if (!string.IsNullOrEmpty(groupCount))
             {
                 finalWhere = finalWhere.And(pi => pi.UserSiteRelations.Any(x => x.UserGroupCount == 0 && x.SiteId == SiteContext.Current.SiteId));

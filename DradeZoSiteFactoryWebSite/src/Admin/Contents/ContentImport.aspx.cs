@@ -329,7 +329,7 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Contents
             {
                 int status = GetStatusFromDataTable(dataTable);
 
-                var up = (UserPurviewInfo)user.UserPurview;
+                var up = user.UserPurview;
                 // When no purview record exists, unlimited daily posting (-1) and a multiplier of
                 // 1 are used.
                 if (up.IsNull)

@@ -29,7 +29,7 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Crm
                 Label2.Text = Client.GetClientById(clientAnnalInfo.ClientID).ClientName;
                 // Contacter is stored as text holding the contacter ID, so it is converted to an
                 // int for the lookup; the name is HTML-encoded.
-                Label4.Text = HttpUtility.HtmlEncode(Contacter.GetContacterById((int)DataConverter.CLng(clientAnnalInfo.Contacter)).TrueName);
+                Label4.Text = HttpUtility.HtmlEncode(Contacter.GetContacterById(clientAnnalInfo.Contacter.CLng()).TrueName);
                 Label8.Text = clientAnnalInfo.Inputer;
                 Label5.Text = clientAnnalInfo.RelationTime.ToString("yyyy-MM-dd");
                 // RelationType is stored as a numeric code and shown as its choice-set text.

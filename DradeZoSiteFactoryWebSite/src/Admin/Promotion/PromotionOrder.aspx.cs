@@ -195,11 +195,11 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Promotion
             if (e.Row.RowType == DataControlRowType.DataRow)
             {
                 DataRowView rowv = (DataRowView)e.Row.DataItem;
-                ExtendedLabel inputCommission = (ExtendedLabel)e.Row.FindControl("LblCommission") as ExtendedLabel;
-                ExtendedLabel inputLblStatus = (ExtendedLabel)e.Row.FindControl("LblOrderStatus") as ExtendedLabel;
-                ExtendedLabel inputLblMoneyTotal = (ExtendedLabel)e.Row.FindControl("LblOrderMoney") as ExtendedLabel;
-                ExtendedLabel inputPayStatus = (ExtendedLabel)e.Row.FindControl("LblPayStatus") as ExtendedLabel;
-                ExtendedLabel inputDeliverStatus = (ExtendedLabel)e.Row.FindControl("LblDeliverStatus") as ExtendedLabel;
+                ExtendedLabel inputCommission = (ExtendedLabel)e.Row.FindControl("LblCommission");
+                ExtendedLabel inputLblStatus = (ExtendedLabel)e.Row.FindControl("LblOrderStatus");
+                ExtendedLabel inputLblMoneyTotal = (ExtendedLabel)e.Row.FindControl("LblOrderMoney");
+                ExtendedLabel inputPayStatus = (ExtendedLabel)e.Row.FindControl("LblPayStatus");
+                ExtendedLabel inputDeliverStatus = (ExtendedLabel)e.Row.FindControl("LblDeliverStatus");
 
                 decimal orderPrice = 0;//订单金额
                 decimal orderCommission = 0;//订单佣金

@@ -311,18 +311,18 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Promotion
                 var webSiteConfig = SiteConfig.ShopConfig;
                 DataRowView rowv = (DataRowView)e.Row.DataItem;
                 ExtendedLabel lblNodeName = (ExtendedLabel)e.Row.FindControl("LblNodeName");
-                HyperLink LnkProductName = (HyperLink)e.Row.FindControl("LnkProductName") as HyperLink;
-                Label LblProductPrice = (Label)e.Row.FindControl("LblProductPrice") as Label;//商品价格
-                DropDownList DropCommissionType = (DropDownList)e.Row.FindControl("DropCommissionType") as DropDownList;//佣金类型
-                TextBox TxtRate = (TextBox)e.Row.FindControl("TxtRate") as TextBox;//佣金数值
-                ExtendedLiteral LitSave = (ExtendedLiteral)e.Row.FindControl("LitSave") as ExtendedLiteral;  //保存按钮
+                HyperLink LnkProductName = (HyperLink)e.Row.FindControl("LnkProductName");
+                Label LblProductPrice = (Label)e.Row.FindControl("LblProductPrice");//商品价格
+                DropDownList DropCommissionType = (DropDownList)e.Row.FindControl("DropCommissionType");//佣金类型
+                TextBox TxtRate = (TextBox)e.Row.FindControl("TxtRate");//佣金数值
+                ExtendedLiteral LitSave = (ExtendedLiteral)e.Row.FindControl("LitSave");  //保存按钮
 
                 // The link passes the row ID and the client IDs of this row's dropdown and
                 // textbox, so the script reads the values edited in this row.
                 LitSave.Text = "<span style='cursor: pointer;' onclick=\"SavePromotion('" + rowv["ID"].ToString()
                     + "','" + DropCommissionType.ClientID + "','" + TxtRate.ClientID + "')\">保存</span>";
 
-                LinkImage linkImage = (LinkImage)e.Row.FindControl("LinkImageModel") as LinkImage;
+                LinkImage linkImage = (LinkImage)e.Row.FindControl("LinkImageModel");
                 string linkImageIcon = Bll.CommonModel.ModelManager.GetCacheModelById(DataConverter.CLng(rowv["ModelId"].ToString())).ItemIcon;
                 // Fall back to the generic product icon when the model defines none.
                 if (string.IsNullOrEmpty(linkImageIcon))

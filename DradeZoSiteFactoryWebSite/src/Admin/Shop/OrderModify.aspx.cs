@@ -255,7 +255,7 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Shop
                     TxtDeliverCharge.Enabled = true;
                     TxtDeliverCharge.Text = orderInfo.ChargeDeliver.ToString("0.00");
 
-                    var userPurviewInfo = userInfo.UserPurview as UserManage.UserPurviewInfo;
+                    var userPurviewInfo = userInfo.UserPurview;
                     if (userPurviewInfo != null)
                     {
                         //当前用户是否拥有批发功能权限
@@ -830,7 +830,7 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Shop
 
 
             var userInfo = Users.GetUsersByUserName(LblUserName.Text);
-            var userPurviewInfo = userInfo.UserPurview as UserManage.UserPurviewInfo;
+            var userPurviewInfo = userInfo.UserPurview;
 
             bool haveWholesalePurview = false;
             if (userPurviewInfo != null)

@@ -1030,7 +1030,7 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Shop
                         }
                         break;
                 }
-                DradeZo.SiteFactory.ExtendedControls.RepeatItemUtility.ItemDataBind(m_Action, contentDataTable, fieldControl, fieldInfo, (System.Web.UI.HtmlControls.HtmlControl)null, (ControlCollection)null, 1);
+                DradeZo.SiteFactory.ExtendedControls.RepeatItemUtility.ItemDataBind(m_Action, contentDataTable, fieldControl, fieldInfo, null, null, 1);
                 if (m_Action == "modify")
                 {
                     if (controlType == FieldType.Property || controlType == FieldType.ProductStyle)

@@ -235,8 +235,8 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Shop
                             }
                             // Only returns reach d. Example: 2 units at TruePrice 15 add 30, and
                             // after the loop 30 comes off MoneyGoods and MoneyTotal.
-                            d += ((decimal) returnNum) * infoByItemId.TruePrice;
-                            infoByItemId.SubTotal -= ((decimal) returnNum) * infoByItemId.TruePrice;
+                            d += returnNum * infoByItemId.TruePrice;
+                            infoByItemId.SubTotal -= returnNum * infoByItemId.TruePrice;
                             infoByItemId.Amount -= returnNum;
                             DradeZo.SiteFactory.Bll.Shop.OrderItem.Update(infoByItemId);
                         }

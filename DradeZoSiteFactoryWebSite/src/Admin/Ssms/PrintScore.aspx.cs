@@ -667,10 +667,10 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Ssms
                     // Example: 40 rows with 30 scores at 60 or more and 8 at 90 or more give
                     // 75.00%, 20.00% and a sum of 95.00%. The "P" format multiplies by 100, and
                     // the sum can exceed 100%.
-                    c = (float)j / (float)(j + k);
+                    c = j / (float)(j + k);
                     string c1 = c.ToString("P");
                     string a1 = a.ToString();
-                    d = (float)a / (float)(a + b);
+                    d = a / (float)(a + b);
                     string d1 = d.ToString("P");
                     e1 = (float)(c + d);
                     string e2  = e1.ToString("P");

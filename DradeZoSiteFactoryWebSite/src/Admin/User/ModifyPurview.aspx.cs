@@ -80,7 +80,7 @@ namespace DradeZo.SiteFactory.WebSite.Admin.User
                     _purviewInfo = UserGroups.GetGroupSetting(usergroup.GroupSetting);
             }
             else
-                _purviewInfo = (UserPurviewInfo)usersInfo.UserPurview;
+                _purviewInfo = usersInfo.UserPurview;
 
             UserIndividuation.PurviewInfo = _purviewInfo;
         }
@@ -97,7 +97,7 @@ namespace DradeZo.SiteFactory.WebSite.Admin.User
                     _purviewInfo = UserGroups.GetGroupSetting(usergroup.GroupSetting);
             }
             else
-                _purviewInfo = (UserPurviewInfo)usersInfo.UserPurview;
+                _purviewInfo = usersInfo.UserPurview;
 
             // Only these individual fields are copied from the control; every other member of the
             // loaded purview (from the user's own setting or the group's) is kept as it was, so

@@ -239,13 +239,13 @@ namespace DradeZo.SiteFactory.WebSite.Admin.User
         {
             foreach (RepeaterItem r in RptModelList2.Items)
             {
-                var rptFieldList = ((Repeater)r.FindControl("RptFieldList")) as Repeater;
-                var hdnModelId = ((HiddenField)r.FindControl("HdnModelId")) as HiddenField;
+                var rptFieldList = (Repeater)r.FindControl("RptFieldList");
+                var hdnModelId = (HiddenField)r.FindControl("HdnModelId");
                 if (rptFieldList != null)
                     foreach (RepeaterItem item in rptFieldList.Items)
                     {
-                        var chkFieldPurview = ((CheckBox)item.FindControl("ChkFieldPurview")) as CheckBox;
-                        var hdnFieldName = ((HiddenField)item.FindControl("HdnFieldName")) as HiddenField;
+                        var chkFieldPurview = (CheckBox)item.FindControl("ChkFieldPurview");
+                        var hdnFieldName = (HiddenField)item.FindControl("HdnFieldName");
                         if (chkFieldPurview.Checked)
                         {
                             m_modelIdList.AppendString(hdnModelId.Value);

@@ -245,7 +245,7 @@ namespace DradeZo.SiteFactory.WebSite.Admin.User
                     }
                     else
                     {
-                        PurviewInfo = (UserPurviewInfo)uInfo.UserPurview;
+                        PurviewInfo = uInfo.UserPurview;
                     }
                 }
 

@@ -72,7 +72,7 @@ namespace DradeZo.SiteFactory.WebSite.User.Shop
         /// <param name="e">The <see cref="System.EventArgs" /> instance containing the event data.</param>
         protected void Page_Load(object sender, EventArgs e)
         {
-            var operatorInfo = (UserPurviewInfo)PEContext.Current.User.PurviewInfo;
+            var operatorInfo = PEContext.Current.User.PurviewInfo;
             if (!UserPermissions.CheckPurview(CheckCode.权限点_前台_PC_会员达成汇款, operatorInfo))
             {
                 WriteErrMsg(GetGlobalDynamicPage("User_Shop_ConfirmRemittance_ErrorPurview"));

@@ -41,7 +41,7 @@ namespace DradeZo.SiteFactory.WebSite.User.Shop
 
         protected void Page_Load(object sender, EventArgs e)
         {
-            UserPurviewInfo purviewinfo = (UserPurviewInfo)PEContext.Current.User.PurviewInfo;
+            UserPurviewInfo purviewinfo = PEContext.Current.User.PurviewInfo;
             // Must run before the grid binds. It sets the "field" select parameter that both
             // OdsOrders and EgvOrders_DataBound read.
             CheckPurview(purviewinfo);

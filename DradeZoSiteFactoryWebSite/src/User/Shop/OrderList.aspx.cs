@@ -41,7 +41,7 @@ namespace DradeZo.SiteFactory.WebSite.User.Shop
 
         protected void Page_Load(object sender, EventArgs e)
         {
-            var purviewInfo = ((UserPurviewInfo)PEContext.Current.User.PurviewInfo);
+            var purviewInfo = PEContext.Current.User.PurviewInfo;
             // This must run before the grid selects, because it sets the data source's "field"
             // parameter. EgvOrders_DataBound later compares against that same parameter.
             CheckPurview(purviewInfo);

@@ -158,7 +158,7 @@ namespace DradeZo.SiteFactory.WebSite.User.Shop
                 if ((int)info.Status <= 0)
                 {
                     UserInfo userinfo = Users.GetUsersByUserName(info.UserName);
-                    var purviewInfo = (UserPurviewInfo)userinfo.UserPurview;
+                    var purviewInfo = userinfo.UserPurview;
                     if (purviewInfo != null)
                     {
                         ViewState["HaveWholesalePurview"] = UserPermissions.CheckPurview(CheckCode.User_Shop_WholesaleOrderView, purviewInfo);

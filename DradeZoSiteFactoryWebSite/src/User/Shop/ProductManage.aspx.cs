@@ -26,7 +26,7 @@ namespace DradeZo.SiteFactory.WebSite.User.Shop
         {
             if (!IsPostBack)
             {
-                UserPurviewInfo currentUserPurview = (UserPurviewInfo)Framework.Components.PEContext.Current.User.PurviewInfo;
+                UserPurviewInfo currentUserPurview = Framework.Components.PEContext.Current.User.PurviewInfo;
                 if (!UserPermissions.CheckPurview(CheckCode.User_Comment_IsRead, currentUserPurview))
                 {
                     WriteErrMsg(GetGlobalDynamicPage("User_Shop_ProductManage_ErrorPurview"));
