@@ -98,7 +98,7 @@ namespace DradeZo.SiteFactory.WebSite
 
         private SmtpMailSender GetMailInfo()
         {
-            SmtpMailSender sender = new SmtpMailSender
+            return new SmtpMailSender
             {
                 Subject = txtMail.Text,
                 IsBodyHtml = true,
@@ -106,7 +106,6 @@ namespace DradeZo.SiteFactory.WebSite
                 FromName = SiteConfig.SiteInfo.Webmaster,
                 ReplyTo = new MailAddress(SiteConfig.SiteInfo.WebmasterEmail)
             };
-            return sender;
         }
     }
 }

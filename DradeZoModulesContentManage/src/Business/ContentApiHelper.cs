@@ -57,8 +57,7 @@ namespace DradeZo.Modules.ContentManage.Business
                 var dataStr = Task.Run(async () => await RequestExternalData(dataExchangeInterfaceId, requestUrl)).Result;
                 var result = JsonConvert.DeserializeObject<WebApiResult>(dataStr);
                 // ResultContent is turned back into JSON text and parsed again into the list.
-                var list = JsonConvert.DeserializeObject<List<object>>(result.ResultContent.ToString());
-                return list;
+                return JsonConvert.DeserializeObject<List<object>>(result.ResultContent.ToString());
             }
             catch (Exception e)
             {
@@ -83,8 +82,7 @@ namespace DradeZo.Modules.ContentManage.Business
 
                 var resultContent = data.ResultContent.ToString();
 
-                var list = JsonConvert.DeserializeObject<List<MenuNodeViewModel>>(resultContent);
-                return list;
+                return JsonConvert.DeserializeObject<List<MenuNodeViewModel>>(resultContent);
             }
             catch (Exception e)
             {
@@ -103,8 +101,7 @@ namespace DradeZo.Modules.ContentManage.Business
                 var requestUrl = $"/ContentManage/{typeof(TModel).Name}/GetSiteInfo?SiteId={siteId}";
                 var dataStr = Task.Run(async () => await RequestExternalData(dataExchangeInterfaceId, requestUrl)).Result;
                 var result = JsonConvert.DeserializeObject<WebApiResult>(dataStr);
-                var list = JsonConvert.DeserializeObject<object>(result.ResultContent.ToString());
-                return list;
+                return JsonConvert.DeserializeObject<object>(result.ResultContent.ToString());
             }
             catch (Exception e)
             {
@@ -135,8 +132,7 @@ namespace DradeZo.Modules.ContentManage.Business
                 count = result.TotalCount;
                 int.TryParse(count.ToString(), out totalItemCount);
 
-                var list = JsonConvert.DeserializeObject<List<object>>(result.ResultContent.ToString());
-                return list;
+                return JsonConvert.DeserializeObject<List<object>>(result.ResultContent.ToString());
             }
             catch (Exception e)
             {
@@ -175,8 +171,7 @@ namespace DradeZo.Modules.ContentManage.Business
                 // The dictionary round-trip lets that one field change before binding to TModel.
                 var content = JsonConvert.SerializeObject(con);
 
-                var model = JsonConvert.DeserializeObject<TModel>(content);
-                return model;
+                return JsonConvert.DeserializeObject<TModel>(content);
             }
             catch (Exception e)
             {
@@ -232,8 +227,7 @@ namespace DradeZo.Modules.ContentManage.Business
 
                 if (dataResult.StatusCode == HttpStatusCode.OK)
                 {
-                    var data = await dataResult.Content.ReadAsStringAsync();
-                    return data;
+                    return await dataResult.Content.ReadAsStringAsync();
                 }
             
                 // Drops the cached token entry, keyed by client id and secret, before asking for a

@@ -283,10 +283,9 @@ namespace DradeZo.Modules.ContentManage.Business
         {
             // Only a null or empty link falls back to the route. Unlike the other ContentUrl
             // overload, a whitespace-only link is used as the URL.
-            var url = String.IsNullOrEmpty(model.LinkUrl)
+            return String.IsNullOrEmpty(model.LinkUrl)
                 ? pathHelper.GetContentUrl(model.ContentRouteUrl, dispatchDepartmentIdentifier)
                 : pathHelper.GetContentUrl(model.LinkUrl);
-            return url;
         }
 
         #endregion

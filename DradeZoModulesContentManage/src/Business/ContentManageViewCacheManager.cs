@@ -53,8 +53,7 @@ namespace DradeZo.Modules.ContentManage.Business
             {
                 viewCaches.AppendCache(nodeIds, cacheName);
             }
-            var cache = powerCache.GetOrCreate(cacheName, () => getContents(nodes, count, includeChildNodes, initExtendContent, orderBy, where, useSimpleModelList));
-            return cache;
+            return powerCache.GetOrCreate(cacheName, () => getContents(nodes, count, includeChildNodes, initExtendContent, orderBy, where, useSimpleModelList));
         }
 
         internal void ClearAllCache()

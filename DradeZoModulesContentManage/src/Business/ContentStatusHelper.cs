@@ -23,8 +23,7 @@ public class ContentStatusHelper<TModel> where TModel : class, IContent, new()
         var accessProperty = Expression.Property(parameter, propertyStatus);
         var convert = Expression.Convert(accessProperty, typeof(int));
         var equal = Expression.Equal(convert, Expression.Constant((int)Status.Approve, typeof(int)));
-        var get99 = Expression.Lambda<Func<TModel, bool>>(equal, parameter);
-        return get99;
+        return Expression.Lambda<Func<TModel, bool>>(equal, parameter);
 
     }
 

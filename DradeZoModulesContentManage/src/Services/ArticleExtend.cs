@@ -109,7 +109,7 @@ namespace DradeZo.Modules.ContentManage.Services
             // An empty column description, keyword list or type falls back to the column name. A
             // blank intro falls back to the title. Description is the HTML-stripped meta
             // description.
-            var values = new Dictionary<string, string>
+            return new Dictionary<string, string>
             {
                 {"SiteName", site.SiteTitle},
                 {"SiteDomain", siteDomain },
@@ -134,7 +134,6 @@ namespace DradeZo.Modules.ContentManage.Services
                         contentRouteUrlHelperExtend.ContentUrl(article))
                 }
             };
-            return values;
         }
 
         /// <summary>
@@ -151,13 +150,12 @@ namespace DradeZo.Modules.ContentManage.Services
 
             var siteDomain = SiteHelper.GetSiteDomainForMeta(site, siteService);
 
-            var values = new Dictionary<string, string>
+            return new Dictionary<string, string>
             {
                 {"SiteName", site.SiteTitle},
                 {"SiteDomain", siteDomain},
                 {"SiteIDCode", site.SiteIDCode}
             };
-            return values;
         }
 
         private string DealContent(Article article)

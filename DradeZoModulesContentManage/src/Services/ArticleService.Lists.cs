@@ -406,9 +406,8 @@ namespace DradeZo.Modules.ContentManage.Services
                 }
 
                 //最后把List<Article>的相同记录去掉  title content 相同的为重复记录
-                List<Article> _articles = articleReply.GroupBy(a => new { a.Title, a.Content })
+                return articleReply.GroupBy(a => new { a.Title, a.Content })
                     .Select(a => a.OrderByDescending(x => x.ContentId).FirstOrDefault()).ToList();
-                return _articles;
             }
             else
             {

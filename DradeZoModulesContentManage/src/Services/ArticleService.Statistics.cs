@@ -237,9 +237,8 @@ namespace DradeZo.Modules.ContentManage.Services
             {
                 nodes = nodeList.Select(x => x.NodeId).ToList();
             }
-            var indexes = indexManage.FuzzySearchContentIndexByMoldName(keyword,
+            return indexManage.FuzzySearchContentIndexByMoldName(keyword,
                  SiteContext.Current.SiteId, nodes, MoldType.Article.ToString(), count, null, order);
-            return indexes;
         }
 
         #endregion

@@ -201,7 +201,7 @@ namespace DradeZo.Modules.ContentManage.Services
 
             // Each column entry falls back to the node name when its own value is empty.
             // ColumnDescription is checked after HTML is removed.
-            var dic = new Dictionary<string, string>
+            return new Dictionary<string, string>
             {
                     { "SiteName", site.SiteTitle},
                     { "SiteDomain", siteDomain},
@@ -218,7 +218,6 @@ namespace DradeZo.Modules.ContentManage.Services
                     { "Image", ContentShareHelper.GetShareImage(site, content.FeaturedImage)},
                     { "Url", SiteHelper.GetAbsoluteUrl(site, siteService.GetSiteByDefaultSiteId, contentRouteUrlHelperExtend.ContentUrl(content), false)}
             };
-            return dic;
         }
     }
 

@@ -157,13 +157,12 @@ namespace DradeZo.Modules.ContentManage.Services
                 // With no target content, the relation stands on its own with its title and link.
                 // ContentId is set to the owning content so that the caller's ContentId > 0 filter
                 // keeps it.
-                var content = new RelatedContentViewModel
+                return new RelatedContentViewModel
                 {
                     ContentId = relatedContent.ContentId,
                     Title = relatedContent.Title,
                     LinkUrl = relatedContent.Link
                 };
-                return content;
             }
 
             // A target id without a target mold cannot be resolved and is skipped.

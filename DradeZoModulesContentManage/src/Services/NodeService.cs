@@ -990,9 +990,8 @@ namespace DradeZo.Modules.ContentManage.Services
         {
             var currentSiteId = SiteContext.Current.SiteId;
             var userId = userProvider.GetCurrentUserId();
-            IUserSiteRelation userSiteRelation = userProvider.GetUserSiteId(userId,
+            return userProvider.GetUserSiteId(userId,
                 currentSiteId);
-            return userSiteRelation;
         }
 
         /// <summary>

@@ -70,7 +70,7 @@ namespace DradeZo.Modules.ContentManage.Services
                     intro = intro.MaskingSensitiveInformation();
                 }
             }
-            var metaDictionary = new Dictionary<string, string>()
+            return new Dictionary<string, string>()
             {
                 {"SiteName",site.SiteTitle },
                 {"SiteDomain",siteDomain },
@@ -88,7 +88,6 @@ namespace DradeZo.Modules.ContentManage.Services
                 { "Image",ContentShareHelper.GetShareImage(site,publicInformation.FeaturedImage) },
                 { "Url",SiteHelper.GetAbsoluteUrl(site, siteService.GetSiteByDefaultSiteId, contentRouteUrlHelperExtend.ContentUrl(publicInformation)) },
             };
-            return metaDictionary;
         }
 
         private string DealContent(PublicInformation publicInformation)

@@ -113,7 +113,7 @@ namespace DradeZo.Modules.ContentManage.Services
             // Section fields fall back to the section name when empty, with the description
             // checked after HTML is removed; description falls back to the title when Intro is
             // blank, and Image and Url are made absolute for the site.
-            var meta = new Dictionary<string, string>()
+            return new Dictionary<string, string>()
             {
                 //站群
                 { "SiteName", site.SiteTitle },
@@ -139,7 +139,6 @@ namespace DradeZo.Modules.ContentManage.Services
                     site,siteService.GetSiteByDefaultSiteId,
                     contentRouteUrlHelperExtend.ContentUrl(video)) }
             };
-            return meta;
         }
     }
 }

@@ -213,15 +213,13 @@ namespace DradeZo.Modules.UserManage.Controllers
             string code = new AccountService().GenerateEmailConfirmationToken(user.Id);
             string callbackUrl = Request.GetScheme() + Uri.SchemeDelimiter + Request.Url.Authority + Url.Action("EmailConfirmation", new { code, userId = user.Id });
 
-            string body = BaseConfig<UserManageConfig>.Instance.EmailContent.Replace("{UserName}", user.UserName).Replace("{Password}", password) + callbackUrl;
-            return body;
+            return BaseConfig<UserManageConfig>.Instance.EmailContent.Replace("{UserName}", user.UserName).Replace("{Password}", password) + callbackUrl;
         }
 
         private string GetSubject(string userName)
         {
             string siteName = new Common.Admin.BusinessLogic.SiteLogic().GetEntity(s => s.SiteId == SiteContext.Current.SiteId).SiteName;
-            string subject = userName + "，请确认你的 " + siteName + " 账号";
-            return subject;
+            return userName + "，请确认你的 " + siteName + " 账号";
         }
 
         /// <summary>

@@ -71,8 +71,7 @@ namespace DradeZo.Modules.UserManage.Services
         public User GetCurrentUser()
         {
             int userId = GetCurrentUserId();
-            var currentUser = UserManager.FindById(userId);
-            return currentUser;
+            return UserManager.FindById(userId);
         }
         public IdentityResult Add(User user, string password)
         {
@@ -835,8 +834,7 @@ namespace DradeZo.Modules.UserManage.Services
                 var routePageIndex = HttpContext.Current.GetRouteData().Values["pageid"];
                 pageIndex = routePageIndex != null ? routePageIndex.ToString() : null;
             }
-            var page = pageIndex != null ? Convert.ToInt32(pageIndex) : 1;
-            return page;
+            return pageIndex != null ? Convert.ToInt32(pageIndex) : 1;
         }
         /// <summary>
         /// 手机号码验证

@@ -20,8 +20,7 @@ namespace DradeZo.Modules.UserManage.Services
             {
                 var strcat = "YOUR_TWILIO_ACCOUNT_SID" + ":" + "YOUR_TWILIO_AUTH_TOKEN";
                 var credentialBytes = Encoding.UTF8.GetBytes(strcat);
-                var authHeaderVal = Convert.ToBase64String(credentialBytes);
-                return authHeaderVal;
+                return Convert.ToBase64String(credentialBytes);
             }
         }
         private const string Sid = "YOUR_TWILIO_ACCOUNT_SID"; //账号Id

@@ -253,8 +253,7 @@ namespace DradeZo.SiteFactory.SqlServerDal.Promotion
             var strSql = @"SELECT convert(varchar(10), OrderID)+'　　　'+convert(varchar(10), CreateTime,20) +'　　　'+
             convert(varchar(50), Commission)+'元'+'　　　'+
             convert(varchar(10),Amount)+'　　　'+convert(varchar(10),(Commission*Amount))+'元' as longfiled,id FROM PE_PM_CommissionDetail WHERE UserName=@userName AND GatheringID=0 AND " + strWhere;
-            var ds = DBHelper.ExecuteDataSetSql(strSql, cmdParms).Tables[0];
-            return ds;
+            return DBHelper.ExecuteDataSetSql(strSql, cmdParms).Tables[0];
         }
 
         /// <summary>
@@ -267,8 +266,7 @@ namespace DradeZo.SiteFactory.SqlServerDal.Promotion
             var strSql = @"SELECT convert(varchar(10), OrderID)+'　　　'+convert(varchar(10), CreateTime,20) +'　　　'+
             convert(varchar(50), Commission)+'元'+'　　　'+
             convert(varchar(10),Amount)+'　　　'+convert(varchar(10),(Commission*Amount))+'元' as longfiled,id FROM PE_PM_CommissionDetail WHERE UserName=@userName AND GatheringID=0";
-            var ds = DBHelper.ExecuteDataSetSql(strSql, cmdParms).Tables[0];
-            return ds;
+            return DBHelper.ExecuteDataSetSql(strSql, cmdParms).Tables[0];
         }
 
         /// <summary>
@@ -278,8 +276,7 @@ namespace DradeZo.SiteFactory.SqlServerDal.Promotion
         {
             var parms = new Parameters("@userName", DbType.String, userName);
             var strSql = @"SELECT convert(varchar(10), OrderID)+'　　　'+convert(varchar(10), CreateTime,111) +'　　　'+convert(varchar(50), Commission)+'元' as longfiled,id FROM PE_PM_CommissionDetail WHERE UserName=@userName AND GatheringID=0";
-            var ds = DBHelper.ExecuteDataSetSql(strSql, parms).Tables[0];
-            return ds;
+            return DBHelper.ExecuteDataSetSql(strSql, parms).Tables[0];
         }
 
 

@@ -577,8 +577,7 @@ namespace DradeZo.SiteFactory.SqlServerDal.Promotion
             convert(varchar(50), Commission)+'元'+'　　　'+
             '　　　' as longfiled,id FROM PE_PM_RegisterPromotion WHERE UserName=@userName AND GatheringID=0 AND State=1";
 			#endregion
-			DataTable dt = DBHelper.ExecuteDataSetSql(sqlStr, parms).Tables[0];
-			return dt;
+			return DBHelper.ExecuteDataSetSql(sqlStr, parms).Tables[0];
 		}
 
 		/// <summary>
@@ -602,8 +601,7 @@ namespace DradeZo.SiteFactory.SqlServerDal.Promotion
             convert(varchar(50), Commission)+'元'+'　　　' 
             as longfiled,id FROM PE_PM_RegisterPromotion WHERE UserName=@userName AND State=1 AND GatheringID=0 AND " + strTime;
 			#endregion
-			DataTable dt = DBHelper.ExecuteDataSetSql(sqlStr, parms).Tables[0];
-			return dt;
+			return DBHelper.ExecuteDataSetSql(sqlStr, parms).Tables[0];
 		}
 
 		/// <summary>

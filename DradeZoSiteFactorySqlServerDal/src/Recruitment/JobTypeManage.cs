@@ -264,14 +264,13 @@ namespace DradeZo.SiteFactory.SqlServerDal.Recruitment
         private static JobTypeInfo JobTypeFromrdr(NullableDataReader rdr)
         {
             // Needs the ParentName column, which only the column list built in GetList provides.
-            var jobTypeInfo = new JobTypeInfo
+            return new JobTypeInfo
                                   {
                                       TypeId = rdr.GetInt32("TypeID"),
                                       ParentId = rdr.GetInt32("ParentID"),
                                       TypeName = rdr.GetString("TypeName"),
                                       ParentName = rdr.GetString("ParentName")
                                   };
-            return jobTypeInfo;
         }
 
         /// <summary>
@@ -301,13 +300,12 @@ namespace DradeZo.SiteFactory.SqlServerDal.Recruitment
         /// <returns>JobTypeInfo实例类</returns>
         private static JobTypeInfo SelectTypeFromrdr(NullableDataReader rdr)
         {
-            var jobTypeInfo = new JobTypeInfo
+            return new JobTypeInfo
             {
                 TypeId = rdr.GetInt32("TypeID"),
                 PTID = rdr.GetInt32("ParentID") + "|" + rdr.GetInt32("TypeID"),
                 TypeName = rdr.GetString("TypeName"),
             };
-            return jobTypeInfo;
         }
     }
 }

@@ -287,7 +287,7 @@ namespace DradeZo.SiteFactory.SqlServerDal.Recruitment
         private static OrganizationInfo OrganizationFromrdr(NullableDataReader rdr)
         {
             // Reads all twenty columns, so it is only used with SELECT * or the "*" column list.
-            var organizationInfo = new OrganizationInfo()
+            return new OrganizationInfo()
             {
                 OrganizationID = rdr.GetInt32("OrganizationID"),
                 OrganizationName = rdr.GetString("OrganizationName"),
@@ -310,7 +310,6 @@ namespace DradeZo.SiteFactory.SqlServerDal.Recruitment
                 CompanyKind = rdr.GetInt32("CompanyKind"),
                 IsAdmin = rdr.GetBoolean("IsAdmin")
             };
-            return organizationInfo;
         }
     }
 }

@@ -215,8 +215,7 @@ namespace DradeZo.SiteFactory.SqlServerDal.Ssms
         public ArrayList get(int testId)
         {
             // Gives the same result as GetSubjectIdByTestId.
-            ArrayList arrayList = GetSubjectIdByTestId(testId);
-            return arrayList;
+            return GetSubjectIdByTestId(testId);
         }
         
 

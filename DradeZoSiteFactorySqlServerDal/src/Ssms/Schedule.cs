@@ -332,7 +332,7 @@ namespace DradeZo.SiteFactory.SqlServerDal.Ssms
         /// <returns></returns>
         private static ScheduleInfo ScheduleFromrdr(NullableDataReader rdr)
         {
-            var schedule = new ScheduleInfo
+            return new ScheduleInfo
             {
                 ScheduleId = rdr.GetInt32("ScheduleId"),
                 ClassId = rdr.GetInt32("ClassId"),
@@ -345,7 +345,6 @@ namespace DradeZo.SiteFactory.SqlServerDal.Ssms
 
 
             };
-            return schedule;
         }
 
         /// <summary>
@@ -355,7 +354,7 @@ namespace DradeZo.SiteFactory.SqlServerDal.Ssms
         /// <returns></returns>
         private static TemporaryScheduleInfo TemporaryScheduleFromrdr(NullableDataReader rdr)
         {
-            var temporarySchedule = new TemporaryScheduleInfo
+            return new TemporaryScheduleInfo
             {
                 TemporaryScheduleID = rdr.GetInt32("TemporaryScheduleID"),
                 ClassId = rdr.GetInt32("ClassId"),
@@ -369,7 +368,6 @@ namespace DradeZo.SiteFactory.SqlServerDal.Ssms
                 EndTime = rdr.GetDateTime("EndTime")
                 
             };
-            return temporarySchedule;
         }
 
         /// <summary>

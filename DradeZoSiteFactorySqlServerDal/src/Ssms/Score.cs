@@ -486,8 +486,7 @@ namespace DradeZo.SiteFactory.SqlServerDal.Ssms
             string sql = @"SELECT sb.subjectid,sc.classid, sb.subjectname,avg(sc.Score) score, st.classname,avg(sc.TargetScore)TargetScore
                         FROM PE_SS_Score sc inner join pe_ss_subject sb on sb.subjectid= sc.subjectid inner join pe_ss_studentclass st on st.classid=sc.classid
                         where sc.TestId = " + testId + " AND sc.classid in( " + DBHelper.ToValidId(classid) + ") and sb.subjectid in(" + DBHelper.ToValidId(subjectID) + ") group by sc.classID ,sb.subjectid,sb.subjectname,st.classname order by st.classname,sb.subjectname";
-            DataSet ds = DBHelper.ExecuteDataSetSql(sql);
-            return ds;
+            return DBHelper.ExecuteDataSetSql(sql);
         }
 
         /// <summary>

@@ -310,8 +310,7 @@ namespace DradeZo.SiteFactory.SqlServerDal.Ssms
                     dt.Rows.Add(dr);
                 }
             }
-            DataView myView = new DataView(dt);
-            return myView;
+            return new DataView(dt);
         }
     }
 }

@@ -143,7 +143,7 @@ namespace DradeZo.SiteFactory.WebSite.Shop
 
 		private AddressInfo GetAddressInfoFromPost()
 		{
-			AddressInfo addressInfo = new AddressInfo
+			return new AddressInfo
 										  {
 											  Address = GetFormString("consigneeAddress"),
 											  Area = GetFormString("area"),
@@ -155,7 +155,6 @@ namespace DradeZo.SiteFactory.WebSite.Shop
 											  Province = GetFormString("province"),
 											  ZipCode = GetFormString("zipcode")
 										  };
-			return addressInfo;
 		}
 
 

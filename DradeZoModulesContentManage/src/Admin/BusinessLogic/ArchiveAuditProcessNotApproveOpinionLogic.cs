@@ -30,8 +30,7 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
         {
             // Looks up the archive by primary key. Whatever Get returns, including no match, is
             // passed through as IContent.
-            Archive model = archiveRepository.Get(contentId);
-            return model;
+            return archiveRepository.Get(contentId);
         }
     }
 }

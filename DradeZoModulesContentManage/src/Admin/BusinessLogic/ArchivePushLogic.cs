@@ -123,8 +123,7 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
         public System.Linq.Expressions.Expression<Func<Archive, bool>> CustomFilterExpression(Foundation.Search.ConstraintRule rule)
         {
             // Archives define no custom filter, so callers always receive null here.
-            System.Linq.Expressions.Expression<Func<Archive, bool>> retValue = null;
-            return retValue;
+            return null;
         }
 
         /// <summary>

@@ -22,8 +22,7 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
         {
             // Looks in the article repository, not the opinion repository, so the base receives
             // the article the opinion refers to, returned as IContent.
-            var result = articleRepository.Get(a => a.ContentId == contentId);
-            return result;
+            return articleRepository.Get(a => a.ContentId == contentId);
         }
     }
 

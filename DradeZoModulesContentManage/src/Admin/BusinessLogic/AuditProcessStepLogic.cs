@@ -93,8 +93,7 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
             if (auditProcessStepId.Any())
             {
                 //步骤状态
-                var auditProcessStepStatus = auditProcessStepLogic.GetAll().Where(c => auditProcessStepId.Contains(c.AuditProcessStepId)).Select(c => c.AuditProcessStepStatus)?.ToList();
-                return auditProcessStepStatus;
+                return auditProcessStepLogic.GetAll().Where(c => auditProcessStepId.Contains(c.AuditProcessStepId)).Select(c => c.AuditProcessStepStatus)?.ToList();
             }
             // Null rather than an empty list when the section's permission sets are bound to no
             // step of its process. This also happens when the section has no process or does not

@@ -364,8 +364,7 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
         private IQueryable<TModel> GetContents<TModel>(BatchReplacementViewModel viewModel) where TModel : class, IContent, new()
         {
             var logic = GetLogicByTypeName<TModel>();
-            var contents = logic.GetAll().Where(GetContentExpression<TModel>(viewModel));
-            return contents;
+            return logic.GetAll().Where(GetContentExpression<TModel>(viewModel));
         }
         private List<BatchReplacementMatchContentViewModel> GetMatchContentByFields<TModel>(IQueryable<TModel> contents, BatchReplacementViewModel viewModel)
             where TModel : class, IContent, new()

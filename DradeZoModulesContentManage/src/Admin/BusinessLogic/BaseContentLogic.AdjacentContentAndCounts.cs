@@ -104,8 +104,7 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
 
             // The id must exist. Neighbours are found by ContentId inside the same node, and
             // descending order picks the nearest smaller id.
-            T? entity = FirstOrDefault(x => x.NodeId == model.NodeId && x.ContentId < model.ContentId, "ContentId DESC");
-            return entity;
+            return FirstOrDefault(x => x.NodeId == model.NodeId && x.ContentId < model.ContentId, "ContentId DESC");
         }
 
         /// <summary>
@@ -118,8 +117,7 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
             T model = GetEntity(id)!;
 
             // Ascending order picks the nearest larger ContentId in the same node.
-            T? entity = FirstOrDefault(x => x.NodeId == model.NodeId && x.ContentId > model.ContentId, "ContentId ASC");
-            return entity;
+            return FirstOrDefault(x => x.NodeId == model.NodeId && x.ContentId > model.ContentId, "ContentId ASC");
         }
 
         /// <summary>
@@ -225,8 +223,7 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
             var permissionNodeIds = contentNodeLogic.GetNodeIds(nodeId, moldId);
             // The count covers only the current site and the node ids from GetNodeIds, and leaves
             // out archived and logically deleted items.
-            var count = Count(a => a.Node!.MoldId == moldId && a.Node!.SiteId == siteId && permissionNodeIds.Contains(a.NodeId!.Value) && a.Archived == false && a.Status != Status.Deleted);
-            return count;
+            return Count(a => a.Node!.MoldId == moldId && a.Node!.SiteId == siteId && permissionNodeIds.Contains(a.NodeId!.Value) && a.Archived == false && a.Status != Status.Deleted);
         }
         #endregion
     }

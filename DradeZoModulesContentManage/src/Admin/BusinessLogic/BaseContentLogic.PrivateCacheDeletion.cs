@@ -46,7 +46,7 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
             // If no department is found, the organisation and department placeholders become
             // empty. A blank node code becomes "000". Placeholders missing from the rule are
             // simply not used.
-            var text = BaseConfig<ContentManageConfig>.Instance.PublicInformationIdentifierRule
+            return BaseConfig<ContentManageConfig>.Instance.PublicInformationIdentifierRule
                 .Replace("{SiteCode}", str)
                 .Replace("{OrganizationCode}", department?.OrganizationCode ?? string.Empty)
                 .Replace("{DepartmentIdentifier}", department?.Identifier ?? string.Empty)
@@ -56,7 +56,6 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
                 .Replace("{SerialNumber}", xl2)
                 .Replace("{NodeCode}",
                     !string.IsNullOrWhiteSpace(node.NodeCode) ? node.NodeCode : "000");
-            return text;
         }
 
         private void DeleteApiContentCache(int contentId, bool sendDeleteApiContentCacheMessage = true)

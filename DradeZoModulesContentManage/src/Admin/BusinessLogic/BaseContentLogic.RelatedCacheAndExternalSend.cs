@@ -100,11 +100,10 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
             // Only Title, Subheading, TitleIntact and LinkUrl decide sameness. Intro and
             // ExtendContent are not compared, and Title is not null-normalized, so a null title
             // matches only a null title.
-            var isSame = string.Equals(newModel.Title, sourceModel.Title) &&
+            return string.Equals(newModel.Title, sourceModel.Title) &&
                 string.Equals(newModel.Subheading, sourceModel.Subheading) &&
                 string.Equals(newModel.TitleIntact, sourceModel.TitleIntact) &&
                 string.Equals(newModel.LinkUrl, sourceModel.LinkUrl);
-            return isSame;
         }
 
         #region 同步站外内容

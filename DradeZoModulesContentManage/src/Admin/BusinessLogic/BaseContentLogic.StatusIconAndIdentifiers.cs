@@ -218,8 +218,7 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
         {
             // Only steps belonging to review processes of the current site are loaded.
             var auditProcessIds = auditProcessLogic.GetMany(o => o.SiteId == SiteContext.Current.SiteId).Select(o => o.AuditProcessId).ToArray();
-            var auditProcessStepDatas = auditProcessStepLogic.GetMany(x => auditProcessIds.Contains(x.AuditProcessId)).ToList();
-            return auditProcessStepDatas;
+            return auditProcessStepLogic.GetMany(x => auditProcessIds.Contains(x.AuditProcessId)).ToList();
         }
         
         #endregion
@@ -244,8 +243,7 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
                 n.Archived == false;
 
             // 拥有节点权限的节点列表
-            var contentNodes = contentNodeLogic.GetFilterTreeListItems(string.Empty, siteId, mold.MoldType.ToString(), moldIds, predicate, false, true);
-            return contentNodes;
+            return contentNodeLogic.GetFilterTreeListItems(string.Empty, siteId, mold.MoldType.ToString(), moldIds, predicate, false, true);
         }
 
         /// <summary>
@@ -427,12 +425,11 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
 
             // OrganizationCode is empty when no department is found. Any {SerialNumber_n} token is
             // left in the result for FormatIdentifier to fill.
-            var identifierRule = BaseConfig<ContentManageConfig>.Instance.IdentifierRule.Replace("{SiteCode}", siteCode).Replace
+            return BaseConfig<ContentManageConfig>.Instance.IdentifierRule.Replace("{SiteCode}", siteCode).Replace
                  ("{OrganizationCode}", department?.OrganizationCode ?? string.Empty)
                 .Replace("{NodeCode}", nodeCode)
                 .Replace("{Date}", date.ToString("yyyyMMdd"))
                 .Replace("{Time}", date.ToString("HHmmss"));
-            return identifierRule;
         }
         #endregion
 

@@ -201,8 +201,7 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
                 listVm.Add(viewModel);
             }
             // OrderBy is stable, so entries with the same site name keep their query order.
-            var result = listVm.OrderBy(x => x.SiteName).ToList();
-            return result;
+            return listVm.OrderBy(x => x.SiteName).ToList();
         }
     }
 }

@@ -111,8 +111,7 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
                 else if (dbModel is Article && targetMoldType == MoldType.Content)
                 {
                     var publicInformation = externalArticleModel as Article;
-                    var content = publicInformation.AutoMapTo<Article, Content>();
-                    return content;
+                    return publicInformation.AutoMapTo<Article, Content>();
                 }
             }
             return externalArticleModel;
@@ -226,11 +225,10 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
 
             // string.Equals is ordinal and case-sensitive. Title is not normalized, so only null
             // against null matches there.
-            var result = string.Equals(newModel.Title, sourceModel.Title) &&
+            return string.Equals(newModel.Title, sourceModel.Title) &&
                          string.Equals(newModel.Subheading, sourceModel.Subheading) &&
                          string.Equals(newModel.TitleIntact, sourceModel.TitleIntact) &&
                          string.Equals(newModel.LinkUrl, sourceModel.LinkUrl);
-            return result;
         }
 
         /// <summary>

@@ -173,8 +173,7 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
             var syncContentIds = GetMany(x => dataCenterContentIds.Contains(x.SourceId) && x.AutoSync == true).Select(x => x.ContentId).ToList();
             // Union drops duplicates, so an ID found both ways appears once, e.g. {5, 8} with {8,
             // 9} gives {5, 8, 9}.
-            var result = dataCenterContentIds.Union(syncContentIds).ToList();
-            return result;
+            return dataCenterContentIds.Union(syncContentIds).ToList();
         }
 
         public void UpdateContentRouteUrl(T content)

@@ -95,10 +95,9 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
         /// </summary>
         private List<int> GetDataCenterSyncContentIds(int contentId)
         {
-            var dataCenterContentIds = Repository.DbSet.AsNoTracking()
+            return Repository.DbSet.AsNoTracking()
                 .Where(x => x.SourceId == contentId && x.AutoSync)
                 .Select(x => x.ContentId).ToList();
-            return dataCenterContentIds;
         }
 
         /// <summary>
@@ -109,8 +108,7 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
             var dataCenterContentIds = GetDataCenterSyncContentIds(contentId);
             // Two hops: first the auto-synced copies of contentId, then the auto-synced copies of
             // those copies. Only the second level is returned, untracked.
-            var models = Repository.DbSet.AsNoTracking().Where(x => dataCenterContentIds.Contains(x.SourceId) && x.AutoSync).ToList();
-            return models;
+            return Repository.DbSet.AsNoTracking().Where(x => dataCenterContentIds.Contains(x.SourceId) && x.AutoSync).ToList();
         }
 
         /// <summary>
@@ -118,8 +116,7 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
         /// </summary>
         private List<int> GetDataCenterSyncContentIds(ICollection<int> contentIds)
         {
-            var dataCenterContentIds = GetMany(x => contentIds.Contains(x.SourceId) && x.AutoSync).Select(x => x.ContentId).ToList();
-            return dataCenterContentIds;
+            return GetMany(x => contentIds.Contains(x.SourceId) && x.AutoSync).Select(x => x.ContentId).ToList();
         }
 
         /// <summary>
@@ -133,8 +130,7 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
             var localContentIds = GetMany(x => dataCenterContentIds.Contains(x.SourceId) && x.AutoSync).Select(x => x.ContentId).ToList();
             // Union merges the first-hop and second-hop ids and drops duplicates, so an id reached
             // both ways appears once.
-            var pushContentIds = dataCenterContentIds.Union(localContentIds).ToList();
-            return pushContentIds;
+            return dataCenterContentIds.Union(localContentIds).ToList();
         }
 
         #endregion

@@ -206,8 +206,7 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
         {
             // Example: admin 5, group "g1", site "7", content 42 gives
             // "{CacheKeyName}_AdministratorId:5_SiteGroupId:g1_WebSiteId:7_ContentId:42".
-            var cacheKeyName = $"{CacheKeyName}_AdministratorId:{administratorId}_SiteGroupId:{siteGroupId}_WebSiteId:{targetSiteId}_ContentId:{contentId}";
-            return cacheKeyName;
+            return $"{CacheKeyName}_AdministratorId:{administratorId}_SiteGroupId:{siteGroupId}_WebSiteId:{targetSiteId}_ContentId:{contentId}";
         }
 
         /// <summary>

@@ -185,8 +185,7 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
 				result.Add(display);
 			}
 			// Sorted by site name only. Rows from one site keep their query order.
-			var resultList = result.OrderBy(x => x.SiteName).ToList();
-			return resultList;
+			return result.OrderBy(x => x.SiteName).ToList();
 		}
 	}
 }

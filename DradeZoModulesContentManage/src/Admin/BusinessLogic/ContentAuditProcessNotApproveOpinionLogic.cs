@@ -33,8 +33,7 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
         {
             // The lookup goes only to the Content table, so this logic resolves opinions against
             // ordinary content items; the entity is returned as its IContent interface.
-            Content remark = contentLogic.Get(a => a.ContentId == contentId);
-            return remark;
+            return contentLogic.Get(a => a.ContentId == contentId);
         }
     }
 }

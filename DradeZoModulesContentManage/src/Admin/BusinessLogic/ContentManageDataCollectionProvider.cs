@@ -46,8 +46,7 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
         public Dictionary<int, string> GetDropDownDataSource()
         {
             // This provider always returns an empty dictionary.
-            Dictionary<int, string> dic = new Dictionary<int, string>();
-            return dic;
+            return new Dictionary<int, string>();
         }
 
         public Dictionary<string, string> GetSpecialParam(int nodeId)

@@ -85,7 +85,7 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
                 && c.CreateTime >= beginTime && c.CreateTime <= endTime && c.ExternalSiteId == null).ToList();
 
             // Same zero-filled left join as above, keyed by the site that adopted each article.
-            var result = from s in sites
+            return from s in sites
                          join c in articles on s.SiteId equals c.BelongSiteId into j1
                          from j2 in j1.DefaultIfEmpty().DefaultIfEmpty()
                          group j2 by s into g
@@ -95,7 +95,6 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
                              SiteName = g.Key.SiteName,
                              ArticleCount = g.Count(d => d != null)
                          };
-            return result;
         }
     }
 }

@@ -499,8 +499,7 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
                     }
                 }
             }
-            var list = publicInformationLogic.GetPagedList(searchParameters, predicate);
-            return list;
+            return publicInformationLogic.GetPagedList(searchParameters, predicate);
         }
     }
 }

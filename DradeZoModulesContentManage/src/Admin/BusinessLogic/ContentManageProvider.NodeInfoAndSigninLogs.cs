@@ -100,7 +100,7 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
             // ToList runs the query before the projection, because ContentUrl is computed in
             // memory per row. A row without a NodeId would throw on NodeId.Value. An empty ID list
             // gives an empty result.
-            var datas = this.publicInformationLogic
+            return this.publicInformationLogic
                 .GetMany(p => publicInformationIds.Contains(p.ContentId))
                 .ToList()
                 .Select(p => new PublicInformationInfo
@@ -111,7 +111,6 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
                     Node = p.Node,
                     ContentUrl = this.contentRouteUrlHelperExtension.ContentUrl(p)
                 }).ToList();
-            return datas;
         }
 
 

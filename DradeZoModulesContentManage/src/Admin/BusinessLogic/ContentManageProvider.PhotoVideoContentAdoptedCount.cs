@@ -45,14 +45,13 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
             var videos = videoLogic.GetMany(c => c.SourceSiteId != null && c.NodeId != null && c.Node.NodeType == NodeType.Content
                                                      && c.BelongSiteId != currentSiteId && c.SourceSiteId == currentSiteId
                                                                     && c.CreateTime >= beginTime && c.CreateTime <= endTime && c.ExternalSiteId == null).ToList();
-            var result = from s in sites
+            return from s in sites
                     join j1 in videos on s.SiteId equals j1.BelongSiteId into j2
                     from c in j2.DefaultIfEmpty()
                     group c by s
                     into g
                     orderby g.Count(d => d != null)
                     select new DataCenterInfo { SiteName = g.Key.SiteName, VideoCount = g.Count(d => d != null) };
-            return result;
         }
 
         public IEnumerable<DataCenterInfo> GetContentAdoptedCount(DateTime? beginTime, DateTime? endTime)
@@ -62,14 +61,13 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
             var contents = contentLogic.GetMany(c => c.SourceSiteId != null && c.NodeId != null && c.Node.NodeType == NodeType.Content
                                                       && c.BelongSiteId != currentSiteId && c.SourceSiteId == currentSiteId
                                                                     && c.CreateTime >= beginTime && c.CreateTime <= endTime && c.ExternalSiteId == null).ToList();
-            var result = from s in sites
+            return from s in sites
                     join j1 in contents on s.SiteId equals j1.BelongSiteId into j2
                     from c in j2.DefaultIfEmpty()
                     group c by s
                     into g
                     orderby g.Count(d => d != null)
                     select new DataCenterInfo { SiteName = g.Key.SiteName, ContentCount = g.Count(d => d != null) };
-            return result;
         }
     }
 }

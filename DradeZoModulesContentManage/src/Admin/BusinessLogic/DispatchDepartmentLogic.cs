@@ -89,8 +89,7 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
             }
             var departmentIds = departmentRelations.Select(d => d.DepartmentId);
             // The result includes administratorId itself.
-            var relationAdminIds = dispatchDepartmentAdministratorLogic.GetMany(d => departmentIds.Contains(d.DepartmentId) && d.AdministratorId != null).ToList().Select(t => t.AdministratorId.Value);
-            return relationAdminIds;
+            return dispatchDepartmentAdministratorLogic.GetMany(d => departmentIds.Contains(d.DepartmentId) && d.AdministratorId != null).ToList().Select(t => t.AdministratorId.Value);
 
         }
 

@@ -248,8 +248,7 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
 
         private List<string> GetParentNodeNames(int nodeId)
         {
-            var parentNodeNames = this.nodeLogic.GetParentNodes(nodeId).Select(p => p.NodeName).ToList();
-            return parentNodeNames;
+            return this.nodeLogic.GetParentNodes(nodeId).Select(p => p.NodeName).ToList();
         }
     }
 }

@@ -34,8 +34,7 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
             // Ordering by Left gives nested-set pre-order, so each parent comes before its
             // children.
             var nodes = GetMany(m => m.SiteId == siteId && m.Archived == false).OrderBy(x => x.Left);
-            var treeMoldNodesList = BuildTreeMoldNodesList(nodes);
-            return treeMoldNodesList;
+            return BuildTreeMoldNodesList(nodes);
         }
 
         /// <summary>
@@ -48,8 +47,7 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
         {
             //获取当前用户拥有权限的内容模型节点列表
             var nodes = GetMany(m => m.SiteId == siteId).OrderBy(x => x.Left);
-            var treeMoldNodesList = BuildTreeMoldNodesList(nodes, permissionNodeIds);
-            return treeMoldNodesList;
+            return BuildTreeMoldNodesList(nodes, permissionNodeIds);
         }
 
         /// <summary>
@@ -102,8 +100,7 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
                 }
             }
 
-            var treeMoldNodesList = BuildTreeMoldNodesList(node, permissionNodeIds, nodes, moldId, nodeTypes);
-            return treeMoldNodesList;
+            return BuildTreeMoldNodesList(node, permissionNodeIds, nodes, moldId, nodeTypes);
         }
 
 
@@ -237,8 +234,7 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
             int[] permissionNodeIds = null;
 
             var nodes = GetMany(predicate).ToList();
-            var treeMoldNodesList = BuildTreeMoldNodesList(GetFilterTreeList(predicate, siteId), permissionNodeIds, nodes, 1);
-            return treeMoldNodesList;
+            return BuildTreeMoldNodesList(GetFilterTreeList(predicate, siteId), permissionNodeIds, nodes, 1);
         }
 
 
@@ -315,8 +311,7 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
             }
 
             var nodes = GetMany(predicate).ToList();
-            var treeMoldNodesList = BuildTreeMoldNodesList(GetFilterTreeList(predicate, siteId), permissionNodeIds, nodes, 1, nodeTypes,siteId);
-            return treeMoldNodesList;
+            return BuildTreeMoldNodesList(GetFilterTreeList(predicate, siteId), permissionNodeIds, nodes, 1, nodeTypes,siteId);
         }
 
 

@@ -265,8 +265,7 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
             }
             // Otherwise only nodes granted one by one are returned. Distinct removes nodes reached
             // through more than one set.
-            var hasPermissionNodes = nodePermissionSetRelationLogic.GetMany(n => nodePermissionSetIds.Contains(n.NodePermissionSetId) && n.AdministratorId.HasValue && n.AdministratorId == currentAdmin.AdministratorId).Select(t => t.NodeId).Distinct().ToArray();
-            return hasPermissionNodes;
+            return nodePermissionSetRelationLogic.GetMany(n => nodePermissionSetIds.Contains(n.NodePermissionSetId) && n.AdministratorId.HasValue && n.AdministratorId == currentAdmin.AdministratorId).Select(t => t.NodeId).Distinct().ToArray();
         }
         /// <summary>
         /// 根据权限值获取权限站点ID集合

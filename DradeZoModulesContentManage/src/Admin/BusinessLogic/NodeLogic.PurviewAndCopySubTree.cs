@@ -150,8 +150,7 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
         /// </summary>
         public bool HasReference(int nodeId)
         {
-            var exist = nodeReferenceRelationLogic.Exists(c => c.NodeId == nodeId || c.ReferenceNodeId == nodeId);
-            return exist;
+            return nodeReferenceRelationLogic.Exists(c => c.NodeId == nodeId || c.ReferenceNodeId == nodeId);
         }
 
 

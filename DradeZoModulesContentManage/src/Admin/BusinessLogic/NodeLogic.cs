@@ -305,8 +305,7 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
             parentNodes.AddRange(GetSiteTreeParentNodes(selectedNodeIds));
 
             // The combined site and node entries are filtered once more before they are returned.
-            var list = GetEnableTreeParentNodes(parentNodes);
-            return list;
+            return GetEnableTreeParentNodes(parentNodes);
         }
 
         /// <summary>

@@ -588,8 +588,7 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
                          t.AdministratorId == administratorId)
                 .Select(t => t.NodePermissionSetId).ToList();
 
-            var nodePermissionsets = GetMany(x => nodeSetIds.Contains(x.NodePermissionSetId)).ToList();
-            return nodePermissionsets;
+            return GetMany(x => nodeSetIds.Contains(x.NodePermissionSetId)).ToList();
         }
 
     }

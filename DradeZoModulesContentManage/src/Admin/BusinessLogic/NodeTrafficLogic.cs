@@ -75,7 +75,7 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
             // GroupJoin with DefaultIfEmpty is a left join: a node with no traffic in the range
             // still gets a row, with zero counts. Since items holds at most one entry per NodeId,
             // each node yields exactly one row, in the order of nodes.
-            var rs = nodes.GroupJoin(items, n => n.NodeId, p => p.NodeId, (n, items) => new
+            return nodes.GroupJoin(items, n => n.NodeId, p => p.NodeId, (n, items) => new
             {
                 n,
                 items
@@ -91,7 +91,6 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
                 PhonePvCount = p == null ? 0 : p.PhonePvCount,
                 WeiXinPvCount = p == null ? 0 : p.WeiXinPvCount,
             }).ToList();
-            return rs;
         }
         public List<NodeTrafficStatisticsViewModel> GetChildNodeTraffic(int nodeId, DateTime start, DateTime end)
         {
@@ -115,7 +114,7 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
                 PhonePvCount = pi.Sum(v => v.PhonePvCount),
                 WeiXinPvCount = pi.Sum(v => v.WeiXinPvCount),
             }).ToList();
-            var rs = nodes.GroupJoin(items, n => n.NodeId, p => p.NodeId, (n, items) => new
+            return nodes.GroupJoin(items, n => n.NodeId, p => p.NodeId, (n, items) => new
             {
                 n,
                 items
@@ -131,7 +130,6 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
                 PhonePvCount = p == null ? 0 : p.PhonePvCount,
                 WeiXinPvCount = p == null ? 0 : p.WeiXinPvCount,
             }).ToList();
-            return rs;
 
         }
         #endregion
@@ -399,8 +397,7 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
 
                 options.Add(chartData);
             }
-            var result = ChartDataInitialization.ChartOptionDataInitialization(option, ChartType.Pie, options, rule);
-            return result;
+            return ChartDataInitialization.ChartOptionDataInitialization(option, ChartType.Pie, options, rule);
         }
         #endregion
 
@@ -517,8 +514,7 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
             // Children in the nested-set tree lie strictly inside the parent's Left..Right range
             // and exactly one level deeper, so grandchildren are excluded. This runs one query per
             // call, and the tree builders call it once per listed node to set HasChildNode.
-            var nodes = nodeLogic.GetMany(pi => pi.SiteId == node.SiteId && pi.Left > node.Left && pi.Right < node.Right && pi.Depth == node.Depth + 1);
-            return nodes;
+            return nodeLogic.GetMany(pi => pi.SiteId == node.SiteId && pi.Left > node.Left && pi.Right < node.Right && pi.Depth == node.Depth + 1);
         }
     }
 }

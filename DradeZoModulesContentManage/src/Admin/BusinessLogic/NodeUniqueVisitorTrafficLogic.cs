@@ -67,7 +67,7 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
                     };
             // Left join from the node list, so every top-level node appears even with no traffic
             // in the range, and its counts fall back to 0. Row order follows the node list.
-            List<NodeUniqueVisitorTrafficStatisticsViewModel> items = (from n in nodes
+            return (from n in nodes
                                                                        join p in q.ToList() on n.NodeId equals p.NodeId into a
                                                                        from p in a.DefaultIfEmpty()
                                                                        select new NodeUniqueVisitorTrafficStatisticsViewModel()
@@ -82,7 +82,6 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
                                                                            PhoneUvCount = p == null ? 0 : p.PhoneUvCount,
                                                                            WeiXinUvCount = p == null ? 0 : p.WeiXinUvCount,
                                                                        }).ToList();
-            return items;
         }
 
         /// <summary>
@@ -122,7 +121,7 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
                     };
             // Same left join as the top-level list: every direct child is listed, with zero counts
             // when it has no records.
-            List<NodeUniqueVisitorTrafficStatisticsViewModel> data = (from i in n
+            return (from i in n
                                                                       join p in q.ToList() on i.NodeId equals p.NodeId into a
                                                                       from p in a.DefaultIfEmpty()
                                                                       select new NodeUniqueVisitorTrafficStatisticsViewModel()
@@ -137,7 +136,6 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
                                                                           PhoneUvCount = p == null ? 0 : p.PhoneUvCount,
                                                                           WeiXinUvCount = p == null ? 0 : p.WeiXinUvCount,
                                                                       }).ToList();
-            return data;
         }
 
         /// <summary>
@@ -399,8 +397,7 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
                 chartData.Series = series;
                 chartDatas.Add(chartData);
             }
-            string result = ChartDataInitialization.ChartOptionDataInitialization(option, ChartType.Pie, chartDatas, seriesConstraint);
-            return result;
+            return ChartDataInitialization.ChartOptionDataInitialization(option, ChartType.Pie, chartDatas, seriesConstraint);
         }
 
         /// <summary>
@@ -459,8 +456,7 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
                 item.SiteId = node.SiteId;
                 item.SiteName = sites.Find(n => n.SiteId == item.SiteId).SiteName;
             }
-            List<NodeTrafficStatisticsViewModel> result = nodes.ToList();
-            return result;
+            return nodes.ToList();
         }
 
         /// <summary>
@@ -473,8 +469,7 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
             // Direct children in the nested-set tree are nodes of the same site whose Left/Right
             // lie strictly inside this node's pair and whose Depth is exactly one deeper. Deeper
             // descendants are excluded by the Depth test.
-            var nodes = nodeLogic.GetMany(pi => pi.SiteId == node.SiteId && pi.Left > node.Left && pi.Right < node.Right && pi.Depth == node.Depth + 1);
-            return nodes;
+            return nodeLogic.GetMany(pi => pi.SiteId == node.SiteId && pi.Left > node.Left && pi.Right < node.Right && pi.Depth == node.Depth + 1);
         }
     }
 }

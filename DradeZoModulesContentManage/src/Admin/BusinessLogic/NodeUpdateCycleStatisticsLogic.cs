@@ -702,8 +702,7 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
                     },
                 }
             };
-            var strOption = ChartDataInitialization.ChartOptionDataInitialization(option, ChartType.Bar, dataList, constraint);
-            return strOption;
+            return ChartDataInitialization.ChartOptionDataInitialization(option, ChartType.Bar, dataList, constraint);
         }
 
         #region 定时

@@ -30,8 +30,7 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
         public override IContent GetModelByContentId(int contentId)
         {
             // contentId is used as the PublicInformation primary key.
-            var model = publicInformationRepository.Get(contentId);
-            return model;
+            return publicInformationRepository.Get(contentId);
 
         }
 

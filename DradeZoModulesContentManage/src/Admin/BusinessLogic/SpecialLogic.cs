@@ -83,8 +83,7 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
             }
 
             // Topics with no matching section are dropped. Each page holds five topics.
-            var pagedList = specialModels.Where(c => c.SpecialSections.Count != 0).ToPagedList(pageIndex, 5);
-            return pagedList;
+            return specialModels.Where(c => c.SpecialSections.Count != 0).ToPagedList(pageIndex, 5);
         }
 
 

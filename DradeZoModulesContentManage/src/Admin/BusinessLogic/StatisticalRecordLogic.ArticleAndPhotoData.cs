@@ -61,7 +61,7 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
             var defaultSiteId = siteLogic.GetDefaultSite().SiteId;//默认站点
             var query = PhotoDb.Where(queryCriteria);
 
-            var result = query.Select(p => new StatisticalContentManage
+            return query.Select(p => new StatisticalContentManage
             {
                 ContentId = p.ContentId,
                 SourceContentId = p.SourceId,
@@ -72,7 +72,6 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
                 IsAdopt = PhotoDb.Any(x => x.SourceId == p.ContentId && x.BelongSiteId == defaultSiteId && (int)x.Status == 99),
                 UsedTime = (DateTime?)PhotoDb.FirstOrDefault(x => x.SourceId == p.ContentId && x.BelongSiteId == defaultSiteId && (int)x.Status == 99).CreateTime
             });
-            return result;
         }
     }
 }

@@ -32,7 +32,7 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
 
             // Translated by the provider into one query with correlated subqueries; the declared
             // IEnumerable result still executes only when enumerated.
-            var data = from a in PublicInformationDb.Where(newNumberQueryExpression)
+            return from a in PublicInformationDb.Where(newNumberQueryExpression)
                        select new StatisticalContentManage
                        {
                            ContentId = a.ContentId,
@@ -44,7 +44,6 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
                            IsAdopt = PublicInformationDb.Any(x => x.SourceId == a.ContentId && x.BelongSiteId == defaultSiteId && x.Status == Status.Approve),
                            UsedTime = PublicInformationDb.FirstOrDefault(x => x.SourceId == a.ContentId && x.BelongSiteId == defaultSiteId && x.Status == Status.Approve).CreateTime
                        };
-            return data;
         }
 
         private IEnumerable<StatisticalContentManage> GetStatisticalArchiveData(DateTime? startDate, DateTime? endDate, int siteId)
@@ -59,7 +58,7 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
             var defaultSiteId = siteLogic.GetDefaultSite().SiteId;
 
             // Same shape as the public-information query, applied to archives.
-            var data = from a in ArchiveDb.Where(newNumberQueryExpression)
+            return from a in ArchiveDb.Where(newNumberQueryExpression)
                        select new StatisticalContentManage
                        {
                            ContentId = a.ContentId,
@@ -71,7 +70,6 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
                            IsAdopt = ArchiveDb.Any(x => x.SourceId == a.ContentId && x.BelongSiteId == defaultSiteId && x.Status == Status.Approve),
                            UsedTime = ArchiveDb.FirstOrDefault(x => x.SourceId == a.ContentId && x.BelongSiteId == defaultSiteId && x.Status == Status.Approve).CreateTime
                        };
-            return data;
         }
     }
 }

@@ -93,7 +93,7 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
 
             // The join key must match the grouping key above, name plus SiteId, or counts from
             // different sites would be paired.
-            var result = totalData.GroupJoin(approveData, a => new { a.DepartmentName, a.SiteId }, b => new { b.DepartmentName, b.SiteId }, (a, b) => new { a, b })
+            return totalData.GroupJoin(approveData, a => new { a.DepartmentName, a.SiteId }, b => new { b.DepartmentName, b.SiteId }, (a, b) => new { a, b })
                 .SelectMany(bb => bb.b.DefaultIfEmpty(),
                     (bb, b) => new StatisticalRecord()
                     {
@@ -102,7 +102,6 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
                         EmployCount = b?.ApproveCount ?? 0,
                         DeliveryCount = bb.a.TotalCount
                     }).ToList();
-            return result;
         }
 
         private List<StatisticalRecord> GetExternalSiteStatisticsData(DateTime nowDate, bool isCurrentMonthData)
@@ -136,7 +135,7 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
 
             // Rows are paired by the looked-up interface name, not by SourceSiteId. Result rows
             // carry no SiteId.
-            var result = totalData.GroupJoin(approveData, a => a.ExternalSiteName, b => b.ExternalSiteName, (a, b) => new { a, b })
+            return totalData.GroupJoin(approveData, a => a.ExternalSiteName, b => b.ExternalSiteName, (a, b) => new { a, b })
                 .SelectMany(bb => bb.b.DefaultIfEmpty(),
                     (bb, b) => new StatisticalRecord()
                     {
@@ -144,7 +143,6 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
                         EmployCount = b?.ApproveCount ?? 0,
                         DeliveryCount = bb.a.TotalCount
                     }).ToList();
-            return result;
         }
     }
 }

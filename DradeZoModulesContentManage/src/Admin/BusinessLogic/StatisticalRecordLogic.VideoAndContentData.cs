@@ -47,7 +47,7 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
             var defaultSiteId = siteLogic.GetDefaultSite().SiteId;
             // When no adopted copy exists, FirstOrDefault yields null in SQL and UsedTime is null
             // instead of throwing, because the projection is translated rather than run in memory.
-            var result = from v in VideoDb.Where(condition)
+            return from v in VideoDb.Where(condition)
                          select new StatisticalContentManage
                          {
                              ContentId = v.ContentId,
@@ -59,7 +59,6 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
                              IsAdopt = VideoDb.Any(x => x.SourceId == v.ContentId && x.BelongSiteId == defaultSiteId && (int)x.Status == 99),
                              UsedTime = VideoDb.FirstOrDefault(x => x.SourceId == v.ContentId && x.BelongSiteId == defaultSiteId && (int)x.Status == 99).CreateTime
                          };
-            return result;
         }
         /// <summary>
         /// 统计内容数据
@@ -78,7 +77,7 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
             }
             condition = condition.And(c => c.SourceSiteId == siteId && c.BelongSiteId == null);
             var defaultSiteId = siteLogic.GetDefaultSite().SiteId;
-            var result = from c in ContentDb.Where(condition)
+            return from c in ContentDb.Where(condition)
                          select new StatisticalContentManage
                          {
                              ContentId = c.ContentId,
@@ -90,7 +89,6 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
                              IsAdopt = ContentDb.Any(x => x.SourceId == c.ContentId && x.BelongSiteId == defaultSiteId && (int)x.Status == 99),
                              UsedTime = ContentDb.FirstOrDefault(x => x.SourceId == c.ContentId && x.BelongSiteId == defaultSiteId && (int)x.Status == 99).CreateTime
                          };
-            return result;
         }
         #endregion
     }

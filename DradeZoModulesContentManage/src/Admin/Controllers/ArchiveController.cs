@@ -617,8 +617,7 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
 
             // "total" holds the list of up to five matches, not a count. An empty array means the
             // number is not in use.
-            var result = JsonNet(new { total = topRelationList });
-            return result;
+            return JsonNet(new { total = topRelationList });
         }
 
         [HttpGet]

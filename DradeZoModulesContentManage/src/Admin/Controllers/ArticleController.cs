@@ -1341,14 +1341,13 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
         /// </summary>
         private JsonSerializerSettings GetJsonSerializerSettings()
         {
-            var settings = new JsonSerializerSettings
+            return new JsonSerializerSettings
             {
                 ReferenceLoopHandling = ReferenceLoopHandling.Ignore,
                 NullValueHandling = NullValueHandling.Include,
                 DateFormatString = "yyyy-MM-dd",
                 ContractResolver = new Newtonsoft.Json.Serialization.CamelCasePropertyNamesContractResolver()
             };
-            return settings;
         }
 
         /// <summary>

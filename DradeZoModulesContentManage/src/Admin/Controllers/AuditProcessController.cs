@@ -247,8 +247,7 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
                     data.Add(new { AuditProcessStepId = step.AuditProcessStepId, PerimissionSetId = perimissionSet.NodePermissionSetId, stepName = step.AuditProcessStepName });
                 }
             }
-            var jsonResult = Json(data);
-            return jsonResult;
+            return Json(data);
         }
 
         [ValidateAntiForgeryToken]

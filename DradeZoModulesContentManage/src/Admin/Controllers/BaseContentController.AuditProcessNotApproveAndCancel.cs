@@ -128,8 +128,7 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
             if (list.Any())
             {
                 var contents = list.Select(x => new { NodeName = x.Node.NodeName, ContentId = x.ContentId, Status = x.Status }).ToList();
-                string json = JsonConvert.SerializeObject(contents);
-                return json;
+                return JsonConvert.SerializeObject(contents);
             }
             // An empty string signals no duplicate title; otherwise up to four matches are
             // returned as JSON.

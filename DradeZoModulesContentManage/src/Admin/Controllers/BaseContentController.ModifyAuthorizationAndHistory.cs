@@ -307,8 +307,7 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
                 rules = GetExprotRules();
             }
             //导出操作采用SQL一次性导出
-            var contents = Logic.GetMany(rules, "contentId desc");
-            return contents;
+            return Logic.GetMany(rules, "contentId desc");
         }
     }
 }

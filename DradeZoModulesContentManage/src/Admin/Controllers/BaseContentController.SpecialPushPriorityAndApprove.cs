@@ -77,8 +77,7 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
             // All export rows are loaded into memory, and only then is the requested page cut from
             // them.
             var pagedList = dataSourceList.ToPagedList(searchParameters.PageIndex, searchParameters.PageSize);
-            var result = GridResult.Create(pagedList);
-            return result;
+            return GridResult.Create(pagedList);
         }
 
         /// <summary>

@@ -139,12 +139,11 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
             // Null list gives null; otherwise Text/Value pairs with the id as a string.
             if (moldList != null)
             {
-                var list = moldList.Select(x => new
+                return moldList.Select(x => new
                 {
                     Text = x.MoldName,
                     Value = x.MoldId.ToString()
                 }).ToList();
-                return list;
             }
             return null;
         }        

@@ -201,8 +201,7 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
             {
                 nodeId = Logic.GetSourceModel(model)?.NodeId ?? 0;
             }
-            var node = nodeLogic != null ? nodeLogic.GetEntity(x => x.NodeId == nodeId) : contentNodeLogic.GetEntity(x => x.NodeId == nodeId);
-            return node;
+            return nodeLogic != null ? nodeLogic.GetEntity(x => x.NodeId == nodeId) : contentNodeLogic.GetEntity(x => x.NodeId == nodeId);
         }
     }
 }

@@ -71,8 +71,7 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
             }
             //获取站点的父节点列表
             treeParentNodes.AddRange(GetSiteTreeParentNodes(siteIds, dataExchangeInterfaceId, moldType));
-            var result = GetEnableTreeParentNodes(treeParentNodes);
-            return result;
+            return GetEnableTreeParentNodes(treeParentNodes);
         }
 
         /// <summary>
@@ -216,8 +215,7 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
                     }
                 }
             }
-            var jsonResult = Json(list);
-            return jsonResult;
+            return Json(list);
         }
     }
 }

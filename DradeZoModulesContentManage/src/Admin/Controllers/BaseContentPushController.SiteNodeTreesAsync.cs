@@ -192,8 +192,7 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
             {
                 try
                 {
-                    var result = await Logic.GetContentMoldType(dataExchangeInterfaceId, nodeId);
-                    return result;
+                    return await Logic.GetContentMoldType(dataExchangeInterfaceId, nodeId);
                 }
                 catch
                 {

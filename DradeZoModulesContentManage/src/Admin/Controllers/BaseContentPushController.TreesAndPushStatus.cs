@@ -48,8 +48,7 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
             // current order. Nodes with id 0 are dropped from the result.
             var nodes = getNodes.FindAll(e => e.TreeParentNodeId < 0).OrderByDescending(e => e.TreeParentNodeId).ToList();
             var nodes2 = getNodes.FindAll(e => e.TreeParentNodeId > 0).ToList();
-            var plusList = nodes.Concat(nodes2);
-            return plusList;
+            return nodes.Concat(nodes2);
         }
 
         /// <summary>
@@ -249,8 +248,7 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
         {
             var parameter = Expression.Parameter(typeof(T), "x");
             var body = Expression.AndAlso(Expression.Invoke(a, parameter), Expression.Invoke(b, parameter));
-            var lambda = Expression.Lambda<Func<T, bool>>(body, parameter);
-            return lambda;
+            return Expression.Lambda<Func<T, bool>>(body, parameter);
         } 
 
 

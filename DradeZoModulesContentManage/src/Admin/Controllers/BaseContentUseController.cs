@@ -344,8 +344,7 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
 
             treeParentNodes.AddRange(GetSiteTreeParentNodes(siteIds, dataExchangeInterfaceId, moldType: moldType));
 
-            var enableTreeParentNodes = this.GetEnableTreeParentNodes(treeParentNodes);
-            return enableTreeParentNodes;
+            return this.GetEnableTreeParentNodes(treeParentNodes);
         }
 
         /// <summary>
@@ -471,8 +470,7 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
             var sn = enableTreeParentNodes.FindAll(e => e.TreeParentNodeId < 0).OrderByDescending(e => e.TreeParentNodeId).ToList();
 
             var pn = enableTreeParentNodes.FindAll(e => e.TreeParentNodeId > 0).OrderBy(e => e.TreeParentNodeId).ToList();
-            var list = sn.Concat(pn);
-            return list;
+            return sn.Concat(pn);
         }
 
         /// <summary>

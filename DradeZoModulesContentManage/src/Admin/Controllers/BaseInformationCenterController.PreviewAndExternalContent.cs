@@ -50,7 +50,7 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
                 List<MenuNodeViewModel> nodeMenuList = apiHelper.GetExternalSiteNodeList(dataExchangeInterfaceId, siteId, (int)currMoldType);
                 // Both branches project to the same keys (tId, pId, name, ...), so the client tree
                 // reads external and local nodes alike.
-                JsonResult nodeMenuListJson = Json(nodeMenuList.Select(c => new
+                return Json(nodeMenuList.Select(c => new
                 {
                     tId = c.TreeParentNodeId,
                     pId = c.ParentId,
@@ -64,7 +64,6 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
                     contentChangeless = c.ContentChangeless,
                     identifier = c.Identifier
                 }));
-                return nodeMenuListJson;
             }
 
             //过滤的节点必须为：普通节点、开启、非单页节点

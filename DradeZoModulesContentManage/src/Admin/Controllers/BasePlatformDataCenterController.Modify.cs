@@ -168,11 +168,10 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
 
             #endregion
 
-            var result = SuccessMessage("修改成功！", Url.AdminAction("Manage", new
+            return SuccessMessage("修改成功！", Url.AdminAction("Manage", new
             {
                 categoryId
             }));
-            return result;
         }
     }
 }

@@ -116,8 +116,7 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
                     }
             };
             // The result is returned as a string for the page to render.
-            var option = Foundation.WebChart.ChartDataInitialization.ChartOptionDataInitialization(eChartOption, ChartType.HorizontalBar, dataList, constraint);
-            return option;
+            return Foundation.WebChart.ChartDataInitialization.ChartOptionDataInitialization(eChartOption, ChartType.HorizontalBar, dataList, constraint);
         }
     }
 }

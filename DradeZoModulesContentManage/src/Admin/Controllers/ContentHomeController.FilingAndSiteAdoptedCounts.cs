@@ -275,7 +275,7 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
                     node.IsLeaf = true;
                 }
             }
-            var result = Json(
+            return Json(
                 menuNodes.Select(
                     c =>
                         new
@@ -289,7 +289,6 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
                             c.IconSkin,
                             c.MoldName
                         }));
-            return result;
         }
 
         /// <summary>

@@ -127,8 +127,7 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
                 items = items.GroupBy(x => x.TreeParentNodeId).Select(x => x.FirstOrDefault()).ToList();
             }
 
-            var d = Json(items.Select(c => new { c.TreeParentNodeId, c.ParentId,c.DisabledClick, c.Name, c.Enable, c.Visible,c.Checked, c.IndexUrl, c.IconSkin, c.MoldName, c.ContentChangeless, c.PurviewType,c.NodeStatus,c.Archived,c.MoldID,c.MoldTypeId,c.IsParent,c.IsParentAndContentChangeless,c.AnyPendingAuditComment,c.ExistsPendingAudit }));
-            return d;
+            return Json(items.Select(c => new { c.TreeParentNodeId, c.ParentId,c.DisabledClick, c.Name, c.Enable, c.Visible,c.Checked, c.IndexUrl, c.IconSkin, c.MoldName, c.ContentChangeless, c.PurviewType,c.NodeStatus,c.Archived,c.MoldID,c.MoldTypeId,c.IsParent,c.IsParentAndContentChangeless,c.AnyPendingAuditComment,c.ExistsPendingAudit }));
         }
 
 

@@ -182,8 +182,7 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
 			}
 			Logic.BatchAdd(groupCategoryList);
 			AfterModelSaved();
-			var result = CreateSuccessMessage();
-			return result;
+			return CreateSuccessMessage();
 		}
 
 

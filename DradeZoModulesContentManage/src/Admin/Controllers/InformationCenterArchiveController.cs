@@ -178,8 +178,7 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
         [HttpPost]
         public override ActionResult GetList(PageSearchParameters searchParameters)
         {
-            var result = base.GetList(searchParameters);
-            return result;
+            return base.GetList(searchParameters);
         }
 
         protected override void OnManageExecuting()

@@ -85,8 +85,7 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
                 Logic.Add(newSiteRolePermissionSet);
             }
 
-            var result = CopySuccessMessage(GetModelDisplayName(), Url.AdminAction("Navigation", true), false);
-            return result;
+            return CopySuccessMessage(GetModelDisplayName(), Url.AdminAction("Navigation", true), false);
         }
 
         [DataChanged]

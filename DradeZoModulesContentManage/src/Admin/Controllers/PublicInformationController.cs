@@ -336,8 +336,7 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
             // As in BatchApprove, the history is saved first so the recorded old status is taken
             // before base.BatchNotApprove changes it.
             PublicInformationHistoryLogic.BatchAdd(lis);
-            var result = base.BatchNotApprove(ids);
-            return result;
+            return base.BatchNotApprove(ids);
         }
 
         /// <summary>

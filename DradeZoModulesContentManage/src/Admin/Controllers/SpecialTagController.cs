@@ -111,8 +111,7 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
             int b = (r11 + g > 400) ? 0 : 400 - r11 - g;
             b = (b > 255) ? 255 : b;
             int i = unchecked((int)0xff000000) | (r11 << 16) | (g << 8) | b;
-            string c = "#" + Convert.ToString(i, 16).PadLeft(8, '0').Substring(2, 6);
-            return c;
+            return "#" + Convert.ToString(i, 16).PadLeft(8, '0').Substring(2, 6);
         }
     }
 }

@@ -261,7 +261,7 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
                 dataSource.Add(viewModel);
             }
 
-            ActionResult gr = new GridResult
+            return new GridResult
             {
                 DataSource = dataSource,
                 PageCount = models.PageCount,
@@ -269,7 +269,6 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
                 TotalItemCount = models.TotalItemCount,
                 RowPurviews = operatePurviews
             };
-            return gr;
         }
 
         

@@ -142,8 +142,7 @@ namespace DradeZo.Modules.UserManage.Admin.Controllers
 
             var url = Url.AdminAction("manage", "SiteUser", new {departmentId = departmentId, userGroupId = userGroupId, @return = true });
 
-            var message = SuccessMessage("合并到"+DynamicSettingModelProperty.ModuleDisplayName("UserManage","会员")+"组成功！", url);
-            return message;
+            return SuccessMessage("合并到"+DynamicSettingModelProperty.ModuleDisplayName("UserManage","会员")+"组成功！", url);
         }
 
 

@@ -155,8 +155,7 @@ namespace DradeZo.Modules.UserManage.Admin.Controllers
                 }
             }
             var result2 = Logic.GetListByComplexFilter(searchParameters, @where);
-            var result3 = ExportExcelFromList(result2);
-            return result3;
+            return ExportExcelFromList(result2);
         }
 
         [HttpGet]

@@ -371,8 +371,7 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Contents
         private static int GetStatusFromDataTable(DataTable dataTable)
         {
             DataRow[] rows = dataTable.Select("FieldName = 'status'");
-            int status = DataConverter.CLng(rows[0]["FieldValue"].ToString());
-            return status;
+            return DataConverter.CLng(rows[0]["FieldValue"].ToString());
         }
         #endregion
 
@@ -380,8 +379,7 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Contents
         private static int GetGeneralId(DataTable dataTable)
         {
             DataRow[] rows = dataTable.Select("FieldName = 'generalId'");
-            int status = DataConverter.CLng(rows[0]["FieldValue"].ToString());
-            return status;
+            return DataConverter.CLng(rows[0]["FieldValue"].ToString());
         }
         #endregion
 

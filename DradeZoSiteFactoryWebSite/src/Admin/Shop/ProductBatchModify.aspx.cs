@@ -397,8 +397,7 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Shop
             DataRow[] dataRows =  dataTable.Select("FieldName = 'generalId'");
             // The value of the first row named "generalId" is returned; if no such row exists,
             // indexing the empty array throws.
-            int itemId = DataConverter.CLng(dataRows[0]["FieldValue"].ToString());
-            return itemId;
+            return DataConverter.CLng(dataRows[0]["FieldValue"].ToString());
         }
 
         private DataTable GetDataTable(IList<FieldInfo> fieldInfoList,DataTable contentDataTable, IList<string> chooseSystemField)

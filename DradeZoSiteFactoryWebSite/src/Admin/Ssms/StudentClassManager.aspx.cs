@@ -353,8 +353,7 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Ssms
 			}
 			else
 			{
-				string strnew = str;
-				return strnew;
+				return str;
 			}
 		}
 

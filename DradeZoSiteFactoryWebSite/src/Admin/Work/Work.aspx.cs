@@ -156,8 +156,7 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Work
         private DataTable GetDataTableFromRepeater()
         {
             ModelUtility modelUtility = new ModelUtility();
-            DataTable tmpDataTable = modelUtility.GetDataTableFromContentForm(RepModel);
-            return tmpDataTable;
+            return modelUtility.GetDataTableFromContentForm(RepModel);
         }
 
         protected void RepModel_OnItemDataBound(object sender, RepeaterItemEventArgs e)

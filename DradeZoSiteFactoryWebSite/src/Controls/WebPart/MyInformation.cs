@@ -122,8 +122,7 @@ namespace DradeZo.SiteFactory.WebSite.Controls.WebPart
             cp.ID = this.ID + "_editorPart1";
             alEditorParts.Add(cp);
 
-            EditorPartCollection originalEditorParts = new EditorPartCollection(alEditorParts);
-            return originalEditorParts;
+            return new EditorPartCollection(alEditorParts);
 
         }
 

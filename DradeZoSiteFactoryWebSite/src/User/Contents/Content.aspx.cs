@@ -193,15 +193,13 @@ namespace DradeZo.SiteFactory.WebSite.User.Contents
         private static int GetGeneralId(DataTable dataTable)
         {
             DataRow[] dataRows = dataTable.Select("FieldName = 'generalId'");
-            int generalId = DataConverter.CLng(dataRows[0]["FieldValue"].ToString());
-            return generalId;
+            return DataConverter.CLng(dataRows[0]["FieldValue"].ToString());
         }
 
         private static int GetStatusCode(DataTable dataTable)
         {
             DataRow[] dataRows = dataTable.Select("FieldName = 'status'");
-            int generalId = DataConverter.CLng(dataRows[0]["FieldValue"].ToString());
-            return generalId;
+            return DataConverter.CLng(dataRows[0]["FieldValue"].ToString());
         }
 
         private void Update()

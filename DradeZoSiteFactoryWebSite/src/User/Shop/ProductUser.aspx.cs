@@ -1676,8 +1676,7 @@ namespace DradeZo.SiteFactory.WebSite.User.Shop
 		private static int GetGeneralId(DataTable dataTable)
 		{
 			DataRow[] drs = dataTable.Select("FieldName = 'generalId'");
-			int id = DataConverter.CLng(drs[0]["FieldValue"].ToString());
-			return id;
+			return DataConverter.CLng(drs[0]["FieldValue"].ToString());
 		}
 		#endregion
 

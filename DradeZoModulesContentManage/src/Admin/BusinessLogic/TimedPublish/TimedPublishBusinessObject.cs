@@ -220,8 +220,7 @@ public class TimedPublishBusinessObject<T, THistory> where T : class, IContent, 
     /// </summary>
     private IQueryable<T> GetContents()
     {
-        var iQueryable = Logic.GetAll().Where(Expression);
-        return iQueryable;
+        return Logic.GetAll().Where(Expression);
     }
 
 
