@@ -31,7 +31,7 @@ namespace DradeZo.Modules.ContentManage.Api
         private IEnumerable<ExternalTreeParentNode> SetNodeTreeParentNodes(IGrouping<int, Node> nodeGroup, string moldType, int targetDataExchangeInterfaceId, int dataExchangeInterfaceId)
         {
             var siteId = nodeGroup.Key;
-            Expression<Func<Node, bool>> predicate = x => x.Archived == false && x.NodeStatus == NodeStatus.Open && x.MoldId != null;
+            Expression<Func<Node, bool>> predicate = x => x.Archived == false && (int)x.NodeStatus == 1 && x.MoldId != null;
             if (moldType == MoldType.Article.ToString())
             {
                 // Article also accepts content molds.

@@ -664,7 +664,7 @@ namespace DradeZo.Modules.ContentManage.Controllers
             //默认true,因为你只有删除了自己的评论我才有操作对象
             bool hasPendingComment = true;
             //先检查还有没有待审帖子,没有才更新此属性
-            var notExistPendingAuditComment = articleCommentService.Exists(x => x.SourceId == contentId && x.Status == CommentStatus.Verifying);
+            var notExistPendingAuditComment = articleCommentService.Exists(x => x.SourceId == contentId && (int)x.Status == 0);
             if (!notExistPendingAuditComment)
             {
                 hasPendingComment = false;

@@ -150,7 +150,7 @@ namespace DradeZo.Modules.ContentManage.Controllers
             // Only a posted status of 0 is auto-approved. Either the node setting or the current
             // user's own setting is enough, and the status time is stamped together with the
             // approval.
-            if (model.Status == Status.Draft && (node.UserContributeAutoApprove || userProvider.CheckUserContributeAutoApprove(userProvider.GetCurrentUserId())))
+            if ((int)model.Status == 0 && (node.UserContributeAutoApprove || userProvider.CheckUserContributeAutoApprove(userProvider.GetCurrentUserId())))
             {
                 model.Status = Status.Approve;
                 model.StatusUpdateTime = DateTime.Now;

@@ -43,7 +43,7 @@ namespace DradeZo.Modules.ContentManage.Controllers
 
             // Only submissions whose status is -1 and that are not yet linked to published content
             // (ActualContentId null or 0) are listed.
-            Expression<Func<TModel, bool>> where = m => m.BelongSiteId == siteId && m.UserId == userId && m.Status == Status.NotApprove && (m.ActualContentId == null || m.ActualContentId == 0);
+            Expression<Func<TModel, bool>> where = m => m.BelongSiteId == siteId && m.UserId == userId && (int)m.Status == -1 && (m.ActualContentId == null || m.ActualContentId == 0);
             // An empty or null title applies no title filter.
             if (!string.IsNullOrEmpty(title))
                 where = where.And(m => m.Title.Contains(title));
@@ -80,7 +80,7 @@ namespace DradeZo.Modules.ContentManage.Controllers
             // Five items per page with no sort field. The site is matched through the node's
             // SiteId, not BelongSiteId, and ActualContentId is not filtered here.
             var results = ContentBaseLogic.GetUserSubmissionPagedList(5, pageId, x => x.Node.SiteId == siteId && x.UserId == userId
-                                         && x.Status == Status.NotApprove, string.Empty, string.Empty).ToList();
+                                         && (int)x.Status == -1, string.Empty, string.Empty).ToList();
             // A title colour of #333333 is sent as null.
             return Json(results.Select(c => new
             {

@@ -385,8 +385,8 @@ namespace DradeZo.Modules.ContentManage.Services
             Expression<Func<T, bool>> where =
                 m => m.BelongSiteId == siteId
                 && m.UserId == userId
-                && m.Status != Status.NotApprove
-                && m.Status != Status.Deleted
+                && (int)m.Status != -1
+                && (int)m.Status != -3
                 && (m.ActualContentId == null || m.ActualContentId == 0);
 
             // The show-on-front condition that GetEntity adds is not applied to this count.
@@ -405,7 +405,7 @@ namespace DradeZo.Modules.ContentManage.Services
             Expression<Func<T, bool>> where =
                 m => m.BelongSiteId == siteId
                 && m.UserId == userId
-                && m.Status == Status.NotApprove
+                && (int)m.Status == -1
                 && (m.ActualContentId == null || m.ActualContentId == 0);
 
             return Count(where);

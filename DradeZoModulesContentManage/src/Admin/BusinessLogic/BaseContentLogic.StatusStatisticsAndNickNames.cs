@@ -61,7 +61,7 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
             var groups = GetAll().Where(expression).GroupBy(x => x.Status).Select(x => new { Status = x.Key, Count = x.Count() }).ToList();
             // The timed-publish tab counts only status 98 items that also have a TimedPublishTime,
             // so it is queried separately rather than taken from the status groups.
-            var pred = PredicateBuilder.And(expression, x => (int)x.Status == 98 && x.TimedPublishTime != null);
+            var pred = PredicateBuilder.And(expression, x => x.Status == Status.ApproveWait && x.TimedPublishTime != null);
             var timedPublish = Count(pred);
 
             // The tuple order (All, PendingAudit, Audit, ApproveWait, TimedPublish, Approve) is

@@ -50,7 +50,7 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
                 // IPLimit or an IPLimit JSON starting with IPLimitType 0 are listed; the prefix
                 // test matches the raw string, so a reordered or spaced JSON with the same type is
                 // excluded.
-                expression = expression.And(x => (int) x.Status == 99 &&
+                expression = expression.And(x => x.Status == Status.Approve &&
                                                  string.IsNullOrEmpty(x.LinkUrl) &&
                                                  (string.IsNullOrEmpty(x.IPLimit) ||
                                                   x.IPLimit.StartsWith("{\"IPLimitType\":0,")));

@@ -34,7 +34,7 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
             // Generation only picks items with status 99. Deletion leaves the status open so that
             // files of items in any state are removed.
             if (isDelete == false)
-                predicate = predicate.And(x => (int)x.Status == 99);
+                predicate = predicate.And(x => x.Status == Status.Approve);
 
             #endregion
 

@@ -79,7 +79,7 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
                 }
                 if (isRelease)
                 {
-                    predicate = predicate.And(m => (int)m.Status == 99);
+                    predicate = predicate.And(m => m.Status == Status.Approve);
                 }
                 // The ids are read before the update because the release update sets Status to
                 // ApproveWait. After that, the status-99 predicate no longer matches those rows.

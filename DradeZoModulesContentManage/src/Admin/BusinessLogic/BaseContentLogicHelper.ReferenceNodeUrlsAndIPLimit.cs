@@ -55,7 +55,7 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
             {
                 // Generation takes only items whose Status is 99. Deletion takes items of any
                 // status.
-                predicate = predicate.And(x => (int)x.Status == 99);
+                predicate = predicate.And(x => x.Status == Status.Approve);
             }
 
             var baseContentLogic = this.GetBaseContentLogic<T>();

@@ -86,7 +86,7 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
 			// Reads after BatchUpdate, so a Status changed by updateExpression already counts.
 			// Only synced copies with Status 99 are queued for reindexing. With no sync ids
 			// nothing matches and nothing is queued.
-			var idsAll = this.GetMany(x => syncIds.Contains(x.ContentId) && (int)x.Status == 99).Select(x => x.ContentId).ToList();
+			var idsAll = this.GetMany(x => syncIds.Contains(x.ContentId) && x.Status == Status.Approve).Select(x => x.ContentId).ToList();
 			if (idsAll.Any())
 			{
 				indexInstructionProvider.BatchAddUpdateInstruction(GetIndexContentProviderName(), idsAll);

@@ -40,8 +40,8 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
                     ContentTitle = a.Title,
                     SourceSiteId = a.SourceSiteId ?? 0,
                     SubmitTime = a.CreateTime,
-                    IsAdopt = ArticleDb.Any(x => x.SourceId == a.ContentId && x.BelongSiteId == defaultSiteId && (int)x.Status == 99),
-                    UsedTime = (DateTime?)ArticleDb.FirstOrDefault(x => x.SourceId == a.ContentId && x.BelongSiteId == defaultSiteId && (int)x.Status == 99).CreateTime
+                    IsAdopt = ArticleDb.Any(x => x.SourceId == a.ContentId && x.BelongSiteId == defaultSiteId && x.Status == Status.Approve),
+                    UsedTime = (DateTime?)ArticleDb.FirstOrDefault(x => x.SourceId == a.ContentId && x.BelongSiteId == defaultSiteId && x.Status == Status.Approve).CreateTime
                 });
 
             // The query is returned unexecuted, so each enumeration runs it against the database
@@ -69,8 +69,8 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
                 ContentTitle = p.Title,
                 SourceSiteId = p.SourceSiteId ?? 0,
                 SubmitTime = p.CreateTime,
-                IsAdopt = PhotoDb.Any(x => x.SourceId == p.ContentId && x.BelongSiteId == defaultSiteId && (int)x.Status == 99),
-                UsedTime = (DateTime?)PhotoDb.FirstOrDefault(x => x.SourceId == p.ContentId && x.BelongSiteId == defaultSiteId && (int)x.Status == 99).CreateTime
+                IsAdopt = PhotoDb.Any(x => x.SourceId == p.ContentId && x.BelongSiteId == defaultSiteId && x.Status == Status.Approve),
+                UsedTime = (DateTime?)PhotoDb.FirstOrDefault(x => x.SourceId == p.ContentId && x.BelongSiteId == defaultSiteId && x.Status == Status.Approve).CreateTime
             });
         }
     }

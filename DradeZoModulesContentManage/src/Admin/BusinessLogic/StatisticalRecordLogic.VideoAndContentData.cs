@@ -56,8 +56,8 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
                              ContentTitle = v.Title,
                              SourceSiteId = v.SourceSiteId ?? 0,
                              SubmitTime = v.CreateTime,
-                             IsAdopt = VideoDb.Any(x => x.SourceId == v.ContentId && x.BelongSiteId == defaultSiteId && (int)x.Status == 99),
-                             UsedTime = VideoDb.FirstOrDefault(x => x.SourceId == v.ContentId && x.BelongSiteId == defaultSiteId && (int)x.Status == 99).CreateTime
+                             IsAdopt = VideoDb.Any(x => x.SourceId == v.ContentId && x.BelongSiteId == defaultSiteId && x.Status == Status.Approve),
+                             UsedTime = VideoDb.FirstOrDefault(x => x.SourceId == v.ContentId && x.BelongSiteId == defaultSiteId && x.Status == Status.Approve).CreateTime
                          };
         }
         /// <summary>
@@ -86,8 +86,8 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
                              ContentTitle = c.Title,
                              SourceSiteId = c.SourceSiteId ?? 0,
                              SubmitTime = c.CreateTime,
-                             IsAdopt = ContentDb.Any(x => x.SourceId == c.ContentId && x.BelongSiteId == defaultSiteId && (int)x.Status == 99),
-                             UsedTime = ContentDb.FirstOrDefault(x => x.SourceId == c.ContentId && x.BelongSiteId == defaultSiteId && (int)x.Status == 99).CreateTime
+                             IsAdopt = ContentDb.Any(x => x.SourceId == c.ContentId && x.BelongSiteId == defaultSiteId && x.Status == Status.Approve),
+                             UsedTime = ContentDb.FirstOrDefault(x => x.SourceId == c.ContentId && x.BelongSiteId == defaultSiteId && x.Status == Status.Approve).CreateTime
                          };
         }
         #endregion

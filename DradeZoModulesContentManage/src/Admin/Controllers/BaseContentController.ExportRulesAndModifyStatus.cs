@@ -44,7 +44,7 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
             Node node = contentNodeLogic.GetEntity(SuperordinateId);
             // Exports include only these four status codes and only content on the same site as
             // the node.
-            Expression<Func<TModel, bool>> expr = x => ((int)x.Status == 99 || (int)x.Status == 98 || x.Status == 0 || (int)x.Status == 1) && x.Node.SiteId == node.SiteId;
+            Expression<Func<TModel, bool>> expr = x => (x.Status == Status.Approve || x.Status == Status.ApproveWait || x.Status == 0 || (int)x.Status == 1) && x.Node.SiteId == node.SiteId;
 
             #region 节点权限
             // A node ID of zero or less skips all node and range limits.

@@ -68,7 +68,7 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
             Expression<Func<TModel, bool>> predicate;
 
             // Only articles with status 99 are offered to the picker, with or without a section.
-            predicate = m => (int)m.Status == 99;
+            predicate = m => m.Status == Status.Approve;
 
             if (nodeId > 0)
             {
@@ -161,7 +161,7 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
             // Hits are kept only if published (status 99) and in a section of the knowledge-base
             // mold, so stale or other-type index entries drop out.
             Expression<Func<TModel, bool>> predicate = m =>
-                (int)m.Status == 99
+                m.Status == Status.Approve
                 && articleIds.Contains(m.ContentId)
                 && m.Node.MoldId == moldId;
             // The database page is applied over all hit ids, so its size and index bound the

@@ -214,8 +214,8 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
 
             // Keeps only the listed status codes and items that are not references to another
             // content item (no ActualContentId or 0).
-            exp = it => ((int)it.Status == 99 ||
-                       (int)it.Status == 98 ||
+            exp = it => (it.Status == Status.Approve ||
+                       it.Status == Status.ApproveWait ||
                        it.Status == 0 ||
                        (int)it.Status == 1) &&
                        (!it.ActualContentId.HasValue || it.ActualContentId == 0);

@@ -65,7 +65,7 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
                     //排除子站根节点
                     o.NodeId > 0 &&
                     //只显示指定状态的信息
-                    ((int)o.Status == 98 || (int)o.Status == 99 ||
+                    (o.Status == Status.ApproveWait || o.Status == Status.Approve ||
                      o.Status == 0 || (int)o.Status == 1) &&
                     //排除外站数据
                     o.BelongSiteId != null;
