@@ -1,6 +1,6 @@
 using System;
 using System.Text.RegularExpressions;
-using DradeZo.Foundation.Html;
+using NSoup;
 using DradeZo.Foundation.Utilities;
 
 namespace DradeZo.Foundation.Power
@@ -40,7 +40,7 @@ namespace DradeZo.Foundation.Power
         /// </summary>
         public static string RemoveHtml(this string value)
         {
-            return string.IsNullOrEmpty(value) ? value : HtmlParser.Parse(value).Text();
+            return string.IsNullOrEmpty(value) ? value : NSoupClient.Parse(value).Text();
         }
 
         /// <summary>

@@ -2,7 +2,7 @@
 // It reports no typos and hands the text back, with HTML tags kept or stripped as asked.
 using System.Collections.Generic;
 using DradeZo.Foundation.Abstractions;
-using DradeZo.Foundation.Html;
+using NSoup;
 
 namespace DradeZo.Modules.ContentManage.Business
 {
@@ -19,7 +19,7 @@ namespace DradeZo.Modules.ContentManage.Business
             var text = content ?? string.Empty;
             if (!reserveHtmlTag)
             {
-                text = HtmlParser.Parse(text).Text();
+                text = NSoupClient.Parse(text).Text();
             }
             return new TyposCheckResult { Content = text, Typos = new List<string>() };
         }

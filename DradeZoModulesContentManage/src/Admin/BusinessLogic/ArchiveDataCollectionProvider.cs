@@ -26,7 +26,6 @@ using System.Web;
 using System.Collections.Specialized;
 using System.ComponentModel;
 using DradeZo.Modules.ContentManage.Admin.ViewModels;
-using DradeZo.Foundation.Html;
 
 namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
 {
@@ -169,11 +168,11 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
                 // WordQuantity is the character count of the plain text, not a word count. For
                 // example, "<p>Hi you</p>" gives 6. When the dictionary has no "content" key, all
                 // these counts keep the values the model already had.
-                model.WordQuantity = HtmlParser.Parse(content).Text().Length;
-                model.PhotoQuantity = HtmlParser.Parse(content).Select("img").Count;
-                model.MultimediaQuantity = HtmlParser.Parse(content).Select("video").Count;
-                model.MultimediaQuantity += HtmlParser.Parse(content).Select("embed").Count;
-                model.AudioQuantity = HtmlParser.Parse(content).Select("audio").Count;
+                model.WordQuantity = NSoup.NSoupClient.Parse(content).Text().Length;
+                model.PhotoQuantity = NSoup.NSoupClient.Parse(content).Select("img").Count;
+                model.MultimediaQuantity = NSoup.NSoupClient.Parse(content).Select("video").Count;
+                model.MultimediaQuantity += NSoup.NSoupClient.Parse(content).Select("embed").Count;
+                model.AudioQuantity = NSoup.NSoupClient.Parse(content).Select("audio").Count;
             }
 
             // DateTime.Parse of this text gives DateTime.MinValue. That is what an unset DateTime

@@ -6,7 +6,7 @@ using System.Collections.Generic;
 using System.Linq;
 using DradeZo.Foundation.Config;
 using Microsoft.Extensions.DependencyInjection;
-using DradeZo.Foundation.Html;
+using NSoup;
 using Microsoft.AspNetCore.Mvc.Rendering;
 using DradeZo.Foundation.Data;
 using DradeZo.Foundation.History;
@@ -14,7 +14,6 @@ using DradeZo.Foundation.IPLimit;
 using DradeZo.Foundation.Logging;
 using DradeZo.Foundation.Utilities;
 using DradeZo.Foundation.Web;
-using DradeZo.Foundation.Html;
 using DradeZo.Modules.Common.Admin.BusinessLogic;
 using DradeZo.Modules.Common.Models;
 using DradeZo.Modules.ContentManage.Data;
@@ -38,7 +37,7 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
                 Repository.DbSet.OrderByDescending(m => m.ContentId).ToList();
             foreach (var item in archiveList)
             {
-                item.WordQuantity = HtmlParser.Parse(item.Content).Text().Length;
+                item.WordQuantity = NSoupClient.Parse(item.Content).Text().Length;
                 Modify(item);
             }
         }
@@ -186,12 +185,12 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
             {
                 // The word quantity is the character length of the plain text after tags are
                 // removed, not a count of words.
-                model.WordQuantity = HtmlParser.Parse(model.Content).Text().Length;
-                model.PhotoQuantity = HtmlParser.Parse(model.Content).Select("img").Count;
+                model.WordQuantity = NSoupClient.Parse(model.Content).Text().Length;
+                model.PhotoQuantity = NSoupClient.Parse(model.Content).Select("img").Count;
                 // Video and embed elements are counted together as multimedia.
-                model.MultimediaQuantity = HtmlParser.Parse(model.Content).Select("video").Count;
-                model.MultimediaQuantity += HtmlParser.Parse(model.Content).Select("embed").Count;
-                model.AudioQuantity = HtmlParser.Parse(model.Content).Select("audio").Count;
+                model.MultimediaQuantity = NSoupClient.Parse(model.Content).Select("video").Count;
+                model.MultimediaQuantity += NSoupClient.Parse(model.Content).Select("embed").Count;
+                model.AudioQuantity = NSoupClient.Parse(model.Content).Select("audio").Count;
             }
         }
 

@@ -12,7 +12,8 @@ using System.Text.RegularExpressions;
 using Microsoft.AspNetCore.Http;
 using Microsoft.AspNetCore.Mvc.ModelBinding;
 using Microsoft.AspNetCore.Http.Features;
-using DradeZo.Foundation.Html;
+using NSoup;
+using NSoup.Select;
 using DradeZo.Foundation.Abstractions;
 using DradeZo.Foundation.Compatible;
 using DradeZo.Foundation.Config;
@@ -170,15 +171,15 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
             if (dictionary.TryGetValue("content", out sc))
             {
                 sc = dictionary["content"];
-                model.WordQuantity = HtmlParser.Parse(sc).Text().Length;
+                model.WordQuantity = NSoupClient.Parse(sc).Text().Length;
 
-                model.PhotoQuantity = HtmlParser.Parse(sc).Select("img")
+                model.PhotoQuantity = NSoupClient.Parse(sc).Select("img")
                     .Count;
-                model.MultimediaQuantity = HtmlParser.Parse(sc).Select("video")
+                model.MultimediaQuantity = NSoupClient.Parse(sc).Select("video")
                     .Count;
-                model.MultimediaQuantity += HtmlParser.Parse(sc).Select("embed")
+                model.MultimediaQuantity += NSoupClient.Parse(sc).Select("embed")
                     .Count;
-                model.AudioQuantity = HtmlParser.Parse(sc).Select("audio")
+                model.AudioQuantity = NSoupClient.Parse(sc).Select("audio")
                     .Count;
             }
             if (model.PublishTime == DateTime.Parse("0001/1/1 0:00:00"))

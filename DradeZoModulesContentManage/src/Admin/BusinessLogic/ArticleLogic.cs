@@ -5,7 +5,8 @@ using System.Linq.Expressions;
 using Microsoft.Extensions.DependencyInjection;
 using Microsoft.Extensions.Logging;
 using Newtonsoft.Json;
-using DradeZo.Foundation.Html;
+using NSoup;
+using NSoup.Nodes;
 using DradeZo.Foundation.Data;
 using DradeZo.Foundation.IPLimit;
 using DradeZo.Foundation.Mail;
@@ -238,7 +239,7 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
                 // WordQuantity here is the character count of the HTML's text, not a word count.
                 // "<p>Hello <b>world</b></p>" gives the text "Hello world", so 11. Unlike
                 // ComputeElementQuantity, nothing is subtracted for audio elements.
-                article.WordQuantity = HtmlParser.Parse(article.Content).Text().Length;
+                article.WordQuantity = NSoupClient.Parse(article.Content).Text().Length;
                 Modify(article);
             }
         }
@@ -523,16 +524,16 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
             // they are not reset to zero.
             if (!string.IsNullOrEmpty(model.Content))
             {
-                model.WordQuantity = HtmlParser.Parse(model.Content).Text().Length;
-                model.PhotoQuantity = HtmlParser.Parse(model.Content).Select("img").Count;
-                model.MultimediaQuantity = HtmlParser.Parse(model.Content).Select("video").Count;
+                model.WordQuantity = NSoupClient.Parse(model.Content).Text().Length;
+                model.PhotoQuantity = NSoupClient.Parse(model.Content).Select("img").Count;
+                model.MultimediaQuantity = NSoupClient.Parse(model.Content).Select("video").Count;
                 // Video and embed elements are summed into MultimediaQuantity. This += must follow
                 // the assignment on the line above, which resets the count.
-                model.MultimediaQuantity += HtmlParser.Parse(model.Content).Select("embed").Count;
+                model.MultimediaQuantity += NSoupClient.Parse(model.Content).Select("embed").Count;
                 // The word total below subtracts one per audio element, not the length of any text
                 // inside it. 120 characters of text with two audio tags gives 118; a single empty
                 // audio tag and no other text gives -1.
-                model.AudioQuantity = HtmlParser.Parse(model.Content).Select("audio").Count;
+                model.AudioQuantity = NSoupClient.Parse(model.Content).Select("audio").Count;
                 //文本量中要减去音频文件中包含文本的数量
                 model.WordQuantity = model.WordQuantity - model.AudioQuantity;
             }

@@ -34,7 +34,7 @@ using Microsoft.Extensions.DependencyInjection;
 using DradeZo.Foundation.WebGrid;
 using DradeZo.Foundation.Search;
 using DradeZo.Foundation.Power;
-using DradeZo.Foundation.Html;
+using NSoup;
 using DradeZo.Modules.Common.Admin.BusinessLogic;
 
 namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
@@ -212,10 +212,10 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
                 // Counts characters of the visible text, not words; "<p>ab cd</p>" gives 5. Media
                 // counts video plus embed tags. With null or empty content, no field here is
                 // touched, so stale counts and EnabledComment remain.
-                model.WordQuantity = HtmlParser.Parse(model.Content).Text().Length;
-                model.PhotoQuantity = HtmlParser.Parse(model.Content).Select("img").Count;
-                model.MultimediaQuantity = HtmlParser.Parse(model.Content).Select("video").Count;
-                model.MultimediaQuantity += HtmlParser.Parse(model.Content).Select("embed").Count;
+                model.WordQuantity = NSoupClient.Parse(model.Content).Text().Length;
+                model.PhotoQuantity = NSoupClient.Parse(model.Content).Select("img").Count;
+                model.MultimediaQuantity = NSoupClient.Parse(model.Content).Select("video").Count;
+                model.MultimediaQuantity += NSoupClient.Parse(model.Content).Select("embed").Count;
                 model.EnabledComment = false;
             }
         }

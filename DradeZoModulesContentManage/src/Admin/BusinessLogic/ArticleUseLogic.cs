@@ -1,4 +1,4 @@
-using DradeZo.Foundation.Html;
+using NSoup;
 using DradeZo.Modules.ContentManage;
 using DradeZo.Modules.ContentManage.Admin.BusinessLogic;
 using DradeZo.Modules.ContentManage.Business;
@@ -137,10 +137,10 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
             articleModel.Tags = null;
             articleModel.PcHits = 0;
             articleModel.PadHits=0;
-            // Counts the characters of the body's text with HTML markup removed. HtmlParser collapses
+            // Counts the characters of the body's text with HTML markup removed. NSoup collapses
             // runs of whitespace, so "<p>ab  c</p>" becomes "ab c" and gives 4. Null content gives
             // 0.
-            articleModel.WordQuantity = model.Content == null ? 0 : HtmlParser.Parse( model.Content).Text().Length;
+            articleModel.WordQuantity = model.Content == null ? 0 : NSoupClient.Parse( model.Content).Text().Length;
             articleModel.PhoneHits = 0;
             articleModel.WeiXinHits = 0;
 

@@ -25,7 +25,6 @@ using System.Net.Http.Headers;
 using System.Reflection;
 using System.Text.RegularExpressions;
 using System.Collections.Specialized;
-using DradeZo.Foundation.Html;
 using ContentModels = DradeZo.Modules.ContentManage.Models;
 
 namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
@@ -207,11 +206,11 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
             if (dictionary.TryGetValue("content", out content))
             {
                 content = dictionary["content"];
-                model.WordQuantity = HtmlParser.Parse(content).Text().Length;
-                model.PhotoQuantity = HtmlParser.Parse(content).Select("img").Count;
-                model.MultimediaQuantity = HtmlParser.Parse(content).Select("video").Count;
-                model.MultimediaQuantity += HtmlParser.Parse(content).Select("embed").Count;
-                model.AudioQuantity = HtmlParser.Parse(content).Select("audio").Count;
+                model.WordQuantity = NSoup.NSoupClient.Parse(content).Text().Length;
+                model.PhotoQuantity = NSoup.NSoupClient.Parse(content).Select("img").Count;
+                model.MultimediaQuantity = NSoup.NSoupClient.Parse(content).Select("video").Count;
+                model.MultimediaQuantity += NSoup.NSoupClient.Parse(content).Select("embed").Count;
+                model.AudioQuantity = NSoup.NSoupClient.Parse(content).Select("audio").Count;
             }
             if (model.Date == DateTime.Parse("0001/1/1 0:00:00"))
             {

@@ -9,7 +9,7 @@ using System;
 using HtmlAgilityPack;
 using Microsoft.EntityFrameworkCore.Internal;
 using Microsoft.Extensions.DependencyInjection;
-using DradeZo.Foundation.Html;
+using NSoup;
 using DradeZo.Foundation.Web;
 using DradeZo.Modules.ContentManage.Models;
 
@@ -33,7 +33,7 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
             List<PublicInformation> list = Repository.DbSet.OrderByDescending(m => m.ContentId).ToList();
             foreach (var item in list)
             {
-                item.WordQuantity = HtmlParser.Parse(item.Content).Text().Length;
+                item.WordQuantity = NSoupClient.Parse(item.Content).Text().Length;
                 Modify(item);
             }
         }
@@ -191,12 +191,12 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
             {
                 // The word count is the length in characters of the parsed text, spaces included:
                 // "<p>Hello world</p>" gives 11.
-                model.WordQuantity = HtmlParser.Parse(model.Content).Text().Length;
-                model.PhotoQuantity = HtmlParser.Parse(model.Content).Select("img").Count;
+                model.WordQuantity = NSoupClient.Parse(model.Content).Text().Length;
+                model.PhotoQuantity = NSoupClient.Parse(model.Content).Select("img").Count;
                 // Multimedia is video plus embed, so two video tags and one embed give 3.
-                model.MultimediaQuantity = HtmlParser.Parse(model.Content).Select("video").Count;
-                model.MultimediaQuantity += HtmlParser.Parse(model.Content).Select("embed").Count;
-                model.AudioQuantity = HtmlParser.Parse(model.Content).Select("audio").Count;
+                model.MultimediaQuantity = NSoupClient.Parse(model.Content).Select("video").Count;
+                model.MultimediaQuantity += NSoupClient.Parse(model.Content).Select("embed").Count;
+                model.AudioQuantity = NSoupClient.Parse(model.Content).Select("audio").Count;
             }
         }
 

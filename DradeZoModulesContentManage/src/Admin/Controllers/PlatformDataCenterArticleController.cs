@@ -14,7 +14,6 @@ using DradeZo.Modules.ContentManage.Admin.ViewModels;
 using DradeZo.Modules.ContentManage.Models;
 using DradeZo.Modules.DataCenter.Admin.BusinessLogic;
 using System.Collections.Generic;
-using DradeZo.Foundation.Html;
 
 namespace DradeZo.Modules.ContentManage.Admin.Controllers
 {
@@ -69,7 +68,7 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
         {
             if (viewModel.Content.IsNotNullOrEmpty())
             {
-                var doc = HtmlParser.Parse(viewModel.Content);
+                var doc = NSoup.NSoupClient.Parse(viewModel.Content);
                 viewModel.WordQuantity = doc.Text().Length;
             }
             return base.Modify(viewModel);
