@@ -169,7 +169,7 @@ namespace DradeZo.SiteFactory.WebSite.Shop
                 //以下操作是关联账户操作,首先注册用户并绑定用户账户ID
                 UserInfo info = new UserInfo();
 
-                ContacterInfo info2 = new ContacterInfo();
+                ContacterInfo contacterInfo = new ContacterInfo();
 
                 UserConfig userConfig = SiteConfig.UserConfig;
 
@@ -195,26 +195,26 @@ namespace DradeZo.SiteFactory.WebSite.Shop
 
                 info.AlipayUserID = userId;
 
-                info2.TrueName = Personal_Name;
-                info2.Province = Personal_Province;
-                info2.City = Personal_City;
-                info2.Address = Personal_Address; //公司地址
-                info2.ZipCode = Personal_Code; //邮编
-                info2.HomePhone = Personal_Phone;//支付宝电话
-                info2.Mobile = Personal_Mobile;//支付宝手机
+                contacterInfo.TrueName = Personal_Name;
+                contacterInfo.Province = Personal_Province;
+                contacterInfo.City = Personal_City;
+                contacterInfo.Address = Personal_Address; //公司地址
+                contacterInfo.ZipCode = Personal_Code; //邮编
+                contacterInfo.HomePhone = Personal_Phone;//支付宝电话
+                contacterInfo.Mobile = Personal_Mobile;//支付宝手机
 
-                info2.Sex = (UserSexType)Enum.Parse(typeof(UserSexType), "0");
-                info2.Marriage = (UserMarriageType)Enum.Parse(typeof(UserMarriageType), "0");
-                info2.Income = -1;
-                info2.Education = -1;
-                info2.ClientId = 0;
-                info2.ParentId = 0;
-                info2.CreateTime = DateTime.Now;
-                info2.Owner = "";
-                info2.UserType = (ContacterType)Enum.Parse(typeof(ContacterType), "1");
-                info2.UpdateTime = DateTime.Now;
-                info2.UserName = Personal_Email;
-                info2.Birthday = null;
+                contacterInfo.Sex = (UserSexType)Enum.Parse(typeof(UserSexType), "0");
+                contacterInfo.Marriage = (UserMarriageType)Enum.Parse(typeof(UserMarriageType), "0");
+                contacterInfo.Income = -1;
+                contacterInfo.Education = -1;
+                contacterInfo.ClientId = 0;
+                contacterInfo.ParentId = 0;
+                contacterInfo.CreateTime = DateTime.Now;
+                contacterInfo.Owner = "";
+                contacterInfo.UserType = (ContacterType)Enum.Parse(typeof(ContacterType), "1");
+                contacterInfo.UpdateTime = DateTime.Now;
+                contacterInfo.UserName = Personal_Email;
+                contacterInfo.Birthday = null;
 
                 string errString = "";
 
@@ -228,18 +228,18 @@ namespace DradeZo.SiteFactory.WebSite.Shop
                           , info.Question
                           , info.Answer
                           , info.Email
-                          , info2.TrueName
-                          , info2.Sex.ToString()
-                          , info2.Birthday.ToString()
-                          , info2.QQ
-                          , info2.Msn
-                          , info2.Mobile
-                          , info2.OfficePhone
-                          , info2.Province
-                          , info2.City
-                          , info2.Address
-                          , info2.ZipCode
-                          , info2.Homepage
+                          , contacterInfo.TrueName
+                          , contacterInfo.Sex.ToString()
+                          , contacterInfo.Birthday.ToString()
+                          , contacterInfo.QQ
+                          , contacterInfo.Msn
+                          , contacterInfo.Mobile
+                          , contacterInfo.OfficePhone
+                          , contacterInfo.Province
+                          , contacterInfo.City
+                          , contacterInfo.Address
+                          , contacterInfo.ZipCode
+                          , contacterInfo.Homepage
                           );
 
                     if (errString != "true")
@@ -304,7 +304,7 @@ namespace DradeZo.SiteFactory.WebSite.Shop
                 info.Balance = 0;
 
                 //注册新用户
-                if (Users.Add(info, info2))
+                if (Users.Add(info, contacterInfo))
                 {
                     //增加金钱
                     if (userConfig.PresentMoney != 0)
