@@ -59,16 +59,16 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Ssms
                     IList<GradeInfo> gradelist = Bll.Ssms.Grade.GetList(0, 100, schoolinfo.SchoolId);
                     foreach (GradeInfo gradeinfo in gradelist)
                     { 
-                        TreeNode node1 = new TreeNode();
+                        TreeNode gradeNode = new TreeNode();
                         // Schools start expanded and grades start collapsed. The first view
                         // therefore lists schools and grades, and classes appear once a grade is
                         // opened.
-                        node1.Expanded = false ;
-                        node1.Text = gradeinfo.GradeName;
-                        node1.Value = gradeinfo.GradeId.ToString();
-                        node1.Target = "main_right";
-                        node1.NavigateUrl = "StudentClassManager.aspx?GradeId=" + gradeinfo.GradeId;
-                        node.ChildNodes.Add(node1);
+                        gradeNode.Expanded = false ;
+                        gradeNode.Text = gradeinfo.GradeName;
+                        gradeNode.Value = gradeinfo.GradeId.ToString();
+                        gradeNode.Target = "main_right";
+                        gradeNode.NavigateUrl = "StudentClassManager.aspx?GradeId=" + gradeinfo.GradeId;
+                        node.ChildNodes.Add(gradeNode);
                     
                     
                     
@@ -76,13 +76,13 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Ssms
                         foreach (StudentClassInfo studentclassinfo in studentclasslist)
                         {
 
-                            TreeNode node2 = new TreeNode();
-                            node2.Expanded = false;
-                            node2.Text = studentclassinfo.ClassName;
-                            node2.Value = studentclassinfo.ClassId.ToString();
-                            node2.Target = "main_right";
-                            node2.NavigateUrl = "StudentManager.aspx?ClassId=" + studentclassinfo.ClassId;
-                            node1.ChildNodes.Add(node2);
+                            TreeNode classNode = new TreeNode();
+                            classNode.Expanded = false;
+                            classNode.Text = studentclassinfo.ClassName;
+                            classNode.Value = studentclassinfo.ClassId.ToString();
+                            classNode.Target = "main_right";
+                            classNode.NavigateUrl = "StudentManager.aspx?ClassId=" + studentclassinfo.ClassId;
+                            gradeNode.ChildNodes.Add(classNode);
                         }
                         
                     }
@@ -91,24 +91,24 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Ssms
             else
             { 
                 IList<GradeInfo> gradelist = Bll.Ssms.Grade.GetList(0, 100, schoolid);
-                TreeNode node2 = new TreeNode();
+                TreeNode schoolNode = new TreeNode();
                
                 //给树点分配属性
-                node2.Text = Bll.Ssms.School.GetSchoolNameById(schoolid);
-                node2.Value = schoolid.ToString();
-                node2.Expanded = true;
+                schoolNode.Text = Bll.Ssms.School.GetSchoolNameById(schoolid);
+                schoolNode.Value = schoolid.ToString();
+                schoolNode.Expanded = true;
                 //添加树点
                 TreeView1.Nodes.Clear();
-                TreeView1.Nodes.Add(node2);
+                TreeView1.Nodes.Add(schoolNode);
                 foreach (GradeInfo gradeinfo in gradelist)
                 {
                     
-                    TreeNode node4 = new TreeNode();
+                    TreeNode gradeNode = new TreeNode();
                     
                     //给树点分配属性
-                    node4.Text = gradeinfo.GradeName;
-                    node4.Value = gradeinfo.GradeId.ToString();
-                    node2.ChildNodes.Add(node4);
+                    gradeNode.Text = gradeinfo.GradeName;
+                    gradeNode.Value = gradeinfo.GradeId.ToString();
+                    schoolNode.ChildNodes.Add(gradeNode);
                 }
             }
 
