@@ -20,8 +20,7 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Template
             Response.CacheControl = "no-cache";
             var xTreeList = new XTreeCollection();
             string action = RequestStringToLower("Action");
-            string str1 = action;
-            if (str1 != null && str1 == "templateselect")
+            if (action != null && action == "templateselect")
             {
                 TemplateSelect(xTreeList);
             }
@@ -34,28 +33,28 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Template
         }
         private void TemplateManage(ICollection<XTreeItem> xTreeList)
         {
-            string str = BasePath;
-            str = str + SiteConfig.SiteOption.ManageDir;
-            string str2 = templatePath;
+            string managePath = BasePath;
+            managePath = managePath + SiteConfig.SiteOption.ManageDir;
+            string templateRoot = templatePath;
             string dir = Request["Dir"];
-            dir = str2 + dir + "/";
+            dir = templateRoot + dir + "/";
             if (!IsUnderTemplateRoot(dir))
             {
                 return;
             }
-            var info = new DirectoryInfo(Request.PhysicalApplicationPath + dir);
-            foreach (DirectoryInfo info2 in info.GetDirectories())
+            var directory = new DirectoryInfo(Request.PhysicalApplicationPath + dir);
+            foreach (DirectoryInfo subDirectory in directory.GetDirectories())
             {
-                if ((info2.Name != SiteConfig.SiteOption.LabelDirConfig) && (info2.Name != SiteConfig.SiteOption.PagerLabelDirConfig))
+                if ((subDirectory.Name != SiteConfig.SiteOption.LabelDirConfig) && (subDirectory.Name != SiteConfig.SiteOption.PagerLabelDirConfig))
                 {
-                    string url = str + "/Template/ModelTemplateManage.aspx?Dir=" +
-                                 Server.UrlEncode(Request.QueryString["Dir"] + "/" + info2.Name);
+                    string url = managePath + "/Template/ModelTemplateManage.aspx?Dir=" +
+                                 Server.UrlEncode(Request.QueryString["Dir"] + "/" + subDirectory.Name);
                     var item = new XTreeItem
-                                   {Text = info2.Name, ArrModelId = "", ArrModelName = "", Icon = "", NodeId = "", Target = "main_right", Expand = "0", AnchorType = "1"};
-                    if (info2.GetDirectories().Length > 0)
+                                   {Text = subDirectory.Name, ArrModelId = "", ArrModelName = "", Icon = "", NodeId = "", Target = "main_right", Expand = "0", AnchorType = "1"};
+                    if (subDirectory.GetDirectories().Length > 0)
                     {
-                        item.XmlSrc = str + "/Template/ModelTemplateDirectoriesXML.aspx?Dir=" +
-                                      Server.UrlEncode(Request["Dir"] + "/" + info2.Name);
+                        item.XmlSrc = managePath + "/Template/ModelTemplateDirectoriesXML.aspx?Dir=" +
+                                      Server.UrlEncode(Request["Dir"] + "/" + subDirectory.Name);
                     }
                     item.Action = url;
                     xTreeList.Add(item);
@@ -70,25 +69,25 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Template
         }
         private void TemplateSelect(ICollection<XTreeItem> xTreeList)
         {
-            string str = BasePath;
-            str = str + SiteConfig.SiteOption.ManageDir;
-            string str2 = templatePath;
+            string managePath = BasePath;
+            managePath = managePath + SiteConfig.SiteOption.ManageDir;
+            string templateRoot = templatePath;
             string dir = Request["Dir"];
-            dir = str2 + dir + "/";
+            dir = templateRoot + dir + "/";
             if (!IsUnderTemplateRoot(dir))
             {
                 return;
             }
-            var info = new DirectoryInfo(Request.PhysicalApplicationPath + dir);
-            foreach (DirectoryInfo info2 in info.GetDirectories())
+            var directory = new DirectoryInfo(Request.PhysicalApplicationPath + dir);
+            foreach (DirectoryInfo subDirectory in directory.GetDirectories())
             {
-                if ((info2.Name != SiteConfig.SiteOption.LabelDirConfig) && (info2.Name != SiteConfig.SiteOption.PagerLabelDirConfig))
+                if ((subDirectory.Name != SiteConfig.SiteOption.LabelDirConfig) && (subDirectory.Name != SiteConfig.SiteOption.PagerLabelDirConfig))
                 {
-                    string url = str + "/Accessories/ShowTemplates.aspx?FilesDir=" +
-                                 Server.UrlEncode(Request.QueryString["Dir"] + "/" + info2.Name);
+                    string url = managePath + "/Accessories/ShowTemplates.aspx?FilesDir=" +
+                                 Server.UrlEncode(Request.QueryString["Dir"] + "/" + subDirectory.Name);
                     var item = new XTreeItem
                                    {
-                                       Text = info2.Name,
+                                       Text = subDirectory.Name,
                                        ArrModelId = "",
                                        ArrModelName = "",
                                        Icon = "",
@@ -97,10 +96,10 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Template
                                        Expand = "0",
                                        AnchorType = "1"
                                    };
-                    if (info2.GetDirectories().Length > 0)
+                    if (subDirectory.GetDirectories().Length > 0)
                     {
-                        item.XmlSrc = str + "/Template/ModelTemplateDirectoriesXML.aspx?Action=TemplateSelect&Dir=" +
-                                      Server.UrlEncode(Request["Dir"] + "/" + info2.Name);
+                        item.XmlSrc = managePath + "/Template/ModelTemplateDirectoriesXML.aspx?Action=TemplateSelect&Dir=" +
+                                      Server.UrlEncode(Request["Dir"] + "/" + subDirectory.Name);
                     }
                     item.Action = url;
                     xTreeList.Add(item);
