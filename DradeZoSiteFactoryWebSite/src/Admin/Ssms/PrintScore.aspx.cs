@@ -47,39 +47,39 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Ssms
             // score, 4 class, 5 target. One student's rows must be adjacent, since a student ends
             // where column 0 changes.
             dt = DradeZo.SiteFactory.Bll.Ssms.Score.CreateDataSource2(testId, gradeId, classId,type);
-            DataTable dt2=new DataTable();
-            dt2.Columns.Add("学号", typeof(string));
-            dt2.Columns.Add("姓名", typeof(string));
+            DataTable studentTable=new DataTable();
+            studentTable.Columns.Add("学号", typeof(string));
+            studentTable.Columns.Add("姓名", typeof(string));
             // Each subject gets a score column named by its id, followed by its target column.
             // With 3 subjects, the pairs sit at 2–7, then 平均分 8, 平均目标 9, 总分 10, 总分目标 11 and 班级 12.
             // Later columns follow: 年级排名 at 13 (2n+7) and 班级排名 at 14 (2n+8).
             for (int i = 0; i < subjectarray.Length; i++)
             {
-                dt2.Columns.Add(subjectarray[i].ToString(), typeof(string));
-                dt2.Columns.Add(subjectarray[i].ToString() + "目标", typeof(string));
+                studentTable.Columns.Add(subjectarray[i].ToString(), typeof(string));
+                studentTable.Columns.Add(subjectarray[i].ToString() + "目标", typeof(string));
             }
-            dt2.Columns.Add("平均分", typeof(float));
-            dt2.Columns.Add("平均目标", typeof(float));
-            dt2.Columns.Add("总分", typeof(float));
-            dt2.Columns.Add("总分目标", typeof(float));
-            dt2.Columns.Add("班级", typeof(int));
-            // i2 is the 1-based position of the current student's first source row. count grows by
+            studentTable.Columns.Add("平均分", typeof(float));
+            studentTable.Columns.Add("平均目标", typeof(float));
+            studentTable.Columns.Add("总分", typeof(float));
+            studentTable.Columns.Add("总分目标", typeof(float));
+            studentTable.Columns.Add("班级", typeof(int));
+            // firstRow is the 1-based position of the current student's first source row. count grows by
             // one each time a new student number is met, so the outer loop runs once per student.
-            int i2 = 1;
+            int firstRow = 1;
             int count = 1;
             int rank = 0;
             int rankclass = 0; 
-            // With no source rows dt2 stays empty, and every later step works on an empty table.
+            // With no source rows studentTable stays empty, and every later step works on an empty table.
             if (dt.Rows.Count > 0)
             {
                 for (int j = 0; j < count; j++)
                 {
                     float sumcj = 0;
                     float mbcj = 0;
-                    DataRow dr = dt2.NewRow();
-                    dr[0] = dt.Rows[i2 - 1][0];
-                    dr[1] = dt.Rows[i2 - 1][1];
-                    dr[subjectarray.Length * 2 + 6] = dt.Rows[i2 - 1][4];
+                    DataRow dr = studentTable.NewRow();
+                    dr[0] = dt.Rows[firstRow - 1][0];
+                    dr[1] = dt.Rows[firstRow - 1][1];
+                    dr[subjectarray.Length * 2 + 6] = dt.Rows[firstRow - 1][4];
                     int itle = 0;
                     // Every subject pair starts at 0, so a subject with no row for this student
                     // adds 0 to the total and still counts in the average divisor.
@@ -92,7 +92,7 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Ssms
                     int a = 0;
                     // Walks pairs of adjacent rows while they share a student number. Column 3
                     // fills the score cell and column 5 fills the target cell.
-                    for (int i1 = i2; i1 < dt.Rows.Count; i1++)
+                    for (int i1 = firstRow; i1 < dt.Rows.Count; i1++)
                     {
                         if (dt.Rows[i1 - 1][0].ToString() == dt.Rows[i1][0].ToString())
                         {
@@ -114,10 +114,10 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Ssms
                         }
                         else
                         {
-                            // A different student number ends this student. i2 moves to the next
+                            // A different student number ends this student. firstRow moves to the next
                             // student's first row (1-based) and the inner loop stops.
                             count++;
-                            i2 = i1 + 1;
+                            firstRow = i1 + 1;
                             i1 = dt.Rows.Count;
                         }
                     }
@@ -135,85 +135,85 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Ssms
                     dr[subjectarray.Length * 2 + 3] = DataConverter.CSingle(mbcj / subjectarray.Length);
                     dr[subjectarray.Length * 2 + 4] = sumcj;
                     dr[subjectarray.Length * 2 + 5] = mbcj;
-                    dt2.Rows.Add(dr);
+                    studentTable.Rows.Add(dr);
                 }
             }
             // Grade rank numbers rows 1, 2, 3... by descending total. Equal totals still get
             // consecutive, different ranks.
-            DataView dv = new DataView(dt2);
+            DataView dv = new DataView(studentTable);
             dv.Sort = "总分 desc";
-            DataTable dt3 = dv.ToTable();
-            dt3.Columns.Add("年级排名", typeof(int));
-            foreach (DataRow dr2 in dt3.Rows)
+            DataTable gradeRanked = dv.ToTable();
+            gradeRanked.Columns.Add("年级排名", typeof(int));
+            foreach (DataRow gradeRow in gradeRanked.Rows)
             {
-                dr2[subjectarray.Length * 2 + 7] = ++rank;                
+                gradeRow[subjectarray.Length * 2 + 7] = ++rank;                
             }
             // Only rows whose class equals classId are kept. Class rank is numbered over those
             // rows alone, again by descending total.
-            DataRow[] datarow = dt3.Select("班级 = "+classId,"总分 desc");
-            DataTable dt4 = new DataTable();
-            dt4 = dt3.Clone();
-            dt4.Columns.Add("班级排名", typeof(int));
+            DataRow[] datarow = gradeRanked.Select("班级 = "+classId,"总分 desc");
+            DataTable classRanked = new DataTable();
+            classRanked = gradeRanked.Clone();
+            classRanked.Columns.Add("班级排名", typeof(int));
             foreach (DataRow dr in datarow)
             {
-                dt4.ImportRow(dr);
+                classRanked.ImportRow(dr);
             }
-            foreach (DataRow dr1 in dt4.Rows)
+            foreach (DataRow classRow in classRanked.Rows)
             {
-                dr1[subjectarray.Length * 2 + 8] = ++rankclass;
+                classRow[subjectarray.Length * 2 + 8] = ++rankclass;
             }
             // Replaces the id column names with subject names. DataTable rejects a column name
             // already in use, so two selected subjects with the same name throw here.
             int e = 0;
             for (int i3 = 0; i3 < subjectarray.Length; i3++)
             {
-                dt4.Columns[i3 + 2 + e].ColumnName = subjectarrayname[i3].ToString();
+                classRanked.Columns[i3 + 2 + e].ColumnName = subjectarrayname[i3].ToString();
                 e++;
-                dt4.Columns[i3 + 2 + e].ColumnName = subjectarrayname[i3].ToString() + "目标分";
+                classRanked.Columns[i3 + 2 + e].ColumnName = subjectarrayname[i3].ToString() + "目标分";
             }            
            
             // The class column only serves the filter above and is never shown. Each optional
             // column pair is kept only when its request value equals the exact text compared.
             // GetCellIndex throws if a named column is already gone.
-            dt4.Columns.Remove(dt4.Columns[GetCellIndex(dt4, "班级")]);
+            classRanked.Columns.Remove(classRanked.Columns[GetCellIndex(classRanked, "班级")]);
             if (Request["GradeRank"] != "年级排名")
             {
-                dt4.Columns.Remove(dt4.Columns[GetCellIndex(dt4, "年级排名")]);
+                classRanked.Columns.Remove(classRanked.Columns[GetCellIndex(classRanked, "年级排名")]);
             }
             if (Request["ClassRank"] != "班级排名")
             {
-                dt4.Columns.Remove(dt4.Columns[GetCellIndex(dt4, "班级排名")]);
+                classRanked.Columns.Remove(classRanked.Columns[GetCellIndex(classRanked, "班级排名")]);
             }
             if (Request["Score"] != "总分")
             {
-                dt4.Columns.Remove(dt4.Columns[GetCellIndex(dt4, "总分")]);
-                dt4.Columns.Remove(dt4.Columns[GetCellIndex(dt4, "总分目标")]);
+                classRanked.Columns.Remove(classRanked.Columns[GetCellIndex(classRanked, "总分")]);
+                classRanked.Columns.Remove(classRanked.Columns[GetCellIndex(classRanked, "总分目标")]);
             }
             if (Request["Average"] != "平均分")
             {
-                dt4.Columns.Remove(dt4.Columns[GetCellIndex(dt4, "平均分")]);
-                dt4.Columns.Remove(dt4.Columns[GetCellIndex(dt4, "平均目标")]);
+                classRanked.Columns.Remove(classRanked.Columns[GetCellIndex(classRanked, "平均分")]);
+                classRanked.Columns.Remove(classRanked.Columns[GetCellIndex(classRanked, "平均目标")]);
             }
             // Sorting is by column name. Options 2, 3 and the default need 年级排名 still present, and
             // option 1 needs 总分; otherwise DataView throws.
-            DataView dv2 = new DataView(dt4);
+            DataView sortedView = new DataView(classRanked);
             int drlx = DataConverter.CLng(DropSort.SelectedValue);
             switch (drlx)
             {
                 case 1:
-                    dv2.Sort = "总分 desc";
+                    sortedView.Sort = "总分 desc";
                     break;
                 case 2:
-                    dv2.Sort = "年级排名 asc";
+                    sortedView.Sort = "年级排名 asc";
                     break;
                 case 3:
-                    dv2.Sort = "年级排名 asc";
+                    sortedView.Sort = "年级排名 asc";
                     break;
                 default :
-                    dv2.Sort = "年级排名 desc";
+                    sortedView.Sort = "年级排名 desc";
                     break;
             }
-            return dv2;
+            return sortedView;
         }
 
         protected void Page_Load(object sender, System.EventArgs e)
@@ -633,48 +633,48 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Ssms
                 // leading columns.
                 for (int i = 1; i <= s.Length * 2; i++)
                 {
-                    int j = 0;
-                    int k = 0;
-                    int a = 0;
-                    int b = 0;
-                    float c = 0;
-                    float d = 0;
-                    float e1 = 0;
+                    int passCount = 0;
+                    int failCount = 0;
+                    int excellentCount = 0;
+                    int belowExcellentCount = 0;
+                    float passRate = 0;
+                    float excellentRate = 0;
+                    float rateSum = 0;
                     foreach (GridViewRow gvr in GridView1.Rows)
                     {
                         // Pass means 60 or more. Excellent, counted below, means 90 or more.
                         if (DataConverter.CSingle(gvr.Cells[i + 1].Text) >= 60)
                         {
-                            j++;
+                            passCount++;
                         }
                         else
                         {
-                            k++;
+                            failCount++;
                         }                        
                     }
                     foreach (GridViewRow gvr in GridView1.Rows)
                     {
                         if (DataConverter.CSingle(gvr.Cells[i + 1].Text) >= 90)
                         {
-                            a++;
+                            excellentCount++;
                         }
                         else
                         {
-                            b++;
+                            belowExcellentCount++;
                         }                        
                     }
-                    string j1 = j.ToString() ;
+                    string passCountText = passCount.ToString() ;
                     // Example: 40 rows with 30 scores at 60 or more and 8 at 90 or more give
                     // 75.00%, 20.00% and a sum of 95.00%. The "P" format multiplies by 100, and
                     // the sum can exceed 100%.
-                    c = j / (float)(j + k);
-                    string c1 = c.ToString("P");
-                    string a1 = a.ToString();
-                    d = a / (float)(a + b);
-                    string d1 = d.ToString("P");
-                    e1 = (float)(c + d);
-                    string e2  = e1.ToString("P");
-                    gr.Cells[i].Text = j1 + "<br/>" + c1 + "<br/>" + a1 + "<br/>" + d1 + "<br/>" + e2;
+                    passRate = passCount / (float)(passCount + failCount);
+                    string passRateText = passRate.ToString("P");
+                    string excellentCountText = excellentCount.ToString();
+                    excellentRate = excellentCount / (float)(excellentCount + belowExcellentCount);
+                    string excellentRateText = excellentRate.ToString("P");
+                    rateSum = (float)(passRate + excellentRate);
+                    string rateSumText  = rateSum.ToString("P");
+                    gr.Cells[i].Text = passCountText + "<br/>" + passRateText + "<br/>" + excellentCountText + "<br/>" + excellentRateText + "<br/>" + rateSumText;
                 }
             }
         }
