@@ -141,16 +141,16 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Shop
             {
                 this.WriteErrMsg("导入的文件类型与选中的文件类型不匹配,请重新选择", "ProductImport.aspx");
             }
-            int i1 = 0;
+            int columnIndex = 0;
             foreach (var fieldValue in fieldLine)
             {
                 // This maps the header text to its zero-based column index. A duplicate header
                 // keeps the index of its first occurrence.
                 if (!Fields.Contains(fieldValue))
                 {
-                    Fields.Add(fieldValue, i1);
+                    Fields.Add(fieldValue, columnIndex);
                 }
-                i1++;
+                columnIndex++;
             }
             return Fields;
         }
@@ -292,8 +292,8 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Shop
                     switch (this.dropFileType.SelectedValue)
                     {
                         case "2":
-                            Literal str1 = (Literal)e.Item.FindControl("LiteralTableField");
-                            switch (str1.Text)
+                            Literal taobaoTableField = (Literal)e.Item.FindControl("LiteralTableField");
+                            switch (taobaoTableField.Text)
                             {
                                 case "商品名称":
                                     if (Fields.Contains("宝贝名称"))
@@ -322,8 +322,8 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Shop
                             }
                             break;
                         case "3":
-                            Literal str2 = (Literal)e.Item.FindControl("LiteralTableField");
-                            switch (str2.Text)
+                            Literal paipaiTableField = (Literal)e.Item.FindControl("LiteralTableField");
+                            switch (paipaiTableField.Text)
                             {
                                 case "商品名称":
                                     if (Fields.Contains("商品名称"))
@@ -352,8 +352,8 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Shop
                             }
                             break;
                         case "4":
-                            Literal str3 = (Literal)e.Item.FindControl("LiteralTableField");
-                            switch (str3.Text)
+                            Literal youaTableField = (Literal)e.Item.FindControl("LiteralTableField");
+                            switch (youaTableField.Text)
                             {
                                 case "商品名称":
                                     if (Fields.Contains("商品名称"))
