@@ -192,10 +192,10 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Promotion
             LstCommissionDetail.DataBind();
             LstCommissionDetail.DataBound += new EventHandler(LstCommissionDetail_DataBound);
 
-            DataTable dt1 = DradeZo.SiteFactory.Bll.Promotion.RegisterPromotionManage.GetCommissionByUserName(userName, startTime, overTime);
-            LstRegisterCommission.DataTextField = dt1.Columns["longfiled"].ToString();
-            LstRegisterCommission.DataValueField = dt1.Columns["id"].ToString();
-            LstRegisterCommission.DataSource = dt1;
+            DataTable commissionTable = DradeZo.SiteFactory.Bll.Promotion.RegisterPromotionManage.GetCommissionByUserName(userName, startTime, overTime);
+            LstRegisterCommission.DataTextField = commissionTable.Columns["longfiled"].ToString();
+            LstRegisterCommission.DataValueField = commissionTable.Columns["id"].ToString();
+            LstRegisterCommission.DataSource = commissionTable;
             LstRegisterCommission.DataBind();
         }
 
@@ -362,10 +362,10 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Promotion
             LstCommissionDetail.DataValueField = dt.Columns["id"].ToString();
             LstCommissionDetail.DataSource = dt;
             LstCommissionDetail.DataBind();
-            DataTable dt1 = DradeZo.SiteFactory.Bll.Promotion.RegisterPromotionManage.GetCommissionByUserName(TxtUserName.Text);
-            LstRegisterCommission.DataTextField = dt1.Columns["longfiled"].ToString();
-            LstRegisterCommission.DataValueField = dt1.Columns["id"].ToString();
-            LstRegisterCommission.DataSource = dt1;
+            DataTable commissionTable = DradeZo.SiteFactory.Bll.Promotion.RegisterPromotionManage.GetCommissionByUserName(TxtUserName.Text);
+            LstRegisterCommission.DataTextField = commissionTable.Columns["longfiled"].ToString();
+            LstRegisterCommission.DataValueField = commissionTable.Columns["id"].ToString();
+            LstRegisterCommission.DataSource = commissionTable;
             LstRegisterCommission.DataBind();
         }
         /// <summary>
