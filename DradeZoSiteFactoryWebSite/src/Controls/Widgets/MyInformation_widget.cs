@@ -60,26 +60,26 @@ namespace DradeZo.SiteFactory.WebSite.Controls.Widgets
                 control.Text = nodeName;
                 // The node name is a query value, so it is URL-encoded.
                 control.NavigateUrl = this.BasePath + SiteConfig.SiteOption.ManageDir + "/Contents/ContentManage.aspx?NodeID=" + dataItem.NodeId.ToString() + "&NodeName=" + base.Server.UrlEncode(nodeName);
-                Label label2 = e.Row.FindControl("LabStatus") as Label;
-                label2.Text = global::DradeZo.SiteFactory.Bll.Contents.Status.GetStatusNameByStatusCode(dataItem.Status);
-                HyperLink link2 = (HyperLink) e.Row.FindControl("HypTitle");
-                link2.ToolTip = dataItem.Title;
+                Label statusLabel = e.Row.FindControl("LabStatus") as Label;
+                statusLabel.Text = global::DradeZo.SiteFactory.Bll.Contents.Status.GetStatusNameByStatusCode(dataItem.Status);
+                HyperLink titleLink = (HyperLink) e.Row.FindControl("HypTitle");
+                titleLink.ToolTip = dataItem.Title;
                 // The title is cut to 0x19 (25) characters with a "..." suffix. The full title
                 // stays in the tooltip.
-                link2.Text = StringHelper.SubString(dataItem.Title, 0x19, "...");
-                string str3 = "javascript:OpenLink(\"Contents/NodeTree.aspx\",\"Contents/ContentView.aspx?";
+                titleLink.Text = StringHelper.SubString(dataItem.Title, 0x19, "...");
+                string viewLinkPrefix = "javascript:OpenLink(\"Contents/NodeTree.aspx\",\"Contents/ContentView.aspx?";
                 // Shop-model items add IsEschop=true to the view link. All other items pass only
                 // GeneralID.
-                link2.NavigateUrl = (dataItem.ModelTypes == ModelType.ShopModel) ? (str3 + "IsEschop=true&GeneralID=" + dataItem.GeneralId.ToString() + "\")") : (str3 + "GeneralID=" + dataItem.GeneralId.ToString() + "\")");
-                HyperLink link3 = (HyperLink) e.Row.FindControl("ContentModify");
-                link3.Text = BaseUserControl.GetGlobalDynamicPage("Controls_WebPart_Content_Modify");
+                titleLink.NavigateUrl = (dataItem.ModelTypes == ModelType.ShopModel) ? (viewLinkPrefix + "IsEschop=true&GeneralID=" + dataItem.GeneralId.ToString() + "\")") : (viewLinkPrefix + "GeneralID=" + dataItem.GeneralId.ToString() + "\")");
+                HyperLink modifyLink = (HyperLink) e.Row.FindControl("ContentModify");
+                modifyLink.Text = BaseUserControl.GetGlobalDynamicPage("Controls_WebPart_Content_Modify");
                 // Shop items are edited on Shop/Product.aspx and all other items on
                 // Contents/Content.aspx.
-                link3.NavigateUrl = (dataItem.ModelTypes == ModelType.ShopModel) ? (this.BasePath + SiteConfig.SiteOption.ManageDir + "/Shop/Product.aspx?Action=Modify&NodeID=" + dataItem.NodeId.ToString() + "&GeneralID=" + dataItem.GeneralId + "&ModelID=" + dataItem.ModelId.ToString()) : (this.BasePath + SiteConfig.SiteOption.ManageDir + "/Contents/Content.aspx?Action=Modify&NodeID=" + dataItem.NodeId.ToString() + "&GeneralID=" + dataItem.GeneralId + "&ModelID=" + dataItem.ModelId.ToString());
+                modifyLink.NavigateUrl = (dataItem.ModelTypes == ModelType.ShopModel) ? (this.BasePath + SiteConfig.SiteOption.ManageDir + "/Shop/Product.aspx?Action=Modify&NodeID=" + dataItem.NodeId.ToString() + "&GeneralID=" + dataItem.GeneralId + "&ModelID=" + dataItem.ModelId.ToString()) : (this.BasePath + SiteConfig.SiteOption.ManageDir + "/Contents/Content.aspx?Action=Modify&NodeID=" + dataItem.NodeId.ToString() + "&GeneralID=" + dataItem.GeneralId + "&ModelID=" + dataItem.ModelId.ToString());
                 // Super admins skip the rights check, so their edit link stays enabled.
                 if (!this.m_Administrator)
                 {
-                    string str4 = nodeId.ToString();
+                    string nodeIdList = nodeId.ToString();
                     NodeInfo nodeInfo;
                     if (this.m_NodeInfoDictionary.ContainsKey(dataItem.NodeId))
                     {
@@ -93,13 +93,13 @@ namespace DradeZo.SiteFactory.WebSite.Controls.Widgets
                     // "1,5" is tested as "12,1,5".
                     if (nodeInfo.ParentId > 0)
                     {
-                        str4 = str4 + "," + nodeInfo.ParentPath;
+                        nodeIdList = nodeIdList + "," + nodeInfo.ParentPath;
                     }
                     // The link is disabled when no id in the list matches the node ids that the
                     // roles may manage.
-                    if (!StringHelper.FoundCharInArr(str4, this.m_arrNodeIdManage))
+                    if (!StringHelper.FoundCharInArr(nodeIdList, this.m_arrNodeIdManage))
                     {
-                        link3.Enabled = false;
+                        modifyLink.Enabled = false;
                     }
                 }
             }
