@@ -93,15 +93,15 @@ namespace DradeZo.SiteFactory.WebSite
             else
             {
                 m_ModelId = RequestInt32("customformid");
-                var info1 = WorkCategory.GetBoundCustomForm(workCategoryId, formId);
+                var customForm = WorkCategory.GetBoundCustomForm(workCategoryId, formId);
                 // In add mode the work category must be bound to the requested form.
-                if (info1.IsNull)
+                if (customForm.IsNull)
                 {
                     this.WriteErrMsg("该类没有绑定相应的表单", "default.aspx");
                 }
-                if (!info1.IsNull && !string.IsNullOrEmpty(info1.TemplateOfUser))
+                if (!customForm.IsNull && !string.IsNullOrEmpty(customForm.TemplateOfUser))
                 {
-                    string ctent = Template.GetTemplateContent(info1.TemplateOfUser, System.Threading.Thread.CurrentThread.CurrentUICulture.Name);
+                    string ctent = Template.GetTemplateContent(customForm.TemplateOfUser, System.Threading.Thread.CurrentThread.CurrentUICulture.Name);
 
                     RepModel.FieldTemplate = ctent;
                 }

@@ -131,14 +131,14 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Crm
                     string[] items = str.Split(new char[] { '|' }, StringSplitOptions.RemoveEmptyEntries);
 
                     XmlElement element = doc.CreateElement("Item");
-                    XmlAttribute attr1 = doc.CreateAttribute("Text");
-                    XmlAttribute attr2 = doc.CreateAttribute("Value");
+                    XmlAttribute textAttribute = doc.CreateAttribute("Text");
+                    XmlAttribute valueAttribute = doc.CreateAttribute("Value");
 
-                    attr1.Value = items[0];
-                    attr2.Value = (items.Length >= 2) ? items[1].Trim() : "0";
+                    textAttribute.Value = items[0];
+                    valueAttribute.Value = (items.Length >= 2) ? items[1].Trim() : "0";
 
-                    element.Attributes.Append(attr1);
-                    element.Attributes.Append(attr2);
+                    element.Attributes.Append(textAttribute);
+                    element.Attributes.Append(valueAttribute);
 
                     node.AppendChild(element);
                 }
@@ -148,9 +148,9 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Crm
                 foreach (string str in strArr)
                 {
                     XmlElement element = doc.CreateElement("Item");
-                    XmlAttribute attr1 = doc.CreateAttribute("Text");
-                    attr1.Value = str.Trim();
-                    element.Attributes.Append(attr1);
+                    XmlAttribute textAttribute = doc.CreateAttribute("Text");
+                    textAttribute.Value = str.Trim();
+                    element.Attributes.Append(textAttribute);
 
                     node.AppendChild(element);
                 }
@@ -165,16 +165,16 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Crm
             {
                 if (nodeName == "QuestionDifficulty")
                 {//格式为"显示文本|积分"，如:"20|-20"
-                    foreach (XmlNode node2 in node.ChildNodes)
+                    foreach (XmlNode itemNode in node.ChildNodes)
                     {
-                        sb.Append(node2.Attributes["Text"].Value).Append("|").Append(node2.Attributes["Value"].Value).Append("\n");
+                        sb.Append(itemNode.Attributes["Text"].Value).Append("|").Append(itemNode.Attributes["Value"].Value).Append("\n");
                     }
                 }
                 else
                 {
-                    foreach (XmlNode node2 in node.ChildNodes)
+                    foreach (XmlNode itemNode in node.ChildNodes)
                     {
-                        sb.Append(node2.Attributes["Text"].Value).Append("\n");
+                        sb.Append(itemNode.Attributes["Text"].Value).Append("\n");
                     }
                 }
             }

@@ -122,10 +122,10 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Ssms
                      if (item.ItemType == ListItemType.Item || item.ItemType == ListItemType.AlternatingItem)
                      {
                          Repeater RptTCSubject = (Repeater)item.FindControl("RptTCSubject");
-                         foreach (RepeaterItem item1 in RptTCSubject.Items)
+                         foreach (RepeaterItem subjectItem in RptTCSubject.Items)
                          {
-                             HiddenField hdnsubjectId = (HiddenField)item1.FindControl("hdnsubjectId");
-                             DropDownList dropTeacherName = (DropDownList)item1.FindControl("dropTeacherName");
+                             HiddenField hdnsubjectId = (HiddenField)subjectItem.FindControl("hdnsubjectId");
+                             DropDownList dropTeacherName = (DropDownList)subjectItem.FindControl("dropTeacherName");
                              tcsinfo.TeacherId = DradeZo.Framework.Common.DataConverter.CLng(dropTeacherName.SelectedValue);
                              tcsinfo.SubjectId = DradeZo.Framework.Common.DataConverter.CLng(hdnsubjectId.Value);
                              result = true;
