@@ -160,10 +160,10 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Shop
                 return;
             }
 
-            var sb3 = new StringBuilder();//不能删除，因为它已存在于订单中
-            var sb4 = new StringBuilder();//不能删除，因为它已捆绑了正常商品一起销售
-            var sb5 = new StringBuilder();//不能删除，因为它已存在于促销方案中
-            var sb8 = new StringBuilder();
+            var sbInOrders = new StringBuilder();//不能删除，因为它已存在于订单中
+            var sbBundled = new StringBuilder();//不能删除，因为它已捆绑了正常商品一起销售
+            var sbInPromotions = new StringBuilder();//不能删除，因为它已存在于促销方案中
+            var sbDeleted = new StringBuilder();
             var sbPresentIds = new StringBuilder();//能够删除商品ID
 
             // Each ticked row lands in exactly one list, tested in the order bundle, order,
@@ -178,14 +178,14 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Shop
                 string presentName = EgvPresent.DataKeys[row.RowIndex]["PresentName"].ToString();
 
                 if (Product.ExistsPresent(presentId))
-                    sb4.AppendString(presentName);
+                    sbBundled.AppendString(presentName);
                 else if (OrderItem.ExistsPresent(presentId))
-                    sb3.AppendString(presentName);
+                    sbInOrders.AppendString(presentName);
                 else if (PresentProject.ExistsPresent(presentId))
-                    sb5.AppendString(presentName);
+                    sbInPromotions.AppendString(presentName);
                 else
                 {
-                    sb8.AppendString(presentName);
+                    sbDeleted.AppendString(presentName);
                     Bll.Shop.Present.DeletePresents(presentId.ToString());
                     // IDs are gathered with a "," separator so their stock rows can be removed in
                     // one call.
@@ -196,39 +196,39 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Shop
             //删除库存表中和该促销商品有关的库存信息
             Bll.Shop.StockItem.DeletePresentById(sbPresentIds.ToString());
 
-            var sb7 = new StringBuilder();
+            var sbMessage = new StringBuilder();
 
             // Bundle and promotion refusals are reported only for promotional gifts.
             if (CurrentPresentType == PresentType.Present)
             {
-                if (sb4.Length != 0)
+                if (sbBundled.Length != 0)
                 {
-                    sb7.Append("不能删除以下促销商品，它已捆绑了正常商品一起销售！<br />");
-                    sb7.Append(sb4.ToString()).Append("<br /><br />");
+                    sbMessage.Append("不能删除以下促销商品，它已捆绑了正常商品一起销售！<br />");
+                    sbMessage.Append(sbBundled.ToString()).Append("<br /><br />");
                 }
-                if (sb5.Length != 0)
+                if (sbInPromotions.Length != 0)
                 {
-                    sb7.Append("不能删除以下促销商品，它已存在于促销方案中！<br />");
-                    sb7.Append(sb5.ToString()).Append("<br /><br />");
+                    sbMessage.Append("不能删除以下促销商品，它已存在于促销方案中！<br />");
+                    sbMessage.Append(sbInPromotions.ToString()).Append("<br /><br />");
                 }
             }
 
-            if (sb3.Length != 0)
+            if (sbInOrders.Length != 0)
             {
-                sb7.Append("不能删除以下" + HdnTypeName.Value + "，它已存在于订单中！<br />");
-                sb7.Append(sb3.ToString()).Append("<br /><br />");
+                sbMessage.Append("不能删除以下" + HdnTypeName.Value + "，它已存在于订单中！<br />");
+                sbMessage.Append(sbInOrders.ToString()).Append("<br /><br />");
             }
 
             // If nothing was deleted, only the refusals are shown, as an error. Otherwise the
             // refusals come first, followed by the deleted names.
-            if (sb8.Length == 0)
+            if (sbDeleted.Length == 0)
             {
-                WriteErrMsg(sb7.ToString(), "PresentManager.aspx?Type=" + HdnPresentType.Value);
+                WriteErrMsg(sbMessage.ToString(), "PresentManager.aspx?Type=" + HdnPresentType.Value);
             }
             else
             {
-                string sb9 = sb7.Append("成功删除以下" + HdnTypeName.Value + "！<br />").Append(sb8).ToString();
-                WriteSuccessMsg(sb9, "PresentManager.aspx?Type=" + HdnPresentType.Value);
+                string message = sbMessage.Append("成功删除以下" + HdnTypeName.Value + "！<br />").Append(sbDeleted).ToString();
+                WriteSuccessMsg(message, "PresentManager.aspx?Type=" + HdnPresentType.Value);
             }
         }
 
