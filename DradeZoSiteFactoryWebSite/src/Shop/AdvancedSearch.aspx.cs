@@ -93,30 +93,30 @@ namespace DradeZo.SiteFactory.WebSite.Shop
                             HtmlTableCell TdField = (HtmlTableCell)e.Item.FindControl("TdField");
                             LitFieldItem.Text = info.FieldAlias + "：";
                             Collection<string> settings = info.Settings;
-                            ListControl temp;
+                            ListControl optionControl;
                             int flag = DataConverter.CLng(settings[1]);
                             switch (flag)
                             {
                                 case 1:
                                 case 3:
-                                    temp = new DropDownList();
-                                    temp.Items.Add("不限");
+                                    optionControl = new DropDownList();
+                                    optionControl.Items.Add("不限");
                                     break;
                                 case 2:
-                                    temp = new ListBox();
-                                    temp.Width = Unit.Pixel(200);
-                                    temp.Height = Unit.Pixel(100);
-                                    ((ListBox)temp).SelectionMode = ListSelectionMode.Multiple;
+                                    optionControl = new ListBox();
+                                    optionControl.Width = Unit.Pixel(200);
+                                    optionControl.Height = Unit.Pixel(100);
+                                    ((ListBox)optionControl).SelectionMode = ListSelectionMode.Multiple;
                                     break;
                                 case 4:
-                                    temp = new CheckBoxList();
-                                    ((CheckBoxList)temp).RepeatLayout = RepeatLayout.Flow;
+                                    optionControl = new CheckBoxList();
+                                    ((CheckBoxList)optionControl).RepeatLayout = RepeatLayout.Flow;
                                     break;
                                 default:
-                                    temp = new DropDownList();
+                                    optionControl = new DropDownList();
                                     break;
                             }
-                            temp.ID = info.FieldName;
+                            optionControl.ID = info.FieldName;
                             if (settings.Count > 0)
                             {
                                 string[] optionList = settings[0].Split(new string[1] { "$$$" }, StringSplitOptions.RemoveEmptyEntries);
@@ -125,14 +125,14 @@ namespace DradeZo.SiteFactory.WebSite.Shop
                                     if (optionItem.Contains("|"))
                                     {
                                         string[] item = optionItem.Split('|');
-                                        temp.Items.Add(new ListItem(item[0], item[1]));
+                                        optionControl.Items.Add(new ListItem(item[0], item[1]));
                                     }
                                     else
                                     {
-                                        temp.Items.Add(optionItem);
+                                        optionControl.Items.Add(optionItem);
                                     }
                                 }
-                                TdField.Controls.Add(temp);
+                                TdField.Controls.Add(optionControl);
                             }
                         }
                         return;
@@ -149,12 +149,12 @@ namespace DradeZo.SiteFactory.WebSite.Shop
                             Literal LitFieldItem = (Literal)e.Item.FindControl("LitFieldItem");
                             HtmlTableCell TdField = (HtmlTableCell)e.Item.FindControl("TdField");
                             LitFieldItem.Text = info.FieldAlias;
-                            DropDownList temp = new DropDownList();
-                            temp.ID = info.FieldName;
-                            temp.Items.Add("不限");
-                            temp.Items.Add(new ListItem("是", "1"));
-                            temp.Items.Add(new ListItem("否", "0"));
-                            TdField.Controls.Add(temp);
+                            DropDownList yesOrNoList = new DropDownList();
+                            yesOrNoList.ID = info.FieldName;
+                            yesOrNoList.Items.Add("不限");
+                            yesOrNoList.Items.Add(new ListItem("是", "1"));
+                            yesOrNoList.Items.Add(new ListItem("否", "0"));
+                            TdField.Controls.Add(yesOrNoList);
                         }
                         return;
                     default: return;

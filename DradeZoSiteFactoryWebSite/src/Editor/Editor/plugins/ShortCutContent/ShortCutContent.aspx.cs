@@ -44,8 +44,8 @@ namespace DradeZo.SiteFactory.WebSite.Editor.Editor.plugins.ShortCutContent
 
                     string adminShortCutContent = adminShortCutContentInfo.Content;
 
-                    StringBuilder temp = new StringBuilder();
-                    temp.Append("<table width='100%' border='1' cellpadding='2' cellspacing='1' class='border'>");
+                    StringBuilder tableHtml = new StringBuilder();
+                    tableHtml.Append("<table width='100%' border='1' cellpadding='2' cellspacing='1' class='border'>");
 
 
                     // Empty items from blank lines or doubled separators are dropped. For example,
@@ -57,21 +57,21 @@ namespace DradeZo.SiteFactory.WebSite.Editor.Editor.plugins.ShortCutContent
                     for (int i = adminShortCutContentArr.Length - 1; i >= 0; i--)
                     {
                         StringHelper.SubString(adminShortCutContentArr[i], 60, "");
-                        temp.Append("<tr class='list'>");
-                        temp.Append("<td onmouseover=\"MouseOver(this,'tdbgmouseover')\" onmouseout=\"MouseOut(this)\" onclick=\"InsertToEditor('");
+                        tableHtml.Append("<tr class='list'>");
+                        tableHtml.Append("<td onmouseover=\"MouseOver(this,'tdbgmouseover')\" onmouseout=\"MouseOut(this)\" onclick=\"InsertToEditor('");
                         // The click inserts the full snippet, while the visible text is cut to 60
                         // characters.
-                        temp.Append(DataSecurity.HtmlEncode(adminShortCutContentArr[i]));
-                        temp.Append("');\" >");
-                        temp.Append("<span>");
-                        temp.Append(DataSecurity.HtmlEncode(StringHelper.SubString(adminShortCutContentArr[i], 60, "")));
-                        temp.Append("</span>");
-                        temp.Append("</td>");
-                        temp.Append("</tr>");
+                        tableHtml.Append(DataSecurity.HtmlEncode(adminShortCutContentArr[i]));
+                        tableHtml.Append("');\" >");
+                        tableHtml.Append("<span>");
+                        tableHtml.Append(DataSecurity.HtmlEncode(StringHelper.SubString(adminShortCutContentArr[i], 60, "")));
+                        tableHtml.Append("</span>");
+                        tableHtml.Append("</td>");
+                        tableHtml.Append("</tr>");
                     }
-                    temp.Append("</table>");
+                    tableHtml.Append("</table>");
 
-                    LblShortCutContent.Text = temp.ToString();
+                    LblShortCutContent.Text = tableHtml.ToString();
                 }
 
             }
