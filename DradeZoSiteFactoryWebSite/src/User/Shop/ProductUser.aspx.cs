@@ -568,45 +568,45 @@ namespace DradeZo.SiteFactory.WebSite.User.Shop
 			AddTemplateField("TxtChildStocks", "TextBox", "库存数量", true);
 			AddTemplateField("TxtChildAlarmNum", "TextBox", "库存报警下限", true);
 			AddTemplateField("TxtPrice", "TextBox", "零售价格", true);
-			bool visible1 = false;
-			bool visible2 = false;
+			bool userPriceVisible = false;
+			bool groupPriceVisible = false;
 			if ((productInfo.PriceInfo.PriceMember.ToString("0.00")=="0.00") || (productInfo.PriceInfo.PriceMember.ToString("0.00")=="-1.00"))
 			{
 				if (productInfo.PriceInfo.PriceMember.ToString("0.00") == "-1.00")
 				{
-					visible2 = true;
+					groupPriceVisible = true;
 				}
 			}
 			else
 			{
-				visible1 = true;
+				userPriceVisible = true;
 			}
-			AddTemplateField("TxtUserPrice", "TextBox", "会员价格", visible1);
+			AddTemplateField("TxtUserPrice", "TextBox", "会员价格", userPriceVisible);
 			IList<UserGroupsInfo> userGroupInfoList=UserGroups.GetGroupTable(GroupType.UserGroup);
 			foreach(UserGroupsInfo uInfo in userGroupInfoList)
 			{
-				AddTemplateField("TxtGroupPrice" + uInfo.GroupId, "TextBox", uInfo.GroupName, visible2);
+				AddTemplateField("TxtGroupPrice" + uInfo.GroupId, "TextBox", uInfo.GroupName, groupPriceVisible);
 			}
 
-			bool visible3 = false;
-			bool visible4 = false;
+			bool agentPriceVisible = false;
+			bool agentGroupPriceVisible = false;
 			if ((productInfo.PriceInfo.PriceAgent.ToString("0.00") == "0.00") || (productInfo.PriceInfo.PriceAgent.ToString("0.00") == "-1.00"))
 			{
 				if (productInfo.PriceInfo.PriceAgent.ToString("0.00") == "-1.00")
 				{
-					visible4 = true;
+					agentGroupPriceVisible = true;
 				}
 			}
 			else
 			{
-				visible3 = true;
+				agentPriceVisible = true;
 			}
-			AddTemplateField("TxtAgentPrice", "TextBox", "代理商价格", visible3);
+			AddTemplateField("TxtAgentPrice", "TextBox", "代理商价格", agentPriceVisible);
 
 			IList<UserGroupsInfo> agentGroupInfoList=UserGroups.GetGroupTable(GroupType.AgentGroup);
 			foreach (UserGroupsInfo aInfo in agentGroupInfoList)
 			{
-				AddTemplateField("TxtAgentGroupPrice" + aInfo.GroupId, "TextBox", aInfo.GroupName, visible4);
+				AddTemplateField("TxtAgentGroupPrice" + aInfo.GroupId, "TextBox", aInfo.GroupName, agentGroupPriceVisible);
 			}
 			AddTemplateField("TxtNumber_Wholesale1", "TextBox", "批发数量一", productInfo.EnableWholesale);
 			AddTemplateField("TxtPrice_Wholesale1", "TextBox", "批发价格一", productInfo.EnableWholesale);
