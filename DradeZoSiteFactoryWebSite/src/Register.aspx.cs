@@ -473,11 +473,11 @@ namespace DradeZo.SiteFactory.WebSite
                         Choiceset.DropDownListDataBind("PE_Contacter", "Income", DropIncome);
                     }
 
-                    string[] arr1 = string.IsNullOrEmpty(userSiteConfig.RegFieldsMustFill) ? new string[0] : userSiteConfig.RegFieldsMustFill.Split(new[] { "," }, StringSplitOptions.RemoveEmptyEntries);
-                    string[] arr2 = string.IsNullOrEmpty(userSiteConfig.RegFieldsSelectFill) ? new string[0] : userSiteConfig.RegFieldsSelectFill.Split(new[] { "," }, StringSplitOptions.RemoveEmptyEntries);
-                    string[] arrAll = new string[arr1.Length + arr2.Length];
-                    arr1.CopyTo(arrAll, 0);
-                    arr2.CopyTo(arrAll, arr1.Length);
+                    string[] mustFillFields = string.IsNullOrEmpty(userSiteConfig.RegFieldsMustFill) ? new string[0] : userSiteConfig.RegFieldsMustFill.Split(new[] { "," }, StringSplitOptions.RemoveEmptyEntries);
+                    string[] selectFillFields = string.IsNullOrEmpty(userSiteConfig.RegFieldsSelectFill) ? new string[0] : userSiteConfig.RegFieldsSelectFill.Split(new[] { "," }, StringSplitOptions.RemoveEmptyEntries);
+                    string[] arrAll = new string[mustFillFields.Length + selectFillFields.Length];
+                    mustFillFields.CopyTo(arrAll, 0);
+                    selectFillFields.CopyTo(arrAll, mustFillFields.Length);
                     var modelID = ModelManager.GetModelInfoByModelType(ModelType.SystemModel).ModelId;
                     IList<FieldInfo> infoList = Field.GetFieldList(modelID, false);
 
@@ -486,8 +486,8 @@ namespace DradeZo.SiteFactory.WebSite
                         int includeOption = regFill.IndexOf("|IsOption");
                         if (includeOption > 0)
                         {
-                            var f = regFill.Substring(0, includeOption);
-                            var ctrl = (FieldControl)FindControl("Field" + f);
+                            var fieldName = regFill.Substring(0, includeOption);
+                            var ctrl = (FieldControl)FindControl("Field" + fieldName);
                             if (ctrl == null)
                             {
                                 WriteErrMsg("配置信息中，会员注册项目的会员扩展选项配置有严重错误！请立即联系站长！");
@@ -495,7 +495,7 @@ namespace DradeZo.SiteFactory.WebSite
                             }
                             foreach (FieldInfo info in infoList)
                             {
-                                if (info.FieldName == f)
+                                if (info.FieldName == fieldName)
                                 {
                                     ctrl.Value = info.DefaultValue;
                                     break;
@@ -505,35 +505,35 @@ namespace DradeZo.SiteFactory.WebSite
                             switch (ctrl.ControlType)
                             {
                                 case FieldType.Number:
-                                    var c1 = (FieldControlTypes.NumberType)ctrl.FindControl("DradeZo2007");
-                                    tbInput = c1.FindControl("TxtNumber") as TextBox;
+                                    var numberField = (FieldControlTypes.NumberType)ctrl.FindControl("DradeZo2007");
+                                    tbInput = numberField.FindControl("TxtNumber") as TextBox;
                                     break;
                                 case FieldType.Money:
-                                    var c2 = (FieldControlTypes.MoneyType)ctrl.FindControl("DradeZo2007");
-                                    tbInput = c2.FindControl("TxtMoney") as TextBox;
+                                    var moneyField = (FieldControlTypes.MoneyType)ctrl.FindControl("DradeZo2007");
+                                    tbInput = moneyField.FindControl("TxtMoney") as TextBox;
                                     break;
                                 case FieldType.DateTime:
-                                    var c3 = (FieldControlTypes.DateTimeType)ctrl.FindControl("DradeZo2007");
-                                    tbInput = c3.FindControl("PickDate") as TextBox;
+                                    var dateTimeField = (FieldControlTypes.DateTimeType)ctrl.FindControl("DradeZo2007");
+                                    tbInput = dateTimeField.FindControl("PickDate") as TextBox;
                                     break;
                                 case FieldType.Link:
-                                    var c4 = (FieldControlTypes.LinkType)ctrl.FindControl("DradeZo2007");
-                                    tbInput = c4.FindControl("TxtLinkUrl") as TextBox;
+                                    var linkField = (FieldControlTypes.LinkType)ctrl.FindControl("DradeZo2007");
+                                    tbInput = linkField.FindControl("TxtLinkUrl") as TextBox;
                                     break;
                                 case FieldType.Color:
-                                    var c5 = (FieldControlTypes.ColorType)ctrl.FindControl("DradeZo2007");
-                                    tbInput = c5.FindControl("PickColor") as TextBox;
+                                    var colorField = (FieldControlTypes.ColorType)ctrl.FindControl("DradeZo2007");
+                                    tbInput = colorField.FindControl("PickColor") as TextBox;
                                     break;
                                 case FieldType.SingleLine:
-                                    var c6 = (FieldControlTypes.TextType)ctrl.FindControl("DradeZo2007");
-                                    tbInput = c6.FindControl("TxtSingleLine") as TextBox;
+                                    var textField = (FieldControlTypes.TextType)ctrl.FindControl("DradeZo2007");
+                                    tbInput = textField.FindControl("TxtSingleLine") as TextBox;
                                     break;
                                 default:
                                     break;
                             }
                             if (tbInput != null)
                             {
-                                var messager = (InteractiveMessager)FindControl("InteractiveMessagerField" + f);
+                                var messager = (InteractiveMessager)FindControl("InteractiveMessagerField" + fieldName);
                                 messager.ControlToMessage = tbInput.ClientID;
                                 tbInput.Attributes.Add("onfocus", "onControlFocus(" + tbInput.ClientID + "," + messager.ClientID + ");");
                                 tbInput.Attributes.Add("onblur", "onControlBlur(" + tbInput.ClientID + "," + messager.ClientID + ");");
