@@ -93,11 +93,11 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Shop
 
 		private void CheckPermissions(NodeInfo nodeInfo)
 		{
-			var roles1 = string.Empty;
-			var roles2 = string.Empty;
-			var roles3 = string.Empty;
-			var roles4 = string.Empty;
-			var roles5 = string.Empty;
+			var showNodeIds = string.Empty;
+			var inputNodeIds = string.Empty;
+			var auditingNodeIds = string.Empty;
+			var manageNodeIds = string.Empty;
+			var setPurviewsNodeIds = string.Empty;
 
 			if (!Administrator)
 			{
@@ -107,11 +107,11 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Shop
 				m_IsNodeManage = RolePermissions.AccessCheckNodePermission(OperateCode.ShopMpNodeManage, nodeInfo.NodeId);
 				m_IsCurrentNodesManage = RolePermissions.AccessCheckNodePermission(OperateCode.ShopMpNodeSetNodesPurviews, nodeInfo.NodeId);
 
-				roles1 = RolePermissions.GetRoleNodeId(PEContext.Current.Admin.Roles, OperateCode.ShopMpNodeShow);
-				roles2 = RolePermissions.GetRoleNodeId(PEContext.Current.Admin.Roles, OperateCode.ShopMpNodeInput);
-				roles3 = RolePermissions.GetRoleNodeId(PEContext.Current.Admin.Roles, OperateCode.ShopMpNodeAuditing);
-				roles4 = RolePermissions.GetRoleNodeId(PEContext.Current.Admin.Roles, OperateCode.ShopMpNodeManage);
-				roles5 = RolePermissions.GetRoleNodeId(PEContext.Current.Admin.Roles, OperateCode.ShopMpNodeSetNodesPurviews);
+				showNodeIds = RolePermissions.GetRoleNodeId(PEContext.Current.Admin.Roles, OperateCode.ShopMpNodeShow);
+				inputNodeIds = RolePermissions.GetRoleNodeId(PEContext.Current.Admin.Roles, OperateCode.ShopMpNodeInput);
+				auditingNodeIds = RolePermissions.GetRoleNodeId(PEContext.Current.Admin.Roles, OperateCode.ShopMpNodeAuditing);
+				manageNodeIds = RolePermissions.GetRoleNodeId(PEContext.Current.Admin.Roles, OperateCode.ShopMpNodeManage);
+				setPurviewsNodeIds = RolePermissions.GetRoleNodeId(PEContext.Current.Admin.Roles, OperateCode.ShopMpNodeSetNodesPurviews);
 
 				m_NodesManage = RolePermissions.AccessCheck(OperateCode.ShopMpNode);
 
@@ -122,8 +122,8 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Shop
 				{
 					if (!string.IsNullOrEmpty(nodeInfo.ArrChildId))
 						nodeArray = nodeInfo.ArrChildId;
-					if (StringHelper.FoundCharInArr(roles1, nodeArray) || StringHelper.FoundCharInArr(roles2, nodeArray) ||
-						 StringHelper.FoundCharInArr(roles3, nodeArray) || StringHelper.FoundCharInArr(roles4, nodeArray))
+					if (StringHelper.FoundCharInArr(showNodeIds, nodeArray) || StringHelper.FoundCharInArr(inputNodeIds, nodeArray) ||
+						 StringHelper.FoundCharInArr(auditingNodeIds, nodeArray) || StringHelper.FoundCharInArr(manageNodeIds, nodeArray))
 					{
 						m_IsShow = true;
 					}
@@ -135,13 +135,13 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Shop
 					nodeArray = nodeInfo.ParentPath + "," + nodeInfo.NodeId;
 					//权限检验
 					if (!m_IsNodeShow)
-						m_IsNodeShow = StringHelper.FoundCharInArr(roles1, nodeArray);
+						m_IsNodeShow = StringHelper.FoundCharInArr(showNodeIds, nodeArray);
 					if (!m_IsNodeInput)
-						m_IsNodeInput = StringHelper.FoundCharInArr(roles2, nodeArray);
+						m_IsNodeInput = StringHelper.FoundCharInArr(inputNodeIds, nodeArray);
 					if (!m_IsNodeManage)
-						m_IsNodeManage = StringHelper.FoundCharInArr(roles4, nodeArray);
+						m_IsNodeManage = StringHelper.FoundCharInArr(manageNodeIds, nodeArray);
 					if (!m_IsCurrentNodesManage)
-						m_IsCurrentNodesManage = StringHelper.FoundCharInArr(roles5, nodeArray);
+						m_IsCurrentNodesManage = StringHelper.FoundCharInArr(setPurviewsNodeIds, nodeArray);
 				}
 			}
 		}
