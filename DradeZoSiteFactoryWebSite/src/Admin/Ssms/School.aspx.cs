@@ -68,20 +68,20 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Ssms
             {
                 schoolInfo.Disabled = true; ; //禁用
             }
-            bool bl2 = false;
+            bool saved = false;
             // Modify updates the record with the query-string id and the kept order id. Any other
             // action adds a new school.
             if (RequestString("Action") == "Modify")
             {
-                bl2 = DradeZo.SiteFactory.Bll.Ssms.School.Update(schoolInfo);
+                saved = DradeZo.SiteFactory.Bll.Ssms.School.Update(schoolInfo);
             }
             else
             {
-                bl2 = DradeZo.SiteFactory.Bll.Ssms.School.Add(schoolInfo);
+                saved = DradeZo.SiteFactory.Bll.Ssms.School.Add(schoolInfo);
             }
-            if (bl2)
+            if (saved)
             {
-                this.WriteSuccessMsg("保存数据成功！", "SchoolManager.aspx?result=" + bl2);
+                this.WriteSuccessMsg("保存数据成功！", "SchoolManager.aspx?result=" + saved);
             }
             else
             {

@@ -327,13 +327,13 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Ssms
                     rptstudent.DataSource = dic;
                     rptstudent.DataBind();
                     Dictionary<int, string> diclist = new Dictionary<int, string>();
-                    int aa = 0;
+                    int selectedSubjectId = 0;
                     // Each selected name must map to a distinct id, because Dictionary.Add throws
                     // ArgumentException on a repeated key.
                     for (int i = 0; i < st.Length; i++)
                     {
-                        aa = Subject.GetSubjectIdBySubjectsName(st[i]);
-                        diclist.Add(aa, st[i]);
+                        selectedSubjectId = Subject.GetSubjectIdBySubjectsName(st[i]);
+                        diclist.Add(selectedSubjectId, st[i]);
                     }
                     //显示科目名称
                     foreach (RepeaterItem ri in rptstudent.Items)
@@ -496,16 +496,16 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Ssms
         {
             string sub = ViewState["subjec"].ToString();
             string[] data = sub.Split(',');
-            foreach (RepeaterItem ri1 in rptstudent.Items)
+            foreach (RepeaterItem studentItem in rptstudent.Items)
             {
-                HiddenField hidden = (HiddenField)ri1.FindControl("studentId");
-                if (ri1.ItemType == ListItemType.Item || ri1.ItemType == ListItemType.AlternatingItem)
+                HiddenField hidden = (HiddenField)studentItem.FindControl("studentId");
+                if (studentItem.ItemType == ListItemType.Item || studentItem.ItemType == ListItemType.AlternatingItem)
                 {
-                    Repeater reptxt = (Repeater)ri1.FindControl("rptTxtName");
-                    foreach (RepeaterItem re1 in reptxt.Items)
+                    Repeater reptxt = (Repeater)studentItem.FindControl("rptTxtName");
+                    foreach (RepeaterItem subjectItem in reptxt.Items)
                     {
-                        TextBox tx = (TextBox)re1.FindControl("txtname");
-                        HiddenField hiddenname = (HiddenField)re1.FindControl("sujbectId");
+                        TextBox tx = (TextBox)subjectItem.FindControl("txtname");
+                        HiddenField hiddenname = (HiddenField)subjectItem.FindControl("sujbectId");
                         tx.Text = TargeScore.GetTargetScore(DataConverter.CLng(hiddenname.Value), DataConverter.CLng(hidden.Value)).ToString();
                     }
                 }
