@@ -373,19 +373,19 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Accessories
 
         private string CheckFileExists(string FilePath, string FileName, string FileExt, int i)
         {
-            string rs = FileName;
+            string candidateName = FileName;
             if (i > 0)
             {
-                rs += i.ToString();
+                candidateName += i.ToString();
             }
             i += 1;
 
-            if (File.Exists(FilePath + rs + FileExt))
+            if (File.Exists(FilePath + candidateName + FileExt))
             {
                 return CheckFileExists(FilePath, FileName, FileExt, i);
             }
 
-            return rs;
+            return candidateName;
         }
 
         private string FileSavePath()
@@ -481,10 +481,10 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Accessories
 
         private string GetGlobalDynamicPage(String resourceKey)
         {
-            string temp = (String)HttpContext.GetGlobalResourceObject("DynamicPageResources", resourceKey, System.Globalization.CultureInfo.CurrentCulture);
-            if (temp == null)
-                temp = String.Empty;
-            return temp;
+            string resourceText = (String)HttpContext.GetGlobalResourceObject("DynamicPageResources", resourceKey, System.Globalization.CultureInfo.CurrentCulture);
+            if (resourceText == null)
+                resourceText = String.Empty;
+            return resourceText;
         }
     }
 }
