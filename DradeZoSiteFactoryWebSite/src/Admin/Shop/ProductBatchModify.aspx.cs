@@ -127,14 +127,14 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Shop
         {
             IDictionary<string, string> addFields = new Dictionary<string, string>();
 
-            string[] temp;
+            string[] fieldParts;
             foreach (string fieldExpress in m_SystemFields)
             {
-                temp = fieldExpress.Split('|');
+                fieldParts = fieldExpress.Split('|');
 
                 // Dictionary.Add throws on a duplicate key, so system field names here must stay
                 // unique and no custom field of the model may share a name with one of them.
-                addFields.Add(temp[0], temp[1]);
+                addFields.Add(fieldParts[0], fieldParts[1]);
             }
 
             IList<FieldInfo> fieldInfoList = Field.GetFieldList(DataConverter.CLng(DropProductModel.SelectedValue), false);
@@ -247,7 +247,7 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Shop
             IList<string> customSelectedFields = new List<string>();
 
             bool isSystemField;
-            string[] temp;
+            string[] fieldParts;
             //获得选择的所有字段
             foreach (ListItem li in LstField.Items)
             {
@@ -256,15 +256,15 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Shop
                     isSystemField = false;
                     foreach (string fieldExpress in m_SystemFields)
                     {
-                        temp = fieldExpress.Split('|');
-                        if (li.Value == temp[0])
+                        fieldParts = fieldExpress.Split('|');
+                        if (li.Value == fieldParts[0])
                         {
                             isSystemField = true;
                             //设置批量修改的字段显示
-                            WzdProductBachModify.FindControl("tr" + temp[0]).Visible = true;
+                            WzdProductBachModify.FindControl("tr" + fieldParts[0]).Visible = true;
                             systemSelectedFields.Add(li.Value);
 
-                            if (temp[0] == "SingleSell")
+                            if (fieldParts[0] == "SingleSell")
                             {
                                 trDependentProducts.Visible = true;
                                 // The dependent products row is rendered but hidden; the inline

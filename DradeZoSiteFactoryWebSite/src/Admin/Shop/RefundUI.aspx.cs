@@ -145,11 +145,11 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Shop
                     {
                         string username = "";
                         string email = "";
-                        System.Text.StringBuilder temp = new System.Text.StringBuilder();
+                        System.Text.StringBuilder orderDetail = new System.Text.StringBuilder();
                         DradeZo.SiteFactory.WebSite.Controls.ShowOrderDetail oduc = (DradeZo.SiteFactory.WebSite.Controls.ShowOrderDetail)Page.LoadControl("~/Controls/Shop/ShowOrderDetail.ascx");
                         oduc.ShowInfo(order);
-                        temp.Append(oduc.OrderDetailHtml);
-                        string orderDetailInfo = temp.ToString();
+                        orderDetail.Append(oduc.OrderDetailHtml);
+                        string orderDetailInfo = orderDetail.ToString();
                         if (!order.IsNull)
                         {
                             username = order.UserName;
@@ -288,8 +288,8 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Shop
                 {
                     // The dialog's parent gets its callback first, then an alert; "<br>" becomes a
                     // line break because alert shows plain text.
-                    string temp = "<script type='text/javascript'> parent." + returnjs + "(); alert('" + HttpUtility.JavaScriptStringEncode(successMessage.Replace("<br>", "\n")) + "'); </script>";
-                    Response.Write(temp);
+                    string script = "<script type='text/javascript'> parent." + returnjs + "(); alert('" + HttpUtility.JavaScriptStringEncode(successMessage.Replace("<br>", "\n")) + "'); </script>";
+                    Response.Write(script);
                 }
                 base.WriteSuccessMsg(successMessage, "");
             }
