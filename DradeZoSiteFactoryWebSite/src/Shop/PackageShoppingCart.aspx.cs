@@ -25,12 +25,12 @@ namespace DradeZo.SiteFactory.WebSite.Shop
             StringBuilder productList = new StringBuilder();
             //输出格式
             string show = string.Empty;
-            string temp = Request.QueryString["show"] ?? string.Empty;
-            if (string.Compare(temp, "detail", StringComparison.OrdinalIgnoreCase) == 0)
+            string requestedShow = Request.QueryString["show"] ?? string.Empty;
+            if (string.Compare(requestedShow, "detail", StringComparison.OrdinalIgnoreCase) == 0)
             {
                 show = "detail";
             }
-            else if (string.Compare(temp, "num", StringComparison.OrdinalIgnoreCase) == 0)
+            else if (string.Compare(requestedShow, "num", StringComparison.OrdinalIgnoreCase) == 0)
             {
                 show = "num";
             }
@@ -61,10 +61,10 @@ namespace DradeZo.SiteFactory.WebSite.Shop
                     }
                 }
             }
-			string tmp = "";
+			string cartHtml = "";
             if (show == "detail")
             {
-                tmp = GetGlobalDynamicPage("Shop_PackageShoppingCart_ShoppingCart_Detail").Replace("{$cartNum}", total.ToString()).Replace("{$total}", money.ToString("N2")).Replace("{$productList}", productList.ToString());
+                cartHtml = GetGlobalDynamicPage("Shop_PackageShoppingCart_ShoppingCart_Detail").Replace("{$cartNum}", total.ToString()).Replace("{$total}", money.ToString("N2")).Replace("{$productList}", productList.ToString());
             }
             else if (show == "num")
             {
@@ -72,9 +72,9 @@ namespace DradeZo.SiteFactory.WebSite.Shop
             }
             else
             {
-                tmp = GetGlobalDynamicPage("Shop_PackageShoppingCart_ShoppingCart").Replace("{$cartNum}", total.ToString()).Replace("{$total}", money.ToString("N2"));
+                cartHtml = GetGlobalDynamicPage("Shop_PackageShoppingCart_ShoppingCart").Replace("{$cartNum}", total.ToString()).Replace("{$total}", money.ToString("N2"));
             }
-            Response.Write("document.write('" + tmp + "');");
+            Response.Write("document.write('" + cartHtml + "');");
             Response.End();
         }
     }
