@@ -149,7 +149,7 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Promotion
             {
                 string key = HdnState.Value;
                 ExtendedAnchor anchor = (ExtendedAnchor)e.Row.FindControl("ModifyApply");
-                ExtendedAnchor anchor1 = (ExtendedAnchor)e.Row.FindControl("ShowInfo");
+                ExtendedAnchor showInfoAnchor = (ExtendedAnchor)e.Row.FindControl("ShowInfo");
                 Label lbl = (Label)e.Row.FindControl("LblBalance");
                 ApplyGatheringInfo applyInfo = (ApplyGatheringInfo)e.Row.DataItem;
                 string UserName = applyInfo.UserName;
@@ -165,12 +165,12 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Promotion
                         {
                             case -1:
                                 anchor.Visible = false;
-                                anchor1.Visible = true;
+                                showInfoAnchor.Visible = true;
                                 break;
                             case 0:
                                 anchor.Disabled = !check ;
                                 anchor.InnerText="审核";
-                                anchor1.Visible = false;
+                                showInfoAnchor.Visible = false;
                                 break;
                             case 1:
                                 anchor.Disabled = false;
@@ -180,7 +180,7 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Promotion
                                 anchor.HRef = "RemittancesConfirmed.aspx?Id=" + this.EgvApplyGathering.DataKeys[e.Row.RowIndex].Value.ToString();
                                 break;
                             case 2:
-                                anchor1.Visible = true;
+                                showInfoAnchor.Visible = true;
                                 anchor.Visible = false;
                                 break;
                         }
@@ -196,12 +196,12 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Promotion
                         break;
                     case "Remittances":
                         anchor.Disabled = true;
-                        anchor1.Visible = true;
+                        showInfoAnchor.Visible = true;
                         anchor.Visible = false;
                         break;
                     case "NoPass":
                         anchor.Visible = false;
-                        anchor1.Visible = true;
+                        showInfoAnchor.Visible = true;
                         anchor.Disabled = true;
                         break;
                 }

@@ -252,8 +252,8 @@ namespace DradeZo.SiteFactory.WebSite.Controls.FieldControl
             DropProvince.Enabled = true;
             DropProvince.DataSource = Region.GetProvinceListByCountry(country);
             DropProvince.DataBind();
-            var li1 = new ListItem(GetGlobalDynamicPage("Controls_Region_Choose"), "");
-            DropProvince.Items.Insert(0, li1);
+            var chooseItem = new ListItem(GetGlobalDynamicPage("Controls_Region_Choose"), "");
+            DropProvince.Items.Insert(0, chooseItem);
             SetSelectedIndexByValue(DropProvince, province);
         }
         /// <summary>
@@ -274,8 +274,8 @@ namespace DradeZo.SiteFactory.WebSite.Controls.FieldControl
             DropCity.Enabled = true;
             DropCity.DataSource = Region.GetCityListByProvince(province);
             DropCity.DataBind();
-            var li1 = new ListItem(GetGlobalDynamicPage("Controls_Region_Choose"), "");
-            DropCity.Items.Insert(0, li1);
+            var chooseItem = new ListItem(GetGlobalDynamicPage("Controls_Region_Choose"), "");
+            DropCity.Items.Insert(0, chooseItem);
             SetSelectedIndexByValue(DropCity, city);
         }
         /// <summary>
@@ -296,8 +296,8 @@ namespace DradeZo.SiteFactory.WebSite.Controls.FieldControl
             DropArea.Enabled = true;
             DropArea.DataSource = Region.GetAreaListByCity(city);
             DropArea.DataBind();
-            var li1 = new ListItem(GetGlobalDynamicPage("Controls_Region_Choose"), "");
-            DropArea.Items.Insert(0, li1);
+            var chooseItem = new ListItem(GetGlobalDynamicPage("Controls_Region_Choose"), "");
+            DropArea.Items.Insert(0, chooseItem);
             SetSelectedIndexByValue(DropArea, area);
         }
         /// <summary>

@@ -33,23 +33,23 @@ namespace DradeZo.SiteFactory.WebSite.Controls.Widgets
                     //判断传入的widget名称是哪个位置的控件
                     if (item.Left == "left")
                     {
-                        BaseWidget wg = (BaseWidget)Page.LoadControl(CtrlPath);
-                        wg.WidID = item.ID;
-                        wg.Title = item.Title;
-                        wg.Name = item.Name;
-                        wg.ShowTitle = item.ShowTitle;
-                        leftco.Controls.Add(wg);
+                        BaseWidget leftWidget = (BaseWidget)Page.LoadControl(CtrlPath);
+                        leftWidget.WidID = item.ID;
+                        leftWidget.Title = item.Title;
+                        leftWidget.Name = item.Name;
+                        leftWidget.ShowTitle = item.ShowTitle;
+                        leftco.Controls.Add(leftWidget);
                     }
                     else
                     {
                         // Any position other than "left", including an empty one, goes to the
                         // right column.
-                        BaseWidget wg2 = (BaseWidget)Page.LoadControl(CtrlPath);
-                        wg2.WidID = item.ID;
-                        wg2.Title = item.Title;
-                        wg2.Name = item.Name;
-                        wg2.ShowTitle = item.ShowTitle;
-                        rightco.Controls.Add(wg2);
+                        BaseWidget rightWidget = (BaseWidget)Page.LoadControl(CtrlPath);
+                        rightWidget.WidID = item.ID;
+                        rightWidget.Title = item.Title;
+                        rightWidget.Name = item.Name;
+                        rightWidget.ShowTitle = item.ShowTitle;
+                        rightco.Controls.Add(rightWidget);
                     } 
 
                 }
