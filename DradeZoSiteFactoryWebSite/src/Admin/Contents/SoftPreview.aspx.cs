@@ -148,25 +148,25 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Contents
 				int workFlowId = Nodes.GetNodeWorkFlowId(m_NodeId);
 				string currentRoles = PEContext.Current.Admin.Roles;
 				FlowProcessInfo model = FlowProcess.GetFlowProcessByRoles(workFlowId, currentRoles);
-				int s1 = 0;
+				int passStatus = 0;
 				if (PEContext.Current.Admin.IsSuperAdmin || workFlowId == -1)
 				{
-					s1 = 99;
+					passStatus = 99;
 				}
 				else
 				{
 					if (!model.IsNull)
 					{
-						s1 = model.PassActionStatus;
+						passStatus = model.PassActionStatus;
 					}
 					else
 					{
 						EBtnCheck.Visible = false;
 					}
 				}
-				if (s1 > 0 && s1 > DataConverter.CLng(contentDataTable.Rows[0]["Status"]))
+				if (passStatus > 0 && passStatus > DataConverter.CLng(contentDataTable.Rows[0]["Status"]))
 				{
-					EBtnCheck.CommandArgument = s1.ToString();
+					EBtnCheck.CommandArgument = passStatus.ToString();
 					EBtnCheck.Text = "审核通过";
 				}
 				else

@@ -975,17 +975,17 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Crm
             if (e.Row.RowType == DataControlRowType.DataRow)
             {
                 RemindItemInfo remindItemInfo = e.Row.DataItem as RemindItemInfo;
-                bool split = remindItemInfo.RemindByEmail;
-                bool split1 = remindItemInfo.RemindByTips;
-                bool split2 = remindItemInfo.RemindBySms;
+                bool remindByEmail = remindItemInfo.RemindByEmail;
+                bool remindByTips = remindItemInfo.RemindByTips;
+                bool remindBySms = remindItemInfo.RemindBySms;
                 bool remindItemChange = (!remindItemInfo.Status && m_RemindItemManage);
 
-                ((Image)e.Row.FindControl("Image1")).Visible = split;
-                ((Image)e.Row.FindControl("Image2")).Visible = !split;
-                ((Image)e.Row.FindControl("Image3")).Visible = split1;
-                ((Image)e.Row.FindControl("Image4")).Visible = !split1;
-                ((Image)e.Row.FindControl("Image5")).Visible = split2;
-                ((Image)e.Row.FindControl("Image6")).Visible = !split2;
+                ((Image)e.Row.FindControl("Image1")).Visible = remindByEmail;
+                ((Image)e.Row.FindControl("Image2")).Visible = !remindByEmail;
+                ((Image)e.Row.FindControl("Image3")).Visible = remindByTips;
+                ((Image)e.Row.FindControl("Image4")).Visible = !remindByTips;
+                ((Image)e.Row.FindControl("Image5")).Visible = remindBySms;
+                ((Image)e.Row.FindControl("Image6")).Visible = !remindBySms;
                 (e.Row.FindControl("CorrelativeContacter") as ExtendedAnchor).InnerText = Contacter.GetContacterById(DataConverter.CLng(remindItemInfo.CorrelativeContacter)).TrueName;
 
                 (e.Row.FindControl("ExtendedLinkButton1") as ExtendedLinkButton).Enabled = remindItemChange;
