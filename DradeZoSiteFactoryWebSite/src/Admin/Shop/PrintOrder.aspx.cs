@@ -152,11 +152,11 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Shop
                 WriteErrMsg("<li>请确认打印模板中的商品列表模块被&lt;!--foreachstart--&gt;与&lt;!--foreachend--&gt;标签包括</li>", "OrderManage.aspx?OrderID=" + RequestInt32("OrderID"));
             }
             string foreachHtmlNew = string.Empty;
-            int i2 = 0;
+            int itemIndex = 0;
             IList<OrderItemInfo> orderItemInfoList = OrderItem.GetInfoListByOrderId(orderId);
             foreach (OrderItemInfo orderItemInfo in orderItemInfoList)
             {
-                if (i2 != 0)
+                if (itemIndex != 0)
                 {
                     foreachHtmlNew += foreachHtml;
                 }
@@ -181,7 +181,7 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Shop
                 foreachHtmlNew = foreachHtmlNew.Replace("{$ItemRemark}", DataSecurity.HtmlEncode(orderItemInfo.Remark));
                 foreachHtmlNew = foreachHtmlNew.Replace("{$PresentExp}", orderItemInfo.PresentExp.ToString());
          
-                i2++;
+                itemIndex++;
             }
             #endregion
 

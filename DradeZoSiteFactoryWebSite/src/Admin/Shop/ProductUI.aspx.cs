@@ -210,8 +210,8 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Shop
             // model ID is the first part and the node ID the second.
             if (m_ModelId == 0 && m_NodeId == 0)
             {
-                string temp = ModelManager.GetNodeIdModelIdByModeType();
-                string[] arr = temp.Split(',');
+                string modelAndNodeIds = ModelManager.GetNodeIdModelIdByModeType();
+                string[] arr = modelAndNodeIds.Split(',');
                 m_ModelId = DataConverter.CLng(arr[0]);
                 m_NodeId = DataConverter.CLng(arr[1]);
             }
