@@ -446,10 +446,10 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Ssms
             int gradeId = DataConverter.CLng(ViewState["GradeId"]);
             int classId = DataConverter.CLng(ViewState["ClassId"]);
             int testId = DataConverter.CLng(ViewState["TestId"]);
-            // i2 is the record count returned by the import. The subject list still begins with
+            // importedCount is the record count returned by the import. The subject list still begins with
             // "学号".
-            int i2 = Bll.Ssms.Score.BatchImport(dtColumnsMapping, FileSource, schoolId, gradeId, classId, testId, subjc);
-            WriteSuccessMsg("成功导入" + i2 + "个学生成绩记录！" + Bll.Ssms.Score.MessgeOfBatchImport, "ScoreManager.aspx");
+            int importedCount = Bll.Ssms.Score.BatchImport(dtColumnsMapping, FileSource, schoolId, gradeId, classId, testId, subjc);
+            WriteSuccessMsg("成功导入" + importedCount + "个学生成绩记录！" + Bll.Ssms.Score.MessgeOfBatchImport, "ScoreManager.aspx");
         }
 
         #endregion

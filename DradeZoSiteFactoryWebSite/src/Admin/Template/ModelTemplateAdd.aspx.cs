@@ -56,16 +56,16 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Template
 				string[] temArr=dir.Split(new string[] { "/" }, StringSplitOptions.RemoveEmptyEntries);
 				for (int i = 0; i < temArr.Length; i++)
 				{
-					StringBuilder sbr1 =new StringBuilder();
+					StringBuilder pathSoFar =new StringBuilder();
 					for (int j = 0; j <= i; j++)
 					{
-						sbr1.Append("/"+temArr[j]);
+						pathSoFar.Append("/"+temArr[j]);
 					}
 					if (sbr.Length > 0)
 					{
 						sbr.Append(" >> ");
 					}
-					sbr.Append("<a href=\"ModelTemplateManage.aspx?Dir=" + Server.UrlEncode(sbr1.ToString()) + "\">" + temArr[i] + "</a>");
+					sbr.Append("<a href=\"ModelTemplateManage.aspx?Dir=" + Server.UrlEncode(pathSoFar.ToString()) + "\">" + temArr[i] + "</a>");
 				}
 				this.SmpNavigator.AdditionalNode =sbr.ToString();
 			}

@@ -111,11 +111,11 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Work
                     {
                         for (int i = 0; i < ctrls.Count; i++)
                         {
-                            Control control1 = ctrls[i];
-                            if (control1 != null)
+                            Control childControl = ctrls[i];
+                            if (childControl != null)
                             {
                                 //通过FindControl方法来查实控件
-                                editField = (FieldControl)control1.FindControl("Field");
+                                editField = (FieldControl)childControl.FindControl("Field");
                                 if (editField != null)
                                 {
                                     r_Index = i;
