@@ -70,10 +70,10 @@ namespace DradeZo.SiteFactory.WebSite
             {
                 try
                 {
-                    TimeSpan d1 = new TimeSpan(user.GetPasswordTime.Value.Ticks);
-                    TimeSpan d2 = new TimeSpan(DateTime.Now.Ticks);
-                    TimeSpan d3 = d2.Subtract(d1).Duration();
-                    if (d3.Days > 7)
+                    TimeSpan requestTime = new TimeSpan(user.GetPasswordTime.Value.Ticks);
+                    TimeSpan currentTime = new TimeSpan(DateTime.Now.Ticks);
+                    TimeSpan elapsed = currentTime.Subtract(requestTime).Duration();
+                    if (elapsed.Days > 7)
                     {
                         return -1;
                     }
