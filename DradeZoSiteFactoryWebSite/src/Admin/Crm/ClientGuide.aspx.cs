@@ -17,12 +17,12 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Crm
     {
         protected void Page_Load(object sender, EventArgs e)
         {
-            var entities = Choiceset.GetDictionaryFieldValueByName("PE_Client", "GroupID");
-            RptClientGroup.DataSource = entities;
+            var clientGroups = Choiceset.GetDictionaryFieldValueByName("PE_Client", "GroupID");
+            RptClientGroup.DataSource = clientGroups;
             RptClientGroup.DataBind();
 
-            var entities2 = Choiceset.GetDictionaryFieldValueByName("PE_Client", "PhaseType");
-            RptPhaseType.DataSource = entities2;
+            var phaseTypes = Choiceset.GetDictionaryFieldValueByName("PE_Client", "PhaseType");
+            RptPhaseType.DataSource = phaseTypes;
             RptPhaseType.DataBind();
         }
 

@@ -85,13 +85,13 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Profile
                         lts.Add(lt);
                     }
                 }
-                ListItem lt1 = new ListItem();
-                lt1.Text = "自定义";
-                lt1.Value = "Default";
+                ListItem customItem = new ListItem();
+                customItem.Text = "自定义";
+                customItem.Value = "Default";
 
                 Worktable_themes.DataSource = lts;
                 Worktable_themes.DataBind();
-                Worktable_themes.Items.Add(lt1);
+                Worktable_themes.Items.Add(customItem);
                
 
                 //加载配置

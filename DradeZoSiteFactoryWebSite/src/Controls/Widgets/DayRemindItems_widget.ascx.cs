@@ -38,12 +38,12 @@ namespace DradeZo.SiteFactory.WebSite.Controls.Widgets
             {
                 RemindItemInfo dataItem = (RemindItemInfo)e.Row.DataItem;
                 LinkButton button = (LinkButton)e.Row.FindControl("LBtnStatus");
-                LinkButton button2 = (LinkButton)e.Row.FindControl("LBtnContent");
+                LinkButton contentButton = (LinkButton)e.Row.FindControl("LBtnContent");
                 button.CommandArgument = dataItem.RemindId.ToString();
                 button.OnClientClick = "if(!this.disabled) UpdateStatus(this.id," + dataItem.RemindId.ToString() + ");return false;";
                 if (!RolePermissions.AccessCheck("ClientView"))
                 {
-                    button2.Enabled = false;
+                    contentButton.Enabled = false;
                 }
                 if (dataItem.Status)
                 {
