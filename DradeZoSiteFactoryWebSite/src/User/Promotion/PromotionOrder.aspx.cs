@@ -95,8 +95,8 @@ namespace DradeZo.SiteFactory.WebSite.User.Promotion
                 // The order amount is worked out again from the order's item rows as the sum of
                 // Price × Amount. For example, 2 × 12.50 + 1 × 5.00 gives 30.00. This runs one
                 // query per displayed row.
-                DataTable dtp1 = DradeZo.SiteFactory.Bll.Promotion.PromotionOrder.GetPromotionList(DataConverter.CLng(row["OrderId"].ToString()));
-                foreach (DataRow dr in dtp1.Rows)
+                DataTable promotionTable = DradeZo.SiteFactory.Bll.Promotion.PromotionOrder.GetPromotionList(DataConverter.CLng(row["OrderId"].ToString()));
+                foreach (DataRow dr in promotionTable.Rows)
                 {
                     deCmainput += DataConverter.CDecimal(dr["Price"].ToString()) * DataConverter.CLng(dr["Amount"].ToString());
                 }

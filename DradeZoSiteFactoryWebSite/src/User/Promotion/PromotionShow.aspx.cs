@@ -105,11 +105,11 @@ namespace DradeZo.SiteFactory.WebSite.User.Promotion
              string formatUrl = "";
             // When several rules are named RewritePromotion, the last one wins. With none,
             // formatUrl stays empty.
-            foreach (RewriteSettings rs in UrlRewriting.Configuration.Rewrites)
+            foreach (RewriteSettings rewrite in UrlRewriting.Configuration.Rewrites)
             {
-                if (rs.Name == "RewritePromotion")
+                if (rewrite.Name == "RewritePromotion")
                 {
-                    formatUrl = rs.GetAttribute("virtualUrl", "");
+                    formatUrl = rewrite.GetAttribute("virtualUrl", "");
                 }
             }
             // This splits on the literal text "(\d+)", not on a regex. For example,
