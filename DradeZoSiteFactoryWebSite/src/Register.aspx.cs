@@ -971,8 +971,8 @@ namespace DradeZo.SiteFactory.WebSite
                 int includeOption = regFill.IndexOf("|IsOption");
                 if (includeOption > 0)
                 {
-                    string f = regFill.Substring(0, includeOption);
-                    AddDataTable(dataTable, f);
+                    string fieldName = regFill.Substring(0, includeOption);
+                    AddDataTable(dataTable, fieldName);
                 }
             }
         }

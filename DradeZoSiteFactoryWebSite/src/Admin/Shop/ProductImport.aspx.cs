@@ -208,8 +208,8 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Shop
 
 
             //file type
-            string[] s = UpExcellFile.FileName.Split('.');
-            this.FileType = s[s.Length - 1].ToLower();
+            string[] nameParts = UpExcellFile.FileName.Split('.');
+            this.FileType = nameParts[nameParts.Length - 1].ToLower();
 
                 if (this.FileType == "csv" || this.FileType == "xls")
                 {
@@ -250,7 +250,7 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Shop
             {
 
                 string path = this.UpExcellFile.FileName;
-                string[] d = path.Split('.');
+                string[] pathParts = path.Split('.');
 
                 Literal tableField = (Literal)e.Item.FindControl("LiteralTableField");
                 DropDownList ExcelFields = (DropDownList)e.Item.FindControl("DropExcelFields");
@@ -259,7 +259,7 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Shop
 
                 // .xls rows offer the column names from the saved file. .csv rows offer the header
                 // names, with the column index as the value.
-                if (d[d.Length - 1].ToLower() == "xls")
+                if (pathParts[pathParts.Length - 1].ToLower() == "xls")
                 {
                     ExcelFields.DataSource = this.ExcelFields;
 
