@@ -141,9 +141,9 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Shop
             // property, [3] "1" for a gift, and [4] an optional amount. For example,
             // "12,x,red,0,5$7,x,,1" adds product 12 (red, amount 5) and gift 7. An entry with
             // fewer than four fields throws. The same id added twice gives two rows.
-            string[] s = eventArgument.Split(new[] { "$" }, StringSplitOptions.RemoveEmptyEntries);
+            string[] entries = eventArgument.Split(new[] { "$" }, StringSplitOptions.RemoveEmptyEntries);
             IList<StockItemInfo> infoListTemp = StockItemInfoList;
-            foreach (string info in s)
+            foreach (string info in entries)
             {
                 string[] sTemp = info.Split(',');
                 int id = DataConverter.CLng(sTemp[0]);

@@ -61,10 +61,10 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Shop
                     // CommandArgument is read as "id|type|number". Part 1 is compared with
                     // "InStock" and part 2 goes into the title, so an argument with fewer than
                     // three parts throws.
-                    var s = e.CommandArgument.ToString().Split('|');
-                    var sId = DataConverter.CLng(s[0]);
+                    var argumentParts = e.CommandArgument.ToString().Split('|');
+                    var sId = DataConverter.CLng(argumentParts[0]);
                     PnlStockItem.Visible = true;
-                    LblTitle.Text = (s[1] == "InStock" ? "入库单 " : "出库单 ") + s[2] + " 明细";
+                    LblTitle.Text = (argumentParts[1] == "InStock" ? "入库单 " : "出库单 ") + argumentParts[2] + " 明细";
                     EgvStockItem.DataSource = Bll.Shop.StockItem.GetListByStockId(sId);
                     EgvStockItem.DataBind();
                     break;
@@ -148,10 +148,10 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Shop
 
         protected void EgvStock_RowDeleting(object sender, GridViewDeleteEventArgs e)
         {
-            var d = e.Keys;
+            var keys = e.Keys;
             // After deleting by key, the list is rebound and the detail panel is hidden so it no
             // longer shows items of the removed document.
-            Bll.Shop.StockManage.Delete(d["StockId"].ToString());
+            Bll.Shop.StockManage.Delete(keys["StockId"].ToString());
             EgvStock.DataBind();
             PnlStockItem.Visible = false;
         }
