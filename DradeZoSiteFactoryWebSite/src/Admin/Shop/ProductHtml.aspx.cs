@@ -50,7 +50,7 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Shop
                 // 非管理员权限验证
                 if (!m_Administrator)
                 {
-                    bool b = false;
+                    bool hasPermission = false;
 
                     if (iNodeId > 0)
                     {
@@ -66,16 +66,16 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Shop
 
                         if (StringHelper.FoundCharInArr(m_arrContentNodeIdManage, sTitle))
                         {
-                            b = true;
+                            hasPermission = true;
                         }
                     }
                     else
                     {
                         // With no node in the query, the check is made against node -1.
-                        b = RolePermissions.AccessCheckNodePermission(Enumerations.OperateCode.SYS_HTML_HANDLE, -1);
+                        hasPermission = RolePermissions.AccessCheckNodePermission(Enumerations.OperateCode.SYS_HTML_HANDLE, -1);
                     }
                     // 无权限进行栏目操作
-                    if (!b)
+                    if (!hasPermission)
                     {
                         // The buttons are disabled only on the first load. Enabled is kept in view
                         // state, so they stay disabled on postbacks.

@@ -273,7 +273,7 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Shop
                     // The number of selected ids is used to tell which checked row is the last
                     // selected order.
                     string[] str = EgvOrders.SelectList.ToString().Split(',');
-                    int l = str.Length;
+                    int remainingSelected = str.Length;
                     for (int i = 0; i < EgvOrders.Rows.Count; i++)//多个订单处理
                     {
                         GridViewRow row = EgvOrders.Rows[i];
@@ -289,12 +289,12 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Shop
                             // The counter is decremented before the call so that the last selected
                             // order receives true. Only that order applies the leftover-money
                             // rule.
-                            l--;
+                            remainingSelected--;
 
-                            remittanceMoney = RemittanceOfOrder(remittanceMoney, moneyTotal, moneyReceipt, checkOrderId, orderNum, successMsgList, errMsgList, l == 0);
+                            remittanceMoney = RemittanceOfOrder(remittanceMoney, moneyTotal, moneyReceipt, checkOrderId, orderNum, successMsgList, errMsgList, remainingSelected == 0);
                             // Processing stops after the last selected order, or as soon as the
                             // remittance is used up.
-                            if (l == 0 || remittanceMoney <= 0)
+                            if (remainingSelected == 0 || remittanceMoney <= 0)
                                 break;
                         }
                     }

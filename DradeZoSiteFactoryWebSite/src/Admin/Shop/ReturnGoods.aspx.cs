@@ -81,7 +81,7 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Shop
                 }
             }
             int stockId = 0;
-            decimal d = 0M;
+            decimal returnedMoney = 0M;
             int intPresentExps = 0;
             IList<StockItemInfo> stockItemInfos = new List<StockItemInfo>();
             DeliverItemInfo deliveryItem = new DeliverItemInfo();
@@ -136,7 +136,7 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Shop
                             noStockYet = false;
                         }
                         // The first option means exchange. Exchanged goods go back into stock but
-                        // add nothing to d, so the order total stays the same. Setting noExchange false
+                        // add nothing to returnedMoney, so the order total stays the same. Setting noExchange false
                         // lets the order be marked as Change.
                         if (list.Items[0].Selected)
                         {
@@ -233,9 +233,9 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Shop
                                 DradeZo.SiteFactory.Bll.Shop.Present.UpdateBuyTimes(infoByItemId.ProductId, -1);
                                 intPresentExps += infoByItemId.PresentExp * returnNum;
                             }
-                            // Only returns reach d. Example: 2 units at TruePrice 15 add 30, and
+                            // Only returns reach returnedMoney. Example: 2 units at TruePrice 15 add 30, and
                             // after the loop 30 comes off MoneyGoods and MoneyTotal.
-                            d += returnNum * infoByItemId.TruePrice;
+                            returnedMoney += returnNum * infoByItemId.TruePrice;
                             infoByItemId.SubTotal -= returnNum * infoByItemId.TruePrice;
                             infoByItemId.Amount -= returnNum;
                             DradeZo.SiteFactory.Bll.Shop.OrderItem.Update(infoByItemId);
@@ -269,10 +269,10 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Shop
                     }
                 }
             }
-            if (d > 0M)
+            if (returnedMoney > 0M)
             {
-                orderById.MoneyGoods -= d;
-                orderById.MoneyTotal -= d;
+                orderById.MoneyGoods -= returnedMoney;
+                orderById.MoneyTotal -= returnedMoney;
             }
             if (intPresentExps > 0)
             {
