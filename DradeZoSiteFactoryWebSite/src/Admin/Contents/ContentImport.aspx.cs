@@ -303,8 +303,8 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Contents
                 result = rows[fields].ToString();
                 if (String.Compare(fieldname, "stars", true) == 0)
                 {
-                    int n = DataConverter.CLng(result);
-                    if (n < 1 || n > 5)
+                    int stars = DataConverter.CLng(result);
+                    if (stars < 1 || stars > 5)
                     {
                         result = defaultValue;
                     }

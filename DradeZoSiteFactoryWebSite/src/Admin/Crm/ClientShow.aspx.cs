@@ -254,8 +254,8 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Crm
         protected string IsShow(int condition)
         {
             string str = "";
-            int i = DataConverter.CLng(HdnClientType.Value);
-            if (i != condition)
+            int clientType = DataConverter.CLng(HdnClientType.Value);
+            if (clientType != condition)
                 str = "display:none";
             return str;
         }
@@ -921,8 +921,8 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Crm
 
         protected void LBtnDelete_Click(object sender, EventArgs e)
         {
-            int i = Bll.Crm.ClientAnnal.Delete(((LinkButton)sender).CommandArgument);
-            if (i > 0)
+            int deletedCount = Bll.Crm.ClientAnnal.Delete(((LinkButton)sender).CommandArgument);
+            if (deletedCount > 0)
                 WriteSuccessMsg("删除成功！", "ClientShow.aspx?ClientID=" + BasePage.RequestString("ClientID", "-1") + "&ClientName=" + BasePage.RequestString("ClientName"));
         }
 
