@@ -211,10 +211,10 @@ namespace DradeZo.SiteFactory.WebSite
                     {
                         for (int i = 0; i < controls.Count; i++)
                         {
-                            var c = controls[i];
-                            if (c != null)
+                            var childControl = controls[i];
+                            if (childControl != null)
                             {
-                                fieldControl = (FieldControl)c.FindControl("Field");
+                                fieldControl = (FieldControl)childControl.FindControl("Field");
                                 if (fieldControl != null)
                                 {
                                     r_Index = i;

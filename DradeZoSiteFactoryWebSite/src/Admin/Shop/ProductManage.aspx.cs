@@ -846,12 +846,12 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Shop
             //是否删除成功
             bool blnResult = false;
 
-            foreach (GridViewRow r in GdvProductList.Rows)
+            foreach (GridViewRow row in GdvProductList.Rows)
             {
-                var c = r.Cells[0].Controls[0] as CheckBox;
-                if (c != null && c.Checked)
+                var checkBox = row.Cells[0].Controls[0] as CheckBox;
+                if (checkBox != null && checkBox.Checked)
                 {
-                    IOrderedDictionary keyValues = GdvProductList.DataKeys[r.RowIndex].Values;
+                    IOrderedDictionary keyValues = GdvProductList.DataKeys[row.RowIndex].Values;
                     int intGeneralId = DataConverter.CLng(keyValues["GeneralId"]);
                     int intProductId = DataConverter.CLng(keyValues["ProductId"]);
                     string strTableName = keyValues["TableName"].ToString().Trim();

@@ -524,8 +524,8 @@ namespace DradeZo.SiteFactory.WebSite.User.Shop
 
 		private void SetPresent(ProductInfo productInfo)
 		{
-			int t = productInfo.SalePromotionType;
-			switch (t)
+			int promotionType = productInfo.SalePromotionType;
+			switch (promotionType)
 			{
 				case 0:
 					RadSalePromotionType1.Checked = true;
