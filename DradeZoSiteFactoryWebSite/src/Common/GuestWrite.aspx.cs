@@ -83,13 +83,13 @@ namespace DradeZo.SiteFactory.WebSite.Common
                 // GetDataTableFromRepeater adds the Inputer row after the form rows, so the
                 // verification code row is the second from the end. Adding or reordering rows
                 // before this point would make the check read the wrong field.
-                DataRow a = dtContent.Rows[dtContent.Rows.Count - 2];
-                if (HttpContext.Current.Session["ValidateCodeSession"] == null || String.Compare(a["FieldValue"].ToString(), HttpContext.Current.Session["ValidateCodeSession"].ToString()) != 0)//验证码无效
+                DataRow validateCodeRow = dtContent.Rows[dtContent.Rows.Count - 2];
+                if (HttpContext.Current.Session["ValidateCodeSession"] == null || String.Compare(validateCodeRow["FieldValue"].ToString(), HttpContext.Current.Session["ValidateCodeSession"].ToString()) != 0)//验证码无效
                 {
                     this.WriteErrMsg(Resources.DynamicPageResources.Common_GuestWrite_ValidateCode_ErrMsg);
                 }
                 // The code row is removed so that it is not saved as content.
-                dtContent.Rows.Remove(a);//删除验证码对应的这行
+                dtContent.Rows.Remove(validateCodeRow);//删除验证码对应的这行
             }
 
             DataRow NewRow = null;

@@ -33,14 +33,14 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Crm
                 // serialized criteria as the keyword.
                 if (PreviousPage != null)
                 {
-                    ClientAnnalSearch s = PreviousPage as ClientAnnalSearch;
-                    if (s != null && !s.Info.IsNull)
+                    ClientAnnalSearch searchPage = PreviousPage as ClientAnnalSearch;
+                    if (searchPage != null && !searchPage.Info.IsNull)
                     {
                         odsClientAnnal.SelectParameters["searchType"].DefaultValue = "100";
                         odsClientAnnal.SelectParameters["field"].DefaultValue = "ComplexSearch";
 
                         Serialize<ClientAnnalInfo> sz = new Serialize<ClientAnnalInfo>();
-                        odsClientAnnal.SelectParameters["keyword"].DefaultValue = sz.SerializeField(s.Info);
+                        odsClientAnnal.SelectParameters["keyword"].DefaultValue = sz.SerializeField(searchPage.Info);
                     }
                 }
 
