@@ -152,8 +152,8 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Ssms
         protected void RadlStatus_OnSelectedIndexChanged(object sender, EventArgs e)
         {
 
-            int i = DataConverter.CLng(RadlStatus.SelectedValue);
-            switch (i)
+            int inputMode = DataConverter.CLng(RadlStatus.SelectedValue);
+            switch (inputMode)
             {
                 case 1://按班级录入
                     pnlstudentnum.Visible = false;

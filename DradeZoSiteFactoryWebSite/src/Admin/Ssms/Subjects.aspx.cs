@@ -26,11 +26,11 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Ssms
                     SubjectInfo info = Subject.GetSubjectById(RequestInt32("ID"));
                     TxtSubject.Text = info.SubjectName;
                     ViewState["SubjectName"] = TxtSubject.Text; //把科目名称保存起来
-                    int i = info.Status;
+                    int status = info.Status;
                     //设置radio被选中
                     foreach (System.Web.UI.WebControls.ListItem li in RadlStatus.Items)
                     {
-                        if (li.Value == i.ToString())
+                        if (li.Value == status.ToString())
                         {
                             li.Selected = true;
                         }

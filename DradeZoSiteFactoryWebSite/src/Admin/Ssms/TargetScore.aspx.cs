@@ -380,10 +380,10 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Ssms
         /// <param name="e"></param>
         protected void RadlStatus_OnSelectedIndexChanged(object sender, EventArgs e)
         {
-            int i = DataConverter.CLng(RadlStatus.SelectedValue);
+            int inputMode = DataConverter.CLng(RadlStatus.SelectedValue);
             // Both branches rebuild the checkboxes, since this postback would otherwise show step
             // one without them.
-            switch (i)
+            switch (inputMode)
             {
                 case 1:
                     {
