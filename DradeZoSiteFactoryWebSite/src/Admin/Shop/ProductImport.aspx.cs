@@ -141,16 +141,16 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Shop
             {
                 this.WriteErrMsg("导入的文件类型与选中的文件类型不匹配,请重新选择", "ProductImport.aspx");
             }
-            int i1 = 0;
+            int columnIndex = 0;
             foreach (var fieldValue in fieldLine)
             {
                 // This maps the header text to its zero-based column index. A duplicate header
                 // keeps the index of its first occurrence.
                 if (!Fields.Contains(fieldValue))
                 {
-                    Fields.Add(fieldValue, i1);
+                    Fields.Add(fieldValue, columnIndex);
                 }
-                i1++;
+                columnIndex++;
             }
             return Fields;
         }
@@ -208,8 +208,8 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Shop
 
 
             //file type
-            string[] s = UpExcellFile.FileName.Split('.');
-            this.FileType = s[s.Length - 1].ToLower();
+            string[] nameParts = UpExcellFile.FileName.Split('.');
+            this.FileType = nameParts[nameParts.Length - 1].ToLower();
 
                 if (this.FileType == "csv" || this.FileType == "xls")
                 {
@@ -250,7 +250,7 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Shop
             {
 
                 string path = this.UpExcellFile.FileName;
-                string[] d = path.Split('.');
+                string[] pathParts = path.Split('.');
 
                 Literal tableField = (Literal)e.Item.FindControl("LiteralTableField");
                 DropDownList ExcelFields = (DropDownList)e.Item.FindControl("DropExcelFields");
@@ -259,7 +259,7 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Shop
 
                 // .xls rows offer the column names from the saved file. .csv rows offer the header
                 // names, with the column index as the value.
-                if (d[d.Length - 1].ToLower() == "xls")
+                if (pathParts[pathParts.Length - 1].ToLower() == "xls")
                 {
                     ExcelFields.DataSource = this.ExcelFields;
 
@@ -292,8 +292,8 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Shop
                     switch (this.dropFileType.SelectedValue)
                     {
                         case "2":
-                            Literal str1 = (Literal)e.Item.FindControl("LiteralTableField");
-                            switch (str1.Text)
+                            Literal taobaoTableField = (Literal)e.Item.FindControl("LiteralTableField");
+                            switch (taobaoTableField.Text)
                             {
                                 case "商品名称":
                                     if (Fields.Contains("宝贝名称"))
@@ -322,8 +322,8 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Shop
                             }
                             break;
                         case "3":
-                            Literal str2 = (Literal)e.Item.FindControl("LiteralTableField");
-                            switch (str2.Text)
+                            Literal paipaiTableField = (Literal)e.Item.FindControl("LiteralTableField");
+                            switch (paipaiTableField.Text)
                             {
                                 case "商品名称":
                                     if (Fields.Contains("商品名称"))
@@ -352,8 +352,8 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Shop
                             }
                             break;
                         case "4":
-                            Literal str3 = (Literal)e.Item.FindControl("LiteralTableField");
-                            switch (str3.Text)
+                            Literal youaTableField = (Literal)e.Item.FindControl("LiteralTableField");
+                            switch (youaTableField.Text)
                             {
                                 case "商品名称":
                                     if (Fields.Contains("商品名称"))
