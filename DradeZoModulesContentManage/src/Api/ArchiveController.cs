@@ -769,7 +769,7 @@ namespace DradeZo.Modules.ContentManage.Api
 
             var list = GetRelatedContentListByGeneralIds(generalIds);
 
-            var result2 = list.Select(r => new        
+            var relatedContents = list.Select(r => new        
             {               
                 ID = r.ContentId,
                 NodeId = r.NodeId,
@@ -803,7 +803,7 @@ namespace DradeZo.Modules.ContentManage.Api
                 ArchiveDate = r.ArchiveDate//应归档日期
             }).ToList();
 
-            return JsonSuccessResult(result2);
+            return JsonSuccessResult(relatedContents);
         }
 
         /// <summary>

@@ -159,8 +159,8 @@ namespace DradeZo.Modules.ContentManage.Api
                         articleHistory.OperationTime = DateTime.Now;
                        
                         var isSupperAdmin = administratorLogic.IsSupperAdmin(administrator.AdministratorId);
-                        var node1 = nodeLogic.GetEntity((int)article.NodeId);
-                        var siteId = node1.SiteId;   //当前站点
+                        var articleNode = nodeLogic.GetEntity((int)article.NodeId);
+                        var siteId = articleNode.SiteId;   //当前站点
                         articleHistory.SiteId = siteId;
                         articleHistory.OperationType = OperationType.Import;
                         articleHistory.OperationTime = DateTime.Now;
@@ -197,7 +197,7 @@ namespace DradeZo.Modules.ContentManage.Api
                                     articleHistory.FailMessage += ": " + vstring;
                                     history.Add(articleHistory);
                                     resultContent.ContentId = 0;
-                                    resultContent.MoldId = node1.MoldId;
+                                    resultContent.MoldId = articleNode.MoldId;
                                     resultContent.OriginalId = originalId;
                                     listResultContent.Add(resultContent);
                                     continue;
@@ -208,7 +208,7 @@ namespace DradeZo.Modules.ContentManage.Api
 
                                     article.Inputter = administrator.AdministratorName;
                                     article.BelongSiteId = siteId;
-                                    if (node1.Archived)
+                                    if (articleNode.Archived)
                                     {
                                         article.Archived = true;
                                         article.ArchivedTime = DateTime.Now;
@@ -262,7 +262,7 @@ namespace DradeZo.Modules.ContentManage.Api
                                     }
                                     history.Add(articleHistory);
                                     resultContent.ContentId = article.ContentId;
-                                    resultContent.MoldId = node1.MoldId;
+                                    resultContent.MoldId = articleNode.MoldId;
                                     resultContent.OriginalId = originalId;
                                     listResultContent.Add(resultContent);
                                 }
@@ -274,7 +274,7 @@ namespace DradeZo.Modules.ContentManage.Api
                                     msg = msg + "创建 " + article.Title + " 文章时出现错误：\r\n" + ex.Message + "\r\n";
                                     logger.AddFileLog(ex, articleHistory.FailMessage, null, HttpContext);
                                     resultContent.ContentId = 0;
-                                    resultContent.MoldId = node1.MoldId;
+                                    resultContent.MoldId = articleNode.MoldId;
                                     resultContent.OriginalId = originalId;
                                     listResultContent.Add(resultContent);
                                 }
@@ -287,19 +287,19 @@ namespace DradeZo.Modules.ContentManage.Api
                                 }
                                 else
                                 {
-                                    msg = "该节点：" + node1.NodeName + " 管理员无权限导入！\r\n" + msg;
+                                    msg = "该节点：" + articleNode.NodeName + " 管理员无权限导入！\r\n" + msg;
                                 }
                                 resultContent.ContentId = 0;
-                                resultContent.MoldId = node1.MoldId;
+                                resultContent.MoldId = articleNode.MoldId;
                                 resultContent.OriginalId = originalId;
                                 listResultContent.Add(resultContent);
                             }
                         }
                         else
                         {                         
-                            msg = "该站点：" + node1.Site.SiteName + " 管理员无权限导入！\r\n" + msg;
+                            msg = "该站点：" + articleNode.Site.SiteName + " 管理员无权限导入！\r\n" + msg;
                             resultContent.ContentId = 0;
-                            resultContent.MoldId = node1.MoldId;
+                            resultContent.MoldId = articleNode.MoldId;
                             resultContent.OriginalId = originalId;
                             listResultContent.Add(resultContent);
                         }

@@ -214,10 +214,10 @@ namespace DradeZo.Modules.ContentManage.Api
                         SiteContext.Current.Admin.IsSuperAdmin = isSuperAdmin;
 
                         //修复设置子级分类后，转移至下级，无法更新问题。
-                        var node1 = nodeLogic.GetEntity(oldArticle.NodeId.Value);
-                        var SiteId = node1.SiteId;//获取节点所属站点的ID
-                        article.NodeId = node1.NodeId;
-                        articleLogic.SetRootNodeIdAndMasterNodeId(article, node1);
+                        var articleNode = nodeLogic.GetEntity(oldArticle.NodeId.Value);
+                        var SiteId = articleNode.SiteId;//获取节点所属站点的ID
+                        article.NodeId = articleNode.NodeId;
+                        articleLogic.SetRootNodeIdAndMasterNodeId(article, articleNode);
 
                         importHistory.SiteId = SiteId;
                         importHistory.OperationType = OperationType.Update;
@@ -246,7 +246,7 @@ namespace DradeZo.Modules.ContentManage.Api
                                 //验证数据编辑权限
                                 if (rightsBase)
                                 {
-                                    rightsBase = (int)oldArticle.Status < 98 || node1.EnableModifyAfterAudit;
+                                    rightsBase = (int)oldArticle.Status < 98 || articleNode.EnableModifyAfterAudit;
                                 }
                             }
 
@@ -279,7 +279,7 @@ namespace DradeZo.Modules.ContentManage.Api
 
                                 try
                                 {
-                                    SiteContext.Current.SiteId = node1.SiteId;
+                                    SiteContext.Current.SiteId = articleNode.SiteId;
 
                                     //获取该文章的节点信息
                                     var node = nodeLogic.GetEntity(oldArticle.NodeId.Value);
@@ -368,7 +368,7 @@ namespace DradeZo.Modules.ContentManage.Api
 
                                     article.Status = Status.PendingAudit;
                                     article.BelongSiteId = oldArticle.BelongSiteId;
-                                    articleLogic.SetNodeExistsPendingAudit(article, node1, oldArticle);
+                                    articleLogic.SetNodeExistsPendingAudit(article, articleNode, oldArticle);
 
                                     if (virtualArticle != null && virtualArticle.Count > 0)
                                     {
@@ -439,13 +439,13 @@ namespace DradeZo.Modules.ContentManage.Api
                                 }
                                 else
                                 {
-                                    error = "该节点：" + node1.NodeName + " 管理员无权限导入！\r\n" + error;
+                                    error = "该节点：" + articleNode.NodeName + " 管理员无权限导入！\r\n" + error;
                                 }
                             }
                         }
                         else
                         {
-                            error = "该站点：" + node1.Site.SiteName + " 管理员无权限导入！\r\n" + error;
+                            error = "该站点：" + articleNode.Site.SiteName + " 管理员无权限导入！\r\n" + error;
                         }
                     }
                     else

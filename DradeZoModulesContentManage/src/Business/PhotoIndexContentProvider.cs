@@ -116,20 +116,20 @@ namespace DradeZo.Modules.ContentManage.Business
                 return null;
             }
 
-            var info1 = siteLogic.GetEntity(s => s.SiteId == node.SiteId);
-            if (!info1.FrontEnable)
+            var site = siteLogic.GetEntity(s => s.SiteId == node.SiteId);
+            if (!site.FrontEnable)
             {
                 return null;
             }
             
             var thumb = (photo.PhotosListAsync != null && photo.PhotosListAsync.Count > 0) ? photo.PhotosListAsync[0].PhotoUrl : string.Empty;
 
-            var path1 = ContentRouteUrlHelper.ContentUrlAsync(photo);
+            var contentUrl = ContentRouteUrlHelper.ContentUrlAsync(photo);
 
             GlobalDepartment department = photo.DepartmentId != null
                 ? globalDepartmentLogic.GetEntity(x => x.DepartmentId == photo.DepartmentId)
                 : null;
-            var path = pathHelper.ReplaceSiteUrl(path1, true, department?.Identifier); //经过站点相对路径转换后的url，不经过绝对路径转换
+            var path = pathHelper.ReplaceSiteUrl(contentUrl, true, department?.Identifier); //经过站点相对路径转换后的url，不经过绝对路径转换
             // A leading "$" is replaced by the upload directory and prefixed with "/". Every "$"
             // in the path is replaced.
             if (path.StartsWith("$"))
@@ -148,7 +148,7 @@ namespace DradeZo.Modules.ContentManage.Business
                     activeIdentifier = department?.Identifier;
                 }
 
-                path = SiteHelper.GetAbsoluteUrl(info1, siteLogic.GetSiteByDefaultSiteId, path, domainToDefaultSiteId: true, department: activeIdentifier);
+                path = SiteHelper.GetAbsoluteUrl(site, siteLogic.GetSiteByDefaultSiteId, path, domainToDefaultSiteId: true, department: activeIdentifier);
             }
 
             var moldInfo = contentMoldLogic.GetEntity(c => c.MoldId == node.MoldId.Value);
@@ -270,12 +270,12 @@ namespace DradeZo.Modules.ContentManage.Business
                     // none. It is stored as JSON like {"thumb":"..."}.
                     var thumb = (photo.PhotosListAsync != null && photo.PhotosListAsync.Count > 0) ? photo.PhotosListAsync[0].PhotoUrl : string.Empty;
 
-                    var path1 = ContentRouteUrlHelper.ContentUrlAsync(photo);
+                    var contentUrl = ContentRouteUrlHelper.ContentUrlAsync(photo);
 
                     GlobalDepartment department = photo.DepartmentId != null
                         ? globalDepartmentLogic.GetEntity(x => x.DepartmentId == photo.DepartmentId)
                         : null;
-                    var path = pathHelper.ReplaceSiteUrl(path1, true, department?.Identifier); //经过站点相对路径转换后的url，不经过绝对路径转换
+                    var path = pathHelper.ReplaceSiteUrl(contentUrl, true, department?.Identifier); //经过站点相对路径转换后的url，不经过绝对路径转换
                     // A leading "$" stands for the upload directory. With UploadDirectory
                     // "upload", "$/a.jpg" becomes "/upload/a.jpg". Replace swaps every "$" in the
                     // path, not only the first.

@@ -967,13 +967,13 @@ namespace DradeZo.Modules.ContentManage.Services
 
                 // ContentPurview is checked by default. With listPurview the result is replaced by
                 // the ListPurview check.
-                bool result2 = userGroupPurviewList != null && userGroupPurviewList.Any(x => users.Contains(x.UserGroupId.Value) && x.ContentPurview);
+                bool hasGroupPurview = userGroupPurviewList != null && userGroupPurviewList.Any(x => users.Contains(x.UserGroupId.Value) && x.ContentPurview);
 
                 if (listPurview)
                 {
-                    result2 = userGroupPurviewList != null && userGroupPurviewList.Any(x => users.Contains(x.UserGroupId.Value) && x.ListPurview);
+                    hasGroupPurview = userGroupPurviewList != null && userGroupPurviewList.Any(x => users.Contains(x.UserGroupId.Value) && x.ListPurview);
                 }
-                if (!result2)
+                if (!hasGroupPurview)
                 {
                     return PurviewType.Authentication;
                 }

@@ -39,8 +39,8 @@ namespace DradeZo.Modules.ContentManage.Utilities
             IsFirstPage = (PageIndex == 1);
             IsLastPage = (PageIndex >= PageCount);
             FirstItemOnPage = (((PageIndex - 1) * PageSize) + 1);
-            int num2 = FirstItemOnPage + PageSize - 1;
-            LastItemOnPage = num2 > TotalItemCount ? TotalItemCount : num2;
+            int lastItem = FirstItemOnPage + PageSize - 1;
+            LastItemOnPage = lastItem > TotalItemCount ? TotalItemCount : lastItem;
 
             // MySQL does not accept LIMIT inside an IN subquery, so the page's ids are loaded into
             // a list first. Other providers keep the page as a subquery.

@@ -154,8 +154,8 @@ namespace DradeZo.Modules.UserManage.Admin.Controllers
                     }
                 }
             }
-            var result2 = Logic.GetListByComplexFilter(searchParameters, @where);
-            return ExportExcelFromList(result2);
+            var userGroups = Logic.GetListByComplexFilter(searchParameters, @where);
+            return ExportExcelFromList(userGroups);
         }
 
         [HttpGet]
