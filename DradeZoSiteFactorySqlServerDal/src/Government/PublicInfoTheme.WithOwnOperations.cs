@@ -71,19 +71,19 @@ namespace DradeZo.SiteFactory.SqlServerDal.Government
 
             if (isParent)
             {
-                object obj1 = DBHelper.ExecuteScalarSql(sql);
-                if (obj1 != null)
+                object maxRootId = DBHelper.ExecuteScalarSql(sql);
+                if (maxRootId != null)
                 {
-                    maxOrderId = (int)obj1;
+                    maxOrderId = (int)maxRootId;
                     maxOrderId += 1;
                 }
             }
             else
             {
-                object obj2 = DBHelper.ExecuteScalarSql(sql, new Parameters("@ThemeId",DbType.Int32,themeId));
-                if (obj2 != null)
+                object maxChildOrderId = DBHelper.ExecuteScalarSql(sql, new Parameters("@ThemeId",DbType.Int32,themeId));
+                if (maxChildOrderId != null)
                 {
-                    maxOrderId = (int)obj2;
+                    maxOrderId = (int)maxChildOrderId;
                     maxOrderId += 1;
                 }
             }

@@ -308,115 +308,115 @@ namespace DradeZo.SiteFactory.SqlServerDal.Ssms
             // subjectstrs holds subject ids and subjectstrname holds the matching column titles,
             // in the same order. There must be at least as many names as ids. Duplicate titles, or
             // titles equal to 学号 or 姓名, throw when the columns are added.
-            string[] array = subjectstrs.Split(',');
-            string[] array2 = subjectstrname.Split(',');
-            DataTable dataTable = new DataTable();
-            dataTable.Columns.Add("学号", typeof(string));
-            dataTable.Columns.Add("科目", typeof(int));
-            dataTable.Columns.Add("分数", typeof(float));
-            dataTable.Columns.Add("姓名", typeof(string));
+            string[] subjectIds = subjectstrs.Split(',');
+            string[] subjectNames = subjectstrname.Split(',');
+            DataTable scoreTable = new DataTable();
+            scoreTable.Columns.Add("学号", typeof(string));
+            scoreTable.Columns.Add("科目", typeof(int));
+            scoreTable.Columns.Add("分数", typeof(float));
+            scoreTable.Columns.Add("姓名", typeof(string));
             Parameters parameters = new Parameters();
             parameters.AddInParameter("@TestId", DbType.Int32, testId);
             parameters.AddInParameter("@SchoolId", DbType.Int32, schoolId);
             parameters.AddInParameter("@Key", DbType.String, DBHelper.FilterBadChar(key));
-            string str = string.Empty;
+            string sql = string.Empty;
             // Type 1 searches by student name and type 2 by student number. Any other value builds
             // no query. The key "none" lists the class whose id is passed as schoolId.
             switch (key == "none" ? -1 : type)
             {
                 case -1:
-                    str = "SELECT PE_SS_Student.StudentNumber as StudentNumber,PE_SS_Score.SubjectId as SubjectId, PE_SS_Student.StudentName as StudentName, PE_SS_Score.Score as Score FROM PE_SS_Score Join PE_SS_Student on PE_SS_Score.studentId = PE_SS_Student.studentId where PE_SS_Score.TestId = @TestId AND PE_SS_Student.ClassId = @SchoolId ORDER BY StudentNumber";
+                    sql = "SELECT PE_SS_Student.StudentNumber as StudentNumber,PE_SS_Score.SubjectId as SubjectId, PE_SS_Student.StudentName as StudentName, PE_SS_Score.Score as Score FROM PE_SS_Score Join PE_SS_Student on PE_SS_Score.studentId = PE_SS_Student.studentId where PE_SS_Score.TestId = @TestId AND PE_SS_Student.ClassId = @SchoolId ORDER BY StudentNumber";
                     break;
                 case 1:
                     // ORDER BY StudentNumber keeps each student's rows together, and the pivot
                     // below relies on that. Two students sharing a number would merge into one
                     // row.
-                    str = "SELECT PE_SS_Student.StudentNumber as StudentNumber,PE_SS_Score.SubjectId as SubjectId, PE_SS_Student.StudentName as StudentName, PE_SS_Score.Score as Score FROM PE_SS_Score Join PE_SS_Student on PE_SS_Score.studentId = PE_SS_Student.studentId where PE_SS_Score.TestId = @TestId AND PE_SS_Student.SchoolId = @SchoolId AND PE_SS_Student.StudentName LIKE '%' + @Key + '%' ORDER BY StudentNumber";
+                    sql = "SELECT PE_SS_Student.StudentNumber as StudentNumber,PE_SS_Score.SubjectId as SubjectId, PE_SS_Student.StudentName as StudentName, PE_SS_Score.Score as Score FROM PE_SS_Score Join PE_SS_Student on PE_SS_Score.studentId = PE_SS_Student.studentId where PE_SS_Score.TestId = @TestId AND PE_SS_Student.SchoolId = @SchoolId AND PE_SS_Student.StudentName LIKE '%' + @Key + '%' ORDER BY StudentNumber";
                     break;
                 case 2:
-                    str = "SELECT PE_SS_Student.StudentNumber as StudentNumber,PE_SS_Score.SubjectId as SubjectId, PE_SS_Student.StudentName as StudentName, PE_SS_Score.Score as Score FROM PE_SS_Score Join PE_SS_Student on PE_SS_Score.studentId = PE_SS_Student.studentId where PE_SS_Score.TestId = @TestId AND PE_SS_Student.SchoolId = @SchoolId AND PE_SS_Student.StudentNumber LIKE '%' + @Key + '%' ORDER BY StudentNumber";
+                    sql = "SELECT PE_SS_Student.StudentNumber as StudentNumber,PE_SS_Score.SubjectId as SubjectId, PE_SS_Student.StudentName as StudentName, PE_SS_Score.Score as Score FROM PE_SS_Score Join PE_SS_Student on PE_SS_Score.studentId = PE_SS_Student.studentId where PE_SS_Score.TestId = @TestId AND PE_SS_Student.SchoolId = @SchoolId AND PE_SS_Student.StudentNumber LIKE '%' + @Key + '%' ORDER BY StudentNumber";
                     break;
             }
-            using (NullableDataReader dataReader = DBHelper.ExecuteReaderSql(str, parameters))
+            using (NullableDataReader dataReader = DBHelper.ExecuteReaderSql(sql, parameters))
             {
                 while (dataReader.Read())
                 {
-                    DataRow dataRow = dataTable.NewRow();
-                    dataRow[0] = dataReader.GetString("StudentNumber");
-                    dataRow[1] = dataReader.GetInt32("SubjectId");
-                    dataRow[2] = dataReader.GetSingle("Score");
-                    dataRow[3] = dataReader.GetString("StudentName");
-                    dataTable.Rows.Add(dataRow);
+                    DataRow scoreRow = scoreTable.NewRow();
+                    scoreRow[0] = dataReader.GetString("StudentNumber");
+                    scoreRow[1] = dataReader.GetInt32("SubjectId");
+                    scoreRow[2] = dataReader.GetSingle("Score");
+                    scoreRow[3] = dataReader.GetString("StudentName");
+                    scoreTable.Rows.Add(scoreRow);
                 }
             }
-            DataTable dataTable2 = new DataTable();
-            dataTable2.Columns.Add("学号", typeof(string));
-            dataTable2.Columns.Add("姓名", typeof(string));
-            for (int i = 0; i < array2.Length; i++)
+            DataTable pivotTable = new DataTable();
+            pivotTable.Columns.Add("学号", typeof(string));
+            pivotTable.Columns.Add("姓名", typeof(string));
+            for (int i = 0; i < subjectNames.Length; i++)
             {
                 // Subject columns are typed string, so scores are stored as text.
-                dataTable2.Columns.Add(array2[i], typeof(string));
+                pivotTable.Columns.Add(subjectNames[i], typeof(string));
             }
-            // num is the 1-based index of the current student's first row. num2 counts the
+            // firstRow is the 1-based index of the current student's first row. studentCount counts the
             // students found so far and grows while the loop runs, so the outer loop goes on until
             // every student has a row. Example: rows (S01, subject 3, 80), (S01, subject 5, 90)
             // and (S02, subject 3, 70) with subjectstrs "3,5" give S01 | 80 | 90 and S02 | 70 | 0.
-            int num = 1;
-            int num2 = 1;
-            if (dataTable.Rows.Count > 0)
+            int firstRow = 1;
+            int studentCount = 1;
+            if (scoreTable.Rows.Count > 0)
             {
-                for (int j = 0; j < num2; j++)
+                for (int j = 0; j < studentCount; j++)
                 {
-                    DataRow dataRow2 = dataTable2.NewRow();
+                    DataRow studentRow = pivotTable.NewRow();
                     // The number and name come from the student's first row.
-                    dataRow2[0] = dataTable.Rows[num - 1][0];
-                    dataRow2[1] = dataTable.Rows[num - 1][3];
-                    for (int k = 0; k < array.Length; k++)
+                    studentRow[0] = scoreTable.Rows[firstRow - 1][0];
+                    studentRow[1] = scoreTable.Rows[firstRow - 1][3];
+                    for (int k = 0; k < subjectIds.Length; k++)
                     {
                         // Subjects without a score show 0.
-                        dataRow2[k + 2] = 0;
+                        studentRow[k + 2] = 0;
                     }
-                    for (int l = num - 1; l < dataTable.Rows.Count; l++)
+                    for (int l = firstRow - 1; l < scoreTable.Rows.Count; l++)
                     {
-                        for (int m = 0; m < array.Length; m++)
+                        for (int m = 0; m < subjectIds.Length; m++)
                         {
                             // Scores for subject ids not listed in subjectstrs are dropped.
-                            if (dataTable.Rows[l][1].ToString() == array[m])
+                            if (scoreTable.Rows[l][1].ToString() == subjectIds[m])
                             {
-                                dataRow2[m + 2] = dataTable.Rows[l][2];
+                                studentRow[m + 2] = scoreTable.Rows[l][2];
                             }
                         }
-                        if (l < dataTable.Rows.Count - 1)
+                        if (l < scoreTable.Rows.Count - 1)
                         {
-                            if (dataTable.Rows[l][0].ToString() == dataTable.Rows[l + 1][0].ToString())
+                            if (scoreTable.Rows[l][0].ToString() == scoreTable.Rows[l + 1][0].ToString())
                             {
-                                for (int n = 0; n < array.Length; n++)
+                                for (int n = 0; n < subjectIds.Length; n++)
                                 {
-                                    if (dataTable.Rows[l][1].ToString() == array[n])
+                                    if (scoreTable.Rows[l][1].ToString() == subjectIds[n])
                                     {
-                                        dataRow2[n + 2] = dataTable.Rows[l][2];
+                                        studentRow[n + 2] = scoreTable.Rows[l][2];
                                     }
-                                    if (dataTable.Rows[l + 1][1].ToString() == array[n])
+                                    if (scoreTable.Rows[l + 1][1].ToString() == subjectIds[n])
                                     {
-                                        dataRow2[n + 2] = dataTable.Rows[l + 1][2];
+                                        studentRow[n + 2] = scoreTable.Rows[l + 1][2];
                                     }
                                 }
                             }
                             else
                             {
                                 // The next row starts another student: count that student, point
-                                // num at the row and leave the inner loop.
-                                num2++;
-                                num = l + 2;
-                                l = dataTable.Rows.Count;
+                                // firstRow at the row and leave the inner loop.
+                                studentCount++;
+                                firstRow = l + 2;
+                                l = scoreTable.Rows.Count;
                             }
                         }
                     }
-                    dataTable2.Rows.Add(dataRow2);
+                    pivotTable.Rows.Add(studentRow);
                 }
             }
             // Returned as a DataView so the pivot can be bound directly as an ICollection.
-            return new DataView(dataTable2);
+            return new DataView(pivotTable);
         }
         /// <summary>
         /// 学生成绩统计

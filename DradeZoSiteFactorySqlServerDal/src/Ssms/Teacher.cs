@@ -170,9 +170,9 @@ namespace DradeZo.SiteFactory.SqlServerDal.Ssms
             db.AddOutParameter(dbCommand, "@Total", DbType.Int32, 0);
 
             DataSet Teacherlist = db.ExecuteDataSet(dbCommand);
-            DataTable dt1 = Teacherlist.Tables[0];
+            DataTable teacherTable = Teacherlist.Tables[0];
             m_TotalOfTeacher = (int)db.GetParameterValue(dbCommand, "@Total");
-            return dt1;
+            return teacherTable;
         }
         /// <summary>
         /// 获取总数量
