@@ -185,10 +185,10 @@ namespace DradeZo.SiteFactory.ExtendedControls
         {
             get
             {
-                object o1 = ViewState["MenuItemText"];
-                if (o1 != null)
+                object text = ViewState["MenuItemText"];
+                if (text != null)
                 {
-                    return (string)o1;
+                    return (string)text;
                 }
                 return string.Empty;
             }
@@ -234,10 +234,10 @@ namespace DradeZo.SiteFactory.ExtendedControls
         {
             get
             {
-                object o1 = ViewState["MenuItemArgument"];
-                if (o1 != null)
+                object argument = ViewState["MenuItemArgument"];
+                if (argument != null)
                 {
-                    return (string)o1;
+                    return (string)argument;
                 }
                 return string.Empty;
             }
@@ -258,12 +258,12 @@ namespace DradeZo.SiteFactory.ExtendedControls
         {
             get
             {
-                string s1 = (string)ViewState["MenuItemOnClientClick"];
-                if (s1 == null)
+                string onClientClick = (string)ViewState["MenuItemOnClientClick"];
+                if (onClientClick == null)
                 {
                     return string.Empty;
                 }
-                return s1;
+                return onClientClick;
             }
             set
             {
@@ -409,10 +409,10 @@ namespace DradeZo.SiteFactory.ExtendedControls
         {
             get
             {
-                object o1 = ViewState["MenuItemCausesValidation"];
-                if (o1 != null)
+                object causesValidation = ViewState["MenuItemCausesValidation"];
+                if (causesValidation != null)
                 {
-                    return (bool)o1;
+                    return (bool)causesValidation;
                 }
                 // Validation is on by default when nothing is stored.
                 return true;
@@ -434,10 +434,10 @@ namespace DradeZo.SiteFactory.ExtendedControls
         {
             get
             {
-                string s1 = (string)ViewState["MenuItemCommandArgument"];
-                if (s1 != null)
+                string commandArgument = (string)ViewState["MenuItemCommandArgument"];
+                if (commandArgument != null)
                 {
-                    return s1;
+                    return commandArgument;
                 }
                 return string.Empty;
             }
@@ -457,10 +457,10 @@ namespace DradeZo.SiteFactory.ExtendedControls
         {
             get
             {
-                string s1 = (string)ViewState["MenuItemCommandName"];
-                if (s1 != null)
+                string commandName = (string)ViewState["MenuItemCommandName"];
+                if (commandName != null)
                 {
-                    return s1;
+                    return commandName;
                 }
                 return string.Empty;
             }
@@ -482,10 +482,10 @@ namespace DradeZo.SiteFactory.ExtendedControls
         {
             get
             {
-                string s1 = (string)ViewState["MenuItemPostBackUrl"];
-                if (s1 != null)
+                string postBackUrl = (string)ViewState["MenuItemPostBackUrl"];
+                if (postBackUrl != null)
                 {
-                    return s1;
+                    return postBackUrl;
                 }
                 return string.Empty;
             }
@@ -505,10 +505,10 @@ namespace DradeZo.SiteFactory.ExtendedControls
         {
             get
             {
-                string s1 = (string)ViewState["MenuItemValidationGroup"];
-                if (s1 != null)
+                string validationGroup = (string)ViewState["MenuItemValidationGroup"];
+                if (validationGroup != null)
                 {
-                    return s1;
+                    return validationGroup;
                 }
                 return string.Empty;
             }

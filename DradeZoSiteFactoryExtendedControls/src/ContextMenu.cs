@@ -158,10 +158,10 @@ namespace DradeZo.SiteFactory.ExtendedControls
         {
             get
             {
-                object o1 = ViewState["MenuCssClass"];
-                if (o1 != null)
+                object menuCssClass = ViewState["MenuCssClass"];
+                if (menuCssClass != null)
                 {
-                    return (string)o1;
+                    return (string)menuCssClass;
                 }
                 return string.Empty;
             }
