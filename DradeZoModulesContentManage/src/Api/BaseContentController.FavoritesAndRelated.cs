@@ -199,7 +199,7 @@ namespace DradeZo.Modules.ContentManage.Api
             {
                 // Ordering by a fresh Guid per row shuffles the recent articles before taking
                 // count of them.
-                var resArray2 = list.OrderBy(r => Guid.NewGuid()).Take(count).Select(r => new
+                var randomArticles = list.OrderBy(r => Guid.NewGuid()).Take(count).Select(r => new
                 {
                     ContentId = r.ContentId,
                     NodeId = r.NodeId,
@@ -214,7 +214,7 @@ namespace DradeZo.Modules.ContentManage.Api
                     PublishTime = r.PublishTime,
                     ExtendContent = r.ExtendContent== string.Empty? new JObject() : ConverJson(r.ExtendContent)
                 }).ToList<object>();
-                return JsonSuccessResult(resArray2);
+                return JsonSuccessResult(randomArticles);
             }
             else
             {
@@ -224,7 +224,7 @@ namespace DradeZo.Modules.ContentManage.Api
                 {
                     list.Add(entity);
                 }
-                var resArray2 = list.Select(r => new
+                var randomArticles = list.Select(r => new
                 {
                     ContentId = r.ContentId,
                     NodeId = r.NodeId,
@@ -239,7 +239,7 @@ namespace DradeZo.Modules.ContentManage.Api
                     PublishTime = r.PublishTime,
                     ExtendContent = r.ExtendContent == string.Empty ? new JObject() : ConverJson(r.ExtendContent)
                 }).ToList<object>();
-                return JsonSuccessResult(resArray2);
+                return JsonSuccessResult(randomArticles);
             }
             #endregion
         }

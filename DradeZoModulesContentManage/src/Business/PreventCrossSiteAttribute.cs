@@ -60,8 +60,8 @@ namespace DradeZo.Modules.ContentManage.Business
                 domainSiteId = Convert.ToInt32(routeSiteId);
             }
 
-            var service2 = filterContext.HttpContext.RequestServices.GetService<SiteService>()!;
-            var site = service2.GetEntity(domainSiteId);
+            var siteService = filterContext.HttpContext.RequestServices.GetService<SiteService>()!;
+            var site = siteService.GetEntity(domainSiteId);
             if (!site.Enable)
             {
                 return false;

@@ -140,40 +140,36 @@ public class RelationDeleteHelper
         var articleIds = articleLogic.GetMany(r => r.UserId == oldUserId);
         foreach (var contentId in articleIds)
         {
-            var articleLogic1 = this.articleLogic;
-            var archive = articleLogic1.GetEntity(contentId.ContentId);
+            var archive = articleLogic.GetEntity(contentId.ContentId);
             archive.UserId = mainUserId;
-            articleLogic1.Update(archive);
+            articleLogic.Update(archive);
         }
 
         var photoLogic = this.photoLogic;
         var photoIds = photoLogic.GetMany(r => r.UserId == oldUserId);
         foreach (var contentId in photoIds)
         {
-            var photoLogic1 = this.photoLogic;
-            var archive = photoLogic1.GetEntity(contentId.ContentId);
+            var archive = photoLogic.GetEntity(contentId.ContentId);
             archive.UserId = mainUserId;
-            photoLogic1.Update(archive);
+            photoLogic.Update(archive);
         }
 
         var videoLogic = this.videoLogic;
         var videoIds = videoLogic.GetMany(r => r.UserId == oldUserId);
         foreach (var contentId in videoIds)
         {
-            var videoLogic1 = this.videoLogic;
-            var archive = videoLogic1.GetEntity(contentId.ContentId);
+            var archive = videoLogic.GetEntity(contentId.ContentId);
             archive.UserId = mainUserId;
-            videoLogic1.Update(archive);
+            videoLogic.Update(archive);
         }
 
         var contentLogic = this.contentLogic;
         var contentIds = contentLogic.GetMany(r => r.UserId == oldUserId);
         foreach (var contentId in contentIds)
         {
-            var contentLogic1 = this.contentLogic;
-            var archive = contentLogic1.GetEntity(contentId.ContentId);
+            var archive = contentLogic.GetEntity(contentId.ContentId);
             archive.UserId = mainUserId;
-            contentLogic1.Update(archive);
+            contentLogic.Update(archive);
         }
 
 
@@ -181,10 +177,9 @@ public class RelationDeleteHelper
         var publicInformationIds = publicInformationLogic.GetMany(r => r.UserId == oldUserId);
         foreach (var contentId in publicInformationIds)
         {
-            var publicInformationLogic1 = this.publicInformationLogic;
-            var archive = publicInformationLogic1.GetEntity(contentId.ContentId);
+            var archive = publicInformationLogic.GetEntity(contentId.ContentId);
             archive.UserId = mainUserId;
-            publicInformationLogic1.Update(archive);
+            publicInformationLogic.Update(archive);
         }
 
         var archiveLogic = this.archiveLogic;
@@ -256,10 +251,9 @@ public class RelationDeleteHelper
         // Comments always move and are saved with Modify, not Update.
         foreach (var commentId in articleCommentIds)
         {
-            var articleCommentLogic1 = this.articleCommentLogic;
-            var archive = articleCommentLogic1.GetEntity(commentId.CommentId);
+            var archive = articleCommentLogic.GetEntity(commentId.CommentId);
             archive.UserId = mainUserId;
-            articleCommentLogic1.Modify(archive);
+            articleCommentLogic.Modify(archive);
         }
 
     }

@@ -425,13 +425,13 @@ ComplexModelInclude = "NodeName,NodeId,Archived,NodeStatus,AuditProcessId,Enable
                     // Formatting to yyyy-MM-dd and parsing back keeps only the calendar day and
                     // drops the time. Today is cut the same way on the next line, so only whole
                     // days are compared.
-                    var date1 = Convert.ToDateTime(topPriorityDateStr);
-                    var date2 = Convert.ToDateTime(DateTime.Now.ToString("yyyy-MM-dd"));
+                    var topPriorityDay = Convert.ToDateTime(topPriorityDateStr);
+                    var today = Convert.ToDateTime(DateTime.Now.ToString("yyyy-MM-dd"));
                     // The day must be strictly later. A reset date of tomorrow at 08:00 is
                     // returned for all of today, while one of today at 23:59 already yields null.
                     // Any date yields null while Priority is 0, and raising Priority later makes a
                     // stored future date visible again.
-                    if (Priority > 0 && date1 > date2) { date = topPriorityDate; }
+                    if (Priority > 0 && topPriorityDay > today) { date = topPriorityDate; }
                 }
                 return date;
             }

@@ -455,14 +455,14 @@ namespace DradeZo.Modules.ContentManage.Services
         {
             // Each analyzer gets the query already narrowed by the ones before it, so the filters
             // combine; a null result keeps the previous query.
-            var selectorTemp = AnalyzeIllustrated(parameterDictionary, selector);//解析是否有图片
-            selector = selectorTemp ?? selector;
+            var illustratedSelector = AnalyzeIllustrated(parameterDictionary, selector);//解析是否有图片
+            selector = illustratedSelector ?? selector;
 
-            var selectorTemp2 = AnalyzeKeyword(parameterDictionary, selector);//解析关键字
-            selector = selectorTemp2 ?? selector;
+            var keywordSelector = AnalyzeKeyword(parameterDictionary, selector);//解析关键字
+            selector = keywordSelector ?? selector;
 
-            var selectorTemp3 = AnalyzeDepartment(parameterDictionary, selector);//解析发布部门
-            selector = selectorTemp3 ?? selector;
+            var departmentSelector = AnalyzeDepartment(parameterDictionary, selector);//解析发布部门
+            selector = departmentSelector ?? selector;
 
             return selector;
         }
