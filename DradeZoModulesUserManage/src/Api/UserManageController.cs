@@ -99,8 +99,8 @@ namespace DradeZo.Modules.UserManage.Api
                             WeixinMiniProgramLoginInfoKey = loginInfoKey
                         };
 
-                        var msg2 = string.Empty;
-                        var registeredUser = authenticationService.AutoRegistration(registrationViewModel, ref msg2);
+                        var registrationMessage = string.Empty;
+                        var registeredUser = authenticationService.AutoRegistration(registrationViewModel, ref registrationMessage);
 
                         if (registeredUser != null)
                         {

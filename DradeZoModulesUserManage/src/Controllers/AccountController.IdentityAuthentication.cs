@@ -94,14 +94,14 @@ namespace DradeZo.Modules.UserManage.Controllers
         {
             // The client IP is part of every key, so a confirmation is bound to the address it was
             // made from.
-            string m = IPHelper.GetClientIP();
+            string clientIp = IPHelper.GetClientIP();
             // Null or empty both mean "use the current session"; only a non-empty value replaces
             // it.
             if (string.IsNullOrEmpty(sessionId))
             {
                 sessionId = HttpContext.Session.SessionID;
             }
-            return userName + "-" + sessionId + "-" + m;
+            return userName + "-" + sessionId + "-" + clientIp;
         }
     }
 }

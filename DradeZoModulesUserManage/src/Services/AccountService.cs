@@ -943,19 +943,19 @@ namespace DradeZo.Modules.UserManage.Services
                 if (featuredImage.ToLower().IndexOf("http://", StringComparison.Ordinal) == 0
                     || featuredImage.ToLower().IndexOf("https://", StringComparison.Ordinal) == 0)
                 {
-                    var r = DownloadImage(featuredImage);
-                    if (r.IsSuccess)
+                    var downloadResult = DownloadImage(featuredImage);
+                    if (downloadResult.IsSuccess)
                     {
-                        return r.Path;
+                        return downloadResult.Path;
                     }
                     // If the full URL fails, the download is retried once without the query
                     // string.
                     if (featuredImage.IndexOf('?') > -1)
                     {
-                        r = DownloadImage(featuredImage.Split('?')[0]);
-                        if (r.IsSuccess)
+                        downloadResult = DownloadImage(featuredImage.Split('?')[0]);
+                        if (downloadResult.IsSuccess)
                         {
-                            return r.Path;
+                            return downloadResult.Path;
                         }
                     }
                 }
@@ -965,16 +965,16 @@ namespace DradeZo.Modules.UserManage.Services
 
         private DownloadResult DownloadImage(string url)
         {
-            var r = new DownloadResult { IsSuccess = false };
+            var downloadResult = new DownloadResult { IsSuccess = false };
             try
             {
-                r = DownloadProviders.Current.DownloadImage(url, "CreateUserViewModelHead");
+                downloadResult = DownloadProviders.Current.DownloadImage(url, "CreateUserViewModelHead");
             }
             catch
             {
                 return new DownloadResult { IsSuccess = false };
             }
-            return r;
+            return downloadResult;
         }
     }
 }

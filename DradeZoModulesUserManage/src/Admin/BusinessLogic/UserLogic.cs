@@ -102,10 +102,10 @@ namespace DradeZo.Modules.UserManage.Admin.BusinessLogic
                         cfg.CreateMap<User, DradeZo.Foundation.Principal.IUser>()
                         ).CreateMapper();
 
-                var user1 =
+                var storedUser =
                     mapper.Map<DradeZo.Foundation.Principal.IUser>(GetEntityAsNoTracking(user.Id));
-                var user2 = mapper.Map<DradeZo.Foundation.Principal.IUser>(user);
-                action.Value(JsonConvert.SerializeObject(user1), JsonConvert.SerializeObject(user2));
+                var incomingUser = mapper.Map<DradeZo.Foundation.Principal.IUser>(user);
+                action.Value(JsonConvert.SerializeObject(storedUser), JsonConvert.SerializeObject(incomingUser));
             }
 
             UserManager.Update(user);
@@ -279,9 +279,9 @@ namespace DradeZo.Modules.UserManage.Admin.BusinessLogic
 
         public bool CheckPassword(ModifyUserPasswordViewModel user)
         {
-            var u = UserManager.FindById(user.UserId);
+            var storedUser = UserManager.FindById(user.UserId);
             // An unknown user id gives false instead of an error.
-            return u != null && UserManager.CheckPassword(u, user.Password);
+            return storedUser != null && UserManager.CheckPassword(storedUser, user.Password);
         }
 
         /// <summary>
