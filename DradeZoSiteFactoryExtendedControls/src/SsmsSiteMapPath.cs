@@ -87,13 +87,13 @@ namespace DradeZo.SiteFactory.ExtendedControls
                 case 1:
                     int pos1, pos2;
                     pos1 = Name.IndexOf(">");
-                    var grade1 = Name.Substring(0, pos1);
-                    // For "G1>>C2", grade1 is "G1" and class1 is "C2" after the last '>'.
-                    var class1 = Name.Remove(0, Name.LastIndexOf(">") + 1);
+                    var gradeName = Name.Substring(0, pos1);
+                    // For "G1>>C2", gradeName is "G1" and className is "C2" after the last '>'.
+                    var className = Name.Remove(0, Name.LastIndexOf(">") + 1);
 
-                    rValue = rValue + "<a href='GradeManager.aspx?SchoolId=" + SchoolId + "&Name=" + EscapeNameParameter(grade1) + "'>" + HttpUtility.HtmlEncode(grade1) + "</a>";
+                    rValue = rValue + "<a href='GradeManager.aspx?SchoolId=" + SchoolId + "&Name=" + EscapeNameParameter(gradeName) + "'>" + HttpUtility.HtmlEncode(gradeName) + "</a>";
                     rValue = rValue + "&nbsp>>&nbsp";
-                    rValue = rValue + "<a href='StudentClassManager.aspx?SchoolId=" + SchoolId + "&GradeId=" + GradeId + "&Name=" + EscapeNameParameter(Name) + "'>" + HttpUtility.HtmlEncode(class1) + "</a>";
+                    rValue = rValue + "<a href='StudentClassManager.aspx?SchoolId=" + SchoolId + "&GradeId=" + GradeId + "&Name=" + EscapeNameParameter(Name) + "'>" + HttpUtility.HtmlEncode(className) + "</a>";
 
                     break;
                 case 2:

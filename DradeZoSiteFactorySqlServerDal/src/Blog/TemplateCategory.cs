@@ -89,22 +89,22 @@ namespace DradeZo.SiteFactory.SqlServerDal.Blog
 
         public TemplateCategoryInfo GetTemplateCategoryById(int id)
         {
-            var temp = new TemplateCategoryInfo();
+            var category = new TemplateCategoryInfo();
 
             using (NullableDataReader rdr = DBHelper.ExecuteReaderSql("SELECT * FROM PE_BG_TemplateCategory WHERE CategoryID=@CategoryID", new Parameters("@CategoryID", DbType.Int32, id)))
             {
                 if (rdr.Read())
                 {
-                    temp = TemplateCategoryFromrdr(rdr);
+                    category = TemplateCategoryFromrdr(rdr);
                 }
                 else
                 {
                     // A missing row yields an instance from the bool constructor, never null.
-                    temp = new TemplateCategoryInfo(true);
+                    category = new TemplateCategoryInfo(true);
                 }
             }
 
-            return temp;
+            return category;
         }
 
         public IList<TemplateCategoryInfo> GetList(int startRowIndexId, int maxNumberRows)
@@ -158,11 +158,11 @@ namespace DradeZo.SiteFactory.SqlServerDal.Blog
 
         private static TemplateCategoryInfo TemplateCategoryFromrdr(NullableDataReader rdr)
         {
-            var temp = new TemplateCategoryInfo();
-            temp.CategoryID = rdr.GetInt32("CategoryID");
-            temp.CategoryName = rdr.GetString("CategoryName");
+            var category = new TemplateCategoryInfo();
+            category.CategoryID = rdr.GetInt32("CategoryID");
+            category.CategoryName = rdr.GetString("CategoryName");
 
-            return temp;
+            return category;
         }
 
         public IList<TemplateCategoryInfo> GetTemplateCategory()
@@ -198,8 +198,8 @@ namespace DradeZo.SiteFactory.SqlServerDal.Blog
                 foreach (TemplateCategoryInfo info in list)
                 {
                     var soha = new StringBuilder();
-                    string sql2 = "SELECT TemplateID,TemplateName,TemplateImage FROM PE_BG_Template WHERE CategoryID=@CategoryID";
-                    using (NullableDataReader rdr = DBHelper.ExecuteReaderSql(sql2, new Parameters("@CategoryID", DbType.Int32, info.CategoryID)))
+                    string templateSql = "SELECT TemplateID,TemplateName,TemplateImage FROM PE_BG_Template WHERE CategoryID=@CategoryID";
+                    using (NullableDataReader rdr = DBHelper.ExecuteReaderSql(templateSql, new Parameters("@CategoryID", DbType.Int32, info.CategoryID)))
                     {
                         while (rdr.Read())
                         {
@@ -222,11 +222,11 @@ namespace DradeZo.SiteFactory.SqlServerDal.Blog
 
         private static TemplateCategoryInfo TempTemplateFromrdr(NullableDataReader rdr)
         {
-            var temp = new TemplateCategoryInfo();
-            temp.CategoryID = rdr.GetInt32("CategoryID");
-            temp.CategoryName = rdr.GetString("CategoryName");
-            temp.Data = rdr.GetString("Data");
-            return temp;
+            var category = new TemplateCategoryInfo();
+            category.CategoryID = rdr.GetInt32("CategoryID");
+            category.CategoryName = rdr.GetString("CategoryName");
+            category.Data = rdr.GetString("Data");
+            return category;
         }
 
         #endregion Private Method

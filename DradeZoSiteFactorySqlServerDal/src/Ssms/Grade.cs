@@ -344,28 +344,28 @@ namespace DradeZo.SiteFactory.SqlServerDal.Ssms
             parameters.AddInParameter("@SchoolId", DbType.Int32, schoolId);
 
             // Any status text not matched below keeps 1 and 1, the same result as "在读".
-            int teamp1 = 1;
-            int teamp2 = 1;
+            int firstStatus = 1;
+            int secondStatus = 1;
             switch (status)
             {
                 case "在读":
-                    teamp1 = 1;
-                    teamp2 = 1;
+                    firstStatus = 1;
+                    secondStatus = 1;
                     break;
                 case "毕业或在读":
-                    teamp1 = 1;
-                    teamp2 = 2;
+                    firstStatus = 1;
+                    secondStatus = 2;
                     break;
                     // For example, "毕业或其它" selects rows with Status 2 or 3, and "毕业或在读" selects
                     // Status 1 or 2.
                     case "毕业或其它":
-                    teamp1 = 2;
-                    teamp2 = 3;
+                    firstStatus = 2;
+                    secondStatus = 3;
                     break;
             }
 
-            parameters.AddInParameter("@filter1", DbType.Int32, teamp1);
-            parameters.AddInParameter("@filter2", DbType.Int32, teamp2);
+            parameters.AddInParameter("@filter1", DbType.Int32, firstStatus);
+            parameters.AddInParameter("@filter2", DbType.Int32, secondStatus);
 
             // Two status values are always compared, so a single-status request simply repeats the
             // same value.

@@ -82,8 +82,8 @@ namespace DradeZo.SiteFactory.SqlServerDal.Work
                 {
                     while (rdr.Read())
                     {
-                        int tmp = rdr.GetInt32("RoleID");
-                        if (!roleIds.Contains(tmp))
+                        int processRoleId = rdr.GetInt32("RoleID");
+                        if (!roleIds.Contains(processRoleId))
                         {
                             roleIds.Add(rdr.GetInt32("RoleID"));
                         }
