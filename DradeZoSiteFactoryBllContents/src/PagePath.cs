@@ -265,13 +265,13 @@ namespace DradeZo.SiteFactory.Bll.Contents
 		{
 			string path = ContenPageRule(commonInfo, nodeInfo, pageIndex);
 			NodeInfo rootNode = GetRootNodeInfo(nodeInfo);
-			string temp = string.Empty;
+			string rootSubDomain = string.Empty;
 			if (rootNode.EnableSubDomain)
 			{
-				temp = rootNode.SubDomain;
+				rootSubDomain = rootNode.SubDomain;
 			}
 
-			if (string.IsNullOrEmpty(temp))
+			if (string.IsNullOrEmpty(rootSubDomain))
 			{
 				path = path.Replace("{$categorydir}", nodeInfo.ParentDir + nodeInfo.NodeDir);
 				path = VirtualPath + path;
@@ -296,7 +296,7 @@ namespace DradeZo.SiteFactory.Bll.Contents
 				// A leading slash is dropped before the sub-domain is prefixed. Any doubled slash
 				// left over is collapsed below.
 				if (path.StartsWith("/")) path = path.Substring(1, path.Length - 1);
-				path = temp + path;
+				path = rootSubDomain + path;
 			}
 			return RemoveDoublieSlash(path);
 		}
@@ -719,9 +719,9 @@ namespace DradeZo.SiteFactory.Bll.Contents
 		/// <returns></returns>
 		public static string SpecialHyperlinkPageName(SpecialInfo specialInfo,string pageIndex)
 		{
-			string temp = string.Empty;
-			temp = VirtualPath;
-			string path = temp + SpecialListPagePath(specialInfo,pageIndex);
+			string basePath = string.Empty;
+			basePath = VirtualPath;
+			string path = basePath + SpecialListPagePath(specialInfo,pageIndex);
 			return RemoveDoublieSlash(path);
 		}
 
@@ -777,27 +777,27 @@ namespace DradeZo.SiteFactory.Bll.Contents
 		{
 			NodeInfo rootNode = GetRootNodeInfo(nodeInfo);
 
-			string temp = string.Empty;
+			string basePath = string.Empty;
 			if (rootNode.EnableSubDomain)
 			{
-				temp = rootNode.SubDomain;
+				basePath = rootNode.SubDomain;
 			}
 			// Without a sub-domain, the site home (-2) links from the site virtual path and other
 			// nodes from the HTML folder.
-			if (string.IsNullOrEmpty(temp))
+			if (string.IsNullOrEmpty(basePath))
 			{
 				if (nodeInfo.NodeId == -2)
 				{
-					temp = DradeZo.Framework.Components.SiteConfig.SiteInfo.VirtualPath;
+					basePath = DradeZo.Framework.Components.SiteConfig.SiteInfo.VirtualPath;
 				}
 				else
 				{
-					temp = VirtualPath;
+					basePath = VirtualPath;
 				}
 			}
 			// Passing the root's own flag lays the name out for a sub-domain only when the root
 			// has one.
-			string path = temp + ListPageName(rootNode, nodeInfo, pageIndex, rootNode.EnableSubDomain);
+			string path = basePath + ListPageName(rootNode, nodeInfo, pageIndex, rootNode.EnableSubDomain);
 			return RemoveDoublieSlash(path);
 		}
 		#endregion

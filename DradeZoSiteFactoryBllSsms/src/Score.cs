@@ -57,23 +57,23 @@ namespace DradeZo.SiteFactory.Bll.Ssms
             {
                 return false;
             }
-            bool b = true;
-            int n = 0;
+            bool allDeleted = true;
+            int scoreId = 0;
             // Empty entries are dropped, so "3,,5" deletes only 3 and 5.
             string[] arrId = id.Split(new char[] { ',' }, StringSplitOptions.RemoveEmptyEntries);
             foreach (string s in arrId)
             {
-                n = DataConverter.CLng(s);
-                ScoreInfo info = GetScoreById(n);
+                scoreId = DataConverter.CLng(s);
+                ScoreInfo info = GetScoreById(scoreId);
                 // The loop stops at the first failure. Ids deleted before it stay deleted, and the
                 // rest are not attempted.
-                if (!Delete(n))
+                if (!Delete(scoreId))
                 {
-                    b = false;
+                    allDeleted = false;
                     break;
                 }
             }
-            return b;
+            return allDeleted;
         } 
 
 
@@ -232,10 +232,10 @@ namespace DradeZo.SiteFactory.Bll.Ssms
         /// <param name="fildsName">以逗号分隔的字段名称</param>
         public static int BatchImport(DataTable dtField, string filePath, int schoolId, int gradeId, int classId, int testId, string fildsName)
         {
-            bool b = false;
+            bool scoreExists = false;
             ScoreInfo scoreInfo = new ScoreInfo();
             int newsID;
-            int p = 0;
+            int importedCount = 0;
 
             string cns = "Provider=Microsoft.Jet.OLEDB.4.0;Data Source=" + filePath;
             cns += ";Extended Properties=\"Excel 8.0;HDR=Yes;IMEX=1\"";
@@ -264,7 +264,7 @@ namespace DradeZo.SiteFactory.Bll.Ssms
             System.Text.StringBuilder strMessage = new System.Text.StringBuilder();
 
             //所有新增数据正常导入
-            p = 0;
+            importedCount = 0;
             for (int i = 0; i < ds.Tables[0].Rows.Count; i++)
             {
                 DataRow dr = ds.Tables[0].Rows[i];
@@ -296,8 +296,8 @@ namespace DradeZo.SiteFactory.Bll.Ssms
                     scoreInfo.Score = DataConverter.CSingle(GetExcelFieldValue(dr, dtField, arry[n], string.Empty));
                     // The score is matched on test, subject and student, so importing the same
                     // sheet twice updates the scores instead of duplicating them.
-                    b = FindScore(testId, scoreInfo.SubjectId, scoreInfo.StudentId);
-                    if (b)
+                    scoreExists = FindScore(testId, scoreInfo.SubjectId, scoreInfo.StudentId);
+                    if (scoreExists)
                     {
                         scoreInfo.ScoreId = GetScoreIddBy(testId,scoreInfo.StudentId, scoreInfo.SubjectId);
                         if (!Score.Update(scoreInfo))
@@ -320,7 +320,7 @@ namespace DradeZo.SiteFactory.Bll.Ssms
                 }
                 // The count is of students processed, not of score records. A row with three
                 // subjects counts as 1.
-                p++;
+                importedCount++;
             }
             // The message is kept in a static field shared by all callers, so concurrent imports
             // can overwrite each other's messages.
@@ -329,7 +329,7 @@ namespace DradeZo.SiteFactory.Bll.Ssms
             cmd.Dispose();
             conn.Dispose();
 
-            return p;
+            return importedCount;
         }
 
         //取得Excel中指定字段的导入数据
@@ -354,8 +354,8 @@ namespace DradeZo.SiteFactory.Bll.Ssms
                 // from 1 to 5. Otherwise it falls back to the default.
                 if (string.Compare(fieldName, "stars", true) == 0)
                 {
-                    int n = DataConverter.CLng(fieldValue);
-                    if (n < 1 || n > 5)
+                    int stars = DataConverter.CLng(fieldValue);
+                    if (stars < 1 || stars > 5)
                     {
                         fieldValue = defaultValue;
                     }

@@ -49,22 +49,22 @@ namespace DradeZo.SiteFactory.Bll.Ssms
             {
                 return false;
             }
-            bool b = true;
-            int n = 0;
+            bool allDeleted = true;
+            int studentId = 0;
             // Empty entries are dropped, so "4,,9" deletes only 4 and 9.
             string[] arrId = id.Split(new char[] { ',' }, StringSplitOptions.RemoveEmptyEntries);
             foreach (string s in arrId)
             {
-                n = DataConverter.CLng(s);
-                StudentInfo info = GetStudentById(n);
+                studentId = DataConverter.CLng(s);
+                StudentInfo info = GetStudentById(studentId);
                 // The loop stops at the first failed delete. Earlier deletes are not undone.
-                if (!Delete(n))
+                if (!Delete(studentId))
                 {
-                    b = false;
+                    allDeleted = false;
                     break;
                 }
             }
-            return b;
+            return allDeleted;
         }
 
 
@@ -223,7 +223,7 @@ namespace DradeZo.SiteFactory.Bll.Ssms
             // no value carries over between rows.
             StudentInfo studentInfo = new StudentInfo();
             int newsID;
-            int p = 0;
+            int importedCount = 0;
 
             string cns = "Provider=Microsoft.Jet.OLEDB.4.0;Data Source=" + filePath;
             cns += ";Extended Properties=\"Excel 8.0;HDR=Yes;IMEX=1\"";
@@ -252,7 +252,7 @@ namespace DradeZo.SiteFactory.Bll.Ssms
             System.Text.StringBuilder strMessage = new System.Text.StringBuilder();
 
             //所有新增数据正常导入
-            p = 0;
+            importedCount = 0;
             for (int i = 0; i < ds.Tables[0].Rows.Count; i++)
             {
                 // A new Id is fetched before any check, so rows that are skipped still make this
@@ -294,7 +294,7 @@ namespace DradeZo.SiteFactory.Bll.Ssms
                 // A failed insert is not counted toward the returned total.
                 if (Student.Add(studentInfo))
                 {
-                    p++;
+                    importedCount++;
                 }
             }
             // The message is kept in a static field shared by all callers, so concurrent imports
@@ -304,7 +304,7 @@ namespace DradeZo.SiteFactory.Bll.Ssms
             cmd.Dispose();
             conn.Dispose();
 
-            return p;
+            return importedCount;
         }
 
         //取得Excel中指定字段的导入数据
@@ -331,8 +331,8 @@ namespace DradeZo.SiteFactory.Bll.Ssms
                 // 5. Otherwise it falls back to the default.
                 if (string.Compare(fieldName, "stars", true) == 0)
                 {
-                    int n = DataConverter.CLng(fieldValue);
-                    if (n < 1 || n > 5)
+                    int stars = DataConverter.CLng(fieldValue);
+                    if (stars < 1 || stars > 5)
                     {
                         fieldValue = defaultValue;
                     }

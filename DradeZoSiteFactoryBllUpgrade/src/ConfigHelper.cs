@@ -162,12 +162,12 @@ namespace DradeZo.SiteFactory.Bll.Upgrade
             {
                 if (string.Compare(xmlNode.Name, element, StringComparison.OrdinalIgnoreCase) == 0)
                 {
-                    var b = false;
+                    var childExists = false;
                     foreach (XmlNode node in xmlNode.ChildNodes)
                     {
                         if (string.Compare(node.Name, childElement, StringComparison.OrdinalIgnoreCase) == 0)
                         {
-                            b = true;
+                            childExists = true;
                             // With isNeedUpdate false, an existing child is left untouched.
                             if (!isNeedUpdate) break;
                             node.InnerText = value;
@@ -182,7 +182,7 @@ namespace DradeZo.SiteFactory.Bll.Upgrade
                     }
 
                     // An existing child is never duplicated, even when it was not updated.
-                    if (b) break;
+                    if (childExists) break;
                     var elem = xmldoc.CreateElement(childElement);
                     elem.InnerText = value;
                     if (isCdata)
@@ -222,19 +222,19 @@ namespace DradeZo.SiteFactory.Bll.Upgrade
             {
                 if (string.Compare(xmlNode.Name, element, StringComparison.OrdinalIgnoreCase) == 0)
                 {
-                    var b = false;
+                    var childExists = false;
                     foreach (XmlNode node in xmlNode.ChildNodes)
                     {
                         if (string.Compare(node.Name, childElement, StringComparison.OrdinalIgnoreCase) == 0)
                         {
-                            b = true;
+                            childExists = true;
                             if (!isNeedUpdate) break;
                             node.InnerText = value;
                             break;
                         }
                     }
 
-                    if (b) break;
+                    if (childExists) break;
                     var elem = xmldoc.CreateElement(childElement);
                     elem.InnerText = value;
                     xmlNode.AppendChild(elem);

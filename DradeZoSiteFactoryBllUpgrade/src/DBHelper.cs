@@ -50,22 +50,22 @@ namespace DradeZo.SiteFactory.Bll.Upgrade
                     {
                         while (sdr.Read())
                         {
-                            string sql2 = (string)sdr["SQLText"];
+                            string moveTableSql = (string)sdr["SQLText"];
 
                             // A second connection is needed because the first one is busy with the
                             // open reader.
-                            using (SqlConnection Connection2 = new SqlConnection(ConnectionString))
+                            using (SqlConnection moveConnection = new SqlConnection(ConnectionString))
                             {
-                                using (SqlCommand Command2 = new SqlCommand())
+                                using (SqlCommand moveCommand = new SqlCommand())
                                 {
-                                    Connection2.Open();
-                                    Command2.Connection = Connection2;
-                                    Command2.CommandType = CommandType.Text;
-                                    Command2.CommandText = sql2;
-                                    Command2.CommandTimeout = 300;//5分钟
+                                    moveConnection.Open();
+                                    moveCommand.Connection = moveConnection;
+                                    moveCommand.CommandType = CommandType.Text;
+                                    moveCommand.CommandText = moveTableSql;
+                                    moveCommand.CommandTimeout = 300;//5分钟
                                     // Each transfer commits on its own. A failure partway leaves
                                     // the earlier tables already moved.
-                                    Command2.ExecuteNonQuery();
+                                    moveCommand.ExecuteNonQuery();
                                 }
                             }
                         }
@@ -193,16 +193,16 @@ namespace DradeZo.SiteFactory.Bll.Upgrade
             // Dots in the versions are escaped, and the pattern is unanchored. For example, "2.8"
             // and "2.9" match 2005.2.8_2.9.
             Regex regex = new Regex( DbFolder + startDatabaseVersion.Replace(".", "\\.") + "_" + databaseVersion.Replace(".", "\\."));
-            foreach (string t in scriptsArray)
+            foreach (string scriptFile in scriptsArray)
             {
-                string s = Path.GetFileNameWithoutExtension(t);
+                string scriptName = Path.GetFileNameWithoutExtension(scriptFile);
                 //data\1.0._1.2.sql
-                if (regex.IsMatch(s))
+                if (regex.IsMatch(scriptName))
                 {
                     // Drops the five-character "2005." or "2000." prefix, so 2005.2.8_2.9 becomes
                     // 2.8_2.9.
-                    s = s.Remove(0, 5);
-                    arrayList.Add(s);
+                    scriptName = scriptName.Remove(0, 5);
+                    arrayList.Add(scriptName);
                 }
             }
             // Scripts run in the order VersionComparer gives.

@@ -167,15 +167,15 @@ namespace DradeZo.SiteFactory.Bll.Shop
         /// </summary>
         private static void GetRange(string year, string month, out DateTime begin, out DateTime end)
         {
-            int y = DataConverter.CLng(year), m = DataConverter.CLng(month);
-            if (y <= 0)
+            int yearNumber = DataConverter.CLng(year), monthNumber = DataConverter.CLng(month);
+            if (yearNumber <= 0)
             {
                 begin = new DateTime(1900, 1, 1);
                 end = DateTime.MaxValue.Date;
                 return;
             }
-            begin = m >= 1 && m <= 12 ? new DateTime(y, m, 1) : new DateTime(y, 1, 1);
-            end = m >= 1 && m <= 12 ? begin.AddMonths(1) : begin.AddYears(1);
+            begin = monthNumber >= 1 && monthNumber <= 12 ? new DateTime(yearNumber, monthNumber, 1) : new DateTime(yearNumber, 1, 1);
+            end = monthNumber >= 1 && monthNumber <= 12 ? begin.AddMonths(1) : begin.AddYears(1);
         }
 
         private static DataView Sort(DataTable table, string sort)

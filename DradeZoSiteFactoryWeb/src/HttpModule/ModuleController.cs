@@ -184,13 +184,13 @@ namespace DradeZo.SiteFactory.Web.HttpModule
         private bool IsIgnoreUrl(string url)
         {
             bool isignore = false;
-            string temp = PageModuleSection.Ignore;
-            if (!string.IsNullOrEmpty(temp))
+            string ignoredExtensions = PageModuleSection.Ignore;
+            if (!string.IsNullOrEmpty(ignoredExtensions))
             {
                 // A URL with no extension gives an empty string and is never ignored.
                 string ext = Path.GetExtension(url);
                 // Substring match: with ignore ".jpg,.css", ".c" is also ignored.
-                if (!string.IsNullOrEmpty(ext) && temp.IndexOf(ext, StringComparison.OrdinalIgnoreCase) != -1)
+                if (!string.IsNullOrEmpty(ext) && ignoredExtensions.IndexOf(ext, StringComparison.OrdinalIgnoreCase) != -1)
                 {
                     isignore = true;
                 }
