@@ -234,12 +234,12 @@ namespace SiteFactory.UpgradeDatabase
                     StringBuilder sb = new StringBuilder();
                     while (!read.EndOfStream)
                     {
-                        string s1 = read.ReadLine();
-                        if (s1 != null && s1.ToUpper().Trim().Equals("GO"))
+                        string line = read.ReadLine();
+                        if (line != null && line.ToUpper().Trim().Equals("GO"))
                         {
                             break;
                         }
-                        sb.AppendLine(s1);
+                        sb.AppendLine(line);
                     }
                     // Each batch that uses @ModelID gets the next ID for all its placeholders,
                     // e.g. with max 5 the first two such batches get 6 and 7.
@@ -262,11 +262,11 @@ namespace SiteFactory.UpgradeDatabase
         {
             // With no product model, shop channels are mapped to model 0.
             cmdTarget.CommandText = "SELECT ModelID FROM PE_Model WHERE [TableName]='PE_U_Product'";
-            object o = cmdTarget.ExecuteScalar();
+            object queriedModelId = cmdTarget.ExecuteScalar();
             Int32 modelId = 0;
-            if (o != null)
+            if (queriedModelId != null)
             {
-                modelId = (Int32)o;
+                modelId = (Int32)queriedModelId;
             }
             foreach (Int32 channelId in m_ShopChannel)
             {
@@ -289,11 +289,11 @@ namespace SiteFactory.UpgradeDatabase
 
             //获取转向链接模型的ID
             cmdTarget.CommandText = "SELECT ModelID FROM PE_Model WHERE [TableName]='PE_U_RedirectLink'";
-            object o = cmdTarget.ExecuteScalar();
+            object queriedModelId = cmdTarget.ExecuteScalar();
             Int32 relLinkModelId = 0;
-            if (o != null)
+            if (queriedModelId != null)
             {
-                relLinkModelId = (Int32)o;
+                relLinkModelId = (Int32)queriedModelId;
                 AppDomain.CurrentDomain.SetData("RedirectLinkModelId", relLinkModelId);
             }
 

@@ -222,12 +222,12 @@ namespace SiteFactory.UpgradeDatabase
             try
             {
                 ConnTarget.Open();
-                object o = Cmd.ExecuteScalar();
-                if (o != null)
+                object queriedModelId = Cmd.ExecuteScalar();
+                if (queriedModelId != null)
                 {
                     // The cast needs ModelID to come back as int. With no row or any error,
                     // m_ModelId stays 0.
-                    m_ModelId = (int)o;
+                    m_ModelId = (int)queriedModelId;
                 }
             }
             catch
