@@ -65,11 +65,11 @@ namespace DradeZo.Modules.ContentManage.Api
 
             // Count() runs the whole join once and paging runs it again. The total counts joined
             // rows, so 10 records whose items include 3 not at Status 99 give 7.
-            var t = new PagedList<ContentRecordViewModel>(baseService.AsQueryable(), pageIndex, pageSize, baseService.Count());
+            var pagedRecords = new PagedList<ContentRecordViewModel>(baseService.AsQueryable(), pageIndex, pageSize, baseService.Count());
 
             // Projects to an anonymous shape so only these fields go into the JSON.
-            var res = t.Select(r => (new { r.ContentId, r.Title, r.CreateTime, r.ContentRouteUrl, r.LinkUrl, r.MoldId, r.NodeName, r.FeaturedImage})).ToList<object>();
-            return JsonSuccessPageResult(res, t.PageCount, t.TotalItemCount);
+            var res = pagedRecords.Select(r => (new { r.ContentId, r.Title, r.CreateTime, r.ContentRouteUrl, r.LinkUrl, r.MoldId, r.NodeName, r.FeaturedImage})).ToList<object>();
+            return JsonSuccessPageResult(res, pagedRecords.PageCount, pagedRecords.TotalItemCount);
         }
 
         /// <summary>
@@ -103,9 +103,9 @@ namespace DradeZo.Modules.ContentManage.Api
                         (records, articles) => new ContentRecordViewModel { ContentId = articles.ContentId, Title = articles.Title, CreateTime = records.CreateTime, ContentRouteUrl = articles.ContentRouteUrl, LinkUrl = articles.LinkUrl, MoldId = articles.Node?.MoldId, NodeName = articles.Node?.NodeName, FeaturedImage = articles.FeaturedImage}
                         );
 
-            var t = new PagedList<ContentRecordViewModel>(baseService.AsQueryable(), pageIndex, pageSize, baseService.Count());
-            var res = t.Select(r => (new { r.ContentId, r.Title, r.CreateTime, r.ContentRouteUrl, r.LinkUrl, r.MoldId, r.NodeName, r.FeaturedImage})).ToList<object>();
-            return JsonSuccessPageResult(res, t.PageCount, t.TotalItemCount);
+            var pagedRecords = new PagedList<ContentRecordViewModel>(baseService.AsQueryable(), pageIndex, pageSize, baseService.Count());
+            var res = pagedRecords.Select(r => (new { r.ContentId, r.Title, r.CreateTime, r.ContentRouteUrl, r.LinkUrl, r.MoldId, r.NodeName, r.FeaturedImage})).ToList<object>();
+            return JsonSuccessPageResult(res, pagedRecords.PageCount, pagedRecords.TotalItemCount);
         }
 
         /// <summary>

@@ -475,10 +475,10 @@ namespace DradeZo.Modules.ContentManage.Api
                 );
             // query is not materialized. Paging and each Count() call enumerate the join again,
             // repeating both node lookups for every row.
-            var p = new PagedList<ContentRecordViewModel>(query.AsQueryable<ContentRecordViewModel>(), pageIndex, pageSize, (query.Count()));
+            var pagedRecords = new PagedList<ContentRecordViewModel>(query.AsQueryable<ContentRecordViewModel>(), pageIndex, pageSize, (query.Count()));
 
             // countQuantity repeats the full matched row count on every item.
-            var list = p.Select(r => new
+            var list = pagedRecords.Select(r => new
             {
                 contentId = r.ContentId,
                 title = r.Title,
@@ -491,7 +491,7 @@ namespace DradeZo.Modules.ContentManage.Api
                 countQuantity=query.Count()
             }).ToList<object>();
 
-            return JsonSuccessPageResult(list, p.PageCount, p.TotalItemCount);
+            return JsonSuccessPageResult(list, pagedRecords.PageCount, pagedRecords.TotalItemCount);
         }
 
         [WeixinMiniProgramUserAuthorize]//开启用户认证
@@ -534,8 +534,8 @@ namespace DradeZo.Modules.ContentManage.Api
                         FeaturedImage = string.IsNullOrEmpty(photos.FeaturedImage) ? (photos.PhotosList?.Count > 0 ? photos.PhotosList[0].PhotoUrl.GetAbsoluteUrl() : null) : photos.FeaturedImage
                     }
                 );
-            var p = new PagedList<ContentRecordViewModel>(query.AsQueryable<ContentRecordViewModel>(), pageIndex, pageSize, (query.Count()));
-            var list = p.Select(r => new
+            var pagedRecords = new PagedList<ContentRecordViewModel>(query.AsQueryable<ContentRecordViewModel>(), pageIndex, pageSize, (query.Count()));
+            var list = pagedRecords.Select(r => new
             {
                 contentId = r.ContentId,
                 title = r.Title,
@@ -547,7 +547,7 @@ namespace DradeZo.Modules.ContentManage.Api
                 featuredImage = r.FeaturedImage,
                 countQuantity = query.Count()
             }).ToList<object>();
-            return JsonSuccessPageResult(list, p.PageCount, p.TotalItemCount);
+            return JsonSuccessPageResult(list, pagedRecords.PageCount, pagedRecords.TotalItemCount);
         }
 
         [WeixinMiniProgramUserAuthorize]//开启用户认证
@@ -590,8 +590,8 @@ namespace DradeZo.Modules.ContentManage.Api
                         FeaturedImage = string.IsNullOrEmpty(photos.FeaturedImage) ? (photos.PhotosList?.Count > 0 ? photos.PhotosList[0].PhotoUrl.GetAbsoluteUrl() : null) : photos.FeaturedImage
                     }
                 );
-            var p = new PagedList<ContentRecordViewModel>(query.AsQueryable<ContentRecordViewModel>(), pageIndex, pageSize, (query.Count()));
-            var list = p.Select(r => new
+            var pagedRecords = new PagedList<ContentRecordViewModel>(query.AsQueryable<ContentRecordViewModel>(), pageIndex, pageSize, (query.Count()));
+            var list = pagedRecords.Select(r => new
             {
                 contentId = r.ContentId,
                 title = r.Title,
@@ -603,7 +603,7 @@ namespace DradeZo.Modules.ContentManage.Api
                 featuredImage = r.FeaturedImage,
                 countQuantity = query.Count()
             }).ToList<object>();
-            return JsonSuccessPageResult(list, p.PageCount, p.TotalItemCount);
+            return JsonSuccessPageResult(list, pagedRecords.PageCount, pagedRecords.TotalItemCount);
         }
 
         /// <summary>

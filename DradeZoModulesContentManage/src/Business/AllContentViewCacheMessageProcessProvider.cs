@@ -42,44 +42,44 @@ namespace DradeZo.Modules.ContentManage.Business
             // The logic services are resolved from a new scope here rather than injected through
             // the constructor.
             using var scope = serviceScopeFactory.CreateScope();
-            var p = scope.ServiceProvider;
+            var serviceProvider = scope.ServiceProvider;
 
             // Kinds are matched on the full type name. A name that matches no branch leaves every
             // cache untouched.
             if (type == typeof(Article).ToString())
             {
-                var logic = p.GetService<ArticleLogic>();
+                var logic = serviceProvider.GetService<ArticleLogic>();
                 // Only the route urls are loaded, for every item of this kind on the site.
                 var urlList = logic.Repository.DbSet.Where(x => x.BelongSiteId == siteId).Select(x => x.ContentRouteUrl).ToList();
                 ClearFileCache(urlList, siteId);
             }
             else if (type == typeof(Photo).ToString())
             {
-                var logic = p.GetService<PhotoLogic>();
+                var logic = serviceProvider.GetService<PhotoLogic>();
                 var urlList = logic.Repository.DbSet.Where(x => x.BelongSiteId == siteId).Select(x => x.ContentRouteUrl).ToList();
                 ClearFileCache(urlList, siteId);
             }
             else if (type == typeof(Video).ToString())
             {
-                var logic = p.GetService<VideoLogic>();
+                var logic = serviceProvider.GetService<VideoLogic>();
                 var urlList = logic.Repository.DbSet.Where(x => x.BelongSiteId == siteId).Select(x => x.ContentRouteUrl).ToList();
                 ClearFileCache(urlList, siteId);
             }
             else if (type == typeof(Content).ToString())
             {
-                var logic = p.GetService<ContentLogic>();
+                var logic = serviceProvider.GetService<ContentLogic>();
                 var urlList = logic.Repository.DbSet.Where(x => x.BelongSiteId == siteId).Select(x => x.ContentRouteUrl).ToList();
                 ClearFileCache(urlList, siteId);
             }
             else if (type == typeof(PublicInformation).ToString())
             {
-                var logic = p.GetService<PublicInformationLogic>();
+                var logic = serviceProvider.GetService<PublicInformationLogic>();
                 var urlList = logic.Repository.DbSet.Where(x => x.BelongSiteId == siteId).Select(x => x.ContentRouteUrl).ToList();
                 ClearFileCache(urlList, siteId);
             }
             else if (type == typeof(Archive).ToString())
             {
-                var logic = p.GetService<ArchiveLogic>();
+                var logic = serviceProvider.GetService<ArchiveLogic>();
                 var urlList = logic.Repository.DbSet.Where(x => x.BelongSiteId == siteId).Select(x => x.ContentRouteUrl).ToList();
                 ClearFileCache(urlList, siteId);
             }

@@ -13,57 +13,57 @@ namespace DradeZo.Modules.ContentManage.Business
         public static string NodeUrl(this PowerUrlHelper powerUrlHelper, int id, string dispatchDepartmentIdentifier = null)
         {
             var node = powerUrlHelper.UrlHelper.ActionContext.HttpContext.RequestServices.GetService<NodeService>().GetEntity(c => c.NodeId == id);
-            var r = powerUrlHelper.ViewContext.HttpContext.RequestServices.GetService<ContentRouteUrlHelperExtend>();
-            return r.GetNodeUrl(node, dispatchDepartmentIdentifier);
+            var routeUrlHelper = powerUrlHelper.ViewContext.HttpContext.RequestServices.GetService<ContentRouteUrlHelperExtend>();
+            return routeUrlHelper.GetNodeUrl(node, dispatchDepartmentIdentifier);
         }
 
         public static string NodeUrl(this PowerUrlHelper powerUrlHelper, Node node, string dispatchDepartmentIdentifier = null)
         {
-            var r = powerUrlHelper.UrlHelper.ActionContext.HttpContext.RequestServices.GetService<ContentRouteUrlHelperExtend>();
-            return r.GetNodeUrl(node, dispatchDepartmentIdentifier);
+            var routeUrlHelper = powerUrlHelper.UrlHelper.ActionContext.HttpContext.RequestServices.GetService<ContentRouteUrlHelperExtend>();
+            return routeUrlHelper.GetNodeUrl(node, dispatchDepartmentIdentifier);
         }
 
         public static string NodeUrl(this PowerUrlHelper powerUrlHelper, string identifier, string dispatchDepartmentIdentifier = null)
         {
-            var r = powerUrlHelper.UrlHelper.ActionContext.HttpContext.RequestServices.GetService<ContentRouteUrlHelperExtend>();
-            return r.GetNodeUrl(identifier, dispatchDepartmentIdentifier);
+            var routeUrlHelper = powerUrlHelper.UrlHelper.ActionContext.HttpContext.RequestServices.GetService<ContentRouteUrlHelperExtend>();
+            return routeUrlHelper.GetNodeUrl(identifier, dispatchDepartmentIdentifier);
         }
 
         public static string NodeUrl(this PowerUrlHelper powerUrlHelper, string identifier, int siteId)
         {
-            var r = powerUrlHelper.UrlHelper.ActionContext.HttpContext.RequestServices.GetService<ContentRouteUrlHelperExtend>();
-            return r.GetNodeUrl(identifier, siteId, null);
+            var routeUrlHelper = powerUrlHelper.UrlHelper.ActionContext.HttpContext.RequestServices.GetService<ContentRouteUrlHelperExtend>();
+            return routeUrlHelper.GetNodeUrl(identifier, siteId, null);
         }
 
         public static string NodeUrlAbsoluteUrl(this PowerUrlHelper powerUrlHelper, Node node, string dispatchDepartmentIdentifier = null)
         {
             var siteService = powerUrlHelper.UrlHelper.ActionContext.HttpContext.RequestServices.GetService<SiteService>()!;
-            var r = powerUrlHelper.UrlHelper.ActionContext.HttpContext.RequestServices.GetService<ContentRouteUrlHelperExtend>();
-            return r.NodeUrlAbsoluteUrl(node, siteService.GetSiteByDefaultSiteId, dispatchDepartmentIdentifier);
+            var routeUrlHelper = powerUrlHelper.UrlHelper.ActionContext.HttpContext.RequestServices.GetService<ContentRouteUrlHelperExtend>();
+            return routeUrlHelper.NodeUrlAbsoluteUrl(node, siteService.GetSiteByDefaultSiteId, dispatchDepartmentIdentifier);
         }
 
         public static string ContentUrl(this PowerUrlHelper powerUrlHelper, int id, IContent model)
         {
-            var r = powerUrlHelper.UrlHelper.ActionContext.HttpContext.RequestServices.GetService<ContentRouteUrlHelperExtend>();
-            return r.ContentUrl(model);
+            var routeUrlHelper = powerUrlHelper.UrlHelper.ActionContext.HttpContext.RequestServices.GetService<ContentRouteUrlHelperExtend>();
+            return routeUrlHelper.ContentUrl(model);
         }
 
         public static string ContentUrl(this PowerUrlHelper powerUrlHelper, Node node, IContent model)
         {
-            var r = powerUrlHelper.ViewContext.HttpContext.RequestServices.GetService<ContentRouteUrlHelperExtend>();
-            return r.ContentUrl(model);
+            var routeUrlHelper = powerUrlHelper.ViewContext.HttpContext.RequestServices.GetService<ContentRouteUrlHelperExtend>();
+            return routeUrlHelper.ContentUrl(model);
         }
 
         public static string SpecialUrl(this PowerUrlHelper powerUrlHelper, string identifier)
         {
-            var r = powerUrlHelper.UrlHelper.ActionContext.HttpContext.RequestServices.GetService<ContentRouteUrlHelperExtend>();
-            return r.SpecialUrl(identifier);
+            var routeUrlHelper = powerUrlHelper.UrlHelper.ActionContext.HttpContext.RequestServices.GetService<ContentRouteUrlHelperExtend>();
+            return routeUrlHelper.SpecialUrl(identifier);
         }
 
         public static string SpecialSectionUrl(this PowerUrlHelper powerUrlHelper, string identifier)
         {
-            var r = powerUrlHelper.UrlHelper.ActionContext.HttpContext.RequestServices.GetService<ContentRouteUrlHelperExtend>();
-            return r.SpecialSectionUrl(identifier);
+            var routeUrlHelper = powerUrlHelper.UrlHelper.ActionContext.HttpContext.RequestServices.GetService<ContentRouteUrlHelperExtend>();
+            return routeUrlHelper.SpecialSectionUrl(identifier);
         }
     }
 }

@@ -82,12 +82,12 @@ namespace DradeZo.Modules.ContentManage.Data
                 foreach (var item in domains)
                 {
                     // Each entry holds NodeId, Left, Right, Depth in that order.
-                    var t = positions.Find(t => t.First() == item.NodeId);
-                    if (t != null)
+                    var nodePosition = positions.Find(t => t.First() == item.NodeId);
+                    if (nodePosition != null)
                     {
-                        item.Left = t[1];
-                        item.Right = t[2];
-                        item.Depth = t[3];
+                        item.Left = nodePosition[1];
+                        item.Right = nodePosition[2];
+                        item.Depth = nodePosition[3];
                     }
                 }
                 Save();

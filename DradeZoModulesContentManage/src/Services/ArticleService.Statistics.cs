@@ -58,10 +58,10 @@ namespace DradeZo.Modules.ContentManage.Services
                 if (type == 1)
                 {
                     var value = new ChartData();
-                    var a = new List<int>();
+                    var series = new List<int>();
                     value.Category = date.ToString(format);
-                    a.Add(values.Count());
-                    value.Series = a;
+                    series.Add(values.Count());
+                    value.Series = series;
                     lst.Add(value);
                 }
                 else if (type == 2)
@@ -71,7 +71,7 @@ namespace DradeZo.Modules.ContentManage.Services
                     if (date.DayOfWeek == DayOfWeek.Sunday || date.AddDays(1) >= endDate)
                     {
                         var value = new ChartData();
-                        var a = new List<int>();
+                        var series = new List<int>();
                         var dateStart = date.AddDays(-6);
                         if (date.AddDays(1) >= endDate && date.DayOfWeek != DayOfWeek.Sunday)
                         {
@@ -85,8 +85,8 @@ namespace DradeZo.Modules.ContentManage.Services
                             dateStart = startDate;
                         }
                         value.Category = dateStart.ToString("MM-dd") + "至" + date.ToString("MM-dd");
-                        a.Add(count);
-                        value.Series = a;
+                        series.Add(count);
+                        value.Series = series;
                         lst.Add(value);
                         // Reset so the next week starts counting from zero.
                         count = 0;
@@ -99,10 +99,10 @@ namespace DradeZo.Modules.ContentManage.Services
             {
                 var bucket = list.FirstOrDefault(c => c.CreateTime.Year == date.Year && c.CreateTime.Month == date.Month);
                 var value = new ChartData();
-                var a = new List<int>();
+                var series = new List<int>();
                 value.Category = date.ToString("yyyy-MM");
-                a.Add(bucket == null ? 0 : bucket.Count);
-                value.Series = a;
+                series.Add(bucket == null ? 0 : bucket.Count);
+                value.Series = series;
                 lst.Add(value);
             }
             // Both the start year and the end year are included.
@@ -110,10 +110,10 @@ namespace DradeZo.Modules.ContentManage.Services
             {
                 var bucket = list.FirstOrDefault(c => c.CreateTime.Year == date);
                 var value = new ChartData();
-                var a = new List<int>();
+                var series = new List<int>();
                 value.Category = date.ToString();
-                a.Add(bucket == null ? 0 : bucket.Count);
-                value.Series = a;
+                series.Add(bucket == null ? 0 : bucket.Count);
+                value.Series = series;
                 lst.Add(value);
             }
             var option = new Option

@@ -120,7 +120,7 @@ namespace DradeZo.Modules.ContentManage.Services
             Type type = typeof(T);
             string tableFlag = type.Name;
             var properties = type.GetProperties();
-            var t = "*";
+            var selectList = "*";
             var where = string.Empty;
             var nodeIds = string.Join(",", nodes.Select(pi => pi.NodeId.ToString()).ToArray());
             var orderList = new List<string>();
@@ -128,7 +128,7 @@ namespace DradeZo.Modules.ContentManage.Services
             // An outputCount of zero or less returns every matching row.
             if (outputCount > 0)
             {
-                t = $"top {outputCount} *";
+                selectList = $"top {outputCount} *";
             }
             if (!string.IsNullOrEmpty(fileName))
             {
@@ -178,7 +178,7 @@ namespace DradeZo.Modules.ContentManage.Services
 
             // The table name comes from the type name; for T named Article this reads
             // PE_ContentManage_Article. nodeIds is a comma list such as "3,7,12".
-            string sqlstring = $"select {t} from PE_ContentManage_{tableFlag} where Status=@Status and NodeId in ({nodeIds})";
+            string sqlstring = $"select {selectList} from PE_ContentManage_{tableFlag} where Status=@Status and NodeId in ({nodeIds})";
             if (!string.IsNullOrEmpty(where))
             {
                 sqlstring += @" and " + where;

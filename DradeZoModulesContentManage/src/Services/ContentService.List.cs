@@ -298,11 +298,11 @@ namespace DradeZo.Modules.ContentManage.Services
             // One view model is made per opinion, in the order given.
             foreach (var m in list)
             {
-                var temp = new ContentNotApproveOpinionViewModel();
-                temp.NotApproveOpinion = m.NotApproveOpinion;
-                temp.AdministratorName = m.Administrator.NickName;
-                temp.NotApproveTime = m.NotApproveTime;
-                resultList.Add(temp);
+                var opinionViewModel = new ContentNotApproveOpinionViewModel();
+                opinionViewModel.NotApproveOpinion = m.NotApproveOpinion;
+                opinionViewModel.AdministratorName = m.Administrator.NickName;
+                opinionViewModel.NotApproveTime = m.NotApproveTime;
+                resultList.Add(opinionViewModel);
             }
             return resultList;
         }

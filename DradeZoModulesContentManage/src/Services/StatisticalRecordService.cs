@@ -35,8 +35,8 @@ namespace DradeZo.Modules.ContentManage.Services
             Expression<Func<StatisticalRecord, bool>> typeExpression = null;
             foreach (string s in list)
             {
-                int i = Convert.ToInt32(s);
-                switch (i)
+                int typeCode = Convert.ToInt32(s);
+                switch (typeCode)
                 {
                     case 0:
                         typeExpression = GetStatisticalTypeExpression(typeExpression, StatisticalType.Site);
