@@ -260,20 +260,20 @@ namespace DradeZo.SiteFactory.SqlServerDal.Ssms
             {
                 dt.Columns.Add(subjectname[i], typeof(string));
             }
-            int k = 1;
-            int ii = 1;
+            int firstRow = 1;
+            int studentCount = 1;
             if (dtTmp.Rows.Count > 0)
             {
-                for (int j = 0; j < ii; j++)
+                for (int j = 0; j < studentCount; j++)
                 {
                     DataRow dr = dt.NewRow();
-                    dr[0] = dtTmp.Rows[k - 1][0];
-                    dr[1] = dtTmp.Rows[k - 1][3];
+                    dr[0] = dtTmp.Rows[firstRow - 1][0];
+                    dr[1] = dtTmp.Rows[firstRow - 1][3];
                     for (int p = 0; p < subject.Length; p++)
                     {
                         dr[p + 2] = 0;
                     }
-                    for (int i = k - 1; i < dtTmp.Rows.Count; i++)
+                    for (int i = firstRow - 1; i < dtTmp.Rows.Count; i++)
                     {
                         for (int ij = 0; ij < subject.Length; ij++)
                         {
@@ -300,8 +300,8 @@ namespace DradeZo.SiteFactory.SqlServerDal.Ssms
                             }
                             else
                             {
-                                ii++;
-                                k = i + 2;
+                                studentCount++;
+                                firstRow = i + 2;
                                 i = dtTmp.Rows.Count;
                             }
                         }
