@@ -270,22 +270,22 @@ namespace DradeZo.Modules.ContentManage.Api
             var jObject = new List<object>();
             foreach (UserNodeSubscribe subscribe in userNodeList)
             {
-                var n = nodeService.GetEntity(x => x.NodeId == subscribe.NodeId);
+                var subscribedNode = nodeService.GetEntity(x => x.NodeId == subscribe.NodeId);
 
                 var ob = new
                 {
-                    n.NodeId,
-                    n.Identifier,
-                    n.ContentPageSize,
-                    n.NodeName,
-                    n.SiteId,
-                    n.MoldId,
-                    Description = n.Description.RemoveHtml(),
-                    n.LinkUrl,
-                    n.NodeType,
-                    JumpMode = GetListViewPathType(n),
-                    FeaturedImage = n.FeaturedImage == null ? null : PathHelper.GetAbsoluteUrl(stringExtensionsHelper.ToUrl(n.FeaturedImage)),
-                    ExtendContent = n.ExtendContent == string.Empty ? new object() : ConverJson(n.ExtendContent)
+                    subscribedNode.NodeId,
+                    subscribedNode.Identifier,
+                    subscribedNode.ContentPageSize,
+                    subscribedNode.NodeName,
+                    subscribedNode.SiteId,
+                    subscribedNode.MoldId,
+                    Description = subscribedNode.Description.RemoveHtml(),
+                    subscribedNode.LinkUrl,
+                    subscribedNode.NodeType,
+                    JumpMode = GetListViewPathType(subscribedNode),
+                    FeaturedImage = subscribedNode.FeaturedImage == null ? null : PathHelper.GetAbsoluteUrl(stringExtensionsHelper.ToUrl(subscribedNode.FeaturedImage)),
+                    ExtendContent = subscribedNode.ExtendContent == string.Empty ? new object() : ConverJson(subscribedNode.ExtendContent)
                 };
 
                 jObject.Add(ob);
