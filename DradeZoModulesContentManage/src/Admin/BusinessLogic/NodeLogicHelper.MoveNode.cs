@@ -88,16 +88,16 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
                     ents = ResetNodesStatus(ents);
                     foreach (var entity in ents)
                     {
-                        var node1 = nodeLogic.MapperNode(entity, 0, false);
-                        node1.SiteId = targetSiteId;
-                        node1.Identifier = nodeLogic.SetIdentifier(entity.Identifier, targetSiteId);
-                        node1.Left = stationNode.Right + entity.Left - deleteLeft;
-                        node1.Right = stationNode.Right - deleteLeft + entity.Right;
-                        node1.Depth = stationNode.Depth + 1 + entity.Depth - deleteDepth;
-                        node1.AuditProcessId = null;
-                        nodeLogic.SetMoveNodeViewPath(node1);
-                        nodeLogic.Add(node1);
-                        UpdateDataByNewNode(entity, node1);
+                        var descendantCopy = nodeLogic.MapperNode(entity, 0, false);
+                        descendantCopy.SiteId = targetSiteId;
+                        descendantCopy.Identifier = nodeLogic.SetIdentifier(entity.Identifier, targetSiteId);
+                        descendantCopy.Left = stationNode.Right + entity.Left - deleteLeft;
+                        descendantCopy.Right = stationNode.Right - deleteLeft + entity.Right;
+                        descendantCopy.Depth = stationNode.Depth + 1 + entity.Depth - deleteDepth;
+                        descendantCopy.AuditProcessId = null;
+                        nodeLogic.SetMoveNodeViewPath(descendantCopy);
+                        nodeLogic.Add(descendantCopy);
+                        UpdateDataByNewNode(entity, descendantCopy);
                     }
 
                     nodeLogic.Save();
@@ -124,16 +124,16 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
                     ents = ResetNodesStatus(ents);
                     foreach (var entity in ents)
                     {
-                        var node1 = nodeLogic.MapperNode(entity, 0, false);
-                        node1.SiteId = targetSiteId;
-                        node1.Identifier = nodeLogic.SetIdentifier(entity.Identifier, targetSiteId);
-                        node1.Left = newNodeLeft + entity.Left - deleteLeft;
-                        node1.Right = newNodeLeft - deleteLeft + entity.Right;
-                        node1.Depth = entity.Depth - deleteDepth;
-                        node1.AuditProcessId = null;
-                        nodeLogic.SetMoveNodeViewPath(node1);
-                        nodeLogic.Add(node1);
-                        UpdateDataByNewNode(entity, node1);
+                        var descendantCopy = nodeLogic.MapperNode(entity, 0, false);
+                        descendantCopy.SiteId = targetSiteId;
+                        descendantCopy.Identifier = nodeLogic.SetIdentifier(entity.Identifier, targetSiteId);
+                        descendantCopy.Left = newNodeLeft + entity.Left - deleteLeft;
+                        descendantCopy.Right = newNodeLeft - deleteLeft + entity.Right;
+                        descendantCopy.Depth = entity.Depth - deleteDepth;
+                        descendantCopy.AuditProcessId = null;
+                        nodeLogic.SetMoveNodeViewPath(descendantCopy);
+                        nodeLogic.Add(descendantCopy);
+                        UpdateDataByNewNode(entity, descendantCopy);
                     }
                     nodeLogic.Save();
                 }
