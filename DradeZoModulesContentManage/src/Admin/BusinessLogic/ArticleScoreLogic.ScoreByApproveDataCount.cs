@@ -161,14 +161,14 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
 
             var dbSetAdmin = this.Repository.DbContext.Administrators;
 
-            var q = this.Repository.DbContext.Articles.Where(exp);
+            var articles = this.Repository.DbContext.Articles.Where(exp);
 
-            var temp0 = globalDepartmentLogic.GetAll().Select(x => new { x.DepartmentId, x.DepartmentName })
+            var departments = globalDepartmentLogic.GetAll().Select(x => new { x.DepartmentId, x.DepartmentName })
                 .ToList();
 
             // This is a left join of articles to administrators by inputter name. ToList runs the
             // query once, and all grouping below happens in memory on this list.
-            var temp = q.GroupJoin(dbSetAdmin,
+            var articleRows = articles.GroupJoin(dbSetAdmin,
                                   a => a.Inputter,
                                   b => b.AdministratorName,
                                   (a, bb) => new { a, bb })
@@ -196,7 +196,7 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
 
             // Only rows with a non-blank inputter produce admin rows. An article with UserId 0 and
             // a blank inputter is in no count.
-            var adminNames = temp.Where(x => !string.IsNullOrWhiteSpace(x.Inputter)).Select(x => x.Inputter).Distinct()
+            var adminNames = articleRows.Where(x => !string.IsNullOrWhiteSpace(x.Inputter)).Select(x => x.Inputter).Distinct()
                 .ToList();
 
             var users = dbSetAdmin.Where(x => adminNames.Contains(x.AdministratorName)).ToArray();
@@ -210,13 +210,13 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
                 var admin = users.FirstOrDefault(x => x.AdministratorName == userName);
 
                 //查出本站录入的
-                var query0 = temp.Where(x => x.UserId == 0 && x.Inputter == userName && x.SourceSiteId == null).ToList();
+                var localEntries = articleRows.Where(x => x.UserId == 0 && x.Inputter == userName && x.SourceSiteId == null).ToList();
 
-                if (query0.Count > 0)
+                if (localEntries.Count > 0)
                 {
-                    var deptIds = query0.Select(x => x.DepartmentId).Distinct().ToArray();
+                    var deptIds = localEntries.Select(x => x.DepartmentId).Distinct().ToArray();
 
-                    var deptName = temp0.Where(dept => deptIds.Contains(dept.DepartmentId))
+                    var deptName = departments.Where(dept => deptIds.Contains(dept.DepartmentId))
                         .Select(x => x.DepartmentName).Distinct().ToArray();
 
                     // Department names are distinct and comma-joined, e.g. departments 3 and 5
@@ -229,23 +229,23 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
                         NickName = admin?.NickName ?? "无昵称",
                         DepartmentName = deptString,
                         Source = "本站录入",
-                        DataCount = query0.Count,
-                        ApproveDataCount = query0.Where(x => x.ArticleStatus == Status.Approve).Count(),
-                        PendingDataCount = query0.Where(x => x.ArticleStatus == Status.PendingAudit).Count(),
-                        NotApproveDataCount = query0.Where(x => x.ArticleStatus == Status.NotApprove).Count(),
+                        DataCount = localEntries.Count,
+                        ApproveDataCount = localEntries.Where(x => x.ArticleStatus == Status.Approve).Count(),
+                        PendingDataCount = localEntries.Where(x => x.ArticleStatus == Status.PendingAudit).Count(),
+                        NotApproveDataCount = localEntries.Where(x => x.ArticleStatus == Status.NotApprove).Count(),
                         Id = id++
                     };
                     viewModels.Add(viewModel);
                 }
 
 
-                var query = temp.Where(x => x.UserId == 0 && x.Inputter == userName && x.SourceSiteId != null).ToList();
+                var submittedEntries = articleRows.Where(x => x.UserId == 0 && x.Inputter == userName && x.SourceSiteId != null).ToList();
 
-                if (query.Count > 0)
+                if (submittedEntries.Count > 0)
                 {
-                    var deptIds = query.Select(x => x.DepartmentId).Distinct().ToArray();
+                    var deptIds = submittedEntries.Select(x => x.DepartmentId).Distinct().ToArray();
 
-                    var deptName = temp0.Where(dept => deptIds.Contains(dept.DepartmentId))
+                    var deptName = departments.Where(dept => deptIds.Contains(dept.DepartmentId))
                         .Select(x => x.DepartmentName).Distinct().ToArray();
 
                     var deptString = deptName.Any() ? string.Join(",", deptName) : "无部门";
@@ -256,10 +256,10 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
                         NickName = admin?.NickName ?? "无昵称",
                         DepartmentName = deptString,
                         Source = "站点报送",
-                        DataCount = query.Count,
-                        ApproveDataCount = query.Where(x => x.ArticleStatus == Status.Approve).Count(),
-                        PendingDataCount = query.Where(x => x.ArticleStatus == Status.PendingAudit).Count(),
-                        NotApproveDataCount = query.Where(x => x.ArticleStatus == Status.NotApprove).Count(),
+                        DataCount = submittedEntries.Count,
+                        ApproveDataCount = submittedEntries.Where(x => x.ArticleStatus == Status.Approve).Count(),
+                        PendingDataCount = submittedEntries.Where(x => x.ArticleStatus == Status.PendingAudit).Count(),
+                        NotApproveDataCount = submittedEntries.Where(x => x.ArticleStatus == Status.NotApprove).Count(),
                         Id = id++
                     };
                     viewModels.Add(viewModel);
@@ -269,10 +269,10 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
 
             // Pop order is the reverse of the push order, which doesn't matter because the list is
             // sorted at the end. Ids whose user lookup fails are skipped.
-            var hashSet = new Stack<int>(temp.Where(x => x.UserId > 0).Select(x => x.UserId).Distinct().ToArray());
+            var userIds = new Stack<int>(articleRows.Where(x => x.UserId > 0).Select(x => x.UserId).Distinct().ToArray());
 
-            var userlist = userProvider.GetUsersByUserIds(hashSet.ToArray()).ToArray();
-            while (hashSet.TryPop(out var userid))
+            var userlist = userProvider.GetUsersByUserIds(userIds.ToArray()).ToArray();
+            while (userIds.TryPop(out var userid))
             {
                 var user = userlist.FirstOrDefault(x => x.UserId == userid);
                 if (user == null)
@@ -282,14 +282,14 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
                 {
                     AdministratorName = user.UserName,
                     NickName = user.NickName,
-                    DataCount = temp.Where(x => x.UserId == user.UserId && x.ArticleStatus != Status.Draft).Count(), //不含草稿
-                    ApproveDataCount = temp.Where(x => x.UserId == user.UserId && x.ArticleStatus == Status.Approve)
+                    DataCount = articleRows.Where(x => x.UserId == user.UserId && x.ArticleStatus != Status.Draft).Count(), //不含草稿
+                    ApproveDataCount = articleRows.Where(x => x.UserId == user.UserId && x.ArticleStatus == Status.Approve)
                         .Count(),
-                    PendingDataCount = temp.Where(x =>
+                    PendingDataCount = articleRows.Where(x =>
                             x.UserId == user.UserId && (x.ArticleStatus == Status.PendingAudit ||
                                                     x.ArticleStatus == Status.Audit))
                         .Count(),
-                    NotApproveDataCount = temp.Where(x => x.UserId == user.UserId && x.ArticleStatus == Status.NotApprove)
+                    NotApproveDataCount = articleRows.Where(x => x.UserId == user.UserId && x.ArticleStatus == Status.NotApprove)
                         .Count(),
                     Source = "用户投稿",
                     Id = id++
