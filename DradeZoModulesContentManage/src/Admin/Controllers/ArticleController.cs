@@ -653,42 +653,42 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
         [NodePermissionSetPermission("id", Purview = "Manage")]
         public ActionResult SetIPLimit(int id, IPLimitViewModel model)
         {
-            Article model2 = Logic.GetEntity(id);
+            Article article = Logic.GetEntity(id);
 
-            Article model1 = AutoMapperHelper.AutoMapTo<Article, Article>(model2);
-            var previewModel = new IPLimitViewModel();
-            if (!string.IsNullOrEmpty(model1.IPLimit))
+            Article oldArticle = AutoMapperHelper.AutoMapTo<Article, Article>(article);
+            var oldIPLimit = new IPLimitViewModel();
+            if (!string.IsNullOrEmpty(oldArticle.IPLimit))
             {
-                previewModel = IPHelper.DeserializeIPLimit<IPLimitViewModel>(model1.IPLimit);
+                oldIPLimit = IPHelper.DeserializeIPLimit<IPLimitViewModel>(oldArticle.IPLimit);
             }
             model.WhiteList = IPHelper.GetEncodeIPRang(model.WhiteList);
             model.BlackList = IPHelper.GetEncodeIPRang(model.BlackList);
 
-            model2.IPLimit = IPHelper.SerializeIPLimit(model);
+            article.IPLimit = IPHelper.SerializeIPLimit(model);
 
             #region 标题
 
-            Logic.Modify(model2);
-            Logic.UpdateContentRouteUrl(model2);
-            var modelNode = contentNodeLogic.GetEntity((int)model2.NodeId);
+            Logic.Modify(article);
+            Logic.UpdateContentRouteUrl(article);
+            var modelNode = contentNodeLogic.GetEntity((int)article.NodeId);
             string pagesourcetype = Request.Query("pagesourcetype");
 
             //此处已做了静态化处理
-            if (model2.IsApprove())
+            if (article.IsApprove())
             {
-                if ((string.IsNullOrEmpty(model1.IPLimit) || previewModel.IPLimitType == IPLimitType.None) && model.IPLimitType != IPLimitType.None)
+                if ((string.IsNullOrEmpty(oldArticle.IPLimit) || oldIPLimit.IPLimitType == IPLimitType.None) && model.IPLimitType != IPLimitType.None)
                 {
-                    staticHtmlContentHelper.Delete(model2, "设置文章IP访问限定");
+                    staticHtmlContentHelper.Delete(article, "设置文章IP访问限定");
                 }
-                else if (previewModel.IPLimitType != IPLimitType.None && model.IPLimitType == IPLimitType.None)
+                else if (oldIPLimit.IPLimitType != IPLimitType.None && model.IPLimitType == IPLimitType.None)
                 {
                     //变成无限定之后，重新生成静态内容
-                    staticHtmlContentHelper.Add(model2, "删除文章IP访问限定");
+                    staticHtmlContentHelper.Add(article, "删除文章IP访问限定");
                 }
             }
 
             var isNone = model.IPLimitType == IPLimitType.None;
-            baseContentLogicHelper.SetContentIPLimtCache(model2.ContentRouteUrl, model1.IPLimit, model2.IPLimit, (int)model2.NodeId, model2.ContentId, MoldType.Article, isNone);
+            baseContentLogicHelper.SetContentIPLimtCache(article.ContentRouteUrl, oldArticle.IPLimit, article.IPLimit, (int)article.NodeId, article.ContentId, MoldType.Article, isNone);
 
             #endregion
 
@@ -699,7 +699,7 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
                 return SuccessMessage($"文章IP访问限定", Url.AdminAction("ManageMywork", new { moldId = contentMold.MoldId, pagesourcetype }));
             }
 
-            return SaveSuccessMessage($"文章IP访问限定", Url.AdminAction("manage", new { nodeId = (int)model2.NodeId, pagesourcetype }));
+            return SaveSuccessMessage($"文章IP访问限定", Url.AdminAction("manage", new { nodeId = (int)article.NodeId, pagesourcetype }));
 
         }
         #endregion
