@@ -148,7 +148,7 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
                     {
                         foreach (var administratorId in noticeRemindModel.AdministratorIds)
                         {
-                            var model1 = JsonConvert.DeserializeObject<NoticeRemindModel>(JsonConvert.SerializeObject(noticeRemindModel))!;
+                            var adminNotice = JsonConvert.DeserializeObject<NoticeRemindModel>(JsonConvert.SerializeObject(noticeRemindModel))!;
                             var belongSiteId = 1;
                             var count = nodeIds.Count;//要发送的审核数量
                             foreach (var nodeId in nodeIds)
@@ -169,10 +169,10 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
                                     //每条提醒根据所属的站点栏目给提醒消息中，把没有权限的栏目剔除干净。
                                     var nodeName = contentNodeModel.NodeName;
                                     // 普通几个提现，循环单个替换
-                                    model1.MailNoticeContent = model1.MailNoticeContent.Replace($"{nodeName}，", string.Empty);
-                                    model1.MessageNoticeContent = model1.MessageNoticeContent.Replace($"{nodeName}，", string.Empty);
-                                    model1.PhoneMessageNoticeContent = model1.PhoneMessageNoticeContent.Replace($"{nodeName}，", string.Empty);
-                                    model1.PushMessageNoticeContent = isSuccessContent ? model1.PushMessageNoticeContent.Replace($"{nodeName}，", string.Empty) : string.Empty;
+                                    adminNotice.MailNoticeContent = adminNotice.MailNoticeContent.Replace($"{nodeName}，", string.Empty);
+                                    adminNotice.MessageNoticeContent = adminNotice.MessageNoticeContent.Replace($"{nodeName}，", string.Empty);
+                                    adminNotice.PhoneMessageNoticeContent = adminNotice.PhoneMessageNoticeContent.Replace($"{nodeName}，", string.Empty);
+                                    adminNotice.PushMessageNoticeContent = isSuccessContent ? adminNotice.PushMessageNoticeContent.Replace($"{nodeName}，", string.Empty) : string.Empty;
                                 }
                             }
                             // An administrator with no permitted node gets no notice.
@@ -184,13 +184,13 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
                             // Every occurrence of the total count text is replaced with the
                             // permitted count. For example, with 3 nodes and 1 not permitted, "3"
                             // becomes "2".
-                            model1.MailNoticeContent = model1.MailNoticeContent.Replace(nodeIds.Count.ToString(), count.ToString());
-                            model1.MessageNoticeContent = model1.MessageNoticeContent.Replace(nodeIds.Count.ToString(), count.ToString());
-                            model1.PhoneMessageNoticeContent = model1.PhoneMessageNoticeContent.Replace(nodeIds.Count.ToString(), count.ToString());
-                            model1.PushMessageNoticeContent = isSuccessContent ? model1.PushMessageNoticeContent.Replace(nodeIds.Count.ToString(), count.ToString()) : string.Empty;
-                            model1.AdministratorIds = new List<int> { administratorId };
+                            adminNotice.MailNoticeContent = adminNotice.MailNoticeContent.Replace(nodeIds.Count.ToString(), count.ToString());
+                            adminNotice.MessageNoticeContent = adminNotice.MessageNoticeContent.Replace(nodeIds.Count.ToString(), count.ToString());
+                            adminNotice.PhoneMessageNoticeContent = adminNotice.PhoneMessageNoticeContent.Replace(nodeIds.Count.ToString(), count.ToString());
+                            adminNotice.PushMessageNoticeContent = isSuccessContent ? adminNotice.PushMessageNoticeContent.Replace(nodeIds.Count.ToString(), count.ToString()) : string.Empty;
+                            adminNotice.AdministratorIds = new List<int> { administratorId };
                             noticeRemindHelper.SendNoticeRemind(
-                                model1,
+                                adminNotice,
                                 belongSiteId);
                         }
                     }
@@ -254,9 +254,9 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
 
                 token = await webApiHelper.GetApiToken(clientId, clientSecret, dataExchangeInterface.TargetInterfaceDomain);
                 // A new content object is built from the same bytes for the second request.
-                var byteContent2 = new ByteArrayContent(buffer);
-                byteContent2.Headers.ContentType = new System.Net.Http.Headers.MediaTypeHeaderValue("application/json");
-                result = await webApiHelper.PostRequest(token, dataExchangeInterface.TargetInterfaceDomain ?? "", pushUrl, byteContent2);
+                var retryContent = new ByteArrayContent(buffer);
+                retryContent.Headers.ContentType = new System.Net.Http.Headers.MediaTypeHeaderValue("application/json");
+                result = await webApiHelper.PostRequest(token, dataExchangeInterface.TargetInterfaceDomain ?? "", pushUrl, retryContent);
             }
             model.ExternalSiteId = tempExternalSiteId;
             if (result.StatusCode == System.Net.HttpStatusCode.OK)
