@@ -48,11 +48,11 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
             // ids in the query.
             var content = contentHelper.SetContentByMoldType<T>(models.FirstOrDefault(), moldType);
             var body = JsonConvert.SerializeObject(content);
-            var data = Encoding.UTF8.GetBytes(body);
-            var data1 = new ByteArrayContent(data);
-            data1.Headers.ContentType = new MediaTypeHeaderValue("application/json");
+            var bodyBytes = Encoding.UTF8.GetBytes(body);
+            var bodyContent = new ByteArrayContent(bodyBytes);
+            bodyContent.Headers.ContentType = new MediaTypeHeaderValue("application/json");
             var url = $"ContentManage/{moldType.ToString()}/SendToExternalSiteNodeData?siteInterfaceId={dataExchangeInterface.TargetDataExchangeInterfaceId}&contentIdNodeIdsStr={JsonConvert.SerializeObject(contentIdNodeIdsDict)}";
-            var result = await webApiHelper.PostRequest(apiToken, domain, url, data1);
+            var result = await webApiHelper.PostRequest(apiToken, domain, url, bodyContent);
 
             if (result.StatusCode != HttpStatusCode.OK)
             {
@@ -62,9 +62,9 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
                 apiToken = await webApiHelper.GetApiToken(key, secret, $"{domain}/token/");
                 // Builds fresh content from the same bytes rather than posting the already sent
                 // content object again.
-                var data2 = new ByteArrayContent(data);
-                data2.Headers.ContentType = new MediaTypeHeaderValue("application/json");
-                await webApiHelper.PostRequest(apiToken, domain, url, data2);
+                var retryContent = new ByteArrayContent(bodyBytes);
+                retryContent.Headers.ContentType = new MediaTypeHeaderValue("application/json");
+                await webApiHelper.PostRequest(apiToken, domain, url, retryContent);
             }
         }
 
@@ -136,9 +136,9 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
                         var apiToken = await webApiHelper.GetApiToken(key, secret, $"{domain}/token/");
                     
                         var body = JsonConvert.SerializeObject(auditData);
-                        var data1 = Encoding.UTF8.GetBytes(body);
-                        var data = new ByteArrayContent(data1);
-                        data.Headers.ContentType = new MediaTypeHeaderValue("application/json");
+                        var bodyBytes = Encoding.UTF8.GetBytes(body);
+                        var bodyContent = new ByteArrayContent(bodyBytes);
+                        bodyContent.Headers.ContentType = new MediaTypeHeaderValue("application/json");
                         var statusUpdateTime = string.Empty;
                         if (model.StatusUpdateTime != null)
                         {
@@ -149,14 +149,14 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
                         var url =
                             $"/ContentManage/{moldType.ToString()}/SyncExternalSiteNodeData?contentId={model.SourceId}&externalSiteId={dataExchangeInterface.TargetDataExchangeInterfaceId}&auditTime={statusUpdateTime}";
 
-                        var result = await webApiHelper.PostRequest(apiToken, domain, url, data);
+                        var result = await webApiHelper.PostRequest(apiToken, domain, url, bodyContent);
                         if (result.StatusCode != HttpStatusCode.OK)
                         {
                             powerCache.Remove(key + "_" + secret + "_AccessToken");
                             apiToken = await webApiHelper.GetApiToken(key, secret, $"{domain}/token/");
-                            var data2 = new ByteArrayContent(data1);
-                            data2.Headers.ContentType = new MediaTypeHeaderValue("application/json");
-                            await webApiHelper.PostRequest(apiToken, domain, url, data2);
+                            var retryContent = new ByteArrayContent(bodyBytes);
+                            retryContent.Headers.ContentType = new MediaTypeHeaderValue("application/json");
+                            await webApiHelper.PostRequest(apiToken, domain, url, retryContent);
                         }
                     }
                     catch (AggregateException aggregateException)
