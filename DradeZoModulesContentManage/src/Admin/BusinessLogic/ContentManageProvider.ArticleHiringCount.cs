@@ -59,7 +59,7 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
             // through a named external site.
             var articles = articleLogic.GetMany(c => c.NodeId != null && c.BelongSiteId != null && c.BelongSiteId == SiteContext.Current.SiteId && c.CreateTime >= beginTime && c.CreateTime <= endTime && c.ExternalSiteId == null && externalSiteContentIds.Contains(c.SourceId)).ToList();
             //涉及到的站点名称
-            var result2 = (from p in articles
+            var hiredContents = (from p in articles
                            join qq in articleOurExternalSite on p.SourceId equals qq.ContentId into j1
                            from q in j1.DefaultIfEmpty()
                            select new
@@ -70,7 +70,7 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
                                p.ContentId
                            }).ToList();
             //根据站点进行分组
-            var result3 = from p in result2
+            var externalCounts = from p in hiredContents
                           group p by p.ExternalSiteName
                               into g
                           select new DataCenterInfo
@@ -80,7 +80,7 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
                               SiteName = g.Select(o => o.ExternalSiteName).FirstOrDefault() + "（外站）",
                               ArticleCount = g.Count()
                           };
-            var finalResult = result3.ToList();
+            var finalResult = externalCounts.ToList();
             // Sister-site counts come first, followed by the external-site counts.
             return result.Concat(finalResult); //合并两个集合
         }

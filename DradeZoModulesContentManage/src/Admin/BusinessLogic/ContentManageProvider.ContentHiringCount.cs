@@ -57,14 +57,14 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
                                                             c.CreateTime >= beginTime && c.CreateTime <= endTime && c.ExternalSiteId == null &&
                                                             externalSiteContentIds.Contains(c.SourceId)).ToList();
 
-            var q2 = (from p in belongContents
+            var hiredContents = (from p in belongContents
                       join q in contentList on p.SourceId equals q.ContentId into qq
                       from q in qq.DefaultIfEmpty()
                       select new { q.ExternalSiteName, p.ContentId }).ToList();
 
 
             // External sites with the same name merge into one line.
-            var mmm = q2.GroupBy(p => p.ExternalSiteName).Select(
+            var externalCounts = hiredContents.GroupBy(p => p.ExternalSiteName).Select(
                 g => new DataCenterInfo()
                 {
                     SiteName = g.Select(o => o.ExternalSiteName).FirstOrDefault() + "（外站）",
@@ -73,7 +73,7 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
 
             #endregion
 
-            return result.Concat(mmm);
+            return result.Concat(externalCounts);
         }
     }
 }

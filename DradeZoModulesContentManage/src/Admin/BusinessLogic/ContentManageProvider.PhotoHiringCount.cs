@@ -16,10 +16,10 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
             var currentSiteId = SiteContext.Current.SiteId;
             // 站群所有站
             var allSite = siteLogic.GetAll().ToList();
-            var photoLogic1 = photoLogic;
+            var photoLogic = this.photoLogic;
 
             // 站群副站的图片
-            var branCollections = photoLogic1.GetMany(c => c.SourceSiteId != null && c.NodeId != null && c.Node.NodeType == NodeType.Content
+            var branCollections = photoLogic.GetMany(c => c.SourceSiteId != null && c.NodeId != null && c.Node.NodeType == NodeType.Content
             && c.BelongSiteId == currentSiteId && c.SourceSiteId != currentSiteId && c.CreateTime >= beginTime && c.CreateTime <= endTime
                 && c.ExternalSiteId==null);
 
@@ -37,7 +37,7 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
             // The group join with DefaultIfEmpty keeps every site, even one without photos.
             // Counting only non-null entries makes such a site show 0 rather than 1. Rows are
             // sorted by count, ascending.
-            var next = from g in siteCollections.GroupBy(x => x.Site, x => x.Collection)
+            var siteCounts = from g in siteCollections.GroupBy(x => x.Site, x => x.Collection)
                        orderby g.Count(d => d != null)
                        select new DataCenterInfo()
                        {
@@ -48,10 +48,10 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
 
             // These are not limited by time or site. The time span applies only to the taken-over
             // copies.
-            var externalsiteContents = photoLogic1.GetMany(x => x.ExternalSiteId != null).ToList();
+            var externalsiteContents = photoLogic.GetMany(x => x.ExternalSiteId != null).ToList();
             var externalsites = externalSiteLogic.GetAll().ToList();
 
-            var d1 = (from a in externalsiteContents
+            var externalContentSites = (from a in externalsiteContents
                 join b in externalsites
                     on a.ExternalSiteId.Value equals b.ExternalSiteId into bb
                 from b in bb.DefaultIfEmpty()
@@ -67,16 +67,16 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
                 }
             ).ToList();
             var contentIds =
-                 (from a in d1
+                 (from a in externalContentSites
                   where a.ExternalSiteName != null
                   select a.ContentId).AsEnumerable();
             //主站投稿
-            var collections = photoLogic1.GetMany(c => c.NodeId != null &&
+            var collections = photoLogic.GetMany(c => c.NodeId != null &&
             c.BelongSiteId != null && c.BelongSiteId == SiteContext.Current.SiteId && c.CreateTime >= beginTime && c.CreateTime <= endTime
                 && c.ExternalSiteId == null && contentIds.Contains(c.SourceId)).ToList();
-            var right = from c in collections
+            var hiredContents = from c in collections
 
-                        join q in d1
+                        join q in externalContentSites
                                            on c.SourceId equals q.ContentId into qq
                         from q in qq.DefaultIfEmpty()
                         let tpname = q
@@ -88,7 +88,7 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
                             ContentId = c.ContentId
                         };
             // Grouping is by name, so external sites that share a name merge into one row.
-            var externalCounts = (from d in right.ToList()
+            var externalCounts = (from d in hiredContents.ToList()
                      group d by d.ExternalSiteName into g
                      select new DataCenterInfo()
                      {
@@ -97,7 +97,7 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
                          PhotoCount = g.Count(),
                      }).ToList();
             // The external rows follow all site rows and are not sorted.
-            return next.Concat(externalCounts);
+            return siteCounts.Concat(externalCounts);
         }
     }
 }

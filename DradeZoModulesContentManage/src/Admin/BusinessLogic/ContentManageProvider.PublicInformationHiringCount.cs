@@ -80,7 +80,7 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
             // Pairs each local item with the outside record whose ContentId equals its SourceId.
             // The Contains filter above ensures every item has such a match, so q is never null
             // here.
-            var ss = contents.GroupJoin(externalSiteContents,
+            var hiredContents = contents.GroupJoin(externalSiteContents,
                     p => p.SourceId,
                     q => q.ContentId,
                     (p, qq) => new {p, qq})
@@ -88,14 +88,14 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
                 .ToList();
             // The suffix marks outside sites. For example, three local items taken over from one
             // named outside site become one row with a count of 3.
-            var kk = ss.GroupBy(p => p.ExternalSiteName).Select(g => new DataCenterInfo
+            var externalCounts = hiredContents.GroupBy(p => p.ExternalSiteName).Select(g => new DataCenterInfo
             {
                 SiteName = g.Select(o => o.ExternalSiteName).FirstOrDefault() + "（外站）",
                 ContentCount = g.Count()
             }).ToList();
 
             /* 结果数据 */
-            return result.Concat(kk);
+            return result.Concat(externalCounts);
         }
     }
 }

@@ -30,36 +30,36 @@ public partial class ContentManageProvider : IContentManageProvider, IInjectedSe
             join j1 in query on s.SiteId equals j1.SourceSiteId into j2
             from d in j2.DefaultIfEmpty()
             select new { s, d };
-        var source1 = siteInfo.GroupBy(g => g.s, g => g.d).OrderBy(g => g.Count(d => d != null)).Select(g => new DataCenterInfo
+        var siteCounts = siteInfo.GroupBy(g => g.s, g => g.d).OrderBy(g => g.Count(d => d != null)).Select(g => new DataCenterInfo
         {
             SiteName = g.Key.SiteName,
             VideoCount = g.Count(d => d != null)
         });
         // Loads every video that has an outside site, across all sites. Videos whose outside site
         // no longer exists get a null name and are dropped next.
-        var externalSiteContentIds = (from c in videoLogic.GetMany(x => x.ExternalSiteId != null).ToList()
+        var externalContents = (from c in videoLogic.GetMany(x => x.ExternalSiteId != null).ToList()
             join b in externalSiteLogic.GetAll().ToList() on c.ExternalSiteId.Value equals b.ExternalSiteId into bb
             from bbb in bb.DefaultIfEmpty()
             select new { c.ContentId, c.NodeId, c.SourceId, c.SourceSiteId, c.BelongSiteId, ExternalSiteName = bbb?.ExternalSiteName }).ToList();
-        var externalSiteContentIds1 = externalSiteContentIds.Where(c => c.ExternalSiteName != null).Select(c => c.ContentId);
+        var externalSiteContentIds = externalContents.Where(c => c.ExternalSiteName != null).Select(c => c.ContentId);
 
         // Counts current-site copies whose SourceId points at a named outside-sourced video.
         var externalSiteQuery = videoLogic.GetMany(c => c.NodeId != null && c.BelongSiteId != null &&
                                                         c.BelongSiteId == SiteContext.Current.SiteId
                                                         && c.CreateTime >= beginTime && c.CreateTime <= endTime &&
-                                                        c.ExternalSiteId == null && externalSiteContentIds1.Contains(c.SourceId)).ToList();
+                                                        c.ExternalSiteId == null && externalSiteContentIds.Contains(c.SourceId)).ToList();
         var externalSiteInfo = from p in externalSiteQuery
-            join q in externalSiteContentIds on p.SourceId equals q.ContentId into qq
+            join q in externalContents on p.SourceId equals q.ContentId into qq
             from qqq in qq.DefaultIfEmpty()
             select new { qqq.ExternalSiteName, p.ContentId };
         
         // Groups by name, so outside sites with the same name merge. These rows are unordered and
         // follow the ascending source-site rows.
-        var source2 = externalSiteInfo.GroupBy(p => p.ExternalSiteName).Select(g => new DataCenterInfo
+        var externalCounts = externalSiteInfo.GroupBy(p => p.ExternalSiteName).Select(g => new DataCenterInfo
         {
             SiteName = g.Select(o => o.ExternalSiteName).FirstOrDefault() + "（外站）",
             VideoCount = g.Count()
         }).ToList();
-        return source1.Concat(source2);
+        return siteCounts.Concat(externalCounts);
     }
 }
