@@ -84,25 +84,25 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
             }
 
             //状态不符合发布条件
-            List<TModel> query2 = Logic.GetMany(m => opennodecontentiss.Contains(m.ContentId) && m.Status >= Status.Approve).ToList();
-            if (!query2.Any())
+            List<TModel> releasableContents = Logic.GetMany(m => opennodecontentiss.Contains(m.ContentId) && m.Status >= Status.Approve).ToList();
+            if (!releasableContents.Any())
             {
                 return ErrorMessage("只有终审通过待发布的内容才能批量发布！");
             }
 
-            // This is evaluated lazily from the in-memory query2 list, so every later use sees the
-            // same ids.
-            IEnumerable<int> contentids = query2.Select(m => m.ContentId);
+            // This is evaluated lazily from the in-memory releasableContents list, so every later use
+            // sees the same ids.
+            IEnumerable<int> contentids = releasableContents.Select(m => m.ContentId);
 
             #region 更新相关节点发布周期
-            foreach (TModel content in query2)
+            foreach (TModel content in releasableContents)
             {
                 nodeUpdateCycleStatisticsLogic.UpdateNodeStatus(content.PublishTime, content.NodeId.Value);
             }
             #endregion
 
             #region 批量修改内容历史
-            foreach (TModel content in query2)
+            foreach (TModel content in releasableContents)
             {
                 // History is chosen by the name of the runtime type's base class. A type whose
                 // base name matches no case writes no history row but is still published.
@@ -195,7 +195,7 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
             #endregion
 
             //清除栏目的静态缓存
-            contentManageViewCacheManager.ClearViewCachesByNodeIds(query2.Select(x => x.NodeId!.Value), nodeLogic.GetAffectedNodes);
+            contentManageViewCacheManager.ClearViewCachesByNodeIds(releasableContents.Select(x => x.NodeId!.Value), nodeLogic.GetAffectedNodes);
 
             //更新搜索
             indexInstructionProvider.BatchAddUpdateInstruction(Logic.GetIndexContentProviderName(), contentids.ToArray());
@@ -215,9 +215,9 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
 
             // The filter does not test Status, so running it after the update still finds the same
             // copies, and their timed-publish entries can then be removed.
-            IEnumerable<int> query3 = Logic.Repository.GetMany(m => contentids.Contains(m.ActualContentId!.Value) && m.SourceId == 0 && m.NodeId != null).Select(c => c.ContentId);
+            IEnumerable<int> copyIds = Logic.Repository.GetMany(m => contentids.Contains(m.ActualContentId!.Value) && m.SourceId == 0 && m.NodeId != null).Select(c => c.ContentId);
             //删除该内容关联定时发布信息
-            timedPublishCacheLogic.BatchDeleteCache(query3, typeof(TModel).Name);
+            timedPublishCacheLogic.BatchDeleteCache(copyIds, typeof(TModel).Name);
 
             //修改发布状态
             BatchUpdate(m => contentids.Contains(m.ContentId), m => new TModel
@@ -234,10 +234,10 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
             baseContentLogicHelper.DeleteContentCache<TModel>(contentids.ToArray());
 
             //生成静态页
-            var dent = query2.GroupBy(entity => entity.BelongSiteId).Select(modelGroup => new { SiteId = modelGroup.Key, ContentIds = modelGroup.Select(m => m.ContentId).ToList() });
-            foreach (var dentitem in dent)
+            var contentsBySite = releasableContents.GroupBy(entity => entity.BelongSiteId).Select(modelGroup => new { SiteId = modelGroup.Key, ContentIds = modelGroup.Select(m => m.ContentId).ToList() });
+            foreach (var siteContents in contentsBySite)
             {
-                staticHtmlContentHelper.BatchAdd<TModel>(dentitem.SiteId!.Value, SiteContext.Current.Admin.AdministratorName!, dentitem.ContentIds, "批量发布{MoldName}");
+                staticHtmlContentHelper.BatchAdd<TModel>(siteContents.SiteId!.Value, SiteContext.Current.Admin.AdministratorName!, siteContents.ContentIds, "批量发布{MoldName}");
             }
             return SuccessMessage("已批量将发布状态设置成已发布！");
         }
