@@ -29,15 +29,15 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
         {
             // The id must name an existing node; the Left and Right bounds below are read from it.
             var node = Logic.GetEntity(id);
-            var node1 = new List<Node>();
+            var closingNodes = new List<Node>();
             // Nested-set range: Left >= node.Left and Right <= node.Right takes this node and all
             // its descendants. The snapshot must be read before the updates below, since
             // afterwards every one is Close and this filter would return nothing. Nodes already
             // closed are left out, so their published items are not touched again.
-            node1.AddRange(Logic.GetMany(pi => pi.SiteId == SiteContext.Current.SiteId && pi.Left >= node.Left && pi.Right <= node.Right && pi.NodeStatus != NodeStatus.Close));
+            closingNodes.AddRange(Logic.GetMany(pi => pi.SiteId == SiteContext.Current.SiteId && pi.Left >= node.Left && pi.Right <= node.Right && pi.NodeStatus != NodeStatus.Close));
             // Keeps one entry per NodeId so each node is counted only once in the type lists
             // below.
-            node1 = node1.GroupBy(pi => pi.NodeId).Select(pi => pi.FirstOrDefault()).ToList();
+            closingNodes = closingNodes.GroupBy(pi => pi.NodeId).Select(pi => pi.FirstOrDefault()).ToList();
 
             // The chosen node stores Close as its last status, so reopening it restores it as
             // closed.
@@ -54,22 +54,22 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
             // Nodes are sorted by the type of their mold. A node without a MoldId belongs to no
             // list, and its items are not changed.
             var articleMoldIds = contentMoldLogic.GetMany(x => x.MoldType == MoldType.Article).Select(x => x.MoldId);
-            var articleNodeIds = node1.Where(pi => pi.MoldId.HasValue && articleMoldIds.Contains(pi.MoldId.Value)).Select(pi => pi.NodeId);
+            var articleNodeIds = closingNodes.Where(pi => pi.MoldId.HasValue && articleMoldIds.Contains(pi.MoldId.Value)).Select(pi => pi.NodeId);
 
             var contentMoldIds = contentMoldLogic.GetMany(x => x.MoldType == MoldType.Content).Select(x => x.MoldId);
-            var contentNodeIds = node1.Where(pi => pi.MoldId.HasValue && contentMoldIds.Contains(pi.MoldId.Value)).Select(pi => pi.NodeId);
+            var contentNodeIds = closingNodes.Where(pi => pi.MoldId.HasValue && contentMoldIds.Contains(pi.MoldId.Value)).Select(pi => pi.NodeId);
 
             var photoMoldIds = contentMoldLogic.GetMany(x => x.MoldType == MoldType.Photo).Select(x => x.MoldId);
-            var photoNodeIds = node1.Where(pi => pi.MoldId.HasValue && photoMoldIds.Contains(pi.MoldId.Value)).Select(pi => pi.NodeId);
+            var photoNodeIds = closingNodes.Where(pi => pi.MoldId.HasValue && photoMoldIds.Contains(pi.MoldId.Value)).Select(pi => pi.NodeId);
 
             var videoMoldIds = contentMoldLogic.GetMany(x => x.MoldType == MoldType.Video).Select(x => x.MoldId);
-            var videoNodeIds = node1.Where(pi => pi.MoldId.HasValue && videoMoldIds.Contains(pi.MoldId.Value)).Select(pi => pi.NodeId);
+            var videoNodeIds = closingNodes.Where(pi => pi.MoldId.HasValue && videoMoldIds.Contains(pi.MoldId.Value)).Select(pi => pi.NodeId);
 
             var publicInformationMoldIds = contentMoldLogic.GetMany(x => x.MoldType == MoldType.PublicInformation).Select(x => x.MoldId);
-            var publicInformationNodeIds = node1.Where(pi => pi.MoldId.HasValue && publicInformationMoldIds.Contains(pi.MoldId.Value)).Select(pi => pi.NodeId);
+            var publicInformationNodeIds = closingNodes.Where(pi => pi.MoldId.HasValue && publicInformationMoldIds.Contains(pi.MoldId.Value)).Select(pi => pi.NodeId);
 
             var archiveMoldIds = contentMoldLogic.GetMany(x => x.MoldType == MoldType.Archive).Select(x => x.MoldId);
-            var archiveNodeIds = node1.Where(pi => pi.MoldId.HasValue && archiveMoldIds.Contains(pi.MoldId.Value)).Select(pi => pi.NodeId);
+            var archiveNodeIds = closingNodes.Where(pi => pi.MoldId.HasValue && archiveMoldIds.Contains(pi.MoldId.Value)).Select(pi => pi.NodeId);
 
 
             //审核通过的内容改为待审核，并添加操作历史
