@@ -104,12 +104,12 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
                 ViewBag.ModelDisplayName = ModelDisplayName;
                 ViewBag.PageTitle = GetCreatePageTitle(ModelDisplayName);
             }
-            var node1 = contentNodeLogic.GetEntity(model.NodeId.Value);
+            var contentNode = contentNodeLogic.GetEntity(model.NodeId.Value);
             // This overwrites any department carried over from a draft: site 1 always gets the
             // fixed department name, and every other site gets its own name.
             model.Department = SiteContext.Current.SiteId == 1 ? "电子政务办" : siteLogic.CurrentSite().SiteName;
             // A node without a MoldId passes a null view path.
-            ContentMold mold = node1?.MoldId != null ? ContentMoldLogic.GetEntity(node1.MoldId.Value) : null;
+            ContentMold mold = contentNode?.MoldId != null ? ContentMoldLogic.GetEntity(contentNode.MoldId.Value) : null;
             return GetViewResult(mold?.CreateViewPath, "Create", model, nodeId);
         }
 

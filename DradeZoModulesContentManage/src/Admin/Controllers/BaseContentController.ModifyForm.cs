@@ -97,14 +97,14 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
                     return Error(UnEditableMessage);
             // After a preview move this is the target node, so the audit lock and extended fields
             // come from the node the item moves to.
-            var node1 = contentNodeLogic.GetEntity(model.NodeId.Value);
+            var contentNode = contentNodeLogic.GetEntity(model.NodeId.Value);
             //为栏目对象赋值
-            model.Node = node1;
+            model.Node = contentNode;
             //只有超级管理员才能修改审核通过后的内容
             var invalideStatus = new[] { Status.Approve, Status.ApproveWait, Status.Filing };
             // Approved, waiting-approval and filed items are locked unless the node allows editing
             // after audit or the admin is a super admin.
-            if (!node1.EnableModifyAfterAudit && invalideStatus.Contains(model.Status) && !SiteContext.Current.Admin.IsSuperAdmin)
+            if (!contentNode.EnableModifyAfterAudit && invalideStatus.Contains(model.Status) && !SiteContext.Current.Admin.IsSuperAdmin)
             {
                 //添加栏目是否允许修改审核通过后的内容判断
                 return Error("当前管理员在该节点没有权限修改审核通过后的内容！");
@@ -158,9 +158,9 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
             }
             //写死Department
             model.Department = SiteContext.Current.SiteId == 1 ? "电子政务办" : siteLogic.CurrentSite().SiteName;
-            var mold = !node1.MoldId.HasValue ? null : ContentMoldLogic.GetEntity(node1.MoldId.Value);
+            var mold = !contentNode.MoldId.HasValue ? null : ContentMoldLogic.GetEntity(contentNode.MoldId.Value);
             ViewBag.Mold = mold;
-            ViewBag.ExtendFields = !node1.MoldId.HasValue ? null : contentExtendFieldLogic.GetMany(x => x.MoldId == node1.MoldId.Value);
+            ViewBag.ExtendFields = !contentNode.MoldId.HasValue ? null : contentExtendFieldLogic.GetMany(x => x.MoldId == contentNode.MoldId.Value);
             // A node without a mold, or a mold without a ModifyViewPath, falls back to the default
             // Modify view.
             return GetViewResult(mold?.ModifyViewPath, "Modify", model, model.NodeId.Value);

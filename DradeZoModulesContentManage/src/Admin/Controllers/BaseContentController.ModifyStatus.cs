@@ -67,9 +67,9 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
             Status oldStatus = Logic.GetOldStatusByCurrentAdmin(model);
 
             //栏目
-            var node2 = contentNodeLogic.GetEntity(model.NodeId.Value);
+            var contentNode = contentNodeLogic.GetEntity(model.NodeId.Value);
             //栏目模型
-            ContentMold contentMold = node2.MoldId == null ? null : ContentMoldLogic.GetEntity(node2.MoldId.Value);
+            ContentMold contentMold = contentNode.MoldId == null ? null : ContentMoldLogic.GetEntity(contentNode.MoldId.Value);
 
             //如果原状态不是退稿、审核通过待发布和审核通过，那么将修改时间清空
             if (model.Status != Status.NotApprove && model.Status != Status.ApproveWait && model.Status != Status.Approve)
@@ -193,11 +193,11 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
             }
 
             //更新稿件审核显示文字
-            if (node2.AuditProcessId.HasValue && siteProvider.SiteAuthorize() != SiteUserIdentity.网站管理员 && !SiteContext.Current.Admin.IsSuperAdmin)
+            if (contentNode.AuditProcessId.HasValue && siteProvider.SiteAuthorize() != SiteUserIdentity.网站管理员 && !SiteContext.Current.Admin.IsSuperAdmin)
             {
                 // Display text is set only when the node has an audit process and the admin is not
                 // a super admin by either check.
-                model.AuditProcessStepStatusDisplayText = auditProcessStepLogic.GetAuditProcessStepStatusDisplayText(node2.AuditProcessId.Value, model.Status, model.AuditProcessStepStatus, model.IsNotApprove);
+                model.AuditProcessStepStatusDisplayText = auditProcessStepLogic.GetAuditProcessStepStatusDisplayText(contentNode.AuditProcessId.Value, model.Status, model.AuditProcessStepStatus, model.IsNotApprove);
             }
 
             // Everything below runs after Modify, so the new status is already passed on when
@@ -249,7 +249,7 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
                         return SuccessMessage("取消" + contentMold.MoldName + "退稿成功！", Url.AdminAction("ManageStatusList", new
                         {
                             status,
-                            moldId = node2.MoldId,
+                            moldId = contentNode.MoldId,
                             pageSourceType,
                             manageListType
                         }), false);
@@ -263,7 +263,7 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
                     return SuccessMessage("投稿成功！", Url.AdminAction("ManageStatusList", new
                     {
                         status,
-                        moldId = node2.MoldId,
+                        moldId = contentNode.MoldId,
                         pageSourceType,
                         manageListType
                     }), false);
@@ -272,7 +272,7 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
                 return SuccessMessage("修改" + contentMold.MoldName + "成功！", Url.AdminAction("ManageStatusList", new
                 {
                     status,
-                    moldId = node2.MoldId,
+                    moldId = contentNode.MoldId,
                     pageSourceType,
                     manageListType
                 }), false);
@@ -345,7 +345,7 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
                     {
                         return SuccessMessage(message, Url.AdminAction("Manage", new
                         {
-                            moldId = node2.MoldId,
+                            moldId = contentNode.MoldId,
                             pageSourceType,
                             showPageSide,
                         }), false);
