@@ -92,14 +92,14 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
                 permissionNodeIds = permissionNodeIds.Where(id => permittedNodeIds.Contains(id)).ToList();
             }
 
-            Expression<Func<TModel, bool>> predicate01 = x => (int)x.Status == (int)status;
+            Expression<Func<TModel, bool>> statusFilter = x => (int)x.Status == (int)status;
             // SetInputterRule takes the parameters by ref and may change them, so it runs before
             // the timeout is set and before the query uses them; a null result adds no extra
             // condition.
-            var predicate02 = Logic.SetInputterRule(ref searchParameters);
-            if (predicate02 != null)
+            var inputterRule = Logic.SetInputterRule(ref searchParameters);
+            if (inputterRule != null)
             {
-                predicate01 = predicate01.And(predicate02);
+                statusFilter = statusFilter.And(inputterRule);
             }
             Logic.SetTimeoutForSearchContent(searchParameters);
 
@@ -109,14 +109,14 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
             if (status == Status.NotApprove && pageSourceType == PageSourceType.ContentManage || status == Status.Draft)
             {
                 //只显示自己创建的草稿
-                list = Logic.GetPagedListByComplexFilter(searchParameters, predicate01.And(x => x.Inputter == DradeZo.Foundation.Web.SiteContext.Current.Admin.AdministratorName && x.Archived == false && x.BelongSiteId == SiteContext.Current.SiteId));
+                list = Logic.GetPagedListByComplexFilter(searchParameters, statusFilter.And(x => x.Inputter == DradeZo.Foundation.Web.SiteContext.Current.Admin.AdministratorName && x.Archived == false && x.BelongSiteId == SiteContext.Current.SiteId));
             }
             else
             {
                 // An empty node list matches no rows, so an editor with no permitted nodes sees an
                 // empty grid here.
-                predicate01 = predicate01.And(x => permissionNodeIds.Contains(x.NodeId.Value));
-                list = Logic.GetPagedListByComplexFilter(searchParameters, predicate01);
+                statusFilter = statusFilter.And(x => permissionNodeIds.Contains(x.NodeId.Value));
+                list = Logic.GetPagedListByComplexFilter(searchParameters, statusFilter);
             }
 
             // The inputter is adjusted before the nicknames are filled in, and both run before the
