@@ -46,7 +46,7 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
             // group by its highest ContentId, which assumes ids grow with insertion order. The
             // directory shown is the Max of the group's values, so it is one value from the group,
             // not always the latest.
-            var list1 = query
+            var latestList = query
                                                 .GroupBy(x =>
                                                         new
                                                         {
@@ -65,7 +65,7 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
 
             // Same grouping as above, but ranked by how many pushes went to each target. Ties have
             // no defined order, so which targets fill the fifth place can vary between calls.
-            var list2 = query
+            var oftenList = query
                                                .GroupBy(x =>
                                                        new
                                                        {
@@ -83,7 +83,7 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
 
             // Both lists hold at most five entries each. They can be empty, and the same target
             // can appear in both.
-            return Json(new Dictionary<string, object> { { "latestList", list1 }, { "oftenList", list2 } });
+            return Json(new Dictionary<string, object> { { "latestList", latestList }, { "oftenList", oftenList } });
         }
     }
 }

@@ -175,8 +175,8 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
                 currentAllowSendSiteList = Logic.GetMany(x => x.SourceId == contentId).Select(x => x.BelongSiteId ?? 0).ToList();
             }
             siteId.AddRange(currentAllowSendSiteList);
-            var result2 = GeSiteNodeTree(moldType, GetAllowReceiveSiteList(null, moldType, sourceType, null, siteId), dataExchangeInterfaceId);
-            return Json(result2);
+            var siteNodeTree = GeSiteNodeTree(moldType, GetAllowReceiveSiteList(null, moldType, sourceType, null, siteId), dataExchangeInterfaceId);
+            return Json(siteNodeTree);
         }
 
         /// <summary>
