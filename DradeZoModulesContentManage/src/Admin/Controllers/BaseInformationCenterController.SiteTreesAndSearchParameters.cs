@@ -141,9 +141,9 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
                     // that amount, e.g. interface 3 with external site 12 gives group 30000 and
                     // node 30012.
                     var id = 10000 * item.DataExchangeInterfaceId;
-                    var list2 = this.contentApiHelper.GetExternalSiteList(item.DataExchangeInterfaceId);
+                    var externalSites = this.contentApiHelper.GetExternalSiteList(item.DataExchangeInterfaceId);
                     // Interfaces that return no external sites get no group node.
-                    if (list2 == null || list2.Count <= 0) { continue; }
+                    if (externalSites == null || externalSites.Count <= 0) { continue; }
                     list.Add(new TreeParentNode
                     {
                         ParentId = -9998,
@@ -156,15 +156,15 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
                     });
                     // Items are dynamic, so SiteId and SiteName are resolved at runtime and fail
                     // only when a node is built.
-                    foreach (dynamic item2 in list2) {
+                    foreach (dynamic externalSite in externalSites) {
                         list.Add(new TreeParentNode
                         {
                             ParentId = id,
-                            TreeParentNodeId = item2.SiteId + id,
+                            TreeParentNodeId = externalSite.SiteId + id,
                             Enable = true,
                             DisabledClick = false,
                             IsLeaf = true,
-                            Name = item2.SiteName,
+                            Name = externalSite.SiteName,
                             Visible = true
                         });
                     }

@@ -177,17 +177,17 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
                 }
 
                 //处理真实栏目未审核通过，发布内容后再次编辑的情况。
-                foreach (var model1 in virtualContentList)
+                foreach (var listedContent in virtualContentList)
                 {
                     // A null ActualContentId marks the source content row rather than a virtual
                     // copy.
-                    if (model1.ActualContentId == null)//实际栏目的内容。
+                    if (listedContent.ActualContentId == null)//实际栏目的内容。
                     {
-                        if (!contentNodeLogic.GetAuditPermission(model1.NodeId.Value) && (model1.IsApprove() || model1.Status == Status.ApproveWait))
+                        if (!contentNodeLogic.GetAuditPermission(listedContent.NodeId.Value) && (listedContent.IsApprove() || listedContent.Status == Status.ApproveWait))
                         {
-                            model1.Status = Status.PendingAudit;
-                            ModifyVirtualContent(model1, model);
-                            Logic.Modify(model1);
+                            listedContent.Status = Status.PendingAudit;
+                            ModifyVirtualContent(listedContent, model);
+                            Logic.Modify(listedContent);
                         }
                     }
                 }
