@@ -292,12 +292,12 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
                     }
                 }
 
-                var list2 = this.nodeLogic.BuildFirstDepthTreeNodeNodesList(allNode, isOwnExpand: false).ToList();
+                var shownNodeTree = this.nodeLogic.BuildFirstDepthTreeNodeNodesList(allNode, isOwnExpand: false).ToList();
 
-                queryNodeList.AddRange(list2);
+                queryNodeList.AddRange(shownNodeTree);
 
                 // Duplicates are removed by TreeParentNodeId, keeping the first occurrence.
-                // Entries already in queryNodeList win over those from list2.
+                // Entries already in queryNodeList win over those from shownNodeTree.
                 queryNodeList = queryNodeList.GroupBy(x => x.TreeParentNodeId).Select(x => x.FirstOrDefault()).ToList();
             }
 

@@ -159,8 +159,8 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
 
                     if (node.MoldId.HasValue)
                     {
-                        var data2 = contentMoldLogic.GetEntity(node.MoldId.Value);
-                        return Json(data2);
+                        var nodeMold = contentMoldLogic.GetEntity(node.MoldId.Value);
+                        return Json(nodeMold);
                     }
                 }
             }
