@@ -129,18 +129,18 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
                     node.UserGroupContributePurviewType = UserGroupContributePurviewType.None;
                 }
             }
-            var result1 = Modify(node);
+            var modifyResult = Modify(node);
             if (isUpdateRouteUrl)
             {
                 // Re-read without tracking so the route update sees the values just saved by
                 // Modify rather than the tracked instance loaded before the edit.
-                var nodeInfo1 = Logic.GetEntityAsNoTracking(nodeInfo.NodeId);
-                Logic.UpdateNodeRouteUrl(nodeInfo1); //修改栏目后更新栏目下内容的访问链接
+                var savedNode = Logic.GetEntityAsNoTracking(nodeInfo.NodeId);
+                Logic.UpdateNodeRouteUrl(savedNode); //修改栏目后更新栏目下内容的访问链接
                 // Left and right values are recomputed only when a node that had a parent is moved
                 // to the top level, marked by ParentId -1.
                 if (isParentIdChange && oldParentNode != null && node.ParentId == -1)
                 {
-                    UpdateNodeLeftRight(nodeInfo1);
+                    UpdateNodeLeftRight(savedNode);
                 }
             }
 
@@ -171,8 +171,8 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
 
             // Permission sets are written after Modify, optionally spreading to descendants
             // through CoverDescendantNodes.
-            var v = new NodePermissionSetRelationViewModel() { NodeId = node.NodeId, CoverDescendantNodes = node.CoverDescendantNodes, NodePermissionSetRelations = nodePermissionSetRelations };
-            Logic.BatchCreateNodePermissionSetRelation(v);
+            var relationViewModel = new NodePermissionSetRelationViewModel() { NodeId = node.NodeId, CoverDescendantNodes = node.CoverDescendantNodes, NodePermissionSetRelations = nodePermissionSetRelations };
+            Logic.BatchCreateNodePermissionSetRelation(relationViewModel);
             nodePermissionSetRelationLogic.ClearCache();
             Logic.UpdateNodeInterfaceRealtons(node, nodeAllowDesignatedSiteRelations, nodeInfo);//修改界面的全站权限
             Logic.UpdateNodeTemplatePartialRelations(node.NodeId);
@@ -190,9 +190,9 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
             nodePermissionSetAllRelationLogic.ClearCache();
             // Modify is expected to return a MessageResult; the cast throws otherwise. Clearing
             // Url keeps the client on the current page.
-            var r = (MessageResult)result1;
-            r.Url = string.Empty;
-            return r;
+            var messageResult = (MessageResult)modifyResult;
+            messageResult.Url = string.Empty;
+            return messageResult;
         }
 
         /// <summary>
