@@ -165,7 +165,7 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
             // the request arrived. Example: an item with status value 1 gets
             // {"NewData":{"Status":99},"OldData":{"Status":1}}.
             var list = Logic.GetMany(m => ids.Contains(m.ContentId) && m.Status != Status.Approve);
-            var list2 = new List<VideoHistory>();
+            var videoHistories = new List<VideoHistory>();
             foreach (var item in list)
             {
                 var his = new VideoHistory()
@@ -176,13 +176,13 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
                     IpAddress = IPHelper.GetClientIP(),
                     SubmitTime = DateTime.Now
                 };
-                list2.Add(his);
+                videoHistories.Add(his);
             }
 
 
             // History rows are saved before the base approval runs. An empty id set, or one where
             // every item is already approved, still reaches BatchAdd, with an empty list.
-            VideoHistoryLogic.BatchAdd(list2);
+            VideoHistoryLogic.BatchAdd(videoHistories);
 
             return base.BatchApprove(ids);
         }
@@ -200,7 +200,7 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
             // Items still pending audit are skipped, so they get no history row. Example: an item
             // with status value 1 gets {"NewData":{"Status":0},"OldData":{"Status":1}}.
             var list = Logic.GetMany(m => ids.Contains(m.ContentId) && m.Status != Status.PendingAudit);
-            var list2 = new List<VideoHistory>();
+            var videoHistories = new List<VideoHistory>();
             foreach (var item in list)
             {
                 var his = new VideoHistory()
@@ -211,13 +211,13 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
                     IpAddress = IPHelper.GetClientIP(),
                     SubmitTime = DateTime.Now
                 };
-                list2.Add(his);
+                videoHistories.Add(his);
             }
 
 
             // History rows are saved before the base rejection runs, and an empty list is passed
             // on when nothing matched.
-            VideoHistoryLogic.BatchAdd(list2);
+            VideoHistoryLogic.BatchAdd(videoHistories);
 
             return base.BatchNotApprove(ids);
         }
