@@ -92,19 +92,19 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic {
                     taskId = staticHtmlProvider.CreateStaticHtmlGenerationTaskModel(taskName, siteId.Value, creator, 500);
                     // Keep this equal to the value passed to CreateStaticHtmlGenerationTaskModel
                     // above; only its sign changes below.
-                    int count1 = 500;
+                    int priority = 500;
                     var actionType = ActionType.PartialUpdate;
                     if (!staticHtmlProvider.EnableStaticHtml(siteId.Value)) {
                         actionType = ActionType.CachePartialUpdate;
                         // When static HTML is off, the job only refreshes caches, and the batch
                         // value is passed negated, 500 becoming -500. This matches the negative
                         // UrlCount noted in the delete paths.
-                        count1 *= -1;
+                        priority *= -1;
                     }
 
                     // The returned URL count replaces the provisional total given at task
                     // creation.
-                    count = baseContentLogicHelper.GetModelUrlDictionary<T>(newModel, count1, taskId.Value, actionType);
+                    count = baseContentLogicHelper.GetModelUrlDictionary<T>(newModel, priority, taskId.Value, actionType);
                     staticHtmlProvider.UpdateTask(taskId.Value, count.Value);
                 } catch (Exception ex) {
                     // Failures are logged and the task is flagged as failed rather than rethrown,
@@ -212,17 +212,17 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic {
 
                 //创建新任务
                 taskId = staticHtmlProvider.CreateStaticHtmlGenerationTaskModel(taskName, siteId, creator, 500);
-                int count1 = 500;
+                int priority = 500;
                 var actionType = ActionType.DelFileAndPartialUpdate;
                 //未启用HTML生成,则只需要调用此站的首页缓存即可,同时修改任务的UrlCount为负
                 if (!staticHtmlProvider.EnableStaticHtml(siteId)) {
                     actionType = ActionType.CacheDelAndPartialUpdate;
-                    count1 *= -1;
+                    priority *= -1;
                 }
 
                 // Delete passes true as the first flag, while BatchAdd passes false; keep each
                 // call consistent with its action type.
-                count = baseContentLogicHelper.GetModelUrlDictionary<T>(newModel, count1, taskId.Value, actionType, true, true);
+                count = baseContentLogicHelper.GetModelUrlDictionary<T>(newModel, priority, taskId.Value, actionType, true, true);
                 staticHtmlProvider.UpdateTask(taskId.Value, count.Value);
             } catch (Exception ex) {
                 var logger = provider.GetService<ILogger<StaticHtmlContentHelper>>();
@@ -274,12 +274,12 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic {
 
                 // The same value is used for task creation and, with its sign adjusted, for every
                 // model in the loop.
-                int count1 = 500;
+                int priority = 500;
                 var actionType = ActionType.DelFileAndPartialUpdate;
                 //未启用HTML生成,则只需要调用此站的首页缓存即可,同时修改任务的UrlCount为负
                 if (!staticHtmlProvider.EnableStaticHtml(siteId)) {
                     actionType = ActionType.CacheDelAndPartialUpdate;
-                    count1 *= -1;
+                    priority *= -1;
                 }
 
                 // All models share one task; their URL counts are summed into count.
@@ -292,7 +292,7 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic {
                         continue;
                     }
 
-                    count += baseContentLogicHelper.GetModelUrlDictionary<T>(model, count1, taskId.Value, actionType, true, true);
+                    count += baseContentLogicHelper.GetModelUrlDictionary<T>(model, priority, taskId.Value, actionType, true, true);
                 }
 
                 staticHtmlProvider.UpdateTask(taskId.Value, count.Value);
@@ -365,12 +365,12 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic {
 
                     // Batch adds use 300 per task instead of 500; keep this equal to the value
                     // passed to the task just above.
-                    int count1 = 300;
+                    int priority = 300;
                     var actionType = ActionType.PartialUpdate;
                     //未启用HTML生成,则只需要调用此站的首页缓存即可,同时修改任务的UrlCount为负
                     if (!staticHtmlProvider.EnableStaticHtml(siteId)) {
                         actionType = ActionType.CachePartialUpdate;
-                        count1 *= -1;
+                        priority *= -1;
                     }
 
                     foreach (var model in models) {
@@ -384,7 +384,7 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic {
 
                         // Adds pass false as the first flag, unlike the delete calls, which pass
                         // true.
-                        count += baseContentLogicHelper.GetModelUrlDictionary<T>(model, count1, taskId.Value, actionType, false, true);
+                        count += baseContentLogicHelper.GetModelUrlDictionary<T>(model, priority, taskId.Value, actionType, false, true);
                     }
 
                     staticHtmlProvider.UpdateTask(taskId.Value, count.Value);
