@@ -170,7 +170,7 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
 
                 parentNodes.Add(parentNode);
             }
-            var list2=new List<ExternalTreeParentNode>();
+            var siteRoots=new List<ExternalTreeParentNode>();
             //注意，先前选择所有站点，这里只选择了对应站点
             var siteModel = siteLogic.GetEntity(s=>s.SiteId==siteId);
             var model = new ExternalTreeParentNode()
@@ -183,10 +183,10 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
                 SiteId =siteModel.SiteId,
                 DataExchangeInterfaceId = 0
             };
-            list2.Add(model);
+            siteRoots.Add(model);
 
             // The site root is appended after all nodes rather than placed first.
-            parentNodes.AddRange(list2);
+            parentNodes.AddRange(siteRoots);
             return parentNodes;
         }
 

@@ -232,12 +232,12 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
             // stands alone. "list{?_{pageid}}" gives 1 and 1 and passes, "list_{pageid}" gives 0
             // and 1 and fails, and text with neither placeholder passes.
             var regex = new Regex(@"{\?_{pageid}}", RegexOptions.Multiline | RegexOptions.Singleline);
-            var matches = regex.Matches(pageidString);
-            var count = matches.Count;
+            var wrappedMatches = regex.Matches(pageidString);
+            var wrappedCount = wrappedMatches.Count;
             regex = new Regex(@"{pageid}", RegexOptions.Multiline | RegexOptions.Singleline);
-            var matches2 = regex.Matches(pageidString);
-            var count2 = matches2.Count;
-            if (count != count2)
+            var pageIdMatches = regex.Matches(pageidString);
+            var pageIdCount = pageIdMatches.Count;
+            if (wrappedCount != pageIdCount)
             {
                 return false;
             }
