@@ -64,13 +64,13 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
             }
 
 
-            var temparticles = Repository.DbContext.Articles;
+            var articleSet = Repository.DbContext.Articles;
             var alldepartments = globalDepartmentLogic.GetAll().ToList();
             // An empty departmentName matches every department, because Contains with an empty
             // string is always true.
             var departmentIds = alldepartments.Where(d => d.DepartmentName.Contains(departmentName)).Select(d => d.DepartmentId).ToList();
             //获取部门和审核状态的组合
-            var articles = temparticles.Where(a => departmentIds.Contains(a.DepartmentId.Value) && a.Node.SiteId == SiteContext.Current.SiteId).Select(
+            var articles = articleSet.Where(a => departmentIds.Contains(a.DepartmentId.Value) && a.Node.SiteId == SiteContext.Current.SiteId).Select(
                 a => new
                 {
                     a.SourceSiteId,
@@ -89,7 +89,7 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
                 }).ToList();
 
             //按部门和审核状态分组分别统计发布时间范围内的文章数量
-            var barboards = articles.Where(a => a.PublishTime >= publishTimeFrom && a.PublishTime <= publishTimeTo).GroupBy(a => new { a.DepartmentId, a.ArticleStatus }).Select(
+            var statusCounts = articles.Where(a => a.PublishTime >= publishTimeFrom && a.PublishTime <= publishTimeTo).GroupBy(a => new { a.DepartmentId, a.ArticleStatus }).Select(
                 g => new
                 {
                     SourceSiteId = g.Select(o => o.SourceSiteId).FirstOrDefault(),
@@ -100,7 +100,7 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
                 }).ToList();
 
             //按部门汇总文章数量
-            var barboards1 = barboards.GroupBy(p => p.DepartmentId).Select(
+            var departmentTotals = statusCounts.GroupBy(p => p.DepartmentId).Select(
                 g => new
                 {
                     SourceSiteId = g.Select(o => o.SourceSiteId).FirstOrDefault(),
@@ -110,7 +110,7 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
                 }).ToList();
 
             //审核通过的文章数量
-            var query = (from b in barboards
+            var approvedCounts = (from b in statusCounts
                          where b.ArticleStatus == Status.Approve
                          select new
                          {
@@ -120,8 +120,8 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
                              b.Count
                          }).ToList();
             //部门文章总数与审核通过数左连接
-            var barboards2 = (from a in barboards1
-                             join b in query on a.DepartmentId equals b.DepartmentId into g
+            var departmentCounts = (from a in departmentTotals
+                             join b in approvedCounts on a.DepartmentId equals b.DepartmentId into g
                              from b in g.DefaultIfEmpty()
                              select new CountByDepartmentApproveViewModel
                              {
@@ -134,7 +134,7 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
 
             //有文章的部门与统计结果左连接，时间范围内没有文章的部门数量为0
             var barboardsData = (from a in departments
-                                 join b in barboards2 on a.DepartmentId equals b.DepartmentId into g
+                                 join b in departmentCounts on a.DepartmentId equals b.DepartmentId into g
                                  from b in g.DefaultIfEmpty()
                                  select new CountByDepartmentApproveViewModel
                                  {
@@ -146,7 +146,7 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
                                  }).ToList();
 
             //特别地，获取不属于任何部门的具体信息，这些信息不在部门查询的结果中，需要单独处理
-            var temparticles2 = temparticles.Where(a => a.DepartmentId == null && a.Node.SiteId == SiteContext.Current.SiteId).Select(
+            var noDepartmentArticles = articleSet.Where(a => a.DepartmentId == null && a.Node.SiteId == SiteContext.Current.SiteId).Select(
                 a => new
                 {
                     a.SourceSiteId,
@@ -157,7 +157,7 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
 
             // Articles with no department are grouped by status only and reported under id 0, so
             // they form one extra row at most.
-            var barboards3 = temparticles2.Where(a => a.PublishTime >= publishTimeFrom && a.PublishTime <= publishTimeTo).GroupBy(a => new { a.ArticleStatus }).Select(
+            var noDepartmentStatusCounts = noDepartmentArticles.Where(a => a.PublishTime >= publishTimeFrom && a.PublishTime <= publishTimeTo).GroupBy(a => new { a.ArticleStatus }).Select(
                 g => new
                 {
                     SourceSiteId = g.Select(o => o.SourceSiteId).FirstOrDefault(),
@@ -166,9 +166,9 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
                     ArticleStatus = g.Select(o => o.ArticleStatus).FirstOrDefault(),
                     Count = g.Count()
                 }).ToList();
-            // barboards3 holds a single DepartmentId of 0, so this grouping yields at most one row
-            // summing all statuses.
-            var barboards4 = barboards3.GroupBy(a => a.DepartmentId).Select(
+            // noDepartmentStatusCounts holds a single DepartmentId of 0, so this grouping yields at
+            // most one row summing all statuses.
+            var noDepartmentTotals = noDepartmentStatusCounts.GroupBy(a => a.DepartmentId).Select(
                 g => new
                 {
                     SourceSiteId = g.Select(o => o.SourceSiteId).FirstOrDefault(),
@@ -180,7 +180,7 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
 
             // Approved count for the no-department row; it becomes 0 through the left join when
             // none were approved.
-            var query2 = (from c in barboards3
+            var noDepartmentApprovedCounts = (from c in noDepartmentStatusCounts
                          where c.ArticleStatus == Status.Approve
                          select new
                          {
@@ -190,8 +190,8 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
                              c.Count
                          }).ToList();
 
-            var barboards5 = (from a in barboards4
-                             join b in query2 on a.DepartmentId equals b.DepartmentId into g
+            var noDepartmentCounts = (from a in noDepartmentTotals
+                             join b in noDepartmentApprovedCounts on a.DepartmentId equals b.DepartmentId into g
                              from b in g.DefaultIfEmpty()
                              select new CountByDepartmentApproveViewModel
                              {
@@ -204,7 +204,7 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
 
 
             //合并两部分记录
-            barboardsData.AddRange(barboards5);
+            barboardsData.AddRange(noDepartmentCounts);
             // Departments with no articles are only added when no date filter was given; under a
             // date filter, departments with articles still appear with zero counts through the
             // earlier left join.
