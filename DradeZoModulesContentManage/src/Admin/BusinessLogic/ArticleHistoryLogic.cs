@@ -120,9 +120,9 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
                         if (oldProvalue != null && oldProvalue.GetType() == typeof(DateTime) && newProvalue != null && newProvalue.GetType() == typeof(DateTime))
                         {
                             //日期格式化比较
-                            DateTime date = Convert.ToDateTime(((DateTime)oldProvalue).ToString("yyyy-MM-dd HH:mm:ss"));
-                            DateTime date1 = Convert.ToDateTime(((DateTime)newProvalue).ToString("yyyy-MM-dd HH:mm:ss"));
-                            if (date.Ticks != date1.Ticks) //数据有变化时
+                            DateTime oldDate = Convert.ToDateTime(((DateTime)oldProvalue).ToString("yyyy-MM-dd HH:mm:ss"));
+                            DateTime newDate = Convert.ToDateTime(((DateTime)newProvalue).ToString("yyyy-MM-dd HH:mm:ss"));
+                            if (oldDate.Ticks != newDate.Ticks) //数据有变化时
                             {
                                 data.OldData[properties[i].Name] = oldProvalue;
                                 data.NewData[properties[i].Name] = newProvalue;
