@@ -133,28 +133,28 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
                 switch (moldType)
                 {
                     case MoldType.Article:
-                        var ef1 = articleLogic.GetAll().Where(GetContentExpression<Article>(viewModel)).AsNoTracking();
-                        ReplacePropertyValue(ef1, viewModel, currentAdministratorName);
+                        var articles = articleLogic.GetAll().Where(GetContentExpression<Article>(viewModel)).AsNoTracking();
+                        ReplacePropertyValue(articles, viewModel, currentAdministratorName);
                         break;
                     case MoldType.Photo:
-                        var ef2 = photoLogic.GetAll().Where(GetContentExpression<Photo>(viewModel)).AsNoTracking();
-                        ReplacePropertyValue(ef2, viewModel, currentAdministratorName);
+                        var photos = photoLogic.GetAll().Where(GetContentExpression<Photo>(viewModel)).AsNoTracking();
+                        ReplacePropertyValue(photos, viewModel, currentAdministratorName);
                         break;
                     case MoldType.Video:
-                        var ef3 = videoLogic.GetAll().Where(GetContentExpression<Video>(viewModel)).AsNoTracking();
-                        ReplacePropertyValue(ef3, viewModel, currentAdministratorName);
+                        var videos = videoLogic.GetAll().Where(GetContentExpression<Video>(viewModel)).AsNoTracking();
+                        ReplacePropertyValue(videos, viewModel, currentAdministratorName);
                         break;
                     case MoldType.Content:
-                        var ef4 = contentLogic.GetAll().Where(GetContentExpression<Content>(viewModel)).AsNoTracking();
-                        ReplacePropertyValue(ef4, viewModel, currentAdministratorName);
+                        var contents = contentLogic.GetAll().Where(GetContentExpression<Content>(viewModel)).AsNoTracking();
+                        ReplacePropertyValue(contents, viewModel, currentAdministratorName);
                         break;
                     case MoldType.PublicInformation:
-                        var ef5 = publicInformationLogic.GetAll().Where(GetContentExpression<PublicInformation>(viewModel)).AsNoTracking();
-                        ReplacePropertyValue(ef5, viewModel, currentAdministratorName);
+                        var publicInformations = publicInformationLogic.GetAll().Where(GetContentExpression<PublicInformation>(viewModel)).AsNoTracking();
+                        ReplacePropertyValue(publicInformations, viewModel, currentAdministratorName);
                         break;
                     case MoldType.Archive:
-                        var ef6 = archiveLogic.GetAll().Where(GetContentExpression<Archive>(viewModel)).AsNoTracking();
-                        ReplacePropertyValue(ef6, viewModel, currentAdministratorName);
+                        var archives = archiveLogic.GetAll().Where(GetContentExpression<Archive>(viewModel)).AsNoTracking();
+                        ReplacePropertyValue(archives, viewModel, currentAdministratorName);
                         break;
                 }
             }
