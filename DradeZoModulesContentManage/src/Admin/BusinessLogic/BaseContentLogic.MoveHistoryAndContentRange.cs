@@ -147,23 +147,23 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
             {
                 // Only "\r\n" separates options. Text joined by a bare "\n" stays as one option.
                 var lines = dataSource.Split(new string[] { "\r\n" }, StringSplitOptions.None).ToList();
-                foreach (var str in lines)
+                foreach (var line in lines)
                 {
                     // Blank and whitespace-only lines are skipped. Other lines keep their spaces,
                     // so the value must match a line exactly to be selected, and duplicate lines
                     // give duplicate items.
-                    if (str.Trim() == "")
+                    if (line.Trim() == "")
                     {
                         continue;
                     }
                     var item = new SelectListItem
                     {
-                        Text = str,
-                        Value = str
+                        Text = line,
+                        Value = line
                     };
                     if (!string.IsNullOrEmpty(value))
                     {
-                        if (value == str)
+                        if (value == line)
                         {
                             item.Selected = true;
                         }
@@ -277,18 +277,18 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
         public bool CheckSiteExist(IContent model)
         {
             string pattern = @"{SiteUrl:";
-            string str = model.LinkUrl;
+            string linkUrl = model.LinkUrl;
             // A null LinkUrl, or one with no "{SiteUrl:" placeholder, counts as existing. Only the
             // first placeholder is checked, and the identifier is the text up to the next "}".
-            if(str?.IndexOf(pattern, StringComparison.OrdinalIgnoreCase) >= 0)
+            if(linkUrl?.IndexOf(pattern, StringComparison.OrdinalIgnoreCase) >= 0)
             {
-                int mark1 = str.IndexOf(pattern, StringComparison.OrdinalIgnoreCase) + pattern.Length;
-                int mark2 = str.IndexOf("}", mark1, StringComparison.OrdinalIgnoreCase);
-                if (mark2 < 0)
+                int identifierStart = linkUrl.IndexOf(pattern, StringComparison.OrdinalIgnoreCase) + pattern.Length;
+                int identifierEnd = linkUrl.IndexOf("}", identifierStart, StringComparison.OrdinalIgnoreCase);
+                if (identifierEnd < 0)
                 {
                     return false;
                 }
-                var identifier = str.Substring(mark1, mark2 - mark1);
+                var identifier = linkUrl.Substring(identifierStart, identifierEnd - identifierStart);
                 if (siteLogic.GetEntity(c => c.Identifier == identifier) == null)
                 {
                     return false;

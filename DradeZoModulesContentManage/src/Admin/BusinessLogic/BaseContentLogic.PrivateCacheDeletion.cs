@@ -33,27 +33,27 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
             // current clock.
             now = model.PublishTime;
             department = department ?? GetDeparent(model, node);
-            var str = !string.IsNullOrWhiteSpace(site.SiteCode) ? site.SiteCode : site.SiteId.ToString();
+            var siteCode = !string.IsNullOrWhiteSpace(site.SiteCode) ? site.SiteCode : site.SiteId.ToString();
             // A site without a code falls back to its numeric id, padded to at least three
             // characters; for example id 5 gives "005".
-            str = str.PadLeft(3, '0');
+            siteCode = siteCode.PadLeft(3, '0');
             // The serial must contain a dash, or indexing the second part throws. Only the text
             // after the first dash is used, left-padded to the configured length; for example
             // "x-7" with length 4 gives "0007". A longer serial is kept as it is, not cut.
-            var arrxl = currentMaxSerialNumber.Split('-');
-            var xl1 = arrxl[0];
-            var xl2 = arrxl[1].PadLeft(BaseConfig<ContentManageConfig>.Instance.PublicInformationSerialNumberLength, '0');
+            var serialParts = currentMaxSerialNumber.Split('-');
+            var serialPrefix = serialParts[0];
+            var serialNumber = serialParts[1].PadLeft(BaseConfig<ContentManageConfig>.Instance.PublicInformationSerialNumberLength, '0');
             // If no department is found, the organisation and department placeholders become
             // empty. A blank node code becomes "000". Placeholders missing from the rule are
             // simply not used.
             return BaseConfig<ContentManageConfig>.Instance.PublicInformationIdentifierRule
-                .Replace("{SiteCode}", str)
+                .Replace("{SiteCode}", siteCode)
                 .Replace("{OrganizationCode}", department?.OrganizationCode ?? string.Empty)
                 .Replace("{DepartmentIdentifier}", department?.Identifier ?? string.Empty)
                 .Replace("{Year}", now.ToString("yyyy"))
                 .Replace("{Month}", now.ToString("MM"))
                 .Replace("{Day}", now.ToString("dd"))
-                .Replace("{SerialNumber}", xl2)
+                .Replace("{SerialNumber}", serialNumber)
                 .Replace("{NodeCode}",
                     !string.IsNullOrWhiteSpace(node.NodeCode) ? node.NodeCode : "000");
         }

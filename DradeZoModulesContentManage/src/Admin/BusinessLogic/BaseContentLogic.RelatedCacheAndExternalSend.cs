@@ -121,9 +121,9 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
                 if (models.Exists(x => !x.TargetMoldType.HasValue))
                 {
 
-                    var models1 = models.Where(x => !x.TargetMoldType.HasValue).ToList();
+                    var untypedModels = models.Where(x => !x.TargetMoldType.HasValue).ToList();
                     //获取源内容类型
-                    var contentIdMoldTypesResult = GetExternalSiteContentsMoldType(models1);
+                    var contentIdMoldTypesResult = GetExternalSiteContentsMoldType(untypedModels);
                     // Blocks until the type lookup completes, then reads its result string. An
                     // empty result leaves those models untyped.
                     contentIdMoldTypesResult.Wait();
@@ -169,9 +169,9 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
                 if (models.Exists(x => !x.TargetMoldType.HasValue))
                 {
 
-                    var models1 = models.Where(x => !x.TargetMoldType.HasValue).ToList();
+                    var untypedModels = models.Where(x => !x.TargetMoldType.HasValue).ToList();
                     //获取源内容类型
-                    var contentIdMoldTypesResult = GetExternalSiteContentsMoldType(models1);
+                    var contentIdMoldTypesResult = GetExternalSiteContentsMoldType(untypedModels);
                     contentIdMoldTypesResult.Wait();
                     var contentIdMoldTypesStr = contentIdMoldTypesResult.Result;
                     if (!string.IsNullOrEmpty(contentIdMoldTypesStr) )
