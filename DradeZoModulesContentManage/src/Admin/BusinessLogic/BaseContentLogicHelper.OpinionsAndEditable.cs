@@ -66,13 +66,13 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
 			var baseContentLogic = nodeInformationPermissionHelper.GetBaseContentLogic<TModel>(null);
 			var model = baseContentLogic.GetEntity(id);
 
-			bool b2 = SiteManager.SiteAuthorize() == SiteUserIdentity.网站管理员; //站点管理员
+			bool isSiteManager = SiteManager.SiteAuthorize() == SiteUserIdentity.网站管理员; //站点管理员
 
 			// With no item, or an item whose NodeId is null or 0, only the site manager role
 			// decides, and the message stays empty.
 			if (model == null || model.NodeId == null || model.NodeId == 0) {
 				message = string.Empty;
-				return b2;
+				return isSiteManager;
 			}
 
 			int nodeId = model.NodeId.Value;
@@ -90,21 +90,21 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
 			}
 			// A NotApprove item with NotApproveList rights, or a Deleted item with DeletedList
 			// rights, is editable without the node Edit right.
-			var b5 = (model.Status == Status.NotApprove && purviewHelper.SiteAuthorize("ContentManage", "BaseContent", "NotApproveList"));
-			var b6 = (model.Status == Status.Deleted && purviewHelper.SiteAuthorize("ContentManage", "BaseContent", "DeletedList"));
-			if (b5 || b6) {
+			var canEditNotApproved = (model.Status == Status.NotApprove && purviewHelper.SiteAuthorize("ContentManage", "BaseContent", "NotApproveList"));
+			var canEditDeleted = (model.Status == Status.Deleted && purviewHelper.SiteAuthorize("ContentManage", "BaseContent", "DeletedList"));
+			if (canEditNotApproved || canEditDeleted) {
 				//如果 已被删除&有回收站查看权限  或者 待审核&有起草箱查看权限则可编辑
 				message = string.Empty;
 				return true;
 			}
 
 			// Otherwise the node Edit right or the site manager role is enough.
-			var isResult2 = editable || b2;
+			var canEdit = editable || isSiteManager;
 			if (model.Status == Status.NotApprove && purviewHelper.SiteAuthorize("ContentManage", "BaseContent", "NotApproveList")) {
-				isResult2 = true;
+				canEdit = true;
 			}
 			message = string.Empty;
-			return isResult2;
+			return canEdit;
 		}
 	}
 }
