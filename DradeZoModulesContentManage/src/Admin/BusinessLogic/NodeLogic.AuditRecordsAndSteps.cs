@@ -163,10 +163,10 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
                 if (auditRecordModel.AuditProcessSteps != null) //文档审核状态未通过的,审核步骤改变时 审核流程未删除
                 {
                     //将这个文档的所有审核信息值都要大于当前值的审核记录信息删除
-                    var ss = auditRecordModel.AuditProcessSteps;
+                    var currentStep = auditRecordModel.AuditProcessSteps;
                     // The step is copied into a local first, so the delete condition compares
                     // against that fixed value.
-                    auditRecordLogic.BatchDelete(a => (a.AuditProcessSteps >= ss || a.AuditProcessSteps == null) && a.ContentId == model.ContentId && a.NodeId == oldNodeId);
+                    auditRecordLogic.BatchDelete(a => (a.AuditProcessSteps >= currentStep || a.AuditProcessSteps == null) && a.ContentId == model.ContentId && a.NodeId == oldNodeId);
                 }
             }
 

@@ -525,13 +525,13 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
 
             var result = new List<TreeMoldNode>();
             // Materialised once, because the parent lookup scans the items again for every item.
-            var items2 = items as Node[] ?? items.ToArray();
+            var nodeArray = items as Node[] ?? items.ToArray();
             var contentMoldList = contentMoldLogic.GetAll().ToList();
-            foreach (var item in items2)
+            foreach (var item in nodeArray)
             {
                 // Nested-set lookup: the parent is the node one level up whose Left/Right range
                 // encloses this one. If the parent is not in items, ParentId is 0.
-                var parent = items2.FirstOrDefault(m => m.Depth == item.Depth - 1 && m.Left < item.Left && m.Right > item.Right);
+                var parent = nodeArray.FirstOrDefault(m => m.Depth == item.Depth - 1 && m.Left < item.Left && m.Right > item.Right);
                 var parentId = parent?.NodeId ?? 0;
                 var contentMold = item.MoldId == null ? null : contentMoldList.FirstOrDefault(x => x.MoldId == item.MoldId.Value);
                 var treeMoldNode = new TreeMoldNode

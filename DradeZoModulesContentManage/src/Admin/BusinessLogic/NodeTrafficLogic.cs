@@ -227,19 +227,19 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
                     {
                         ChartData chartData = new ChartData();
                         List<int> listData = new List<int>();
-                        var date2= date.AddDays(-6);
+                        var weekStart= date.AddDays(-6);
                         if (date == endDate)//如果为最后一天，找到此周的周一
                         {
                             // For the last day, step back to that week's Monday. For example, a
                             // Wednesday (DayOfWeek 3) gives AddDays(-2).
-                            date2 = date.AddDays(1 - (int)date.DayOfWeek);
+                            weekStart = date.AddDays(1 - (int)date.DayOfWeek);
                         }
                         //如果计算出的周一小于起始时间
-                        if (date2 < startDate)
+                        if (weekStart < startDate)
                         {
-                            date2 = startDate;
+                            weekStart = startDate;
                         }
-                        chartData.Category = $"{date2.ToString("MM-dd")}至{date.ToString("MM-dd")}";
+                        chartData.Category = $"{weekStart.ToString("MM-dd")}至{date.ToString("MM-dd")}";
 
                         listData.Add(pcPvCount);
                         listData.Add(padPvCount);
@@ -411,7 +411,7 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
         /// <returns></returns>
         public Dictionary<string, List<NodeInfoTrafficViewModel>> GetContentTraffics(int nodeId, int count = 30, bool allSite = false)
         {
-            var rs = new Dictionary<string, List<NodeInfoTrafficViewModel>>();
+            var trafficsByType = new Dictionary<string, List<NodeInfoTrafficViewModel>>();
             //文章流量排行
             var article = articleLogic.GetTopList(nodeId, count, allSite);
             // MoldType is set before the lists are merged, so entries in the combined "All"
@@ -432,12 +432,12 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
             //档案流量排行
             var archive = archiveLogic.GetTopList(nodeId, count, false);
             archive.ForEach(item => item.MoldType = "档案");
-            rs.Add("Article", article);
-            rs.Add("Photo", photo);
-            rs.Add("Video", video);
-            rs.Add("Content", content);
-            rs.Add("PublicInformation", publicInformation);
-            rs.Add("Archive", archive);
+            trafficsByType.Add("Article", article);
+            trafficsByType.Add("Photo", photo);
+            trafficsByType.Add("Video", video);
+            trafficsByType.Add("Content", content);
+            trafficsByType.Add("PublicInformation", publicInformation);
+            trafficsByType.Add("Archive", archive);
 
             //综合排行：包含各种类型包括一般页面
             var all = new List<NodeInfoTrafficViewModel>();
@@ -451,8 +451,8 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
             // re-ranked by Hits and cut to count again, so it holds the overall top items across
             // types.
             all = all.OrderByDescending(n => n.Hits).Take(count).ToList();
-            rs.Add("All", all);
-            return rs;
+            trafficsByType.Add("All", all);
+            return trafficsByType;
         }
 
         /// <summary>
