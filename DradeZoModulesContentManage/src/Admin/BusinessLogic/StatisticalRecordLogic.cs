@@ -91,11 +91,11 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
             // 5 gives "05" and 15 stays "15". A value of three or more digits would no longer form
             // a valid yyyyMMdd number.
             string day = BaseConfig<ContentManageConfig>.Instance.StatisticalDeadline.ToString().Length == 1 ? "0" + BaseConfig<ContentManageConfig>.Instance.StatisticalDeadline.ToString() : BaseConfig<ContentManageConfig>.Instance.StatisticalDeadline.ToString();
-            int day2 = Convert.ToInt32(Month + day);
+            int cutoffDate = Convert.ToInt32(Month + day);
             // True only once the day of nowDate is past the configured cutoff day. On or before
             // the cutoff the previous month is still open, so the correction passes below run.
             // Past the cutoff they are skipped.
-            bool isnowMonth = Convert.ToInt32(nowDate.ToString("yyyyMMdd")) > day2;
+            bool isnowMonth = Convert.ToInt32(nowDate.ToString("yyyyMMdd")) > cutoffDate;
 
 
             #region 站点
@@ -404,15 +404,15 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
             var result = new List<StatisticalContentManage>();
             // Each helper is called with identical arguments. An empty category just contributes
             // nothing to the result.
-            var datalist1 = GetStatisticalArticleData(startDate, endDate, siteId);
-            var datalist2 = GetStatisticalContentData(startDate, endDate, siteId);
-            var datalist3 = GetStatisticalVideoData(startDate, endDate, siteId);
-            var datalist4 = GetStatisticalPhotoData(startDate, endDate, siteId);
-            var datalist5 = GetStatisticalPublicInformationData(startDate, endDate, siteId);
-            var datalist6 = GetStatisticalArchiveData(startDate, endDate, siteId);
+            var articleData = GetStatisticalArticleData(startDate, endDate, siteId);
+            var contentData = GetStatisticalContentData(startDate, endDate, siteId);
+            var videoData = GetStatisticalVideoData(startDate, endDate, siteId);
+            var photoData = GetStatisticalPhotoData(startDate, endDate, siteId);
+            var publicInformationData = GetStatisticalPublicInformationData(startDate, endDate, siteId);
+            var archiveData = GetStatisticalArchiveData(startDate, endDate, siteId);
             // ToList forces each category sequence to be evaluated here, before the method
             // returns.
-            result.AddRange(datalist1.Concat(datalist2).Concat(datalist3).Concat(datalist4).Concat(datalist5).Concat(datalist6).ToList());
+            result.AddRange(articleData.Concat(contentData).Concat(videoData).Concat(photoData).Concat(publicInformationData).Concat(archiveData).ToList());
             return result;
         }
 
