@@ -474,7 +474,7 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
                 var extendContents = this.contentExtendFieldLogic.GetMany(x => x.MoldId == node.MoldId);
                 foreach (var extendField in extendContents)
                 {
-                    var vd1 = new Dictionary<string, string>
+                    var extendFieldVd = new Dictionary<string, string>
                     {
                         {"required", extendField.IsRequired.ToString().ToLower()},
                         {"displayname", extendField.ExtendFieldDisplayName},
@@ -484,7 +484,7 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
                         {"allowhtmlcode", "false"}
                     };
 
-                    vds.Add("ExtendContentObject_" + extendField.ExtendFieldName, vd1);
+                    vds.Add("ExtendContentObject_" + extendField.ExtendFieldName, extendFieldVd);
                 }
             }
 
