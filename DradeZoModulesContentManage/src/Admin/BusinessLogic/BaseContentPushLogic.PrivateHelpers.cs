@@ -158,37 +158,37 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
         {
             if (!string.IsNullOrEmpty(template) && nodeNames.Any())
             {
-                var num = 10;
+                var titleCount = 10;
                 // Matches "{Titles(n)}" only; the captured digits set how many node names are
-                // listed. A missing match or an empty number leaves num at 0.
+                // listed. A missing match or an empty number leaves titleCount at 0.
                 var reg = new Regex(@"{Titles\((\d*)\)}");
-                var m = reg.Match(template);
-                var s = m.Groups[1].Value;
-                if (!string.IsNullOrEmpty(s))
+                var titlesMatch = reg.Match(template);
+                var titleCountText = titlesMatch.Groups[1].Value;
+                if (!string.IsNullOrEmpty(titleCountText))
                 {
-                    num = Convert.ToInt32(s);
+                    titleCount = Convert.ToInt32(titleCountText);
                 }
                 else
                 {
-                    num = 0;
+                    titleCount = 0;
                 }
 
                 template = template.Replace("{Count}", nodeNames.Count.ToString()); //统计数量
-                var titles = string.Join("，", nodeNames.Take(num).ToArray()) + "，";
+                var titles = string.Join("，", nodeNames.Take(titleCount).ToArray()) + "，";
                 var other = string.Empty;
-                if (nodeNames.Count > num)
+                if (nodeNames.Count > titleCount)
                 {
                     other = "...";
                 }
 
-                // With num 0 (including an explicit "{Titles(0)}"), only the single "{Title}"
+                // With titleCount 0 (including an explicit "{Titles(0)}"), only the single "{Title}"
                 // placeholder is replaced, using the first node name alone.
-                if (num > 0)
+                if (titleCount > 0)
                 {
                     // Example: nodeNames [A, B, C] with "{Titles(2)}" gives titles "A，B，"; the
                     // Substring drops the trailing separator and, since 3 > 2, "..." is appended:
                     // 节点 “A，B... ”下“title”.
-                    template = template.Replace("{Titles(" + num + ")}", "节点 “" + titles.Substring(0, titles.Length - 1) + other + " ”下“" + title + "”");
+                    template = template.Replace("{Titles(" + titleCount + ")}", "节点 “" + titles.Substring(0, titles.Length - 1) + other + " ”下“" + title + "”");
                 }
                 else
                 {
