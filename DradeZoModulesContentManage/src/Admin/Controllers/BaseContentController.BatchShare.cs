@@ -149,12 +149,12 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
                         var siteNodeIds = contentNodeLogic.GetMany(c => c.SiteId == currentSiteId).Select(c => c.NodeId).ToList();
                         // Only subscribing nodes that belong to other sites receive a copy. The
                         // current site's own nodes are excluded.
-                        var relations2 = categoryRelationLogic.GetMany(c => c.CategoryId == category.CategoryId && c.Subscription && !siteNodeIds.Contains(c.NodeId));
+                        var subscribedRelations = categoryRelationLogic.GetMany(c => c.CategoryId == category.CategoryId && c.Subscription && !siteNodeIds.Contains(c.NodeId));
                         // Captured before the loop because each pass mutates and re-adds the same
                         // model, so every subscribed-node copy points back to the data center copy
                         // made above.
                         var sourceId = model.ContentId;
-                        foreach (var relation in relations2)
+                        foreach (var relation in subscribedRelations)
                         {
                             model.ExternalSiteId = null;
                             model.NodeId = relation.NodeId;

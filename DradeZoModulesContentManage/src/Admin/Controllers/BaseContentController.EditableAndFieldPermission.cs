@@ -112,8 +112,8 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
             {
                 return false;
             }
-            var id2 = content.NodeId;
-            bool authorize = id2.HasValue && nodeInformationPermissionHelper.AuthorizeByNodeId(id2.Value, "Delete");
+            var nodeId = content.NodeId;
+            bool authorize = nodeId.HasValue && nodeInformationPermissionHelper.AuthorizeByNodeId(nodeId.Value, "Delete");
             if (content?.NodeId != null && content.NodeId > 0)
             {
                 authorize = authorize && Logic.IsPermissionContentRange(content, default(TModel));

@@ -331,10 +331,10 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
                         // stays on the same id. A non-numeric value makes Convert.ToInt32 throw.
                         int prevId = Convert.ToInt32(HttpRequestBaseExtension.Query(Request, "prevId") ?? "0");
                         int nextId = Convert.ToInt32(HttpRequestBaseExtension.Query(Request, "nextId") ?? "0");
-                        int id2 = prevId > 0 ? prevId : (nextId > 0 ? nextId : 0);
-                        if (id2 > 0)
+                        int adjacentId = prevId > 0 ? prevId : (nextId > 0 ? nextId : 0);
+                        if (adjacentId > 0)
                         {
-                            return SuccessMessage(message, Url.AdminAction("Details", new { id = id2, pageSourceType, showPageSide }), true);
+                            return SuccessMessage(message, Url.AdminAction("Details", new { id = adjacentId, pageSourceType, showPageSide }), true);
                         }
                         else
                         {
