@@ -83,7 +83,7 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
             var sourceNode = GetSourceNode(dbModel, tempLogic, logic);
             // This stays true when neither branch runs, so UpdatePushState records success for
             // content with no node and no interface.
-            bool flag = true;//发布是否执行正确
+            bool pushSucceeded = true;//发布是否执行正确
             DataExchangeInterfaceLogic dataExchangeInterfaceLogic1 = serviceProvider?.GetService(dataExchangeInterfaceLogic.GetType()) as DataExchangeInterfaceLogic
                                                                     ?? dataExchangeInterfaceLogic;
             // Node content takes precedence; SiteInterfaceId is checked only when NodeId or
@@ -91,8 +91,8 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
             if (dbModel.NodeId > 0 && dbModel.BelongSiteId > 0)//推报带节点信息的内容模型
             {
                 // Up to 10 attempts. A thrown exception is logged, marks failure and retries at
-                // once. The first attempt that completes sets flag back to true and leaves the
-                // loop. Each retry starts from pushModel as the previous attempt left it.
+                // once. The first attempt that completes sets pushSucceeded back to true and leaves
+                // the loop. Each retry starts from pushModel as the previous attempt left it.
                 for (var p = 0; p < 10; p++)
                 {
                     try
@@ -110,15 +110,15 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
                                 staticHtmlContentHelper.Add(pushModel, @"推/报送{MoldName}", siteId);
                             }
                         }
-                        flag = true;
+                        pushSucceeded = true;
                         Thread.Sleep(100);
                     }
                     catch (Exception ex)
                     {
                         // The log text uses the display name of the source type.
-                        var o = typeof(SourceType).GetDisplayName(pushModel.SourceType.ToString());
-                        logger.AddFileLogByAsync(ex, $"重新{o}到本站群失败:{ex.Message}，DateTime:{DateTime.Now},Title:{pushModel.Title}");
-                        flag = false;
+                        var sourceTypeName = typeof(SourceType).GetDisplayName(pushModel.SourceType.ToString());
+                        logger.AddFileLogByAsync(ex, $"重新{sourceTypeName}到本站群失败:{ex.Message}，DateTime:{DateTime.Now},Title:{pushModel.Title}");
+                        pushSucceeded = false;
                         continue;
                     }
                     break;
@@ -159,41 +159,42 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
                     {
                         newMoldType = (MoldType)Enum.Parse(typeof(MoldType), Request.Get("MoldType"));
                     }
-                    // Up to 10 sends, 100 ms apart. A failed send is logged and sets flag to
-                    // false.
+                    // Up to 10 sends, 100 ms apart. A failed send is logged and sets pushSucceeded
+                    // to false.
                     for (var p = 0; p < 10; p++)
                     {
                         try
                         {
                             // Wait blocks this thread until the send finishes. A failure arrives
                             // as AggregateException, so the ex.Message logged below is the
-                            // wrapper's message. An answer other than true leaves flag false.
+                            // wrapper's message. An answer other than true leaves pushSucceeded
+                            // false.
                             Task.Run(async () =>
                             {
-                                flag = await pushLogicHelper.ExternalCreate<TModel>(externalArticleModel, dbModel, dataExchangeInterfaceSite, null, newMoldType, sourceNode);
+                                pushSucceeded = await pushLogicHelper.ExternalCreate<TModel>(externalArticleModel, dbModel, dataExchangeInterfaceSite, null, newMoldType, sourceNode);
                             }).Wait();
-                            if (flag)
+                            if (pushSucceeded)
                             {
                                 break;
                             }
                         }
                         catch (Exception ex)
                         {
-                            var o = typeof(SourceType).GetDisplayName(pushModel.SourceType.ToString());
-                            logger.AddFileLogByAsync(ex, $"重新{o}到外部站群失败:{ex.Message}，DateTime:{DateTime.Now},Title:{pushModel.Title},DataExchangeInterfaceName:{dataExchangeInterfaceSite.DataExchangeInterfaceName}");
-                            flag = false;
+                            var sourceTypeName = typeof(SourceType).GetDisplayName(pushModel.SourceType.ToString());
+                            logger.AddFileLogByAsync(ex, $"重新{sourceTypeName}到外部站群失败:{ex.Message}，DateTime:{DateTime.Now},Title:{pushModel.Title},DataExchangeInterfaceName:{dataExchangeInterfaceSite.DataExchangeInterfaceName}");
+                            pushSucceeded = false;
                         }
                         Thread.Sleep(100);
                     }
                 }
                 else
                 {
-                    flag = false;
+                    pushSucceeded = false;
                 }
             }
-            // Records the outcome on pushModel from flag, which holds the result of the last
-            // attempt made.
-            logic.UpdatePushState(pushModel, flag);
+            // Records the outcome on pushModel from pushSucceeded, which holds the result of the
+            // last attempt made.
+            logic.UpdatePushState(pushModel, pushSucceeded);
         }
         #endregion
 

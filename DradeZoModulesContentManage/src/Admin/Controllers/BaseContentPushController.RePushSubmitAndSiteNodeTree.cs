@@ -114,7 +114,7 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
 			#endregion
 			if(pushType == RePushType.RePush || pushType == RePushType.RePushAndAdd)
 			{
-				bool flag = true;
+				bool pushSucceeded = true;
 				if(dbModel.NodeId > 0 && dbModel.BelongSiteId > 0)
 				{
 					mapperModel = Logic.GetOnSitePushModel(
@@ -155,13 +155,13 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
 								staticHtmlContentHelper.Add(mapperModel, "推/报送{MoldName}", SiteContext.Current.SiteId);
 							}
 						}
-						flag = true;
+						pushSucceeded = true;
 					}
 					catch(Exception ee)
 					{
-						var mold1 = typeof(SourceType).GetDisplayName(mapperModel.SourceType.ToString());
-						logger.AddFileLogByAsync(ee, $"修改重新{mold1}到本站群失败:{ee.Message}，DateTime:{DateTime.Now},Title:{mapperModel.Title}");
-						flag = false;
+						var sourceTypeName = typeof(SourceType).GetDisplayName(mapperModel.SourceType.ToString());
+						logger.AddFileLogByAsync(ee, $"修改重新{sourceTypeName}到本站群失败:{ee.Message}，DateTime:{DateTime.Now},Title:{mapperModel.Title}");
+						pushSucceeded = false;
 					}
 				}
 				else if(dbModel.SiteInterfaceId > 0)
@@ -212,18 +212,18 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
 						{
 							Task.Run(async () =>
 							{
-								flag = await baseContentPushLogicHelper.ExternalCreate<TModel>(externalArticleModel, dbModel, dataExchangeInterfaceSite, null, newMoldType, sourceNode);
+								pushSucceeded = await baseContentPushLogicHelper.ExternalCreate<TModel>(externalArticleModel, dbModel, dataExchangeInterfaceSite, null, newMoldType, sourceNode);
 							}).Wait();
 						}
 						catch(Exception ee)
 						{
-							var mold1 = typeof(SourceType).GetDisplayName(mapperModel.SourceType.ToString());
-							logger.AddFileLogByAsync(ee, $"修改重新{mold1}到外站群失败:{ee.Message}，DateTime:{DateTime.Now},Title:{mapperModel.Title}");
-							flag = false;
+							var sourceTypeName = typeof(SourceType).GetDisplayName(mapperModel.SourceType.ToString());
+							logger.AddFileLogByAsync(ee, $"修改重新{sourceTypeName}到外站群失败:{ee.Message}，DateTime:{DateTime.Now},Title:{mapperModel.Title}");
+							pushSucceeded = false;
 						}
 					}
 				}
-                Logic.UpdatePushState(mapperModel, flag);
+                Logic.UpdatePushState(mapperModel, pushSucceeded);
 			}
 
 			//删除并重推

@@ -30,13 +30,13 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
         private IEnumerable<ExternalTreeParentNode> GetEnableTreeParentNodes(List<ExternalTreeParentNode> treeParentNodes)
         {
             // BuildParentNodes adds ancestors to getNodes while the loop below runs. So the loop
-            // walks getNodes2, a separate list of the same enabled nodes. Enumerating getNodes
+            // walks enabledNodes, a separate list of the same enabled nodes. Enumerating getNodes
             // itself while it grows would throw InvalidOperationException.
             var getNodes = treeParentNodes.FindAll(t => t.Enable == true);
-            var getNodes2 = treeParentNodes.FindAll(t => t.Enable == true);
+            var enabledNodes = treeParentNodes.FindAll(t => t.Enable == true);
 
 
-            foreach (var node in getNodes2)
+            foreach (var node in enabledNodes)
             {
                 // Ancestors are added whatever their Enable value, so every enabled node keeps its
                 // full path up to the root.
@@ -46,9 +46,9 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
 
             // Ids below zero come first, ordered -1, -2, -3. Ids above zero follow in their
             // current order. Nodes with id 0 are dropped from the result.
-            var nodes = getNodes.FindAll(e => e.TreeParentNodeId < 0).OrderByDescending(e => e.TreeParentNodeId).ToList();
-            var nodes2 = getNodes.FindAll(e => e.TreeParentNodeId > 0).ToList();
-            return nodes.Concat(nodes2);
+            var negativeIdNodes = getNodes.FindAll(e => e.TreeParentNodeId < 0).OrderByDescending(e => e.TreeParentNodeId).ToList();
+            var positiveIdNodes = getNodes.FindAll(e => e.TreeParentNodeId > 0).ToList();
+            return negativeIdNodes.Concat(positiveIdNodes);
         }
 
         /// <summary>
