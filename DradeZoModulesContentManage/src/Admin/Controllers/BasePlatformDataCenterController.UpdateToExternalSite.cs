@@ -48,9 +48,9 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers {
             var token = await api.GetApiToken(externalSiteId, accessToken, siteInterface.TargetInterfaceDomain);
             var message = JsonConvert.SerializeObject(content);
             var byteArray = Encoding.UTF8.GetBytes(message);
-            var content2 = new ByteArrayContent(byteArray);
-            content2.Headers.ContentType = new System.Net.Http.Headers.MediaTypeHeaderValue(mediaType: "application/json");
-            var response = await api.PostRequest(token, url ?? "", $"/ContentManage/{type}/Save?categoryId={externalCategoryRelation.ExternalCategoryId}&externalSiteId={siteInterface.TargetDataExchangeInterfaceId}&submittingPerson={content.SubmittingPerson}", content2);
+            var bodyContent = new ByteArrayContent(byteArray);
+            bodyContent.Headers.ContentType = new System.Net.Http.Headers.MediaTypeHeaderValue(mediaType: "application/json");
+            var response = await api.PostRequest(token, url ?? "", $"/ContentManage/{type}/Save?categoryId={externalCategoryRelation.ExternalCategoryId}&externalSiteId={siteInterface.TargetDataExchangeInterfaceId}&submittingPerson={content.SubmittingPerson}", bodyContent);
             // Any status other than 200, including other 2xx codes, causes one retry with a fresh
             // token.
             if (response.StatusCode != System.Net.HttpStatusCode.OK) {
@@ -58,9 +58,9 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers {
                 token = await api.GetApiToken(externalSiteId, accessToken, siteInterface.TargetInterfaceDomain);
                 // The retry builds a new content object from the same bytes, so the body is
                 // identical.
-                var content3 = new ByteArrayContent(byteArray);
-                content3.Headers.ContentType = new System.Net.Http.Headers.MediaTypeHeaderValue(mediaType: "application/json");
-                await api.PostRequest(token, url ?? "", $"/ContentManage/{type}/Save?categoryId={externalCategoryRelation.ExternalCategoryId}&externalSiteId={siteInterface.TargetDataExchangeInterfaceId}&submittingPerson={content.SubmittingPerson}", content3);
+                var retryContent = new ByteArrayContent(byteArray);
+                retryContent.Headers.ContentType = new System.Net.Http.Headers.MediaTypeHeaderValue(mediaType: "application/json");
+                await api.PostRequest(token, url ?? "", $"/ContentManage/{type}/Save?categoryId={externalCategoryRelation.ExternalCategoryId}&externalSiteId={siteInterface.TargetDataExchangeInterfaceId}&submittingPerson={content.SubmittingPerson}", retryContent);
             }
             content.ExternalSiteId = relationId;
         }
