@@ -44,70 +44,70 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
                 // concrete type of the controller's instance, so the job does not use the
                 // request's instances. If that type is not registered, GetService returns null and
                 // the `as` cast leaves a null that fails at first use.
-                var provider1 = provider.GetService(dataBaseOutputCacheProvider.GetType()) as IDataBaseOutputCacheProvider;
-                var articleLogic1 = provider.GetService(articleLogic.GetType()) as ArticleLogic;
-                var photoLogic1 = provider.GetService(photoLogic.GetType()) as PhotoLogic;
-                var videoLogic1 = provider.GetService(videoLogic.GetType()) as VideoLogic;
-                var contentLogic1 = provider.GetService(contentLogic.GetType()) as ContentLogic;
-                var publicInformationLogic1 = provider.GetService(publicInformationLogic.GetType()) as PublicInformationLogic;
-                var archiveLogic1 = provider.GetService(archiveLogic.GetType()) as ArchiveLogic;
-                var urlCacheKeyProvider1 = provider.GetService(urlCacheKeyProvider.GetType()) as IUrlCacheKeyProvider;
-                var rabbitMqHelper1 = provider.GetService(rabbitMqHelper.GetType()) as RabbitMQHelper;
-                var staticHtmlProvider1 = provider.GetService(staticHtmlProvider.GetType()) as IStaticHtmlProvider;
+                var jobOutputCacheProvider = provider.GetService(dataBaseOutputCacheProvider.GetType()) as IDataBaseOutputCacheProvider;
+                var jobArticleLogic = provider.GetService(articleLogic.GetType()) as ArticleLogic;
+                var jobPhotoLogic = provider.GetService(photoLogic.GetType()) as PhotoLogic;
+                var jobVideoLogic = provider.GetService(videoLogic.GetType()) as VideoLogic;
+                var jobContentLogic = provider.GetService(contentLogic.GetType()) as ContentLogic;
+                var jobPublicInformationLogic = provider.GetService(publicInformationLogic.GetType()) as PublicInformationLogic;
+                var jobArchiveLogic = provider.GetService(archiveLogic.GetType()) as ArchiveLogic;
+                var jobUrlCacheKeyProvider = provider.GetService(urlCacheKeyProvider.GetType()) as IUrlCacheKeyProvider;
+                var jobRabbitMqHelper = provider.GetService(rabbitMqHelper.GetType()) as RabbitMQHelper;
+                var jobStaticHtmlProvider = provider.GetService(staticHtmlProvider.GetType()) as IStaticHtmlProvider;
 
                 // This runs again after the per-type clearing, so level-two entries written while
                 // the clearing ran are expired as well.
-                provider1.CacheExpirationByPageLevelAndSiteId(PageLevel.Node, siteId);
+                jobOutputCacheProvider.CacheExpirationByPageLevelAndSiteId(PageLevel.Node, siteId);
                 // Only the route URLs of this site's items are loaded. An empty list skips both
                 // the file cache clearing and the queue message for that type.
-                var allArticleContentUrlList = articleLogic1.Repository.DbSet.Where(c => c.BelongSiteId == siteId).Select(x => x.ContentRouteUrl).ToList();
+                var allArticleContentUrlList = jobArticleLogic.Repository.DbSet.Where(c => c.BelongSiteId == siteId).Select(x => x.ContentRouteUrl).ToList();
                 if (allArticleContentUrlList.Any()) //如果根据组合的内容地址集合中不为空执行更新操作
                 {
-                    urlCacheKeyProvider1.ClearFileCache(allArticleContentUrlList, siteId);
+                    jobUrlCacheKeyProvider.ClearFileCache(allArticleContentUrlList, siteId);
                     // The message body is the type's full name, an underscore and the site id. For
                     // example, site 3 gives "<full name of Article>_3".
-                    rabbitMqHelper1.Send("AllContentViewCache", typeof(Article).ToString() + "_" + siteId);
+                    jobRabbitMqHelper.Send("AllContentViewCache", typeof(Article).ToString() + "_" + siteId);
                 }
 
-                var allPhotoContentUrlList = photoLogic1.Repository.DbSet.Where(c => c.BelongSiteId == siteId).Select(x => x.ContentRouteUrl).ToList();
+                var allPhotoContentUrlList = jobPhotoLogic.Repository.DbSet.Where(c => c.BelongSiteId == siteId).Select(x => x.ContentRouteUrl).ToList();
                 if (allPhotoContentUrlList.Any()) //如果根据组合的内容地址集合中不为空执行更新操作
                 {
-                    urlCacheKeyProvider1.ClearFileCache(allPhotoContentUrlList, siteId);
-                    rabbitMqHelper1.Send("AllContentViewCache", typeof(Photo).ToString() + "_" + siteId);
+                    jobUrlCacheKeyProvider.ClearFileCache(allPhotoContentUrlList, siteId);
+                    jobRabbitMqHelper.Send("AllContentViewCache", typeof(Photo).ToString() + "_" + siteId);
                 }
 
-                var allVideoContentUrlList = videoLogic1.Repository.DbSet.Where(c => c.BelongSiteId == siteId).Select(x => x.ContentRouteUrl).ToList();
+                var allVideoContentUrlList = jobVideoLogic.Repository.DbSet.Where(c => c.BelongSiteId == siteId).Select(x => x.ContentRouteUrl).ToList();
                 if (allVideoContentUrlList.Any()) //如果根据组合的内容地址集合中不为空执行更新操作
                 {
-                    urlCacheKeyProvider1.ClearFileCache(allVideoContentUrlList, siteId);
-                    rabbitMqHelper1.Send("AllContentViewCache", typeof(Video).ToString() + "_" + siteId);
+                    jobUrlCacheKeyProvider.ClearFileCache(allVideoContentUrlList, siteId);
+                    jobRabbitMqHelper.Send("AllContentViewCache", typeof(Video).ToString() + "_" + siteId);
                 }
 
-                var allContentUrlList = contentLogic1.Repository.DbSet.Where(c => c.BelongSiteId == siteId).Select(x => x.ContentRouteUrl).ToList();
+                var allContentUrlList = jobContentLogic.Repository.DbSet.Where(c => c.BelongSiteId == siteId).Select(x => x.ContentRouteUrl).ToList();
                 if (allContentUrlList.Any()) //如果根据组合的内容地址集合中不为空执行更新操作
                 {
-                    urlCacheKeyProvider1.ClearFileCache(allContentUrlList, siteId);
-                    rabbitMqHelper1.Send("AllContentViewCache", typeof(Content).ToString() + "_" + siteId);
+                    jobUrlCacheKeyProvider.ClearFileCache(allContentUrlList, siteId);
+                    jobRabbitMqHelper.Send("AllContentViewCache", typeof(Content).ToString() + "_" + siteId);
                 }
 
-                var allPublicInformationContentUrlList = publicInformationLogic1.Repository.DbSet.Where(c => c.BelongSiteId == siteId).Select(x => x.ContentRouteUrl).ToList();
+                var allPublicInformationContentUrlList = jobPublicInformationLogic.Repository.DbSet.Where(c => c.BelongSiteId == siteId).Select(x => x.ContentRouteUrl).ToList();
                 if (allPublicInformationContentUrlList.Any()) //如果根据组合的内容地址集合中不为空执行更新操作
                 {
-                    urlCacheKeyProvider1.ClearFileCache(allPublicInformationContentUrlList, siteId);
-                    rabbitMqHelper1.Send("AllContentViewCache", typeof(PublicInformation).ToString() + "_" + siteId);
+                    jobUrlCacheKeyProvider.ClearFileCache(allPublicInformationContentUrlList, siteId);
+                    jobRabbitMqHelper.Send("AllContentViewCache", typeof(PublicInformation).ToString() + "_" + siteId);
                 }
 
-                var allArchiveUrlList = archiveLogic1.Repository.DbSet.Where(c => c.BelongSiteId == siteId).Select(x => x.ContentRouteUrl).ToList();
+                var allArchiveUrlList = jobArchiveLogic.Repository.DbSet.Where(c => c.BelongSiteId == siteId).Select(x => x.ContentRouteUrl).ToList();
                 if (allArchiveUrlList.Any()) //如果根据组合的内容地址集合中不为空执行更新操作
                 {
-                    urlCacheKeyProvider1.ClearFileCache(allArchiveUrlList, siteId);
-                    rabbitMqHelper1.Send("AllContentViewCache", typeof(Archive).ToString() + "_" + siteId);
+                    jobUrlCacheKeyProvider.ClearFileCache(allArchiveUrlList, siteId);
+                    jobRabbitMqHelper.Send("AllContentViewCache", typeof(Archive).ToString() + "_" + siteId);
                 }
 
-                provider1.CacheExpirationByPageLevelAndSiteId(PageLevel.Node, siteId);
+                jobOutputCacheProvider.CacheExpirationByPageLevelAndSiteId(PageLevel.Node, siteId);
                 // The job's provider is passed on, so the task uses the job's services, not the
                 // request's.
-                staticHtmlProvider1.AddContentTask(siteId, creator, isSuperAdmin, administratorId, 300, provider);
+                jobStaticHtmlProvider.AddContentTask(siteId, creator, isSuperAdmin, administratorId, 300, provider);
             });
 
             // This returns as soon as the job is queued. Errors inside the job are not reported in
