@@ -146,15 +146,15 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
                 }
                 var nodeIdentifier = ChineseConverterHelper.GetInitial(structure.Trim());
 
-                int i1 = 1;
+                int suffix = 1;
                 string initial = nodeIdentifier;
                 // This appends 1, 2, ... to the initial until the result is unused. Adding it to
                 // the list stops later lines in this batch from reusing it. If "ab" and "ab1"
                 // exist, the result is "ab2".
                 while (batchqueryslist.Any(n => n.Equals(nodeIdentifier)))
                 {
-                    nodeIdentifier = initial + i1; 
-                    i1++;
+                    nodeIdentifier = initial + suffix; 
+                    suffix++;
                 }
 
                 batchqueryslist.Add(nodeIdentifier);
@@ -200,7 +200,7 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
                 }
                 else
                 {
-                    var bb = new Node
+                    var newNode = new Node
                     {
                         NodeId = nodeCoumm,
                         Depth = currentDepth,
@@ -230,8 +230,8 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
                          Identifier = nodeIdentifier,
                          DepartmentId = setdepartmentid == false ? null : model.DepartmentId,
                     };
-                    nodelist.Add(bb);
-                    node = bb;
+                    nodelist.Add(newNode);
+                    node = newNode;
                 }
 
                 nodeCoumm++;
