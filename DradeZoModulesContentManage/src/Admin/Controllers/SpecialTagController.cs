@@ -103,15 +103,15 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
 
         private string GetColor()
         {
-            Random r1 = new Random((int)DateTime.Now.Ticks);
-            System.Threading.Thread.Sleep(r1.Next(50));
-            Random r = new Random((int)DateTime.Now.Ticks);
-            int r11 = r1.Next(256);
-            int g = r.Next(256);
-            int b = (r11 + g > 400) ? 0 : 400 - r11 - g;
-            b = (b > 255) ? 255 : b;
-            int i = unchecked((int)0xff000000) | (r11 << 16) | (g << 8) | b;
-            return "#" + Convert.ToString(i, 16).PadLeft(8, '0').Substring(2, 6);
+            Random firstRandom = new Random((int)DateTime.Now.Ticks);
+            System.Threading.Thread.Sleep(firstRandom.Next(50));
+            Random secondRandom = new Random((int)DateTime.Now.Ticks);
+            int red = firstRandom.Next(256);
+            int green = secondRandom.Next(256);
+            int blue = (red + green > 400) ? 0 : 400 - red - green;
+            blue = (blue > 255) ? 255 : blue;
+            int argb = unchecked((int)0xff000000) | (red << 16) | (green << 8) | blue;
+            return "#" + Convert.ToString(argb, 16).PadLeft(8, '0').Substring(2, 6);
         }
     }
 }
