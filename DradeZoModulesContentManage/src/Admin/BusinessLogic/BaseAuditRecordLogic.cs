@@ -156,7 +156,7 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
                 // one row, because the grouped fields come from the content side. CreateTime is
                 // its latest audit time, so audits at 09:00 and 14:30 give 14:30. UserId also
                 // comes from the content, so Max just returns that single value.
-                var temp = query.Select(item => new
+                var auditedContents = query.Select(item => new
                 {
                     item.a.ContentId,
                     item.b.Title,
@@ -204,7 +204,7 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
                                     // case-sensitive match. rule is declared inside the loop, so
                                     // each deferred filter keeps its own value when the query runs
                                     // later.
-                                    temp = temp.Where(c => c.Title.Contains(rule.Data));
+                                    auditedContents = auditedContents.Where(c => c.Title.Contains(rule.Data));
                                     break;
                                 }
                             case "createtime":
@@ -215,15 +215,15 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
                                     // exclusive, so an audit exactly at start or end is left out.
                                     var start = DateTime.Parse(item.Rules[0].Data);
                                     var end = DateTime.Parse(item.Rules[1].Data);
-                                    temp = temp.Where(c => start < c.CreateTime && c.CreateTime < end);
+                                    auditedContents = auditedContents.Where(c => start < c.CreateTime && c.CreateTime < end);
                                     break;
                                 }
                         }
                     }
                 //默认按创建时间排序
-                temp = temp.OrderByDescending(x => x.CreateTime);
+                auditedContents = auditedContents.OrderByDescending(x => x.CreateTime);
                 // Paging applies to the sorted in-memory sequence, newest audit first.
-                result = temp.ToPagedList(searchParameters.PageIndex, searchParameters.PageSize);
+                result = auditedContents.ToPagedList(searchParameters.PageIndex, searchParameters.PageSize);
 
             }
             else
@@ -235,7 +235,7 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
                             where nodeIds.Contains(a.NodeId) && (b.Status == Status.Approve || b.Status == Status.ApproveWait)
                             select new { a, b };
 
-                var temp = query.Select(item => new
+                var auditedContents = query.Select(item => new
                 {
                     item.a.ContentId,
                     item.b.Title,
@@ -276,21 +276,21 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
                         {
                             case "title":
                                 {
-                                    temp = temp.Where(c => c.Title.Contains(rule.Data));
+                                    auditedContents = auditedContents.Where(c => c.Title.Contains(rule.Data));
                                     break;
                                 }
                             case "createtime":
                                 {
                                     var start = DateTime.Parse(item.Rules[0].Data);
                                     var end = DateTime.Parse(item.Rules[1].Data);
-                                    temp = temp.Where(c => start < c.CreateTime && c.CreateTime < end);
+                                    auditedContents = auditedContents.Where(c => start < c.CreateTime && c.CreateTime < end);
                                     break;
                                 }
                         }
                     }
                 //默认按创建时间排序
-                temp = temp.OrderByDescending(x => x.CreateTime);
-                result = temp.ToPagedList(searchParameters.PageIndex, searchParameters.PageSize);
+                auditedContents = auditedContents.OrderByDescending(x => x.CreateTime);
+                result = auditedContents.ToPagedList(searchParameters.PageIndex, searchParameters.PageSize);
             }
 
 
@@ -343,7 +343,7 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
                             where b.Status == Status.Approve || b.Status == Status.ApproveWait
                             select new { a, b };
 
-                var temp = query.Select(item => new
+                var auditedContents = query.Select(item => new
                 {
                     item.a.ContentId,
                     item.b.Title,
@@ -383,24 +383,24 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
                         {
                             case "title":
                                 {
-                                    temp = temp.Where(c => c.Title.Contains(rule.Data));
+                                    auditedContents = auditedContents.Where(c => c.Title.Contains(rule.Data));
                                     break;
                                 }
                             case "createtime":
                                 {
                                     var start = DateTime.Parse(item.Rules[0].Data);
                                     var end = DateTime.Parse(item.Rules[1].Data);
-                                    temp = temp.Where(c => start < c.CreateTime && c.CreateTime < end);
+                                    auditedContents = auditedContents.Where(c => start < c.CreateTime && c.CreateTime < end);
                                     break;
                                 }
                         }
                     }
 
                 //默认按创建时间排序
-                temp = temp.OrderByDescending(x => x.CreateTime);
+                auditedContents = auditedContents.OrderByDescending(x => x.CreateTime);
                 // Loading, grouping, the title filter and sorting all run here, when the list is
                 // built.
-                result = temp.ToList();
+                result = auditedContents.ToList();
             }
             else
             {
@@ -409,7 +409,7 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
                             where nodeIds.Contains(a.NodeId) && (b.Status == Status.Approve || b.Status == Status.ApproveWait)
                             select new { a, b };
 
-                var temp = query.Select(item => new
+                var auditedContents = query.Select(item => new
                 {
                     item.a.ContentId,
                     item.b.Title,
@@ -448,22 +448,22 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
                         {
                             case "title":
                                 {
-                                    temp = temp.Where(c => c.Title.Contains(rule.Data));
+                                    auditedContents = auditedContents.Where(c => c.Title.Contains(rule.Data));
                                     break;
                                 }
                             case "createtime":
                                 {
                                     var start = DateTime.Parse(item.Rules[0].Data);
                                     var end = DateTime.Parse(item.Rules[1].Data);
-                                    temp = temp.Where(c => start < c.CreateTime && c.CreateTime < end);
+                                    auditedContents = auditedContents.Where(c => start < c.CreateTime && c.CreateTime < end);
                                     break;
                                 }
                         }
                     }
 
                 //默认按创建时间排序
-                temp = temp.OrderByDescending(x => x.CreateTime);
-                result = temp.ToList();
+                auditedContents = auditedContents.OrderByDescending(x => x.CreateTime);
+                result = auditedContents.ToList();
             }
 
 
