@@ -68,8 +68,8 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
 
             // Grouping by inputter and pay status gives one row for each status an inputter has.
             // One inputter can therefore appear in up to one row per status.
-            var g = query.GroupBy(l => new {l.Inputter, l.RemunerationStatus});
-            var tmpStatistics = g.Select(m => new
+            var inputterStatusGroups = query.GroupBy(l => new {l.Inputter, l.RemunerationStatus});
+            var statusStatistics = inputterStatusGroups.Select(m => new
             {
                 Inputter = m.Key.Inputter,
                 RemunerationStatus = m.Key.RemunerationStatus,
@@ -79,10 +79,10 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
                 InfoCount = m.Count()
             }).ToList();
 
-            var inputList = tmpStatistics.Select(n => n.Inputter).ToArray();
+            var inputList = statusStatistics.Select(n => n.Inputter).ToArray();
 
-            var p = managerProvider.GetAdministratorByAdminNames(inputList);
-            foreach (var item in tmpStatistics)
+            var administrators = managerProvider.GetAdministratorByAdminNames(inputList);
+            foreach (var item in statusStatistics)
             {
                 // This skips an inputter who already has an entry, alone or joined to a user's,
                 // compared case-insensitively. Without this check, that inputter's second status
@@ -90,15 +90,15 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
                 if (string.IsNullOrEmpty(item.Inputter) ||
                     statistics.Any(n => n.Inputter.Split(',').Contains(item.Inputter, StringComparer.OrdinalIgnoreCase))) continue;
 
-                var s = new RemunerationStatisticsViewModel { Inputter = item.Inputter };
+                var entry = new RemunerationStatisticsViewModel { Inputter = item.Inputter };
 
                 var isUpdate = false;
-                if (p.Any(n => n.AdministratorName.Equals(item.Inputter, StringComparison.OrdinalIgnoreCase)))
+                if (administrators.Any(n => n.AdministratorName.Equals(item.Inputter, StringComparison.OrdinalIgnoreCase)))
                 {
-                    var a = p.First(n => n.AdministratorName.Equals(item.Inputter, StringComparison.OrdinalIgnoreCase));
-                    if (!string.IsNullOrEmpty(a.UserName))
+                    var administrator = administrators.First(n => n.AdministratorName.Equals(item.Inputter, StringComparison.OrdinalIgnoreCase));
+                    if (!string.IsNullOrEmpty(administrator.UserName))
                     {
-                        var user = userProvider.GetUserByUserName(a.UserName);
+                        var user = userProvider.GetUserByUserName(administrator.UserName);
                         if (user != null)
                         {
                             // When another inputter name belongs to the same user, the name is
@@ -109,43 +109,43 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
                                 isUpdate = true;
                             }
 
-                            s.UserId = user.UserId;
-                            s.IsUser = true;
+                            entry.UserId = user.UserId;
+                            entry.IsUser = true;
                         }
                     }
                 }
 
                 if (!isUpdate)
                 {
-                    statistics.Add(s);
+                    statistics.Add(entry);
                 }
             }
 
-            foreach (var item in tmpStatistics)
+            foreach (var item in statusStatistics)
             {
                 // This relies on the first loop having made an entry for every inputter, alone or
                 // joined to a user's.
-                var s = statistics.First(n => n.Inputter.Split(',').Contains(item.Inputter, StringComparer.OrdinalIgnoreCase));
+                var entry = statistics.First(n => n.Inputter.Split(',').Contains(item.Inputter, StringComparer.OrdinalIgnoreCase));
 
                 //设置数据
-                s.InfoCount += item.InfoCount;
-                s.TotalRemuneration += item.Remuneration;
+                entry.InfoCount += item.InfoCount;
+                entry.TotalRemuneration += item.Remuneration;
                 // WordQuantity is nullable here, so Value throws if the sum is null.
-                s.Words += item.Words.Value;
-                s.Photos += item.Photos;
+                entry.Words += item.Words.Value;
+                entry.Photos += item.Photos;
                 // Every status counts toward InfoCount and TotalRemuneration. Only the three
                 // listed statuses also fill a split. Example: paid 100 plus unpaid 50 gives total
                 // 150, paid 100 and unpaid 50.
                 switch (item.RemunerationStatus)
                 {
                     case RemunerationStatus.Paid:
-                        s.PaidRemuneration += item.Remuneration;
+                        entry.PaidRemuneration += item.Remuneration;
                         break;
                     case RemunerationStatus.UnPaid:
-                        s.UnPaidRemuneration += item.Remuneration;
+                        entry.UnPaidRemuneration += item.Remuneration;
                         break;
                     case RemunerationStatus.WithoutPay:
-                        s.WithoutPaidRemuneration += item.Remuneration;
+                        entry.WithoutPaidRemuneration += item.Remuneration;
                         break;
                 }
             }
