@@ -196,7 +196,7 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
 
                 // Entries are dynamic objects so callers read RequestUrl, PageId and the other
                 // fields by name; the duplicate test below relies on that same RequestUrl member.
-                dynamic obj = new System.Dynamic.ExpandoObject();
+                dynamic contentDetail = new System.Dynamic.ExpandoObject();
                 var newLinkUrl = contentRouteUrlHelperExtend.ContentUrlAsyncPlus(c, node, site);
                 if (isDelete)
                 {
@@ -217,14 +217,14 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
                         return ((dynamic) x).RequestUrl == newLinkUrl;
                     }))
                 {
-                    obj.RequestUrl = newLinkUrl;
+                    contentDetail.RequestUrl = newLinkUrl;
                     // The detail priority is offset by 99 above the caller's value, so a caller
                     // passing 1 yields 100 for every item of this node.
-                    obj.TaskDetailPriority = priority + 99;
-                    obj.PageId = c.ContentId;
-                    obj.PageTitle = c.Title;
-                    obj.DetailType = DetailType.Content;
-                    lst.Add(obj);
+                    contentDetail.TaskDetailPriority = priority + 99;
+                    contentDetail.PageId = c.ContentId;
+                    contentDetail.PageTitle = c.Title;
+                    contentDetail.DetailType = DetailType.Content;
+                    lst.Add(contentDetail);
                 }
                 // Called once per item, after an item that was skipped as a duplicate as well, so
                 // total time grows with the item count.

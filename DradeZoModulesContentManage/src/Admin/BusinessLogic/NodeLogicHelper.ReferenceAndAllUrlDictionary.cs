@@ -22,7 +22,7 @@ public partial class NodeLogicHelper : IInjectedService
     public int GetReferenceNodeUrlDictionary(Node node, List<int> referenceNodeIds,
         int priority, int taskId, ActionType type, bool isDelete = false)
     {
-        var num = 0;
+        var urlCount = 0;
         // A node without a mold adds no content URLs, so this returns 0.
         if (node.MoldId.HasValue)
         {
@@ -34,26 +34,26 @@ public partial class NodeLogicHelper : IInjectedService
             switch (contentMold.MoldType)
             {
                 case MoldType.Content:
-                    num += baseContentLogicHelper.GetReferenceNodeContentUrlDictionary<Content>(node, referenceNodeIds, priority, isDelete, taskId, type);
+                    urlCount += baseContentLogicHelper.GetReferenceNodeContentUrlDictionary<Content>(node, referenceNodeIds, priority, isDelete, taskId, type);
                     break;
                 case MoldType.Article:
-                    num += baseContentLogicHelper.GetReferenceNodeContentUrlDictionary<Article>(node, referenceNodeIds, priority, isDelete, taskId, type);
+                    urlCount += baseContentLogicHelper.GetReferenceNodeContentUrlDictionary<Article>(node, referenceNodeIds, priority, isDelete, taskId, type);
                     break;
                 case MoldType.Photo:
-                    num += baseContentLogicHelper.GetReferenceNodeContentUrlDictionary<Photo>(node, referenceNodeIds, priority, isDelete, taskId, type);
+                    urlCount += baseContentLogicHelper.GetReferenceNodeContentUrlDictionary<Photo>(node, referenceNodeIds, priority, isDelete, taskId, type);
                     break;
                 case MoldType.Video:
-                    num += baseContentLogicHelper.GetReferenceNodeContentUrlDictionary<Video>(node, referenceNodeIds, priority, isDelete, taskId, type);
+                    urlCount += baseContentLogicHelper.GetReferenceNodeContentUrlDictionary<Video>(node, referenceNodeIds, priority, isDelete, taskId, type);
                     break;
                 case MoldType.PublicInformation:
-                    num += baseContentLogicHelper.GetReferenceNodeContentUrlDictionary<PublicInformation>(node, referenceNodeIds, priority, isDelete, taskId, type);
+                    urlCount += baseContentLogicHelper.GetReferenceNodeContentUrlDictionary<PublicInformation>(node, referenceNodeIds, priority, isDelete, taskId, type);
                     break;
                 case MoldType.Archive:
-                    num += baseContentLogicHelper.GetReferenceNodeContentUrlDictionary<Archive>(node, referenceNodeIds, priority, isDelete, taskId, type);
+                    urlCount += baseContentLogicHelper.GetReferenceNodeContentUrlDictionary<Archive>(node, referenceNodeIds, priority, isDelete, taskId, type);
                     break;
             }
         }
-        return num;
+        return urlCount;
     }
 
     /// <summary>
@@ -132,24 +132,24 @@ public partial class NodeLogicHelper : IInjectedService
         {
             return 0;
         }
-        var num = 0;
+        var urlCount = 0;
         foreach (var node in nodes)
         {
-            num += GetAllNodeUrlDictionary(node, priority, taskId, type, includeContent, includeChild, isDelete);
+            urlCount += GetAllNodeUrlDictionary(node, priority, taskId, type, includeContent, includeChild, isDelete);
         }
         // The site comes from the first node, so all nodes are expected to belong to one site. The
         // home page is queued once, after every node.
         Site site = siteLogic.GetEntity(s => s.SiteId == nodes.First().SiteId);
         string siteUrl = siteHelperBusiness.GetForegroundAccessUrl(site, false, true);
-        dynamic obj = new ExpandoObject();
-        obj.RequestUrl = siteUrl;
-        obj.TaskDetailPriority = priority;
-        obj.PageId = site.SiteId;
-        obj.PageTitle = site.SiteName;
-        obj.DetailType = DetailType.Home;
-        staticHtmlProvider.AddTaskDetails(taskId, site.Subdomain, new List<object>() { obj }, (int)type);
+        dynamic homePageDetail = new ExpandoObject();
+        homePageDetail.RequestUrl = siteUrl;
+        homePageDetail.TaskDetailPriority = priority;
+        homePageDetail.PageId = site.SiteId;
+        homePageDetail.PageTitle = site.SiteName;
+        homePageDetail.DetailType = DetailType.Home;
+        staticHtmlProvider.AddTaskDetails(taskId, site.Subdomain, new List<object>() { homePageDetail }, (int)type);
         staticHtmlProvider.Sleep();
-        return num;
+        return urlCount;
     }
     /// <summary>
     /// 분포 파일 URL 가져오기
@@ -158,22 +158,22 @@ public partial class NodeLogicHelper : IInjectedService
     public int GetAllUrlDictionary(Node node, int priority, int taskId, ActionType type,
        bool includeContent = true, bool includeChild = true, bool isDelete = false)
     {
-        var num = 0;
-        num += GetAllNodeUrlDictionary(node, priority, taskId, type, includeContent, includeChild, isDelete);
+        var urlCount = 0;
+        urlCount += GetAllNodeUrlDictionary(node, priority, taskId, type, includeContent, includeChild, isDelete);
 
         Site site = siteLogic.GetEntity(s => s.SiteId == node.SiteId);
         string siteUrl = siteHelperBusiness.GetForegroundAccessUrl(site, false, true);
-        dynamic obj = new ExpandoObject();
-        obj.RequestUrl = siteUrl;
-        obj.TaskDetailPriority = priority;
-        obj.PageId = site.SiteId;
-        obj.PageTitle = site.SiteName;
-        obj.DetailType = DetailType.Home;
+        dynamic homePageDetail = new ExpandoObject();
+        homePageDetail.RequestUrl = siteUrl;
+        homePageDetail.TaskDetailPriority = priority;
+        homePageDetail.PageId = site.SiteId;
+        homePageDetail.PageTitle = site.SiteName;
+        homePageDetail.DetailType = DetailType.Home;
 
         // The count also includes whatever AddTaskDetails reports for the home page entry.
-        num += staticHtmlProvider.AddTaskDetails(taskId, site.Subdomain, new List<object>() { obj }, (int)type);
+        urlCount += staticHtmlProvider.AddTaskDetails(taskId, site.Subdomain, new List<object>() { homePageDetail }, (int)type);
         staticHtmlProvider.Sleep();
-        return num;
+        return urlCount;
     }
 
 }
