@@ -172,19 +172,19 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
                 new MapperConfiguration(
                     cfg => cfg.CreateMap<Archive, Archive>())
                     .CreateMapper();
-            foreach (var tempModel in archives)
+            foreach (var storedArchive in archives)
             {
                 // Example: three ids give three copies. Each carries the shared form settings plus
                 // its own stored id, titles, content, link and node.
-                var temp = mapper.Map<Archive, Archive>(model);
-                temp.ContentId = tempModel.ContentId;
-                temp.Title = tempModel.Title;
-                temp.Subheading = tempModel.Subheading;
-                temp.TitleIntact = tempModel.TitleIntact;
-                temp.Content = tempModel.Content;
-                temp.LinkUrl = tempModel.LinkUrl;
-                temp.NodeId = tempModel.NodeId;
-                list.Add(temp);
+                var archiveCopy = mapper.Map<Archive, Archive>(model);
+                archiveCopy.ContentId = storedArchive.ContentId;
+                archiveCopy.Title = storedArchive.Title;
+                archiveCopy.Subheading = storedArchive.Subheading;
+                archiveCopy.TitleIntact = storedArchive.TitleIntact;
+                archiveCopy.Content = storedArchive.Content;
+                archiveCopy.LinkUrl = storedArchive.LinkUrl;
+                archiveCopy.NodeId = storedArchive.NodeId;
+                list.Add(archiveCopy);
             }
             AnsyBatchPushCommonMethod(list, pushViewModel);
             // The list is known to be non-empty here, and only its first record is used for the

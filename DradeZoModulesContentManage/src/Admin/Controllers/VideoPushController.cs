@@ -157,17 +157,17 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
             // keeping its own title, URLs, intro and node.
             var config = new AutoMapper.MapperConfiguration(cfg => cfg.CreateMap<Video, Video>());
             var mapper = config.CreateMapper();
-            foreach (var s in models)
+            foreach (var storedVideo in models)
             {
                 var item = mapper.Map<Video, Video>(model);
-                item.ContentId = s.ContentId;
-                item.Title = s.Title;
-                item.Subheading = s.Subheading;
-                item.TitleIntact = s.TitleIntact;
-                item.VideoUrl = s.VideoUrl;
-                item.LinkUrl = s.LinkUrl;
-                item.Intro = s.Intro;
-                item.NodeId = s.NodeId;
+                item.ContentId = storedVideo.ContentId;
+                item.Title = storedVideo.Title;
+                item.Subheading = storedVideo.Subheading;
+                item.TitleIntact = storedVideo.TitleIntact;
+                item.VideoUrl = storedVideo.VideoUrl;
+                item.LinkUrl = storedVideo.LinkUrl;
+                item.Intro = storedVideo.Intro;
+                item.NodeId = storedVideo.NodeId;
                 list.Add(item);
             }
             AnsyBatchPushCommonMethod(list, pushViewModel);
