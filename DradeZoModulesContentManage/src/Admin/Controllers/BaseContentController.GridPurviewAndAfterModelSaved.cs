@@ -378,7 +378,7 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
                     {
                         var apModel = auditProcessList.Where(x => x.AuditProcessId == item.AuditProcessId).FirstOrDefault();
 
-                        var temp = new
+                        var stepItem = new
                         {
                             item.AuditProcessStepId,
                             item.AuditProcessId,
@@ -387,7 +387,7 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
                             AuditProcessLevel = apModel?.AuditProcessLevel,
                             IsStepAudit = apModel?.IsStepAudit,
                         };
-                        list.Add(temp);
+                        list.Add(stepItem);
                     }
 
                     // The property names of the anonymous object become the JSON keys the page

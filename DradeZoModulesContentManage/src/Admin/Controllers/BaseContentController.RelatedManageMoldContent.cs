@@ -85,19 +85,19 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
             if (nodeId > 0)
             {
                 searchParameters.Where.Rules.Remove(nodeIdRule);
-                var s = new
+                var openNodes = new
                 {
                     permissionNodeIds = contentNodeLogic.GetOpenNodeIds(nodeId)
                 };
                 // If no node ids come back, the status filter is the only node-independent
                 // condition added.
-                if (s.permissionNodeIds.Length > 0)
+                if (openNodes.permissionNodeIds.Length > 0)
                 {
-                    exp = exp.And(x => s.permissionNodeIds.Contains(x.NodeId.Value));
+                    exp = exp.And(x => openNodes.permissionNodeIds.Contains(x.NodeId.Value));
 
 					// A single node id uses the single-node overload of ContentRangeExpression;
 					// several ids use the array overload.
-					exp = exp.And(s.permissionNodeIds.Length == 1?Logic.ContentRangeExpression(s.permissionNodeIds.First()): Logic.ContentRangeExpression(s.permissionNodeIds));
+					exp = exp.And(openNodes.permissionNodeIds.Length == 1?Logic.ContentRangeExpression(openNodes.permissionNodeIds.First()): Logic.ContentRangeExpression(openNodes.permissionNodeIds));
                 }
             }
 

@@ -188,9 +188,9 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
             // ".../ManuallyAdjustPriorities?ids=3&ids=7".
             if (returnUrl.IndexOf("?") == -1)
             {
-                var c = returnUrl.ToCharArray();
-                c[returnUrl.IndexOf("&")] = '?';
-                returnUrl = new string(c);
+                var urlChars = returnUrl.ToCharArray();
+                urlChars[returnUrl.IndexOf("&")] = '?';
+                returnUrl = new string(urlChars);
             }
             return SuccessMessage("重置成功", returnUrl);
         }
