@@ -168,10 +168,10 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
                     illegalMessage += string.Format("&#10; 不可采用虚{0}。当前内容ID：{1}", type, entity.ContentId);
                     continue;
                 }
-                string str;
-                if (!IsAllowUse(entity, dataExchangeInterfaceId, targetNodeIdList.ToArray(), out str))
+                string sentToTargetNodeDirectory;
+                if (!IsAllowUse(entity, dataExchangeInterfaceId, targetNodeIdList.ToArray(), out sentToTargetNodeDirectory))
                 {
-                    illegalMessage += string.Format("&#10; {0}已采用在「{1}」，不可重复采用，当前内容ID：{2}", type, str, entity.ContentId);
+                    illegalMessage += string.Format("&#10; {0}已采用在「{1}」，不可重复采用，当前内容ID：{2}", type, sentToTargetNodeDirectory, entity.ContentId);
                     continue;
                 }
                 this.BatchUseCommonMethod(entity, targetNodeIdList, dataExchangeInterfaceId, (Models.Status)status, ref illegalMessage);
@@ -303,10 +303,10 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
                         .Select(n => n.TreeParentNodeId).ToList();
             removeNodeIds.AddRange(tns);
             removeNodeIds = removeNodeIds.Distinct().ToList();
-            var c = 0;
-            while (removeNodeIds.Count() != c)
+            var previousCount = 0;
+            while (removeNodeIds.Count() != previousCount)
             {
-                c = removeNodeIds.Count();
+                previousCount = removeNodeIds.Count();
                 tns = tree.Where(n => removeNodeIds.Contains(n.ParentId.Value))
                         .Select(n => n.TreeParentNodeId).ToList();
                 removeNodeIds.AddRange(tns);
@@ -506,8 +506,8 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
                                               : this.Logic.GetEntityAsNoTracking(model.ContentId);
 
                     //判断是否是同一篇内容
-                    string str;
-                    if (!IsAllowUse(content, dataExchangeInterfaceId, pushTargetInfo.TargetIntos.Select(n => n.NodeId).ToArray(), out str))
+                    string sentToTargetNodeDirectory;
+                    if (!IsAllowUse(content, dataExchangeInterfaceId, pushTargetInfo.TargetIntos.Select(n => n.NodeId).ToArray(), out sentToTargetNodeDirectory))
                     {
                         return false;
                     }
@@ -518,29 +518,29 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
                     var moldType = (MoldType)Enum.Parse(typeof(MoldType), typeof(TModel).Name);
                     foreach (var targetInfo in pushTargetInfo.TargetIntos)
                     {
-                        var temp = mapper.Map<TModel>(content);
+                        var adoptedCopy = mapper.Map<TModel>(content);
 
-                        temp = this.Logic.InitModelValue(temp, SiteContext.Current.Admin.AdministratorName, false);
+                        adoptedCopy = this.Logic.InitModelValue(adoptedCopy, SiteContext.Current.Admin.AdministratorName, false);
 
-                        temp.AutoSync = this.Logic.IsSameContent(model, content);
+                        adoptedCopy.AutoSync = this.Logic.IsSameContent(model, content);
                         //来源内容模型
-                        temp.SourceMoldType = moldType;
-                        temp.PushState = PushState.Success;
+                        adoptedCopy.SourceMoldType = moldType;
+                        adoptedCopy.PushState = PushState.Success;
 
                         var node = nodeLogic.GetEntity(x => x.NodeId == targetInfo.NodeId);
 
-                        this.Logic.InitUseData(temp, content, model, node, dataExchangeInterfaceId, Status.PendingAudit);
+                        this.Logic.InitUseData(adoptedCopy, content, model, node, dataExchangeInterfaceId, Status.PendingAudit);
 
-                        BeforeModelSave(temp);
-                        this.Logic.Add(temp);
+                        BeforeModelSave(adoptedCopy);
+                        this.Logic.Add(adoptedCopy);
                         //处理URL
-                        this.Logic.UpdateContentRouteUrl(temp);
-                        this.UpdateSourceContent(content, temp, dataExchangeInterfaceId);
+                        this.Logic.UpdateContentRouteUrl(adoptedCopy);
+                        this.UpdateSourceContent(content, adoptedCopy, dataExchangeInterfaceId);
 
                         //如果内容状态为已发布则需要生成静态内容
-                        if (temp.IsApprove() && this.baseContentLogicTModel.IsContentAddStaticHtml(temp))
+                        if (adoptedCopy.IsApprove() && this.baseContentLogicTModel.IsContentAddStaticHtml(adoptedCopy))
                         {
-                            this.staticHtmlContentHelper.Add(temp, "采用{MoldName}",
+                            this.staticHtmlContentHelper.Add(adoptedCopy, "采用{MoldName}",
                                 targetInfo.SiteId, SiteContext.Current.Admin.AdministratorName);
                         }
                     }
@@ -568,23 +568,23 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
                     var mapper =
                         new MapperConfiguration(cfg => cfg.CreateMap<TModel, TModel>())
                                 .CreateMapper();
-                    var temp = mapper.Map<TModel>(sourceModel);
+                    var adoptedCopy = mapper.Map<TModel>(sourceModel);
                     var node = nodeLogic.GetEntity(x => x.NodeId == targetNodeId);
                     if (siteId == 0)
                     {
                         siteId = node.SiteId;
                     }
 
-                    temp = this.Logic.InitModelValue(temp, SiteContext.Current.Admin.AdministratorName, false);
-                    this.Logic.InitUseData(temp, sourceModel, null, node, dataExchangeInterfaceId: dataExchangeInterfaceId,
+                    adoptedCopy = this.Logic.InitModelValue(adoptedCopy, SiteContext.Current.Admin.AdministratorName, false);
+                    this.Logic.InitUseData(adoptedCopy, sourceModel, null, node, dataExchangeInterfaceId: dataExchangeInterfaceId,
                    status: status);
-                    temp.AutoSync = true;
-                    temp.SourceMoldType = moldType;
+                    adoptedCopy.AutoSync = true;
+                    adoptedCopy.SourceMoldType = moldType;
                     List<ValidationResult> validationResults = new List<ValidationResult>();
-                    ValidationContext validationContext = new ValidationContext(temp, null, null);
-                    if (!Validator.TryValidateObject(temp, validationContext, validationResults))
+                    ValidationContext validationContext = new ValidationContext(adoptedCopy, null, null);
+                    if (!Validator.TryValidateObject(adoptedCopy, validationContext, validationResults))
                     {
-                        illegalMessage += "&#10;复制失败：模型验证失败，当前内容标题：" + temp.Title + "，目标节点：" + node.NodeName + "，已跳过此内容；";
+                        illegalMessage += "&#10;复制失败：模型验证失败，当前内容标题：" + adoptedCopy.Title + "，目标节点：" + node.NodeName + "，已跳过此内容；";
                         continue;
                     }
                     if (!ModelState.IsValid)
@@ -592,14 +592,14 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
                         ModelState.Clear();
                     }
 
-                    FormatModel(temp);
-                    BeforeModelSave(temp);
-                    this.Logic.Add(temp);
+                    FormatModel(adoptedCopy);
+                    BeforeModelSave(adoptedCopy);
+                    this.Logic.Add(adoptedCopy);
                     //处理URL
-                    this.Logic.UpdateContentRouteUrl(temp);
-                    this.UpdateSourceContent(sourceModel, temp, dataExchangeInterfaceId);
+                    this.Logic.UpdateContentRouteUrl(adoptedCopy);
+                    this.UpdateSourceContent(sourceModel, adoptedCopy, dataExchangeInterfaceId);
 
-                    insertReturnIds.Add(temp.ContentId);
+                    insertReturnIds.Add(adoptedCopy.ContentId);
                 }
                 catch (Exception ex)
                 {
