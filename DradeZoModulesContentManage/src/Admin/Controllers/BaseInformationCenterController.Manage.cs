@@ -58,8 +58,8 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
         [DisableValidateAntiForgeryToken]
         public ActionResult GetNodeListByMoldType(MoldType moldType, ICollection<int> ids)
         {
-            var r = nodeLogicHelper.GetTreeMoldNodesForContentAddMoveCopyToNode(SiteContext.Current.SiteId, moldType);
-            return JsonNet(r);
+            var nodeTree = nodeLogicHelper.GetTreeMoldNodesForContentAddMoveCopyToNode(SiteContext.Current.SiteId, moldType);
+            return JsonNet(nodeTree);
         }
     }
 }

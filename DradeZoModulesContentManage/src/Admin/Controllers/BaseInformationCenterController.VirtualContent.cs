@@ -47,7 +47,7 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
                 // Every step's process id was used to load auditProcessList, so a matching process
                 // is expected for each step.
                 var auditProcess = auditProcessList.Where(x => x.AuditProcessId == item.AuditProcessId).FirstOrDefault();
-                var obj = new
+                var stepItem = new
                 {
                     AuditProcessStepId = item.AuditProcessStepId,
                     AuditProcessId = item.AuditProcessId,
@@ -56,7 +56,7 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
                     AuditProcessLevel = auditProcess.AuditProcessLevel,
                     IsStepAudit = auditProcess.IsStepAudit
                 };
-                list.Add(obj);
+                list.Add(stepItem);
             }
             // This is a flat array with one entry per step, carrying its process's level and
             // step-audit flag. With no steps it serializes to "[]".
