@@ -38,11 +38,11 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
         {
             // An empty filter string is passed to load the initial list.
             var list = Logic.NotApproveOpinionList("");
-            var str = string.Empty;
+            var opinionData = string.Empty;
 
             ViewBag.JsonDatas = JsonConvert.SerializeObject(list);
             ViewBag.Contentid = contentId;
-            ViewBag.OpinionData = str;
+            ViewBag.OpinionData = opinionData;
             return View();
         }
 

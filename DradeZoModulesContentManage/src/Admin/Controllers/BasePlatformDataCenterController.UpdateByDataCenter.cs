@@ -52,8 +52,8 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
             var externalSiteId = siteInterface.TargetDataExchangeInterfaceId.ToString();
             var secretKey = siteInterface.SecretKey;
             token = await webApiHelper.GetApiToken(externalSiteId, secretKey, siteInterface.TargetInterfaceDomain!);
-            var str = JsonConvert.SerializeObject(model);
-            var byteArray = Encoding.UTF8.GetBytes(str);
+            var body = JsonConvert.SerializeObject(model);
+            var byteArray = Encoding.UTF8.GetBytes(body);
             var content = new ByteArrayContent(byteArray);
             content.Headers.ContentType = new System.Net.Http.Headers.MediaTypeHeaderValue("application/json");
             HttpResponseMessage httpResponseMessage = await webApiHelper.PostRequest(token!, url!, $"/ContentManage/{moldType}/UpdateByDataCenter?categoryId={externalCategoryRelation.ExternalCategoryId}&externalSiteId={siteInterface.TargetDataExchangeInterfaceId}", content);
