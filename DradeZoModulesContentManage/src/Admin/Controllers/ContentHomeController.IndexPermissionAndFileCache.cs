@@ -55,16 +55,16 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
             {
                 return true;
             }
-            var b = nodePermissionSetAllRelationLogic.Exists(n => n.SiteId == SiteContext.Current.SiteId && n.AdministratorId == SiteContext.Current.Admin.AdministratorInfo.AdministratorId);
-            if (b)
+            var hasPermission = nodePermissionSetAllRelationLogic.Exists(n => n.SiteId == SiteContext.Current.SiteId && n.AdministratorId == SiteContext.Current.Admin.AdministratorInfo.AdministratorId);
+            if (hasPermission)
             {
                 return true;
             }
             // Per-node permissions count only for nodes of the current site. A grant on another
             // site's node does not open this page.
             var nodes = nodeLogic.GetMany(x => x.SiteId == SiteContext.Current.SiteId).Select(x => x.NodeId).ToList();
-            b = nodePermissionSetRelationLogic.Exists(n => n.AdministratorId == SiteContext.Current.Admin.AdministratorInfo.AdministratorId && nodes.Contains(n.NodeId));
-            if (b)
+            hasPermission = nodePermissionSetRelationLogic.Exists(n => n.AdministratorId == SiteContext.Current.Admin.AdministratorInfo.AdministratorId && nodes.Contains(n.NodeId));
+            if (hasPermission)
             {
                 return true;
             }

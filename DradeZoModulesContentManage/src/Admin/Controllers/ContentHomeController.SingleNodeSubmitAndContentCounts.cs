@@ -21,14 +21,14 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
         {
             // Only Description and FeaturedImage are taken from the posted node; every other field
             // keeps its stored value.
-            var b = nodeLogic.GetEntity(node.NodeId);
-            b.Description = node.Description;
-            b.FeaturedImage = node.FeaturedImage;
-            nodeLogic.Update(b);
+            var storedNode = nodeLogic.GetEntity(node.NodeId);
+            storedNode.Description = node.Description;
+            storedNode.FeaturedImage = node.FeaturedImage;
+            nodeLogic.Update(storedNode);
             // The cache is cleared after Update so that the next read reloads the saved values.
             nodeLogicHelper.DeleteNodeCache(node.NodeId);
             nodeLogic.DeleteNodeCacheAlsoAddAgain(node.SiteId);
-            return ModifySuccessMessage("单页" + GetModelDisplayName(typeof(Node)), Url.AdminAction("ModifySingleNode", new { id = b.NodeId }));
+            return ModifySuccessMessage("单页" + GetModelDisplayName(typeof(Node)), Url.AdminAction("ModifySingleNode", new { id = storedNode.NodeId }));
         }
 
         /// <summary>
@@ -41,34 +41,34 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
                 return null;
 
             var contentMold = contentMoldLogic.GetEntity(x => x.MoldId == moldId);
-            object obj;
+            object contentCount;
             switch (contentMold.MoldType)
             {
                 case MoldType.Content:
-                    obj = GetContentCount<Content>(moldId, isPhone);
+                    contentCount = GetContentCount<Content>(moldId, isPhone);
                     break;
                 case MoldType.Photo:
-                    obj = GetContentCount<Photo>(moldId, isPhone);
+                    contentCount = GetContentCount<Photo>(moldId, isPhone);
                     break;
                 case MoldType.Video:
-                    obj = GetContentCount<Video>(moldId, isPhone);
+                    contentCount = GetContentCount<Video>(moldId, isPhone);
                     break;
                 case MoldType.Article:
-                    obj = GetContentCount<Article>(moldId, isPhone);
+                    contentCount = GetContentCount<Article>(moldId, isPhone);
                     break;
                 case MoldType.PublicInformation:
-                    obj = GetContentCount<PublicInformation>(moldId, isPhone);
+                    contentCount = GetContentCount<PublicInformation>(moldId, isPhone);
                     break;
                 case MoldType.Archive:
-                    obj = GetContentCount<Archive>(moldId, isPhone);
+                    contentCount = GetContentCount<Archive>(moldId, isPhone);
                     break;
                 // Any mold type not listed is counted as Article.
                 default:
-                    obj = GetContentCount<Article>(moldId, isPhone);
+                    contentCount = GetContentCount<Article>(moldId, isPhone);
                     break;
             }
 
-            return JsonNet(obj);
+            return JsonNet(contentCount);
         }
 
         /// <summary>
