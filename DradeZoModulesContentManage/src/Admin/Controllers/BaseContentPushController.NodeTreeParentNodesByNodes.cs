@@ -158,11 +158,11 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
                 {
                     // This is fetched once per tree node. The lookup does not change inside the
                     // loop, so it could be hoisted if it needs to be faster.
-                    var s = site.GetEntity(x=>x.SiteId==treeParentNode.SiteId);
+                    var treeNodeSite = site.GetEntity(x=>x.SiteId==treeParentNode.SiteId);
                         treeParentNode.Checked = (relation != null && relation.Exists(n => n.NodeId == treeParentNode.TreeParentNodeId) &&
-                                              (s.OtherSiteSendPermissionType == OtherSiteSendPermissionType.AllowAllSiteSend ||
-                                               s.OtherSiteSendPermissionType == OtherSiteSendPermissionType.AllowApplySend &&
-                                               s.SiteAllowDesignatedSiteRelations.ToList().Exists(s => !s.IsSiteOrInterface && s.DesignatedSiteId == dataExchangeInterfaceId)));
+                                              (treeNodeSite.OtherSiteSendPermissionType == OtherSiteSendPermissionType.AllowAllSiteSend ||
+                                               treeNodeSite.OtherSiteSendPermissionType == OtherSiteSendPermissionType.AllowApplySend &&
+                                               treeNodeSite.SiteAllowDesignatedSiteRelations.ToList().Exists(s => !s.IsSiteOrInterface && s.DesignatedSiteId == dataExchangeInterfaceId)));
                 }
                          
                 treeParentNode.IconSkin = treeParentNode.IconSkin;

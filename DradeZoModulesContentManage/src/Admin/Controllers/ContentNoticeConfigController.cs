@@ -51,8 +51,8 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
             {
                 // Spaces are removed before lines are cleaned, so a line that held only spaces
                 // becomes empty and is then dropped.
-                var r = RemoveBlank(config.PendingAuditNoticeRemindConfig.PhoneMessageNoticeTemplate);
-                config.PendingAuditNoticeRemindConfig.PhoneMessageNoticeTemplate = RemoveLineFeeds(r);
+                var templateWithoutBlanks = RemoveBlank(config.PendingAuditNoticeRemindConfig.PhoneMessageNoticeTemplate);
+                config.PendingAuditNoticeRemindConfig.PhoneMessageNoticeTemplate = RemoveLineFeeds(templateWithoutBlanks);
             }
 
             return base.Config(config);

@@ -98,14 +98,14 @@ public class InformationCenterArticleController
     [ValidateAntiForgeryToken]
     public override ActionResult GetList([IoCParameter] PageSearchParameters searchParameters)
     {
-        var r = base.GetList(searchParameters);
+        var listResult = base.GetList(searchParameters);
         // Only a GridResult whose DataSource is a sequence of InformationCenterArticleViewModel is
         // post-processed. Any other result is returned unchanged.
-        if (r != null && r is GridResult && (r as GridResult).DataSource != null && (r as GridResult).DataSource is IEnumerable<InformationCenterArticleViewModel>)
+        if (listResult != null && listResult is GridResult && (listResult as GridResult).DataSource != null && (listResult as GridResult).DataSource is IEnumerable<InformationCenterArticleViewModel>)
         {
             // The sequence is materialized so that the Tags set below stay on the same objects
             // that are written back as the DataSource.
-            var viewModels = ((r as GridResult).DataSource as IEnumerable<InformationCenterArticleViewModel>).ToList();
+            var viewModels = ((listResult as GridResult).DataSource as IEnumerable<InformationCenterArticleViewModel>).ToList();
             foreach (var viewModel in viewModels)
             {
                 // A view model whose ContentData is null or not an Article keeps whatever Tags it
@@ -116,10 +116,10 @@ public class InformationCenterArticleController
                     viewModel.Tags = contentData.Tags;
                 }
             }
-            (r as GridResult).DataSource = viewModels;
+            (listResult as GridResult).DataSource = viewModels;
         }
 
-        return r;
+        return listResult;
     }
 
     [HttpPost]

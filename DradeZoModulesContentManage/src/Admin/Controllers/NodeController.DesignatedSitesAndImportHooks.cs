@@ -121,10 +121,10 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
 				};
 
 				//将筛选出来的 合作机构接口 赋值给实体
-				var r = nodeAllowDesignatedSiteRelationLogic.GetMany(x => x.NodeId == node.NodeId).ToList();
+				var storedRelations = nodeAllowDesignatedSiteRelationLogic.GetMany(x => x.NodeId == node.NodeId).ToList();
 				// Loads the stored relations onto item, so the call below gets both the stored set
 				// (item) and the requested set (node).
-				item.NodeAllowDesignatedSiteRelations = r;
+				item.NodeAllowDesignatedSiteRelations = storedRelations;
 
 				Logic.UpdateNodeInterfaceRealtons(node, node.NodeAllowDesignatedSiteRelations, item);
 			}

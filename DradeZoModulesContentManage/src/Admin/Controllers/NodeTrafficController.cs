@@ -53,13 +53,13 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
         public string GetChildNodeIds(int nodeId)
         {
             var childList = nodeLogic.GetChildNodeList(nodeId).Where(n => n.NodeId != nodeId).Select(pi => pi.NodeId);
-            var str =string.Empty;
+            var childNodeIdsText =string.Empty;
             if (childList.Any())
             {
-              str=  string.Join(",", childList);
+              childNodeIdsText=  string.Join(",", childList);
             }
 
-            return str;
+            return childNodeIdsText;
         }
 
         /// <summary>

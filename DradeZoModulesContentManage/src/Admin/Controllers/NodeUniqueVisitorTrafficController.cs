@@ -47,12 +47,12 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
             var childNodeIds = nodeLogic.GetChildNodeList(nodeId)
                     .Where(n => n.NodeId != nodeId)
                     .Select(pi => pi.NodeId);
-            var str = string.Empty;
+            var childNodeIdsText = string.Empty;
             if (childNodeIds.Any())
             {
-                str = string.Join(",",childNodeIds);
+                childNodeIdsText = string.Join(",",childNodeIds);
             }
-            return str;
+            return childNodeIdsText;
         }
 
         [HttpGet]
