@@ -121,22 +121,22 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
                         {
                             if (p.PropertyType == typeof(DateTime))
                             {
-                                var dt = DateTime.Now;
-                                // When parsing fails, TryParse overwrites dt with
+                                var parsedDate = DateTime.Now;
+                                // When parsing fails, TryParse overwrites parsedDate with
                                 // DateTime.MinValue, not the DateTime.Now set above. The MinValue
                                 // checks further down then replace it for PublishTime and
                                 // UpdateTime only.
-                                DateTime.TryParse(kvp.Value, out dt);
-                                object o = dt;
-                                p.SetValue(model, o, null);
+                                DateTime.TryParse(kvp.Value, out parsedDate);
+                                object value = parsedDate;
+                                p.SetValue(model, value, null);
                             }
                             else
                             {
                                 // TypeConverter.ConvertFrom throws on text it cannot convert, such
                                 // as "abc" for an int property, so one bad value aborts the whole
                                 // Create call.
-                                object o = ToType(p.PropertyType, kvp.Value);
-                                p.SetValue(model, o, null);
+                                object value = ToType(p.PropertyType, kvp.Value);
+                                p.SetValue(model, value, null);
                             }
                         }
                     }
@@ -273,15 +273,15 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
                         {
                             if (p.PropertyType == typeof(DateTime))
                             {
-                                var dt = DateTime.Now;
-                                DateTime.TryParse(kvp.Value, out dt);
-                                object o = dt;
-                                p.SetValue(model, o, null);
+                                var parsedDate = DateTime.Now;
+                                DateTime.TryParse(kvp.Value, out parsedDate);
+                                object value = parsedDate;
+                                p.SetValue(model, value, null);
                             }
                             else
                             {
-                                object o = ToType(p.PropertyType, kvp.Value);
-                                p.SetValue(model, o, null);
+                                object value = ToType(p.PropertyType, kvp.Value);
+                                p.SetValue(model, value, null);
                             }
                         }
                     }

@@ -319,9 +319,9 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
                         {
                             if (pi.PropertyType == typeof(DateTime))
                             {
-                                var temp = DateTime.Now;
-                                DateTime.TryParse(item.Value, out temp);
-                                object value = temp;
+                                var parsedDate = DateTime.Now;
+                                DateTime.TryParse(item.Value, out parsedDate);
+                                object value = parsedDate;
                                 pi.SetValue(model, value, null);
                             }
                             else
@@ -597,15 +597,15 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
                     foreach (var url in urls)
                     {
                         var suffix = string.Empty;
-                        var x = url.Replace("\"", string.Empty).Replace("'", string.Empty);
-                        if (!x.Contains("?"))
+                        var cleanedUrl = url.Replace("\"", string.Empty).Replace("'", string.Empty);
+                        if (!cleanedUrl.Contains("?"))
                         {
-                            suffix = x.Substring(x.LastIndexOf('.') + 1, x.Length - x.LastIndexOf('.') - 1);
+                            suffix = cleanedUrl.Substring(cleanedUrl.LastIndexOf('.') + 1, cleanedUrl.Length - cleanedUrl.LastIndexOf('.') - 1);
                         }
                         else
                         {
                             const string pattern = @"(?<=\.)((?!\.).)*(?=\?)";
-                            suffix = Regex.Match(x, pattern, RegexOptions.IgnoreCase).Value;
+                            suffix = Regex.Match(cleanedUrl, pattern, RegexOptions.IgnoreCase).Value;
                         }
 
                         suffix = suffix.ToLower();
@@ -613,7 +613,7 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
                         if (imageSuffix.Contains(suffix) & isDownLoadImage)
                         {
                             var fullUrl = string.Empty;
-                            if (CheckUrlSize(collectionUrl, x, imageSizeLimit, out fullUrl))
+                            if (CheckUrlSize(collectionUrl, cleanedUrl, imageSizeLimit, out fullUrl))
                             {
                                 imageFiles.Add(fullUrl);
                             }
@@ -621,7 +621,7 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
                         else if (viedoSuffix.Contains(suffix) & isDownLoadFile)
                         {
                             var fullUrl = string.Empty;
-                            if (CheckUrlSize(collectionUrl, x, videoSizeLimit, out fullUrl))
+                            if (CheckUrlSize(collectionUrl, cleanedUrl, videoSizeLimit, out fullUrl))
                             {
                                 viedoFiles.Add(fullUrl);
                             }
@@ -629,17 +629,17 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
                         else if (fileSuffix.Contains(suffix) & isDownLoadFile)
                         {
                             var fullUrl = string.Empty;
-                            if (CheckUrlSize(collectionUrl, x, fileSizeLimit, out fullUrl))
+                            if (CheckUrlSize(collectionUrl, cleanedUrl, fileSizeLimit, out fullUrl))
                             {
                                 attachFiles.Add(fullUrl);
                             }
                         }
 
-                        if (CheckUrl(x))
+                        if (CheckUrl(cleanedUrl))
                         {
                             var uri = new Uri(collectionUrl);
-                            var u = new Uri(uri, x).ToString();
-                            article.Content = Regex.Replace(article.Content, regex, m => m.Value == url ? m.Value.Replace(x, u) : m.Value, RegexOptions.IgnoreCase);
+                            var absoluteUrl = new Uri(uri, cleanedUrl).ToString();
+                            article.Content = Regex.Replace(article.Content, regex, m => m.Value == url ? m.Value.Replace(cleanedUrl, absoluteUrl) : m.Value, RegexOptions.IgnoreCase);
                             //部分url没有下载到需要替换url，此处为了更新采集的连接路径为全路径
                         }
                     }
