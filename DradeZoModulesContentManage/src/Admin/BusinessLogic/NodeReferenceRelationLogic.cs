@@ -166,11 +166,11 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
 		{
 			// The caller's list is extended in place and only one level is followed. [1] with 1→5
 			// and 5→9 gives [1,5].
-			var r = GetMany(r => nodeIds.Contains(r.NodeId)).Select(s => s.ReferenceNodeId).ToList();
+			var referenceNodeIds = GetMany(r => nodeIds.Contains(r.NodeId)).Select(s => s.ReferenceNodeId).ToList();
 
-			if (r.Count > 0)
+			if (referenceNodeIds.Count > 0)
 			{
-				nodeIds.AddRange(r);
+				nodeIds.AddRange(referenceNodeIds);
 			}
 
 			return nodeIds.Distinct().ToList();

@@ -54,7 +54,7 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
                             c.PhoneUvCount,
                             c.WeiXinUvCount
                         });
-            var q = from g in traffics
+            var nodeTotals = from g in traffics
                     group g by new { g.NodeId, g.NodeName } into pi
                     select new NodeUniqueVisitorTrafficStatisticsViewModel()
                     {
@@ -68,7 +68,7 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
             // Left join from the node list, so every top-level node appears even with no traffic
             // in the range, and its counts fall back to 0. Row order follows the node list.
             return (from n in nodes
-                                                                       join p in q.ToList() on n.NodeId equals p.NodeId into a
+                                                                       join p in nodeTotals.ToList() on n.NodeId equals p.NodeId into a
                                                                        from p in a.DefaultIfEmpty()
                                                                        select new NodeUniqueVisitorTrafficStatisticsViewModel()
                                                                        {
@@ -93,8 +93,8 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
         /// <returns>下级节点独立访客量统计</returns>
         public List<NodeUniqueVisitorTrafficStatisticsViewModel> GetChildNodeTraffic(int nodeId, DateTime start, DateTime end)
         {
-            var n = GetNextLevelNodes(nodeId);
-            var nodeIds = n.Select(pi => pi.NodeId);
+            var childNodes = GetNextLevelNodes(nodeId);
+            var nodeIds = childNodes.Select(pi => pi.NodeId);
             // Only records of the direct children are summed. Traffic of deeper descendants is not
             // rolled up into them.
             var traffics = GetMany(c => nodeIds.Contains(c.NodeId) && c.RecordDate <= end && c.RecordDate >= start)
@@ -108,7 +108,7 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
                              c.PhoneUvCount,
                              c.WeiXinUvCount
                          });
-            var q = from g in traffics
+            var nodeTotals = from g in traffics
                     group g by new { g.NodeId, g.NodeName } into pi
                     select new NodeUniqueVisitorTrafficStatisticsViewModel()
                     {
@@ -121,8 +121,8 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
                     };
             // Same left join as the top-level list: every direct child is listed, with zero counts
             // when it has no records.
-            return (from i in n
-                                                                      join p in q.ToList() on i.NodeId equals p.NodeId into a
+            return (from i in childNodes
+                                                                      join p in nodeTotals.ToList() on i.NodeId equals p.NodeId into a
                                                                       from p in a.DefaultIfEmpty()
                                                                       select new NodeUniqueVisitorTrafficStatisticsViewModel()
                                                                       {
