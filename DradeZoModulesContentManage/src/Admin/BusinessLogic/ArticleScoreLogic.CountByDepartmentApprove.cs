@@ -213,19 +213,19 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
                 //由于需要保证没有文章记录的部门能在列表中显示出来，所以需要单独处理,先获取该站的部门列表，然后自动加入到部门列表中
 
 
-                IEnumerable<string> department_s =
+                IEnumerable<string> listedDepartmentNames =
                     barboardsData.Select(c => c.DepartmentName);
                 // On site 1 only top-level departments (Depth 1) are listed; other sites take
                 // every depth from 1 down.
-                List<string> department_s1 = SiteContext.Current.SiteId == 1
+                List<string> siteDepartmentNames = SiteContext.Current.SiteId == 1
                     ? dispatchDepartmentLogic.GetMany(c => c.SiteId == SiteContext.Current.SiteId && c.DepartmentName.Contains(departmentName) && c.Depth == 1).Select(c => c.DepartmentName).ToList()
                     : dispatchDepartmentLogic.GetMany(c => c.SiteId == SiteContext.Current.SiteId && c.DepartmentName.Contains(departmentName) && c.Depth >= 1).Select(c => c.DepartmentName).ToList();
 
-                foreach (var c in department_s1)
+                foreach (var c in siteDepartmentNames)
                 {
                     // Names are matched by department name, not id, so a department already listed
                     // under the same name is not added twice.
-                    if (!department_s.Contains(c))
+                    if (!listedDepartmentNames.Contains(c))
                     {
 
                         // Rows added here carry only a name; the ids and both counts keep their
