@@ -159,7 +159,7 @@ namespace DradeZo.Modules.ContentManage.Services
         {
             // The cast picks the dictionary overload directly instead of the one that converts an
             // object.
-            return ArchiveList(powerHelper, partialViewName, null);
+            return ArchiveList(powerHelper, partialViewName, (Dictionary<string, object>)null);
         }
 
 

@@ -200,7 +200,7 @@ namespace DradeZo.Modules.ContentManage.Services
         public IEnumerable<Archive> GetSearchPagedListByKeyword(string nodeIdentifier, string keyword, string preTag, string postTag, int count)
         {
             // The null is cast so the call binds to the overload taking an expression filter.
-            return GetSearchPagedList(nodeIdentifier, keyword, preTag, postTag, count, null, 0, 0);
+            return GetSearchPagedList(nodeIdentifier, keyword, preTag, postTag, count, (Expression<Func<Archive, bool>>)null, 0, 0);
         }
         /// <summary>
         /// 根据栏目Identifier关键词获取档案

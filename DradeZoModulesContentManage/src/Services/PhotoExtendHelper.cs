@@ -68,7 +68,7 @@ namespace DradeZo.Modules.ContentManage.Services
         {
             // The cast picks the dictionary overload explicitly rather than leaving a bare null to
             // overload resolution between object and dictionary.
-            return PhotoList(powerHelper, partialViewName, null, 0);
+            return PhotoList(powerHelper, partialViewName, (Dictionary<string, object>)null, 0);
         }
 
         /// <summary>

@@ -438,7 +438,7 @@ namespace DradeZo.SiteFactory.SqlServerDal.QA
         public IList<QuestionInfo> GetList(int startRowIndexId, int maxNumberRows, int Status, string username)
         {
             // Status is already an int, so the cast does not change its value.
-            string filter = "Status =" + Status + " AND UserName='" + EscapeQuote(DBHelper.FilterBadChar(username)) + "'";
+            string filter = "Status =" + (int)Status + " AND UserName='" + EscapeQuote(DBHelper.FilterBadChar(username)) + "'";
             Database database = DatabaseFactory.CreateDatabase();
             IList<QuestionInfo> questionList = new List<QuestionInfo>();
             DbCommand dbCommand = database.GetStoredProcCommand("PR_Common_GetList");

@@ -509,7 +509,7 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
                     IpAddress = IPHelper.GetClientIP(),
                     SubmitTime = DateTime.Now
                 };
-                articleHistoryLogic.Add(history);
+                ((BaseLogic<ArticleHistory, BaseHistoryRepository<ArticleHistory, ContentManageDbContext>>)articleHistoryLogic).Add(history);
             }
         }
 

@@ -226,7 +226,7 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
                     // both sides of the comparison the same type. Each record costs one more
                     // department query here, so together with the node lookup a page of n records
                     // runs 2n extra lookups.
-                    item.GlobalDepartment = globalDepartmentLogic.GetEntity(x => x.DepartmentId == item.DepartmentId);
+                    item.GlobalDepartment = globalDepartmentLogic.GetEntity(x => (int?)x.DepartmentId == item.DepartmentId);
                 }
             }
             // The return type is IEnumerable, but the value is a fully built List. Enumerating it

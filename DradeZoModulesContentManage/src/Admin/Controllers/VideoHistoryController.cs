@@ -47,7 +47,7 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
 			ILogger<VideoHistoryController> logger, 
 			PurviewHelper purviewHelper, 
 			NodeInformationPermissionHelper nodeInformationPermissionHelper)
-            : base(logic, logger)
+            : base(logic,(ILogger<AdminHistoryController<VideoHistory, VideoHistoryLogic>>)logger)
         {
             this.auditProcessStepLogic = auditProcessStepLogic;
             this.contentExtendFieldLogic = contentExtendFieldLogic;

@@ -140,7 +140,7 @@ namespace DradeZo.SiteFactory.WebSite.Admin.User
                     {
                         // This cast throws InvalidCastException if UserPurview holds another
                         // IUserPurviewInfo type.
-                        PurviewInfo = userInfo.UserPurview;
+                        PurviewInfo = (UserPurviewInfo)userInfo.UserPurview;
                     }
                 }
             }
