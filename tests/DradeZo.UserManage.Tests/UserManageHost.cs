@@ -129,13 +129,30 @@ namespace DradeZo.UserManage.Tests
                 .OrderByDescending(File.GetLastWriteTimeUtc).First();
         }
 
+        static readonly Random s_Ports = new Random();
+
+        /// <summary>A free port below the ephemeral range, which the suites running beside this one (their servers
+        /// and client connections) take their ports from, so none of them can take it before the server here binds it.</summary>
         static int FreePort()
         {
-            var listener = new TcpListener(IPAddress.Loopback, 0);
-            listener.Start();
-            int port = ((IPEndPoint)listener.LocalEndpoint).Port;
-            listener.Stop();
-            return port;
+            while (true)
+            {
+                int port;
+                lock (s_Ports)
+                {
+                    port = s_Ports.Next(20000, 32000);
+                }
+                var listener = new TcpListener(IPAddress.Loopback, port);
+                try
+                {
+                    listener.Start();
+                    listener.Stop();
+                    return port;
+                }
+                catch (SocketException)
+                {
+                }
+            }
         }
 
         Process Start(string file, string arguments, string folder)
