@@ -76,7 +76,7 @@ namespace DradeZo.SiteFactory.Bll.SiteGroup
                 Errmes = "请输入正确的Email";
                 return false;
             }
-            if (userConfig.EnableMultiRegPerEmail && !SiteFactory.Bll.UserManage.Users.GetUsersByEmail(email).IsNull)
+            if (!userConfig.EnableMultiRegPerEmail && !SiteFactory.Bll.UserManage.Users.GetUsersByEmail(email).IsNull)
             {
                 Errmes = "Email已被他人注册，请输入不同的Email！";
                 return false;

@@ -47,6 +47,8 @@ namespace DradeZo.Tests
             Assert.True(Site.HubCommand("AddSiteUser", "<username>hubuser</username><password>secret</password><email>hubuser@example.com</email><Errmes />", ref error), error);
             Assert.False(Site.HubCommand("AddSiteUser", "<username>hubuser</username><password>secret</password><email>other@example.com</email><Errmes />", ref error));
             Assert.Equal("用户名已经存在!", error);
+            Assert.False(Site.HubCommand("AddSiteUser", "<username>hubuser2</username><password>secret</password><email>hubuser@example.com</email><Errmes />", ref error));
+            Assert.Equal("Email已被他人注册，请输入不同的Email！", error);
 
             string admin = "<AdminInfo><AdminName>hubadmin</AdminName><AdminPassword>5ebe2294ecd0e0f08eab7690d2a6ee69</AdminPassword><UserName>hubuser</UserName>"
                 + "<EnableModifyPassword>true</EnableModifyPassword><EnableMultiLogOn>false</EnableMultiLogOn><IsLock>false</IsLock></AdminInfo>";
