@@ -381,6 +381,12 @@ namespace DradeZo.ContentManage.Tests
                 scope.Controller<ArticleController>("BatchDelete").BatchDelete(ids);
             }
             Assert.All(ids, id => Assert.Equal(Status.Deleted, Read(id).Status));
+            // The delete's steps that check no node right are not actions an administrator can post to
+            var actions = host.Services.GetRequiredService<Microsoft.AspNetCore.Mvc.Infrastructure.IActionDescriptorCollectionProvider>().ActionDescriptors.Items
+                .OfType<Microsoft.AspNetCore.Mvc.Controllers.ControllerActionDescriptor>().Where(a => a.ControllerName == "Article").Select(a => a.ActionName).ToList();
+            Assert.Contains("BatchDelete", actions);
+            Assert.DoesNotContain("CommonBatchDelete", actions);
+            Assert.DoesNotContain("BatchDeleteNoAuthorize", actions);
         }
 
         [Fact]

@@ -148,6 +148,7 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
         /// </summary>
         /// <param name="ids"></param>
         /// <returns></returns>
+        [NonAction]
         [HttpPost]
         [ValidateAntiForgeryToken]
         public ActionResult BatchDeleteNoAuthorize(ICollection<int> ids)
@@ -163,6 +164,7 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
         /// <param name="ids"></param>
         /// <param name="status">待删除稿件需要参数</param>
         /// <returns></returns>
+        [NonAction]
         [HttpPost]
         [ValidateAntiForgeryToken]
         public ActionResult CommonBatchDelete(ICollection<int> ids, int status)
