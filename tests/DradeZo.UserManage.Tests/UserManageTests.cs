@@ -115,7 +115,9 @@ namespace DradeZo.UserManage.Tests
             Assert.Contains("\"TotalItemCount\":1", found);
             Assert.Contains("\"UserName\":\"fred01\"", found);
 
-            admin.Submit("/Admin/UserManage/User/Modify/" + id, "/ModifyUser", "NickName", "弗雷德");
+            // The edit form holds no password hash, and one posted with it leaves the password as it was (signed in with below)
+            Assert.DoesNotMatch("name=\"PasswordHash\"[^>]*value=\"[^\"]|value=\"[^\"]+\"[^>]*name=\"PasswordHash\"", admin.Get("/Admin/UserManage/User/Modify/" + id).Body);
+            admin.Submit("/Admin/UserManage/User/Modify/" + id, "/ModifyUser", "NickName", "弗雷德", "PasswordHash", "forged");
             Assert.Contains("\"NickName\":\"弗雷德\"", List(admin, "User", "Where.Rules[0].Field", "UserName", "Where.Rules[0].Operator", "Contains", "Where.Rules[0].Data", "fred"));
 
             Action("User", "Lock", admin, "id", id.ToString());

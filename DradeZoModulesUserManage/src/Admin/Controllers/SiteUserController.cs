@@ -376,7 +376,7 @@ namespace DradeZo.Modules.UserManage.Admin.Controllers
 
             #endregion 设置页面标题
 
-            var config = new MapperConfiguration(cfg => { cfg.CreateMap<User, SiteModifyUserViewModel>(); });
+            var config = new MapperConfiguration(cfg => { cfg.CreateMap<User, SiteModifyUserViewModel>().ForMember(m => m.PasswordHash, o => o.Ignore()); });
             var mapper = config.CreateMapper();
 
             var userViewModel = mapper.Map<User, SiteModifyUserViewModel>(user, new SiteModifyUserViewModel());
@@ -419,7 +419,7 @@ namespace DradeZo.Modules.UserManage.Admin.Controllers
             {
                 model.LunarBirthday = null;
             }
-            var config = new MapperConfiguration(cfg => { cfg.CreateMap<SiteModifyUserViewModel, User>(); });
+            var config = new MapperConfiguration(cfg => { cfg.CreateMap<SiteModifyUserViewModel, User>().ForMember(u => u.PasswordHash, o => o.Ignore()); });
             var mapper = config.CreateMapper();
             var modifyUser = mapper.Map<SiteModifyUserViewModel, User>(model, user);
             Logic.UpdateUserRelationUserGroup(modifyUser);

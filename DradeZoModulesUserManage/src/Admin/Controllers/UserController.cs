@@ -451,7 +451,7 @@ namespace DradeZo.Modules.UserManage.Admin.Controllers
             {
                 ViewBag.PageTitle = GetModifyPageTitle();
             }
-            IMapper iMapper = new MapperConfiguration(cfg => cfg.CreateMap<User, ModifyUserViewModel>()).CreateMapper();
+            IMapper iMapper = new MapperConfiguration(cfg => cfg.CreateMap<User, ModifyUserViewModel>().ForMember(m => m.PasswordHash, o => o.Ignore())).CreateMapper();
             var user = iMapper.Map<User, ModifyUserViewModel>(modifyUser, new ModifyUserViewModel());
             var normalUserGroup = new UserGroupLogic().GetAll();
             var userGroups = new UserGroupLogic().GetSelectListItems().ToList();
@@ -499,7 +499,7 @@ namespace DradeZo.Modules.UserManage.Admin.Controllers
                 model.LunarBirthday = Logic.ConvertToLunarCalendar((DateTime)model.Birthday);
             else
                 model.LunarBirthday = null;
-            IMapper iMapper = new MapperConfiguration(cfg => cfg.CreateMap<ModifyUserViewModel, User>()).CreateMapper();
+            IMapper iMapper = new MapperConfiguration(cfg => cfg.CreateMap<ModifyUserViewModel, User>().ForMember(u => u.PasswordHash, o => o.Ignore())).CreateMapper();
             var user = iMapper.Map(model, oldUser);
             var userGroup = user.UserGroups;
             if (model.Sites != null && model.Sites.Any())

@@ -85,8 +85,8 @@ namespace DradeZo.Modules.UserManage.Admin.ViewModels
         public string Avatar { get; set; }
 
         /// <summary>
-        /// The existing password hash travels in a hidden field so that it survives the round trip
-        /// through the form.
+        /// The edit pages neither fill it from the stored user nor copy it back, so the stored
+        /// password hash never reaches the form and stays as it was.
         /// </summary>
         [Text("密码哈希码", Hidden = true)]
         public string PasswordHash { get; set; }

@@ -78,7 +78,8 @@ namespace DradeZo.Modules.UserManage.Admin.ViewModels
         public string Avatar { get; set; }
 
         /// <summary>
-        /// The hash is posted back in a hidden field so the password stays as it was.
+        /// The edit pages neither fill it from the stored user nor copy it back, so the password
+        /// stays as it was.
         /// </summary>
         [Text("密码哈希码", Hidden = true)]
         public string PasswordHash { get; set; }
