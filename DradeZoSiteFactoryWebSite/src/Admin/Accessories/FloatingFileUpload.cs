@@ -108,6 +108,12 @@ public class HttpUploadHandler: IHttpHandler, IRequiresSessionState{
                     SaveFile(context.Request.InputStream, fs);
                     fs.Close();
                 }
+                if (new FileInfo(tempFileName).Length > this._fileSize)
+                {
+                    File.Delete(tempFileName);
+                    WriteErrorMsg("文件" + this._fileName + "请上传小于" + this.m_PhotoSize + "KB的文件.");
+                    return;
+                }
 
                 if (_lastChunk)
                 {

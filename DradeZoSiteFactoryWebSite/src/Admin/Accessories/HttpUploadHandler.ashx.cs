@@ -149,6 +149,12 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Accessories
                     SaveFile(context.Request.InputStream, fs);
                     fs.Close();
                 }
+                if (new FileInfo(curFullName).Length > _fileSize)//已写入的内容超过声明的文件大小
+                {
+                    File.Delete(curFullName);
+                    WriteErrorMsg("文件" + _fileName + "请上传小于" + m_PhotoSize + "KB的文件.");
+                    return;
+                }
 
                 if (_lastChunk)
                 {

@@ -166,6 +166,12 @@ namespace DradeZo.SiteFactory.WebSite.User.Accessories
                     SaveFile(context.Request.InputStream, fs);
                     fs.Close();
                 }
+                if (new FileInfo(filePathTemp).Length > _fileSize)
+                {
+                    File.Delete(filePathTemp);
+                    WriteErrorMsg(GetGlobalDynamicPage("User_MultiplePhotoUpload_UploadPurview").Replace("{$FileName}", _fileName).Replace("{$m_PhotoSize}", m_PhotoSize.ToString()));
+                    return;
+                }
 
                 //Last chunk, rename file
                 AttachFileInfo fileInfo;

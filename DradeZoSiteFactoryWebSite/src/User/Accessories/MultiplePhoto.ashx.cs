@@ -188,13 +188,19 @@ namespace DradeZo.SiteFactory.WebSite.User.Accessories
                     SaveFile(context.Request.InputStream, fs);
                     fs.Close();
                 }
+                if (new FileInfo(UploadFile).Length > _fileSize)//写入的内容超过声明的文件大小
+                {
+                    File.Delete(UploadFile);
+                    WriteErrorMsg(Resources.DynamicPageResources.User_MultiplePhotoUpload_UploadPurview.Replace("{$FileName}", _fileName).Replace("{$m_PhotoSize}", m_PhotoSize.ToString()));
+                    return;
+                }
                 if (_lastChunk)
                 {
                     string FileRndName = DataSecurity.MakeFileRndName();//文件真实名称
 
                     if (string.Compare(m_ModuleName, "User", StringComparison.OrdinalIgnoreCase) == 0)//删除旧的头像
                     {
-                        FileRndName = StringHelper.MD5(_httpContext.Request["UserNmae"]);
+                        FileRndName = StringHelper.MD5(PEContext.Current.User.UserName);
                         string[] UploadTypeArr = m_FileExtArr.Split('|');
                         foreach (string type in UploadTypeArr)
                         {
