@@ -255,6 +255,9 @@ namespace DradeZo.Tests
             list = m_Site.Send("/User/Shop/ProductManage.aspx", rita);
             Assert.Contains("会员的茶杯", list.Body);
             string delete = Regex.Match(list.Body, @"__doPostBack\(&#39;(GdvProductList\$ctl\d+\$LtnDelete)").Groups[1].Value;
+            // A member without the right who posts the page back is refused, and the product stays
+            Assert.Contains("您没有商品管理的权限！", m_Site.PostForm(list, "/User/Shop/ProductManage.aspx", Member("tom"), "__EVENTTARGET", delete).Body);
+            Assert.Contains("会员的茶杯", m_Site.Send("/User/Shop/ProductManage.aspx", rita).Body);
             Assert.Contains("删除成功！", m_Site.PostForm(list, "/User/Shop/ProductManage.aspx", rita, "__EVENTTARGET", delete).Body);
             Assert.DoesNotContain("会员的茶杯", m_Site.Send("/User/Shop/ProductManage.aspx", rita).Body);
         }
@@ -343,6 +346,8 @@ namespace DradeZo.Tests
                 Assert.Equal(1, m_Site.Scalar("SELECT COUNT(*) FROM PE_Users WHERE AlipayUserID = @Value", "2088001"));
                 string link = HttpUtility.HtmlDecode(Regex.Match(success, "id=\"LnkReturnUrl\" href=\"([^\"]*)\"").Groups[1].Value);
                 Assert.StartsWith("/PayOnline/Alipay_UserReturn.aspx?userName=2088001&", link);
+                Assert.DoesNotContain("userPassword", link);
+                Assert.Matches("<span id=\"lblUserPassword\">[^<]{8}</span>", m_Site.Send(link, cookies).Body);
                 Assert.Contains("<span id=\"lblUserName\">2088001</span>", m_Site.Send(link, cookies).Body);
                 // An empty parameter sorted last is left out of the signed string: the member signs in again from the payment page.
                 Assert.Contains("ShoppingCart", m_Site.Send("/Shop/Alipay_UserShareToPayment.aspx" + query.Replace("&sign_type", "&zip=&sign_type") + sign, new CookieContainer()).Location);
@@ -414,6 +419,7 @@ namespace DradeZo.Tests
                 Execute("INSERT INTO PE_Present (PresentID, PresentName, PresentNum, PresentType, NeedCredits, Stocks, InputTime) VALUES (2, N'赠品', 'ZP-1', 0, 0, 5, GETDATE())");
                 Execute("INSERT INTO PE_Users (UserID, GroupID, UserName, LastPassword, UserPoint, UserExp, Balance) VALUES (25, 5, 'quinn', 'pw', 0, 500, 0)");
                 Execute("INSERT INTO PE_Users (UserID, GroupID, UserName, LastPassword, UserPoint, Balance, IsInheritGroupRole) VALUES (26, 5, 'rita', 'pw', 0, 0, 0)");
+                Execute("INSERT INTO PE_Users (UserID, GroupID, UserName, LastPassword, UserPoint, Balance) VALUES (28, 1, 'tom', 'pw', 0, 0)");
                 Execute("INSERT INTO PE_Orders (OrderID, OrderNum, UserName, AgentName, ClientID, MoneyTotal, MoneyGoods, MoneyReceipt, Status, DeliverStatus, PaymentType, BeginDate, InputTime, ContacterName, Address, OrderKind) VALUES (11, 'D011', 'rita', '', 0, 40, 40, 0, 0, 0, 2, GETDATE(), GETDATE(), N'丽塔', N'南京', 0)");
                 Execute("INSERT INTO PE_Orders (OrderID, OrderNum, UserName, AgentName, ClientID, MoneyTotal, MoneyGoods, MoneyReceipt, Status, DeliverStatus, PaymentType, BeginDate, InputTime, ContacterName, Address, OrderKind) VALUES (12, 'D012', 'rita', '', 0, 30, 30, 0, 0, 0, 2, GETDATE(), GETDATE(), N'丽塔', N'南京', 0)");
                 Execute("INSERT INTO PE_OrderItem (ItemID, OrderID, ProductID, TableName, ProductName, Unit, Property, ProductCharacter, Price, TruePrice, Amount, SubTotal) VALUES (12, 12, 5, 'PE_U_Product', N'相机', N'台', '', 1, 30, 30, 1, 30)");

@@ -36,7 +36,7 @@ namespace DradeZo.SiteFactory.WebSite.Shop
                     userName += "（由于您的支付宝用户名在本站已存在，因此系统为您生成本用户名，请牢记）";
                 }
 
-                string userPassword = BasePage.RequestString("userPassword");
+                string userPassword = Session["AlipayUserPassword"] as string;
 
                 lblUserName.Text = userName;
                 lblUserPassword.Text = userPassword;

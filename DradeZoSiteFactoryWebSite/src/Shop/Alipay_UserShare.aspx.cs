@@ -412,7 +412,8 @@ namespace DradeZo.SiteFactory.WebSite.Shop
 
                     }
 
-                    WriteSuccessMsg("支付宝用户一站式登录成功!", "~/PayOnline/Alipay_UserReturn.aspx?userName=" + info.UserName + "&userPassword=" + info.UserPassword + "&isExistsUserName="+ isExistsUserName);
+                    Session["AlipayUserPassword"] = info.UserPassword;
+                    WriteSuccessMsg("支付宝用户一站式登录成功!", "~/PayOnline/Alipay_UserReturn.aspx?userName=" + info.UserName + "&isExistsUserName="+ isExistsUserName);
                     return;
                 }
             }

@@ -33,6 +33,11 @@ namespace DradeZo.SiteFactory.WebSite.User.Shop
             info.WriteTime  = DataConverter.CDate(LblWriteTime.Text);
             info.ReplyTime  = DateTime.Now;
             info.UserName   = LblUserName.Text;
+            if (Bll.Shop.Order.GetMyOrderById(m_OrderId, PEContext.Current.User.UserName).IsNull)
+            {
+                this.WriteErrMsg(GetGlobalDynamicPage("User_Shop_OrderModify_NotFind"));
+                return;
+            }
             if (Bll.Shop.OrderFeedback.Add(info))
             {
                 this.WriteSuccessMsg(GetGlobalDynamicPage("User_Shop_OrderFeeBack_SuccessAddFeedBack"), AppendUrl("ShowOrder.aspx?OrderID=" + m_OrderId));

@@ -32,14 +32,14 @@ namespace DradeZo.SiteFactory.WebSite.User.Shop
 
         protected void Page_Load(object sender, EventArgs e)
         {
+            UserPurviewInfo currentUser = (UserPurviewInfo)PEContext.Current.User.PurviewInfo;
+
+            //检查权限
+            if (!UserPermissions.CheckPurview(CheckCode.Shop_ProductsManage, currentUser))
+                WriteErrMsg(GetGlobalDynamicPage("User_Shop_ProductManage_ErrorPurview"));
+
             if (!IsPostBack)
             {
-                UserPurviewInfo currentUser = (UserPurviewInfo)PEContext.Current.User.PurviewInfo;
-
-                //检查权限
-                if (!UserPermissions.CheckPurview(CheckCode.Shop_ProductsManage, currentUser))
-                    WriteErrMsg(GetGlobalDynamicPage("User_Shop_ProductManage_ErrorPurview"));
-
                 OdsProductList.SelectParameters["userName"].DefaultValue = PEContext.Current.User.UserName;
             }
 

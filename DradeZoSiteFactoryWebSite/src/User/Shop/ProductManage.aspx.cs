@@ -24,13 +24,13 @@ namespace DradeZo.SiteFactory.WebSite.User.Shop
     {
         protected void Page_Load(object sender, EventArgs e)
         {
+            UserPurviewInfo currentUserPurview = Framework.Components.PEContext.Current.User.PurviewInfo;
+            if (!UserPermissions.CheckPurview(CheckCode.User_Comment_IsRead, currentUserPurview))
+            {
+                WriteErrMsg(GetGlobalDynamicPage("User_Shop_ProductManage_ErrorPurview"));
+            }
             if (!IsPostBack)
             {
-                UserPurviewInfo currentUserPurview = Framework.Components.PEContext.Current.User.PurviewInfo;
-                if (!UserPermissions.CheckPurview(CheckCode.User_Comment_IsRead, currentUserPurview))
-                {
-                    WriteErrMsg(GetGlobalDynamicPage("User_Shop_ProductManage_ErrorPurview"));
-                }
                 OdsProductList.SelectParameters["userName"].DefaultValue = Framework.Components.PEContext.Current.User.UserName;
             }
             string nodeName = RequestString("NodeName");
