@@ -347,8 +347,9 @@ namespace DradeZo.Tests
                 string link = HttpUtility.HtmlDecode(Regex.Match(success, "id=\"LnkReturnUrl\" href=\"([^\"]*)\"").Groups[1].Value);
                 Assert.StartsWith("/PayOnline/Alipay_UserReturn.aspx?userName=2088001&", link);
                 Assert.DoesNotContain("userPassword", link);
-                Assert.Matches("<span id=\"lblUserPassword\">[^<]{8}</span>", m_Site.Send(link, cookies).Body);
-                Assert.Contains("<span id=\"lblUserName\">2088001</span>", m_Site.Send(link, cookies).Body);
+                string returned = m_Site.Send(link, cookies).Body;
+                Assert.Matches("<span id=\"lblUserPassword\">[^<]{8}</span>", returned);
+                Assert.Contains("<span id=\"lblUserName\">2088001</span>", returned);
                 // An empty parameter sorted last is left out of the signed string: the member signs in again from the payment page.
                 Assert.Contains("ShoppingCart", m_Site.Send("/Shop/Alipay_UserShareToPayment.aspx" + query.Replace("&sign_type", "&zip=&sign_type") + sign, new CookieContainer()).Location);
             }
