@@ -290,6 +290,10 @@ namespace DradeZo.Tests
                 "TxtEmail=mike@example.com", "DropDeliverType=1", "BtnOrderModify=保存修改").Body);
             Assert.Equal(1, m_Site.Scalar("SELECT COUNT(*) FROM PE_Orders WHERE OrderID = 6 AND MoneyTotal = 99 AND Address = @Value", "北京海淀"));
             Assert.Contains("北京海淀", m_Site.Send("/User/Shop/ShowOrder.aspx?OrderID=6", mike).Body);
+            // With the coupon of 10 taken off, saving again keeps it off: 90 + 9 - 10.
+            m_Site.Execute("UPDATE PE_Orders SET CouponID = 1, MoneyTotal = 89 WHERE OrderID = 6");
+            Post("/User/Shop/OrderModify.aspx?OrderID=6", mike, "TxtAddress=北京海淀", "TxtZipCode=100080", "TxtEmail=mike@example.com", "DropDeliverType=1", "BtnOrderModify=保存修改");
+            Assert.Equal(89, m_Site.Scalar("SELECT MoneyTotal FROM PE_Orders WHERE OrderID = @Value", "6"));
             Assert.Contains("找不到指定的订单！", m_Site.Send("/User/Shop/OrderModify.aspx?OrderID=6", Member("nina")).Body);
         }
 

@@ -201,9 +201,18 @@ namespace DradeZo.SiteFactory.WebSite.User.Shop
             // entered and the invoice flag.
             decimal deliverCharge = DeliverCharge.GetDeliverCharge(DataConverter.CLng(DropDeliverType.SelectedValue), DataConverter.CDouble(dt.Rows[0][0]), info.ZipCode, DataConverter.CDecimal(dt.Rows[0][1]), info.NeedInvoice);
             info.ChargeDeliver = deliverCharge;
-            // The total is goods plus delivery only. Example: goods 200.00 plus a charge of 15.00
-            // gives 215.00.
+            // The total is goods plus delivery, less the order's coupon as it was taken off when
+            // used: not below the delivery charge, or below 0 where the coupon may pay delivery.
+            // Example: goods 200.00, a charge of 15.00 and a coupon of 30.00 give 185.00.
             info.MoneyTotal = info.MoneyGoods + info.ChargeDeliver;
+            if (info.CouponId > 0)
+            {
+                CouponInfo coupon = Coupon.GetCouponInfoById(info.CouponId);
+                if (!coupon.IsNull)
+                {
+                    info.MoneyTotal = Math.Max(info.MoneyTotal - coupon.Money, SiteConfig.ShopConfig.CouponDeliverPay ? 0 : info.ChargeDeliver);
+                }
+            }
             // History is written only when the update succeeds. On failure nothing is shown.
             if (Order.Update(info))
             {
