@@ -407,7 +407,7 @@ namespace DradeZo.Tests
         }
 
         [Fact]
-        public void ScoreImportOpens_WhenTheFirstSchoolHasNoCurrentGradeButAnotherGradeHasClasses()
+        public void ScoreImportAndScoreManagerOpen_WhenTheFirstSchoolHasNoCurrentGradeButAnotherGradeHasClasses()
         {
             NewSiteSchool();
             m_Site.Execute("UPDATE PE_SS_Grade SET Status = 2 WHERE GradeId = 1");
@@ -418,6 +418,7 @@ namespace DradeZo.Tests
             Assert.Equal(HttpStatusCode.OK, page.Status);
             Assert.Contains("没有年级可以选择", page.Body);
             Assert.Contains("没有班级可以选择", page.Body);
+            Assert.Contains("没有年级可以选择", m_Site.Send("/Admin/Ssms/ScoreManager.aspx", m_Admin).Body);
         }
     }
 }
