@@ -1,6 +1,7 @@
 using System;
 using System.Data;
 using System.Linq;
+using System.Threading;
 using DradeZo.Framework.Common;
 using DradeZo.Framework.Database;
 using DradeZo.SiteFactory.Bll.Crm;
@@ -72,6 +73,32 @@ namespace DradeZo.Tests
 
             Assert.False(Client.MergeClient(principal.ClientId, principal.ClientId, "", "admin"));
             Assert.Equal("主客户和被合并的客户不能是同一个客户！", Client.geterrMsg);
+        }
+
+        [Fact]
+        public void RemindItemsAddedAtTheSameMomentAreEachKeptUnderTheirOwnId()
+        {
+            ClientInfo client = NewClient();
+            var added = new bool[8];
+            var start = new ManualResetEvent(false);
+            var threads = Enumerable.Range(0, added.Length).Select(i => new Thread(() =>
+            {
+                var item = new RemindItemInfo { Creater = "admin", CreateTime = DateTime.Now, RemindTime = DateTime.Now, RemindContent = "提醒" + i, CorrelativeClient = client.ClientId, RelationType = "0" };
+                start.WaitOne();
+                try
+                {
+                    added[i] = RemindItem.Add(item);
+                }
+                catch (Exception)
+                {
+                }
+            })).ToList();
+            threads.ForEach(thread => thread.Start());
+            start.Set();
+            threads.ForEach(thread => thread.Join());
+
+            Assert.All(added, Assert.True);
+            Assert.Equal(added.Length, Count("SELECT COUNT(*) FROM PE_RemindItem WHERE CorrelativeClient = " + client.ClientId));
         }
 
         [Fact]

@@ -18,6 +18,7 @@ namespace DradeZo.SiteFactory.SqlServerDal.Crm
     public class RemindItem : IRemindItem
     {      
         private int m_Total;
+        private static readonly object s_AddLock = new object();
 
         /// <summary>
         /// 构造函数
@@ -37,9 +38,12 @@ namespace DradeZo.SiteFactory.SqlServerDal.Crm
         {
             string strSql = @"INSERT INTO [PE_RemindItem](RemindId,Creater,CreateTime,RemindTime,RemindContent,CorrelativeClient,CorrelativeContacter,RemindByTips,RemindByEmail,RemindBySms,Status,RelationType)
                             VALUES(@RemindId,@Creater,@CreateTime,@RemindTime,@RemindContent,@CorrelativeClient,@CorrelativeContacter,@RemindByTips,@RemindByEmail,@RemindBySms,@Status,@RelationType)";
-            info.RemindId = GetMaxId() + 1;//主键赋值操作            
-            Parameters paras = GetParameters(info);            
-            return DBHelper.ExecuteSql(strSql, paras);
+            lock (s_AddLock)
+            {
+                info.RemindId = GetMaxId() + 1;//主键赋值操作            
+                Parameters paras = GetParameters(info);            
+                return DBHelper.ExecuteSql(strSql, paras);
+            }
         }
 
         /// <summary>

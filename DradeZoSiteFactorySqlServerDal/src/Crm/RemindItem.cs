@@ -14,12 +14,16 @@ namespace DradeZo.SiteFactory.SqlServerDal.Crm
     public class RemindItem : IRemindItem
     {
         private int m_Total;
+        private static readonly object s_AddLock = new object();
         public bool Add(RemindItemInfo info)
         {
             string sqlCommand = "INSERT INTO [PE_RemindItem](RemindId,Creater,CreateTime,RemindTime,RemindContent,CorrelativeClient,CorrelativeContacter,RemindByTips,RemindByEmail,RemindBySms,Status,RelationType)\r\n                            VALUES(@RemindId,@Creater,@CreateTime,@RemindTime,@RemindContent,@CorrelativeClient,@CorrelativeContacter,@RemindByTips,@RemindByEmail,@RemindBySms,@Status,@RelationType)";
-            info.RemindId = this.GetMaxId() + 1;
-            Parameters parameters = GetParameters(info);
-            return DBHelper.ExecuteSql(sqlCommand, parameters);
+            lock (s_AddLock)
+            {
+                info.RemindId = this.GetMaxId() + 1;
+                Parameters parameters = GetParameters(info);
+                return DBHelper.ExecuteSql(sqlCommand, parameters);
+            }
         }
 
         public bool Delete(string remindId)
