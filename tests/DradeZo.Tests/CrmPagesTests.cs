@@ -268,6 +268,17 @@ namespace DradeZo.Tests
         }
 
         [Fact]
+        public void TwoClientsAreMergedUnderTheNameOfTheAdministratorWhoMergedThem()
+        {
+            CookieContainer cookies = Admin();
+            m_Site.Execute("INSERT INTO PE_Client (ClientID, ClientName, ShortedForm, ClientType, CreateTime, UpdateTime, LastContactedTime, Owner) VALUES (80, N'丁公司', N'丁', 0, GETDATE(), GETDATE(), GETDATE(), 'admin')");
+            m_Site.Execute("INSERT INTO PE_Client (ClientID, ClientName, ShortedForm, ClientType, CreateTime, UpdateTime, LastContactedTime, Owner) VALUES (81, N'丁分公司', N'丁分', 0, GETDATE(), GETDATE(), GETDATE(), 'zhao')");
+            Assert.Contains("合并客户成功!", m_Site.PostForm("/Admin/Crm/MergeClient.aspx", cookies, "PrincipalClient$TxtText", "丁公司", "PrincipalClient$HdnDataKey", "80",
+                "SubordinateClient$TxtText", "丁分公司", "SubordinateClient$HdnDataKey", "81", "TxtMergeReason", "重复", "BtnSubmit", "合并").Body);
+            Assert.Equal(1, m_Site.Scalar("SELECT COUNT(*) FROM PE_ClientHistory WHERE ClientID = 80 AND ActionName = N'合并客户' AND UserName = @Value", "admin"));
+        }
+
+        [Fact]
         public void TheClientsPageShowsItsCompanyAndContacters_ItsRemindItemsAndMembersOnTheirTabs()
         {
             CookieContainer cookies = Admin();

@@ -6,6 +6,7 @@ using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
 using System.Web.UI.HtmlControls;
 using DradeZo.Framework.Common;
+using DradeZo.Framework.Components;
 using DradeZo.SiteFactory.Web.UI;
 using DradeZo.SiteFactory.Model.Crm;
 using DradeZo.SiteFactory.Bll.Crm;
@@ -36,8 +37,7 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Crm
             int subordinateId = DataConverter.CLng(SubordinateClient.DataKey);
             string mergeReason = TxtMergeReason.Text;
 
-            ClientInfo model = Client.GetClientById(subordinateId);
-            string mergeUser = model.Owner;
+            string mergeUser = PEContext.Current.Admin.AdminName;
 
             if (Client.MergeClient(principalId, subordinateId, mergeReason, mergeUser))
             {
