@@ -150,61 +150,61 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Crm
                         ((ExtendedAnchor)e.Row.FindControl("ModifyOwn")).Disabled = true;//修改
                         ((ExtendedAnchor)e.Row.FindControl("ClientAnnal")).Disabled = true;//跟踪
                     }
-                    if (m_ClientDeleteAll)
+                }
+                if (m_ClientDeleteAll)
+                {
+                    if (PEContext.Current.Admin.IsSuperAdmin || model.Owner == PEContext.Current.Admin.AdminName)
                     {
-                        if (PEContext.Current.Admin.IsSuperAdmin || model.Owner == PEContext.Current.Admin.AdminName)
+                        lkbtDelete.Enabled = true;//删除
+                    }
+                    else if (model.Owner == string.Empty)
+                    {
+                        lkbtDelete.Enabled = true;//删除
+                    }
+                    else
+                    {
+                        lkbtDelete.Enabled = false;//删除
+                    }
+                }
+
+                HyperLink hlnkHomePage = (HyperLink)e.Row.FindControl("HlnkHomePage");
+                Label lblPhone = (Label)e.Row.FindControl("LblPhone");
+
+                if (model.ClientType == 0)
+                {
+                    CompanyInfo enterprise = Company.GetCompanyByClientId(model.ClientId);
+                    hlnkHomePage.NavigateUrl = enterprise.Homepage;
+                    hlnkHomePage.Text = enterprise.Homepage;
+                    lblPhone.Text = enterprise.Phone;
+                }
+                else if (model.ClientType == 1)
+                {
+                    ContacterInfo individual = Contacter.GetContacterByClientId(model.ClientId);
+                    if (string.Compare("http://", individual.Homepage, true) != 0)
+                    {
+                        hlnkHomePage.NavigateUrl = individual.Homepage;
+                        if (!string.IsNullOrEmpty(individual.Homepage) && individual.Homepage.Length > 25)
                         {
-                            lkbtDelete.Enabled = true;//删除
-                        }
-                        else if (model.Owner == string.Empty)
-                        {
-                            lkbtDelete.Enabled = true;//删除
+                            hlnkHomePage.Text = StringHelper.SubString(individual.Homepage, 25, "...");
                         }
                         else
                         {
-                            lkbtDelete.Enabled = false;//删除
+                            hlnkHomePage.Text = individual.Homepage;
                         }
+                        hlnkHomePage.ToolTip = individual.Homepage;
                     }
 
-                    HyperLink hlnkHomePage = (HyperLink)e.Row.FindControl("HlnkHomePage");
-                    Label lblPhone = (Label)e.Row.FindControl("LblPhone");
-
-                    if (model.ClientType == 0)
+                    if (!string.IsNullOrEmpty(individual.Mobile))
                     {
-                        CompanyInfo enterprise = Company.GetCompanyByClientId(model.ClientId);
-                        hlnkHomePage.NavigateUrl = enterprise.Homepage;
-                        hlnkHomePage.Text = enterprise.Homepage;
-                        lblPhone.Text = enterprise.Phone;
+                        lblPhone.Text = individual.Mobile;
                     }
-                    else if (model.ClientType == 1)
+                    else if (!string.IsNullOrEmpty(individual.OfficePhone))
                     {
-                        ContacterInfo individual = Contacter.GetContacterByClientId(model.ClientId);
-                        if (string.Compare("http://", individual.Homepage, true) != 0)
-                        {
-                            hlnkHomePage.NavigateUrl = individual.Homepage;
-                            if (!string.IsNullOrEmpty(individual.Homepage) && individual.Homepage.Length > 25)
-                            {
-                                hlnkHomePage.Text = StringHelper.SubString(individual.Homepage, 25, "...");
-                            }
-                            else
-                            {
-                                hlnkHomePage.Text = individual.Homepage;
-                            }
-                            hlnkHomePage.ToolTip = individual.Homepage;
-                        }
-
-                        if (!string.IsNullOrEmpty(individual.Mobile))
-                        {
-                            lblPhone.Text = individual.Mobile;
-                        }
-                        else if (!string.IsNullOrEmpty(individual.OfficePhone))
-                        {
-                            lblPhone.Text = individual.OfficePhone;
-                        }
-                        else
-                        {
-                            lblPhone.Text = individual.HomePhone;
-                        }
+                        lblPhone.Text = individual.OfficePhone;
+                    }
+                    else
+                    {
+                        lblPhone.Text = individual.HomePhone;
                     }
                 }
             }
