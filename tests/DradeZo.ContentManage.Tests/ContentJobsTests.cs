@@ -319,6 +319,27 @@ namespace DradeZo.ContentManage.Tests
         }
 
         [Fact]
+        public void ScoreOfAuditorsGivesAReviewerOfReportedArticlesOnlyTheirSiteReportRow()
+        {
+            var id = CreateArticle("报送审核稿", Status.Approve);
+            host.Scalar("UPDATE \"PE_ContentManage_Article\" SET \"SourceSiteId\" = 1 WHERE \"ContentId\" = @id", ("id", id));
+            using var scope = host.Request();
+            var common = scope.ServiceProvider.GetRequiredService<CommonDbContext>();
+            var reviewer = new Administrator { AdministratorName = "报送审核员", NickName = "报送审核员", Enable = true, CreateTime = DateTime.Now };
+            common.Administrators.Add(reviewer);
+            common.SaveChanges();
+            var db = scope.ServiceProvider.GetRequiredService<ContentManageDbContext>();
+            db.Set<ArticleAuditRecord>().Add(new ArticleAuditRecord { ContentId = id, NodeId = ArticleNode, AdministratorId = reviewer.AdministratorId, AuditTime = DateTime.Now });
+            db.SaveChanges();
+
+            var rows = scope.ServiceProvider.GetRequiredService<ArticleScoreLogic>().GetScoreOfAuditors(new PageSearchParameters(), true);
+
+            var row = Assert.Single(rows, r => r.AdministratorId == reviewer.AdministratorId);
+            Assert.Equal("站点报送", row.Source);
+            Assert.Equal(1, row.TotalScore);
+        }
+
+        [Fact]
         public void ArticlesAreChosenAsStudyMaterial()
         {
             var id = CreateArticle("学习资料稿", Status.Approve);

@@ -144,8 +144,6 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
                 var includeAdminIds = (from x in adminDepts where depts.Contains(x.DepartmentId) select x.AdministratorId).Distinct().ToArray();
                 predicate = predicate.And(x => includeAdminIds.Contains(x.AdministratorId));
             }
-            // Compiled once and reused by each content kind's query.
-            var expressionDelegate = predicate.Compile();
 
 
             var rows = new List<ScoreOfAuditorViewModel>(adminCount);
@@ -160,8 +158,7 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
                 // reviewer can yield several rows per content kind. A null SourceSiteId marks
                 // own-site content.
                 var query = from c in dbSet
-                            join adr in auditRecords on c.ContentId equals adr.ContentId
-                            where expressionDelegate(adr)
+                            join adr in auditRecords.Where(predicate) on c.ContentId equals adr.ContentId
                             group adr by new { adr.AdministratorId, adr.AuditProcessSteps, c.SourceSiteId }
                                 into grouping
                             select new AdminAuditStepCount
@@ -232,9 +229,8 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
                 #region 本站统计
 
                 var tempStatsOfCode = rows.FirstOrDefault(x => x.AdministratorId == admin.AdministratorId && x.Source == "本站");
-                if (tempStatsOfCode == null)
+                if (tempStatsOfCode == null && adminAuditStepCounts.Any(x => delegateAdminStepCount(x, admin.AdministratorId) && x.SourceSiteId == null))
                 {
-                    if (!adminAuditStepCounts.Any(x => delegateAdminStepCount(x, admin.AdministratorId) && x.SourceSiteId == null)) continue;
                     tempStatsOfCode = new ScoreOfAuditorViewModel
                     {
                         AdministratorId = admin.AdministratorId,
