@@ -191,7 +191,7 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
             if (!string.IsNullOrEmpty(IPLimitConfig.Instance.FrontIPLimit))
             {
                 var ipLimit = IPHelper.DeserializeIPLimit<IPLimitViewModel>(IPLimitConfig.Instance.FrontIPLimit);
-                isAddStaticHtml = (ipLimit.IPLimitType != IPLimitType.None);
+                isAddStaticHtml = (isAddStaticHtml && (ipLimit.IPLimitType != IPLimitType.None));
             }
             //站点IP黑白名单限制
             if (!string.IsNullOrEmpty(site.IPLimit))
