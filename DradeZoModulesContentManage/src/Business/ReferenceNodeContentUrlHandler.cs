@@ -93,7 +93,7 @@ namespace DradeZo.Modules.ContentManage.Business
                     {
                         contentUrl += ".html";
                     }
-                    // Tasks are keyed by URL, so content resolving to the same URL is queued once.
+                    // Tasks are keyed by URL, so content resolving to the same URL is queued once per page.
                     if (!dynamics.Exists(x => x.RequestUrl == contentUrl))
                     {
                         dynamic t = new ExpandoObject();
@@ -121,6 +121,7 @@ namespace DradeZo.Modules.ContentManage.Business
                     count += staticHtmlProvider.AddTaskDetails(request.TaskId, subDomain, dynamics,
                         (int)request.Type);
                 }
+                dynamics.Clear();
             }
 
             return Task.FromResult(count);

@@ -101,6 +101,7 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
                 //搜索生成调用
                 else if (isDelete == false)
                     loopCount += staticHtmlProvider.AddTaskDetails(taskId, subdomain, details, (int)type);
+                details.Clear();
             }
 
             #endregion

@@ -100,8 +100,8 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
                         contentUrl = contentUrl + ".html";
                     }
 
-                    // contentUrls is never cleared between pages, so this check drops a URL
-                    // already queued on any earlier page, not only on this one.
+                    // contentUrls is cleared after each page is queued, so this check drops a URL
+                    // repeated within this page.
                     if (!contentUrls.Exists(m => m.RequestUrl == contentUrl))
                     {
                         dynamic bt = new ExpandoObject();
@@ -130,6 +130,7 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
                 {
                     count += staticHtmlProvider.AddTaskDetails(taskId, subdomain, contentUrls, (int)type);
                 }
+                contentUrls.Clear();
             }
 
             dictionary = count;
