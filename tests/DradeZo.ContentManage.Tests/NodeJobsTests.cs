@@ -132,6 +132,20 @@ namespace DradeZo.ContentManage.Tests
             Assert.Equal(name + "（新）", nodes.GetEntity(2).NodeName);
             host.Scalar("UPDATE \"PE_ContentManage_Node\" SET \"NodeName\" = @name WHERE \"NodeId\" = 2", ("name", name));
             request.ServiceProvider.GetRequiredService<RabbitMQHelper>().Send("NodeDataCache", "1&Update");
+
+            // Page requests read the node list while queued updates rebuild the site's nodes in it
+            var watch = System.Diagnostics.Stopwatch.StartNew();
+            var sent = 0;
+            while (watch.ElapsedMilliseconds < 3000)
+            {
+                if (watch.ElapsedMilliseconds / 30 >= sent)
+                {
+                    request.ServiceProvider.GetRequiredService<RabbitMQHelper>().Send("NodeDataCache", "1&Update");
+                    sent++;
+                }
+                nodes.GetAll().ToList();
+            }
+            await Task.Delay(1000);
         }
     
         [Fact]

@@ -27,11 +27,12 @@ namespace DradeZo.Foundation.Data
         public string CacheKey => $"Power::{typeof(TEntity).Name}::{typeof(TEntity).GUID}";
 
         /// <summary>
-        /// 缓存的整张表（不跟踪），连同各行引用的实体（如节点的站点）：缓存中的实体不能再延迟加载
+        /// 缓存的整张表（不跟踪）的副本，连同各行引用的实体（如节点的站点）：缓存中的实体不能再延迟加载；
+        /// 副本在缓存列表的锁内复制，改缓存列表的一方（如节点缓存）持同一把锁
         /// </summary>
         public virtual List<TEntity> GetCachedList()
         {
-            return PowerCache.GetOrCreate(CacheKey, () =>
+            var list = PowerCache.GetOrCreate(CacheKey, () =>
             {
                 IQueryable<TEntity> query = DbSet.AsNoTracking();
                 foreach (var navigation in DbContext.Model.FindEntityType(typeof(TEntity))?.GetNavigations().Where(n => !n.IsCollection) ?? Enumerable.Empty<Microsoft.EntityFrameworkCore.Metadata.INavigation>())
@@ -40,6 +41,10 @@ namespace DradeZo.Foundation.Data
                 }
                 return query.ToList();
             });
+            lock (list)
+            {
+                return list.ToList();
+            }
         }
 
         public override IQueryable<TEntity> GetAll()

@@ -174,13 +174,19 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
         private bool PrivateAdd(IEnumerable<Node> nodeList)
         {
             if (!CheckNull()){ return false; }
-            nodeCache.AddRange(nodeList);
+            lock (nodeCache)
+            {
+                nodeCache.AddRange(nodeList);
+            }
             return true;
         }
         private bool PrivateDelete(int siteId)
         {
             if (!CheckNull()) return false;
-            nodeCache.RemoveAll(x => x.SiteId == siteId);
+            lock (nodeCache)
+            {
+                nodeCache.RemoveAll(x => x.SiteId == siteId);
+            }
             return true;
         }
         /// <summary>
