@@ -96,8 +96,11 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
         {
             if (!CheckNull()) return;
             List<Node> newNodes = GetNodes().ToList();
-            nodeCache.Clear();
-            PrivateAdd(newNodes);
+            lock (nodeCache)
+            {
+                nodeCache.Clear();
+                PrivateAdd(newNodes);
+            }
         }
 
         internal void AddAlsoNoticeMQ(int nodeId)
@@ -124,19 +127,28 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
         {
             if (nodeCache == null) return;//解决互为因果必为负，引用nodeCache不应判断nodeCacheLogic是否为null
             //节点缓存尚未建立，则不执行任何动作，后面将靠管理员查看页面时的添加缓存项来添加
-            AddCache(nodeId);
+            lock (nodeCache)
+            {
+                AddCache(nodeId);
+            }
         }
         internal void BatchAdd(int nodeId)
         {
             if (nodeCache == null) return;//解决互为因果必为负，引用nodeCache不应判断nodeCacheLogic是否为null
             //节点缓存尚未建立，则不执行任何动作，后面将靠管理员查看页面时的添加缓存项来添加
-            BatchAddCache(nodeId);
+            lock (nodeCache)
+            {
+                BatchAddCache(nodeId);
+            }
         }
         internal void AddFromSite(int siteId)
         {
             if (nodeCache == null) return;//解决互为因果必为负，引用nodeCache不应判断nodeCacheLogic是否为null
             //节点缓存尚未建立，则不执行任何动作，后面将靠管理员查看页面时的添加缓存项来添加
-            AddFromSiteCache(siteId);
+            lock (nodeCache)
+            {
+                AddFromSiteCache(siteId);
+            }
         }
 
         /// <summary>
