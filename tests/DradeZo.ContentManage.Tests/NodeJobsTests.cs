@@ -7,6 +7,7 @@ using DradeZo.Foundation.Mvc;
 using DradeZo.Foundation.RabbitMQ;
 using DradeZo.Foundation.Web;
 using DradeZo.Foundation.Data;
+using DradeZo.Foundation.Utilities;
 using DradeZo.Host.Providers;
 using DradeZo.Infrastructure.FulltextSearch.IndexManage;
 using DradeZo.Modules.Common.Data;
@@ -16,6 +17,8 @@ using DradeZo.Modules.ContentManage.Admin.Controllers;
 using DradeZo.Modules.ContentManage.Business;
 using DradeZo.Modules.ContentManage.Data;
 using DradeZo.Modules.ContentManage.Models;
+using DradeZo.Modules.DataCenter.Data;
+using Microsoft.EntityFrameworkCore;
 using Microsoft.AspNetCore.Http;
 using Hangfire.Storage;
 using Microsoft.AspNetCore.Mvc;
@@ -180,6 +183,48 @@ namespace DradeZo.ContentManage.Tests
                 await Task.Delay(100);
             }
             Assert.Null(await store.GetAsync("page:/photos", default));
+
+            // A clear without a node clears the current site's index pages
+            var index = new DefaultHttpContext();
+            index.Request.Path = "/";
+            index.Items["OutputCache::SiteId"] = 1;
+            index.Items["OutputCache::PageLevel"] = PageLevel.Index;
+            index.Response.StatusCode = 200;
+            var indexCached = new OutputCacheContext { HttpContext = index };
+            await new FrontPageCache.Policy().ServeResponseAsync(indexCached, default);
+            await store.SetAsync("page:/", new byte[] { 1 }, indexCached.Tags.ToArray(), TimeSpan.FromMinutes(1), default);
+            request.ServiceProvider.GetRequiredService<NodeLogicHelper>().DeleteNodeCacheHandle(null, true);
+            Assert.Null(await store.GetAsync("page:/", default));
+        }
+
+        [Fact]
+        public void TakingOneInterfaceOffANodeKeepsTheInterfaceMirrorsOfTheOthers()
+        {
+            int nodeId;
+            using (var request = host.Request())
+            {
+                var db = request.ServiceProvider.GetRequiredService<ContentManageDbContext>();
+                var right = db.Set<Node>().Max(n => n.Right);
+                var node = new Node { SiteId = 1, NodeName = "报送栏目", Identifier = "jobs-send", MoldId = db.Set<Node>().AsNoTracking().Single(n => n.NodeId == 1).MoldId, Left = right + 1, Right = right + 2,
+                    ListPageRouteRule = "{NestedIdentifier}", ContentPageRouteRule = "{NestedIdentifier}/content_{id}" };
+                request.ServiceProvider.GetRequiredService<NodeLogic>().Add(node);
+                nodeId = node.NodeId;
+            }
+            // As the batch setting of the nodes' sending permission passes them: the requested links, and the node with its stored ones
+            List<int> Link(params int[] interfaceIds)
+            {
+                using var request = host.Request();
+                var stored = request.ServiceProvider.GetRequiredService<ContentManageDbContext>().NodeAllowDesignatedSiteRelations.AsNoTracking().Where(r => r.NodeId == nodeId).ToList();
+                var links = interfaceIds.Select(i => new NodeAllowDesignatedSiteRelation { DesignatedSiteIdValue = i + "|" + (int)PushedFilter.SiteInterface }).ToList();
+                request.ServiceProvider.GetRequiredService<NodeLogic>().UpdateNodeInterfaceRealtons(new Node { NodeId = nodeId, SendPermissionType = SendPermissionType.AllowDesignatedSiteSend },
+                    links, new Node { NodeId = nodeId, NodeAllowDesignatedSiteRelations = stored });
+                return request.ServiceProvider.GetRequiredService<DataCenterDbContext>().InterfaceAllowDesignatedSiteRelations.AsNoTracking()
+                    .Where(r => r.DesignatedSiteId == nodeId && !r.IsSiteOrNode).Select(r => r.DataExchangeInterfaceId).OrderBy(i => i).ToList();
+            }
+
+            Assert.Equal(new[] { 1, 2 }, Link(1, 2));
+            // Interface 1 taken off, 2 kept and 3 added: only the mirror of 1 goes
+            Assert.Equal(new[] { 2, 3 }, Link(2, 3));
         }
     
         [Fact]

@@ -146,10 +146,10 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
                         nodelogic.BatchDelete(deleteIds);
                     }
 
-                    // Mirrors are looked up by the section id and IsSiteOrNode false, not by
-                    // interface id.
-                    var interfaceDeleteIds = deleteNodeRelations.Where(x => x.SiteOrInterface == PushedFilter.SiteInterface).Select(x => x.NodeId).ToList();
-                    var ids = intlogic.GetMany(x => interfaceDeleteIds.Contains(x.DesignatedSiteId) && !x.IsSiteOrNode).Select(x => x.Id).ToList();
+                    // Mirrors are looked up by the removed links' interface ids, the section id and
+                    // IsSiteOrNode false.
+                    var interfaceDeleteIds = deleteNodeRelations.Where(x => x.SiteOrInterface == PushedFilter.SiteInterface).Select(x => x.DesignatedSiteId).ToList();
+                    var ids = intlogic.GetMany(x => interfaceDeleteIds.Contains(x.DataExchangeInterfaceId) && x.DesignatedSiteId == model.NodeId && !x.IsSiteOrNode).Select(x => x.Id).ToList();
 
                     if (ids.Count > 2000)
                     {

@@ -11,6 +11,7 @@ using DradeZo.Modules.ContentManage.Admin.ViewModels;
 
 using DradeZo.Modules.ContentManage.Data;
 using DradeZo.Foundation.Utilities;
+using DradeZo.Foundation.Web;
 
 namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
 {
@@ -28,7 +29,7 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
     {
       var deletePartialRelationCache = false;//是否删除节点关联的模板部件缓存
 
-      var siteId = 0;
+      var siteId = nodeId == null ? SiteContext.Current.SiteId : 0;
 
       if (nodeId != null)
       {
@@ -231,8 +232,9 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
         deletePartialRelationCache = node != null && templatePartialRelationLogic.Exists(x => x.TemplateNodeId == 0 && x.PartialIdentifier == node.Identifier && x.TemplateSiteId == siteId && x.PartialModule == PartialModule.ContentManage); //通用区域引用的模板部件
       }
 
-      // siteId is only set when the node is found. While it stays 0, the site-wide index and
-      // shared-tag caches below are not cleared.
+      // siteId comes from the current site when no node id is given, or from the node when it
+      // was found. While it stays 0, the site-wide index and shared-tag caches below are not
+      // cleared.
       if (siteId != 0 && (nodeId == null || deletePartialRelationCache))
       {
         //清除列表缓存
