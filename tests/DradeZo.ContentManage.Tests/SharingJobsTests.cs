@@ -1,6 +1,8 @@
+using System.Collections.Generic;
 using System.Linq;
 using System.Threading;
 using DradeZo.Foundation.Mvc;
+using DradeZo.Foundation.Upload;
 using DradeZo.Foundation.Web;
 using DradeZo.Infrastructure.FulltextSearch.IndexManage;
 using DradeZo.Modules.Common.Admin.BusinessLogic;
@@ -13,6 +15,7 @@ using DradeZo.Modules.ContentManage.Admin.Controllers;
 using DradeZo.Modules.ContentManage.Data;
 using DradeZo.Modules.ContentManage.Models;
 using DradeZo.Modules.ContentManage.Admin.ViewModels;
+using DradeZo.Modules.ContentManage.ViewModel;
 using Microsoft.EntityFrameworkCore;
 using Microsoft.Extensions.DependencyInjection;
 using Microsoft.AspNetCore.Mvc;
@@ -116,6 +119,13 @@ namespace DradeZo.ContentManage.Tests
             Assert.Equal(("推送稿", Status.PendingAudit, SourceType.Push), (copy.Title, copy.Status, copy.SourceType));
             Assert.Equal(SourceSite, copy.SourceSiteId);
 
+            // The tree for pushing the copy again leaves the copies as they are
+            using (var scope = Request(host, SourceSite))
+            {
+                scope.Controller<ArticlePushController>("GetExternalNodeTreeAsync").GetExternalNodeTreeAsync("Article", 0, copy.ContentId, 0, true).GetAwaiter().GetResult();
+            }
+            Assert.NotNull(CopyIn(SecondNode, id));
+
             using (var scope = Request(host, SecondSite))
             {
                 var approved = scope.Controller<InformationCenterArticleController>("Approve").Approve(copy.ContentId, Status.Approve);
@@ -137,6 +147,16 @@ namespace DradeZo.ContentManage.Tests
                 return Assert.IsAssignableFrom<MessageResult>(scope.Controller<ArticleUseController>("BatchUse").BatchUse(new[] { id }, (int)Status.Approve));
             }
 
+            // The super administrator's node tree for using is the tree of the interface asked for
+            List<ExternalTreeParentNode> Tree(int dataExchangeInterfaceId)
+            {
+                using var scope = Request(host, SecondSite);
+                var result = scope.Controller<ArticleUseController>("GetSiteNodeTreeAsyncUse").GetSiteNodeTreeAsyncUse("Article", dataExchangeInterfaceId);
+                return Assert.IsAssignableFrom<List<ExternalTreeParentNode>>(result.Value);
+            }
+            Assert.All(Tree(0), n => Assert.Equal(0, n.DataExchangeInterfaceId));
+            Assert.All(Tree(1), n => Assert.Equal(1, n.DataExchangeInterfaceId));
+
             var used = Use();
 
             Assert.True(used.MessageType == MessageType.Success, used.Message + used.DetailsMessage);
@@ -147,6 +167,18 @@ namespace DradeZo.ContentManage.Tests
             Assert.Contains("不可重复采用", again.DetailsMessage);
         }
     
+        [Fact]
+        public void PushedGalleryKeepsItsPhotosThatHaveAbsoluteAddresses()
+        {
+            using var scope = host.Request();
+            var photo = new Photo { Photos = Newtonsoft.Json.JsonConvert.SerializeObject(new[] { new PhotoParameters { PhotoUrl = "upload/a.jpg" }, new PhotoParameters { PhotoUrl = "http://example.org/b.jpg" } }) };
+            var pushed = Assert.IsType<Photo>(scope.ServiceProvider.GetRequiredService<BaseContentLogicHelper>().SetContentByMoldType(photo, MoldType.Photo));
+            Assert.Equal(2, pushed.PhotosListFullUrl.Count);
+            Assert.StartsWith("http", pushed.PhotosListFullUrl[0].PhotoUrl);
+            Assert.EndsWith("upload/a.jpg", pushed.PhotosListFullUrl[0].PhotoUrl);
+            Assert.Equal("http://example.org/b.jpg", pushed.PhotosListFullUrl[1].PhotoUrl);
+        }
+
         /// <summary>
         /// Shares a new article of the sending site in a data-centre category of its own, open or closed to adoption by the
         /// second site, and posts its adoption into the second site's node

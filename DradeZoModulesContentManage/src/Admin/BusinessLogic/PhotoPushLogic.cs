@@ -223,7 +223,8 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
             if (!string.IsNullOrEmpty(model.Photos))
             {
                 // Each entry needs a non-null PhotoUrl, since ToLower on null throws. model.Photos
-                // itself is not re-serialized; rewritten entries go to PhotosListFullUrl.
+                // itself is not re-serialized; every entry, rewritten or already absolute, goes to
+                // PhotosListFullUrl.
                 var photos = JsonConvert.DeserializeObject<List<PhotoParameters>>(model.Photos);
                 model.PhotosListFullUrl = new List<PhotoParameters>();
                 foreach (var photo in photos)
@@ -233,8 +234,8 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
                     if (!photo.PhotoUrl.ToLower().StartsWith("http"))
                     {
                         photo.PhotoUrl = defaultSiteUrl + PathHelper.GetContentUrlAsync(photo.PhotoUrl);
-                        model.PhotosListFullUrl.Add(photo);
                     }
+                    model.PhotosListFullUrl.Add(photo);
                 }
             }
 

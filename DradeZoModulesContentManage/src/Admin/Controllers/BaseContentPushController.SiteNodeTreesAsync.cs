@@ -162,7 +162,6 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
                 currentAllowSendSiteList = Logic.GetMany(x => x.SourceId == sourceContentId).Select(x => x.BelongSiteId ?? 0).ToList();
                 siteId.AddRange(currentAllowSendSiteList);
                 //已推送节点，第二次可选
-                Logic.BatchDelete(x => x.SourceId == sourceContentId);
                 currentAllowSendSiteList = Logic.GetMany(x => x.SourceId == sourceContentId).Select(x => x.BelongSiteId ?? 0).ToList();
                 siteId.Remove(sourceContent.BelongSiteId ?? 0);
                 siteId.AddRange(currentAllowSendSiteList);

@@ -225,7 +225,7 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
             if (isSuperAdmin)
             {
                 //所有的节点都可用推送采用
-                useParentNodes = PowerCache.Get($"Power::AllSiteNodeTreeUse{moldType}",
+                useParentNodes = PowerCache.Get($"Power::AllSiteNodeTreeUse{moldType}_{dataExchangeInterfaceId}",
                     () => GeSiteNodeTreeUse(moldType: moldType, siteIds: siteIds.ToList(),
                         dataExchangeInterfaceId: dataExchangeInterfaceId, unusedNodes: unusedNodes).ToList());
             }
