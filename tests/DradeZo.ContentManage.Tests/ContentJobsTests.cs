@@ -14,6 +14,7 @@ using DradeZo.Modules.Common.Models;
 using DradeZo.Modules.ContentManage.Admin.BusinessLogic;
 using DradeZo.Modules.ContentManage.Admin.Controllers;
 using DradeZo.Modules.ContentManage.Admin.ViewModels;
+using DradeZo.Modules.ContentManage.Business;
 using DradeZo.Modules.ContentManage.Data;
 using DradeZo.Modules.ContentManage.Models;
 using Hangfire;
@@ -196,6 +197,34 @@ namespace DradeZo.ContentManage.Tests
             Assert.Equal(Status.PendingAudit, article.Status);
             // Its comment awaiting review is flagged again
             Assert.True(article.AnyPendingAuditComment);
+        }
+
+        [Fact]
+        public void BatchRestoredArticlesLeaveTheArchiveAndTheirNodesViewCaches()
+        {
+            var id = CreateArticle("归档恢复稿", Status.Approve);
+            using (var scope = host.Request())
+            {
+                Assert.Equal(MessageType.Success, Assert.IsAssignableFrom<MessageResult>(scope.Controller<ArticleController>("Filing").Filing(id)).MessageType);
+            }
+            Assert.True(Read(id).Archived);
+
+            using (var scope = host.Request())
+            {
+                // A front list of the node, cached by the request's view cache manager
+                var manager = scope.ServiceProvider.GetRequiredService<ContentManageViewCacheManager>();
+                var builds = 0;
+                void List() => manager.GetCacheByParams<Article>("GetList", new List<Node> { new Node { NodeId = ArticleNode } }, 10, false, false, "ContentId desc", null, true,
+                    (nodes, count, children, extend, order, where, simple) => { builds++; return new List<Article>(); });
+                List();
+                List();
+                Assert.Equal(1, builds);
+
+                Assert.Equal(MessageType.Success, Assert.IsAssignableFrom<MessageResult>(scope.Controller<ArticleController>("BatchCancelFiling").BatchCancelFiling(new[] { id })).MessageType);
+                List();
+                Assert.Equal(2, builds);
+            }
+            Assert.False(Read(id).Archived);
         }
 
         [Fact]
@@ -559,12 +588,22 @@ namespace DradeZo.ContentManage.Tests
                 stepId = step.AuditProcessStepId;
                 var mold = scope.ServiceProvider.GetRequiredService<ContentManageDbContext>().ContentMolds.Single(m => m.MoldType == MoldType.Article);
                 var right = scope.ServiceProvider.GetRequiredService<ContentManageDbContext>().Set<Node>().Max(n => n.Right);
-                var node = new Node { SiteId = 1, NodeName = "审核栏目", Identifier = "jobs-audit", MoldId = mold.MoldId, AuditProcessId = process.AuditProcessId, Left = right + 1, Right = right + 2, ListPageRouteRule = "{NestedIdentifier}", ContentPageRouteRule = "{NestedIdentifier}/content_{id}" };
+                var node = new Node { SiteId = 1, NodeName = "审核栏目", Identifier = "jobs-audit", MoldId = mold.MoldId, AuditProcessId = process.AuditProcessId, NodeStatus = NodeStatus.Hide, Left = right + 1, Right = right + 2, ListPageRouteRule = "{NestedIdentifier}", ContentPageRouteRule = "{NestedIdentifier}/content_{id}" };
                 scope.ServiceProvider.GetRequiredService<NodeLogic>().Add(node);
                 nodeId = node.NodeId;
             }
             SeedAuditor("writer", nodeId);
             SeedAuditor("auditor", nodeId, stepId);
+
+            // The writer's publication waits for audit, so the hidden node, where nothing was published yet, stays hidden.
+            using (var scope = host.Request("writer", query: "?superordinateId=" + nodeId))
+            {
+                var message = Assert.IsAssignableFrom<MessageResult>(scope.Controller<ArticleController>("Create").Create(new Article { Title = "隐藏栏目稿", NodeId = nodeId, Status = Status.Approve, PublishTime = DateTime.Now }));
+                Assert.True(message.MessageType == MessageType.Success, message.Message);
+                var db = scope.ServiceProvider.GetRequiredService<ContentManageDbContext>();
+                Assert.Equal(Status.PendingAudit, db.Set<Article>().AsNoTracking().Single(a => a.Title == "隐藏栏目稿").Status);
+                Assert.Equal(NodeStatus.Hide, db.Set<Node>().AsNoTracking().Single(n => n.NodeId == nodeId).NodeStatus);
+            }
 
             int id;
             using (var scope = host.Request("writer", query: "?superordinateId=" + nodeId))

@@ -99,8 +99,8 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
 
 			var oldArticle = Logic.GetEntityAsNoTracking(content.ContentId);
 			var oldStatus = Logic.GetOldStatusByCurrentAdmin(oldArticle);
-			// The final status once the last audit level passes: Release, or ApproveNotPass when
-			// isRelease is false.
+			// The final status once the last audit level passes: Approve, or ApproveWait (approved,
+			// not yet published) when isRelease is false.
 			var status = isRelease ? Status.Approve : Status.ApproveWait;
 			content.AutoSync = Logic.SetAutoSync(content);
 			var result = (ActionResult)null;

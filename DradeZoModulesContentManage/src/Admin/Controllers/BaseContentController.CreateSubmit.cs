@@ -77,12 +77,6 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
             }
 
             fulltextSearchProvider.AddFullTextByKeyword(model.Keyword);
-            if (model.IsApprove())
-            {
-                // Only approved items update the node's update-cycle statistics, using their
-                // PublishTime.
-                nodeUpdateCycleStatisticsLogic.UpdateNodeStatus(model.PublishTime, node.NodeId);
-            }
 
             var operatorId = SiteContext.Current.Admin.AdministratorInfo.AdministratorId;
             if (model.IsApprove() || model.Status == Status.ApproveWait)//发布和送审
@@ -116,6 +110,13 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
                         model.Status = Status.PendingAudit;
                         Logic.AuditProcess(model, true);
                     }
+                }
+
+                if (model.IsApprove())
+                {
+                    // Only items still approved after the audit diversion update the node's
+                    // update-cycle statistics, using their PublishTime.
+                    nodeUpdateCycleStatisticsLogic.UpdateNodeStatus(model.PublishTime, node.NodeId);
                 }
 
                 BeforeModelCreateSave(model);

@@ -174,9 +174,9 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
                 return WarningMessage("所选内容包含归档节点,无法将内容恢复到归档节点上！");
             }
 
-            baseContentLogicHelper.BatchUnFiling<TModel>(ids);
             var entities = Logic.GetMany(c => ids.Contains(c.ContentId) && c.Archived);
-            var updateNodeIds = entities.Select(x => x.NodeId.Value).Distinct();
+            var updateNodeIds = entities.Select(x => x.NodeId.Value).Distinct().ToList();
+            baseContentLogicHelper.BatchUnFiling<TModel>(ids);
             contentManageViewCacheManager.ClearViewCachesByNodeIds(updateNodeIds, contentNodeLogic.GetAffectedNodes);
             baseContentLogicHelper.DeleteContentCache<TModel>(ids);
             staticHtmlContentHelper.BatchAdd<TModel>(SiteContext.Current.SiteId, SiteContext.Current.Admin.AdministratorName, ids.ToList(), "批量恢复正常{MoldName}");
