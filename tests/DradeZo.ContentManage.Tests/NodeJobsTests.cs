@@ -184,17 +184,25 @@ namespace DradeZo.ContentManage.Tests
             }
             Assert.Null(await store.GetAsync("page:/photos", default));
 
-            // A clear without a node clears the current site's index pages
-            var index = new DefaultHttpContext();
-            index.Request.Path = "/";
-            index.Items["OutputCache::SiteId"] = 1;
-            index.Items["OutputCache::PageLevel"] = PageLevel.Index;
-            index.Response.StatusCode = 200;
-            var indexCached = new OutputCacheContext { HttpContext = index };
-            await new FrontPageCache.Policy().ServeResponseAsync(indexCached, default);
-            await store.SetAsync("page:/", new byte[] { 1 }, indexCached.Tags.ToArray(), TimeSpan.FromMinutes(1), default);
-            request.ServiceProvider.GetRequiredService<NodeLogicHelper>().DeleteNodeCacheHandle(null, true);
+            // A clear without a node clears the current site's index pages, and its other form the site's node pages
+            async Task Store(string path, PageLevel level)
+            {
+                var levelPage = new DefaultHttpContext();
+                levelPage.Request.Path = path;
+                levelPage.Items["OutputCache::SiteId"] = 1;
+                levelPage.Items["OutputCache::PageLevel"] = level;
+                levelPage.Response.StatusCode = 200;
+                var levelCached = new OutputCacheContext { HttpContext = levelPage };
+                await new FrontPageCache.Policy().ServeResponseAsync(levelCached, default);
+                await store.SetAsync("page:" + path, new byte[] { 1 }, levelCached.Tags.ToArray(), TimeSpan.FromMinutes(1), default);
+            }
+            await Store("/", PageLevel.Index);
+            await Store("/news", PageLevel.Node);
+            var helper = request.ServiceProvider.GetRequiredService<NodeLogicHelper>();
+            helper.DeleteNodeCacheHandle(null, true);
             Assert.Null(await store.GetAsync("page:/", default));
+            helper.DeleteNodeCacheHandle(null);
+            Assert.Null(await store.GetAsync("page:/news", default));
         }
 
         [Fact]

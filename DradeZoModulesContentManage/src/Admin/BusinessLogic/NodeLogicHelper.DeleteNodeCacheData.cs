@@ -13,12 +13,12 @@ public partial class NodeLogicHelper : IInjectedService
 {
     #region 删除节点缓存数据
     /// <summary>
-    /// Clears the cached pages and output caches for a node and for the nodes tied to it. A null or
-    /// unknown id clears nothing, because siteId then stays 0.
+    /// Clears the cached pages and output caches for a node and for the nodes tied to it. A null id
+    /// clears the current site's caches; an unknown id clears nothing, because siteId then stays 0.
     /// </summary>
     public void DeleteNodeCacheHandle(int? nodeId)
     {
-        var siteId = 0;
+        var siteId = nodeId == null ? SiteContext.Current.SiteId : 0;
         if (nodeId.ObjIsNotNull())
         {
             var node = nodeLogic.GetEntityAsNoTracking(nodeId!.Value);
@@ -100,7 +100,7 @@ public partial class NodeLogicHelper : IInjectedService
         }
 
         // The site-level caches are cleared last, after all node-level entries, and only when a
-        // node was found.
+        // node was found or no node id was given.
         if (siteId != 0)
         {
             urlCacheKeyProvider.ClearFileCache(string.Empty, siteId!);
