@@ -180,15 +180,24 @@ namespace DradeZo.ContentManage.Tests
         {
             using var request = host.Request();
             request.ServiceProvider.GetRequiredService<CachedTreeSubordinateLogic<Node, NodeRepository>>().ClearCache();
-            // The node's list page "/photos" of site 1 as the host's front page cache stores it
+            // A page of site 1 as the host's front page cache stores it
             var store = request.ServiceProvider.GetRequiredService<IOutputCacheStore>();
-            var page = new DefaultHttpContext();
-            page.Request.Path = "/photos";
-            page.Items["OutputCache::SiteId"] = 1;
-            page.Response.StatusCode = 200;
-            var cached = new OutputCacheContext { HttpContext = page };
-            await new FrontPageCache.Policy().ServeResponseAsync(cached, default);
-            await store.SetAsync("page:/photos", new byte[] { 1 }, cached.Tags.ToArray(), TimeSpan.FromMinutes(1), default);
+            async Task Store(string path, PageLevel? level = null)
+            {
+                var page = new DefaultHttpContext();
+                page.Request.Path = path;
+                page.Items["OutputCache::SiteId"] = 1;
+                if (level != null)
+                {
+                    page.Items["OutputCache::PageLevel"] = level.Value;
+                }
+                page.Response.StatusCode = 200;
+                var cached = new OutputCacheContext { HttpContext = page };
+                await new FrontPageCache.Policy().ServeResponseAsync(cached, default);
+                await store.SetAsync("page:" + path, new byte[] { 1 }, cached.Tags.ToArray(), TimeSpan.FromMinutes(1), default);
+            }
+            // The node's list page "/photos"
+            await Store("/photos");
 
             request.ServiceProvider.GetRequiredService<RabbitMQHelper>().Send("NodeViewCache", "All_1");
 
@@ -199,17 +208,6 @@ namespace DradeZo.ContentManage.Tests
             Assert.Null(await store.GetAsync("page:/photos", default));
 
             // A clear without a node clears the current site's index pages, and its other form the site's node pages
-            async Task Store(string path, PageLevel level)
-            {
-                var levelPage = new DefaultHttpContext();
-                levelPage.Request.Path = path;
-                levelPage.Items["OutputCache::SiteId"] = 1;
-                levelPage.Items["OutputCache::PageLevel"] = level;
-                levelPage.Response.StatusCode = 200;
-                var levelCached = new OutputCacheContext { HttpContext = levelPage };
-                await new FrontPageCache.Policy().ServeResponseAsync(levelCached, default);
-                await store.SetAsync("page:" + path, new byte[] { 1 }, levelCached.Tags.ToArray(), TimeSpan.FromMinutes(1), default);
-            }
             await Store("/", PageLevel.Index);
             await Store("/news", PageLevel.Node);
             var helper = request.ServiceProvider.GetRequiredService<NodeLogicHelper>();
