@@ -7,7 +7,7 @@ namespace DradeZo.Modules.ContentManage.Migrations.DmMigrations
     {
         /// <summary>
         /// Reverts the upgrade: drops the new tables, indexes and columns, then restores column
-        /// sizes, comments, indexes and names. Data held in the dropped tables and columns is lost,
+        /// sizes, comments, names and indexes. Data held in the dropped tables and columns is lost,
         /// and nothing here copies it out first.
         /// </summary>
         protected override void Down(MigrationBuilder migrationBuilder)
@@ -165,6 +165,17 @@ namespace DradeZo.Modules.ContentManage.Migrations.DmMigrations
                 comment: "原数据库节点Id",
                 oldComment: "原数据库信息Id");
 
+            // Restores the earlier column names. SourceType becomes SendType on each content
+            // table, and the import history columns become ImportStatus and ImportTime again.
+            // RenameColumn takes the current name first and the new name last.
+            migrationBuilder.RenameColumn("SourceType", "PE_ContentManage_Article", "SendType");
+            migrationBuilder.RenameColumn("SourceType", "PE_ContentManage_Content", "SendType");
+            migrationBuilder.RenameColumn("SourceType", "PE_ContentManage_PublicInformation", "SendType");
+            migrationBuilder.RenameColumn("SourceType", "PE_ContentManage_Photo", "SendType");
+            migrationBuilder.RenameColumn("SourceType", "PE_ContentManage_Video", "SendType");
+            migrationBuilder.RenameColumn("OperationResult", "PE_ContentManage_ArticleImportHistory", "ImportStatus");
+            migrationBuilder.RenameColumn("OperationTime", "PE_ContentManage_ArticleImportHistory", "ImportTime");
+
             migrationBuilder.CreateIndex(
                 name: "IX_PE_ContentManage_Video_SendType",
                 table: "PE_ContentManage_Video",
@@ -189,17 +200,6 @@ namespace DradeZo.Modules.ContentManage.Migrations.DmMigrations
                 name: "IX_PE_ContentManage_Article_SendType",
                 table: "PE_ContentManage_Article",
                 column: "SendType");
-
-            // Restores the earlier column names. SourceType becomes SendType on each content
-            // table, and the import history columns become ImportStatus and ImportTime again.
-            // RenameColumn takes the current name first and the new name last.
-            migrationBuilder.RenameColumn("SourceType", "PE_ContentManage_Article", "SendType");
-            migrationBuilder.RenameColumn("SourceType", "PE_ContentManage_Content", "SendType");
-            migrationBuilder.RenameColumn("SourceType", "PE_ContentManage_PublicInformation", "SendType");
-            migrationBuilder.RenameColumn("SourceType", "PE_ContentManage_Photo", "SendType");
-            migrationBuilder.RenameColumn("SourceType", "PE_ContentManage_Video", "SendType");
-            migrationBuilder.RenameColumn("OperationResult", "PE_ContentManage_ArticleImportHistory", "ImportStatus");
-            migrationBuilder.RenameColumn("OperationTime", "PE_ContentManage_ArticleImportHistory", "ImportTime");
         }
 
         /// <summary>

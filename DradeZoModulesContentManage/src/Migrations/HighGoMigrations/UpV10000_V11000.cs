@@ -10,8 +10,9 @@ namespace DradeZo.Modules.ContentManage.Migrations.HighGoMigrations
         /// <summary>
         /// Rolls the schema back in this order: drop the archive and lookup tables, drop indexes on
         /// columns that are about to change, drop the added columns, restore earlier column sizes
-        /// and comments, then bring back the SendType indexes and the old column names. Data in
-        /// every dropped table and column is lost and cannot be recovered by running Up again.
+        /// and comments, then bring back the SendType name, its indexes and the other old column
+        /// names. Data in every dropped table and column is lost and cannot be recovered by running
+        /// Up again.
         /// </summary>
         protected override void Down(MigrationBuilder migrationBuilder)
         {
@@ -360,31 +361,6 @@ namespace DradeZo.Modules.ContentManage.Migrations.HighGoMigrations
                 oldClrType: typeof(int),
                 oldComment: "原数据库信息Id");
 
-            migrationBuilder.CreateIndex(
-                name: "IX_PE_ContentManage_Video_SendType",
-                table: "PE_ContentManage_Video",
-                column: "SendType");
-
-            migrationBuilder.CreateIndex(
-                name: "IX_PE_ContentManage_PublicInformation_SendType",
-                table: "PE_ContentManage_PublicInformation",
-                column: "SendType");
-
-            migrationBuilder.CreateIndex(
-                name: "IX_PE_ContentManage_Photo_SendType",
-                table: "PE_ContentManage_Photo",
-                column: "SendType");
-
-            migrationBuilder.CreateIndex(
-                name: "IX_PE_ContentManage_Content_SendType",
-                table: "PE_ContentManage_Content",
-                column: "SendType");
-
-            migrationBuilder.CreateIndex(
-                name: "IX_PE_ContentManage_Article_SendType",
-                table: "PE_ContentManage_Article",
-                column: "SendType");
-
             // Renames SourceType back to SendType on all five content tables, restoring the name
             // the SendType indexes refer to.
             migrationBuilder.RenameColumn(
@@ -411,6 +387,31 @@ namespace DradeZo.Modules.ContentManage.Migrations.HighGoMigrations
                 name: "SourceType",
                 table: "PE_ContentManage_Video",
                 newName: "SendType");
+
+            migrationBuilder.CreateIndex(
+                name: "IX_PE_ContentManage_Video_SendType",
+                table: "PE_ContentManage_Video",
+                column: "SendType");
+
+            migrationBuilder.CreateIndex(
+                name: "IX_PE_ContentManage_PublicInformation_SendType",
+                table: "PE_ContentManage_PublicInformation",
+                column: "SendType");
+
+            migrationBuilder.CreateIndex(
+                name: "IX_PE_ContentManage_Photo_SendType",
+                table: "PE_ContentManage_Photo",
+                column: "SendType");
+
+            migrationBuilder.CreateIndex(
+                name: "IX_PE_ContentManage_Content_SendType",
+                table: "PE_ContentManage_Content",
+                column: "SendType");
+
+            migrationBuilder.CreateIndex(
+                name: "IX_PE_ContentManage_Article_SendType",
+                table: "PE_ContentManage_Article",
+                column: "SendType");
 
             // Restores the earlier ImportStatus and ImportTime names. OperationType was already
             // dropped above, so the table ends up with its earlier column set.

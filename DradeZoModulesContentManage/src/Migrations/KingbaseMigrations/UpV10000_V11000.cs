@@ -364,31 +364,6 @@ namespace DradeZo.Modules.ContentManage.Migrations.KingbaseMigrations
               oldClrType: typeof(Int32),
               oldComment: "原数据库信息Id");
 
-            migrationBuilder.CreateIndex(
-              name: "IX_PE_ContentManage_Video_SendType",
-              table: "PE_ContentManage_Video",
-              column: "SendType");
-
-            migrationBuilder.CreateIndex(
-              name: "IX_PE_ContentManage_PublicInformation_SendType",
-              table: "PE_ContentManage_PublicInformation",
-              column: "SendType");
-
-            migrationBuilder.CreateIndex(
-              name: "IX_PE_ContentManage_Photo_SendType",
-              table: "PE_ContentManage_Photo",
-              column: "SendType");
-
-            migrationBuilder.CreateIndex(
-              name: "IX_PE_ContentManage_Content_SendType",
-              table: "PE_ContentManage_Content",
-              column: "SendType");
-
-            migrationBuilder.CreateIndex(
-              name: "IX_PE_ContentManage_Article_SendType",
-              table: "PE_ContentManage_Article",
-              column: "SendType");
-
             // Renaming rather than dropping keeps the values stored under SourceType, which are
             // read as SendType again from here on.
             migrationBuilder.RenameColumn(
@@ -415,6 +390,31 @@ namespace DradeZo.Modules.ContentManage.Migrations.KingbaseMigrations
             name: "SourceType",
             table: "PE_ContentManage_Video",
             newName: "SendType");
+
+            migrationBuilder.CreateIndex(
+              name: "IX_PE_ContentManage_Video_SendType",
+              table: "PE_ContentManage_Video",
+              column: "SendType");
+
+            migrationBuilder.CreateIndex(
+              name: "IX_PE_ContentManage_PublicInformation_SendType",
+              table: "PE_ContentManage_PublicInformation",
+              column: "SendType");
+
+            migrationBuilder.CreateIndex(
+              name: "IX_PE_ContentManage_Photo_SendType",
+              table: "PE_ContentManage_Photo",
+              column: "SendType");
+
+            migrationBuilder.CreateIndex(
+              name: "IX_PE_ContentManage_Content_SendType",
+              table: "PE_ContentManage_Content",
+              column: "SendType");
+
+            migrationBuilder.CreateIndex(
+              name: "IX_PE_ContentManage_Article_SendType",
+              table: "PE_ContentManage_Article",
+              column: "SendType");
 
             // Import history keeps its rows; only the column names go back. OperationType was
             // already dropped above, so only the result and time columns are renamed.

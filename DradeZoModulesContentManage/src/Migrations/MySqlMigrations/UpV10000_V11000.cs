@@ -360,33 +360,6 @@ namespace DradeZo.Modules.ContentManage.Migrations.MySqlMigrations
                 oldClrType: typeof(int),
                 oldComment: "原数据库信息Id");
 
-            // This restores one single-column SendType index per content table, matching the five
-            // SourceType indexes dropped above.
-            migrationBuilder.CreateIndex(
-                name: "IX_PE_ContentManage_Video_SendType",
-                table: "PE_ContentManage_Video",
-                column: "SendType");
-
-            migrationBuilder.CreateIndex(
-                name: "IX_PE_ContentManage_PublicInformation_SendType",
-                table: "PE_ContentManage_PublicInformation",
-                column: "SendType");
-
-            migrationBuilder.CreateIndex(
-                name: "IX_PE_ContentManage_Photo_SendType",
-                table: "PE_ContentManage_Photo",
-                column: "SendType");
-
-            migrationBuilder.CreateIndex(
-                name: "IX_PE_ContentManage_Content_SendType",
-                table: "PE_ContentManage_Content",
-                column: "SendType");
-
-            migrationBuilder.CreateIndex(
-                name: "IX_PE_ContentManage_Article_SendType",
-                table: "PE_ContentManage_Article",
-                column: "SendType");
-
             // SourceType becomes SendType again in all five content tables. This is a rename, so
             // the stored values carry over unchanged.
             migrationBuilder.RenameColumn(
@@ -413,6 +386,33 @@ namespace DradeZo.Modules.ContentManage.Migrations.MySqlMigrations
                 name: "SourceType",
                 table: "PE_ContentManage_Video",
                 newName: "SendType");
+
+            // This restores one single-column SendType index per content table, matching the five
+            // SourceType indexes dropped above.
+            migrationBuilder.CreateIndex(
+                name: "IX_PE_ContentManage_Video_SendType",
+                table: "PE_ContentManage_Video",
+                column: "SendType");
+
+            migrationBuilder.CreateIndex(
+                name: "IX_PE_ContentManage_PublicInformation_SendType",
+                table: "PE_ContentManage_PublicInformation",
+                column: "SendType");
+
+            migrationBuilder.CreateIndex(
+                name: "IX_PE_ContentManage_Photo_SendType",
+                table: "PE_ContentManage_Photo",
+                column: "SendType");
+
+            migrationBuilder.CreateIndex(
+                name: "IX_PE_ContentManage_Content_SendType",
+                table: "PE_ContentManage_Content",
+                column: "SendType");
+
+            migrationBuilder.CreateIndex(
+                name: "IX_PE_ContentManage_Article_SendType",
+                table: "PE_ContentManage_Article",
+                column: "SendType");
 
             // Only the two column names change here; OperationType on this table was dropped
             // above, and its values are lost.
