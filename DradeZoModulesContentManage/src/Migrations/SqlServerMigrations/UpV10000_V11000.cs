@@ -48,8 +48,9 @@ namespace DradeZo.Modules.ContentManage.Migrations.SqlServerMigrations
             migrationBuilder.DropTable(
                 name: "PE_ContentManage_UndertakeOffice");
 
-            // Each index on SourceType or TimedApproveWaitTime must be dropped before its column
-            // further down. SQL Server refuses to drop a column that an index still references.
+            // Each index on SourceType or TimedApproveWaitTime must be dropped before its column is
+            // dropped or renamed further down. SQL Server refuses to drop a column that an index
+            // still references.
             migrationBuilder.DropIndex(
                 name: "IX_PE_ContentManage_Video_SourceType",
                 table: "PE_ContentManage_Video");
@@ -105,10 +106,6 @@ namespace DradeZo.Modules.ContentManage.Migrations.SqlServerMigrations
                 table: "PE_ContentManage_Video");
 
             migrationBuilder.DropColumn(
-                name: "SourceType",
-                table: "PE_ContentManage_Video");
-
-            migrationBuilder.DropColumn(
                 name: "TimedApproveWaitTime",
                 table: "PE_ContentManage_Video");
 
@@ -153,10 +150,6 @@ namespace DradeZo.Modules.ContentManage.Migrations.SqlServerMigrations
                 table: "PE_ContentManage_PublicInformation");
 
             migrationBuilder.DropColumn(
-                name: "SourceType",
-                table: "PE_ContentManage_PublicInformation");
-
-            migrationBuilder.DropColumn(
                 name: "TimedApproveWaitTime",
                 table: "PE_ContentManage_PublicInformation");
 
@@ -170,10 +163,6 @@ namespace DradeZo.Modules.ContentManage.Migrations.SqlServerMigrations
 
             migrationBuilder.DropColumn(
                 name: "RemunerationStatus",
-                table: "PE_ContentManage_Photo");
-
-            migrationBuilder.DropColumn(
-                name: "SourceType",
                 table: "PE_ContentManage_Photo");
 
             migrationBuilder.DropColumn(
@@ -221,10 +210,6 @@ namespace DradeZo.Modules.ContentManage.Migrations.SqlServerMigrations
                 table: "PE_ContentManage_Content");
 
             migrationBuilder.DropColumn(
-                name: "SourceType",
-                table: "PE_ContentManage_Content");
-
-            migrationBuilder.DropColumn(
                 name: "TimedApproveWaitTime",
                 table: "PE_ContentManage_Content");
 
@@ -246,10 +231,6 @@ namespace DradeZo.Modules.ContentManage.Migrations.SqlServerMigrations
 
             migrationBuilder.DropColumn(
                 name: "RemunerationStatus",
-                table: "PE_ContentManage_Article");
-
-            migrationBuilder.DropColumn(
-                name: "SourceType",
                 table: "PE_ContentManage_Article");
 
             migrationBuilder.DropColumn(
