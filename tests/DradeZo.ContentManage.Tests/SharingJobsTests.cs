@@ -168,6 +168,17 @@ namespace DradeZo.ContentManage.Tests
         }
     
         [Fact]
+        public void InformationCentreShowsACopyWhoseRealArticleIsGone()
+        {
+            SeedSites(host);
+            var id = CreateArticle("失源稿");
+            host.Scalar("UPDATE \"PE_ContentManage_Article\" SET \"ActualContentId\" = @gone WHERE \"ContentId\" = @id", ("gone", int.MaxValue), ("id", id));
+            using var scope = Request(host, SourceSite);
+            var view = Assert.IsType<ViewResult>(scope.Controller<InformationCenterArticleController>("Details").Details(id));
+            Assert.Equal("textRed", Assert.Single((Dictionary<string, string>)view.ViewData["NodeNameList"]).Value);
+        }
+
+        [Fact]
         public void PushedGalleryKeepsItsPhotosThatHaveAbsoluteAddresses()
         {
             using var scope = host.Request();

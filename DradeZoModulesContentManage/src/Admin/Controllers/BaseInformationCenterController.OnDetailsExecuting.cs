@@ -106,17 +106,20 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
                 // real content is marked textBold.
                 dict.Add(nodeLogic.GetSourceNodeDirectory(model.NodeId.GetValueOrDefault()), "textRed");
                 var entity = Logic.GetEntity((int)model.ActualContentId);
-                // When the real content is not found, ActualContent keeps its previous value,
-                // which the next line reads without a null check.
+                // When the real content is not found, ActualContent keeps its previous value and,
+                // when that is null, only the copy's own node is listed.
                 if (entity != null) model.ActualContent = entity;
-                dict.Add(nodeLogic.GetSourceNodeDirectory(model.ActualContent.NodeId.GetValueOrDefault()), "textBold");
-                var actualContent = Logic.GetVirtualContent(model.ActualContent.ContentId);
-                // Copies with the same ContentRouteUrl as this item are skipped so the node already
-                // added first is not added twice.
-                var vs = actualContent.Where(n => n.ContentRouteUrl != model.ContentRouteUrl).ToList();
-                foreach (var v in vs)
-                    dict.Add(nodeLogic.GetSourceNodeDirectory(v.NodeId.GetValueOrDefault()),
-                        "textRed");
+                if (model.ActualContent != null)
+                {
+                    dict.Add(nodeLogic.GetSourceNodeDirectory(model.ActualContent.NodeId.GetValueOrDefault()), "textBold");
+                    var actualContent = Logic.GetVirtualContent(model.ActualContent.ContentId);
+                    // Copies with the same ContentRouteUrl as this item are skipped so the node already
+                    // added first is not added twice.
+                    var vs = actualContent.Where(n => n.ContentRouteUrl != model.ContentRouteUrl).ToList();
+                    foreach (var v in vs)
+                        dict.Add(nodeLogic.GetSourceNodeDirectory(v.NodeId.GetValueOrDefault()),
+                            "textRed");
+                }
             }
             else
             {
