@@ -18,6 +18,7 @@ using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
 using Microsoft.AspNetCore.Mvc;
+using Microsoft.Extensions.DependencyInjection;
 
 namespace DradeZo.Modules.ContentManage.Admin.Controllers
 {
@@ -230,8 +231,10 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
                 // A node that inherits purview needs no permission cache entry of its own.
                 if (model.PurviewType != PurviewType.Open)
                 {
-                    var omodel = Logic.GetEntity(n => n.NodeId == model.NodeId);
-                    Logic.SetNodePermissionCache(omodel);
+                    // The task's own NodeLogic: the request's is disposed once the request ends.
+                    var logic = serviceProvider.GetService<NodeLogic>();
+                    var omodel = logic.GetEntity(n => n.NodeId == model.NodeId);
+                    logic.SetNodePermissionCache(omodel);
                 }
             });
 
