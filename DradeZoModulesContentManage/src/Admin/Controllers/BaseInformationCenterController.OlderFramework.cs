@@ -573,6 +573,7 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
             //是否有权限删除
             var noDeletePermission = Logic.ContentQuery.Where(m => ids.Contains(m.ContentId))
                 .Select(m => new { m.BelongSiteId, m.ContentId }).Distinct().AsEnumerable()
+                .Where(c => c.BelongSiteId != Manager.Administrator.PrimaryGroup.ManageSiteId)
                 .Select(c => c.ContentId).ToList();
             if (noDeletePermission.Count > 0)
             {
