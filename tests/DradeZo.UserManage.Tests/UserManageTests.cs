@@ -253,10 +253,12 @@ namespace DradeZo.UserManage.Tests
         public void AnAdministratorManagesGroupsAndTypes()
         {
             Browser admin = m_Host.Administrator();
+            int member = CreateMember("olga01", "olga@example.com", "13900000021", admin);
             admin.Submit("/Admin/UserManage/UserGroup/Create", "/Create", "UserGroupName", "团体组", "SiteId", "1", "Description", "旧");
+            Assert.Matches("\"UserGroupName\":\"团体组\",\"SiteId\":1,\"Users\":\\[\\]", List(admin, "UserGroup"));
             int group = int.Parse(Regex.Match(List(admin, "UserGroup"), "\"UserGroupId\":(\\d+),\"UserGroupName\":\"团体组\"").Groups[1].Value);
-            admin.Submit("/Admin/UserManage/UserGroup/Modify/" + group, "/Modify", "Description", "新");
-            Assert.Matches("\"UserGroupName\":\"团体组\",\"SiteId\":1,[^{}]*\\[[^]]*\\],\"Description\":\"新\"", List(admin, "UserGroup"));
+            admin.Submit("/Admin/UserManage/UserGroup/Modify/" + group, "/Modify", "Description", "新", "Users.Index", "0", "Users[0].Id", member.ToString());
+            Assert.Matches("\"UserGroupName\":\"团体组\",\"SiteId\":1,\"Users\":\\[\\{\"NickName\":\"olga01\"[^]]*\\],\"Description\":\"新\"", List(admin, "UserGroup"));
             Action("UserGroup", "Delete", admin, "id", group.ToString());
             Assert.DoesNotContain("团体组", List(admin, "UserGroup"));
 

@@ -72,11 +72,6 @@ namespace DradeZo.Modules.UserManage.Admin.Controllers
             {
                 return HttpNotFound();
             }
-            //获取该用户组已有的用户
-            var oldusers = existing.Users;
-            // Keep the group's current members, since the edit form does not post them back and
-            // saving without them would drop every member from the group.
-            model.Users = oldusers;
             BeforeModelSave(model);
             Logic.Modify(model);
             var url = Url.AdminAction("Manage", "SiteUser", new { @return = true });

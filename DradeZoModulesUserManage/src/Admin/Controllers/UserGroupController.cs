@@ -171,10 +171,6 @@ namespace DradeZo.Modules.UserManage.Admin.Controllers
         public override ActionResult Modify(
             [ModelBinder(typeof(ModifyStateModelBinder))] UserGroup model)
         {
-            //设置用users
-            var users = Logic.GetEntity(model.UserGroupId).Users;
-            model.Users = users;
-
             BeforeModelSave(model);
 
             Logic.Modify(model);
