@@ -64,8 +64,8 @@ namespace DradeZo.SiteFactory.Bll.Ssms
         /// <param name="adminName">用户名</param>
         public static Dictionary<int, int> GetDicPurviewBy(string adminName)
         {
-            // The key is the school, grade or class Id and the value is its type. Because keys are
-            // unique, one Id cannot be granted under two types in one dictionary.
+            // The key is the right's PurviewId and the value is its type, so a school, grade and
+            // class with the same Id keep their grants apart; SsmsAdminCache reads the Id by both.
             return dal.GetDicPurviewBy(adminName);
         }
         #endregion

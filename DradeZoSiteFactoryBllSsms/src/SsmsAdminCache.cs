@@ -17,8 +17,8 @@ namespace DradeZo.SiteFactory.Bll.Ssms
         private SsmsAdminCache() { }
 
         /// <summary>
-        /// This uses its own data access instance, but the permission dictionary is actually read
-        /// through Purview.
+        /// This uses its own data access instance for the Id of each right; the permission
+        /// dictionary is read through Purview.
         /// </summary>
         private static readonly IPurview dal = DataAccess.CreatePurview();
 
@@ -51,8 +51,10 @@ namespace DradeZo.SiteFactory.Bll.Ssms
                     theDataTable.Columns.Add("Status", typeof(System.Int32));
 
                     //循环对应的集合 获取相应的学校 年级 班级 放入集合
-                    foreach (KeyValuePair<int, int> kv in dicPurview)
+                    foreach (KeyValuePair<int, int> purview in dicPurview)
                     {
+                        // The dictionary holds each right's PurviewId and type; its school, grade or class Id is read by both.
+                        KeyValuePair<int, int> kv = new KeyValuePair<int, int>(dal.GetSsmsIdBy(purview.Key, purview.Value), purview.Value);
                         switch (kv.Value)
                         {
                             // A school grant gives status 0 to the school, all its grades,

@@ -16,12 +16,32 @@ namespace DradeZo.Tests
     /// on the site.
     /// </summary>
     [Collection(SqlServerCollection.Name)]
-    public class SsmsTests : IClassFixture<SiteFixture>
+    public class SsmsTests : IClassFixture<SsmsTests.Site>
     {
         readonly SiteFixture m_Site;
         readonly CookieContainer m_Admin = new CookieContainer();
 
-        public SsmsTests(SiteFixture site)
+        /// <summary>
+        /// With SsmsRights.aspx, which lists the signed-in administrator's school, grade and class rights as
+        /// SsmsAdminCache builds them (Id, type and status of each row).
+        /// </summary>
+        public sealed class Site : SiteFixture
+        {
+            public Site() : base("SsmsRights.aspx", @"<%@ Page Language=""C#"" %>
+<script runat=""server"">
+    protected void Page_Load(object sender, EventArgs e)
+    {
+        foreach (System.Data.DataRow row in DradeZo.SiteFactory.Bll.Ssms.SsmsAdminCache.GetSsmsAdminOperateTable().Rows)
+        {
+            Response.Write(row[0] + "" "" + row[1] + "" "" + row[2] + "";"");
+        }
+    }
+</script>")
+            {
+            }
+        }
+
+        public SsmsTests(Site site)
         {
             m_Site = site;
             m_Site.SignIn(m_Admin, "admin", "secret", "/");
@@ -106,6 +126,14 @@ namespace DradeZo.Tests
             Assert.DoesNotContain(school.SchoolId, School.GetList(0, 100, "True").Select(s => s.SchoolId));
             Assert.True(School.Delete(school.SchoolId));
             Assert.Equal("", School.GetSchoolNameById(school.SchoolId));
+        }
+
+        [Fact]
+        public void AnAdministratorsRightOnAClassReachesTheClass_AndShowsItsGradeAndSchool()
+        {
+            NewSiteSchool();
+            m_Site.Execute("INSERT INTO PE_SS_Purview (PurviewId, AdminName, SsmsId, IdType) VALUES (2, 'admin', 1, 3)");
+            Assert.Equal("1 3 0;1 1 1;1 2 1;1 3 1;", m_Site.Send("/SsmsRights.aspx", m_Admin).Body.Trim());
         }
 
         [Fact]
