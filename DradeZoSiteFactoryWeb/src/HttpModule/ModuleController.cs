@@ -87,8 +87,8 @@ namespace DradeZo.SiteFactory.Web.HttpModule
                 // name whatever directory is configured.
                 url = ReplaceManagePath(url);
 
-                // The check runs outside the lock, so concurrent requests for different URLs can
-                // each rebuild the shared plug-in set.
+                // Each controller serves one request at a time and keeps its own plug-in set, so a
+                // rebuild here never changes the set another request is running.
                 if (string.IsNullOrEmpty(lastUrl) || string.Compare(lastUrl, url, StringComparison.Ordinal) != 0)
                 {
                     lock (sync)
@@ -96,7 +96,7 @@ namespace DradeZo.SiteFactory.Web.HttpModule
                         lastUrl = url;
                         if (current == null)
                         {
-                            current = PEApplication.Instance();
+                            current = new PEApplication();
 
                         }
                         // All plug-ins are cleared first; an ignored URL therefore runs with no

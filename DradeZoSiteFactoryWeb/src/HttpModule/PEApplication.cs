@@ -37,7 +37,7 @@ namespace DradeZo.SiteFactory.Web.HttpModule
         private static XmlNode node;
         private static StringBuilder moduleOrder = new StringBuilder();
 
-        private PEApplication() 
+        internal PEApplication() 
         {
             _init();
         }
