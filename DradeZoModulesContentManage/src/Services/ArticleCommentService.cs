@@ -145,7 +145,7 @@ namespace DradeZo.Modules.ContentManage.Services
             {
                 foreach (var item in list)
                 {
-                    item.NickName = userList.First(n => n.UserId == item.UserId).NickName;
+                    item.NickName = userList.FirstOrDefault(n => n.UserId == item.UserId)?.NickName;
                 }
             }
             return list;
@@ -161,7 +161,7 @@ namespace DradeZo.Modules.ContentManage.Services
             {
                 foreach (var item in sublist)
                 {
-                    item.NickName = userList.First(n => n.UserId == item.UserId).NickName;
+                    item.NickName = userList.FirstOrDefault(n => n.UserId == item.UserId)?.NickName;
                 }
             }
             return sublist;
