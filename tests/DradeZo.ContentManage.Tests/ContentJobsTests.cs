@@ -348,7 +348,7 @@ namespace DradeZo.ContentManage.Tests
         }
 
         [Fact]
-        public void ScoreOfAuditorsGivesAReviewerOfReportedArticlesOnlyTheirSiteReportRow()
+        public void ScoreOfAuditorsGivesAReviewerOfReportedArticlesOnlyTheirSiteReportRow_AlsoFromAStartDateAlone()
         {
             var id = CreateArticle("报送审核稿", Status.Approve);
             host.Scalar("UPDATE \"PE_ContentManage_Article\" SET \"SourceSiteId\" = 1 WHERE \"ContentId\" = @id", ("id", id));
@@ -366,6 +366,13 @@ namespace DradeZo.ContentManage.Tests
             var row = Assert.Single(rows, r => r.AdministratorId == reviewer.AdministratorId);
             Assert.Equal("站点报送", row.Source);
             Assert.Equal(1, row.TotalScore);
+
+            // A start date with the end left empty bounds the audits from that date on.
+            var since = new SearchConstraint();
+            since.AddRule("PublishTime", DateTime.Today.AddDays(-1).ToString("yyyy-MM-dd"));
+            since.AddRule("PublishTime", "");
+            rows = scope.ServiceProvider.GetRequiredService<ArticleScoreLogic>().GetScoreOfAuditors(new PageSearchParameters { Where = new SearchConstraint { Groups = { since } } }, true);
+            Assert.Equal(1, Assert.Single(rows, r => r.AdministratorId == reviewer.AdministratorId).TotalScore);
         }
 
         [Fact]

@@ -81,11 +81,10 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
                 {
                     if (string.Equals(searchRuleSet.Rules[0].Field, nameof(IContent.PublishTime), StringComparison.OrdinalIgnoreCase))
                     {
-                        // A PublishTime group is read as two rules, from and to. If a value fails
-                        // to parse, TryParse leaves DateTime.MinValue rather than the bound set
-                        // above.
-                        DateTime.TryParse(searchRuleSet.Rules[0].Data, out publishTimeFrom);
-                        DateTime.TryParse(searchRuleSet.Rules[1].Data, out publishTimeTo);
+                        // A PublishTime group is read as two rules, from and to. A value that
+                        // fails to parse keeps the bound set above.
+                        if (DateTime.TryParse(searchRuleSet.Rules[0].Data, out var timeFrom)) publishTimeFrom = timeFrom;
+                        if (DateTime.TryParse(searchRuleSet.Rules[1].Data, out var timeTo)) publishTimeTo = timeTo;
                     }
                     // The text filters read only the first rule of each group and compare field
                     // names case-sensitively, unlike PublishTime.
