@@ -102,7 +102,7 @@ namespace DradeZo.ContentManage.Tests
         }
 
         [Fact]
-        public void SpecialIsTaggedAndUntagged()
+        public void SpecialIsTaggedOnceAndUntagged()
         {
             var special = new Special { SpecialName = "标记专题", Identifier = "tagged-special", SiteId = 1 };
             var tag = new SpecialTag { TagName = "专题头条", SiteId = 1 };
@@ -121,6 +121,9 @@ namespace DradeZo.ContentManage.Tests
             }
 
             Tags(c => c.SetTag(special.SpecialId, tag.TagId));
+            Assert.Equal(1L, Tagged());
+            Tags(c => c.SetTag(special.SpecialId, tag.TagId));
+            Tags(c => c.BatchSetTag(new[] { special.SpecialId }, tag.TagId));
             Assert.Equal(1L, Tagged());
             Tags(c => c.RemoveTag(special.SpecialId, tag.TagId));
             Assert.Equal(0L, Tagged());

@@ -34,8 +34,11 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
             // added.
             content.Tags ??= new List<SpecialTagRelation>();
 
-            // The link is added whether or not the topic already carries this tag.
-            content.Tags.Add(new SpecialTagRelation { SpecialId = content.SpecialId, Special = content, TagId = tagId, SpecialTag = tag });
+            // The link is added only when the topic does not carry this tag yet.
+            if (content.Tags.All(r => r.TagId != tagId))
+            {
+                content.Tags.Add(new SpecialTagRelation { SpecialId = content.SpecialId, Special = content, TagId = tagId, SpecialTag = tag });
+            }
             Save();
         }
 
@@ -56,7 +59,10 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
             {
                 content.Tags ??= new List<SpecialTagRelation>();
 
-                content.Tags.Add(new SpecialTagRelation { SpecialId = content.SpecialId, Special = content, TagId = tagId, SpecialTag = tag });
+                if (content.Tags.All(r => r.TagId != tagId))
+                {
+                    content.Tags.Add(new SpecialTagRelation { SpecialId = content.SpecialId, Special = content, TagId = tagId, SpecialTag = tag });
+                }
             }
             Save();
         }
