@@ -43,8 +43,10 @@ namespace DradeZo.SiteFactory.Bll.Upgrade
                 {
                     sqlComm.EndExecuteNonQuery(result);
                 }
-                catch (Exception)
+                catch (Exception ex)
                 {
+                    // No caller waits for the script, so its error goes to the upgrade log.
+                    new LogHelper { LogFileName = "UpgradeLog" + VerHelper.GetCurrentProductVersion() + ".txt" }.Log("执行脚本出错。", ex);
                 }
                 finally
                 {
