@@ -241,9 +241,8 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
                 foreach (int administratorId in noticeRemindModel.AdministratorIds)
                 {
                     NoticeRemindModel noticeRemindModelCopy = JsonConvert.DeserializeObject<NoticeRemindModel>(JsonConvert.SerializeObject(noticeRemindModel));
-                    // siteId is reset for each administrator. The notice goes out under the site
-                    // of the last existing node with a positive id, or site 1 when there is none.
-                    siteId = 1;
+                    // The notice goes out under the site of the last existing node with a positive
+                    // id, or else under the site chosen above (site 1 when none was).
                     var nodeIdsCount = nodeIds.Count;
                     foreach (var nodeId in nodeIds)
                     {
