@@ -203,8 +203,10 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
             if (!string.IsNullOrEmpty(node.IPLimit))
             {
                 var ipLimit = IPHelper.DeserializeIPLimit<IPLimitViewModel>(node.IPLimit);
-                isAddStaticHtml = (isAddStaticHtml && (ipLimit.IPLimitType != IPLimitType.None) && (node.PurviewType == PurviewType.Open));
+                isAddStaticHtml = (isAddStaticHtml && (ipLimit.IPLimitType != IPLimitType.None));
             }
+            //栏目浏览权限：只有开放栏目生成静态页
+            isAddStaticHtml = isAddStaticHtml && node.PurviewType == PurviewType.Open;
             //内容IP黑白名单限制
             if (!string.IsNullOrEmpty(model.IPLimit))
             {
