@@ -191,19 +191,19 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
             if (!string.IsNullOrEmpty(IPLimitConfig.Instance.FrontIPLimit))
             {
                 var ipLimit = IPHelper.DeserializeIPLimit<IPLimitViewModel>(IPLimitConfig.Instance.FrontIPLimit);
-                isAddStaticHtml = (isAddStaticHtml && (ipLimit.IPLimitType != IPLimitType.None));
+                isAddStaticHtml = (isAddStaticHtml && (ipLimit.IPLimitType == IPLimitType.None));
             }
             //站点IP黑白名单限制
             if (!string.IsNullOrEmpty(site.IPLimit))
             {
                 var ipLimit = IPHelper.DeserializeIPLimit<IPLimitViewModel>(site.IPLimit);
-                isAddStaticHtml = (isAddStaticHtml && (ipLimit.IPLimitType != IPLimitType.None));
+                isAddStaticHtml = (isAddStaticHtml && (ipLimit.IPLimitType == IPLimitType.None));
             }
             //栏目IP黑白名单限制
             if (!string.IsNullOrEmpty(node.IPLimit))
             {
                 var ipLimit = IPHelper.DeserializeIPLimit<IPLimitViewModel>(node.IPLimit);
-                isAddStaticHtml = (isAddStaticHtml && (ipLimit.IPLimitType != IPLimitType.None));
+                isAddStaticHtml = (isAddStaticHtml && (ipLimit.IPLimitType == IPLimitType.None));
             }
             //栏目浏览权限：只有开放栏目生成静态页
             isAddStaticHtml = isAddStaticHtml && node.PurviewType == PurviewType.Open;
@@ -211,7 +211,7 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
             if (!string.IsNullOrEmpty(model.IPLimit))
             {
                 var ipLimit = IPHelper.DeserializeIPLimit<IPLimitViewModel>(model.IPLimit);
-                isAddStaticHtml = (isAddStaticHtml && (ipLimit.IPLimitType != IPLimitType.None));
+                isAddStaticHtml = (isAddStaticHtml && (ipLimit.IPLimitType == IPLimitType.None));
             }
 
             var isExclusive = false;
