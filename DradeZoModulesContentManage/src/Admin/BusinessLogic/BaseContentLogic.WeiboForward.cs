@@ -67,7 +67,7 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
                             Status = externalCategoryRelation.IsApprove ? WeiboRecord.Record_Status.ToBeAudited : WeiboRecord.Record_Status.Approved,
                             IsAutoSend = true
                         };
-                        var task1 = weiboRecordLogic.Add(weiboRecord);
+                        await weiboRecordLogic.Add(weiboRecord);
                     }
                     else
                     {
@@ -104,7 +104,7 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
                                 Status = externalCategoryRelation.IsApprove ? WeiboRecord.Record_Status.ToBeAudited : WeiboRecord.Record_Status.Approved,
                                 IsAutoSend = true
                             };
-                            var task2 = weiboRecordLogic.Add(weiboRecord2);
+                            await weiboRecordLogic.Add(weiboRecord2);
                         }
                     }
                 }
@@ -125,7 +125,7 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
                         // The record is reset to ToBeSend with the current time, whatever its
                         // previous state.
                         weiboRecord.Status = WeiboRecord.Record_Status.ToBeSend;
-                        var task1 = weiboRecordLogic.Update(weiboRecord);
+                        await weiboRecordLogic.Update(weiboRecord);
                     }
                 }
             }
