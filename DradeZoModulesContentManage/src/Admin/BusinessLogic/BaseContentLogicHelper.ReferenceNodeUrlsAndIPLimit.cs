@@ -195,10 +195,10 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
                 }
 
             }
-            else
+            else if (!isCleanIPLimit && !string.IsNullOrEmpty(newIPLimit))
             {
-                // When the cache is empty or null, the entry is added whatever the old and new
-                // limits are.
+                // When the cache is empty or null, the entry is added for any new limit that is
+                // not being cleared, whatever the old limit was.
                 caches = caches == null ? new List<ContentIPLimitCacheModel>() : caches;
                 caches.Add(new ContentIPLimitCacheModel()
                 {
