@@ -681,6 +681,7 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
                                     CompleteCrossMoldPush(contentPushLogic, content, currentSiteId, administratorId, isSendNotify);
                                     return;
                                 }
+                                throw new System.Exception("报推送的内容的目标节点为其他模型节点，但源模型不能转换为目标模型！ContentId:" + model.ContentId);
                             }
                             else
                             {
