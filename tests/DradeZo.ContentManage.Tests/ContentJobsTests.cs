@@ -126,6 +126,30 @@ namespace DradeZo.ContentManage.Tests
         }
 
         [Fact]
+        public async Task PendingNoticeToTheAuditorOfOneOfTwoNodesKeepsTheDigitsOfTheTitle()
+        {
+            var virtualNode = NodeOf<Content>();
+            SeedAuditor("计数审核", ArticleNode);
+            var cookies = host.Services.GetRequiredService<IOptionsMonitor<CookieAuthenticationOptions>>().Get(CookieAuthenticationDefaults.AuthenticationScheme);
+            var ticket = new AuthenticationTicket(new ClaimsPrincipal(new ClaimsIdentity(new[] { new Claim(ClaimTypes.Name, "计数审核") }, "Cookies")), CookieAuthenticationDefaults.AuthenticationScheme);
+            await using var hub = new HubConnectionBuilder().WithUrl(new Uri(host.Client.BaseAddress, "/hubs/notification"),
+                o => o.Headers["Cookie"] = cookies.Cookie.Name + "=" + cookies.TicketDataFormat.Protect(ticket)).Build();
+            var notice = new TaskCompletionSource<string>();
+            hub.On<System.Text.Json.JsonElement>("notify", n => notice.TrySetResult(n.GetProperty("content").GetString()));
+            await hub.StartAsync();
+
+            // The auditor may audit the article node alone, so the notice drops the other node and its count
+            using (var scope = host.Request())
+            {
+                var article = new Article { Title = "第2期待审稿", NodeId = ArticleNode, VirtualNodeIds = new List<int> { virtualNode }, Status = Status.PendingAudit };
+                scope.ServiceProvider.GetRequiredService<ArticleLogic>().SendNoticeRemindActualAndVirtual(article, 1, true);
+            }
+
+            Assert.Same(notice.Task, await Task.WhenAny(notice.Task, Task.Delay(TimeSpan.FromSeconds(10))));
+            Assert.Contains("第2期待审稿", notice.Task.Result);
+        }
+
+        [Fact]
         public async Task ArchiveUsesItsMoldsExtendFieldAndTheArchiveDictionariesAndTheApiReadsThemBack()
         {
             var nodeId = NodeOf<Archive>();

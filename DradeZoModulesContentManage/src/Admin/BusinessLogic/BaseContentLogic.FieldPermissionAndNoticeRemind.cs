@@ -273,13 +273,14 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
                     {
                         continue;
                     }
-                    // The section count is changed by plain text replacement of the full count.
-                    // For example, 3 sections with one not audited turns "3" into "2" in each
+                    // The section count is changed where the template's {Count} put it. For
+                    // example, 3 sections with one not audited turns that "3" into "2" in each
                     // text.
-                    noticeRemindModelCopy.MailNoticeContent =  noticeRemindModelCopy.MailNoticeContent.Replace(nodeIds.Count.ToString(),nodeIdsCount.ToString());
-                    noticeRemindModelCopy.MessageNoticeContent = noticeRemindModelCopy.MessageNoticeContent.Replace(nodeIds.Count.ToString(), nodeIdsCount.ToString());
-                    noticeRemindModelCopy.PhoneMessageNoticeContent = noticeRemindModelCopy.PhoneMessageNoticeContent.Replace(nodeIds.Count.ToString(), nodeIdsCount.ToString());
-                    noticeRemindModelCopy.PushMessageNoticeContent = isPushNotice==true? noticeRemindModelCopy.PushMessageNoticeContent.Replace(nodeIds.Count.ToString(), nodeIdsCount.ToString()):string.Empty;
+                    var noticeConfig = ContentNoticeConfig.Instance;
+                    noticeRemindModelCopy.MailNoticeContent =  BaseContentLogicHelper.ReplaceNoticeCount(noticeRemindModelCopy.MailNoticeContent, noticeConfig.PendingAuditNoticeRemindConfig.MailNoticeTemplate, nodeIds.Count, nodeIdsCount);
+                    noticeRemindModelCopy.MessageNoticeContent = BaseContentLogicHelper.ReplaceNoticeCount(noticeRemindModelCopy.MessageNoticeContent, noticeConfig.PendingAuditNoticeRemindConfig.MessageNoticeTemplate, nodeIds.Count, nodeIdsCount);
+                    noticeRemindModelCopy.PhoneMessageNoticeContent = BaseContentLogicHelper.ReplaceNoticeCount(noticeRemindModelCopy.PhoneMessageNoticeContent, noticeConfig.PendingAuditNoticeRemindConfig.PhoneMessageNoticeTemplate, nodeIds.Count, nodeIdsCount);
+                    noticeRemindModelCopy.PushMessageNoticeContent = isPushNotice==true? BaseContentLogicHelper.ReplaceNoticeCount(noticeRemindModelCopy.PushMessageNoticeContent, noticeConfig.PushNoticeRemindConfig.PushMessageNoticeTemplate, nodeIds.Count, nodeIdsCount):string.Empty;
                     noticeRemindModelCopy.AdministratorIds = new List<int> { administratorId };
                     noticeRemindHelper.SendNoticeRemind(noticeRemindModelCopy, siteId);
                 }

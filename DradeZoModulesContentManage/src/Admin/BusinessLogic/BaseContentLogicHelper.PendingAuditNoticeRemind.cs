@@ -108,5 +108,27 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
 
             return null;
         }
+
+        /// <summary>
+        /// 修改通知中的栏目数量：只换模板“{Count}”处的数量，按模板中紧挨着它的文字找到，标题、日期与链接中的数字不变
+        /// </summary>
+        /// <param name="notice">由模板生成的通知内容</param>
+        /// <param name="template">通知模板</param>
+        /// <param name="count">通知中的数量</param>
+        /// <param name="newCount">新的数量</param>
+        public static string ReplaceNoticeCount(string notice, string template, int count, int newCount)
+        {
+            var index = template?.IndexOf("{Count}") ?? -1;
+            if (string.IsNullOrEmpty(notice) || index < 0)
+            {
+                return notice;
+            }
+            var start = index == 0 ? 0 : template.LastIndexOf('}', index - 1) + 1;
+            var afterStart = index + "{Count}".Length;
+            var end = template.IndexOf('{', afterStart);
+            var before = template.Substring(start, index - start);
+            var after = template.Substring(afterStart, (end < 0 ? template.Length : end) - afterStart);
+            return notice.Replace(before + count + after, before + newCount + after);
+        }
     }
 }

@@ -181,13 +181,14 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
                                 continue;
                             }
 
-                            // Every occurrence of the total count text is replaced with the
-                            // permitted count. For example, with 3 nodes and 1 not permitted, "3"
-                            // becomes "2".
-                            adminNotice.MailNoticeContent = adminNotice.MailNoticeContent.Replace(nodeIds.Count.ToString(), count.ToString());
-                            adminNotice.MessageNoticeContent = adminNotice.MessageNoticeContent.Replace(nodeIds.Count.ToString(), count.ToString());
-                            adminNotice.PhoneMessageNoticeContent = adminNotice.PhoneMessageNoticeContent.Replace(nodeIds.Count.ToString(), count.ToString());
-                            adminNotice.PushMessageNoticeContent = isSuccessContent ? adminNotice.PushMessageNoticeContent.Replace(nodeIds.Count.ToString(), count.ToString()) : string.Empty;
+                            // The total count that the template's {Count} put in each text is
+                            // replaced with the permitted count. For example, with 3 nodes and 1
+                            // not permitted, that "3" becomes "2".
+                            var noticeConfig = ContentNoticeConfig.Instance;
+                            adminNotice.MailNoticeContent = BaseContentLogicHelper.ReplaceNoticeCount(adminNotice.MailNoticeContent, noticeConfig.PendingAuditNoticeRemindConfig.MailNoticeTemplate, nodeIds.Count, count);
+                            adminNotice.MessageNoticeContent = BaseContentLogicHelper.ReplaceNoticeCount(adminNotice.MessageNoticeContent, noticeConfig.PendingAuditNoticeRemindConfig.MessageNoticeTemplate, nodeIds.Count, count);
+                            adminNotice.PhoneMessageNoticeContent = BaseContentLogicHelper.ReplaceNoticeCount(adminNotice.PhoneMessageNoticeContent, noticeConfig.PendingAuditNoticeRemindConfig.PhoneMessageNoticeTemplate, nodeIds.Count, count);
+                            adminNotice.PushMessageNoticeContent = isSuccessContent ? BaseContentLogicHelper.ReplaceNoticeCount(adminNotice.PushMessageNoticeContent, noticeConfig.PushNoticeRemindConfig.PushMessageNoticeTemplate, nodeIds.Count, count) : string.Empty;
                             adminNotice.AdministratorIds = new List<int> { administratorId };
                             noticeRemindHelper.SendNoticeRemind(
                                 adminNotice,

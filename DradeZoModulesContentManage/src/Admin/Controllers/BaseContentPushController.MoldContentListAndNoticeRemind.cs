@@ -216,13 +216,15 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
 						continue;
 					}
 
-					localNoticeRemindModel.MailNoticeContent = localNoticeRemindModel.MailNoticeContent.Replace(nodeIds.Count.ToString(), nodeCount.ToString());
+					var noticeConfig = ContentNoticeConfig.Instance;
 
-					localNoticeRemindModel.MessageNoticeContent = localNoticeRemindModel.MessageNoticeContent.Replace(nodeIds.Count.ToString(), nodeCount.ToString());
+					localNoticeRemindModel.MailNoticeContent = BaseContentLogicHelper.ReplaceNoticeCount(localNoticeRemindModel.MailNoticeContent, noticeConfig.PendingAuditNoticeRemindConfig.MailNoticeTemplate, nodeIds.Count, nodeCount);
 
-                    localNoticeRemindModel.PhoneMessageNoticeContent = localNoticeRemindModel.PhoneMessageNoticeContent.Replace(nodeIds.Count.ToString(), nodeCount.ToString());
+					localNoticeRemindModel.MessageNoticeContent = BaseContentLogicHelper.ReplaceNoticeCount(localNoticeRemindModel.MessageNoticeContent, noticeConfig.PendingAuditNoticeRemindConfig.MessageNoticeTemplate, nodeIds.Count, nodeCount);
 
-                    localNoticeRemindModel.PushMessageNoticeContent = includePushMessage ? localNoticeRemindModel.PushMessageNoticeContent.Replace(nodeIds.Count.ToString(), nodeCount.ToString()) : string.Empty;
+                    localNoticeRemindModel.PhoneMessageNoticeContent = BaseContentLogicHelper.ReplaceNoticeCount(localNoticeRemindModel.PhoneMessageNoticeContent, noticeConfig.PendingAuditNoticeRemindConfig.PhoneMessageNoticeTemplate, nodeIds.Count, nodeCount);
+
+                    localNoticeRemindModel.PushMessageNoticeContent = includePushMessage ? BaseContentLogicHelper.ReplaceNoticeCount(localNoticeRemindModel.PushMessageNoticeContent, noticeConfig.PushNoticeRemindConfig.PushMessageNoticeTemplate, nodeIds.Count, nodeCount) : string.Empty;
 
 					localNoticeRemindModel.AdministratorIds = new List<int> { administratorId };
 
