@@ -5,7 +5,9 @@ using System.Security.Claims;
 using System.Threading.Tasks;
 using DradeZo.Foundation.Annotations;
 using DradeZo.Foundation.History;
+using DradeZo.Foundation.IPLimit;
 using DradeZo.Foundation.Mvc;
+using DradeZo.Foundation.RequestFiltering;
 using DradeZo.Foundation.Web;
 using DradeZo.Foundation.Search;
 using DradeZo.Foundation.WebGrid;
@@ -147,6 +149,19 @@ namespace DradeZo.ContentManage.Tests
 
             Assert.Same(notice.Task, await Task.WhenAny(notice.Task, Task.Delay(TimeSpan.FromSeconds(10))));
             Assert.Contains("第2期待审稿", notice.Task.Result);
+        }
+
+        [Fact]
+        public void ArticleWhoseIPLimitIsOffStaysOutOfTheIPLimitCache()
+        {
+            var id = CreateArticle("IP限定稿", Status.Approve);
+            using var scope = host.Request();
+            var cache = scope.ServiceProvider.GetRequiredService<RequestFilteringCacheHelper<ContentIPLimitCacheModel>>();
+            cache.DeleteCache();
+            scope.Controller<ArticleController>("SetIPLimit").SetIPLimit(id, new IPLimitViewModel { IPLimitType = IPLimitType.None });
+            Assert.DoesNotContain(cache.GetCaches() ?? new List<ContentIPLimitCacheModel>(), c => c.ContentId == id);
+            scope.Controller<ArticleController>("SetIPLimit").SetIPLimit(id, new IPLimitViewModel { IPLimitType = IPLimitType.启用 });
+            Assert.Contains(cache.GetCaches(), c => c.ContentId == id);
         }
 
         [Fact]
