@@ -137,6 +137,37 @@ namespace DradeZo.ContentManage.Tests
         }
     
         [Fact]
+        public void SubmissionToANodeOfAMoldTypeThatIsNotConvertedFails()
+        {
+            SeedSites(host);
+            var id = CreateArticle("跨模型稿");
+            using (var scope = Request(host, SourceSite))
+            {
+                var provider = scope.ServiceProvider;
+                var db = provider.GetRequiredService<ContentManageDbContext>();
+                var news = db.Nodes.AsNoTracking().Single(n => n.NodeId == SourceNode);
+                var photoMold = db.Nodes.AsNoTracking().Single(n => n.NodeId == 2).MoldId;
+                db.Nodes.Add(new Node { NodeId = SecondNode + 1, SiteId = SecondSite, NodeName = "分站图片", Identifier = "photos" + SecondSite, MoldId = photoMold, Left = 3, Right = 4, Depth = 0,
+                    ListPageRouteRule = news.ListPageRouteRule, ContentPageRouteRule = news.ContentPageRouteRule });
+                db.SaveChanges();
+                provider.GetRequiredService<CachedTreeSubordinateLogic<Node, NodeRepository>>().ClearCache();
+                // The article mold may be pushed to the photo mold, which no conversion serves
+                var molds = provider.GetRequiredService<ContentMoldLogic>();
+                var articleMold = molds.GetEntity(news.MoldId.Value);
+                articleMold.AllowCrossMoldPush = true;
+                molds.Modify(articleMold);
+                provider.GetRequiredService<AllowCrossMoldPushTargetContentMoldLogic>().Add(new AllowCrossMoldPushTargetContentMold { CurrentMoldId = articleMold.MoldId, MoldId = photoMold.Value });
+                var target = new PushTargetInfoModel.PushTargetInfoItemModel { SiteId = SecondSite, NodeId = SecondNode + 1, IsAutoPush = true, NodeDirectory = "分站 >> 分站图片" };
+                provider.GetRequiredService<BaseContentPushLogicHelper>().SubmitContentForAutoPush(provider.GetRequiredService<ArticleLogic>().GetEntity(id),
+                    new PushTargetInfoModel { TargetIntos = new List<PushTargetInfoModel.PushTargetInfoItemModel> { target } }, null, 1, "admin", SourceSite, SourceType.Submit, false);
+                articleMold.AllowCrossMoldPush = false;
+                molds.Modify(articleMold);
+            }
+            using var read = host.Request();
+            Assert.Equal(PushState.Fail, read.ServiceProvider.GetRequiredService<ContentManageDbContext>().Set<Article>().AsNoTracking().Single(a => a.ContentId == id).PushState);
+        }
+
+        [Fact]
         public void SecondSiteUsesAnApprovedArticleOnceIntoItsNode()
         {
             SeedSites(host);
