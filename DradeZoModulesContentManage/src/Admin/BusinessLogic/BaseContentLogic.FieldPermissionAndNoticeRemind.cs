@@ -241,9 +241,8 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
                 foreach (int administratorId in noticeRemindModel.AdministratorIds)
                 {
                     NoticeRemindModel noticeRemindModelCopy = JsonConvert.DeserializeObject<NoticeRemindModel>(JsonConvert.SerializeObject(noticeRemindModel));
-                    // siteId is reset for each administrator. The notice goes out under the site
-                    // of the last existing node with a positive id, or site 1 when there is none.
-                    siteId = 1;
+                    // The notice goes out under the site of the last existing node with a positive
+                    // id, or else under the site chosen above (site 1 when none was).
                     var nodeIdsCount = nodeIds.Count;
                     foreach (var nodeId in nodeIds)
                     {
@@ -274,13 +273,14 @@ namespace DradeZo.Modules.ContentManage.Admin.BusinessLogic
                     {
                         continue;
                     }
-                    // The section count is changed by plain text replacement of the full count.
-                    // For example, 3 sections with one not audited turns "3" into "2" in each
+                    // The section count is changed where the template's {Count} put it. For
+                    // example, 3 sections with one not audited turns that "3" into "2" in each
                     // text.
-                    noticeRemindModelCopy.MailNoticeContent =  noticeRemindModelCopy.MailNoticeContent.Replace(nodeIds.Count.ToString(),nodeIdsCount.ToString());
-                    noticeRemindModelCopy.MessageNoticeContent = noticeRemindModelCopy.MessageNoticeContent.Replace(nodeIds.Count.ToString(), nodeIdsCount.ToString());
-                    noticeRemindModelCopy.PhoneMessageNoticeContent = noticeRemindModelCopy.PhoneMessageNoticeContent.Replace(nodeIds.Count.ToString(), nodeIdsCount.ToString());
-                    noticeRemindModelCopy.PushMessageNoticeContent = isPushNotice==true? noticeRemindModelCopy.PushMessageNoticeContent.Replace(nodeIds.Count.ToString(), nodeIdsCount.ToString()):string.Empty;
+                    var noticeConfig = ContentNoticeConfig.Instance;
+                    noticeRemindModelCopy.MailNoticeContent =  BaseContentLogicHelper.ReplaceNoticeCount(noticeRemindModelCopy.MailNoticeContent, noticeConfig.PendingAuditNoticeRemindConfig.MailNoticeTemplate, nodeIds.Count, nodeIdsCount);
+                    noticeRemindModelCopy.MessageNoticeContent = BaseContentLogicHelper.ReplaceNoticeCount(noticeRemindModelCopy.MessageNoticeContent, noticeConfig.PendingAuditNoticeRemindConfig.MessageNoticeTemplate, nodeIds.Count, nodeIdsCount);
+                    noticeRemindModelCopy.PhoneMessageNoticeContent = BaseContentLogicHelper.ReplaceNoticeCount(noticeRemindModelCopy.PhoneMessageNoticeContent, noticeConfig.PendingAuditNoticeRemindConfig.PhoneMessageNoticeTemplate, nodeIds.Count, nodeIdsCount);
+                    noticeRemindModelCopy.PushMessageNoticeContent = isPushNotice==true? BaseContentLogicHelper.ReplaceNoticeCount(noticeRemindModelCopy.PushMessageNoticeContent, noticeConfig.PushNoticeRemindConfig.PushMessageNoticeTemplate, nodeIds.Count, nodeIdsCount):string.Empty;
                     noticeRemindModelCopy.AdministratorIds = new List<int> { administratorId };
                     noticeRemindHelper.SendNoticeRemind(noticeRemindModelCopy, siteId);
                 }
