@@ -62,9 +62,12 @@ namespace DradeZo.Tests
         {
             CookieContainer cookies = Admin();
             Assert.Contains("恭喜，添加服务成功！", Post("/Admin/Crm/Service.aspx?ClientID=1", cookies, "TxtServiceTitle=上门安装", "SelectClient$TxtText=甲公司",
-                "DropContacterID=1", "SelectProcessor$TxtText=admin", "DropServiceType=1", "DropServiceMode=1", "TxtServiceTime=2024-05-01 09:00:00",
+                "DropContacterID=1", "SelectProcessor$TxtText=李工", "DropServiceType=1", "DropServiceMode=1", "TxtServiceTime=2024-05-01 09:00:00",
                 "DropTakeTime=0", "TxtPoint=5", "DropServiceResult=0", "BtnSave=保存").Body);
             Assert.Contains(">上门安装</a>", m_Site.Send("/Admin/Crm/ServiceManage.aspx", cookies).Body);
+            string shown = m_Site.Send("/Admin/Crm/ServiceShow.aspx?ItemId=1", cookies).Body;
+            Assert.Contains("<td>服务人员：</td><td>李工</td>", shown);
+            Assert.Contains("<td>录入者：</td><td colspan=\"3\">admin</td>", shown);
 
             Assert.Equal("/Admin/Crm/ServiceManage.aspx", Post("/Admin/Crm/ServiceConfirm.aspx?ItemId=1", cookies, "DpkConfirmDate=2024-05-02",
                 "TxtConfirmTime=11:00:00", "TxtConfirmCaller=admin", "DropConfirmScore=0", "BtnSave=保存回访记录").Location);

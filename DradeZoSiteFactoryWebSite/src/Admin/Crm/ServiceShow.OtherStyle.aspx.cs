@@ -42,7 +42,7 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Crm
                 LtrServiceResult.Text = Service.GetFiledNameById("Result", info.ServiceResult);
                 LtrTakeTime.Text = Service.GetFiledNameById("TakeTime", info.TakeTime);
                 LtrProcessor.Text = info.Processor;
-                LtrProcessor.Text = info.Inputer;
+                LtrInputer.Text = info.Inputer;
                 LtrFeedback.Text = HttpUtility.HtmlEncode(info.Feedback);
                 LtrRemark.Text = HttpUtility.HtmlEncode(info.Remark);
 

@@ -12,6 +12,7 @@
             <tr><td>客户：</td><td><asp:Literal ID="LtrClientName" runat="server" /></td><td>联系人：</td><td><asp:Literal ID="LtrContacterName" runat="server" /></td></tr>
             <tr><td>服务主题：</td><td colspan="3"><asp:Literal ID="LtrServiceTitle" runat="server" /></td></tr>
             <tr><td>服务时间：</td><td><asp:Literal ID="LtrServiceTime" runat="server" /></td><td>服务人员：</td><td><asp:Literal ID="LtrProcessor" runat="server" /></td></tr>
+            <tr><td>录入者：</td><td colspan="3"><asp:Literal ID="LtrInputer" runat="server" /></td></tr>
             <tr><td>服务类型：</td><td><asp:Literal ID="LtrServiceType" runat="server" /></td><td>服务方式：</td><td><asp:Literal ID="LtrServiceMode" runat="server" /></td></tr>
             <tr><td>服务内容：</td><td colspan="3"><asp:Literal ID="LtrServiceContent" runat="server" /></td></tr>
             <tr><td>服务结果：</td><td><asp:Literal ID="LtrServiceResult" runat="server" /></td><td>花费时间：</td><td><asp:Literal ID="LtrTakeTime" runat="server" /></td></tr>

@@ -44,7 +44,7 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Crm
                 LtrServiceResult.Text = Service.GetFiledNameById("Result", info.ServiceResult);
                 LtrTakeTime.Text = Service.GetFiledNameById("TakeTime",info.TakeTime);
                 LtrProcessor.Text = DataSecurity.HtmlEncode(info.Processor);
-                LtrProcessor.Text = DataSecurity.HtmlEncode(info.Inputer);
+                LtrInputer.Text = DataSecurity.HtmlEncode(info.Inputer);
                 LtrFeedback.Text = DataSecurity.HtmlEncode(info.Feedback);
                 LtrRemark.Text = DataSecurity.HtmlEncode(info.Remark);
                

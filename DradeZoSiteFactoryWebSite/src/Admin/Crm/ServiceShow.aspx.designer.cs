@@ -5,6 +5,7 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Crm
         protected global::DradeZo.Framework.Controls.ExtendedSiteMapPath SmpNavigator;
         protected global::System.Web.UI.WebControls.Literal LtrServiceTitle;
         protected global::System.Web.UI.WebControls.Literal LtrProcessor;
+        protected global::System.Web.UI.WebControls.Literal LtrInputer;
         protected global::System.Web.UI.WebControls.Literal LtrClientName;
         protected global::System.Web.UI.WebControls.Literal LtrContacterName;
         protected global::System.Web.UI.WebControls.Literal LtrServiceType;
