@@ -89,26 +89,18 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Ssms
                         itle++;
                         dr[s + 2 + itle] = 0;
                     }
-                    int a = 0;
-                    // Walks pairs of adjacent rows while they share a student number. Column 3
-                    // fills the score cell and column 5 fills the target cell.
-                    for (int i1 = firstRow; i1 < dt.Rows.Count; i1++)
+                    // Walks the rows from the student's first while they share its student number.
+                    // Column 3 fills the subject's score cell and column 5 its target cell.
+                    for (int i1 = firstRow - 1; i1 < dt.Rows.Count; i1++)
                     {
-                        if (dt.Rows[i1 - 1][0].ToString() == dt.Rows[i1][0].ToString())
+                        if (dt.Rows[firstRow - 1][0].ToString() == dt.Rows[i1][0].ToString())
                         {
                             for (int j1 = 0; j1 < subjectarray.Length; j1++)
                             {
-                                if (dt.Rows[i1 - 1][2].ToString() == subjectarray[j1])
-                                {
-                                    dr[j1 + 2 + a] = dt.Rows[i1 - 1][3].ToString();
-                                    a++;                                    
-                                    dr[j1 + 2 + a] = dt.Rows[i1-1][5].ToString();                                    
-                                }
                                 if (dt.Rows[i1][2].ToString() == subjectarray[j1])
                                 {
-
-                                    dr[j1 + 2 + a] = dt.Rows[i1][3].ToString();
-                                    dr[j1 + 2 + a + 1] = dt.Rows[i1][5].ToString();
+                                    dr[j1 * 2 + 2] = dt.Rows[i1][3].ToString();
+                                    dr[j1 * 2 + 3] = dt.Rows[i1][5].ToString();
                                 }
                             }
                         }
