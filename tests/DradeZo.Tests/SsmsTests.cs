@@ -435,6 +435,32 @@ namespace DradeZo.Tests
         }
 
         [Fact]
+        public void AScoreEnteredByStudentNumberIsKeptUnderTheStudentsClass_AndPrintedThere()
+        {
+            NewSiteSchool();
+            m_Site.Execute("INSERT INTO PE_SS_StudentClass (ClassId, GradeId, ClassName, ClassCode, Classnumberprefix, OrderId) VALUES (2, 1, N'二班', 'C', 'Q', 2)");
+            m_Site.Execute("INSERT INTO PE_SS_Student (StudentId, SchoolId, GradeId, ClassId, StudentName, StudentNumber, Birthday, Enrollment) VALUES (2, 1, 1, 2, N'李四', 'Q01', '2010-01-01', '2024-09-01')");
+            const string Page = "/Admin/Ssms/Score.aspx";
+            const string Next = "WzdScore$StartNavigationTemplateContainerID$StartNextButton";
+            SiteFixture.Reply byNumber = m_Site.PostForm(Page, m_Admin, "WzdScore$RadlStatus", "2", "__EVENTTARGET", "WzdScore$RadlStatus$1");
+            SiteFixture.Reply found = m_Site.PostForm(byNumber, Page, m_Admin, "WzdScore$txtStuNum", "Q", "chkbox", "语文", Next, "下一步");
+            string box = Regex.Match(found.Body, "name=\"([^\"]*SubjectValue)\"").Groups[1].Value;
+            m_Site.PostForm(found, Page, m_Admin, box, "88", "WzdScore$btnonesavescore", "保存成绩");
+            Assert.Equal(2, m_Site.Scalar("SELECT ClassId FROM PE_SS_Score WHERE StudentId = @Value", "2"));
+
+            // 李四 has one score row, the print of his class shows it.
+            string printed = m_Site.PostForm("/Admin/Ssms/PrintScore.aspx", m_Admin, "WzdScore$dropClass", "2", "chkbox", "1", Next, "下一步").Body;
+            Assert.Matches("<td>李四</td><td>88</td>", printed);
+
+            const string Manager = "/Admin/Ssms/ScoreManager.aspx";
+            SiteFixture.Reply listed = m_Site.PostForm(m_Site.PostForm(Manager, m_Admin, "WzdScore$RadlStatus", "2", "__EVENTTARGET", "WzdScore$RadlStatus$1"),
+                Manager, m_Admin, "WzdScore$txtStuNum", "Q", "chkbox", "1", Next, "下一步");
+            SiteFixture.Reply editing = m_Site.PostForm(listed, Manager, m_Admin, "__EVENTTARGET", "WzdScore$GridView1$ctl02$LbtnEdit");
+            m_Site.PostForm(editing, Manager, m_Admin, "WzdScore$GridView1$ctl02$ctl01", "90", "__EVENTTARGET", "WzdScore$GridView1$ctl02$LbtnUpdate");
+            Assert.Equal(2, m_Site.Scalar("SELECT ClassId FROM PE_SS_Score WHERE Score = 90 AND StudentId = @Value", "2"));
+        }
+
+        [Fact]
         public void ScoreImportAndScoreManagerOpen_WhenTheFirstSchoolHasNoCurrentGradeButAnotherGradeHasClasses()
         {
             NewSiteSchool();

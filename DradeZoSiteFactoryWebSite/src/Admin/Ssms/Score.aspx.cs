@@ -573,9 +573,12 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Ssms
                 bool exists = false;
                 ScoreInfo info = new ScoreInfo();
                 info.TestId = DataConverter.CLng(DropTest.SelectedValue);
-                info.SchoolId = DataConverter.CLng(dropSchool.SelectedValue);
-                info.GradeId = DataConverter.CLng(dropGrade.SelectedValue);
-                info.ClassId = DataConverter.CLng(dropClass.SelectedValue);
+                // School, grade and class come from the student, as the class lists are not the
+                // student's in the student-number search.
+                StudentInfo student = Bll.Ssms.Student.GetStudentById(DataConverter.CLng(DrpStudent.SelectedValue));
+                info.SchoolId = student.SchoolId;
+                info.GradeId = student.GradeId;
+                info.ClassId = student.ClassId;
                 NameValueCollection scoreSubject = new NameValueCollection();
                 info.StudentId = DataConverter.CLng(DrpStudent.SelectedValue);
                 ViewState["studentId"] = DataConverter.CLng(DrpStudent.SelectedValue);
@@ -643,9 +646,6 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Ssms
             {
                 ScoreInfo info = new ScoreInfo();
                 info.TestId = DataConverter.CLng(DropTest.SelectedValue);
-                info.SchoolId = DataConverter.CLng(dropSchool.SelectedValue);
-                info.GradeId = DataConverter.CLng(dropGrade.SelectedValue);
-                info.ClassId = DataConverter.CLng(dropClass.SelectedValue);
 
                 string str = ViewState["subjec"].ToString();
                 string[] subjectIds = str.Split(',');
@@ -653,6 +653,10 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Ssms
                 {
                     var studentId = (HiddenField)item.FindControl("studentId");
                     info.StudentId = DataConverter.CLng(studentId.Value);
+                    StudentInfo student = Bll.Ssms.Student.GetStudentById(info.StudentId);
+                    info.SchoolId = student.SchoolId;
+                    info.GradeId = student.GradeId;
+                    info.ClassId = student.ClassId;
 
                     // Only data rows carry score text boxes; header and footer rows are passed
                     // over.

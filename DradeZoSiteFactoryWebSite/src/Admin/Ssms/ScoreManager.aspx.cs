@@ -450,10 +450,13 @@ namespace DradeZo.SiteFactory.WebSite.Admin.Ssms
 
                 textBox.Width = 25;
                 sinfo.TestId = DataConverter.CLng(DropTest.SelectedValue);
-                sinfo.SchoolId = DataConverter.CLng(dropSchool.SelectedValue);
-                sinfo.GradeId = DataConverter.CLng(dropGrade.SelectedValue);
-                sinfo.ClassId = DataConverter.CLng(dropClass.SelectedValue);
                 sinfo.StudentId = Bll.Ssms.Student.GetStudentIdByStudentNumber(StudentNumber);
+                // School, grade and class come from the student, as the class lists are not the
+                // student's in the student-number search.
+                StudentInfo student = Bll.Ssms.Student.GetStudentById(sinfo.StudentId);
+                sinfo.SchoolId = student.SchoolId;
+                sinfo.GradeId = student.GradeId;
+                sinfo.ClassId = student.ClassId;
                 sinfo.SubjectId = DataConverter.CLng(strsubjectitem[i]);
                 // A ScoreId of 0 means no score exists yet for this exam, student and subject, so
                 // it is added instead of updated.
