@@ -159,7 +159,7 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
                 {
                     if (model.Status == Status.Audit)
                     {
-                        if (model.AuditProcessStepStatus > maxAuditProcessStepStatus.Value)
+                        if (model.AuditProcessStepStatus > maxAuditProcessStepStatus)
                         {
                             // A step beyond the last configured one is clamped to the step just
                             // past it. For example, with max 3 a submitted step of 5 becomes 4.
@@ -170,11 +170,11 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
                     {
                         // Approval needs audit permission at the level just below the process's
                         // top level. Without it, the content returns to audit at the step after
-                        // the last one.
+                        // the last one, or at step 0 when the user holds no step.
                         if (!GetAuditPermission(node.NodeId, auditProcess.AuditProcessLevel - 1))
                         {
                             model.Status = Status.Audit;
-                            model.AuditProcessStepStatus = maxAuditProcessStepStatus.Value + 1;
+                            model.AuditProcessStepStatus = maxAuditProcessStepStatus + 1 ?? 0;
                         }
                     }
                 }
