@@ -67,17 +67,16 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
                 // Pending audit records for these ids are removed before the contents themselves.
                 Logic.DeleteAuditRecord(ids, mold);//删除引用的待审核记录
                 var contentMaster = Logic.GetEntity(ids.FirstOrDefault());
-                // Whether anything is deleted depends only on the node of the first id; if that
-                // node has no mold, the contents and their special-section links stay, while their
-                // audit records are already removed.
+                // Whether the special-section links are deleted depends only on the node of the
+                // first id; if that node has no mold, the links stay.
                 var node = contentNodeLogic.GetEntity(contentMaster.NodeId.Value);
              
                 var contentMold= node.MoldId == null ? null : ContentMoldLogic.GetEntity(node.MoldId.Value);
                 if (contentMold != null)
                 {
                     specialSectionContentLogic.BatchDelete(c => ids.Contains(c.ContentId) && c.SpecialSection.ContentMold.MoldType == contentMold.MoldType);//清空内容关联专题
-                    Logic.BatchDelete(ids);
                 }
+                Logic.BatchDelete(ids);
             }
 
             return this.SuccessMessage("当前节点下" + GetModelDisplayName(typeof(TModel)) + "已清空！", Url.AdminAction("ManageStatusList", new { status, nodeId, pagesourcetype = PageSourceType.ContentManage, managelisttype = Request.Query("managelisttype") }), false);
