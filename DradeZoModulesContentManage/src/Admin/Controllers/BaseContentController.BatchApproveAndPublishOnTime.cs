@@ -157,7 +157,8 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
 
             // The history entries are built before this update on purpose. Each one records
             // content.Status as the old value, so running the update first would log the new
-            // status as the old one.
+            // status as the old one. The previous statuses for SendVirtualContent are read here too.
+            var oldStatuses = Logic.GetMany(m => auditIds.Contains(m.ContentId)).ToList().ToDictionary(m => m.ContentId, m => Logic.GetOldStatusByCurrentAdmin(m));
             BatchUpdate(m => auditIds.Contains(m.ContentId), m => new TModel
             {
                 Status = Status.Approve,
@@ -171,9 +172,9 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
                 contentNodeLogic.GetAffectedNodes);
             contents.ForEach(id =>
             {
-                // The old status is read before Status is overwritten in memory.
+                // The old status was read before the update above.
                 // SendVirtualContent needs both the previous status and the approved one.
-                var oldStatus = Logic.GetOldStatusByCurrentAdmin(id);
+                var oldStatus = oldStatuses[id.ContentId];
                 id.Status = Status.Approve;
                 id.VirtualNodeIds = Logic.GetVirtualNodeId(id.ContentId);
                 baseContentLogicHelper.SendVirtualContent(id, oldStatus);
