@@ -112,8 +112,7 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
             }
             if (node.MoldId == null)
             {
-                // addType and limitLevel must be posted, because .Value on a null throws.
-                return Create(parentId, addType.Value, limitLevel.Value, node);
+                return Create(parentId, addType, limitLevel, node);
             }
             var model = contentMoldLogic.GetEntity(node.MoldId.Value);
             if (model.MoldType == MoldType.PublicInformation || model.MoldType == MoldType.Archive)
@@ -123,7 +122,7 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
             }
             contentManageViewCacheManager.ClearAllCache();
             nodePermissionSetAllRelationLogic.ClearCache();
-            return Create(parentId, addType.Value, limitLevel.Value, node);
+            return Create(parentId, addType, limitLevel, node);
         }
 
         [ValidateAntiForgeryToken]
