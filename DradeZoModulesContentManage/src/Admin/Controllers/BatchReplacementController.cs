@@ -36,12 +36,18 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
         public ActionResult Index(BatchReplacementViewModel viewModel)
         {
             //判断一个执行
-            if (BatchReplaceGlobalVariable.StartedReplace)
+            lock (typeof(BatchReplaceGlobalVariable))
             {
-                // Only one replacement may run at a time, so a new request is turned away while
-                // the shared flag shows an earlier run in progress; the form input is not
-                // processed.
-                return WarningMessage("正在执行替换操作！请稍后。", Request.GetDisplayUrl());
+                if (BatchReplaceGlobalVariable.StartedReplace)
+                {
+                    // Only one replacement may run at a time, so a new request is turned away while
+                    // the shared flag shows an earlier run in progress; the form input is not
+                    // processed.
+                    return WarningMessage("正在执行替换操作！请稍后。", Request.GetDisplayUrl());
+                }
+                // Set here, under the lock, so a request that comes before the background run
+                // starts is turned away too.
+                BatchReplaceGlobalVariable.StartedReplace = true;
             }
             // Read here while the request is still active, because the background task keeps
             // running after this action has returned its response.

@@ -33,8 +33,12 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
         [ValidateAntiForgeryToken]
         public ActionResult Index(BatchReplacementViewModel viewModel)
         {
-            if (BatchReplaceGlobalVariable.StartedReplace == true)
-                return WarningMessage("正在执行替换操作！请稍后。", Request.GetDisplayUrl());
+            lock (typeof(BatchReplaceGlobalVariable))
+            {
+                if (BatchReplaceGlobalVariable.StartedReplace == true)
+                    return WarningMessage("正在执行替换操作！请稍后。", Request.GetDisplayUrl());
+                BatchReplaceGlobalVariable.StartedReplace = true;
+            }
             var currentAdministratorName = SiteContext.Current.Admin.AdministratorName;
             Task.Run(() =>
             {
