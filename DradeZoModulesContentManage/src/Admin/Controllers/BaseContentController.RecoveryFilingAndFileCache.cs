@@ -67,6 +67,9 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
             }
             
             var moldId = GetMoldId(model);
+            // Read before unpublishing sets ApproveWait, so a withdrawn content's cache and static
+            // page are still handled below.
+            var isApprove = model.IsApprove();
             if (isRelease)
             {
                 if (!model.IsApprove())
@@ -83,7 +86,7 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
 
             baseContentLogicHelper.SendVirtualContent(model, Status.Filing);
 
-            if (model.IsApprove())
+            if (isApprove)
             {
                 baseContentLogicHelper.DeleteContentCache(model);
                 if (Logic.IsContentAddStaticHtml(model))
