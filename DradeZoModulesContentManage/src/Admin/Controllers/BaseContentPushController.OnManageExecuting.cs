@@ -60,9 +60,10 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
                 }
             }
 
-            // mid is 0 when neither the query nor the section supplies a content type.
+            // mid is 0 when neither the query nor the section supplies a content type; then no
+            // mold is found and the current mold type is null.
             ContentMold contentMold = Logic.ContentMoldLogic.GetEntity(x => x.MoldId == mid);
-            ViewBag.CurrentMoldType = contentMold.MoldType;
+            ViewBag.CurrentMoldType = contentMold?.MoldType;
             ViewBag.NodeName = currentNode.NodeName;
 
             var currentSite = siteLogic.GetEntity(s => s.SiteId == currentNode.SiteId);
