@@ -197,6 +197,23 @@ namespace DradeZo.ContentManage.Tests
             Assert.Equal(Status.PendingAudit, article.Status);
             // Its comment awaiting review is flagged again
             Assert.True(article.AnyPendingAuditComment);
+
+            // Emptying the recycle bin of a node that has no mold deletes its contents too
+            var emptied = CreateArticle("清空稿", Status.Approve);
+            using (var scope = host.Request(form: new Dictionary<string, StringValues> { ["status"] = ((int)Status.Approve).ToString() }))
+            {
+                scope.Controller<ArticleController>("Delete").Delete(emptied);
+            }
+            using (var scope = host.Request())
+            {
+                var db = scope.ServiceProvider.GetRequiredService<ContentManageDbContext>();
+                var right = db.Set<Node>().Max(n => n.Right);
+                var channel = new Node { SiteId = 1, NodeName = "无模型栏目", Identifier = "jobs-nomold", Left = right + 1, Right = right + 2, ListPageRouteRule = "{NestedIdentifier}" };
+                scope.ServiceProvider.GetRequiredService<NodeLogic>().Add(channel);
+                host.Scalar("UPDATE \"PE_ContentManage_Article\" SET \"NodeId\" = @node WHERE \"ContentId\" = @id", ("node", channel.NodeId), ("id", emptied));
+                Assert.Equal(MessageType.Success, Assert.IsAssignableFrom<MessageResult>(scope.Controller<ArticleController>("Empty").Empty(Status.Deleted, channel.NodeId)).MessageType);
+                Assert.False(db.Set<Article>().AsNoTracking().Any(a => a.ContentId == emptied));
+            }
         }
 
         [Fact]
@@ -242,13 +259,13 @@ namespace DradeZo.ContentManage.Tests
         }
 
         /// <summary>
-        /// A node of the type's mold for these tests (named after the type), made by the node logic on first use
+        /// A node of the type's mold for these tests (named after the type, or the name given), made by the node logic on first use
         /// </summary>
-        private int NodeOf<TModel>()
+        private int NodeOf<TModel>(string name = null)
         {
             using var scope = host.Request();
             var db = scope.ServiceProvider.GetRequiredService<ContentManageDbContext>();
-            var identifier = "jobs-" + typeof(TModel).Name.ToLowerInvariant();
+            var identifier = "jobs-" + (name ?? typeof(TModel).Name.ToLowerInvariant());
             var node = db.Set<Node>().AsNoTracking().FirstOrDefault(n => n.Identifier == identifier);
             if (node == null)
             {
@@ -326,7 +343,10 @@ namespace DradeZo.ContentManage.Tests
             {
                 var moldId = scope.ServiceProvider.GetRequiredService<ContentManageDbContext>().ContentMolds.Single(m => m.MoldType == MoldType.Article).MoldId;
                 var viewModel = new BatchReplacementViewModel { SiteId = 1, NodeId = ArticleNode.ToString(), MoldId = moldId, Field = "Title", OldValue = "替换前", NewValue = "替换后" };
-                Assert.Equal(MessageType.Success, Assert.IsAssignableFrom<MessageResult>(scope.Controller<BatchReplacementController>("Index").Index(viewModel)).MessageType);
+                var controller = scope.Controller<BatchReplacementController>("Index");
+                Assert.Equal(MessageType.Success, Assert.IsAssignableFrom<MessageResult>(controller.Index(viewModel)).MessageType);
+                // A second request right after it is turned away while the first runs
+                Assert.Equal(MessageType.Warning, Assert.IsAssignableFrom<MessageResult>(controller.Index(viewModel)).MessageType);
             }
             for (var i = 0; i < 100 && Read(id).Title != "替换后的标题"; i++)
             {
@@ -426,6 +446,35 @@ namespace DradeZo.ContentManage.Tests
             }
             Assert.All(ids, id => Assert.Equal(Status.Approve, Read(id).Status));
             Assert.Equal(Status.ApproveWait, Read(other).Status);
+
+            // Drafts with a copy in another node: the batch hands the copy the draft's previous status, as approving one does
+            var copyNode = NodeOf<Article>("copies");
+            int CopiedDraft(string title)
+            {
+                var id = CreateArticle(title, Status.Draft);
+                using var scope = host.Request();
+                var db = scope.ServiceProvider.GetRequiredService<ContentManageDbContext>();
+                var copy = db.Set<Article>().AsNoTracking().Single(a => a.ContentId == id);
+                (copy.ContentId, copy.ActualContentId, copy.NodeId) = (0, id, copyNode);
+                scope.ServiceProvider.GetRequiredService<ArticleLogic>().Add(copy);
+                return id;
+            }
+            var single = CopiedDraft("单审稿");
+            var batched = CopiedDraft("批审稿");
+            using (var scope = host.Request())
+            {
+                scope.Controller<ArticleController>("Audit").Audit(single, Status.Approve);
+            }
+            using (var scope = host.Request())
+            {
+                scope.Controller<ArticleController>("BatchApprove").BatchApprove(new List<int> { batched });
+            }
+            using (var scope = host.Request())
+            {
+                var copies = scope.ServiceProvider.GetRequiredService<ContentManageDbContext>().Set<Article>().AsNoTracking();
+                Assert.Equal(Status.Approve, Read(batched).Status);
+                Assert.Equal(copies.Single(a => a.ActualContentId == single).Status, copies.Single(a => a.ActualContentId == batched).Status);
+            }
             using (var scope = host.Request(form: new Dictionary<string, StringValues> { ["status"] = ((int)Status.All).ToString() }))
             {
                 scope.Controller<ArticleController>("BatchDelete").BatchDelete(ids);
@@ -656,6 +705,24 @@ namespace DradeZo.ContentManage.Tests
             }
             Assert.Equal(Status.ApproveWait, Read(id).Status);
             Assert.Equal(0, Read(id).AuditProcessStepStatus);
+
+            // The writer, who holds no step of the process, saves the hidden node's article as in audit, then as approved:
+            // it stays in audit, at the process's first step
+            using (var scope = host.Request())
+            {
+                id = scope.ServiceProvider.GetRequiredService<ContentManageDbContext>().Set<Article>().Single(a => a.Title == "隐藏栏目稿").ContentId;
+            }
+            foreach (var status in new[] { Status.Audit, Status.ApproveWait })
+            {
+                var saved = Read(id);
+                saved.Status = status;
+                using (var scope = host.Request("writer", query: "?superordinateId=" + nodeId))
+                {
+                    var message = Assert.IsAssignableFrom<MessageResult>(scope.Controller<ArticleController>("Modify").Modify(saved));
+                    Assert.True(message.MessageType == MessageType.Success, message.Message);
+                }
+                Assert.Equal((Status.Audit, 0), (Read(id).Status, Read(id).AuditProcessStepStatus));
+            }
         }
 
         [Fact]

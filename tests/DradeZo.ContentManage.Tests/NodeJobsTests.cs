@@ -361,5 +361,17 @@ namespace DradeZo.ContentManage.Tests
 
             Assert.Equal(new[] { 1 }, request.ServiceProvider.GetRequiredService<NodeLogic>().GetSiteNodeIds(1, false, editor.AdministratorId));
         }
+
+        [Fact]
+        public void NodeSavedFromTheFormIsAddedToTheSitesTree()
+        {
+            using var request = host.Request(query: "?superordinateId=1");
+            var mold = request.ServiceProvider.GetRequiredService<ContentManageDbContext>().ContentMolds.First(m => m.MoldType == MoldType.Article).MoldId;
+            var node = new Node { SiteId = 1, NodeName = "表单栏目", Identifier = "form-node", MoldId = mold, ListPageRouteRule = "{NestedIdentifier}{?_{pageid}}", ContentPageRouteRule = "{NestedIdentifier}/content_{id}{?_{pageid}}" };
+            // A top-level node: the form posts neither an add type nor a level limit
+            var result = Assert.IsAssignableFrom<MessageResult>(request.Controller<NodeController>("SaveNode").SaveNode(node, null, (int)NodeType.Content, null, null));
+            Assert.True(result.MessageType == MessageType.Success, result.Message);
+            Assert.Equal(1, request.ServiceProvider.GetRequiredService<ContentManageDbContext>().Nodes.AsNoTracking().Single(n => n.Identifier == "form-node").SiteId);
+        }
     }
 }
