@@ -157,8 +157,9 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
 
             // The history entries are built before this update on purpose. Each one records
             // content.Status as the old value, so running the update first would log the new
-            // status as the old one. The previous statuses for SendVirtualContent are read here too.
-            var oldStatuses = Logic.GetMany(m => auditIds.Contains(m.ContentId)).ToList().ToDictionary(m => m.ContentId, m => Logic.GetOldStatusByCurrentAdmin(m));
+            // status as the old one. The previous statuses for SendVirtualContent are read from the
+            // same items.
+            var oldStatuses = items.ToDictionary(m => m.ContentId, m => Logic.GetOldStatusByCurrentAdmin(m));
             BatchUpdate(m => auditIds.Contains(m.ContentId), m => new TModel
             {
                 Status = Status.Approve,
@@ -172,9 +173,10 @@ namespace DradeZo.Modules.ContentManage.Admin.Controllers
                 contentNodeLogic.GetAffectedNodes);
             contents.ForEach(id =>
             {
-                // The old status was read before the update above.
-                // SendVirtualContent needs both the previous status and the approved one.
-                var oldStatus = oldStatuses[id.ContentId];
+                // The old status was read before the update above; a content that was approved
+                // already is unchanged by it. SendVirtualContent needs both the previous status
+                // and the approved one.
+                var oldStatus = oldStatuses.TryGetValue(id.ContentId, out var itemStatus) ? itemStatus : Logic.GetOldStatusByCurrentAdmin(id);
                 id.Status = Status.Approve;
                 id.VirtualNodeIds = Logic.GetVirtualNodeId(id.ContentId);
                 baseContentLogicHelper.SendVirtualContent(id, oldStatus);
